@@ -1,0 +1,3 @@
+namespace TypicalManager.AddIn;
+
+internal class AssemblyInfoAttribute(string str) : System.Attribute;

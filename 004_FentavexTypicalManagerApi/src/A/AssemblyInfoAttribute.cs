@@ -1,0 +1,9 @@
+namespace A;
+
+using System;
+
+[AttributeUsage(AttributeTargets.Assembly)]
+internal class AssemblyInfoAttribute : Attribute
+{
+    public AssemblyInfoAttribute(string str) { }
+}

@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Common.UI;
+namespace Fentavex.TypicalManager.Client.Builders
+{
+    public sealed class CollectionValidateDisplayFieldsBuilder : ICollectionValidateDisplayFieldsBuilder
+    {
+        /// <summary>
+        /// Name is read-only and only Function is editable. Both captions are translated each time
+        /// the list is built.
+        /// </summary>
+        List<GridField> ICollectionValidateDisplayFieldsBuilder.GetCollectionValidateDisplayFields()
+        {
+            return new List<GridField>
+                   {
+                       new GridField(typeof(string), "Name", LanguageManager.Translate("Gridheader_Name"), true),
+                       new GridField(typeof(string), "Function", LanguageManager.Translate("Gridheader_Function"), false)
+                   };
+        }
+    }
+}

@@ -1,0 +1,19 @@
+namespace Fentavex.TypicalManager.Client.Builders
+{
+    internal class ModuleLogicalDisplayFieldsBuilder : ModuleDisplayFieldsBuilder, Interfaces.IModuleLogicalDisplayFieldsBuilder
+    {
+        public ModuleLogicalDisplayFieldsBuilder() : base()
+        {
+            
+        }
+
+        /// <summary>
+        /// The Logical view reuses the shared module column set from the base builder and only
+        /// supplies its own header for the first column.
+        /// </summary>
+        System.Collections.Generic.List<Common.UI.GridField> Interfaces.IModuleDisplayFieldsBuilder.GetLibraryDisplayFieldsModules()
+        {
+            return GetLibraryDisplayFieldsModules(Lang.Get_String("Gridheader_Logical"));
+        }
+    }
+}

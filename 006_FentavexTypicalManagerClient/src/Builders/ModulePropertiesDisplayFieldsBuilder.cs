@@ -1,0 +1,67 @@
+using Fentavex.TypicalManager.Common.UI;
+using Fentavex.TypicalManager.Interface.Common.Enum;
+using DevExpress.Data;
+using System.Collections.Generic;
+
+namespace Fentavex.TypicalManager.Client.Builders
+{    
+    internal class ModulePropertiesDisplayFieldsBuilder : Interfaces.IModulePropertiesDisplayFieldsBuilder
+    {
+        /// <summary>
+        /// Field names for columns that have no matching IModuleAssembly property. Code that fills
+        /// or handles these columns has to use the same strings, so rename them together.
+        /// </summary>
+        internal const string UNBOUND_COLUMN_IO_LINK = "IoLinkColumn";
+        internal const string UNBOUND_COLUMN_IO_SYMBOLIC = "IoSymbolicColumn";
+        internal const string UNBOUND_COLUMN_IO_FUNCTION = "IoFunctionColumn";
+
+        public ModulePropertiesDisplayFieldsBuilder()
+        {
+            
+        }
+        /// <summary>
+        /// Builds the column set shared by the electrical, logical, SCADA and document views; only
+        /// the first header differs. Only Function and the IO link column follow readOnly. All
+        /// other columns stay read-only whatever the caller passes. SequenceNumber carries the
+        /// ascending sort.
+        /// </summary>
+        private List<GridField> GetModuleDetailDisplayFields(string nameHeader, bool readOnly)
+        {
+            return new List<GridField>()
+            {
+                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IModuleAssembly.Name), nameHeader, true),
+                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IModuleAssembly.Description), Lang.Get_String("Gridheader_Description"), true, ColumnSortOrder.None, GridFieldDisplayFieldType.MultiLine),
+                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IModuleAssembly.Function), Lang.Get_String("Gridheader_ModuleFunction"), readOnly),
+                new GridField(typeof(UnboundColumnType), UNBOUND_COLUMN_IO_LINK, Lang.Get_String("GridheaderIoLinkModule"), readOnly, ColumnSortOrder.None, GridFieldDisplayFieldType.Hyperlink),
+                new GridField(typeof(UnboundColumnType), UNBOUND_COLUMN_IO_SYMBOLIC, Lang.Get_String("GridheaderIoLinkSymbolic"), true),
+                new GridField(typeof(UnboundColumnType), UNBOUND_COLUMN_IO_FUNCTION, Lang.Get_String("GridheaderIoLinkFunction"), true),
+                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IModuleAssembly.Group), Lang.Get_String("Gridheader_Group"), true),
+                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IModuleAssembly.SubGroup), Lang.Get_String("Gridheader_SubGroup"), true),
+                new GridField(typeof(int), nameof(Interface.BusinessLayer.BusinessObject.IModuleAssembly.SequenceNumber), Lang.Get_String("Gridheader_SequenceNumber"), true, ColumnSortOrder.Ascending, false)
+            };
+        }
+        /// <summary>
+        /// Each of the four views gets identical columns and differs only in the localized header
+        /// of the Name column.
+        /// </summary>
+        List<GridField> Interfaces.IModulePropertiesDisplayFieldsBuilder.GetDisplayFieldsElectrical(bool readOnly)
+        {
+            return this.GetModuleDetailDisplayFields(Lang.Get_String("Gridheader_Electrical"), readOnly);
+        }
+
+        List<GridField> Interfaces.IModulePropertiesDisplayFieldsBuilder.GetDisplayFieldsLogical(bool readOnly)
+        {
+            return this.GetModuleDetailDisplayFields(Lang.Get_String("Gridheader_Logical"), readOnly);
+        }
+
+        List<GridField> Interfaces.IModulePropertiesDisplayFieldsBuilder.GetDisplayFieldsScada(bool readOnly)
+        {
+            return this.GetModuleDetailDisplayFields(Lang.Get_String("Gridheader_Scada"), readOnly);
+        }
+
+        List<GridField> Interfaces.IModulePropertiesDisplayFieldsBuilder.GetDisplayFieldsDocument(bool readOnly)
+        {
+            return this.GetModuleDetailDisplayFields(Lang.Get_String("Gridheader_Document"), readOnly);
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+
+namespace Fentavex.TypicalManager.Client.Builders
+{
+    internal class ModuleScadaDisplayFieldsBuilder : ModuleDisplayFieldsBuilder, Interfaces.IModuleScadaDisplayFieldsBuilder
+    {
+        public ModuleScadaDisplayFieldsBuilder() : base()
+        {
+            
+        }
+
+        /// <summary>
+        /// The SCADA view reuses the shared module column set from the base builder and only
+        /// supplies its own header for the first column.
+        /// </summary>
+        List<Common.UI.GridField> Interfaces.IModuleDisplayFieldsBuilder.GetLibraryDisplayFieldsModules()
+        {
+            return GetLibraryDisplayFieldsModules(Lang.Get_String("Gridheader_Scada"));
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using A = Fentavex.TypicalManager.Utils.V2.StringResourceSearcher;
+
+namespace Fentavex.TypicalManager.Client.Builders
+{
+    /// <summary>
+    /// All columns come from the shared software builder; this class only chooses the caption of
+    /// the typical column.
+    /// </summary>
+    class TypicalScadaDisplayFieldsBuilder : TypicalSoftwareDisplayFieldsBuilder<ITemplateTypeScada>, ITypicalScadaDisplayFieldsBuilder
+    {
+        protected override string GetTypicalTypeColumnHeader() => A.SResources.Gridheader_ScadaTypical;
+    }
+}

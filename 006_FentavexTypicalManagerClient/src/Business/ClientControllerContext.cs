@@ -1,0 +1,57 @@
+using Fentavex.TypicalManager.Client.Builders;
+using Fentavex.TypicalManager.Client.Controllers;
+using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Common.UI;
+using Fentavex.TypicalManager.Common.UI.Controller;
+using Fentavex.TypicalManager.Common.UI.Interfaces;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Licensing;
+using Fentavex.TypicalManager.Utils;
+
+namespace Fentavex.TypicalManager.Client.Business
+{
+    /// <summary>
+    /// Each controller context creates its own BusinessLayerServices. The builders, license manager
+    /// and image service are resolved once, when the context is constructed.
+    /// </summary>
+    public abstract class ClientControllerContext
+    {
+        protected readonly Business.BusinessLayerServices BusinessServices;
+
+        protected ClientControllerContext()
+        {
+            BusinessServices = new Business.BusinessLayerServices();
+            UserControlBuilder = ServiceLocator.Get<IUserControlBuilder>();
+            FormBuilder = ServiceLocator.Get<IFormBuilder>();
+            LicenseManager = ServiceLocator.Get<ITMLicenseManager>();
+            ImageService = ServiceLocator.Get<IImageService>();
+        }
+
+        protected IUserControlBuilder UserControlBuilder { get; }
+
+        protected IFormBuilder FormBuilder { get; }
+
+        protected ITMLicenseManager LicenseManager { get; }
+
+        protected IImageService ImageService { get; }
+
+        /// <summary>
+        /// These controllers are shared singletons fetched on every read, so all contexts use the
+        /// same instances.
+        /// </summary>
+        protected ITmClientApplicationController TmClientApplication 
+        {
+            get { return Singleton<TmClientApplicationController, ITmClientApplicationController>.Instance; }
+        }
+
+        protected IDialogProgressController DialogProgress 
+        {
+            get { return Singleton<DialogProgressController, IDialogProgressController>.Instance; }
+        }
+
+
+        protected IFormDialogController FormDialog 
+        {
+            get { return Singleton<FormDialogController, IFormDialogController>.Instance; }
+        }
+    }
+}

@@ -1,0 +1,71 @@
+using System;
+using System.Windows.Forms;
+using Fentavex.TypicalManager.Client.Business;
+using Fentavex.TypicalManager.Common.UI;
+using DevExpress.DataAccess.UI.ExpressionEditor;
+
+namespace Fentavex.TypicalManager.Client.Components.ExpressionEditor
+{
+    /// <summary>
+    /// Expression editor dialog that stores its form layout, splitter position and zoom in the user
+    /// settings.
+    /// </summary>
+    public class CustomExpressionEditorView : ExpressionEditorView
+    {
+        private readonly BusinessLayerServices BusinessServices = new BusinessLayerServices();
+
+        public CustomExpressionEditorView(CustomExpressionEditorControl expressionEditor, string expressionString)
+            : base(expressionEditor.LookAndFeel, expressionEditor)
+        {
+            ExpressionString = expressionString;
+            CustomEditorControl = expressionEditor;
+            Initialize();
+        }
+
+        private CustomExpressionEditorControl CustomEditorControl { get; }
+
+        public string Caption
+        {
+            get => Text;
+            set => Text = value;
+        }
+
+        private void Initialize()
+        {
+            // Setting DialogResult to OK before closing lets a ShowDialog caller tell confirm from
+            // cancel.
+            Ok += delegate
+            {
+                DialogResult = DialogResult.OK;
+                Close();
+            };
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            // The stored layout is applied after base.OnLoad has run.
+            GuiSupport.RestoreFormLayoutSettings(BusinessServices.UserSetting.GetStringLarge("ExpressionEditorLayoutSettings", "ExpressionEditorView"), this);
+            // Missing or unparsable values are skipped, and the control keeps its current splitter
+            // and zoom.
+            if (int.TryParse(BusinessServices.UserSetting.GetString("ExpressionEditorLayoutSettings_Splitter"), out int splitValue))
+                CustomEditorControl.SplitViewPosition = splitValue;
+            if (float.TryParse(BusinessServices.UserSetting.GetString("ExpressionEditorLayoutSettings_ZoomFactor"), out float zoomValue))
+                CustomEditorControl.ZoomFactor = zoomValue;
+        }
+
+        /// <summary>
+        /// Settings are saved on every close, whatever the dialog result.
+        /// </summary>
+        protected override void OnClosed(EventArgs e)
+        {
+            base.OnClosed(e);
+            FormLayoutSettings formLayoutSettings = GuiSupport.GetFormLayoutSettings(this);
+            BusinessServices.UserSetting.SetStringLarge("ExpressionEditorLayoutSettings", "ExpressionEditorView", formLayoutSettings);
+            BusinessServices.UserSetting.SetString("ExpressionEditorLayoutSettings_Splitter", CustomEditorControl.SplitViewPosition.ToString());
+            // Zoom is written with the invariant culture. For example, 1.5 is stored as "1.5"
+            // whatever the user's decimal separator is.
+            BusinessServices.UserSetting.SetString("ExpressionEditorLayoutSettings_ZoomFactor", CustomEditorControl.ZoomFactor.ToString(System.Globalization.CultureInfo.InvariantCulture));
+        }
+    }
+}

@@ -1,0 +1,372 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Client.Builders;
+using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Client.ServiceAgents;
+using Fentavex.TypicalManager.Client.Utils;
+using Fentavex.TypicalManager.Common;
+using Fentavex.TypicalManager.Common.UI;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Interface.DataLayer;
+using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Interface.ImportExport;
+using Fentavex.TypicalManager.Interface.PresentationLayer.Controllers;
+using Fentavex.TypicalManager.Interface.Utils.Dto;
+
+namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
+{
+    /// <summary>
+    /// Controller for importing and exporting engineering data of one module type. Export returns
+    /// the wrappers it was given; import writes into the active project.
+    /// </summary>
+    internal class ImportExportEngineeringController : ImportExportController
+    {
+        private readonly ModuleType fModuleType;
+        private readonly IEnumerable<EngineeringWrapper> fData;
+        private readonly AttributeFilter fAttributeFilter;
+        private readonly bool fAllRows;
+        private readonly bool fAllColumns;
+
+        /// <summary>
+        /// data is kept as given and enumerated again on export, on import and when module ids are
+        /// built.
+        /// </summary>
+        public ImportExportEngineeringController(IEnumerable<EngineeringWrapper> data, ModuleType moduleType, AttributeFilter attributeFilter, bool allRows, bool allColumns) 
+            : base(TmForms.ImportEngineeringForm, false)
+        {
+            fModuleType = moduleType;
+            fData = data;
+            fAttributeFilter = attributeFilter;
+            fAllRows = allRows;
+            fAllColumns = allColumns;
+
+            FormTitle = Language.GetTranslation("Caption_ImportEngineering");
+            ProjectService = ObjectFactory.Resolve<IProjectService>();
+        }
+
+        private IProjectService ProjectService { get; }
+
+        /// <summary>
+        /// Created on first use and reused after that.
+        /// </summary>
+        private IEngineeringDisplayFieldsBuilder EngineeringDisplayFieldsBuilder => fEngineeringDisplayFieldsBuilder ?? (fEngineeringDisplayFieldsBuilder = new EngineeringDisplayFieldsBuilder());
+        private IEngineeringDisplayFieldsBuilder fEngineeringDisplayFieldsBuilder;
+
+        /// <summary>
+        /// Resolved on first use, so export can run without resolving the service up front.
+        /// </summary>
+        private IDatEngineeringReaderService EngineeringReaderService =>
+            fEngineeringReaderService ?? (fEngineeringReaderService = ObjectFactory.Resolve<IDatEngineeringReaderService>());
+        private IDatEngineeringReaderService fEngineeringReaderService;
+
+        /// <summary>
+        /// Rebuilt on every access from the module type, filter and column choice.
+        /// </summary>
+        protected override List<GridField> GridFields => EngineeringDisplayFieldsBuilder.GetDisplayFields(fModuleType, fAttributeFilter, fAllColumns, true);
+
+        protected override bool AllowImportEmptyValues => true;
+
+        /// <summary>
+        /// Export and import are both refused while the process controller does not allow
+        /// Processes.BulkUpdatingSignals to continue.
+        /// </summary>
+        protected override bool CancelBeforeExport()
+        {
+            return !IsAllowedToContinueWithProjectViewStatus();
+        }
+
+        protected override bool CancelBeforeImport()
+        {
+            return !IsAllowedToContinueWithProjectViewStatus();
+        }
+
+        /// <summary>
+        /// Returns null when the table is acceptable, otherwise an error for the first problem
+        /// found.
+        /// </summary>
+        protected override ValidationResultDto ValidateMandatoryKeys(DataTable data)
+        {
+            List<string> requiredTagFields = GetRequiredColumnFields(fModuleType);
+
+            // Cheap first check. It counts all required headers, including the three id headers,
+            // even though only one of those must be present.
+            int columnCount = data.Columns.Count;
+            if (columnCount < requiredTagFields.Count)
+            {
+                return new ValidationResultDto(Language.GetTranslation("Error_ImportFileHasNoColumns"));
+            }
+
+            var columnNames = new List<string>(columnCount);
+            foreach (DataColumn column in data.Columns)
+            {
+                // The caption is changed in place, so the table passed on to import keeps the
+                // normalised captions.
+                column.Caption = column.Caption.RemoveWhiteSpace();
+                columnNames.Add(column.Caption);
+            }
+
+            var structureIdHeader = Language.GetTranslation("Gridheader_StructureId");
+            var tagIdHeader = Language.GetTranslation("Gridheader_TagId");
+            var refIdHeader = Language.GetTranslation("Gridheader_RefId");
+
+            // A flag starts true when its header is not required for this module type. For
+            // Electrical, Logical, Scada and Document, none of the three is required, so the check
+            // after the loop always passes.
+            var hasTagIdColumn = requiredTagFields.Contains(tagIdHeader) == false;
+            var hasStructureIdColumn = requiredTagFields.Contains(structureIdHeader) == false;
+            var hasRefIdColumn = requiredTagFields.Contains(refIdHeader) == false;
+
+            // Comparison is exact and case-sensitive against the translated header, so a file made
+            // in another UI language fails here.
+            foreach (var requiredColumn in requiredTagFields)
+            {
+                var hasColumn = columnNames.Exists(x => x.Equals(requiredColumn));
+
+                // Id headers are not mandatory one by one. Only whether each one is present is
+                // recorded.
+                if (requiredColumn.Equals(structureIdHeader))
+                {
+                    hasStructureIdColumn = hasColumn;
+                }
+                else if (requiredColumn.Equals(tagIdHeader))
+                {
+                    hasTagIdColumn = hasColumn;
+                }
+                else if (requiredColumn.Equals(refIdHeader))
+                {
+                    hasRefIdColumn = hasColumn;
+                }
+                else if (!hasColumn)
+                {
+                    return new ValidationResultDto(Language.GetTranslation("Error_ImportFile_DoesntHaveColumn", requiredColumn));
+                }
+            }
+
+            // At least one of structure id, tag id or ref id must be present when the module type
+            // requires them. For IO, a file with only a RefId column passes this step.
+            if (!hasStructureIdColumn && !hasTagIdColumn && !hasRefIdColumn)
+            {
+                return new ValidationResultDto(Language.GetTranslation("Error_ImportFile_DoesntHaveColumn", structureIdHeader + " or " + tagIdHeader + " or " + refIdHeader));
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// No row-level mandatory rules apply to engineering import.
+        /// </summary>
+        protected override ImportMandatoryRulesDto GetMandatoryRules()
+        {
+            var mandatoryRules = new ImportMandatoryRulesDto();
+            return mandatoryRules;
+        }
+        /// <summary>
+        /// Returns translated grid headers, so the list depends on the current UI language. An
+        /// unlisted module type returns an empty list. That list passes the count check for any
+        /// table and leaves all id flags true, so validation always succeeds.
+        /// </summary>
+        private List<string> GetRequiredColumnFields(ModuleType moduleType)
+        {
+            var refId = Language.GetTranslation("Gridheader_RefId");
+            var structureId = Language.GetTranslation("Gridheader_StructureId");
+            var tagId = Language.GetTranslation("Gridheader_TagId");
+            var electricalModule = Language.GetTranslation("Gridheader_ElectricalModule");
+            var logicalModule = Language.GetTranslation("Gridheader_LogicalModule");
+            var scadaModule = Language.GetTranslation("Gridheader_ScadaModule");
+            var documentModule = Language.GetTranslation("Gridheader_DocumentModule");
+            var ioModule = Language.GetTranslation("Gridheader_IoModule");
+            var moduleFunction = Language.GetTranslation("Gridheader_ModuleFunction");
+            switch (moduleType)
+            {
+                case ModuleType.Electrical:
+                    return new List<string>
+                    {
+                        Language.GetTranslation("Gridheader_ElectricalLocationLevel1"),
+                        Language.GetTranslation("Gridheader_ElectricalLocationLevel2"),
+                        Language.GetTranslation("Gridheader_ElectricalLocationLevel3"),
+                        Language.GetTranslation("Gridheader_ElectricalLocationLevel4"),
+                        Language.GetTranslation("Gridheader_ElectricalLocationLevel5"),
+                        Language.GetTranslation("Gridheader_ElectricalLocationLevel6"),
+                        Language.GetTranslation("Gridheader_PageNumber"),
+                    };
+                case ModuleType.Logical:
+                    return new List<string>
+                    {
+                        Language.GetTranslation("Gridheader_LogicalLocationLevel1"),
+                        Language.GetTranslation("Gridheader_LogicalLocationLevel2"),
+                        Language.GetTranslation("Gridheader_LogicalLocationLevel3"),
+                        Language.GetTranslation("Gridheader_LogicalLocationLevel4"),
+                        Language.GetTranslation("Gridheader_LogicalLocationLevel5"),
+                        Language.GetTranslation("Gridheader_LogicalLocationLevel6"),
+                        Language.GetTranslation("Gridheader_LogicalLocationLevel7"),
+                        Language.GetTranslation("Gridheader_LogicalLocationLevel8"),
+                        Language.GetTranslation("Gridheader_LogicalLocationLevel9"),
+                        Language.GetTranslation("Gridheader_LogicalLocationLevel10"),
+                        Language.GetTranslation("Gridheader_LogicalTemplate"),
+                        Language.GetTranslation("Gridheader_LogicalTemplateType"),
+                    };
+                case ModuleType.Scada:
+                    return new List<string>
+                    {
+                        Language.GetTranslation("Gridheader_ScadaLocationLevel1"),
+                        Language.GetTranslation("Gridheader_ScadaLocationLevel2"),
+                        Language.GetTranslation("Gridheader_ScadaLocationLevel3"),
+                        Language.GetTranslation("Gridheader_ScadaLocationLevel4"),
+                        Language.GetTranslation("Gridheader_ScadaLocationLevel5"),
+                        Language.GetTranslation("Gridheader_ScadaLocationLevel6"),
+                        Language.GetTranslation("Gridheader_ScadaLocationLevel7"),
+                        Language.GetTranslation("Gridheader_ScadaLocationLevel8"),
+                        Language.GetTranslation("Gridheader_ScadaLocationLevel9"),
+                        Language.GetTranslation("Gridheader_ScadaLocationLevel10"),
+                        Language.GetTranslation("Gridheader_ScadaTemplate"),
+                        Language.GetTranslation("Gridheader_ScadaTemplateType"),
+                    };
+                case ModuleType.Document:
+                    return new List<string>
+                    {
+                        Language.GetTranslation("Gridheader_DocumentName"),
+                        Language.GetTranslation("Gridheader_DocumentType"),
+                        Language.GetTranslation("Gridheader_DocumentLocationLevel1"),
+                        Language.GetTranslation("Gridheader_DocumentLocationLevel2"),
+                        Language.GetTranslation("Gridheader_DocumentLocationLevel3"),
+                        Language.GetTranslation("Gridheader_DocumentLocationLevel4"),
+                        Language.GetTranslation("Gridheader_DocumentLocationLevel5"),
+                        Language.GetTranslation("Gridheader_DocumentLocationLevel6"),
+                        Language.GetTranslation("Gridheader_DocumentLocationLevel7"),
+                        Language.GetTranslation("Gridheader_DocumentLocationLevel8"),
+                        Language.GetTranslation("Gridheader_DocumentLocationLevel9"),
+                        Language.GetTranslation("Gridheader_DocumentLocationLevel10"),
+                        Language.GetTranslation("Gridheader_DocumentLocation"),
+                        Language.GetTranslation("Gridheader_DocumentTemplate"),
+                    };
+                case ModuleType.IO:
+                    return new List<string>
+                    {
+                        refId,
+                        structureId,
+                        tagId,
+                    };
+                case ModuleType.System:
+                    return new List<string>
+                    {
+                        refId,
+                        structureId,
+                        tagId,
+                        logicalModule,
+                        moduleFunction
+                    };
+                case ModuleType.Namur:
+                    return new List<string>
+                    {
+                        refId,
+                        structureId,
+                        tagId,
+                        scadaModule,
+                        moduleFunction
+                    };
+                case ModuleType.Panel:
+                    return new List<string>
+                    {
+                        refId,
+                        structureId,
+                        tagId,
+                        electricalModule,
+                        moduleFunction
+                    };
+                case ModuleType.Connection:
+                    return new List<string>
+                    {
+                        refId,
+                        structureId,
+                        tagId,
+                        ioModule,
+                        moduleFunction
+                    };
+                case ModuleType.Softstarter:
+                    return new List<string>
+                    {
+                        refId,
+                        structureId,
+                        tagId,
+                        documentModule,
+                        moduleFunction
+                    };
+
+                default:
+                    return new List<string>();
+            }
+        }
+
+        /// <summary>
+        /// Signal types are written onto the wrappers before they are handed out, so export shows
+        /// them.
+        /// </summary>
+        protected override object GetDataObjectForExport()
+        {
+            GetAllowedSignalTypes();
+
+            return fData;
+        }
+
+        /// <summary>
+        /// Wrappers without a module id, or whose id is not in the returned map, keep their current
+        /// AllowedIoSignalTypes. Every wrapper sharing a module id gets the same string.
+        /// </summary>
+        private void GetAllowedSignalTypes()
+        {
+            var listOfSignaltyps = EngineeringReaderService.GetAllowedIoSignalTypes();
+            foreach (var group in fData.GroupBy(d => d.ModuleGlobalId))
+            {
+                if (group.Key.HasValue)
+                {
+                    if (listOfSignaltyps.TryGetValue(group.Key.Value, out string signalTypes))
+                    {
+                        group.ForEach(w => w.AllowedIoSignalTypes = signalTypes);
+                    }
+                }
+            }
+        }
+
+        protected internal override string GetExportFileName()
+        {
+            // Example: "<engineering caption> - Filter A", or the NoAttributeFilter text in place
+            // of the filter name when no filter is set.
+            return $@"{Language.GetTranslation("Menu_Project_EngineeringEngineering")} - {fAttributeFilter?.Name ?? Language.GetTranslation("NoAttributeFilter")}";
+        }
+
+        protected override void DoImport(DataTable table, bool importEmptyValues)
+        {
+            // Explicit cast: an active project of another concrete type throws here.
+            var activeProject = (Project)ProjectService.ActiveProject;
+            ImportService.ImportEngineering(table, importEmptyValues, fModuleType, fAttributeFilter, activeProject, GetModuleIds(), ShowStatusOverviewBeforeImport, fAllRows);
+        }
+
+        /// <summary>
+        /// Lazy: fData is read when the import enumerates the result. Wrappers without an instance
+        /// product id are left out. Each remaining wrapper gives (instance, null). A wrapper that
+        /// also has a module id gives a second pair. Example: A(I1, M1), B(I2, none) gives (I1,
+        /// null), (I2, null), (I1, M1).
+        /// </summary>
+        private IEnumerable<(Guid instanceProductGlobalId, Guid? moduleGlobalId)> GetModuleIds()
+        {
+            var instanceGlobalIds = fData.Where(x => x.InstanceProductGlobalId.HasValue).Select(x => (x.InstanceProductGlobalId.Value, (Guid?)null));
+            var moduleGlobalids = fData.Where(x => x.InstanceProductGlobalId.HasValue && x.ModuleGlobalId.HasValue).Select(x => (x.InstanceProductGlobalId.Value, (Guid?)x.ModuleGlobalId.Value));
+
+            return instanceGlobalIds.Concat(moduleGlobalids);
+        }
+
+        protected override string EventName()
+        {
+            return "Engineering";
+        }
+
+        private bool IsAllowedToContinueWithProjectViewStatus()
+        {
+            return ObjectFactory.Resolve<IProcessController>().IsAllowedToContinue(Processes.BulkUpdatingSignals);
+        }
+    }
+}

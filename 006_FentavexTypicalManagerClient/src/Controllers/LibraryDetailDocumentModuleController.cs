@@ -1,0 +1,21 @@
+using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+
+namespace Fentavex.TypicalManager.Client.Controllers;
+
+/// <summary>
+/// Ties the shared module controller to IModuleDocument, supplying only the document-specific
+/// display-field builder and module service.
+/// </summary>
+internal class
+    LibraryDetailDocumentModuleController : LibraryDetailModuleController<IModuleDocument>,
+        ILibraryDetailDocumentModuleController
+{
+    public LibraryDetailDocumentModuleController(
+        IModuleDocumentDisplayFieldsBuilder displayFieldsBuilder,
+        IModuleDocumentService moduleService) : base(displayFieldsBuilder, moduleService)
+    {
+    }
+}

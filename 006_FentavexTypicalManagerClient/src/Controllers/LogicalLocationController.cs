@@ -1,0 +1,140 @@
+using System.Collections.Generic;
+using System.Linq;
+using Ninject;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Client.BusinessServices;
+using Fentavex.TypicalManager.Client.Forms;
+using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Common;
+using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Interface.Impl;
+using Fentavex.TypicalManager.Client.Controllers.MenuControl;
+
+namespace Fentavex.TypicalManager.Client.Controllers
+{
+    internal sealed class LogicalLocationController : SoftwareLocationController, ILogicalLocationController
+	{
+		public LogicalLocationController(ILogicalLocationDetailsController detailsController, ILogicalLocationTabController tabController)
+			: base(detailsController, tabController)
+		{
+		}
+
+		protected override string AnalyticsCategory
+		{
+			get
+			{
+				return "Logical Location";
+			}
+		}
+
+		protected override ModulePermission ModulePermission
+		{
+			get
+			{
+				return ModulePermission.LogicalLocation;
+			}
+		}
+
+		protected override IList<SoftwareLocation> GetAllLocations()
+		{
+			// ToList builds a new list, so later changes to the project's locations do not appear
+			// in it.
+			return ProjectService.ActiveProject.LogicalLocations.ToList<SoftwareLocation>();
+		}
+
+		protected override void SaveSelectedSoftwareGeneratePlugins(GenerateSoftwareLocationForm form)
+		{
+			UserSetting.SaveSetting("SelectedLogicalGeneratePlugin", form.SelectedPlugin.Name);
+		}
+
+		protected override void SaveSelectedSoftwareGenerateSingleFile(GenerateSoftwareLocationForm form)
+		{
+			// bool.ToString writes "True" or "False", which Convert.ToBoolean reads back in
+			// GetSelectedSoftwareGenerateSingleFile.
+			UserSetting.SaveSetting("SelectedLogicalGenerateSingleFile", form.GenerateSingleFile.ToString());
+		}
+
+		protected override void SaveSoftwareGenerateFileName(string setting)
+		{
+			UserSetting.SaveSetting("LogicalGenerateFileName", setting);
+		}
+
+		protected override void SaveSelectedSoftwareGenerateGenerateWhat(GenerateSoftwareLocationForm form)
+		{
+			// Each key must match the one its getter reads; renaming only one side loses the saved
+			// choice.
+			UserSetting.SaveSetting("SelectedLogicalGenerateWhat", form.IndexGenerateWhat.ToString());
+		}
+
+		protected override void SaveSelectedSoftwareGenerateGenerateStyle(GenerateSoftwareLocationForm form)
+		{
+			UserSetting.SaveSetting("SelectedLogicalGenerateStyle", form.IndexGenerateStyle.ToString());
+		}
+
+		protected override void SaveSelectedSoftwareGenerateSubFolders(GenerateSoftwareLocationForm form)
+		{
+			UserSetting.SaveSetting("SelectedLogicalGenerateSubFolders", form.GenerateSubFolders.ToString());
+		}
+
+		protected override void SaveSelectedSoftwareGenerateOutputPath(GenerateSoftwareLocationForm form)
+		{
+			UserSetting.SaveSetting("SelectedLogicalGenerateOutputPath", form.OutputPath);
+		}
+
+		protected override void GetSelectedSoftwareGenerateSingleFile(GenerateSoftwareLocationForm form)
+		{
+			string text = UserSetting.GetSetting("SelectedLogicalGenerateSingleFile");
+			// Empty text is skipped so the form keeps its default; non-empty text that is not
+			// "True" or "False" makes Convert.ToBoolean throw.
+			if (StringExtension.IsNotNullOrEmpty(text))
+			{
+				form.GenerateSingleFile = System.Convert.ToBoolean(text);
+			}
+		}
+
+		protected override void GetSelectedSoftwareGenerateGenerateWhat(GenerateSoftwareLocationForm form)
+		{
+			string text = UserSetting.GetSetting("SelectedLogicalGenerateWhat");
+			// Non-numeric stored text makes Convert.ToInt32 throw rather than fall back to the
+			// default.
+			if (StringExtension.IsNotNullOrEmpty(text))
+			{
+				form.IndexGenerateWhat = System.Convert.ToInt32(text);
+			}
+		}
+
+		protected override void GetSelectedSoftwareGenerateGenerateStyle(GenerateSoftwareLocationForm form)
+		{
+			string text = UserSetting.GetSetting("SelectedLogicalGenerateStyle");
+			if (StringExtension.IsNotNullOrEmpty(text))
+			{
+				form.IndexGenerateStyle = System.Convert.ToInt32(text);
+			}
+		}
+
+		/// <summary>
+		/// Returned as stored, without the empty check used for the other settings.
+		/// </summary>
+		protected override string GetUserSoftwareGenerateFileName()
+		{
+			return UserSetting.GetSetting("LogicalGenerateFileName");
+		}
+
+		protected override void GetSelectedSoftwareGenerateSubFolders(GenerateSoftwareLocationForm form)
+		{
+			string text = UserSetting.GetSetting("SelectedLogicalGenerateSubFolders");
+			if (StringExtension.IsNotNullOrEmpty(text))
+			{
+				form.GenerateSubFolders = System.Convert.ToBoolean(text);
+			}
+		}
+
+		protected override void GetSelectedSoftwareGenerateOutputPath(GenerateSoftwareLocationForm form)
+		{
+			string text = UserSetting.GetSetting("SelectedLogicalGenerateOutputPath");
+			// Unlike the other getters there is no empty check, so whatever is stored, including
+			// an empty or missing value, replaces the form's current output path.
+			form.OutputPath = text;
+		}
+	}
+}

@@ -1,0 +1,40 @@
+using Fentavex.TypicalManager.Client.Business;
+using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Enum;
+using Fentavex.TypicalManager.Interface.PresentationLayer.Controllers;
+using Fentavex.TypicalManager.Language;
+using Fentavex.TypicalManager.Utils;
+
+namespace Fentavex.TypicalManager.Client.Controllers
+{
+    /// <summary>
+    /// controls the team work
+    /// </summary>
+    internal class TeamWorkController : ClientControllerContext, ITeamWorkController
+    {
+        /// <summary>
+        /// Returns true and shows the busy dialog only when a valid, non-idle activity exists. No
+        /// activity or Idle returns false without any UI.
+        /// </summary>
+        public bool IsActivityClaimed()
+        {
+            var activity = GuiTeamwork.GetActiveAndValidActivity();
+            if(activity == null || activity.TeamActivityStatus == TeamActivityStatus.Idle)
+            {
+                return false;
+            }
+            ShowActivityClaimedForm(activity);
+            return true;
+        }
+        private void ShowActivityClaimedForm(Interface.DataLayer.TeamActivityDto activity)
+        {
+            var imageService = GuiObject.ResolveRequired<IImageService>();
+            var userName = activity.ActionByUser;
+            // ModifiedOn is shown as the time the user took the activity.
+            var userTime = DateTime.Current.ToDateTimeString(activity.ModifiedOn);
+            var message = Translator.GetTerm("FormMessageProjectViewBusyCalculating", userName, userTime);
+            FormDialog.ShowInformationDialog(message, imageService.GetProjectViewBusyCalculatingImage());
+        }
+    }
+}

@@ -1,0 +1,77 @@
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Fentavex.TypicalManager.BusinessLayer.DataFieldInformation;
+using Fentavex.TypicalManager.Client.Controllers.DataSource;
+using Fentavex.TypicalManager.Client.Controllers.Linking;
+using Fentavex.TypicalManager.Client.Controllers.RepositoryItems;
+using Fentavex.TypicalManager.Client.Controllers.Utils;
+using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Client.Resources;
+using Fentavex.TypicalManager.Common;
+using Fentavex.TypicalManager.Common.DevExpressComponent.SimpleButton;
+using Fentavex.TypicalManager.Common.UI;
+using Fentavex.TypicalManager.Common.UI.Events;
+using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using Fentavex.TypicalManager.Common.UI.RepositoryItems;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.Utils.General.Logging;
+using Fentavex.Utils.General.Util;
+
+
+
+
+namespace Fentavex.TypicalManager.Client.Controllers
+{
+    /// <summary>
+    /// Grid controller for document typicals. The grid's value, display-text, editor and lookup
+    /// events are handed to this controller's public events.
+    /// </summary>
+    internal class TypicalDocumentPropertiesController : TypicalPropertiesController<ISelectionTypicalDocument, IDocumentType>, ITypicalDocumentPropertiesController
+    {
+        public TypicalDocumentPropertiesController(
+            ITypicalDocumentDisplayFieldsBuilder displayFieldsBuilder,
+            ITemplateDocumentService templateDocumentService) : base (displayFieldsBuilder, templateDocumentService)
+        {
+            // The base constructor receives the same services. They are also kept here because
+            // GetDisplayFields needs the derived builder.
+            Guard.ArgumentNotNull(displayFieldsBuilder, "ITypicalDocumentDisplayFieldsBuilder");
+            Guard.ArgumentNotNull(templateDocumentService, "ITemplateTypeDocumentService");
+            TypicalDocumentDisplayFieldsBuilder         = displayFieldsBuilder;
+            TemplateTypeDocumentService                 = templateDocumentService;
+        }
+
+
+        protected override string Caption => GuiResources.Caption_DocumentTypicals;
+
+
+        /// <summary>
+        /// The display fields depend on the read-only state and on the template types available in
+        /// this session.
+        /// </summary>
+        protected override List<GridField> GetDisplayFields(IContextSession contextSession) { return TypicalDocumentDisplayFieldsBuilder.GetDisplayFieldsForConfiguration(ReadOnly, GetTemplateTypes(contextSession)); }
+
+        public event GetXpoCellValueType        OnGetCellValueType;
+        public event CustomDisplayTextEventHandler OnCustomDisplayTextEvent;
+        public event EventHandler               OnMainShownEditor;
+        public event LookupValueXpoChanging     OnLookupValueChanging;
+
+        protected override void SetEvents(Common.UI.Interfaces.UserControls.IBaseGridUC userControl, IContextSession contextSession)
+        {
+            base.SetEvents(userControl, contextSession);
+            // Using += with an event field passes the handlers attached at this moment. Handlers
+            // added to these events after SetEvents never reach the grid, and an event with none
+            // adds nothing.
+            userControl.GridController.OnGetXpoCellValueType    += OnGetCellValueType;
+            userControl.GridController.OnCustomDisplayTextEvent += OnCustomDisplayTextEvent;
+            userControl.OnMainShownEditor                       += OnMainShownEditor;
+            userControl.GridController.OnLookupValueXpoChanging += OnLookupValueChanging;
+        }
+    }
+
+
+}

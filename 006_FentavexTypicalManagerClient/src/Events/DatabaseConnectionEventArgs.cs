@@ -1,0 +1,16 @@
+using System;
+using Fentavex.TypicalManager.Utils.Database;
+
+namespace Fentavex.TypicalManager.Client.Events
+{
+    public partial class DatabaseConnectionEventArgs : EventArgs
+    {
+        /// <summary>
+        /// The constructor is internal, so only this assembly can create these arguments.
+        /// </summary>
+        internal DatabaseConnectionEventArgs(NetworkServerConnectionInfo loginInfo)
+        {
+            LoginInfo = loginInfo;
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using Fentavex.TypicalManager.Common.UI.Interfaces.Forms;
+using Fentavex.TypicalManager.Client.Events;
+using Fentavex.TypicalManager.Client.Forms.Config;
+
+namespace Fentavex.TypicalManager.Client.Forms;
+
+public interface ILoginForm : IBaseTMForm
+{
+    /// <summary>
+    /// This event is used to let the domain controller instantiate a database connection, use the given one and open it for login.
+    /// </summary>
+    event DatabaseConnectionEventHandler OnSetDatabaseConnection;
+
+    /// <summary>
+    /// Raised when the user chooses the offline licence path.
+    /// </summary>
+    event EventHandler OnOfflineLicenseClick;
+
+    bool Visible { get; set; }
+
+    /// <summary>
+    /// overrideKey controls whether an already present key is replaced.
+    /// </summary>
+    void SetLicenseKey(string licenseKey, bool overrideKey);
+
+    void ShowOptions();
+    /// <summary>
+    /// Shows a licence error text on the form.
+    /// </summary>
+    void SetLicenseError(string errorText);
+}

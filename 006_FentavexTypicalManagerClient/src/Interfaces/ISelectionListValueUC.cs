@@ -1,0 +1,12 @@
+using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
+
+namespace Fentavex.TypicalManager.Client.Interfaces
+{
+    public interface ISelectionListValueUC : IContextMenuUC, IGridViewUC, ICopyPasteUC
+    {
+        /// <summary>
+        /// Takes no data argument, unlike IProjectTypicalsUC.Reload.
+        /// </summary>
+        void Reload();
+    }
+}

@@ -1,0 +1,16 @@
+#region
+
+using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
+
+#endregion
+
+namespace Fentavex.TypicalManager.Client.Interfaces
+{
+  public interface ISystemUserElectricalSettingsUC : IEditableBaseUC
+  {
+    /// <summary>
+    /// The contract sets no rule for a null or empty path.
+    /// </summary>
+    void SetPath(string path);
+  }
+}

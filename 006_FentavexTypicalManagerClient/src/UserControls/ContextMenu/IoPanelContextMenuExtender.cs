@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;
+using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
+
+namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
+{
+	interface IIoPanelContextMenuExtender : Fentavex.TypicalManager.Common.UI.Interfaces.Extenders.IContextMenuExtender
+	{
+		void ExtendUC(IContextMenuUC userControl);
+	}
+	
+	/// <summary>
+	/// Raises OnImport and OnExport; both entries ignore the selection and are always visible and
+	/// enabled.
+	/// </summary>
+	internal class IoPanelContextMenuExtender : IIoPanelContextMenuExtender
+	{
+		public event EventHandler OnExport;
+		public event EventHandler OnImport;
+
+		void IIoPanelContextMenuExtender.ExtendUC(IContextMenuUC userControl)
+		{
+			// The helper comes from the bootstrapper container, which must be set up before this
+			// runs.
+			IContextMenuHelper contextMenuHelper = Fentavex.TypicalManager.Client.ClientBootStrapper.Container.Resolve<IContextMenuHelper>();
+
+			contextMenuHelper.AddContextMenuItem(userControl, Fentavex.TypicalManager.Client.Resources.ControlResources.Caption_Import, Import, CanExecute, IsVisible, true, 4);
+			contextMenuHelper.AddContextMenuItem(userControl, Fentavex.TypicalManager.Client.Resources.ControlResources.Caption_Export, Export, CanExecute, IsVisible, false, 5);
+		}
+
+		/// <summary>
+		/// The selection is not passed on; listeners get EventArgs.Empty.
+		/// </summary>
+		private void Export(IEnumerable<object> items)
+		{
+			OnExport?.Invoke(this, EventArgs.Empty);
+		}
+		
+		private void Import(IEnumerable<object> items)
+		{
+			OnImport?.Invoke(this, EventArgs.Empty);
+		}
+
+		private bool CanExecute(IEnumerable<object> items)
+		{
+			return true;
+		}
+
+		private bool IsVisible(IEnumerable<object> items)
+		{
+			return true;
+		}
+	}
+}

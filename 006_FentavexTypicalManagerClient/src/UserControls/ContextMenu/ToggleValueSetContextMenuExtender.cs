@@ -1,0 +1,271 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using TypicalManager.Common.UI.Helpers;
+using Fentavex.TypicalManager.Client.Controllers;
+using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;
+using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
+using Fentavex.TypicalManager.Interface.BusinessLayer;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Interface.Enum;
+
+namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
+{
+    /// <summary>
+    /// Adds an "activate" and a "deactivate" value set entry to a context menu. Both entries act on
+    /// the selection cached in fItems, not on the items passed to their own callbacks.
+    /// </summary>
+    class ToggleValueSetContextMenuExtender : IToggleValueSetContextMenuExtender
+    {
+        public delegate void OnValueSetActivated(IModuleBase module);
+        public event OnValueSetActivated ValueSetActivated;
+
+        private readonly IContextMenuHelper fContextMenuHelper;
+        private List<IFentavexBase> fItems;
+
+        public ToggleValueSetContextMenuExtender(IContextMenuHelper contextMenuHelper)
+        {
+            fItems = new List<IFentavexBase>();
+            contextMenuHelper.CannotBeNull(nameof(IContextMenuHelper));
+
+            fContextMenuHelper = contextMenuHelper;
+        }
+
+        public void ExtendUC(IContextMenuUC userControl)
+        {
+            fContextMenuHelper.AddContextMenuItem(
+                userControl,
+                Translator.GetTranslation("Caption_ActivateValueSet"),
+                ActivateValueSet,
+                CanActivateValueSet,
+                IsVisible);
+            fContextMenuHelper.AddContextMenuItem(
+                userControl,
+                Translator.GetTranslation("Caption_DeactivateValueSet"),
+                DeactivateValueSet,
+                CanDeactivateValueSet,
+                IsVisible);
+        }
+
+        /// <summary>
+        /// Caches the selection in fItems. CanActivate, CanDeactivate, Activate and Deactivate
+        /// ignore their argument and read only this cache, so they see whatever selection this
+        /// method last stored.
+        /// </summary>
+        private bool IsVisible(IEnumerable<object> items)
+        {
+            SetItems(items.ToList());
+            return IsVisible();
+        }
+
+        private void SetItems(IReadOnlyCollection<object> items)
+        {
+            fItems.Clear();
+            // The first item alone decides how the whole selection is read. A mixed selection
+            // keeps only the items that match the first item's kind.
+            if (items.FirstOrDefault() is IFentavexBase)
+            {
+                fItems = items.OfType<IFentavexBase>().ToList();
+                return;
+            }
+            var engineeringItems = items.OfType<EngineeringWrapper>().ToList();
+            if (!engineeringItems.Any())
+            {
+                return;
+            }
+            if (IsProduct(engineeringItems.FirstOrDefault()))
+            {
+                var logic = ContainerConfig.Get<IInstanceProductService>();
+                foreach (EngineeringWrapper item in engineeringItems)
+                {
+                    // Products without a global id are skipped, so fItems can end up with fewer
+                    // entries than the selection.
+                    if (item.InstanceProductGlobalId != null)
+                    {
+                        fItems.Add(logic.GetXpoProduct((int)item.InstanceProductGlobalId));
+                    }
+                }
+                return;
+            }
+            var moduleLogic = ContainerConfig.Get<IModuleService>();
+            if (IsModule(engineeringItems.FirstOrDefault()))
+            {
+                foreach (EngineeringWrapper item in engineeringItems)
+                {
+                    if (item.ModuleGlobalId != null)
+                    {
+                        fItems.Add(moduleLogic.GetXpoModule((int)item.ModuleGlobalId));
+                    }
+                }
+            }
+            else if (IsTemplate(engineeringItems.FirstOrDefault()))
+            {
+                foreach (EngineeringWrapper item in engineeringItems)
+                {
+                    fItems.Add(moduleLogic.GetXpoModuleTemplate(item.TemplateOid));
+                }
+            }
+        }
+
+        private bool IsProduct(EngineeringWrapper dto)
+        {
+            return dto.GuiPresentationType == GuiPresentationType.CopiedProduct || dto.GuiPresentationType == GuiPresentationType.Product;
+        }
+
+        private bool IsModule(object item)
+        {
+            return item is EngineeringWrapper dto && (dto.GuiPresentationType == GuiPresentationType.Module ||
+                dto.GuiPresentationType == GuiPresentationType.CopiedModule || dto.GuiPresentationType == GuiPresentationType.TemplateModule ||
+                dto.GuiPresentationType == GuiPresentationType.SubModule || dto.GuiPresentationType == GuiPresentationType.CopiedSubModule);
+        }
+
+        private bool IsTemplate(object item)
+        {
+            return item is EngineeringWrapper dto && (dto.GuiPresentationType == GuiPresentationType.Folder ||
+                dto.GuiPresentationType == GuiPresentationType.CustomerTemplateModule || dto.GuiPresentationType == GuiPresentationType.TypicalTemplateModule ||
+                dto.GuiPresentationType == GuiPresentationType.CustomerTemplateModuleFolder);
+        }
+
+        private bool CanActivateValueSet(IEnumerable<object> items)
+        {
+            return CanToggleValueSet(true);
+        }
+
+        private bool CanDeactivateValueSet(IEnumerable<object> items)
+        {
+            return CanToggleValueSet(false);
+        }
+
+        /// <summary>
+        /// Activation looks for modules whose value set is currently inactive, and deactivation for
+        /// active ones. With modules A (active) and B (inactive) selected, both entries are
+        /// enabled.
+        /// </summary>
+        private bool CanToggleValueSet(bool activate)
+        {
+            return GetModuleBasesWithActiveValueSet(!activate).Any();
+        }
+
+        /// <summary>
+        /// Visibility ignores the active state. Both entries show whenever a value set is present,
+        /// and CanToggleValueSet decides which one is enabled.
+        /// </summary>
+        private bool IsVisible()
+        {
+            foreach (IFentavexBase item in fItems)
+            {
+                if (item is IModuleBase module && module.ValueSet != null)
+                {
+                    return true;
+                }
+                if (item is IAttributeBase attribute && 
+                    (attribute.ValueSetType == AttributeValueSetType.Valueset || attribute.ValueSetType == AttributeValueSetType.Node))
+                {
+                    return true;
+                }
+            }
+
+            return false;
+        }
+
+        private void ActivateValueSet(IEnumerable<object> items)
+        {
+            ToggleValueSet("Question_ActivateValueSet", true);
+        }
+
+        private void DeactivateValueSet(IEnumerable<object> items)
+        {
+            ToggleValueSet("Question_DisablingValueSet", false);
+        }
+
+        private void ToggleValueSet(string messageKey, bool activate)
+        {
+            if (!fItems.Any())
+            {
+                return;
+            }
+            // This list is built again here rather than reused from the enable check, so the
+            // current selection state is what gets toggled.
+            IList<IModuleBase> modules = GetModuleBasesWithActiveValueSet(!activate);
+            if (!modules.Any())
+            {
+                return;
+            }
+            // The question only names the first selected item. Cancelling returns before any flag
+            // is changed.
+            if (FormDialogController.ShowWarningCancelableDialog(CreateValueSetQuestion(fItems.First(), messageKey)) != DialogResult.OK)
+            {
+                return;
+            }
+            foreach (IModuleBase module in modules) 
+            {
+                module.HasActiveValueSet = activate;
+                if (activate)
+                {
+                    // Raised only on activation, after the flag is set. Deactivation raises
+                    // nothing.
+                    ValueSetActivated?.Invoke(module);
+                }
+            }
+
+            // Commits once, after every module is updated, so a multi-selection is saved as a
+            // single commit.
+            ContainerConfig.Get<IUnitOfWorkProvider>().UnitOfWork.CommitAll();
+        }
+
+        private IEnumerable<IModuleBase> GetModuleBasesWithValueSet()
+        {
+            List<IModuleBase> modules = new List<IModuleBase>();
+            foreach (IFentavexBase item in fItems)
+            {
+                if (item is IModuleBase module)
+                {
+                    modules.Add(module);
+                    continue;
+                }
+                if (item is IAttributeBase attribute)
+                {
+                    // An attribute counts through its owning module. Owners that are not modules
+                    // are dropped.
+                    modules.AddIfNotNull(attribute.GetOwner() as IModuleBase);
+                }
+            }
+            // Distinct makes a module reached through several selected attributes count and toggle
+            // once.
+            return modules.Distinct().Where(x => x.ValueSet != null);
+        }
+
+        private IList<IModuleBase> GetModuleBasesWithActiveValueSet(bool isValueSetActive)
+        {
+            return GetModuleBasesWithValueSet().Where(x => x.HasActiveValueSet == isValueSetActive).ToList();
+        }
+
+        private static string CreateValueSetQuestion(IFentavexBase item, string question)
+        {
+            if (item is IAttributeBase attribute)
+            {
+                // Message arguments are the value set name, the kind word, and then the product Id
+                // or the module name.
+                switch (attribute.GetOwner())
+                {
+                    case IProduct product:
+                        return Translator.GetTranslation(question, product.ValueSet.Name, "product", product.Id);
+                    case IModuleBase module:
+                        return Translator.GetTranslation(question, module.ValueSet.Name, "module", module.Name);
+                }
+            }
+            else if (item is IModuleBase module)
+            {
+                return Translator.GetTranslation(question, module.ValueSet.Name, "module", module.Name);
+            }
+            // Other items, or an attribute whose owner is neither a product nor a module, get the
+            // bare message without arguments.
+            return Translator.GetTranslation(question);
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using Fentavex.TypicalManager.Client.Controllers;
+
+namespace Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
+
+/// <summary>
+/// Helper Interface to group all ProductConfigurationDetails depnedencies
+/// </summary>
+public interface IProductConfigurationDetailDependencies
+{
+    /// <summary>
+    /// Holds only the product link controller.
+    /// </summary>
+    IProductLinkController ProductLinkController { get; }
+}

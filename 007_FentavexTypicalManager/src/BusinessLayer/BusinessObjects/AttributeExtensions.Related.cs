@@ -1,0 +1,114 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Fentavex.TypicalManager.Services;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+#pragma warning disable CS1591
+
+namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
+{
+    internal static class AttributeExtensionsRelatedAttributes
+    {
+        private static readonly FentavexBaseLocker fAffectOutSideModuleLocker = new FentavexBaseLocker();
+
+        internal static bool AffectsOutsideModule(this IAttributeBase e)
+        {
+            // Returns false for an attribute already being checked further up the call chain, so
+            // cycles through take-over or name references end instead of recursing forever.
+            if (e?.Module == null || fAffectOutSideModuleLocker.IsLocked(e))
+            {
+                return false;
+            }
+
+            fAffectOutSideModuleLocker.Lock(e);
+            try
+            {
+                if (e.HasRelation)
+                {
+                    if (HasRelationOutsideModule(e.AttributeRelation, e.Module))
+                    {
+                        return true;
+                    }
+                }
+
+                if (e.ValueSetType == AttributeValueSetType.TakeOver)
+                {
+                    if (HasTakeOverIgnoringOutsideModule(e.Module))
+                    {
+                        return true;
+                    }
+                }
+
+                if (HasReferencingAttributeOutsideModule(e))
+                {
+                    return true;
+                }
+
+                return false;
+            }
+            finally
+            {
+                // Unlocking in finally keeps the attribute checkable again after an early return
+                // or an exception.
+                fAffectOutSideModuleLocker.Unlock(e);
+            }
+        }
+
+        private static bool HasRelationOutsideModule(IAttributeRelation e, IModuleBase module)
+        {
+            if (e.AttributeBases.Any(attribute => attribute.Module != module))
+            {
+                return true;
+            }
+
+            // A selection product interface attribute in the relation counts as outside, even when
+            // it sits in the same module.
+            if (e.Attributes.OfType<ISelectionProductInterfaceAttribute>().Any())
+            {
+                return true;
+            }
+
+            return false;
+        }
+
+        private static bool HasTakeOverIgnoringOutsideModule(IModuleBase e)
+        {
+            // Any attribute in the module that ignores relation take-over makes the whole module
+            // count, provided that attribute reaches outside it.
+            return e.Attributes
+                .Where(attribute => attribute.ValueSetType == AttributeValueSetType.RelationTakeOverIgnoring)
+                .Any(AffectsOutsideModule);
+        }
+
+        private static bool HasReferencingAttributeOutsideModule(IAttributeBase e)
+        {
+            return e.GetSameNameAttributes()
+                .Any(AffectsOutsideModule);
+        }
+
+        internal static IEnumerable<IAttributeBase> GetSameNameAttributes(this IAttributeBase e)
+        {
+            ArgumentGuard.CastAs<IAttributeBase>(e, ResourceStrings.GetMessage(546));
+            // The search text is an opening bracket plus the name with spaces removed, so an
+            // attribute named "Max Load" is found in an expression containing "[MaxLoad".
+            var searchValue = $"[{e.Name.Replace(" ", string.Empty)}";
+            return e.Module.Attributes
+                .Where(attribute => StringChecks.IsBlank(attribute.Expression) && attribute.Expression.IndexOf(searchValue, StringComparison.CurrentCultureIgnoreCase) > -1 && attribute != e);
+        }
+
+        internal static IEnumerable<IAttributeBase> GetAttributesReferencingName(this IAttributeBase e)
+        {
+            ArgumentGuard.CastAs<IAttributeBase>(e, ResourceStrings.GetMessage(546));
+            if (StringChecks.IsNullOrEmptyText(e.Expression))
+            {
+                // An attribute with no expression references nothing, so an empty list comes back.
+                return new List<IAttributeBase>();
+            }
+            return e.Module.Attributes
+                .Where(attribute => e.Expression.IndexOf($"[{attribute.Name.Replace(" ", string.Empty)}", StringComparison.CurrentCultureIgnoreCase) > -1);
+        }
+    }
+}

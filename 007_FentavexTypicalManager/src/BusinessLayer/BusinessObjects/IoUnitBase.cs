@@ -1,0 +1,185 @@
+using System;
+using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
+using DevExpress.Xpo;
+using Fentavex.TypicalManager.BusinessLayer.Utils;
+using Fentavex.TypicalManager.Services;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Interface.Utils.Dto;
+using Fentavex.TypicalManager.Utils;
+
+
+namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
+{
+    /// <summary>
+    /// Shared base for units that sit in a station or a library, with position, structure code and
+    /// group validation.
+    /// </summary>
+    [Persistent]
+    public abstract class IoUnitBase : IoModuleLibrary, IIoUnitBase
+    {
+        private const string TYPE_DISPLAY_STRING = "IoUnitBase";
+        internal const string  TYPE_ID_STRING = "IOUNITBASE";
+
+        [Association("IoStation-IoUnitBase")]
+        [Persistent("IoStation")]
+        private IoStation fIoStation;
+
+        [Association("Library-IoUnitBase")]
+        [Persistent("Library")]
+        private Library fLibrary;
+
+        public abstract void AssignAddresses(IoAddressMap ioAddresser);
+        
+        protected IoUnitBase(Session e) : base(e) { }
+
+        protected IoUnitBase(Session e, IoUnitBase x, ITransferInfo y) : base(e, x, y) { }
+        
+        public override string TypeDisp => TYPE_DISPLAY_STRING;
+
+        public override string TypeId => TYPE_ID_STRING;
+
+
+
+
+        [NonPersistent]
+        public virtual int NumberOfAddresses => 0;
+
+        
+        /// <summary>
+        /// Position is one-based: sequence number 0 is position 1.
+        /// </summary>
+        [PersistentAlias("SequenceNumber+1")]
+        public int Position => NonZeroSequenceNumber;
+
+
+        [PersistentAlias("fLibrary")]
+        protected internal Library Library
+        {
+            get => fLibrary;
+            set => SetPropertyValue(nameof(Library), ref fLibrary, value);
+        }
+
+        ILibrary IIoUnitBase.Library => Library;
+        
+
+        [PersistentAlias("fIoStation")]
+        public IoStation IoStation
+        {
+            get => fIoStation;
+            set => SetPropertyValue(nameof(IoStation), ref fIoStation, value);
+        }
+
+        IIoStation IIoUnitBase.IoStation => IoStation;
+
+       
+
+        
+        public override ValidationResultDto GetValidation(string propertyName)
+        {
+            switch (propertyName)
+            {
+                case nameof(Group):
+                    // Group and SubGroup must not be empty; an empty result string means valid.
+                    return ValidationResultDto.Create(ValidateRequiredName(Group));
+                case nameof(SubGroup):
+                    return ValidationResultDto.Create(ValidateRequiredName(SubGroup));
+                default:
+                    return base.GetValidation(propertyName);
+            }
+        }
+
+       
+        protected override void InnerGetCategory(out ILinkedOwner owner, out string category)
+        {
+            if (IoStation != null)
+            {
+                owner = IoStation;
+                category = nameof(IoStation);
+            }
+            else
+            {
+                category = String.Empty;
+                owner = null;
+            }
+        }
+
+        protected virtual string ValidateRequiredName(string value) =>
+            Validate.IsNotEmpty(value) ? String.Empty : MessageCatalog.Lookup("Value may not be empty");
+
+        protected internal override void UpdateStructureCodes()
+        {
+            if (HardwareProduct != null) HardwareProduct.StructureCode = BuildStructureCode();
+        }
+
+        protected internal override string BuildStructureCode()
+        {
+            // A unit outside a station has no structure code.
+            if (IoStation == null) return string.Empty;
+
+            var panel = IoStation.Panel.Name!;
+            // Positions are padded to three digits: station 2 and unit 15 give "Pnl" + panel +
+            // "S002U015".
+            var stationPos = IoStation.Position.ToString().PadLeft(3, '0');
+            var unitPos = Position.ToString().PadLeft(3, '0');
+
+            var address = "Pnl" + panel + "S" + stationPos + "U" + unitPos;
+
+            return address;
+        }
+
+        protected override void TransferFields(FentavexBase e, FentavexBase x, ITransferInfo y)
+        {
+            var getSource = ArgumentGuard.CastAs<IoUnitBase>(e, false);
+            var setDestination = ArgumentGuard.CastAs<IoUnitBase>(x, false);
+            base.TransferFields(getSource, setDestination, y);
+            // Only the library reference is copied here; ResolveReferences maps it into the target
+            // context later.
+            setDestination.fLibrary = getSource.fLibrary;
+        }
+
+        protected override void ResolveReferences(IFentavexBase e, ITransferInfo x)
+        {
+            base.ResolveReferences(e, x);
+            if (Library != null)
+            {
+                // The library is swapped for its counterpart in the transfer and the unit is added
+                // to that library's collection.
+                Library = x.LookUpItem(Library);
+                Library.IoUnitBases.Add(this);
+            }
+            var lookUpTemplate = PlaceholderConfigService.FindIoUnitBase(DefinitionId);
+            // The definition id is re-pointed at the transferred template's id.
+            Designate(x.LookUpItem(lookUpTemplate).DefinitionId);
+        }
+
+        public override ICopyable Copy(ICopyable destination)
+        {
+            var destinationX = ArgumentGuard.CastAs<IoUnitBase>(destination, false);
+            var result = base.Copy(destinationX) as IoUnitBase;
+            var linker = ContextAccessor<ServiceHub>.Instance.LinkerService.Link(Library, result);
+            return result;
+        }
+
+        public override string ValidateRemove()
+        {
+            var result = base.ValidateRemove();
+            // A blank result from the base check goes straight back; otherwise the delete check
+            // decides.
+            if (StringChecks.IsBlank(result))
+                return result;
+            return ValidateDelete();
+        }
+
+        public override ILinkedOwner GetOwner()
+        {
+            // A library owns the unit first; the station owns it only when there is no library.
+            return (ILinkedOwner)Library ?? IoStation;
+        }
+
+        public override void UnlinkFromStation()
+        {
+            var unlinker = ContextAccessor<ServiceHub>.Instance.LinkerService.InternalUnLink(IoStation, this);
+        }
+    }
+}

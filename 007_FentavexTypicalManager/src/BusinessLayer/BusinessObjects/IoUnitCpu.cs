@@ -1,0 +1,78 @@
+using DevExpress.Xpo;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Services;
+
+namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
+{
+    /// <summary>
+    /// CPU unit that also holds start addresses per I/O type and drives addressing for the units
+    /// above it.
+    /// </summary>
+    public class IoUnitCpu : IoUnit, IIoUnitCpu
+    {
+        public const string TYPE_DISPLAY_STRING = "I/O unit CPU";
+        internal const string  TYPE_ID_STRING = "IOUNITCPU";
+        
+        internal IoUnitCpu(Session e) : base(e) { }
+
+        internal IoUnitCpu(Session e, IoUnitCpu x, ITransferInfo y) : base(e, x, y) { }
+
+        public override string TypeDisp => TYPE_DISPLAY_STRING;
+
+        public override string TypeId => TYPE_ID_STRING;
+
+        
+
+        [Association("IoUnitCpu-IoTypeStartAddress")]
+        [Aggregated]
+        public XPCollection<IoTypeStartAddress> IoTypeStartAddresses => GetCollection<IoTypeStartAddress>("IoTypeStartAddresses");
+        
+
+        protected override void TransferFields(FentavexBase source, FentavexBase destination, ITransferInfo info)
+        {
+            var getSource = ArgumentGuard.CastAs<IoUnitCpu>(source, false);
+            var setDestination = ArgumentGuard.CastAs<IoUnitCpu>(destination, false);
+            base.TransferFields(getSource, setDestination, info);
+            TranslateIoUnitCpu(getSource, setDestination, info);
+        }
+
+        private static void TranslateIoUnitCpu(IoUnitCpu source, IoUnitCpu destination, ITransferInfo info)
+        {
+            foreach (var x in source.IoTypeStartAddresses)
+            {
+                // Each start address is cloned into the destination session and pointed back at
+                // the destination unit.
+                var clone = new IoTypeStartAddress(destination.Session, x, info);
+                destination.IoTypeStartAddresses.Add(clone);
+                clone.IoUnitCpu = destination;
+            }
+        }
+
+        public override ICopyable Copy() => Copy(new IoUnitCpu(Session));
+
+        public override IRootDerived Derive(ITransferInfo transferInfo)
+        {
+            var result = new IoUnitCpu(Session, this, transferInfo);
+            result.DeleteOriginalOnSaveClone(false);
+            result.Library = null;
+            result.Designate(DefinitionId);
+            return result;
+        }
+
+        public override void AssignAddresses(IoAddressMap ioAddresser)
+        {
+            // Addresses the CPU's own channels first, so the units above it continue from the same
+            // cursor.
+            base.AssignAddresses(ioAddresser);
+            var upper = IoStation.GetUpperUnit<IoUnitBase>(this);
+            // Walks upward and stops at the next CPU, which handles its own group.
+            while (upper != null && upper is not IoUnitCpu)
+            {
+                upper.AssignAddresses(ioAddresser);
+                upper = IoStation.GetUpperUnit<IoUnitBase>(upper);
+            }
+        }
+    }
+}

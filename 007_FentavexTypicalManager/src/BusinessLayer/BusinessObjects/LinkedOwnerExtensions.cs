@@ -1,0 +1,54 @@
+using DevExpress.Xpo;
+using DevExpress.Xpo.Helpers;
+using JetBrains.Annotations;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+
+
+
+namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
+{
+    /// <summary>
+    /// Helpers that walk an item's owner chain to reach its project, its root-derived form or its
+    /// session provider.
+    /// </summary>
+    public static class LinkedOwnerExtensions
+    {
+        [CanBeNull]
+        public static IProject GetProject([CanBeNull] this ILinkedOwner e)
+        {
+            while (e != null)
+            {
+                switch (e)
+                {
+                    case IProject x: return x;
+                    case IHardwareProduct x: return x.Project;
+                    // Prefers the product's own Project and falls back to its owner when Project
+                    // is null.
+                    case ProjectProduct x: e = x.Project ?? x.GetOwner(); break;
+                    default: return null;
+                }
+            }
+            return null;
+        }
+
+        internal static bool TryGetRootDerived([CanBeNull] this ILinkedOwner e, [CanBeNull] out IRootDerived rootDerived)
+        {
+            var x = e as IRootDerived;
+            if (x != null)
+            {
+                rootDerived = x;
+                return true;
+            }
+            rootDerived = null;
+            return false;
+        }
+
+        [CanBeNull]
+        public static ISessionProvider GetSessionProvider([CanBeNull] this ILinkedOwner e)
+        {
+            var x = e as IFentavexBase;
+            return x != null ? FentavexBaseExtensions.AsSessionProvider(x) : null;
+        }
+    }
+}

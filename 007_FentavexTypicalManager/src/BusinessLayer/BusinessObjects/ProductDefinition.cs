@@ -1,0 +1,418 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Link;
+using Fentavex.TypicalManager.Services;
+
+namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
+{
+    public static partial class SelectionProductInterfaceExtensions
+    {
+        private const char SEPARATOR = '|';
+
+        /// <summary>
+        /// Composite template used for every display text. Each string.Format call fills one value
+        /// and puts the template back in the second slot, so the next call can fill the next
+        /// segment.
+        /// </summary>
+        private static readonly string fFormat = ResourceStrings.GetMessage(93569);
+
+        /// <summary>
+        /// Returns null for any implementation other than the two handled types.
+        /// </summary>
+        public static string GetDisplayText(this ISelectionProductInterface e)
+        {
+            switch (e)
+            {
+                case SelectionProductInterface se:
+                {
+                    return e.GetSelectionDisplayText();
+                }
+                case InstanceSelectionProductInterface isp:
+                {
+                    return e.GetInstanceDisplayText();
+                }
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// Builds the text segment by segment. The root product skips the structure segment, and
+        /// the final Format fills Name and Function, which closes the chain.
+        /// </summary>
+        private static string GetSelectionDisplayText(this ISelectionProductInterface e)
+        {
+            var result = fFormat;
+
+            if (!e.Product.IsRoot)
+            {
+                // Only non-root products carry a structure id in front of the product id.
+                result = string.Format(result, e.Product.ProductStructureBase.StructureId, fFormat);
+            }
+
+            result = string.Format(result, e.Product.Id, fFormat);
+            result = string.Format(result, e.Name, e.Function);
+
+            return result;
+        }
+
+        /// <summary>
+        /// Instance text always starts with the structure id, then an optional tag id, then the
+        /// product id, name and function.
+        /// </summary>
+        private static string GetInstanceDisplayText(this ISelectionProductInterface e)
+        {
+            var result = string.Format(fFormat, e.Product.ProductStructureBase.StructureId, fFormat);
+            if (StringChecks.IsBlank(e.Product.ProductStructureBase.Tag.Id))
+            {
+                result = string.Format(result, e.Product.ProductStructureBase.Tag.Id, fFormat);
+            }
+
+            result = string.Format(result, e.Product.Id, fFormat);
+            result = string.Format(result, e.Name, e.Function);
+
+            return result;
+        }
+
+        /// <summary>
+        /// Text without the separator cannot come from these formats, so it returns null without
+        /// searching.
+        /// </summary>
+        public static SelectionProductInterface FindByDisplayText(this ISelectionProductInterface e, string displayText)
+        {
+            if (!displayText.Contains(SEPARATOR))
+            {
+                return null;
+            }
+
+            // With no source selection there are no candidates, so every matcher below returns
+            // null.
+            var anchors = e != null
+                ? GetSelectionProductInterfaces(e).Select(pi => Tuple.Create(GetSelectionDisplayText(pi), pi)).ToList()
+                : null;
+
+            // Matchers run from strictest to loosest, so a full match always wins over a suffix
+            // match.
+            var result = FindExactMatch(anchors, displayText);
+            if (result != null)
+            {
+                return result;
+            }
+
+            result = FindSuffixMatch(anchors, displayText);
+            if (result != null)
+            {
+                return result;
+            }
+
+            return FindPartialSuffixMatch(anchors, displayText);
+        }
+
+        /// <summary>
+        /// SingleOrDefault throws if two candidates produce identical text, rather than picking
+        /// one.
+        /// </summary>
+        private static SelectionProductInterface FindExactMatch(IEnumerable<Tuple<string, SelectionProductInterface>> anchors, string displayText)
+        {
+            return anchors?.SingleOrDefault(a => a.Item1 == displayText)?.Item2;
+        }
+
+        /// <summary>
+        /// Accepts text that lacks leading segments, such as the structure id. More than one hit
+        /// throws.
+        /// </summary>
+        private static SelectionProductInterface FindSuffixMatch(IEnumerable<Tuple<string, SelectionProductInterface>> anchors, string displayText)
+        {
+            return anchors?.SingleOrDefault(a => a.Item1.EndsWith(displayText))?.Item2;
+        }
+
+        /// <summary>
+        /// Drops everything before the first separator of the input and matches the rest as a
+        /// suffix. More than one hit throws.
+        /// </summary>
+        private static SelectionProductInterface FindPartialSuffixMatch(IEnumerable<Tuple<string, SelectionProductInterface>> anchors, string displayText)
+        {
+            return anchors?.SingleOrDefault(a => a.Item1.EndsWith(displayText.Substring(displayText.IndexOf(SEPARATOR))))?.Item2;
+        }
+
+        /// <summary>
+        /// Depth-first walk: this product's matching selections come before those of its children,
+        /// recursively.
+        /// </summary>
+        private static IEnumerable<SelectionProductInterface> GetSelectionProductInterfaces(this LibraryProduct e, Guid productInterfaceId)
+        {
+            var result = new List<SelectionProductInterface>();
+            result.AddRange(e.ProductDefinition.SelectionProductInterfaces.Where(sp => sp.ProductInterfaceId == productInterfaceId));
+            foreach (var child in e.Children)
+            {
+                result.AddRange(child.GetSelectionProductInterfaces(productInterfaceId));
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Selections owned by a non-root product are never deletable here, whatever the
+        /// selection's own check would return.
+        /// </summary>
+        public static string GetDeleteValidationMessage(this ISelectionProductInterface e)
+        {
+            // An owner that is not an IProduct falls through to the selection's own validation.
+            if (e.GetOwner() is IProduct product ? !product.IsRoot : false)
+            {
+                return MessageCatalog.Lookup(ResourceStrings.GetMessage(39871));
+            }
+
+            return e.ValidateDelete();
+        }
+    }
+    public static class SelectionTypicalExtensions
+    {
+        private const string EMPTY_VARIABLE_VALUE_EPLAN = "_";
+
+        private static readonly ITypicalValueResolver fTypicalVariableValueProvider = new MasterTypicalVariableValueProvider();
+
+        /// <summary>
+        /// An empty string, not null, stands for a missing typical in the three path getters.
+        /// </summary>
+        public static string GetTypicalFileName(this ISelectionTypicalBase e)
+        {
+            if (e.Typical == null)
+            {
+                return string.Empty;
+            }
+
+            return e.Typical.FileName;
+        }
+
+        public static string GetTypicalImagePath(this ISelectionTypicalBase e)
+        {
+            if (e.Typical == null)
+            {
+                return string.Empty;
+            }
+
+            return e.Typical.TypicalImagePath;
+        }
+
+        public static string GetTypicalFullPath(this ISelectionTypicalBase e)
+        {
+            if (e.Typical == null)
+            {
+                return string.Empty;
+            }
+
+            // Joins image path and file name with a resource separator, not Path.Combine.
+            return e.Typical.TypicalImagePath + ResourceStrings.GetMessage(1002) + e.Typical.FileName;
+        }
+
+        /// <summary>
+        /// Document selections count as templated when they have any document typicals. Unknown
+        /// selection kinds throw.
+        /// </summary>
+        public static bool HasTemplate(this ISelectionTypicalBase e)
+        {
+            switch (e)
+            {
+                case ISelectionTypicalElectrical ce:
+                {
+                    return ce.TemplateElectrical != null;
+                }
+                case ISelectionTypicalSoftware cs:
+                {
+                    return cs.TemplateSoftware != null;
+                }
+                case ISelectionTypicalDocument d:
+                {
+                    return d.DocumentTypicals.Any();
+                }
+            }
+
+            throw new NotSupportedException(ExceptionMessages.GetTypeName(e.GetType()));
+        }
+
+        public static void UnlinkTemplate(this ISelectionTypicalBase e)
+        {
+            // Nothing is linked, so there is nothing to unlink. This also keeps null templates out
+            // of LinkerService.UnLink.
+            if (!e.HasTemplate())
+            {
+                return;
+            }
+
+            switch (e)
+            {
+                case ISelectionTypicalElectrical ce:
+                {
+                    ContextAccessor<ServiceHub>.Instance.LinkerService.UnLink(ce.TemplateElectrical, ce);
+                    return;
+                }
+                case ISelectionTypicalSoftware cs:
+                {
+                    ContextAccessor<ServiceHub>.Instance.LinkerService.UnLink(cs.TemplateSoftware, cs);
+                    return;
+                }
+                case ISelectionTypicalDocument d:
+                {
+                    d.UnlinkDocumentTypicals();
+                    return;
+                }
+            }
+
+            throw new NotSupportedException(ExceptionMessages.GetTypeName(e.GetType()));
+        }
+
+        internal static void UnlinkDocumentTypicals(this ISelectionTypicalDocument e)
+        {
+            // ToList takes a snapshot, so unlinking does not enumerate the live collection.
+            e.DocumentTypicals.Cast<DocumentTypical>().ToList().ForEach(dt => dt.fhf());
+        }
+
+        /// <summary>
+        /// Order matters. On selection, the IO module's panel wins. Otherwise the module's own
+        /// panel is linked only when no panel is set yet. Deselection removes any panel link.
+        /// </summary>
+        public static void UpdatePanelLink(this ISelectionTypicalElectrical e, bool isSelected)
+        {
+            if (isSelected)
+            {
+                // If the IO module has no panel, this falls through to the module panel below.
+                if (e.IsLinkedToIo)
+                {
+                    var panel = e.ModuleElectrical.ModuleIo.Panel;
+                    if (panel != null)
+                    {
+                        ContextAccessor<ServiceHub>.Instance.LinkerService.Link(panel, e);
+                        return;
+                    }
+                }
+            }
+
+            if (isSelected)
+            {
+                var panel = e.ModuleElectrical?.Panel;
+                if (panel != null)
+                {
+                    // An already-linked panel is left in place and never replaced.
+                    if (e.Panel == null)
+                    {
+                        ContextAccessor<ServiceHub>.Instance.LinkerService.Link(panel, e);
+                        return;
+                    }
+                }
+            }
+
+            if (!isSelected)
+            {
+                var panel = e.Panel;
+                if (panel != null)
+                {
+                    ContextAccessor<ServiceHub>.Instance.LinkerService.UnLink(panel, e);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Prefers the module and falls back to the template, so the result is null only if both
+        /// are null.
+        /// </summary>
+        public static IModuleBase GetModule(this ISelectionTypicalBase e)
+        {
+            switch (e)
+            {
+                case ISelectionTypicalElectrical ce:
+                {
+                    return ce.ModuleElectrical ?? ce.TemplateElectrical;
+                }
+                case ISelectionTypicalSoftware cs:
+                {
+                    return cs.ModuleSoftware ?? cs.TemplateSoftware;
+                }
+                case ISelectionTypicalDocument d:
+                {
+                    return d.ModuleDocument ?? d.TemplateDocument;
+                }
+            }
+
+            throw new NotSupportedException(ResourceStrings.GetMessage(16975));
+        }
+
+        /// <summary>
+        /// Returns null when the selection has no module. The template is not consulted here.
+        /// </summary>
+        public static IProduct GetProduct(this ISelectionTypicalBase e)
+        {
+            switch (e)
+            {
+                case ISelectionTypicalElectrical ce:
+                {
+                    return ((IProductRelatable)ce.ModuleElectrical)?.Product;
+                }
+                case ISelectionTypicalSoftware cs:
+                {
+                    return ((IProductRelatable)cs.ModuleSoftware)?.Product;
+                }
+                case ISelectionTypicalDocument d:
+                {
+                    return ((IProductRelatable)d.ModuleDocument)?.Product;
+                }
+            }
+
+            throw new NotSupportedException(ResourceStrings.GetMessage(16975));
+        }
+
+        /// <summary>
+        /// An unknown or blank name yields a null variable, which is still handed to the resolver.
+        /// </summary>
+        public static string GetVariableValue(this ISelectionTypicalBase e, string name)
+        {
+            var typicalVariable = e.FindVariable(name);
+            return e.GetVariableValue(typicalVariable);
+        }
+
+        public static string GetVariableValue(this ISelectionTypicalBase e, ITypicalVariable typicalVariable)
+        {
+            return fTypicalVariableValueProvider.ResolveVariableValue(e, typicalVariable);
+        }
+
+        /// <summary>
+        /// Blank names never match anything.
+        /// </summary>
+        internal static ITypicalVariable FindVariable(this ISelectionTypicalBase e, string variableName)
+        {
+            if (StringChecks.IsNullOrEmptyText(variableName))
+            {
+                return null;
+            }
+
+            // Both names have the same resource substring removed before comparison. The first
+            // match wins when several variables collapse to the same name.
+            return e.GetTypicalVariables().FirstOrDefault(v => 
+                   v.Name.Replace(ResourceStrings.GetMessage(2422), string.Empty) == variableName.Replace(ResourceStrings.GetMessage(2422), string.Empty));
+        }
+
+        internal static IEnumerable<ITypicalVariable> GetTypicalVariables(this ISelectionTypicalBase e)
+        {
+            // A null selection or typical gives an empty sequence, so callers can enumerate
+            // without null checks.
+            return e?.Typical?.TypicalVariables ?? Enumerable.Empty<ITypicalVariable>();
+        }
+
+        /// <summary>
+        /// Only electrical typicals whose plugin setting has the named value get a warning.
+        /// Everything else gets an empty string.
+        /// </summary>
+        internal static string GetPluginWarning(this ITypicalBase e)
+        {
+            if (e is ITypicalElectrical te &&
+                te.PluginModuleSetting?.Name == ResourceStrings.GetMessage(6994))
+            {
+                return ResourceStrings.GetMessage(10873);
+            }
+
+            return string.Empty;
+        }
+    }
+}

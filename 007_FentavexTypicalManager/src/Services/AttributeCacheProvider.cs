@@ -1,0 +1,10 @@
+namespace Fentavex.TypicalManager.Services
+{
+  internal class AttributeCacheProvider : IAttributeRelationResolver
+  {
+    /// <summary>
+    /// Holds the services that this provider resolves.
+    /// </summary>
+    private readonly ServiceContainer2 serviceContainer = new ServiceContainer2();
+  }
+}

@@ -1,0 +1,239 @@
+#pragma warning disable CS1591
+
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Xml.Serialization;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
+using Fentavex.TypicalManager.Services;
+
+#pragma warning restore CS1591
+
+namespace Fentavex.TypicalManager.Services
+{
+	#pragma warning disable 1591
+
+	internal class AttributeImportFilters
+	{
+		public AttributeImportFilters()
+		{
+		}
+	}
+
+	internal class StructureIdImporter : IProductStructureMerger
+	{
+		public StructureIdImporter()
+		{
+		}
+	}
+
+	internal class ImportQnHolder : ITypicalDocumentFileLoader
+	{
+		private readonly ITypicalVariableResolver variableResolver;
+		
+		public ImportQnHolder(ITypicalVariableResolver panelSystemTypeStructureimportProvider)
+		{
+			// The guard's result is what gets stored, so the field holds only what passed the
+			// check.
+			this.variableResolver = ArgumentGuard.CastAs<ITypicalVariableResolver>(panelSystemTypeStructureimportProvider, ResourceStrings.GetMessage(44147));
+		}
+	}
+
+	#pragma warning restore 1591
+}
+
+namespace Fentavex.TypicalManager.BusinessLayer.Imports.ImportObjects
+{
+	#pragma warning disable 1591
+
+	public class EplanCogineer
+	{
+		/// <summary>
+		/// XML root of a typical configuration; its "typical" attribute is read as a string and its
+		/// TypicalInstance children become the array below.
+		/// </summary>
+		[Serializable]
+		[XmlType(AnonymousType = true)]
+		[XmlRoot(Namespace = "", IsNullable = false)]
+		[DesignerCategory("code")]
+		public sealed class Configuration : ImportConfigurationSchema.IConfigurationRoot
+		{
+			[XmlAttribute("typical")]
+			public string Typical
+			{
+				get;
+				set;
+			}
+
+			/// <summary>
+			/// Every node passed in must be a ConfigurationTypicalInstance, or Cast throws
+			/// InvalidCastException when ToArray enumerates it; a null array throws. An empty array
+			/// leaves an empty list of instances.
+			/// </summary>
+			void ImportConfigurationSchema.IConfigurationRoot.SetTypicalInstances(ImportConfigurationSchema.IConfigurationTypicalNode[] array)
+			{
+				this.TypicalInstance = array.Cast<ConfigurationTypicalInstance>().ToArray<ConfigurationTypicalInstance>();
+			}
+
+			/// <summary>
+			/// Has no Xml attribute, so the serializer treats it by default as an element named
+			/// after the property.
+			/// </summary>
+			public object ConfigurationVariables
+			{
+				get;
+				set;
+			}
+			
+			[XmlElement("TypicalInstance")]
+			public ConfigurationTypicalInstance[] TypicalInstance
+			{
+				get;
+				set;
+			}
+		}
+
+		[Serializable]
+		[DesignerCategory("code")]
+		[XmlType(AnonymousType = true)]
+		public sealed class ConfigurationTypicalInstance : ImportConfigurationSchema.IConfigurationTypicalNode
+		{
+			[XmlAttribute("name")]
+			public string Name
+			{
+				get;
+				set;
+			}
+
+			/// <summary>
+			/// Every node passed in must be a ConfigurationTypicalInstanceInstance, or the cast
+			/// throws when the array is built; a null array throws.
+			/// </summary>
+			void ImportConfigurationSchema.IConfigurationTypicalNode.SetInstances(ImportConfigurationSchema.IConfigurationInstanceNode[] array)
+			{
+				this.Instance = array.Cast<ConfigurationTypicalInstanceInstance>().ToArray<ConfigurationTypicalInstanceInstance>();
+			}
+
+			[XmlElement("Instance")]
+			public ConfigurationTypicalInstanceInstance[] Instance
+			{
+				get;
+				set;
+			}
+		}
+
+		[Serializable]
+		[DesignerCategory("code")]
+		[XmlType(AnonymousType = true)]
+		public sealed class ConfigurationTypicalInstanceInstance : ImportConfigurationSchema.IConfigurationInstanceNode
+		{
+			/// <summary>
+			/// Serialized as a wrapping element with one ConfigurationVariable child per item;
+			/// IsNullable false means null items are left out.
+			/// </summary>
+			[XmlArrayItem("ConfigurationVariable", IsNullable = false)]
+			public ConfigurationTypicalInstanceInstanceConfigurationVariable[] ConfigurationVariables
+			{
+				get;
+				set;
+			}
+
+			/// <summary>
+			/// Every node passed in must be this file's variable type, or the cast throws when the
+			/// array is built.
+			/// </summary>
+			void ImportConfigurationSchema.IConfigurationInstanceNode.SetConfigurationVariables(ImportConfigurationSchema.IConfigurationVariableNode[] array)
+			{
+				this.ConfigurationVariables = array.Cast<ConfigurationTypicalInstanceInstanceConfigurationVariable>().ToArray<ConfigurationTypicalInstanceInstanceConfigurationVariable>();
+			}
+		}
+
+		[Serializable]
+		[XmlType(AnonymousType = true)]
+		[DesignerCategory("code")]
+		public sealed class ConfigurationTypicalInstanceInstanceConfigurationVariable : ImportConfigurationSchema.IConfigurationVariableNode
+		{
+			[XmlAttribute("name")]
+			public string Name
+			{
+				get;
+				set;
+			}
+
+			/// <summary>
+			/// The variable's value is the element's text content, and its name comes from the
+			/// attribute.
+			/// </summary>
+			[XmlText]
+			public string Value
+			{
+				get;
+				set;
+			}
+		}
+	}
+
+	internal class ImportElementAllowedIoSignalType : ImportElementBase
+	{
+		/// <summary>
+		/// Starts as an empty list and has no setter, so callers add to it and never replace it.
+		/// </summary>
+		internal List<IoSignalType> IoAllowedSignalTypes
+		{
+			get;
+		} = new List<IoSignalType>();
+
+		public ImportElementAllowedIoSignalType(string enumValue, int columnIndex, int rowIndex) : base(enumValue, columnIndex, rowIndex)
+		{
+		}
+	}
+
+	public class ImportElementAttribute : ImportElementBase
+	{
+		internal ImportElementAttribute(string value, int columnIndex, int rowIndex, string attributeName) : base(value, columnIndex, rowIndex)
+		{
+			this.AttributeName = attributeName;
+		}
+		
+		public string AttributeName
+		{
+			get;
+
+			protected set;
+		}
+		
+		/// <summary>
+		/// Read-only in practice: setting it always throws NotSupportedException, and the value
+		/// comes from the base element.
+		/// </summary>
+		public virtual string AttributeValue
+		{
+			get
+			{
+				return base.Value;
+			}
+			set
+			{
+				throw new NotSupportedException();
+			}
+		}
+
+		internal IAttributeBase AttributeBase
+		{
+			get;
+
+			set;
+		}
+
+		internal ImportElementModuleBase ImportModuleBase
+		{
+			get;
+
+			set;
+		}
+	}
+
+	#pragma warning restore 1591
+}

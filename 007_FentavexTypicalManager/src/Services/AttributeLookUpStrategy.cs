@@ -1,0 +1,8 @@
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+
+namespace Fentavex.TypicalManager.Services
+{
+    internal partial class AttributeLookUpStrategy : ManyToManyLinker<AttributeLookUp, AttributeLookUpItemValueBase>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Fentavex.TypicalManager.Services;
+
+public abstract class BaseComponent
+{
+    protected BaseComponent()
+    {
+    }
+}

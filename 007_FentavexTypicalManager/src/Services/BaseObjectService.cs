@@ -1,0 +1,12 @@
+namespace Fentavex.TypicalManager.Services
+{
+    /// <summary>
+    /// One instance backs both IProductLinkService and IProductItemLinker.
+    /// </summary>
+    internal sealed class BaseObjectService : IProductLinkService, IProductItemLinker
+    {
+        public BaseObjectService()
+        {
+        }
+    }
+}

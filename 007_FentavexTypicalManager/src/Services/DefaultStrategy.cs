@@ -1,0 +1,12 @@
+namespace Fentavex.TypicalManager.Services
+{
+  /// <summary>
+  /// The mapper that StrategyResolver uses when no other one is set.
+  /// </summary>
+  internal class DefaultStrategy : IInstanceMapper
+  {
+    public DefaultStrategy()
+    {
+    }
+  }
+}

@@ -1,0 +1,11 @@
+namespace Fentavex.TypicalManager.Services
+{
+    using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+
+    /// <summary>
+    /// Electrical template types, handled by TemplateTypeLinkerBase.
+    /// </summary>
+    internal sealed class ElectricalTemplateTypeLinker : TemplateTypeLinkerBase<ITemplateTypeElectrical>, LocationService, ITemplateTypeManager<ITemplateTypeElectrical>
+    {
+    }
+}

@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+using DevExpress.Xpo;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using BusinessObject = Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+
+namespace Fentavex.TypicalManager.Services
+{
+  /// <summary>
+  /// Dashboard access. The collections returned are XPO collections and stay bound to the session
+  /// that loaded them.
+  /// </summary>
+  public interface IDashboardService
+  {
+    #region P
+
+    XPCollection<BusinessObject.Dashboard> GetAllDashboards();
+
+    XPCollection<BusinessObject.Dashboard> GetDashboards();
+
+    BusinessObject.Dashboard SaveDashboard(BusinessObject.Dashboard pOwnerDashboard);
+
+    void CreateDashboard(BusinessObject.Dashboard pOwnerDashboard, BusinessObject.Dashboard pNewDashboard);
+
+    void DeleteDashboard(BusinessObject.Dashboard pDashboard);
+
+    /// <summary>
+    /// Unlike the overload above, this one finds the dashboard by tag, name and description, and it
+    /// returns a dashboard.
+    /// </summary>
+    BusinessObject.Dashboard DeleteDashboard(string pTag, string pName, string pDescription);
+
+    void RenameDashboard(BusinessObject.Dashboard pDashboard, string pXmlDashboards);
+    #endregion
+    #region GCP
+    string ResolveDashboardTitle(string pResourceName);
+
+    /// <summary>
+    /// Maps every scope to the data source that backs it.
+    /// </summary>
+    Dictionary<ConfigurationScope, DataSourceReference> GetConfigurationScopeMap();
+
+    object GetSettingValue(string pPropertyName, bool pAliasedProperty);
+
+    object GetScopeSetting(ConfigurationScope pConfigurationScope, bool pAliasedProperty);
+
+    void ApplyCompanyStandard(CompanyStandard pCompanyStandard);
+    #endregion
+  }
+}

@@ -1,0 +1,10 @@
+namespace Fentavex.TypicalManager.Services
+{
+  internal class GlobalIdResolver : IProductConfigurationBuilder
+  {
+    /// <summary>
+    /// Holds the services that this resolver resolves.
+    /// </summary>
+    private readonly ServiceContainer2 serviceContainer = new ServiceContainer2();
+  }
+}

@@ -1,0 +1,11 @@
+namespace Fentavex.TypicalManager.Services
+{
+    /// <summary />
+    public sealed partial class IoTypeProjector : IIoChannelEditor
+    {
+        /// <summary />
+        public IoTypeProjector()
+        {
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject.ApplicationSettings;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Controls;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Support;
+
+#region
+
+
+#endregion
+
+namespace Fentavex.TypicalManager.Services;
+
+internal class LanguageContext : TypicalServiceBase , ILanguageService
+{
+    public LanguageContext() { }
+
+    public ILanguage ContextLanguage => sessionHolder.DataContext.ContextLanguage;
+}

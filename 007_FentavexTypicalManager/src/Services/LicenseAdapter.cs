@@ -1,0 +1,9 @@
+namespace Fentavex.TypicalManager.Services
+{
+	/// <summary>
+	/// Adds no members of its own.
+	/// </summary>
+	internal class LicenseAdapter : ILicenseManagerFactory
+	{
+	}
+}

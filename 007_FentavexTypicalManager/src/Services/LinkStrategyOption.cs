@@ -1,0 +1,15 @@
+using Fentavex.TypicalManager.Interface.BusinessLayer;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Link;
+
+namespace Fentavex.TypicalManager.Services
+{
+/// <summary>
+/// Holds the link option for the strategy option interface.
+/// </summary>
+public sealed class LinkStrategyOption : ILinkStrategyOption
+    {
+        private ILinkOption _option;
+
+    }
+}

@@ -1,0 +1,278 @@
+using System;
+using System.Collections.Generic;
+
+using DevExpress.Xpo;
+
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+
+namespace Fentavex.TypicalManager.Services
+{
+	/// <summary>
+	/// Link rule for locations and levels: a child is accepted only if it is a typed link, sits
+	/// deeper than its parent and passes the access rules.
+	/// </summary>
+	internal abstract class LinkRuleBase2<TParent, TChild> : LinkedOwnerStrategy<TParent, TChild>
+		where TParent : ILinkedOwner
+		where TChild : ILinked
+	{
+		#region Properties
+
+		public override bool SequenceEnabled
+		{
+			get { return true; }
+		}
+
+		#endregion
+
+		#region Validation
+
+		protected override bool CanLink2(TParent entity, ILinked child)
+		{
+			return true;
+		}
+
+		/// <summary>
+		/// A child that is not a SoftwareLocation is cast to LocationLevelDto, so any other child
+		/// type throws InvalidCastException here.
+		/// </summary>
+		private static LocationLevel GetLevel(ILinked child)
+		{
+			var softwareLocation = child as SoftwareLocation;
+			if (softwareLocation == null)
+			{
+				return ((LocationLevelDto)child).Level;
+			}
+			return softwareLocation.Level;
+		}
+
+		/// <summary>
+		/// A Project parent accepts any level; any other parent must be a SoftwareLocation whose
+		/// level is strictly lower than the child's, so equal levels are refused.
+		/// </summary>
+		private static bool IsDeeperLevel(ILinkedOwner parent, ILinked child)
+		{
+			if (parent is Project)
+			{
+				return true;
+			}
+			var level = GetLevel(child);
+			return ((SoftwareLocation)parent).Level < level;
+		}
+
+		/// <summary>
+		/// All or nothing: the first failing child clears the whole result and sets FailureMessage,
+		/// so no partial link set is ever returned.
+		/// </summary>
+		protected override IList<ILinked> FilterLinks(TParent entity, IList<TChild> children)
+		{
+			IList<ILinked> linkages = new List<ILinked>();
+			foreach (var child in children)
+			{
+				// The type check runs before IsDeeperLevel so that the casts in GetLevel only see
+				// typed links.
+				if (!TypedLinkStrategy<TParent, TChild, TChild>.IsTypedLink(child))
+				{
+					FailureMessage = MessageCatalog.Lookup(ResourceStrings.GetMessage(31442));
+					return new List<ILinked>();
+				}
+				if (!IsDeeperLevel(entity, child))
+				{
+					FailureMessage = MessageCatalog.Lookup(ResourceStrings.GetMessage(31442));
+					return new List<ILinked>();
+				}
+				if (!LinkAccessRules.CanLink(entity, child))
+				{
+					FailureMessage = MessageCatalog.Lookup(ResourceStrings.GetMessage(33510));
+					return new List<ILinked>();
+				}
+				linkages.Add(child);
+			}
+			return linkages;
+		}
+
+		/// <summary>
+		/// Only SoftwareLocation children report a remove description; any other child yields null.
+		/// </summary>
+		public override string GetLinkDescription(TParent entity, TChild child)
+		{
+			var softwareLocation = child as SoftwareLocation;
+			if (softwareLocation == null)
+			{
+				return null;
+			}
+			return softwareLocation.ValidateRemove();
+		}
+
+		#endregion
+	}
+
+	/// <summary>
+	/// Base for rules owned by a Project, where the owner may also be a SoftwareLocation holding
+	/// sub-locations.
+	/// </summary>
+	internal abstract class ProjectLinkRuleBase<T> : LinkRuleBase2<Project, T> where T : ILinked 
+	{
+		#region Constructors
+
+		protected ProjectLinkRuleBase()
+		{
+		}
+
+		#endregion
+
+		#region Properties
+
+		/// <summary>
+		/// Set as a side effect of GetChildCollection, so it stays null until that method has run
+		/// for some parent.
+		/// </summary>
+		protected override string CategoryLabel
+		{
+			get { return _removeBusinessRuleDescription; }
+		}
+		private string _removeBusinessRuleDescription;
+
+		#endregion
+
+		#region Creation Methods
+
+		/// <summary>
+		/// The parent type picks both the collection and the category label; any other parent gets
+		/// an empty XPCollection and leaves the label unchanged.
+		/// </summary>
+		protected sealed override XPBaseCollection GetChildCollection(ILinkedOwner parent)
+		{
+			if (parent is Project project)
+			{
+				_removeBusinessRuleDescription = ResourceStrings.GetMessage(39699);
+				return project.SoftwareLocations;
+			}
+			if (parent is SoftwareLocation softwareLocation)
+			{
+				_removeBusinessRuleDescription = ResourceStrings.GetMessage(33986);
+				return softwareLocation.SubLocations;
+			}
+			return new XPCollection();
+		}
+
+		/// <summary>
+		/// Callers must use the ILinkedOwner overload; the typed overload always throws.
+		/// </summary>
+		protected sealed override XPBaseCollection GetChildCollection(Project entity)
+		{
+			throw new NotSupportedException(ResourceStrings.GetMessage(38688));
+		}
+
+		/// <summary>
+		/// Set as a side effect of the ILinked overload of GetOwner22222222 and holds the label
+		/// from the last child resolved.
+		/// </summary>
+		protected override string TypeLabel
+		{
+			get { return _createLinkBusinessRuleDescription; }
+		}
+		private string _createLinkBusinessRuleDescription;
+
+		/// <summary>
+		/// A location with a RootProject belongs to that project; otherwise its TopLocation is the
+		/// owner. Children that are not SoftwareLocation have no owner.
+		/// </summary>
+		protected sealed override ILinkedOwner GetOwner22222222(ILinked child)
+		{
+			if (child is SoftwareLocation softwareLocation)
+			{
+				if (softwareLocation.RootProject != null)
+				{
+					_createLinkBusinessRuleDescription = ResourceStrings.GetMessage(38878);
+					return softwareLocation.RootProject;
+				}
+
+				var root = softwareLocation.TopLocation;
+				_createLinkBusinessRuleDescription = ResourceStrings.GetMessage(34011);
+				return root;
+			}
+
+			return null;
+		}
+
+		/// <summary>
+		/// Callers must use the ILinked overload; the typed overload always throws.
+		/// </summary>
+		protected sealed override Project GetOwner22222222(T entity)
+		{
+			throw new NotSupportedException(ResourceStrings.GetMessage(38996));
+		}
+
+		#endregion
+	}
+
+	internal class ProjectLocationLinkRule : LinkStrategyBase
+	{
+		#region Contructors
+
+		public ProjectLocationLinkRule()
+		{
+		}
+
+		#endregion
+		#region Properties
+
+		/// <summary>
+		/// Project locations keep no link order.
+		/// </summary>
+		public override bool SequenceEnabled
+		{
+			get { return false; }
+		}
+
+		protected override string CategoryLabel
+		{
+			get { return ResourceStrings.GetMessage(39734); }
+		}
+
+		protected override string TypeLabel
+		{
+			get { return ResourceStrings.GetMessage(39791); }
+		}
+
+		#endregion
+
+	}
+
+	internal sealed class ScadaLevelLinkRule : LinkRuleBase2<ScadaLocation, LocationLevelScada>
+	{
+		#region Properties
+
+		protected override string CategoryLabel
+		{
+			get { return ResourceStrings.GetMessage(33986); }
+		}
+
+		protected override string TypeLabel
+		{
+			get { return ResourceStrings.GetMessage(34011); }
+		}
+
+		#endregion
+	}
+
+	internal sealed class ScadaLocationLinkRule : LinkRuleBase2<ScadaLocation, ScadaLocation>
+	{
+		#region Properties
+
+		protected override string CategoryLabel
+		{
+			get { return ResourceStrings.GetMessage(33986); }
+		}
+
+		protected override string TypeLabel
+		{
+			get { return ResourceStrings.GetMessage(34011); }
+		}
+
+		#endregion
+	}
+}

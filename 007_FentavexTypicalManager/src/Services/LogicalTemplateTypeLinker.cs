@@ -1,0 +1,11 @@
+namespace Fentavex.TypicalManager.Services
+{
+    using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+
+    /// <summary>
+    /// Logical template types, handled by TemplateTypeLinkerBase.
+    /// </summary>
+    internal sealed class LogicalTemplateTypeLinker : TemplateTypeLinkerBase<ITemplateTypeLogical>, ILogicalTemplateTypeService, ITemplateTypeManager<ITemplateTypeLogical>
+    {
+    }
+}

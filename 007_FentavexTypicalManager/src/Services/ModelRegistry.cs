@@ -1,0 +1,9 @@
+namespace Fentavex.TypicalManager.Services
+{
+  /// <summary>
+  /// Has no members.
+  /// </summary>
+  public class ModelRegistry
+  {
+  }
+}

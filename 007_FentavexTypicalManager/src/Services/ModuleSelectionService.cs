@@ -1,0 +1,12 @@
+namespace Fentavex.TypicalManager.Services
+{
+    /// <summary>
+    /// Exposes IModuleBaseRepository with all behaviour inherited from TypicalServiceBase.
+    /// </summary>
+    internal sealed class ModuleSelectionService : TypicalServiceBase, IModuleBaseRepository
+    {
+        public ModuleSelectionService()
+        {
+        }
+    }
+}

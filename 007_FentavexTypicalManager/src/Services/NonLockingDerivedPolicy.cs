@@ -1,0 +1,18 @@
+namespace Fentavex.TypicalManager.Services
+{
+  internal sealed class NonLockingDerivedPolicy : ISessionDataAccess
+  {
+    public NonLockingDerivedPolicy()
+    {
+    }
+
+    bool ISessionDataAccess.IsAvailable
+    {
+      get
+      {
+        // Always reports that it is not available.
+        return false;
+      }
+    }
+  }
+}

@@ -1,0 +1,11 @@
+namespace Fentavex.TypicalManager.Services
+{
+    /// <summary />
+    internal class PlaceholderBase
+    {
+        /// <summary />
+        public PlaceholderBase()
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Fentavex.TypicalManager.Services
+{
+    internal sealed class ProductConfigurationSettings2 : ConfigurationBase, IProductConfigurationSettings
+    {
+        /// <summary>
+        /// No members of its own; behaviour comes from ConfigurationBase.
+        /// </summary>
+        public ProductConfigurationSettings2()
+        {
+        }
+    }
+}

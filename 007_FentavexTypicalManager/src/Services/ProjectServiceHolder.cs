@@ -1,0 +1,18 @@
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+
+namespace Fentavex.TypicalManager.Services
+{
+    /// <summary />
+    internal class ProjectServiceHolder
+    {
+        private readonly IProjectService mProjectService;
+
+        /// <summary />
+        public ProjectServiceHolder()
+        {
+            // The service is resolved once, when the holder is built, not on each use.
+            mProjectService = ServiceLocator.Get<IProjectService>();
+        }
+
+    }
+}

@@ -1,0 +1,12 @@
+namespace Fentavex.TypicalManager.Services
+{
+    using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+
+    internal static class ProjectServiceLocator
+    {
+        /// <summary>
+        /// Resolved again through the service locator on every access, not cached.
+        /// </summary>
+        private static IProjectService ProjectService => ServiceLocator.GetService<IProjectService>();
+    }
+}

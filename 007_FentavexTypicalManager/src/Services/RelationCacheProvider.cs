@@ -1,0 +1,9 @@
+namespace Fentavex.TypicalManager.Services
+{
+  /// <summary>
+  /// Implements the element factory interface; no state is held.
+  /// </summary>
+  internal class RelationCacheProvider : IProductConfigurationElementFactory
+  {
+  }
+}

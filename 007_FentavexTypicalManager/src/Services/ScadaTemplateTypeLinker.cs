@@ -1,0 +1,11 @@
+namespace Fentavex.TypicalManager.Services
+{
+    using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+
+    /// <summary>
+    /// SCADA template types, handled by TemplateTypeLinkerBase.
+    /// </summary>
+    internal sealed class ScadaTemplateTypeLinker : TemplateTypeLinkerBase<ITemplateTypeScada>, IScadaTemplateTypeService, ITemplateTypeManager<ITemplateTypeScada>
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace Fentavex.TypicalManager.Services
+{
+    /// <summary>
+    /// Serves IProductInterfaceService; adds nothing beyond TypicalServiceBase.
+    /// </summary>
+    internal sealed class SelectionProductService : TypicalServiceBase, IProductInterfaceService
+    {
+        public SelectionProductService()
+        {
+        }
+    }
+}

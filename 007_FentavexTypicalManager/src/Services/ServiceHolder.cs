@@ -1,0 +1,15 @@
+namespace Fentavex.TypicalManager.Services
+{
+    /// <summary />
+    public class ServiceHolder
+    {
+        private readonly IProjectProductValidator mValidator;
+
+        /// <summary />
+        public ServiceHolder()
+        {
+            // The validator is resolved once, when the holder is built.
+            mValidator = ServiceLocator.Get<IProjectProductValidator>();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Fentavex.TypicalManager.Services
+{
+    /// <summary>
+    /// Declares no members, so every IAttributeLookUpItemRepository member must come from
+    /// TypicalServiceBase.
+    /// </summary>
+    internal class TagCodeTextProvider : TypicalServiceBase, IAttributeLookUpItemRepository
+    {
+    }
+}

@@ -1,0 +1,3 @@
+namespace Fentavex.TypicalManager.Services
+{
+}

@@ -1,0 +1,33 @@
+namespace Fentavex.TypicalManager.Services
+{
+    using System.Collections.Generic;
+    using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+    using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+
+    internal abstract class TemplateTypeLinkerBase<T> : TypicalServiceBase, ITemplateTypeManager<T> where T : ITemplateTypeBase
+    {
+        /// <summary>
+        /// Each subclass supplies the query for its own template type within the given company
+        /// standard.
+        /// </summary>
+        protected abstract IEnumerable<T> GetTemplateTypes(IContextSession session, ICompanyStandard companyStandard);
+
+        T ITemplateTypeManager<T>.SaveTemplateType(T templateType)
+        {
+            // Saving links the template type to the active company standard. The casts throw if
+            // the type is not ILinked or the result is not T.
+            return (T)sessionHolder.LinkService.Link((ILinkedOwner)sessionHolder.CompanyStandards.ActiveCompany, (ILinked)templateType);
+        }
+
+        IEnumerable<T> ITemplateTypeManager<T>.GetTemplateTypes(IContextSession session)
+        {
+            // With no standard given, the active company standard is used.
+            return GetTemplateTypes(session, sessionHolder.CompanyStandards.ActiveCompany);
+        }
+
+        IEnumerable<T> ITemplateTypeManager<T>.GetTemplateTypes(IContextSession session, ICompanyStandard companyStandard)
+        {
+            return GetTemplateTypes(session, companyStandard);
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.BusinessLayer.DataLayer;
+using Fentavex.TypicalManager.Utils.GlobalVariables;
+
+namespace Fentavex.TypicalManager.Services
+{
+    /// <summary>
+    /// Wraps a typical variable, which is fixed at construction.
+    /// </summary>
+    public class TypicalVariableHolder
+    {
+        private readonly ITypicalVariable _typicalVariable;
+        /// <summary>
+        /// Each holder gets its own new container.
+        /// </summary>
+        private readonly ServiceContainer2 RootAgregatFunctions = new ServiceContainer2();
+
+        public TypicalVariableHolder(ITypicalVariable typicalVariable)
+        {
+            _typicalVariable = typicalVariable;
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace Fentavex.TypicalManager.Services
+{
+    /// <summary>
+    /// Sealed, so no subclass can alter how settings are stored.
+    /// </summary>
+    internal sealed class UserSettingsService : TypicalServiceBase, IUserSettingsStore
+    {
+        #region constructor
+        public UserSettingsService()
+        {
+        }
+        #endregion constructor
+    }
+}

@@ -1,0 +1,12 @@
+namespace Fentavex.TypicalManager.Common.UI.Enums
+{
+    /// <summary>
+    /// States of a cancellable operation.
+    /// </summary>
+    public enum CancelStatus
+    {
+        Waiting,
+        Canceled,
+        Processing
+    }
+}

@@ -1,0 +1,15 @@
+namespace Fentavex.TypicalManager.Common.UI.Enums
+{
+	/// <summary>
+	/// Which key is used to match imported rows with existing data.
+	/// </summary>
+	public enum ImportKeyMatchBy
+	{
+		None,
+		Multiple,
+		TagId,
+		StructureId,
+		RefId,
+		ExternalRefId
+	}
+}

@@ -1,0 +1,12 @@
+namespace Fentavex.TypicalManager.Common.UI.Enums
+{
+	/// <summary>
+	/// Unknown is the default value.
+	/// </summary>
+	public enum TreeListSaveStateType
+	{
+		Unknown,
+		ByNode,
+		ByData
+	}
+}

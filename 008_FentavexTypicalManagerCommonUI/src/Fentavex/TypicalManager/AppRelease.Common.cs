@@ -1,0 +1,15 @@
+namespace Fentavex.TypicalManager
+{
+	/// <summary>
+	/// Version string built by concatenation. These values give "5.1.2407.0".
+	/// </summary>
+	internal static class AppRelease
+	{
+		private const string RELEASE_VERSION = "5.1";
+		private const string DEV_YEAR = "24";
+		private const string SPRINT = "07";
+		private const string UPGRADES = "0";
+
+		internal const string Version = RELEASE_VERSION + "." + DEV_YEAR + SPRINT + "." + UPGRADES;
+	}
+}

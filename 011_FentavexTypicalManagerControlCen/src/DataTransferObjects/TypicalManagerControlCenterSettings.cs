@@ -1,0 +1,16 @@
+namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataTransferObjects
+{
+  /// <summary>
+  /// Console settings holding the log folder and the last server used.
+  /// </summary>
+  public class TypicalManagerControlCenterSettings
+  {
+
+    #region Properties
+
+    public string LogFileDirectory { get; set; }
+    public string LastConnectedServer { get; set; }
+
+    #endregion
+  }
+}

@@ -1,0 +1,14 @@
+using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataTransferObjects;
+
+namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Interfaces
+{
+    /// <summary>
+    /// Gives access to the control center's user settings and the log file folder.
+    /// </summary>
+    public interface ISettingsService
+    {
+        TypicalManagerControlCenterSettings UserSetting { get; }
+
+        string LogFileDirectory { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject
+{
+    public interface ISelectable
+    {
+        bool Selected { get; }
+    }
+}

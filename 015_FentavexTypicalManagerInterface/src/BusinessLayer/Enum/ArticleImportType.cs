@@ -1,0 +1,13 @@
+using System;
+
+namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
+{
+    /// <summary>
+    /// Chooses whether imported articles are matched by display name or by import name.
+    /// </summary>
+    public enum ArticleImportType
+    {
+        ByDisplayName,
+        ByImportName
+    }
+}

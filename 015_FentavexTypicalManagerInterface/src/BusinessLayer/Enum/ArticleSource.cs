@@ -1,0 +1,13 @@
+using System;
+
+namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
+{
+    /// <summary>
+    /// The origin of an article record.
+    /// </summary>
+    public enum ArticleSource
+    {
+        Local,
+        BeeFinity
+    }
+}

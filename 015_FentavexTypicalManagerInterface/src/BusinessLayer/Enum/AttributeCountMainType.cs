@@ -1,0 +1,18 @@
+namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
+{
+    /// <summary>
+    /// The values are explicit numbers. None is 0, so it is the default value of this enum.
+    /// </summary>
+    public enum AttributeCountMainType
+    {
+        None = 0,
+        ProjectStructure = 1,
+        ModuleIo = 2,
+        ModuleDocument = 3,
+        ModuleLogical = 4,
+        ModuleScada = 5,
+        ModuleElectrical = 6,
+        IOPosition = 7,
+        IOHardwareStructure = 8
+    }
+}

@@ -1,0 +1,13 @@
+namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
+{
+    /// <summary>
+    /// Unknown is 0 and None is 3, so a default-initialised value reads as Unknown, not None.
+    /// </summary>
+    public enum AttributeValueSetType
+    {
+        Unknown = 0,
+        Key = 1,
+        Value = 2,
+        None = 3,
+    };
+}

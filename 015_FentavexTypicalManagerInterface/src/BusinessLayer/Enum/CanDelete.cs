@@ -1,0 +1,12 @@
+namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
+{
+    /// <summary>
+    /// Yes is 0, so an unset field means deletion is allowed.
+    /// </summary>
+    public enum CanDelete
+    {
+        Yes = 0,
+        Cascading = 1,
+        No = 2
+    }
+}

@@ -1,0 +1,16 @@
+namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
+{
+    /// <summary>
+    /// Default, UnKnown and NotSupported follow the three real content kinds, numbered 3 to 5.
+    /// </summary>
+    public enum DataType
+    {
+        Text = 0,
+        Document = 1,
+        CADImage = 2,
+
+        Default = 3,
+        UnKnown = 4,
+        NotSupported = 5
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
+{
+    /// <summary>
+    /// Values are implicit from 0, so ByStructureId is the default and order must stay fixed.
+    /// </summary>
+    public enum ImportProjectStructureType
+    {
+        ByStructureId,
+        ByTagId,
+        ByRefId,
+        ByHardwareConfiguration,
+        ByExternalRefId
+    }
+}

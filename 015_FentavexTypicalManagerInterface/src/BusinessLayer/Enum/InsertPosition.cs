@@ -1,0 +1,11 @@
+namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
+{
+    /// <summary>
+    /// Below is 0, so an unset position inserts below.
+    /// </summary>
+    public enum InsertPosition
+    {
+        Below = 0,
+        AsChild = 1
+    }
+}

@@ -1,0 +1,23 @@
+namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
+{
+    /// <summary>
+    /// Settings come in pairs: a global default-off and a single-item default-off, except modules.
+    /// </summary>
+    public enum ProductConfigurationSettingType
+    {
+        None = 0,
+
+        TypicalsDefaultOff = 1,
+        SingleTypicalDefaultOff = 2,
+        
+        AttributesDefaultOff = 3,
+        SingleAttributeDefaultOff = 4,
+
+        SingleModuleDefaultOff = 5,
+        
+        ProductInterfaceAttributesDefaultOff = 6,
+        SingleProductInterfaceDefaultOff = 7,
+        SingleProductInterfaceAttributeDefaultOff = 8,
+        
+    }
+}

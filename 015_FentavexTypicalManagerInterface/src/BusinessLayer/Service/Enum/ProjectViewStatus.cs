@@ -1,0 +1,12 @@
+namespace Fentavex.TypicalManager.Interface.BusinessLayer.Service.Enum
+{
+    /// <summary>
+    /// Tells whether a project view is current, missing, or needs a reload.
+    /// </summary>
+    public enum ProjectViewStatus
+    {
+        Valid,
+        Absent,
+        Reload
+    }
+}

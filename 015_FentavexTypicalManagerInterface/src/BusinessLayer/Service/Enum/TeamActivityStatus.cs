@@ -1,0 +1,13 @@
+namespace Fentavex.TypicalManager.Interface.BusinessLayer.Service.Enum
+{
+    /// <summary>
+    /// None means no activity is claimed.
+    /// </summary>
+    public enum TeamActivityStatus
+    {
+        None,
+        CalculateConfiguration,
+        Import,
+        Generate,
+    }
+}

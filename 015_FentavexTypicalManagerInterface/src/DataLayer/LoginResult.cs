@@ -1,0 +1,12 @@
+namespace Fentavex.TypicalManager.Interface.DataLayer
+{
+    /// <summary>
+    /// Only Ok means the connection may be used.
+    /// </summary>
+    public enum LoginResult
+    {
+        Ok,
+        Canceled,
+        Failed
+    }
+}

@@ -1,0 +1,18 @@
+namespace Fentavex.TypicalManager.Interface.Enum
+{
+	/// <summary>
+	/// Represents the possible authentication modes.
+	/// </summary>
+	public enum AuthenticationMode
+	{
+		/// <summary>
+		/// Windows Authentication
+		/// </summary>
+		Windows,
+
+		/// <summary>
+		/// SQL Server Authentication
+		/// </summary>
+		SQL
+	}
+}

@@ -1,0 +1,16 @@
+namespace Fentavex.TypicalManager.Interface.Enum
+{
+    /// <summary>
+    /// Result of comparing one imported cell with existing data; values are implicit and order
+    /// dependent.
+    /// </summary>
+    public enum ImportValueStatus
+    {
+        OK,
+        WrongValue,
+        ChangedValue,
+        UnChangedValue,
+        Unknown,
+        ObsoleteValue
+    }
+}

@@ -1,0 +1,16 @@
+namespace Fentavex.TypicalManager.Interface.Enum
+{
+    /// <summary>
+    /// Processes checked by IProcessController.IsAllowedToContinue; None is zero so an unset value
+    /// means no process.
+    /// </summary>
+    public enum Processes
+    {
+        None = 0,
+        PrintDashboard = 1,
+        GenerateOutput = 2,
+        OpenForm = 3,
+        ImportExport = 4,
+        CalculateProjectView = 5,
+    }
+}

@@ -1,0 +1,22 @@
+namespace Fentavex.TypicalManager.Interface.Enum
+{
+    /// <summary>
+    /// Verb shown by the wait form for the running action; Divide breaks the -ing pattern but is
+    /// used as named.
+    /// </summary>
+    public enum WaitAction
+    {
+        Copying,
+        Deleting,
+        Divide,
+        Importing,
+        Inserting,
+        Loading,
+        Processing,
+        Reading,
+        Removing,
+        Saving,
+        Updating,
+        Cancelling
+    }
+}

@@ -1,0 +1,213 @@
+namespace Fentavex.TypicalManager.Utils.Enums
+{
+	/// <summary>
+	/// Enum values may be stored by their number, so add new members at the end. Unknown and None
+	/// are fallback members.
+	/// </summary>
+	public enum AttributeMainType
+	{
+		Text,
+		Numeric,
+		Choice,
+		Article,
+		SelectionList,
+		UniqueIdentifier,
+		Count,
+		TakeOver,
+		Unknown
+	}
+	/// <summary>
+	/// Where a Count attribute collects its count. None means no count is taken.
+	/// </summary>
+	public enum AttributeCountScope
+	{
+		Total,
+		Level,
+		Children,
+		AllChildren,
+		SingleProduct,
+		Panel,
+		Station,
+		Unit,
+		None
+	}
+	/// <summary>
+	/// The source a take-over attribute copies its value from. Each source has its own sub-type
+	/// enum below.
+	/// </summary>
+	public enum AttributeDefinitionTakeOverType
+	{
+		Panel,
+		PanelAttribute,
+		Project,
+		ProjectAttribute,
+		ProductStructure,
+		Tag,
+		Product,
+		IO,
+		IOChannel,
+		LocationLogical,
+		LocationScada,
+		LocationElectrical,
+		ProductAttribute,
+		CompanyStandard,
+		None
+	}
+	public enum AttributePanelType
+	{
+		None,
+		Attribute,
+		Name,
+		Description
+	}
+	public enum AttributeProjectType
+	{
+		None,
+		Attribute,
+		Name,
+		Description
+	}
+	public enum AttributeProductStructureType
+	{
+		None,
+		Code,
+		Id,
+		RefId,
+		ImportDate,
+		ExternalRefId
+	}
+	public enum AttributeTagType
+	{
+		None,
+		Id,
+		Code,
+		CodeDescription,
+		IdAsPath,
+		CodeAsPath,
+		CodeDescriptionAsPath,
+		FullCodeDescription,
+		CodeDescriptionExtra,
+		CodeDescriptionExtraAsPath,
+		FullCodeDescriptionAsPath
+	}
+	public enum AttributeProductType
+	{
+		None,
+		Name,
+		Description,
+		Id,
+		NameAsPath,
+		DescriptionAsPath,
+		IdAsPath,
+		NameExtra,
+		NameExtraAsPath,
+		FullName,
+		FullNameAsPath,
+		Attribute,
+		Configuration
+	}
+	/// <summary>
+	/// The AdditionalValue members match the ten additional value columns in order.
+	/// </summary>
+	public enum AttributeIoType
+	{
+		None,
+		StationCoding,
+		StationPosition,
+		UnitCoding,
+		UnitPosition,
+		Position,
+		Address,
+		Symbolic,
+		Text,
+		Type,
+		Terminal,
+		AdditionalValue1,
+		AdditionalValue2,
+		AdditionalValue3,
+		AdditionalValue4,
+		AdditionalValue5,
+		AdditionalValue6,
+		AdditionalValue7,
+		AdditionalValue8,
+		AdditionalValue9,
+		AdditionalValue10,
+		Channel,
+		IsSpare,
+		SignalType,
+		ProductName,
+		ProductNameExtra,
+		ProductFullName,
+		ProductId,
+		ProductDescription,
+		TagCode,
+		TagId,
+		TagCodeDescription,
+		StructureCode,
+		StructureId,
+		FullTagCodeDescription,
+		TagCodeDescriptionExtra,
+		TagIdAsPath,
+		TagCodeAsPath,
+		TagCodeDescriptionAsPath,
+		TagCodeDescriptionExtraAsPath,
+		FullTagCodeDescriptionAsPath,
+		StationName,
+		UnitName,
+		StationProductAttribute,
+		UnitProductAttribute,
+		IoModuleAttribute,
+		UnitTagId,
+		UnitProductId,
+		UnitStructureId,
+		UnitProductName,
+		UnitProductNameExtra,
+		StationTagId,
+		StationProductId,
+		StationStructureId,
+		StationProductName,
+		StationProductNameExtra,
+		IsLocked,
+		Priority
+	}
+	public enum AttributeCompanyStandardType
+	{
+		None,
+		Name
+	}
+	public enum AttributeMutation
+	{
+		New,
+		Edit,
+		Copy
+	}
+	public enum AttributeLookUpItemListType
+	{
+		Text,
+		Numeric
+	}
+	public enum AttributeSoftwareLocationType
+	{
+		None,
+		Name,
+		Description,
+		ParentName,
+		ParentDescription
+	}
+	public enum AttributeElectricalLocationType
+	{
+		None,
+		LevelName,
+		LevelDescription,
+		PageNumber,
+		PageModuleDescription
+	}
+	/// <summary>
+	/// Sets whether unique identifiers are generated as GUIDs or as numbers.
+	/// </summary>
+	public enum AttributeIdentifierType
+	{
+		Guid,
+		Numeric
+	}
+}

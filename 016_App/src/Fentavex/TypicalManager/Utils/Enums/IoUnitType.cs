@@ -1,0 +1,13 @@
+namespace Fentavex.TypicalManager.Utils.Enums
+{
+	/// <summary>
+	/// The names with underscores are kept because they may be matched as text.
+	/// </summary>
+	public enum IoUnitType
+	{
+		Unknown,
+		Unit,
+		CPU_unit,
+		Utility_unit
+	}
+}

@@ -1,0 +1,10 @@
+namespace Fentavex.TypicalManager.Utils.Enums
+{
+	/// <summary>
+	/// Keys for ISupportInfo.SupportUrls.
+	/// </summary>
+	public enum SolutionArticle
+	{
+		CountAttributes
+	}
+}
