@@ -37,6 +37,20 @@ namespace Autodesk.AutoCAD.DatabaseServices
 		ExtendedDataRegAppName = 1001
 	}
 
+	/// <summary>
+	/// Type codes of the values in a result buffer passed to and from LISP functions.
+	/// </summary>
+	public enum LispDataType : short
+	{
+		Double = 5001,
+		Int16,
+		Text,
+		ObjectId,
+		ListBegin,
+		ListEnd,
+		Nil
+	}
+
 	public sealed class SecurityParameters
 	{
 	}

@@ -1,5 +1,4 @@
-// Stand-in for the CAD host's runtime API (Autodesk.AutoCAD.Runtime): command registration, the add-in entry point and
-// the LISP type codes of result buffers.
+// Stand-in for the CAD host's runtime API (Autodesk.AutoCAD.Runtime): command registration and the add-in entry point.
 using System;
 
 namespace Autodesk.AutoCAD.Runtime
@@ -31,16 +30,5 @@ namespace Autodesk.AutoCAD.Runtime
 	{
 		void Initialize();
 		void Terminate();
-	}
-
-	public enum LispDataType : short
-	{
-		Double = 5001,
-		Int16,
-		Text,
-		ObjectId,
-		ListBegin,
-		ListEnd,
-		Nil
 	}
 }
