@@ -6,7 +6,7 @@
 //   E <type> <x> <y> <z> <text> [<tag> <invisible>]   entity of model space: INSERT (text = block name), MTEXT, TEXT,
 //                                       DIMENSION; ATTRIB (with tag and invisible) belongs to the INSERT before it
 //   X <code> <s|d|h|i> <value>          XData value of the entity before it (string, double, short, int)
-// Tabs, line breaks and backslashes in a field are written as \t, \n, \r and \\.
+// Tabs, line breaks and backslashes in a field are written as \t, \n, \r and \\; any other backslash stands for itself.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -79,7 +79,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 			RegApps.Names.Clear();
 			Entity last = null;
 			BlockReference block = null;
-			foreach (var f in lines.Skip(1).Where(x => x.Length > 0).Select(x => x.Split('\t').Select(Regex.Unescape).ToArray()))
+			foreach (var f in lines.Skip(1).Where(x => x.Length > 0).Select(x => x.Split('\t').Select(Unescape).ToArray()))
 			{
 				switch (f[0])
 				{
@@ -152,6 +152,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
 		private static string Line(params object[] fields) =>
 			string.Join("\t", fields.Select(x => Convert.ToString(x, CultureInfo.InvariantCulture).Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\r", "\\r").Replace("\n", "\\n")));
+
+		private static string Unescape(string field) =>
+			Regex.Replace(field, @"\\([\\tnr])", m => m.Groups[1].Value == "t" ? "\t" : m.Groups[1].Value == "n" ? "\n" : m.Groups[1].Value == "r" ? "\r" : "\\");
 
 		private static double Number(string text) => double.Parse(text, CultureInfo.InvariantCulture);
 
