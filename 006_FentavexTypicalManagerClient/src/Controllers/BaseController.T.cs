@@ -11,7 +11,6 @@ using DevExpress.XtraGrid.Views.Card;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraLayout;
-using TemplateMaster.Utils.Business.Utils.PackageHelper;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Client.IoC;
 using Fentavex.TypicalManager.Client.IoC.Interface;
