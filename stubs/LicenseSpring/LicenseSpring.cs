@@ -13,18 +13,15 @@ namespace LicenseSpring
 	public class ExtendedOptions
 	{
 		public bool CollectNetworkInfo { get; set; }
-		public string LicenseFilePath { get; set; }
 	}
 
 	public class Configuration
 	{
 		public Configuration(string apiKey, string sharedKey, string productCode, string appName, string appVersion, ExtendedOptions extendedOptions = null)
 		{
-			ProductCode = productCode;
 			ExtendedOptions = extendedOptions ?? new ExtendedOptions();
 		}
 
-		public string ProductCode { get; }
 		public ExtendedOptions ExtendedOptions { get; }
 	}
 
@@ -89,7 +86,6 @@ namespace LicenseSpring
 	public interface ILicenseManager
 	{
 		void Initialize(Configuration configuration);
-		bool IsInitialized();
 		ILicense ActivateLicense(ILicenseID licenseId);
 		ILicense ActivateLicenseOffline(string filePath);
 		string GetOfflineActivationFile(ILicenseID licenseId, string filePath);
@@ -104,8 +100,6 @@ namespace LicenseSpring
 		public static LicenseManager GetInstance() => fInstance;
 
 		public void Initialize(Configuration configuration) => fConfiguration = configuration ?? throw new ArgumentNullException(nameof(configuration));
-
-		public bool IsInitialized() => fConfiguration != null;
 
 		public ILicense ActivateLicense(ILicenseID licenseId) => throw Refusal(licenseId?.Key ?? licenseId?.User);
 
