@@ -1,0 +1,402 @@
+// Stand-in for DevExpress XPO collections and LINQ (DevExpress.Xpo): XPBaseCollection, XPCollection,
+// XPCollection<T> (query, association end or copy of another collection; Criteria, Filter, Sorting,
+// TopReturnedObjects) and XPQuery<T> (LINQ over a session; TransformExpression turns a lambda into a criteria).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+using DevExpress.Data.Filtering;
+using DevExpress.Data.Filtering.Helpers;
+using DevExpress.Xpo.DB;
+using DevExpress.Xpo.Metadata;
+
+namespace DevExpress.Xpo
+{
+	public class SortProperty
+	{
+		public SortProperty() { }
+		public SortProperty(string propertyName, SortingDirection direction) : this(new OperandProperty(propertyName), direction) { }
+		public SortProperty(CriteriaOperator property, SortingDirection direction) { Property = property; Direction = direction; }
+		public CriteriaOperator Property { get; set; }
+		public string PropertyName => (Property as OperandProperty)?.PropertyName ?? Property?.ToString();
+		public SortingDirection Direction { get; set; }
+	}
+
+	public class SortingCollection : List<SortProperty>
+	{
+		public SortingCollection() { }
+		public SortingCollection(params SortProperty[] properties) : base(properties) { }
+	}
+
+	public abstract class XPBaseCollection : IList, IDisposable
+	{
+		readonly PersistentBase fOwner;
+		readonly XPMemberInfo fOwnerMember;
+		readonly IEnumerable fOriginal;
+		readonly bool fLoadingEnabled = true;
+		List<object> fItems;
+		CriteriaOperator fCriteria, fFilter;
+		SortingCollection fSorting = new SortingCollection();
+		int fTop;
+
+		protected XPBaseCollection(Session session, Type objectType, CriteriaOperator criteria, PersistentCriteriaEvaluationBehavior behavior)
+		{
+			Session = session ?? XpoDefault.Session;
+			ObjectType = objectType;
+			fCriteria = criteria;
+			Behavior = behavior;
+		}
+
+		protected XPBaseCollection(Session session, Type objectType, bool loadingEnabled) : this(session, objectType, null, PersistentCriteriaEvaluationBehavior.BeforeTransaction)
+		{
+			fLoadingEnabled = loadingEnabled;
+			if (!loadingEnabled) fItems = new List<object>();
+		}
+
+		protected XPBaseCollection(Session session, Type objectType, IEnumerable original, CriteriaOperator criteria) : this(session, objectType, criteria, PersistentCriteriaEvaluationBehavior.InTransaction)
+		{
+			fOriginal = original ?? new object[0];
+		}
+
+		internal XPBaseCollection(Session session, Type objectType, PersistentBase owner, XPMemberInfo member) : this(session, objectType, null, PersistentCriteriaEvaluationBehavior.InTransaction)
+		{
+			fOwner = owner;
+			fOwnerMember = member;
+		}
+
+		public Session Session { get; }
+		public Type ObjectType { get; }
+		public XPClassInfo ObjectClassInfo => XPClassInfo.Get(ObjectType);
+		public PersistentCriteriaEvaluationBehavior Behavior { get; }
+		public bool LoadingEnabled => fLoadingEnabled;
+		public string DisplayableProperties { get; set; }
+		public bool IsLoaded => fItems != null;
+		public event EventHandler CollectionChanged;
+
+		public CriteriaOperator Criteria
+		{
+			get => fCriteria;
+			set { fCriteria = value; Unload(); }
+		}
+
+		/// <summary>A filter applied to the loaded objects without reloading them.</summary>
+		public CriteriaOperator Filter
+		{
+			get => fFilter;
+			set { fFilter = value; Changed(); }
+		}
+
+		public SortingCollection Sorting
+		{
+			get => fSorting;
+			set { fSorting = value ?? new SortingCollection(); Changed(); }
+		}
+
+		public int TopReturnedObjects
+		{
+			get => fTop;
+			set { fTop = value; Changed(); }
+		}
+
+		XPMemberInfo BackReference => fOwnerMember?.GetAssociatedMember();
+
+		IEnumerable<object> Load()
+		{
+			if (fOwner != null)
+			{
+				var back = BackReference;
+				if (back == null || !back.IsAssociation) return Enumerable.Empty<object>();
+				return Session.VisibleObjects(ObjectType).Where(o => PersistentBase.SameObject(back.GetValue(o), fOwner));
+			}
+			if (fOriginal != null) return fOriginal.Cast<object>().Where(o => ObjectType.IsInstanceOfType(o) && Evaluation.Fit(fCriteria, o));
+			if (!fLoadingEnabled) return Enumerable.Empty<object>();
+			return Session.GetObjects(ObjectType, fCriteria, Behavior);
+		}
+
+		List<object> Items
+		{
+			get
+			{
+				if (fItems == null) fItems = Load().ToList();
+				return fItems;
+			}
+		}
+
+		/// <summary>The loaded objects as shown: without deleted ones, filtered, sorted and cut to TopReturnedObjects.</summary>
+		List<object> View
+		{
+			get
+			{
+				IEnumerable<object> view = Items.Where(o => !(o is PersistentBase p && p.IsDeleted) && Evaluation.Fit(fFilter, o));
+				if (fSorting.Count > 0)
+				{
+					var evaluation = new Evaluation(null, false);
+					var list = view.ToList();
+					list.Sort((a, b) =>
+					{
+						foreach (var s in fSorting)
+						{
+							var c = evaluation.Compare(s.Property?.Eval(evaluation, a), s.Property?.Eval(evaluation, b))
+								?? (s.Property?.Eval(evaluation, a) == null ? (s.Property?.Eval(evaluation, b) == null ? 0 : -1) : 1);
+							if (c != 0) return s.Direction == SortingDirection.Descending ? -c : c;
+						}
+						return 0;
+					});
+					view = list;
+				}
+				if (fTop > 0) view = view.Take(fTop);
+				return view.ToList();
+			}
+		}
+
+		void Changed() => CollectionChanged?.Invoke(this, EventArgs.Empty);
+
+		internal void Unload()
+		{
+			if (fOriginal == null && (fLoadingEnabled || fOwner != null)) fItems = null;
+			Changed();
+		}
+
+		internal void AddLoaded(object obj)
+		{
+			if (fItems != null && !fItems.Contains(obj)) { fItems.Add(obj); Changed(); }
+		}
+
+		internal void RemoveLoaded(object obj)
+		{
+			if (fItems != null && fItems.Remove(obj)) Changed();
+		}
+
+		public void Reload() => Unload();
+		public void EnsureLoaded() => _ = Items;
+		public void Load(bool force = false) { if (force) Unload(); EnsureLoaded(); }
+		public void SuspendChangedEvents() { }
+		public void ResumeChangedEvents() => Changed();
+
+		public int Count => View.Count;
+		public object BaseIndexer(int index) => View[index];
+		public int BaseIndexOf(object value) => View.IndexOf(value);
+
+		public int BaseAdd(object newObject)
+		{
+			if (newObject == null) return -1;
+			var back = BackReference;
+			if (fOwner != null && back != null && back.IsAssociation && !PersistentBase.SameObject(back.GetValue(newObject), fOwner))
+			{
+				var old = back.GetValue(newObject);
+				back.SetValue(newObject, fOwner);
+				Session.SyncAssociation((PersistentBase)newObject, back, old, fOwner);
+				Session.MarkChanged((PersistentBase)newObject);
+			}
+			if (!Items.Contains(newObject)) Items.Add(newObject);
+			Changed();
+			return View.IndexOf(newObject);
+		}
+
+		public bool BaseRemove(object theObject)
+		{
+			var back = BackReference;
+			if (fOwner != null && back != null && back.IsAssociation && PersistentBase.SameObject(back.GetValue(theObject), fOwner))
+			{
+				back.SetValue(theObject, null);
+				Session.MarkChanged((PersistentBase)theObject);
+			}
+			bool removed = Items.Remove(theObject);
+			Changed();
+			return removed;
+		}
+
+		public void BaseAddRange(IEnumerable objects)
+		{
+			foreach (var o in objects.Cast<object>().ToList()) BaseAdd(o);
+		}
+
+		public IEnumerator GetEnumerator() => View.GetEnumerator();
+
+		public void Dispose() { }
+
+		object IList.this[int index] { get => BaseIndexer(index); set => throw new NotSupportedException(); }
+		bool IList.IsReadOnly => false;
+		bool IList.IsFixedSize => false;
+		object ICollection.SyncRoot => this;
+		bool ICollection.IsSynchronized => false;
+		int IList.Add(object value) => BaseAdd(value);
+		void IList.Clear() { foreach (var o in View) BaseRemove(o); }
+		bool IList.Contains(object value) => View.Contains(value);
+		int IList.IndexOf(object value) => BaseIndexOf(value);
+		void IList.Insert(int index, object value) => BaseAdd(value);
+		void IList.Remove(object value) => BaseRemove(value);
+		void IList.RemoveAt(int index) => BaseRemove(BaseIndexer(index));
+		void ICollection.CopyTo(Array array, int index) => ((ICollection)View).CopyTo(array, index);
+	}
+
+	public class XPCollection : XPBaseCollection
+	{
+		public XPCollection() : this(XpoDefault.Session, typeof(object), false) { }
+		public XPCollection(Type objectType) : this(XpoDefault.Session, objectType) { }
+		public XPCollection(Session session, Type objectType) : base(session, objectType, null, PersistentCriteriaEvaluationBehavior.BeforeTransaction) { }
+		public XPCollection(Session session, Type objectType, bool loadingEnabled) : base(session, objectType, loadingEnabled) { }
+		public XPCollection(Session session, Type objectType, CriteriaOperator criteria, params SortProperty[] sortProperties)
+			: base(session, objectType, criteria, PersistentCriteriaEvaluationBehavior.BeforeTransaction) { Sorting.AddRange(sortProperties); }
+		public XPCollection(PersistentCriteriaEvaluationBehavior behavior, Session session, Type objectType, CriteriaOperator criteria)
+			: base(session, objectType, criteria, behavior) { }
+		internal XPCollection(Session session, PersistentBase owner, XPMemberInfo member) : base(session, member.CollectionElementType ?? typeof(object), owner, member) { }
+	}
+
+	public class XPCollection<T> : XPBaseCollection, IList<T>
+	{
+		public XPCollection() : this(XpoDefault.Session) { }
+		public XPCollection(Session session) : base(session, typeof(T), null, PersistentCriteriaEvaluationBehavior.BeforeTransaction) { }
+		public XPCollection(Session session, bool loadingEnabled) : base(session, typeof(T), loadingEnabled) { }
+		public XPCollection(Session session, CriteriaOperator criteria, params SortProperty[] sortProperties)
+			: base(session, typeof(T), criteria, PersistentCriteriaEvaluationBehavior.BeforeTransaction) { Sorting.AddRange(sortProperties); }
+		public XPCollection(PersistentCriteriaEvaluationBehavior behavior, Session session, CriteriaOperator criteria)
+			: base(session, typeof(T), criteria, behavior) { }
+		public XPCollection(PersistentCriteriaEvaluationBehavior behavior, Session session, CriteriaOperator criteria, params SortProperty[] sortProperties)
+			: base(session, typeof(T), criteria, behavior) { Sorting.AddRange(sortProperties); }
+		public XPCollection(Session session, IEnumerable originalCollection) : base(session, typeof(T), originalCollection, null) { }
+		public XPCollection(Session session, IEnumerable originalCollection, CriteriaOperator filter) : base(session, typeof(T), originalCollection, filter) { }
+		public XPCollection(Session session, XPBaseCollection originalCollection) : base(session, typeof(T), originalCollection, null) { }
+		public XPCollection(XPBaseCollection originalCollection) : base(originalCollection.Session, typeof(T), originalCollection, null) { }
+		public XPCollection(XPBaseCollection originalCollection, CriteriaOperator filter) : base(originalCollection.Session, typeof(T), originalCollection, filter) { }
+		public XPCollection(IEnumerable<T> originalCollection) : base(XpoDefault.Session, typeof(T), originalCollection, null) { }
+		internal XPCollection(Session session, PersistentBase owner, XPMemberInfo member) : base(session, typeof(T), owner, member) { }
+
+		public T this[int index]
+		{
+			get => (T)BaseIndexer(index);
+			set => throw new NotSupportedException();
+		}
+
+		public void Add(T newObject) => BaseAdd(newObject);
+		public void AddRange(IEnumerable<T> objects) => BaseAddRange(objects);
+		public bool Remove(T theObject) => BaseRemove(theObject);
+		public bool Contains(T theObject) => BaseIndexOf(theObject) >= 0;
+		public int IndexOf(T theObject) => BaseIndexOf(theObject);
+		public new IEnumerator<T> GetEnumerator() => ((IEnumerable)this).Cast<object>().Cast<T>().ToList().GetEnumerator();
+		IEnumerator IEnumerable.GetEnumerator() => base.GetEnumerator();
+
+		bool ICollection<T>.IsReadOnly => false;
+		void ICollection<T>.Clear() { foreach (var o in this.ToList()) Remove(o); }
+		void ICollection<T>.CopyTo(T[] array, int arrayIndex) => this.ToList().CopyTo(array, arrayIndex);
+		void IList<T>.Insert(int index, T item) => Add(item);
+		void IList<T>.RemoveAt(int index) => Remove(this[index]);
+	}
+
+	internal interface IXPQuerySource
+	{
+		Expression Snapshot();
+	}
+
+	public class XPQuery<T> : IOrderedQueryable<T>, IQueryProvider, IXPQuerySource
+	{
+		readonly Session fSession;
+		readonly bool fInTransaction;
+
+		public XPQuery(Session session) : this(session, false) { }
+		public XPQuery(Session session, bool inTransaction) { fSession = session ?? XpoDefault.Session; fInTransaction = inTransaction; }
+
+		public Session Session => fSession;
+		public Type ElementType => typeof(T);
+		public Expression Expression => Expression.Constant(this);
+		public IQueryProvider Provider => this;
+
+		IEnumerable<T> Objects => fSession.GetObjects(typeof(T), null, fInTransaction ? PersistentCriteriaEvaluationBehavior.InTransaction : PersistentCriteriaEvaluationBehavior.BeforeTransaction).Cast<T>();
+
+		Expression IXPQuerySource.Snapshot() => Expression.Constant(Objects.ToList().AsQueryable(), typeof(IQueryable<T>));
+
+		public IEnumerator<T> GetEnumerator() => Objects.GetEnumerator();
+		IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+		IQueryable<TElement> IQueryProvider.CreateQuery<TElement>(Expression expression) => new EnumerableQuery<TElement>(Rewrite(expression));
+		IQueryable IQueryProvider.CreateQuery(Expression expression)
+		{
+			var rewritten = Rewrite(expression);
+			var element = rewritten.Type.GetInterfaces().Concat(new[] { rewritten.Type }).First(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IEnumerable<>)).GetGenericArguments()[0];
+			return (IQueryable)Activator.CreateInstance(typeof(EnumerableQuery<>).MakeGenericType(element), rewritten);
+		}
+		TResult IQueryProvider.Execute<TResult>(Expression expression) => ((IQueryProvider)new EnumerableQuery<T>(new T[0])).Execute<TResult>(Rewrite(expression));
+		object IQueryProvider.Execute(Expression expression) => ((IQueryProvider)new EnumerableQuery<T>(new T[0])).Execute(Rewrite(expression));
+
+		static Expression Rewrite(Expression expression) => new SourceRewriter().Visit(expression);
+
+		sealed class SourceRewriter : ExpressionVisitor
+		{
+			protected override Expression VisitConstant(ConstantExpression node) => node.Value is IXPQuerySource source ? source.Snapshot() : node;
+		}
+
+		public static CriteriaOperator TransformExpression(Session session, Expression<Func<T, bool>> expression) => LambdaCriteria.Convert(expression.Body, expression.Parameters[0]);
+	}
+
+	/// <summary>Turns a lambda body into a criteria: member paths of the parameter become properties, anything else values.</summary>
+	internal static class LambdaCriteria
+	{
+		public static CriteriaOperator Convert(Expression e, ParameterExpression parameter)
+		{
+			switch (e)
+			{
+				case UnaryExpression u when u.NodeType == ExpressionType.Not: return new UnaryOperator(UnaryOperatorType.Not, Convert(u.Operand, parameter));
+				case UnaryExpression u when u.NodeType == ExpressionType.Convert || u.NodeType == ExpressionType.ConvertChecked: return Convert(u.Operand, parameter);
+				case BinaryExpression b when b.NodeType == ExpressionType.AndAlso || b.NodeType == ExpressionType.And:
+					return GroupOperator.Combine(GroupOperatorType.And, new[] { Convert(b.Left, parameter), Convert(b.Right, parameter) });
+				case BinaryExpression b when b.NodeType == ExpressionType.OrElse || b.NodeType == ExpressionType.Or:
+					return GroupOperator.Combine(GroupOperatorType.Or, new[] { Convert(b.Left, parameter), Convert(b.Right, parameter) });
+				case BinaryExpression b when b.NodeType == ExpressionType.Coalesce:
+					return new FunctionOperator(FunctionOperatorType.IsNull, Convert(b.Left, parameter), Convert(b.Right, parameter));
+				case BinaryExpression b when Binary.ContainsKey(b.NodeType):
+					var left = Convert(b.Left, parameter);
+					var right = Convert(b.Right, parameter);
+					if (b.NodeType == ExpressionType.Equal && right is OperandValue rv && rv.Value == null) return new UnaryOperator(UnaryOperatorType.IsNull, left);
+					if (b.NodeType == ExpressionType.NotEqual && right is OperandValue nv && nv.Value == null) return new UnaryOperator(UnaryOperatorType.Not, new UnaryOperator(UnaryOperatorType.IsNull, left));
+					return new BinaryOperator(left, right, Binary[b.NodeType]);
+				case ConditionalExpression c:
+					return new FunctionOperator(FunctionOperatorType.Iif, Convert(c.Test, parameter), Convert(c.IfTrue, parameter), Convert(c.IfFalse, parameter));
+				case MemberExpression m when Path(m, parameter) is string path: return new OperandProperty(path);
+				case ParameterExpression p when p == parameter: return new OperandProperty("This");
+				case MethodCallExpression call when call.Object != null && call.Object.Type == typeof(string) && Uses(call, parameter)
+					&& Enum.TryParse(call.Method.Name, out FunctionOperatorType function):
+					return new FunctionOperator(function, new[] { call.Object }.Concat(call.Arguments).Select(a => Convert(a, parameter)));
+			}
+			if (Uses(e, parameter)) throw new NotSupportedException("The expression cannot be turned into a criteria: " + e);
+			return new OperandValue(Expression.Lambda(e).Compile().DynamicInvoke());
+		}
+
+		static readonly Dictionary<ExpressionType, BinaryOperatorType> Binary = new Dictionary<ExpressionType, BinaryOperatorType>
+		{
+			{ ExpressionType.Equal, BinaryOperatorType.Equal }, { ExpressionType.NotEqual, BinaryOperatorType.NotEqual },
+			{ ExpressionType.GreaterThan, BinaryOperatorType.Greater }, { ExpressionType.GreaterThanOrEqual, BinaryOperatorType.GreaterOrEqual },
+			{ ExpressionType.LessThan, BinaryOperatorType.Less }, { ExpressionType.LessThanOrEqual, BinaryOperatorType.LessOrEqual },
+			{ ExpressionType.Add, BinaryOperatorType.Plus }, { ExpressionType.Subtract, BinaryOperatorType.Minus },
+			{ ExpressionType.Multiply, BinaryOperatorType.Multiply }, { ExpressionType.Divide, BinaryOperatorType.Divide }, { ExpressionType.Modulo, BinaryOperatorType.Modulo },
+		};
+
+		static string Path(MemberExpression m, ParameterExpression parameter)
+		{
+			var names = new List<string>();
+			Expression current = m;
+			while (current is MemberExpression member) { names.Insert(0, member.Member.Name); current = member.Expression; }
+			while (current is UnaryExpression u && u.NodeType == ExpressionType.Convert) current = u.Operand;
+			return current == parameter ? string.Join(".", names) : null;
+		}
+
+		static bool Uses(Expression e, ParameterExpression parameter)
+		{
+			var finder = new ParameterFinder(parameter);
+			finder.Visit(e);
+			return finder.Found;
+		}
+
+		sealed class ParameterFinder : ExpressionVisitor
+		{
+			readonly ParameterExpression fParameter;
+			public ParameterFinder(ParameterExpression parameter) { fParameter = parameter; }
+			public bool Found;
+			protected override Expression VisitParameter(ParameterExpression node)
+			{
+				if (node == fParameter) Found = true;
+				return node;
+			}
+		}
+	}
+}
