@@ -51,7 +51,7 @@ namespace DevExpress.Xpo
 			return pa != null ? Equals(pa.Key, b) : Equals(a, pb.Key);
 		}
 
-		protected virtual void AfterConstruction() { }
+		public virtual void AfterConstruction() { }
 		protected virtual void OnSaving() { }
 		protected virtual void OnSaved() { }
 		protected virtual void OnDeleting() { }
