@@ -124,7 +124,7 @@ namespace DevExpress.Xpo
 		}
 
 		/// <summary>The loaded objects as shown: without deleted ones, filtered, sorted and cut to TopReturnedObjects.</summary>
-		List<object> View
+		internal List<object> View
 		{
 			get
 			{
@@ -274,12 +274,12 @@ namespace DevExpress.Xpo
 		public bool Remove(T theObject) => BaseRemove(theObject);
 		public bool Contains(T theObject) => BaseIndexOf(theObject) >= 0;
 		public int IndexOf(T theObject) => BaseIndexOf(theObject);
-		public new IEnumerator<T> GetEnumerator() => ((IEnumerable)this).Cast<object>().Cast<T>().ToList().GetEnumerator();
+		public new IEnumerator<T> GetEnumerator() => View.Cast<T>().GetEnumerator();
 		IEnumerator IEnumerable.GetEnumerator() => base.GetEnumerator();
 
 		bool ICollection<T>.IsReadOnly => false;
-		void ICollection<T>.Clear() { foreach (var o in this.ToList()) Remove(o); }
-		void ICollection<T>.CopyTo(T[] array, int arrayIndex) => this.ToList().CopyTo(array, arrayIndex);
+		void ICollection<T>.Clear() { foreach (var o in View.Cast<T>().ToList()) Remove(o); }
+		void ICollection<T>.CopyTo(T[] array, int arrayIndex) => View.Cast<T>().ToList().CopyTo(array, arrayIndex);
 		void IList<T>.Insert(int index, T item) => Add(item);
 		void IList<T>.RemoveAt(int index) => Remove(this[index]);
 	}
