@@ -27,6 +27,10 @@ namespace DevExpress.Xpo
 	{
 		public SortingCollection() { }
 		public SortingCollection(params SortProperty[] properties) : base(properties) { }
+		internal int Version { get; private set; }
+		public new void Add(SortProperty property) { base.Add(property); Version++; }
+		public new void AddRange(IEnumerable<SortProperty> properties) { base.AddRange(properties); Version++; }
+		public new void Clear() { base.Clear(); Version++; }
 	}
 
 	public abstract class XPBaseCollection : IList, IDisposable
@@ -35,7 +39,8 @@ namespace DevExpress.Xpo
 		readonly XPMemberInfo fOwnerMember;
 		readonly IEnumerable fOriginal;
 		readonly bool fLoadingEnabled = true;
-		List<object> fItems;
+		List<object> fItems, fView;
+		int fViewStamp, fViewSorting;
 		CriteriaOperator fCriteria, fFilter;
 		SortingCollection fSorting = new SortingCollection();
 		int fTop;
@@ -118,7 +123,7 @@ namespace DevExpress.Xpo
 		{
 			get
 			{
-				if (fItems == null) fItems = Load().ToList();
+				if (fItems == null) { fItems = Load().ToList(); fView = null; }
 				return fItems;
 			}
 		}
@@ -128,29 +133,41 @@ namespace DevExpress.Xpo
 		{
 			get
 			{
-				IEnumerable<object> view = Items.Where(o => !(o is PersistentBase p && p.IsDeleted) && Evaluation.Fit(fFilter, o));
-				if (fSorting.Count > 0)
-				{
-					var evaluation = new Evaluation(null, false);
-					var list = view.ToList();
-					list.Sort((a, b) =>
-					{
-						foreach (var s in fSorting)
-						{
-							var c = evaluation.Compare(s.Property?.Eval(evaluation, a), s.Property?.Eval(evaluation, b))
-								?? (s.Property?.Eval(evaluation, a) == null ? (s.Property?.Eval(evaluation, b) == null ? 0 : -1) : 1);
-							if (c != 0) return s.Direction == SortingDirection.Descending ? -c : c;
-						}
-						return 0;
-					});
-					view = list;
-				}
-				if (fTop > 0) view = view.Take(fTop);
-				return view.ToList();
+				if (fView != null && fViewStamp == Session.ChangeStamp && fViewSorting == fSorting.Version) return fView;
+				fViewStamp = Session.ChangeStamp;
+				fViewSorting = fSorting.Version;
+				return fView = ComputeView();
 			}
 		}
 
-		void Changed() => CollectionChanged?.Invoke(this, EventArgs.Empty);
+		List<object> ComputeView()
+		{
+			IEnumerable<object> view = Items.Where(o => !(o is PersistentBase p && p.IsDeleted) && Evaluation.Fit(fFilter, o));
+			if (fSorting.Count > 0)
+			{
+				var evaluation = new Evaluation(null, false);
+				var list = view.ToList();
+				list.Sort((a, b) =>
+				{
+					foreach (var s in fSorting)
+					{
+						object x = s.Property?.Eval(evaluation, a), y = s.Property?.Eval(evaluation, b);
+						int c = x == null ? (y == null ? 0 : -1) : y == null ? 1 : evaluation.Compare(x, y) ?? string.CompareOrdinal(x.ToString(), y.ToString());
+						if (c != 0) return s.Direction == SortingDirection.Descending ? -c : c;
+					}
+					return 0;
+				});
+				view = list;
+			}
+			if (fTop > 0) view = view.Take(fTop);
+			return view.ToList();
+		}
+
+		void Changed()
+		{
+			fView = null;
+			CollectionChanged?.Invoke(this, EventArgs.Empty);
+		}
 
 		internal void Unload()
 		{

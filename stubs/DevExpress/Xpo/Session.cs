@@ -51,6 +51,7 @@ namespace DevExpress.Xpo
 		public bool IsConnected => true;
 		public bool IsObjectsSaving { get; private set; }
 		public bool IsDisposed { get; private set; }
+		internal int ChangeStamp;
 		internal MemoryStore Store => ((BaseDataLayer)DataLayer).Store;
 		internal virtual bool TrackChanges => false;
 		Session ISessionProvider.Session => this;
@@ -308,6 +309,7 @@ namespace DevExpress.Xpo
 				if (member.IsAggregated) Delete(owner);
 			}
 			p.IsDeleted = true;
+			ChangeStamp++;
 			MarkChanged(p);
 			if (!TrackChanges) Write(touched);
 			p.DoDeleted();
@@ -323,6 +325,7 @@ namespace DevExpress.Xpo
 		public void Reload(object obj, bool forceAggregatesReload)
 		{
 			var p = (PersistentBase)obj;
+			ChangeStamp++;
 			fChangedSet.Remove(p);
 			fChanged.Remove(p);
 			var row = p.fIsNew ? null : SourceRow(p.IdentityKey);
@@ -531,7 +534,7 @@ namespace DevExpress.Xpo
 		{
 			foreach (var o in fChanged.ToList())
 			{
-				if (o.fIsNew) { fMap.Remove(o.IdentityKey); o.IsDeleted = true; }
+				if (o.fIsNew) { fMap.Remove(o.IdentityKey); o.IsDeleted = true; ChangeStamp++; }
 				else Reload(o);
 			}
 			fChanged.Clear();
