@@ -35,7 +35,9 @@ namespace DevExpress.Xpo.Metadata
 					if (p.GetIndexParameters().Length == 0 && (own || p.IsDefined(typeof(KeyAttribute))) && !fByName.ContainsKey(p.Name)) Add(members, new XPMemberInfo(this, p, p.PropertyType));
 			}
 			Members = members;
-			KeyProperty = members.FirstOrDefault(m => m.IsKey);
+			KeyProperty = members.FirstOrDefault(m => m.IsKey)
+				?? members.FirstOrDefault(m => m.IsPersistent && (string.Equals(m.Name, "Oid", StringComparison.OrdinalIgnoreCase) || string.Equals(m.MappingField, "Oid", StringComparison.OrdinalIgnoreCase)));
+			if (KeyProperty != null) KeyProperty.IsKey = true;
 			if (KeyProperty == null)
 			{
 				KeyProperty = new XPMemberInfo(this, null, typeof(Guid)) { IsKey = true, IsPersistent = true, IsAutoGenerate = true };

@@ -30,6 +30,7 @@ namespace DevExpress.Xpo
 	{
 		readonly Dictionary<(Type, object), PersistentBase> fMap = new Dictionary<(Type, object), PersistentBase>();
 		internal readonly List<PersistentBase> fChanged = new List<PersistentBase>();
+		readonly List<PersistentBase> fNew = new List<PersistentBase>();
 		readonly HashSet<object> fChangedSet = new HashSet<object>(RefComparer.Instance);
 		readonly Session fParent;
 		bool fLoadNext;
@@ -80,9 +81,11 @@ namespace DevExpress.Xpo
 		internal void RegisterNew(PersistentBase obj)
 		{
 			var key = obj.ClassInfo.KeyProperty;
-			if (key.IsAutoGenerate || key.GetValue(obj) == null) key.SetValue(obj, Store.NextKey(obj.ClassInfo.KeyRoot, key.MemberType));
+			var value = key.GetValue(obj);
+			if (key.IsAutoGenerate || value == null || value.Equals(0) || value.Equals(Guid.Empty)) key.SetValue(obj, Store.NextKey(obj.ClassInfo.KeyRoot, key.MemberType));
 			obj.fIsNew = true;
 			fMap[obj.IdentityKey] = obj;
+			fNew.Add(obj);
 			MarkChanged(obj);
 		}
 
@@ -148,7 +151,9 @@ namespace DevExpress.Xpo
 
 		PersistentBase GetObject((Type, object) id)
 		{
-			if (fMap.TryGetValue(id, out var obj)) return obj;
+			if (fMap.TryGetValue(id, out var obj) && obj.IdentityKey.Equals(id)) return obj;
+			obj = fNew.FirstOrDefault(o => o.fIsNew && o.IdentityKey.Equals(id));
+			if (obj != null) return fMap[id] = obj;
 			var row = SourceRow(id);
 			return row == null ? null : Materialize(id, row);
 		}
@@ -163,7 +168,7 @@ namespace DevExpress.Xpo
 				var obj = GetObject(id);
 				if (obj != null && !obj.IsDeleted && type.IsInstanceOfType(obj) && seen.Add(obj)) result.Add(obj);
 			}
-			foreach (var obj in fMap.Values.ToList())
+			foreach (var obj in fNew.ToList())
 				if (obj.fIsNew && !obj.IsDeleted && type.IsInstanceOfType(obj) && seen.Add(obj)) result.Add(obj);
 			return result;
 		}
@@ -373,7 +378,9 @@ namespace DevExpress.Xpo
 					if (o.IsDeleted) { fMap.Remove(o.IdentityKey); continue; }
 					o.fLoadedVersion = rows[o.IdentityKey].Version;
 					o.fIsNew = false;
+					fMap[o.IdentityKey] = o;
 				}
+				fNew.RemoveAll(o => !o.fIsNew || o.IsDeleted);
 			}
 		}
 
@@ -406,6 +413,7 @@ namespace DevExpress.Xpo
 				var created = CreateLoading(o.GetType(), o.Key);
 				created.IsLoading = false;
 				created.fIsNew = true;
+				fNew.Add(created);
 				MarkChanged(created);
 			}
 			foreach (var o in objects)
@@ -426,6 +434,7 @@ namespace DevExpress.Xpo
 			}
 			if (!TrackChanges) Write(objects.Select(o => GetObject(o.IdentityKey)).Where(o => o != null).ToList());
 			foreach (var o in objects) o.fIsNew = false;
+			nested.fNew.RemoveAll(o => !o.fIsNew || o.IsDeleted);
 		}
 
 		#endregion
@@ -485,6 +494,7 @@ namespace DevExpress.Xpo
 			if (IsDisposed) return;
 			IsDisposed = true;
 			fMap.Clear();
+			fNew.Clear();
 			fChanged.Clear();
 			fChangedSet.Clear();
 			Disposed?.Invoke(this, EventArgs.Empty);
@@ -534,7 +544,7 @@ namespace DevExpress.Xpo
 		{
 			foreach (var o in fChanged.ToList())
 			{
-				if (o.fIsNew) { fMap.Remove(o.IdentityKey); o.IsDeleted = true; ChangeStamp++; }
+				if (o.fIsNew) { fMap.Remove(o.IdentityKey); fNew.Remove(o); o.IsDeleted = true; ChangeStamp++; }
 				else Reload(o);
 			}
 			fChanged.Clear();
