@@ -85,11 +85,18 @@ namespace DevExpress.Xpo
 			set { fCriteria = value; Unload(); }
 		}
 
-		/// <summary>A filter applied to the loaded objects without reloading them.</summary>
+		/// <summary>A filter applied to the loaded objects without reloading them; a filter naming unknown members is refused.</summary>
 		public CriteriaOperator Filter
 		{
 			get => fFilter;
-			set { fFilter = value; Changed(); }
+			set
+			{
+				var old = fFilter;
+				fFilter = value;
+				Changed();
+				try { _ = View; }
+				catch (CriteriaCompilerException) { fFilter = old; Changed(); throw; }
+			}
 		}
 
 		public SortingCollection Sorting
@@ -277,7 +284,6 @@ namespace DevExpress.Xpo
 		public XPCollection(Session session, XPBaseCollection originalCollection) : base(session, typeof(T), originalCollection, null) { }
 		public XPCollection(XPBaseCollection originalCollection) : base(originalCollection.Session, typeof(T), originalCollection, null) { }
 		public XPCollection(XPBaseCollection originalCollection, CriteriaOperator filter) : base(originalCollection.Session, typeof(T), originalCollection, filter) { }
-		public XPCollection(IEnumerable<T> originalCollection) : base(XpoDefault.Session, typeof(T), originalCollection, null) { }
 		internal XPCollection(Session session, PersistentBase owner, XPMemberInfo member) : base(session, typeof(T), owner, member) { }
 
 		public T this[int index]

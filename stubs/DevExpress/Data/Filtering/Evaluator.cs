@@ -122,7 +122,7 @@ namespace DevExpress.Data.Filtering.Helpers
 					fReaders[(type, name)] = reader;
 				}
 			}
-			if (reader == null) throw new InvalidPropertyPathException("Property '" + name + "' not found on " + type.Name);
+			if (reader == null) throw new CriteriaCompilerException("Property '" + name + "' not found on " + type.Name);
 			return reader(source);
 		}
 
@@ -295,10 +295,5 @@ namespace DevExpress.Data.Filtering.Helpers
 				default: throw new NotSupportedException(op.OperatorType.ToString());
 			}
 		}
-	}
-
-	public class InvalidPropertyPathException : Exception
-	{
-		public InvalidPropertyPathException(string message) : base(message) { }
 	}
 }
