@@ -118,7 +118,7 @@ namespace DevExpress.Xpo
 				if (row.Values.TryGetValue(member.MappingField, out var value))
 				{
 					var old = member.GetValue(obj);
-					var v = value is Ref r ? GetObjectByKey(r.Type, r.Key) : value;
+					var v = value is Ref r ? GetObjectByKey(r.Type, r.Key) : value is byte[] bytes ? bytes.Clone() : value;
 					member.SetValue(obj, v);
 					if (member.IsAssociation && !ReferenceEquals(old, v)) SyncAssociation(obj, member, old, v);
 				}
@@ -130,7 +130,7 @@ namespace DevExpress.Xpo
 			foreach (var member in obj.ClassInfo.PersistentProperties)
 			{
 				var v = member.GetValue(obj);
-				values[member.MappingField] = v is PersistentBase p ? new Ref(p.GetType(), p.Key) : v;
+				values[member.MappingField] = v is PersistentBase p ? new Ref(p.GetType(), p.Key) : v is byte[] bytes ? bytes.Clone() : v;
 			}
 			return new Row { Type = obj.GetType(), Values = values, Version = obj.fLoadedVersion };
 		}

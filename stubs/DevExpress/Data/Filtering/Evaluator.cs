@@ -69,7 +69,11 @@ namespace DevExpress.Data.Filtering.Helpers
 		}
 
 		public override IEnumerable GetCollectionContexts(object source, string collectionName)
-			=> string.IsNullOrEmpty(collectionName) ? source as IEnumerable : GetPropertyValue(source, new EvaluatorProperty(collectionName)) as IEnumerable;
+		{
+			var items = string.IsNullOrEmpty(collectionName) ? source as IEnumerable : GetPropertyValue(source, new EvaluatorProperty(collectionName)) as IEnumerable;
+			var descriptor = new EvaluatorContextDescriptorDefault();
+			return items?.Cast<object>().Select(o => new EvaluatorContext(descriptor, o)).ToList();
+		}
 
 		public override IEnumerable GetQueryContexts(object source, string queryTypeName, CriteriaOperator condition, int top) => null;
 	}
