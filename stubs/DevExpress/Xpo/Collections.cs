@@ -19,14 +19,11 @@ namespace DevExpress.Xpo
 		public SortProperty(string propertyName, SortingDirection direction) : this(new OperandProperty(propertyName), direction) { }
 		public SortProperty(CriteriaOperator property, SortingDirection direction) { Property = property; Direction = direction; }
 		public CriteriaOperator Property { get; set; }
-		public string PropertyName => (Property as OperandProperty)?.PropertyName ?? Property?.ToString();
 		public SortingDirection Direction { get; set; }
 	}
 
 	public class SortingCollection : List<SortProperty>
 	{
-		public SortingCollection() { }
-		public SortingCollection(params SortProperty[] properties) : base(properties) { }
 		internal int Version { get; private set; }
 		public new void Add(SortProperty property) { base.Add(property); Version++; }
 		public new void AddRange(IEnumerable<SortProperty> properties) { base.AddRange(properties); Version++; }
@@ -72,12 +69,9 @@ namespace DevExpress.Xpo
 
 		public Session Session { get; }
 		public Type ObjectType { get; }
-		public XPClassInfo ObjectClassInfo => XPClassInfo.Get(ObjectType);
 		public PersistentCriteriaEvaluationBehavior Behavior { get; }
-		public bool LoadingEnabled => fLoadingEnabled;
 		public string DisplayableProperties { get; set; }
 		public bool IsLoaded => fItems != null;
-		public event EventHandler CollectionChanged;
 
 		public CriteriaOperator Criteria
 		{
@@ -173,7 +167,6 @@ namespace DevExpress.Xpo
 		void Changed()
 		{
 			fView = null;
-			CollectionChanged?.Invoke(this, EventArgs.Empty);
 		}
 
 		internal void Unload()
@@ -194,7 +187,6 @@ namespace DevExpress.Xpo
 
 		public void Reload() => Unload();
 		public void EnsureLoaded() => _ = Items;
-		public void Load(bool force = false) { if (force) Unload(); EnsureLoaded(); }
 		public void SuspendChangedEvents() { }
 		public void ResumeChangedEvents() => Changed();
 
@@ -257,12 +249,8 @@ namespace DevExpress.Xpo
 
 	public class XPCollection : XPBaseCollection
 	{
-		public XPCollection() : this(XpoDefault.Session, typeof(object), false) { }
-		public XPCollection(Type objectType) : this(XpoDefault.Session, objectType) { }
-		public XPCollection(Session session, Type objectType) : base(session, objectType, null, PersistentCriteriaEvaluationBehavior.BeforeTransaction) { }
-		public XPCollection(Session session, Type objectType, bool loadingEnabled) : base(session, objectType, loadingEnabled) { }
-		public XPCollection(Session session, Type objectType, CriteriaOperator criteria, params SortProperty[] sortProperties)
-			: base(session, objectType, criteria, PersistentCriteriaEvaluationBehavior.BeforeTransaction) { Sorting.AddRange(sortProperties); }
+		public XPCollection() : base(XpoDefault.Session, typeof(object), false) { }
+		public XPCollection(Type objectType) : base(XpoDefault.Session, objectType, null, PersistentCriteriaEvaluationBehavior.BeforeTransaction) { }
 		public XPCollection(PersistentCriteriaEvaluationBehavior behavior, Session session, Type objectType, CriteriaOperator criteria)
 			: base(session, objectType, criteria, behavior) { }
 		internal XPCollection(Session session, PersistentBase owner, XPMemberInfo member) : base(session, member.CollectionElementType ?? typeof(object), owner, member) { }
@@ -270,20 +258,15 @@ namespace DevExpress.Xpo
 
 	public class XPCollection<T> : XPBaseCollection, IList<T>
 	{
-		public XPCollection() : this(XpoDefault.Session) { }
-		public XPCollection(Session session) : base(session, typeof(T), null, PersistentCriteriaEvaluationBehavior.BeforeTransaction) { }
+		public XPCollection() : base(XpoDefault.Session, typeof(T), null, PersistentCriteriaEvaluationBehavior.BeforeTransaction) { }
 		public XPCollection(Session session, bool loadingEnabled) : base(session, typeof(T), loadingEnabled) { }
 		public XPCollection(Session session, CriteriaOperator criteria, params SortProperty[] sortProperties)
 			: base(session, typeof(T), criteria, PersistentCriteriaEvaluationBehavior.BeforeTransaction) { Sorting.AddRange(sortProperties); }
 		public XPCollection(PersistentCriteriaEvaluationBehavior behavior, Session session, CriteriaOperator criteria)
 			: base(session, typeof(T), criteria, behavior) { }
-		public XPCollection(PersistentCriteriaEvaluationBehavior behavior, Session session, CriteriaOperator criteria, params SortProperty[] sortProperties)
-			: base(session, typeof(T), criteria, behavior) { Sorting.AddRange(sortProperties); }
 		public XPCollection(Session session, IEnumerable originalCollection) : base(session, typeof(T), originalCollection, null) { }
-		public XPCollection(Session session, IEnumerable originalCollection, CriteriaOperator filter) : base(session, typeof(T), originalCollection, filter) { }
 		public XPCollection(Session session, XPBaseCollection originalCollection) : base(session, typeof(T), originalCollection, null) { }
 		public XPCollection(XPBaseCollection originalCollection) : base(originalCollection.Session, typeof(T), originalCollection, null) { }
-		public XPCollection(XPBaseCollection originalCollection, CriteriaOperator filter) : base(originalCollection.Session, typeof(T), originalCollection, filter) { }
 		internal XPCollection(Session session, PersistentBase owner, XPMemberInfo member) : base(session, typeof(T), owner, member) { }
 
 		public T this[int index]
@@ -320,7 +303,6 @@ namespace DevExpress.Xpo
 		public XPQuery(Session session) : this(session, false) { }
 		public XPQuery(Session session, bool inTransaction) { fSession = session ?? XpoDefault.Session; fInTransaction = inTransaction; }
 
-		public Session Session => fSession;
 		public Type ElementType => typeof(T);
 		public Expression Expression => Expression.Constant(this);
 		public IQueryProvider Provider => this;

@@ -68,10 +68,6 @@ namespace DevExpress.Xpo.Metadata
 
 		public XPMemberInfo GetMember(string name) => FindMember(name) ?? throw new KeyNotFoundException("Member '" + name + "' not found in " + FullName);
 
-		public bool IsAssignableTo(XPClassInfo other) => other.ClassType.IsAssignableFrom(ClassType);
-
-		public object CreateNewObject(Session session) => session.CreateObject(ClassType);
-
 		public override string ToString() => FullName;
 	}
 
@@ -125,11 +121,9 @@ namespace DevExpress.Xpo.Metadata
 		public bool IsAssociationList { get; }
 		public bool IsAggregated { get; }
 		public bool IsUnique { get; }
-		public bool IsAliased => AliasExpression != null;
 		public string AliasExpression { get; }
 		internal string AssociationName { get; }
 		public Type CollectionElementType { get; }
-		public XPClassInfo ReferenceType => typeof(PersistentBase).IsAssignableFrom(MemberType) ? XPClassInfo.Get(MemberType) : null;
 
 		/// <summary>The member on the other end of this member's association.</summary>
 		public XPMemberInfo GetAssociatedMember()

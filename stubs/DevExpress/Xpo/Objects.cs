@@ -102,7 +102,6 @@ namespace DevExpress.Xpo
 		}
 
 		protected object GetPropertyValue(string propertyName) => ClassInfo.GetMember(propertyName).GetValue(this);
-		protected T GetPropertyValue<T>(string propertyName) => (T)GetPropertyValue(propertyName);
 
 		/// <summary>The collection of one end of an association, kept per object and filled on first use.</summary>
 		protected XPCollection<T> GetCollection<T>(string propertyName) where T : class
@@ -147,12 +146,6 @@ namespace DevExpress.Xpo
 		protected XPCustomObject(Session session) : base(session) { }
 	}
 
-	public abstract class XPLiteObject : XPBaseObject
-	{
-		protected XPLiteObject() { }
-		protected XPLiteObject(Session session) : base(session) { }
-	}
-
 	public abstract class XPObject : XPCustomObject
 	{
 		int fOid = -1;
@@ -169,7 +162,7 @@ namespace DevExpress.Xpo
 	}
 
 	/// <summary>The XPO system class of object types; used here only as the type argument of Session.Evaluate.</summary>
-	public sealed class XPObjectType : XPLiteObject
+	public sealed class XPObjectType : XPBaseObject
 	{
 		public XPObjectType(Session session) : base(session) { }
 	}

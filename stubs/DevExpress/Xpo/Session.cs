@@ -71,8 +71,6 @@ namespace DevExpress.Xpo
 
 		public void Connect() { }
 		public void UpdateSchema() { }
-		public void UpdateSchema(params Type[] types) { }
-		public void UpdateSchema(params Assembly[] assemblies) { }
 
 		#region Identity map and materialization
 
@@ -240,21 +238,13 @@ namespace DevExpress.Xpo
 		public T FindObject<T>(CriteriaOperator criteria) => (T)FindObject(typeof(T), criteria);
 		public T FindObject<T>(PersistentCriteriaEvaluationBehavior behavior, CriteriaOperator criteria) => (T)FindObject(behavior, typeof(T), criteria);
 		public object FindObject(Type type, CriteriaOperator criteria) => FindObject(PersistentCriteriaEvaluationBehavior.BeforeTransaction, type, criteria);
-		public object FindObject(XPClassInfo classInfo, CriteriaOperator criteria) => FindObject(classInfo.ClassType, criteria);
 		public object FindObject(PersistentCriteriaEvaluationBehavior behavior, Type type, CriteriaOperator criteria)
 			=> GetObjects(type, criteria, behavior).FirstOrDefault();
-
-		public ICollection GetObjects(XPClassInfo classInfo, CriteriaOperator criteria) => GetObjects(classInfo.ClassType, criteria, PersistentCriteriaEvaluationBehavior.BeforeTransaction);
 
 		public XPQuery<T> Query<T>() => new XPQuery<T>(this);
 
 		public bool IsNewObject(object obj) => obj is PersistentBase p && p.fIsNew;
-		public bool IsObjectToSave(object obj) => fChangedSet.Contains(obj) && !((PersistentBase)obj).IsDeleted;
-		public bool IsObjectToDelete(object obj) => fChangedSet.Contains(obj) && ((PersistentBase)obj).IsDeleted;
 		public ICollection GetObjectsToSave() => fChanged.Where(o => !o.IsDeleted).ToList();
-		public ICollection GetObjectsToDelete() => fChanged.Where(o => o.IsDeleted).ToList();
-		public XPClassInfo GetClassInfo(Type type) => XPClassInfo.Get(type);
-		public XPClassInfo GetClassInfo(object obj) => XPClassInfo.Get(obj.GetType());
 
 		public object Evaluate(Type objType, CriteriaOperator expression, CriteriaOperator criteria)
 		{
@@ -263,8 +253,6 @@ namespace DevExpress.Xpo
 				return evaluation.Aggregate(aggregate, GetObjects(objType, criteria, PersistentCriteriaEvaluationBehavior.BeforeTransaction));
 			return expression?.Eval(evaluation, null);
 		}
-
-		public object Evaluate<T>(CriteriaOperator expression, CriteriaOperator criteria) => Evaluate(typeof(T), expression, criteria);
 
 		#endregion
 
@@ -278,11 +266,6 @@ namespace DevExpress.Xpo
 			try { p.DoSaving(); Write(new List<PersistentBase> { p }); }
 			finally { p.IsSaving = false; }
 			p.DoSaved();
-		}
-
-		public void Save(ICollection objects)
-		{
-			foreach (var o in objects.Cast<object>().ToList()) Save(o);
 		}
 
 		public virtual void Delete(object obj)

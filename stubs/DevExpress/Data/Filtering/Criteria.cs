@@ -20,7 +20,6 @@ namespace DevExpress.Data.Filtering
 		public static CriteriaOperator And(IEnumerable<CriteriaOperator> operands) => GroupOperator.Combine(GroupOperatorType.And, operands);
 		public static CriteriaOperator Or(params CriteriaOperator[] operands) => GroupOperator.Combine(GroupOperatorType.Or, operands);
 		public static CriteriaOperator Or(IEnumerable<CriteriaOperator> operands) => GroupOperator.Combine(GroupOperatorType.Or, operands);
-		public static string ToString(CriteriaOperator criteria) => criteria?.ToString() ?? string.Empty;
 
 		internal abstract object Eval(Evaluation e, object source);
 		internal abstract void Write(StringBuilder sb);
@@ -45,8 +44,6 @@ namespace DevExpress.Data.Filtering
 
 	public class CriteriaOperatorCollection : List<CriteriaOperator>
 	{
-		public CriteriaOperatorCollection() { }
-		public CriteriaOperatorCollection(IEnumerable<CriteriaOperator> items) : base(items) { }
 	}
 
 	public enum GroupOperatorType { And, Or }
@@ -108,8 +105,6 @@ namespace DevExpress.Data.Filtering
 
 		public BinaryOperator() { }
 		public BinaryOperator(CriteriaOperator left, CriteriaOperator right, BinaryOperatorType type) { LeftOperand = left; RightOperand = right; OperatorType = type; }
-		public BinaryOperator(string propertyName, object value, BinaryOperatorType type = BinaryOperatorType.Equal)
-			: this(new OperandProperty(propertyName), new OperandValue(value), type) { }
 
 		internal override object Eval(Evaluation e, object source)
 		{
@@ -252,8 +247,6 @@ namespace DevExpress.Data.Filtering
 			LeftOperand = left;
 			if (operands != null) Operands.AddRange(operands);
 		}
-		public InOperator(string propertyName, System.Collections.IEnumerable values)
-			: this(new OperandProperty(propertyName), values.Cast<object>().Select(v => (CriteriaOperator)new OperandValue(v))) { }
 
 		internal override object Eval(Evaluation e, object source)
 		{
@@ -288,8 +281,6 @@ namespace DevExpress.Data.Filtering
 		{
 			CollectionProperty = collectionProperty; AggregatedExpression = aggregatedExpression; AggregateType = type; Condition = condition;
 		}
-		public AggregateOperand(string collectionProperty, Aggregate type, CriteriaOperator condition = null)
-			: this(new OperandProperty(collectionProperty), null, type, condition) { }
 
 		internal override object Eval(Evaluation e, object source) => e.Aggregate(this, e.Descriptor.GetCollectionContexts(source, CollectionProperty?.PropertyName));
 
