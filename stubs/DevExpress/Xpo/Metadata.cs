@@ -35,6 +35,13 @@ namespace DevExpress.Xpo.Metadata
 					if (p.GetIndexParameters().Length == 0 && (own || p.IsDefined(typeof(KeyAttribute))) && !fByName.ContainsKey(p.Name)) Add(members, new XPMemberInfo(this, p, p.PropertyType));
 			}
 			Members = members;
+			foreach (var alias in members.Where(m => m.AssociationName != null && m.AliasExpression != null))
+				if (FindMember(alias.AliasExpression) is XPMemberInfo target && target.IsPersistent)
+				{
+					target.AssociationName = target.AssociationName ?? alias.AssociationName;
+					target.IsAssociation = true;
+					target.IsAggregated |= alias.IsAggregated;
+				}
 			KeyProperty = members.FirstOrDefault(m => m.IsKey)
 				?? members.FirstOrDefault(m => m.IsPersistent && (string.Equals(m.Name, "Oid", StringComparison.OrdinalIgnoreCase) || string.Equals(m.MappingField, "Oid", StringComparison.OrdinalIgnoreCase)));
 			if (KeyProperty != null) KeyProperty.IsKey = true;
@@ -77,6 +84,9 @@ namespace DevExpress.Xpo.Metadata
 		readonly PropertyInfo fProperty;
 		XPMemberInfo fAssociated;
 
+		/// <summary>The stored member behind an alias that names one, else this member.</summary>
+		internal XPMemberInfo Stored => AliasExpression != null ? Owner.FindMember(AliasExpression) ?? this : this;
+
 		internal XPMemberInfo(XPClassInfo owner, MemberInfo member, Type type)
 		{
 			Owner = owner;
@@ -117,12 +127,12 @@ namespace DevExpress.Xpo.Metadata
 		public bool IsKey { get; internal set; }
 		public bool IsAutoGenerate { get; internal set; }
 		public bool IsPersistent { get; internal set; }
-		public bool IsAssociation { get; }
+		public bool IsAssociation { get; internal set; }
 		public bool IsAssociationList { get; }
-		public bool IsAggregated { get; }
+		public bool IsAggregated { get; internal set; }
 		public bool IsUnique { get; }
 		public string AliasExpression { get; }
-		internal string AssociationName { get; }
+		internal string AssociationName { get; set; }
 		public Type CollectionElementType { get; }
 
 		/// <summary>The member on the other end of this member's association.</summary>

@@ -69,7 +69,7 @@ namespace DevExpress.Xpo
 		protected virtual void OnChanged(string propertyName, object oldValue, object newValue)
 		{
 			if (IsLoading) return;
-			var member = ClassInfo.FindMember(propertyName);
+			var member = ClassInfo.FindMember(propertyName)?.Stored;
 			if (member != null && member.IsAssociation) Session.SyncAssociation(this, member, oldValue, newValue);
 			Session.MarkChanged(this);
 			RaisePropertyChangedEvent(propertyName);
