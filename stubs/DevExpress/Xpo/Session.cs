@@ -187,7 +187,7 @@ namespace DevExpress.Xpo
 				view = fSnapshot;
 			}
 			return view.GetObjects(type, criteria, PersistentCriteriaEvaluationBehavior.InTransaction)
-				.Where(o => !o.fIsNew).Select(o => GetObject(o.IdentityKey)).Where(o => o != null && !o.IsDeleted).ToList();
+				.Select(o => GetObject(o.IdentityKey)).Where(o => o != null && !o.IsDeleted).ToList();
 		}
 
 		static object ConvertKey(object key, Type keyType)
