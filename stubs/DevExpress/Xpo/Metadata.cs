@@ -63,7 +63,15 @@ namespace DevExpress.Xpo.Metadata
 
 		public Type ClassType { get; }
 		public string FullName => ClassType.FullName;
-		public string TableName => ClassType.Name;
+		public string TableName => ClassType.GetCustomAttribute<PersistentAttribute>(false)?.MapTo ?? ClassType.Name;
+
+		/// <summary>Whether rows of this class appear in the named table: its own or an ancestor's.</summary>
+		internal bool InTable(string table)
+		{
+			for (var t = ClassType; t != null && t.Assembly != typeof(XPClassInfo).Assembly; t = t.BaseType)
+				if (string.Equals(Get(t).TableName, table, StringComparison.OrdinalIgnoreCase)) return true;
+			return false;
+		}
 		public XPMemberInfo KeyProperty { get; }
 		public IList<XPMemberInfo> Members { get; }
 		public IList<XPMemberInfo> PersistentProperties { get; }

@@ -440,7 +440,7 @@ namespace DevExpress.Xpo
 			var store = Store;
 			lock (store)
 			{
-				var rows = store.Rows.Where(r => string.Equals(XPClassInfo.Get(r.Value.Type).TableName, m.Groups["table"].Value, StringComparison.OrdinalIgnoreCase)).ToList();
+				var rows = store.Rows.Where(r => XPClassInfo.Get(r.Value.Type).InTable(m.Groups["table"].Value)).ToList();
 				if (m.Groups["column"].Success)
 				{
 					var param = m.Groups["param"].Value;

@@ -80,7 +80,7 @@ namespace DevExpress.Data.Filtering
 		{
 			bool and = OperatorType == GroupOperatorType.And;
 			foreach (var op in Operands)
-				if (Evaluation.IsTrue(op?.Eval(e, source)) != and) return !and;
+				if (!(op is null) && Evaluation.IsTrue(op.Eval(e, source)) != and) return !and;
 			return and;
 		}
 
@@ -89,7 +89,8 @@ namespace DevExpress.Data.Filtering
 			for (int i = 0; i < Operands.Count; i++)
 			{
 				if (i > 0) sb.Append(OperatorType == GroupOperatorType.And ? " And " : " Or ");
-				WriteOperand(sb, Operands[i]);
+				if (Operands[i] is GroupOperator || Operands[i] is null) WriteOperand(sb, Operands[i]);
+				else Operands[i].Write(sb);
 			}
 		}
 	}
