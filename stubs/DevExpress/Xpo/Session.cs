@@ -80,7 +80,7 @@ namespace DevExpress.Xpo
 		{
 			var key = obj.ClassInfo.KeyProperty;
 			var value = key.GetValue(obj);
-			if (key.IsAutoGenerate || value == null || value.Equals(0) || value.Equals(Guid.Empty)) key.SetValue(obj, Store.NextKey(obj.ClassInfo.KeyRoot, key.MemberType));
+			if (key.IsAutoGenerate || Equals(value, key.MemberType.IsValueType ? Activator.CreateInstance(key.MemberType) : null)) key.SetValue(obj, Store.NextKey(obj.ClassInfo.KeyRoot, key.MemberType));
 			obj.fIsNew = true;
 			fMap[obj.IdentityKey] = obj;
 			fNew.Add(obj);
