@@ -1,0 +1,65 @@
+// Stand-in for DevExpress look and feel and skins (DevExpress.LookAndFeel, DevExpress.Skins, DevExpress.BonusSkins): settings kept, nothing painted.
+using System;
+using System.Collections.Generic;
+
+namespace DevExpress.LookAndFeel
+{
+	public enum LookAndFeelStyle { Flat, UltraFlat, Style3D, Office2003, Skin }
+
+	public class UserLookAndFeel : IDisposable, DevExpress.Skins.ISkinProvider
+	{
+		static readonly UserLookAndFeel fDefault = new UserLookAndFeel(null);
+		public UserLookAndFeel(object owner) { }
+		public static UserLookAndFeel Default => fDefault;
+		public string SkinName { get; set; } = "DevExpress Style";
+		public string ActiveSkinName => ActiveLookAndFeel.SkinName;
+		public LookAndFeelStyle Style { get; set; } = LookAndFeelStyle.Skin;
+		public bool UseDefaultLookAndFeel { get; set; } = true;
+		public bool UseWindowsXPTheme { get; set; }
+		public UserLookAndFeel ActiveLookAndFeel => UseDefaultLookAndFeel && this != fDefault ? fDefault : this;
+		public event EventHandler StyleChanged;
+		public void SetSkinStyle(string skinName) { SkinName = skinName; StyleChanged?.Invoke(this, EventArgs.Empty); }
+		public void Dispose() { }
+	}
+}
+
+namespace DevExpress.Skins
+{
+	public interface ISkinProvider { string SkinName { get; } }
+
+	public class SkinContainer
+	{
+		public SkinContainer(string skinName) { SkinName = skinName; }
+		public string SkinName { get; }
+	}
+
+	public class SkinManager
+	{
+		public static SkinManager Default { get; } = new SkinManager();
+		public List<SkinContainer> Skins { get; } = new List<SkinContainer> { new SkinContainer("DevExpress Style") };
+		public static void EnableFormSkins() { }
+		public static void EnableMdiFormSkins() { }
+	}
+
+	public class RibbonSkin
+	{
+		public string Name { get; set; }
+	}
+}
+
+namespace DevExpress.Skins.XtraForm
+{
+	public class FormPainter
+	{
+		public FormPainter(System.Windows.Forms.Control owner, ISkinProvider provider) { Owner = owner; Provider = provider; }
+		public System.Windows.Forms.Control Owner { get; }
+		public ISkinProvider Provider { get; }
+		protected System.Drawing.Rectangle IconBounds { get; set; }
+		public virtual void DrawIcon(DevExpress.Utils.Drawing.GraphicsCache cache) { }
+	}
+}
+
+namespace DevExpress.BonusSkins
+{
+	internal static class BonusSkinsNamespace { }
+}

@@ -1,0 +1,463 @@
+// Stand-in for DevExpress controls (DevExpress.XtraEditors): labels, buttons, panels, check edit, radio group, picture, progress, list boxes.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.Utils.Menu;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraEditors
+{
+	public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
+	public enum DropDownArrowStyle { Default, SplitButton, Show, Hide }
+	public enum SplitFixedPanel { None, Panel1, Panel2 }
+	public enum SplitPanelVisibility { Both, Panel1, Panel2 }
+
+	public class BaseButtonImageOptions
+	{
+		readonly ButtonBase fOwner;
+		ImageLocation fLocation;
+		internal BaseButtonImageOptions(ButtonBase owner) { fOwner = owner; }
+		public Image Image { get => fOwner.Image; set => fOwner.Image = value; }
+		public Image SvgImage { get; set; }
+		public Size SvgImageSize { get; set; }
+		public ImageList Images { get => fOwner.ImageList; set => fOwner.ImageList = value; }
+		public int ImageIndex { get => fOwner.ImageIndex; set => fOwner.ImageIndex = value; }
+		public ImageLocation Location
+		{
+			get => fLocation;
+			set
+			{
+				fLocation = value;
+				fOwner.ImageAlign = value switch { ImageLocation.MiddleCenter => ContentAlignment.MiddleCenter, ImageLocation.MiddleRight => ContentAlignment.MiddleRight, ImageLocation.TopCenter => ContentAlignment.TopCenter, _ => ContentAlignment.MiddleLeft };
+				fOwner.TextImageRelation = value == ImageLocation.MiddleCenter ? TextImageRelation.Overlay : value == ImageLocation.MiddleRight ? TextImageRelation.TextBeforeImage : value == ImageLocation.TopCenter ? TextImageRelation.ImageAboveText : TextImageRelation.ImageBeforeText;
+			}
+		}
+	}
+
+	public class LabelImageOptions
+	{
+		internal Action Changed;
+		Image fImage;
+		public Image Image { get => fImage; set { fImage = value; Changed?.Invoke(); } }
+		public ImageAlignToText Alignment { get; set; }
+		public Image SvgImage { get; set; }
+	}
+	public enum ImageAlignToText { None, LeftTop, LeftCenter, LeftBottom, RightTop, RightCenter, RightBottom, TopLeft, TopCenter, TopRight, BottomLeft, BottomCenter, BottomRight }
+
+	// A label painted by hand so that it keeps BaseStyleControl's settings; sizes itself to its text.
+	public class LabelControl : BaseStyleControl
+	{
+		LabelAutoSizeMode fAutoSizeMode;
+		public LabelControl()
+		{
+			SetStyle(ControlStyles.SupportsTransparentBackColor | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint, true);
+			SetStyle(ControlStyles.Selectable, false);
+			BackColor = Color.Transparent;
+			TabStop = false;
+			ImageOptions.Changed = Invalidate;
+			Appearance.Changed += (s, e) => { FitSize(); Invalidate(); };
+		}
+		public LabelAutoSizeMode AutoSizeMode { get => fAutoSizeMode; set { fAutoSizeMode = value; FitSize(); } }
+		public bool AllowHtmlString { get; set; }
+		public bool LineVisible { get; set; }
+		public LabelImageOptions ImageOptions { get; } = new LabelImageOptions();
+		public AppearanceObject AppearanceHovered { get; } = new AppearanceObject();
+		public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
+		public event EventHandler<HyperlinkClickEventArgs> HyperlinkClick;
+		string PlainText => AllowHtmlString ? Regex.Replace(Text ?? "", "<[^>]*>", "") : Text ?? "";
+		TextFormatFlags Flags
+		{
+			get
+			{
+				var t = Appearance.TextOptions;
+				var f = TextFormatFlags.NoPrefix;
+				f |= t.HAlignment == HorzAlignment.Center ? TextFormatFlags.HorizontalCenter : t.HAlignment == HorzAlignment.Far ? TextFormatFlags.Right : TextFormatFlags.Left;
+				f |= t.VAlignment == VertAlignment.Center ? TextFormatFlags.VerticalCenter : t.VAlignment == VertAlignment.Bottom ? TextFormatFlags.Bottom : TextFormatFlags.Top;
+				if (t.WordWrap == WordWrap.Wrap || fAutoSizeMode == LabelAutoSizeMode.Vertical) f |= TextFormatFlags.WordBreak;
+				if (t.Trimming == Trimming.EllipsisCharacter || t.Trimming == Trimming.EllipsisWord) f |= TextFormatFlags.EndEllipsis;
+				return f;
+			}
+		}
+		void FitSize()
+		{
+			if (fAutoSizeMode == LabelAutoSizeMode.None || (fAutoSizeMode == LabelAutoSizeMode.Default && Dock != DockStyle.None)) return;
+			var image = ImageOptions.Image;
+			var extra = image == null ? Size.Empty : new Size(image.Width + 2, 0);
+			if (fAutoSizeMode == LabelAutoSizeMode.Vertical)
+				Height = Math.Max(TextRenderer.MeasureText(PlainText, Font, new Size(Math.Max(1, Width), int.MaxValue), Flags).Height, image?.Height ?? 0) + Padding.Vertical;
+			else
+			{
+				var s = TextRenderer.MeasureText(PlainText.Length == 0 ? " " : PlainText, Font, Size.Empty, TextFormatFlags.NoPrefix);
+				Size = new Size(s.Width + extra.Width + Padding.Horizontal, Math.Max(s.Height, image?.Height ?? 0) + Padding.Vertical);
+			}
+		}
+		protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); FitSize(); Invalidate(); }
+		protected override void OnFontChanged(EventArgs e) { base.OnFontChanged(e); FitSize(); }
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			var r = new Rectangle(Padding.Left, Padding.Top, Width - Padding.Horizontal, Height - Padding.Vertical);
+			if (ImageOptions.Image != null) { e.Graphics.DrawImage(ImageOptions.Image, r.X, r.Y + Math.Max(0, (r.Height - ImageOptions.Image.Height) / 2)); r.X += ImageOptions.Image.Width + 2; r.Width -= ImageOptions.Image.Width + 2; }
+			var color = Enabled ? (Appearance.Options.UseForeColor ? Appearance.ForeColor : ForeColor) : SystemColors.GrayText;
+			TextRenderer.DrawText(e.Graphics, PlainText, Appearance.Options.UseFont ? Appearance.Font : Font, r, color, Flags);
+			if (LineVisible) e.Graphics.DrawLine(SystemPens.ControlDark, r.X, Height / 2, r.Right, Height / 2);
+		}
+		public override Size GetPreferredSize(Size proposedSize) => TextRenderer.MeasureText(PlainText, Font) + Padding.Size;
+	}
+
+	public class HyperlinkClickEventArgs : EventArgs
+	{
+		public string Link { get; set; }
+		public string Text { get; set; }
+	}
+
+	// A button on WinForms' Button, so that forms' AcceptButton/CancelButton and DialogResult work.
+	public class SimpleButton : Button, ISupportInitialize
+	{
+		public SimpleButton()
+		{
+			ImageOptions = new BaseButtonImageOptions(this);
+			Appearance.Changed += (s, e) => Appearance.ApplyTo(this);
+			UseVisualStyleBackColor = true;
+		}
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+		public AppearanceObject AppearanceHovered { get; } = new AppearanceObject();
+		public AppearanceObject AppearancePressed { get; } = new AppearanceObject();
+		public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
+		public BaseButtonImageOptions ImageOptions { get; }
+		public new BorderStyles BorderStyle { get; set; }
+		public BorderStyles ButtonStyle { get; set; }
+		public bool AutoWidthInLayoutControl { get; set; }
+		public bool AllowFocus { get => GetStyle(ControlStyles.Selectable); set => SetStyle(ControlStyles.Selectable, value); }
+		public bool AllowHtmlDraw { get; set; }
+		public DevExpress.XtraEditors.Controls.PaintStyles PaintStyle { get; set; }
+		public IStyleController StyleController { get; set; }
+		public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
+		public string ToolTip { get => ToolTipController.DefaultController.GetToolTip(this); set => ToolTipController.DefaultController.SetToolTip(this, value); }
+		public string ToolTipTitle { get; set; }
+		public ToolTipIconType ToolTipIconType { get; set; }
+		public SuperToolTip SuperTip { get; set; }
+		public ToolTipController ToolTipController { get; set; }
+		public void BeginInit() { }
+		public void EndInit() { }
+	}
+
+	public class DropDownButton : SimpleButton
+	{
+		Rectangle fArrow => new Rectangle(Width - 16, 0, 16, Height);
+		public DropDownButton() { TextImageRelation = TextImageRelation.ImageBeforeText; Padding = new Padding(0, 0, 14, 0); }
+		public IDXDropDownControl DropDownControl { get; set; }
+		public DropDownArrowStyle DropDownArrowStyle { get; set; }
+		public IDXMenuManager MenuManager { get; set; }
+		public bool ActAsDropDown { get; set; }
+		public bool IsOpened => DropDownControl?.Visible ?? false;
+		public event EventHandler ArrowButtonClick;
+		public event EventHandler ShowDropDownControl;
+		public Point CalcMenuLocation() => new Point(0, Height);
+		public void ShowDropDown()
+		{
+			if (DropDownControl == null) return;
+			ShowDropDownControl?.Invoke(this, EventArgs.Empty);
+			DropDownControl.Show(MenuManager, this, CalcMenuLocation());
+		}
+		public void HideDropDown() => DropDownControl?.Hide();
+		bool ArrowShown => DropDownArrowStyle != DropDownArrowStyle.Hide;
+		protected override void OnMouseUp(MouseEventArgs mevent)
+		{
+			if (ArrowShown && mevent.Button == MouseButtons.Left && (ActAsDropDown || DropDownArrowStyle == DropDownArrowStyle.Show || fArrow.Contains(mevent.Location)))
+			{
+				base.OnMouseUp(new MouseEventArgs(MouseButtons.None, 0, mevent.X, mevent.Y, 0));
+				ArrowButtonClick?.Invoke(this, EventArgs.Empty);
+				ShowDropDown();
+				return;
+			}
+			base.OnMouseUp(mevent);
+		}
+		protected override void OnClick(EventArgs e)
+		{
+			var p = PointToClient(Cursor.Position);
+			if (ArrowShown && (ActAsDropDown || DropDownArrowStyle == DropDownArrowStyle.Show || fArrow.Contains(p))) return;
+			base.OnClick(e);
+		}
+		protected override void OnPaint(PaintEventArgs pevent)
+		{
+			base.OnPaint(pevent);
+			if (!ArrowShown) return;
+			var r = fArrow;
+			var c = new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
+			pevent.Graphics.FillPolygon(Enabled ? SystemBrushes.ControlText : SystemBrushes.GrayText, new[] { new Point(c.X - 4, c.Y - 2), new Point(c.X + 4, c.Y - 2), new Point(c.X, c.Y + 2) });
+			if (DropDownArrowStyle != DropDownArrowStyle.Show) pevent.Graphics.DrawLine(SystemPens.ControlDark, r.X, 4, r.X, Height - 4);
+		}
+	}
+
+	public class PanelControl : Panel, ISupportInitialize
+	{
+		BorderStyles fBorderStyle;
+		public PanelControl()
+		{
+			Appearance.Changed += (s, e) => Appearance.ApplyTo(this);
+			base.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+		}
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+		public new BorderStyles BorderStyle { get => fBorderStyle; set { fBorderStyle = value; base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; } }
+		public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
+		public Image ContentImage { get; set; }
+		public bool AutoSizeInLayoutControl { get; set; }
+		public bool AllowTouchScroll { get; set; }
+		public virtual void BeginInit() { }
+		public virtual void EndInit() { }
+	}
+
+	// A panel with a caption bar painted at the top; children lie below it.
+	public class GroupControl : PanelControl
+	{
+		const int CaptionHeight = 22;
+		bool fShowCaption = true;
+		public GroupControl() { SetStyle(ControlStyles.ResizeRedraw, true); Padding = new Padding(2, CaptionHeight, 2, 2); }
+		public bool ShowCaption { get => fShowCaption; set { fShowCaption = value; Padding = new Padding(2, value ? CaptionHeight : 2, 2, 2); Invalidate(); } }
+		public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
+		public Locations CaptionLocation { get; set; }
+		public GroupElementLocation CaptionImageLocation { get; set; }
+		public Image CaptionImage { get; set; }
+		public HorzAlignment CaptionImagePadding { get; set; }
+		public override Rectangle DisplayRectangle { get { var r = ClientRectangle; return new Rectangle(r.X + Padding.Left, r.Y + Padding.Top, Math.Max(0, r.Width - Padding.Horizontal), Math.Max(0, r.Height - Padding.Vertical)); } }
+		protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); Invalidate(); }
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			if (!fShowCaption) return;
+			var r = new Rectangle(0, 0, Width, CaptionHeight);
+			e.Graphics.FillRectangle(SystemBrushes.ControlLight, r);
+			TextRenderer.DrawText(e.Graphics, Text, AppearanceCaption.Options.UseFont ? AppearanceCaption.Font : new Font(Font, FontStyle.Bold), new Rectangle(6, 0, Width - 8, CaptionHeight), AppearanceCaption.Options.UseForeColor ? AppearanceCaption.ForeColor : ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix | TextFormatFlags.EndEllipsis);
+		}
+		[Browsable(true), EditorBrowsable(EditorBrowsableState.Always)]
+		public override string Text { get => base.Text; set => base.Text = value; }
+	}
+
+	public class SplitGroupPanel : PanelControl
+	{
+		public bool ShowCaption { get; set; }
+		[Browsable(true), EditorBrowsable(EditorBrowsableState.Always)]
+		public override string Text { get => base.Text; set => base.Text = value; }
+	}
+
+	// Two panels with a splitter; Horizontal (the default) lays them side by side.
+	public class SplitContainerControl : Control, ISupportInitialize
+	{
+		readonly SplitContainer fSplit = new SplitContainer { Dock = DockStyle.Fill };
+		bool fHorizontal = true;
+		SplitFixedPanel fFixedPanel = SplitFixedPanel.Panel1;
+		public SplitContainerControl()
+		{
+			fSplit.Panel1.Controls.Add(Panel1);
+			fSplit.Panel2.Controls.Add(Panel2);
+			Panel1.Dock = Panel2.Dock = DockStyle.Fill;
+			Panel1.BorderStyle = Panel2.BorderStyle = BorderStyles.NoBorder;
+			Controls.Add(fSplit);
+			fSplit.SplitterMoved += (s, e) => SplitterPositionChanged?.Invoke(this, EventArgs.Empty);
+		}
+		public SplitGroupPanel Panel1 { get; } = new SplitGroupPanel();
+		public SplitGroupPanel Panel2 { get; } = new SplitGroupPanel();
+		public bool Horizontal { get => fHorizontal; set { fHorizontal = value; fSplit.Orientation = value ? Orientation.Vertical : Orientation.Horizontal; } }
+		public SplitFixedPanel FixedPanel { get => fFixedPanel; set { fFixedPanel = value; fSplit.FixedPanel = value == SplitFixedPanel.Panel1 ? System.Windows.Forms.FixedPanel.Panel1 : value == SplitFixedPanel.Panel2 ? System.Windows.Forms.FixedPanel.Panel2 : System.Windows.Forms.FixedPanel.None; } }
+		public int SplitterPosition
+		{
+			get => fFixedPanel == SplitFixedPanel.Panel2 ? (fHorizontal ? fSplit.Width : fSplit.Height) - fSplit.SplitterDistance - fSplit.SplitterWidth : fSplit.SplitterDistance;
+			set { try { fSplit.SplitterDistance = fFixedPanel == SplitFixedPanel.Panel2 ? Math.Max(0, (fHorizontal ? fSplit.Width : fSplit.Height) - value - fSplit.SplitterWidth) : Math.Max(0, value); } catch (InvalidOperationException) { } catch (ArgumentException) { } }
+		}
+		public SplitPanelVisibility PanelVisibility
+		{
+			get => fSplit.Panel1Collapsed ? SplitPanelVisibility.Panel2 : fSplit.Panel2Collapsed ? SplitPanelVisibility.Panel1 : SplitPanelVisibility.Both;
+			set { fSplit.Panel1Collapsed = value == SplitPanelVisibility.Panel2; fSplit.Panel2Collapsed = value == SplitPanelVisibility.Panel1; }
+		}
+		public bool Collapsed { get => fSplit.Panel1Collapsed || fSplit.Panel2Collapsed; set { if (fFixedPanel == SplitFixedPanel.Panel2) fSplit.Panel2Collapsed = value; else fSplit.Panel1Collapsed = value; } }
+		public SplitFixedPanel CollapsePanel { get; set; }
+		public bool IsSplitterFixed { get => fSplit.IsSplitterFixed; set => fSplit.IsSplitterFixed = value; }
+		public bool ShowCaption { get; set; }
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+		public event EventHandler SplitterPositionChanged;
+		public void BeginInit() { }
+		public void EndInit() { }
+	}
+
+	[ToolboxItem(false)]
+	public class PopupContainerControl : PanelControl
+	{
+		public PopupContainerEdit OwnerEdit { get; set; }
+	}
+
+	public class XtraScrollableControl : ScrollableControl, ISupportInitialize
+	{
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+		public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
+		public void BeginInit() { }
+		public void EndInit() { }
+	}
+
+	public class CheckEdit : BaseEdit
+	{
+		readonly CheckBox fBox = new CheckBox { AutoCheck = false, UseVisualStyleBackColor = true };
+		bool fUpdating;
+		public CheckEdit()
+		{
+			HostControl(fBox);
+			fBox.Click += (s, e) => Toggle();
+			EditValue = Properties.ValueUnchecked;
+		}
+		protected override RepositoryItem CreateDefaultProperties() => new RepositoryItemCheckEdit();
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemCheckEdit Properties => (RepositoryItemCheckEdit)base.Properties;
+		public event EventHandler CheckedChanged;
+		public event EventHandler CheckStateChanged;
+		public bool Checked { get => CheckState == CheckState.Checked; set => CheckState = value ? CheckState.Checked : CheckState.Unchecked; }
+		public CheckState CheckState { get => Properties.GetCheckState(EditValue); set => EditValue = Properties.GetValueByState(value); }
+		public override string Text { get => Properties.Caption; set => Properties.Caption = value ?? ""; }
+		void Toggle()
+		{
+			if (ReadOnly || !Enabled) return;
+			var state = CheckState;
+			var next = state == CheckState.Unchecked ? CheckState.Checked : state == CheckState.Checked && Properties.AllowGrayed ? CheckState.Indeterminate : CheckState.Unchecked;
+			if (!SetEditValue(Properties.GetValueByState(next), true)) return;
+			if (next == CheckState.Checked && Properties.RadioGroupIndex >= 0 && Parent != null)
+				foreach (Control c in Parent.Controls)
+					if (c != this && c is CheckEdit other && other.Properties.RadioGroupIndex == Properties.RadioGroupIndex) other.Checked = false;
+		}
+		object fLastValue;
+		protected override void OnEditValueChanged()
+		{
+			var was = Properties.GetCheckState(fLastValue);
+			fLastValue = EditValue;
+			base.OnEditValueChanged();
+			if (was == CheckState) return;
+			CheckStateChanged?.Invoke(this, EventArgs.Empty);
+			CheckedChanged?.Invoke(this, EventArgs.Empty);
+		}
+		protected override void UpdateDisplay()
+		{
+			if (fUpdating) return;
+			fUpdating = true;
+			fBox.ThreeState = Properties.AllowGrayed;
+			fBox.CheckState = CheckState;
+			fBox.Text = Properties.Caption;
+			fBox.Image = Properties.CheckStyle == CheckStyles.UserDefined ? (CheckState == CheckState.Checked ? Properties.PictureChecked : CheckState == CheckState.Unchecked ? Properties.PictureUnchecked : Properties.PictureGrayed) : null;
+			Properties.Appearance.ApplyTo(fBox);
+			fUpdating = false;
+		}
+	}
+
+	public class RadioGroup : BaseEdit
+	{
+		readonly TableLayoutPanel fPanel = new TableLayoutPanel();
+		bool fUpdating;
+		int fLastIndex = -1;
+		public RadioGroup()
+		{
+			HostControl(fPanel);
+			Properties.Items.CollectionChanged += (s, e) => Rebuild();
+			Size = new Size(100, 96);
+		}
+		protected override RepositoryItem CreateDefaultProperties() => new RepositoryItemRadioGroup();
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemRadioGroup Properties => (RepositoryItemRadioGroup)base.Properties;
+		public event EventHandler SelectedIndexChanged;
+		public int SelectedIndex { get => Properties.Items.GetItemIndexByValue(EditValue); set => EditValue = value >= 0 && value < Properties.Items.Count ? Properties.Items[value].Value : null; }
+		protected override void OnPropertiesChanged() { Rebuild(); base.OnPropertiesChanged(); }
+		void Rebuild()
+		{
+			fPanel.SuspendLayout();
+			foreach (Control c in fPanel.Controls) c.Dispose();
+			fPanel.Controls.Clear();
+			var items = Properties.Items;
+			int cols = Properties.Columns > 0 ? Properties.Columns : 1;
+			fPanel.ColumnCount = cols;
+			fPanel.RowCount = Math.Max(1, (items.Count + cols - 1) / cols);
+			fPanel.ColumnStyles.Clear();
+			for (int i = 0; i < cols; i++) fPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100f / cols));
+			foreach (var item in items)
+			{
+				var button = new RadioButton { Text = item.Description, Enabled = item.Enabled, Visible = item.Visible, Tag = item, AutoSize = true, AutoCheck = false };
+				button.Click += (s, e) => { if (!ReadOnly) SetEditValue(((RadioGroupItem)((Control)s).Tag).Value, true); };
+				fPanel.Controls.Add(button);
+			}
+			fPanel.ResumeLayout();
+			UpdateDisplay();
+		}
+		protected override void UpdateDisplay()
+		{
+			if (fUpdating) return;
+			fUpdating = true;
+			foreach (Control c in fPanel.Controls)
+				if (c is RadioButton b) b.Checked = Equals(((RadioGroupItem)b.Tag).Value, EditValue);
+			fUpdating = false;
+		}
+		protected override void OnEditValueChanged()
+		{
+			base.OnEditValueChanged();
+			if (SelectedIndex == fLastIndex) return;
+			fLastIndex = SelectedIndex;
+			SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
+		}
+	}
+
+	public class PictureEdit : BaseEdit
+	{
+		readonly PictureBox fBox = new PictureBox();
+		public PictureEdit() { HostControl(fBox); Size = new Size(100, 96); }
+		protected override RepositoryItem CreateDefaultProperties() => new RepositoryItemPictureEdit();
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemPictureEdit Properties => (RepositoryItemPictureEdit)base.Properties;
+		public Image Image { get => EditValue as Image ?? fBox.Image; set => EditValue = value; }
+		protected override void UpdateDisplay()
+		{
+			var v = EditValue;
+			fBox.Image = v as Image ?? (v is byte[] bytes && bytes.Length > 0 ? TryLoad(bytes) : null);
+			fBox.SizeMode = Properties.SizeMode switch { PictureSizeMode.Stretch => PictureBoxSizeMode.StretchImage, PictureSizeMode.Zoom or PictureSizeMode.Squeeze => PictureBoxSizeMode.Zoom, _ => PictureBoxSizeMode.Normal };
+			Properties.Appearance.ApplyTo(fBox);
+		}
+		static Image TryLoad(byte[] bytes) { try { return Image.FromStream(new System.IO.MemoryStream(bytes)); } catch (ArgumentException) { return null; } }
+	}
+
+	public class ProgressBarControl : BaseEdit
+	{
+		protected readonly ProgressBar fBar = new ProgressBar();
+		public ProgressBarControl() { HostControl(fBar); }
+		protected override RepositoryItem CreateDefaultProperties() => new RepositoryItemProgressBar();
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemProgressBar Properties => (RepositoryItemProgressBar)base.Properties;
+		public int Position { get => fBar.Value; set => EditValue = value; }
+		public void Increment(int value) => Position = Math.Min(Properties.Maximum, Position + value);
+		public void PerformStep() => Increment(Properties.Step);
+		protected override void UpdateDisplay()
+		{
+			fBar.Minimum = Properties.Minimum;
+			fBar.Maximum = Math.Max(Properties.Minimum, Properties.Maximum);
+			int v = EditValue == null ? fBar.Minimum : Convert.ToInt32(EditValue);
+			fBar.Value = Math.Max(fBar.Minimum, Math.Min(fBar.Maximum, v));
+		}
+	}
+
+	public class MarqueeProgressBarControl : BaseEdit
+	{
+		readonly ProgressBar fBar = new ProgressBar { Style = ProgressBarStyle.Marquee };
+		public MarqueeProgressBarControl() { HostControl(fBar); }
+		protected override RepositoryItem CreateDefaultProperties() => new RepositoryItemMarqueeProgressBar();
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new RepositoryItemMarqueeProgressBar Properties => (RepositoryItemMarqueeProgressBar)base.Properties;
+		protected override void UpdateDisplay()
+		{
+			fBar.Style = Properties.Stopped ? ProgressBarStyle.Continuous : ProgressBarStyle.Marquee;
+			fBar.MarqueeAnimationSpeed = Properties.MarqueeAnimationSpeed;
+		}
+	}
+}
+
+namespace DevExpress.XtraEditors.Controls
+{
+	public enum PaintStyles { Default, Light }
+}

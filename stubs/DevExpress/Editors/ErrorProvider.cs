@@ -1,0 +1,76 @@
+// Stand-in for DevExpress error provider (DevExpress.XtraEditors.DXErrorProvider): errors per control over WinForms' ErrorProvider.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace DevExpress.XtraEditors.DXErrorProvider
+{
+	public enum ErrorType { None, Default, Information, Warning, Critical, User1, User2, User3, User4, User5, User6, User7, User8, User9 }
+
+	public class ErrorInfo
+	{
+		public ErrorInfo() { }
+		public ErrorInfo(string errorText, ErrorType errorType) { ErrorText = errorText; ErrorType = errorType; }
+		public string ErrorText { get; set; } = "";
+		public ErrorType ErrorType { get; set; }
+	}
+
+	public interface IDXDataErrorInfo
+	{
+		void GetPropertyError(string propertyName, ErrorInfo info);
+		void GetError(ErrorInfo info);
+	}
+
+	[ProvideProperty("Error", typeof(Control))]
+	public class DXErrorProvider : Component, IExtenderProvider, ISupportInitialize
+	{
+		readonly ErrorProvider fProvider = new ErrorProvider { BlinkStyle = ErrorBlinkStyle.NeverBlink };
+		readonly Dictionary<Control, ErrorInfo> fErrors = new Dictionary<Control, ErrorInfo>();
+		ContainerControl fContainer;
+		object fDataSource;
+		public DXErrorProvider() { }
+		public DXErrorProvider(IContainer container) : this() { container?.Add(this); }
+		public DXErrorProvider(ContainerControl parentControl) : this() { ContainerControl = parentControl; }
+		public ContainerControl ContainerControl { get => fContainer; set { fContainer = value; fProvider.ContainerControl = value; UpdateBinding(); } }
+		public object DataSource { get => fDataSource; set { fDataSource = value; UpdateBinding(); } }
+		public string DataMember { get; set; }
+		public bool HasErrors { get { foreach (var e in fErrors.Values) if (!string.IsNullOrEmpty(e.ErrorText) && e.ErrorType != ErrorType.None) return true; return false; } }
+		public bool CanExtend(object extendee) => extendee is Control;
+		public void SetError(Control control, string errorText) => SetError(control, errorText, ErrorType.Default);
+		public void SetError(Control control, string errorText, ErrorType errorType)
+		{
+			if (control == null) return;
+			errorText ??= "";
+			if (errorText.Length == 0) fErrors.Remove(control); else fErrors[control] = new ErrorInfo(errorText, errorType);
+			fProvider.SetError(control, errorText);
+		}
+		public string GetError(Control control) => control != null && fErrors.TryGetValue(control, out var e) ? e.ErrorText : "";
+		public ErrorType GetErrorType(Control control) => control != null && fErrors.TryGetValue(control, out var e) ? e.ErrorType : ErrorType.None;
+		public IList<Control> GetControlsWithError() => new List<Control>(fErrors.Keys);
+		public IList<Control> GetControlsWithError(ErrorType errorType) { var l = new List<Control>(); foreach (var p in fErrors) if (p.Value.ErrorType == errorType) l.Add(p.Key); return l; }
+		public void ClearErrors() { foreach (var c in new List<Control>(fErrors.Keys)) SetError(c, ""); }
+		public void SetIconAlignment(Control control, ErrorIconAlignment alignment) => fProvider.SetIconAlignment(control, alignment);
+		public void SetIconPadding(Control control, int padding) => fProvider.SetIconPadding(control, padding);
+		// Asks the bound objects (IDXDataErrorInfo) for the errors of the container's data-bound controls.
+		public void UpdateBinding() => RefreshControls();
+		public void RefreshControls()
+		{
+			if (fContainer == null || fDataSource == null) return;
+			foreach (var control in AllControls(fContainer))
+				foreach (Binding b in control.DataBindings)
+				{
+					var current = b.BindingManagerBase?.Current as IDXDataErrorInfo;
+					if (current == null) continue;
+					var info = new ErrorInfo();
+					current.GetPropertyError(b.BindingMemberInfo.BindingField, info);
+					SetError(control, info.ErrorText, info.ErrorType);
+				}
+		}
+		public void RefreshControl(Control control) => RefreshControls();
+		static IEnumerable<Control> AllControls(Control root) { foreach (Control c in root.Controls) { yield return c; foreach (var d in AllControls(c)) yield return d; } }
+		public void BeginInit() { }
+		public void EndInit() => UpdateBinding();
+		protected override void Dispose(bool disposing) { if (disposing) fProvider.Dispose(); base.Dispose(disposing); }
+	}
+}
