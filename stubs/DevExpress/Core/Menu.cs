@@ -104,8 +104,9 @@ namespace DevExpress.Utils.Menu
 
 	public enum MenuViewType { Menu, RibbonMiniToolbar }
 
-	public class DXPopupMenu : DXSubMenuItem
+	public class DXPopupMenu : DXSubMenuItem, IDXDropDownControl
 	{
+		ContextMenuStrip fStrip;
 		public DXPopupMenu() { }
 		public DXPopupMenu(EventHandler beforePopup) : base("", beforePopup) { }
 		public MenuViewType MenuViewType { get; set; }
@@ -113,11 +114,14 @@ namespace DevExpress.Utils.Menu
 		// Shows the items as a context menu at the point (client coordinates of the control).
 		public void ShowPopup(Control control, Point pos)
 		{
-			var strip = new ContextMenuStrip();
+			var strip = fStrip = new ContextMenuStrip();
 			Fill(strip.Items);
 			strip.Closed += (s, e) => CloseUp?.Invoke(this, EventArgs.Empty);
 			if (strip.Items.Count > 0) strip.Show(control, pos);
 		}
+		void IDXDropDownControl.Show(IDXMenuManager manager, Control control, Point pos) => ShowPopup(control, pos);
+		void IDXDropDownControl.Hide() => fStrip?.Close();
+		bool IDXDropDownControl.Visible => fStrip != null && fStrip.Visible;
 	}
 
 	public static class MenuManagerHelper

@@ -18,7 +18,7 @@ namespace DevExpress.Utils
 	public enum GroupElementLocation { Default, BeforeText, AfterText, Left = BeforeText }
 	public enum ToolTipIconType { None, Application, Asterisk, Error, Exclamation, Hand, Information, Question, Warning, WindLogo }
 	public enum ToolTipType { Default, Standard, SuperTip, Flyout }
-	public enum ToolTipStyle { Default, WindowsXP, Windows7 }
+	public enum ToolTipStyle { Default, WindowsXP, Windows7, SuperTip }
 	public enum ToolTipLocation { Default, BottomLeft, BottomCenter, BottomRight, TopLeft, TopCenter, TopRight, LeftTop, LeftCenter, LeftBottom, RightTop, RightCenter, RightBottom }
 
 	public class HideException : Exception { }
@@ -160,7 +160,7 @@ namespace DevExpress.Utils
 		public string Text { get; set; }
 		public Image Image { get; set; }
 		public Font Font { get; set; }
-		public bool AllowHtmlText { get; set; }
+		public DefaultBoolean AllowHtmlText { get; set; }
 		public int LeftIndent { get; set; }
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 	}
@@ -184,7 +184,7 @@ namespace DevExpress.Utils
 	public class SuperToolTip
 	{
 		public ToolTipItemCollection Items { get; } = new ToolTipItemCollection();
-		public bool AllowHtmlText { get; set; }
+		public DefaultBoolean AllowHtmlText { get; set; }
 		public int MaxWidth { get; set; }
 		public void Setup(SuperToolTipSetupArgs info)
 		{
@@ -206,7 +206,7 @@ namespace DevExpress.Utils
 		public string Title { get; set; }
 		public SuperToolTip SuperTip { get; set; }
 		public bool ImmediateToolTip { get; set; }
-		public bool AllowHtmlText { get; set; }
+		public DefaultBoolean AllowHtmlText { get; set; }
 		public ToolTipIconType IconType { get; set; }
 		public ToolTipType ToolTipType { get; set; }
 		public ToolTipLocation ToolTipLocation { get; set; }
@@ -295,6 +295,7 @@ namespace DevExpress.Utils
 		}
 		public void ShowHint(string toolTip) => ShowText(toolTip, null, IconType, null, Cursor.Position);
 		public void ShowHint(string toolTip, Point screenPoint) => ShowText(toolTip, null, IconType, null, screenPoint);
+		public void ShowHint(string toolTip, string title, Point screenPoint) => ShowText(toolTip, title, IconType, null, screenPoint);
 		public void ShowHint(string toolTip, string title) => ShowText(toolTip, title, IconType, null, Cursor.Position);
 		public void ShowHint(string toolTip, string title, Control control, ToolTipLocation location) => ShowText(toolTip, title, IconType, null, control?.PointToScreen(new Point(0, control.Height)) ?? Cursor.Position);
 		public void ShowHint(string toolTip, Control control, ToolTipLocation location) => ShowHint(toolTip, null, control, location);

@@ -28,7 +28,7 @@ namespace DevExpress.XtraEditors
 	public static class WindowsFormsSettings
 	{
 		public static DefaultBoolean AutoCorrectForeColor { get; set; }
-		public static DefaultBoolean SmartMouseWheelProcessing { get; set; }
+		public static bool SmartMouseWheelProcessing { get; set; }
 		public static Font DefaultFont { get; set; } = Control.DefaultFont;
 		public static void EnableFormSkins() { }
 		public static void SetDPIAware() { }
@@ -55,6 +55,7 @@ namespace DevExpress.XtraEditors
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 		public DefaultBoolean ShowMdiChildCaptionInParentTitle { get; set; }
 		public bool AllowFormSkin { get; set; } = true;
+		public DefaultBoolean AllowFormGlass { get; set; }
 		public Color ActiveGlowColor { get; set; }
 		public Color InactiveGlowColor { get; set; }
 		protected virtual DevExpress.Skins.XtraForm.FormPainter CreateFormBorderPainter() => new DevExpress.Skins.XtraForm.FormPainter(this, LookAndFeel);
@@ -82,7 +83,6 @@ namespace DevExpress.XtraEditors
 		public string ToolTipTitle { get; set; } = "";
 		public ToolTipIconType ToolTipIconType { get; set; }
 		public SuperToolTip SuperTip { get; set; }
-		public ToolTipAnchor ToolTipAnchor { get; set; }
 		public ToolTipController ToolTipController { get => fToolTipController; set { fToolTipController = value; value?.Attach(this); } }
 		public bool AutoSizeInLayoutControl { get; set; }
 		public virtual void BeginInit() { }

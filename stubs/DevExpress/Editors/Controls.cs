@@ -159,7 +159,7 @@ namespace DevExpress.XtraEditors
 		public bool IsOpened => DropDownControl?.Visible ?? false;
 		public event EventHandler ArrowButtonClick;
 		public event EventHandler ShowDropDownControl;
-		public Point CalcMenuLocation() => new Point(0, Height);
+		protected virtual Point CalcMenuLocation() => new Point(0, Height);
 		public void ShowDropDown()
 		{
 			if (DropDownControl == null) return;
@@ -336,6 +336,7 @@ namespace DevExpress.XtraEditors
 			base.OnEditValueChanged();
 			if (was == CheckState) return;
 			CheckStateChanged?.Invoke(this, EventArgs.Empty);
+			Properties.RaiseCheckedChanged(this);
 			CheckedChanged?.Invoke(this, EventArgs.Empty);
 		}
 		protected override void UpdateDisplay()
@@ -345,7 +346,7 @@ namespace DevExpress.XtraEditors
 			fBox.ThreeState = Properties.AllowGrayed;
 			fBox.CheckState = CheckState;
 			fBox.Text = Properties.Caption;
-			fBox.Image = Properties.CheckStyle == CheckStyles.UserDefined ? (CheckState == CheckState.Checked ? Properties.PictureChecked : CheckState == CheckState.Unchecked ? Properties.PictureUnchecked : Properties.PictureGrayed) : null;
+			fBox.Image = Properties.GetStateImage(CheckState);
 			Properties.Appearance.ApplyTo(fBox);
 			fUpdating = false;
 		}

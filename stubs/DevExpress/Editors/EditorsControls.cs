@@ -96,9 +96,10 @@ namespace DevExpress.XtraEditors.Controls
 	}
 	public delegate void ProcessNewValueEventHandler(object sender, ProcessNewValueEventArgs e);
 
-	public class PopupFilterEventArgs : EventArgs
+	public partial class PopupFilterEventArgs : EventArgs
 	{
 		public string SearchText { get; set; }
+		public bool SuppressSearchCriteria { get; set; }
 	}
 	public delegate void PopupFilterEventHandler(object sender, PopupFilterEventArgs e);
 
@@ -150,10 +151,8 @@ namespace DevExpress.XtraEditors.Controls
 	{
 		public EditorButton() : this(ButtonPredefines.Ellipsis) { }
 		public EditorButton(ButtonPredefines kind) { Kind = kind; }
-		public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft, ImageLocation imageLocation, Image image, KeyShortcut shortcut, SerializableAppearanceObject appearance, string toolTip, object tag, SuperToolTip superTip, ToolTipAnchor toolTipAnchor)
-			: this(kind) { Caption = caption; Width = width; Enabled = enabled; Visible = visible; IsLeft = isLeft; ImageOptions.Image = image; ToolTip = toolTip; Tag = tag; SuperTip = superTip; }
-		public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft, EditorButtonImageOptions imageOptions, KeyShortcut shortcut, SerializableAppearanceObject appearance, SerializableAppearanceObject appearanceHovered, SerializableAppearanceObject appearancePressed, SerializableAppearanceObject appearanceDisabled, string toolTip, object tag, SuperToolTip superTip, ToolTipAnchor toolTipAnchor)
-			: this(kind) { Caption = caption; Width = width; Enabled = enabled; Visible = visible; IsLeft = isLeft; if (imageOptions != null) ImageOptions = imageOptions; ToolTip = toolTip; Tag = tag; SuperTip = superTip; }
+		public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft, ImageLocation imageLocation, Image image, KeyShortcut shortcut, SerializableAppearanceObject appearance, string toolTip, object tag, SuperToolTip superTip, bool enableImageTransparency)
+			: this(kind) { Caption = caption; Width = width; Enabled = enabled; Visible = visible; IsLeft = isLeft; ImageOptions.Image = image; ImageOptions.Location = imageLocation; Shortcut = shortcut; ToolTip = toolTip; Tag = tag; SuperTip = superTip; }
 		public EditorButton(object tag, ButtonPredefines kind) : this(kind) { Tag = tag; }
 		public EditorButton(ButtonPredefines kind, string toolTip) : this(kind) { ToolTip = toolTip; }
 		public ButtonPredefines Kind { get; set; }
@@ -182,8 +181,6 @@ namespace DevExpress.XtraEditors.Controls
 			ButtonPredefines.Right or ButtonPredefines.SpinRight => ">", ButtonPredefines.Search => "?", ButtonPredefines.Glyph => "", _ => "…"
 		};
 	}
-
-	public enum ToolTipAnchor { Default, Object, Cursor }
 
 	public class EditorButtonCollection : CollectionBase
 	{
@@ -241,6 +238,8 @@ namespace DevExpress.XtraEditors.Controls
 		public RadioGroupItem(object value, string description) : this(value, description, true) { }
 		public RadioGroupItem(object value, string description, bool enabled) { Value = value; Description = description; Enabled = enabled; }
 		public RadioGroupItem(object value, string description, bool enabled, object tag) : this(value, description, enabled) { Tag = tag; }
+		public RadioGroupItem(object value, string description, bool enabled, object tag, string name) : this(value, description, enabled, tag) { Name = name; }
+		public string Name { get; set; }
 		public object Value { get; set; }
 		public string Description { get; set; }
 		public bool Enabled { get; set; } = true;

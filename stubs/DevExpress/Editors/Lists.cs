@@ -47,7 +47,7 @@ namespace DevExpress.XtraEditors
 		protected readonly ListBox fBox;
 		object fDataSource;
 		string fDisplayMember = "", fValueMember = "";
-		DevExpress.Data.ColumnSortOrder fSortOrder;
+		SortOrder fSortOrder;
 		protected BaseListBoxControl(ListBox box)
 		{
 			fBox = box;
@@ -73,7 +73,7 @@ namespace DevExpress.XtraEditors
 		public object DataSource { get => fDataSource; set { fDataSource = value; RefreshItems(); } }
 		public string DisplayMember { get => fDisplayMember; set { fDisplayMember = value ?? ""; fBox.Refresh(); } }
 		public string ValueMember { get => fValueMember; set => fValueMember = value ?? ""; }
-		public DevExpress.Data.ColumnSortOrder SortOrder { get => fSortOrder; set { fSortOrder = value; RefreshItems(); } }
+		public SortOrder SortOrder { get => fSortOrder; set { fSortOrder = value; RefreshItems(); } }
 		public bool HorizontalScrollbar { get => fBox.HorizontalScrollbar; set => fBox.HorizontalScrollbar = value; }
 		public bool ItemAutoHeight { get; set; }
 		public int ItemHeight { get => fBox.ItemHeight; set => fBox.ItemHeight = value; }
@@ -114,10 +114,10 @@ namespace DevExpress.XtraEditors
 			var selected = SelectedIndex;
 			var items = new List<object>();
 			foreach (var i in GetSourceItems()) items.Add(i);
-			if (fSortOrder != DevExpress.Data.ColumnSortOrder.None)
+			if (fSortOrder != SortOrder.None)
 			{
 				items.Sort((a, b) => string.Compare(GetDisplayText(a), GetDisplayText(b), StringComparison.CurrentCulture));
-				if (fSortOrder == DevExpress.Data.ColumnSortOrder.Descending) items.Reverse();
+				if (fSortOrder == SortOrder.Descending) items.Reverse();
 			}
 			fBox.BeginUpdate();
 			fBox.Items.Clear();

@@ -182,7 +182,7 @@ namespace DevExpress.XtraEditors.Repository
 		public bool CloseOnLostFocus { get; set; } = true;
 		public bool CloseOnOuterMouseClick { get; set; } = true;
 		public bool ShowPopupCloseButton { get; set; } = true;
-		public DefaultBoolean ShowFooter { get; set; }
+		public bool ShowFooter { get; set; }
 		public event EventHandler Popup;
 		public event CancelEventHandler QueryPopUp;
 		public event CancelEventHandler QueryCloseUp;
@@ -283,6 +283,16 @@ namespace DevExpress.XtraEditors.Repository
 		public Image PictureGrayed { get; set; }
 		public int RadioGroupIndex { get; set; } = -1;
 		public bool FullFocusRect { get; set; }
+		public CheckBoxOptions CheckBoxOptions { get; } = new CheckBoxOptions();
+		public CheckEditImageOptions ImageOptions { get; } = new CheckEditImageOptions();
+		public event EventHandler CheckedChanged;
+		protected internal void RaiseCheckedChanged(object sender) => CheckedChanged?.Invoke(sender, EventArgs.Empty);
+		// The image a user-defined check shows for a state, or null for a plain check box.
+		internal Image GetStateImage(CheckState state)
+		{
+			if (CheckStyle != CheckStyles.UserDefined && CheckBoxOptions.Style != CheckBoxStyle.Custom) return null;
+			return state == CheckState.Checked ? ImageOptions.ImageChecked ?? PictureChecked : state == CheckState.Unchecked ? ImageOptions.ImageUnchecked ?? PictureUnchecked : ImageOptions.ImageGrayed ?? PictureGrayed;
+		}
 		public CheckState GetCheckState(object value)
 		{
 			if (Equals(value, ValueChecked) || value is true) return CheckState.Checked;
@@ -305,9 +315,23 @@ namespace DevExpress.XtraEditors.Repository
 				Caption = c.Caption; CheckStyle = c.CheckStyle; ValueChecked = c.ValueChecked; ValueUnchecked = c.ValueUnchecked; ValueGrayed = c.ValueGrayed;
 				AllowGrayed = c.AllowGrayed; GlyphAlignment = c.GlyphAlignment; DisplayValueChecked = c.DisplayValueChecked; DisplayValueUnchecked = c.DisplayValueUnchecked;
 				PictureChecked = c.PictureChecked; PictureUnchecked = c.PictureUnchecked; PictureGrayed = c.PictureGrayed; RadioGroupIndex = c.RadioGroupIndex;
+				CheckBoxOptions.Style = c.CheckBoxOptions.Style; ImageOptions.ImageChecked = c.ImageOptions.ImageChecked; ImageOptions.ImageUnchecked = c.ImageOptions.ImageUnchecked; ImageOptions.ImageGrayed = c.ImageOptions.ImageGrayed;
+				CheckedChanged = c.CheckedChanged;
 			}
 			EndUpdate();
 		}
+	}
+
+	public class CheckBoxOptions
+	{
+		public CheckBoxStyle Style { get; set; }
+	}
+
+	public class CheckEditImageOptions
+	{
+		public Image ImageChecked { get; set; }
+		public Image ImageUnchecked { get; set; }
+		public Image ImageGrayed { get; set; }
 	}
 
 	public class RepositoryItemRadioGroup : RepositoryItem
