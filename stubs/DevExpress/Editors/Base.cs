@@ -18,12 +18,7 @@ namespace DevExpress.XtraEditors
 	public enum ContextImageAlignment { Near, Far }
 	public enum InplaceType { Standalone, Grid, Bars, TreeList, Layout }
 
-	public interface IStyleController
-	{
-		AppearanceObject Appearance { get; }
-		UserLookAndFeel LookAndFeel { get; }
-		BorderStyles BorderStyle { get; }
-	}
+	public interface IStyleController { }
 
 	public static class WindowsFormsSettings
 	{
@@ -210,6 +205,7 @@ namespace DevExpress.XtraEditors
 		protected override void OnLeave(EventArgs e) { Properties.RaiseLeave(this, e); base.OnLeave(e); }
 		protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); if (Controls.Count > 0 && Controls[0].CanFocus) Controls[0].Focus(); }
 		protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); UpdateDisplay(); }
+		protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); OnPropertiesChanged(); }
 		protected override void Dispose(bool disposing) { if (disposing) fErrorProvider?.Dispose(); base.Dispose(disposing); }
 	}
 }

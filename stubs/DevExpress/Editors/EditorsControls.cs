@@ -174,11 +174,11 @@ namespace DevExpress.XtraEditors.Controls
 		// Text shown on the stand-in's WinForms button for this kind.
 		internal string DisplayCaption => !string.IsNullOrEmpty(Caption) ? Caption : Kind switch
 		{
-			ButtonPredefines.Combo or ButtonPredefines.DropDown => "▾", ButtonPredefines.SpinDown or ButtonPredefines.Down => "▼", ButtonPredefines.SpinUp or ButtonPredefines.Up => "▲",
-			ButtonPredefines.Close or ButtonPredefines.Delete or ButtonPredefines.Clear => "×",
+			ButtonPredefines.Combo or ButtonPredefines.DropDown or ButtonPredefines.SpinDown or ButtonPredefines.Down => "v", ButtonPredefines.SpinUp or ButtonPredefines.Up => "^",
+			ButtonPredefines.Close or ButtonPredefines.Delete or ButtonPredefines.Clear => "x",
 			ButtonPredefines.Plus => "+",
 			ButtonPredefines.Minus => "-", ButtonPredefines.OK => "OK", ButtonPredefines.Left or ButtonPredefines.SpinLeft => "<",
-			ButtonPredefines.Right or ButtonPredefines.SpinRight => ">", ButtonPredefines.Search => "?", ButtonPredefines.Glyph => "", _ => "…"
+			ButtonPredefines.Right or ButtonPredefines.SpinRight => ">", ButtonPredefines.Search => "?", ButtonPredefines.Glyph => "", _ => "..."
 		};
 	}
 

@@ -220,9 +220,8 @@ namespace DevExpress.XtraEditors.Popup
 		public PopupBaseForm(PopupBaseEdit ownerEdit)
 		{
 			OwnerEdit = ownerEdit;
-			FormBorderStyle = FormBorderStyle.FixedToolWindow;
-			ControlBox = false;
-			Text = "";
+			FormBorderStyle = FormBorderStyle.None;
+			Padding = new Padding(1);
 			ShowInTaskbar = false;
 			StartPosition = FormStartPosition.Manual;
 			KeyPreview = true;
@@ -241,6 +240,7 @@ namespace DevExpress.XtraEditors.Popup
 			Activate();
 		}
 		protected virtual Size DefaultPopupSize => new Size(200, 160);
+		protected override void OnPaint(PaintEventArgs e) { base.OnPaint(e); e.Graphics.DrawRectangle(SystemPens.ControlDark, 0, 0, Width - 1, Height - 1); }
 		protected void ClosePopup(PopupCloseMode mode) { if (fClosing) return; fClosing = true; OwnerEdit.ClosePopup(mode); }
 		protected override void OnDeactivate(EventArgs e) { base.OnDeactivate(e); if (Visible && OwnerEdit.Properties.CloseOnLostFocus) ClosePopup(PopupCloseMode.Normal); }
 		protected override void OnKeyDown(KeyEventArgs e)

@@ -112,11 +112,14 @@ namespace DevExpress.XtraEditors.Repository
 	public class RepositoryItemTextEdit : RepositoryItem
 	{
 		public MaskProperties Mask { get; } = new MaskProperties();
-		public char PasswordChar { get; set; }
-		public bool UseSystemPasswordChar { get; set; }
+		char fPasswordChar;
+		bool fUseSystemPasswordChar;
+		string fNullText = "";
+		public char PasswordChar { get => fPasswordChar; set { fPasswordChar = value; OnPropertiesChanged(); } }
+		public bool UseSystemPasswordChar { get => fUseSystemPasswordChar; set { fUseSystemPasswordChar = value; OnPropertiesChanged(); } }
 		public int MaxLength { get; set; }
 		public CharacterCasing CharacterCasing { get; set; }
-		public string NullText { get; set; } = "";
+		public string NullText { get => fNullText; set { fNullText = value ?? ""; OnPropertiesChanged(); } }
 		public string NullValuePrompt { get; set; } = "";
 		public bool NullValuePromptShowForEmptyValue { get; set; }
 		public int EditValueChangedDelay { get; set; }
@@ -151,7 +154,8 @@ namespace DevExpress.XtraEditors.Repository
 	{
 		public RepositoryItemButtonEdit() { Buttons.Add(new EditorButton()); Buttons.CollectionChanged += (s, e) => OnPropertiesChanged(); }
 		public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
-		public TextEditStyles TextEditStyle { get; set; }
+		TextEditStyles fTextEditStyle;
+		public TextEditStyles TextEditStyle { get => fTextEditStyle; set { fTextEditStyle = value; OnPropertiesChanged(); } }
 		public BorderStyles ButtonsStyle { get; set; }
 		public event ButtonPressedEventHandler ButtonClick;
 		public event ButtonPressedEventHandler ButtonPressed;
@@ -267,7 +271,8 @@ namespace DevExpress.XtraEditors.Repository
 
 	public class RepositoryItemCheckEdit : RepositoryItem
 	{
-		public string Caption { get; set; } = "";
+		string fCaption = "";
+		public string Caption { get => fCaption; set { fCaption = value ?? ""; OnPropertiesChanged(); } }
 		public CheckStyles CheckStyle { get; set; }
 		public CheckBoxStyle CheckBoxStyle { get; set; }
 		public object ValueChecked { get; set; } = true;

@@ -108,8 +108,8 @@ namespace DevExpress.XtraEditors
 			foreach (EditorButton b in Properties.Buttons)
 			{
 				if (!b.Visible) continue;
-				var button = new Button { Text = b.DisplayCaption, Image = b.ImageOptions.Image, Enabled = b.Enabled && Enabled, Tag = b, Margin = Padding.Empty, FlatStyle = FlatStyle.Flat, TabStop = false };
-				button.Size = new Size(b.Width > 0 ? b.Width : Math.Max(20, TextRenderer.MeasureText(button.Text, button.Font).Width + 8), Math.Max(18, Height - 2));
+				var button = new Button { Text = b.DisplayCaption, Image = b.ImageOptions.Image, Enabled = b.Enabled && Enabled, Tag = b, Margin = Padding.Empty, Padding = Padding.Empty, TabStop = false };
+				button.Size = new Size(b.Width > 0 ? b.Width : Math.Max(22, TextRenderer.MeasureText(button.Text, button.Font).Width + 10), Math.Max(20, Height));
 				if (!string.IsNullOrEmpty(b.ToolTip)) ToolTipController.DefaultController.SetToolTip(button, b.ToolTip);
 				button.Click += (s, e) => PerformClick(b);
 				fButtons.Controls.Add(button);
