@@ -24,18 +24,11 @@ namespace DevExpress.XtraEditors
 		protected override RepositoryItem CreateDefaultProperties() => new RepositoryItemTextEdit();
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public new RepositoryItemTextEdit Properties => (RepositoryItemTextEdit)base.Properties;
-		public TextBox MaskBox => fBox;
 		public int SelectionStart { get => fBox.SelectionStart; set => fBox.SelectionStart = value; }
 		public int SelectionLength { get => fBox.SelectionLength; set => fBox.SelectionLength = value; }
 		public string SelectedText { get => fBox.SelectedText; set => fBox.SelectedText = value; }
 		public override void SelectAll() => fBox.SelectAll();
 		public void Select(int start, int length) => fBox.Select(start, length);
-		public void DeselectAll() => fBox.DeselectAll();
-		public void Paste() => fBox.Paste();
-		public void Copy() => fBox.Copy();
-		public void Cut() => fBox.Cut();
-		public bool CanUndo => fBox.CanUndo;
-		public void Undo() => fBox.Undo();
 		void OnBoxTextChanged()
 		{
 			if (fUpdating) return;
