@@ -6,8 +6,6 @@ namespace DevExpress.Data
 {
 	public enum ColumnSortOrder { None, Ascending, Descending }
 	public enum UnboundColumnType { Bound, Integer, Decimal, DateTime, String, Boolean, Object }
-	public enum CollectionChangeAction { Add, Remove, Refresh }
-	public enum SummaryItemType { Sum, Min, Max, Count, Average, Custom, None }
 
 	public interface IDisplayNameProvider
 	{

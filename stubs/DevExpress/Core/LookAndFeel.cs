@@ -4,21 +4,15 @@ using System.Collections.Generic;
 
 namespace DevExpress.LookAndFeel
 {
-	public enum LookAndFeelStyle { Flat, UltraFlat, Style3D, Office2003, Skin }
-
 	public class UserLookAndFeel : IDisposable, DevExpress.Skins.ISkinProvider
 	{
 		static readonly UserLookAndFeel fDefault = new UserLookAndFeel(null);
 		public UserLookAndFeel(object owner) { }
 		public static UserLookAndFeel Default => fDefault;
 		public string SkinName { get; set; } = "DevExpress Style";
-		public string ActiveSkinName => ActiveLookAndFeel.SkinName;
-		public LookAndFeelStyle Style { get; set; } = LookAndFeelStyle.Skin;
 		public bool UseDefaultLookAndFeel { get; set; } = true;
 		public bool UseWindowsXPTheme { get; set; }
 		public UserLookAndFeel ActiveLookAndFeel => UseDefaultLookAndFeel && this != fDefault ? fDefault : this;
-		public event EventHandler StyleChanged;
-		public void SetSkinStyle(string skinName) { SkinName = skinName; StyleChanged?.Invoke(this, EventArgs.Empty); }
 		public void Dispose() { }
 	}
 }
@@ -37,8 +31,6 @@ namespace DevExpress.Skins
 	{
 		public static SkinManager Default { get; } = new SkinManager();
 		public List<SkinContainer> Skins { get; } = new List<SkinContainer> { new SkinContainer("DevExpress Style") };
-		public static void EnableFormSkins() { }
-		public static void EnableMdiFormSkins() { }
 	}
 
 	public class RibbonSkin

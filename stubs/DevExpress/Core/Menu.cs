@@ -42,12 +42,10 @@ namespace DevExpress.Utils.Menu
 		public object Tag { get; set; }
 		public Image Image { get; set; }
 		public Image Glyph { get => Image; set => Image = value; }
-		public Keys Shortcut { get; set; }
 		public DXMenuItemCollection Collection { get; internal set; }
 		public DXMenuImageOptions ImageOptions { get; } = new DXMenuImageOptions();
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 		public event EventHandler Click;
-		public virtual void GenerateClickEvent() => OnClick();
 		protected virtual void OnClick() => Click?.Invoke(this, EventArgs.Empty);
 		internal virtual ToolStripItem CreateToolStripItem()
 		{
@@ -60,7 +58,6 @@ namespace DevExpress.Utils.Menu
 	public class DXMenuImageOptions
 	{
 		public Image Image { get; set; }
-		public Image SvgImage { get; set; }
 	}
 
 	public class DXMenuCheckItem : DXMenuItem
@@ -102,14 +99,12 @@ namespace DevExpress.Utils.Menu
 		}
 	}
 
-	public enum MenuViewType { Menu, RibbonMiniToolbar }
 
 	public class DXPopupMenu : DXSubMenuItem, IDXDropDownControl
 	{
 		ContextMenuStrip fStrip;
 		public DXPopupMenu() { }
 		public DXPopupMenu(EventHandler beforePopup) : base("", beforePopup) { }
-		public MenuViewType MenuViewType { get; set; }
 		public event EventHandler CloseUp;
 		// Shows the items as a context menu at the point (client coordinates of the control).
 		public void ShowPopup(Control control, Point pos)

@@ -25,9 +25,6 @@ namespace DevExpress.XtraEditors
 		public static DefaultBoolean AutoCorrectForeColor { get; set; }
 		public static bool SmartMouseWheelProcessing { get; set; }
 		public static Font DefaultFont { get; set; } = Control.DefaultFont;
-		public static void EnableFormSkins() { }
-		public static void SetDPIAware() { }
-		public static void ForceDirectXPaint() { }
 	}
 
 	public class IconOptions
@@ -37,7 +34,6 @@ namespace DevExpress.XtraEditors
 		internal IconOptions(Form form) { fForm = form; }
 		public Icon Icon { get => fIcon; set { fIcon = value; if (value != null && fForm != null) fForm.Icon = value; } }
 		public Image Image { get; set; }
-		public Image SvgImage { get; set; }
 		public bool ShowIcon { get => fForm?.ShowIcon ?? true; set { if (fForm != null) fForm.ShowIcon = value; } }
 	}
 
@@ -48,11 +44,7 @@ namespace DevExpress.XtraEditors
 		public IconOptions IconOptions { get; }
 		public FormBorderEffect FormBorderEffect { get; set; }
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
-		public DefaultBoolean ShowMdiChildCaptionInParentTitle { get; set; }
-		public bool AllowFormSkin { get; set; } = true;
 		public DefaultBoolean AllowFormGlass { get; set; }
-		public Color ActiveGlowColor { get; set; }
-		public Color InactiveGlowColor { get; set; }
 		protected virtual DevExpress.Skins.XtraForm.FormPainter CreateFormBorderPainter() => new DevExpress.Skins.XtraForm.FormPainter(this, LookAndFeel);
 		public virtual void BeginInit() { }
 		public virtual void EndInit() { }
@@ -123,7 +115,6 @@ namespace DevExpress.XtraEditors
 		public virtual bool EditorContainsFocus => ContainsFocus;
 		public event EventHandler EditValueChanged;
 		public event ChangingEventHandler EditValueChanging;
-		public event InvalidValueExceptionEventHandler InvalidValue;
 		public override string Text { get => Properties.GetDisplayText(fEditValue); set => EditValue = value; }
 		public string ErrorText
 		{
@@ -135,8 +126,6 @@ namespace DevExpress.XtraEditors
 				(fErrorProvider ??= new ErrorProvider()).SetError(this, fErrorText);
 			}
 		}
-		public ErrorIconAlignment ErrorIconAlignment { get; set; }
-		public Image ErrorIcon { get; set; }
 		// Sets the value; a user's change (fromUser) may be cancelled by EditValueChanging. Returns false when cancelled.
 		protected internal bool SetEditValue(object value, bool fromUser)
 		{
@@ -180,10 +169,7 @@ namespace DevExpress.XtraEditors
 		}
 		protected override void OnValidating(CancelEventArgs e) { Properties.RaiseValidating(this, e); base.OnValidating(e); }
 		public virtual void SelectAll() { }
-		public virtual void SendKey(Keys key) { }
-		public virtual void RefreshEditValue() => UpdateDisplay();
 		public void SetError(string errorText) => ErrorText = errorText;
-		protected void RaiseInvalidValue(InvalidValueExceptionEventArgs e) => InvalidValue?.Invoke(this, e);
 		// Hooks a hosted WinForms control so that its input events reach this editor and its Properties.
 		protected void HostControl(Control inner)
 		{
@@ -222,16 +208,10 @@ namespace DevExpress.XtraEditors.Registrator
 	public class EditorClassInfo
 	{
 		public EditorClassInfo(string name, Type editorType, Type propertiesType, Type viewInfoType, DevExpress.XtraEditors.Drawing.BaseEditPainter painter, bool designTimeVisible)
-		{ Name = name; EditorType = editorType; PropertiesType = propertiesType; ViewInfoType = viewInfoType; Painter = painter; DesignTimeVisible = designTimeVisible; }
-		public EditorClassInfo(string name, Type editorType, Type propertiesType, Type viewInfoType, DevExpress.XtraEditors.Drawing.BaseEditPainter painter, bool designTimeVisible, Image image)
-			: this(name, editorType, propertiesType, viewInfoType, painter, designTimeVisible) { Image = image; }
+		{ Name = name; EditorType = editorType; PropertiesType = propertiesType; }
 		public string Name { get; }
 		public Type EditorType { get; }
 		public Type PropertiesType { get; }
-		public Type ViewInfoType { get; }
-		public DevExpress.XtraEditors.Drawing.BaseEditPainter Painter { get; }
-		public bool DesignTimeVisible { get; }
-		public Image Image { get; }
 	}
 
 	public class EditorInfoCollection : List<EditorClassInfo>
@@ -265,7 +245,6 @@ namespace DevExpress.XtraEditors.Registrator
 				Add("RadioGroup", typeof(RadioGroup), typeof(RepositoryItemRadioGroup));
 				Add("PictureEdit", typeof(PictureEdit), typeof(RepositoryItemPictureEdit));
 				Add("TokenEdit", typeof(TokenEdit), typeof(RepositoryItemTokenEdit));
-				Add("ProgressBarControl", typeof(ProgressBarControl), typeof(RepositoryItemProgressBar));
 				Add("MarqueeProgressBarControl", typeof(MarqueeProgressBarControl), typeof(RepositoryItemMarqueeProgressBar));
 				return fDefault;
 			}

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.Utils.Menu;
@@ -24,10 +23,6 @@ namespace DevExpress.XtraEditors
 		ImageLocation fLocation;
 		internal BaseButtonImageOptions(ButtonBase owner) { fOwner = owner; }
 		public Image Image { get => fOwner.Image; set => fOwner.Image = value; }
-		public Image SvgImage { get; set; }
-		public Size SvgImageSize { get; set; }
-		public ImageList Images { get => fOwner.ImageList; set => fOwner.ImageList = value; }
-		public int ImageIndex { get => fOwner.ImageIndex; set => fOwner.ImageIndex = value; }
 		public ImageLocation Location
 		{
 			get => fLocation;
@@ -45,10 +40,7 @@ namespace DevExpress.XtraEditors
 		internal Action Changed;
 		Image fImage;
 		public Image Image { get => fImage; set { fImage = value; Changed?.Invoke(); } }
-		public ImageAlignToText Alignment { get; set; }
-		public Image SvgImage { get; set; }
 	}
-	public enum ImageAlignToText { None, LeftTop, LeftCenter, LeftBottom, RightTop, RightCenter, RightBottom, TopLeft, TopCenter, TopRight, BottomLeft, BottomCenter, BottomRight }
 
 	// A label painted by hand so that it keeps BaseStyleControl's settings; sizes itself to its text.
 	public class LabelControl : BaseStyleControl
@@ -64,13 +56,10 @@ namespace DevExpress.XtraEditors
 			Appearance.Changed += (s, e) => { FitSize(); Invalidate(); };
 		}
 		public LabelAutoSizeMode AutoSizeMode { get => fAutoSizeMode; set { fAutoSizeMode = value; FitSize(); } }
-		public bool AllowHtmlString { get; set; }
-		public bool LineVisible { get; set; }
 		public LabelImageOptions ImageOptions { get; } = new LabelImageOptions();
 		public AppearanceObject AppearanceHovered { get; } = new AppearanceObject();
 		public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
-		public event EventHandler<HyperlinkClickEventArgs> HyperlinkClick;
-		string PlainText => AllowHtmlString ? Regex.Replace(Text ?? "", "<[^>]*>", "") : Text ?? "";
+		string PlainText => Text ?? "";
 		TextFormatFlags Flags
 		{
 			get
@@ -80,7 +69,6 @@ namespace DevExpress.XtraEditors
 				f |= t.HAlignment == HorzAlignment.Center ? TextFormatFlags.HorizontalCenter : t.HAlignment == HorzAlignment.Far ? TextFormatFlags.Right : TextFormatFlags.Left;
 				f |= t.VAlignment == VertAlignment.Center ? TextFormatFlags.VerticalCenter : t.VAlignment == VertAlignment.Bottom ? TextFormatFlags.Bottom : TextFormatFlags.Top;
 				if (t.WordWrap == WordWrap.Wrap || fAutoSizeMode == LabelAutoSizeMode.Vertical) f |= TextFormatFlags.WordBreak;
-				if (t.Trimming == Trimming.EllipsisCharacter || t.Trimming == Trimming.EllipsisWord) f |= TextFormatFlags.EndEllipsis;
 				return f;
 			}
 		}
@@ -106,9 +94,7 @@ namespace DevExpress.XtraEditors
 			if (ImageOptions.Image != null) { e.Graphics.DrawImage(ImageOptions.Image, r.X, r.Y + Math.Max(0, (r.Height - ImageOptions.Image.Height) / 2)); r.X += ImageOptions.Image.Width + 2; r.Width -= ImageOptions.Image.Width + 2; }
 			var color = Enabled ? (Appearance.Options.UseForeColor ? Appearance.ForeColor : ForeColor) : SystemColors.GrayText;
 			TextRenderer.DrawText(e.Graphics, PlainText, Appearance.Options.UseFont ? Appearance.Font : Font, r, color, Flags);
-			if (LineVisible) e.Graphics.DrawLine(SystemPens.ControlDark, r.X, Height / 2, r.Right, Height / 2);
 		}
-		public override Size GetPreferredSize(Size proposedSize) => TextRenderer.MeasureText(PlainText, Font) + Padding.Size;
 	}
 
 	public class HyperlinkClickEventArgs : EventArgs
@@ -128,15 +114,12 @@ namespace DevExpress.XtraEditors
 		}
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 		public AppearanceObject AppearanceHovered { get; } = new AppearanceObject();
-		public AppearanceObject AppearancePressed { get; } = new AppearanceObject();
 		public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
 		public BaseButtonImageOptions ImageOptions { get; }
 		public new BorderStyles BorderStyle { get; set; }
 		public BorderStyles ButtonStyle { get; set; }
 		public bool AutoWidthInLayoutControl { get; set; }
 		public bool AllowFocus { get => GetStyle(ControlStyles.Selectable); set => SetStyle(ControlStyles.Selectable, value); }
-		public bool AllowHtmlDraw { get; set; }
-		public DevExpress.XtraEditors.Controls.PaintStyles PaintStyle { get; set; }
 		public IStyleController StyleController { get; set; }
 		public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
 		public string ToolTip { get => ToolTipController.DefaultController.GetToolTip(this); set => ToolTipController.DefaultController.SetToolTip(this, value); }
@@ -156,17 +139,13 @@ namespace DevExpress.XtraEditors
 		public DropDownArrowStyle DropDownArrowStyle { get; set; }
 		public IDXMenuManager MenuManager { get; set; }
 		public bool ActAsDropDown { get; set; }
-		public bool IsOpened => DropDownControl?.Visible ?? false;
 		public event EventHandler ArrowButtonClick;
-		public event EventHandler ShowDropDownControl;
 		protected virtual Point CalcMenuLocation() => new Point(0, Height);
 		public void ShowDropDown()
 		{
 			if (DropDownControl == null) return;
-			ShowDropDownControl?.Invoke(this, EventArgs.Empty);
 			DropDownControl.Show(MenuManager, this, CalcMenuLocation());
 		}
-		public void HideDropDown() => DropDownControl?.Hide();
 		bool ArrowShown => DropDownArrowStyle != DropDownArrowStyle.Hide;
 		protected override void OnMouseUp(MouseEventArgs mevent)
 		{
@@ -207,9 +186,7 @@ namespace DevExpress.XtraEditors
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 		public new BorderStyles BorderStyle { get => fBorderStyle; set { fBorderStyle = value; base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; } }
 		public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
-		public Image ContentImage { get; set; }
 		public bool AutoSizeInLayoutControl { get; set; }
-		public bool AllowTouchScroll { get; set; }
 		public virtual void BeginInit() { }
 		public virtual void EndInit() { }
 	}
@@ -222,10 +199,6 @@ namespace DevExpress.XtraEditors
 		public GroupControl() { SetStyle(ControlStyles.ResizeRedraw, true); Padding = new Padding(2, CaptionHeight, 2, 2); }
 		public bool ShowCaption { get => fShowCaption; set { fShowCaption = value; Padding = new Padding(2, value ? CaptionHeight : 2, 2, 2); Invalidate(); } }
 		public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
-		public Locations CaptionLocation { get; set; }
-		public GroupElementLocation CaptionImageLocation { get; set; }
-		public Image CaptionImage { get; set; }
-		public HorzAlignment CaptionImagePadding { get; set; }
 		public override Rectangle DisplayRectangle { get { var r = ClientRectangle; return new Rectangle(r.X + Padding.Left, r.Y + Padding.Top, Math.Max(0, r.Width - Padding.Horizontal), Math.Max(0, r.Height - Padding.Vertical)); } }
 		protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); Invalidate(); }
 		protected override void OnPaint(PaintEventArgs e)
@@ -260,7 +233,6 @@ namespace DevExpress.XtraEditors
 			Panel1.Dock = Panel2.Dock = DockStyle.Fill;
 			Panel1.BorderStyle = Panel2.BorderStyle = BorderStyles.NoBorder;
 			Controls.Add(fSplit);
-			fSplit.SplitterMoved += (s, e) => SplitterPositionChanged?.Invoke(this, EventArgs.Empty);
 		}
 		public SplitGroupPanel Panel1 { get; } = new SplitGroupPanel();
 		public SplitGroupPanel Panel2 { get; } = new SplitGroupPanel();
@@ -276,12 +248,8 @@ namespace DevExpress.XtraEditors
 			get => fSplit.Panel1Collapsed ? SplitPanelVisibility.Panel2 : fSplit.Panel2Collapsed ? SplitPanelVisibility.Panel1 : SplitPanelVisibility.Both;
 			set { fSplit.Panel1Collapsed = value == SplitPanelVisibility.Panel2; fSplit.Panel2Collapsed = value == SplitPanelVisibility.Panel1; }
 		}
-		public bool Collapsed { get => fSplit.Panel1Collapsed || fSplit.Panel2Collapsed; set { if (fFixedPanel == SplitFixedPanel.Panel2) fSplit.Panel2Collapsed = value; else fSplit.Panel1Collapsed = value; } }
-		public SplitFixedPanel CollapsePanel { get; set; }
-		public bool IsSplitterFixed { get => fSplit.IsSplitterFixed; set => fSplit.IsSplitterFixed = value; }
 		public bool ShowCaption { get; set; }
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
-		public event EventHandler SplitterPositionChanged;
 		public void BeginInit() { }
 		public void EndInit() { }
 	}
@@ -314,7 +282,6 @@ namespace DevExpress.XtraEditors
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public new RepositoryItemCheckEdit Properties => (RepositoryItemCheckEdit)base.Properties;
 		public event EventHandler CheckedChanged;
-		public event EventHandler CheckStateChanged;
 		public bool Checked { get => CheckState == CheckState.Checked; set => CheckState = value ? CheckState.Checked : CheckState.Unchecked; }
 		public CheckState CheckState { get => Properties.GetCheckState(EditValue); set => EditValue = Properties.GetValueByState(value); }
 		public override string Text { get => Properties.Caption; set => Properties.Caption = value ?? ""; }
@@ -335,7 +302,6 @@ namespace DevExpress.XtraEditors
 			fLastValue = EditValue;
 			base.OnEditValueChanged();
 			if (was == CheckState) return;
-			CheckStateChanged?.Invoke(this, EventArgs.Empty);
 			Properties.RaiseCheckedChanged(this);
 			CheckedChanged?.Invoke(this, EventArgs.Empty);
 		}
@@ -424,25 +390,6 @@ namespace DevExpress.XtraEditors
 		static Image TryLoad(byte[] bytes) { try { return Image.FromStream(new System.IO.MemoryStream(bytes)); } catch (ArgumentException) { return null; } }
 	}
 
-	public class ProgressBarControl : BaseEdit
-	{
-		protected readonly ProgressBar fBar = new ProgressBar();
-		public ProgressBarControl() { HostControl(fBar); }
-		protected override RepositoryItem CreateDefaultProperties() => new RepositoryItemProgressBar();
-		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public new RepositoryItemProgressBar Properties => (RepositoryItemProgressBar)base.Properties;
-		public int Position { get => fBar.Value; set => EditValue = value; }
-		public void Increment(int value) => Position = Math.Min(Properties.Maximum, Position + value);
-		public void PerformStep() => Increment(Properties.Step);
-		protected override void UpdateDisplay()
-		{
-			fBar.Minimum = Properties.Minimum;
-			fBar.Maximum = Math.Max(Properties.Minimum, Properties.Maximum);
-			int v = EditValue == null ? fBar.Minimum : Convert.ToInt32(EditValue);
-			fBar.Value = Math.Max(fBar.Minimum, Math.Min(fBar.Maximum, v));
-		}
-	}
-
 	public class MarqueeProgressBarControl : BaseEdit
 	{
 		readonly ProgressBar fBar = new ProgressBar { Style = ProgressBarStyle.Marquee };
@@ -460,5 +407,4 @@ namespace DevExpress.XtraEditors
 
 namespace DevExpress.XtraEditors.Controls
 {
-	public enum PaintStyles { Default, Light }
 }

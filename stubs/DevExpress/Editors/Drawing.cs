@@ -57,7 +57,6 @@ namespace DevExpress.XtraEditors.Container
 		ToolTipController fToolTipController;
 		public ToolTipController ToolTipController { get => fToolTipController ?? ToolTipController.DefaultController; set { fToolTipController = value; value?.Attach(this); } }
 		public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
-		public PersistentRepository ExternalRepository { get; set; }
 		public DevExpress.Utils.Menu.IDXMenuManager MenuManager { get; set; }
 		public virtual void BeginInit() { }
 		public virtual void EndInit() { }

@@ -27,9 +27,7 @@ namespace DevExpress.XtraEditors.Controls
 	public enum ProgressViewStyle { Broken, Solid }
 	public enum ResizeMode { Default, FrameResize, LiveResize }
 	public enum PictureSizeMode { Clip, Stretch, Zoom, Squeeze, StretchHorizontal, StretchVertical }
-	public enum PictureStoreMode { Default, Image, ByteArray }
 	public enum ExportMode { Default, Value, DisplayText }
-	public enum HighlightStyle { Default, Standard, Skinned }
 	public enum ScrollVisibility { Auto, Always, Never }
 
 	public class ChangingEventArgs : CancelEventArgs
@@ -80,14 +78,6 @@ namespace DevExpress.XtraEditors.Controls
 	}
 	public delegate void QueryResultValueEventHandler(object sender, QueryResultValueEventArgs e);
 
-	public class QueryDisplayTextEventArgs : EventArgs
-	{
-		public QueryDisplayTextEventArgs(object editValue, string displayText) { EditValue = editValue; DisplayText = displayText; }
-		public object EditValue { get; }
-		public string DisplayText { get; set; }
-	}
-	public delegate void QueryDisplayTextEventHandler(object sender, QueryDisplayTextEventArgs e);
-
 	public class ProcessNewValueEventArgs : EventArgs
 	{
 		public ProcessNewValueEventArgs(object displayValue) { DisplayValue = displayValue; }
@@ -109,7 +99,6 @@ namespace DevExpress.XtraEditors.Controls
 		public string ErrorText { get; set; }
 		public object Value { get; }
 		public ExceptionMode ExceptionMode { get; set; }
-		public string WindowCaption { get; set; }
 	}
 	public delegate void InvalidValueExceptionEventHandler(object sender, InvalidValueExceptionEventArgs e);
 
@@ -142,8 +131,6 @@ namespace DevExpress.XtraEditors.Controls
 	public class EditorButtonImageOptions
 	{
 		public Image Image { get; set; }
-		public Image SvgImage { get; set; }
-		public Size SvgImageSize { get; set; }
 		public ImageLocation Location { get; set; }
 	}
 
@@ -152,7 +139,7 @@ namespace DevExpress.XtraEditors.Controls
 		public EditorButton() : this(ButtonPredefines.Ellipsis) { }
 		public EditorButton(ButtonPredefines kind) { Kind = kind; }
 		public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft, ImageLocation imageLocation, Image image, KeyShortcut shortcut, SerializableAppearanceObject appearance, string toolTip, object tag, SuperToolTip superTip, bool enableImageTransparency)
-			: this(kind) { Caption = caption; Width = width; Enabled = enabled; Visible = visible; IsLeft = isLeft; ImageOptions.Image = image; ImageOptions.Location = imageLocation; Shortcut = shortcut; ToolTip = toolTip; Tag = tag; SuperTip = superTip; }
+			: this(kind) { Caption = caption; Width = width; Enabled = enabled; Visible = visible; IsLeft = isLeft; ImageOptions.Image = image; ImageOptions.Location = imageLocation; ToolTip = toolTip; Tag = tag; SuperTip = superTip; }
 		public EditorButton(object tag, ButtonPredefines kind) : this(kind) { Tag = tag; }
 		public EditorButton(ButtonPredefines kind, string toolTip) : this(kind) { ToolTip = toolTip; }
 		public ButtonPredefines Kind { get; set; }
@@ -161,14 +148,12 @@ namespace DevExpress.XtraEditors.Controls
 		public bool Enabled { get; set; } = true;
 		public bool Visible { get; set; } = true;
 		public bool IsLeft { get; set; }
-		public bool IsDefaultButton { get; set; }
 		public string ToolTip { get; set; } = "";
 		public object Tag { get; set; }
 		public SuperToolTip SuperTip { get; set; }
 		public Image Image { get => ImageOptions.Image; set => ImageOptions.Image = value; }
 		public EditorButtonImageOptions ImageOptions { get; set; } = new EditorButtonImageOptions();
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
-		public KeyShortcut Shortcut { get; set; }
 		public int Index => Collection?.IndexOf(this) ?? -1;
 		public EditorButtonCollection Collection { get; internal set; }
 		// Text shown on the stand-in's WinForms button for this kind.
@@ -219,17 +204,6 @@ namespace DevExpress.XtraEditors.Controls
 		protected override void OnSetComplete(int index, object oldValue, object newValue) => Changed();
 		protected override void OnClearComplete() => Changed();
 		void Changed() => CollectionChanged?.Invoke(this, new CollectionChangeEventArgs(CollectionChangeAction.Refresh, null));
-	}
-
-	public class ImageComboBoxItem
-	{
-		public ImageComboBoxItem() { }
-		public ImageComboBoxItem(string description, object value, int imageIndex) { Description = description; Value = value; ImageIndex = imageIndex; }
-		public ImageComboBoxItem(string description, object value) : this(description, value, -1) { }
-		public string Description { get; set; }
-		public object Value { get; set; }
-		public int ImageIndex { get; set; }
-		public override string ToString() => Description;
 	}
 
 	public class RadioGroupItem
@@ -291,7 +265,6 @@ namespace DevExpress.XtraEditors.Controls
 		public new bool Remove(CheckedListBoxItem item) { var r = base.Remove(item); Changed(); return r; }
 		public void BeginUpdate() { }
 		public void EndUpdate() => Changed();
-		public List<object> GetCheckedValues() => FindAll(i => i.CheckState == CheckState.Checked).ConvertAll(i => i.Value);
 		internal void Changed() => CollectionChanged?.Invoke(this, EventArgs.Empty);
 	}
 
@@ -333,19 +306,10 @@ namespace DevExpress.XtraEditors.Controls
 namespace DevExpress.XtraEditors.Mask
 {
 	public enum MaskType { None, DateTime, DateTimeAdvancingCaret, Numeric, RegEx, Regular, Simple, Custom, DateOnly, TimeOnly, TimeSpan }
-	public enum AutoCompleteType { Default, None, Strong, Optimistic }
 
 	public class MaskProperties
 	{
 		public MaskType MaskType { get; set; }
 		public string EditMask { get; set; } = "";
-		public bool UseMaskAsDisplayFormat { get; set; }
-		public bool IgnoreMaskBlank { get; set; } = true;
-		public bool ShowPlaceHolders { get; set; } = true;
-		public bool BeepOnError { get; set; }
-		public bool SaveLiteral { get; set; } = true;
-		public char PlaceHolder { get; set; } = '_';
-		public AutoCompleteType AutoComplete { get; set; }
-		public System.Globalization.CultureInfo Culture { get; set; }
 	}
 }

@@ -22,8 +22,7 @@ namespace DevExpress.XtraEditors.DXErrorProvider
 		void GetError(ErrorInfo info);
 	}
 
-	[ProvideProperty("Error", typeof(Control))]
-	public class DXErrorProvider : Component, IExtenderProvider, ISupportInitialize
+	public class DXErrorProvider : Component, ISupportInitialize
 	{
 		readonly ErrorProvider fProvider = new ErrorProvider { BlinkStyle = ErrorBlinkStyle.NeverBlink };
 		readonly Dictionary<Control, ErrorInfo> fErrors = new Dictionary<Control, ErrorInfo>();
@@ -34,9 +33,7 @@ namespace DevExpress.XtraEditors.DXErrorProvider
 		public DXErrorProvider(ContainerControl parentControl) : this() { ContainerControl = parentControl; }
 		public ContainerControl ContainerControl { get => fContainer; set { fContainer = value; fProvider.ContainerControl = value; UpdateBinding(); } }
 		public object DataSource { get => fDataSource; set { fDataSource = value; UpdateBinding(); } }
-		public string DataMember { get; set; }
 		public bool HasErrors { get { foreach (var e in fErrors.Values) if (!string.IsNullOrEmpty(e.ErrorText) && e.ErrorType != ErrorType.None) return true; return false; } }
-		public bool CanExtend(object extendee) => extendee is Control;
 		public void SetError(Control control, string errorText) => SetError(control, errorText, ErrorType.Default);
 		public void SetError(Control control, string errorText, ErrorType errorType)
 		{
@@ -46,12 +43,7 @@ namespace DevExpress.XtraEditors.DXErrorProvider
 			fProvider.SetError(control, errorText);
 		}
 		public string GetError(Control control) => control != null && fErrors.TryGetValue(control, out var e) ? e.ErrorText : "";
-		public ErrorType GetErrorType(Control control) => control != null && fErrors.TryGetValue(control, out var e) ? e.ErrorType : ErrorType.None;
-		public IList<Control> GetControlsWithError() => new List<Control>(fErrors.Keys);
-		public IList<Control> GetControlsWithError(ErrorType errorType) { var l = new List<Control>(); foreach (var p in fErrors) if (p.Value.ErrorType == errorType) l.Add(p.Key); return l; }
 		public void ClearErrors() { foreach (var c in new List<Control>(fErrors.Keys)) SetError(c, ""); }
-		public void SetIconAlignment(Control control, ErrorIconAlignment alignment) => fProvider.SetIconAlignment(control, alignment);
-		public void SetIconPadding(Control control, int padding) => fProvider.SetIconPadding(control, padding);
 		// Asks the bound objects (IDXDataErrorInfo) for the errors of the container's data-bound controls.
 		public void UpdateBinding() => RefreshControls();
 		public void RefreshControls()
@@ -67,7 +59,6 @@ namespace DevExpress.XtraEditors.DXErrorProvider
 					SetError(control, info.ErrorText, info.ErrorType);
 				}
 		}
-		public void RefreshControl(Control control) => RefreshControls();
 		static IEnumerable<Control> AllControls(Control root) { foreach (Control c in root.Controls) { yield return c; foreach (var d in AllControls(c)) yield return d; } }
 		public void BeginInit() { }
 		public void EndInit() => UpdateBinding();

@@ -21,7 +21,6 @@ namespace DevExpress.XtraEditors.Filtering
 		public virtual string ColumnCaption { get; protected set; }
 		public virtual string FieldName { get; protected set; }
 		public virtual Type ColumnType { get; protected set; }
-		public virtual RepositoryItem ColumnEditor { get; protected set; }
 		public virtual List<IBoundProperty> Children => null;
 		public virtual bool IsList => false;
 		public virtual bool IsAggregate => false;

@@ -77,27 +77,22 @@ namespace DevExpress.XtraEditors
 		public bool HorizontalScrollbar { get => fBox.HorizontalScrollbar; set => fBox.HorizontalScrollbar = value; }
 		public bool ItemAutoHeight { get; set; }
 		public int ItemHeight { get => fBox.ItemHeight; set => fBox.ItemHeight = value; }
-		public bool MultiColumn { get => fBox.MultiColumn; set => fBox.MultiColumn = value; }
 		public SelectionMode SelectionMode { get => fBox.SelectionMode; set => fBox.SelectionMode = value; }
 		public BorderStyles BorderStyle { get; set; }
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 		public int SelectedIndex { get => fBox.SelectedIndex; set => fBox.SelectedIndex = value < fBox.Items.Count ? value : -1; }
 		public object SelectedItem { get => fBox.SelectedItem is var i && i != null ? GetItemObject(i) : null; set => fBox.SelectedIndex = IndexOfObject(value); }
-		public object SelectedValue { get => GetItemValue(SelectedIndex); set { for (int i = 0; i < ItemCount; i++) if (Equals(GetItemValue(i), value)) { fBox.SelectedIndex = i; return; } } }
+		public object SelectedValue { get => GetItemValue(SelectedIndex); set { for (int i = 0; i < fBox.Items.Count; i++) if (Equals(GetItemValue(i), value)) { fBox.SelectedIndex = i; return; } } }
 		public IList SelectedItems { get { var l = new ArrayList(); foreach (var i in fBox.SelectedItems) l.Add(GetItemObject(i)); return l; } }
-		public int[] SelectedIndices { get { var l = new int[fBox.SelectedIndices.Count]; fBox.SelectedIndices.CopyTo(l, 0); return l; } }
-		public int ItemCount => fBox.Items.Count;
 		public int TopIndex { get => fBox.TopIndex; set => fBox.TopIndex = value; }
 		public int IndexFromPoint(Point p) { int i = fBox.IndexFromPoint(p); return i == ListBox.NoMatches ? -1 : i; }
 		public Rectangle GetItemRectangle(int index) => fBox.GetItemRectangle(index);
 		public void SetSelected(int index, bool value) => fBox.SetSelected(index, value);
-		public void ClearSelected() => fBox.ClearSelected();
 		public void BeginUpdate() => fBox.BeginUpdate();
 		public void EndUpdate() => fBox.EndUpdate();
 		// The item as the caller sees it: the data-source row or the item object.
 		public object GetItem(int index) => index < 0 || index >= fBox.Items.Count ? null : GetItemObject(fBox.Items[index]);
 		public object GetItemValue(int index) { var item = GetItem(index); return fDataSource != null && fValueMember.Length > 0 ? DevExpress.XtraEditors.Repository.RepositoryItemLookUpEditBase.GetMemberValue(item, fValueMember) : ItemValue(item); }
-		public string GetItemText(int index) => GetDisplayText(index < 0 || index >= fBox.Items.Count ? null : fBox.Items[index]);
 		protected virtual object GetItemObject(object listItem) => listItem;
 		protected virtual object ItemValue(object item) => item;
 		protected virtual string GetDisplayText(object listItem)
@@ -149,11 +144,8 @@ namespace DevExpress.XtraEditors
 		CheckedListBox Box => (CheckedListBox)fBox;
 		public new CheckedListBoxItemCollection Items { get; } = new CheckedListBoxItemCollection();
 		public bool CheckOnClick { get => Box.CheckOnClick; set => Box.CheckOnClick = value; }
-		public CheckMode CheckMode { get; set; }
 		public event DevExpress.XtraEditors.Controls.ItemCheckEventHandler ItemCheck;
 		public event ItemCheckingEventHandler ItemChecking;
-		public IList CheckedItems { get { var l = new ArrayList(); foreach (CheckedListBoxItem i in Box.Items) if (i.CheckState == CheckState.Checked) l.Add(GetItemObject(i)); return l; } }
-		public IList<int> CheckedIndices { get { var l = new List<int>(); for (int i = 0; i < Box.Items.Count; i++) if (((CheckedListBoxItem)Box.Items[i]).CheckState == CheckState.Checked) l.Add(i); return l; } }
 		protected override IEnumerable GetSourceItems()
 		{
 			var rows = DataRows;
@@ -188,18 +180,14 @@ namespace DevExpress.XtraEditors
 			if (IsHandleCreated) BeginInvoke((Action)(() => ItemCheck?.Invoke(this, new Controls.ItemCheckEventArgs(index, state))));
 			else ItemCheck?.Invoke(this, new Controls.ItemCheckEventArgs(index, state));
 		}
-		public CheckState GetItemCheckState(int index) => ((CheckedListBoxItem)Box.Items[index]).CheckState;
-		public bool GetItemChecked(int index) => GetItemCheckState(index) == CheckState.Checked;
 		public void SetItemCheckState(int index, CheckState state) { if (index >= 0 && index < Box.Items.Count) Box.SetItemCheckState(index, state); }
 		public void SetItemChecked(int index, bool value) => SetItemCheckState(index, value ? CheckState.Checked : CheckState.Unchecked);
 		public void CheckAll() { for (int i = 0; i < Box.Items.Count; i++) SetItemChecked(i, true); }
 		public void UnCheckAll() { for (int i = 0; i < Box.Items.Count; i++) SetItemChecked(i, false); }
 		public void CheckSelectedItems() { foreach (int i in Box.SelectedIndices) SetItemChecked(i, true); }
-		public void UnCheckSelectedItems() { foreach (int i in Box.SelectedIndices) SetItemChecked(i, false); }
 		public override BaseStyleControlViewInfo GetViewInfo() => new CheckedListBoxViewInfo(this);
 	}
 
-	public enum CheckMode { Multiple, Single }
 }
 
 namespace DevExpress.XtraEditors.ViewInfo

@@ -42,7 +42,6 @@ namespace DevExpress.XtraEditors
 			Properties.RaisePopup(this);
 		}
 		public virtual void ClosePopup() => ClosePopup(PopupCloseMode.Normal);
-		public void CancelPopup() => ClosePopup(PopupCloseMode.Cancel);
 		protected internal void ClosePopup(PopupCloseMode mode)
 		{
 			if (!IsPopupOpen) return;
@@ -189,9 +188,6 @@ namespace DevExpress.XtraEditors
 		public new RepositoryItemLookUpEditBase Properties => (RepositoryItemLookUpEditBase)base.Properties;
 		public event ProcessNewValueEventHandler ProcessNewValue { add => Properties.ProcessNewValue += value; remove => Properties.ProcessNewValue -= value; }
 		protected override bool IsTextReadOnly => true;
-		public object GetSelectedDataRow() => Properties.GetDataSourceRowByKeyValue(EditValue);
-		public object GetColumnValue(string fieldName) => RepositoryItemLookUpEditBase.GetMemberValue(GetSelectedDataRow(), fieldName);
-		public int ItemIndex { get => Properties.GetDataSourceRowIndex(EditValue); set => EditValue = Properties.GetKeyValue(value); }
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
 			base.OnKeyDown(e);
@@ -343,7 +339,7 @@ namespace DevExpress.XtraEditors.Popup
 	// The checked list of a CheckedComboBoxEdit; the list is the active control.
 	public class CheckedPopupContainerForm : PopupContainerForm
 	{
-		readonly CheckBox fSelectAll = new CheckBox { Dock = DockStyle.Top, Height = 22 };
+		readonly CheckBox fSelectAll = new CheckBox { Dock = DockStyle.Top, Height = 22, Text = "(Select All)" };
 		public CheckedPopupContainerForm(CheckedComboBoxEdit ownerEdit) : base(ownerEdit)
 		{
 			var list = ownerEdit.InternalListBox;
@@ -359,7 +355,6 @@ namespace DevExpress.XtraEditors.Popup
 			var p = OwnerEdit.Properties;
 			OwnerEdit.FillList();
 			fSelectAll.Visible = p.SelectAllItemVisible;
-			fSelectAll.Text = p.SelectAllItemCaption;
 			base.ShowPopupForm();
 			ActiveControl = OwnerEdit.InternalListBox;
 		}

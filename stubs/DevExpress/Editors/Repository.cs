@@ -32,11 +32,8 @@ namespace DevExpress.XtraEditors.Repository
 		public FormatInfo EditFormat { get; } = new FormatInfo();
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 		public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
-		public AppearanceObject AppearanceFocused { get; } = new AppearanceObject();
-		public AppearanceObject AppearanceReadOnly { get; } = new AppearanceObject();
 		public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
 		public BaseEdit OwnerEdit { get; internal set; }
-		public bool IsLockUpdate => fLockUpdate > 0;
 		public event EventHandler EditValueChanged;
 		public event ChangingEventHandler EditValueChanging;
 		public event CustomDisplayTextEventHandler CustomDisplayText;
@@ -117,20 +114,14 @@ namespace DevExpress.XtraEditors.Repository
 		string fNullText = "";
 		public char PasswordChar { get => fPasswordChar; set { fPasswordChar = value; OnPropertiesChanged(); } }
 		public bool UseSystemPasswordChar { get => fUseSystemPasswordChar; set { fUseSystemPasswordChar = value; OnPropertiesChanged(); } }
-		public int MaxLength { get; set; }
-		public CharacterCasing CharacterCasing { get; set; }
 		public string NullText { get => fNullText; set { fNullText = value ?? ""; OnPropertiesChanged(); } }
-		public string NullValuePrompt { get; set; } = "";
-		public bool NullValuePromptShowForEmptyValue { get; set; }
 		public int EditValueChangedDelay { get; set; }
 		public EditValueChangedFiringMode EditValueChangedFiringMode { get; set; }
 		public DefaultBoolean AllowNullInput { get; set; }
 		public bool UseReadOnlyAppearance { get; set; } = true;
 		public bool ValidateOnEnterKey { get; set; }
-		public bool HideSelection { get; set; } = true;
 		public Image ContextImage { get; set; }
 		public ContextImageAlignment ContextImageAlignment { get; set; }
-		public HorzAlignment TextAlignment { get; set; }
 		protected override string GetDisplayTextCore(FormatInfo format, object editValue)
 		{
 			if (editValue == null || editValue is DBNull) return NullText;
@@ -142,7 +133,7 @@ namespace DevExpress.XtraEditors.Repository
 			base.Assign(item);
 			if (item is RepositoryItemTextEdit t)
 			{
-				PasswordChar = t.PasswordChar; UseSystemPasswordChar = t.UseSystemPasswordChar; MaxLength = t.MaxLength; CharacterCasing = t.CharacterCasing;
+				PasswordChar = t.PasswordChar; UseSystemPasswordChar = t.UseSystemPasswordChar;
 				NullText = t.NullText; AllowNullInput = t.AllowNullInput; Mask.MaskType = t.Mask.MaskType; Mask.EditMask = t.Mask.EditMask;
 				ContextImage = t.ContextImage; ContextImageAlignment = t.ContextImageAlignment; EditValueChangedFiringMode = t.EditValueChangedFiringMode;
 			}
@@ -156,7 +147,6 @@ namespace DevExpress.XtraEditors.Repository
 		public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
 		TextEditStyles fTextEditStyle;
 		public TextEditStyles TextEditStyle { get => fTextEditStyle; set { fTextEditStyle = value; OnPropertiesChanged(); } }
-		public BorderStyles ButtonsStyle { get; set; }
 		public event ButtonPressedEventHandler ButtonClick;
 		public event ButtonPressedEventHandler ButtonPressed;
 		protected internal virtual void RaiseButtonClick(object sender, ButtonPressedEventArgs e) => ButtonClick?.Invoke(sender, e);
@@ -189,7 +179,6 @@ namespace DevExpress.XtraEditors.Repository
 		public bool ShowFooter { get; set; }
 		public event EventHandler Popup;
 		public event CancelEventHandler QueryPopUp;
-		public event CancelEventHandler QueryCloseUp;
 		public event EventHandler BeforePopup;
 		public event CloseUpEventHandler CloseUp;
 		public event ClosedEventHandler Closed;
@@ -213,7 +202,6 @@ namespace DevExpress.XtraEditors.Repository
 		public bool Sorted { get; set; }
 		public int DropDownRows { get; set; } = 7;
 		public bool AutoComplete { get; set; } = true;
-		public bool CycleOnDblClick { get; set; } = true;
 		public bool ImmediatePopup { get; set; }
 		public event ListBoxDrawItemEventHandler DrawItem;
 		public event MeasureItemEventHandler MeasureItem;
@@ -255,9 +243,6 @@ namespace DevExpress.XtraEditors.Repository
 	{
 		public ScrollBars ScrollBars { get; set; } = ScrollBars.Vertical;
 		public bool WordWrap { get; set; } = true;
-		public bool AcceptsReturn { get; set; } = true;
-		public bool AcceptsTab { get; set; }
-		public int LinesCount { get; set; }
 	}
 
 	public class RepositoryItemMemoExEdit : RepositoryItemPopupBase
@@ -287,7 +272,6 @@ namespace DevExpress.XtraEditors.Repository
 		public Image PictureUnchecked { get; set; }
 		public Image PictureGrayed { get; set; }
 		public int RadioGroupIndex { get; set; } = -1;
-		public bool FullFocusRect { get; set; }
 		public CheckBoxOptions CheckBoxOptions { get; } = new CheckBoxOptions();
 		public CheckEditImageOptions ImageOptions { get; } = new CheckEditImageOptions();
 		public event EventHandler CheckedChanged;
@@ -345,8 +329,6 @@ namespace DevExpress.XtraEditors.Repository
 		public RadioGroupItemCollection Items { get; } = new RadioGroupItemCollection();
 		public int Columns { get; set; }
 		public HorzAlignment GlyphAlignment { get; set; }
-		public HorzAlignment ItemHorzAlignment { get; set; }
-		public bool EnableFocusRect { get; set; }
 		public virtual object CreateGroupPainter() => null;
 		protected override string GetDisplayTextCore(FormatInfo format, object editValue) => Items.Find(i => Equals(i.Value, editValue))?.Description ?? base.GetDisplayTextCore(format, editValue);
 		public override void Assign(RepositoryItem item)
@@ -363,21 +345,9 @@ namespace DevExpress.XtraEditors.Repository
 		public PictureSizeMode SizeMode { get; set; }
 		public string NullText { get; set; } = "";
 		public bool ShowMenu { get; set; } = true;
-		public DefaultBoolean ShowZoomSubMenu { get; set; }
-		public PictureStoreMode PictureStoreMode { get; set; }
-		public HorzAlignment PictureAlignment { get; set; }
 	}
 
-	public class RepositoryItemProgressBar : RepositoryItem
-	{
-		public int Minimum { get; set; }
-		public int Maximum { get; set; } = 100;
-		public int Step { get; set; } = 10;
-		public bool ShowTitle { get; set; }
-		public bool PercentView { get; set; } = true;
-		public ProgressKind ProgressKind { get; set; }
-		public ProgressViewStyle ProgressViewStyle { get; set; }
-	}
+	public class RepositoryItemProgressBar : RepositoryItem { }
 
 	public class RepositoryItemMarqueeProgressBar : RepositoryItem
 	{

@@ -23,7 +23,6 @@ namespace DevExpress.XtraEditors.Repository
 		public bool AutoComplete { get; set; } = true;
 		public PopupWidthMode PopupWidthMode { get; set; }
 		public BestFitMode BestFitMode { get; set; }
-		public bool ThrowExceptionOnInvalidLookUpEditValueType { get; set; }
 		public event ProcessNewValueEventHandler ProcessNewValue;
 		protected virtual void OnDataSourceChanged() => OnPropertiesChanged();
 		// The rows of the data source as a list (an IList, an IListSource's list, or any enumerable).
@@ -63,10 +62,6 @@ namespace DevExpress.XtraEditors.Repository
 			try { return Equals(a, Convert.ChangeType(b, a.GetType())); } catch { return false; }
 		}
 		public object GetDataSourceRowByKeyValue(object keyValue) { int i = GetDataSourceRowIndex(keyValue); return i < 0 ? null : GetRows()[i]; }
-		public object GetDataSourceRowByDisplayValue(object displayValue) { int i = GetDataSourceRowIndex(DisplayMember, displayValue); return i < 0 ? null : GetRows()[i]; }
-		public object GetDataSourceValue(string fieldName, int rowIndex) { var rows = GetRows(); return rowIndex < 0 || rowIndex >= rows.Count ? null : GetMemberValue(rows[rowIndex], fieldName); }
-		public object GetKeyValue(int rowIndex) => GetDataSourceValue(ValueMember, rowIndex);
-		public object GetKeyValueByDisplayText(string displayText) { var row = GetDataSourceRowByDisplayValue(displayText); return row == null ? null : GetMemberValue(row, ValueMember); }
 		public string GetRowDisplayText(object row) => Convert.ToString(GetMemberValue(row, DisplayMember));
 		protected override string GetDisplayTextCore(FormatInfo format, object editValue)
 		{
@@ -95,11 +90,8 @@ namespace DevExpress.XtraEditors.Repository
 		public bool ShowLines { get; set; } = true;
 		public int DropDownRows { get; set; } = 7;
 		public int AutoSearchColumnIndex { get; set; }
-		public int SortColumnIndex { get; set; }
-		public bool HighlightedItemStyle { get; set; }
 		public DevExpress.XtraEditors.Controls.PopupFilterMode PopupFilterMode { get; set; }
 		public event PopupFilterEventHandler PopupFilter;
-		public event ListChangedEventHandler ListChanged;
 		public virtual void PopulateColumns()
 		{
 			Columns.Clear();
@@ -127,16 +119,7 @@ namespace DevExpress.XtraEditors.Repository
 	{
 		public PopupContainerControl PopupControl { get; set; }
 		public event QueryResultValueEventHandler QueryResultValue;
-		public event QueryDisplayTextEventHandler QueryDisplayText;
 		protected internal object RaiseQueryResultValue(object sender, object value) { var e = new QueryResultValueEventArgs { Value = value }; QueryResultValue?.Invoke(sender, e); return e.Value; }
-		protected override string GetDisplayTextCore(FormatInfo format, object editValue)
-		{
-			var text = base.GetDisplayTextCore(format, editValue);
-			if (QueryDisplayText == null) return text;
-			var e = new QueryDisplayTextEventArgs(editValue, text);
-			QueryDisplayText(OwnerEdit ?? (object)this, e);
-			return e.DisplayText;
-		}
 	}
 
 	public class RepositoryItemCheckedComboBoxEdit : RepositoryItemPopupContainerEdit
@@ -149,7 +132,6 @@ namespace DevExpress.XtraEditors.Repository
 		public string ValueMember { get; set; } = "";
 		public char SeparatorChar { get; set; } = ',';
 		public bool SelectAllItemVisible { get; set; } = true;
-		public string SelectAllItemCaption { get; set; } = "(Select All)";
 		public int DropDownRows { get; set; } = 7;
 		public PopupWidthMode PopupWidthMode { get; set; }
 		public bool AllowMultiSelect { get; set; }
@@ -186,8 +168,6 @@ namespace DevExpress.XtraEditors.Repository
 		public List<string> Separators { get; } = new List<string>();
 		public TokenEditValueType EditValueType { get; set; }
 		public bool ShowDropDown { get; set; } = true;
-		public int MaxExpandLines { get; set; }
-		public TokenEditMode EditMode { get; set; }
 		public event TokenEditTokenRemovedEventHandler TokenRemoved;
 		public event TokenEditCustomDrawTokenBackgroundEventHandler CustomDrawTokenBackground;
 		protected internal void RaiseTokenRemoved(object sender, TokenEditTokenRemovedEventArgs e) => TokenRemoved?.Invoke(sender, e);

@@ -9,8 +9,6 @@ using DevExpress.XtraWaitForm;
 
 namespace DevExpress.XtraSplashScreen
 {
-	public enum SplashFormStartPosition { Default, Manual }
-	public enum ParentFormState { Locked, Unlocked }
 
 	public class SplashScreenManager : Component
 	{
@@ -22,9 +20,6 @@ namespace DevExpress.XtraSplashScreen
 		public SplashScreenManager(Form parentForm, Type splashFormType, bool useFadeIn, bool useFadeOut, bool allowGlowEffect) : this(parentForm, splashFormType, useFadeIn, useFadeOut) { }
 		public static SplashScreenManager Default { get; private set; }
 		public bool IsSplashFormVisible => fForm != null && !fForm.IsDisposed && fForm.Visible;
-		public Form SplashForm => fForm;
-		public SplashFormStartPosition SplashFormStartPosition { get; set; }
-		public Point SplashFormLocation { get; set; }
 		public static void ShowForm(Type type) => ShowForm(null, type, true, true, false);
 		public static void ShowForm(Form parentForm, Type type) => ShowForm(parentForm, type, true, true, false);
 		public static void ShowForm(Form parentForm, Type type, bool useFadeIn, bool useFadeOut) => ShowForm(parentForm, type, useFadeIn, useFadeOut, false);
@@ -38,9 +33,6 @@ namespace DevExpress.XtraSplashScreen
 			Default = new SplashScreenManager(parentForm, type, useFadeIn, useFadeOut);
 			Default.ShowWaitForm();
 		}
-		public static void ShowForm(Form parentForm, Type type, bool useFadeIn, bool useFadeOut, ParentFormState state) => ShowForm(parentForm, type, useFadeIn, useFadeOut, false);
-		public static void ShowDefaultWaitForm() => ShowForm(null, typeof(DefaultWaitForm), true, true, false);
-		public static void ShowDefaultWaitForm(string caption, string description) { ShowDefaultWaitForm(); Default?.SetWaitFormCaption(caption); Default?.SetWaitFormDescription(description); }
 		public static void CloseForm() => CloseForm(false);
 		public static void CloseForm(bool throwExceptionIfAlreadyClosed)
 		{
@@ -78,7 +70,6 @@ namespace DevExpress.XtraSplashScreen
 			form.Close();
 			form.Dispose();
 		}
-		public void SetWaitFormCaption(string caption) { if (fForm is WaitForm w) { w.SetCaption(caption); w.Refresh(); } }
 		public void SetWaitFormDescription(string description) { if (fForm is WaitForm w) { w.SetDescription(description); w.Refresh(); } }
 		public void SendCommand(Enum cmd, object arg) { if (fForm is WaitForm w) w.ProcessCommand(cmd, arg); }
 		protected override void Dispose(bool disposing) { if (disposing) CloseWaitForm(); base.Dispose(disposing); }
@@ -123,12 +114,9 @@ namespace DevExpress.XtraWaitForm
 		}
 		public string Caption { get => fCaption.Text; set => fCaption.Text = value; }
 		public string Description { get => fDescription.Text; set => fDescription.Text = value; }
-		public bool ShowCaption { get => fCaption.Visible; set => fCaption.Visible = value; }
-		public bool ShowDescription { get => fDescription.Visible; set => fDescription.Visible = value; }
 		public bool AutoHeight { get; set; }
 		public bool AutoWidth { get; set; }
 		public int ImageHorzOffset { get; set; }
-		public int AnimationSpeed { get; set; }
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 		public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
 		public AppearanceObject AppearanceDescription { get; } = new AppearanceObject();

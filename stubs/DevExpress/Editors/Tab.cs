@@ -10,7 +10,6 @@ using DevExpress.Utils;
 namespace DevExpress.XtraTab
 {
 	public enum TabHeaderLocation { Top, Bottom, Left, Right }
-	public enum TabButtonShowMode { Default, Always, Never, WhenNeeded }
 
 	public class TabPageChangedEventArgs : EventArgs
 	{
@@ -20,26 +19,16 @@ namespace DevExpress.XtraTab
 	}
 	public delegate void TabPageChangedEventHandler(object sender, TabPageChangedEventArgs e);
 
-	public class TabPageChangingEventArgs : TabPageChangedEventArgs
-	{
-		public TabPageChangingEventArgs(XtraTabPage prevPage, XtraTabPage page) : base(prevPage, page) { }
-		public bool Cancel { get; set; }
-	}
-	public delegate void TabPageChangingEventHandler(object sender, TabPageChangingEventArgs e);
-
 	public class PageAppearance
 	{
 		public AppearanceObject Header { get; } = new AppearanceObject();
 		public AppearanceObject HeaderActive { get; } = new AppearanceObject();
-		public AppearanceObject HeaderDisabled { get; } = new AppearanceObject();
-		public AppearanceObject HeaderHotTracked { get; } = new AppearanceObject();
 		public AppearanceObject PageClient { get; } = new AppearanceObject();
 	}
 
 	public class XtraTabPageImageOptions
 	{
 		public Image Image { get; set; }
-		public int ImageIndex { get; set; } = -1;
 	}
 
 	public class XtraTabPage : TabPage
@@ -49,9 +38,6 @@ namespace DevExpress.XtraTab
 		public XtraTabPage(string text) : this() { Text = text; }
 		public PageAppearance Appearance { get; } = new PageAppearance();
 		public XtraTabPageImageOptions ImageOptions { get; } = new XtraTabPageImageOptions();
-		public bool PageEnabled { get; set; } = true;
-		public DefaultBoolean ShowCloseButton { get; set; }
-		public string Tooltip { get; set; }
 		public XtraTabControl TabControl => Owner;
 		internal XtraTabControl Owner { get; set; }
 		public bool PageVisible { get => fPageVisible; set { if (fPageVisible == value) return; fPageVisible = value; Owner?.SyncPages(); } }
@@ -105,13 +91,9 @@ namespace DevExpress.XtraTab
 			get => fHeaderLocation;
 			set { fHeaderLocation = value; Alignment = value == TabHeaderLocation.Bottom ? TabAlignment.Bottom : value == TabHeaderLocation.Left ? TabAlignment.Left : value == TabHeaderLocation.Right ? TabAlignment.Right : TabAlignment.Top; }
 		}
-		public DefaultBoolean ShowTabHeader { get; set; }
-		public TabButtonShowMode ClosePageButtonShowMode { get; set; }
 		public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
 		public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
 		public event TabPageChangedEventHandler SelectedPageChanged;
-		public event TabPageChangingEventHandler SelectedPageChanging;
-		public event EventHandler CloseButtonClick;
 		public XtraTabPage SelectedTabPage { get => SelectedTab as XtraTabPage; set { if (value != null && value.PageVisible) SelectedTab = value; } }
 		public int SelectedTabPageIndex { get => TabPages.IndexOf(SelectedTabPage); set { if (value >= 0 && value < TabPages.Count) SelectedTabPage = TabPages[value]; } }
 		internal void SyncPages()
@@ -125,16 +107,6 @@ namespace DevExpress.XtraTab
 			ResumeLayout();
 			fSyncing = false;
 			RaiseChanged();
-		}
-		protected override void OnSelecting(TabControlCancelEventArgs e)
-		{
-			base.OnSelecting(e);
-			if (fSyncing || e.Cancel) return;
-			var page = e.TabPage as XtraTabPage;
-			if (page != null && !page.PageEnabled) { e.Cancel = true; return; }
-			var args = new TabPageChangingEventArgs(SelectedTabPage, page);
-			SelectedPageChanging?.Invoke(this, args);
-			e.Cancel = args.Cancel;
 		}
 		protected override void OnSelectedIndexChanged(EventArgs e)
 		{

@@ -61,8 +61,6 @@ namespace DevExpress.XtraEditors
 			fBox.ReadOnly = p.ReadOnly || IsTextReadOnly;
 			fBox.UseSystemPasswordChar = p.UseSystemPasswordChar;
 			fBox.PasswordChar = p.PasswordChar;
-			fBox.MaxLength = p.MaxLength > 0 ? p.MaxLength : 32767;
-			fBox.CharacterCasing = p.CharacterCasing;
 			p.Appearance.ApplyTo(fBox);
 			if (!fTyping) ShowText();
 		}
@@ -130,7 +128,7 @@ namespace DevExpress.XtraEditors
 		protected override void UpdateDisplay()
 		{
 			base.UpdateDisplay();
-			if (fBox.Multiline) { fBox.ScrollBars = Properties.ScrollBars; fBox.WordWrap = Properties.WordWrap; fBox.AcceptsTab = Properties.AcceptsTab; }
+			if (fBox.Multiline) { fBox.ScrollBars = Properties.ScrollBars; fBox.WordWrap = Properties.WordWrap; }
 		}
 	}
 
@@ -173,11 +171,9 @@ namespace DevExpress.XtraEditors
 		public void AddToken(string description, object value) => Add(new TokenEditToken(description, value));
 		public void BeginUpdate() { }
 		public void EndUpdate() { }
-		public TokenEditToken GetTokenByValue(object value) => Find(t => Equals(t.Value, value));
 	}
 
 	public enum TokenEditValueType { Default, String, List, Enum }
-	public enum TokenEditMode { Default, Manual, TokenList }
 
 	public class TokenEditTokenRemovedEventArgs : EventArgs
 	{
