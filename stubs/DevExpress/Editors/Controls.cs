@@ -215,7 +215,6 @@ namespace DevExpress.XtraEditors
 
 	public class SplitGroupPanel : PanelControl
 	{
-		public bool ShowCaption { get; set; }
 		[Browsable(true), EditorBrowsable(EditorBrowsableState.Always)]
 		public override string Text { get => base.Text; set => base.Text = value; }
 	}
@@ -258,14 +257,6 @@ namespace DevExpress.XtraEditors
 	public class PopupContainerControl : PanelControl
 	{
 		public PopupContainerEdit OwnerEdit { get; set; }
-	}
-
-	public class XtraScrollableControl : ScrollableControl, ISupportInitialize
-	{
-		public AppearanceObject Appearance { get; } = new AppearanceObject();
-		public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
-		public void BeginInit() { }
-		public void EndInit() { }
 	}
 
 	public class CheckEdit : BaseEdit
