@@ -199,7 +199,6 @@ namespace DevExpress.XtraEditors
 		public GroupControl() { SetStyle(ControlStyles.ResizeRedraw, true); Padding = new Padding(2, CaptionHeight, 2, 2); }
 		public bool ShowCaption { get => fShowCaption; set { fShowCaption = value; Padding = new Padding(2, value ? CaptionHeight : 2, 2, 2); Invalidate(); } }
 		public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
-		public override Rectangle DisplayRectangle { get { var r = ClientRectangle; return new Rectangle(r.X + Padding.Left, r.Y + Padding.Top, Math.Max(0, r.Width - Padding.Horizontal), Math.Max(0, r.Height - Padding.Vertical)); } }
 		protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); Invalidate(); }
 		protected override void OnPaint(PaintEventArgs e)
 		{

@@ -41,8 +41,8 @@ namespace DevExpress.XtraEditors
 			fPopupForm.ShowPopupForm();
 			Properties.RaisePopup(this);
 		}
-		public virtual void ClosePopup() => ClosePopup(PopupCloseMode.Normal);
-		protected internal void ClosePopup(PopupCloseMode mode)
+		public virtual void ClosePopup() => ClosePopup(PopupCloseMode.Normal, true);
+		protected internal void ClosePopup(PopupCloseMode mode, bool refocus)
 		{
 			if (!IsPopupOpen) return;
 			bool accept = mode != PopupCloseMode.Cancel;
@@ -52,7 +52,7 @@ namespace DevExpress.XtraEditors
 			Properties.RaiseCloseUp(this, e);
 			if (e.AcceptValue) AcceptPopupValue(e.Value);
 			Properties.RaiseClosed(this, new ClosedEventArgs(mode));
-			if (!IsDisposed && FindForm() != null) Focus();
+			if (refocus && !IsDisposed && FindForm() != null) Focus();
 		}
 		protected virtual void AcceptPopupValue(object value) => SetEditValue(value, true);
 		protected override void OnClickButton(EditorButton button)
@@ -237,8 +237,10 @@ namespace DevExpress.XtraEditors.Popup
 		}
 		protected virtual Size DefaultPopupSize => new Size(200, 160);
 		protected override void OnPaint(PaintEventArgs e) { base.OnPaint(e); e.Graphics.DrawRectangle(SystemPens.ControlDark, 0, 0, Width - 1, Height - 1); }
-		protected void ClosePopup(PopupCloseMode mode) { if (fClosing) return; fClosing = true; OwnerEdit.ClosePopup(mode); }
-		protected override void OnDeactivate(EventArgs e) { base.OnDeactivate(e); if (Visible && OwnerEdit.Properties.CloseOnLostFocus) ClosePopup(PopupCloseMode.Normal); }
+		protected void ClosePopup(PopupCloseMode mode, bool refocus = true) { if (fClosing) return; fClosing = true; OwnerEdit.ClosePopup(mode, refocus); }
+		// Closing by a click elsewhere keeps the value, except where the popup holds edits (checks, a container).
+		protected virtual PopupCloseMode LostFocusCloseMode => PopupCloseMode.Cancel;
+		protected override void OnDeactivate(EventArgs e) { base.OnDeactivate(e); if (Visible && OwnerEdit.Properties.CloseOnLostFocus) ClosePopup(LostFocusCloseMode, false); }
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
 			base.OnKeyDown(e);
@@ -334,6 +336,7 @@ namespace DevExpress.XtraEditors.Popup
 			base.ShowPopupForm();
 		}
 		protected override Size DefaultPopupSize => OwnerEdit.Properties.PopupControl?.Size ?? base.DefaultPopupSize;
+		protected override PopupCloseMode LostFocusCloseMode => PopupCloseMode.Normal;
 	}
 
 	// The checked list of a CheckedComboBoxEdit; the list is the active control.
