@@ -362,20 +362,9 @@ namespace DevExpress.XtraEditors.Repository
 	public class RepositoryItemCollection : CollectionBase
 	{
 		public RepositoryItem this[int index] => (RepositoryItem)List[index];
-		public RepositoryItem this[string name] { get { foreach (RepositoryItem i in List) if (i.Name == name) return i; return null; } }
 		public int Add(RepositoryItem item) => List.Contains(item) ? List.IndexOf(item) : List.Add(item);
-		public RepositoryItem Add(string editorTypeName) { var info = EditorRegistrationInfo.Default.Editors[editorTypeName]; var item = (RepositoryItem)Activator.CreateInstance(info.PropertiesType); Add(item); return item; }
 		public void AddRange(RepositoryItem[] items) { foreach (var i in items) Add(i); }
 		public void Remove(RepositoryItem item) => List.Remove(item);
 		public bool Contains(RepositoryItem item) => List.Contains(item);
-		public int IndexOf(RepositoryItem item) => List.IndexOf(item);
-	}
-
-	[ToolboxItem(false)]
-	public class PersistentRepository : Component
-	{
-		public PersistentRepository() { }
-		public PersistentRepository(IContainer container) { container?.Add(this); }
-		public RepositoryItemCollection Items { get; } = new RepositoryItemCollection();
 	}
 }

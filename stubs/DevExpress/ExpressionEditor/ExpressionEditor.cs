@@ -138,6 +138,7 @@ namespace DevExpress.DataAccess.UI.ExpressionEditor
 			SplitContainer.Panel1.Controls.Add(RichEdit);
 			Controls.Add(SplitContainer);
 			Size = new Size(600, 400);
+			SplitContainer.SplitterPosition = 200;
 		}
 		public ExpressionEditorContext Context { get; set; } = new ExpressionEditorContext();
 		protected SplitContainerControl SplitContainer { get; } = new SplitContainerControl();
