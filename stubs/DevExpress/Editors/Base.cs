@@ -14,9 +14,9 @@ using DevExpress.XtraEditors.Registrator;
 namespace DevExpress.XtraEditors
 {
 	public enum FormBorderEffect { Default, None, Shadow, Glow }
-	public enum ImageLocation { Default, TopLeft, TopCenter, TopRight, MiddleLeft, MiddleCenter, MiddleRight, BottomLeft, BottomCenter, BottomRight }
+	public enum ImageLocation { Default, MiddleCenter }
 	public enum ContextImageAlignment { Near, Far }
-	public enum InplaceType { Standalone, Grid, Bars, TreeList, Layout }
+	public enum InplaceType { Standalone, Grid }
 
 	public interface IStyleController { }
 

@@ -14,8 +14,6 @@ namespace DevExpress.XtraEditors
 {
 	public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
 	public enum DropDownArrowStyle { Default, SplitButton, Show, Hide }
-	public enum SplitFixedPanel { None, Panel1, Panel2 }
-	public enum SplitPanelVisibility { Both, Panel1, Panel2 }
 
 	public class BaseButtonImageOptions
 	{
@@ -29,8 +27,8 @@ namespace DevExpress.XtraEditors
 			set
 			{
 				fLocation = value;
-				fOwner.ImageAlign = value switch { ImageLocation.MiddleCenter => ContentAlignment.MiddleCenter, ImageLocation.MiddleRight => ContentAlignment.MiddleRight, ImageLocation.TopCenter => ContentAlignment.TopCenter, _ => ContentAlignment.MiddleLeft };
-				fOwner.TextImageRelation = value == ImageLocation.MiddleCenter ? TextImageRelation.Overlay : value == ImageLocation.MiddleRight ? TextImageRelation.TextBeforeImage : value == ImageLocation.TopCenter ? TextImageRelation.ImageAboveText : TextImageRelation.ImageBeforeText;
+				fOwner.ImageAlign = value == ImageLocation.MiddleCenter ? ContentAlignment.MiddleCenter : ContentAlignment.MiddleLeft;
+				fOwner.TextImageRelation = value == ImageLocation.MiddleCenter ? TextImageRelation.Overlay : TextImageRelation.ImageBeforeText;
 			}
 		}
 	}
@@ -222,8 +220,6 @@ namespace DevExpress.XtraEditors
 	public class SplitContainerControl : Control, ISupportInitialize
 	{
 		readonly SplitContainer fSplit = new SplitContainer { Dock = DockStyle.Fill };
-		bool fHorizontal = true;
-		SplitFixedPanel fFixedPanel = SplitFixedPanel.Panel1;
 		public SplitContainerControl()
 		{
 			fSplit.Panel1.Controls.Add(Panel1);
@@ -234,20 +230,12 @@ namespace DevExpress.XtraEditors
 		}
 		public SplitGroupPanel Panel1 { get; } = new SplitGroupPanel();
 		public SplitGroupPanel Panel2 { get; } = new SplitGroupPanel();
-		public bool Horizontal { get => fHorizontal; set { fHorizontal = value; fSplit.Orientation = value ? Orientation.Vertical : Orientation.Horizontal; } }
-		public SplitFixedPanel FixedPanel { get => fFixedPanel; set { fFixedPanel = value; fSplit.FixedPanel = value == SplitFixedPanel.Panel1 ? System.Windows.Forms.FixedPanel.Panel1 : value == SplitFixedPanel.Panel2 ? System.Windows.Forms.FixedPanel.Panel2 : System.Windows.Forms.FixedPanel.None; } }
+		public bool Horizontal { get => fSplit.Orientation == Orientation.Vertical; set => fSplit.Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
 		public int SplitterPosition
 		{
-			get => fFixedPanel == SplitFixedPanel.Panel2 ? (fHorizontal ? fSplit.Width : fSplit.Height) - fSplit.SplitterDistance - fSplit.SplitterWidth : fSplit.SplitterDistance;
-			set { try { fSplit.SplitterDistance = fFixedPanel == SplitFixedPanel.Panel2 ? Math.Max(0, (fHorizontal ? fSplit.Width : fSplit.Height) - value - fSplit.SplitterWidth) : Math.Max(0, value); } catch (InvalidOperationException) { } catch (ArgumentException) { } }
+			get => fSplit.SplitterDistance;
+			set { try { fSplit.SplitterDistance = Math.Max(0, value); } catch (InvalidOperationException) { } catch (ArgumentException) { } }
 		}
-		public SplitPanelVisibility PanelVisibility
-		{
-			get => fSplit.Panel1Collapsed ? SplitPanelVisibility.Panel2 : fSplit.Panel2Collapsed ? SplitPanelVisibility.Panel1 : SplitPanelVisibility.Both;
-			set { fSplit.Panel1Collapsed = value == SplitPanelVisibility.Panel2; fSplit.Panel2Collapsed = value == SplitPanelVisibility.Panel1; }
-		}
-		public bool ShowCaption { get; set; }
-		public AppearanceObject Appearance { get; } = new AppearanceObject();
 		public void BeginInit() { }
 		public void EndInit() { }
 	}
@@ -374,7 +362,7 @@ namespace DevExpress.XtraEditors
 		{
 			var v = EditValue;
 			fBox.Image = v as Image ?? (v is byte[] bytes && bytes.Length > 0 ? TryLoad(bytes) : null);
-			fBox.SizeMode = Properties.SizeMode switch { PictureSizeMode.Stretch => PictureBoxSizeMode.StretchImage, PictureSizeMode.Zoom or PictureSizeMode.Squeeze => PictureBoxSizeMode.Zoom, _ => PictureBoxSizeMode.Normal };
+			fBox.SizeMode = Properties.SizeMode switch { PictureSizeMode.Stretch => PictureBoxSizeMode.StretchImage, PictureSizeMode.Zoom => PictureBoxSizeMode.Zoom, _ => PictureBoxSizeMode.Normal };
 			Properties.Appearance.ApplyTo(fBox);
 		}
 		static Image TryLoad(byte[] bytes) { try { return Image.FromStream(new System.IO.MemoryStream(bytes)); } catch (ArgumentException) { return null; } }

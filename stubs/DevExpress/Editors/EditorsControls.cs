@@ -9,24 +9,24 @@ using DevExpress.Utils;
 
 namespace DevExpress.XtraEditors.Controls
 {
-	public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
-	public enum ButtonPredefines { Glyph, Ellipsis, Close, Combo, DropDown, Delete, OK, Left, Right, Up, Down, Plus, Minus, Redo, Undo, Search, Clear, Separator, SpinUp, SpinDown, SpinLeft, SpinRight }
+	public enum BorderStyles { Default, NoBorder, Simple, HotFlat }
+	public enum ButtonPredefines { Glyph, Ellipsis, Close, Combo, Delete, Left, Right, Plus, SpinUp, SpinDown }
 	public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
 	public enum EditValueChangedFiringMode { Default, Buffered }
-	public enum BestFitMode { None, BestFit, BestFitResizePopup }
-	public enum SearchMode { OnlyInPopup, AutoComplete, AutoFilter, AutoSearch }
+	public enum BestFitMode { None, BestFitResizePopup }
+	public enum SearchMode { OnlyInPopup, AutoComplete, AutoFilter }
 	public enum PopupWidthMode { Default, ContentWidth, UseEditorWidth }
-	public enum PopupFilterMode { Default, StartsWith, Contains }
-	public enum PopupCloseMode { Normal, Cancel, Immediate, ButtonClick, CloseUpKey }
+	public enum PopupFilterMode { Default, StartsWith }
+	public enum PopupCloseMode { Normal, Cancel }
 	public enum ShowDropDown { Never, SingleClick, DoubleClick }
-	public enum ExceptionMode { Default, DisplayError, ThrowException, NoAction, Ignore }
-	public enum CheckStyles { Standard, Radio, UserDefined, Style1, Style2 }
-	public enum CheckBoxStyle { Default, Custom, SvgCheckBox1, SvgToggle1, SvgToggle3, SvgRadio1 }
+	public enum ExceptionMode { Default, NoAction, Ignore }
+	public enum CheckStyles { Standard, Radio, UserDefined }
+	public enum CheckBoxStyle { Default, Custom, SvgToggle3 }
 	public enum FilterButtonShowMode { Default, Button, SmartTag }
-	public enum ProgressKind { Horizontal, Vertical }
+	public enum ProgressKind { Horizontal }
 	public enum ProgressViewStyle { Broken, Solid }
-	public enum ResizeMode { Default, FrameResize, LiveResize }
-	public enum PictureSizeMode { Clip, Stretch, Zoom, Squeeze, StretchHorizontal, StretchVertical }
+	public enum ResizeMode { Default }
+	public enum PictureSizeMode { Clip, Stretch, Zoom }
 	public enum ExportMode { Default, Value, DisplayText }
 	public enum ScrollVisibility { Auto, Always, Never }
 
@@ -159,11 +159,8 @@ namespace DevExpress.XtraEditors.Controls
 		// Text shown on the stand-in's WinForms button for this kind.
 		internal string DisplayCaption => !string.IsNullOrEmpty(Caption) ? Caption : Kind switch
 		{
-			ButtonPredefines.Combo or ButtonPredefines.DropDown or ButtonPredefines.SpinDown or ButtonPredefines.Down => "v", ButtonPredefines.SpinUp or ButtonPredefines.Up => "^",
-			ButtonPredefines.Close or ButtonPredefines.Delete or ButtonPredefines.Clear => "x",
-			ButtonPredefines.Plus => "+",
-			ButtonPredefines.Minus => "-", ButtonPredefines.OK => "OK", ButtonPredefines.Left or ButtonPredefines.SpinLeft => "<",
-			ButtonPredefines.Right or ButtonPredefines.SpinRight => ">", ButtonPredefines.Search => "?", ButtonPredefines.Glyph => "", _ => "..."
+			ButtonPredefines.Combo or ButtonPredefines.SpinDown => "v", ButtonPredefines.SpinUp => "^", ButtonPredefines.Close or ButtonPredefines.Delete => "x",
+			ButtonPredefines.Plus => "+", ButtonPredefines.Left => "<", ButtonPredefines.Right => ">", ButtonPredefines.Glyph => "", _ => "..."
 		};
 	}
 
@@ -305,7 +302,7 @@ namespace DevExpress.XtraEditors.Controls
 
 namespace DevExpress.XtraEditors.Mask
 {
-	public enum MaskType { None, DateTime, DateTimeAdvancingCaret, Numeric, RegEx, Regular, Simple, Custom, DateOnly, TimeOnly, TimeSpan }
+	public enum MaskType { None, DateTime, Numeric, RegEx }
 
 	public class MaskProperties
 	{

@@ -55,10 +55,7 @@ namespace DevExpress.XtraEditors.Filtering
 
 	public class FilterChangedEventArgs : EventArgs
 	{
-		public FilterChangedEventArgs(FilterChangedAction action) { Action = action; }
-		public FilterChangedAction Action { get; }
 	}
-	public enum FilterChangedAction { RebuildWholeTree, AddNode, RemoveNode, FieldNameChange, OperationChange, ValueChanged, Other }
 	public delegate void FilterChangedEventHandler(object sender, FilterChangedEventArgs e);
 
 	public class ClauseNode
@@ -86,7 +83,7 @@ namespace DevExpress.XtraEditors
 		{
 			Controls.Add(fBox);
 			Controls.Add(fAdd);
-			fBox.TextChanged += (s, e) => { FilterChanged?.Invoke(this, new FilterChangedEventArgs(FilterChangedAction.Other)); FilterTextChanged?.Invoke(this, new FilterTextChangedEventArgs(fBox.Text, IsFilterCriteriaValid)); };
+			fBox.TextChanged += (s, e) => { FilterChanged?.Invoke(this, new FilterChangedEventArgs()); FilterTextChanged?.Invoke(this, new FilterTextChangedEventArgs(fBox.Text, IsFilterCriteriaValid)); };
 			fAdd.Click += (s, e) => ShowFieldMenu();
 		}
 		public FilterColumnCollection FilterColumns { get; private set; } = new FilterColumnCollection();

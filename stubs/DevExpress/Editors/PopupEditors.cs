@@ -57,7 +57,7 @@ namespace DevExpress.XtraEditors
 		protected virtual void AcceptPopupValue(object value) => SetEditValue(value, true);
 		protected override void OnClickButton(EditorButton button)
 		{
-			if (button.Kind == ButtonPredefines.Combo || button.Kind == ButtonPredefines.DropDown || (button.Index == 0 && button.Kind != ButtonPredefines.Glyph && !(this is LookUpEditBase)))
+			if (button.Kind == ButtonPredefines.Combo || (button.Index == 0 && button.Kind != ButtonPredefines.Glyph && !(this is LookUpEditBase)))
 			{ if (IsPopupOpen) ClosePopup(); else ShowPopup(); }
 		}
 		protected override void OnKeyDown(KeyEventArgs e)

@@ -151,8 +151,8 @@ namespace DevExpress.XtraEditors
 		protected override void OnClickButton(EditorButton button)
 		{
 			var k = button.Kind;
-			if (k == ButtonPredefines.SpinUp || k == ButtonPredefines.Up || k == ButtonPredefines.Plus || k == ButtonPredefines.SpinRight) SetEditValue(Clamp(Value + Properties.Increment), true);
-			else if (k == ButtonPredefines.SpinDown || k == ButtonPredefines.Down || k == ButtonPredefines.Minus || k == ButtonPredefines.SpinLeft) SetEditValue(Clamp(Value - Properties.Increment), true);
+			if (k == ButtonPredefines.SpinUp || k == ButtonPredefines.Plus) SetEditValue(Clamp(Value + Properties.Increment), true);
+			else if (k == ButtonPredefines.SpinDown) SetEditValue(Clamp(Value - Properties.Increment), true);
 		}
 		protected override void OnMouseWheel(MouseEventArgs e) { base.OnMouseWheel(e); if (!ReadOnly) SetEditValue(Clamp(Value + Math.Sign(e.Delta) * Properties.Increment), true); }
 	}
