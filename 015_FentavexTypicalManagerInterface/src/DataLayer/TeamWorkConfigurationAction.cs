@@ -19,6 +19,13 @@ namespace Fentavex.TypicalManager.Interface.DataLayer
         /**
          * The entire configuration gets an ProjectEquipment set (calculated) is invalidated (no ProjectEquipment set is linked)
          */
-        InValidStateChange
+        InValidStateChange,
+
+        /// <summary>
+        /// Answers of a save check on a calculation: none found, no longer saveable, saveable.
+        /// </summary>
+        NotFound,
+        DoNotSave,
+        Save
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using DevExpress.Xpo.Metadata;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
-using Fentavex.TypicalManager.Interface.DataLayer.Xpo;
 
 namespace Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject
 {

@@ -1,5 +1,4 @@
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
-using Fentavex.TypicalManager.Interface.DataLayer.Xpo;
 
 namespace Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject
 {

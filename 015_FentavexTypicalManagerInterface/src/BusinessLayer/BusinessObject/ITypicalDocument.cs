@@ -1,0 +1,9 @@
+namespace Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject
+{
+    /// <summary>
+    /// A document typical.
+    /// </summary>
+    public interface ITypicalDocument : ITypicalBase
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Fentavex.TypicalManager.Interface.BusinessLayer.Dto
+{
+    /// <summary>
+    /// Settings data of a product configuration.
+    /// </summary>
+    public class ProductConfigurationSettingsDto
+    {
+    }
+}
