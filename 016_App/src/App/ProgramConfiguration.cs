@@ -53,6 +53,10 @@ namespace App
         {
         }
 
+        public string DisplayName => ProductAppName;
+
+        public string Description => ProductApiName;
+
         public string ApiEndpoint
         {
             get {

@@ -49,5 +49,48 @@ namespace App
                 return supportUrls;
             }
         }
+
+        /// <summary>
+        /// Reads "Article=Url" lines from SupportUrls.txt in the configuration folder; a missing file
+        /// leaves the map empty, an unknown article is logged and skipped.
+        /// </summary>
+        public void LoadSupportUrls()
+        {
+            supportUrls.Clear();
+            string path = System.IO.Path.Combine(pathProvider.Value.GetConfigPath(), "SupportUrls.txt");
+            if (!System.IO.File.Exists(path))
+            {
+                return;
+            }
+            using (var reader = new System.IO.StreamReader(streamOpener.Value.OpenStream(path)))
+            {
+                string line;
+                while ((line = reader.ReadLine()) != null)
+                {
+                    int split = line.IndexOf('=');
+                    if (split > 0 && System.Enum.TryParse(line.Substring(0, split).Trim(), out SolutionArticle article))
+                    {
+                        supportUrls[article] = line.Substring(split + 1).Trim();
+                    }
+                    else if (line.Trim().Length > 0)
+                    {
+                        logWriter.Value.WriteLine(line);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Opens the article's page in the browser; an article without a url is only logged.
+        /// </summary>
+        public void OpenArticle(SolutionArticle article)
+        {
+            if (!supportUrls.TryGetValue(article, out string url))
+            {
+                logWriter.Value.WriteLine(article.ToString());
+                return;
+            }
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(url) { UseShellExecute = true });
+        }
     }
 }

@@ -1,0 +1,43 @@
+using System;
+
+namespace App
+{
+    /// <summary>
+    /// Reaches the services of the program's one container; the program sets Resolver when it builds
+    /// the container. Without it a service lookup gives null.
+    /// </summary>
+    public static class ApplicationHost
+    {
+        public static Func<Type, object> Resolver { get; set; }
+
+        internal static T bvj<T>() where T : class
+        {
+            return Resolver?.Invoke(typeof(T)) as T;
+        }
+    }
+
+    /// <summary>
+    /// Runs a start-up step.
+    /// </summary>
+    internal static class cd
+    {
+        internal static void cbu(Action action)
+        {
+            action();
+        }
+    }
+
+    /// <summary>
+    /// Argument check: a null argument throws ArgumentNullException naming it.
+    /// </summary>
+    internal static class ba
+    {
+        internal static void byb<T>(T argument, string name) where T : class
+        {
+            if (argument == null)
+            {
+                throw new ArgumentNullException(name);
+            }
+        }
+    }
+}
