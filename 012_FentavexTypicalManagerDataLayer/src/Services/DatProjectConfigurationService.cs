@@ -1,5 +1,6 @@
 using Dapper;
 using Fentavex.TypicalManager.DataLayer.Definition;
+using Tables = Fentavex.TypicalManager.DataLayer.Definition.Tables;
 using Fentavex.TypicalManager.DataLayer.Dtos;
 using Fentavex.TypicalManager.DataLayer.Support;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Dto;
@@ -53,7 +54,7 @@ namespace Fentavex.TypicalManager.DataLayer.Services
                     // answers Save for it.
                     if (logsMoved)
                     {
-                        UpdateConfigurationState(connection, configuration.ProjectConfigurationCalculationId, ProjectConfigurationCalculationState.Calculated, transaction);
+                        UpdateConfigurationState(connection, configuration.ProjectConfigurationCalculationId, ProjectConfigurationCalculationState.Invalid, transaction);
                     }
 
                     // The cleanup task starts only after Commit, so the new calculation is already
@@ -150,7 +151,7 @@ namespace Fentavex.TypicalManager.DataLayer.Services
                     InsertConfigurationLog(connection, configurationCalculationId, logList, dateTimeDiff);
                     // This runs without a transaction, so logs already inserted stay even if the
                     // state update fails and the catch then writes them a second time elsewhere.
-                    UpdateConfigurationState(connection, configurationCalculationId, ProjectConfigurationCalculationState.Calculated, null);
+                    UpdateConfigurationState(connection, configurationCalculationId, ProjectConfigurationCalculationState.Invalid, null);
                 }
                 catch (SqlException)
                 {
@@ -158,7 +159,7 @@ namespace Fentavex.TypicalManager.DataLayer.Services
                     if (previousConfiguration != null)
                     {
                         InsertConfigurationLog(connection, previousConfiguration.ProjectConfigurationCalculationId, logList, dateTimeDiff);
-                        UpdateConfigurationState(connection, previousConfiguration.ProjectConfigurationCalculationId, ProjectConfigurationCalculationState.Calculated, null);
+                        UpdateConfigurationState(connection, previousConfiguration.ProjectConfigurationCalculationId, ProjectConfigurationCalculationState.Invalid, null);
                     }
                 }
             }
@@ -178,7 +179,7 @@ namespace Fentavex.TypicalManager.DataLayer.Services
                     var configurationId = calc.ProjectConfigurationCalculationId;
                     // The state change is decided before the insert. It is taken from whichever
                     // calculation the logs end up in, the original or the fallback.
-                    var currentCalculation = calc.CalculateState == ProjectConfigurationCalculationState.NotCalculated;
+                    var currentCalculation = calc.CalculateState == ProjectConfigurationCalculationState.Valid;
                     try
                     {
                         InsertConfigurationLog(connection, configurationId, logList, dateTimeDiff);
@@ -192,7 +193,7 @@ namespace Fentavex.TypicalManager.DataLayer.Services
                             // calculations are still processed.
                             continue;
                         }
-                        currentCalculation = previousConfiguration.CalculateState == ProjectConfigurationCalculationState.NotCalculated;
+                        currentCalculation = previousConfiguration.CalculateState == ProjectConfigurationCalculationState.Valid;
                         InsertConfigurationLog(connection, previousConfiguration.ProjectConfigurationCalculationId, logList, dateTimeDiff);
                     }
                     // Only a calculation that was NotCalculated is moved to Calculated. Obsolete
@@ -200,7 +201,7 @@ namespace Fentavex.TypicalManager.DataLayer.Services
                     if (currentCalculation)
                     {
                         UpdateConfigurationState(connection, calc.ProjectConfigurationCalculationId,
-                            ProjectConfigurationCalculationState.Calculated, null);
+                            ProjectConfigurationCalculationState.Invalid, null);
                     }
                 }
             }
@@ -275,18 +276,18 @@ namespace Fentavex.TypicalManager.DataLayer.Services
                 // An unknown id gives NotFound and not an exception.
                 if (configuration == null)
                 {
-                    return TeamWorkConfigurationAction.NotFound;
+                    return TeamWorkConfigurationAction.NoCalculationChange;
                 }
 
                 // Obsolete and Calculated both mean the calculation can no longer accept a save.
                 // Any other state, including NotCalculated, allows saving.
                 if (configuration.CalculateState == ProjectConfigurationCalculationState.Obsolete ||
-                    configuration.CalculateState == ProjectConfigurationCalculationState.Calculated)
+                    configuration.CalculateState == ProjectConfigurationCalculationState.Invalid)
                 {
-                    return TeamWorkConfigurationAction.DoNotSave;
+                    return TeamWorkConfigurationAction.InValidStateChange;
                 }
 
-                return TeamWorkConfigurationAction.Save;
+                return TeamWorkConfigurationAction.NewCalculation;
             }
         }
 
@@ -356,7 +357,7 @@ namespace Fentavex.TypicalManager.DataLayer.Services
             {
                 ProjectConfigurationCalculationId = itemConfiguration.ProjectConfigurationCalculationId,
                 ProjectId = itemConfiguration.ProjectId,
-                CalculateState = ProjectConfigurationCalculationState.NotCalculated,
+                CalculateState = ProjectConfigurationCalculationState.Valid,
                 CalculateTime = calculationTime,
                 CreatedByUser = itemConfiguration.CreatedByUser,
                 CreatedOn = DateTime.Now,

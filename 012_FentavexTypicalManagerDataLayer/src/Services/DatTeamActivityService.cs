@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using Dapper;
 using Microsoft.SqlServer.Management.Smo;
 using Fentavex.TypicalManager.DataLayer.Definition;
+using Tables = Fentavex.TypicalManager.DataLayer.Definition.Tables;
 using Fentavex.TypicalManager.DataLayer.Services.QueryBuilder;
 using Fentavex.TypicalManager.DataLayer.Support;
 using Fentavex.TypicalManager.Interface.DataLayer;

@@ -1,4 +1,5 @@
 using Fentavex.TypicalManager.DataLayer.Definition.Tables;
+using Fentavex.TypicalManager.Interface.Enum;
 
 namespace Fentavex.TypicalManager.DataLayer.Services.QueryBuilder
 {
@@ -22,9 +23,9 @@ namespace Fentavex.TypicalManager.DataLayer.Services.QueryBuilder
       ,{ProjectConfigurationCalculation.LanguageId}
 FROM [dbo].{nameof(ProjectConfigurationCalculation)}
 WHERE {ProjectConfigurationCalculation.ProjectId} = @ProjectId AND 
-      ({ProjectConfigurationCalculation.CalculateState} = {(int)ProjectConfigurationCalculation.ConfigurationCalculationState.Initialized} OR
-       {ProjectConfigurationCalculation.CalculateState} = {(int)ProjectConfigurationCalculation.ConfigurationCalculationState.InProgress} OR
-       {ProjectConfigurationCalculation.CalculateState} = {(int)ProjectConfigurationCalculation.ConfigurationCalculationState.Completed})";
+      ({ProjectConfigurationCalculation.CalculateState} = {(int)ProjectConfigurationCalculationState.Absent} OR
+       {ProjectConfigurationCalculation.CalculateState} = {(int)ProjectConfigurationCalculationState.Valid} OR
+       {ProjectConfigurationCalculation.CalculateState} = {(int)ProjectConfigurationCalculationState.Invalid})";
             return sql;
         }
 
@@ -38,9 +39,9 @@ WHERE {ProjectConfigurationCalculation.ProjectId} = @ProjectId AND
       ,{ProjectConfigurationCalculation.Fingerprint}
 FROM [dbo].{nameof(ProjectConfigurationCalculation)}
 WHERE {ProjectConfigurationCalculation.ProjectConfigurationCalculationId} = @ProjectConfigurationCalculationId AND 
-      ({ProjectConfigurationCalculation.CalculateState} = {(int)ProjectConfigurationCalculation.ConfigurationCalculationState.InProgress} OR
-       {ProjectConfigurationCalculation.CalculateState} = {(int)ProjectConfigurationCalculation.ConfigurationCalculationState.Completed} OR
-       {ProjectConfigurationCalculation.CalculateState} = {(int)ProjectConfigurationCalculation.ConfigurationCalculationState.Initialized})";
+      ({ProjectConfigurationCalculation.CalculateState} = {(int)ProjectConfigurationCalculationState.Valid} OR
+       {ProjectConfigurationCalculation.CalculateState} = {(int)ProjectConfigurationCalculationState.Invalid} OR
+       {ProjectConfigurationCalculation.CalculateState} = {(int)ProjectConfigurationCalculationState.Absent})";
             return sql;
         }
 
@@ -49,8 +50,8 @@ WHERE {ProjectConfigurationCalculation.ProjectConfigurationCalculationId} = @Pro
             string sql = $@"UPDATE [dbo].{nameof(ProjectConfigurationCalculation)}
 SET {ProjectConfigurationCalculation.CalculateState} = @CalculateState
 WHERE {ProjectConfigurationCalculation.ProjectConfigurationCalculationId} = @ProjectConfigurationCalculationId AND 
-      ({ProjectConfigurationCalculation.CalculateState} != {(int) ProjectConfigurationCalculation.ConfigurationCalculationState.Initialized} OR
-       @CalculateState = {(int)ProjectConfigurationCalculation.ConfigurationCalculationState.Transfered})";
+      ({ProjectConfigurationCalculation.CalculateState} != {(int) ProjectConfigurationCalculationState.Absent} OR
+       @CalculateState = {(int)ProjectConfigurationCalculationState.Obsolete})";
             return sql;
         }
 
@@ -128,9 +129,9 @@ WHERE {ProjectConfigurationCalculationLog.ProjectConfigurationCalculationId} = @
 FROM [dbo].{nameof(ProjectConfigurationCalculation)} PC 
      INNER JOIN [dbo].{nameof(Library)} LB ON PC.ProjectId = LB.Oid
 WHERE LB.RootLibraryId = @CompanyStandardGlobalId AND
-      (PC.{ProjectConfigurationCalculation.CalculateState} = {(int)ProjectConfigurationCalculation.ConfigurationCalculationState.Initialized} OR
-       PC.{ProjectConfigurationCalculation.CalculateState} = {(int)ProjectConfigurationCalculation.ConfigurationCalculationState.InProgress} OR
-       PC.{ProjectConfigurationCalculation.CalculateState} = {(int)ProjectConfigurationCalculation.ConfigurationCalculationState.Completed})";
+      (PC.{ProjectConfigurationCalculation.CalculateState} = {(int)ProjectConfigurationCalculationState.Absent} OR
+       PC.{ProjectConfigurationCalculation.CalculateState} = {(int)ProjectConfigurationCalculationState.Valid} OR
+       PC.{ProjectConfigurationCalculation.CalculateState} = {(int)ProjectConfigurationCalculationState.Invalid})";
             return sql;
         }
 
