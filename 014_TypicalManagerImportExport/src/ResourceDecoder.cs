@@ -42,5 +42,9 @@ namespace TypicalManager.ImportExport
 
     #endregion
 
+        /// <summary>
+        /// No decoder here: the resource is not read and the result is empty.
+        /// </summary>
+        internal static byte[] Decode(long key, Stream stream) => new byte[0];
     }
 }

@@ -48,5 +48,11 @@ namespace TypicalManager.ImportExport
         }
 
         #endregion
+
+        /// <summary>
+        /// The hidden string of the number is not decoded: a placeholder made of the number, e.g.
+        /// "[383]".
+        /// </summary>
+        internal static string Get(int number) => "[" + number + "]";
     }
 }

@@ -28,6 +28,19 @@ namespace TypicalManager.ImportExport
 
         #endregion // Constructors
 
+        /// <summary>
+        /// A result whose system value columns (new, wrong, changed, unknown, obsolete) are all
+        /// added, or none of them.
+        /// </summary>
+        public static SpreadsheetValidationResult Create(bool addValueSystemColumns) => new SpreadsheetValidationResult
+        {
+            AddNewValueSystemColumn = addValueSystemColumns,
+            AddWrongValueSystemColumn = addValueSystemColumns,
+            AddChangedValueSystemColumn = addValueSystemColumns,
+            AddUnKnownValueSystemColumn = addValueSystemColumns,
+            AddObsoleteValueSystemColumn = addValueSystemColumns
+        };
+
         #region Properties
 
         /// <summary>
