@@ -35,7 +35,16 @@ namespace DevExpress.Xpo.Metadata
 					if (p.GetIndexParameters().Length == 0 && (own || p.IsDefined(typeof(KeyAttribute))) && !fByName.ContainsKey(p.Name)) Add(members, new XPMemberInfo(this, p, p.PropertyType));
 			}
 			Members = members;
-			KeyProperty = members.FirstOrDefault(m => m.IsKey);
+			foreach (var alias in members.Where(m => m.AssociationName != null && m.AliasExpression != null))
+				if (FindMember(alias.AliasExpression) is XPMemberInfo target && target.IsPersistent)
+				{
+					target.AssociationName = target.AssociationName ?? alias.AssociationName;
+					target.IsAssociation = true;
+					target.IsAggregated |= alias.IsAggregated;
+				}
+			KeyProperty = members.FirstOrDefault(m => m.IsKey)
+				?? members.FirstOrDefault(m => m.IsPersistent && (string.Equals(m.Name, "Oid", StringComparison.OrdinalIgnoreCase) || string.Equals(m.MappingField, "Oid", StringComparison.OrdinalIgnoreCase)));
+			if (KeyProperty != null) KeyProperty.IsKey = true;
 			if (KeyProperty == null)
 			{
 				KeyProperty = new XPMemberInfo(this, null, typeof(Guid)) { IsKey = true, IsPersistent = true, IsAutoGenerate = true };
@@ -54,7 +63,15 @@ namespace DevExpress.Xpo.Metadata
 
 		public Type ClassType { get; }
 		public string FullName => ClassType.FullName;
-		public string TableName => ClassType.Name;
+		public string TableName => ClassType.GetCustomAttribute<PersistentAttribute>(false)?.MapTo ?? ClassType.Name;
+
+		/// <summary>Whether rows of this class appear in the named table: its own or an ancestor's.</summary>
+		internal bool InTable(string table)
+		{
+			for (var t = ClassType; t != null && t.Assembly != typeof(XPClassInfo).Assembly; t = t.BaseType)
+				if (string.Equals(Get(t).TableName, table, StringComparison.OrdinalIgnoreCase)) return true;
+			return false;
+		}
 		public XPMemberInfo KeyProperty { get; }
 		public IList<XPMemberInfo> Members { get; }
 		public IList<XPMemberInfo> PersistentProperties { get; }
@@ -66,10 +83,6 @@ namespace DevExpress.Xpo.Metadata
 
 		public XPMemberInfo GetMember(string name) => FindMember(name) ?? throw new KeyNotFoundException("Member '" + name + "' not found in " + FullName);
 
-		public bool IsAssignableTo(XPClassInfo other) => other.ClassType.IsAssignableFrom(ClassType);
-
-		public object CreateNewObject(Session session) => session.CreateObject(ClassType);
-
 		public override string ToString() => FullName;
 	}
 
@@ -78,6 +91,9 @@ namespace DevExpress.Xpo.Metadata
 		readonly FieldInfo fField;
 		readonly PropertyInfo fProperty;
 		XPMemberInfo fAssociated;
+
+		/// <summary>The stored member behind an alias that names one, else this member.</summary>
+		internal XPMemberInfo Stored => AliasExpression != null ? Owner.FindMember(AliasExpression) ?? this : this;
 
 		internal XPMemberInfo(XPClassInfo owner, MemberInfo member, Type type)
 		{
@@ -119,15 +135,13 @@ namespace DevExpress.Xpo.Metadata
 		public bool IsKey { get; internal set; }
 		public bool IsAutoGenerate { get; internal set; }
 		public bool IsPersistent { get; internal set; }
-		public bool IsAssociation { get; }
+		public bool IsAssociation { get; internal set; }
 		public bool IsAssociationList { get; }
-		public bool IsAggregated { get; }
+		public bool IsAggregated { get; internal set; }
 		public bool IsUnique { get; }
-		public bool IsAliased => AliasExpression != null;
 		public string AliasExpression { get; }
-		internal string AssociationName { get; }
+		internal string AssociationName { get; set; }
 		public Type CollectionElementType { get; }
-		public XPClassInfo ReferenceType => typeof(PersistentBase).IsAssignableFrom(MemberType) ? XPClassInfo.Get(MemberType) : null;
 
 		/// <summary>The member on the other end of this member's association.</summary>
 		public XPMemberInfo GetAssociatedMember()
