@@ -19,13 +19,6 @@ namespace Fentavex.TypicalManager.Interface.DataLayer
         /**
          * The entire configuration gets an ProjectEquipment set (calculated) is invalidated (no ProjectEquipment set is linked)
          */
-        InValidStateChange,
-
-        /// <summary>
-        /// Answers of a save check on a calculation: none found, no longer saveable, saveable.
-        /// </summary>
-        NotFound,
-        DoNotSave,
-        Save
+        InValidStateChange
     }
 }
