@@ -1,0 +1,429 @@
+// Stand-in for DevExpress Rich Text document API (DevExpress.XtraRichEdit.API.Native): a document kept as text
+// ('\n' is one paragraph mark) with per-character formatting, live ranges, bookmarks, fields, tables and sections.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using DevExpress.XtraRichEdit.Export;
+
+namespace DevExpress.XtraRichEdit.API.Native
+{
+    public enum HeaderFooterType { First, Odd, Even, Primary = Odd }
+    [Flags] public enum SearchOptions { None = 0, CaseSensitive = 1, WholeWord = 2 }
+
+    // Start and end of a tracked span; a bookmark (Mark) does not grow at its start.
+    internal class Anchor { internal int S, E; internal bool Mark; }
+
+    internal interface IDocVarHost { object DocVar(string name); }
+
+    public class DocumentPosition
+    {
+        internal readonly int Pos;
+        internal DocumentPosition(int p) { Pos = p; }
+        public int ToInt() => Pos;
+        public static bool operator <(DocumentPosition a, DocumentPosition b) => a.Pos < b.Pos;
+        public static bool operator >(DocumentPosition a, DocumentPosition b) => a.Pos > b.Pos;
+        public static bool operator <=(DocumentPosition a, DocumentPosition b) => a.Pos <= b.Pos;
+        public static bool operator >=(DocumentPosition a, DocumentPosition b) => a.Pos >= b.Pos;
+        public static bool operator ==(DocumentPosition a, DocumentPosition b) => ReferenceEquals(a, b) || a is object && b is object && a.Pos == b.Pos;
+        public static bool operator !=(DocumentPosition a, DocumentPosition b) => !(a == b);
+        public override bool Equals(object o) => o is DocumentPosition p && p.Pos == Pos;
+        public override int GetHashCode() => Pos;
+        public override string ToString() => Pos.ToString();
+    }
+
+    public class DocumentRange
+    {
+        internal readonly SubDocument Doc; internal readonly Anchor A;
+        internal DocumentRange(SubDocument d, Anchor a) { Doc = d; A = a; }
+        public DocumentPosition Start => new DocumentPosition(A.S);
+        public DocumentPosition End => new DocumentPosition(A.E);
+        public int Length => A.E - A.S;
+        public bool Contains(DocumentPosition p) => p is object && p.Pos >= A.S && p.Pos < A.E;
+        public SubDocument BeginUpdateDocument() => Doc;
+        public void EndUpdateDocument(SubDocument document) { }
+    }
+
+    public class SubDocument
+    {
+        internal readonly StringBuilder T = new StringBuilder("\n");
+        internal readonly List<string> F = new List<string> { null };
+        readonly List<WeakReference> anchors = new List<WeakReference>();
+        internal readonly List<Bookmark> Bms = new List<Bookmark>();
+        internal readonly List<Field> Flds = new List<Field>();
+        internal readonly List<Table> Tbls = new List<Table>();
+        internal IDocVarHost Host;
+        internal event Action Changed;
+
+        public int Length => T.Length;
+        public DocumentRange Range => Rng(0, T.Length);
+        public BookmarkCollection Bookmarks => new BookmarkCollection(this);
+        public FieldCollection Fields => new FieldCollection(this);
+        public TableCollection Tables => new TableCollection(this);
+        public ParagraphCollection Paragraphs => new ParagraphCollection(this);
+
+        internal Anchor Track(int s, int e, bool mark = false)
+        {
+            var a = new Anchor { S = s, E = e, Mark = mark };
+            if (anchors.Count > 64 && anchors.Count % 64 == 0) anchors.RemoveAll(w => !w.IsAlive);
+            anchors.Add(new WeakReference(a));
+            return a;
+        }
+        internal DocumentRange Rng(int s, int e) => new DocumentRange(this, Track(s, e));
+        int Clamp(int p) => Math.Max(0, Math.Min(p, T.Length));
+        IEnumerable<Anchor> Live() => anchors.Select(w => w.Target as Anchor).Where(a => a != null).ToList();
+
+        public DocumentPosition CreatePosition(int start) => new DocumentPosition(Clamp(start));
+        public DocumentRange CreateRange(int start, int length) => Rng(Clamp(start), Clamp(start + length));
+        public DocumentRange CreateRange(DocumentPosition start, int length) => CreateRange(start.Pos, length);
+        public void BeginUpdate() { }
+        public void EndUpdate() => Changed?.Invoke();
+
+        internal void Clear()
+        {
+            T.Clear(); F.Clear(); Bms.Clear(); Flds.Clear(); Tbls.Clear();
+            foreach (var a in Live()) a.S = a.E = 0;
+        }
+        // Appends while loading, without moving any range.
+        internal void App(string s, string f) { T.Append(s); F.AddRange(Enumerable.Repeat(f, s.Length)); }
+        internal bool Finish()
+        {
+            bool add = T.Length == 0 || T[T.Length - 1] != '\n';
+            if (add) App("\n", null);
+            Changed?.Invoke();
+            return add;
+        }
+
+        internal int Ins(ref int p, string s, IList<string> fmt = null)
+        {
+            if (fmt == null) s = s.Replace("\r\n", "\n").Replace('\r', '\n');
+            int n = s.Length;
+            p = Math.Max(0, Math.Min(p, T.Length - 1));
+            if (n == 0) return 0;
+            int q = p;
+            string run = q > 0 && T[q - 1] != '\n' ? F[q - 1] : T[q] != '\n' ? F[q] : null;
+            while (q < T.Length - 1 && T[q] != '\n') q++;
+            string par = F[q];
+            var f = fmt ?? s.Select(c => c == '\n' ? par : run).ToList();
+            T.Insert(p, s); F.InsertRange(p, f);
+            foreach (var a in Live())
+            {
+                bool sh = a.S > p || a.S == p && !a.Mark && a.S < a.E;
+                if (a.E > p) a.E += n;
+                if (sh) a.S += n;
+            }
+            return n;
+        }
+
+        internal void Del(int p, int q)
+        {
+            p = Clamp(p); q = Math.Min(q, T.Length - 1);
+            if (q <= p) return;
+            int n = q - p;
+            Bms.RemoveAll(b => b.A.S >= p && b.A.E <= q);
+            Flds.RemoveAll(f => f.Code.S >= p && f.Res.E <= q);
+            Tbls.RemoveAll(t => t.A.S >= p && t.A.E <= q);
+            foreach (var t in Tbls) t.rows.RemoveAll(r => r.A.S >= p && r.A.E <= q);
+            T.Remove(p, n); F.RemoveRange(p, n);
+            foreach (var a in Live()) { a.S = a.S >= q ? a.S - n : Math.Min(a.S, p); a.E = a.E >= q ? a.E - n : Math.Min(a.E, p); }
+        }
+
+        public DocumentRange InsertText(DocumentPosition position, string text)
+        {
+            int p = position.Pos, n = Ins(ref p, text);
+            return Rng(p, p + n);
+        }
+
+        public void Delete(DocumentRange range) => Del(range.A.S, range.A.E);
+
+        bool Hidden(int i) => Flds.Any(f => f.ShowCodes ? i >= f.Res.S && i < f.Res.E : i >= f.Code.S && i < f.Code.E);
+        internal string Txt(int s, int e)
+        {
+            var b = new StringBuilder();
+            for (int i = Clamp(s); i < Clamp(e); i++)
+                if (!Hidden(i)) { if (T[i] == '\n') b.Append("\r\n"); else b.Append(T[i]); }
+            return b.ToString();
+        }
+        public string GetText(DocumentRange range) => Txt(range.A.S, range.A.E);
+        public string GetText(DocumentRange range, PlainTextDocumentExporterOptions options) => Txt(range.A.S, range.A.E);
+        public string GetRtfText(DocumentRange range) => DocIO.Rtf(this, range.A.S, range.A.E);
+
+        public DocumentRange InsertRtfText(DocumentPosition position, string rtfText)
+        {
+            var tmp = new Document();
+            tmp.Clear();
+            bool added = DocIO.ReadRtf(tmp, rtfText);
+            return InsertDocumentContent(position, tmp.CreateRange(0, tmp.Length - (added ? 1 : 0)));
+        }
+
+        // Copies text, formatting, and the bookmarks, fields and tables that lie wholly in the source range.
+        public DocumentRange InsertDocumentContent(DocumentPosition position, DocumentRange sourceRange)
+        {
+            var sd = sourceRange.Doc; int s = sourceRange.A.S, e = Math.Min(sourceRange.A.E, sd.T.Length);
+            if (e <= s) return Rng(position.Pos, position.Pos);
+            bool In(Anchor a) => a.S >= s && a.E <= e;
+            var bms = sd.Bms.Where(b => In(b.A)).Select(b => (b.Name, b.A.S - s, b.A.E - s)).ToList();
+            var fls = sd.Flds.Where(f => f.Code.S >= s && f.Res.E <= e).Select(f => (f.Code.S - s, f.Code.E - s, f.Res.E - s, f.ShowCodes)).ToList();
+            var tbs = sd.Tbls.Where(t => In(t.A)).Select(t => t.Copy(-s)).ToList();
+            int p = position.Pos, n = Ins(ref p, sd.T.ToString(s, e - s), sd.F.GetRange(s, e - s));
+            foreach (var b in bms.Where(b => !Bms.Any(x => x.Name == b.Item1)))
+                Bms.Add(new Bookmark(this, Track(p + b.Item2, p + b.Item3, true), b.Item1));
+            foreach (var f in fls)
+                Flds.Add(new Field(this, Track(p + f.Item1, p + f.Item2), Track(p + f.Item2, p + f.Item3)) { ShowCodes = f.Item4 });
+            foreach (var t in tbs) Tbls.Add(t.Copy(p, this));
+            return Rng(p, p + n);
+        }
+
+        public DocumentRange InsertDocumentContent(DocumentPosition position, string fileName, DocumentFormat format)
+        {
+            var tmp = new Document();
+            tmp.LoadDocument(fileName, format);
+            return InsertDocumentContent(position, tmp.CreateRange(0, tmp.Length - 1));
+        }
+        public DocumentRange AppendDocumentContent(DocumentRange sourceRange) => InsertDocumentContent(CreatePosition(T.Length - 1), sourceRange);
+        public DocumentRange AppendDocumentContent(string fileName, DocumentFormat format) => InsertDocumentContent(CreatePosition(T.Length - 1), fileName, format);
+
+        public DocumentRange[] FindAll(string text, SearchOptions options)
+        {
+            var res = new List<DocumentRange>();
+            text = (text ?? "").Replace("\r\n", "\n");
+            if (text.Length == 0) return res.ToArray();
+            var cmp = options.HasFlag(SearchOptions.CaseSensitive) ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
+            string all = T.ToString();
+            for (int i = all.IndexOf(text, cmp); i >= 0; i = all.IndexOf(text, i + text.Length, cmp))
+            {
+                int j = i + text.Length;
+                if (options.HasFlag(SearchOptions.WholeWord) && (i > 0 && char.IsLetterOrDigit(all[i - 1]) || j < all.Length && char.IsLetterOrDigit(all[j]))) continue;
+                res.Add(Rng(i, j));
+            }
+            return res.ToArray();
+        }
+
+        public int ReplaceAll(string searchString, string replaceWith, SearchOptions options)
+        {
+            var found = FindAll(searchString, options);
+            foreach (var r in found.Reverse()) Replace(r, replaceWith);
+            return found.Length;
+        }
+
+        public void Replace(DocumentRange range, string text)
+        {
+            int p = range.A.S;
+            Del(p, range.A.E);
+            Ins(ref p, text ?? "");
+        }
+    }
+
+    public class Document : SubDocument
+    {
+        internal readonly List<Section> Secs = new List<Section>();
+        internal string Styles, Numbering, SectPr;
+        public Document() { Secs.Add(new Section(this)); }
+        public SectionCollection Sections => new SectionCollection(Secs);
+        public string Text => Txt(0, T.Length - 1);
+
+        internal void Reset()
+        {
+            Clear(); Styles = Numbering = SectPr = null;
+            Secs.Clear(); Secs.Add(new Section(this));
+        }
+        public void LoadDocument(Stream stream, DocumentFormat format) => DocIO.Load(this, stream, format);
+        public void LoadDocument(string fileName, DocumentFormat format)
+        {
+            using (var s = File.OpenRead(fileName)) DocIO.Load(this, s, format == DocumentFormat.Undefined ? DocIO.FromName(fileName) : format);
+        }
+        public void SaveDocument(Stream stream, DocumentFormat format) => DocIO.Save(this, stream, format);
+        public void SaveDocument(string fileName, DocumentFormat format)
+        {
+            using (var s = File.Create(fileName)) DocIO.Save(this, s, format);
+        }
+    }
+
+    public class Bookmark
+    {
+        internal readonly SubDocument Doc; internal readonly Anchor A;
+        internal Bookmark(SubDocument d, Anchor a, string name) { Doc = d; A = a; Name = name; }
+        public string Name { get; }
+        public DocumentRange Range => new DocumentRange(Doc, A);
+    }
+
+    public class BookmarkCollection : IEnumerable<Bookmark>
+    {
+        readonly SubDocument d; readonly List<Bookmark> items;
+        internal BookmarkCollection(SubDocument doc) { d = doc; items = doc.Bms.OrderBy(b => b.A.S).ThenBy(b => b.A.E).ToList(); }
+        public int Count => items.Count;
+        public Bookmark this[int index] => items[index];
+        public Bookmark this[string name] => items.FirstOrDefault(b => b.Name == name);
+        public Bookmark Create(DocumentRange range, string name)
+        {
+            d.Bms.RemoveAll(b => b.Name == name);
+            var bm = new Bookmark(d, d.Track(range.A.S, range.A.E, true), name);
+            d.Bms.Add(bm);
+            return bm;
+        }
+        public Bookmark Create(DocumentPosition start, int length, string name) => Create(d.CreateRange(start, length), name);
+        public void Remove(Bookmark bookmark) => d.Bms.Remove(bookmark);
+        public IEnumerator<Bookmark> GetEnumerator() => items.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public class Field
+    {
+        internal readonly SubDocument Doc; internal readonly Anchor Code, Res;
+        internal Field(SubDocument d, Anchor code, Anchor res) { Doc = d; Code = code; Res = res; }
+        public bool ShowCodes { get; set; }
+        public DocumentRange Range => Doc.Rng(Code.S, Res.E);
+        public DocumentRange CodeRange => new DocumentRange(Doc, Code);
+        public DocumentRange ResultRange => new DocumentRange(Doc, Res);
+
+        // A DOCVARIABLE field takes the value that the host's CalculateDocumentVariable handler gives.
+        public void Update()
+        {
+            var code = Doc.T.ToString(Code.S, Code.E - Code.S).Trim();
+            if (!code.StartsWith("DOCVARIABLE", StringComparison.OrdinalIgnoreCase) || Doc.Host == null) return;
+            var name = code.Substring(11).Trim();
+            name = name.StartsWith("\"") ? name.Substring(1).Split('"')[0] : name.Split(' ')[0];
+            var value = Doc.Host.DocVar(name);
+            if (value == null) return;
+            int p = Res.S;
+            Doc.Del(p, Res.E);
+            int n = Doc.Ins(ref p, value.ToString());
+            Res.S = p; Res.E = p + n;
+        }
+    }
+
+    public class FieldCollection : IEnumerable<Field>
+    {
+        readonly SubDocument d; readonly List<Field> items;
+        internal FieldCollection(SubDocument doc) { d = doc; items = doc.Flds.OrderBy(f => f.Code.S).ToList(); }
+        public int Count => items.Count;
+        public Field this[int index] => items[index];
+        public Field Create(DocumentPosition start, string code)
+        {
+            int p = start.Pos, n = d.Ins(ref p, code);
+            var f = new Field(d, d.Track(p, p + n), d.Track(p + n, p + n));
+            d.Flds.Add(f);
+            return f;
+        }
+        public Field Create(DocumentRange range, string code) => Create(range.Start, code);
+        public void Update() { foreach (var f in items) f.Update(); }
+        public IEnumerator<Field> GetEnumerator() => items.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public class Table
+    {
+        internal readonly SubDocument Doc; internal readonly Anchor A; internal string Props;
+        internal readonly List<TableRow> rows = new List<TableRow>();
+        internal Table(SubDocument d, Anchor a) { Doc = d; A = a; }
+        public DocumentRange Range => new DocumentRange(Doc, A);
+        public TableRowCollection Rows => new TableRowCollection(rows);
+
+        // A detached copy moved by `shift`; with a document, the copy is tracked there.
+        internal Table Copy(int shift, SubDocument into = null)
+        {
+            Anchor N(Anchor a) => into == null ? new Anchor { S = a.S + shift, E = a.E + shift } : into.Track(a.S + shift, a.E + shift);
+            var t = new Table(into, N(A)) { Props = Props };
+            foreach (var r in rows)
+            {
+                var nr = new TableRow(t, N(r.A)); nr.CellProps.AddRange(r.CellProps);
+                nr.Cells.AddRange(r.Cells.Select(N));
+                t.rows.Add(nr);
+            }
+            return t;
+        }
+    }
+
+    public class TableRow
+    {
+        internal readonly Table Table; internal readonly Anchor A;
+        internal readonly List<Anchor> Cells = new List<Anchor>();
+        internal readonly List<string> CellProps = new List<string>();
+        internal TableRow(Table t, Anchor a) { Table = t; A = a; }
+        public DocumentRange Range => new DocumentRange(Table.Doc, A);
+        public void Delete()
+        {
+            Table.rows.Remove(this);
+            Table.Doc.Del(A.S, A.E);
+            if (Table.rows.Count == 0) Table.Doc.Tbls.Remove(Table);
+        }
+    }
+
+    public class TableRowCollection : IEnumerable<TableRow>
+    {
+        readonly List<TableRow> items;
+        internal TableRowCollection(List<TableRow> rows) { items = rows.ToList(); }
+        public int Count => items.Count;
+        public TableRow this[int index] => items[index];
+        public TableRow First => items.FirstOrDefault();
+        public TableRow Last => items.LastOrDefault();
+        public IEnumerator<TableRow> GetEnumerator() => items.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public class TableCollection : IEnumerable<Table>
+    {
+        readonly SubDocument d; readonly List<Table> items;
+        internal TableCollection(SubDocument doc) { d = doc; items = doc.Tbls.OrderBy(t => t.A.S).ToList(); }
+        public int Count => items.Count;
+        public Table this[int index] => items[index];
+        public void Remove(Table table)
+        {
+            d.Tbls.Remove(table);
+            d.Del(table.A.S, table.A.E);
+        }
+        public IEnumerator<Table> GetEnumerator() => items.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public class Paragraph
+    {
+        readonly DocumentRange range;
+        internal Paragraph(DocumentRange r) { range = r; }
+        public DocumentRange Range => range;
+    }
+
+    public class ParagraphCollection
+    {
+        readonly SubDocument d;
+        internal ParagraphCollection(SubDocument doc) { d = doc; }
+        public Paragraph Insert(DocumentPosition pos)
+        {
+            int p = pos.Pos; d.Ins(ref p, "\n");
+            return new Paragraph(d.Rng(p, p + 1));
+        }
+    }
+
+    public class Section
+    {
+        readonly Document doc;
+        internal readonly Dictionary<(bool, HeaderFooterType), SubDocument> Parts = new Dictionary<(bool, HeaderFooterType), SubDocument>();
+        internal Section(Document d) { doc = d; }
+        public bool DifferentFirstPage { get; set; }
+        public bool HasHeader(HeaderFooterType type) => Parts.ContainsKey((false, type));
+        public bool HasFooter(HeaderFooterType type) => Parts.ContainsKey((true, type));
+        internal SubDocument Part(bool footer, HeaderFooterType type)
+        {
+            if (!Parts.TryGetValue((footer, type), out var sd)) Parts[(footer, type)] = sd = new SubDocument { Host = doc.Host };
+            return sd;
+        }
+        public SubDocument BeginUpdateHeader(HeaderFooterType type) => Part(false, type);
+        public SubDocument BeginUpdateHeader() => Part(false, HeaderFooterType.Odd);
+        public void EndUpdateHeader(SubDocument document) { }
+        public SubDocument BeginUpdateFooter(HeaderFooterType type) => Part(true, type);
+        public SubDocument BeginUpdateFooter() => Part(true, HeaderFooterType.Odd);
+        public void EndUpdateFooter(SubDocument document) { }
+    }
+
+    public class SectionCollection : IEnumerable<Section>
+    {
+        readonly List<Section> items;
+        internal SectionCollection(List<Section> s) { items = s; }
+        public int Count => items.Count;
+        public Section this[int index] => items[index];
+        public IEnumerator<Section> GetEnumerator() => items.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+}
