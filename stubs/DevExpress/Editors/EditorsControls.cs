@@ -27,9 +27,7 @@ namespace DevExpress.XtraEditors.Controls
 	public enum ProgressViewStyle { Broken, Solid }
 	public enum ResizeMode { Default, FrameResize, LiveResize }
 	public enum PictureSizeMode { Clip, Stretch, Zoom, Squeeze, StretchHorizontal, StretchVertical }
-	public enum PictureStoreMode { Default, Image, ByteArray }
 	public enum ExportMode { Default, Value, DisplayText }
-	public enum HighlightStyle { Default, Standard, Skinned }
 	public enum ScrollVisibility { Auto, Always, Never }
 
 	public class ChangingEventArgs : CancelEventArgs
@@ -80,14 +78,6 @@ namespace DevExpress.XtraEditors.Controls
 	}
 	public delegate void QueryResultValueEventHandler(object sender, QueryResultValueEventArgs e);
 
-	public class QueryDisplayTextEventArgs : EventArgs
-	{
-		public QueryDisplayTextEventArgs(object editValue, string displayText) { EditValue = editValue; DisplayText = displayText; }
-		public object EditValue { get; }
-		public string DisplayText { get; set; }
-	}
-	public delegate void QueryDisplayTextEventHandler(object sender, QueryDisplayTextEventArgs e);
-
 	public class ProcessNewValueEventArgs : EventArgs
 	{
 		public ProcessNewValueEventArgs(object displayValue) { DisplayValue = displayValue; }
@@ -96,9 +86,10 @@ namespace DevExpress.XtraEditors.Controls
 	}
 	public delegate void ProcessNewValueEventHandler(object sender, ProcessNewValueEventArgs e);
 
-	public class PopupFilterEventArgs : EventArgs
+	public partial class PopupFilterEventArgs : EventArgs
 	{
 		public string SearchText { get; set; }
+		public bool SuppressSearchCriteria { get; set; }
 	}
 	public delegate void PopupFilterEventHandler(object sender, PopupFilterEventArgs e);
 
@@ -108,7 +99,6 @@ namespace DevExpress.XtraEditors.Controls
 		public string ErrorText { get; set; }
 		public object Value { get; }
 		public ExceptionMode ExceptionMode { get; set; }
-		public string WindowCaption { get; set; }
 	}
 	public delegate void InvalidValueExceptionEventHandler(object sender, InvalidValueExceptionEventArgs e);
 
@@ -141,8 +131,6 @@ namespace DevExpress.XtraEditors.Controls
 	public class EditorButtonImageOptions
 	{
 		public Image Image { get; set; }
-		public Image SvgImage { get; set; }
-		public Size SvgImageSize { get; set; }
 		public ImageLocation Location { get; set; }
 	}
 
@@ -150,10 +138,8 @@ namespace DevExpress.XtraEditors.Controls
 	{
 		public EditorButton() : this(ButtonPredefines.Ellipsis) { }
 		public EditorButton(ButtonPredefines kind) { Kind = kind; }
-		public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft, ImageLocation imageLocation, Image image, KeyShortcut shortcut, SerializableAppearanceObject appearance, string toolTip, object tag, SuperToolTip superTip, ToolTipAnchor toolTipAnchor)
-			: this(kind) { Caption = caption; Width = width; Enabled = enabled; Visible = visible; IsLeft = isLeft; ImageOptions.Image = image; ToolTip = toolTip; Tag = tag; SuperTip = superTip; }
-		public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft, EditorButtonImageOptions imageOptions, KeyShortcut shortcut, SerializableAppearanceObject appearance, SerializableAppearanceObject appearanceHovered, SerializableAppearanceObject appearancePressed, SerializableAppearanceObject appearanceDisabled, string toolTip, object tag, SuperToolTip superTip, ToolTipAnchor toolTipAnchor)
-			: this(kind) { Caption = caption; Width = width; Enabled = enabled; Visible = visible; IsLeft = isLeft; if (imageOptions != null) ImageOptions = imageOptions; ToolTip = toolTip; Tag = tag; SuperTip = superTip; }
+		public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft, ImageLocation imageLocation, Image image, KeyShortcut shortcut, SerializableAppearanceObject appearance, string toolTip, object tag, SuperToolTip superTip, bool enableImageTransparency)
+			: this(kind) { Caption = caption; Width = width; Enabled = enabled; Visible = visible; IsLeft = isLeft; ImageOptions.Image = image; ImageOptions.Location = imageLocation; ToolTip = toolTip; Tag = tag; SuperTip = superTip; }
 		public EditorButton(object tag, ButtonPredefines kind) : this(kind) { Tag = tag; }
 		public EditorButton(ButtonPredefines kind, string toolTip) : this(kind) { ToolTip = toolTip; }
 		public ButtonPredefines Kind { get; set; }
@@ -162,28 +148,24 @@ namespace DevExpress.XtraEditors.Controls
 		public bool Enabled { get; set; } = true;
 		public bool Visible { get; set; } = true;
 		public bool IsLeft { get; set; }
-		public bool IsDefaultButton { get; set; }
 		public string ToolTip { get; set; } = "";
 		public object Tag { get; set; }
 		public SuperToolTip SuperTip { get; set; }
 		public Image Image { get => ImageOptions.Image; set => ImageOptions.Image = value; }
 		public EditorButtonImageOptions ImageOptions { get; set; } = new EditorButtonImageOptions();
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
-		public KeyShortcut Shortcut { get; set; }
 		public int Index => Collection?.IndexOf(this) ?? -1;
 		public EditorButtonCollection Collection { get; internal set; }
 		// Text shown on the stand-in's WinForms button for this kind.
 		internal string DisplayCaption => !string.IsNullOrEmpty(Caption) ? Caption : Kind switch
 		{
-			ButtonPredefines.Combo or ButtonPredefines.DropDown => "▾", ButtonPredefines.SpinDown or ButtonPredefines.Down => "▼", ButtonPredefines.SpinUp or ButtonPredefines.Up => "▲",
-			ButtonPredefines.Close or ButtonPredefines.Delete or ButtonPredefines.Clear => "×",
+			ButtonPredefines.Combo or ButtonPredefines.DropDown or ButtonPredefines.SpinDown or ButtonPredefines.Down => "v", ButtonPredefines.SpinUp or ButtonPredefines.Up => "^",
+			ButtonPredefines.Close or ButtonPredefines.Delete or ButtonPredefines.Clear => "x",
 			ButtonPredefines.Plus => "+",
 			ButtonPredefines.Minus => "-", ButtonPredefines.OK => "OK", ButtonPredefines.Left or ButtonPredefines.SpinLeft => "<",
-			ButtonPredefines.Right or ButtonPredefines.SpinRight => ">", ButtonPredefines.Search => "?", ButtonPredefines.Glyph => "", _ => "…"
+			ButtonPredefines.Right or ButtonPredefines.SpinRight => ">", ButtonPredefines.Search => "?", ButtonPredefines.Glyph => "", _ => "..."
 		};
 	}
-
-	public enum ToolTipAnchor { Default, Object, Cursor }
 
 	public class EditorButtonCollection : CollectionBase
 	{
@@ -224,23 +206,14 @@ namespace DevExpress.XtraEditors.Controls
 		void Changed() => CollectionChanged?.Invoke(this, new CollectionChangeEventArgs(CollectionChangeAction.Refresh, null));
 	}
 
-	public class ImageComboBoxItem
-	{
-		public ImageComboBoxItem() { }
-		public ImageComboBoxItem(string description, object value, int imageIndex) { Description = description; Value = value; ImageIndex = imageIndex; }
-		public ImageComboBoxItem(string description, object value) : this(description, value, -1) { }
-		public string Description { get; set; }
-		public object Value { get; set; }
-		public int ImageIndex { get; set; }
-		public override string ToString() => Description;
-	}
-
 	public class RadioGroupItem
 	{
 		public RadioGroupItem() { }
 		public RadioGroupItem(object value, string description) : this(value, description, true) { }
 		public RadioGroupItem(object value, string description, bool enabled) { Value = value; Description = description; Enabled = enabled; }
 		public RadioGroupItem(object value, string description, bool enabled, object tag) : this(value, description, enabled) { Tag = tag; }
+		public RadioGroupItem(object value, string description, bool enabled, object tag, string name) : this(value, description, enabled, tag) { Name = name; }
+		public string Name { get; set; }
 		public object Value { get; set; }
 		public string Description { get; set; }
 		public bool Enabled { get; set; } = true;
@@ -292,7 +265,6 @@ namespace DevExpress.XtraEditors.Controls
 		public new bool Remove(CheckedListBoxItem item) { var r = base.Remove(item); Changed(); return r; }
 		public void BeginUpdate() { }
 		public void EndUpdate() => Changed();
-		public List<object> GetCheckedValues() => FindAll(i => i.CheckState == CheckState.Checked).ConvertAll(i => i.Value);
 		internal void Changed() => CollectionChanged?.Invoke(this, EventArgs.Empty);
 	}
 
@@ -334,19 +306,10 @@ namespace DevExpress.XtraEditors.Controls
 namespace DevExpress.XtraEditors.Mask
 {
 	public enum MaskType { None, DateTime, DateTimeAdvancingCaret, Numeric, RegEx, Regular, Simple, Custom, DateOnly, TimeOnly, TimeSpan }
-	public enum AutoCompleteType { Default, None, Strong, Optimistic }
 
 	public class MaskProperties
 	{
 		public MaskType MaskType { get; set; }
 		public string EditMask { get; set; } = "";
-		public bool UseMaskAsDisplayFormat { get; set; }
-		public bool IgnoreMaskBlank { get; set; } = true;
-		public bool ShowPlaceHolders { get; set; } = true;
-		public bool BeepOnError { get; set; }
-		public bool SaveLiteral { get; set; } = true;
-		public char PlaceHolder { get; set; } = '_';
-		public AutoCompleteType AutoComplete { get; set; }
-		public System.Globalization.CultureInfo Culture { get; set; }
 	}
 }
