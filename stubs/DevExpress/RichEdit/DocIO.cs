@@ -1,5 +1,6 @@
 // Stand-in for the DevExpress Rich Text import/export: reads and writes .docx (through DocumentFormat.OpenXml), RTF,
 // plain text and simple HTML; other formats are written as plain text.
+extern alias openxml;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,8 +9,8 @@ using System.Security;
 using System.Text;
 using System.Xml.Linq;
 using DevExpress.XtraRichEdit.API.Native;
-using DocumentFormat.OpenXml.Packaging;
-using OpenXmlDocType = DocumentFormat.OpenXml.WordprocessingDocumentType;
+using openxml::DocumentFormat.OpenXml.Packaging;
+using OpenXmlDocType = openxml::DocumentFormat.OpenXml.WordprocessingDocumentType;
 
 namespace DevExpress.XtraRichEdit
 {

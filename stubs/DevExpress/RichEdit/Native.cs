@@ -223,6 +223,7 @@ namespace DevExpress.XtraRichEdit.API.Native
         public Document() { Secs.Add(new Section(this)); }
         public SectionCollection Sections => new SectionCollection(Secs);
         public string Text => Txt(0, T.Length - 1);
+        public DocumentPosition CaretPosition => CreatePosition(0);
 
         internal void Reset()
         {
