@@ -18,7 +18,8 @@ using DevExpress.XtraDiagram.ViewInfo;
 
 namespace DevExpress.Diagram.Core
 {
-    public interface IDiagramItem { object DataContext { get; } bool CanAttachConnectorBeginPoint { get; set; } bool CanAttachConnectorEndPoint { get; set; } }
+    // An item is also the sequence of just itself, so one item can go where items are expected.
+    public interface IDiagramItem : IEnumerable<IDiagramItem> { object DataContext { get; } bool CanAttachConnectorBeginPoint { get; set; } bool CanAttachConnectorEndPoint { get; set; } }
     public interface IDiagramShape : IDiagramItem { string Content { get; set; } }
     public interface IDiagramContainer : IDiagramItem { }
     public interface IDiagramControl { }
@@ -82,7 +83,7 @@ namespace DevExpress.Diagram.Core.Layout
     public enum LayoutDirection { TopToBottom, BottomToTop, LeftToRight, RightToLeft }
     public class TreeLayoutSettings
     {
-        public TreeLayoutSettings(double horizontalSpacing, double verticalSpacing, LayoutDirection direction, bool isCompact)
+        public TreeLayoutSettings(double horizontalSpacing, double verticalSpacing, LayoutDirection direction, bool isCompact, DevExpress.Diagram.Core.Alignment alignment)
         {
             HorizontalSpacing = horizontalSpacing; VerticalSpacing = verticalSpacing; Direction = direction;
         }
@@ -98,6 +99,11 @@ namespace DevExpress.Diagram.Core.Native
     {
         public static void BringItemsToFront(IDiagramControl diagram, IEnumerable<IDiagramItem> items) => (diagram as DevExpress.XtraDiagram.DiagramControl)?.BringItemsToFront(items.OfType<DevExpress.XtraDiagram.DiagramItem>());
     }
+}
+
+namespace DevExpress.Diagram.Core.Workspace
+{
+    internal enum NamespaceAnchor { }
 }
 
 namespace DevExpress.Diagram.Core.Native.Search
@@ -149,6 +155,8 @@ namespace DevExpress.XtraDiagram
         public float Width { get; set; } = 100;
         public float Height { get; set; } = 75;
         public float MinHeight { get; set; }
+        public PointFloat Position { get => new PointFloat(X, Y); set { X = value.X; Y = value.Y; } }
+        public Padding Padding { get; set; }
         public object DataContext { get; set; }
         public object Tag { get; set; }
         public DiagramAppearanceObject Appearance { get; } = new DiagramAppearanceObject();
@@ -175,6 +183,8 @@ namespace DevExpress.XtraDiagram
         internal DiagramControl Diagram;
         internal PointF Abs => ParentItem == null ? new PointF(X, Y) : new PointF(ParentItem.Abs.X + X, ParentItem.Abs.Y + Y);
         public RectangleF ClientDiagramBounds() => new RectangleF(Abs, new SizeF(Width, Height));
+        public IEnumerator<IDiagramItem> GetEnumerator() { yield return this; }
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
     public class DiagramShape : DiagramItem, IDiagramShape
@@ -365,7 +375,7 @@ namespace DevExpress.XtraDiagram
                 if (owner.Remove(i)) owner.Add(i);
             }
         }
-        public void ScrollToPoint(PointF point, HorzAlignment horizontal, VertAlignment vertical) { ScrollPos = new PointF(Math.Max(0, point.X - Width / 2f), Math.Max(0, point.Y - Height / 2f)); Invalidate(); }
+        public void ScrollToPoint(PointFloat point, HorzAlignment horizontal, VertAlignment vertical) { ScrollPos = new PointF(Math.Max(0, point.X - Width / 2f), Math.Max(0, point.Y - Height / 2f)); Invalidate(); }
         public void FitToItems(IEnumerable<DiagramItem> items)
         {
             var list = items.ToList();
@@ -470,6 +480,8 @@ namespace DevExpress.XtraDiagram
     // Builds the diagram from the data: one item per data object (GenerateItem), one connector per link.
     public class DiagramDataBindingController : System.ComponentModel.Component
     {
+        public DiagramDataBindingController() { }
+        public DiagramDataBindingController(System.ComponentModel.IContainer container) { container?.Add(this); }
         public DiagramControl Diagram { get; set; }
         public object DataSource { get; set; }
         public object ConnectorsSource { get; set; }
@@ -507,7 +519,7 @@ namespace DevExpress.XtraDiagram
                 UpdateConnector?.Invoke(this, new DiagramUpdateConnectorEventArgs(c, link));
                 Diagram.Items.Add(c);
             }
-            if (LayoutKind == DiagramLayoutKind.Tree) Diagram.ApplyTreeLayout(new TreeLayoutSettings(20, 40, LayoutDirection.TopToBottom, false));
+            if (LayoutKind == DiagramLayoutKind.Tree) Diagram.ApplyTreeLayout(new TreeLayoutSettings(20, 40, LayoutDirection.TopToBottom, false, Alignment.Center));
             Diagram.EndUpdate();
         }
     }
