@@ -259,7 +259,7 @@ namespace DevExpress.XtraRichEdit
 
             void Events(int i)
             {
-                if (!done.Add(i)) return;
+                if (!done.Add(i) || !d.Bms.Any(b => b.A.S == i || b.A.E == i) && !d.Flds.Any(f => f.Code.S == i || f.Code.E == i || f.Res.E == i)) return;
                 Flush();
                 var o2 = Out;
                 foreach (var b in d.Bms.Where(b => b.A.E == i && b.A.S < i && ids.ContainsKey(b))) o2.Append($"<w:bookmarkEnd w:id=\"{ids[b]}\"/>");
