@@ -414,23 +414,35 @@ namespace DevExpress.XtraDiagram
             Invalidate();
         }
 
-        internal bool RaiseAddingNewItem(DiagramItem item)
-        {
-            var e = new DiagramAddingNewItemEventArgs(item);
-            AddingNewItem?.Invoke(this, e);
-            return !e.Cancel;
-        }
-
+        // With a connector tool active, a drag from one item to another adds a connector unless AddingNewItem cancels it.
+        DiagramItem connectFrom;
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
             var hit = CalcHitItem(e.Location);
-            if (hit == null || hit.CanSelect) SelectItem(hit);
+            if (OptionsBehavior.ActiveTool is FactoryConnectorTool && !OptionsProtection.IsReadOnly && hit != null && hit.CanAttachConnectorBeginPoint) connectFrom = hit;
+            else if (hit == null || hit.CanSelect) SelectItem(hit);
         }
-        protected override void OnMouseUp(MouseEventArgs e) => base.OnMouseUp(e);
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            var from = connectFrom; connectFrom = null;
+            var to = from == null ? null : CalcHitItem(e.Location);
+            if (to == null || to == from || !to.CanAttachConnectorEndPoint || !(OptionsBehavior.ActiveTool is FactoryConnectorTool tool)) return;
+            var c = tool.CreateConnector(this) as DiagramConnector ?? new DiagramConnector();
+            c.BeginItem = from; c.EndItem = to;
+            var a = new DiagramAddingNewItemEventArgs(c);
+            AddingNewItem?.Invoke(this, a);
+            if (!a.Cancel) Items.Add(c);
+        }
         protected override void OnMouseMove(MouseEventArgs e)
         {
             base.OnMouseMove(e);
+            if (connectFrom != null && CalcHitItem(e.Location) is DiagramItem hovered)
+            {
+                var points = hovered.ConnectionPoints ?? new PointCollection(new[] { new PointFloat(0.5f, 0), new PointFloat(1, 0.5f), new PointFloat(0.5f, 1), new PointFloat(0, 0.5f) });
+                QueryConnectionPoints?.Invoke(this, new DiagramQueryConnectionPointsEventArgs(hovered, connectFrom, points.Select((p, n) => new ConnectionPointState { Item = hovered, Index = n }).ToList()));
+            }
             if (CustomCursor == null) return;
             var a = new DiagramCustomCursorEventArgs(PointToDocument(e.Location), Cursor);
             CustomCursor(this, a);

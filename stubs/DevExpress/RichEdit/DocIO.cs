@@ -344,7 +344,7 @@ namespace DevExpress.XtraRichEdit
                 foreach (var x in bm.Where(x => x.A.E == i && x.A.S < i)) b.Append("{\\*\\bkmkend ").Append(x.Name).Append('}');
                 foreach (var f in fl.OrderByDescending(f => f.Code.S))
                 {
-                    if (f.Code.E == i) b.Append("}}{\\fldrslt ");
+                    if (f.Code.E == i) b.Append("}{\\fldrslt ");
                     if (f.Res.E == i) b.Append("}}");
                 }
                 foreach (var f in fl.Where(f => f.Code.S == i)) b.Append("{\\field{\\*\\fldinst ");

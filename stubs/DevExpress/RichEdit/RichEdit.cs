@@ -1,8 +1,10 @@
 // Stand-in for DevExpress Rich Text Editor (DevExpress.XtraRichEdit, .Commands, .Services, .Export, DevExpress.Office):
 // a document server and a control that hold one Document, raise CalculateDocumentVariable for DOCVARIABLE fields,
-// and load and save it (see DocIO); printing commands print nothing.
+// load and save it (see DocIO) and export its text as a plain PDF; printing commands print nothing.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using DevExpress.XtraRichEdit.API.Native;
@@ -45,9 +47,36 @@ namespace DevExpress.XtraRichEdit
             Calc?.Invoke(Owner, e);
             return e.Handled ? e.Value ?? "" : null;
         }
+        // The text as a plain PDF: Helvetica 10pt, 60 lines a page, a new page at each page break.
         internal void Pdf(Stream s)
         {
-            var b = new UTF8Encoding(false).GetBytes(Doc.Text);
+            var pages = new List<List<string>> { new List<string>() };
+            foreach (var line in Doc.Text.Replace("\r\n", "\n").Replace('\v', '\n').Split('\n'))
+                foreach (var part in line.Split('\f').Select((t, i) => (t, i)))
+                {
+                    if (part.i > 0 || pages[pages.Count - 1].Count == 60) pages.Add(new List<string>());
+                    pages[pages.Count - 1].Add(part.t);
+                }
+            var objs = new List<string> { "<< /Type /Catalog /Pages 2 0 R >>", null, "<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica /Encoding /WinAnsiEncoding >>" };
+            var kids = new StringBuilder();
+            foreach (var page in pages)
+            {
+                var c = new StringBuilder("BT /F1 10 Tf 12 TL 50 800 Td");
+                foreach (var l in page) c.Append(" (").Append(l.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)").Replace("\t", "    ")).Append(") '");
+                c.Append(" ET");
+                objs.Add($"<< /Length {Encoding.GetEncoding(1252).GetByteCount(c.ToString())} >>\nstream\n{c}\nendstream");
+                objs.Add($"<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] /Resources << /Font << /F1 3 0 R >> >> /Contents {objs.Count} 0 R >>");
+                kids.Append(objs.Count).Append(" 0 R ");
+            }
+            objs[1] = $"<< /Type /Pages /Kids [{kids}] /Count {pages.Count} >>";
+            var o = new StringBuilder("%PDF-1.4\n");
+            var offs = new List<int>();
+            for (int i = 0; i < objs.Count; i++) { offs.Add(Encoding.GetEncoding(1252).GetByteCount(o.ToString())); o.Append(i + 1).Append(" 0 obj\n").Append(objs[i]).Append("\nendobj\n"); }
+            int xref = Encoding.GetEncoding(1252).GetByteCount(o.ToString());
+            o.Append("xref\n0 ").Append(objs.Count + 1).Append("\n0000000000 65535 f \n");
+            foreach (var off in offs) o.Append(off.ToString("D10")).Append(" 00000 n \n");
+            o.Append($"trailer\n<< /Size {objs.Count + 1} /Root 1 0 R >>\nstartxref\n{xref}\n%%EOF\n");
+            var b = Encoding.GetEncoding(1252).GetBytes(o.ToString());
             s.Write(b, 0, b.Length);
         }
     }
