@@ -124,7 +124,7 @@ namespace DevExpress.XtraRichEdit
 
             void Table(XElement e)
             {
-                var t = new Table(d, d.Track(Pos, Pos)) { Props = Xml(e.Element(W + "tblPr")) + Xml(e.Element(W + "tblGrid")) };
+                var t = new Table(d, d.Track(Pos, Pos)) { Props = e.Element(W + "tblPr") == null || e.Element(W + "tblGrid") == null ? null : Xml(e.Element(W + "tblPr")) + Xml(e.Element(W + "tblGrid")) };
                 foreach (var tr in e.Elements())
                 {
                     if (tr.Name != W + "tr") { Mark(tr); continue; }
