@@ -489,7 +489,7 @@ namespace DevExpress.XtraDiagram
         RectangleF Bounds(DiagramItem i) { var b = i.ClientDiagramBounds(); b.Offset(-ScrollPos.X, -ScrollPos.Y); return b; }
     }
 
-    // Builds the diagram from the data: one item per data object (GenerateItem), one connector per link.
+    // Builds the diagram from the data: one item per data object (GenerateItem, then its bindings), one connector per link.
     public class DiagramDataBindingController : System.ComponentModel.Component
     {
         public DiagramDataBindingController() { }
@@ -519,6 +519,12 @@ namespace DevExpress.XtraDiagram
                 GenerateItem?.Invoke(this, e);
                 if (e.Item == null) continue;
                 e.Item.DataContext = data;
+                foreach (var b in e.Item.Bindings)
+                {
+                    var p = e.Item.GetType().GetProperty(b.PropertyName);
+                    var v = Get(data, b.Expression);
+                    if (p != null && p.CanWrite) p.SetValue(e.Item, p.PropertyType == typeof(string) ? v?.ToString() : v, null);
+                }
                 Diagram.Items.Add(e.Item);
                 var key = Get(data, KeyMember);
                 if (key != null) map[key] = e.Item;
