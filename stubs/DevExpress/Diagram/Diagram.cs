@@ -168,8 +168,6 @@ namespace DevExpress.XtraDiagram
         public bool CanResize { get; set; } = true;
         public bool CanRotate { get; set; } = true;
         public bool CanSelect { get; set; } = true;
-        public bool CanDelete { get; set; } = true;
-        public bool CanEdit { get; set; } = true;
         public bool CanHideSubordinates { get; set; }
         public bool AreSubordinatesVisible { get; internal set; } = true;
         public bool IsVisible { get; internal set; } = true;
@@ -359,14 +357,14 @@ namespace DevExpress.XtraDiagram
         public void BeginUpdate() { }
         public void EndUpdate() => Invalidate();
         public PointF PointToControl(PointF diagramPoint) => new PointF(diagramPoint.X - ScrollPos.X, diagramPoint.Y - ScrollPos.Y);
-        public PointF PointToDocument(PointF controlPoint) => new PointF(controlPoint.X + ScrollPos.X, controlPoint.Y + ScrollPos.Y);
+        internal PointF PointToDocument(PointF controlPoint) => new PointF(controlPoint.X + ScrollPos.X, controlPoint.Y + ScrollPos.Y);
         public DiagramItem CalcHitItem(PointF controlPoint)
         {
             var p = PointToDocument(controlPoint);
             return All(Items).Where(i => i.IsVisible && !(i is DiagramConnector) && i.ClientDiagramBounds().Contains(p)).LastOrDefault();
         }
         public void ClearSelection() { selection.Clear(); SelectionChanged?.Invoke(this, new DiagramSelectionChangedEventArgs()); Invalidate(); }
-        public void SelectItem(DiagramItem item) { selection.Clear(); if (item != null) selection.Add(item); SelectionChanged?.Invoke(this, new DiagramSelectionChangedEventArgs()); Invalidate(); }
+        internal void SelectItem(DiagramItem item) { selection.Clear(); if (item != null) selection.Add(item); SelectionChanged?.Invoke(this, new DiagramSelectionChangedEventArgs()); Invalidate(); }
         public void BringItemsToFront(IEnumerable<DiagramItem> items)
         {
             foreach (var i in items.ToList())

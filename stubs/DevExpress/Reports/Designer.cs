@@ -50,9 +50,7 @@ namespace DevExpress.XtraReports.UserDesigner
 
     public class XRDesignPanel : Panel
     {
-        public XtraReport Report { get; private set; }
         public ReportState ReportState { get; set; }
-        public void OpenReport(XtraReport report) { Report = report; ReportState = ReportState.Opened; }
     }
 
     public class XRDesignPanelForm : UserControl { }

@@ -38,7 +38,6 @@ namespace DevExpress.XtraReports.UI
         public PointF LocationF { get; set; }
         public SizeF SizeF { get; set; } = new SizeF(100f, 23f);
         public float HeightF { get => SizeF.Height; set => SizeF = new SizeF(SizeF.Width, value); }
-        public float WidthF { get => SizeF.Width; set => SizeF = new SizeF(value, SizeF.Height); }
         public RectangleF BoundsF { get => new RectangleF(LocationF, SizeF); set { LocationF = value.Location; SizeF = value.Size; } }
         [Browsable(false)] public XRControlCollection Controls { get; }
         [Browsable(false)] public XRBindingCollection DataBindings { get; } = new XRBindingCollection();
@@ -60,7 +59,6 @@ namespace DevExpress.XtraReports.UI
         internal XRControlCollection(XRControl o) { owner = o; }
         public int Count => items.Count;
         public XRControl this[int index] => items[index];
-        public XRControl this[string name] => items.FirstOrDefault(c => c.Name == name);
         public void Add(XRControl control) { control.Parent = owner; items.Add(control); }
         public void AddRange(XRControl[] controls) { foreach (var c in controls) Add(c); }
         public void Remove(XRControl control) { if (items.Remove(control)) control.Parent = null; }
@@ -89,17 +87,12 @@ namespace DevExpress.XtraReports.UI
             Add(b);
             return b;
         }
-        public XRBinding this[string propertyName] => this.FirstOrDefault(b => b.PropertyName == propertyName);
     }
 
     public class Band : XRControl { }
     public class TopMarginBand : Band { }
     public class BottomMarginBand : Band { }
     public class ReportHeaderBand : Band { }
-    public class ReportFooterBand : Band { }
-    public class PageHeaderBand : Band { }
-    public class PageFooterBand : Band { }
-    public class GroupFooterBand : Band { }
     public class DetailBand : Band { public GroupFieldCollection SortFields { get; } = new GroupFieldCollection(); }
     public class GroupHeaderBand : Band { public GroupFieldCollection GroupFields { get; } = new GroupFieldCollection(); }
 
@@ -183,7 +176,7 @@ namespace DevExpress.XtraReports.UI
         static IEnumerable<System.Reflection.PropertyInfo> Props(object o) => o.GetType().GetProperties()
             .Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0 && Simple(p.PropertyType) && p.GetSetMethod() != null
                 && p.GetCustomAttributes(typeof(BrowsableAttribute), true).OfType<BrowsableAttribute>().All(b => b.Browsable)
-                && p.Name != nameof(XRControl.HeightF) && p.Name != nameof(XRControl.WidthF));
+                && p.Name != nameof(XRControl.HeightF));
 
         static XElement El(string tag, object o)
         {
@@ -272,17 +265,11 @@ namespace DevExpress.XtraReports.Parameters
     public class Parameter
     {
         public string Name { get; set; }
-        public string Description { get; set; }
-        public bool Visible { get; set; } = true;
-        [Browsable(false)] public Type Type { get; set; } = typeof(string);
         [Browsable(false)] public object Value { get; set; }
         [Browsable(false)] public LookUpSettings LookUpSettings { get; set; }
     }
 
-    public class ParameterCollection : Collection<Parameter>
-    {
-        public Parameter this[string name] => this.FirstOrDefault(p => p.Name == name);
-    }
+    public class ParameterCollection : Collection<Parameter> { }
 
     public class ParameterInfo
     {

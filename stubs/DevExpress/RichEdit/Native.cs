@@ -358,8 +358,6 @@ namespace DevExpress.XtraRichEdit.API.Native
         internal TableRowCollection(List<TableRow> rows) { items = rows.ToList(); }
         public int Count => items.Count;
         public TableRow this[int index] => items[index];
-        public TableRow First => items.FirstOrDefault();
-        public TableRow Last => items.LastOrDefault();
         public IEnumerator<TableRow> GetEnumerator() => items.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
