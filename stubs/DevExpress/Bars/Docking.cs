@@ -1,0 +1,168 @@
+// Stand-in for DevExpress docking (DevExpress.XtraBars.Docking): dock panels as captioned WinForms panels docked on the form.
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace DevExpress.XtraBars.Docking
+{
+	public enum DockingStyle { Float, Top, Bottom, Left, Right, Fill }
+	public enum DockVisibility { Visible, Hidden, AutoHide }
+
+	public class ControlContainer : Panel { }
+
+	// A panel with a caption over its ControlContainer.
+	[ToolboxItem(false)]
+	public class DockPanel : Panel
+	{
+		readonly Label fCaption = new Label { Dock = System.Windows.Forms.DockStyle.Top, Height = 20, TextAlign = ContentAlignment.MiddleLeft, BackColor = SystemColors.ActiveCaption, ForeColor = SystemColors.ActiveCaptionText };
+		DockingStyle fDock = DockingStyle.Float;
+		DockVisibility fVisibility;
+		public DockPanel()
+		{
+			ControlContainer = new ControlContainer { Dock = System.Windows.Forms.DockStyle.Fill };
+			Controls.Add(ControlContainer);
+			Controls.Add(fCaption);
+			Size = new Size(200, 200);
+		}
+		public ControlContainer ControlContainer { get; }
+		public Guid ID { get; set; } = Guid.NewGuid();
+		public DockManager DockManager { get; internal set; }
+		public Size FloatSize { get; set; } = new Size(200, 200);
+		public Size OriginalSize { get; set; }
+		public DockPanelOptions Options { get; } = new DockPanelOptions();
+		public override string Text { get => base.Text; set { base.Text = value; fCaption.Text = value; } }
+		public new DockingStyle Dock { get => fDock; set { fDock = value; Apply(); } }
+		public DockVisibility Visibility { get => fVisibility; set { fVisibility = value; Apply(); } }
+		public void DockTo(DockingStyle style) => DockTo(style, -1);
+		public void DockTo(DockingStyle style, int index) { Dock = style; Parent?.Controls.SetChildIndex(this, Parent.Controls.Count - 1); }
+		// Docks beside the other panel on the same edge.
+		public void DockTo(DockPanel panel, DockingStyle style)
+		{
+			if (panel == null) { DockTo(style); return; }
+			Dock = panel.Dock == DockingStyle.Float ? style : panel.Dock;
+			if (Parent != null && Parent == panel.Parent) Parent.Controls.SetChildIndex(this, Parent.Controls.GetChildIndex(panel));
+		}
+		void Apply()
+		{
+			base.Dock = fDock == DockingStyle.Top ? System.Windows.Forms.DockStyle.Top : fDock == DockingStyle.Bottom ? System.Windows.Forms.DockStyle.Bottom
+				: fDock == DockingStyle.Left ? System.Windows.Forms.DockStyle.Left : fDock == DockingStyle.Right ? System.Windows.Forms.DockStyle.Right
+				: fDock == DockingStyle.Fill ? System.Windows.Forms.DockStyle.Fill : System.Windows.Forms.DockStyle.None;
+			Visible = fVisibility != DockVisibility.Hidden && fDock != DockingStyle.Float;
+		}
+	}
+
+	public class DockPanelOptions
+	{
+		public bool ShowCloseButton { get; set; } = true;
+		public bool ShowAutoHideButton { get; set; } = true;
+		public bool ShowMaximizeButton { get; set; } = true;
+		public bool AllowFloating { get; set; } = true;
+	}
+
+	public class DockingOptions
+	{
+		public bool ShowCloseButton { get; set; } = true;
+		public bool HideImmediatelyOnAutoHide { get; set; }
+		public bool ShowAutoHideButton { get; set; } = true;
+		public bool FloatOnDblClick { get; set; } = true;
+	}
+
+	public class DockPanelCollection : IEnumerable<DockPanel>
+	{
+		internal readonly List<DockPanel> fList = new List<DockPanel>();
+		public int Count => fList.Count;
+		public DockPanel this[int index] => fList[index];
+		public DockPanel this[string name] => fList.FirstOrDefault(p => p.Name == name);
+		public void AddRange(DockPanel[] panels) { foreach (var p in panels) fOwner.Attach(p); }
+		internal DockManager fOwner;
+		public IEnumerator<DockPanel> GetEnumerator() => fList.GetEnumerator();
+		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+	}
+
+	public class PopupMenuShowingEventArgs : CancelEventArgs { }
+	public delegate void PopupMenuShowingEventHandler(object sender, PopupMenuShowingEventArgs e);
+
+	// Keeps the dock panels of a form (or user control) and docks them on its edges.
+	public class DockManager : Component, ISupportInitialize
+	{
+		ContainerControl fForm;
+		public DockManager() { Panels.fOwner = RootPanels.fOwner = this; }
+		public DockManager(IContainer container) : this() { container?.Add(this); }
+		public DockPanelCollection Panels { get; } = new DockPanelCollection();
+		public DockPanelCollection RootPanels { get; } = new DockPanelCollection();
+		public ContainerControl Form { get => fForm; set { fForm = value; foreach (var p in Panels) Place(p); } }
+		public BarAndDockingController Controller { get; set; }
+		public DockingOptions DockingOptions { get; } = new DockingOptions();
+		public StringCollection TopZIndexControls { get; } = new StringCollection();
+		public string LayoutVersion { get; set; } = "";
+		public int AutoHideSpeed { get; set; } = 1;
+		public bool ValidateFormChildrenOnDeactivate { get; set; } = true;
+		public DockPanel ActivePanel { get; set; }
+		public event PopupMenuShowingEventHandler PopupMenuShowing;
+		public DockPanel AddPanel(DockingStyle style)
+		{
+			var panel = new DockPanel { Dock = style };
+			Attach(panel);
+			return panel;
+		}
+		internal void Attach(DockPanel panel)
+		{
+			if (Panels.fList.Contains(panel)) return;
+			panel.DockManager = this;
+			Panels.fList.Add(panel);
+			Place(panel);
+		}
+		// Edge panels go to the back of the z-order so that a filling control keeps the rest.
+		void Place(DockPanel panel)
+		{
+			if (fForm == null || panel.Parent == fForm) return;
+			fForm.Controls.Add(panel);
+			panel.SendToBack();
+		}
+		public void RemovePanel(DockPanel panel) { Panels.fList.Remove(panel); panel.Parent?.Controls.Remove(panel); }
+		public void Clear() { foreach (var p in Panels.ToList()) { RemovePanel(p); p.Dispose(); } }
+		public void BeginUpdate() => fForm?.SuspendLayout();
+		public void EndUpdate() => fForm?.ResumeLayout(true);
+		public void BeginInit() { }
+		public void EndInit() { }
+		public void ForceInitialize() { }
+		// The layout as lines of panel id, visibility, dock, width and height.
+		public void SaveLayoutToStream(Stream stream)
+		{
+			var w = new StreamWriter(stream);
+			foreach (var p in Panels) w.WriteLine(string.Join("\t", p.ID, p.Visibility, p.Dock, p.Width, p.Height));
+			w.Flush();
+		}
+		public void RestoreLayoutFromStream(Stream stream)
+		{
+			var r = new StreamReader(stream);
+			string line;
+			while ((line = r.ReadLine()) != null)
+			{
+				var f = line.Split('\t');
+				if (f.Length < 5 || !Guid.TryParse(f[0], out var id)) continue;
+				var p = Panels.FirstOrDefault(x => x.ID == id);
+				if (p == null) continue;
+				if (Enum.TryParse(f[2], out DockingStyle dock)) p.Dock = dock;
+				if (int.TryParse(f[3], out var width)) p.Width = width;
+				if (int.TryParse(f[4], out var height)) p.Height = height;
+				if (Enum.TryParse(f[1], out DockVisibility visibility)) p.Visibility = visibility;
+			}
+		}
+	}
+}
+
+namespace DevExpress.XtraBars.Docking2010
+{
+	internal static class Docking2010Namespace { }
+}
+
+namespace DevExpress.XtraBars.Navigation
+{
+	internal static class NavigationNamespace { }
+}
