@@ -87,7 +87,8 @@ namespace DevExpress.XtraBars
 			ItemClick?.Invoke(this, new ItemClickEventArgs(this, link));
 			Manager?.RaiseItemClick(this, link);
 		}
-		internal virtual BarItemLink CreateLink() => new BarItemLink();
+		internal BarItemLink CreateLink() { var l = NewLink(); l.Item = this; return l; }
+		internal virtual BarItemLink NewLink() => new BarItemLink();
 		// Creates a view of a link: a button on a tool strip or an entry of a menu.
 		internal ToolStripItem CreateView(BarItemLink link, bool inMenu)
 		{
@@ -155,19 +156,25 @@ namespace DevExpress.XtraBars
 		protected override void ClearItems() { foreach (var l in this) l.Item?.fLinks.Remove(l); base.ClearItems(); Changed?.Invoke(this, EventArgs.Empty); }
 		protected override void SetItem(int index, BarItemLink link) { RemoveItem(index); InsertItem(index, link); }
 		internal BarItemLinkCollection Items => this;
-		// Fills a tool strip or drop-down with one view per link; links asking for a group get a separator before them.
+		// One view per link; links asking for a group get a separator before them.
+		internal List<ToolStripItem> CreateViews(bool inMenu)
+		{
+			var views = new List<ToolStripItem>();
+			foreach (var link in this)
+			{
+				if (link.Item == null) continue;
+				if (link.BeginGroup && views.Count > 0) views.Add(new ToolStripSeparator());
+				var view = link.Item.CreateView(link, inMenu);
+				if (!inMenu && link.Alignment == BarItemLinkAlignment.Right) view.Alignment = ToolStripItemAlignment.Right;
+				views.Add(view);
+			}
+			return views;
+		}
 		internal void Fill(ToolStripItemCollection target, bool inMenu)
 		{
 			foreach (ToolStripItem old in target.Cast<ToolStripItem>().ToList()) old.Dispose();
 			target.Clear();
-			foreach (var link in this)
-			{
-				if (link.Item == null) continue;
-				if (link.BeginGroup && target.Count > 0) target.Add(new ToolStripSeparator());
-				var view = link.Item.CreateView(link, inMenu);
-				if (!inMenu && link.Alignment == BarItemLinkAlignment.Right) view.Alignment = ToolStripItemAlignment.Right;
-				target.Add(view);
-			}
+			target.AddRange(CreateViews(inMenu).ToArray());
 		}
 	}
 
@@ -175,7 +182,7 @@ namespace DevExpress.XtraBars
 	{
 		public LinkPersistInfo(BarItem item) : this(item, false) { }
 		public LinkPersistInfo(BarItem item, bool beginGroup) { Item = item; BeginGroup = beginGroup; }
-		public LinkPersistInfo(BarLinkUserDefines userDefines, BarItem item, string caption, bool beginGroup) : this(item, beginGroup) { UserDefines = userDefines; UserCaption = caption; }
+		public LinkPersistInfo(BarLinkUserDefines userDefines, BarItem item, string caption, bool beginGroup = false) : this(item, beginGroup) { UserDefines = userDefines; UserCaption = caption; }
 		public BarItem Item { get; }
 		public bool BeginGroup { get; set; }
 		public BarLinkUserDefines UserDefines { get; set; }
@@ -212,7 +219,7 @@ namespace DevExpress.XtraBars
 		public bool ActAsDropDown { get; set; }
 		public bool Down { get; set; }
 		public IDXDropDownControl DropDownControl { get; set; }
-		internal override BarItemLink CreateLink() => new BarButtonItemLink();
+		internal override BarItemLink NewLink() => new BarButtonItemLink();
 		protected override ToolStripItem CreateToolStripItem(BarItemLink link, bool inMenu)
 		{
 			if (!(DropDownControl is PopupMenu menu) || ButtonStyle != BarButtonStyle.DropDown) return base.CreateToolStripItem(link, inMenu);

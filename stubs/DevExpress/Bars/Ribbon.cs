@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Skins;
@@ -88,9 +89,25 @@ namespace DevExpress.XtraBars.Ribbon
 
 	public class RibbonQuickAccessToolbar
 	{
-		internal RibbonQuickAccessToolbar(BarItemLinkCollection links) { ItemLinks = links; }
+		readonly RibbonControl fRibbon;
+		internal RibbonQuickAccessToolbar(RibbonControl ribbon) { fRibbon = ribbon; }
 		public bool ShowCustomizeItem { get; set; } = true;
-		public BarItemLinkCollection ItemLinks { get; }
+		public BarItemLinkCollection ItemLinks => fRibbon.QuickToolbarItemLinks;
+		// The links as the names of their items, one a line.
+		public void SaveLayoutToStream(Stream stream)
+		{
+			var w = new StreamWriter(stream);
+			foreach (var l in ItemLinks) w.WriteLine(l.Item?.Name);
+			w.Flush();
+		}
+		public void RestoreLayoutFromStream(Stream stream)
+		{
+			var names = new StreamReader(stream).ReadToEnd().Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+			var items = names.Select(n => fRibbon.Items.FirstOrDefault(i => i.Name == n)).Where(i => i != null).ToList();
+			if (items.Count == 0) return;
+			ItemLinks.Clear();
+			foreach (var i in items) ItemLinks.Add(i);
+		}
 	}
 
 	public class RibbonSearchEditItem : BarEditItem
@@ -128,7 +145,7 @@ namespace DevExpress.XtraBars.Ribbon
 			Pages = new RibbonPageCollection(this);
 			QuickToolbarItemLinks = new BarItemLinkCollection(this);
 			QuickToolbarItemLinks.Changed += (s, e) => RefreshPages();
-			Toolbar = new RibbonQuickAccessToolbar(QuickToolbarItemLinks);
+			Toolbar = new RibbonQuickAccessToolbar(this);
 			Items.Add(ExpandCollapseItem);
 			Items.Add(SearchEditItem);
 			Dock = DockStyle.Top;
@@ -160,6 +177,9 @@ namespace DevExpress.XtraBars.Ribbon
 		public object Images { get; set; }
 		public object LargeImages { get; set; }
 		public Image ApplicationIcon { get; set; }
+		string fApplicationCaption = "";
+		// Shown in the title of the ribbon's form, as the ribbon does.
+		public string ApplicationCaption { get => fApplicationCaption; set { fApplicationCaption = value ?? ""; var f = FindForm(); if (f != null && fApplicationCaption.Length > 0) f.Text = fApplicationCaption; } }
 		public RibbonControlStyle RibbonStyle { get; set; }
 		public DefaultBoolean ShowApplicationButton { get; set; }
 		public DefaultBoolean DrawGroupsBorderMode { get; set; }
@@ -172,6 +192,7 @@ namespace DevExpress.XtraBars.Ribbon
 		public int OptionsMenuMinWidth { get; set; }
 		public ToolTipController ToolTipController { get; set; }
 		public bool Minimized { get => fMinimized; set { fMinimized = value; fGroups.Visible = !value; UpdateHeight(); } }
+		int Wanted => fHeader.Height + (fMinimized ? 0 : fGroups.Height);
 		public event RibbonCustomizationMenuEventHandler ShowCustomizationMenu;
 		public event EventHandler SelectedPageChanged;
 		public RibbonPage SelectedPage
@@ -215,15 +236,14 @@ namespace DevExpress.XtraBars.Ribbon
 				tab.Click += (s, e) => { if (!fSuppressPageClick) SelectedPage = page; fSuppressPageClick = false; };
 				fHeader.Items.Add(tab);
 			}
-			var quick = new ToolStrip();
-			QuickToolbarItemLinks.Fill(quick.Items, false);
-			foreach (var view in quick.Items.Cast<ToolStripItem>().Reverse().ToList())
+			var quick = QuickToolbarItemLinks.CreateViews(false);
+			quick.Reverse();
+			foreach (var view in quick)
 			{
 				view.Alignment = ToolStripItemAlignment.Right;
 				if (view.Tag is BarItemLink link) view.MouseUp += (s, e) => { if (e.Button == MouseButtons.Right) OnHeaderRightClick(link, Cursor.Position); };
 				fHeader.Items.Add(view);
 			}
-			quick.Dispose();
 			RefreshPage();
 		}
 		internal void RefreshPage()
@@ -236,16 +256,13 @@ namespace DevExpress.XtraBars.Ribbon
 			{
 				if (fGroups.Items.Count > 0) fGroups.Items.Add(new ToolStripSeparator());
 				if (group.Text.Length > 0) fGroups.Items.Add(new ToolStripLabel(group.Text) { ForeColor = SystemColors.GrayText });
-				var strip = new ToolStrip();
-				group.ItemLinks.Fill(strip.Items, false);
-				foreach (var view in strip.Items.Cast<ToolStripItem>().ToList()) fGroups.Items.Add(view);
-				strip.Dispose();
+				fGroups.Items.AddRange(group.ItemLinks.CreateViews(false).ToArray());
 			}
 			fGroups.ResumeLayout(true);
 			UpdateHeight();
 		}
-		void UpdateHeight() => Height = fHeader.Height + (fGroups.Visible ? fGroups.Height : 0);
-		protected override void OnSizeChanged(EventArgs e) { base.OnSizeChanged(e); if (Height != fHeader.Height + (fGroups.Visible ? fGroups.Height : 0)) UpdateHeight(); }
+		void UpdateHeight() => Height = Wanted;
+		protected override void OnSizeChanged(EventArgs e) { base.OnSizeChanged(e); if (Height != Wanted) UpdateHeight(); }
 		public void BeginInit() => fInit++;
 		public void EndInit() { if (fInit > 0) fInit--; RefreshPages(); }
 		public void ForceInitialize() => RefreshPages();

@@ -77,7 +77,7 @@ namespace DevExpress.XtraLayout
 		public Size MinSize { get; set; }
 		public Size MaxSize { get; set; }
 		public SizeConstraintsType SizeConstraintsType { get; set; }
-		public Utils.Padding Padding { get; set; } = new Utils.Padding(5);
+		public Utils.Padding Padding { get; set; } = new Utils.Padding(2);
 		public Utils.Padding Spacing { get; set; }
 		public Size TextSize { get; set; }
 		public Locations TextLocation { get; set; }
