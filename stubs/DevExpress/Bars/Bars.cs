@@ -331,6 +331,8 @@ namespace DevExpress.XtraBars
 		public bool MultiLine { get; set; }
 		public bool DrawBorder { get; set; } = true;
 		public bool AllowRename { get; set; }
+		public bool DisableClose { get; set; }
+		public bool DisableCustomization { get; set; }
 	}
 
 	// A toolbar or the main menu of a BarManager: a ToolStrip (MenuStrip for the main menu) on a dock control of the form.
@@ -356,7 +358,7 @@ namespace DevExpress.XtraBars
 		internal ToolStrip Strip => fStrip ?? (fStrip = CreateStrip());
 		ToolStrip CreateStrip()
 		{
-			var strip = Manager?.MainMenu == this ? new MenuStrip() : new ToolStrip { GripStyle = ToolStripGripStyle.Hidden };
+			var strip = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden };
 			strip.Dock = DockStyle == BarDockStyle.Left ? System.Windows.Forms.DockStyle.Left : DockStyle == BarDockStyle.Right ? System.Windows.Forms.DockStyle.Right : DockStyle == BarDockStyle.Bottom ? System.Windows.Forms.DockStyle.Bottom : System.Windows.Forms.DockStyle.Top;
 			strip.Text = Text;
 			ItemLinks.Fill(strip.Items, false);

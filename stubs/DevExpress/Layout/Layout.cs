@@ -138,7 +138,7 @@ namespace DevExpress.XtraLayout
 
 	public class LayoutGroup : BaseLayoutItem
 	{
-		public LayoutGroup() { Items = new LayoutGroupItemCollection(this); }
+		public LayoutGroup() { Items = new LayoutGroupItemCollection(this); Padding = new Utils.Padding(2); }
 		public LayoutGroupItemCollection Items { get; }
 		public bool GroupBordersVisible { get; set; } = true;
 		public DefaultBoolean EnableIndentsWithoutBorders { get; set; }
@@ -196,6 +196,9 @@ namespace DevExpress.XtraLayout
 		LayoutControlGroup fRoot;
 		int fUpdate;
 		readonly HashSet<Control> fHidden = new HashSet<Control>();
+		readonly Dictionary<Control, Size> fOwnSizes = new Dictionary<Control, Size>();
+		// A control's size as its owner set it, before the layout first sized it.
+		Size Own(Control c) { if (!fOwnSizes.TryGetValue(c, out var s)) fOwnSizes[c] = s = c.Size; return s; }
 		readonly List<(string Text, Rectangle Bounds, Font Font, bool Line)> fCaptions = new List<(string, Rectangle, Font, bool)>();
 		public LayoutControl() { SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true); Root = new LayoutControlGroup { Name = "Root", GroupBordersVisible = false }; }
 		public LayoutControlGroup Root { get => fRoot; set { if (fRoot != null) fRoot.Owner = null; fRoot = value; if (value != null) value.Owner = this; PerformLayout(); } }
@@ -240,6 +243,7 @@ namespace DevExpress.XtraLayout
 			}
 		}
 		public override Size GetPreferredSize(Size proposedSize) => new Size(Math.Max(Root?.Width ?? 0, 1), Root == null ? 0 : Natural(Root, Math.Max(1, proposedSize.Width)));
+		protected override void OnControlRemoved(ControlEventArgs e) { base.OnControlRemoved(e); fOwnSizes.Remove(e.Control); fHidden.Remove(e.Control); }
 		protected override void OnLayout(LayoutEventArgs e)
 		{
 			base.OnLayout(e);
@@ -263,13 +267,13 @@ namespace DevExpress.XtraLayout
 		Font CaptionFont(BaseLayoutItem i) => i.AppearanceItemCaption.Options.UseFont ? i.AppearanceItemCaption.Font : Font;
 		int LabelWidth(BaseLayoutItem i) => !i.TextVisible || i.Text.Length == 0 ? 0 : Math.Max(i.TextSize.Width, TextRenderer.MeasureText(i.Text, CaptionFont(i)).Width) + i.TextToControlDistance;
 		static bool LabelOnTop(BaseLayoutItem i) => i.TextLocation == Locations.Top || i.TextLocation == Locations.Bottom;
-		bool Stretches(BaseLayoutItem i) => i is LayoutGroup g ? g.Items.Any(c => c.Visible && Stretches(c)) : i is LayoutControlItem ci && ci.Control != null && Math.Max(i.Height, ci.Control.Height) > Stretchy && !(i.SizeConstraintsType == SizeConstraintsType.Custom && i.MaxSize.Height > 0);
+		bool Stretches(BaseLayoutItem i) => i is LayoutGroup g ? g.Items.Any(c => c.Visible && Stretches(c)) : i is LayoutControlItem ci && ci.Control != null && Math.Max(i.Height, Own(ci.Control).Height) > Stretchy && !(i.SizeConstraintsType == SizeConstraintsType.Custom && i.MaxSize.Height > 0);
 		// The height an item needs at the given width.
 		int Natural(BaseLayoutItem item, int width)
 		{
 			if (item is LayoutGroup g)
-				return (HasHeader(g) ? HeaderHeight : 0) + (g.GroupBordersVisible && g != Root ? 4 : 0) + Rows(g).Sum(row => Widths(row.ToList(), width).Zip(row, (w, i) => Natural(i, w)).DefaultIfEmpty(0).Max());
-			int h = item.Height > 0 ? item.Height : item is LayoutControlItem ci && ci.Control != null ? ci.Control.Height + item.Padding.Height + (LabelOnTop(item) ? 16 : 0) : item is EmptySpaceItem ? 0 : 24;
+				return (HasHeader(g) ? HeaderHeight : 0) + g.Padding.Height + Rows(g).Sum(row => Widths(row.ToList(), width - g.Padding.Width).Zip(row, (w, i) => Natural(i, w)).DefaultIfEmpty(0).Max());
+			int h = item.Height > 0 ? item.Height : item is LayoutControlItem ci && ci.Control != null ? Own(ci.Control).Height + item.Padding.Height + (LabelOnTop(item) ? 16 : 0) : item is EmptySpaceItem ? 0 : 24;
 			if (item.SizeConstraintsType == SizeConstraintsType.Custom) { if (item.MinSize.Height > 0) h = Math.Max(h, item.MinSize.Height); if (item.MaxSize.Height > 0) h = Math.Min(h, item.MaxSize.Height); }
 			return h;
 		}
@@ -291,6 +295,7 @@ namespace DevExpress.XtraLayout
 			if (item is SimpleSeparator) { fCaptions.Add(("", r, Font, true)); return; }
 			if (!(item is LayoutControlItem ci) || ci.Control == null) return;
 			var c = ci.Control;
+			var own = Own(c);
 			if (c.Parent != this) Controls.Add(c);
 			var inner = new Rectangle(r.X + item.Padding.Left, r.Y + item.Padding.Top, Math.Max(0, r.Width - item.Padding.Width), Math.Max(0, r.Height - item.Padding.Height));
 			int label = LabelWidth(item);
@@ -303,13 +308,14 @@ namespace DevExpress.XtraLayout
 			else if (label > 0)
 			{
 				label = Math.Min(label, inner.Width / 2);
-				fCaptions.Add((item.Text, new Rectangle(inner.X, inner.Y, label, Math.Min(inner.Height, Math.Max(c.Height, Font.Height + 4))), CaptionFont(item), false));
+				fCaptions.Add((item.Text, new Rectangle(inner.X, inner.Y, label, Math.Min(inner.Height, Math.Max(own.Height, Font.Height + 4))), CaptionFont(item), false));
 				inner = new Rectangle(inner.X + label, inner.Y, inner.Width - label, inner.Height);
 			}
-			int w = inner.Width, h = Stretches(item) ? inner.Height : Math.Min(inner.Height, c.Height);
+			int w = inner.Width, h = Stretches(item) ? inner.Height : Math.Min(inner.Height, own.Height), a = (int)ci.ControlAlignment;
 			if (item.SizeConstraintsType == SizeConstraintsType.Custom && item.MaxSize.Width > 0) w = Math.Min(w, item.MaxSize.Width);
-			if (c is BaseControl bc && bc.AutoSizeInLayoutControl || ci.ControlAlignment != 0 && !ci.FillControlToClientArea) w = Math.Min(w, c.Width);
-			c.SetBounds(inner.X, inner.Y, Math.Max(w, 0), Math.Max(h, 1));
+			if (a != 0 || c is BaseControl bc && bc.AutoSizeInLayoutControl) { w = Math.Min(w, own.Width); h = Math.Min(inner.Height, own.Height); }
+			int dx = inner.Width - w, dy = inner.Height - h;
+			c.SetBounds(inner.X + ((a & 0x222) != 0 ? dx / 2 : (a & 0x444) != 0 ? dx : 0), inner.Y + ((a & 0x70) != 0 ? dy / 2 : (a & 0x700) != 0 ? dy : 0), Math.Max(w, 0), Math.Max(h, 1));
 			if (fHidden.Remove(c)) c.Visible = true;
 		}
 		void ArrangeGroup(LayoutGroup g, Rectangle r)
@@ -317,7 +323,8 @@ namespace DevExpress.XtraLayout
 			foreach (var hidden in g.Items.Where(i => !i.Visible)) Hide(hidden);
 			int y = r.Y;
 			if (HasHeader(g)) { fCaptions.Add((g.Text, new Rectangle(r.X + 4, y, r.Width - 8, HeaderHeight), new Font(Font, FontStyle.Bold), false)); y += HeaderHeight; }
-			if (g.GroupBordersVisible && g != Root) { r.Inflate(-2, 0); y += 2; }
+			r = new Rectangle(r.X + g.Padding.Left, y + g.Padding.Top, Math.Max(0, r.Width - g.Padding.Width), Math.Max(0, r.Bottom - y - g.Padding.Height));
+			y = r.Y;
 			var rows = Rows(g).Select(row => row.ToList()).Select(row => (Items: row, Widths: Widths(row, r.Width))).ToList();
 			var heights = rows.Select(row => row.Items.Zip(row.Widths, (i, w) => Natural(i, w)).DefaultIfEmpty(0).Max()).ToList();
 			var stretch = rows.Select(row => row.Items.Any(Stretches)).ToList();
