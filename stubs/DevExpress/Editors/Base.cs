@@ -18,21 +18,13 @@ namespace DevExpress.XtraEditors
 	public enum ContextImageAlignment { Near, Far }
 	public enum InplaceType { Standalone, Grid, Bars, TreeList, Layout }
 
-	public interface IStyleController
-	{
-		AppearanceObject Appearance { get; }
-		UserLookAndFeel LookAndFeel { get; }
-		BorderStyles BorderStyle { get; }
-	}
+	public interface IStyleController { }
 
 	public static class WindowsFormsSettings
 	{
 		public static DefaultBoolean AutoCorrectForeColor { get; set; }
-		public static DefaultBoolean SmartMouseWheelProcessing { get; set; }
+		public static bool SmartMouseWheelProcessing { get; set; }
 		public static Font DefaultFont { get; set; } = Control.DefaultFont;
-		public static void EnableFormSkins() { }
-		public static void SetDPIAware() { }
-		public static void ForceDirectXPaint() { }
 	}
 
 	public class IconOptions
@@ -42,7 +34,6 @@ namespace DevExpress.XtraEditors
 		internal IconOptions(Form form) { fForm = form; }
 		public Icon Icon { get => fIcon; set { fIcon = value; if (value != null && fForm != null) fForm.Icon = value; } }
 		public Image Image { get; set; }
-		public Image SvgImage { get; set; }
 		public bool ShowIcon { get => fForm?.ShowIcon ?? true; set { if (fForm != null) fForm.ShowIcon = value; } }
 	}
 
@@ -53,10 +44,7 @@ namespace DevExpress.XtraEditors
 		public IconOptions IconOptions { get; }
 		public FormBorderEffect FormBorderEffect { get; set; }
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
-		public DefaultBoolean ShowMdiChildCaptionInParentTitle { get; set; }
-		public bool AllowFormSkin { get; set; } = true;
-		public Color ActiveGlowColor { get; set; }
-		public Color InactiveGlowColor { get; set; }
+		public DefaultBoolean AllowFormGlass { get; set; }
 		protected virtual DevExpress.Skins.XtraForm.FormPainter CreateFormBorderPainter() => new DevExpress.Skins.XtraForm.FormPainter(this, LookAndFeel);
 		public virtual void BeginInit() { }
 		public virtual void EndInit() { }
@@ -82,7 +70,6 @@ namespace DevExpress.XtraEditors
 		public string ToolTipTitle { get; set; } = "";
 		public ToolTipIconType ToolTipIconType { get; set; }
 		public SuperToolTip SuperTip { get; set; }
-		public ToolTipAnchor ToolTipAnchor { get; set; }
 		public ToolTipController ToolTipController { get => fToolTipController; set { fToolTipController = value; value?.Attach(this); } }
 		public bool AutoSizeInLayoutControl { get; set; }
 		public virtual void BeginInit() { }
@@ -128,7 +115,6 @@ namespace DevExpress.XtraEditors
 		public virtual bool EditorContainsFocus => ContainsFocus;
 		public event EventHandler EditValueChanged;
 		public event ChangingEventHandler EditValueChanging;
-		public event InvalidValueExceptionEventHandler InvalidValue;
 		public override string Text { get => Properties.GetDisplayText(fEditValue); set => EditValue = value; }
 		public string ErrorText
 		{
@@ -140,8 +126,6 @@ namespace DevExpress.XtraEditors
 				(fErrorProvider ??= new ErrorProvider()).SetError(this, fErrorText);
 			}
 		}
-		public ErrorIconAlignment ErrorIconAlignment { get; set; }
-		public Image ErrorIcon { get; set; }
 		// Sets the value; a user's change (fromUser) may be cancelled by EditValueChanging. Returns false when cancelled.
 		protected internal bool SetEditValue(object value, bool fromUser)
 		{
@@ -185,10 +169,7 @@ namespace DevExpress.XtraEditors
 		}
 		protected override void OnValidating(CancelEventArgs e) { Properties.RaiseValidating(this, e); base.OnValidating(e); }
 		public virtual void SelectAll() { }
-		public virtual void SendKey(Keys key) { }
-		public virtual void RefreshEditValue() => UpdateDisplay();
 		public void SetError(string errorText) => ErrorText = errorText;
-		protected void RaiseInvalidValue(InvalidValueExceptionEventArgs e) => InvalidValue?.Invoke(this, e);
 		// Hooks a hosted WinForms control so that its input events reach this editor and its Properties.
 		protected void HostControl(Control inner)
 		{
@@ -210,6 +191,7 @@ namespace DevExpress.XtraEditors
 		protected override void OnLeave(EventArgs e) { Properties.RaiseLeave(this, e); base.OnLeave(e); }
 		protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); if (Controls.Count > 0 && Controls[0].CanFocus) Controls[0].Focus(); }
 		protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); UpdateDisplay(); }
+		protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); OnPropertiesChanged(); }
 		protected override void Dispose(bool disposing) { if (disposing) fErrorProvider?.Dispose(); base.Dispose(disposing); }
 	}
 }
@@ -226,16 +208,10 @@ namespace DevExpress.XtraEditors.Registrator
 	public class EditorClassInfo
 	{
 		public EditorClassInfo(string name, Type editorType, Type propertiesType, Type viewInfoType, DevExpress.XtraEditors.Drawing.BaseEditPainter painter, bool designTimeVisible)
-		{ Name = name; EditorType = editorType; PropertiesType = propertiesType; ViewInfoType = viewInfoType; Painter = painter; DesignTimeVisible = designTimeVisible; }
-		public EditorClassInfo(string name, Type editorType, Type propertiesType, Type viewInfoType, DevExpress.XtraEditors.Drawing.BaseEditPainter painter, bool designTimeVisible, Image image)
-			: this(name, editorType, propertiesType, viewInfoType, painter, designTimeVisible) { Image = image; }
+		{ Name = name; EditorType = editorType; PropertiesType = propertiesType; }
 		public string Name { get; }
 		public Type EditorType { get; }
 		public Type PropertiesType { get; }
-		public Type ViewInfoType { get; }
-		public DevExpress.XtraEditors.Drawing.BaseEditPainter Painter { get; }
-		public bool DesignTimeVisible { get; }
-		public Image Image { get; }
 	}
 
 	public class EditorInfoCollection : List<EditorClassInfo>
@@ -269,7 +245,6 @@ namespace DevExpress.XtraEditors.Registrator
 				Add("RadioGroup", typeof(RadioGroup), typeof(RepositoryItemRadioGroup));
 				Add("PictureEdit", typeof(PictureEdit), typeof(RepositoryItemPictureEdit));
 				Add("TokenEdit", typeof(TokenEdit), typeof(RepositoryItemTokenEdit));
-				Add("ProgressBarControl", typeof(ProgressBarControl), typeof(RepositoryItemProgressBar));
 				Add("MarqueeProgressBarControl", typeof(MarqueeProgressBarControl), typeof(RepositoryItemMarqueeProgressBar));
 				return fDefault;
 			}

@@ -24,18 +24,11 @@ namespace DevExpress.XtraEditors
 		protected override RepositoryItem CreateDefaultProperties() => new RepositoryItemTextEdit();
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public new RepositoryItemTextEdit Properties => (RepositoryItemTextEdit)base.Properties;
-		public TextBox MaskBox => fBox;
 		public int SelectionStart { get => fBox.SelectionStart; set => fBox.SelectionStart = value; }
 		public int SelectionLength { get => fBox.SelectionLength; set => fBox.SelectionLength = value; }
 		public string SelectedText { get => fBox.SelectedText; set => fBox.SelectedText = value; }
 		public override void SelectAll() => fBox.SelectAll();
 		public void Select(int start, int length) => fBox.Select(start, length);
-		public void DeselectAll() => fBox.DeselectAll();
-		public void Paste() => fBox.Paste();
-		public void Copy() => fBox.Copy();
-		public void Cut() => fBox.Cut();
-		public bool CanUndo => fBox.CanUndo;
-		public void Undo() => fBox.Undo();
 		void OnBoxTextChanged()
 		{
 			if (fUpdating) return;
@@ -68,8 +61,6 @@ namespace DevExpress.XtraEditors
 			fBox.ReadOnly = p.ReadOnly || IsTextReadOnly;
 			fBox.UseSystemPasswordChar = p.UseSystemPasswordChar;
 			fBox.PasswordChar = p.PasswordChar;
-			fBox.MaxLength = p.MaxLength > 0 ? p.MaxLength : 32767;
-			fBox.CharacterCasing = p.CharacterCasing;
 			p.Appearance.ApplyTo(fBox);
 			if (!fTyping) ShowText();
 		}
@@ -108,8 +99,8 @@ namespace DevExpress.XtraEditors
 			foreach (EditorButton b in Properties.Buttons)
 			{
 				if (!b.Visible) continue;
-				var button = new Button { Text = b.DisplayCaption, Image = b.ImageOptions.Image, Enabled = b.Enabled && Enabled, Tag = b, Margin = Padding.Empty, FlatStyle = FlatStyle.Flat, TabStop = false };
-				button.Size = new Size(b.Width > 0 ? b.Width : Math.Max(20, TextRenderer.MeasureText(button.Text, button.Font).Width + 8), Math.Max(18, Height - 2));
+				var button = new Button { Text = b.DisplayCaption, Image = b.ImageOptions.Image, Enabled = b.Enabled && Enabled, Tag = b, Margin = Padding.Empty, Padding = Padding.Empty, TabStop = false };
+				button.Size = new Size(b.Width > 0 ? b.Width : Math.Max(22, TextRenderer.MeasureText(button.Text, button.Font).Width + 10), Math.Max(20, Height));
 				if (!string.IsNullOrEmpty(b.ToolTip)) ToolTipController.DefaultController.SetToolTip(button, b.ToolTip);
 				button.Click += (s, e) => PerformClick(b);
 				fButtons.Controls.Add(button);
@@ -137,7 +128,7 @@ namespace DevExpress.XtraEditors
 		protected override void UpdateDisplay()
 		{
 			base.UpdateDisplay();
-			if (fBox.Multiline) { fBox.ScrollBars = Properties.ScrollBars; fBox.WordWrap = Properties.WordWrap; fBox.AcceptsTab = Properties.AcceptsTab; }
+			if (fBox.Multiline) { fBox.ScrollBars = Properties.ScrollBars; fBox.WordWrap = Properties.WordWrap; }
 		}
 	}
 
@@ -180,11 +171,9 @@ namespace DevExpress.XtraEditors
 		public void AddToken(string description, object value) => Add(new TokenEditToken(description, value));
 		public void BeginUpdate() { }
 		public void EndUpdate() { }
-		public TokenEditToken GetTokenByValue(object value) => Find(t => Equals(t.Value, value));
 	}
 
 	public enum TokenEditValueType { Default, String, List, Enum }
-	public enum TokenEditMode { Default, Manual, TokenList }
 
 	public class TokenEditTokenRemovedEventArgs : EventArgs
 	{
