@@ -398,7 +398,7 @@ namespace DevExpress.XtraBars.Helpers
 			foreach (var skin in DevExpress.Skins.SkinManager.Default.Skins)
 				group.Items.Add(new Ribbon.GalleryItem { Caption = skin.SkinName, Tag = skin.SkinName, Value = skin.SkinName });
 			galleryDropDown.Gallery.Groups.Add(group);
-			if (useDefaultCustomization) galleryDropDown.GalleryItemClick += (s, e) => DevExpress.LookAndFeel.UserLookAndFeel.Default.SetSkinStyle(e.Item.Tag as string);
+			if (useDefaultCustomization) galleryDropDown.GalleryItemClick += (s, e) => DevExpress.LookAndFeel.UserLookAndFeel.Default.SkinName = e.Item.Tag as string;
 		}
 	}
 }
