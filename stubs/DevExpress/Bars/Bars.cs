@@ -26,7 +26,7 @@ namespace DevExpress.XtraBars
 		public static readonly BarShortcut Empty = new BarShortcut(Keys.None);
 		public BarShortcut(Keys key) { Key = key; }
 		public Keys Key { get; }
-		public bool IsExist => Key != Keys.None;
+		internal bool IsExist => Key != Keys.None;
 	}
 
 	public class ItemClickEventArgs : EventArgs
@@ -44,7 +44,6 @@ namespace DevExpress.XtraBars
 		internal BarItemImageOptions(BarItem owner) { fOwner = owner; }
 		public Image Image { get => fImage; set { fImage = value; fOwner?.Update(); } }
 		public Image LargeImage { get => fLargeImage; set { fLargeImage = value; fOwner?.Update(); } }
-		public Image DisabledImage { get; set; }
 		public Image DisabledLargeImage { get; set; }
 		public DefaultBoolean AllowGlyphSkinning { get; set; }
 	}
@@ -66,7 +65,6 @@ namespace DevExpress.XtraBars
 		public object Tag { get; set; }
 		public int Id { get; set; }
 		public string Name { get; set; } = "";
-		public string Hint { get; set; } = "";
 		public BarItemImageOptions ImageOptions { get; }
 		public Image Glyph { get => ImageOptions.Image; set => ImageOptions.Image = value; }
 		public Image LargeGlyph { get => ImageOptions.LargeImage; set => ImageOptions.LargeImage = value; }
@@ -116,12 +114,11 @@ namespace DevExpress.XtraBars
 			view.ImageScaling = large ? ToolStripItemImageScaling.None : ToolStripItemImageScaling.SizeToFit;
 			if (large) { view.TextImageRelation = TextImageRelation.ImageAboveText; view.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText; }
 			else if (RibbonStyle == RibbonItemStyles.SmallWithoutText && view.Image != null) view.DisplayStyle = ToolStripItemDisplayStyle.Image;
-			view.ToolTipText = SuperTip?.ToString() ?? Hint;
+			view.ToolTipText = SuperTip?.ToString() ?? "";
 			if (view is ToolStripMenuItem mi && ItemShortcut.IsExist && ShowItemShortcut != DefaultBoolean.False) mi.ShortcutKeyDisplayString = new KeysConverter().ConvertToString(ItemShortcut.Key);
 		}
 		// Brings every view up to the item's current settings.
-		public void Update() { foreach (var v in fViews.ToArray()) UpdateView(v); }
-		public bool IsNullOrEmpty() => string.IsNullOrEmpty(Caption);
+		internal void Update() { foreach (var v in fViews.ToArray()) UpdateView(v); }
 	}
 
 	public class BarItemLink
@@ -136,7 +133,6 @@ namespace DevExpress.XtraBars
 		public BarItemLinkAlignment Alignment { get; set; }
 		public BarItem OwnerItem => Links?.Owner as BarItem;
 		public BarItemLinkCollection Links { get; internal set; }
-		public BarItemLinkAlignment ActualAlignment => Alignment;
 	}
 
 	public class BarButtonItemLink : BarItemLink { }
@@ -155,7 +151,6 @@ namespace DevExpress.XtraBars
 		protected override void RemoveItem(int index) { var l = this[index]; l.Item?.fLinks.Remove(l); base.RemoveItem(index); Changed?.Invoke(this, EventArgs.Empty); }
 		protected override void ClearItems() { foreach (var l in this) l.Item?.fLinks.Remove(l); base.ClearItems(); Changed?.Invoke(this, EventArgs.Empty); }
 		protected override void SetItem(int index, BarItemLink link) { RemoveItem(index); InsertItem(index, link); }
-		internal BarItemLinkCollection Items => this;
 		// One view per link; links asking for a group get a separator before them.
 		internal List<ToolStripItem> CreateViews(bool inMenu)
 		{
@@ -182,11 +177,10 @@ namespace DevExpress.XtraBars
 	{
 		public LinkPersistInfo(BarItem item) : this(item, false) { }
 		public LinkPersistInfo(BarItem item, bool beginGroup) { Item = item; BeginGroup = beginGroup; }
-		public LinkPersistInfo(BarLinkUserDefines userDefines, BarItem item, string caption, bool beginGroup = false) : this(item, beginGroup) { UserDefines = userDefines; UserCaption = caption; }
+		public LinkPersistInfo(BarLinkUserDefines userDefines, BarItem item, string caption, bool beginGroup = false) : this(item, beginGroup) { if ((userDefines & BarLinkUserDefines.Caption) != 0) fCaption = caption; }
 		public BarItem Item { get; }
 		public bool BeginGroup { get; set; }
-		public BarLinkUserDefines UserDefines { get; set; }
-		public string UserCaption { get; set; }
+		internal readonly string fCaption;
 		internal BarItemLink Link { get; set; }
 	}
 
@@ -202,7 +196,7 @@ namespace DevExpress.XtraBars
 			if (info.Item == null) return;
 			info.Link = info.Item.CreateLink();
 			info.Link.BeginGroup = info.BeginGroup;
-			if ((info.UserDefines & BarLinkUserDefines.Caption) != 0) info.Link.Caption = info.UserCaption;
+			if (info.fCaption != null) info.Link.Caption = info.fCaption;
 			var next = this.Skip(index + 1).Select(i => i.Link).FirstOrDefault(l => l != null && fLinks.Contains(l));
 			fLinks.Insert(next != null ? fLinks.IndexOf(next) : fLinks.Count, info.Link);
 		}
@@ -330,7 +324,6 @@ namespace DevExpress.XtraBars
 		public bool UseWholeRow { get; set; }
 		public bool MultiLine { get; set; }
 		public bool DrawBorder { get; set; } = true;
-		public bool AllowRename { get; set; }
 		public bool DisableClose { get; set; }
 		public bool DisableCustomization { get; set; }
 	}
@@ -394,7 +387,6 @@ namespace DevExpress.XtraBars
 	public class BarAndDockingControllerProperties
 	{
 		public bool AllowLinkLighting { get; set; } = true;
-		public DefaultBoolean ScaleIcons { get; set; }
 	}
 
 	public class BarAndDockingController : Component, ISupportInitialize
@@ -472,7 +464,6 @@ namespace DevExpress.XtraBars
 		public string Name { get; set; } = "";
 		public void AddItem(BarItem item) => ItemLinks.Add(item);
 		public void AddItems(BarItem[] items) { foreach (var i in items) ItemLinks.Add(i); }
-		public void ClearLinks() => ItemLinks.Clear();
 	}
 
 	// A context menu of links; BeforePopup may cancel it.
@@ -485,7 +476,6 @@ namespace DevExpress.XtraBars
 		public event CancelEventHandler BeforePopup;
 		public event EventHandler CloseUp;
 		public bool Visible => fShown != null && fShown.Visible;
-		public string MenuCaption { get; set; }
 		public bool ShowCaption { get; set; }
 		internal bool FillDropDown(ToolStripItemCollection target)
 		{
@@ -505,7 +495,7 @@ namespace DevExpress.XtraBars
 			fShown = strip;
 			strip.Show(screenPoint);
 		}
-		public void HidePopup() { fShown?.Close(); fShown = null; }
+		void HidePopup() { fShown?.Close(); fShown = null; }
 		void IDXDropDownControl.Show(IDXMenuManager manager, Control control, Point pos) => ShowPopup(control.PointToScreen(pos));
 		void IDXDropDownControl.Hide() => HidePopup();
 		public void BeginInit() { }
@@ -520,7 +510,6 @@ namespace DevExpress.XtraBars
 		public PopupControlContainer(IContainer container) : this() { container?.Add(this); }
 		public BarManager Manager { get; set; }
 		public RibbonControl Ribbon { get; set; }
-		public bool ShowSizeGrip { get; set; }
 		public bool CloseOnOuterMouseClick { get; set; } = true;
 		public void ShowPopup(Point screenPoint)
 		{
@@ -530,7 +519,7 @@ namespace DevExpress.XtraBars
 			fHost.Items.Add(new ToolStripControlHost(this) { AutoSize = false, Size = Size });
 			fHost.Show(screenPoint);
 		}
-		public void HidePopup() { fHost?.Close(); fHost = null; }
+		void HidePopup() { fHost?.Close(); fHost = null; }
 		void IDXDropDownControl.Show(IDXMenuManager manager, Control control, Point pos) => ShowPopup(control.PointToScreen(pos));
 		void IDXDropDownControl.Hide() => HidePopup();
 		bool IDXDropDownControl.Visible => fHost != null && fHost.Visible;

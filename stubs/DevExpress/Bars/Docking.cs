@@ -32,8 +32,6 @@ namespace DevExpress.XtraBars.Docking
 		public ControlContainer ControlContainer { get; }
 		public Guid ID { get; set; } = Guid.NewGuid();
 		public DockManager DockManager { get; internal set; }
-		public Size FloatSize { get; set; } = new Size(200, 200);
-		public Size OriginalSize { get; set; }
 		public DockPanelOptions Options { get; } = new DockPanelOptions();
 		public override string Text { get => base.Text; set { base.Text = value; fCaption.Text = value; } }
 		public new DockingStyle Dock { get => fDock; set { fDock = value; Apply(); } }
@@ -60,8 +58,6 @@ namespace DevExpress.XtraBars.Docking
 	{
 		public bool ShowCloseButton { get; set; } = true;
 		public bool ShowAutoHideButton { get; set; } = true;
-		public bool ShowMaximizeButton { get; set; } = true;
-		public bool AllowFloating { get; set; } = true;
 	}
 
 	public class DockingOptions
@@ -69,7 +65,6 @@ namespace DevExpress.XtraBars.Docking
 		public bool ShowCloseButton { get; set; } = true;
 		public bool HideImmediatelyOnAutoHide { get; set; }
 		public bool ShowAutoHideButton { get; set; } = true;
-		public bool FloatOnDblClick { get; set; } = true;
 	}
 
 	public class DockPanelCollection : IEnumerable<DockPanel>
@@ -78,7 +73,6 @@ namespace DevExpress.XtraBars.Docking
 		public int Count => fList.Count;
 		public DockPanel this[int index] => fList[index];
 		public DockPanel this[string name] => fList.FirstOrDefault(p => p.Name == name);
-		public void AddRange(DockPanel[] panels) { foreach (var p in panels) fOwner.Attach(p); }
 		internal DockManager fOwner;
 		public IEnumerator<DockPanel> GetEnumerator() => fList.GetEnumerator();
 		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
@@ -91,10 +85,9 @@ namespace DevExpress.XtraBars.Docking
 	public class DockManager : Component, ISupportInitialize
 	{
 		ContainerControl fForm;
-		public DockManager() { Panels.fOwner = RootPanels.fOwner = this; }
+		public DockManager() { Panels.fOwner = this; }
 		public DockManager(IContainer container) : this() { container?.Add(this); }
 		public DockPanelCollection Panels { get; } = new DockPanelCollection();
-		public DockPanelCollection RootPanels { get; } = new DockPanelCollection();
 		public ContainerControl Form { get => fForm; set { fForm = value; foreach (var p in Panels) Place(p); } }
 		public BarAndDockingController Controller { get; set; }
 		public DockingOptions DockingOptions { get; } = new DockingOptions();
@@ -102,7 +95,6 @@ namespace DevExpress.XtraBars.Docking
 		public string LayoutVersion { get; set; } = "";
 		public int AutoHideSpeed { get; set; } = 1;
 		public bool ValidateFormChildrenOnDeactivate { get; set; } = true;
-		public DockPanel ActivePanel { get; set; }
 		public event PopupMenuShowingEventHandler PopupMenuShowing;
 		public DockPanel AddPanel(DockingStyle style)
 		{
@@ -124,8 +116,7 @@ namespace DevExpress.XtraBars.Docking
 			fForm.Controls.Add(panel);
 			panel.SendToBack();
 		}
-		public void RemovePanel(DockPanel panel) { Panels.fList.Remove(panel); panel.Parent?.Controls.Remove(panel); }
-		public void Clear() { foreach (var p in Panels.ToList()) { RemovePanel(p); p.Dispose(); } }
+		public void Clear() { foreach (var p in Panels.ToList()) { Panels.fList.Remove(p); p.Parent?.Controls.Remove(p); p.Dispose(); } }
 		public void BeginUpdate() => fForm?.SuspendLayout();
 		public void EndUpdate() => fForm?.ResumeLayout(true);
 		public void BeginInit() { }

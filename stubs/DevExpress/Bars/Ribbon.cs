@@ -183,12 +183,10 @@ namespace DevExpress.XtraBars.Ribbon
 		public RibbonControlStyle RibbonStyle { get; set; }
 		public DefaultBoolean ShowApplicationButton { get; set; }
 		public DefaultBoolean DrawGroupsBorderMode { get; set; }
-		public DefaultBoolean ShowExpandCollapseButton { get; set; }
 		public DefaultBoolean ShowToolbarCustomizeItem { get; set; }
 		public ShowPageHeadersMode ShowPageHeadersMode { get; set; }
 		public RibbonQuickAccessToolbarLocation ToolbarLocation { get; set; }
 		public bool AllowMinimizeRibbon { get; set; } = true;
-		public bool ShowSearchItem { get; set; }
 		public int OptionsMenuMinWidth { get; set; }
 		public ToolTipController ToolTipController { get; set; }
 		public bool Minimized { get => fMinimized; set { fMinimized = value; fGroups.Visible = !value; UpdateHeight(); } }
@@ -332,9 +330,6 @@ namespace DevExpress.XtraBars.Ribbon
 		public bool AllowFilter { get; set; }
 		public int ColumnCount { get; set; }
 		public int RowCount { get; set; }
-		public bool ShowItemText { get; set; }
-		public bool ShowGroupCaption { get; set; }
-		public IEnumerable<GalleryItem> GetAllItems() => Groups.SelectMany(g => g.Items);
 	}
 
 	public class GalleryItemClickEventArgs : EventArgs
@@ -380,7 +375,6 @@ namespace DevExpress.XtraBars.Ribbon.ViewInfo
 		public BarItemLink Item { get; set; }
 		public RibbonPage Page { get; set; }
 		public RibbonPageCategory PageCategory { get; set; }
-		public RibbonPageGroup PageGroup { get; set; }
 		public bool InItem => Item != null;
 		public bool InPage => Page != null;
 		public bool InPageCategory => PageCategory != null;
@@ -408,6 +402,5 @@ namespace DevExpress.Utils.FormShadow
 	public class FormShadow : Component
 	{
 		public int Opacity { get; set; } = 255;
-		public bool AllowResizeViaShadows { get; set; } = true;
 	}
 }

@@ -96,7 +96,6 @@ namespace DevExpress.XtraLayout
 		public object Tag { get; set; }
 		public LayoutGroup Parent { get; internal set; }
 		public LayoutControl Owner { get => Parent?.Owner ?? fOwner; internal set => fOwner = value; }
-		public bool IsGroup => this is LayoutGroup;
 		// Places the item beside another one of the same group.
 		public void Move(BaseLayoutItem baseItem, InsertType type) { if (baseItem != null) PlaceBeside(baseItem, type); Changed(); }
 		internal void PlaceBeside(BaseLayoutItem b, InsertType type)
@@ -119,7 +118,6 @@ namespace DevExpress.XtraLayout
 		public ContentAlignment ControlAlignment { get; set; }
 		public bool FillControlToClientArea { get; set; } = true;
 		public bool TrimClientAreaToControl { get; set; } = true;
-		public int ControlMaxWidth => MaxSize.Width;
 	}
 
 	public class EmptySpaceItem : BaseLayoutItem { public EmptySpaceItem() { TextVisible = false; } }
@@ -147,7 +145,6 @@ namespace DevExpress.XtraLayout
 		public LayoutType DefaultLayoutType { get; set; } = LayoutType.Vertical;
 		public FlowDirection FlowDirection { get; set; } = FlowDirection.TopDown;
 		public DefaultBoolean ShowTabPageCloseButton { get; set; }
-		public AppearanceObject AppearanceGroup { get; } = new AppearanceObject();
 		internal bool IsFlow => FlowDirection == FlowDirection.LeftToRight || FlowDirection == FlowDirection.RightToLeft || DefaultLayoutType == LayoutType.Horizontal;
 		internal void ChildrenChanged() => Changed();
 		public void Add(BaseLayoutItem item) => AddItem(item);
@@ -181,7 +178,6 @@ namespace DevExpress.XtraLayout
 	public class OptionsView
 	{
 		public bool UseDefaultDragAndDropRendering { get; set; }
-		public bool AlwaysScrollActiveControlIntoView { get; set; } = true;
 	}
 	public class OptionsCustomizationForm
 	{
@@ -351,14 +347,12 @@ namespace DevExpress.XtraDataLayout
 	{
 		public object DataSource { get; set; }
 		public string DataMember { get; set; }
-		public bool AutoRetrieveFields { get; set; }
 	}
 }
 
 namespace DevExpress.Utils.Layout
 {
 	public enum TablePanelEntityStyle { AutoSize, Absolute, Relative }
-	public enum StackPanelDirection { LeftToRight, TopDown, RightToLeft, BottomUp }
 
 	public abstract class TablePanelEntity
 	{
@@ -436,12 +430,6 @@ namespace DevExpress.Utils.Layout
 
 	public class StackPanel : FlowLayoutPanel, ISupportInitialize
 	{
-		StackPanelDirection fDirection;
-		public StackPanelDirection LayoutDirection
-		{
-			get => fDirection;
-			set { fDirection = value; FlowDirection = value == StackPanelDirection.TopDown ? FlowDirection.TopDown : value == StackPanelDirection.RightToLeft ? FlowDirection.RightToLeft : value == StackPanelDirection.BottomUp ? FlowDirection.BottomUp : FlowDirection.LeftToRight; }
-		}
 		public StackPanel() { WrapContents = false; }
 		public void BeginInit() => SuspendLayout();
 		public void EndInit() => ResumeLayout(true);

@@ -49,7 +49,6 @@ namespace DevExpress.XtraNavBar
 		public NavBarControl() { Groups = new NavBarGroupCollection(this); AutoScroll = true; }
 		public NavBarGroupCollection Groups { get; }
 		public SkinExplorerBarViewScrollStyle SkinExplorerBarViewScrollStyle { get; set; }
-		public NavBarGroup ActiveGroup { get; set; }
 		protected override void OnLayout(LayoutEventArgs e)
 		{
 			int y = AutoScrollPosition.Y, w = ClientSize.Width;
