@@ -57,6 +57,7 @@ namespace DevExpress.XtraBars
 		BarItemVisibility fVisibility;
 		internal readonly List<BarItemLink> fLinks = new List<BarItemLink>();
 		readonly List<ToolStripItem> fViews = new List<ToolStripItem>();
+		readonly HashSet<ToolStripItem> fMenuViews = new HashSet<ToolStripItem>();
 		public BarItem() { ImageOptions = new BarItemImageOptions(this); }
 		protected BarItem(BarManager manager, string caption) : this() { Manager = manager; Caption = caption; manager?.Items.Add(this); }
 		public string Caption { get => fCaption; set { fCaption = value ?? ""; Update(); } }
@@ -93,7 +94,8 @@ namespace DevExpress.XtraBars
 			var view = CreateToolStripItem(link, inMenu);
 			view.Tag = link;
 			fViews.Add(view);
-			view.Disposed += (s, e) => fViews.Remove(view);
+			if (inMenu) fMenuViews.Add(view);
+			view.Disposed += (s, e) => { fViews.Remove(view); fMenuViews.Remove(view); };
 			UpdateView(view);
 			return view;
 		}
@@ -106,7 +108,7 @@ namespace DevExpress.XtraBars
 		internal virtual void UpdateView(ToolStripItem view)
 		{
 			var link = (BarItemLink)view.Tag;
-			bool large = RibbonStyle == RibbonItemStyles.Large && !(view.Owner is ToolStripDropDown) && ImageOptions.LargeImage != null;
+			bool large = !fMenuViews.Contains(view) && ImageOptions.LargeImage != null && ((RibbonStyle & RibbonItemStyles.Large) != 0 || RibbonStyle == RibbonItemStyles.Default && link?.Links?.Owner is RibbonPageGroup);
 			view.Text = link?.Caption ?? Caption;
 			view.Enabled = Enabled;
 			view.Available = IsShown && (link?.Visible ?? true);
@@ -129,7 +131,8 @@ namespace DevExpress.XtraBars
 		public string Caption { get => fCaption ?? Item?.Caption ?? ""; set { fCaption = value; Item?.Update(); } }
 		public bool Enabled => Item?.Enabled ?? false;
 		public bool Visible { get => fVisible; set { fVisible = value; Item?.Update(); } }
-		public bool BeginGroup { get; set; }
+		bool fBeginGroup;
+		public bool BeginGroup { get => fBeginGroup; set { fBeginGroup = value; Links?.OnChanged(); } }
 		public BarItemLinkAlignment Alignment { get; set; }
 		public BarItem OwnerItem => Links?.Owner as BarItem;
 		public BarItemLinkCollection Links { get; internal set; }
@@ -143,6 +146,7 @@ namespace DevExpress.XtraBars
 		internal BarItemLinkCollection(object owner) { Owner = owner; }
 		internal object Owner { get; }
 		internal event EventHandler Changed;
+		internal void OnChanged() => Changed?.Invoke(this, EventArgs.Empty);
 		public BarItemLink Add(BarItem item) => Add(item, false);
 		public BarItemLink Add(BarItem item, bool beginGroup) { var l = item.CreateLink(); l.BeginGroup = beginGroup; Add(l); return l; }
 		public BarItemLink Insert(int index, BarItem item) { var l = item.CreateLink(); Insert(index, l); return l; }
