@@ -116,7 +116,8 @@ namespace DevExpress.XtraBars.Docking
 			fForm.Controls.Add(panel);
 			panel.SendToBack();
 		}
-		public void Clear() { foreach (var p in Panels.ToList()) { Panels.fList.Remove(p); p.Parent?.Controls.Remove(p); p.Dispose(); } }
+		// Removes the panels; the controls they held are let go, not disposed.
+		public void Clear() { foreach (var p in Panels.ToList()) { Panels.fList.Remove(p); p.Parent?.Controls.Remove(p); p.ControlContainer.Controls.Clear(); p.Dispose(); } }
 		public void BeginUpdate() => fForm?.SuspendLayout();
 		public void EndUpdate() => fForm?.ResumeLayout(true);
 		public void BeginInit() { }

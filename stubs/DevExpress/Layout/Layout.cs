@@ -74,7 +74,9 @@ namespace DevExpress.XtraLayout
 		public int Width { get => fSize.Width; set => Size = new Size(value, fSize.Height); }
 		public int Height { get => fSize.Height; set => Size = new Size(fSize.Width, value); }
 		public Rectangle Bounds => new Rectangle(fLocation, fSize);
-		public Size MinSize { get; set; }
+		Size fMinSize;
+		// A group without a size of its own needs what its items need.
+		public Size MinSize { get => fMinSize.IsEmpty && this is LayoutGroup g && Owner != null ? Owner.MinSizeOf(g) : fMinSize; set => fMinSize = value; }
 		public Size MaxSize { get; set; }
 		public SizeConstraintsType SizeConstraintsType { get; set; }
 		public Utils.Padding Padding { get; set; } = new Utils.Padding(2);
@@ -257,6 +259,13 @@ namespace DevExpress.XtraLayout
 			foreach (var c in fCaptions)
 				if (c.Line) e.Graphics.DrawLine(SystemPens.ControlDark, c.Bounds.Left, c.Bounds.Top + c.Bounds.Height / 2, c.Bounds.Right, c.Bounds.Top + c.Bounds.Height / 2);
 				else TextRenderer.DrawText(e.Graphics, c.Text, c.Font, c.Bounds, ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix);
+		}
+		internal Size MinSizeOf(LayoutGroup g) { int w = MinWidth(g); return new Size(w, Natural(g, w)); }
+		int MinWidth(BaseLayoutItem item)
+		{
+			if (item is LayoutGroup g) return g.Padding.Width + Rows(g).Select(row => row.Sum(MinWidth)).DefaultIfEmpty(0).Max();
+			if (item.SizeConstraintsType == SizeConstraintsType.Custom && item.MinSize.Width > 0 || !(item is LayoutControlItem ci) || ci.Control == null) return item.MinSize.Width;
+			return Own(ci.Control).Width + item.Padding.Width + (LabelOnTop(item) ? 0 : LabelWidth(item));
 		}
 		static IEnumerable<IGrouping<int, BaseLayoutItem>> Rows(LayoutGroup g) => g.Items.Where(i => i.Visible).OrderBy(i => i.Y).ThenBy(i => i.X).GroupBy(i => g.IsFlow ? 0 : i.Y);
 		bool HasHeader(LayoutGroup g) => g != Root && g.GroupBordersVisible && g.TextVisible && g.Text.Length > 0;
