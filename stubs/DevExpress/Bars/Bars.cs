@@ -300,6 +300,7 @@ namespace DevExpress.XtraBars
 			ToolStripDropDownItem view = inMenu ? new ToolStripMenuItem() : (ToolStripDropDownItem)new ToolStripDropDownButton();
 			view.DropDownItems.Add(new ToolStripSeparator());
 			view.DropDownOpening += (s, e) => { Popup?.Invoke(this, EventArgs.Empty); ItemLinks.Fill(view.DropDownItems, true); };
+			view.Click += (s, e) => OnClick(link);
 			return view;
 		}
 	}
