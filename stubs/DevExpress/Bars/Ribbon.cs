@@ -137,6 +137,7 @@ namespace DevExpress.XtraBars.Ribbon
 		readonly ToolStrip fHeader = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Top, CanOverflow = false };
 		readonly ToolStrip fGroups = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Top, LayoutStyle = ToolStripLayoutStyle.Flow, ImageScalingSize = new Size(16, 16) };
 		RibbonPage fSelectedPage;
+		Font fTabFont;
 		bool fMinimized, fSuppressPageClick;
 		int fInit;
 		public RibbonControl()
@@ -230,7 +231,7 @@ namespace DevExpress.XtraBars.Ribbon
 			fHeader.Items.Clear();
 			foreach (var page in visible)
 			{
-				var tab = new ToolStripButton(page.Text) { Tag = page, Checked = page == fSelectedPage, Font = new Font(fHeader.Font, FontStyle.Bold) };
+				var tab = new ToolStripButton(page.Text) { Tag = page, Checked = page == fSelectedPage, Font = fTabFont ?? (fTabFont = new Font(fHeader.Font, FontStyle.Bold)) };
 				tab.Click += (s, e) => { if (!fSuppressPageClick) SelectedPage = page; fSuppressPageClick = false; };
 				fHeader.Items.Add(tab);
 			}

@@ -193,6 +193,7 @@ namespace DevExpress.XtraLayout
 		const int HeaderHeight = 22, Stretchy = 60;
 		LayoutControlGroup fRoot;
 		int fUpdate;
+		Font fBold;
 		readonly HashSet<Control> fHidden = new HashSet<Control>();
 		readonly Dictionary<Control, Size> fOwnSizes = new Dictionary<Control, Size>();
 		// A control's size as its owner set it, before the layout first sized it.
@@ -327,7 +328,7 @@ namespace DevExpress.XtraLayout
 		{
 			foreach (var hidden in g.Items.Where(i => !i.Visible)) Hide(hidden);
 			int y = r.Y;
-			if (HasHeader(g)) { fCaptions.Add((g.Text, new Rectangle(r.X + 4, y, r.Width - 8, HeaderHeight), new Font(Font, FontStyle.Bold), false)); y += HeaderHeight; }
+			if (HasHeader(g)) { fCaptions.Add((g.Text, new Rectangle(r.X + 4, y, r.Width - 8, HeaderHeight), fBold ?? (fBold = new Font(Font, FontStyle.Bold)), false)); y += HeaderHeight; }
 			r = new Rectangle(r.X + g.Padding.Left, y + g.Padding.Top, Math.Max(0, r.Width - g.Padding.Width), Math.Max(0, r.Bottom - y - g.Padding.Height));
 			y = r.Y;
 			var rows = Rows(g).Select(row => row.ToList()).Select(row => (Items: row, Widths: Widths(row, r.Width))).ToList();
