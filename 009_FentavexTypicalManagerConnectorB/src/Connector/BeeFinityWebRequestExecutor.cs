@@ -52,12 +52,15 @@ namespace Fentavex.TypicalManager.Connector.BeeFinity.Connector
         }
 
         /// <summary>
-        /// Opens the address with the program the system has for it (the web browser).
+        /// Opens the address with the program the system has for it (the web browser); on Unix that is xdg-open.
         /// </summary>
         public void Start(string uri)
         {
-            if (uri != null)
-                Process.Start(new ProcessStartInfo(uri) { UseShellExecute = true });
+            if (uri == null)
+                return;
+            Process.Start(Environment.OSVersion.Platform == PlatformID.Unix
+                ? new ProcessStartInfo("xdg-open", "\"" + uri + "\"") { UseShellExecute = false }
+                : new ProcessStartInfo(uri) { UseShellExecute = true })?.Dispose();
         }
 
         private T Get<T>(string uri, string language) where T : class
