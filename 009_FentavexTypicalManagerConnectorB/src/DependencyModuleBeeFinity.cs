@@ -1,5 +1,7 @@
 using Fentavex.TypicalManager.Connector.BeeFinity.Connector;
 using Fentavex.TypicalManager.Connector.BeeFinity.Interfaces;
+using Fentavex.TypicalManager.Connector.BeeFinity.Interfaces.Mapper;
+using Fentavex.TypicalManager.Connector.BeeFinity.Mapper;
 using Ninject.Modules;
 
 namespace Fentavex.TypicalManager.Connector.BeeFinity
@@ -7,7 +9,7 @@ namespace Fentavex.TypicalManager.Connector.BeeFinity
     /// <summary>
     /// Binds the catalogue connector; the IBeeFinityContext it reads the API key from is bound by the program.
     /// </summary>
-    public partial class DependencyModuleBeeFinity : NinjectModule
+    public class DependencyModuleBeeFinity : NinjectModule
     {
         public override void Load()
         {
@@ -15,9 +17,7 @@ namespace Fentavex.TypicalManager.Connector.BeeFinity
             Bind<IBeeFinityUrlProvider>().To<BeeFinityUrlProvider>().InSingletonScope();
             Bind<IBeeFinityWebRequestExecutor>().To<BeeFinityWebRequestExecutor>();
             Bind<IBeeFinityConnector>().To<BeeFinityConnector>();
-            LoadMapper();
+            Bind<IArticleMapper>().To<ArticleMapper>();
         }
-
-        partial void LoadMapper();
     }
 }

@@ -157,6 +157,8 @@ namespace BeeFinityServer
         {
             byte[] bytes = Encoding.UTF8.GetBytes(text);
             response.StatusCode = status;
+            // Each answer closes its connection, so no client reuses one that the listener has dropped.
+            response.KeepAlive = false;
             response.ContentType = contentType + "; charset=utf-8";
             response.ContentLength64 = bytes.Length;
             response.OutputStream.Write(bytes, 0, bytes.Length);

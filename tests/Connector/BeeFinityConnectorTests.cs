@@ -1,12 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Threading;
 using BeeFinityServer;
+using Castle.DynamicProxy;
 using Fentavex.TypicalManager.Connector.BeeFinity;
 using Fentavex.TypicalManager.Connector.BeeFinity.Connector;
 using Fentavex.TypicalManager.Connector.BeeFinity.Interfaces;
+using Fentavex.TypicalManager.Connector.BeeFinity.Interfaces.Mapper;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BeeFinity;
 using Ninject;
 using Xunit;
@@ -86,12 +90,27 @@ namespace TypicalManager.UnitTesting.Connector
         }
 
         [Fact]
-        public void SyncReadsTheArticlesChangedSinceTheDateOneByOne()
+        public void SyncMapsTheArticlesChangedSinceTheDateOntoTheLibrarysArticles()
         {
             var changed = Assert.Single(Connector.GetArticleIdentifierDtosByDate(new DateTime(2024, 1, 1)));
-
             Assert.Equal(Guid.Parse(KnownRefId), changed.BfId);
-            Assert.Equal("A-1", Connector.GetArticleByRefId(changed.BfId.ToString()).ArticleNumber);
+            var values = new Dictionary<string, object> { ["UserDefined2"] = "kept" };
+            var article = Proxy<IArticle>(values);
+            var setting = Proxy<IArticleSetting>(new Dictionary<string, object> { ["ArticleFieldSettings"] = new[]
+            {
+                Field("Article number", "ArticleNumber", Guid.Empty),
+                Field("Description1", "Description", Guid.Empty),
+                Field("UserDefined1", null, Guid.Parse("11111111-1111-1111-1111-111111111111")),
+                Proxy<IArticleSettingField>(new Dictionary<string, object> { ["FieldName"] = "UserDefined2" })
+            } });
+
+            fKernel.Get<IArticleMapper>().MapArticleDtoToArticle(Connector.GetArticleByRefId(changed.BfId.ToString()), article, setting);
+
+            Assert.Equal("A-1", values["Article number"]);
+            Assert.Equal("Relay", values["Description1"]);
+            Assert.Equal("red", values["UserDefined1"]);
+            Assert.Equal("kept", values["UserDefined2"]);
+            Assert.Equal(KnownRefId, values["ExternalRefId"]);
             Assert.Equal(2, Connector.GetArticleIdentifierDtosByDate(new DateTime(2022, 1, 1)).Length);
 
             fContext.ApiKey = "wrong";
@@ -129,6 +148,42 @@ namespace TypicalManager.UnitTesting.Connector
             fServer.Dispose();
             fKernel.Dispose();
             Directory.Delete(fFolder, true);
+        }
+
+        private static IArticleSettingField Field(string name, string property, Guid customFieldId) =>
+            Proxy<IArticleSettingField>(new Dictionary<string, object>
+            {
+                ["FieldName"] = name,
+                ["ExternalField"] = Proxy<IArticleSettingExternalField>(new Dictionary<string, object>
+                    { ["PropertyName"] = property, ["BeeFinityCustomFieldId"] = customFieldId })
+            });
+
+        /// <summary>
+        /// An object of the interface that keeps its properties, and SetArticleValue's values, in the given dictionary.
+        /// </summary>
+        private static T Proxy<T>(Dictionary<string, object> values) where T : class =>
+            new ProxyGenerator().CreateInterfaceProxyWithoutTarget<T>(new ValuesInterceptor(values));
+
+        private sealed class ValuesInterceptor : IInterceptor
+        {
+            private readonly Dictionary<string, object> fValues;
+
+            public ValuesInterceptor(Dictionary<string, object> values)
+            {
+                fValues = values;
+            }
+
+            public void Intercept(IInvocation invocation)
+            {
+                string name = invocation.Method.Name;
+                var arguments = invocation.Arguments;
+                if (name == nameof(IArticle.SetArticleValue) || name.StartsWith("set_"))
+                    fValues[name == nameof(IArticle.SetArticleValue) ? (string)arguments[0] : name.Substring(4)] = arguments[arguments.Length - 1];
+                else if (name.StartsWith("get_") && fValues.TryGetValue(name.Substring(4), out object value))
+                    invocation.ReturnValue = value;
+                else if (invocation.Method.ReturnType.IsValueType && invocation.Method.ReturnType != typeof(void))
+                    invocation.ReturnValue = Activator.CreateInstance(invocation.Method.ReturnType);
+            }
         }
 
         private sealed class TestContext : IBeeFinityContext
