@@ -515,7 +515,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 				yield return columns.Select(c => { var v = GetRowCellValue(h, c); return v is ValueType && c.ColumnEdit == null && c.DisplayFormat.FormatType == FormatType.None ? v : GetRowCellDisplayText(h, c); }).ToList();
 		}
 	}
+}
 
+namespace DevExpress.XtraGrid
+{
 	public class FilterItem
 	{
 		public FilterItem(string text, object value) { Text = text; Value = value; }
