@@ -155,19 +155,6 @@ namespace DevExpress.XtraGrid.Views.Base
 		public void DefaultDraw() { }
 	}
 
-	public class DragObjectDropInfo
-	{
-		public int Index { get; set; } = -1;
-		public bool Valid { get; set; } = true;
-	}
-
-	public class DragObjectOverEventArgs : EventArgs
-	{
-		public DragObjectOverEventArgs(object dragObject, DragObjectDropInfo dropInfo) { DragObject = dragObject; DropInfo = dropInfo; }
-		public object DragObject { get; }
-		public DragObjectDropInfo DropInfo { get; }
-	}
-
 	public class DataSetEventArgs : EventArgs
 	{
 		public DataSetEventArgs(IList collection) { Collection = collection; }
@@ -250,6 +237,9 @@ namespace DevExpress.XtraGrid.Views.Base
 		public void Invalidate() => GridControl?.Table.Invalidate();
 		public bool Focus() { GridControl?.Focus(); if (GridControl != null) GridControl.FocusedView = this; return true; }
 		public void SetGridFirstRow(int rowHandle) { }
+		public virtual bool PostEditor() => true;
+		public virtual bool UpdateCurrentRow() => true;
+		public virtual void DeleteSelectedRows() { }
 		public virtual void Assign(BaseView v, bool copyEvents)
 		{
 			Name = v.Name; LevelName = v.LevelName; ViewCaption = v.ViewCaption; BorderStyle = v.BorderStyle; PaintStyleName = v.PaintStyleName;
@@ -509,7 +499,7 @@ namespace DevExpress.XtraGrid.Views.Base
 		public int GetVisibleIndex(int rowHandle) => IsValidRowHandle(rowHandle) ? rowHandle : -1;
 		public int GetVisibleRowHandle(int visibleIndex) => IsValidRowHandle(visibleIndex) ? visibleIndex : GridControl.InvalidRowHandle;
 		public int GetNextVisibleRow(int visibleIndex) => visibleIndex + 1 < Rows.Count ? visibleIndex + 1 : GridControl.InvalidRowHandle;
-		public bool IsRowVisible(int rowHandle) => IsValidRowHandle(rowHandle);
+		public DevExpress.XtraGrid.Views.Grid.RowVisibleState IsRowVisible(int rowHandle) => IsValidRowHandle(rowHandle) ? DevExpress.XtraGrid.Views.Grid.RowVisibleState.Visible : DevExpress.XtraGrid.Views.Grid.RowVisibleState.Hidden;
 		public override object GetRow(int rowHandle) => IsValidRowHandle(rowHandle) ? Source[Rows[rowHandle]] : null;
 		public virtual object GetFocusedRow() => GetRow(FocusedRowHandle);
 		public DataRow GetDataRow(int rowHandle) => (GetRow(rowHandle) as DataRowView)?.Row;
@@ -520,6 +510,11 @@ namespace DevExpress.XtraGrid.Views.Base
 			var c = Columns.ColumnByFieldName(fieldName);
 			for (int h = 0; h < Rows.Count; h++)
 				if (Equals(c != null ? GetRowCellValue(h, c) : GetRowCellValue(h, fieldName), value)) return h;
+			return GridControl.InvalidRowHandle;
+		}
+		public int LocateByValue(int startRowHandle, GridColumn column, object value)
+		{
+			for (int h = Math.Max(0, startRowHandle); h < Rows.Count; h++) if (Equals(GetRowCellValue(h, column), value)) return h;
 			return GridControl.InvalidRowHandle;
 		}
 
@@ -733,7 +728,7 @@ namespace DevExpress.XtraGrid.Views.Base
 			try { Source.RemoveAt(i); } finally { fLockData--; }
 			RebuildRows();
 		}
-		public void DeleteSelectedRows()
+		public override void DeleteSelectedRows()
 		{
 			var rows = GetSelectedRows().Select(GetRow).Where(r => r != null).ToList();
 			if (Source.IsReadOnly || Source.IsFixedSize) return;
@@ -741,7 +736,7 @@ namespace DevExpress.XtraGrid.Views.Base
 			try { foreach (var r in rows) Source.Remove(r); } finally { fLockData--; }
 			RebuildRows();
 		}
-		public virtual bool UpdateCurrentRow()
+		public override bool UpdateCurrentRow()
 		{
 			if (!PostEditor()) return false;
 			int h = FocusedRowHandle;
@@ -787,7 +782,7 @@ namespace DevExpress.XtraGrid.Views.Base
 		public void ShowEditorByMouse() => ShowEditor();
 		public virtual void HideEditor() { if (GridControl?.MainView == this) GridControl.Table.CancelEdit(); HiddenEditor?.Invoke(this, EventArgs.Empty); }
 		public void CloseEditor() { PostEditor(); HideEditor(); }
-		public bool PostEditor() { if (GridControl?.MainView == this && GridControl.Table.IsCurrentCellInEditMode) GridControl.Table.EndEdit(); return true; }
+		public override bool PostEditor() { if (GridControl?.MainView == this && GridControl.Table.IsCurrentCellInEditMode) GridControl.Table.EndEdit(); return true; }
 		public bool ValidateEditor() => PostEditor();
 
 		// Filter
@@ -880,6 +875,23 @@ namespace DevExpress.XtraGrid.Views.Base
 		public bool IsEmpty => ReferenceEquals(fView.ActiveFilterCriteria, null);
 		public CriteriaOperator Criterion => fView.ActiveFilterCriteria;
 		public void Clear() => fView.ActiveFilterCriteria = null;
+	}
+}
+
+namespace DevExpress.Utils
+{
+	// Shared by the grid's and the tree list's DragObjectOver events.
+	public class DragObjectDropInfo
+	{
+		public int Index { get; set; } = -1;
+		public bool Valid { get; set; } = true;
+	}
+
+	public class DragObjectOverEventArgs : EventArgs
+	{
+		public DragObjectOverEventArgs(object dragObject, DragObjectDropInfo dropInfo) { DragObject = dragObject; DropInfo = dropInfo; }
+		public object DragObject { get; }
+		public DragObjectDropInfo DropInfo { get; }
 	}
 }
 

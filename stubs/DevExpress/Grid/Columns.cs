@@ -13,7 +13,6 @@ using DevExpress.XtraGrid.Views.Base;
 namespace DevExpress.XtraGrid.Columns
 {
 	public enum FixedStyle { None, Left, Right }
-	public enum ColumnFilterMode { Value, DisplayText }
 	public enum AutoFilterCondition { Default, Like, Equals, Contains, BeginsWith, EndsWith, DoesNotContain, DoesNotEqual, Greater, GreaterOrEqual, Less, LessOrEqual }
 
 	public class OptionsColumn
@@ -79,6 +78,7 @@ namespace DevExpress.XtraGrid.Columns
 		public ColumnFilterMode FilterMode { get; set; }
 		public ColumnFilterInfo FilterInfo => new ColumnFilterInfo();
 		public FixedStyle Fixed { get; set; }
+		public bool ReadOnly { get => OptionsColumn.ReadOnly; set => OptionsColumn.ReadOnly = value; }
 		public Image Image { get; set; }
 		public int GroupIndex { get; set; } = -1;
 		public int MinWidth { get; set; } = 20;
@@ -146,6 +146,7 @@ namespace DevExpress.XtraGrid.Columns
 		public GridColumn this[string fieldName] => ColumnByFieldName(fieldName);
 		public GridColumn ColumnByFieldName(string fieldName) => this.FirstOrDefault(c => c.FieldName == fieldName);
 		public GridColumn ColumnByName(string columnName) => this.FirstOrDefault(c => c.Name == columnName);
+		public void ForEach(Action<GridColumn> action) { foreach (var c in this.ToList()) action(c); }
 		public GridColumn AddField(string fieldName) { var c = CreateColumn(); c.FieldName = fieldName; Add(c); return c; }
 		public GridColumn AddVisible(string fieldName) => AddVisible(fieldName, null);
 		public GridColumn AddVisible(string fieldName, string caption) { var c = AddField(fieldName); if (caption != null) c.Caption = caption; c.Visible = true; return c; }

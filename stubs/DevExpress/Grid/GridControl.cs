@@ -17,6 +17,7 @@ using DevExpress.XtraGrid.Views.Grid;
 namespace DevExpress.XtraGrid
 {
 	public enum ColumnSortMode { Default, Value, DisplayText, Custom }
+	public enum ColumnFilterMode { Value, DisplayText }
 
 	public class OptionsLayoutGrid : DevExpress.Utils.OptionsLayoutBase
 	{

@@ -144,6 +144,17 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public AppearanceObject DetailTip { get; } = new AppearanceObject();
 		public AppearanceObject BandPanel { get; } = new AppearanceObject();
 		public AppearanceObject HeaderPanelBackground { get; } = new AppearanceObject();
+		public AppearanceObject ColumnFilterButton { get; } = new AppearanceObject();
+		public AppearanceObject ColumnFilterButtonActive { get; } = new AppearanceObject();
+		public AppearanceObject GroupFooter { get; } = new AppearanceObject();
+		public AppearanceObject GroupButton { get; } = new AppearanceObject();
+		public AppearanceObject FilterCloseButton { get; } = new AppearanceObject();
+		public AppearanceObject FilterPanel { get; } = new AppearanceObject();
+		public AppearanceObject Preview { get; } = new AppearanceObject();
+		public AppearanceObject VertLine { get; } = new AppearanceObject();
+		public AppearanceObject HorzLine { get; } = new AppearanceObject();
+		public AppearanceObject RowSeparator { get; } = new AppearanceObject();
+		public AppearanceObject FixedLine { get; } = new AppearanceObject();
 	}
 
 	public class GridOptionsView
@@ -170,6 +181,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public NewItemRowPosition NewItemRowPosition { get; set; }
 		public ShowButtonModeEnum ShowButtonMode { get; set; }
 		public DetailMode DetailMode { get; set; }
+		public DevExpress.XtraEditors.Controls.FilterButtonShowMode HeaderFilterButtonShowMode { get; set; }
 	}
 
 	public class GridOptionsSelection
@@ -559,6 +571,12 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 		public Rectangle CellValueRect = Rectangle.Empty;
 	}
 
+	public class GridColumnsInfo : List<GridColumnInfoArgs>
+	{
+		public GridColumnsInfo(IEnumerable<GridColumnInfoArgs> items) : base(items) { }
+		public GridColumnInfoArgs this[GridColumn column] => this.FirstOrDefault(c => c.Column == column);
+	}
+
 	public class GridViewRects { public Rectangle Scroll { get; set; } public Rectangle Rows { get; set; } public Rectangle Client { get; set; } }
 
 	public class GridViewPaintAppearances { public AppearanceObject Row { get; } = new AppearanceObject(); }
@@ -568,7 +586,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 		public GridViewInfo(GridView view) : base(view) { }
 		public new GridView View => (GridView)base.View;
 		public GridViewRects ViewRects => new GridViewRects { Scroll = Bounds, Rows = Bounds, Client = Bounds };
-		public List<GridColumnInfoArgs> ColumnsInfo => View == null ? new List<GridColumnInfoArgs>() : View.VisibleColumns.Select(c => new GridColumnInfoArgs(c)).ToList();
+		public GridColumnsInfo ColumnsInfo => new GridColumnsInfo(View == null ? new List<GridColumnInfoArgs>() : View.VisibleColumns.Select(c => new GridColumnInfoArgs(c)).ToList());
 		public ScrollBarPresence VScrollBarPresence => ScrollBarPresence.Auto;
 		public GridViewPaintAppearances PaintAppearance { get; } = new GridViewPaintAppearances();
 		public Padding CellPadding { get; set; } = new Padding(2);

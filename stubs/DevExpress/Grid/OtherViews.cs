@@ -39,6 +39,11 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
 		public BandedGridView(GridControl ownerGrid) : base(ownerGrid) { }
 		protected internal override string ViewName => "BandedGridView";
 		public GridBandCollection Bands { get; } = new GridBandCollection();
+		public new ViewInfo.BandedGridHitInfo CalcHitInfo(System.Drawing.Point point)
+		{
+			var h = base.CalcHitInfo(point);
+			return new ViewInfo.BandedGridHitInfo { HitPoint = h.HitPoint, View = this, Column = h.Column, RowHandle = h.RowHandle, HitTest = h.HitTest, Band = (h.Column as BandedGridColumn)?.OwnerBand };
+		}
 	}
 
 	public class AdvBandedGridView : BandedGridView

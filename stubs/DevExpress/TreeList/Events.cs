@@ -206,15 +206,6 @@ namespace DevExpress.XtraTreeList
 		public bool Allow { get; set; } = true;
 	}
 
-	public class DragObjectDropInfo { public int Index { get; set; } = -1; public bool Valid { get; set; } = true; }
-
-	public class DragObjectOverEventArgs : EventArgs
-	{
-		public DragObjectOverEventArgs(object dragObject, DragObjectDropInfo dropInfo) { DragObject = dragObject; DropInfo = dropInfo; }
-		public object DragObject { get; }
-		public DragObjectDropInfo DropInfo { get; }
-	}
-
 	public class DXDragEventArgs : DragEventArgs
 	{
 		public DXDragEventArgs(DragEventArgs e, TreeListNode node, TreeListNode targetNode, DragInsertPosition position)
@@ -256,8 +247,8 @@ namespace DevExpress.XtraTreeList
 	public delegate void GetStateImageEventHandler(object sender, GetStateImageEventArgs e);
 	public delegate void CompareNodeValuesEventHandler(object sender, CompareNodeValuesEventArgs e);
 	public delegate void RowClickEventHandler(object sender, RowClickEventArgs e);
-	public delegate void PopupMenuShowingEventHandler(object sender, PopupMenuShowingEventArgs e);
 	public delegate void DragObjectOverEventHandler(object sender, DragObjectOverEventArgs e);
+	public delegate void PopupMenuShowingEventHandler(object sender, PopupMenuShowingEventArgs e);
 	public delegate void VirtualTreeGetChildNodesEventHandler(object sender, VirtualTreeGetChildNodesInfo e);
 	public delegate void VirtualTreeGetCellValueEventHandler(object sender, VirtualTreeGetCellValueInfo e);
 	public delegate void VirtualTreeSetCellValueEventHandler(object sender, VirtualTreeSetCellValueInfo e);

@@ -47,6 +47,8 @@ namespace DevExpress.XtraTreeList.Nodes
 		internal void SetExpandedCore(bool value) => fExpanded = value;
 		public int Index => Owner?.IndexOf(this) ?? -1;
 		public TreeListNode PrevNode => Index > 0 ? Owner[Index - 1] : null;
+		public TreeListNode PrevVisibleNode => TreeList?.GetNodeByVisibleIndex(TreeList.GetVisibleIndexByNode(this) - 1);
+		public TreeListNode NextVisibleNode => TreeList?.GetNodeByVisibleIndex(TreeList.GetVisibleIndexByNode(this) + 1);
 		public TreeListNode NextNode => Index >= 0 && Index + 1 < Owner.Count ? Owner[Index + 1] : null;
 		public TreeListNode FirstNode => Nodes.FirstNode;
 		public TreeListNode LastNode => Nodes.LastNode;
@@ -187,9 +189,10 @@ namespace DevExpress.XtraTreeList.Columns
 		public TreeListColumnFilterInfo FilterInfo { get; } = new TreeListColumnFilterInfo();
 		public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
 		public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
-		public DevExpress.XtraGrid.Columns.ColumnFilterMode FilterMode { get; set; }
+		public DevExpress.XtraGrid.ColumnFilterMode FilterMode { get; set; }
 		public DevExpress.XtraGrid.ColumnSortMode SortMode { get; set; }
 		public FixedStyle Fixed { get; set; }
+		public bool ReadOnly { get => OptionsColumn.ReadOnly; set => OptionsColumn.ReadOnly = value; }
 		public ColumnImage Image { get; } = new ColumnImage();
 		public int Width { get; set; } = 75;
 		public int MinWidth { get; set; } = 20;

@@ -76,11 +76,12 @@ namespace DevExpress.XtraTreeList
 		public bool AutoWidth { get; set; } = true;
 		public bool EnableAppearanceEvenRow { get; set; }
 		public bool EnableAppearanceOddRow { get; set; }
-		public DevExpress.XtraGrid.Views.Grid.DrawFocusRectStyle FocusRectStyle { get; set; }
+		public DrawFocusRectStyle FocusRectStyle { get; set; }
 		public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
 		public TreeLineStyle TreeLineStyle { get; set; }
 	}
 
+	public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
 	public enum TreeLineStyle { None, Solid, Dark, Light, Percent50, Wide, Large }
 
 	public class TreeListOptionsSelection
@@ -125,9 +126,11 @@ namespace DevExpress.XtraTreeList
 		public bool AllowMRUFilterList { get; set; } = true;
 		public bool ShowAllValuesInFilterPopup { get; set; }
 		public bool ShowAllValuesInCheckedFilterPopup { get; set; } = true;
+		public DefaultBoolean ShowCustomFunctions { get; set; }
+		public DefaultBoolean AllowAutoFilterConditionChange { get; set; }
 	}
 
-	public class TreeListOptionsFind { public bool AllowFindPanel { get; set; } public bool AlwaysVisible { get; set; } public bool ShowFindButton { get; set; } = true; public bool ShowCloseButton { get; set; } = true; }
+	public class TreeListOptionsFind { public bool AllowIncrementalSearch { get; set; } public bool AllowFindPanel { get; set; } public bool AlwaysVisible { get; set; } public bool ShowFindButton { get; set; } = true; public bool ShowCloseButton { get; set; } = true; }
 	public class TreeListOptionsNavigation { public bool UseTabKey { get; set; } = true; public bool EnterMovesNextColumn { get; set; } public bool AutoMoveRowFocus { get; set; } = true; public bool AutoFocusNewNode { get; set; } }
 	public class TreeListOptionsPrint { public bool PrintAllNodes { get; set; } = true; public bool PrintImages { get; set; } = true; public bool AutoWidth { get; set; } = true; public bool PrintTree { get; set; } = true; }
 	public class TreeListOptionsDragAndDrop { public DragNodesMode DragNodesMode { get; set; } public DropNodesMode DropNodesMode { get; set; } public bool AcceptOuterNodes { get; set; } public bool CanCloneNodesOnDrop { get; set; } }
@@ -679,6 +682,7 @@ namespace DevExpress.XtraTreeList
 			if (fFocusedNode == null) return;
 			if (string.IsNullOrEmpty(errorText)) fErrors.Remove((fFocusedNode, column)); else fErrors[(fFocusedNode, column)] = errorText;
 		}
+		public string GetColumnError(TreeListColumn column) => GetColumnError(column, fFocusedNode);
 		protected virtual string GetColumnError(TreeListColumn column, TreeListNode node) => fErrors.TryGetValue((node, column), out var s) ? s : "";
 		public void ClearColumnErrors() => fErrors.Clear();
 
