@@ -41,9 +41,8 @@ namespace DevExpress.XtraEditors
 			fPopupForm.ShowPopupForm();
 			Properties.RaisePopup(this);
 		}
-		public virtual void ClosePopup() => ClosePopup(PopupCloseMode.Normal);
-		public void CancelPopup() => ClosePopup(PopupCloseMode.Cancel);
-		protected internal void ClosePopup(PopupCloseMode mode)
+		public virtual void ClosePopup() => ClosePopup(PopupCloseMode.Normal, true);
+		protected internal void ClosePopup(PopupCloseMode mode, bool refocus)
 		{
 			if (!IsPopupOpen) return;
 			bool accept = mode != PopupCloseMode.Cancel;
@@ -53,7 +52,7 @@ namespace DevExpress.XtraEditors
 			Properties.RaiseCloseUp(this, e);
 			if (e.AcceptValue) AcceptPopupValue(e.Value);
 			Properties.RaiseClosed(this, new ClosedEventArgs(mode));
-			if (!IsDisposed && FindForm() != null) Focus();
+			if (refocus && !IsDisposed && FindForm() != null) Focus();
 		}
 		protected virtual void AcceptPopupValue(object value) => SetEditValue(value, true);
 		protected override void OnClickButton(EditorButton button)
@@ -189,9 +188,6 @@ namespace DevExpress.XtraEditors
 		public new RepositoryItemLookUpEditBase Properties => (RepositoryItemLookUpEditBase)base.Properties;
 		public event ProcessNewValueEventHandler ProcessNewValue { add => Properties.ProcessNewValue += value; remove => Properties.ProcessNewValue -= value; }
 		protected override bool IsTextReadOnly => true;
-		public object GetSelectedDataRow() => Properties.GetDataSourceRowByKeyValue(EditValue);
-		public object GetColumnValue(string fieldName) => RepositoryItemLookUpEditBase.GetMemberValue(GetSelectedDataRow(), fieldName);
-		public int ItemIndex { get => Properties.GetDataSourceRowIndex(EditValue); set => EditValue = Properties.GetKeyValue(value); }
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
 			base.OnKeyDown(e);
@@ -220,9 +216,8 @@ namespace DevExpress.XtraEditors.Popup
 		public PopupBaseForm(PopupBaseEdit ownerEdit)
 		{
 			OwnerEdit = ownerEdit;
-			FormBorderStyle = FormBorderStyle.FixedToolWindow;
-			ControlBox = false;
-			Text = "";
+			FormBorderStyle = FormBorderStyle.None;
+			Padding = new Padding(1);
 			ShowInTaskbar = false;
 			StartPosition = FormStartPosition.Manual;
 			KeyPreview = true;
@@ -241,8 +236,11 @@ namespace DevExpress.XtraEditors.Popup
 			Activate();
 		}
 		protected virtual Size DefaultPopupSize => new Size(200, 160);
-		protected void ClosePopup(PopupCloseMode mode) { if (fClosing) return; fClosing = true; OwnerEdit.ClosePopup(mode); }
-		protected override void OnDeactivate(EventArgs e) { base.OnDeactivate(e); if (Visible && OwnerEdit.Properties.CloseOnLostFocus) ClosePopup(PopupCloseMode.Normal); }
+		protected override void OnPaint(PaintEventArgs e) { base.OnPaint(e); e.Graphics.DrawRectangle(SystemPens.ControlDark, 0, 0, Width - 1, Height - 1); }
+		protected void ClosePopup(PopupCloseMode mode, bool refocus = true) { if (fClosing) return; fClosing = true; OwnerEdit.ClosePopup(mode, refocus); }
+		// Closing by a click elsewhere keeps the value, except where the popup holds edits (checks, a container).
+		protected virtual PopupCloseMode LostFocusCloseMode => PopupCloseMode.Cancel;
+		protected override void OnDeactivate(EventArgs e) { base.OnDeactivate(e); if (Visible && OwnerEdit.Properties.CloseOnLostFocus) ClosePopup(LostFocusCloseMode, false); }
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
 			base.OnKeyDown(e);
@@ -338,12 +336,13 @@ namespace DevExpress.XtraEditors.Popup
 			base.ShowPopupForm();
 		}
 		protected override Size DefaultPopupSize => OwnerEdit.Properties.PopupControl?.Size ?? base.DefaultPopupSize;
+		protected override PopupCloseMode LostFocusCloseMode => PopupCloseMode.Normal;
 	}
 
 	// The checked list of a CheckedComboBoxEdit; the list is the active control.
 	public class CheckedPopupContainerForm : PopupContainerForm
 	{
-		readonly CheckBox fSelectAll = new CheckBox { Dock = DockStyle.Top, Height = 22 };
+		readonly CheckBox fSelectAll = new CheckBox { Dock = DockStyle.Top, Height = 22, Text = "(Select All)" };
 		public CheckedPopupContainerForm(CheckedComboBoxEdit ownerEdit) : base(ownerEdit)
 		{
 			var list = ownerEdit.InternalListBox;
@@ -359,7 +358,6 @@ namespace DevExpress.XtraEditors.Popup
 			var p = OwnerEdit.Properties;
 			OwnerEdit.FillList();
 			fSelectAll.Visible = p.SelectAllItemVisible;
-			fSelectAll.Text = p.SelectAllItemCaption;
 			base.ShowPopupForm();
 			ActiveControl = OwnerEdit.InternalListBox;
 		}
