@@ -806,7 +806,7 @@ namespace DevExpress.XtraGrid.Views.Base
 		internal void OnHeaderClick(int column)
 		{
 			var shown = GetShownColumns();
-			if (column < 0 || column >= shown.Count || !shown[column].OptionsColumn.AllowSort) return;
+			if (column < 0 || column >= shown.Count || shown[column].OptionsColumn.AllowSort == DefaultBoolean.False) return;
 			var c = shown[column];
 			var order = c.SortOrder == ColumnSortOrder.Ascending ? ColumnSortOrder.Descending : ColumnSortOrder.Ascending;
 			BeginSort();

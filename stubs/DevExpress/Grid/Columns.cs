@@ -20,11 +20,11 @@ namespace DevExpress.XtraGrid.Columns
 		public bool AllowEdit { get; set; } = true;
 		public bool ReadOnly { get; set; }
 		public bool AllowFocus { get; set; } = true;
-		public bool AllowSort { get; set; } = true;
+		public DefaultBoolean AllowSort { get; set; }
 		public bool AllowMove { get; set; } = true;
 		public bool AllowShowHide { get; set; } = true;
 		public bool AllowSize { get; set; } = true;
-		public bool AllowGroup { get; set; } = true;
+		public DefaultBoolean AllowGroup { get; set; }
 		public bool FixedWidth { get; set; }
 		public bool ShowCaption { get; set; } = true;
 		public bool ShowInCustomizationForm { get; set; } = true;
@@ -37,7 +37,7 @@ namespace DevExpress.XtraGrid.Columns
 	{
 		public bool AllowFilter { get; set; } = true;
 		public bool AllowAutoFilter { get; set; } = true;
-		public bool AllowFilterModeChanging { get; set; } = true;
+		public DefaultBoolean AllowFilterModeChanging { get; set; }
 		public bool ImmediateUpdateAutoFilter { get; set; } = true;
 		public AutoFilterCondition AutoFilterCondition { get; set; }
 	}

@@ -201,17 +201,17 @@ namespace DevExpress.XtraGrid.Views.Grid
 	{
 		public bool Editable { get; set; } = true;
 		public bool ReadOnly { get; set; }
-		public bool AllowAddRows { get; set; } = true;
-		public bool AllowDeleteRows { get; set; } = true;
+		public DefaultBoolean AllowAddRows { get; set; }
+		public DefaultBoolean AllowDeleteRows { get; set; }
 		public bool AutoPopulateColumns { get; set; } = true;
 		public bool AutoExpandAllGroups { get; set; }
 		public bool AllowIncrementalSearch { get; set; }
 		public bool FocusLeaveOnTab { get; set; }
-		public bool AlignGroupSummaryInGroupRow { get; set; }
-		public bool AllowFixedGroups { get; set; }
-		public bool AllowGroupExpandAnimation { get; set; }
-		public bool AllowPartialGroups { get; set; }
-		public bool AllowPixelScrolling { get; set; }
+		public DefaultBoolean AlignGroupSummaryInGroupRow { get; set; }
+		public DefaultBoolean AllowFixedGroups { get; set; }
+		public DefaultBoolean AllowGroupExpandAnimation { get; set; }
+		public DefaultBoolean AllowPartialGroups { get; set; }
+		public DefaultBoolean AllowPixelScrolling { get; set; }
 		public bool AutoUpdateTotalSummary { get; set; } = true;
 		public bool ImmediateUpdateRowPosition { get; set; } = true;
 		public bool CopyToClipboardWithColumnHeaders { get; set; } = true;

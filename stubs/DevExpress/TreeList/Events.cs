@@ -392,8 +392,3 @@ namespace DevExpress.XtraTreeList.Painter
 
 namespace DevExpress.XtraTreeList.Scrolling { internal static class ScrollingNamespace { } }
 namespace DevExpress.XtraTreeList.Extensions { internal static class ExtensionsNamespace { } }
-
-namespace DevExpress.Utils.Serializing
-{
-	public class XtraSerializer { }
-}

@@ -172,7 +172,7 @@ namespace DevExpress.XtraTreeList.Columns
 		string fCaption, fFieldName = "";
 		int fVisibleIndex = -1, fSortIndex = -1;
 		bool fVisible;
-		ColumnSortOrder fSortOrder;
+		SortOrder fSortOrder;
 		public TreeList TreeList { get; internal set; }
 		public string Name { get; set; } = "";
 		public object Tag { get; set; }
@@ -214,12 +214,12 @@ namespace DevExpress.XtraTreeList.Columns
 				TreeList.OnColumnsChanged();
 			}
 		}
-		public ColumnSortOrder SortOrder
+		public SortOrder SortOrder
 		{
 			get => fSortOrder;
-			set { if (fSortOrder == value) return; fSortOrder = value; fSortIndex = value == ColumnSortOrder.None ? -1 : Math.Max(fSortIndex, 0); TreeList?.OnSortChanged(); }
+			set { if (fSortOrder == value) return; fSortOrder = value; fSortIndex = value == SortOrder.None ? -1 : Math.Max(fSortIndex, 0); TreeList?.OnSortChanged(); }
 		}
-		public int SortIndex { get => fSortIndex; set { fSortIndex = value; if (value < 0) fSortOrder = ColumnSortOrder.None; else if (fSortOrder == ColumnSortOrder.None) fSortOrder = ColumnSortOrder.Ascending; TreeList?.OnSortChanged(); } }
+		public int SortIndex { get => fSortIndex; set { fSortIndex = value; if (value < 0) fSortOrder = SortOrder.None; else if (fSortOrder == SortOrder.None) fSortOrder = SortOrder.Ascending; TreeList?.OnSortChanged(); } }
 		public void BestFit() { }
 		public override string ToString() => GetCaption();
 	}

@@ -510,20 +510,20 @@ namespace DevExpress.XtraTreeList
 		}
 
 		// Sorting
-		public void ClearSorting() { BeginSort(); foreach (var c in Columns) c.SortOrder = ColumnSortOrder.None; EndSort(); }
+		public void ClearSorting() { BeginSort(); foreach (var c in Columns) c.SortOrder = SortOrder.None; EndSort(); }
 		internal void OnSortChanged() { if (fLockUpdate == 0) { SortNodes(Nodes); SyncView(); } }
 		void SortNodes(TreeListNodes nodes)
 		{
-			var sorted = Columns.Where(c => c.SortOrder != ColumnSortOrder.None).OrderBy(c => c.SortIndex).ToList();
+			var sorted = Columns.Where(c => c.SortOrder != SortOrder.None).OrderBy(c => c.SortIndex).ToList();
 			if (sorted.Count == 0) return;
 			Comparison<TreeListNode> compare = (a, b) =>
 			{
 				foreach (var c in sorted)
 				{
-					var e = new CompareNodeValuesEventArgs(a, b, c, GetNodeValue(a, c), GetNodeValue(b, c), c.SortOrder);
+					var e = new CompareNodeValuesEventArgs(a, b, c, GetNodeValue(a, c), GetNodeValue(b, c), c.SortOrder == SortOrder.Descending ? ColumnSortOrder.Descending : ColumnSortOrder.Ascending);
 					CompareNodeValues?.Invoke(this, e);
 					int r = e.Handled ? e.Result : DevExpress.XtraGrid.Views.Base.ColumnView.CompareValues(e.NodeValue1, e.NodeValue2);
-					if (r != 0) return c.SortOrder == ColumnSortOrder.Descending ? -r : r;
+					if (r != 0) return c.SortOrder == SortOrder.Descending ? -r : r;
 				}
 				return a.Id.CompareTo(b.Id);
 			};
@@ -777,7 +777,7 @@ namespace DevExpress.XtraTreeList
 					var c = Columns.ColumnByName((string)x.Attribute("Name")) ?? Columns.ColumnByFieldName((string)x.Attribute("FieldName"));
 					if (c == null) continue;
 					c.VisibleIndex = (int)x.Attribute("VisibleIndex"); c.Width = (int)x.Attribute("Width"); c.SortIndex = (int)x.Attribute("SortIndex");
-					c.SortOrder = (ColumnSortOrder)Enum.Parse(typeof(ColumnSortOrder), (string)x.Attribute("SortOrder"));
+					c.SortOrder = (SortOrder)Enum.Parse(typeof(SortOrder), (string)x.Attribute("SortOrder"));
 				}
 				fFilterEnabled = (bool?)e.Attribute("FilterEnabled") ?? true;
 				try { ActiveFilterString = (string)e.Attribute("Filter"); } catch (Exception) { ActiveFilterCriteria = null; }
