@@ -176,6 +176,7 @@ namespace DevExpress.XtraGrid.Views.Base
 		public void EndUpdate() => fView.EndDataUpdate();
 		public int ListSourceRowCount => fView.Source.Count;
 		public IList ListSource => fView.Source;
+		public object DataSource => fView.DataSource;
 		public object GetListSourceRow(int listSourceRowIndex) => listSourceRowIndex >= 0 && listSourceRowIndex < fView.Source.Count ? fView.Source[listSourceRowIndex] : null;
 	}
 

@@ -99,10 +99,10 @@ namespace DevExpress.XtraPivotGrid
 		public void Clear() => Criteria = null;
 	}
 
-	public class PivotGridOptionsView { public bool ShowColumnGrandTotals { get; set; } = true; public bool ShowRowGrandTotals { get; set; } = true; public bool ShowColumnTotals { get; set; } = true; public bool ShowRowTotals { get; set; } = true; public bool ShowFilterHeaders { get; set; } = true; public bool ShowDataHeaders { get; set; } = true; public bool ShowColumnHeaders { get; set; } = true; public bool ShowRowHeaders { get; set; } = true; public bool ShowColumnGrandTotalHeader { get; set; } = true; public bool ShowRowGrandTotalHeader { get; set; } = true; }
+	public class PivotGridOptionsView { public bool ShowColumnGrandTotals { get; set; } = true; public bool ShowRowGrandTotals { get; set; } = true; public bool ShowColumnTotals { get; set; } = true; public bool ShowRowTotals { get; set; } = true; public bool ShowFilterHeaders { get; set; } = true; public bool ShowDataHeaders { get; set; } = true; public bool ShowColumnHeaders { get; set; } = true; public bool ShowRowHeaders { get; set; } = true; public bool ShowColumnGrandTotalHeader { get; set; } = true; public bool ShowRowGrandTotalHeader { get; set; } = true; public bool ShowFilterSeparatorBar { get; set; } = true; }
 	public class PivotGridOptionsData { public PivotDataProcessingEngine DataProcessingEngine { get; set; } public bool CaseSensitive { get; set; } }
 	public class PivotGridOptionsBehavior { public PivotGridBestFitMode BestFitMode { get; set; } public bool HorizontalScrolling { get; set; } }
-	public class PivotGridOptionsSelection { public bool MultiSelect { get; set; } = true; public bool CellSelection { get; set; } = true; }
+	public class PivotGridOptionsSelection { public bool EnableAppearanceFocusedCell { get; set; } = true; public bool MultiSelect { get; set; } = true; public bool CellSelection { get; set; } = true; }
 	public class PivotGridOptionsLayout : OptionsLayoutBase { public bool StoreDataSettings { get; set; } = true; public bool StoreFormatRules { get; set; } public bool StoreAppearance { get; set; } public DevExpress.XtraGrid.OptionsColumnLayout Columns { get; } = new DevExpress.XtraGrid.OptionsColumnLayout(); }
 	public class PivotGridAppearances { public AppearanceObject Cell { get; } = new AppearanceObject(); public AppearanceObject FieldValue { get; } = new AppearanceObject(); public AppearanceObject FieldHeader { get; } = new AppearanceObject(); public AppearanceObject FocusedCell { get; } = new AppearanceObject(); public AppearanceObject SelectedCell { get; } = new AppearanceObject(); }
 
@@ -116,7 +116,13 @@ namespace DevExpress.XtraPivotGrid
 
 	public class PivotGridMultiSelection { public List<Point> SelectedCells { get; } = new List<Point>(); }
 
-	public class PivotCellsViewInfo { public int ColumnIndex { get; set; } = -1; public int RowIndex { get; set; } = -1; }
+	public class PivotCellsViewInfo
+	{
+		internal PivotGridControl Owner;
+		public int ColumnIndex { get; set; } = -1;
+		public int RowIndex { get; set; } = -1;
+		public PivotDrillDownDataSource CreateDrillDownDataSource() => Owner?.CreateDrillDownDataSource(ColumnIndex, RowIndex);
+	}
 	public class PivotFieldsAreaCellViewInfo { public PivotGridField Field { get; set; } public object Value { get; set; } }
 	public class PivotHeadersViewInfo { public PivotArea Area { get; set; } }
 
@@ -341,7 +347,7 @@ namespace DevExpress.XtraPivotGrid
 			var t = fTable.HitTest(point.X, point.Y);
 			var shown = ShownFields;
 			var hit = new PivotGridHitInfo { HitPoint = point };
-			if (t.Type == DataGridViewHitTestType.Cell) hit.CellInfo = new PivotCellsViewInfo { ColumnIndex = t.ColumnIndex, RowIndex = t.RowIndex };
+			if (t.Type == DataGridViewHitTestType.Cell) hit.CellInfo = new PivotCellsViewInfo { Owner = this, ColumnIndex = t.ColumnIndex, RowIndex = t.RowIndex };
 			else if (t.Type == DataGridViewHitTestType.ColumnHeader && t.ColumnIndex < shown.Count) { hit.HeaderField = shown[t.ColumnIndex]; hit.HeadersAreaInfo = new PivotHeadersViewInfo { Area = shown[t.ColumnIndex].Area }; }
 			return hit;
 		}

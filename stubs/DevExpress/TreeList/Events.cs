@@ -27,6 +27,7 @@ namespace DevExpress.XtraTreeList
 	public enum ShowButtonModeEnum { Default, ShowAlways, ShowForFocusedCell, ShowForFocusedRow, ShowOnlyInEditor }
 	public enum DragNodesMode { None, Single, Multiple, Standard = Single, Advanced = Multiple }
 	public enum DropNodesMode { Default, Standard, Advanced }
+	public enum TreeListState { Regular, Editing, NodeDragging, ColumnDragging, ColumnSizing, Selection, IncrementalSearch, NodePressed }
 
 	public interface IDragNodesProvider
 	{
@@ -289,7 +290,6 @@ namespace DevExpress.XtraTreeList
 
 namespace DevExpress.XtraTreeList.Handler
 {
-	public enum TreeListState { Regular, Editing, NodeDragging, ColumnDragging, ColumnSizing, Selection, IncrementalSearch, NodePressed }
 
 	public class TreeListControlState
 	{
