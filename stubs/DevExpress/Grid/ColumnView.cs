@@ -320,7 +320,6 @@ namespace DevExpress.XtraGrid.Views.Base
 			fFocusedRowHandle = GridControl.InvalidRowHandle;
 			RebuildRows();
 			RaiseDataSourceChanged();
-			if (Rows.Count > 0) FocusedRowHandle = 0;
 		}
 
 		internal virtual bool AutoPopulate => true;
@@ -422,8 +421,10 @@ namespace DevExpress.XtraGrid.Views.Base
 			Rows = rows.ToList();
 			fSelected.Clear();
 			foreach (var r in selectedRows) { int h = IndexOfRow(r); if (h >= 0) fSelected.Add(h); }
-			int focused = IndexOfRow(focusedRow);
+			int focused = IndexOfRow(focusedRow), old = fFocusedRowHandle;
 			fFocusedRowHandle = focused >= 0 ? focused : Rows.Count > 0 ? Math.Min(Math.Max(fFocusedRowHandle, 0), Rows.Count - 1) : GridControl.InvalidRowHandle;
+			if (fSelected.Count == 0 && IsValidRowHandle(fFocusedRowHandle)) fSelected.Add(fFocusedRowHandle);
+			if (old != fFocusedRowHandle || !Equals(focusedRow, GetRow(fFocusedRowHandle))) FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(old, fFocusedRowHandle));
 			RowCountChanged?.Invoke(this, EventArgs.Empty);
 			LayoutChanged();
 		}
