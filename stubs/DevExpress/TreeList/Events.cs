@@ -338,12 +338,21 @@ namespace DevExpress.XtraTreeList
 		public TreeListDataList DataList => new TreeListDataList(TreeList);
 	}
 
-	// The records of the tree's nodes in node-id order.
+	// The records of the tree's nodes by node id: the record of a node sits at the position of its id.
 	public class TreeListDataList
 	{
 		readonly TreeList fTreeList;
 		internal TreeListDataList(TreeList treeList) { fTreeList = treeList; }
-		List<object> Records => DevExpress.XtraTreeList.Nodes.Operations.TreeListNodesIterator.All(fTreeList.Nodes).OrderBy(n => n.Id).Select(n => fTreeList.GetDataRecordByNode(n)).ToList();
+		List<object> Records
+		{
+			get
+			{
+				var nodes = DevExpress.XtraTreeList.Nodes.Operations.TreeListNodesIterator.All(fTreeList.Nodes).ToList();
+				var records = new object[nodes.Count == 0 ? 0 : nodes.Max(n => n.Id) + 1];
+				foreach (var n in nodes) records[n.Id] = fTreeList.GetDataRecordByNode(n);
+				return records.ToList();
+			}
+		}
 		public int Count => Records.Count;
 		public IEnumerable<object> EnumerateAll() => Records;
 	}

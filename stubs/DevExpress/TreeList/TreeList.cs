@@ -184,7 +184,14 @@ namespace DevExpress.XtraTreeList
 			View = new TreeView { Dock = DockStyle.Fill, HideSelection = false, FullRowSelect = true };
 			Controls.Add(View);
 			View.AfterSelect += (s, e) => { if (fLockSync == 0 && e.Node?.Tag is TreeListNode n) { if (SetFocusedNode(n) < 0) SyncFocus(); } };
-			View.BeforeExpand += (s, e) => { if (fLockSync == 0 && e.Node.Tag is TreeListNode n) e.Cancel = !SetExpandedCore(n, true); };
+			View.BeforeExpand += (s, e) =>
+			{
+				if (fLockSync != 0 || !(e.Node.Tag is TreeListNode n)) return;
+				e.Cancel = !SetExpandedCore(n, true);
+				if (e.Cancel || e.Node.Nodes.Count != 1 || e.Node.Nodes[0].Tag != null) return;
+				fLockSync++;
+				try { e.Node.Nodes.Clear(); Fill(e.Node.Nodes, n.Nodes); } finally { fLockSync--; }
+			};
 			View.BeforeCollapse += (s, e) => { if (fLockSync == 0 && e.Node.Tag is TreeListNode n) e.Cancel = !SetExpandedCore(n, false); };
 			View.AfterCheck += (s, e) => { if (fLockSync == 0 && e.Node.Tag is TreeListNode n) n.Checked = e.Node.Checked; };
 			View.BeforeLabelEdit += (s, e) => e.CancelEdit = !(e.Node.Tag is TreeListNode n && CanEdit(n));
@@ -462,7 +469,7 @@ namespace DevExpress.XtraTreeList
 		}
 
 		public void ClearNodes() { ClearNodesCore(); SyncView(); SetFocusedNode(null); }
-		void ClearNodesCore() { Nodes.ClearCore(); Selection.Clear(); fFocusedNode = null; }
+		void ClearNodesCore() { Nodes.ClearCore(); Selection.Clear(); fFocusedNode = null; fNextId = 0; }
 		public void MoveNode(TreeListNode sourceNode, TreeListNode destinationNode) => MoveNode(sourceNode, destinationNode, false);
 		public bool MoveNode(TreeListNode sourceNode, TreeListNode destinationNode, bool modifySource, int index = -1)
 		{
