@@ -193,7 +193,7 @@ namespace DevExpress.XtraGrid.Views.Base
 				if (fGridControl == value) return;
 				fGridControl = value;
 				if (value != null && !value.ViewCollection.Contains(this)) value.ViewCollection.Add(this);
-				if (value != null && !IsDetailView) SetDataSource(value.DataSource);
+				if (value != null && value.MainView == this) SetDataSource(value.DataSource);
 			}
 		}
 		protected internal virtual string ViewName => "BaseView";
@@ -246,15 +246,22 @@ namespace DevExpress.XtraGrid.Views.Base
 			Name = v.Name; LevelName = v.LevelName; ViewCaption = v.ViewCaption; BorderStyle = v.BorderStyle; PaintStyleName = v.PaintStyleName;
 		}
 
-		protected internal virtual XElement SaveLayout() => new XElement("View", new XAttribute("Name", Name ?? ""));
+		protected internal virtual XElement SaveLayout() => new XElement("View", new XAttribute("Name", Name ?? ""), new XAttribute("Version", LayoutVersion));
+		internal virtual string LayoutVersion => "";
 		protected internal virtual void RestoreLayout(XElement e) { }
 		public void SaveLayoutToXml(string xmlFile) => SaveLayout().Save(xmlFile);
 		public void SaveLayoutToXml(string xmlFile, OptionsLayoutBase options) => SaveLayoutToXml(xmlFile);
-		public void RestoreLayoutFromXml(string xmlFile) { if (File.Exists(xmlFile)) RestoreLayout(XElement.Load(xmlFile)); }
+		public void RestoreLayoutFromXml(string xmlFile) { if (File.Exists(xmlFile)) RestoreLayout(() => XElement.Load(xmlFile)); }
 		public void RestoreLayoutFromXml(string xmlFile, OptionsLayoutBase options) => RestoreLayoutFromXml(xmlFile);
 		public void SaveLayoutToStream(Stream stream) => SaveLayout().Save(stream);
 		public void SaveLayoutToStream(Stream stream, OptionsLayoutBase options) => SaveLayoutToStream(stream);
-		public void RestoreLayoutFromStream(Stream stream) { if (stream != null && stream.Length > stream.Position) RestoreLayout(XElement.Load(stream)); }
+		public void RestoreLayoutFromStream(Stream stream) { if (stream != null && stream.Length > stream.Position) RestoreLayout(() => XElement.Load(stream)); }
+		void RestoreLayout(Func<XElement> load)
+		{
+			XElement e;
+			try { e = load(); } catch (System.Xml.XmlException) { return; }
+			if (AllowLoadLayout((string)e.Attribute("Version") ?? "")) RestoreLayout(e);
+		}
 		public void RestoreLayoutFromStream(Stream stream, OptionsLayoutBase options) => RestoreLayoutFromStream(stream);
 		public event LayoutAllowEventHandler BeforeLoadLayout;
 		protected bool AllowLoadLayout(string version) { var e = new LayoutAllowEventArgs(version); BeforeLoadLayout?.Invoke(this, e); return e.Allow; }
@@ -819,12 +826,17 @@ namespace DevExpress.XtraGrid.Views.Base
 
 		// Shown table
 		internal virtual IList<GridColumn> GetShownColumns() => VisibleColumnsCore;
+		// A handler that throws while a cell is shown leaves the cell empty rather than break the painting.
 		internal object GetDisplayCell(int row, int column)
 		{
 			var shown = GetShownColumns();
 			if (column < 0 || column >= shown.Count) return null;
-			var value = GetRowCellValue(row, shown[column]);
-			return shown[column].ColumnType == typeof(bool) && shown[column].ColumnEdit == null ? value : GetDisplayText(shown[column], GetDataSourceRowIndex(row), value);
+			try
+			{
+				var value = GetRowCellValue(row, shown[column]);
+				return shown[column].ColumnType == typeof(bool) && shown[column].ColumnEdit == null ? value : GetDisplayText(shown[column], GetDataSourceRowIndex(row), value);
+			}
+			catch (Exception) { return null; }
 		}
 		internal virtual void FormatCell(int row, int column, DataGridViewCellStyle style) { }
 

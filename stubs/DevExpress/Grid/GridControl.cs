@@ -150,7 +150,7 @@ namespace DevExpress.XtraGrid
 			{
 				if (ReferenceEquals(fDataSource, value)) return;
 				fDataSource = value;
-				foreach (var view in ViewCollection.ToList()) if (!view.IsDetailView) view.SetDataSource(value);
+				fMainView?.SetDataSource(value);
 				OnDataSourceChanged();
 			}
 		}

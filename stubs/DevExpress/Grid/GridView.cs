@@ -301,8 +301,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 		internal override bool IsEditable => OptionsBehavior.Editable && !OptionsBehavior.ReadOnly;
 		internal override bool IsMultiSelect => OptionsSelection.MultiSelect;
 		internal override bool AutoPopulate => OptionsBehavior.AutoPopulateColumns;
+		internal override string LayoutVersion => OptionsLayout.LayoutVersion;
 
-		public event RowCellStyleEventHandler RowCellStyle, RowStyle;
+		public event RowCellStyleEventHandler RowCellStyle;
 		public event CustomRowCellEditEventHandler CustomRowCellEdit, CustomRowCellEditForEditing;
 		public event PopupMenuShowingEventHandler PopupMenuShowing;
 		public event RowCellCustomDrawEventHandler CustomDrawCell;
@@ -333,12 +334,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			if (column < 0 || column >= shown.Count) return;
 			var c = shown[column];
 			var appearance = new AppearanceObject();
-			if (c.AppearanceCell.Options.UseBackColor) appearance.BackColor = c.AppearanceCell.BackColor;
-			if (c.AppearanceCell.Options.UseForeColor) appearance.ForeColor = c.AppearanceCell.ForeColor;
-			RowStyle?.Invoke(this, new RowCellStyleEventArgs(row, null, appearance));
-			RowCellStyle?.Invoke(this, new RowCellStyleEventArgs(row, c, appearance));
-			var draw = new RowCellCustomDrawEventArgs(row, c, GetRowCellValue(row, c), null, appearance, Rectangle.Empty);
-			RaiseCustomDrawCell(draw);
+			try { RaiseCellStyle(row, c, appearance); } catch (Exception) { return; }
 			if (appearance.Options.UseBackColor) style.BackColor = appearance.BackColor;
 			if (appearance.Options.UseForeColor) style.ForeColor = appearance.ForeColor;
 			if (appearance.Options.UseFont && appearance.Font != null) style.Font = appearance.Font;
@@ -346,7 +342,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 			if (Appearance.SelectedRow.Options.UseForeColor) style.SelectionForeColor = Appearance.SelectedRow.ForeColor;
 		}
 
-		void RaiseCustomDrawCell(RowCellCustomDrawEventArgs e) => CustomDrawCell?.Invoke(this, e);
+		void RaiseCellStyle(int row, GridColumn c, AppearanceObject appearance)
+		{
+			if (c.AppearanceCell.Options.UseBackColor) appearance.BackColor = c.AppearanceCell.BackColor;
+			if (c.AppearanceCell.Options.UseForeColor) appearance.ForeColor = c.AppearanceCell.ForeColor;
+			RowCellStyle?.Invoke(this, new RowCellStyleEventArgs(row, c, appearance));
+			var draw = new RowCellCustomDrawEventArgs(row, c, GetRowCellValue(row, c), null, appearance, Rectangle.Empty);
+			CustomDrawCell?.Invoke(this, draw);
+		}
 
 		internal void RaiseRowClick(DataGridViewCellMouseEventArgs e)
 		{
