@@ -111,7 +111,11 @@ namespace DevExpress.XtraGrid
 			Table.CurrentCellChanged += (s, e) => { if (fLockUpdate == 0 && MainView is ColumnView v && Table.CurrentCell != null) v.OnTableFocus(Table.CurrentCell.RowIndex, Table.CurrentCell.ColumnIndex); };
 			Table.SelectionChanged += (s, e) => { if (fLockUpdate == 0) (MainView as ColumnView)?.OnTableSelection(Table.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index)); };
 			Table.CellBeginEdit += (s, e) => { if (MainView is ColumnView v) e.Cancel = !v.CanEditCell(e.RowIndex, e.ColumnIndex); };
-			Table.ColumnHeaderMouseClick += (s, e) => (MainView as ColumnView)?.OnHeaderClick(e.ColumnIndex);
+			Table.ColumnHeaderMouseClick += (s, e) =>
+			{
+				if (e.Button != MouseButtons.Right) (MainView as ColumnView)?.OnHeaderClick(e.ColumnIndex);
+				else if (MainView is GridView g) g.ShowMenu(g.CalcHitInfo(Table.PointToClient(Control.MousePosition)));
+			};
 			Table.CellFormatting += (s, e) => { if (MainView is ColumnView v && e.RowIndex >= 0) v.FormatCell(e.RowIndex, e.ColumnIndex, e.CellStyle); };
 			Table.MouseDown += (s, e) => MainView?.RaiseMouse(0, e);
 			Table.MouseUp += (s, e) => MainView?.RaiseMouse(1, e);
@@ -240,14 +244,14 @@ namespace DevExpress.XtraGrid
 						Table.Columns.Add(col);
 					}
 				}
+				Table.ReadOnly = !view.IsEditable;
 				for (int i = 0; i < columns.Count; i++)
 				{
 					Table.Columns[i].HeaderText = columns[i].GetCaption();
-					Table.Columns[i].ReadOnly = !view.CanEditColumn(columns[i]);
+					if (!Table.ReadOnly) Table.Columns[i].ReadOnly = !view.CanEditColumn(columns[i]);
 					Table.Columns[i].HeaderCell.SortGlyphDirection = columns[i].SortOrder == DevExpress.Data.ColumnSortOrder.Ascending ? SortOrder.Ascending
 						: columns[i].SortOrder == DevExpress.Data.ColumnSortOrder.Descending ? SortOrder.Descending : SortOrder.None;
 				}
-				Table.ReadOnly = !view.IsEditable;
 				Table.MultiSelect = view.IsMultiSelect;
 				if (Table.Columns.Count == 0) return;
 				Table.RowCount = view.RowCount;
@@ -255,7 +259,7 @@ namespace DevExpress.XtraGrid
 				if (view.RowCount > 0 && view.FocusedRowHandle >= 0 && view.FocusedRowHandle < view.RowCount)
 				{
 					int col = Math.Max(0, columns.IndexOf(view.FocusedColumnCore));
-					Table.CurrentCell = Table.Rows[view.FocusedRowHandle].Cells[col];
+					try { Table.CurrentCell = Table.Rows[view.FocusedRowHandle].Cells[col]; } catch (InvalidOperationException) { }
 				}
 				Table.ClearSelection();
 				foreach (var h in view.GetSelectedRows()) if (h >= 0 && h < Table.RowCount) Table.Rows[h].Selected = true;

@@ -626,7 +626,13 @@ namespace DevExpress.XtraTreeList
 		protected void UpdateFilterInfo() { }
 		protected void UpdateActiveFilterInfo(bool allowMRU) { }
 		public void FilterNodes() => FilterNodes(Nodes);
-		public virtual void FilterNodes(TreeListNodes nodes) { foreach (var n in nodes) FilterNode(n); SyncView(); }
+		public virtual void FilterNodes(TreeListNodes nodes)
+		{
+			fLockUpdate++;
+			try { foreach (var n in nodes) FilterNode(n); }
+			finally { fLockUpdate--; }
+			SyncView();
+		}
 		bool FilterNode(TreeListNode node)
 		{
 			bool anyChild = false;
