@@ -782,7 +782,7 @@ namespace DevExpress.XtraGrid.Views.Base
 			var shown = GetShownColumns();
 			if (column < 0 || column >= shown.Count) return;
 			var c = shown[column];
-			if (c.ColumnEdit is RepositoryItemLookUpEditBase lookUp && value is string text) value = lookUp.GetKeyValueByDisplayText(text) ?? value;
+			if (c.ColumnEdit is RepositoryItemLookUpEditBase lookUp && value is string text) { int i = lookUp.GetDataSourceRowIndex(lookUp.DisplayMember, text); if (i >= 0) value = RepositoryItemLookUpEditBase.GetMemberValue(lookUp.GetRows()[i], lookUp.ValueMember); }
 			var e = new BaseContainerValidateEditorEventArgs(value);
 			ValidatingEditor?.Invoke(this, e);
 			if (!e.Valid) { InvalidValueException?.Invoke(this, new InvalidValueExceptionEventArgs(e.ErrorText, e.Value)); return; }
