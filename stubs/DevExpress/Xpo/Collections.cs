@@ -19,14 +19,15 @@ namespace DevExpress.Xpo
 		public SortProperty(string propertyName, SortingDirection direction) : this(new OperandProperty(propertyName), direction) { }
 		public SortProperty(CriteriaOperator property, SortingDirection direction) { Property = property; Direction = direction; }
 		public CriteriaOperator Property { get; set; }
-		public string PropertyName => (Property as OperandProperty)?.PropertyName ?? Property?.ToString();
 		public SortingDirection Direction { get; set; }
 	}
 
 	public class SortingCollection : List<SortProperty>
 	{
-		public SortingCollection() { }
-		public SortingCollection(params SortProperty[] properties) : base(properties) { }
+		internal int Version { get; private set; }
+		public new void Add(SortProperty property) { base.Add(property); Version++; }
+		public new void AddRange(IEnumerable<SortProperty> properties) { base.AddRange(properties); Version++; }
+		public new void Clear() { base.Clear(); Version++; }
 	}
 
 	public abstract class XPBaseCollection : IList, IDisposable
@@ -35,7 +36,8 @@ namespace DevExpress.Xpo
 		readonly XPMemberInfo fOwnerMember;
 		readonly IEnumerable fOriginal;
 		readonly bool fLoadingEnabled = true;
-		List<object> fItems;
+		List<object> fItems, fView;
+		int fViewStamp, fViewSorting;
 		CriteriaOperator fCriteria, fFilter;
 		SortingCollection fSorting = new SortingCollection();
 		int fTop;
@@ -67,12 +69,9 @@ namespace DevExpress.Xpo
 
 		public Session Session { get; }
 		public Type ObjectType { get; }
-		public XPClassInfo ObjectClassInfo => XPClassInfo.Get(ObjectType);
 		public PersistentCriteriaEvaluationBehavior Behavior { get; }
-		public bool LoadingEnabled => fLoadingEnabled;
 		public string DisplayableProperties { get; set; }
 		public bool IsLoaded => fItems != null;
-		public event EventHandler CollectionChanged;
 
 		public CriteriaOperator Criteria
 		{
@@ -80,11 +79,18 @@ namespace DevExpress.Xpo
 			set { fCriteria = value; Unload(); }
 		}
 
-		/// <summary>A filter applied to the loaded objects without reloading them.</summary>
+		/// <summary>A filter applied to the loaded objects without reloading them; a filter naming unknown members is refused.</summary>
 		public CriteriaOperator Filter
 		{
 			get => fFilter;
-			set { fFilter = value; Changed(); }
+			set
+			{
+				var old = fFilter;
+				fFilter = value;
+				Changed();
+				try { _ = View; }
+				catch (CriteriaCompilerException) { fFilter = old; Changed(); throw; }
+			}
 		}
 
 		public SortingCollection Sorting
@@ -118,39 +124,50 @@ namespace DevExpress.Xpo
 		{
 			get
 			{
-				if (fItems == null) fItems = Load().ToList();
+				if (fItems == null) { fItems = Load().ToList(); fView = null; }
 				return fItems;
 			}
 		}
 
 		/// <summary>The loaded objects as shown: without deleted ones, filtered, sorted and cut to TopReturnedObjects.</summary>
-		List<object> View
+		internal List<object> View
 		{
 			get
 			{
-				IEnumerable<object> view = Items.Where(o => !(o is PersistentBase p && p.IsDeleted) && Evaluation.Fit(fFilter, o));
-				if (fSorting.Count > 0)
-				{
-					var evaluation = new Evaluation(null, false);
-					var list = view.ToList();
-					list.Sort((a, b) =>
-					{
-						foreach (var s in fSorting)
-						{
-							var c = evaluation.Compare(s.Property?.Eval(evaluation, a), s.Property?.Eval(evaluation, b))
-								?? (s.Property?.Eval(evaluation, a) == null ? (s.Property?.Eval(evaluation, b) == null ? 0 : -1) : 1);
-							if (c != 0) return s.Direction == SortingDirection.Descending ? -c : c;
-						}
-						return 0;
-					});
-					view = list;
-				}
-				if (fTop > 0) view = view.Take(fTop);
-				return view.ToList();
+				if (fView != null && fViewStamp == Session.ChangeStamp && fViewSorting == fSorting.Version) return fView;
+				fViewStamp = Session.ChangeStamp;
+				fViewSorting = fSorting.Version;
+				return fView = ComputeView();
 			}
 		}
 
-		void Changed() => CollectionChanged?.Invoke(this, EventArgs.Empty);
+		List<object> ComputeView()
+		{
+			IEnumerable<object> view = Items.Where(o => !(o is PersistentBase p && p.IsDeleted) && Evaluation.Fit(fFilter, o));
+			if (fSorting.Count > 0)
+			{
+				var evaluation = new Evaluation(null, false);
+				var list = view.ToList();
+				list.Sort((a, b) =>
+				{
+					foreach (var s in fSorting)
+					{
+						object x = s.Property?.Eval(evaluation, a), y = s.Property?.Eval(evaluation, b);
+						int c = x == null ? (y == null ? 0 : -1) : y == null ? 1 : evaluation.Compare(x, y) ?? string.CompareOrdinal(x.ToString(), y.ToString());
+						if (c != 0) return s.Direction == SortingDirection.Descending ? -c : c;
+					}
+					return 0;
+				});
+				view = list;
+			}
+			if (fTop > 0) view = view.Take(fTop);
+			return view.ToList();
+		}
+
+		void Changed()
+		{
+			fView = null;
+		}
 
 		internal void Unload()
 		{
@@ -170,7 +187,6 @@ namespace DevExpress.Xpo
 
 		public void Reload() => Unload();
 		public void EnsureLoaded() => _ = Items;
-		public void Load(bool force = false) { if (force) Unload(); EnsureLoaded(); }
 		public void SuspendChangedEvents() { }
 		public void ResumeChangedEvents() => Changed();
 
@@ -233,12 +249,8 @@ namespace DevExpress.Xpo
 
 	public class XPCollection : XPBaseCollection
 	{
-		public XPCollection() : this(XpoDefault.Session, typeof(object), false) { }
-		public XPCollection(Type objectType) : this(XpoDefault.Session, objectType) { }
-		public XPCollection(Session session, Type objectType) : base(session, objectType, null, PersistentCriteriaEvaluationBehavior.BeforeTransaction) { }
-		public XPCollection(Session session, Type objectType, bool loadingEnabled) : base(session, objectType, loadingEnabled) { }
-		public XPCollection(Session session, Type objectType, CriteriaOperator criteria, params SortProperty[] sortProperties)
-			: base(session, objectType, criteria, PersistentCriteriaEvaluationBehavior.BeforeTransaction) { Sorting.AddRange(sortProperties); }
+		public XPCollection() : base(XpoDefault.Session, typeof(object), false) { }
+		public XPCollection(Type objectType) : base(XpoDefault.Session, objectType, null, PersistentCriteriaEvaluationBehavior.BeforeTransaction) { }
 		public XPCollection(PersistentCriteriaEvaluationBehavior behavior, Session session, Type objectType, CriteriaOperator criteria)
 			: base(session, objectType, criteria, behavior) { }
 		internal XPCollection(Session session, PersistentBase owner, XPMemberInfo member) : base(session, member.CollectionElementType ?? typeof(object), owner, member) { }
@@ -246,21 +258,15 @@ namespace DevExpress.Xpo
 
 	public class XPCollection<T> : XPBaseCollection, IList<T>
 	{
-		public XPCollection() : this(XpoDefault.Session) { }
-		public XPCollection(Session session) : base(session, typeof(T), null, PersistentCriteriaEvaluationBehavior.BeforeTransaction) { }
+		public XPCollection() : base(XpoDefault.Session, typeof(T), null, PersistentCriteriaEvaluationBehavior.BeforeTransaction) { }
 		public XPCollection(Session session, bool loadingEnabled) : base(session, typeof(T), loadingEnabled) { }
 		public XPCollection(Session session, CriteriaOperator criteria, params SortProperty[] sortProperties)
 			: base(session, typeof(T), criteria, PersistentCriteriaEvaluationBehavior.BeforeTransaction) { Sorting.AddRange(sortProperties); }
 		public XPCollection(PersistentCriteriaEvaluationBehavior behavior, Session session, CriteriaOperator criteria)
 			: base(session, typeof(T), criteria, behavior) { }
-		public XPCollection(PersistentCriteriaEvaluationBehavior behavior, Session session, CriteriaOperator criteria, params SortProperty[] sortProperties)
-			: base(session, typeof(T), criteria, behavior) { Sorting.AddRange(sortProperties); }
 		public XPCollection(Session session, IEnumerable originalCollection) : base(session, typeof(T), originalCollection, null) { }
-		public XPCollection(Session session, IEnumerable originalCollection, CriteriaOperator filter) : base(session, typeof(T), originalCollection, filter) { }
 		public XPCollection(Session session, XPBaseCollection originalCollection) : base(session, typeof(T), originalCollection, null) { }
 		public XPCollection(XPBaseCollection originalCollection) : base(originalCollection.Session, typeof(T), originalCollection, null) { }
-		public XPCollection(XPBaseCollection originalCollection, CriteriaOperator filter) : base(originalCollection.Session, typeof(T), originalCollection, filter) { }
-		public XPCollection(IEnumerable<T> originalCollection) : base(XpoDefault.Session, typeof(T), originalCollection, null) { }
 		internal XPCollection(Session session, PersistentBase owner, XPMemberInfo member) : base(session, typeof(T), owner, member) { }
 
 		public T this[int index]
@@ -274,12 +280,12 @@ namespace DevExpress.Xpo
 		public bool Remove(T theObject) => BaseRemove(theObject);
 		public bool Contains(T theObject) => BaseIndexOf(theObject) >= 0;
 		public int IndexOf(T theObject) => BaseIndexOf(theObject);
-		public new IEnumerator<T> GetEnumerator() => ((IEnumerable)this).Cast<object>().Cast<T>().ToList().GetEnumerator();
+		public new IEnumerator<T> GetEnumerator() => View.Cast<T>().GetEnumerator();
 		IEnumerator IEnumerable.GetEnumerator() => base.GetEnumerator();
 
 		bool ICollection<T>.IsReadOnly => false;
-		void ICollection<T>.Clear() { foreach (var o in this.ToList()) Remove(o); }
-		void ICollection<T>.CopyTo(T[] array, int arrayIndex) => this.ToList().CopyTo(array, arrayIndex);
+		void ICollection<T>.Clear() { foreach (var o in View.Cast<T>().ToList()) Remove(o); }
+		void ICollection<T>.CopyTo(T[] array, int arrayIndex) => View.Cast<T>().ToList().CopyTo(array, arrayIndex);
 		void IList<T>.Insert(int index, T item) => Add(item);
 		void IList<T>.RemoveAt(int index) => Remove(this[index]);
 	}
@@ -297,7 +303,6 @@ namespace DevExpress.Xpo
 		public XPQuery(Session session) : this(session, false) { }
 		public XPQuery(Session session, bool inTransaction) { fSession = session ?? XpoDefault.Session; fInTransaction = inTransaction; }
 
-		public Session Session => fSession;
 		public Type ElementType => typeof(T);
 		public Expression Expression => Expression.Constant(this);
 		public IQueryProvider Provider => this;

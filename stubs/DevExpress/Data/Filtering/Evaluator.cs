@@ -69,7 +69,11 @@ namespace DevExpress.Data.Filtering.Helpers
 		}
 
 		public override IEnumerable GetCollectionContexts(object source, string collectionName)
-			=> string.IsNullOrEmpty(collectionName) ? source as IEnumerable : GetPropertyValue(source, new EvaluatorProperty(collectionName)) as IEnumerable;
+		{
+			var items = string.IsNullOrEmpty(collectionName) ? source as IEnumerable : GetPropertyValue(source, new EvaluatorProperty(collectionName)) as IEnumerable;
+			var descriptor = new EvaluatorContextDescriptorDefault();
+			return items?.Cast<object>().Select(o => new EvaluatorContext(descriptor, o)).ToList();
+		}
 
 		public override IEnumerable GetQueryContexts(object source, string queryTypeName, CriteriaOperator condition, int top) => null;
 	}
@@ -122,7 +126,7 @@ namespace DevExpress.Data.Filtering.Helpers
 					fReaders[(type, name)] = reader;
 				}
 			}
-			if (reader == null) throw new InvalidPropertyPathException("Property '" + name + "' not found on " + type.Name);
+			if (reader == null) throw new CriteriaCompilerException("Property '" + name + "' not found on " + type.Name);
 			return reader(source);
 		}
 
@@ -295,10 +299,5 @@ namespace DevExpress.Data.Filtering.Helpers
 				default: throw new NotSupportedException(op.OperatorType.ToString());
 			}
 		}
-	}
-
-	public class InvalidPropertyPathException : Exception
-	{
-		public InvalidPropertyPathException(string message) : base(message) { }
 	}
 }
