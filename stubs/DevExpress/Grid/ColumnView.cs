@@ -129,7 +129,7 @@ namespace DevExpress.XtraGrid.Views.Base
 		public Exception Exception { get; }
 		public string ErrorText { get; set; }
 		public string WindowCaption { get; set; } = "";
-		public ExceptionMode ExceptionMode { get; set; } = ExceptionMode.DisplayError;
+		public ExceptionMode ExceptionMode { get; set; } = ExceptionMode.Default;
 	}
 
 	public class RowAllowEventArgs : EventArgs
@@ -803,7 +803,7 @@ namespace DevExpress.XtraGrid.Views.Base
 		}
 		public string ActiveFilterString
 		{
-			get => CriteriaOperator.ToString(fFilter);
+			get => fFilter?.ToString() ?? "";
 			set => ActiveFilterCriteria = string.IsNullOrWhiteSpace(value) ? null : CriteriaOperator.Parse(value);
 		}
 		public bool ActiveFilterEnabled { get => fFilterEnabled; set { if (fFilterEnabled == value) return; fFilterEnabled = value; OnFilterChanged(); } }

@@ -496,7 +496,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		{
 			if (listBoxItem == null || column == null) return;
 			ActiveFilterCriteria = listBoxItem.Value is DevExpress.Data.Filtering.CriteriaOperator op ? op
-				: new DevExpress.Data.Filtering.BinaryOperator(column.FieldName, listBoxItem.Value, DevExpress.Data.Filtering.BinaryOperatorType.Equal);
+				: new DevExpress.Data.Filtering.BinaryOperator(new DevExpress.Data.Filtering.OperandProperty(column.FieldName), new DevExpress.Data.Filtering.OperandValue(listBoxItem.Value), DevExpress.Data.Filtering.BinaryOperatorType.Equal);
 		}
 
 		public void GuessAutoFilterRowValuesFromFilter() { }

@@ -95,7 +95,7 @@ namespace DevExpress.XtraPivotGrid
 		internal Prefilter(PivotGridControl owner) { fOwner = owner; }
 		public bool Enabled { get; set; } = true;
 		public CriteriaOperator Criteria { get => fCriteria; set { fCriteria = value; fOwner.OnPrefilterChanged(); } }
-		public string CriteriaString { get => CriteriaOperator.ToString(fCriteria); set => Criteria = string.IsNullOrWhiteSpace(value) ? null : CriteriaOperator.Parse(value); }
+		public string CriteriaString { get => fCriteria?.ToString() ?? ""; set => Criteria = string.IsNullOrWhiteSpace(value) ? null : CriteriaOperator.Parse(value); }
 		public void Clear() => Criteria = null;
 	}
 

@@ -103,7 +103,7 @@ namespace DevExpress.XtraTreeList
 		public Exception Exception { get; }
 		public string ErrorText { get; set; }
 		public string WindowCaption { get; set; } = "";
-		public ExceptionMode ExceptionMode { get; set; } = ExceptionMode.DisplayError;
+		public ExceptionMode ExceptionMode { get; set; } = ExceptionMode.Default;
 	}
 
 	public class GetCustomNodeCellEditEventArgs : NodeEventArgs

@@ -148,7 +148,7 @@ namespace DevExpress.XtraTreeList
 	{
 		internal TreeListFilterInfo(CriteriaOperator criteria) { FilterCriteria = criteria; }
 		public CriteriaOperator FilterCriteria { get; }
-		public string FilterString => CriteriaOperator.ToString(FilterCriteria);
+		public string FilterString => FilterCriteria?.ToString() ?? "";
 	}
 
 	public class TreeListCustomizationForm : Form { }
@@ -619,7 +619,7 @@ namespace DevExpress.XtraTreeList
 
 		// Filter
 		public CriteriaOperator ActiveFilterCriteria { get => fFilter; set { fFilter = value; OnActiveFilterCriteriaChanged(); } }
-		public string ActiveFilterString { get => CriteriaOperator.ToString(fFilter); set => ActiveFilterCriteria = string.IsNullOrWhiteSpace(value) ? null : CriteriaOperator.Parse(value); }
+		public string ActiveFilterString { get => fFilter?.ToString() ?? ""; set => ActiveFilterCriteria = string.IsNullOrWhiteSpace(value) ? null : CriteriaOperator.Parse(value); }
 		public bool ActiveFilterEnabled { get => fFilterEnabled; set { fFilterEnabled = value; OnActiveFilterCriteriaChanged(); } }
 		public TreeListFilterInfo ActiveFilterInfo => ReferenceEquals(fFilter, null) ? null : new TreeListFilterInfo(fFilter);
 		protected virtual void OnActiveFilterCriteriaChanged() { ColumnFilterChanged?.Invoke(this, EventArgs.Empty); FilterNodes(); }
