@@ -43,7 +43,6 @@ namespace DevExpress.XtraGrid.Views.Base
 	public delegate void RowCellCustomDrawEventHandler(object sender, RowCellCustomDrawEventArgs e);
 	public delegate void DragObjectOverEventHandler(object sender, DragObjectOverEventArgs e);
 	public delegate void AfterDeleteRecordEventHandler(object sender, EventArgs e);
-	public delegate void DataSetEventHandler(object sender, DataSetEventArgs e);
 
 	public class ViewFocusEventArgs : EventArgs
 	{
@@ -128,7 +127,6 @@ namespace DevExpress.XtraGrid.Views.Base
 		public InvalidRowExceptionEventArgs(int rowHandle, object row, Exception exception, string errorText) : base(rowHandle, row) { Exception = exception; ErrorText = errorText; }
 		public Exception Exception { get; }
 		public string ErrorText { get; set; }
-		public string WindowCaption { get; set; } = "";
 		public ExceptionMode ExceptionMode { get; set; } = ExceptionMode.Default;
 	}
 
@@ -174,10 +172,7 @@ namespace DevExpress.XtraGrid.Views.Base
 		internal BaseGridController(ColumnView view) { fView = view; }
 		public void BeginUpdate() => fView.BeginDataUpdate();
 		public void EndUpdate() => fView.EndDataUpdate();
-		public int ListSourceRowCount => fView.Source.Count;
-		public IList ListSource => fView.Source;
 		public object DataSource => fView.DataSource;
-		public object GetListSourceRow(int listSourceRowIndex) => listSourceRowIndex >= 0 && listSourceRowIndex < fView.Source.Count ? fView.Source[listSourceRowIndex] : null;
 	}
 
 	public abstract class BaseView : Component
@@ -215,7 +210,7 @@ namespace DevExpress.XtraGrid.Views.Base
 		internal abstract void SetDataSource(object source);
 
 		public event MouseEventHandler MouseDown, MouseUp, MouseMove;
-		public event EventHandler MouseLeave, DoubleClick, Click, LostFocus, GotFocus, DataSourceChanged, Layout;
+		public event EventHandler MouseLeave, DoubleClick, Click, LostFocus, DataSourceChanged, Layout;
 		public event KeyEventHandler KeyDown, KeyUp;
 		public event KeyPressEventHandler KeyPress;
 
@@ -291,7 +286,6 @@ namespace DevExpress.XtraGrid.Views.Base
 		public override object DataSource => fDataSource;
 		public BaseEdit ActiveEditor { get; protected set; }
 		public bool IsEditing => ActiveEditor != null;
-		public object EditingValue { get; set; }
 		public GridColumnSortInfoCollection SortInfo => new GridColumnSortInfoCollection(this);
 		public IList<GridColumn> SortedColumns => Columns.Where(c => c.SortOrder != ColumnSortOrder.None).OrderBy(c => c.SortIndex).ToList();
 		internal virtual bool IsEditable => true;
@@ -305,7 +299,7 @@ namespace DevExpress.XtraGrid.Views.Base
 		public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;
 		public event CustomColumnSortEventHandler CustomColumnSort;
 		public event CancelEventHandler ShowingEditor;
-		public event EventHandler ShownEditor, HiddenEditor, ColumnFilterChanged, ColumnChanged;
+		public event EventHandler ShownEditor, HiddenEditor, ColumnFilterChanged;
 		public event BaseContainerValidateEditorEventHandler ValidatingEditor;
 		public event InvalidValueExceptionEventHandler InvalidValueException;
 		public event ValidateRowEventHandler ValidateRow;
@@ -501,7 +495,6 @@ namespace DevExpress.XtraGrid.Views.Base
 		public bool IsDataRow(int rowHandle) => IsValidRowHandle(rowHandle);
 		public bool IsNewItemRow(int rowHandle) => rowHandle == GridControl.NewItemRowHandle;
 		public bool IsFilterRow(int rowHandle) => rowHandle == GridControl.AutoFilterRowHandle;
-		public bool IsFirstRow => FocusedRowHandle == 0;
 		public bool IsLastRow => FocusedRowHandle == Rows.Count - 1;
 		public int GetDataSourceRowIndex(int rowHandle) => IsValidRowHandle(rowHandle) ? Rows[rowHandle] : -1;
 		public int GetRowHandle(int dataSourceIndex) { int h = Rows.IndexOf(dataSourceIndex); return h >= 0 ? h : GridControl.InvalidRowHandle; }
@@ -512,7 +505,6 @@ namespace DevExpress.XtraGrid.Views.Base
 		public override object GetRow(int rowHandle) => IsValidRowHandle(rowHandle) ? Source[Rows[rowHandle]] : null;
 		public virtual object GetFocusedRow() => GetRow(FocusedRowHandle);
 		public DataRow GetDataRow(int rowHandle) => (GetRow(rowHandle) as DataRowView)?.Row;
-		public DataRow GetFocusedDataRow() => GetDataRow(FocusedRowHandle);
 		public int FindRow(object row) { int i = Source.IndexOf(row); return i < 0 ? GridControl.InvalidRowHandle : GetRowHandle(i); }
 		public int LocateByValue(string fieldName, object value, params OperationCompleted[] completed)
 		{
@@ -561,9 +553,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
 		internal IList<GridColumn> VisibleColumnsCore => Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList();
 		public virtual void MoveFirst() => FocusedRowHandle = 0;
-		public void MoveLast() => FocusedRowHandle = Rows.Count - 1;
-		public void MoveNext() => FocusedRowHandle = fFocusedRowHandle + 1;
-		public void MovePrev() => FocusedRowHandle = fFocusedRowHandle - 1;
 		public void MakeRowVisible(int rowHandle) { if (GridControl?.MainView == this && IsValidRowHandle(rowHandle) && rowHandle < GridControl.Table.RowCount) GridControl.Table.FirstDisplayedScrollingRowIndex = rowHandle; }
 		public void MakeRowVisible(int rowHandle, bool invalidate) => MakeRowVisible(rowHandle);
 		public int TopRowIndex
@@ -578,7 +567,6 @@ namespace DevExpress.XtraGrid.Views.Base
 		public bool IsRowSelected(int rowHandle) => GetSelectedRows().Contains(rowHandle);
 		public void SelectRow(int rowHandle) { if (IsValidRowHandle(rowHandle) && !fSelected.Contains(rowHandle)) { if (!IsMultiSelect) fSelected.Clear(); fSelected.Add(rowHandle); OnSelectionChanged(System.ComponentModel.CollectionChangeAction.Add, rowHandle); } }
 		public void UnselectRow(int rowHandle) { if (fSelected.Remove(rowHandle)) OnSelectionChanged(System.ComponentModel.CollectionChangeAction.Remove, rowHandle); }
-		public void SelectRange(int startRowHandle, int endRowHandle) { BeginSelection(); for (int h = Math.Min(startRowHandle, endRowHandle); h <= Math.Max(startRowHandle, endRowHandle); h++) SelectRow(h); EndSelection(); }
 		public void SelectAll() { BeginSelection(); fSelected.Clear(); fSelected.AddRange(Enumerable.Range(0, Rows.Count)); OnSelectionChanged(System.ComponentModel.CollectionChangeAction.Refresh, -1); EndSelection(); }
 		public void ClearSelection() { if (fSelected.Count == 0) return; fSelected.Clear(); OnSelectionChanged(System.ComponentModel.CollectionChangeAction.Refresh, -1); }
 		public void BeginSelection() => fLockSelection++;
@@ -659,11 +647,8 @@ namespace DevExpress.XtraGrid.Views.Base
 			var row = GetRow(rowHandle);
 			return row == null ? null : ReadValue(row, fieldName);
 		}
-		public object GetFocusedRowCellValue(GridColumn column) => GetRowCellValue(FocusedRowHandle, column);
-		public object GetFocusedRowCellValue(string fieldName) => GetRowCellValue(FocusedRowHandle, fieldName);
 		public string GetRowCellDisplayText(int rowHandle, GridColumn column) => GetDisplayText(column, GetDataSourceRowIndex(rowHandle), GetRowCellValue(rowHandle, column));
 		public string GetRowCellDisplayText(int rowHandle, string fieldName) { var c = Columns.ColumnByFieldName(fieldName); return c == null ? GetRowCellValue(rowHandle, fieldName)?.ToString() ?? "" : GetRowCellDisplayText(rowHandle, c); }
-		public string GetFocusedRowCellDisplayText(GridColumn column) => GetRowCellDisplayText(FocusedRowHandle, column);
 
 		internal string GetDisplayText(GridColumn column, int listSourceRowIndex, object value)
 		{
@@ -700,10 +685,6 @@ namespace DevExpress.XtraGrid.Views.Base
 			Invalidate();
 		}
 		public void SetRowCellValue(int rowHandle, string fieldName, object value) => SetRowCellValue(rowHandle, Columns.ColumnByFieldName(fieldName), value);
-		public void SetFocusedRowCellValue(GridColumn column, object value) => SetRowCellValue(FocusedRowHandle, column, value);
-		public void SetFocusedRowCellValue(string fieldName, object value) => SetRowCellValue(FocusedRowHandle, fieldName, value);
-		public void SetFocusedValue(object value) => SetRowCellValue(FocusedRowHandle, FocusedColumn, value);
-		public object FocusedValue => GetRowCellValue(FocusedRowHandle, FocusedColumn);
 
 		// Rows
 		public virtual void AddNewRow()
@@ -729,14 +710,6 @@ namespace DevExpress.XtraGrid.Views.Base
 			OnNewRowAdded(h);
 		}
 		internal virtual void OnNewRowAdded(int rowHandle) { }
-		public void DeleteRow(int rowHandle)
-		{
-			int i = GetDataSourceRowIndex(rowHandle);
-			if (i < 0 || Source.IsReadOnly || Source.IsFixedSize) return;
-			fLockData++;
-			try { Source.RemoveAt(i); } finally { fLockData--; }
-			RebuildRows();
-		}
 		public override void DeleteSelectedRows()
 		{
 			var rows = GetSelectedRows().Select(GetRow).Where(r => r != null).ToList();
@@ -789,11 +762,9 @@ namespace DevExpress.XtraGrid.Views.Base
 			SetRowCellValue(row, c, e.Value);
 		}
 		public void ShowEditor() { if (GridControl?.MainView == this) GridControl.Table.BeginEdit(true); }
-		public void ShowEditorByMouse() => ShowEditor();
 		public virtual void HideEditor() { if (GridControl?.MainView == this) GridControl.Table.CancelEdit(); HiddenEditor?.Invoke(this, EventArgs.Empty); }
 		public void CloseEditor() { PostEditor(); HideEditor(); }
 		public override bool PostEditor() { if (GridControl?.MainView == this && GridControl.Table.IsCurrentCellInEditMode) GridControl.Table.EndEdit(); return true; }
-		public bool ValidateEditor() => PostEditor();
 
 		// Filter
 		public CriteriaOperator ActiveFilterCriteria
@@ -808,7 +779,6 @@ namespace DevExpress.XtraGrid.Views.Base
 		}
 		public bool ActiveFilterEnabled { get => fFilterEnabled; set { if (fFilterEnabled == value) return; fFilterEnabled = value; OnFilterChanged(); } }
 		public ViewFilter ActiveFilter => new ViewFilter(this);
-		public void ClearColumnsFilter() => ActiveFilterCriteria = null;
 		protected void OnFilterChanged() { ColumnFilterChanged?.Invoke(this, EventArgs.Empty); RefreshData(); }
 
 		// Sorting
@@ -888,7 +858,6 @@ namespace DevExpress.XtraGrid.Views.Base
 		readonly ColumnView fView;
 		internal ViewFilter(ColumnView view) { fView = view; }
 		public bool IsEmpty => ReferenceEquals(fView.ActiveFilterCriteria, null);
-		public CriteriaOperator Criterion => fView.ActiveFilterCriteria;
 		public void Clear() => fView.ActiveFilterCriteria = null;
 	}
 }

@@ -23,13 +23,11 @@ namespace DevExpress.XtraGrid.Columns
 		public DefaultBoolean AllowSort { get; set; }
 		public bool AllowMove { get; set; } = true;
 		public bool AllowShowHide { get; set; } = true;
-		public bool AllowSize { get; set; } = true;
 		public DefaultBoolean AllowGroup { get; set; }
 		public bool FixedWidth { get; set; }
 		public bool ShowCaption { get; set; } = true;
 		public bool ShowInCustomizationForm { get; set; } = true;
 		public bool ShowInExpressionEditor { get; set; } = true;
-		public bool Printable { get; set; } = true;
 		public bool TabStop { get; set; } = true;
 	}
 
@@ -39,7 +37,6 @@ namespace DevExpress.XtraGrid.Columns
 		public bool AllowAutoFilter { get; set; } = true;
 		public DefaultBoolean AllowFilterModeChanging { get; set; }
 		public bool ImmediateUpdateAutoFilter { get; set; } = true;
-		public AutoFilterCondition AutoFilterCondition { get; set; }
 	}
 
 	public class ColumnFilterInfo
@@ -65,15 +62,12 @@ namespace DevExpress.XtraGrid.Columns
 		public string Caption { get => fCaption ?? ""; set { fCaption = value; View?.OnColumnsChanged(); } }
 		public string CustomizationCaption { get; set; } = "";
 		public string ToolTip { get; set; } = "";
-		public string UnboundExpression { get; set; } = "";
 		public UnboundColumnType UnboundType { get; set; }
 		public RepositoryItem ColumnEdit { get; set; }
-		public RepositoryItem RealColumnEdit => ColumnEdit;
 		public FormatInfo DisplayFormat { get; } = new FormatInfo();
 		public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
 		public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
 		public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
-		public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
 		public ColumnSortMode SortMode { get; set; }
 		public ColumnFilterMode FilterMode { get; set; }
 		public ColumnFilterInfo FilterInfo => new ColumnFilterInfo();
@@ -89,7 +83,6 @@ namespace DevExpress.XtraGrid.Columns
 		public int ColumnHandle => AbsoluteIndex;
 		public Type ColumnType => fColumnType ?? (View == null ? typeof(object) : fColumnType = View.GetColumnType(this));
 		public string GetCaption() => !string.IsNullOrEmpty(fCaption) ? fCaption : SplitName(FieldName);
-		public string GetTextCaption() => GetCaption();
 		static string SplitName(string name) => System.Text.RegularExpressions.Regex.Replace(name ?? "", "(?<=[a-z])(?=[A-Z])", " ");
 
 		public bool Visible
@@ -133,7 +126,6 @@ namespace DevExpress.XtraGrid.Columns
 		}
 
 		public void Group() => GroupIndex = 0;
-		public void UnGroup() => GroupIndex = -1;
 		public void BestFit() { }
 		public override string ToString() => GetCaption();
 	}
@@ -148,7 +140,6 @@ namespace DevExpress.XtraGrid.Columns
 		public GridColumn ColumnByName(string columnName) => this.FirstOrDefault(c => c.Name == columnName);
 		public void ForEach(Action<GridColumn> action) { foreach (var c in this.ToList()) action(c); }
 		public GridColumn AddField(string fieldName) { var c = CreateColumn(); c.FieldName = fieldName; Add(c); return c; }
-		public GridColumn AddVisible(string fieldName) => AddVisible(fieldName, null);
 		public GridColumn AddVisible(string fieldName, string caption) { var c = AddField(fieldName); if (caption != null) c.Caption = caption; c.Visible = true; return c; }
 		public void AddRange(GridColumn[] columns) { foreach (var c in columns) Add(c); }
 		protected virtual GridColumn CreateColumn() => fView is Views.BandedGrid.BandedGridView ? new Views.BandedGrid.BandedGridColumn() : new GridColumn();
@@ -176,7 +167,6 @@ namespace DevExpress.XtraGrid.Columns
 		internal GridColumnSortInfoCollection(ColumnView view) { fView = view; }
 		List<GridColumnSortInfo> Items => fView.SortedColumns.Select(c => new GridColumnSortInfo(c, c.SortOrder)).ToList();
 		public int Count => Items.Count;
-		public GridColumnSortInfo this[int index] => Items[index];
 		public void ClearSorting() => fView.ClearSorting();
 		public void Clear() => fView.ClearSorting();
 		public void Add(GridColumn column, ColumnSortOrder sortOrder) { column.SortIndex = Count; column.SortOrder = sortOrder; }

@@ -47,7 +47,6 @@ namespace DevExpress.XtraGrid
 			Add(node);
 			return node;
 		}
-		public GridLevelNode this[string relationName] => this.FirstOrDefault(n => n.RelationName == relationName);
 		protected override void InsertItem(int index, GridLevelNode item) { item.Parent = fOwner; base.InsertItem(index, item); }
 	}
 
@@ -136,7 +135,6 @@ namespace DevExpress.XtraGrid
 		public GridLevelTree LevelTree { get; } = new GridLevelTree();
 		public ViewCollection ViewCollection { get; }
 		public ViewCollection Views => ViewCollection;
-		public InfoCollection AvailableViews => fAvailableViews;
 		public bool UseDisabledStatePainter { get; set; } = true;
 		public bool ShowOnlyPredefinedDetails { get; set; }
 		public string DataMember { get; set; } = "";

@@ -60,7 +60,6 @@ namespace DevExpress.XtraEditors.Popup
 		}
 		public new GridLookUpEditBase OwnerEdit => (GridLookUpEditBase)base.OwnerEdit;
 		public RepositoryItemGridLookUpEditBase Properties => OwnerEdit.Properties;
-		public GridControl Grid => fGrid;
 		public override object ResultValue
 		{
 			get

@@ -141,9 +141,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public AppearanceObject GroupPanel { get; } = new AppearanceObject();
 		public AppearanceObject FooterPanel { get; } = new AppearanceObject();
 		public AppearanceObject ViewCaption { get; } = new AppearanceObject();
-		public AppearanceObject DetailTip { get; } = new AppearanceObject();
-		public AppearanceObject BandPanel { get; } = new AppearanceObject();
-		public AppearanceObject HeaderPanelBackground { get; } = new AppearanceObject();
 		public AppearanceObject ColumnFilterButton { get; } = new AppearanceObject();
 		public AppearanceObject ColumnFilterButtonActive { get; } = new AppearanceObject();
 		public AppearanceObject GroupFooter { get; } = new AppearanceObject();
@@ -163,24 +160,18 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public bool ShowIndicator { get; set; } = true;
 		public bool ShowDetailButtons { get; set; } = true;
 		public bool ShowColumnHeaders { get; set; } = true;
-		public bool ShowAutoFilterRow { get; set; }
 		public bool ShowFooter { get; set; }
-		public bool ShowHorizontalLines { get; set; } = true;
-		public bool ShowVerticalLines { get; set; } = true;
 		public bool ShowGroupedColumns { get; set; }
 		public bool ShowGroupExpandCollapseButtons { get; set; } = true;
-		public bool ShowViewCaption { get; set; }
 		public bool ShowBands { get; set; } = true;
 		public bool ColumnAutoWidth { get; set; } = true;
 		public bool RowAutoHeight { get; set; }
 		public bool EnableAppearanceEvenRow { get; set; }
 		public bool EnableAppearanceOddRow { get; set; }
-		public bool AllowCellMerge { get; set; }
 		public int BestFitMaxRowCount { get; set; } = -1;
 		public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
 		public NewItemRowPosition NewItemRowPosition { get; set; }
 		public ShowButtonModeEnum ShowButtonMode { get; set; }
-		public DetailMode DetailMode { get; set; }
 		public DevExpress.XtraEditors.Controls.FilterButtonShowMode HeaderFilterButtonShowMode { get; set; }
 	}
 
@@ -191,10 +182,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public bool EnableAppearanceFocusedRow { get; set; } = true;
 		public bool EnableAppearanceFocusedCell { get; set; } = true;
 		public bool EnableAppearanceHideSelection { get; set; } = true;
-		public bool InvertSelection { get; set; }
 		public bool UseIndicatorForSelection { get; set; } = true;
 		public int CheckBoxSelectorColumnWidth { get; set; }
-		public bool ShowCheckBoxSelectorInColumnHeader { get; set; }
 	}
 
 	public class GridOptionsBehavior
@@ -213,8 +202,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public DefaultBoolean AllowPartialGroups { get; set; }
 		public DefaultBoolean AllowPixelScrolling { get; set; }
 		public bool AutoUpdateTotalSummary { get; set; } = true;
-		public bool ImmediateUpdateRowPosition { get; set; } = true;
-		public bool CopyToClipboardWithColumnHeaders { get; set; } = true;
 		public bool AutoHorzWidth { get; set; }
 		public ScrollVisibility ScrollVisibility { get; set; }
 	}
@@ -223,13 +210,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 	{
 		public bool AllowFilter { get; set; } = true;
 		public bool AllowSort { get; set; } = true;
-		public bool AllowGroup { get; set; } = true;
 		public bool AllowColumnMoving { get; set; } = true;
-		public bool AllowColumnResizing { get; set; } = true;
-		public bool AllowQuickHideColumns { get; set; } = true;
-		public bool AllowRowSizing { get; set; }
-		public bool AllowBandMoving { get; set; } = true;
-		public bool AllowBandResizing { get; set; } = true;
 		public bool ShowBandsInCustomizationForm { get; set; } = true;
 	}
 
@@ -239,7 +220,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public bool EnableFooterMenu { get; set; } = true;
 		public bool EnableGroupPanelMenu { get; set; } = true;
 		public bool ShowAutoFilterRowItem { get; set; } = true;
-		public bool ShowGroupSortSummaryItems { get; set; } = true;
 	}
 
 	public class GridOptionsDetail
@@ -248,7 +228,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public bool AllowExpandEmptyDetails { get; set; }
 		public bool EnableDetailToolTip { get; set; }
 		public bool ShowDetailTabs { get; set; } = true;
-		public bool AllowZoomDetail { get; set; } = true;
 		public DetailExpandButtonMode SmartDetailExpandButtonMode { get; set; }
 	}
 
@@ -257,13 +236,12 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public bool PrintDetails { get; set; }
 		public bool ExpandAllGroups { get; set; } = true;
 		public bool AutoWidth { get; set; } = true;
-		public bool PrintHeader { get; set; } = true;
 		public bool PrintBandHeader { get; set; } = true;
 	}
 
 	public class GridOptionsNavigation { public bool UseTabKey { get; set; } = true; public bool AutoFocusNewRow { get; set; } public bool EnterMoveNextColumn { get; set; } }
-	public class GridOptionsFind { public bool AllowFindPanel { get; set; } = true; public bool AlwaysVisible { get; set; } public bool ShowFindButton { get; set; } = true; }
-	public class GridOptionsFilter { public bool AllowFilterEditor { get; set; } = true; public bool AllowColumnMRUFilterList { get; set; } = true; public bool AllowMRUFilterList { get; set; } = true; }
+	public class GridOptionsFind { public bool AllowFindPanel { get; set; } = true; }
+	public class GridOptionsFilter { public bool AllowFilterEditor { get; set; } = true; }
 
 	public class GridView : ColumnView
 	{
@@ -276,7 +254,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 		protected internal override string ViewName => "GridView";
 
 		public GridViewAppearances Appearance { get; } = new GridViewAppearances();
-		public GridViewAppearances AppearancePrint { get; } = new GridViewAppearances();
 		public GridOptionsView OptionsView { get; } = new GridOptionsView();
 		public GridOptionsSelection OptionsSelection { get; } = new GridOptionsSelection();
 		public GridOptionsBehavior OptionsBehavior { get; } = new GridOptionsBehavior();
@@ -292,7 +269,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public int ColumnPanelRowHeight { get; set; } = -1;
 		public int RowHeight { get; set; } = -1;
 		public int DetailHeight { get; set; } = 350;
-		public int IndicatorWidth { get; set; } = -1;
 		public int BestFitMaxRowCount { get => OptionsView.BestFitMaxRowCount; set => OptionsView.BestFitMaxRowCount = value; }
 		public GridState State => IsEditing ? GridState.Editing : GridState.Normal;
 		public ViewRepository ViewRepository => GridControl == null ? null : new ViewRepository(GridControl);
@@ -314,7 +290,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public event RowClickEventHandler RowClick;
 		public event DragObjectOverEventHandler DragObjectOver;
 		public event CustomMasterRowEventHandler MasterRowExpanded, MasterRowCollapsed;
-		public event EventHandler CustomDrawEmptyForeground;
 
 		internal override void OnNewRowAdded(int rowHandle) => InitNewRow?.Invoke(this, new InitNewRowEventArgs(rowHandle));
 		internal override bool CanEditColumn(GridColumn column) => base.CanEditColumn(column) && GetRowCellEdit(FocusedRowHandle, column)?.ReadOnly != true;
@@ -412,7 +387,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 			return GetSelectedRows().SelectMany(h => VisibleColumnsCore.Select(c => new GridCell(h, c))).ToArray();
 		}
 		public bool IsCellSelected(int rowHandle, GridColumn column) => GetSelectedCells().Any(c => c.RowHandle == rowHandle && c.Column == column);
-		public void SelectCell(int rowHandle, GridColumn column) { if (!IsCellSelected(rowHandle, column) || fSelectedCells.Count == 0) fSelectedCells.Add(new GridCell(rowHandle, column)); SelectRow(rowHandle); }
 
 		// Column errors
 		public bool HasColumnErrors => fColumnErrors.Count > 0;
@@ -434,7 +408,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 		}
 		IList<GridLevelNode> Relations => (IsDetailView ? (ParentView as GridView)?.LevelNode?.Nodes.FirstOrDefault(n => n.RelationName == LevelName) : LevelNode ?? GridControl?.LevelTree)?.Nodes.ToList() ?? new List<GridLevelNode>();
 		public int GetRelationCount(int rowHandle) => Relations.Count;
-		public string GetRelationName(int rowHandle, int relationIndex) => relationIndex >= 0 && relationIndex < Relations.Count ? Relations[relationIndex].RelationName : "";
 		public bool GetMasterRowExpanded(int rowHandle) => GetRow(rowHandle) is object row && fDetails.Keys.Any(k => Equals(k.Item1, row));
 		public virtual BaseView GetDetailView(int rowHandle, int relationIndex) { var row = GetRow(rowHandle); return row != null && fDetails.TryGetValue((row, relationIndex), out var v) ? v : null; }
 		public BaseView GetVisibleDetailView(int rowHandle) => GetRow(rowHandle) is object row ? fDetails.Where(k => Equals(k.Key.Item1, row)).Select(k => k.Value).FirstOrDefault() : null;
@@ -557,10 +530,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 		public bool InRowCell => HitTest == GridHitTest.RowCell;
 		public bool InRow => HitTest == GridHitTest.RowCell || HitTest == GridHitTest.RowIndicator || HitTest == GridHitTest.Row;
 		public bool InDataRow => InRow && RowHandle >= 0;
-		public bool InColumn => HitTest == GridHitTest.Column;
 		public bool InColumnPanel => HitTest == GridHitTest.Column || HitTest == GridHitTest.ColumnPanel || HitTest == GridHitTest.ColumnEdge;
-		public bool InGroupPanel => HitTest == GridHitTest.GroupPanel;
-		public bool IsValid => HitTest != GridHitTest.None;
 	}
 
 	public class GridRow { public int RowHandle { get; set; } public Rectangle Bounds { get; set; } }

@@ -46,11 +46,6 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
 		}
 	}
 
-	public class AdvBandedGridView : BandedGridView
-	{
-		public AdvBandedGridView() { }
-		public AdvBandedGridView(GridControl ownerGrid) : base(ownerGrid) { }
-	}
 }
 
 namespace DevExpress.XtraGrid.Views.BandedGrid.ViewInfo
@@ -79,7 +74,6 @@ namespace DevExpress.XtraGrid.Views.Layout
 		public bool ShowCardExpandButton { get; set; } = true;
 		public bool ShowCardLines { get; set; } = true;
 		public bool ShowHeaderPanel { get; set; } = true;
-		public LayoutViewMode ViewMode { get; set; }
 	}
 
 	public enum LayoutViewMode { SingleRecord, Row, Column, MultiRow, MultiColumn, Carousel }

@@ -33,7 +33,6 @@ namespace DevExpress.XtraPivotGrid
 		internal PivotGridFieldBase Field;
 		public PivotFilterType FilterType { get; set; } = PivotFilterType.Excluded;
 		public object[] ValuesIncluded { get => FilterType == PivotFilterType.Included ? fValues : new object[0]; set { fValues = value ?? new object[0]; FilterType = PivotFilterType.Included; Field?.OnFilterChanged(); } }
-		public object[] ValuesExcluded { get => FilterType == PivotFilterType.Excluded ? fValues : new object[0]; set { fValues = value ?? new object[0]; FilterType = PivotFilterType.Excluded; Field?.OnFilterChanged(); } }
 		public bool HasFilter => FilterType == PivotFilterType.Included || fValues.Length > 0;
 		public bool IsEmpty => !HasFilter;
 		public void Clear() { fValues = new object[0]; FilterType = PivotFilterType.Excluded; Field?.OnFilterChanged(); }
@@ -51,11 +50,9 @@ namespace DevExpress.XtraPivotGrid
 		public PivotArea Area { get; set; }
 		public int AreaIndex { get; set; } = -1;
 		public bool Visible { get; set; } = true;
-		public PivotGridAllowedAreas AllowedAreas { get; set; } = PivotGridAllowedAreas.All;
 		public PivotSortMode SortMode { get; set; }
 		public PivotSortOrder SortOrder { get; set; }
 		public DevExpress.Data.UnboundColumnType UnboundType { get; set; }
-		public string UnboundFieldName { get; set; } = "";
 		public int Width { get; set; } = 100;
 		public int ColumnValueLineCount { get; set; } = 1;
 		public object Tag { get; set; }
@@ -66,14 +63,13 @@ namespace DevExpress.XtraPivotGrid
 		public override string ToString() => string.IsNullOrEmpty(Caption) ? FieldName : Caption;
 	}
 
-	public class PivotGridFieldAppearances { public AppearanceObject Value { get; } = new AppearanceObject(); public AppearanceObject Header { get; } = new AppearanceObject(); public AppearanceObject Cell { get; } = new AppearanceObject(); }
+	public class PivotGridFieldAppearances { public AppearanceObject Value { get; } = new AppearanceObject(); public AppearanceObject Cell { get; } = new AppearanceObject(); }
 
 	public class PivotGridField : PivotGridFieldBase
 	{
 		public PivotGridField() { }
 		public PivotGridField(string fieldName, PivotArea area) { FieldName = fieldName; Area = area; }
 		public PivotGridFieldAppearances Appearance { get; } = new PivotGridFieldAppearances();
-		public DevExpress.XtraEditors.Repository.RepositoryItem FieldEdit { get; set; }
 	}
 
 	public class PivotGridFieldCollection : Collection<PivotGridField>
@@ -99,12 +95,12 @@ namespace DevExpress.XtraPivotGrid
 		public void Clear() => Criteria = null;
 	}
 
-	public class PivotGridOptionsView { public bool ShowColumnGrandTotals { get; set; } = true; public bool ShowRowGrandTotals { get; set; } = true; public bool ShowColumnTotals { get; set; } = true; public bool ShowRowTotals { get; set; } = true; public bool ShowFilterHeaders { get; set; } = true; public bool ShowDataHeaders { get; set; } = true; public bool ShowColumnHeaders { get; set; } = true; public bool ShowRowHeaders { get; set; } = true; public bool ShowColumnGrandTotalHeader { get; set; } = true; public bool ShowRowGrandTotalHeader { get; set; } = true; public bool ShowFilterSeparatorBar { get; set; } = true; }
-	public class PivotGridOptionsData { public PivotDataProcessingEngine DataProcessingEngine { get; set; } public bool CaseSensitive { get; set; } }
-	public class PivotGridOptionsBehavior { public PivotGridBestFitMode BestFitMode { get; set; } public bool HorizontalScrolling { get; set; } }
-	public class PivotGridOptionsSelection { public bool EnableAppearanceFocusedCell { get; set; } = true; public bool MultiSelect { get; set; } = true; public bool CellSelection { get; set; } = true; }
+	public class PivotGridOptionsView { public bool ShowColumnGrandTotals { get; set; } = true; public bool ShowRowGrandTotals { get; set; } = true; public bool ShowColumnTotals { get; set; } = true; public bool ShowRowTotals { get; set; } = true; public bool ShowFilterHeaders { get; set; } = true; public bool ShowDataHeaders { get; set; } = true; public bool ShowColumnHeaders { get; set; } = true; public bool ShowColumnGrandTotalHeader { get; set; } = true; public bool ShowRowGrandTotalHeader { get; set; } = true; public bool ShowFilterSeparatorBar { get; set; } = true; }
+	public class PivotGridOptionsData { public PivotDataProcessingEngine DataProcessingEngine { get; set; } }
+	public class PivotGridOptionsBehavior { public PivotGridBestFitMode BestFitMode { get; set; } }
+	public class PivotGridOptionsSelection { public bool EnableAppearanceFocusedCell { get; set; } = true; public bool MultiSelect { get; set; } = true; }
 	public class PivotGridOptionsLayout : OptionsLayoutBase { public bool StoreDataSettings { get; set; } = true; public bool StoreFormatRules { get; set; } public bool StoreAppearance { get; set; } public DevExpress.XtraGrid.OptionsColumnLayout Columns { get; } = new DevExpress.XtraGrid.OptionsColumnLayout(); }
-	public class PivotGridAppearances { public AppearanceObject Cell { get; } = new AppearanceObject(); public AppearanceObject FieldValue { get; } = new AppearanceObject(); public AppearanceObject FieldHeader { get; } = new AppearanceObject(); public AppearanceObject FocusedCell { get; } = new AppearanceObject(); public AppearanceObject SelectedCell { get; } = new AppearanceObject(); }
+	public class PivotGridAppearances { public AppearanceObject Cell { get; } = new AppearanceObject(); public AppearanceObject FieldValue { get; } = new AppearanceObject(); public AppearanceObject FocusedCell { get; } = new AppearanceObject(); public AppearanceObject SelectedCell { get; } = new AppearanceObject(); }
 
 	public class PivotGridCells
 	{
@@ -256,8 +252,8 @@ namespace DevExpress.XtraPivotGrid
 		protected PivotGridViewInfoData Data => fData ?? (fData = CreateData());
 		protected virtual PivotGridViewInfoData CreateData() => new PivotGridViewInfoData(this);
 
-		public event PivotFieldEventHandler FieldFilterChanged, FieldAreaChanged;
 		public event EventHandler PrefilterCriteriaChanged;
+		public event PivotFieldEventHandler FieldFilterChanged;
 		public event PivotGridCustomFieldSortEventHandler CustomFieldSort;
 		public event CustomFieldDataEventHandler CustomUnboundFieldData;
 		public event PivotCellValueEventHandler CustomCellValue;

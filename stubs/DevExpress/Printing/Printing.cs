@@ -16,8 +16,6 @@ namespace DevExpress.XtraPrinting
 		public XlsxExportOptions() { }
 		public XlsxExportOptions(TextExportMode textExportMode) { TextExportMode = textExportMode; }
 		public TextExportMode TextExportMode { get; set; }
-		public string SheetName { get; set; } = "Sheet1";
-		public bool ShowGridLines { get; set; } = true;
 	}
 
 	public class XlsxExportOptionsEx : XlsxExportOptions

@@ -102,7 +102,6 @@ namespace DevExpress.XtraTreeList
 		public InvalidNodeExceptionEventArgs(Exception exception, string errorText, TreeListNode node) : base(node) { Exception = exception; ErrorText = errorText; }
 		public Exception Exception { get; }
 		public string ErrorText { get; set; }
-		public string WindowCaption { get; set; } = "";
 		public ExceptionMode ExceptionMode { get; set; } = ExceptionMode.Default;
 	}
 
@@ -140,8 +139,6 @@ namespace DevExpress.XtraTreeList
 		public TreeListNode Node { get; }
 		public BaseEditViewInfo EditViewInfo { get; }
 		public bool Focused { get; }
-		public string CellText { get; set; }
-		public object CellValue => Node?.GetValue(Column);
 	}
 
 	public class CustomDrawObjectEventArgs : CustomDrawEventArgs
@@ -258,7 +255,7 @@ namespace DevExpress.XtraTreeList
 	{
 		public event FocusedNodeChangedEventHandler FocusedNodeChanged;
 		public event BeforeFocusNodeEventHandler BeforeFocusNode;
-		public event NodeEventHandler AfterFocusNode, AfterExpand, AfterCollapse, AfterCheckNode, NodeChanged;
+		public event NodeEventHandler AfterFocusNode, AfterExpand, AfterCollapse, AfterCheckNode;
 		public event BeforeExpandEventHandler BeforeExpand;
 		public event BeforeCollapseEventHandler BeforeCollapse;
 		public event BeforeDragNodeEventHandler BeforeDragNode;
@@ -278,7 +275,7 @@ namespace DevExpress.XtraTreeList
 		public event PopupMenuShowingEventHandler PopupMenuShowing;
 		public event DragObjectOverEventHandler DragObjectOver;
 		public event CancelEventHandler ShowingEditor;
-		public event EventHandler ShownEditor, HiddenEditor, SelectionChanged, ColumnFilterChanged, DataSourceChanged, Load;
+		public event EventHandler ShownEditor, SelectionChanged, ColumnFilterChanged, DataSourceChanged, Load;
 		public event KeyEventHandler EditorKeyDown;
 		public event VirtualTreeGetChildNodesEventHandler VirtualTreeGetChildNodes;
 		public event VirtualTreeGetCellValueEventHandler VirtualTreeGetCellValue;
@@ -325,9 +322,7 @@ namespace DevExpress.XtraTreeList
 	public class DragMaster
 	{
 		public object DragObject { get; private set; }
-		public bool IsDragging => DragObject != null;
 		public void StartDrag(object dragObject, object preview, Point startPoint, DragDropEffects effects) => DragObject = dragObject;
-		public void EndDrag() => DragObject = null;
 	}
 
 	public class TreeListData

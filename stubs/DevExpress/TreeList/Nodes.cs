@@ -35,8 +35,6 @@ namespace DevExpress.XtraTreeList.Nodes
 		public bool HasChildren => Nodes.Count > 0;
 		public bool HasAsParent(TreeListNode node) { for (var p = ParentNode; p != null; p = p.ParentNode) if (p == node) return true; return false; }
 		public object Tag { get; set; }
-		public int ImageIndex { get; set; } = -1;
-		public int SelectImageIndex { get; set; } = -1;
 		public int StateImageIndex { get; set; } = -1;
 		public bool Focused => TreeList?.FocusedNode == this;
 		public bool Selected { get => TreeList?.Selection.Contains(this) ?? false; set { if (value) TreeList?.Selection.Add(this); else TreeList?.Selection.Remove(this); } }
@@ -46,19 +44,13 @@ namespace DevExpress.XtraTreeList.Nodes
 		public bool Expanded { get => fExpanded; set { if (fExpanded != value) TreeList?.SetExpanded(this, value); else fExpanded = value; } }
 		internal void SetExpandedCore(bool value) => fExpanded = value;
 		public int Index => Owner?.IndexOf(this) ?? -1;
-		public TreeListNode PrevNode => Index > 0 ? Owner[Index - 1] : null;
 		public TreeListNode PrevVisibleNode => TreeList?.GetNodeByVisibleIndex(TreeList.GetVisibleIndexByNode(this) - 1);
-		public TreeListNode NextVisibleNode => TreeList?.GetNodeByVisibleIndex(TreeList.GetVisibleIndexByNode(this) + 1);
-		public TreeListNode NextNode => Index >= 0 && Index + 1 < Owner.Count ? Owner[Index + 1] : null;
-		public TreeListNode FirstNode => Nodes.FirstNode;
-		public TreeListNode LastNode => Nodes.LastNode;
 
 		public object GetValue(TreeListColumn column) => TreeList == null || column == null ? (column != null && fValues.TryGetValue(column, out var v) ? v : null) : TreeList.GetNodeValue(this, column);
 		public object GetValue(string fieldName) => GetValue(TreeList?.Columns.ColumnByFieldName(fieldName) ?? (object)fieldName);
 		public object GetValue(int columnIndex) => GetValue(columnIndex >= 0 && columnIndex < (TreeList?.Columns.Count ?? 0) ? TreeList.Columns[columnIndex] : null);
 		public object GetValue(object column) => column is TreeListColumn c ? GetValue(c) : column is string s ? (TreeList?.GetRecordValue(this, s)) : column is int i ? GetValue(i) : null;
 		public string GetDisplayText(TreeListColumn column) => TreeList?.GetDisplayText(this, column) ?? Convert.ToString(GetValue(column));
-		public string GetDisplayText(string fieldName) => GetDisplayText(TreeList?.Columns.ColumnByFieldName(fieldName));
 		public void SetValue(TreeListColumn column, object value) { if (column == null) return; if (TreeList == null) fValues[column] = value; else TreeList.SetNodeValue(this, column, value); }
 		public void SetValue(string fieldName, object value) => SetValue(TreeList?.Columns.ColumnByFieldName(fieldName) ?? (object)fieldName, value);
 		public void SetValue(int columnIndex, object value) => SetValue(TreeList?.Columns[columnIndex], value);
@@ -119,7 +111,6 @@ namespace DevExpress.XtraTreeList.Nodes.Operations
 		public TreeListNodesIterator(TreeList treeList) { fTreeList = treeList; }
 		public void DoOperation(TreeListOperation operation) => DoOperation(operation, fTreeList.Nodes);
 		public void DoOperation(TreeListOperation operation, TreeListNodes nodes) { Visit(operation, nodes); operation.FinalizeOperation(); }
-		public void DoLocalOperation(TreeListOperation operation, TreeListNodes nodes) => DoOperation(operation, nodes);
 		public void DoOperation(Action<TreeListNode> operation) { foreach (var n in All(fTreeList.Nodes)) operation(n); }
 		bool Visit(TreeListOperation operation, TreeListNodes nodes)
 		{
@@ -146,10 +137,8 @@ namespace DevExpress.XtraTreeList.Columns
 		public bool AllowSort { get; set; } = true;
 		public bool AllowFocus { get; set; } = true;
 		public bool AllowMove { get; set; } = true;
-		public bool AllowSize { get; set; } = true;
 		public bool ShowInCustomizationForm { get; set; } = true;
 		public bool FixedWidth { get; set; }
-		public bool Printable { get; set; } = true;
 	}
 
 	public class TreeListOptionsColumnFilter
@@ -188,7 +177,6 @@ namespace DevExpress.XtraTreeList.Columns
 		public TreeListOptionsColumnFilter OptionsFilter { get; } = new TreeListOptionsColumnFilter();
 		public TreeListColumnFilterInfo FilterInfo { get; } = new TreeListColumnFilterInfo();
 		public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
-		public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
 		public DevExpress.XtraGrid.ColumnFilterMode FilterMode { get; set; }
 		public DevExpress.XtraGrid.ColumnSortMode SortMode { get; set; }
 		public FixedStyle Fixed { get; set; }

@@ -53,11 +53,7 @@ namespace DevExpress.XtraTreeList
 		public AppearanceObject FocusedCell { get; } = new AppearanceObject();
 		public AppearanceObject SelectedRow { get; } = new AppearanceObject();
 		public AppearanceObject HideSelectionRow { get; } = new AppearanceObject();
-		public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
 		public AppearanceObject Empty { get; } = new AppearanceObject();
-		public AppearanceObject EvenRow { get; } = new AppearanceObject();
-		public AppearanceObject OddRow { get; } = new AppearanceObject();
-		public AppearanceObject TreeLine { get; } = new AppearanceObject();
 	}
 
 	public class TreeListOptionsView
@@ -67,18 +63,10 @@ namespace DevExpress.XtraTreeList
 		public bool ShowHorzLines { get; set; } = true;
 		public bool ShowVertLines { get; set; } = true;
 		public bool ShowCheckBoxes { get; set; }
-		public bool ShowRoot { get; set; } = true;
-		public bool ShowButtons { get; set; } = true;
-		public bool ShowAutoFilterRow { get; set; }
-		public bool ShowSummaryFooter { get; set; }
 		public bool ShowIndentAsRowStyle { get; set; }
-		public bool ShowFocusedFrame { get; set; } = true;
 		public bool AutoWidth { get; set; } = true;
-		public bool EnableAppearanceEvenRow { get; set; }
-		public bool EnableAppearanceOddRow { get; set; }
 		public DrawFocusRectStyle FocusRectStyle { get; set; }
 		public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
-		public TreeLineStyle TreeLineStyle { get; set; }
 	}
 
 	public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
@@ -91,9 +79,7 @@ namespace DevExpress.XtraTreeList
 		public bool EnableAppearanceFocusedRow { get; set; } = true;
 		public bool EnableAppearanceFocusedCell { get; set; } = true;
 		public bool EnableAppearanceHideSelection { get; set; } = true;
-		public bool InvertSelection { get; set; }
 		public bool UseIndicatorForSelection { get; set; }
-		public bool SelectNodesOnRightClick { get; set; }
 	}
 
 	public enum TreeListMultiSelectMode { RowSelect, CellSelect }
@@ -107,15 +93,7 @@ namespace DevExpress.XtraTreeList
 		public bool AllowExpandOnDblClick { get; set; } = true;
 		public bool AutoNodeHeight { get; set; } = true;
 		public bool AutoPopulateColumns { get; set; } = true;
-		public bool EnableFiltering { get; set; } = true;
-		public bool ImmediateEditor { get; set; } = true;
-		public bool CloseEditorOnLostFocus { get; set; } = true;
 		public bool AllowIncrementalSearch { get; set; }
-		public bool PopulateServiceColumns { get; set; }
-		public bool ExpandNodesOnIncrementalSearch { get; set; }
-		public bool AllowQuickHideColumns { get; set; } = true;
-		public bool AllowIndeterminateCheckState { get; set; }
-		public bool KeepSelectedOnClick { get; set; } = true;
 	}
 
 	public class TreeListOptionsFilter
@@ -124,16 +102,15 @@ namespace DevExpress.XtraTreeList
 		public bool AllowFilterEditor { get; set; } = true;
 		public bool AllowColumnMRUFilterList { get; set; } = true;
 		public bool AllowMRUFilterList { get; set; } = true;
-		public bool ShowAllValuesInFilterPopup { get; set; }
 		public bool ShowAllValuesInCheckedFilterPopup { get; set; } = true;
 		public DefaultBoolean ShowCustomFunctions { get; set; }
 		public DefaultBoolean AllowAutoFilterConditionChange { get; set; }
 	}
 
-	public class TreeListOptionsFind { public bool AllowIncrementalSearch { get; set; } public bool AllowFindPanel { get; set; } public bool AlwaysVisible { get; set; } public bool ShowFindButton { get; set; } = true; public bool ShowCloseButton { get; set; } = true; }
+	public class TreeListOptionsFind { public bool AllowIncrementalSearch { get; set; } public bool AllowFindPanel { get; set; } public bool ShowCloseButton { get; set; } = true; }
 	public class TreeListOptionsNavigation { public bool UseTabKey { get; set; } = true; public bool EnterMovesNextColumn { get; set; } public bool AutoMoveRowFocus { get; set; } = true; public bool AutoFocusNewNode { get; set; } }
-	public class TreeListOptionsPrint { public bool PrintAllNodes { get; set; } = true; public bool PrintImages { get; set; } = true; public bool AutoWidth { get; set; } = true; public bool PrintTree { get; set; } = true; }
-	public class TreeListOptionsDragAndDrop { public DragNodesMode DragNodesMode { get; set; } public DropNodesMode DropNodesMode { get; set; } public bool AcceptOuterNodes { get; set; } public bool CanCloneNodesOnDrop { get; set; } }
+	public class TreeListOptionsPrint { public bool PrintAllNodes { get; set; } = true; public bool PrintImages { get; set; } = true; public bool AutoWidth { get; set; } = true; }
+	public class TreeListOptionsDragAndDrop { public DragNodesMode DragNodesMode { get; set; } public DropNodesMode DropNodesMode { get; set; } }
 	public class TreeListOptionsLayout : OptionsLayoutBase { public bool StoreAppearance { get; set; } public bool AddNewColumns { get; set; } = true; public bool RemoveOldColumns { get; set; } = true; }
 
 	public class FilterHelper
@@ -238,17 +215,14 @@ namespace DevExpress.XtraTreeList
 		public object RootValue { get; set; }
 		public string DataMember { get; set; } = "";
 		public bool EnableDynamicLoading { get; set; } = true;
-		public int TreeLevelWidth { get; set; } = 18;
 		public TreeListColumn FocusedColumn { get; set; }
 		public BaseEdit ActiveEditor => null;
-		public object EditingValue { get; set; }
 		public string FindFilterText { get; set; } = "";
 		public CriteriaOperator FindFilterCriteria => null;
 		public TreeListCustomizationForm CustomizationForm { get; private set; }
 		public Rectangle CustomizationFormBounds { get; set; }
 		public TreeListState State => TreeListState.Regular;
 		public bool IsUnboundLoad => fUnboundLoad != 0;
-		public bool IsLockUpdate => fLockUpdate != 0;
 		protected bool IsDeserializing { get; private set; }
 		protected bool IsFocusedNodeDataModified => false;
 		public TreeListData Data => fData ?? (fData = IsVirtual ? new TreeListVirtualData(this) : new TreeListData(this));
@@ -387,9 +361,7 @@ namespace DevExpress.XtraTreeList
 
 		public object GetDataRecordByNode(TreeListNode node) => node?.Record;
 		public TreeListNode FindNodeByRecord(object record) => TreeListNodesIterator.All(Nodes).FirstOrDefault(n => Equals(n.Record, record));
-		public TreeListNode FindNodeByKeyID(object keyID) => TreeListNodesIterator.All(Nodes).FirstOrDefault(n => Equals(ReadMember(n.Record, KeyFieldName), keyID));
 		public TreeListNode FindNodeByID(int nodeID) => TreeListNodesIterator.All(Nodes).FirstOrDefault(n => n.Id == nodeID);
-		public TreeListNode FindNodeByFieldValue(string fieldName, object value) => TreeListNodesIterator.All(Nodes).FirstOrDefault(n => Equals(n.GetValue(fieldName), value));
 		public TreeListNode FindNode(Predicate<TreeListNode> match) => TreeListNodesIterator.All(Nodes).FirstOrDefault(n => match(n));
 		public object GetRow(int nodeID) => GetDataRecordByNode(FindNodeByID(nodeID));
 		public object GetFocusedRow() => GetDataRecordByNode(FocusedNode);
@@ -440,7 +412,6 @@ namespace DevExpress.XtraTreeList
 		}
 
 		internal string GetNodeText(TreeListNode node) => string.Join("   ", VisibleColumns.Select(c => GetDisplayText(node, c)).Where(t => !string.IsNullOrEmpty(t)));
-		public string GetNodeDisplayValue(TreeListNode node, TreeListColumn column) => GetDisplayText(node, column);
 
 		// Unbound nodes
 		public TreeListNode AppendNode(object nodeData, TreeListNode parentNode) => AppendNode(nodeData, parentNode, null);
@@ -468,7 +439,6 @@ namespace DevExpress.XtraTreeList
 			if (focused) SetFocusedNode(node.ParentNode ?? Nodes.FirstNode);
 		}
 
-		public void ClearNodes() { ClearNodesCore(); SyncView(); SetFocusedNode(null); }
 		void ClearNodesCore() { Nodes.ClearCore(); Selection.Clear(); fFocusedNode = null; fNextId = 0; }
 		public void MoveNode(TreeListNode sourceNode, TreeListNode destinationNode) => MoveNode(sourceNode, destinationNode, false);
 		public bool MoveNode(TreeListNode sourceNode, TreeListNode destinationNode, bool modifySource, int index = -1)
@@ -481,8 +451,6 @@ namespace DevExpress.XtraTreeList
 			OnNodeChanged(sourceNode, false);
 			return true;
 		}
-		public void SetNodeIndex(TreeListNode node, int index) { var owner = node.Owner; owner.RemoveCore(node); owner.InsertCore(index, node); OnNodeChanged(node, false); }
-		public int GetNodeIndex(TreeListNode node) => node?.Index ?? -1;
 
 		public void BeginUnboundLoad() { fUnboundLoad++; BeginUpdate(); }
 		public void EndUnboundLoad() { if (fUnboundLoad > 0) fUnboundLoad--; EndUpdate(); }
@@ -559,15 +527,9 @@ namespace DevExpress.XtraTreeList
 			AfterFocusNode?.Invoke(this, new NodeEventArgs(node));
 		}
 		public void SelectNode(TreeListNode node) => Selection.Add(node);
-		public void SelectNodes(TreeListNode startNode, TreeListNode endNode) { foreach (var n in VisibleNodes().SkipWhile(n => n != startNode).TakeWhile(n => n != endNode)) Selection.Add(n); Selection.Add(endNode); }
 		public void SelectAll() { foreach (var n in VisibleNodes()) Selection.Add(n); }
-		public void UnselectNode(TreeListNode node) => Selection.Remove(node);
 		internal void OnSelectionChanged() => SelectionChanged?.Invoke(this, EventArgs.Empty);
 		public void MoveFirst() => SetFocusedNode(Nodes.FirstNode);
-		public void MoveLast() => SetFocusedNode(VisibleNodes().LastOrDefault());
-		public void MoveNext() => SetFocusedNode(GetNodeByVisibleIndex(GetVisibleIndexByNode(fFocusedNode) + 1) ?? fFocusedNode);
-		public void MovePrev() => SetFocusedNode(GetNodeByVisibleIndex(GetVisibleIndexByNode(fFocusedNode) - 1) ?? fFocusedNode);
-		public void MakeNodeVisible(TreeListNode node) { for (var p = node?.ParentNode; p != null; p = p.ParentNode) p.Expanded = true; node?.ViewNode?.EnsureVisible(); }
 		public void SetFocusedColors() { }
 
 		IEnumerable<TreeListNode> VisibleNodes(TreeListNodes nodes = null)
@@ -581,7 +543,6 @@ namespace DevExpress.XtraTreeList
 		}
 		public int GetVisibleIndexByNode(TreeListNode node) => node == null ? -1 : VisibleNodes().TakeWhile(n => n != node).Count() is int i && i < VisibleNodesCount ? i : -1;
 		public TreeListNode GetNodeByVisibleIndex(int index) => index < 0 ? null : VisibleNodes().ElementAtOrDefault(index);
-		public int GetNodeHeight(TreeListNode node) => View.ItemHeight;
 
 		// Expand and collapse
 		internal void SetExpanded(TreeListNode node, bool expand) { if (SetExpandedCore(node, expand)) SyncView(); }
@@ -608,7 +569,6 @@ namespace DevExpress.XtraTreeList
 		}
 		public void ExpandAll() { BeginUpdate(); try { foreach (var n in Nodes) n.ExpandAll(); } finally { EndUpdate(); } }
 		public void CollapseAll() { BeginUpdate(); try { foreach (var n in Nodes) n.CollapseAll(); } finally { EndUpdate(); } }
-		public void ExpandToLevel(int level) { BeginUpdate(); try { foreach (var n in TreeListNodesIterator.All(Nodes)) if (n.Level < level) n.Expanded = true; } finally { EndUpdate(); } }
 
 		internal void OnNodeChecked(TreeListNode node)
 		{
@@ -726,7 +686,6 @@ namespace DevExpress.XtraTreeList
 		}
 
 		public void ShowCustomizationForm() { if (CustomizationForm == null || CustomizationForm.IsDisposed) CustomizationForm = new TreeListCustomizationForm { Text = Name }; CustomizationForm.Show(FindForm()); }
-		public void DestroyCustomization() { CustomizationForm?.Close(); CustomizationForm = null; }
 		public void BestFitColumns() { }
 
 		// Drag and drop: the dragged data is the node; the insert position follows the mouse within the target row.
@@ -739,7 +698,9 @@ namespace DevExpress.XtraTreeList
 			var data = new DataObject();
 			data.SetData(typeof(TreeListNode), node);
 			data.SetData(typeof(IDragNodesProvider), new DragNodesProvider(this, node));
-			View.DoDragDrop(data, DragDropEffects.Move | DragDropEffects.Copy);
+			Handler.SetState(TreeListState.NodeDragging);
+			try { View.DoDragDrop(data, DragDropEffects.Move | DragDropEffects.Copy); }
+			finally { Handler.SetState(TreeListState.Regular); }
 		}
 		class DragNodesProvider : IDragNodesProvider
 		{
