@@ -15,12 +15,10 @@ namespace DevExpress.XtraEditors.Repository
 		GridView fView;
 		public override string EditorTypeName => "GridLookUpEdit";
 		public GridView PopupView { get => fView ?? (fView = new GridView()); set => fView = value; }
-		public bool ShowFooter { get; set; } = true;
-		public bool PopupSizeable { get; set; } = true;
 		public override void Assign(RepositoryItem item)
 		{
 			base.Assign(item);
-			if (item is RepositoryItemGridLookUpEditBase g) { fView = g.fView; ShowFooter = g.ShowFooter; PopupSizeable = g.PopupSizeable; }
+			if (item is RepositoryItemGridLookUpEditBase g) fView = g.fView;
 		}
 	}
 

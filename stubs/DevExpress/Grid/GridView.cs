@@ -115,8 +115,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public RowClickEventArgs(DXMouseEventArgs e, int rowHandle, GridHitInfo hitInfo) : base(e.Button, e.Clicks, e.X, e.Y, e.Delta) { RowHandle = rowHandle; HitInfo = hitInfo; }
 		public int RowHandle { get; }
 		public GridHitInfo HitInfo { get; }
-		public Point Location => new Point(X, Y);
-		public bool Handled { get; set; }
 	}
 
 	public class CustomMasterRowEventArgs : EventArgs

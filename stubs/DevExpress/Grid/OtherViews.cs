@@ -76,7 +76,6 @@ namespace DevExpress.XtraGrid.Views.Layout
 		public bool ShowHeaderPanel { get; set; } = true;
 	}
 
-	public enum LayoutViewMode { SingleRecord, Row, Column, MultiRow, MultiColumn, Carousel }
 	public class LayoutViewOptionsSingleRecordMode { public bool StretchCardToViewHeight { get; set; } public bool StretchCardToViewWidth { get; set; } }
 	public class LayoutViewOptionsBehavior { public ScrollVisibility ScrollVisibility { get; set; } public bool Editable { get; set; } = true; }
 	public class LayoutViewOptionsFilter { public bool AllowFilterEditor { get; set; } = true; }

@@ -192,7 +192,6 @@ namespace DevExpress.XtraTreeList
 	{
 		public RowClickEventArgs(DXMouseEventArgs e, TreeListNode node) : base(e.Button, e.Clicks, e.X, e.Y, e.Delta) { Node = node; }
 		public TreeListNode Node { get; }
-		public bool Handled { get; set; }
 	}
 
 	public class PopupMenuShowingEventArgs : EventArgs

@@ -50,7 +50,6 @@ namespace DevExpress.XtraTreeList.Nodes
 		public object GetValue(string fieldName) => GetValue(TreeList?.Columns.ColumnByFieldName(fieldName) ?? (object)fieldName);
 		public object GetValue(int columnIndex) => GetValue(columnIndex >= 0 && columnIndex < (TreeList?.Columns.Count ?? 0) ? TreeList.Columns[columnIndex] : null);
 		public object GetValue(object column) => column is TreeListColumn c ? GetValue(c) : column is string s ? (TreeList?.GetRecordValue(this, s)) : column is int i ? GetValue(i) : null;
-		public string GetDisplayText(TreeListColumn column) => TreeList?.GetDisplayText(this, column) ?? Convert.ToString(GetValue(column));
 		public void SetValue(TreeListColumn column, object value) { if (column == null) return; if (TreeList == null) fValues[column] = value; else TreeList.SetNodeValue(this, column, value); }
 		public void SetValue(string fieldName, object value) => SetValue(TreeList?.Columns.ColumnByFieldName(fieldName) ?? (object)fieldName, value);
 		public void SetValue(int columnIndex, object value) => SetValue(TreeList?.Columns[columnIndex], value);

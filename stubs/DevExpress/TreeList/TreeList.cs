@@ -70,7 +70,6 @@ namespace DevExpress.XtraTreeList
 	}
 
 	public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
-	public enum TreeLineStyle { None, Solid, Dark, Light, Percent50, Wide, Large }
 
 	public class TreeListOptionsSelection
 	{
@@ -440,7 +439,6 @@ namespace DevExpress.XtraTreeList
 		}
 
 		void ClearNodesCore() { Nodes.ClearCore(); Selection.Clear(); fFocusedNode = null; fNextId = 0; }
-		public void MoveNode(TreeListNode sourceNode, TreeListNode destinationNode) => MoveNode(sourceNode, destinationNode, false);
 		public bool MoveNode(TreeListNode sourceNode, TreeListNode destinationNode, bool modifySource, int index = -1)
 		{
 			if (sourceNode == null || sourceNode == destinationNode || destinationNode?.HasAsParent(sourceNode) == true) return false;
@@ -633,6 +631,10 @@ namespace DevExpress.XtraTreeList
 			var c = VisibleColumns.FirstOrDefault();
 			if (c == null || !OptionsBehavior.Editable || OptionsBehavior.ReadOnly || !c.OptionsColumn.AllowEdit || c.OptionsColumn.ReadOnly) return false;
 			FocusedColumn = c;
+			var edit = new GetCustomNodeCellEditEventArgs(c, node, c.ColumnEdit);
+			CustomNodeCellEdit?.Invoke(this, edit);
+			CustomNodeCellEditForEditing?.Invoke(this, edit);
+			if (edit.RepositoryItem?.ReadOnly == true) return false;
 			var e = new CancelEventArgs();
 			ShowingEditor?.Invoke(this, e);
 			if (!e.Cancel) ShownEditor?.Invoke(this, EventArgs.Empty);
