@@ -175,7 +175,7 @@ namespace DevExpress.XtraGrid.Views.Base
 		public object DataSource => fView.DataSource;
 	}
 
-	public abstract class BaseView : Component
+	public abstract class BaseView : Component, ISupportInitialize
 	{
 		GridControl fGridControl;
 		internal int LockUpdate;
@@ -225,6 +225,8 @@ namespace DevExpress.XtraGrid.Views.Base
 		internal void RaiseKey(bool down, KeyEventArgs e) => (down ? KeyDown : KeyUp)?.Invoke(this, e);
 		protected void RaiseDataSourceChanged() => DataSourceChanged?.Invoke(this, EventArgs.Empty);
 
+		public void BeginInit() => BeginUpdate();
+		public void EndInit() => EndUpdate();
 		public virtual void BeginUpdate() => LockUpdate++;
 		public virtual void EndUpdate() { if (LockUpdate > 0 && --LockUpdate == 0) LayoutChanged(); }
 		public virtual void CancelUpdate() { if (LockUpdate > 0) LockUpdate--; }

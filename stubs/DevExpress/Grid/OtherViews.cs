@@ -58,8 +58,10 @@ namespace DevExpress.XtraGrid.Views.BandedGrid.ViewInfo
 
 namespace DevExpress.XtraGrid.Views.Layout
 {
-	public class LayoutViewCard
+	public class LayoutViewCard : System.ComponentModel.ISupportInitialize
 	{
+		public void BeginInit() { }
+		public void EndInit() { }
 		public string Name { get; set; } = "";
 		public string Text { get; set; } = "";
 		public bool GroupBordersVisible { get; set; } = true;
