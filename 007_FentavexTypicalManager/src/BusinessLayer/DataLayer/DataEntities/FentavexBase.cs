@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+using DevExpress.Xpo;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Utils.Exceptions;
+
+namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
+{
+    /// <summary>
+    /// Root of every persistent business object: type id, validation, delete rules and the copy/derive transfer.
+    /// </summary>
+    public abstract class FentavexBase : XPCustomObject, IFentavexBase, ITransferable
+    {
+        [Persistent("TypeId")]
+        private string fTypeId;
+
+        protected FentavexBase(Session session) : base(session) { }
+
+        protected FentavexBase(Session session, FentavexBase source, ITransferInfo transferInfo) : base(session)
+        {
+            transferInfo?.Register(source, this);
+            TransferFields(source, this, transferInfo);
+        }
+
+        public virtual string TypeDisp => GetType().Name;
+
+        public virtual string TypeId => GetType().Name;
+
+        public bool IsNew => Session.IsNewObject(this);
+
+        public abstract object EntityKey { get; }
+
+        public abstract System.Guid GetGlobalId();
+
+        public virtual List<string> ConfigurationProperties => new List<string>();
+
+        public virtual string GetValidationTextOnSave() => string.Empty;
+
+        public virtual string ValidateDelete() => string.Empty;
+
+        public virtual void ValidateMembers()
+        {
+            var text = GetValidationTextOnSave();
+            if (!string.IsNullOrEmpty(text)) throw new FunctionalException(text);
+        }
+
+        public void SetChanged(string propertyName) => OnChanged(propertyName);
+
+        /// <summary>Deletes the object when its delete rule allows it.</summary>
+        protected void PerformDelete()
+        {
+            var message = ValidateDelete();
+            if (!string.IsNullOrEmpty(message)) throw new FunctionalException(message);
+            Delete();
+        }
+
+        protected override void OnSaving()
+        {
+            base.OnSaving();
+            if (!IsDeleted) fTypeId = TypeId;
+        }
+
+        protected virtual void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo) { }
+
+        protected virtual void ResolveReferences(IFentavexBase source, ITransferInfo transferInfo) { }
+
+        protected virtual void AfterTransfer(IFentavexBase source, ITransferInfo transferInfo) { }
+
+        void ITransferable.DoResolveTransferredItems(IFentavexBase source, ITransferInfo transferInfo)
+        {
+            ResolveReferences(source, transferInfo);
+            AfterTransfer(source, transferInfo);
+        }
+    }
+}
