@@ -57,9 +57,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public AttributeLookUpItemValueBase AttributeLookUpItemValueBase { get; private set; }
 
 
-        protected override void InitializeFromTransfer(IFentavexBase i, ITransferInfo j)
+        protected override void AfterTransfer(IFentavexBase i, ITransferInfo j)
         {
-            base.InitializeFromTransfer(i, j);
+            base.AfterTransfer(i, j);
 
             // A source of another type keeps only what the base transfer copied.
             AllowedLookUpValue obj = i as AllowedLookUpValue;
@@ -98,7 +98,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             }
         }
 
-        public override bool HasConfigurationChanged(IConfigurationChangeRegisterService i)
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService i)
         {
             // Any check reports this object as changed, whatever was edited.
             return i.AlwaysChanged();

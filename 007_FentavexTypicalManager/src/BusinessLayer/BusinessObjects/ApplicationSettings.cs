@@ -61,7 +61,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             }
         }
 
-        public override bool HasConfigurationChanged(IConfigurationChangeRegisterService i)
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService i)
         {
             // Settings never count as configuration changes, even when Value is edited.
             return i.NeverChanged();

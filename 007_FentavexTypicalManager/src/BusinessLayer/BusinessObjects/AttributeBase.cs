@@ -664,7 +664,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             // recreated through the linker instead of being copied as a field.
             var attribute = ArgumentGuard.CastAs<AttributeBase>(destination, false);
             using var transferInfo = new TransferSession(ToggleState.Copy, this);
-            CopyBaseValues(this, attribute, transferInfo);
+            TransferFields(this, attribute, transferInfo);
             if (CompanyStandard != null)
             {
                 ContextAccessor<ServiceHub>.Instance.LinkerService.Link(CompanyStandard, attribute);
@@ -679,9 +679,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// of the copy of its former definition, so copied derived attributes follow the copied
         /// root.
         /// </summary>
-        protected override void ApplyTransferInfo(IFentavexBase source, ITransferInfo transferInfo)
+        protected override void ResolveReferences(IFentavexBase source, ITransferInfo transferInfo)
         {
-            base.ApplyTransferInfo(source, transferInfo);
+            base.ResolveReferences(source, transferInfo);
 
             if (transferInfo.IsCopying)
             {
@@ -796,7 +796,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             }
         }
 
-        protected override void CopyBaseValues(FentavexBase x, FentavexBase y, ITransferInfo transferInfo)
+        protected override void TransferFields(FentavexBase x, FentavexBase y, ITransferInfo transferInfo)
         {
             CopyData(x as AttributeBase, y as AttributeBase, transferInfo);
         }
@@ -805,7 +805,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         {
             AttributeBase x = ArgumentGuard.CastAs<AttributeBase>(s, false);
             AttributeBase y = ArgumentGuard.CastAs<AttributeBase>(t, false);
-            base.CopyBaseValues(x, y, transferInfo);
+            base.TransferFields(x, y, transferInfo);
             CopyFieldsTo(x, y);
         }
 
@@ -1134,7 +1134,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// edited or deleted. Product attributes matter only while the product has instance
         /// products. All other attributes always count as changed.
         /// </summary>
-        public override bool ShouldRefreshFor(IConfigurationChangeRegisterService p)
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService p)
         {
             if (IsRoot)
             {
@@ -1187,9 +1187,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         #region Change tracking
 
-        protected override void ResetTemporaryState()
+        protected override void ResetCachedState()
         {
-            base.ResetTemporaryState();
+            base.ResetCachedState();
             fTemporaryName = null;
         }
 

@@ -274,14 +274,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             return Copy(new AttributeCount(Session));
         }
 
-        protected override void CopyBaseValues(FentavexBase sourceItem,
+        protected override void TransferFields(FentavexBase sourceItem,
                                                FentavexBase destinationItem,
                                                ITransferInfo transferInfo)
         {
             AttributeCount attributeCountManagerBase = ArgumentGuard.CastAs<AttributeCount>(sourceItem, false);
             AttributeCount attributeCounterManagerBaseDestinationItem = ArgumentGuard.CastAs<AttributeCount>(destinationItem, false);
 
-            base.CopyBaseValues(attributeCountManagerBase, attributeCounterManagerBaseDestinationItem, transferInfo);
+            base.TransferFields(attributeCountManagerBase, attributeCounterManagerBaseDestinationItem, transferInfo);
 
             // Writes the fields directly, so the setter guards and the updates of other counts are
             // bypassed during a copy.
@@ -290,9 +290,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             attributeCounterManagerBaseDestinationItem.fMainType = attributeCountManagerBase.MainType;
         }
 
-        protected override void ApplyTransferInfo(IFentavexBase sourceItem, ITransferInfo transferInfo)
+        protected override void ResolveReferences(IFentavexBase sourceItem, ITransferInfo transferInfo)
         {
-            base.ApplyTransferInfo(sourceItem, transferInfo);
+            base.ResolveReferences(sourceItem, transferInfo);
 
             // Only a transfer of a company standard changes anything here. The copy is registered
             // as unresolved in every such case, including sub-transfers.

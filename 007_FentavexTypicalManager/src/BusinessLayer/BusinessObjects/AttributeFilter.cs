@@ -244,7 +244,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             // DefinitionId and is then linked to this filter's company standard.
             using (var transferInfo = new TransferSession(ToggleState.Copy, this))
             {
-                CopyBaseValues(this, copy, transferInfo);
+                TransferFields(this, copy, transferInfo);
                 copy.SetDefinitionId(copy.GlobalId);
                 var link = ContextAccessor<ServiceHub>.Instance.LinkerService.Link(CompanyStandard, copy);
             }
@@ -299,12 +299,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             UnLinkInternal();
         }
 
-        protected override void CopyBaseValues(FentavexBase sourceItem, FentavexBase destinationItem, ITransferInfo transferInfo)
+        protected override void TransferFields(FentavexBase sourceItem, FentavexBase destinationItem, ITransferInfo transferInfo)
         {
             AttributeFilter attributeFilterSourceItem = ArgumentGuard.CastAs<AttributeFilter>(sourceItem, false);
             AttributeFilter destinationItemCopy = ArgumentGuard.CastAs<AttributeFilter>(destinationItem, false);
 
-            base.CopyBaseValues(attributeFilterSourceItem, destinationItemCopy, transferInfo);
+            base.TransferFields(attributeFilterSourceItem, destinationItemCopy, transferInfo);
 
             // Name goes through its setter. The other fields are copied directly, without change
             // notifications.
@@ -374,6 +374,6 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             get { return new List<string>(); }
         }
 
-        public override bool ShouldRefreshFor(IConfigurationChangeRegisterService registerService) => registerService.NeverChanged();
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService registerService) => registerService.NeverChanged();
     }
 }

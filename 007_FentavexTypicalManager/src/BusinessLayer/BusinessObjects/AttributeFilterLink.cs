@@ -116,14 +116,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             this.UnlinkFromOwner();
         }
 
-        protected override void CopyBaseValues(FentavexBase sourceItem, FentavexBase destinationItem, ITransferInfo transferInfo)
+        protected override void TransferFields(FentavexBase sourceItem, FentavexBase destinationItem, ITransferInfo transferInfo)
         {
             AttributeFilterLink sourceItemCopy = ArgumentGuard.CastAs<AttributeFilterLink>(sourceItem, false);
             AttributeFilterLink destinationItemCopy = ArgumentGuard.CastAs<AttributeFilterLink>(destinationItem, false);
 
             // Only base values are copied. Attribute and AttributeFilter are not copied here;
             // AttributeFilter copying creates new links through LinkerService.Link.
-            base.CopyBaseValues(sourceItemCopy, destinationItemCopy, transferInfo);
+            base.TransferFields(sourceItemCopy, destinationItemCopy, transferInfo);
         }
 
         [Persistent("OwnerDefinitionId")]
@@ -143,6 +143,6 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             get { return new List<string>(); }
         }
 
-        public override bool ShouldRefreshFor(IConfigurationChangeRegisterService registerService) => registerService.NeverChanged();
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService registerService) => registerService.NeverChanged();
     }
 }

@@ -66,11 +66,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             return this.Copy(new AttributeNumeric(Session));
         }
 
-        protected override void CopyBaseValues(FentavexBase source, FentavexBase target, ITransferInfo transferObject)
+        protected override void TransferFields(FentavexBase source, FentavexBase target, ITransferInfo transferObject)
         {
             var s = source.AsMe<AttributeNumeric>();
             var d = target.AsMe<AttributeNumeric>();
-            base.CopyBaseValues(s, d, transferObject);
+            base.TransferFields(s, d, transferObject);
             // The field is assigned directly, not through SetPropertyValue, so no change
             // notification is raised on the target.
             d.fValue = s.fValue;

@@ -106,10 +106,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Copies the persistent fields directly, bypassing the setters and so the root check on
         /// ReferenceType and the extra commit on AdditionalType.
         /// </summary>
-        protected override void CopyBaseValues(FentavexBase e, FentavexBase x, ITransferInfo y) {
+        protected override void TransferFields(FentavexBase e, FentavexBase x, ITransferInfo y) {
             var attribute = e as AttributeTakeOver;
             var takeOver = x as AttributeTakeOver;
-            base.CopyBaseValues(attribute, takeOver, y);
+            base.TransferFields(attribute, takeOver, y);
             takeOver.fAttributeDefinitionId = attribute.fAttributeDefinitionId;
             takeOver.fReferenceType = attribute.fReferenceType;
             takeOver.fValue = attribute.fValue;

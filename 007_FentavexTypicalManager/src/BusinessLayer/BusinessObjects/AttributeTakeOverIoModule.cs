@@ -58,8 +58,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public override string TypeId => "ATTTOIOMOD";
 
-        protected override void ApplyTransferInfo(IFentavexBase e, ITransferInfo x) {
-            base.ApplyTransferInfo(e, x);
+        protected override void ResolveReferences(IFentavexBase e, ITransferInfo x) {
+            base.ResolveReferences(e, x);
             // Only copying remaps the product reference to a copied attribute's definition id;
             // other transfers keep it.
             if (!x.IsCopying) return;

@@ -44,8 +44,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public override ICopyable Copy() => Copy(new AttributeTakeOverLogicalLocation(Session));
 
-        protected override void ApplyTransferInfo(IFentavexBase e, ITransferInfo x) {
-            base.ApplyTransferInfo(e, x);
+        protected override void ResolveReferences(IFentavexBase e, ITransferInfo x) {
+            base.ResolveReferences(e, x);
             // Only copying remaps the reference; other transfers keep the id as is.
             if (!x.IsCopying) return;
             // If the referenced attribute was copied too, point at the copy's definition id;

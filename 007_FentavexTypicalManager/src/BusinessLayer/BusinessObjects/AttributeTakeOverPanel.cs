@@ -113,9 +113,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Base transfer runs first; the definition is remapped only on copy, so a move keeps its
         /// reference.
         /// </summary>
-        protected override void ApplyTransferInfo([NotNull] IFentavexBase target, [NotNull] ITransferInfo info)
+        protected override void ResolveReferences([NotNull] IFentavexBase target, [NotNull] ITransferInfo info)
         {
-            base.ApplyTransferInfo(target, info);
+            base.ResolveReferences(target, info);
 
             if (!info.IsCopying) { return; }
 

@@ -79,9 +79,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             return Copy(new AttributeTakeOverProduct(Session));
         }
 
-        protected override void ApplyTransferInfo([NotNull] IFentavexBase target, [NotNull] ITransferInfo info)
+        protected override void ResolveReferences([NotNull] IFentavexBase target, [NotNull] ITransferInfo info)
         {
-            base.ApplyTransferInfo(target, info);
+            base.ResolveReferences(target, info);
 
             if (!info.IsCopying) { return; }
 

@@ -106,9 +106,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// <summary>
         /// Definition ids are remapped only when copying; base transfer runs first.
         /// </summary>
-        protected override void ApplyTransferInfo([NotNull] IFentavexBase target, [NotNull] ITransferInfo info)
+        protected override void ResolveReferences([NotNull] IFentavexBase target, [NotNull] ITransferInfo info)
         {
-            base.ApplyTransferInfo(target, info);
+            base.ResolveReferences(target, info);
 
             if (!info.IsCopying) { return; }
 

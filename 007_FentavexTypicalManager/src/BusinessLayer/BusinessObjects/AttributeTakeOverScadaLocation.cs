@@ -65,9 +65,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Base transfer first; the definition is remapped only on copy, and an unmapped id is
         /// kept.
         /// </summary>
-        protected override void ApplyTransferInfo([NotNull] IFentavexBase target, [NotNull] ITransferInfo info)
+        protected override void ResolveReferences([NotNull] IFentavexBase target, [NotNull] ITransferInfo info)
         {
-            base.ApplyTransferInfo(target, info);
+            base.ResolveReferences(target, info);
 
             if (!info.IsCopying) { return; }
 

@@ -75,9 +75,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// <summary>
         /// Base transfer first; on copy the definition is remapped when the map holds it.
         /// </summary>
-        protected override void ApplyTransferInfo([NotNull] IFentavexBase target, [NotNull] ITransferInfo info)
+        protected override void ResolveReferences([NotNull] IFentavexBase target, [NotNull] ITransferInfo info)
         {
-            base.ApplyTransferInfo(target, info);
+            base.ResolveReferences(target, info);
 
             if (!info.IsCopying) { return; }
 

@@ -44,9 +44,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             AttributeDefinitionId = x.DefinitionId;
         }
 
-        protected override void ApplyTransferInfo(IFentavexBase x, ITransferInfo y)
+        protected override void ResolveReferences(IFentavexBase x, ITransferInfo y)
         {
-            base.ApplyTransferInfo(x, y);
+            base.ResolveReferences(x, y);
             // Only a copy remaps the definition id; a plain transfer keeps the id it already has.
             if (!y.IsCopying) return;
             var attributteBase = y.LookUpItem<AttributeBase>(AttributeDefinitionId);

@@ -64,14 +64,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             return Copy(new AttributeText(Session));
         }
 
-        protected override void CopyBaseValues(FentavexBase e, FentavexBase x, ITransferInfo y)
+        protected override void TransferFields(FentavexBase e, FentavexBase x, ITransferInfo y)
         {
             // Both arguments must be AttributeText, otherwise the casts throw
             // InvalidCastException.
             AttributeText f=(AttributeText) e;   
             AttributeText i=(AttributeText)x;
             // The base values are copied before the text, from the first argument into the second.
-            base.CopyBaseValues(f, i, y);
+            base.TransferFields(f, i, y);
             i.fValue = f.fValue;
         }
         /// <summary>

@@ -157,12 +157,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
       #region Methods
 
-      protected override void CopyPropertiesTo(FentavexBase source, FentavexBase destination, ITransferInfo transferInfo)
+      protected override void TransferFields(FentavexBase source, FentavexBase destination, ITransferInfo transferInfo)
       {
          var clonee = ArgumentGuard.CastAs<Dashboard>(source, false);
          var xClone = ArgumentGuard.CastAs<Dashboard>(destination, false);
 
-         base.CopyPropertiesTo(clonee, xClone, transferInfo);
+         base.TransferFields(clonee, xClone, transferInfo);
 
          xClone.Name = clonee.Name;
          xClone.fDescription = clonee.fDescription;
@@ -181,9 +181,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
          xClone.fOnlyActiveProjectData = clonee.OnlyActiveProjectData;
       }
 
-      protected override void LinkAfterTransfer(IFentavexBase item, ITransferInfo transferInfo)
+      protected override void AfterTransfer(IFentavexBase item, ITransferInfo transferInfo)
       {
-         base.LinkAfterTransfer(item, transferInfo);
+         base.AfterTransfer(item, transferInfo);
 
          // The standard is swapped for its counterpart in the target, and the dashboard is added
          // to that standard's collection so both ends of the association agree.
@@ -220,7 +220,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
          using (var t = new TransferSession(ToggleState.Copy, this))
          {
-            CopyPropertiesTo(this, xClone, t);
+            TransferFields(this, xClone, t);
 
             // Copies are always editable: the fixed flag is cleared after the properties are
             // copied, while the user name stays at the value forced by the fixed state.
@@ -301,7 +301,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
       public override List<string> ConfigurationProperties => new List<string>();
 
-      public override bool IsConfigurationUnchanged(IConfigurationChangeRegisterService service)
+      public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService service)
       {
          return service.NeverChanged();
       }

@@ -231,18 +231,18 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
          using (var t = new TransferSession(ToggleState.Copy, this))
          {
-            CopyPropertiesTo(this, xClone, t);
+            TransferFields(this, xClone, t);
          }
 
          return destination;
       }
 
-      protected override void CopyPropertiesTo(FentavexBase source, FentavexBase destination, ITransferInfo transferInfo)
+      protected override void TransferFields(FentavexBase source, FentavexBase destination, ITransferInfo transferInfo)
       {
          var clonee = ArgumentGuard.CastAs<Document>(source, false);
          var xClone = ArgumentGuard.CastAs<Document>(destination, false);
 
-         base.CopyPropertiesTo(clonee, xClone, transferInfo);
+         base.TransferFields(clonee, xClone, transferInfo);
 
          // Levels and the template are rebuilt as new objects in the target, not shared with the
          // source.
@@ -288,9 +288,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
          destination.TemplateDocument = newTemplate;
       }
 
-      protected override void LinkAfterTransfer(IFentavexBase item, ITransferInfo transferInfo)
+      protected override void AfterTransfer(IFentavexBase item, ITransferInfo transferInfo)
       {
-         base.LinkAfterTransfer(item, transferInfo);
+         base.AfterTransfer(item, transferInfo);
 
          fDocumentType = transferInfo.LookUpItem<DocumentType>(DocumentType);
 
@@ -467,7 +467,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
       public override List<string> ConfigurationProperties => new List<string>();
 
-      public override bool IsConfigurationUnchanged(IConfigurationChangeRegisterService service)
+      public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService service)
       {
          return service.NeverChanged();
       }

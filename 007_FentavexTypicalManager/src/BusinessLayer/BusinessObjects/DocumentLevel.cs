@@ -128,12 +128,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         IDocumentLocation IDocumentLevel.DocumentLocation => DocumentLocation;
 
-        protected override void CopyTo(FentavexBase pClonedFrom, FentavexBase pClonedTo, ITransferInfo pTransferInfo)
+        protected override void TransferFields(FentavexBase pClonedFrom, FentavexBase pClonedTo, ITransferInfo pTransferInfo)
         {
             var tClonedFromDocumentLevel = ArgumentGuard.CastAs<DocumentLevel>(pClonedFrom, false);
             var tClonedToDocumentLevel = ArgumentGuard.CastAs<DocumentLevel>(pClonedTo, false);
 
-            base.CopyTo(tClonedFromDocumentLevel, tClonedToDocumentLevel, pTransferInfo);
+            base.TransferFields(tClonedFromDocumentLevel, tClonedToDocumentLevel, pTransferInfo);
 
             // These are still the source's owners. ResolveReferences later maps them through the
             // transfer info.
@@ -252,7 +252,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// </summary>
         public override List<string> ConfigurationProperties => new List<string>();
 
-        public override bool IsConfigurationChanged(IConfigurationChangeRegisterService pConfigurationChangeRegisterService)
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService pConfigurationChangeRegisterService)
         {
             return pConfigurationChangeRegisterService.AlwaysChanged();
         }

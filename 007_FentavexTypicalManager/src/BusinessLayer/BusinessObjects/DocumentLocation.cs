@@ -192,12 +192,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         IEnumerable<IDocumentLevel> IDocumentLocation.DocumentLevels => DocumentLevels;
 
-        protected override void CopyTo(FentavexBase pClonedFrom, FentavexBase pClonedTo, ITransferInfo pTransferInfo)
+        protected override void TransferFields(FentavexBase pClonedFrom, FentavexBase pClonedTo, ITransferInfo pTransferInfo)
         {
             var tClonedFromDocumentLocation = ArgumentGuard.CastAs<DocumentLocation>(pClonedFrom, false);
             var tClonedToDocumentLocation = ArgumentGuard.CastAs<DocumentLocation>(pClonedTo, false);
 
-            base.CopyTo(tClonedFromDocumentLocation, tClonedToDocumentLocation, pTransferInfo);
+            base.TransferFields(tClonedFromDocumentLocation, tClonedToDocumentLocation, pTransferInfo);
 
             // Written straight to the fields, so the clone raises no change notifications for
             // them.
@@ -280,7 +280,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public override List<string> ConfigurationProperties => new List<string>();
 
-        public override bool IsConfigurationChanged(IConfigurationChangeRegisterService pConfigurationChangeRegisterService)
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService pConfigurationChangeRegisterService)
         {
             return pConfigurationChangeRegisterService.AlwaysChanged();
         }

@@ -325,13 +325,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             // definition.
             SetDefinitionId(GlobalId);
         }
-        protected override void TransferProperties(FentavexBase source, FentavexBase target, ITransferInfo ti)
+        protected override void TransferFields(FentavexBase source, FentavexBase target, ITransferInfo ti)
         {
             DocumentType sourceDocumentType = ArgumentGuard.CastAs<DocumentType>(source, false);
             DocumentType targetDocumentType = ArgumentGuard.CastAs<DocumentType>(target, false);
             // Name, filter and enabled are copied into the fields directly, so the in-use check in
             // the Name setter is skipped for the copy.
-            base.TransferProperties(sourceDocumentType, targetDocumentType, ti);
+            base.TransferFields(sourceDocumentType, targetDocumentType, ti);
 
             targetDocumentType.fName = sourceDocumentType.Name;
 
@@ -385,9 +385,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 }
             }
         }
-        protected override void RestoreReferences(IFentavexBase sourceFentavexOid, ITransferInfo ti)
+        protected override void ResolveReferences(IFentavexBase sourceFentavexOid, ITransferInfo ti)
         {
-            base.RestoreReferences(sourceFentavexOid, ti);
+            base.ResolveReferences(sourceFentavexOid, ti);
             // The root library id is mapped through the transfer, so the copy points at the
             // transferred library and not the source's.
             Library rootLibrary = ServiceLocator.Resolve<ICompanyStandardRepository>().GetLibraryForCompany(RootLibraryId, Session);
@@ -458,7 +458,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             using (TransferSession ci = new TransferSession(ToggleState.Off, this))
             {
                 //  Copy these objects
-                TransferProperties(this, documentType, ci);
+                TransferFields(this, documentType, ci);
                 // The copy is linked to the source's company standard inside the transfer session.
                 ILinked linked = ContextAccessor<ServiceHub>.Current.LinkerService.Link(this.CompanyStandard, documentType);
             }
@@ -566,7 +566,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public override List<string> ConfigurationProperties => new List<string>();
 
-        public override bool ShouldTrackConfiguration(IConfigurationChangeRegisterService registerService)
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService registerService)
         {
             // A root is tracked only when it changes or is deleted. A derived type is always
             // counted as changed.

@@ -77,9 +77,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         #endregion Typical
 
         #region Base override
-        protected override void RestoreReferences(IFentavexBase source, ITransferInfo ti)
+        protected override void ResolveReferences(IFentavexBase source, ITransferInfo ti)
         {
-            base.RestoreReferences(source, ti);
+            base.ResolveReferences(source, ti);
             DocumentTypical sourceDocumentTypical = source as DocumentTypical;
             if (sourceDocumentTypical != null)
             {

@@ -286,13 +286,13 @@ public class ElectricalLocation :
         return GetOwner().Eq(this);
     }
 
-    protected override void CopyPropertiesTo(FentavexBase e, FentavexBase x, ITransferInfo y)
+    protected override void TransferFields(FentavexBase e, FentavexBase x, ITransferInfo y)
     {
         // Both casts require a non-null ElectricalLocation. Base properties are copied before the
         // level and setting, then the children.
         var xx = ArgumentGuard.CastAs<ElectricalLocation>(e, false);
         var xy = ArgumentGuard.CastAs<ElectricalLocation>(x, false);
-        base.CopyPropertiesTo(xx, xy, y);
+        base.TransferFields(xx, xy, y);
         // Written to the field directly, so the copy raises no Level change notification.
         xy.fLevel = xx.Level;
         // The target shares the source's setting object rather than receiving a copy of it.

@@ -73,11 +73,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		public InstanceProduct BusinessInstanceProduct => fBusinessInstanceProduct ?? (fBusinessInstanceProduct = InstanceProduct.ToBusinessObject());
 		public override Interface.BusinessObject.IProduct Product => BusinessInstanceProduct;
 
-		protected override void CopyBaseValues(DataEntities.FentavexBase e, DataEntities.FentavexBase x, Interface.BusinessObject.ITransferInfo y)
+		protected override void TransferFields(DataEntities.FentavexBase e, DataEntities.FentavexBase x, Interface.BusinessObject.ITransferInfo y)
 		{
 			var @this = ArgumentGuard.CastAs<HardwareProduct>(e, false);
 			var other = ArgumentGuard.CastAs<HardwareProduct>(x, false);
-			base.CopyBaseValues(@this, other, y);
+			base.TransferFields(@this, other, y);
 			other.fProject = @this.fProject;
 		}
 		protected override void CopyInstanceProduct(Interface.BusinessObject.ITransferInfo e, ProductStructureBase x, ProductStructureBase y)
@@ -91,9 +91,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 						other.InstanceProduct = @this.InstanceProduct.ReCreateAlsoUpdateRelation(e);
 		}
 
-		protected override void RelinkProject(Interface.Basic.IFentavexBase e, Interface.BusinessObject.ITransferInfo x)
+		protected override void ResolveReferences(Interface.Basic.IFentavexBase e, Interface.BusinessObject.ITransferInfo x)
 		{
-			base.RelinkProject(e, x);
+			base.ResolveReferences(e, x);
 			// After a transfer, the project is swapped for its counterpart looked up in the
 			// transfer info.
 			if (fProject != null)

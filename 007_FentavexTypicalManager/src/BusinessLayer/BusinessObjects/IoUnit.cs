@@ -201,7 +201,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public override List<string> ConfigurationProperties => new List<string> { "Name", "IoFormatDefinitionId", "HardwareProduct" };
 
         /// <inheritdoc />
-        public override bool IsChangeRelevant(IConfigurationChangeRegisterService configurationChangeRegisterService)
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService configurationChangeRegisterService)
         {
             // A non-root unit counts only when it changed significantly; a root counts when it
             // changed or was deleted.

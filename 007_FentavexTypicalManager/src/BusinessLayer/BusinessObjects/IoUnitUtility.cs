@@ -54,7 +54,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public override List<string> ConfigurationProperties => new List<string>();
 
         /// <inheritdoc />
-        public override bool IsChangeRelevant(IConfigurationChangeRegisterService configurationChangeRegisterService)
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService configurationChangeRegisterService)
         {
             // A non-root utility unit is always reported as changed; a root only when changed or
             // deleted.

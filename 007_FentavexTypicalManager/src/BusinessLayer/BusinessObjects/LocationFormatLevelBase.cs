@@ -217,13 +217,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
 
         #region Copy
-        protected override void CopyPersistentFields(FentavexBase sourceObject, FentavexBase destinationObject, ITransferInfo ti)
+        protected override void TransferFields(FentavexBase sourceObject, FentavexBase destinationObject, ITransferInfo ti)
         {
             LocationFormatLevelBase source = ArgumentGuard.CastAs<LocationFormatLevelBase>(sourceObject, false);
             LocationFormatLevelBase destination = ArgumentGuard.CastAs<LocationFormatLevelBase>(destinationObject, false);
             // Base fields are copied first, then the own fields, and the attribute last, so the
             // new attribute is linked to a destination that is already filled.
-            base.CopyPersistentFields(source, destination, ti);
+            base.TransferFields(source, destination, ti);
             // The fields are written directly, bypassing SetPropertyValue, so copying raises no
             // change events.
             destination.fName = source.Name;
@@ -238,7 +238,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             // dest must already exist, for example from the parameterless Copy().
             using (TransferSession ti = new TransferSession(ToggleState.Full, this))
             {
-                CopyPersistentFields(this, dest, ti);
+                TransferFields(this, dest, ti);
             }
 
             return dest;
@@ -326,7 +326,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             }
         }
 
-        public override bool CheckConfigurationChanged(IConfigurationChangeRegisterService the_changes)
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService the_changes)
         {
             FentavexBase owner = GetOwner() as FentavexBase;
             // An owner that is new or deleted reports no change; in every other case, including

@@ -127,11 +127,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// <param name="sourceObject"></param>
         /// <param name="destinationObject"></param>
         /// <param name="ti"></param>
-        protected override void CopyPersistentFields(FentavexBase sourceObject, FentavexBase destinationObject, ITransferInfo ti)
+        protected override void TransferFields(FentavexBase sourceObject, FentavexBase destinationObject, ITransferInfo ti)
         {
             LocationFormatLevelDescription source = ArgumentGuard.CastAs<LocationFormatLevelDescription>(sourceObject, false);
             LocationFormatLevelDescription destination = ArgumentGuard.CastAs<LocationFormatLevelDescription>(destinationObject, false);
-            base.CopyPersistentFields(source, destination, ti);
+            base.TransferFields(source, destination, ti);
             // The reference still points to the source's document in the source session;
             // ResolveReferences later maps it into the target session.
             destination.fLocationFormatLevelDocument = source.fLocationFormatLevelDocument;

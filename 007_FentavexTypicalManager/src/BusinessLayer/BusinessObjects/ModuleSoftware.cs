@@ -72,12 +72,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             get { return ResolveProduct(); }
         }
 
-        protected override void CopyEntityFields(FentavexBase e, FentavexBase x, ITransferInfo y)
+        protected override void TransferFields(FentavexBase e, FentavexBase x, ITransferInfo y)
         {
             ModuleSoftware moduleSoftwareSource = ArgumentGuard.CastAs<ModuleSoftware>(e, false);
             ModuleSoftware moduleSoftwareDestination = ArgumentGuard.CastAs<ModuleSoftware>(x, false);
 
-            base.CopyEntityFields(moduleSoftwareSource, moduleSoftwareDestination, y);
+            base.TransferFields(moduleSoftwareSource, moduleSoftwareDestination, y);
 
             // Selections are copied after the base fields and before the I/O link, so subclasses
             // see the destination already initialised.
@@ -90,10 +90,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         protected abstract void CopySelectionTypicals(ModuleSoftware m1, ModuleSoftware m2, ITransferInfo transferInfo);
 
-        protected override void LinkToModuleIo(IFentavexBase yxBase1, ITransferInfo transferInfo)
+        protected override void ResolveReferences(IFentavexBase yxBase1, ITransferInfo transferInfo)
         {
             // Link moduleSoftware and moduleIo bidirectional.
-            base.LinkToModuleIo(yxBase1, transferInfo);
+            base.ResolveReferences(yxBase1, transferInfo);
 
             // Unlinked modules have nothing to map.
             if (this.ModuleIo is null) return;

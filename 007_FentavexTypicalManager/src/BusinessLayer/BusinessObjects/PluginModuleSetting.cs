@@ -171,12 +171,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 			DefinitionId = GlobalId;
 		}
 
-		protected override void CopyFieldsTo(FentavexBase source, FentavexBase destination, ITransferInfo transferInfo)
+		protected override void TransferFields(FentavexBase source, FentavexBase destination, ITransferInfo transferInfo)
 		{
 			PluginModuleSetting sourceSetting = ArgumentGuard.CastAs<PluginModuleSetting>(source, false);
 			PluginModuleSetting destinationSetting = ArgumentGuard.CastAs<PluginModuleSetting>(destination, false);
 
-			base.CopyFieldsTo(sourceSetting, destinationSetting, transferInfo);
+			base.TransferFields(sourceSetting, destinationSetting, transferInfo);
 
 			// Fields are assigned directly, bypassing the setters, so values are not trimmed again
 			// and no property change is raised. DefinitionId is not copied, so a copy keeps the id
@@ -305,7 +305,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 			// The transfer session is scoped to the field copy and disposed right after it.
 			using (var transferInfo = new TransferSession(ToggleState.Copy, this))
 			{
-				CopyFieldsTo(this, destinationPluginTypeSetting, transferInfo);
+				TransferFields(this, destinationPluginTypeSetting, transferInfo);
 			}
 
 			return destinationPluginTypeSetting;
@@ -317,7 +317,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 			get { return new List<string>(); }
 		}
 
-		public override bool IsAffectedByConfigurationChange(IConfigurationChangeRegisterService changeRegisterService)
+		public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService changeRegisterService)
 		{
 			// The change register service alone decides whether this setting counts as affected.
 			return changeRegisterService.AlwaysChanged();

@@ -284,7 +284,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// <param name="e">The FentavexBase object to be copied.</param>
         /// <param name="x">The FentavexBase object to copy the values to.</param>
         /// <param name="y">The transfer information.</param>
-        protected override void CopyDataTo(FentavexBase e, FentavexBase x, ITransferInfo y)
+        protected override void TransferFields(FentavexBase e, FentavexBase x, ITransferInfo y)
         {
             // Both casts pass false to ArgumentGuard.CastAs, and the rest of the copy dereferences
             // parent and child without a null check, so both arguments are expected to be
@@ -295,7 +295,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             // first, so preserving collection dependents comes before any other work in both
             // paths.
             parent.MarkCollectionDependentAsPreserved();
-            base.CopyDataTo(parent, child, y);
+            base.TransferFields(parent, child, y);
             // The id is written straight to the field rather than through Id, because the setter
             // would skip the write for a derived child and would take the SaveCopyWithNewValue
             // path for a product that is not new.
@@ -640,7 +640,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// </summary>
         /// <param name="service">The configuration change register service.</param>
         /// <returns>True if the configuration change results in a change in the product; otherwise, false.</returns>
-        public override bool ReportConfigurationChange(IConfigurationChangeRegisterService service)
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService service)
         {
             // A product with at least one instance product is always reported as changed by a
             // configuration change. A product without instance products is never reported as

@@ -122,13 +122,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         #region delete, copy, commit,...
 
-        protected override void CopyTransferredState(FentavexBase source, FentavexBase target, ITransferInfo ti)
+        protected override void TransferFields(FentavexBase source, FentavexBase target, ITransferInfo ti)
         {
             var src = ArgumentGuard.CastAs<ProjectDefinition>(source, false);
             var tar = ArgumentGuard.CastAs<ProjectDefinition>(target, false);
             // Base state is copied first, then each attribute is copied into the target session
             // and added to the target's collection.
-            base.CopyTransferredState(src, tar, ti);
+            base.TransferFields(src, tar, ti);
             CopyAttributes(src, tar, ti);
         }
 
@@ -257,7 +257,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public override List<string> ConfigurationProperties => new List<string>();
 
-        public override bool IsConfigurationChanged(IConfigurationChangeRegisterService registerService)
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService registerService)
         {
             // Always reported as changed, whatever the property list says.
             return registerService.AlwaysChanged();

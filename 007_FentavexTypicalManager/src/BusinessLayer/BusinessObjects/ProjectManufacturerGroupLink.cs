@@ -103,7 +103,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         #region Delete + copy, commit...
 
-        protected override void CopyTransferredState(FentavexBase sourceBo, FentavexBase targetBo, ITransferInfo ti)
+        protected override void TransferFields(FentavexBase sourceBo, FentavexBase targetBo, ITransferInfo ti)
         {
             ProjectManufacturerGroupLink target = (ProjectManufacturerGroupLink)targetBo;
             ProjectManufacturerGroupLink src = (ProjectManufacturerGroupLink)sourceBo;
@@ -154,7 +154,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public override List<string> ConfigurationProperties => new List<string>();
 
-        public override bool IsConfigurationChanged(IConfigurationChangeRegisterService registerService)
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService registerService)
         {
             return registerService.AlwaysChanged();
         }

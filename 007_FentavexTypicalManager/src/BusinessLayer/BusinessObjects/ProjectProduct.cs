@@ -339,11 +339,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// <param name="targetBo">The newly created business object with the props of the source copied in already.</param>
         /// <param name="ti">The objects involved in the Transfer operation.</param>
 
-        protected override void CopyTransferredState(FentavexBase sourceBo, FentavexBase targetBo, ITransferInfo ti)
+        protected override void TransferFields(FentavexBase sourceBo, FentavexBase targetBo, ITransferInfo ti)
         {
             ProjectProduct source = ArgumentGuard.CastAs<ProjectProduct>(sourceBo, false);
             ProjectProduct target = ArgumentGuard.CastAs<ProjectProduct>(targetBo, false);
-            base.CopyTransferredState(source, target, ti);
+            base.TransferFields(source, target, ti);
             // Project and parent are copied as source references and swapped for target
             // counterparts in ResolveReferences.
             target.fProject = source.fProject;

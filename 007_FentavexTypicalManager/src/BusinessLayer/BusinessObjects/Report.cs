@@ -179,7 +179,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
             using (TransferSession transferInfo = new TransferSession(ToggleState.Copy, this))
             {
-                CopyReportFields(this, destinationReport, transferInfo);
+                TransferFields(this, destinationReport, transferInfo);
 
                 // The copy of a built-in report becomes an ordinary saved report. It keeps the
                 // layout text read through ReportDefinition, not the service lookup.
@@ -192,12 +192,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             return destination;
         }
 
-        protected override void CopyReportFields(FentavexBase source, FentavexBase destination, ITransferInfo transferInfo)
+        protected override void TransferFields(FentavexBase source, FentavexBase destination, ITransferInfo transferInfo)
         {
             Report sourceReport = ArgumentGuard.CastAs<Report>(source, false);
             Report destinationReport = ArgumentGuard.CastAs<Report>(destination, false);
 
-            base.CopyReportFields(sourceReport, destinationReport, transferInfo);
+            base.TransferFields(sourceReport, destinationReport, transferInfo);
 
             destinationReport.Name = sourceReport.Name;
             destinationReport.fDescription = sourceReport.fDescription;
@@ -233,9 +233,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         }
         #endregion
 
-        protected override void ResolveLinkedItems(IFentavexBase source, ITransferInfo transferInfo)
+        protected override void ResolveReferences(IFentavexBase source, ITransferInfo transferInfo)
         {
-            base.ResolveLinkedItems(source, transferInfo);
+            base.ResolveReferences(source, transferInfo);
 
             // Points the standard at its counterpart in the transfer rather than the source's own
             // standard.
@@ -286,7 +286,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public override List<string> ConfigurationProperties => new List<string>();
 
-        public override bool CanSkipConfigurationChange(IConfigurationChangeRegisterService changeRegisterService)
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService changeRegisterService)
         {
             return changeRegisterService.NeverChanged();
         }

@@ -137,10 +137,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// </summary>
         public override ILinkedOwner GetOwner() => ModuleDocument ?? (ILinkedOwner)TemplateDocument;
 
-        protected override void CopyDerivedProperties(FentavexBase source, FentavexBase target, ITransferInfo transferInfo)
+        protected override void TransferFields(FentavexBase source, FentavexBase target, ITransferInfo transferInfo)
         {
             SelectionTypicalDocument sourceTypical = ArgumentGuard.CastAs<SelectionTypicalDocument>(source, false), targetTypical = ArgumentGuard.CastAs<SelectionTypicalDocument>(target, false);
-            base.CopyDerivedProperties(sourceTypical, targetTypical, transferInfo);
+            base.TransferFields(sourceTypical, targetTypical, transferInfo);
             // Fields are written directly, bypassing SetDocumentType, so copying does no unlinking
             // or root propagation.
             targetTypical.fDocumentType = sourceTypical.DocumentType;
@@ -148,9 +148,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             targetTypical.fNewPage = sourceTypical.fNewPage;
         }
 
-        protected override void LookUpReferences(IFentavexBase item, ITransferInfo transferInfo)
+        protected override void ResolveReferences(IFentavexBase item, ITransferInfo transferInfo)
         {
-            base.LookUpReferences(item, transferInfo);
+            base.ResolveReferences(item, transferInfo);
             // Setting the property rather than the field means document type resolution still goes
             // through SetDocumentType.
             DocumentType = transferInfo.LookUpItem<DocumentType>(DocumentType);

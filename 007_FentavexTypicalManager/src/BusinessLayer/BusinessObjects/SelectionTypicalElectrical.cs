@@ -241,10 +241,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// </summary>
         public override ILinkedOwner GetOwner() => (ModuleElectrical as ILinkedOwner) ?? (TemplateElectrical as ILinkedOwner);
 
-        protected override void CopyDerivedProperties(FentavexBase source, FentavexBase target, ITransferInfo transferInfo)
+        protected override void TransferFields(FentavexBase source, FentavexBase target, ITransferInfo transferInfo)
         {
             SelectionTypicalElectrical sourceTypical = ArgumentGuard.CastAs<SelectionTypicalElectrical>(source, false), targetTypical = ArgumentGuard.CastAs<SelectionTypicalElectrical>(target, false);
-            base.CopyDerivedProperties(sourceTypical, targetTypical, transferInfo);
+            base.TransferFields(sourceTypical, targetTypical, transferInfo);
             // Raw fields are copied, not the computed offset getters, so the target keeps its own
             // stored values and does not take the standard's.
             targetTypical.fOffSetY = sourceTypical.fOffSetY;
@@ -254,9 +254,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             targetTypical.fTemplateElectrical = sourceTypical.fTemplateElectrical;
         }
 
-        protected override void LookUpReferences(IFentavexBase item, ITransferInfo transferInfo)
+        protected override void ResolveReferences(IFentavexBase item, ITransferInfo transferInfo)
         {
-            base.LookUpReferences(item, transferInfo);
+            base.ResolveReferences(item, transferInfo);
             // The template is remapped only for derived copies. The template type is always
             // remapped, through its propagating setter.
             if(IsDerived) TemplateElectrical = transferInfo.LookUpItem(TemplateElectrical);

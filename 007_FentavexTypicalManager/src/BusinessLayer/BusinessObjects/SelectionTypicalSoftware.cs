@@ -135,21 +135,21 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public override IProduct Product => ModuleSoftware?.ResolveProduct();
 
         #region Custom Transfer Methods
-        protected override void CopyTemplateSoftwareTo(FentavexBase source, FentavexBase target, ITransferInfo transferInfo)
+        protected override void TransferFields(FentavexBase source, FentavexBase target, ITransferInfo transferInfo)
         {
             var selectionTypicalSoftware = ArgumentGuard.CastAs<SelectionTypicalSoftware>(source, false);
             var selectionTypicalSoftwareNew = ArgumentGuard.CastAs<SelectionTypicalSoftware>(target, false);
 
-            base.CopyTemplateSoftwareTo(selectionTypicalSoftware, selectionTypicalSoftwareNew, transferInfo);
+            base.TransferFields(selectionTypicalSoftware, selectionTypicalSoftwareNew, transferInfo);
             // Writes the fields directly, which bypasses the TemplateTypeSoftware setter and its
             // propagation while the copy is being built.
             selectionTypicalSoftwareNew.fTemplateTypeSoftware = selectionTypicalSoftware.TemplateTypeSoftware;
             selectionTypicalSoftwareNew.fTemplateSoftware = selectionTypicalSoftware.TemplateSoftware;
         }
 
-        protected override void ResolveTemplateReferences(IFentavexBase source, ITransferInfo transferInfo)
+        protected override void ResolveReferences(IFentavexBase source, ITransferInfo transferInfo)
         {
-            base.ResolveTemplateReferences(source, transferInfo);
+            base.ResolveReferences(source, transferInfo);
 
             // Only derived copies remap their template to the target item; a root keeps its
             // template as it is.

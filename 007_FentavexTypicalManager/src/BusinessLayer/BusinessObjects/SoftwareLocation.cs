@@ -206,11 +206,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Order matters here. Base values are copied first, then level and plugin setting, then
         /// the subclass-specific copy, and the template software last.
         /// </summary>
-        protected override void CopyTransferredValues(FentavexBase source, FentavexBase target, ITransferInfo ti)
+        protected override void TransferFields(FentavexBase source, FentavexBase target, ITransferInfo ti)
         {
             var sourceSL = ArgumentGuard.CastAs<SoftwareLocation>(source, false);
             var targetSL = ArgumentGuard.CastAs<SoftwareLocation>(target, false);
-            base.CopyTransferredValues(sourceSL, targetSL, ti);
+            base.TransferFields(sourceSL, targetSL, ti);
             // Assigned to the field directly, so no change notification is raised for the level
             // during a copy.
             targetSL.fType = sourceSL.fType;

@@ -67,12 +67,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         {
         }
 
-        protected override void CopyTagFields(FentavexBase e, FentavexBase x, ITransferInfo y)
+        protected override void TransferFields(FentavexBase e, FentavexBase x, ITransferInfo y)
         {
             Tag z = ArgumentGuard.CastAs<Tag>(e, false);
             Tag k = ArgumentGuard.CastAs<Tag>(x, false);
 
-            base.CopyTagFields(z, k, y);
+            base.TransferFields(z, k, y);
 
             k.fCodeDescription = z.fCodeDescription;
             k.fCodeDescriptionExtra = z.fCodeDescriptionExtra;
@@ -414,7 +414,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public override List<string> ConfigurationProperties => new List<string> { nameof(Id), nameof(Code), nameof(CodeDescription), nameof(CodeDescriptionExtra) };
 
-        public override bool RegisterConfigurationChanges(IConfigurationChangeRegisterService fConfigurationChangeRegisterService)
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService fConfigurationChangeRegisterService)
         {
             // Library tags are tracked only for changes, project and hardware tags also for
             // deletion; any other node type is a technical error.

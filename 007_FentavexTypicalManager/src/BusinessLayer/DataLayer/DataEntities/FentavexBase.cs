@@ -9,7 +9,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
     /// <summary>
     /// Root of every persistent business object: type id, validation, delete rules and the copy/derive transfer.
     /// </summary>
-    public abstract class FentavexBase : XPCustomObject, IFentavexBase, ITransferable
+    public abstract partial class FentavexBase : XPCustomObject, IFentavexBase, ITransferable
     {
         [Persistent("TypeId")]
         private string fTypeId;
@@ -59,6 +59,15 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
             base.OnSaving();
             if (!IsDeleted) fTypeId = TypeId;
         }
+
+        public override void Reload()
+        {
+            base.Reload();
+            ResetCachedState();
+        }
+
+        /// <summary>Drops what a subclass keeps computed from its persistent state.</summary>
+        protected virtual void ResetCachedState() { }
 
         protected virtual void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo) { }
 

@@ -136,9 +136,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
     /// Copies panel, channel, symbolic, text, signal type and module I/O as shared references; the
     /// owning product is not copied here and is left to the base copy or the caller.
     /// </summary>
-    protected override void CopyReferences(InstanceModuleIoDE source, InstanceModuleIoDE target, ITransferInfo transferInfo)
+    protected override void TransferFields(InstanceModuleIoDE source, InstanceModuleIoDE target, ITransferInfo transferInfo)
     {
-      base.CopyReferences(source, target, transferInfo);
+      base.TransferFields(source, target, transferInfo);
       target.fPanel = source.fPanel;
       target.fIoChannel = source.fIoChannel;
       target.fIoSymbolic = source.fIoSymbolic;
@@ -214,7 +214,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
     /// New or deleted records never report a significant change; only existing ones are checked
     /// through the register service.
     /// </summary>
-    public override bool HasSignificantChange(IConfigurationChangeRegisterService changeRegisterService)
+    public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService changeRegisterService)
     {
       if (this.IsNew || this.IsDeleted)
         return false;

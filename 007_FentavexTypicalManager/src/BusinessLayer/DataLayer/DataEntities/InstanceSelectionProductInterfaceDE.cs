@@ -268,7 +268,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
 
         public override List<string> ConfigurationProperties => new List<string>();
 
-        public override bool ShouldReloadConfiguration(IConfigurationChangeRegisterService e)
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService e)
         {
             // Any registered configuration change triggers a reload, whatever entity it concerns.
             return e.AlwaysChanged();

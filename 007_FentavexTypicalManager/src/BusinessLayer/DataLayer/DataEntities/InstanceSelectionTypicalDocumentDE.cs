@@ -161,7 +161,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
 
         public override List<string> ConfigurationProperties => new List<string>();
 
-        public override bool ShouldReloadConfiguration(IConfigurationChangeRegisterService e)
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService e)
         {
             // Reloads only when this entity itself was changed or deleted, not on every
             // configuration change.

@@ -112,9 +112,9 @@ internal class ProductConfigurationDE : FentavexGuid<ProductConfigurationDE>, II
     /// Elements and values are copied with the source's session. Their references are relinked
     /// later in ResolveReferences, after transferInfo knows every copy.
     /// </summary>
-    protected override void CopyChildrenFrom(ProductConfigurationDE source, ProductConfigurationDE target, ITransferInfo transferInfo)
+    protected override void TransferFields(ProductConfigurationDE source, ProductConfigurationDE target, ITransferInfo transferInfo)
     {
-        base.CopyChildrenFrom(source, target, transferInfo);
+        base.TransferFields(source, target, transferInfo);
         foreach (ProductConfigurationElementDE element in source.ProductConfigurationElements)
         {
             ProductConfigurationElementDE elementCopy = new ProductConfigurationElementDE(source.Session, element, transferInfo);
@@ -315,9 +315,9 @@ internal class ProductConfigurationDE : FentavexGuid<ProductConfigurationDE>, II
     /// Dropping the caches makes the next read deserialize again from the stored text, discarding
     /// unsaved list edits.
     /// </summary>
-    protected override void ClearCollectionCaches()
+    protected override void ResetCachedState()
     {
-        base.ClearCollectionCaches();
+        base.ResetCachedState();
         fProductConfigurationCompositions = null;
         fProductConfigurationSettings = null;
     }
@@ -336,7 +336,7 @@ internal class ProductConfigurationDE : FentavexGuid<ProductConfigurationDE>, II
     /// configuration reports it never changed. This assumes fLibraryProduct is not null, as save
     /// validation requires.
     /// </summary>
-    public override bool CheckConfigurationChanged(IConfigurationChangeRegisterService service)
+    public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService service)
     {
         return ((Product)fLibraryProduct.Product)?.InstanceProducts.Any() == true ? service.WhenChanged(this) : service.NeverChanged();
     }

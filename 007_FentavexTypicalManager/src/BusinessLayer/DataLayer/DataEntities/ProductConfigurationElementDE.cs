@@ -151,5 +151,5 @@ internal class ProductConfigurationElementDE : FentavexGuid<ProductConfiguration
     /// <summary>
     /// Elements always register as changed, whether or not the product is in use.
     /// </summary>
-    public override bool CheckConfigurationChanged(IConfigurationChangeRegisterService service) => service.AlwaysChanged();
+    public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService service) => service.AlwaysChanged();
 }
