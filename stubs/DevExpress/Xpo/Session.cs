@@ -30,6 +30,7 @@ namespace DevExpress.Xpo
 	{
 		readonly Dictionary<(Type, object), PersistentBase> fMap = new Dictionary<(Type, object), PersistentBase>();
 		internal readonly List<PersistentBase> fChanged = new List<PersistentBase>();
+		readonly List<PersistentBase> fNew = new List<PersistentBase>();
 		readonly HashSet<object> fChangedSet = new HashSet<object>(RefComparer.Instance);
 		readonly Session fParent;
 		bool fLoadNext;
@@ -51,6 +52,7 @@ namespace DevExpress.Xpo
 		public bool IsConnected => true;
 		public bool IsObjectsSaving { get; private set; }
 		public bool IsDisposed { get; private set; }
+		internal int ChangeStamp;
 		internal MemoryStore Store => ((BaseDataLayer)DataLayer).Store;
 		internal virtual bool TrackChanges => false;
 		Session ISessionProvider.Session => this;
@@ -69,8 +71,6 @@ namespace DevExpress.Xpo
 
 		public void Connect() { }
 		public void UpdateSchema() { }
-		public void UpdateSchema(params Type[] types) { }
-		public void UpdateSchema(params Assembly[] assemblies) { }
 
 		#region Identity map and materialization
 
@@ -79,9 +79,11 @@ namespace DevExpress.Xpo
 		internal void RegisterNew(PersistentBase obj)
 		{
 			var key = obj.ClassInfo.KeyProperty;
-			if (key.IsAutoGenerate || key.GetValue(obj) == null) key.SetValue(obj, Store.NextKey(obj.ClassInfo.KeyRoot, key.MemberType));
+			var value = key.GetValue(obj);
+			if (key.IsAutoGenerate || value == null || value.Equals(0) || value.Equals(Guid.Empty)) key.SetValue(obj, Store.NextKey(obj.ClassInfo.KeyRoot, key.MemberType));
 			obj.fIsNew = true;
 			fMap[obj.IdentityKey] = obj;
+			fNew.Add(obj);
 			MarkChanged(obj);
 		}
 
@@ -114,7 +116,7 @@ namespace DevExpress.Xpo
 				if (row.Values.TryGetValue(member.MappingField, out var value))
 				{
 					var old = member.GetValue(obj);
-					var v = value is Ref r ? GetObjectByKey(r.Type, r.Key) : value;
+					var v = value is Ref r ? GetObjectByKey(r.Type, r.Key) : value is byte[] bytes ? bytes.Clone() : value;
 					member.SetValue(obj, v);
 					if (member.IsAssociation && !ReferenceEquals(old, v)) SyncAssociation(obj, member, old, v);
 				}
@@ -126,7 +128,7 @@ namespace DevExpress.Xpo
 			foreach (var member in obj.ClassInfo.PersistentProperties)
 			{
 				var v = member.GetValue(obj);
-				values[member.MappingField] = v is PersistentBase p ? new Ref(p.GetType(), p.Key) : v;
+				values[member.MappingField] = v is PersistentBase p ? new Ref(p.GetType(), p.Key) : v is byte[] bytes ? bytes.Clone() : v;
 			}
 			return new Row { Type = obj.GetType(), Values = values, Version = obj.fLoadedVersion };
 		}
@@ -147,7 +149,9 @@ namespace DevExpress.Xpo
 
 		PersistentBase GetObject((Type, object) id)
 		{
-			if (fMap.TryGetValue(id, out var obj)) return obj;
+			if (fMap.TryGetValue(id, out var obj) && obj.IdentityKey.Equals(id)) return obj;
+			obj = fNew.FirstOrDefault(o => o.fIsNew && o.IdentityKey.Equals(id));
+			if (obj != null) return fMap[id] = obj;
 			var row = SourceRow(id);
 			return row == null ? null : Materialize(id, row);
 		}
@@ -162,7 +166,7 @@ namespace DevExpress.Xpo
 				var obj = GetObject(id);
 				if (obj != null && !obj.IsDeleted && type.IsInstanceOfType(obj) && seen.Add(obj)) result.Add(obj);
 			}
-			foreach (var obj in fMap.Values.ToList())
+			foreach (var obj in fNew.ToList())
 				if (obj.fIsNew && !obj.IsDeleted && type.IsInstanceOfType(obj) && seen.Add(obj)) result.Add(obj);
 			return result;
 		}
@@ -183,7 +187,7 @@ namespace DevExpress.Xpo
 				view = fSnapshot;
 			}
 			return view.GetObjects(type, criteria, PersistentCriteriaEvaluationBehavior.InTransaction)
-				.Where(o => !o.fIsNew).Select(o => GetObject(o.IdentityKey)).Where(o => o != null && !o.IsDeleted).ToList();
+				.Select(o => GetObject(o.IdentityKey)).Where(o => o != null && !o.IsDeleted).ToList();
 		}
 
 		static object ConvertKey(object key, Type keyType)
@@ -234,21 +238,13 @@ namespace DevExpress.Xpo
 		public T FindObject<T>(CriteriaOperator criteria) => (T)FindObject(typeof(T), criteria);
 		public T FindObject<T>(PersistentCriteriaEvaluationBehavior behavior, CriteriaOperator criteria) => (T)FindObject(behavior, typeof(T), criteria);
 		public object FindObject(Type type, CriteriaOperator criteria) => FindObject(PersistentCriteriaEvaluationBehavior.BeforeTransaction, type, criteria);
-		public object FindObject(XPClassInfo classInfo, CriteriaOperator criteria) => FindObject(classInfo.ClassType, criteria);
 		public object FindObject(PersistentCriteriaEvaluationBehavior behavior, Type type, CriteriaOperator criteria)
 			=> GetObjects(type, criteria, behavior).FirstOrDefault();
-
-		public ICollection GetObjects(XPClassInfo classInfo, CriteriaOperator criteria) => GetObjects(classInfo.ClassType, criteria, PersistentCriteriaEvaluationBehavior.BeforeTransaction);
 
 		public XPQuery<T> Query<T>() => new XPQuery<T>(this);
 
 		public bool IsNewObject(object obj) => obj is PersistentBase p && p.fIsNew;
-		public bool IsObjectToSave(object obj) => fChangedSet.Contains(obj) && !((PersistentBase)obj).IsDeleted;
-		public bool IsObjectToDelete(object obj) => fChangedSet.Contains(obj) && ((PersistentBase)obj).IsDeleted;
 		public ICollection GetObjectsToSave() => fChanged.Where(o => !o.IsDeleted).ToList();
-		public ICollection GetObjectsToDelete() => fChanged.Where(o => o.IsDeleted).ToList();
-		public XPClassInfo GetClassInfo(Type type) => XPClassInfo.Get(type);
-		public XPClassInfo GetClassInfo(object obj) => XPClassInfo.Get(obj.GetType());
 
 		public object Evaluate(Type objType, CriteriaOperator expression, CriteriaOperator criteria)
 		{
@@ -257,8 +253,6 @@ namespace DevExpress.Xpo
 				return evaluation.Aggregate(aggregate, GetObjects(objType, criteria, PersistentCriteriaEvaluationBehavior.BeforeTransaction));
 			return expression?.Eval(evaluation, null);
 		}
-
-		public object Evaluate<T>(CriteriaOperator expression, CriteriaOperator criteria) => Evaluate(typeof(T), expression, criteria);
 
 		#endregion
 
@@ -272,11 +266,6 @@ namespace DevExpress.Xpo
 			try { p.DoSaving(); Write(new List<PersistentBase> { p }); }
 			finally { p.IsSaving = false; }
 			p.DoSaved();
-		}
-
-		public void Save(ICollection objects)
-		{
-			foreach (var o in objects.Cast<object>().ToList()) Save(o);
 		}
 
 		public virtual void Delete(object obj)
@@ -308,6 +297,7 @@ namespace DevExpress.Xpo
 				if (member.IsAggregated) Delete(owner);
 			}
 			p.IsDeleted = true;
+			ChangeStamp++;
 			MarkChanged(p);
 			if (!TrackChanges) Write(touched);
 			p.DoDeleted();
@@ -323,6 +313,7 @@ namespace DevExpress.Xpo
 		public void Reload(object obj, bool forceAggregatesReload)
 		{
 			var p = (PersistentBase)obj;
+			ChangeStamp++;
 			fChangedSet.Remove(p);
 			fChanged.Remove(p);
 			var row = p.fIsNew ? null : SourceRow(p.IdentityKey);
@@ -370,7 +361,9 @@ namespace DevExpress.Xpo
 					if (o.IsDeleted) { fMap.Remove(o.IdentityKey); continue; }
 					o.fLoadedVersion = rows[o.IdentityKey].Version;
 					o.fIsNew = false;
+					fMap[o.IdentityKey] = o;
 				}
+				fNew.RemoveAll(o => !o.fIsNew || o.IsDeleted);
 			}
 		}
 
@@ -403,6 +396,7 @@ namespace DevExpress.Xpo
 				var created = CreateLoading(o.GetType(), o.Key);
 				created.IsLoading = false;
 				created.fIsNew = true;
+				fNew.Add(created);
 				MarkChanged(created);
 			}
 			foreach (var o in objects)
@@ -423,6 +417,7 @@ namespace DevExpress.Xpo
 			}
 			if (!TrackChanges) Write(objects.Select(o => GetObject(o.IdentityKey)).Where(o => o != null).ToList());
 			foreach (var o in objects) o.fIsNew = false;
+			nested.fNew.RemoveAll(o => !o.fIsNew || o.IsDeleted);
 		}
 
 		#endregion
@@ -445,7 +440,7 @@ namespace DevExpress.Xpo
 			var store = Store;
 			lock (store)
 			{
-				var rows = store.Rows.Where(r => string.Equals(XPClassInfo.Get(r.Value.Type).TableName, m.Groups["table"].Value, StringComparison.OrdinalIgnoreCase)).ToList();
+				var rows = store.Rows.Where(r => XPClassInfo.Get(r.Value.Type).InTable(m.Groups["table"].Value)).ToList();
 				if (m.Groups["column"].Success)
 				{
 					var param = m.Groups["param"].Value;
@@ -482,6 +477,7 @@ namespace DevExpress.Xpo
 			if (IsDisposed) return;
 			IsDisposed = true;
 			fMap.Clear();
+			fNew.Clear();
 			fChanged.Clear();
 			fChangedSet.Clear();
 			Disposed?.Invoke(this, EventArgs.Empty);
@@ -531,7 +527,7 @@ namespace DevExpress.Xpo
 		{
 			foreach (var o in fChanged.ToList())
 			{
-				if (o.fIsNew) { fMap.Remove(o.IdentityKey); o.IsDeleted = true; }
+				if (o.fIsNew) { fMap.Remove(o.IdentityKey); fNew.Remove(o); o.IsDeleted = true; ChangeStamp++; }
 				else Reload(o);
 			}
 			fChanged.Clear();
