@@ -18,6 +18,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
 
         protected FentavexBase(Session session, FentavexBase source, ITransferInfo transferInfo) : base(session)
         {
+            IsCopied = transferInfo?.IsCopying ?? false;
             transferInfo?.Register(source, this);
             TransferFields(source, this, transferInfo);
         }
@@ -27,6 +28,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
         public virtual string TypeId => GetType().Name;
 
         public bool IsNew => Session.IsNewObject(this);
+
+        /// <summary>Made as a copy of another object in this session.</summary>
+        [NonPersistent]
+        public bool IsCopied { get; private set; }
 
         public abstract object EntityKey { get; }
 
