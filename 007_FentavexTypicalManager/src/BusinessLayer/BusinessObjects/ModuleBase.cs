@@ -54,7 +54,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             if (!IsLoading) fDefinitionId = GlobalId;
         }
 
-        protected ModuleBase(Session session, ModuleBase source, ITransferInfo transferInfo) : base(session, source, transferInfo) { }
+        protected ModuleBase(Session session, FentavexBase source, ITransferInfo transferInfo) : base(session, source, transferInfo) { }
 
         [PersistentAlias("fName")]
         public string Name

@@ -1,0 +1,76 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DevExpress.Xpo;
+using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Link;
+
+namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
+{
+    /// <summary>
+    /// A panel (hardware location) of a project with its I/O stations and electrical modules.
+    /// </summary>
+    public class Panel : IoModuleBase, IPanel
+    {
+        internal const string TYPE_DISPLAY_STRING = "Panel";
+        internal const string TYPE_ID_STRING = "PANEL";
+
+        [Persistent("Project"), Association("Project-Panel")]
+        private Project fProject;
+
+        public Panel(Session session) : base(session) { }
+
+        public Panel(Session session, FentavexBase source, ITransferInfo transferInfo) : base(session, source, transferInfo) { }
+
+        public override string TypeDisp => TYPE_DISPLAY_STRING;
+
+        public override string TypeId => TYPE_ID_STRING;
+
+        [PersistentAlias("fProject")]
+        public Project Project { get => fProject; internal set => SetPropertyValue(nameof(Project), ref fProject, value); }
+
+        [Association("Panel-IoStation"), Aggregated]
+        public XPCollection<IoStation> IoStations => GetCollection<IoStation>(nameof(IoStations));
+
+        [Association("Panel-ModuleIo")]
+        public XPCollection<ModuleIo> ModuleIos => GetCollection<ModuleIo>(nameof(ModuleIos));
+
+        [Association("Panel-AttributeBase"), Aggregated]
+        public XPCollection<AttributeBase> Attributes => GetCollection<AttributeBase>(nameof(Attributes));
+
+        [Association("Panel-InstanceModuleIo")]
+        public XPCollection<InstanceModuleIoDE> InstanceModuleIos => GetCollection<InstanceModuleIoDE>(nameof(InstanceModuleIos));
+
+        public IEnumerable<ModuleElectrical> ElectricalModules => ModuleElectricals;
+        public IEnumerable<Product> Products => ModuleElectricals.Select(m => m.Product).Where(p => p != null).Distinct();
+        IEnumerable<IModuleElectrical> IPanel.ElectricalModules => ElectricalModules;
+        IEnumerable<IProduct> IPanel.Products => Products;
+        IEnumerable<IAttributeBase> IAttributeContainer.Attributes => Attributes;
+        public IAttributeContainer TopAttributeContainer => this;
+        public IList<IAttributeContainer> BottomAttributeContainers => ElectricalModules.Cast<IAttributeContainer>().ToList();
+        public void AddAttribute(IAttributeBase attribute) => Attributes.Add((AttributeBase)attribute);
+        public override bool InUse => IoStations.Any() || ModuleIos.Any() || base.InUse;
+
+        IProject IPanel.Project => Project;
+        IEnumerable<IIoStation> IPanel.IoStations => IoStations;
+        IEnumerable<IModuleIo> IPanel.ModuleIos => ModuleIos;
+
+        protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
+        {
+            base.TransferFields(source, copy, transferInfo);
+            var from = (Panel)source;
+            var to = (Panel)copy;
+            to.fProject = from.fProject;
+        }
+
+        protected override void ResolveReferences(IFentavexBase source, ITransferInfo transferInfo)
+        {
+            base.ResolveReferences(source, transferInfo);
+            if (fProject != null) Project = transferInfo.LookUpItem(fProject);
+        }
+    }
+}
