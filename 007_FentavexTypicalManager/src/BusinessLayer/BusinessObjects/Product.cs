@@ -192,13 +192,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Represents the Id of the object as a path.
         /// </summary>
         [NonPersistent]
-        public string IdAsPath => this.ProductStructureBase.GetPathOfAncestors(p => p.Product?.Id ?? string.Empty) ?? Id;
+        public string IdAsPath => this.ProductStructureBase.GetPath(p => p.Product?.Id ?? string.Empty) ?? Id;
 
         /// <summary>
         /// Is used for displaying and editing description of the selected product.
         /// </summary>
         [NonPersistent]
-        public string DescriptionAsPath => this.ProductStructureBase.GetPathOfAncestors(p => p.Product?.Description ?? string.Empty) ?? Description;
+        public string DescriptionAsPath => this.ProductStructureBase.GetPath(p => p.Product?.Description ?? string.Empty) ?? Description;
 
         /// <summary>
         /// Represents an association between Product and InstanceProductDE.

@@ -232,23 +232,23 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// contribute an empty segment.
         /// </summary>
         [NonPersistent]
-        public string IdAsPath => ProductStructureBase != null && !(ProductStructureBase is LibraryProduct) ? ProductStructureBase.GetTextPath(x => x.Tag == null ? string.Empty : x.Tag.Id) ?? string.Empty : string.Empty;
+        public string IdAsPath => ProductStructureBase != null && !(ProductStructureBase is LibraryProduct) ? ProductStructureBase.GetPath(x => x.Tag == null ? string.Empty : x.Tag.Id) ?? string.Empty : string.Empty;
 
         [NonPersistent]
-        public string CodeDescriptionAsPath => ProductStructureBase != null && !(ProductStructureBase is LibraryProduct) ? ProductStructureBase.GetTextPath(x => x.Tag == null ? string.Empty : x.Tag.CodeDescription) ?? string.Empty : string.Empty;
+        public string CodeDescriptionAsPath => ProductStructureBase != null && !(ProductStructureBase is LibraryProduct) ? ProductStructureBase.GetPath(x => x.Tag == null ? string.Empty : x.Tag.CodeDescription) ?? string.Empty : string.Empty;
 
         [NonPersistent]
-        public string CodeDescriptionExtraAsPath => ProductStructureBase != null && !(ProductStructureBase is LibraryProduct) ? ProductStructureBase.GetTextPath(x => x.Tag == null ? string.Empty : x.Tag.CodeDescriptionExtra) ?? string.Empty : string.Empty;
+        public string CodeDescriptionExtraAsPath => ProductStructureBase != null && !(ProductStructureBase is LibraryProduct) ? ProductStructureBase.GetPath(x => x.Tag == null ? string.Empty : x.Tag.CodeDescriptionExtra) ?? string.Empty : string.Empty;
 
         [NonPersistent]
-        public string FullCodeDescriptionAsPath => ProductStructureBase != null && !(ProductStructureBase is LibraryProduct) ? ProductStructureBase.GetTextPath(x => x.Tag == null ? string.Empty : x.Tag.FullCodeDescription) ?? string.Empty : string.Empty;
+        public string FullCodeDescriptionAsPath => ProductStructureBase != null && !(ProductStructureBase is LibraryProduct) ? ProductStructureBase.GetPath(x => x.Tag == null ? string.Empty : x.Tag.FullCodeDescription) ?? string.Empty : string.Empty;
                
         /// <summary>
         /// Unlike the other path properties, this one has no node or library check and throws when
         /// ProductStructureBase is null.
         /// </summary>
         [NonPersistent]
-        public string CodeAsPath => ProductStructureBase.GetTextPath(x => x.Tag?.Code ?? string.Empty) ?? string.Empty;
+        public string CodeAsPath => ProductStructureBase.GetPath(x => x.Tag?.Code ?? string.Empty) ?? string.Empty;
 
         public override string ValidateDelete()
         {
