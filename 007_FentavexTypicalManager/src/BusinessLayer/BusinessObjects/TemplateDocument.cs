@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DevExpress.Xpo;
+using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Link;
+
+namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
+{
+    /// <summary>
+    /// A document template of a document location with the location format levels it fills.
+    /// </summary>
+    public class TemplateDocument : TemplateBase, ITemplateDocument
+    {
+        internal const string TYPE_DISPLAY_STRING = "Template document";
+        internal const string TYPE_ID_STRING = "TPLDOC";
+
+        [Persistent("DocumentLocation")]
+        private DocumentLocation fDocumentLocation;
+
+        public TemplateDocument(Session session) : base(session) { }
+
+        public TemplateDocument(Session session, FentavexBase source, ITransferInfo transferInfo) : base(session, source, transferInfo) { }
+
+        public override string TypeDisp => TYPE_DISPLAY_STRING;
+
+        public override string TypeId => TYPE_ID_STRING;
+
+        [PersistentAlias("fDocumentLocation")]
+        public DocumentLocation DocumentLocation { get => fDocumentLocation; set => SetPropertyValue(nameof(DocumentLocation), ref fDocumentLocation, value); }
+
+        [Association("TemplateDocument-SelectionTypicalDocument")]
+        public XPCollection<SelectionTypicalDocument> SelectionTypicalDocuments => GetCollection<SelectionTypicalDocument>(nameof(SelectionTypicalDocuments));
+
+        [Association("TemplateDocument-LocationFormatLevelDocument")]
+        public XPCollection<LocationFormatLevelDocument> LocationFormatLevelDocuments => GetCollection<LocationFormatLevelDocument>(nameof(LocationFormatLevelDocuments));
+
+        public SelectionTypicalDocument TemplateTypical => SelectionTypicalDocuments.FirstOrDefault(t => t.IsTemplateTypical);
+        ISelectionTypicalDocument ITemplateDocument.TemplateTypical => TemplateTypical;
+        public override ILinkedOwner GetOwner() => (ILinkedOwner)DocumentLocation ?? base.GetOwner();
+        public override ICopyable Copy() => Copy(new TemplateDocument(Session) { DocumentLocation = DocumentLocation });
+        public override IRootDerived Derive(ITransferInfo transferInfo) => new TemplateDocument(Session, this, transferInfo) { IsRoot = false };
+
+        IDocumentLocation ITemplateDocument.DocumentLocation => DocumentLocation;
+        IEnumerable<ILocationFormatLevelDocument> ITemplateDocument.LocationFormatLevelDocuments => LocationFormatLevelDocuments;
+
+        protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
+        {
+            base.TransferFields(source, copy, transferInfo);
+            var from = (TemplateDocument)source;
+            var to = (TemplateDocument)copy;
+            to.fDocumentLocation = from.fDocumentLocation;
+        }
+
+        protected override void ResolveReferences(IFentavexBase source, ITransferInfo transferInfo)
+        {
+            base.ResolveReferences(source, transferInfo);
+            if (fDocumentLocation != null) DocumentLocation = transferInfo.LookUpItem(fDocumentLocation);
+        }
+    }
+}

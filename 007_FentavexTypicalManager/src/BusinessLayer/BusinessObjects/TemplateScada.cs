@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DevExpress.Xpo;
+using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Link;
+
+namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
+{
+    /// <summary>
+    /// A template of a SCADA location.
+    /// </summary>
+    public class TemplateScada : TemplateSoftware, ITemplateScada
+    {
+        internal const string TYPE_DISPLAY_STRING = "Template SCADA";
+        internal const string TYPE_ID_STRING = "TPLSCADA";
+
+        public TemplateScada(Session session) : base(session) { }
+
+        public TemplateScada(Session session, FentavexBase source, ITransferInfo transferInfo) : base(session, source, transferInfo) { }
+
+        public override string TypeDisp => TYPE_DISPLAY_STRING;
+
+        public override string TypeId => TYPE_ID_STRING;
+
+        public override ICopyable Copy() => Copy(new TemplateScada(Session) { SoftwareLocation = SoftwareLocation });
+        public override IRootDerived Derive(ITransferInfo transferInfo) => new TemplateScada(Session, this, transferInfo) { IsRoot = false };
+    }
+}
