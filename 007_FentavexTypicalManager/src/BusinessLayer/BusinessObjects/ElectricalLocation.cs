@@ -281,7 +281,7 @@ public class ElectricalLocation :
     /// Linked only when the resolved owner, the parent location or else the project, compares equal
     /// to this location.
     /// </summary>
-    protected override bool IsOwnerLinked()
+    protected override bool IsLinkedToOwner()
     {
         return GetOwner().Eq(this);
     }

@@ -35,7 +35,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// subclass the source item is. Items are appended, so anything already in the destination
         /// list stays.
         /// </summary>
-        protected override void CopySubLocations(SoftwareLocation source, SoftwareLocation destination, ITransferInfo transferInfo)
+        protected override void InternalCopy(SoftwareLocation source, SoftwareLocation destination, ITransferInfo transferInfo)
         {
             foreach (SoftwareLocation item in source.SubLocations)
             {
