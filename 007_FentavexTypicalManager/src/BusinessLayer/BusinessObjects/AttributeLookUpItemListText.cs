@@ -106,11 +106,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             return TextAttributeLookUpItemValues.FirstOrDefault(_ => _.Text == value);
         }
 
-        protected override void TransferValues(FentavexBase source, FentavexBase target, ITransferInfo transferObject)
+        protected override void TransferFields(FentavexBase source, FentavexBase target, ITransferInfo transferObject)
         {
             var s = source.AsMe<AttributeLookUpItemListText>();
             var d = target.AsMe<AttributeLookUpItemListText>();
-            base.TransferValues(s, d, transferObject);
+            base.TransferFields(s, d, transferObject);
 
             // Each entry is rebuilt in the target's session, so the copy owns new objects and
             // shares none with the source.

@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DevExpress.Xpo;
+using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Link;
+
+namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
+{
+    /// <summary>
+    /// A table of attribute values: key attributes pick a row, the other attributes take its values.
+    /// </summary>
+    public class ValueSet : FentavexOid, IValueSet
+    {
+        internal const string TYPE_DISPLAY_STRING = "Value set";
+        internal const string TYPE_ID_STRING = "VALUESET";
+
+        [Persistent("Name")]
+        private string fName;
+        [Persistent("Description")]
+        private string fDescription;
+        [Persistent("Enabled")]
+        private bool fEnabled;
+        [Persistent("CompanyStandard"), Association("CompanyStandard-ValueSet")]
+        private CompanyStandard fCompanyStandard;
+        [Persistent("Config")]
+        private ValueSetConfig fConfig;
+
+        public ValueSet(Session session) : base(session) { }
+
+        public ValueSet(Session session, FentavexBase source, ITransferInfo transferInfo) : base(session, source, transferInfo) { }
+
+        public override string TypeDisp => TYPE_DISPLAY_STRING;
+
+        public override string TypeId => TYPE_ID_STRING;
+
+        [PersistentAlias("fName")]
+        public string Name { get => fName; set => SetPropertyValue(nameof(Name), ref fName, value); }
+
+        [PersistentAlias("fDescription")]
+        public string Description { get => fDescription; set => SetPropertyValue(nameof(Description), ref fDescription, value); }
+
+        [PersistentAlias("fEnabled")]
+        public bool Enabled { get => fEnabled; set => SetPropertyValue(nameof(Enabled), ref fEnabled, value); }
+
+        [PersistentAlias("fCompanyStandard")]
+        public CompanyStandard CompanyStandard { get => fCompanyStandard; internal set => SetPropertyValue(nameof(CompanyStandard), ref fCompanyStandard, value); }
+
+        [PersistentAlias("fConfig")]
+        public ValueSetConfig Config { get => fConfig; set => SetPropertyValue(nameof(Config), ref fConfig, value); }
+
+        [Association("ValueSet-ValueSetAttribute"), Aggregated]
+        public XPCollection<ValueSetAttribute> ValueSetAttributes => GetCollection<ValueSetAttribute>(nameof(ValueSetAttributes));
+
+        public IEnumerable<ValueSetConfigAttribute> KeyAttributes => Config?.ValueSetConfigAttributes.Where(a => a.IsKey) ?? Enumerable.Empty<ValueSetConfigAttribute>();
+        IEnumerable<IValueSetConfigAttribute> IValueSet.KeyAttributes => KeyAttributes;
+        public string KeyNames => string.Join(", ", KeyAttributes.Select(a => a.AttributeName));
+        public string TargetNames => string.Join(", ", (Config?.ValueSetConfigAttributes.Where(a => !a.IsKey) ?? Enumerable.Empty<ValueSetConfigAttribute>()).Select(a => a.AttributeName));
+        public bool IsComplete => Config != null && KeyAttributes.Any() && ValueSetAttributes.Any();
+        public bool InUse => Session.Query<ModuleBase>().Any(m => m.ValueSet == this);
+        public override string ValidateDelete() => InUse ? MessageCatalog.Lookup(App.ResourceKeys.Delete_InUse) : base.ValidateDelete();
+
+        ICompanyStandard IValueSet.CompanyStandard => CompanyStandard;
+        IValueSetConfig IValueSet.Config => Config;
+        IEnumerable<IValueSetAttribute> IValueSet.ValueSetAttributes => ValueSetAttributes;
+
+        protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
+        {
+            base.TransferFields(source, copy, transferInfo);
+            var from = (ValueSet)source;
+            var to = (ValueSet)copy;
+            to.fName = from.fName;
+            to.fDescription = from.fDescription;
+            to.fEnabled = from.fEnabled;
+            to.fCompanyStandard = from.fCompanyStandard;
+            to.fConfig = from.fConfig;
+        }
+
+        protected override void ResolveReferences(IFentavexBase source, ITransferInfo transferInfo)
+        {
+            base.ResolveReferences(source, transferInfo);
+            if (fCompanyStandard != null) CompanyStandard = transferInfo.LookUpItem(fCompanyStandard);
+            if (fConfig != null) Config = transferInfo.LookUpItem(fConfig);
+        }
+    }
+}
