@@ -125,7 +125,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         {
             var e = FentavexGuid;
             if (e == null) return;
-            e.Refresh();
+            e.Reload();
         }
         public override string ToString()
         {
