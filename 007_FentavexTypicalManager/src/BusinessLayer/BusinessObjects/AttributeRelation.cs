@@ -83,7 +83,6 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public object ValueAsObject { get => ValueAttribute?.ValueAsObject; set { if (ValueAttribute != null) ValueAttribute.ValueAsObject = value; } }
         public string ValueOriginal => ValueAttribute?.ValueOriginal;
         public bool IsDerived => !IsRoot;
-        IDataLayer DevExpress.Xpo.Helpers.IDataLayerProvider.DataLayer => Session.DataLayer;
         public IRootDerived Derive(ITransferInfo transferInfo) => new AttributeRelation(Session, this, transferInfo) { IsRoot = false };
 
         IProduct IAttributeRelation.Product => Product;

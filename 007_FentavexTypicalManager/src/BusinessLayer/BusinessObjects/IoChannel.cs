@@ -148,7 +148,6 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public Guid OwnerDefinitionId => IoUnit?.DefinitionId ?? Guid.Empty;
         public string PossibleIOSignalTypes => string.Join("; ", IoChannelConfigurations.Select(c => c.IoSignalType?.Name).Where(n => n != null).Distinct());
         public string IsSpareAsString => (ModuleIo?.IsSpare ?? false).ToString();
-        IDataLayer DevExpress.Xpo.Helpers.IDataLayerProvider.DataLayer => Session.DataLayer;
         public IRootDerived Derive(ITransferInfo transferInfo) => new IoChannel(Session, this, transferInfo) { IsRoot = false };
 
         IIoUnit IIoChannel.IoUnit => IoUnit;

@@ -77,7 +77,6 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public virtual ILinkedOwner GetOwner() => null;
         IProduct IIoModuleLibrary.Product => Product;
         IHardwareProduct IIoModuleLibrary.HardwareProduct => HardwareProduct;
-        IDataLayer DevExpress.Xpo.Helpers.IDataLayerProvider.DataLayer => Session.DataLayer;
         /// <summary>Gives this item the definition id of the item it stands for.</summary>
         internal void Designate(Guid definitionId) => DefinitionId = definitionId;
         /// <summary>The owner and the name of the owner's kind this item is listed under.</summary>

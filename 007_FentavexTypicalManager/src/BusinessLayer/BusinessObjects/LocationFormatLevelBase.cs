@@ -255,6 +255,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             destination.Attribute = newAttribute;
         }
 
+        /// <summary>The text this level gives the location of a document typical: its attribute value, else the typical's name.</summary>
+        public string GetLocationLevelName(ISelectionTypicalDocument typical) => string.IsNullOrEmpty(AttributeValueAsText) ? typical?.Name : AttributeValueAsText;
+
         public abstract ICopyable Copy();
         #endregion
 

@@ -38,8 +38,6 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         [PersistentAlias("fLocationFormatLevelDocument")]
         public LocationFormatLevelDocument LocationFormatLevelDocument { get => fLocationFormatLevelDocument; set => SetPropertyValue(nameof(LocationFormatLevelDocument), ref fLocationFormatLevelDocument, value); }
 
-        /// <summary>The text this level gives the location of a document typical: the typical's value of the level attribute.</summary>
-        public string GetLocationLevelName(ISelectionTypicalDocument typical) => AttributeValueAsText ?? typical?.Name;
         public override ICopyable Copy() => new LocationFormatLevelName(Session);
         protected override TemplateTypeBase GetTemplateType() => TemplateType;
         protected override LocationFormatLevelDocument GetLocationFormatLevelDocument() => LocationFormatLevelDocument;

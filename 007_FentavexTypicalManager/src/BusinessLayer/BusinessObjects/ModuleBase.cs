@@ -152,7 +152,6 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         ILibrary IModuleBase.Library => Library;
         IValueSet IModuleBase.ValueSet => ValueSet;
         IEnumerable<IAttributeBase> IAttributeContainer.Attributes => Attributes;
-        IDataLayer DevExpress.Xpo.Helpers.IDataLayerProvider.DataLayer => Session.DataLayer;
 
         public virtual ILinkedOwner GetOwner() => fLibrary;
 

@@ -92,7 +92,6 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public bool IsDerived => !IsRoot;
         public Guid OwnerDefinitionId => Product?.DefinitionId ?? Guid.Empty;
         public ILinkedOwner GetOwner() => Product;
-        IDataLayer DevExpress.Xpo.Helpers.IDataLayerProvider.DataLayer => Session.DataLayer;
         public IRootDerived Derive(ITransferInfo transferInfo) => new SelectionProductInterface(Session, this, transferInfo) { IsRoot = false };
 
         IProduct ISelectionProductInterface.Product => Product;

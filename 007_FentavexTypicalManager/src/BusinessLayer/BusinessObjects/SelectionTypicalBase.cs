@@ -72,7 +72,6 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public abstract ILinkedOwner GetOwner();
         public abstract IRootDerived Derive(ITransferInfo transferInfo);
         public virtual string ValidateRemove() => ValidateDelete();
-        IDataLayer DevExpress.Xpo.Helpers.IDataLayerProvider.DataLayer => Session.DataLayer;
 
         protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
         {

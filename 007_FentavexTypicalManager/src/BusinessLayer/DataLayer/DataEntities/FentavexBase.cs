@@ -29,6 +29,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
 
         public bool IsNew => Session.IsNewObject(this);
 
+        public IDataLayer DataLayer => Session.DataLayer;
+
         /// <summary>Made as a copy of another object in this session.</summary>
         [NonPersistent]
         public bool IsCopied { get; private set; }
