@@ -14,6 +14,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// A place electrical modules sit on: a panel or an I/O module of the library.
     /// </summary>
+    [Persistent("IoBaseModule")]
     [MapInheritance(MapInheritanceType.ParentTable)]
     public abstract class IoModuleBase : FentavexOid, IIoModuleBase
     {
