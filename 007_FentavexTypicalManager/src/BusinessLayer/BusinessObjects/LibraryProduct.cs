@@ -109,7 +109,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         protected override void OnDeleting()
         {
-            if (!Session.IsObjectsLoading) ProductDefinition?.Delete();
+            ProductDefinition?.Delete();
             base.OnDeleting();
         }
 

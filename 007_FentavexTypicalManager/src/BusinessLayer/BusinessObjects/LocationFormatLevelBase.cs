@@ -19,7 +19,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// Beschreibt eine Ebene in einer Ortsvorgabe.
     /// </summary>
-    public abstract class LocationFormatLevelBase : FentavexOid, ILocationFormatLevelBase
+    public abstract class LocationFormatLevelBase : FentavexOid, ILocationFormatLevelBase, ICopyable
     {
         #region Contructor
 

@@ -92,7 +92,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         protected override void OnDeleting()
         {
-            if (!Session.IsObjectsLoading) DeleteStructure();
+            DeleteStructure();
             base.OnDeleting();
         }
 

@@ -56,7 +56,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
       this.InstanceProduct = (InstanceProductDE) (object) projectInstance;
       // The owning product is set before registering, so the product already sees this object as
       // linked when AddInstance runs.
-      this.InstanceProduct.AddInstance(this);
+      this.InstanceProduct.AddInstance((IInstanceIoModule) this);
       // Setting the module I/O last means the association is made only after the owner link is in
       // place.
       this.SetModuleIo(moduleIo);

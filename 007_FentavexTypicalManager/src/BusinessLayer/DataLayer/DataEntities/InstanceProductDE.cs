@@ -1,7 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using DevExpress.Xpo;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Services;
+using Newtonsoft.Json;
 
 namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
 {
@@ -10,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
     /// panel) with the instances of its I/O modules, product interfaces and document typicals.
     /// </summary>
     [Persistent("InstanceProduct")]
-    public class InstanceProductDE : FentavexGuid<InstanceProductDE>
+    public class InstanceProductDE : FentavexGuid<InstanceProductDE>, IProjectInstance
     {
         [Persistent("Product"), Association("Product-InstanceProduct")]
         private Product fProduct;
@@ -50,13 +55,33 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
         [PersistentAlias("fPanel")]
         public Panel Panel { get => fPanel; set => SetPropertyValue(nameof(Panel), ref fPanel, value); }
 
-        /// <summary>The attribute values the instance keeps from its definition, as stored text.</summary>
-        [PersistentAlias("fDefaultValues")]
-        public string DefaultValues { get => fDefaultValues; set => SetPropertyValue(nameof(DefaultValues), ref fDefaultValues, value); }
+        /// <summary>The values the instance keeps apart from its definition; stored as JSON text.</summary>
+        public IInstanceValues DefaultValues => fValues ??= string.IsNullOrEmpty(fDefaultValues) ? new AttributeValueSet() : JsonConvert.DeserializeObject<AttributeValueSet>(fDefaultValues);
 
-        /// <summary>The value sets switched off for this instance, as stored text.</summary>
+        private AttributeValueSet fValues;
+
+        /// <summary>The modules whose value sets are switched off for this instance, as ';'-separated definition ids.</summary>
         [PersistentAlias("fInactiveValueSets")]
-        public string InactiveValueSets { get => fInactiveValueSets; set => SetPropertyValue(nameof(InactiveValueSets), ref fInactiveValueSets, value); }
+        public string InactiveValueSets => fInactiveValueSets;
+
+        public bool IsFunctionDisabled(IModuleBase moduleBase) => InactiveIds.Contains(moduleBase.GlobalId.ToString());
+
+        public void SetModule(IModuleBase moduleBase, bool disable)
+        {
+            var ids = InactiveIds.Where(i => i != moduleBase.GlobalId.ToString()).ToList();
+            if (disable) ids.Add(moduleBase.GlobalId.ToString());
+            SetPropertyValue(nameof(InactiveValueSets), ref fInactiveValueSets, ids.Count == 0 ? null : string.Join(";", ids));
+        }
+
+        private IEnumerable<string> InactiveIds => (fInactiveValueSets ?? string.Empty).Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+
+        public Guid DefinitionId => GlobalId;
+
+        public int SequenceNumber => fProjectProduct?.SequenceNumber ?? -1;
+
+        public Guid OwnerDefinitionId => fProject?.DefinitionId ?? Guid.Empty;
+
+        public ILinkedOwner GetOwner() => fProject;
 
         [Association("InstanceProduct-InstanceModuleIo"), Aggregated]
         public XPCollection<InstanceModuleIoDE> InstanceModuleIos => GetCollection<InstanceModuleIoDE>(nameof(InstanceModuleIos));
@@ -67,11 +92,53 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
         [Association("InstanceProduct-InstanceSelectionTypicalDocument"), Aggregated]
         public XPCollection<InstanceSelectionTypicalDocumentDE> InstanceSelectionTypicalDocuments => GetCollection<InstanceSelectionTypicalDocumentDE>(nameof(InstanceSelectionTypicalDocuments));
 
-        internal void AddInstance(InstanceModuleIoDE instance) => InstanceModuleIos.Add(instance);
+        [Association("InstanceProduct-InstanceAttribute"), Aggregated]
+        public XPCollection<InstanceAttributeDE> InstanceAttributes => GetCollection<InstanceAttributeDE>(nameof(InstanceAttributes));
 
-        internal void AddInstance(InstanceSelectionProductInterfaceDE instance) => InstanceSelectionProductInterfaces.Add(instance);
+        [Association("InstanceProduct-InstanceModuleElectrical"), Aggregated]
+        public XPCollection<InstanceModuleElectricalDE> InstanceModuleElectricals => GetCollection<InstanceModuleElectricalDE>(nameof(InstanceModuleElectricals));
 
-        internal void AddInstance(InstanceSelectionTypicalDocumentDE instance) => InstanceSelectionTypicalDocuments.Add(instance);
+        [Association("InstanceProduct-InstanceSelectionTypicalElectrical"), Aggregated]
+        public XPCollection<InstanceSelectionTypicalElectricalDE> InstanceSelectionTypicalElectricals => GetCollection<InstanceSelectionTypicalElectricalDE>(nameof(InstanceSelectionTypicalElectricals));
+
+        [Association("InstanceProduct-InstanceSelectionTypicalSoftware"), Aggregated]
+        public XPCollection<InstanceSelectionTypicalSoftwareDE> InstanceSelectionTypicalSoftwares => GetCollection<InstanceSelectionTypicalSoftwareDE>(nameof(InstanceSelectionTypicalSoftwares));
+
+        IEnumerable<IInstanceAttribute> IProjectInstance.InstanceAttributes => InstanceAttributes;
+        IEnumerable<IInstanceElectricalModule> IProjectInstance.ElectricalModules => InstanceModuleElectricals;
+        IEnumerable<IInstanceIoModule> IProjectInstance.IoModules => InstanceModuleIos;
+        IEnumerable<IInstanceElectricalTypical> IProjectInstance.ElectricalTypicals => InstanceSelectionTypicalElectricals;
+        IEnumerable<IInstanceSoftwareTypical> IProjectInstance.SoftwareTypicals => InstanceSelectionTypicalSoftwares;
+        IEnumerable<IInstanceDocumentTypical> IProjectInstance.DocumentTypicals => InstanceSelectionTypicalDocuments;
+        IEnumerable<IInstanceProductInterface> IProjectInstance.ProductInterfaces => InstanceSelectionProductInterfaces;
+
+        public void AddInstance(IInstanceAttribute instanceAttribute) => InstanceAttributes.Add((InstanceAttributeDE)instanceAttribute);
+
+        public void AddInstance(IInstanceElectricalModule instance) => InstanceModuleElectricals.Add((InstanceModuleElectricalDE)instance);
+
+        public void AddInstance(IInstanceElectricalTypical instance) => InstanceSelectionTypicalElectricals.Add((InstanceSelectionTypicalElectricalDE)instance);
+
+        public void AddInstance(IInstanceSoftwareTypical instance) => InstanceSelectionTypicalSoftwares.Add((InstanceSelectionTypicalSoftwareDE)instance);
+
+        public void AddInstance(IInstanceIoModule channelInstance) => InstanceModuleIos.Add((InstanceModuleIoDE)channelInstance);
+
+        public void AddInstance(IInstanceDocumentTypical instance) => InstanceSelectionTypicalDocuments.Add((InstanceSelectionTypicalDocumentDE)instance);
+
+        public void AddInstance(IInstanceProductInterface productInterface) => InstanceSelectionProductInterfaces.Add((InstanceSelectionProductInterfaceDE)productInterface);
+
+        public void ClearInstances()
+        {
+            foreach (var list in new XPBaseCollection[] { InstanceAttributes, InstanceModuleElectricals, InstanceModuleIos, InstanceSelectionTypicalElectricals, InstanceSelectionTypicalSoftwares, InstanceSelectionTypicalDocuments, InstanceSelectionProductInterfaces })
+                Session.Delete(list.Cast<object>().ToList());
+        }
+
+        protected override void OnSaving()
+        {
+            base.OnSaving();
+            if (fValues != null) fDefaultValues = JsonConvert.SerializeObject(fValues);
+        }
+
+        protected override void ResetCachedState() => fValues = null;
 
         protected override void TransferFields(InstanceProductDE source, InstanceProductDE copy, ITransferInfo transferInfo)
         {
