@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
 using DevExpress.Xpo;
+using DevExpress.Xpo.Metadata;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Utils.Exceptions;
@@ -13,6 +15,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
     {
         [Persistent("TypeId")]
         private string fTypeId;
+
+        private HashSet<string> fChangedNames;
 
         protected FentavexBase(Session session) : base(session) { }
 
@@ -52,6 +56,24 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
         }
 
         public void SetChanged(string propertyName) => OnChanged(propertyName);
+
+        /// <summary>Whether a property changed since the object was loaded or last saved.</summary>
+        public bool IsChanged => fChangedNames?.Count > 0;
+
+        public IEnumerable<XPMemberInfo> ChangedMembers
+            => fChangedNames?.Select(n => ClassInfo.FindMember(n)).Where(m => m != null) ?? Enumerable.Empty<XPMemberInfo>();
+
+        protected override void OnChanged(string propertyName, object oldValue, object newValue)
+        {
+            base.OnChanged(propertyName, oldValue, newValue);
+            if (!IsLoading) (fChangedNames ??= new HashSet<string>()).Add(propertyName);
+        }
+
+        protected override void OnSaved()
+        {
+            base.OnSaved();
+            fChangedNames = null;
+        }
 
         /// <summary>Deletes the object when its delete rule allows it.</summary>
         protected void PerformDelete()
