@@ -86,6 +86,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public bool IsNew => DataEntity?.IsNew ?? true;
         
         public string TypeId => String.Empty;
+
+        public virtual string TypeDisp => String.Empty;
         bool IFentavexBase.IsNew => IsNew;
         public object EntityKey => GlobalId;
         Guid IEntityBase.GetGlobalId() => ReadGlobalId();

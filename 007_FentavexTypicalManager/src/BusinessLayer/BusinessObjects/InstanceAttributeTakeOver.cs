@@ -1,0 +1,38 @@
+using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
+using Fentavex.TypicalManager.Services;
+
+namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
+{
+    /// <summary>
+    /// The instance of an attribute that takes over the value of another attribute (of the project, panel,
+    /// location, tag, ...); it keeps the value taken over as its text.
+    /// </summary>
+    internal abstract class InstanceAttributeTakeOver<TDefinition> : InstanceAttribute<TDefinition>, IAttributeTakeOver
+        where TDefinition : AttributeTakeOver
+    {
+        protected InstanceAttributeTakeOver(IInstanceAttribute dataEntity) : base(dataEntity) { }
+
+        protected InstanceAttributeTakeOver(TDefinition definition, InstanceProduct instanceProduct) : base(definition, instanceProduct) { }
+
+        private TDefinition TakeOver => (TDefinition)Definition;
+
+        public int ReferenceType => TakeOver.ReferenceType;
+
+        public int? AdditionalType => TakeOver.AdditionalType;
+
+        public System.Guid AttributeDefinitionId => TakeOver.AttributeDefinitionId;
+
+        public string Value => TextValue;
+
+        public string PreviousValue { get; set; }
+
+        public bool ValueInitialized { get; set; }
+
+        /// <summary>The value of the attribute taken over, read from the given owner.</summary>
+        protected abstract object GetOriginalTakeOverValue(IAttributeContainer owner);
+
+        object IAttributeTakeOver.GetOriginalTakeOverValue(IAttributeContainer owner) => GetOriginalTakeOverValue(owner);
+
+        protected override void Apply(object value) => TextValue = value?.ToString();
+    }
+}
