@@ -165,6 +165,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         [Association("CompanyStandard-TypicalBase"), Aggregated]
         public XPCollection<TypicalBase> TypicalBases => GetCollection<TypicalBase>(nameof(TypicalBases));
 
+        [Association("CompanyStandard-LocationFormatBase"), Aggregated]
+        public XPCollection<LocationFormatBase> LocationFormats => GetCollection<LocationFormatBase>(nameof(LocationFormats));
+
+        [Association("CompanyStandard-TemplateTypeBase"), Aggregated]
+        public XPCollection<TemplateTypeBase> TemplateTypes => GetCollection<TemplateTypeBase>(nameof(TemplateTypes));
+
         [Association("CompanyStandard-ProductName"), Aggregated]
         public XPCollection<ProductName> ProductNames => GetCollection<ProductName>(nameof(ProductNames));
 

@@ -20,7 +20,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         internal const string TYPE_DISPLAY_STRING = "Location format document";
         internal const string TYPE_ID_STRING = "LOCFMTDOC";
 
-        [Persistent("DocumentType"), Association("DocumentType-LocationFormatDocument")]
+        [Persistent("DocumentType")]
         private DocumentType fDocumentType;
 
         public LocationFormatDocument(Session session) : base(session) { }

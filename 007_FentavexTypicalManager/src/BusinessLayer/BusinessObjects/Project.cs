@@ -228,6 +228,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         [Association("Project-ProjectManufacturerGroupLink"), Aggregated]
         public XPCollection<ProjectManufacturerGroupLink> ProjectManufacturerGroupLinks => GetCollection<ProjectManufacturerGroupLink>(nameof(ProjectManufacturerGroupLinks));
 
+        [Association("Project-ProjectSpareIo"), Aggregated]
+        public XPCollection<ProjectSpareIo> ProjectSpareIos => GetCollection<ProjectSpareIo>(nameof(ProjectSpareIos));
+
         [Association("Project-ProjectSetting"), Aggregated]
         public XPCollection<ProjectSetting> ProjectSettings => GetCollection<ProjectSetting>(nameof(ProjectSettings));
 

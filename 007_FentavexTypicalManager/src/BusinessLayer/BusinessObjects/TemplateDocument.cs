@@ -22,6 +22,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         [Persistent("DocumentLocation")]
         private DocumentLocation fDocumentLocation;
+        [Persistent("TemplateTypical")]
+        private SelectionTypicalDocument fTemplateTypical;
 
         public TemplateDocument(Session session) : base(session) { }
 
@@ -34,19 +36,18 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         [PersistentAlias("fDocumentLocation")]
         public DocumentLocation DocumentLocation { get => fDocumentLocation; set => SetPropertyValue(nameof(DocumentLocation), ref fDocumentLocation, value); }
 
-        [Association("TemplateDocument-SelectionTypicalDocument")]
-        public XPCollection<SelectionTypicalDocument> SelectionTypicalDocuments => GetCollection<SelectionTypicalDocument>(nameof(SelectionTypicalDocuments));
+        [PersistentAlias("fTemplateTypical")]
+        public SelectionTypicalDocument TemplateTypical { get => fTemplateTypical; set => SetPropertyValue(nameof(TemplateTypical), ref fTemplateTypical, value); }
 
         [Association("TemplateDocument-LocationFormatLevelDocument")]
         public XPCollection<LocationFormatLevelDocument> LocationFormatLevelDocuments => GetCollection<LocationFormatLevelDocument>(nameof(LocationFormatLevelDocuments));
 
-        public SelectionTypicalDocument TemplateTypical => SelectionTypicalDocuments.FirstOrDefault(t => t.IsTemplateTypical);
-        ISelectionTypicalDocument ITemplateDocument.TemplateTypical => TemplateTypical;
         public override ILinkedOwner GetOwner() => (ILinkedOwner)DocumentLocation ?? base.GetOwner();
         public override ICopyable Copy() => Copy(new TemplateDocument(Session) { DocumentLocation = DocumentLocation });
         public override IRootDerived Derive(ITransferInfo transferInfo) => new TemplateDocument(Session, this, transferInfo) { IsRoot = false };
 
         IDocumentLocation ITemplateDocument.DocumentLocation => DocumentLocation;
+        ISelectionTypicalDocument ITemplateDocument.TemplateTypical => TemplateTypical;
         IEnumerable<ILocationFormatLevelDocument> ITemplateDocument.LocationFormatLevelDocuments => LocationFormatLevelDocuments;
 
         protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
@@ -55,12 +56,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             var from = (TemplateDocument)source;
             var to = (TemplateDocument)copy;
             to.fDocumentLocation = from.fDocumentLocation;
+            to.fTemplateTypical = from.fTemplateTypical;
         }
 
         protected override void ResolveReferences(IFentavexBase source, ITransferInfo transferInfo)
         {
             base.ResolveReferences(source, transferInfo);
             if (fDocumentLocation != null) DocumentLocation = transferInfo.LookUpItem(fDocumentLocation);
+            if (fTemplateTypical != null) TemplateTypical = transferInfo.LookUpItem(fTemplateTypical);
         }
     }
 }

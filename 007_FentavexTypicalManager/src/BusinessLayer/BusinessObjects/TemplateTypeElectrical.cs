@@ -24,6 +24,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         private int fStartTemplate;
         [Persistent("TemplateElectrical")]
         private TemplateElectrical fTemplateElectrical;
+        [Persistent("LocationFormatElectrical"), Association("LocationFormatElectrical-TemplateTypeElectrical")]
+        private LocationFormatElectrical fLocationFormatElectrical;
 
         public TemplateTypeElectrical(Session session) : base(session) { }
 
@@ -38,6 +40,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         [PersistentAlias("fTemplateElectrical")]
         public TemplateElectrical TemplateElectrical { get => fTemplateElectrical; set => SetPropertyValue(nameof(TemplateElectrical), ref fTemplateElectrical, value); }
+
+        [PersistentAlias("fLocationFormatElectrical")]
+        public LocationFormatElectrical LocationFormatElectrical { get => fLocationFormatElectrical; set => SetPropertyValue(nameof(LocationFormatElectrical), ref fLocationFormatElectrical, value); }
 
         [Association("TemplateTypeElectrical-SelectionTypicalElectrical")]
         public XPCollection<SelectionTypicalElectrical> SelectionTypicalElectricals => GetCollection<SelectionTypicalElectrical>(nameof(SelectionTypicalElectricals));
@@ -57,12 +62,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             var to = (TemplateTypeElectrical)copy;
             to.fStartTemplate = from.fStartTemplate;
             to.fTemplateElectrical = from.fTemplateElectrical;
+            to.fLocationFormatElectrical = from.fLocationFormatElectrical;
         }
 
         protected override void ResolveReferences(IFentavexBase source, ITransferInfo transferInfo)
         {
             base.ResolveReferences(source, transferInfo);
             if (fTemplateElectrical != null) TemplateElectrical = transferInfo.LookUpItem(fTemplateElectrical);
+            if (fLocationFormatElectrical != null) LocationFormatElectrical = transferInfo.LookUpItem(fLocationFormatElectrical);
         }
     }
 }
