@@ -29,7 +29,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             {
                 if (DataEntity == null) return;
                 DataEntity.IsLocked = value;
-                fmt (nameof (IsLocked));
+                OnChanged (nameof (IsLocked));
             }
         }
 
@@ -101,7 +101,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 if (DataEntity == null) 
                     return;
                 DataEntity.IoSignalType = value;
-                fmt (nameof(IoSignalType));
+                OnChanged (nameof(IoSignalType));
             }
         }
 
@@ -126,7 +126,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 // default text item is not reassigned.
                 if (value == IoSymbolic) return;
                 DataEntity.IoSymbolic = value;
-                fmt (nameof (IoSymbolic));
+                OnChanged (nameof (IoSymbolic));
             }
         }
 
@@ -152,7 +152,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 if (value == IoTextItem) 
                     return;
                 DataEntity.IoTextItem = value;
-                fmt (nameof (IoTextItem));
+                OnChanged (nameof (IoTextItem));
             }
         }
 
@@ -165,7 +165,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 if (DataEntity == null) 
                     return;
                 DataEntity.Panel = value;
-                fmt (nameof (Panel));
+                OnChanged (nameof (Panel));
             }
         }
 
@@ -181,7 +181,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             {
                 if (DataEntity == null) return;
                 DataEntity.IoChannel = value;
-                fmt (nameof (IoChannel));
+                OnChanged (nameof (IoChannel));
             }
         }
 
@@ -194,7 +194,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// A symbolic change triggers assigning the matching default text item; selection changes
         /// go to SelectedChanged; anything else goes to the base.
         /// </summary>
-        protected override void HandleNotification (string propertyName, object oldValue, object newValue)
+        protected override void OnPropertyValueChanged (string propertyName, object oldValue, object newValue)
         {
             switch (propertyName)
             {
@@ -205,7 +205,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 this.AssignDefaultIoTextItem (IoSymbolic);
                 break;
             default:
-                base.HandleNotification (propertyName, oldValue, newValue);
+                base.OnPropertyValueChanged (propertyName, oldValue, newValue);
                 break;
             }
         }

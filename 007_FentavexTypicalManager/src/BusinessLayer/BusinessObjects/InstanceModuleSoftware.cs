@@ -27,7 +27,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// <summary>
         /// Whatever value is passed, this clears the selection.
         /// </summary>
-        public override void __n26283ccac6ac19748e7c7dce (bool e) => this.EnsureSelectionCleared ();
+        public override void SelectedChanged (bool e) => this.EnsureSelectionCleared ();
         protected override Guid? GetProductGlobalId ()
         {
             return InstanceProduct?.GlobalId;
