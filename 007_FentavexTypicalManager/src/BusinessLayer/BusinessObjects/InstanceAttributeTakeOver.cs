@@ -7,14 +7,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// The instance of an attribute that takes over the value of another attribute (of the project, panel,
     /// location, tag, ...); it keeps the value taken over as its text.
     /// </summary>
-    internal abstract class InstanceAttributeTakeOver<TDefinition> : InstanceAttribute<TDefinition>, IAttributeTakeOver
-        where TDefinition : AttributeTakeOver
+    internal abstract class InstanceAttributeTakeOver : InstanceAttribute, IAttributeTakeOver
     {
-        protected InstanceAttributeTakeOver(IInstanceAttribute dataEntity) : base(dataEntity) { }
+        protected InstanceAttributeTakeOver(IInstanceAttribute dataEntity) : base(dataEntity.AttributeBase, dataEntity) { }
 
-        protected InstanceAttributeTakeOver(TDefinition definition, InstanceProduct instanceProduct) : base(definition, instanceProduct) { }
+        protected InstanceAttributeTakeOver(AttributeTakeOver definition, InstanceProduct instanceProduct) : base(definition, instanceProduct) { }
 
-        private TDefinition TakeOver => (TDefinition)Definition;
+        private AttributeTakeOver TakeOver => (AttributeTakeOver)Definition;
 
         public int ReferenceType => TakeOver.ReferenceType;
 
@@ -34,5 +33,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         object IAttributeTakeOver.GetOriginalTakeOverValue(IAttributeContainer owner) => GetOriginalTakeOverValue(owner);
 
         protected override void Apply(object value) => TextValue = value?.ToString();
+    }
+
+    internal abstract class InstanceAttributeTakeOver<TDefinition> : InstanceAttributeTakeOver
+        where TDefinition : AttributeTakeOver
+    {
+        protected InstanceAttributeTakeOver(IInstanceAttribute dataEntity) : base(dataEntity) { }
+
+        protected InstanceAttributeTakeOver(TDefinition definition, InstanceProduct instanceProduct) : base(definition, instanceProduct) { }
     }
 }
