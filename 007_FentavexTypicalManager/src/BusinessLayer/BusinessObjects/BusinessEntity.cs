@@ -86,6 +86,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public bool IsNew => DataEntity?.IsNew ?? true;
         
         public string TypeId => String.Empty;
+
+        public virtual string TypeDisp => String.Empty;
         bool IFentavexBase.IsNew => IsNew;
         public object EntityKey => GlobalId;
         Guid IEntityBase.GetGlobalId() => ReadGlobalId();
@@ -125,7 +127,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         {
             var e = FentavexGuid;
             if (e == null) return;
-            e.Refresh();
+            e.Reload();
         }
         public override string ToString()
         {
