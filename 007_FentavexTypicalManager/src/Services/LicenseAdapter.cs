@@ -5,5 +5,11 @@ namespace Fentavex.TypicalManager.Services
 	/// </summary>
 	internal class LicenseAdapter : ILicenseManagerFactory
 	{
+		public LicenseSpring.ILicenseManager CreateLicenseManager(LicenseSpring.Configuration configuration)
+		{
+			var manager = LicenseSpring.LicenseManager.GetInstance();
+			manager.Initialize(configuration);
+			return manager;
+		}
 	}
 }

@@ -34,6 +34,11 @@ namespace Fentavex.TypicalManager.Services
         void UpdateSchema(AutoCreateOption autoCreateOption);
         void Connect();
         bool IsInitialized();
+        bool IsConnectionOpen();
+        /// <summary>
+        /// The schema option with which a closed connection is opened again.
+        /// </summary>
+        void SetConnectionClosedCreateDatabaseStructureSchemaOption(AutoCreateOption autoCreateOption);
         void Load(Session session);
         void Save(Session session);
         void Refresh(Session session);

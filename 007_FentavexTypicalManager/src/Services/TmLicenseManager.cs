@@ -139,15 +139,15 @@ namespace Fentavex.TypicalManager.Services
 			get
 			{
 				if (IsConsultantLicense)
-					return KeyTypes.Consultant;
+					return KeyTypes.NamedLocal;
 
 				if (LicenseInfo.IsFloating())
 					return KeyTypes.Floating;
 				
 				if (LicenseInfo.IsOfflineActivated())
-					return KeyTypes.OfflineActivation;
+					return KeyTypes.Offline;
 
-				return KeyTypes.Node;
+				return KeyTypes.Local;
 			}
 		}
 
