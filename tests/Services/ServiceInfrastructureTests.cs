@@ -1,0 +1,88 @@
+using System;
+using DevExpress.Data.Filtering;
+using DevExpress.Xpo;
+using DevExpress.Xpo.DB;
+using Fentavex.TypicalManager;
+using Fentavex.TypicalManager.BusinessLayer;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Common.UI;
+using Fentavex.TypicalManager.DataLayer;
+using Fentavex.TypicalManager.DataLayer.Support;
+using Fentavex.TypicalManager.DataLayerXpo;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Licensing;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Interface.DataLayer;
+using Fentavex.TypicalManager.Interface.DataLayerXpo;
+using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Services;
+using Fentavex.TypicalManager.Utils.IoC;
+using Xunit;
+
+namespace TypicalManager.UnitTesting.Services
+{
+    public class ServiceInfrastructureTests
+    {
+        private sealed class Login : IDatabaseConnectionLogin
+        {
+            public bool IsAuthenticationModeWindows => true;
+            public string ServerName => "(local)";
+            public string DatabaseName { get; } = "P3" + Guid.NewGuid();
+            public string UserName => "anna";
+            public string SqlUserName => null;
+            public string UserPassword => null;
+            public string SqlUserPassword => null;
+            public bool IsIndirectLogin => false;
+            public string LicenseKey => "KEY-1";
+            public DateTime LoginTime => DateTime.Now;
+            public LoginResult LoginResult => default;
+        }
+
+        public ServiceInfrastructureTests()
+        {
+            DependencyContainer.Instance.SetupDependencies(false, true);
+            DependencyContainer.Instance.LoadSingleModule(new DependencyModuleDataLayer());
+            DependencyContainer.Instance.LoadSingleModule(new DependencyModuleDataLaterXpo());
+            DependencyContainer.Instance.LoadSingleModule(new DependencyModuleBusiness());
+            DependencyContainer.Instance.LoadSingleModule(new DependencyModuleCommonUi());
+        }
+
+        [Fact]
+        public void KernelResolvesTheServices()
+        {
+            Assert.NotNull(ServiceLocator.Resolve<IDataConnectService>());
+            Assert.NotNull(ServiceLocator.Get<IDatEngineeringReaderService>());
+            Assert.Same(ServiceLocator.Resolve<IXpoConnectorService>(), global::App.ApplicationHost.Resolver(typeof(IXpoConnectorService)));
+        }
+
+        [Fact]
+        public void LoginOpensTheStoreAndACommittedUserIsFound()
+        {
+            var login = new Login();
+            var connector = ServiceLocator.Resolve<IXpoConnectorService>();
+            connector.SetConnectionString(connector.BuildXpoConnectionString(login));
+            var dataLayerSession = ServiceLocator.Resolve<IDataLayerSession>();
+            dataLayerSession.UpdateSchema(AutoCreateOption.DatabaseAndSchema);
+
+            Assert.True(connector.IsConnectionOpen());
+            Assert.Same(login, SqlConnectionBuilder.Instance.Login);
+            using (var unitOfWork = new UnitOfWork(dataLayerSession.DataLayer))
+            {
+                new User(unitOfWork) { UserName = login.UserName, Name = "Anna", Enabled = true };
+                unitOfWork.CommitChanges();
+            }
+            using (var unitOfWork = new UnitOfWork(dataLayerSession.DataLayer))
+                Assert.NotNull(unitOfWork.FindObject<User>(CriteriaOperator.Parse("UserName = ?", login.UserName)));
+        }
+
+        [Fact]
+        public void TheLicenceManagerRefusesALogin()
+        {
+            var licenseManager = ServiceLocator.Resolve<ITMLicenseManager>();
+
+            Assert.NotNull(licenseManager.Login("KEY-1", ModulePermission.Electrical));
+            Assert.True(licenseManager.ValidateLicense().IsCritical);
+            Assert.True(licenseManager.HasLicenseException);
+            Assert.Null(licenseManager.LicenseInfo);
+        }
+    }
+}
