@@ -53,7 +53,7 @@ public class ApiConnectionService : ApiBusinessServiceBase
 
     public List<ApiCompanyStandard> GetCompanyStandards()
     {
-        ICompanyStandardService companyStandardService = DependencyContainer.Resolve<ICompanyStandardService>();
+        ICompanyStandardService companyStandardService = ServiceLocator.Resolve<ICompanyStandardService>();
         ApiContextConverter contextConverter = new();
         return contextConverter.GetCompanyStandards(companyStandardService.GetCompanyStandards());
     }
@@ -93,7 +93,7 @@ public class ApiConnectionService : ApiBusinessServiceBase
             return databaseResult;
         }
         
-        IUserService userService = DependencyContainer.Resolve<IUserService>();
+        IUserService userService = ServiceLocator.Resolve<IUserService>();
         // Windows authentication looks the user up by name only; SQL login also checks the
         // password.
         User user = login.IsAuthenticationModeWindows ? userService.GetByUserName(login.UserName) : userService.GetByUserNameAndPassword(login.UserName, login.UserPassword);
@@ -109,7 +109,7 @@ public class ApiConnectionService : ApiBusinessServiceBase
     
     private void SendToAnalytics()
     {
-        IAnalyticsLicenseContext analyticsLicenseContext = DependencyContainer.Resolve<IAnalyticsLicenseContext>();
+        IAnalyticsLicenseContext analyticsLicenseContext = ServiceLocator.Resolve<IAnalyticsLicenseContext>();
         analyticsLicenseContext.Track();
     }
 
@@ -125,16 +125,16 @@ public class ApiConnectionService : ApiBusinessServiceBase
 
     public void ShowAutocadHelp(Control control)
     {
-        Singleton<HelpController, IHelpController>.Instance.ShowHelp(2001, control);
+        ServiceLocator.Get<IHelpController>().ShowHelp(2001, control);
     }
     
     public void ShowSupport()
     {
-        DependencyContainer.Resolve<ISupportService>().ShowSupport();
+        ServiceLocator.Resolve<ISupportService>().ShowSupport();
     }
 
     private IDatConnectorService GetConnectorService()
     {
-        return DependencyContainer.Resolve<IDatConnectorService>();
+        return ServiceLocator.Resolve<IDatConnectorService>();
     }
 }

@@ -18,7 +18,7 @@ internal class ApiContextConverter
 
     private ITMLicenseManager fLicenseManager;
     
-    public ITMLicenseManager LicenseManager => fLicenseManager ??= DependencyContainer.Resolve<ITMLicenseManager>();
+    public ITMLicenseManager LicenseManager => fLicenseManager ??= ServiceLocator.Resolve<ITMLicenseManager>();
 
     #endregion
     
@@ -30,7 +30,7 @@ internal class ApiContextConverter
     
     internal List<ApiProject> GetProjects(CompanyStandard companyStandard)
     {
-        IXpoCollectionService xpoCollectionService = DependencyContainer.Resolve<IXpoCollectionService>();
+        IXpoCollectionService xpoCollectionService = ServiceLocator.Resolve<IXpoCollectionService>();
         // Projects are looked up through the collection service for each call, with nothing cached
         // between calls.
         return xpoCollectionService.GetCompanyStandardProjects(companyStandard).Select(GetProject).ToList();

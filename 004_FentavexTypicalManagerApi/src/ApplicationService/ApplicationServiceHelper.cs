@@ -17,7 +17,7 @@ internal static class ApplicationServiceHelper
         get
         {
             // Resolved lazily once and cached for the process lifetime.
-            fLicenseManager ??= TMApplication.Register.Resolve<ITMLicenseManager>();
+            fLicenseManager ??= ServiceLocator.Resolve<ITMLicenseManager>();
 
             return fLicenseManager;
         }

@@ -51,14 +51,14 @@ public class ApiElectricalService : ApiBusinessServiceBase
     /// </summary>
     public ApiElectricalService()
     {
-        ProjectService = DependencyContainer.Resolve<IProjectService>();
+        ProjectService = ServiceLocator.Resolve<IProjectService>();
 
         ValidateLicensePermission();
     }
 
     private void ValidateLicensePermission()
     {
-        var userPermissionService = DependencyContainer.Resolve<IUserPermissionService>();
+        var userPermissionService = ServiceLocator.Resolve<IUserPermissionService>();
         if (!userPermissionService.HasModulePermission(ModulePermission.Electrical))
             throw new FunctionalException(Messages.Get("License_FeatureNotAvailable", Enum.GetName(typeof(ModulePermission), ModulePermission.Electrical)));
     }
@@ -77,7 +77,7 @@ public class ApiElectricalService : ApiBusinessServiceBase
         {
             using var uow = DataService.CreateUnitOfWork();
             var tmProjUow = ProjectService.GetActiveProjectInSession(uow) as Project;
-            var autocad = DependencyContainer.Resolve<IElectricalGeneratorAutoCad>();
+            var autocad = ServiceLocator.Resolve<IElectricalGeneratorAutoCad>();
             var autoCadDataSet = autocad.GenerateAutoCadElectricalDataSet(tmProjUow);
             return  GetElectricalSettings(tmProjUow, autoCadDataSet);
         }
@@ -135,7 +135,7 @@ public class ApiElectricalService : ApiBusinessServiceBase
             // list.
             uowEntities.AddRange(entities.Select(x => uow.GetObjectByKey(x.ClassInfo, x.EntityIdOfUndefinedType) as IFentavexBase));
 
-            var autocad = DependencyContainer.Resolve<IElectricalGeneratorAutoCad>();
+            var autocad = ServiceLocator.Resolve<IElectricalGeneratorAutoCad>();
             var autoCadDataSet = autocad.GenerateAutoCadElectricalDataSetSelection(uowEntities, tmProjUow);
             return GetElectricalSettings(tmProjUow, autoCadDataSet);
         }

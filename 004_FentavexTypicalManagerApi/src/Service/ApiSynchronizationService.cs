@@ -47,9 +47,9 @@ public class ApiSynchronizationService : ApplicationService.ApiBusinessServiceBa
                                             SynchronizationProgressHandler synchronizationProgress,
                                             ApplicationService.ApiProject project)
     {
-        IProjectService projectService = DependencyContainer.Resolve<IProjectService>();
-        fImportService = DependencyContainer.Resolve<IImportService>();
-        fSettingService = DependencyContainer.Resolve<IUserSettingService>();
+        IProjectService projectService = ServiceLocator.Resolve<IProjectService>();
+        fImportService = ServiceLocator.Resolve<IImportService>();
+        fSettingService = ServiceLocator.Resolve<IUserSettingService>();
         fAfterValidationHandler = afterValidation;
         fSynchronizationProgressHandler = synchronizationProgress;
         // Subscribed on every call and never removed, so repeated calls on a service that resolves

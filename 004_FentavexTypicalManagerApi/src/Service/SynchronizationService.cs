@@ -28,9 +28,9 @@ public partial class SynchronizationService
         AfterValidationHandler afterValidation, SynchronizationProgressHandler synchronizationProgress,
         Fentavex.TypicalManager.Api.ApplicationService.Project project)
     {
-        var projectService = TMApplication.Register.Resolve<IProjectService>();
-        fImportService = TMApplication.Register.Resolve<ImportService>();
-        fSettingService = TMApplication.Register.Resolve<SettingService>();
+        var projectService = ServiceLocator.Resolve<IProjectService>();
+        fImportService = ServiceLocator.Resolve<ImportService>();
+        fSettingService = ServiceLocator.Resolve<SettingService>();
         fAfterValidationHandler = afterValidation;
         fSynchronizationProgressHandler = synchronizationProgress;
         // The handler is added on every call and never removed here, so each further

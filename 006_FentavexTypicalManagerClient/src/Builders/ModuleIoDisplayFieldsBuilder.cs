@@ -81,8 +81,8 @@ namespace Fentavex.TypicalManager.Client.Builders
         /// </summary>
         public ModuleIoDisplayFieldsBuilder()
         {
-            fIoService = TmApi.Instance.Get<IIoService>();
-            fUserService = TmApi.Instance.Get<IUserService>();
+            fIoService = ServiceLocator.Get<IIoService>();
+            fUserService = ServiceLocator.Get<IUserService>();
         }
 
         /// <summary>

@@ -40,18 +40,18 @@ namespace Fentavex.TypicalManager.Client.Business
         /// </summary>
         protected ITmClientApplicationController TmClientApplication 
         {
-            get { return Singleton<TmClientApplicationController, ITmClientApplicationController>.Instance; }
+            get { return ServiceLocator.Get<ITmClientApplicationController>(); }
         }
 
         protected IDialogProgressController DialogProgress 
         {
-            get { return Singleton<DialogProgressController, IDialogProgressController>.Instance; }
+            get { return ServiceLocator.Get<IDialogProgressController>(); }
         }
 
 
         protected IFormDialogController FormDialog 
         {
-            get { return Singleton<FormDialogController, IFormDialogController>.Instance; }
+            get { return ServiceLocator.Get<IFormDialogController>(); }
         }
     }
 }

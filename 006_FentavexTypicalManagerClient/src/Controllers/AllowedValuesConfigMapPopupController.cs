@@ -44,7 +44,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// Resolved from the Ninject kernel on first use, so only when list management is opened.
         /// </summary>
         private ISelectionListController SelectionListController => fSelectionListController
-                                                                   ?? (fSelectionListController = KernelHelper.Kernel.Get<ISelectionListController>());
+                                                                   ?? (fSelectionListController = ServiceLocator.Get<ISelectionListController>());
 
         protected override bool CanSelect { get; } = true;
 
@@ -256,7 +256,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             switch (fAttributeLookUpItemList)
             {
                 case IAttributeLookUpItemListText textItemList:
-                    var textLookupItemValues = KernelHelper.Kernel.Get<ITextGridHelper>()
+                    var textLookupItemValues = ServiceLocator.Get<ITextGridHelper>()
                                                            .GetTextAttributeLookUpItemValues(textItemList);
                     // Arguments in order: selected if its id is in selectedItems, used as
                     // configuration, and allowed if it is among the current allowed values.

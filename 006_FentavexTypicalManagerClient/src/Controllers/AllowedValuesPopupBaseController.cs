@@ -40,7 +40,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             get
             {
                 // Resolved on first use and cached for the controller's lifetime.
-                return this.fContextMenuExtender ?? (this.fContextMenuExtender = Container.Resolve<ISelectionListValueContextMenuExtender>());
+                return this.fContextMenuExtender ?? (this.fContextMenuExtender = ServiceLocator.Resolve<ISelectionListValueContextMenuExtender>());
             }
         }
 
@@ -49,7 +49,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             get
             {
-                return this.fDisplayFieldBuilder ?? (this.fDisplayFieldBuilder = Container.Resolve<ISelectionListValueDisplayFieldsBuilder>());
+                return this.fDisplayFieldBuilder ?? (this.fDisplayFieldBuilder = ServiceLocator.Resolve<ISelectionListValueDisplayFieldsBuilder>());
             }
         }
 
@@ -60,7 +60,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             get
             {
-                return this.fLanguageService ?? (this.fLanguageService = Container.Resolve<DevExpressComponent.ILanguageService>());
+                return this.fLanguageService ?? (this.fLanguageService = ServiceLocator.Resolve<DevExpressComponent.ILanguageService>());
             }
         }
 
@@ -70,7 +70,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             get
             {
-                return this.fToolTipExtender ?? (this.fToolTipExtender = Container.Resolve<ILookUpItemValueToolTipExtender>());
+                return this.fToolTipExtender ?? (this.fToolTipExtender = ServiceLocator.Resolve<ILookUpItemValueToolTipExtender>());
             }
         }
 

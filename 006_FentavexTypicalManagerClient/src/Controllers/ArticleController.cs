@@ -47,11 +47,11 @@ internal class ArticleController : BaseController, IArticleController, IFormPres
     {
         fCaption_ByDisplayName = Strings.Caption_ImportExport_ByDisplayName;
         fCaption_ByAlias = Strings.Caption_ImportExport_ByAlias;
-        ArticleSettingsController = DI.Ninject.Get<IArticleSettingsController>();
-        ArticleSyncController = DI.Ninject.Get<IArticleSyncController>();
-        ArticleDisplayFieldsBuilder = DI.Ninject.Get<IArticleDisplayFieldsBuilder>();
-        ArticleService = DI.Ninject.Get<ArticleService>();
-        ArticleSyncService = DI.Ninject.Get<ArticleSyncService>();
+        ArticleSettingsController = ServiceLocator.Get<IArticleSettingsController>();
+        ArticleSyncController = ServiceLocator.Get<IArticleSyncController>();
+        ArticleDisplayFieldsBuilder = ServiceLocator.Get<IArticleDisplayFieldsBuilder>();
+        ArticleService = ServiceLocator.Get<ArticleService>();
+        ArticleSyncService = ServiceLocator.Get<ArticleSyncService>();
     }
 
     private IArticleSettingsController ArticleSettingsController { get; }

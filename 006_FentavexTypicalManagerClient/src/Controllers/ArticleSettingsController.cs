@@ -20,9 +20,9 @@ public sealed class ArticleSettingsController : BaseController, IArticleSettings
 {
     public ArticleSettingsController() : base(GuiView.Edit)
     {
-        ArticleDisplayFieldsBuilder = DI.Ninject.Get<IArticleDisplayFieldsBuilder>();
-        ArticleService = DI.Ninject.Get<ArticleService>();
-        ArticleSyncService = DI.Ninject.Get<ArticleSyncService>();
+        ArticleDisplayFieldsBuilder = ServiceLocator.Get<IArticleDisplayFieldsBuilder>();
+        ArticleService = ServiceLocator.Get<ArticleService>();
+        ArticleSyncService = ServiceLocator.Get<ArticleSyncService>();
     }
 
     private IArticleDisplayFieldsBuilder ArticleDisplayFieldsBuilder { get; }

@@ -60,19 +60,19 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         internal AttributeController() : this
             (
-                NinjectKernel.Kernel.Get<IAttributeService>(),
-                NinjectKernel.Kernel.Get<IAttributeSyncService>(),
-                NinjectKernel.Kernel.Get<IValueSetHelper>(),
-                NinjectKernel.Kernel.Get<IDragDropArticleHelper>(),
-                NinjectKernel.Kernel.Get<IAnalyticsManager>(),
-                NinjectKernel.Kernel.Get<IArticleDisplayFieldsBuilder>(),
-                NinjectKernel.Kernel.Get<IAttributeDisplayFieldsBuilder>(),
-                NinjectKernel.Kernel.Get<IValueSetValueController>(),
-                NinjectKernel.Kernel.Get<IAttributeExpressionEditorController>(),
-                NinjectKernel.Kernel.Get<IValueSetService>(),
-                NinjectKernel.Kernel.Get<IFilterableContextMenuExtender>(),
-                NinjectKernel.Kernel.Get<IToggleValueSetContextMenuExtender>(),
-                NinjectKernel.Kernel.Get<Lazy<IAttributeExpressionHelper>>()
+                ServiceLocator.Get<IAttributeService>(),
+                ServiceLocator.Get<IAttributeSyncService>(),
+                ServiceLocator.Get<IValueSetHelper>(),
+                ServiceLocator.Get<IDragDropArticleHelper>(),
+                ServiceLocator.Get<IAnalyticsManager>(),
+                ServiceLocator.Get<IArticleDisplayFieldsBuilder>(),
+                ServiceLocator.Get<IAttributeDisplayFieldsBuilder>(),
+                ServiceLocator.Get<IValueSetValueController>(),
+                ServiceLocator.Get<IAttributeExpressionEditorController>(),
+                ServiceLocator.Get<IValueSetService>(),
+                ServiceLocator.Get<IFilterableContextMenuExtender>(),
+                ServiceLocator.Get<IToggleValueSetContextMenuExtender>(),
+                ServiceLocator.Get<Lazy<IAttributeExpressionHelper>>()
             )
         {
         }
@@ -118,14 +118,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private void CreateServices()
         {
-            fAttributeService = NinjectKernel.Kernel.Get<IAttributeService>();
-            fAttributeTypeService = NinjectKernel.Kernel.Get<IAttributeTypeService>();
-            fAttributeDefinitionFormController = NinjectKernel.Kernel.Get<IAttributeDefinitionFormController>();
-            fAttributeDefinitionTypeDtoHelper = NinjectKernel.Kernel.Get<IAttributeDefinitionTypeDtoHelper>();
-            fAttributeLookUpService = NinjectKernel.Kernel.Get<IAttributeLookUpService>();
-            fAttributeGroupsController = NinjectKernel.Kernel.Get<IAttributeGroupsController>();
+            fAttributeService = ServiceLocator.Get<IAttributeService>();
+            fAttributeTypeService = ServiceLocator.Get<IAttributeTypeService>();
+            fAttributeDefinitionFormController = ServiceLocator.Get<IAttributeDefinitionFormController>();
+            fAttributeDefinitionTypeDtoHelper = ServiceLocator.Get<IAttributeDefinitionTypeDtoHelper>();
+            fAttributeLookUpService = ServiceLocator.Get<IAttributeLookUpService>();
+            fAttributeGroupsController = ServiceLocator.Get<IAttributeGroupsController>();
             // Lazy, so the extender is resolved only on first use of Value.
-            fGridHeaderRefreshExtender = NinjectKernel.Kernel.Get<Lazy<IGridColumnRefreshInUseExtender>>();
+            fGridHeaderRefreshExtender = ServiceLocator.Get<Lazy<IGridColumnRefreshInUseExtender>>();
         }
 
         private void AttributeDefinitionFormControllerCanDeleteItems(object sender, CanDeleteItemsEventArgs e)

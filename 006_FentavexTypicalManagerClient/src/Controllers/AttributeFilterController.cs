@@ -59,7 +59,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		public AttributeFilterController()
 			: base(GuiView.Right)
 		{
-			fAttributeDisplayFieldsBuilder = IoC.Get<IAttributeDisplayFieldsBuilder>();
+			fAttributeDisplayFieldsBuilder = ServiceLocator.Get<IAttributeDisplayFieldsBuilder>();
 		}
 
 		#endregion

@@ -91,7 +91,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     /// Resolved from the kernel on first use and cached afterwards.
     /// </summary>
     private IAllowedLookUpService AllowedLookUpService =>
-      fAllowedLookUpService ?? (fAllowedLookUpService = Bootstrapper.Kernel.Get<IAllowedLookUpService>());
+      fAllowedLookUpService ?? (fAllowedLookUpService = ServiceLocator.Get<IAllowedLookUpService>());
 
 
     public IBaseGridUC GetPropertiesUC(IContextSession contextSession)
@@ -155,7 +155,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 
     private IAllowedValuesPopupController AllowedValuesController =>
-      fAllowedValuesController ?? (fAllowedValuesController = Bootstrapper.Kernel.Get<IAllowedValuesPopupController>()); 
+      fAllowedValuesController ?? (fAllowedValuesController = ServiceLocator.Get<IAllowedValuesPopupController>()); 
 
 
     private void GridController_OnLookUpEllipsisClicked(object sender, EventArgs e)

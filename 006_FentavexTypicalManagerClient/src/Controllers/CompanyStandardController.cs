@@ -188,7 +188,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             if (entities == null) { return true; }
             if (entities.Count <= 0) { return true; }
 
-            var licenseService = Injector.Get<ILicenseService>();
+            var licenseService = ServiceLocator.Get<ILicenseService>();
             var validationResult = licenseService.CheckDeleteCompanyStandard(entities.Cast<ICompanyStandard>());
 
             if (validationResult.HasError)

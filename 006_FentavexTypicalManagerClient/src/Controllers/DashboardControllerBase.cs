@@ -18,9 +18,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// </summary>
         protected DashboardControllerBase()
         {
-            DashboardService = Injector.Get<IDashboardService>();
-            DisplayFieldsBuilder = Injector.Get<IDashboardDisplayFieldsBuilder>();
-            AttributeMonitorPresenter = Injector.Get<IAttributeMonitorPresenter>();
+            DashboardService = ServiceLocator.Get<IDashboardService>();
+            DisplayFieldsBuilder = ServiceLocator.Get<IDashboardDisplayFieldsBuilder>();
+            AttributeMonitorPresenter = ServiceLocator.Get<IAttributeMonitorPresenter>();
         }
 
         protected T DashboardUC { get; private set; }

@@ -43,7 +43,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// <summary>
         /// Resolved on first use only, then reused for every tooltip request.
         /// </summary>
-        private ITooltipBuilder ToolTipBuilder => fToolTipBuilder ?? (fToolTipBuilder = DependencyManager.Resolve<ITooltipBuilder>());
+        private ITooltipBuilder ToolTipBuilder => fToolTipBuilder ?? (fToolTipBuilder = ServiceLocator.Resolve<ITooltipBuilder>());
 
         protected override DevExpress.Xpo.XPCollection<Dashboard> GetDataSource()
         {

@@ -48,7 +48,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 return;
             }
             // A scope that was never chosen (null) counts as false, here and in the process check.
-            DependencyManager.Resolve<IGuiTeamWorkService>().SetUseConfigurationResultForIsSelected(dashboard.OnlyActiveProjectData.GetValueOrDefault());
+            ServiceLocator.Resolve<IGuiTeamWorkService>().SetUseConfigurationResultForIsSelected(dashboard.OnlyActiveProjectData.GetValueOrDefault());
 
             DialogProgress.ShowForm(WaitAction.PrepareQuery);
 
@@ -71,7 +71,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             bool isOnlyActiveProject = ActiveDashboard.OnlyActiveProjectData.GetValueOrDefault();
 
-            IProcessController processController = DependencyManager.Resolve<IProcessController>();
+            IProcessController processController = ServiceLocator.Resolve<IProcessController>();
             processController.SetConditionPrintDashBoard(isOnlyActiveProject, ActiveDashboard.IgnoreProjectView);
             return processController.IsAllowedToContinue(Processes.DashbordViewer);
         }

@@ -76,7 +76,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         public DocumentDesignController()
             : base(Utils.TmFunctions.Project_PluginModule_Documentation_DocumentDesigner)
         {
-            fTreeListHelper = IocKernel.Get<ITreeListHelper>();
+            fTreeListHelper = ServiceLocator.Get<ITreeListHelper>();
             fCachedFields = new Dictionary<string, string>();
         }
 
@@ -925,14 +925,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private void designForm_OnSave(DevExpress.XtraRichEdit.API.Native.Document document)
         {
-            var processController = IocKernel.Get<IProcessController>();
+            var processController = ServiceLocator.Get<IProcessController>();
             // Saving stops when the process controller refuses, and no activity is claimed.
             if (!processController.IsAllowedToContinue(Processes.SettingSaving))
             {
                 return;
             }
 
-            var tService = IocKernel.Get<IGuiTeamWorkService>();
+            var tService = ServiceLocator.Get<IGuiTeamWorkService>();
 
             try
             {

@@ -129,13 +129,13 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             // Besides returning the view, this sets fValueSetController, which
             // SetDocumentTemplateValueSet and Dispose use later.
-            fValueSetController = ObjectFactory.Get<IValueSetViewerController>();
+            fValueSetController = ServiceLocator.Get<IValueSetViewerController>();
             return fValueSetController.GetValueSetAttributeValuesView();
         }
 
         private static IFileViewerUC GetTypicalViewer()
         {
-            return ObjectFactory.Get<IFileViewerService>().GetFileViewerUC();
+            return ServiceLocator.Get<IFileViewerService>().GetFileViewerUC();
         }
 
         #endregion

@@ -80,14 +80,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		{
 			get
 			{
-				return fElectricalService ?? (fElectricalService = IoC.Resolve<IElectricalServiceClient>());
+				return fElectricalService ?? (fElectricalService = ServiceLocator.Resolve<IElectricalServiceClient>());
 			}
 		}
 		private IAttributeController AttributeController
 		{
 			get
 			{
-				return fAttributeController ?? (fAttributeController = IoC.Resolve<IAttributeController>());
+				return fAttributeController ?? (fAttributeController = ServiceLocator.Resolve<IAttributeController>());
 			}
 		}
 
@@ -95,7 +95,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		{
 			get
 			{
-				return fEventHelper ?? (fEventHelper = IoC.Resolve<IElectricalLocationControllerEventHelper>());
+				return fEventHelper ?? (fEventHelper = ServiceLocator.Resolve<IElectricalLocationControllerEventHelper>());
 			}
 		}
 
@@ -103,21 +103,21 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		{
 			get
 			{
-				return fDisplayFieldsBuilder ?? (fDisplayFieldsBuilder = IoC.Resolve<IElectricalLocationDisplayFieldsBuilder>());
+				return fDisplayFieldsBuilder ?? (fDisplayFieldsBuilder = ServiceLocator.Resolve<IElectricalLocationDisplayFieldsBuilder>());
 			}
 		}
 		private IElectricalLocationTabEplanEecOneController EecOneController
 		{
 			get
 			{
-				return fEecOneController ?? (fEecOneController = IoC.Resolve<IElectricalLocationTabEplanEecOneController>());
+				return fEecOneController ?? (fEecOneController = ServiceLocator.Resolve<IElectricalLocationTabEplanEecOneController>());
 			}
 		}
 		private IElectricalLocationTabSeeElectricalController SeeElectricalController
 		{
 			get
 			{
-				return fSeeElectricalController ?? (fSeeElectricalController = IoC.Resolve<IElectricalLocationTabSeeElectricalController>());
+				return fSeeElectricalController ?? (fSeeElectricalController = ServiceLocator.Resolve<IElectricalLocationTabSeeElectricalController>());
 			}
 		}
 
@@ -125,7 +125,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		{
 			get
 			{
-				return fAutoCadController ?? (fAutoCadController = IoC.Resolve<IElectricalLocationTabAutoCadController>());
+				return fAutoCadController ?? (fAutoCadController = ServiceLocator.Resolve<IElectricalLocationTabAutoCadController>());
 			}
 		}
 
@@ -133,7 +133,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		{
 			get
 			{
-				return fEplanCogineerController ?? (fEplanCogineerController = IoC.Resolve<IElectricalLocationTabEplanCogineerController>());
+				return fEplanCogineerController ?? (fEplanCogineerController = ServiceLocator.Resolve<IElectricalLocationTabEplanCogineerController>());
 			}
 		}
 		
@@ -141,7 +141,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		{
 			get
 			{
-				return fLocationService ?? (fLocationService = IoC.Resolve<ILocationServiceClient>());
+				return fLocationService ?? (fLocationService = ServiceLocator.Resolve<ILocationServiceClient>());
 			}
 		}
 		
@@ -149,7 +149,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		{
 			get
 			{
-				return fTypicalConfigurationController ?? (fTypicalConfigurationController = IoC.Resolve<ITypicalElectricalConfigurationProjectController>());
+				return fTypicalConfigurationController ?? (fTypicalConfigurationController = ServiceLocator.Resolve<ITypicalElectricalConfigurationProjectController>());
 			}
 		}
 
@@ -745,7 +745,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		private Common.UI.Interfaces.UserControls.IFileViewerUC GetElectricalTypicalViewer()
 		{
-			return IoC.Resolve<IFileViewerService>().GetFileViewerUC();
+			return ServiceLocator.Resolve<IFileViewerService>().GetFileViewerUC();
 		}
 
 		/// <summary>

@@ -40,7 +40,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             // Stops before the form is built or the team activity is claimed when the process
             // controller refuses.
-            if (!TmClientApplication.Resolve<IProcessController>().IsAllowedToContinue(Processes.GenerateElectricalLocations))
+            if (!ServiceLocator.Resolve<IProcessController>().IsAllowedToContinue(Processes.GenerateElectricalLocations))
             {
                 return;
             }
@@ -61,7 +61,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             generateForm.SelectedGenerateOutputPath = outputPath;
             SetDelegates(generateForm);
 
-            IGuiTeamWorkService teamWorkService = TmClientApplication.Resolve<IGuiTeamWorkService>();
+            IGuiTeamWorkService teamWorkService = ServiceLocator.Resolve<IGuiTeamWorkService>();
 
             // Saved so the finally block can restore it whatever the outcome.
             Cursor currentCursor = Cursor.Current;

@@ -48,9 +48,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
         public ElectricalPanelController()
             : base(GuiView.Deployment)
         {
-            fProjectConfigurationHelper = DependencyInjectionContainer.Resolve<IProjectConfigurationHelper>();
-            fPanelService = DependencyInjectionContainer.Resolve<IPanelService>();
-            fDisplayFieldsBuilder = DependencyInjectionContainer.Resolve<IElectricalPanelDisplayFieldsBuilder>();
+            fProjectConfigurationHelper = ServiceLocator.Resolve<IProjectConfigurationHelper>();
+            fPanelService = ServiceLocator.Resolve<IPanelService>();
+            fDisplayFieldsBuilder = ServiceLocator.Resolve<IElectricalPanelDisplayFieldsBuilder>();
         }
 
         /// <summary>
@@ -258,7 +258,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private static IFileViewerUC GetElectricalTypicalViewer()
         {
-            return DependencyInjectionContainer.Resolve<IFileViewerService>().GetFileViewerUC();
+            return ServiceLocator.Resolve<IFileViewerService>().GetFileViewerUC();
         }
 
         private BaseGridUC GetProjectPanelUC()

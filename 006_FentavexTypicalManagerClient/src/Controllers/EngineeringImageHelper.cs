@@ -20,7 +20,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             if (ModuleTypeImageDictionary.TryGetValue(moduleType, out string key))
             {
-                var imageService = Container.Get<IImageService>();
+                var imageService = ServiceLocator.Get<IImageService>();
                 return imageService.GetImageByTypeDisplayString(key);
             }
             else

@@ -62,15 +62,15 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// </summary>
         public EngineeringProjectController() : base(GuiView.Engineering)
         {
-            fToggleValueSetContextMenuExtender = Globals.Container.Get<IToggleValueSetContextMenuExtender>();
-            fEngineeringDisplayFieldsBuilder = Globals.Container.Get<IEngineeringDisplayFieldsBuilder>();
-            fEngineeringTabViewController = Globals.Container.Get<IEngineeringTabViewController>();
+            fToggleValueSetContextMenuExtender = ServiceLocator.Get<IToggleValueSetContextMenuExtender>();
+            fEngineeringDisplayFieldsBuilder = ServiceLocator.Get<IEngineeringDisplayFieldsBuilder>();
+            fEngineeringTabViewController = ServiceLocator.Get<IEngineeringTabViewController>();
         }
 
         /// <summary>
         /// Resolved from the container on first use and reused afterwards.
         /// </summary>
-        private IAttributeService AttributeService => fAttributeService ?? (fAttributeService = Globals.Container.Get<IAttributeService>());
+        private IAttributeService AttributeService => fAttributeService ?? (fAttributeService = ServiceLocator.Get<IAttributeService>());
 
         private ModuleType ActiveModuleType => ActiveTabPageController.ModuleType;
 

@@ -85,7 +85,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             get
             {
-                return DependencyContainerAccess.Container.Get<IEngineeringCacheManager>();
+                return ServiceLocator.Get<IEngineeringCacheManager>();
             }
         }
 
@@ -111,7 +111,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             get
             {
                 return fModuleIoPropertiesController ?? (fModuleIoPropertiesController
-                    = DependencyContainerAccess.Container.Get<IEngineeringModuleIoPropertiesController>());
+                    = ServiceLocator.Get<IEngineeringModuleIoPropertiesController>());
             }
         }
 
@@ -129,7 +129,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// </summary>
         private ITabPage CreateTabPage()
         {
-            var securityService = DependencyContainerAccess.Container.Get<ISecurityService>();
+            var securityService = ServiceLocator.Get<ISecurityService>();
             if (!securityService.HasPermission(fModulePermission))
             {
                 return null;
@@ -191,7 +191,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 CacheManager.ClearCacheForTabPageChange();
                 // Without a usable configuration the grid is still configured with columns, but
                 // with no rows.
-                var engineeringWrappers = DependencyContainerAccess.Container.Get<IGuiTeamWorkService>().HasUsableConfiguration
+                var engineeringWrappers = ServiceLocator.Get<IGuiTeamWorkService>().HasUsableConfiguration
                     ? fDataSource.GetDataSource(attributeFilter?.Oid, showAllRows)
                     : new List<Interfaces.EngineeringWrapper>();
                 var moduleGridFields = GetDisplayFields(attributeFilter, showAllColumns);

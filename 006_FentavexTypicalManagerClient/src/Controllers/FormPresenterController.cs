@@ -85,7 +85,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             MainForm = new MainForm();
 
             // Called only for its side effect; the returned control is not kept here.
-            Container.Resolve<IFileViewerService>().GetFileViewerUC();
+            ServiceLocator.Resolve<IFileViewerService>().GetFileViewerUC();
 
             // This is a global DevExpress setting, not one for this form only.
             WindowsFormsSettings.SmartMouseWheelProcessing = false;
@@ -105,7 +105,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             MainForm.HelpLicenseClickEvent += ShowLicenseInformation;
 
-            Container.Resolve<IGuiTeamWorkService>().OnCalculationStateChanged += CalculationStateChanged;
+            ServiceLocator.Resolve<IGuiTeamWorkService>().OnCalculationStateChanged += CalculationStateChanged;
         }
 
         private void CalculationStateChanged(object sender, GuiTeamCalculationChange change)
@@ -200,7 +200,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
                 if (menuItem != null)
                 {
-                    var guiTeamWorkService = Container.Resolve<IGuiTeamWorkService>();
+                    var guiTeamWorkService = ServiceLocator.Resolve<IGuiTeamWorkService>();
                     ActiveMenuItemTag = menuItem.Tag;
                     guiTeamWorkService.SetMenuItemActivity(menuItem.Tag.MenuItem);
                     SetFormTitle(menuItem);
@@ -226,7 +226,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 // The attribute monitor is started before Create so it also sees values read while
                 // the screen is built. The finally block stops it and shows its report even when
                 // building throws.
-                if (executor.UseAttributeValueCacheOnBuild) Container.Resolve<IAttributeMonitor>().Start();
+                if (executor.UseAttributeValueCacheOnBuild) ServiceLocator.Resolve<IAttributeMonitor>().Start();
 
                 executor.Create();
 
@@ -243,15 +243,15 @@ namespace Fentavex.TypicalManager.Client.Controllers
             {
                 if (executor != null && executor.UseAttributeValueCacheOnBuild)
                 {
-                    Container.Resolve<IAttributeMonitor>().Stop();
-                    Container.Resolve<IAttributeMonitorPresenter>().ShowForm();
+                    ServiceLocator.Resolve<IAttributeMonitor>().Stop();
+                    ServiceLocator.Resolve<IAttributeMonitorPresenter>().ShowForm();
                 }
             }
         }
 
         private void SetContextLanguageBasedOnApplicationLevel()
         {
-            Container.Resolve<IContextLanguage>().SetApplicationLevel();
+            ServiceLocator.Resolve<IContextLanguage>().SetApplicationLevel();
         }
 
         private MenuItemExecutor GetExecutor(UserPermission permission)
@@ -314,7 +314,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // Each permission's description text is worked out once and reused on later visits.
             if (!fUserPermissionDictionary.ContainsKey(permission)) fUserPermissionDictionary[permission] = permission.GetDescriptionText();
 
-            Container.Resolve<IPageViewManager>().AnalyticsTrackPage(fUserPermissionDictionary[permission]);
+            ServiceLocator.Resolve<IPageViewManager>().AnalyticsTrackPage(fUserPermissionDictionary[permission]);
         }
 
         #endregion
@@ -449,7 +449,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private void SetFormTitle()
         {
-            var applicationName = Container.Resolve<IAssemblyHandlerController>();
+            var applicationName = ServiceLocator.Resolve<IAssemblyHandlerController>();
             var companyStandardName = BusinessServices.CompanyStandard.HasActiveCompanyStandard
                 ? BusinessServices.CompanyStandard.ActiveCompanyStandard.Name
                 : Resources.TmClientApplication_GetString("Error_No_Active_CompanyStandard");
@@ -763,7 +763,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             var userControls = fActiveViewInfoDto.Details.Select(x => x.DetailUC).ToList();
             userControls.OfType<Control>().ForEach(DisableGridControls);
 
-            Container.Resolve<IUserControlHelper>().RemovePersistentUserControlFromParent(userControls);
+            ServiceLocator.Resolve<IUserControlHelper>().RemovePersistentUserControlFromParent(userControls);
         }
 
         private bool SaveLastChanges()
@@ -799,7 +799,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // With no view shown there is nothing to save, so this returns true.
             if (userControls.IsNullOrEmpty()) return true;
 
-            var userControlHelper = Container.Resolve<IUserControlHelper>();
+            var userControlHelper = ServiceLocator.Resolve<IUserControlHelper>();
 
             // Succeeds when nothing was modified or the modifications were saved. Only then are
             // layout stored and the unit of work committed.

@@ -81,12 +81,12 @@ namespace Fentavex.TypicalManager.Client.Controllers
     /// <summary> Initializes a new instance of the <see cref="HardwareStructureController" /> class. </summary>
     public HardwareStructureController() : base(GuiView.None)
     {
-      fHardwareStructureStructureContextMenuExtender = AutoFac.Resolve<IHardwareStructureContextMenuExtender>();
-      fHardwareStructureDisplayFieldsBuilder = AutoFac.Resolve<IHardwareStructureDisplayFieldsBuilder>();
-      fProjectConfigurationHelper = AutoFac.Resolve<IProjectConfigurationHelper>();
-      fProjectProductGridLookUpUcBuilder = AutoFac.Resolve<IProjectProductGridLookUpUcBuilder>();
-      fLibraryProductService = AutoFac.Resolve<Lazy<ILibraryProductService>>();
-      fConfigurationHelper = AutoFac.Resolve<IConfigurationStructureHelper>();
+      fHardwareStructureStructureContextMenuExtender = ServiceLocator.Resolve<IHardwareStructureContextMenuExtender>();
+      fHardwareStructureDisplayFieldsBuilder = ServiceLocator.Resolve<IHardwareStructureDisplayFieldsBuilder>();
+      fProjectConfigurationHelper = ServiceLocator.Resolve<IProjectConfigurationHelper>();
+      fProjectProductGridLookUpUcBuilder = ServiceLocator.Resolve<IProjectProductGridLookUpUcBuilder>();
+      fLibraryProductService = ServiceLocator.Resolve<Lazy<ILibraryProductService>>();
+      fConfigurationHelper = ServiceLocator.Resolve<IConfigurationStructureHelper>();
 
       fProductDetailsController = new InstanceProductDetailsController(ProjectProductType.Hardware);
       
@@ -224,14 +224,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
     private ITreeListColumnLoadConfigExtender CreateLoadConfigExtender()
     {
-      var extender = AutoFac.Resolve<ITreeListColumnLoadConfigExtender>();
+      var extender = ServiceLocator.Resolve<ITreeListColumnLoadConfigExtender>();
       extender.OnButtonClick += OnColumnExtenderButtonClick;
       return extender;
     }
 
     private ITreeListColumnConfigStatusExtender CreateConfigStatusExtender()
     {
-      var extender = AutoFac.Resolve<ITreeListColumnConfigStatusExtender>();
+      var extender = ServiceLocator.Resolve<ITreeListColumnConfigStatusExtender>();
       extender.OnButtonClick += OnColumnConfigStatusButtonClick;
       return extender;
     }
@@ -358,7 +358,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
       {
         if (fProductConfigurationController == null)
         {
-          fProductConfigurationController = AutoFac.Resolve<IProductConfigurationBaseController<IHardwareProduct>>();
+          fProductConfigurationController = ServiceLocator.Resolve<IProductConfigurationBaseController<IHardwareProduct>>();
           fProductConfigurationController.Initialize();
 
           fProductConfigurationController.Closed += ProductConfigurationControllerOnClosed;

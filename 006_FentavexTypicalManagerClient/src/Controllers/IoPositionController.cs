@@ -123,11 +123,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
         public IoPositionController()
             : base(GuiView.CurrentProject)
         {
-            this.fModuleIoDisplayFieldsBuilder = NinjectServices.Instance.Resolve<IModuleIoDisplayFieldsBuilder>();
-            this.fModuleIoPropertiesController = NinjectServices.Instance.Resolve<IModuleIoPropertiesController>();
-            this.fIoService = NinjectServices.Instance.Resolve<IIoService>();
-            this.fPanelService = NinjectServices.Instance.Resolve<IPanelService>();
-            this.fIoSpareService = NinjectServices.Instance.Resolve<IProjectSpareIoService>();
+            this.fModuleIoDisplayFieldsBuilder = ServiceLocator.Resolve<IModuleIoDisplayFieldsBuilder>();
+            this.fModuleIoPropertiesController = ServiceLocator.Resolve<IModuleIoPropertiesController>();
+            this.fIoService = ServiceLocator.Resolve<IIoService>();
+            this.fPanelService = ServiceLocator.Resolve<IPanelService>();
+            this.fIoSpareService = ServiceLocator.Resolve<IProjectSpareIoService>();
             SetEvents();
         }
 
@@ -184,7 +184,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             var gridFieldsSpare = this.GetDisplayFieldsSpareIo();
             this.fSpareIoUCViewUC.GridController.Configure(this.fIoSpareService.GetProjectSpareIoCollection(), gridFieldsSpare);
 
-            var teamWorkService = NinjectServices.Instance.Resolve<IGuiTeamWorkService>();
+            var teamWorkService = ServiceLocator.Resolve<IGuiTeamWorkService>();
             var gridFields2 = this.GetDisplayFieldsProjectPanels();
             // The order status provider is passed only when team work has a usable configuration.
             this.fProjectPanelViewUC.GridController.Configure(

@@ -77,7 +77,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
           // Resolved once per controller, so the two event handlers are attached only once however
           // often the builder is used.
-          fDisplayFieldsBuilder = DIContainer.Resolve<IIoUnitControllerDisplayFieldsBuilder>();
+          fDisplayFieldsBuilder = ServiceLocator.Resolve<IIoUnitControllerDisplayFieldsBuilder>();
           fDisplayFieldsBuilder.OnDeleteProduct += DoDeleteProduct;
           fDisplayFieldsBuilder.OnConfigureIoChannels += DoConfigureIoChannels;
         }

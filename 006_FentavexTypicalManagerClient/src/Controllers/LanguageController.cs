@@ -25,7 +25,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         public LanguageController(GuiView view) : base(view)
         {
-            fLanguageService = Container.Resolve<ILanguageLogic>();
+            fLanguageService = ServiceLocator.Resolve<ILanguageLogic>();
         }
 
         public void BuildForm()

@@ -103,16 +103,16 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// Resolved from the Ninject kernel on first use and kept for the controller's lifetime.
         /// </summary>
         private IModuleIoPropertiesController ModuleIoPropertiesController =>
-            fModuleIoPropertiesController ??= Fentavex.TypicalManager.Client.Kernel.Instance.Get<IModuleIoPropertiesController>();
+            fModuleIoPropertiesController ??= ServiceLocator.Get<IModuleIoPropertiesController>();
 
         private IEngineeringDisplayFieldsBuilder EngineeringDisplayFieldsBuilder =>
             fEngineeringDisplayFieldsBuilder ??= new EngineeringDisplayFieldsBuilder();
 
         private IModuleIoDisplayFieldsBuilder ModuleIoDisplayFieldsBuilder =>
-            fModuleIoDisplayFieldsBuilder ??= Fentavex.TypicalManager.Client.Kernel.Instance.Get<IModuleIoDisplayFieldsBuilder>();
+            fModuleIoDisplayFieldsBuilder ??= ServiceLocator.Get<IModuleIoDisplayFieldsBuilder>();
 
         private IToggleValueSetContextMenuExtender ToggleValueSetContextMenuExtender =>
-            fToggleValueSetContextMenuExtender ??= Fentavex.TypicalManager.Client.Kernel.Instance.Get<IToggleValueSetContextMenuExtender>();
+            fToggleValueSetContextMenuExtender ??= ServiceLocator.Get<IToggleValueSetContextMenuExtender>();
 
         private AttributeController AttributeController => fAttributeController ??= new AttributeController();
 

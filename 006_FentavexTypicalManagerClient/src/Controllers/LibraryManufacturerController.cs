@@ -29,7 +29,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // The grid is master/detail and hides the copy button. Manufacturers can still be
             // dragged out of it to be linked into groups.
             BaseGridUC = new BaseGridUC(GuiView.MasterDetail, DragDropMode.CopyForFixListAccurate) { ShowCopyingButton = false };
-            var manService = LightInject.ServiceContainer.Default.GetInstance<IManufacturerService>();
+            var manService = ServiceLocator.GetInstance<IManufacturerService>();
             BaseGridUC.GridController.Configure(manService.GetManufacturers(), GetDisplayFields());
             SetTags(BaseGridUC, Position.Master);
             SetDelegates(BaseGridUC);
@@ -38,7 +38,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         public override void DoAddBase(IFentavexBase fentavexObject)
         {
             var m = fentavexObject.IsNotNull<Manufacturer>();
-            LightInject.ServiceContainer.Default.GetInstance<IManufacturerService>().Create(m);
+            ServiceLocator.GetInstance<IManufacturerService>().Create(m);
         }
 
         public override bool DoAllowDelete(List<IFentavexBase> entities, out bool showDeleteQuestion)
@@ -47,8 +47,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // checked for being a Manufacturer.
             entities[0].IsNotNull<Manufacturer>();
             showDeleteQuestion = true;
-            var msgDto = LightInject.ServiceContainer.Default
-                .GetInstance<IManufacturerGroupService>()
+            var msgDto = ServiceLocator.GetInstance<IManufacturerGroupService>()
                 .CanRemoveManufacturers(entities.OfType<IManufacturer>().ToList());
             // A null message means no group dependency blocks the removal, so the standard delete
             // question is kept.

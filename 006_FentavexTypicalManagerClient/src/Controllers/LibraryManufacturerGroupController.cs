@@ -42,7 +42,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             fManufacturerGroupUC = new BaseTreeViewUC(GuiView.MasterDetail, DragDropMode.MoveFromTreeList);
             SetTags(fManufacturerGroupUC, Position.Master);
             // Gruppen-Grid bauen
-            var manGrService = ServiceContainer.Default.GetInstance<IManufacturerGroupService>();
+            var manGrService = ServiceLocator.GetInstance<IManufacturerGroupService>();
             fManufacturerGroupUC.GridController.Configure(fManufacturerGroupUC, manGrService.GetGroups(), GetDisplayFieldsManufacturerGroup(),
                 GetDetailTypes());
             // eigene delegates ... (aber ohne Kopieren)
@@ -118,7 +118,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         public override void DoAddBase(IFentavexBase fentavexObject)
         {
             var mg = fentavexObject.IsNotNull<ManufacturerGroup>();
-            ServiceContainer.Default.GetInstance<IManufacturerGroupService>().Setup(mg);
+            ServiceLocator.GetInstance<IManufacturerGroupService>().Setup(mg);
         }
 
         public override bool DoAcceptsObjects(object sender, AcceptObjectsEventArgs e)
@@ -164,7 +164,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private bool AllowRemoveManufacturerGroup(IList<IManufacturerGroup> manufacturerGroups, out bool showDeleteQuestion)
         {
             showDeleteQuestion = true;
-            var msgDto = ServiceContainer.Default.GetInstance<IManufacturerGroupService>()
+            var msgDto = ServiceLocator.GetInstance<IManufacturerGroupService>()
                 .AllowRemoveGroup(manufacturerGroups);
             if (msgDto == null)
             {
@@ -179,7 +179,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private bool AllowRemoveManufacturersFromGroup(IList<IManufacturerGroupLink> manufacturerGroupLinks, out bool showDeleteQuestion)
         {
             showDeleteQuestion = true;
-            var msgDto = ServiceContainer.Default.GetInstance<IManufacturerGroupService>()
+            var msgDto = ServiceLocator.GetInstance<IManufacturerGroupService>()
                 .CanRemoveFromGroup(manufacturerGroupLinks);
             if (msgDto == null)
             {

@@ -34,7 +34,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         public LibraryProjectController(GuiView view)
             : this(view,
-                ServiceContainer.Default.GetInstance<Lazy<ILibraryDetailAttributesController>>())
+                ServiceLocator.GetInstance<Lazy<ILibraryDetailAttributesController>>())
         {
         }
 
@@ -182,7 +182,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 return;
             }
 
-            var projectService = LightInject.ServiceContainer.Default.GetInstance<IProjectService>();
+            var projectService = ServiceLocator.GetInstance<IProjectService>();
             projectService.InitializeCreatedProject(project);
         }
 

@@ -36,10 +36,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		public LoginController()
 		{
-			fJsonProcessor = TypicalManagerKernelLoader.Instance().Kernel.Get<ConvertJsonProcessorBase<LoginSettings>>();
-			fLoginOfflineController = TypicalManagerKernelLoader.Instance().Kernel.Get<ILoginOfflineController>();
-			fFormBuilder = TypicalManagerKernelLoader.Instance().Kernel.Get<IFormBuilder>();
-			fConnectService = TypicalManagerKernelLoader.Instance().Kernel.Get<IDataConnectService>();
+			fJsonProcessor = ServiceLocator.Get<ConvertJsonProcessorBase<LoginSettings>>();
+			fLoginOfflineController = ServiceLocator.Get<ILoginOfflineController>();
+			fFormBuilder = ServiceLocator.Get<IFormBuilder>();
+			fConnectService = ServiceLocator.Get<IDataConnectService>();
 		}
 
 		/// <summary>
@@ -55,7 +55,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			// Check whether the LicenseSpringLicenseKey is set if not we set it from the login settings file
 			LoginSettings.LastSavedSettings.LicenseKey = this.SetLastUsedLicenseKey(LoginSettings);
 
-			var settingsService = TypicalManagerKernelLoader.Instance().Kernel.Get<ISettingsStorageService>();
+			var settingsService = ServiceLocator.Get<ISettingsStorageService>();
 			fLoginForm = fFormBuilder.BuilderLoginForm(LoginSettings, settingsService.ClientSettings.IsSpringLicenseEnabled);
 			fLoginForm.OnGetSqlServerNames += OnGetSqlServerNames;
 			fLoginForm.OnGetSqlDatabaseNames += OnGetSqlDatabaseNames;
@@ -124,7 +124,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			if (info == null)
 				return null;
 
-			var service = TypicalManagerKernelLoader.Instance().Kernel.Get<IUserService>();
+			var service = ServiceLocator.Get<IUserService>();
 
 			// In Windows mode the user is looked up by Windows user name alone, without a
 			// password.

@@ -34,13 +34,13 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		{
 			this.fOfflineResult = OfflineResult.Canceled;
 			this.fManager = TmClientApplication.LicenseManager;
-			this.fSaveFileDialogProvider = TmClientApplication.Kernel.Get<IFileDialogProvider>();
-			this.fForm = TmClientApplication.Kernel.Get<ILoginOfflineForm>();
-			this.fCreateActivationFileForm = TmClientApplication.Kernel.Get<ILoginOfflineCreateActivationFileForm>();
-			this.fObtainLicenseFileForm = TmClientApplication.Kernel.Get<ILoginOfflineObtainLicenseFileForm>();
-			this.fImportLicenseFileForm = TmClientApplication.Kernel.Get<ILoginOfflineImportLicenseFileForm>();
-			this.fCreateDeActivationFileForm = TmClientApplication.Kernel.Get<ILoginOfflineCreateDeActivationFileForm>();
-			this.fForm = TmClientApplication.Kernel.Get<ILoginOfflineForm>();
+			this.fSaveFileDialogProvider = ServiceLocator.Get<IFileDialogProvider>();
+			this.fForm = ServiceLocator.Get<ILoginOfflineForm>();
+			this.fCreateActivationFileForm = ServiceLocator.Get<ILoginOfflineCreateActivationFileForm>();
+			this.fObtainLicenseFileForm = ServiceLocator.Get<ILoginOfflineObtainLicenseFileForm>();
+			this.fImportLicenseFileForm = ServiceLocator.Get<ILoginOfflineImportLicenseFileForm>();
+			this.fCreateDeActivationFileForm = ServiceLocator.Get<ILoginOfflineCreateDeActivationFileForm>();
+			this.fForm = ServiceLocator.Get<ILoginOfflineForm>();
 
 			SetEvents();
 		}

@@ -100,7 +100,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             set { fAttributeController = value; }
         }
 
-        protected ILibraryDetailAttributesController LibraryViewController => fLibraryDetailAttributesController ?? (fLibraryDetailAttributesController = DI.Get<ILibraryDetailAttributesController>());
+        protected ILibraryDetailAttributesController LibraryViewController => fLibraryDetailAttributesController ?? (fLibraryDetailAttributesController = ServiceLocator.Get<ILibraryDetailAttributesController>());
 
         internal IValueSetViewerController ValueSetValueController { get; private set; }
 
@@ -120,7 +120,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         internal CompanyStandard ActiveCompanyStandard => BusinessServices.CompanyStandard.Get;
 
-        internal ITypicalElectricalConfigurationLibraryController TypicalConfigurationController => fTypicalConfigurationController ?? (fTypicalConfigurationController = DI.Get<ITypicalElectricalConfigurationLibraryController>());
+        internal ITypicalElectricalConfigurationLibraryController TypicalConfigurationController => fTypicalConfigurationController ?? (fTypicalConfigurationController = ServiceLocator.Get<ITypicalElectricalConfigurationLibraryController>());
 
         #endregion
 
@@ -207,7 +207,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private void InitializeControllers(Lazy<IGridColumnRefreshInUseExtender> gridColumnHeaderRefreshExtender)
         {
             fAttributeController = new AttributeController(GuiView);
-            ValueSetValueController = DI.Get<IValueSetViewerController>();
+            ValueSetValueController = ServiceLocator.Get<IValueSetViewerController>();
             fValueSetController = new ValueSetController(GuiView, gridColumnHeaderRefreshExtender);
         }
 
@@ -417,7 +417,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         protected IFileViewerUC GetTypicalViewer()
         {
-            return DI.Get<IFileViewerService>().GetFileViewerUC();
+            return ServiceLocator.Get<IFileViewerService>().GetFileViewerUC();
         }
 
         protected ITypicalElectricalConfigurationUC GetElectricalTypicalConfiguration()

@@ -60,12 +60,12 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private HasValidProjectViewResult CheckProjectViewValidity(ProjectViewDialogFormOptions options)
         {
-            return A.Resolve<IProjectViewController>().HasValidProjectView(options);
+            return ServiceLocator.Resolve<IProjectViewController>().HasValidProjectView(options);
         }
 
         private bool IsActivityClaimed()
         {
-            return A.Resolve<ITeamWorkController>().IsActivityClaimed();
+            return ServiceLocator.Resolve<ITeamWorkController>().IsActivityClaimed();
         }
 
         private void Initialize()

@@ -25,11 +25,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private IBaseTreeViewUC ProductInterfaceUC;
 
         public ProductInterfaceController(GuiView view) 
-            : this(view, TypicalManagerContext.Kernel.Get<IProductInterfaceDisplayFieldsBuilder>(),
-                TypicalManagerContext.Kernel.Get<IProductInterfaceService>(), 
-                TypicalManagerContext.Kernel.Get<IReferenceController>(),
-                TypicalManagerContext.Kernel.Get<ICompanyStandardService>(),
-                TypicalManagerContext.Kernel.Get<ILibraryDetailAttributesController>()
+            : this(view, ServiceLocator.Get<IProductInterfaceDisplayFieldsBuilder>(),
+                ServiceLocator.Get<IProductInterfaceService>(), 
+                ServiceLocator.Get<IReferenceController>(),
+                ServiceLocator.Get<ICompanyStandardService>(),
+                ServiceLocator.Get<ILibraryDetailAttributesController>()
                 )
         {
         }

@@ -59,9 +59,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
     /// first used.
     /// </summary>
     public ProductsController(GuiView view)
-      : this(view, TmClientApplication.Container.Get<IProductConfigurationContextMenuExtender<ILibraryProduct>>(),
-        TmClientApplication.Container.Get<Lazy<IProductConfigurationLockingService>>(), TmClientApplication.Container.Get<Lazy<ILibraryProductService>>(),
-        TmClientApplication.Container.Get<Lazy<IProductDetailDisplayFieldsBuilder>>(), TmClientApplication.Container.Get<IDeleteEntityService>())
+      : this(view, ServiceLocator.Get<IProductConfigurationContextMenuExtender<ILibraryProduct>>(),
+        ServiceLocator.Get<Lazy<IProductConfigurationLockingService>>(), ServiceLocator.Get<Lazy<ILibraryProductService>>(),
+        ServiceLocator.Get<Lazy<IProductDetailDisplayFieldsBuilder>>(), ServiceLocator.Get<IDeleteEntityService>())
     {
     }
 
@@ -93,7 +93,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     private ITreeListColumnRefreshInUseExtender ColumnRefreshInUseExtender
     {
       // The extender is resolved from the container on first use and cached.
-      get { return fColumnRefreshInUseExtender ?? (fColumnRefreshInUseExtender = TmClientApplication.Container.Get<ITreeListColumnRefreshInUseExtender>()); }
+      get { return fColumnRefreshInUseExtender ?? (fColumnRefreshInUseExtender = ServiceLocator.Get<ITreeListColumnRefreshInUseExtender>()); }
     }
     #endregion
 
@@ -179,7 +179,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         // when anything fails.
         if (this.fProductConfigurationController == null)
         {
-          this.fProductConfigurationController = TmClientApplication.Container.Get<IProductConfigurationBaseController<ILibraryProduct>>();
+          this.fProductConfigurationController = ServiceLocator.Get<IProductConfigurationBaseController<ILibraryProduct>>();
           this.fProductConfigurationController.Closed += this.ProductConfigurationControllerOnClosed;
           this.fProductConfigurationController.Shown += this.ProductConfigurationControllerOnShown;
           this.fProductConfigurationController.ConfigurationSaved += this.ConfigurationSaved;

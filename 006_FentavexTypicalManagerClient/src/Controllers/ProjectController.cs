@@ -266,7 +266,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             if (entities != null)
             {
-                var manufacturerGroupService = ApplicationServices.Get<IManufacturerGroupService>();
+                var manufacturerGroupService = ServiceLocator.Get<IManufacturerGroupService>();
                 foreach (Project projectToDelete in entities.OfType<Project>())
                 {
                     ValidationResultDto validationResult = manufacturerGroupService.ValidateProjectBeforeDeleting(projectToDelete);

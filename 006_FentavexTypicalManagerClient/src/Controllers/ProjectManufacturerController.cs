@@ -33,7 +33,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             ProjectService = IsNotNull(projectService, nameof(IProjectService));
 
-            IManufacturerGroupService manufacturerGroupService = ApplicationServices.Get<IManufacturerGroupService>();
+            IManufacturerGroupService manufacturerGroupService = ServiceLocator.Get<IManufacturerGroupService>();
             // Rows come from the group service and are fixed; only the manufacturer cell is
             // edited.
             BaseGridUC = new BaseGridUC(GuiView.MainForm)
@@ -67,7 +67,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             string manufacturerGroupLinkColumnName = GetUIString("Gridheader_ManufacturerName");
 
             // All links feed the lookup at first; the shown-editor handler narrows them per row.
-            IEnumerable<IManufacturerGroupLink> manufacturerGroupLinks = ApplicationServices.Get<IManufacturerGroupService>().GetLinks();
+            IEnumerable<IManufacturerGroupLink> manufacturerGroupLinks = ServiceLocator.Get<IManufacturerGroupService>().GetLinks();
             List<string> columnNames = new List<string> { "ManufacturerName" };
 
             return new System.Collections.Generic.List<GridField>

@@ -28,7 +28,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
   {
     public ProjectViewController()
     {
-      ProjectService = Bootstrapper.Kernel.Get<IProjectService>();
+      ProjectService = ServiceLocator.Get<IProjectService>();
     }
 
     private IProjectService ProjectService { get; }
@@ -55,7 +55,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     /// <returns><c>true</c> if current form data available; otherwise, <c>false</c>.</returns>
     public bool IsDataAvailable()
     {
-      var teamWorkService = Bootstrapper.Kernel.Get<IGuiTeamWorkService>();
+      var teamWorkService = ServiceLocator.Get<IGuiTeamWorkService>();
       // Taken before any calculation is offered, so it reflects the configuration as it was when
       // the check began.
       RetrievedFingerPrint = teamWorkService.ProjectConfigurationFingerprint;
@@ -85,7 +85,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     /// </summary>
     public bool TryCalculate(IFormDialogController dialog)
     {
-      var teamWorkService = Bootstrapper.Kernel.Get<IGuiTeamWorkService>();
+      var teamWorkService = ServiceLocator.Get<IGuiTeamWorkService>();
 
       // The finally block releases the activity claim on every path, including the early return
       // when another calculation blocks this one and any exception.
@@ -95,7 +95,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         teamWorkService.ClaimActivity(TeamActivityStatus.CalculatingClient);
 
         // Calculation is a long running process, we have to check if CORE calculation is already in progress.
-        var processController = Bootstrapper.Kernel.Get<IProcessController>();
+        var processController = ServiceLocator.Get<IProcessController>();
         if (!processController.IsAllowedToContinue(Processes.ExecuteProjectConfigurationCalculationMain))
         {
           return false;
@@ -132,7 +132,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     /// chosen to ignore it.</returns>
     public HasValidProjectViewResult HasValidProjectView(ProjectViewDialogFormOptions options)
     {
-      var teamWorkService = Bootstrapper.Kernel.Get<IGuiTeamWorkService>();
+      var teamWorkService = ServiceLocator.Get<IGuiTeamWorkService>();
 
       // A valid configuration returns at once, without any dialog.
       if (teamWorkService.HasValidConfiguration)
@@ -182,7 +182,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         return;
       }
 
-      var monitorForm = Bootstrapper.Kernel.Get<IAttributeMonitorPresenter>();
+      var monitorForm = ServiceLocator.Get<IAttributeMonitorPresenter>();
       // When the monitor has messages, the monitor is shown instead and no OnCalculation event is
       // raised.
       if (monitorForm.HasMessage)

@@ -50,7 +50,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         internal static IReferenceController Instance
         {
-            get => fInstance ?? (fInstance = IoC.Get<IReferenceController>());
+            get => fInstance ?? (fInstance = ServiceLocator.Get<IReferenceController>());
             set => fInstance = value;
         }
 

@@ -56,9 +56,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
         public ReportController()
             :base(GuiView.MultipleFormNonSDI)
         {
-            fTmReportService       = Context.Current.GetInstance<IReportService>();
-            fAttributeMonitorPresenter   = Context.Current.GetInstance<IAttributeMonitorPresenter>();
-            fUserControlBuilder          = Context.Current.GetInstance<IUserControlBuilder>();
+            fTmReportService       = ServiceLocator.GetInstance<IReportService>();
+            fAttributeMonitorPresenter   = ServiceLocator.GetInstance<IAttributeMonitorPresenter>();
+            fUserControlBuilder          = ServiceLocator.GetInstance<IUserControlBuilder>();
         }
 
         /// <summary>
@@ -201,7 +201,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             string selectedFileName = string.Empty;
             try
             {
-                var excelService = Context.Current.GetInstance<IExcelService>();
+                var excelService = ServiceLocator.GetInstance<IExcelService>();
 
                 Cursor.Current = Cursors.WaitCursor;
                 // The first entry, which accepts both extensions, is the one selected by default.
@@ -607,7 +607,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             
             // Attribute definitions are replaced in the layout before it is written, so the
             // exported file carries them.
-            Context.Current.GetInstance<IRichEditXMLService>().ReplaceInAttributeDefinitions(typicalManagerReport, TypicalManagerReportHelper.AttributeDefinitions);
+            ServiceLocator.GetInstance<IRichEditXMLService>().ReplaceInAttributeDefinitions(typicalManagerReport, TypicalManagerReportHelper.AttributeDefinitions);
             typicalManagerReport.SaveLayout(fileName);
         }
 

@@ -48,8 +48,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
         #region Constructors
 
         internal SettingsController(Project project) : this(
-            KernelProvider.Kernel.GetService<IProjectSettingsCogineerController>(),
-            KernelProvider.Kernel.GetService<Lazy<IProjectService>>(),
+            ServiceLocator.GetService<IProjectSettingsCogineerController>(),
+            ServiceLocator.GetService<Lazy<IProjectService>>(),
             project)
         {
         }
@@ -69,8 +69,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
             fProject = project;
         }
 
-        internal SettingsController() : this(KernelProvider.Kernel.GetService<IProjectSettingsCogineerController>(),
-            KernelProvider.Kernel.GetService<Lazy<IProjectService>>())
+        internal SettingsController() : this(ServiceLocator.GetService<IProjectSettingsCogineerController>(),
+            ServiceLocator.GetService<Lazy<IProjectService>>())
         {
         }
 
@@ -142,7 +142,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private ILanguage GetSelectedProjectLanguage()
         {
-            ILanguageService languageService = KernelProvider.Kernel.GetService<ILanguageService>();
+            ILanguageService languageService = ServiceLocator.GetService<ILanguageService>();
             ILanguage projectLanguage = languageService.GetSelectedProjectLanguage(fProject);
             return projectLanguage;
         }
@@ -280,7 +280,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private static void GetProjectLanguages(object sender, ItemsEventArgs<ILanguage> e)
         {
-            ILanguageService languageService = KernelProvider.Kernel.GetService<ILanguageService>();
+            ILanguageService languageService = ServiceLocator.GetService<ILanguageService>();
             e.SetItems(languageService.GetAvailableProjectLanguages().ToList());
         }
 

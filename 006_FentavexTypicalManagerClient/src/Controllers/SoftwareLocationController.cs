@@ -156,7 +156,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private void TryGenerateSoftware(object sender, EventArgs args)
         {
-            var processController = DmContainer.Get<IProcessController>();
+            var processController = ServiceLocator.Get<IProcessController>();
 
             // If the process check refuses, generation is skipped silently and no team activity is
             // claimed.
@@ -165,7 +165,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 return;
             }
 
-            var guiService = DmContainer.Get<Interface.BusinessLayer.Service.IGuiTeamWorkService>();
+            var guiService = ServiceLocator.Get<Interface.BusinessLayer.Service.IGuiTeamWorkService>();
             try
             {
                 // The claim is released in finally, including when Single throws or the dialog

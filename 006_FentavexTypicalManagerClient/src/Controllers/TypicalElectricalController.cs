@@ -100,7 +100,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			{
 				// ReSharper disable once ConvertIfStatementToNullCoalescingAssignment
 				if (fTypicalConfigurationController == null)
-					fTypicalConfigurationController = Kernel.Instance.Get<ITypicalElectricalConfigurationLibraryController>();
+					fTypicalConfigurationController = ServiceLocator.Get<ITypicalElectricalConfigurationLibraryController>();
 
 				return fTypicalConfigurationController;
 			}
@@ -110,11 +110,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		/// Konstruktor
 		/// </summary>
 		public TypicalElectricalController(Lazy<IGridColumnRefreshInUseExtender> gridHeaderColumnRefreshExtender)
-			: this(Kernel.Instance.Get<IImportElectricalService>(),Kernel.Instance.Get<ITypicalElectricalDisplayFieldsBuilder>(),  gridHeaderColumnRefreshExtender, Kernel.Instance.Get<Lazy<ICogineerTypicalImageHelper>>())
+			: this(ServiceLocator.Get<IImportElectricalService>(),ServiceLocator.Get<ITypicalElectricalDisplayFieldsBuilder>(),  gridHeaderColumnRefreshExtender, ServiceLocator.Get<Lazy<ICogineerTypicalImageHelper>>())
 		{
 		}
         public TypicalElectricalController(GuiView view, Lazy<IGridColumnRefreshInUseExtender> gridHeaderColumnRefreshExtender)
-            : this(view, Kernel.Instance.Get<IImportElectricalService>(), Kernel.Instance.Get<ITypicalElectricalDisplayFieldsBuilder>(), gridHeaderColumnRefreshExtender, Kernel.Instance.Get<Lazy<ICogineerTypicalImageHelper>>())
+            : this(view, ServiceLocator.Get<IImportElectricalService>(), ServiceLocator.Get<ITypicalElectricalDisplayFieldsBuilder>(), gridHeaderColumnRefreshExtender, ServiceLocator.Get<Lazy<ICogineerTypicalImageHelper>>())
         {
         }
 
@@ -677,7 +677,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		private static IFileViewerUC GetElectricalTypicalViewer()
 		{
-			var fileViewerService = Kernel.Instance.Get<IFileViewerService>();
+			var fileViewerService = ServiceLocator.Get<IFileViewerService>();
 
 			return fileViewerService.GetFileViewerUC();
 		}

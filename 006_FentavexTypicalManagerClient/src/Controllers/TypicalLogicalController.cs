@@ -28,9 +28,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// constructor-injected TypicalScadaController.
         /// </summary>
         internal TypicalLogicalController(GuiView view)
-                : base(view, DIManager.Get<Lazy<IGridColumnRefreshInUseExtender>>())
+                : base(view, ServiceLocator.Get<Lazy<IGridColumnRefreshInUseExtender>>())
         {
-            fTypicalLogicalDisplayFieldsBuilder = DIManager.Get<ITypicalLogicalDisplayFieldsBuilder>();
+            fTypicalLogicalDisplayFieldsBuilder = ServiceLocator.Get<ITypicalLogicalDisplayFieldsBuilder>();
         }
 
         /// <summary>

@@ -40,7 +40,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // Read once at construction. It drives the view modes, grid editability, cell colours
             // and the context menu for the lifetime of this controller.
             fHasDefineUserProfileRights = BusinessServices.User.HasPermission(UserPermission.DefineUserProfiles);
-            fUserRightsContextMenuExtender = IocKernel.Instance.Get<IUserRightsContextMenuExtender>();
+            fUserRightsContextMenuExtender = ServiceLocator.Get<IUserRightsContextMenuExtender>();
         }
         #endregion
         #region Api methods
@@ -51,7 +51,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             SetDelegates(systemUsersUC);
             SetTags(systemUsersUC);
 
-            var service = IocKernel.Instance.Get<IUserProfileService>();
+            var service = ServiceLocator.Get<IUserProfileService>();
             systemUsersUC.GridController.Configure(service.GetAll(), GetDisplayFields());
 
             // The rights panel opens in Update mode only with DefineUserProfiles; otherwise it is

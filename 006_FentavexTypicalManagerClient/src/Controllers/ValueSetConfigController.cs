@@ -50,8 +50,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
             : base(GuiView.EntryLevel)
         {
             FormTag = (int)SelectedForm.ValueSetConfigDetail;
-            fValueSetService = IocKernel.Instance.Get<IValueSetService>();
-            fLibraryDetailAttributesController = IocKernel.Instance.Get<ILibraryDetailAttributesController>();
+            fValueSetService = ServiceLocator.Get<IValueSetService>();
+            fLibraryDetailAttributesController = ServiceLocator.Get<ILibraryDetailAttributesController>();
         }
         #endregion
 
@@ -153,7 +153,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private void ShowValueSetConfigTypeForm(object sender, ButtonPressedEventArgs e)
         {
-            var manufacturerGroupService = IocKernel.Instance.Get<IManufacturerGroupService>();
+            var manufacturerGroupService = ServiceLocator.Get<IManufacturerGroupService>();
             using (var selectValueSetConfigTypeForm = new SelectValueSetConfigTypeForm())
             {
                 // The dialog opens with the selected attribute's current type and group. On OK it

@@ -44,8 +44,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
         internal ValueSetController(GuiView view, Lazy<IGridColumnRefreshInUseExtender> gridColumnHeaderRefreshExtender) : base(view)
         {
             fAttributeController = new AttributeController();
-            fValueSetService = Core.GetService<IValueSetService>();
-            fValueSetViewerController = Core.GetService<IValueSetViewerController>();
+            fValueSetService = ServiceLocator.GetService<IValueSetService>();
+            fValueSetViewerController = ServiceLocator.GetService<IValueSetViewerController>();
             // Only the Lazy wrapper is checked here. The extender itself is created when Value is
             // first read.
             fGridColumnHeaderRefreshExtender = gridColumnHeaderRefreshExtender.ThrowIfNull(nameof(IGridColumnRefreshInUseExtender));

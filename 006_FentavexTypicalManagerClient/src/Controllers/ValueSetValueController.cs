@@ -47,7 +47,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// The service is resolved on first use and then cached for later calls.
         /// </summary>
         private IValueSetService ValueSetService =>
-            fValueSetService ?? (fValueSetService = Inject.Get<IValueSetService>());
+            fValueSetService ?? (fValueSetService = ServiceLocator.Get<IValueSetService>());
 
         #endregion properties
         #region methods
@@ -57,10 +57,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // This must be set before the dialog is shown, because the handlers run while
             // ShowDialog blocks.
             fKeyAttribute = attribute;
-            var formBuilder = Inject.Get<IFormBuilder>();
-            var ucBuilder = Inject.Get<IUserControlBuilder>();
-            var applicationServices = Inject.Get<IValueSetService>();
-            var valueSetViewerController = Inject.Get<IValueSetViewerController>();
+            var formBuilder = ServiceLocator.Get<IFormBuilder>();
+            var ucBuilder = ServiceLocator.Get<IUserControlBuilder>();
+            var applicationServices = ServiceLocator.Get<IValueSetService>();
+            var valueSetViewerController = ServiceLocator.Get<IValueSetViewerController>();
             // The form and the user control are both disposed when this method returns.
             using var selectValueSetValueForm = formBuilder.BuildSelectValueSetValueForm();
             using var uc = ucBuilder.BuildValueSetAttributeValuesUC(GuiView.UserAttributeStatus);
@@ -117,7 +117,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// </summary>
         private bool IsProjectManufacturerSettingFound(BandedGridColumn column)
         {
-            return Inject.Get<IProjectService>().GetProjectManufacturerSettings()
+            return ServiceLocator.Get<IProjectService>().GetProjectManufacturerSettings()
                 .Any(item => item.Manufacturer.Name == column.CustomizationCaption &&
                              column.OwnerBand.Caption == item.ManufacturerGroup.Name);
         }

@@ -40,7 +40,7 @@ namespace Fentavex.TypicalManager.Client.Exceptions
         private static ITmClientApplicationController TmClientApplication
         {
             // Resolved anew on every access.
-            get { return TmContext.Resolve<TmClientApplicationController, ITmClientApplicationController>(); }
+            get { return ServiceLocator.Resolve<ITmClientApplicationController>(); }
         }
 
         #endregion
@@ -65,12 +65,12 @@ namespace Fentavex.TypicalManager.Client.Exceptions
 
         protected override void ShowError(string message)
         {
-            TmContext.Resolve<FormDialogController, IFormDialogController>().ShowErrorDialog(message);
+            ServiceLocator.Resolve<IFormDialogController>().ShowErrorDialog(message);
         }
 
         protected override void ShowWarning(string message)
         {
-            TmContext.Resolve<FormDialogController, IFormDialogController>().ShowWarningDialog(message);
+            ServiceLocator.Resolve<IFormDialogController>().ShowWarningDialog(message);
         }
 
         /// <summary>
@@ -92,10 +92,10 @@ namespace Fentavex.TypicalManager.Client.Exceptions
         /// </summary>
         private bool HandleConstraintViolationException(bool closeApplicationWhenUserDoesNotExist)
         {
-            if (!TmContext.Resolve<IUserManager>().UserExists())
+            if (!ServiceLocator.Resolve<IUserManager>().UserExists())
             {
                 string message = TmTranslations.Error_Account_Not_Available;
-                TmContext.Resolve<FormDialogController, IFormDialogController>().ShowErrorDialog(message);
+                ServiceLocator.Resolve<IFormDialogController>().ShowErrorDialog(message);
                 if (closeApplicationWhenUserDoesNotExist)
                 {
                     TmClientApplication.QuitApplication();
@@ -113,9 +113,9 @@ namespace Fentavex.TypicalManager.Client.Exceptions
         {
             message += Environment.NewLine + "Key Id: " + TmClientApplication.LicenseManager.LicenseInfo.KeyId;
             message += Environment.NewLine + Environment.NewLine + TmTranslations.License_Insert_Valid_Key;
-            if (TmContext.Resolve<FormDialogController, IFormDialogController>().ShowErrorRetryDialog(message, true) == System.Windows.Forms.DialogResult.Retry)
+            if (ServiceLocator.Resolve<IFormDialogController>().ShowErrorRetryDialog(message, true) == System.Windows.Forms.DialogResult.Retry)
             {
-                TmContext.Resolve<DialogProgressController, IDialogProgressController>().ShowForm(WaitAction.RetryCriticalLicenseIssues);
+                ServiceLocator.Resolve<IDialogProgressController>().ShowForm(WaitAction.RetryCriticalLicenseIssues);
                 try
                 {
                     var result = TmClientApplication.LicenseManager.ValidateLicense();
@@ -130,7 +130,7 @@ namespace Fentavex.TypicalManager.Client.Exceptions
                 finally
                 {
                     // Closes the progress dialog even if validation throws.
-                    TmContext.Resolve<DialogProgressController, IDialogProgressController>().CloseForm();
+                    ServiceLocator.Resolve<IDialogProgressController>().CloseForm();
                 }
             }
             else

@@ -78,7 +78,7 @@ namespace Fentavex.TypicalManager.Client.Forms
 			get
 			{
 				return fUserControlHelper
-					?? (fUserControlHelper = NinjectIocContainerSingleton.Instance.GetKernel().Get<IUserControlHelper>());
+					?? (fUserControlHelper = ServiceLocator.Get<IUserControlHelper>());
 			}
 		}
 

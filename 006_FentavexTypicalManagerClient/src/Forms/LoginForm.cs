@@ -125,7 +125,7 @@ namespace Fentavex.TypicalManager.Client.Forms
         /// <summary>
         /// Gets the license spring key helper.
         /// </summary>
-        private LicenseSpringKeyHelper LicenseSpringKeyHelper => YSingletonInstanceHelper.GetInstance<LicenseSpringKeyHelper>();
+        private LicenseSpringKeyHelper LicenseSpringKeyHelper => ServiceLocator.GetInstance<LicenseSpringKeyHelper>();
 
         /// <summary>
         /// This is the text shown in the box, which can differ from fLicenseKey after SetLicenseKey
@@ -214,7 +214,7 @@ namespace Fentavex.TypicalManager.Client.Forms
         /// <param name="loginInfo">Login information.</param>
         private void InitializeDisplay(LoginInfo loginInfo, string applicationStatus)
         {
-            var info = YSingletonInstanceHelper.GetInstance<AssemblyInfo>();
+            var info = ServiceLocator.GetInstance<AssemblyInfo>();
             labelControlVersion.Text = info.AssemblyInformationalVersion;
             labelControlBuild.Text = info.AssemblyBuildDateTime.ToString();
 

@@ -39,7 +39,7 @@ namespace Fentavex.TypicalManager.Client.Forms
             InitializeComponent();
             // Resolved after InitializeComponent. The link handler reads it, so it must be set
             // before the form is shown.
-            fSetting = TM.Resolve<IConfigurationSettingSystem>();
+            fSetting = ServiceLocator.Resolve<IConfigurationSettingSystem>();
         }
 
         public event EventHandler OnCreateDeactivationFile;

@@ -22,7 +22,7 @@ namespace Fentavex.TypicalManager.Client.Forms
         public ManageSelectionListsForm() : base(TmForms.ManageSelectionListForm)
         {
             // Must be resolved before SetButtons, which builds the panel with it.
-            ButtonPanelBuilder = DI.NinjectDI.Instance.Get<IButtonPanelBuilder>();
+            ButtonPanelBuilder = ServiceLocator.Get<IButtonPanelBuilder>();
 
             InitializeComponent();
 

@@ -37,7 +37,7 @@ public partial class ProductInterfaceSelectionForm : BaseOKCancelForm
     /// <summary>
     /// Resolves both services through Resolver instead of taking them as arguments.
     /// </summary>
-    public ProductInterfaceSelectionForm() : this(Resolver.GetService<IProductInterfaceService>(), Resolver.GetService<IProjectConfigurationHelper>())
+    public ProductInterfaceSelectionForm() : this(ServiceLocator.GetService<IProductInterfaceService>(), ServiceLocator.GetService<IProjectConfigurationHelper>())
     {
     }
 
@@ -53,7 +53,7 @@ public partial class ProductInterfaceSelectionForm : BaseOKCancelForm
         this.InitializeComponent();
     }
 
-    public ProductInterfaceSelectionForm(TmForms tmForm) : this(tmForm, Resolver.GetService<IProductInterfaceService>(), Resolver.GetService<IProjectConfigurationHelper>())
+    public ProductInterfaceSelectionForm(TmForms tmForm) : this(tmForm, ServiceLocator.GetService<IProductInterfaceService>(), ServiceLocator.GetService<IProjectConfigurationHelper>())
     {
     }
 
@@ -251,7 +251,7 @@ public partial class ProductInterfaceSelectionForm : BaseOKCancelForm
     /// </summary>
     private static List<KeyValuePair<string, Image>> GetSourceProductInterfaceImageProject()
     {
-        var imageService = Resolver.GetService<IImageService>();
+        var imageService = ServiceLocator.GetService<IImageService>();
         var images = imageService.GetImageList(new[] { "Product", "Selection Product Interface" });
         images.Add(imageService.GetImageKeyValuePair("VisitorFolder"));
         return images;

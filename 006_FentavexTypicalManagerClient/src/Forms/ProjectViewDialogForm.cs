@@ -24,7 +24,7 @@ public partial class ProjectViewDialogForm : BaseModalForm, IFormBase, IProjectV
 
     public ProjectViewDialogForm()
     {
-        this.ButtonPanelBuilder = Resolver.GetService<IButtonPanelBuilder>();
+        this.ButtonPanelBuilder = ServiceLocator.GetService<IButtonPanelBuilder>();
         this.InitializeComponent();
     }
 
@@ -78,7 +78,7 @@ public partial class ProjectViewDialogForm : BaseModalForm, IFormBase, IProjectV
     {
         // A failed calculation keeps the dialog open with no result. OK is set only on success,
         // and setting it closes the modal dialog.
-        if (!Resolver.GetService<IProjectViewController>().TryCalculate(Services.FormDialogController))
+        if (!ServiceLocator.GetService<IProjectViewController>().TryCalculate(Services.FormDialogController))
         {
             return;
         }

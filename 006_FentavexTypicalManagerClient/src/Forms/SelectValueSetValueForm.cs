@@ -29,7 +29,7 @@ namespace Fentavex.TypicalManager.Client.Forms
         /// <summary>
         /// Resolved from the kernel on first use and reused after that.
         /// </summary>
-        private IButtonPanelBuilder ButtonPanelBuilder => fButtonPanelBuilder ?? (fButtonPanelBuilder = TmClientKernel.Instance.Resolve<IButtonPanelBuilder>());
+        private IButtonPanelBuilder ButtonPanelBuilder => fButtonPanelBuilder ?? (fButtonPanelBuilder = ServiceLocator.Resolve<IButtonPanelBuilder>());
 
         /// <summary>
         /// Call once per form, because each call adds another button panel. Read-only forms get

@@ -12,8 +12,8 @@ namespace Fentavex.TypicalManager.Client.Helpers
 
         public AttributeMonitorPresenter()
         {
-            fConfiguration = IocContainer.Resolve<IConfigurationSettingSystem>();
-            fMonitorReader = IocContainer.Resolve<IAttributeMonitorReader>();
+            fConfiguration = ServiceLocator.Resolve<IConfigurationSettingSystem>();
+            fMonitorReader = ServiceLocator.Resolve<IAttributeMonitorReader>();
         }
 
         public void ShowForm()
@@ -32,7 +32,7 @@ namespace Fentavex.TypicalManager.Client.Helpers
             DialogProgressController.GetInstance().CloseForm();
 
             // The form is owned by the main form and disposed once the modal dialog returns.
-            using (var form = IocContainer.Resolve<IFormBuilder>().BuildAttributeValueLoopForm())
+            using (var form = ServiceLocator.Resolve<IFormBuilder>().BuildAttributeValueLoopForm())
             {
                 form.Owner = TmClientApplicationController.GetInstance().FormController.MainForm;
                 form.SetLoopMessage(exceptionMessage);

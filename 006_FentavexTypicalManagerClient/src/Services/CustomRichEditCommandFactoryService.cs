@@ -51,12 +51,12 @@ namespace Fentavex.TypicalManager.Client.Services
         protected override void ExecuteCore()
         {
             // If the process controller refuses, printing is skipped and no activity is claimed.
-            if (!DependencyResolver.Resolve<IProcessController>().IsAllowedToContinue(Processes.WaitForDesignerOff))
+            if (!ServiceLocator.Resolve<IProcessController>().IsAllowedToContinue(Processes.WaitForDesignerOff))
             {
                 return;
             }
 
-            IGuiTeamWorkService guiTeamWorkService = DependencyResolver.Resolve<IGuiTeamWorkService>();
+            IGuiTeamWorkService guiTeamWorkService = ServiceLocator.Resolve<IGuiTeamWorkService>();
             // ClaimActivity is inside the try, so the claim is released even when claiming or
             // printing throws. The Report activity is held only while printing runs.
             try
@@ -84,12 +84,12 @@ namespace Fentavex.TypicalManager.Client.Services
         /// </summary>
         protected override void ExecuteCore()
         {
-            if (!DependencyResolver.Resolve<IProcessController>().IsAllowedToContinue(Processes.WaitForDesignerOff))
+            if (!ServiceLocator.Resolve<IProcessController>().IsAllowedToContinue(Processes.WaitForDesignerOff))
             {
                 return;
             }
 
-            IGuiTeamWorkService guiTeamWorkService = DependencyResolver.Resolve<IGuiTeamWorkService>();
+            IGuiTeamWorkService guiTeamWorkService = ServiceLocator.Resolve<IGuiTeamWorkService>();
             try
             {
                 guiTeamWorkService.ClaimActivity(TeamActivityStatus.Report);

@@ -39,7 +39,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
             get
             {
                 // Resolved on first use and then cached for the life of the collection.
-                return fProjectService ?? (fProjectService = Appl.Get<IProjectService>());
+                return fProjectService ?? (fProjectService = ServiceLocator.Get<IProjectService>());
             }
         }
 

@@ -74,7 +74,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
             // The root must be a Document. The tree lists the divided document typicals of that
             // document's project, not the document's own children.
             var document = rootObject.Cast<Document>(false);
-            return FentavexRegistration.Get<IDocumentService>().GetAllProjectDividedDocumentTypicals(document.Project, document);
+            return ServiceLocator.Get<IDocumentService>().GetAllProjectDividedDocumentTypicals(document.Project, document);
         }
     }
 }

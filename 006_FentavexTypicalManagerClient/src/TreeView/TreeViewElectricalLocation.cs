@@ -81,7 +81,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
         /// reused afterwards.
         /// </summary>
         protected IElectricalLocationService ElectricalLocationService =>
-            fElectricalLocationService ?? (fElectricalLocationService = FentavexRegistration.Get<IElectricalLocationService>());
+            fElectricalLocationService ?? (fElectricalLocationService = ServiceLocator.Get<IElectricalLocationService>());
 
         #endregion
 

@@ -38,7 +38,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
 				case TreeViewTypes.SoftwareLocationConfigurations:
 					// Both software location kinds share one class. The passed view kind is what
 					// tells them apart, and the manufacturer is used only here.
-					return new TreeViewSoftwareLocation(treeViewType, rootObject, manufacturer, Core.ServiceLocator.Get<ISoftwareLocationService>());
+					return new TreeViewSoftwareLocation(treeViewType, rootObject, manufacturer, ServiceLocator.Get<ISoftwareLocationService>());
 				case TreeViewTypes.IoPanel:
 					return new TreeViewIoPanel(treeViewType, rootObject);
 				case TreeViewTypes.IoPosition:

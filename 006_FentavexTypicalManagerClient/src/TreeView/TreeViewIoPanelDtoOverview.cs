@@ -35,7 +35,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
         /// <param name="treeViewType">Type of the <see cref="TreeViewTypes"/></param>
         /// <param name="rootObject">The root object</param>
         internal TreeViewIoPanelDtoOverview(TreeViewTypes treeViewType, IFentavexBase rootObject)
-            : this(treeViewType, rootObject, Data.Service.DataService.Instance.Get<IIoPanelService>())
+            : this(treeViewType, rootObject, ServiceLocator.Get<IIoPanelService>())
         {
         }
 

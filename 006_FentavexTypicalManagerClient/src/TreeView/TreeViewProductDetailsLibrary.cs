@@ -253,7 +253,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
 
                         // The session is resolved on each call, so the module folders follow the
                         // license as it stands when the folders are built.
-                        Session session = App.Resolve<Session>();
+                        Session session = ServiceLocator.Resolve<Session>();
 
                         // Each module folder is added only when its module is permitted. With none
                         // permitted, a product has just the four fixed folders.

@@ -66,7 +66,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
 
             InitializeComponent();
             ManualPopUpMenu = popupMenu;
-            fTreeListHelper = A.DI.Resolve<ITreeListHelper>();
+            fTreeListHelper = ServiceLocator.Resolve<ITreeListHelper>();
         }
 
         readonly ITreeListHelper fTreeListHelper;

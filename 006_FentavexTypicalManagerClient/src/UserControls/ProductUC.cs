@@ -50,7 +50,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
         #region Constructors
 
         public ProductUC(NewLevelTreeSettings settings)
-            : this(settings, Kernel.Get<IButtonExtenderHelper>())
+            : this(settings, ServiceLocator.Get<IButtonExtenderHelper>())
         {
         }
 

@@ -52,7 +52,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
         {
             get
             {
-                return this.fButtonExtenderHelper ?? (this.fButtonExtenderHelper = Kernel.Get<IButtonExtenderHelper>());
+                return this.fButtonExtenderHelper ?? (this.fButtonExtenderHelper = ServiceLocator.Get<IButtonExtenderHelper>());
             }
         }
 

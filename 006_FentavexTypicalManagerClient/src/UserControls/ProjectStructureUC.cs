@@ -72,7 +72,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
         {
             fAttributeValueMonitorHelper = IsNotNull(attributeValueMonitorHelper, nameof(IAttributeMonitorPresenter));
             // Must be resolved before AddConfigureButton below, which uses it.
-            fButtonExtenderHelper = Application.IocKernel.Get<IButtonExtenderHelper>();
+            fButtonExtenderHelper = ServiceLocator.Get<IButtonExtenderHelper>();
             InitializeComponent();
             // Needs the menus built by InitializeComponent, so it must follow it.
             InitializeView();

@@ -158,7 +158,7 @@ namespace Fentavex.TypicalManager.Client.UserControls {
             // ModulePermission, each typed as string.
             var variables = BusinessServices.PluginModuleSetting.GetVariablesFromExpression(fPluginModuleSetting.ModulePermission)
                 .Select(x => (x, typeof(string))).ToList();
-            using (ExpressionEditorView expressionEditor = ContainerUtils.GetInstance<ICustomExpressionEditorController>().GetExpressionEditor(variables, fPluginModuleSetting.TemplateFileExpression))
+            using (ExpressionEditorView expressionEditor = ServiceLocator.GetInstance<ICustomExpressionEditorController>().GetExpressionEditor(variables, fPluginModuleSetting.TemplateFileExpression))
                 if (expressionEditor.ShowDialog() == DialogResult.OK)
                     return expressionEditor.ExpressionString;
             // On cancel the current expression is returned, so the field is rewritten unchanged.

@@ -28,7 +28,7 @@ namespace Fentavex.TypicalManager.Client.Utils
             {
                 // The first access resolves the helper through IoC and keeps it. Every later
                 // access returns that same object.
-                return fInstance ?? (fInstance = IoC.Resolve<IDragDropArticleHelper>());
+                return fInstance ?? (fInstance = ServiceLocator.Resolve<IDragDropArticleHelper>());
             }
         }
 

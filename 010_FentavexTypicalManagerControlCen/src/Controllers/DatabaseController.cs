@@ -619,7 +619,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
                             break;
                         }
 
-                        ITypicalManagerVersion managerVersioning = ContainerService.Resolve<ITypicalManagerVersion>();
+                        ITypicalManagerVersion managerVersioning = ServiceLocator.Resolve<ITypicalManagerVersion>();
                         // The database schema version is translated into a product version by the
                         // registered ITypicalManagerVersion. A row without a version shows an
                         // empty cell.
@@ -673,7 +673,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
                     }
                 }
 
-                ITypicalManagerVersion typicalManagerVersion = ContainerService.Resolve<ITypicalManagerVersion>();
+                ITypicalManagerVersion typicalManagerVersion = ServiceLocator.Resolve<ITypicalManagerVersion>();
 
                 using (ConfirmDatabaseUpdateForm confirmDialog = new ConfirmDatabaseUpdateForm(selectedDatabases, typicalManagerVersion.GetSqlVersion))
                 {

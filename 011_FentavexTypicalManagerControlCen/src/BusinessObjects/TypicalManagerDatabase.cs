@@ -93,7 +93,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.BusinessObjects
 						return AppResources.Get("Database_VersionStatus_UpdateAvailable");
 
 					case DatabaseVersionStatus.Update_To_Version:
-						var tmv = AppManager.Resolve<ITypicalManagerVersion>();
+						var tmv = ServiceLocator.Resolve<ITypicalManagerVersion>();
 						// The lowest updateable version is shown with its display name, for
 						// example "5.1 (name)".
 						return AppResources.Get("Database_VersionStatus_UpdateToVersion", $"{fService.GetLowestUpdateableVersion()} ({tmv.Get(fService.GetLowestUpdateableVersion())})");

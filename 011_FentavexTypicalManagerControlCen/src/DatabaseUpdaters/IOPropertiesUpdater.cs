@@ -13,7 +13,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters
         internal void UpdateIOProperties()
         {
             // Nothing is committed here; saving is left to the caller.
-            foreach (IIoModuleLibrary ioBase in ServiceLocatorHelper.ServiceProvider.GetService<IAppBrickDataService>().IOModuleLibrary())
+            foreach (IIoModuleLibrary ioBase in ServiceLocator.GetService<IAppBrickDataService>().IOModuleLibrary())
             {
                 var ioClassInfo = ioBase.ClassInfo;
                 var fGroupInfo = ioClassInfo.GetMember("fGroup");

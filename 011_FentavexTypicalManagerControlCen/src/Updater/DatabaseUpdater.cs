@@ -44,7 +44,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Updater
         /// </summary>
         public DatabaseUpdater()
         {
-            fApplicationService = Kernel.Get<IApplicationService>();
+            fApplicationService = ServiceLocator.Get<IApplicationService>();
             fProgress = new GuiProgress();
         }
 
@@ -386,8 +386,8 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Updater
         {
             try
             {
-                ICommunicationService csService = Kernel.Get<ICommunicationService>();
-                IDataService dataService = Kernel.Get<IDataService>();
+                ICommunicationService csService = ServiceLocator.Get<ICommunicationService>();
+                IDataService dataService = ServiceLocator.Get<IDataService>();
                 dataService.CreateXpoConnectionAndSession(loginInfo);
 
                 XPCollection<CompanyStandard> companyStandards = csService.GetAllCompanyStandards();
@@ -504,7 +504,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Updater
             // changes are committed together.
             fApplicationService.RefreshUpdateRequiredFlag();
             fApplicationService.SetCurrentVersion(toVersion);
-            Kernel.Get<IDataService>().CommitAll(true);
+            ServiceLocator.Get<IDataService>().CommitAll(true);
         }
 
         /// <summary>

@@ -66,7 +66,7 @@ internal class ToVersionV40Upgrader : VersionUpgrader
     {
         // The cast throws if the session is not a UnitOfWork.
         var unitOfWork = (UnitOfWork)companyStandard.Session;
-        var objectResolver = Kernel.Get<IDataService>();
+        var objectResolver = ServiceLocator.Get<IDataService>();
         // The consumer is disposed at the end of the block, so every helper that shares it must
         // finish its work inside.
         using (IUnitOfWorkConsumer consumer = new UnitOfWorkConsumer(unitOfWork, companyStandard, objectResolver))
@@ -86,7 +86,7 @@ internal class ToVersionV40Upgrader : VersionUpgrader
             upgrader.UpdateVariantOptionToConfiguration(unitOfWork);
             // Commits through the Ninject-bound unit of work wrapper, not the local unitOfWork
             // variable.
-            Kernel.Get<IUnitOfWorkWrapper<TypicalManagerUnitOfWork>>().UnitOfWork.CommitAll();
+            ServiceLocator.Get<IUnitOfWorkWrapper<TypicalManagerUnitOfWork>>().UnitOfWork.CommitAll();
         }
     }
 
@@ -101,7 +101,7 @@ internal class ToVersionV40Upgrader : VersionUpgrader
         var upgrader = new Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters.IOPropertiesUpdater();
         upgrader.UpdateIOProperties();
         // Commits the changes made by the updater through the shared unit of work.
-        Kernel.Get<IUnitOfWorkWrapper<TypicalManagerUnitOfWork>>().UnitOfWork.CommitAll();
+        ServiceLocator.Get<IUnitOfWorkWrapper<TypicalManagerUnitOfWork>>().UnitOfWork.CommitAll();
     }
 
     private static void SetDatabaseAutoCloseOff(TypicalManagerDatabase database)

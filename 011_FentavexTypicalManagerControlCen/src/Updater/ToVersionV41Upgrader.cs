@@ -72,15 +72,15 @@ internal class ToVersionV41Upgrader : VersionUpgrader
 
     private static void UpdateElectricalLocationPerPlugin(CompanyStandard companyStandard)
     {
-        var linkerService = Kernel.Get<ILinkerService>();
-        var upgrader = new ElectricalLocationUpdater(Kernel.Get<IUnitOfWorkWrapper>(), linkerService);
+        var linkerService = ServiceLocator.Get<ILinkerService>();
+        var upgrader = new ElectricalLocationUpdater(ServiceLocator.Get<IUnitOfWorkWrapper>(), linkerService);
         upgrader.UpdateElectricalLocationPerPlugin(companyStandard);
     }
 
     private static void UpdateSoftwareLocationPerPlugin(CompanyStandard companyStandard)
     {
-        var linkerService = Kernel.Get<ILinkerService>();
-        var upgrader = new SoftwareLocationUpdater(Kernel.Get<IUnitOfWorkWrapper>(), linkerService);
+        var linkerService = ServiceLocator.Get<ILinkerService>();
+        var upgrader = new SoftwareLocationUpdater(ServiceLocator.Get<IUnitOfWorkWrapper>(), linkerService);
         // The updater takes the interface type, so the standard is passed as ICompanyStandard.
         upgrader.UpdateSoftwareLocationPerPlugin(companyStandard as ICompanyStandard);
     }

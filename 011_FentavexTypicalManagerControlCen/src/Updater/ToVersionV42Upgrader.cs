@@ -40,7 +40,7 @@ internal class ToVersionV42Upgrader : VersionUpgrader
     /// </summary>
     private static void CreateAllowedValues(CompanyStandard companyStandard)
     {
-        var linkerService = Kernel.Get<ILinkerService>();
+        var linkerService = ServiceLocator.Get<ILinkerService>();
         var defaultValueUpdater = new InstanceProductDefaultValueUpdater();
         defaultValueUpdater.UpdateInstanceProductLookupDefaultValues(companyStandard);
         var allowedValuesUpdater = new AllowedValuesUpdater(linkerService);

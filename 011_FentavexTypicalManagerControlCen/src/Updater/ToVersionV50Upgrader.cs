@@ -19,7 +19,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Updater
         /// </summary>
         public ToVersionV50Upgrader(Version initialVersion) : base(initialVersion)
         {
-            fApplicationService = IoC.Resolve<IApplicationService>();
+            fApplicationService = ServiceLocator.Resolve<IApplicationService>();
         }
         protected override int Major => 5;
 
@@ -59,7 +59,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Updater
             var projectIdList = amountOfProjectsQuery.AsEnumerable().Select(x => x.Field<int>("projectId")).ToList();
             var calculationProjectIdList = calculationAmount.AsEnumerable().Select(x => x.Field<int>("projectId")).ToList();
 
-            var datService = IoC.Resolve<IDatProjectConfigurationService>();
+            var datService = ServiceLocator.Resolve<IDatProjectConfigurationService>();
             // With projects 1, 2 and 3 and calculations for project 2, configurations are created
             // for 1 and 3.
             foreach (var projectId in projectIdList.Where(id => !calculationProjectIdList.Contains(id)))

@@ -44,7 +44,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Updater
 
         private void EnsureArticleSettingsExist(CompanyStandard companyStandard)
         {
-            IoC.Resolve<ICompanyStandardService>().EnsureArticleSettingExist(companyStandard);
+            ServiceLocator.Resolve<ICompanyStandardService>().EnsureArticleSettingExist(companyStandard);
         }
     }
 }

@@ -587,7 +587,7 @@ namespace Fentavex.TypicalManager.Client.Components.Treelist
 
             // Recorded before the refresh so focus can be put back if the refresh moved it.
             var isFocusedNode = node == FocusedNode;
-            var treeListHelperService = TypicalServices.Instance.Get<ITreeListHelper>();
+            var treeListHelperService = ServiceLocator.Get<ITreeListHelper>();
             // The extended expanded state is saved here and loaded again in finally.
             treeListHelperService.SetTreeListHelperSaveStateType(this, TreeListSaveStateType.ExtendExpandedState);
             treeListHelperService.SaveState();

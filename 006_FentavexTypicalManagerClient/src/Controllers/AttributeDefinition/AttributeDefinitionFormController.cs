@@ -44,17 +44,17 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
     {
       // This is resolved from the container on first use and cached for the lifetime of this
       // controller.
-      get { return fAttributeService ?? (fAttributeService = DIContainer.Kernel.Get<IAttributeService>()); }
+      get { return fAttributeService ?? (fAttributeService = ServiceLocator.Get<IAttributeService>()); }
     }
 
     private IAttributeDefinitionTypeDtoHelper TypeDtoHelper
     {
-      get { return fTypeDtoHelper ?? (fTypeDtoHelper = DIContainer.Kernel.Get<IAttributeDefinitionTypeDtoHelper>()); }
+      get { return fTypeDtoHelper ?? (fTypeDtoHelper = ServiceLocator.Get<IAttributeDefinitionTypeDtoHelper>()); }
     }
 
     private IAttributeTypeService AttributeTypeService
     {
-      get { return fAttributeTypeService ?? (fAttributeTypeService = DIContainer.Kernel.Get<IAttributeTypeService>()); }
+      get { return fAttributeTypeService ?? (fAttributeTypeService = ServiceLocator.Get<IAttributeTypeService>()); }
     }
 
     private IAttributeDefinitionInformationController InformationController
@@ -68,7 +68,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
       get
       {
         return fEditWarningController ??
-               (fEditWarningController = DIContainer.Kernel.Get<IAttributeDefinitionEditWarningController>());
+               (fEditWarningController = ServiceLocator.Get<IAttributeDefinitionEditWarningController>());
       }
     }
 
@@ -81,7 +81,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
     {
       // This resolves on every read, so whether the same instance comes back depends on the
       // container binding.
-      get { return DIContainer.Kernel.Get<IAttributeDefinitionSubtypeValueController>(); }
+      get { return ServiceLocator.Get<IAttributeDefinitionSubtypeValueController>(); }
     }
 
     private IAttributeDefinitionSubtypeSelectionListController SubtypeSelectionListController
@@ -92,12 +92,12 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 
     private IAttributeDefinitionSubtypeUniqueIdentifierController SubtypeIdentifierController
     {
-      get { return DIContainer.Kernel.Get<IAttributeDefinitionSubtypeUniqueIdentifierController>(); }
+      get { return ServiceLocator.Get<IAttributeDefinitionSubtypeUniqueIdentifierController>(); }
     }
 
     private IAttributeDefinitionSubtypeCountController SubtypeCountController
     {
-      get { return DIContainer.Kernel.Get<IAttributeDefinitionSubtypeCountController>(); }
+      get { return ServiceLocator.Get<IAttributeDefinitionSubtypeCountController>(); }
     }
 
     private IAttributeDefinitionSubtypeTakeOverController SubtypeTakeOverController
@@ -119,7 +119,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 
     private IAttributeDefinitionInformationController CreateInformationController()
     {
-      var controller = DIContainer.Kernel.Get<IAttributeDefinitionInformationController>();
+      var controller = ServiceLocator.Get<IAttributeDefinitionInformationController>();
       controller.ExpressionEllipsisButtonClicked += AttributeDefinitionInformationControllerExpressionEllipsisButtonClicked;
       controller.OnGroupFormClosed += GroupFormClosed;
       return controller;
@@ -127,14 +127,14 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 
     private IAttributeDefinitionTypeController CreateDefinitionTypeController()
     {
-      var controller = DIContainer.Kernel.Get<IAttributeDefinitionTypeController>();
+      var controller = ServiceLocator.Get<IAttributeDefinitionTypeController>();
       controller.AttributeMainTypeHasChanged += AttributeDefinitionTypeControllerAttributeMainTypeHasChanged;
       return controller;
     }
 
     private IAttributeDefinitionSubtypeSelectionListController CreateSubtypeSelectionListController()
     {
-      var controller = DIContainer.Kernel.Get<IAttributeDefinitionSubtypeSelectionListController>();
+      var controller = ServiceLocator.Get<IAttributeDefinitionSubtypeSelectionListController>();
       controller.SelectionListsUpdated += AttributeDefinitionSubtypeSelectionListControllerSelectionListsUpdated;
       controller.CanDeleteItems += AttributeDefinitionSubtypeSelectionListControllerCanDeleteItems;
       controller.CanManageSelectionLists += SelectionListControllerCanManageSelectionLists;
@@ -148,7 +148,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 
     private IAttributeDefinitionSubtypeTakeOverController CreateSubtypeTakeOverController()
     {
-      var controller = DIContainer.Kernel.Get<IAttributeDefinitionSubtypeTakeOverController>();
+      var controller = ServiceLocator.Get<IAttributeDefinitionSubtypeTakeOverController>();
       // Take-over types are disabled according to the DTO current when the controller is created.
       controller.DisabledTakeOverTypes = fAttributeDefinitionFormDto.DisabledTakeOverTypes;
       return controller;

@@ -34,7 +34,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 
         private IAttributeDefinitionDataSourceHelper DataSourceHelper
         {
-            get { return fDataSourceHelper ?? (fDataSourceHelper = StandardKernelSingleton.Instance.Get<IAttributeDefinitionDataSourceHelper>());}
+            get { return fDataSourceHelper ?? (fDataSourceHelper = ServiceLocator.Get<IAttributeDefinitionDataSourceHelper>());}
         }
 
         /// <summary>
@@ -139,7 +139,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
                 SubtypeDto = SubtypeDto,
             };
 
-            var filterController = StandardKernelSingleton.Instance.Get<IFilterController>();
+            var filterController = ServiceLocator.Get<IFilterController>();
             filterController.DoOnEditFilter(countType,null);
             SubtypeDto.FilterString = countType.FilterString;
         }

@@ -39,12 +39,12 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 
         private AttributeLookUpService AttributeLookUpService
         {
-            get { return fAttributeLookUpService ?? (fAttributeLookUpService = StandardKernelSingleton.Instance.Get<AttributeLookUpService>()); }
+            get { return fAttributeLookUpService ?? (fAttributeLookUpService = ServiceLocator.Get<AttributeLookUpService>()); }
         }
 
         private ISelectionListController SelectionListController
         {
-            get { return fSelectionListController ?? (fSelectionListController = StandardKernelSingleton.Instance.Get<ISelectionListController>()); }
+            get { return fSelectionListController ?? (fSelectionListController = ServiceLocator.Get<ISelectionListController>()); }
         }
 
         /// <summary>
@@ -106,7 +106,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
             button.Location = new Point(10, 55);
             button.Click += ManageSelectionLists;
             // The permission is read once, when the button is created.
-            button.Enabled = StandardKernelSingleton.Instance.Get<UserPermissionService>().GetUserPermission(UserPermission.CanChangeSelectionListValues);
+            button.Enabled = ServiceLocator.Get<UserPermissionService>().GetUserPermission(UserPermission.CanChangeSelectionListValues);
             return button;
         }
 

@@ -29,7 +29,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 
         public ImportArticleController(ArticleImportType importType, CriteriaOperator filter) : base(TmForms.ImportArticleForm)
         {
-            fArticleService = IoC.Instance.Kernel.Get<IArticleService>();
+            fArticleService = ServiceLocator.Get<IArticleService>();
             InitArticleImportController(importType);
             fFilter = filter;
         }
@@ -38,7 +38,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
         /// Resolved from the kernel on first use and cached afterwards.
         /// </summary>
         private IArticleDisplayFieldsBuilder ArticleDisplayFieldsBuilder => fArticleDisplayFieldsBuilder 
-                                                                            ?? (fArticleDisplayFieldsBuilder = IoC.Instance.Kernel.Get<IArticleDisplayFieldsBuilder>());
+                                                                            ?? (fArticleDisplayFieldsBuilder = ServiceLocator.Get<IArticleDisplayFieldsBuilder>());
 
         private void InitArticleImportController(ArticleImportType importType)
         {

@@ -44,7 +44,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 
         protected ImportExportController(TmForms tmForm, bool saveRestoreUserSettings = true)
         {
-            this.ImportService = IocKernel.Get<IImportService>();
+            this.ImportService = ServiceLocator.Get<IImportService>();
             // Action titles reported by the import service become the progress form's text.
             this.ImportService.OnProgressUpdate.OnUpdate += OnProgressUpdate;
             this.SaveRestoreUserSettingsBaseUC = saveRestoreUserSettings;

@@ -45,7 +45,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
             fAllColumns = allColumns;
 
             FormTitle = Language.GetTranslation("Caption_ImportEngineering");
-            ProjectService = ObjectFactory.Resolve<IProjectService>();
+            ProjectService = ServiceLocator.Resolve<IProjectService>();
         }
 
         private IProjectService ProjectService { get; }
@@ -60,7 +60,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
         /// Resolved on first use, so export can run without resolving the service up front.
         /// </summary>
         private IDatEngineeringReaderService EngineeringReaderService =>
-            fEngineeringReaderService ?? (fEngineeringReaderService = ObjectFactory.Resolve<IDatEngineeringReaderService>());
+            fEngineeringReaderService ?? (fEngineeringReaderService = ServiceLocator.Resolve<IDatEngineeringReaderService>());
         private IDatEngineeringReaderService fEngineeringReaderService;
 
         /// <summary>
@@ -366,7 +366,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 
         private bool IsAllowedToContinueWithProjectViewStatus()
         {
-            return ObjectFactory.Resolve<IProcessController>().IsAllowedToContinue(Processes.BulkUpdatingSignals);
+            return ServiceLocator.Resolve<IProcessController>().IsAllowedToContinue(Processes.BulkUpdatingSignals);
         }
     }
 }

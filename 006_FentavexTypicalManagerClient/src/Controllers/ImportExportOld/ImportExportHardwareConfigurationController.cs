@@ -98,7 +98,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 
         private bool IsAllowedToContinueWithProjectViewStatus()
         {
-            return Resolver.Resolve<IProcessController>().IsAllowedToContinue(Processes.View);
+            return ServiceLocator.Resolve<IProcessController>().IsAllowedToContinue(Processes.View);
         }
     }
 }

@@ -45,7 +45,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
             fColumnNameProductName = Resources.Gridheader_ProductName;
             fColumnNameProductNameExtra = Resources.Gridheader_ProductNameExtra;
             fColumnNamePanel = Resources.Gridheader_PanelName;
-            fProjectConfigurationHelper = Resolver.Resolve<IProjectConfigurationHelper>();
+            fProjectConfigurationHelper = ServiceLocator.Resolve<IProjectConfigurationHelper>();
             // The product list is taken once, here. Products added to the source afterwards do not
             // appear in the export.
             fHardwareProducts = hardwareProducts.HardwareWithoutPanels().ToList();
@@ -125,7 +125,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 
         private bool IsAllowedToContinueWithProjectViewStatus()
         {
-            return Resolver.Resolve<IProcessController>().IsAllowedToContinue(Processes.View);
+            return ServiceLocator.Resolve<IProcessController>().IsAllowedToContinue(Processes.View);
         }
 
         private void AddHardwareStructureToDataTable(List<IHardwareProduct> hardwareProducts, DataTable table)

@@ -285,7 +285,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 
     private bool IsAllowedToContinueWithProjectViewStatus()
     {
-      return ServiceFactory.Get<IProcessController>().IsAllowedToContinue(Processes.ImportExportProcess);
+      return ServiceLocator.Get<IProcessController>().IsAllowedToContinue(Processes.ImportExportProcess);
     }
     #endregion
   }

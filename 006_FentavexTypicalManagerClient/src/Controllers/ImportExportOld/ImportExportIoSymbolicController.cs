@@ -49,7 +49,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
       FormTitle = caption;
       // Must be assigned here, because both the grid fields and the export rows read the language
       // list from it.
-      fLanguageService = ServiceFactory.Get<ILanguageService>();
+      fLanguageService = ServiceLocator.Get<ILanguageService>();
     }
 
     static ImportExportIoSymbolicController()

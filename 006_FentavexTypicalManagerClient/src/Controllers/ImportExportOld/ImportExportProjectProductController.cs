@@ -81,7 +81,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
          ProjectProducts = projectProducts.ToList();
          IncludeObsoleteValues = true;
 
-         fProjectConfigurationHelper = TmStudio.CurrentInstance.Kernel.Get<IProjectConfigurationHelper>();
+         fProjectConfigurationHelper = ServiceLocator.Get<IProjectConfigurationHelper>();
          fConfigurationColumns = configurationColumns;
       }
 
@@ -303,7 +303,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 
       private bool IsAllowedToContinueWithProjectViewStatus()
       {
-         return TmStudio.CurrentInstance.Kernel.Get<IProcessController>().IsAllowedToContinue(Processes.ProjectProductOverview);
+         return ServiceLocator.Get<IProcessController>().IsAllowedToContinue(Processes.ProjectProductOverview);
       }
    }
 }

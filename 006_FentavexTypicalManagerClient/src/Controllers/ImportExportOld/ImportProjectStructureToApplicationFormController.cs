@@ -133,7 +133,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
         /// Resolved on first use and reused afterwards.
         /// </summary>
         private IObsoleteItemContextMenuExtender ContextMenuExtender
-            => fObsoleteItemContextMenuExtender ?? (fObsoleteItemContextMenuExtender = ResolveProvider.Get<IObsoleteItemContextMenuExtender>());
+            => fObsoleteItemContextMenuExtender ?? (fObsoleteItemContextMenuExtender = ServiceLocator.Get<IObsoleteItemContextMenuExtender>());
 
         public void SetProgressUpdate(EventHandler<GuiActionProgress> onProgressUpdate)
         {

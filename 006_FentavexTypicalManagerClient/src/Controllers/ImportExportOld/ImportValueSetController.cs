@@ -43,7 +43,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
             : base(TmForms.ImportValueSetForm)
         {
             fValueSetService = Services.ValueSetService;
-            fValueSetDataSourceProvider = Services.Resolve<IValueSetDataSourceProvider>();
+            fValueSetDataSourceProvider = ServiceLocator.Resolve<IValueSetDataSourceProvider>();
             fArticleService = Services.ArticleService;
 
             fValueSetController = valueSetController;

@@ -41,8 +41,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.IoPanel
 
         private IIoPanelConfigStatusService IoPanelConfigStatusService => fIoPanelConfigStatusService ??
                                                                           (fIoPanelConfigStatusService =
-                                                                              Resolver
-                                                                                  .Resolve<IIoPanelConfigStatusService>());
+                                                                              ServiceLocator.Resolve<IIoPanelConfigStatusService>());
 
         private bool HasConfigStatuses => fProductConfigStatuses.Count > 0;
 
@@ -161,7 +160,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.IoPanel
                 }
                 else
                 {
-                    var image = Resolver.Resolve<IImageService>().GetImageByTypeDisplayString(status);
+                    var image = ServiceLocator.Resolve<IImageService>().GetImageByTypeDisplayString(status);
                     fCashedStatusImages.Add(status, image ?? Resources.minus_black_16);
                 }
             }

@@ -58,7 +58,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.IoPanel
         /// Created on first use, so the button-click handler is subscribed only once.
         /// </summary>
         private ITreeListColumnConfigStatusExtender ColumnConfigStatusExtender => fColumnConfigStatusExtender ?? (fColumnConfigStatusExtender = CreateConfigStatusExtender());
-        private IIoPanelConfigStatusImageController StatusImageController => fStatusImageController ?? (fStatusImageController = ServiceProvider.Resolve<IIoPanelConfigStatusImageController>());
+        private IIoPanelConfigStatusImageController StatusImageController => fStatusImageController ?? (fStatusImageController = ServiceLocator.Resolve<IIoPanelConfigStatusImageController>());
 
         #endregion
 
@@ -72,9 +72,9 @@ namespace Fentavex.TypicalManager.Client.Controllers.IoPanel
         public IoPanelController(GuiView view)
             : base(view)
         {
-            fPanelService = ServiceProvider.Resolve<IPanelService>();
-            fIoPanelConfigStatusService = ServiceProvider.Resolve<IIoPanelConfigStatusService>();
-            fSetting = ServiceProvider.Resolve<IConfigurationSettingSystem>();
+            fPanelService = ServiceLocator.Resolve<IPanelService>();
+            fIoPanelConfigStatusService = ServiceLocator.Resolve<IIoPanelConfigStatusService>();
+            fSetting = ServiceLocator.Resolve<IConfigurationSettingSystem>();
             // The tree is bound to the project that is active when the controller is created.
             fTreeViewIoPanelDtoOverview = new TreeViewIoPanelDtoOverview(TreeViewTypes.IoPanelOverview, BusinessServices.ProjectService.ActiveProject);
         }
@@ -128,7 +128,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.IoPanel
 
         private ITreeListColumnConfigStatusExtender CreateConfigStatusExtender()
         {
-            var configStatusExtender = ServiceProvider.Resolve<ITreeListColumnConfigStatusExtender>();
+            var configStatusExtender = ServiceLocator.Resolve<ITreeListColumnConfigStatusExtender>();
             configStatusExtender.OnButtonClick += OnColumnConfigStatusButtonClick;
             return configStatusExtender;
         }
@@ -451,8 +451,8 @@ namespace Fentavex.TypicalManager.Client.Controllers.IoPanel
         {
             // Import is blocked while the process controller disallows IO configuration, and the
             // tree reloads only when the dialog returns OK.
-            if (!ServiceProvider.Resolve<IProcessController>().IsAllowedToContinue(Processes.InOutConfiguration)) return;
-            var ioPanelImportController = ServiceProvider.Resolve<IIoPanelImportController>();
+            if (!ServiceLocator.Resolve<IProcessController>().IsAllowedToContinue(Processes.InOutConfiguration)) return;
+            var ioPanelImportController = ServiceLocator.Resolve<IIoPanelImportController>();
             if (ioPanelImportController.ShowDialogIsOk(default(UserImportOption)))
             {
                 fProjectIoPanelUc.RefreshData();
@@ -461,7 +461,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.IoPanel
         private void DoExport(object sender, EventArgs e)
         {
             var ioPanelProducts = GetIoPanelProductsToExport();
-            var exportController = ServiceProvider.Resolve<IIoPanelExportController>();
+            var exportController = ServiceLocator.Resolve<IIoPanelExportController>();
             exportController.ShowExportForm(ioPanelProducts, GetExportGridFields());
         }
 

@@ -86,7 +86,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 		private static IFormPresenter CreateSystemOptionsController()
 		{
 			// The builder is resolved each time this factory runs, not when IsHandled assigns it.
-			return new SystemOptionsController(A.Resolve<ISystemOptionsUserControlBuilder>());
+			return new SystemOptionsController(ServiceLocator.Resolve<ISystemOptionsUserControlBuilder>());
 		}
 		#endregion
 		#endregion

@@ -336,15 +336,15 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 
 	    private IFormPresenter CreateElectricalLocationFormat()
 	    {
-	        return new ElectricalLocationFormatController(ContainerWrapper.Instance.Resolve<IFindReferencesContextMenuExtender>());
+	        return new ElectricalLocationFormatController(ServiceLocator.Resolve<IFindReferencesContextMenuExtender>());
 	    }
 
 	    private IFormPresenter CreateScadaTypical()
 	    {
 	        // The grid-column extender is resolved as a Lazy, so the extender itself is only
 	        // created when the controller first reads its Value.
-	        return new TypicalScadaController(displayFieldsBuilder: ContainerWrapper.Instance.Resolve<ITypicalScadaDisplayFieldsBuilder>(),
-	            gridColumnEventHandlerController: ContainerWrapper.Instance.Resolve<Lazy<IGridColumnRefreshInUseExtender>>());
+	        return new TypicalScadaController(displayFieldsBuilder: ServiceLocator.Resolve<ITypicalScadaDisplayFieldsBuilder>(),
+	            gridColumnEventHandlerController: ServiceLocator.Resolve<Lazy<IGridColumnRefreshInUseExtender>>());
 	    }
 
 	    private IFormPresenter CreateTemplateType()
@@ -406,7 +406,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 	    {
 	        // Selection list and article controllers come from the container, so their
 	        // dependencies are bound there. The other controllers here are constructed directly.
-	        return ContainerWrapper.Instance.Resolve<ISelectionListController>();
+	        return ServiceLocator.Resolve<ISelectionListController>();
 	    }
 
 	    private IFormPresenter CreateTagStructureFormats()
@@ -431,24 +431,24 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 
 	    private IFormPresenter CreateLocationFormat()
 	    {
-	        return new LogicalLocationFormatController(ContainerWrapper.Instance.Resolve<IFindReferencesContextMenuExtender>());
+	        return new LogicalLocationFormatController(ServiceLocator.Resolve<IFindReferencesContextMenuExtender>());
 	    }
 
 	    private IFormPresenter CreateScadaLocationFormat()
 	    {
-	        return new ScadaLocationFormatController(ContainerWrapper.Instance.Resolve<IFindReferencesContextMenuExtender>());
+	        return new ScadaLocationFormatController(ServiceLocator.Resolve<IFindReferencesContextMenuExtender>());
 	    }
 
 	    private IFormPresenter CreateElectricalTypical()
 	    {
-	        return new TypicalElectricalController(displayFieldsBuilder: ContainerWrapper.Instance.Resolve<ITypicalElectricalDisplayFieldsBuilder>(),
-	            gridColumnEventHandlerController: ContainerWrapper.Instance.Resolve<Lazy<IGridColumnRefreshInUseExtender>>(),
-	            cogineerImageHelper: ContainerWrapper.Instance.Resolve<Lazy<ICogineerTypicalImageHelper>>());
+	        return new TypicalElectricalController(displayFieldsBuilder: ServiceLocator.Resolve<ITypicalElectricalDisplayFieldsBuilder>(),
+	            gridColumnEventHandlerController: ServiceLocator.Resolve<Lazy<IGridColumnRefreshInUseExtender>>(),
+	            cogineerImageHelper: ServiceLocator.Resolve<Lazy<ICogineerTypicalImageHelper>>());
 	    }
 
 	    private IFormPresenter CreateArticle()
 	    {
-	        return ContainerWrapper.Instance.Resolve<ArticleController>();
+	        return ServiceLocator.Resolve<ArticleController>();
 	    }
 
 	    /// <summary>
@@ -459,16 +459,16 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 	    /// </summary>
 	    private IFormPresenter CreateScadaModule()
 	    {
-	        return new ModuleScadaController(new TypicalScadaController(displayFieldsBuilder: ContainerWrapper.Instance.Resolve<ITypicalScadaDisplayFieldsBuilder>(),
-	            gridColumnEventHandlerController: ContainerWrapper.Instance.Resolve<Lazy<IGridColumnRefreshInUseExtender>>()),
-	            ContainerWrapper.Instance.Resolve<ITypicalScadaDisplayFieldsBuilder>(),
-	            ContainerWrapper.Instance.Resolve<Lazy<IModuleScadaMapper>>(),
-	            ContainerWrapper.Instance.Resolve<Lazy<ITypicalVariableAttributeStatusController>>(),
-	            ContainerWrapper.Instance.Resolve<Lazy<IGridColumnRefreshInUseExtender>>(),
-	            ContainerWrapper.Instance.Resolve<IModuleContextMenuExtender>(),
-	            ContainerWrapper.Instance.Resolve<ICreateModulesFormController>(),
-	            ContainerWrapper.Instance.Resolve<TypicalRepository>(),
-	            ContainerWrapper.Instance.Resolve<IButtonPanelBuilder>());
+	        return new ModuleScadaController(new TypicalScadaController(displayFieldsBuilder: ServiceLocator.Resolve<ITypicalScadaDisplayFieldsBuilder>(),
+	            gridColumnEventHandlerController: ServiceLocator.Resolve<Lazy<IGridColumnRefreshInUseExtender>>()),
+	            ServiceLocator.Resolve<ITypicalScadaDisplayFieldsBuilder>(),
+	            ServiceLocator.Resolve<Lazy<IModuleScadaMapper>>(),
+	            ServiceLocator.Resolve<Lazy<ITypicalVariableAttributeStatusController>>(),
+	            ServiceLocator.Resolve<Lazy<IGridColumnRefreshInUseExtender>>(),
+	            ServiceLocator.Resolve<IModuleContextMenuExtender>(),
+	            ServiceLocator.Resolve<ICreateModulesFormController>(),
+	            ServiceLocator.Resolve<TypicalRepository>(),
+	            ServiceLocator.Resolve<IButtonPanelBuilder>());
 	    }
 
 	    private IFormPresenter CreateElectricalModule()
@@ -562,7 +562,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 	    /// </summary>
 	    private IFormPresenter CreateValueSet()
 	    {
-	        var controller = new ValueSetController(gridColumnEventHandlerController: ContainerWrapper.Instance.Resolve<Lazy<IGridColumnRefreshInUseExtender>>());
+	        var controller = new ValueSetController(gridColumnEventHandlerController: ServiceLocator.Resolve<Lazy<IGridColumnRefreshInUseExtender>>());
 	        controller.OnConfigValueSet += InitiateNextForm;
 	        NextForm = typeof(ValueSetConfigController);
 	        return controller;
@@ -635,7 +635,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 	    /// </summary>
 	    private bool HasValidDocumentTypicalPath()
 		{
-			if (!ContainerWrapper.Instance.Resolve<ConfigHandler>().Configuration.DocumentDirectory.IsNullOrEmpty())
+			if (!ServiceLocator.Resolve<ConfigHandler>().Configuration.DocumentDirectory.IsNullOrEmpty())
 			{
 				return true;
 			}
@@ -650,7 +650,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 		/// </summary>
 		private bool HasDocumentTypes()
 		{
-			if (ContainerWrapper.Instance.Resolve<DocumentRepository>().GetDocumentTypes().Any())
+			if (ServiceLocator.Resolve<DocumentRepository>().GetDocumentTypes().Any())
 			{
 				return true;
 			}

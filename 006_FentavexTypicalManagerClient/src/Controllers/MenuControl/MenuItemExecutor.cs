@@ -86,7 +86,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
         {
             // The service flag is set before the creator runs, so the new presenter is built with
             // this menu item's setting already in place.
-            Resolver.Resolve<IGuiTeamWorkService>()
+            ServiceLocator.Resolve<IGuiTeamWorkService>()
                 .SetUseConfigurationResultForIsSelected(RequiresProjectViewData);
             FormController = FormControllerCreator();
             Controller.FormTag = (int) Function;
@@ -109,7 +109,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 
         public bool IsAllowedToContinue()
         {
-            var processController = Resolver.Resolve<IProcessController>();
+            var processController = ServiceLocator.Resolve<IProcessController>();
             // The open-form condition has to be set before the check against the menu selection
             // synchronization process.
             processController.SetConditionOpenForm(RequiresProjectViewData);
@@ -146,7 +146,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 
         private static IProjectViewController CreateProjectViewControl()
         {
-            return Resolver.Resolve<IProjectViewController>();
+            return ServiceLocator.Resolve<IProjectViewController>();
         }
     }
 }

@@ -178,7 +178,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
             // Resolved from the container rather than constructed, so its dependencies are
             // injected. Project changes refresh the caption and language changes refresh the
             // status bar.
-            var controller = Resolver.Resolve<ProjectController>();
+            var controller = ServiceLocator.Resolve<ProjectController>();
             controller.ProjectChanged += RefreshApplicationCaption;
             controller.LanguageChanged += UpdateStatusBar;
             return controller;
@@ -203,45 +203,45 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 
         private IFormPresenter CreateLogicalLocation()
         {
-            return Resolver.Resolve<ILogicalLocationController>();
+            return ServiceLocator.Resolve<ILogicalLocationController>();
         }
 
         private IFormPresenter CreateScadaLocation()
         {
-            return Resolver.Resolve<IScadaLocationController>();
+            return ServiceLocator.Resolve<IScadaLocationController>();
         }
 
         private IFormPresenter CreateIoPanel()
         {
-            return Resolver.Resolve<IIoPanelController>();
+            return ServiceLocator.Resolve<IIoPanelController>();
         }
         private IFormPresenter CreateHardwareConfiguration()
         {
             // Built directly, so each of the four dependencies is resolved here. A new dependency
             // in its constructor must be added to this call.
             return new HardwareConfigurationController(
-                Resolver.Resolve<IImportExportHardwareConfigurationController>(),
-                Resolver.Resolve<IModuleIoDisplayFieldsBuilder>(),
-                Resolver.Resolve<IHardwareConfigurationContextMenuExtender>(),
-                Resolver.Resolve<IProjectConfigurationHelper>());
+                ServiceLocator.Resolve<IImportExportHardwareConfigurationController>(),
+                ServiceLocator.Resolve<IModuleIoDisplayFieldsBuilder>(),
+                ServiceLocator.Resolve<IHardwareConfigurationContextMenuExtender>(),
+                ServiceLocator.Resolve<IProjectConfigurationHelper>());
         }
         private IFormPresenter CreateIoPosition()
         {
-            return Resolver.Resolve<IIoPositionController>();
+            return ServiceLocator.Resolve<IIoPositionController>();
         }
 
         private IFormPresenter CreateEngineering()
         {
-            return Resolver.Resolve<IEngineeringProjectController>();
+            return ServiceLocator.Resolve<IEngineeringProjectController>();
         }
         private IFormPresenter CreateElectricalPanel()
         {
-            return Resolver.Resolve<IElectricalPanelController>();
+            return ServiceLocator.Resolve<IElectricalPanelController>();
         }
 
         private IFormPresenter CreateElectricalLocation()
         {
-            return Resolver.Resolve<IElectricalLocationController>();
+            return ServiceLocator.Resolve<IElectricalLocationController>();
         }
 
         private IFormPresenter CreateDocument()

@@ -235,7 +235,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Support
                 // null stops the read.
                 if (status != null)
                 {
-                    Singleton<FormDialogController, IFormDialogController>.Instance
+                    ServiceLocator.Get<IFormDialogController>()
                         .ShowErrorDialog(Translate("Error_ImportExcelSheet") + Environment.NewLine +
                                          Environment.NewLine +
                                          status.Message);

@@ -54,7 +54,7 @@ namespace Fentavex.TypicalManager.Client.Forms.AttributeDefinition
         /// </summary>
         private void Initialize()
         {
-            fButtonPanelBuilder = TmContext.Resolve<IButtonPanelBuilder>();
+            fButtonPanelBuilder = ServiceLocator.Resolve<IButtonPanelBuilder>();
             InitializeComponent();
             SetButtons();
         }

@@ -43,10 +43,10 @@ namespace Fentavex.TypicalManager.Client.Helpers.ProductConfiguration
         /// Resolved on first use and kept afterwards.
         /// </summary>
         public IProjectConfigurationHelper ProjectConfigurationHelper => fHelper
-            ?? (fHelper = API.ClientFramework.Resolve<IProjectConfigurationHelper>());
+            ?? (fHelper = ServiceLocator.Resolve<IProjectConfigurationHelper>());
 
         private IProjectService ProjectService =>
-            fProjectService ?? (fProjectService = API.ClientFramework.Resolve<IProjectService>());
+            fProjectService ?? (fProjectService = ServiceLocator.Resolve<IProjectService>());
 
         /// <summary>
         /// Until this is true, the getters return neutral values ("Project product base", null,

@@ -32,7 +32,7 @@ namespace Fentavex.TypicalManager.Client.TreeView.DataSource
         {
             // The engineering service is resolved here, while the document and team item services
             // are resolved on first use.
-            fEngineeringService = DiHelper.Resolve<IEngineeringService>();
+            fEngineeringService = ServiceLocator.Resolve<IEngineeringService>();
             fProject = project.CheckForNull("IProject");
             fModuleType = moduleType.CheckForNull("ModuleType");
         }
@@ -44,7 +44,7 @@ namespace Fentavex.TypicalManager.Client.TreeView.DataSource
         {
             get
             {
-                return fDocumentService ?? (fDocumentService = DiHelper.Resolve<IDocumentService>());
+                return fDocumentService ?? (fDocumentService = ServiceLocator.Resolve<IDocumentService>());
             }
         }
 
@@ -52,14 +52,14 @@ namespace Fentavex.TypicalManager.Client.TreeView.DataSource
         {
             get
             {
-                return fTeamItemService ?? (fTeamItemService = DiHelper.Resolve<ITeamItemService>());
+                return fTeamItemService ?? (fTeamItemService = ServiceLocator.Resolve<ITeamItemService>());
             }
         }
 
         /// <summary>
         /// Resolved on every access rather than held in a field.
         /// </summary>
-        private IEngineeringCacheManager CacheManager => DiHelper.Resolve<IEngineeringCacheManager>();
+        private IEngineeringCacheManager CacheManager => ServiceLocator.Resolve<IEngineeringCacheManager>();
 
         /// <summary>
         /// Results are cached per module type, filter and "show all rows", empty lists included.

@@ -27,7 +27,7 @@ namespace Fentavex.TypicalManager.Client.TreeView.DataSource
         /// <summary>
         /// The service is resolved on first use and then cached for later calls.
         /// </summary>
-        private IIoPanelService IoPanelService => fIoPanelService ?? (fIoPanelService = DependencyResolver.Resolve<IIoPanelService>());
+        private IIoPanelService IoPanelService => fIoPanelService ?? (fIoPanelService = ServiceLocator.Resolve<IIoPanelService>());
 
         internal void ReadAll(Project project)
         {

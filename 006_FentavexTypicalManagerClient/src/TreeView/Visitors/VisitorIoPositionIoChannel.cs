@@ -26,7 +26,7 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
         {
             get
             {
-                return fIoChannelPropertySetter ?? (fIoChannelPropertySetter = IoC.Get<IoChannelPropertySetter>());
+                return fIoChannelPropertySetter ?? (fIoChannelPropertySetter = ServiceLocator.Get<IoChannelPropertySetter>());
             }
         }
         #endregion

@@ -23,7 +23,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 		{
 			// The helper comes from the bootstrapper container, which must be set up before this
 			// runs.
-			IContextMenuHelper contextMenuHelper = Fentavex.TypicalManager.Client.ClientBootStrapper.Container.Resolve<IContextMenuHelper>();
+			IContextMenuHelper contextMenuHelper = ServiceLocator.Resolve<IContextMenuHelper>();
 
 			contextMenuHelper.AddContextMenuItem(userControl, Fentavex.TypicalManager.Client.Resources.ControlResources.Caption_Import, Import, CanExecute, IsVisible, true, 4);
 			contextMenuHelper.AddContextMenuItem(userControl, Fentavex.TypicalManager.Client.Resources.ControlResources.Caption_Export, Export, CanExecute, IsVisible, false, 5);

@@ -25,7 +25,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 
 		protected ProductConfigurationContextMenuExtender()
 		{
-			ContextMenuHelper = Fentavex.TypicalManager.Client.ClientBootStrapper.Container.Resolve<IContextMenuHelper>();
+			ContextMenuHelper = ServiceLocator.Resolve<IContextMenuHelper>();
 		}
 
 		void IProductConfigurationContextMenuExtender<T>.ExtendUC(IContextMenuUC userControl)

@@ -27,7 +27,7 @@ internal class ProjectStructureShowAttributeChainContextMenuExtender : IProjectS
 
     public void ExtendUC(IContextMenuUC userControl)
     {
-      IocKernel.Get<IContextMenuHelper>().AddContextMenuItem(userControl,
+      ServiceLocator.Get<IContextMenuHelper>().AddContextMenuItem(userControl,
         "Show Attribute Chain", ShowAttributeChain, CanExecute, IsVisible);
     }
 
@@ -48,7 +48,7 @@ internal class ProjectStructureShowAttributeChainContextMenuExtender : IProjectS
       try
       {
         DialogProgressController.Instance.ShowForm(WaitAction.AttributeLink);
-        IocKernel.Get<IProductController>().ShowAttributeChainsForm(item);
+        ServiceLocator.Get<IProductController>().ShowAttributeChainsForm(item);
       }
       finally
       {

@@ -80,7 +80,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
             }
             if (IsProduct(engineeringItems.FirstOrDefault()))
             {
-                var logic = ContainerConfig.Get<IInstanceProductService>();
+                var logic = ServiceLocator.Get<IInstanceProductService>();
                 foreach (EngineeringWrapper item in engineeringItems)
                 {
                     // Products without a global id are skipped, so fItems can end up with fewer
@@ -92,7 +92,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
                 }
                 return;
             }
-            var moduleLogic = ContainerConfig.Get<IModuleService>();
+            var moduleLogic = ServiceLocator.Get<IModuleService>();
             if (IsModule(engineeringItems.FirstOrDefault()))
             {
                 foreach (EngineeringWrapper item in engineeringItems)
@@ -215,7 +215,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 
             // Commits once, after every module is updated, so a multi-selection is saved as a
             // single commit.
-            ContainerConfig.Get<IUnitOfWorkProvider>().UnitOfWork.CommitAll();
+            ServiceLocator.Get<IUnitOfWorkProvider>().UnitOfWork.CommitAll();
         }
 
         private IEnumerable<IModuleBase> GetModuleBasesWithValueSet()

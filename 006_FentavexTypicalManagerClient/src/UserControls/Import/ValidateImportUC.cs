@@ -282,7 +282,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Import
             if (DesignMode)
                 return;
 
-            var userSettingsDA = DependencyResolver.Instance.Kernel.Get<IUserSettingsDA>();
+            var userSettingsDA = ServiceLocator.Get<IUserSettingsDA>();
             // Checked states are restored by whether each column name occurs anywhere in the saved
             // text. A missing setting gives an empty string, so every status is unchecked.
             var filterSetting = userSettingsDA.GetByKey("ImportFormActiveFilter", null, null, UserSettingBaseFormName).FirstOrDefault()?.Data;

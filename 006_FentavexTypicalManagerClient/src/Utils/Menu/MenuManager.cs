@@ -47,12 +47,12 @@ namespace Fentavex.TypicalManager.Client.Utils.Menu
         private const string CaptionDeleteUserSetting = "Delete user settings";
         private const string CaptionDeleteAllUserSetting = "Delete all user settings";
 
-        private readonly IRibbonPageBuilder fRibbonPageBuilder = Dependency.Container.Get<IRibbonPageBuilder>();
-        private readonly IRibbonPageGroupBuilder fRibbonPageGroupBuilder = Dependency.Container.Get<IRibbonPageGroupBuilder>();
-        private readonly IRibbonButtonBuilder fRibbonButtonBuilder = Dependency.Container.Get<IRibbonButtonBuilder>();
-        private readonly IRibbonButtonDropDownBuilder fRibbonButtonDropDownBuilder = Dependency.Container.Get<IRibbonButtonDropDownBuilder>();
-        private readonly ITooltipBuilder fTooltipBuilder = Dependency.Container.Get<ITooltipBuilder>();
-        private readonly IImageService fImageService = Dependency.Container.Get<IImageService>();
+        private readonly IRibbonPageBuilder fRibbonPageBuilder = ServiceLocator.Get<IRibbonPageBuilder>();
+        private readonly IRibbonPageGroupBuilder fRibbonPageGroupBuilder = ServiceLocator.Get<IRibbonPageGroupBuilder>();
+        private readonly IRibbonButtonBuilder fRibbonButtonBuilder = ServiceLocator.Get<IRibbonButtonBuilder>();
+        private readonly IRibbonButtonDropDownBuilder fRibbonButtonDropDownBuilder = ServiceLocator.Get<IRibbonButtonDropDownBuilder>();
+        private readonly ITooltipBuilder fTooltipBuilder = ServiceLocator.Get<ITooltipBuilder>();
+        private readonly IImageService fImageService = ServiceLocator.Get<IImageService>();
         private readonly TeamWorkItemMenuPresenter fTeamWorkPresenter = new TeamWorkItemMenuPresenter();
         private readonly BusinessLayerServices fBusiness = new BusinessLayerServices();
         private readonly MenuToolTipManager fMenuToolTipManager = new MenuToolTipManager();
@@ -78,7 +78,7 @@ namespace Fentavex.TypicalManager.Client.Utils.Menu
 
         private void InitTeamWork()
         {
-            IGuiTeamWorkService service = Dependency.Container.Get<IGuiTeamWorkService>();
+            IGuiTeamWorkService service = ServiceLocator.Get<IGuiTeamWorkService>();
             service.OnCalculationStateChanged += OnTeamWorkActivityChanged;
             service.TeamMemberClaim += TeamMemberClaim;
             service.TeamMemberMenuItemChange += TeamMemberMenuItemChange;
@@ -1450,14 +1450,14 @@ namespace Fentavex.TypicalManager.Client.Utils.Menu
         private void OnCalculateConfiguration_ItemClick(object sender, ItemClickEventArgs e)
         {
             ArgExceptionThrower.IfNull(sender, nameof(sender));
-            IProjectViewController controller = Dependency.Container.Get<IProjectViewController>();
+            IProjectViewController controller = ServiceLocator.Get<IProjectViewController>();
             controller.TryCalculate(FormDialogController.Default);
         }
 
         private void OnChanges_ItemClick(object sender, ItemClickEventArgs e)
         {
             StringBuilder sb = new StringBuilder();
-            CalculationLog log = Dependency.Container.Get<IGuiTeamWorkService>().GetConfigurationLogs(15);
+            CalculationLog log = ServiceLocator.Get<IGuiTeamWorkService>().GetConfigurationLogs(15);
             if (log.Logs.Count == 0) sb.AppendLine("- No changes -");
             else
             {
@@ -1524,7 +1524,7 @@ namespace Fentavex.TypicalManager.Client.Utils.Menu
         private static void DebugOnlyDeleteUserSettings_ItemClick(object sender, ItemClickEventArgs e)
         {
 #if DEBUG
-            IUserService userService = Dependency.Container.Get<IUserService>();
+            IUserService userService = ServiceLocator.Get<IUserService>();
             if (e.Item == null) return;
 
             switch (((MenuItemTag)e.Item.Tag).MenuItem)

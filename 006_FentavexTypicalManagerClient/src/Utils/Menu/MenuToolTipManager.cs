@@ -38,17 +38,17 @@ namespace Fentavex.TypicalManager.Client.Utils.Menu
         private IImageService ImageService
         {
             // The service is resolved from the container on first use, not in the constructor.
-            get { return fImageService ?? (fImageService = TmComposition.DependencyResolver.Get<IImageService>()); }
+            get { return fImageService ?? (fImageService = ServiceLocator.Get<IImageService>()); }
         }
 
         private ITooltipBuilder TooltipBuilder
         {
-            get { return fTooltipBuilder ?? (fTooltipBuilder = TmComposition.DependencyResolver.Get<ITooltipBuilder>()); }
+            get { return fTooltipBuilder ?? (fTooltipBuilder = ServiceLocator.Get<ITooltipBuilder>()); }
         }
 
         private ITooltipItemBuilder TooltipItemBuilder
         {
-            get { return fTooltipItemBuilder ?? (fTooltipItemBuilder = TmComposition.DependencyResolver.Get<ITooltipItemBuilder>()); }
+            get { return fTooltipItemBuilder ?? (fTooltipItemBuilder = ServiceLocator.Get<ITooltipItemBuilder>()); }
         }
 
         public void CreateMenuItemToolTip(BarItem item, ToolTipControllerGetActiveObjectInfoEventArgs e)

@@ -39,16 +39,16 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Document
         private readonly Dictionary<int, XPCollection<LocationFormatLevelDocument>> fDocumentTypeDict;
 
         public ModuleDocumentController()
-            : base(GuiView.WindowsForm, NinjectContainer.Resolve<Lazy<ITypicalVariableAttributeStatusController>>(), NinjectContainer.Resolve<Lazy<IGridColumnRefreshInUseExtender>>())
+            : base(GuiView.WindowsForm, ServiceLocator.Resolve<Lazy<ITypicalVariableAttributeStatusController>>(), ServiceLocator.Resolve<Lazy<IGridColumnRefreshInUseExtender>>())
         {
-            TypicalDisplayFieldsBuilder = NinjectContainer.Resolve<ITypicalDocumentDisplayFieldsBuilder>();
-            ImportDocumentService = NinjectContainer.Resolve<Lazy<IImportDocumentService>>();
-            ModuleContextMenuExtender = NinjectContainer.Resolve<IModuleContextMenuExtender>();
-            CreateModulesFormController = NinjectContainer.Resolve<Interfaces.ICreateModulesFormController>();
-            ModuleDocumentService = NinjectContainer.Resolve<Interfaces.Services.IModuleDocumentService>();
-            TemplateTypeDocumentService = NinjectContainer.Resolve<Interfaces.Services.ITemplateTypeDocumentService>();
-            ButtonPanelBuilder = NinjectContainer.Resolve<IButtonPanelBuilder>();
-            NinjectContainer.Resolve<Fentavex.TypicalManager.Common.UI.GuiSupport.PolicyEnforcer>();
+            TypicalDisplayFieldsBuilder = ServiceLocator.Resolve<ITypicalDocumentDisplayFieldsBuilder>();
+            ImportDocumentService = ServiceLocator.Resolve<Lazy<IImportDocumentService>>();
+            ModuleContextMenuExtender = ServiceLocator.Resolve<IModuleContextMenuExtender>();
+            CreateModulesFormController = ServiceLocator.Resolve<Interfaces.ICreateModulesFormController>();
+            ModuleDocumentService = ServiceLocator.Resolve<Interfaces.Services.IModuleDocumentService>();
+            TemplateTypeDocumentService = ServiceLocator.Resolve<Interfaces.Services.ITemplateTypeDocumentService>();
+            ButtonPanelBuilder = ServiceLocator.Resolve<IButtonPanelBuilder>();
+            ServiceLocator.Resolve<Fentavex.TypicalManager.Common.UI.GuiSupport.PolicyEnforcer>();
 
             fDocumentTypeDict = new Dictionary<int, XPCollection<LocationFormatLevelDocument>>();
             SetEvents();

@@ -45,9 +45,9 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.IO
         /// The status controller and column-refresh extender are passed as Lazy, so they are only
         /// resolved when first used.
         /// </summary>
-        public ModuleIoController() : base(GuiView.LibraryIoSide, Factory.Resolve<Lazy<ITypicalVariableAttributeStatusController>>(), Factory.Resolve<Lazy<IGridColumnRefreshInUseExtender>>())
+        public ModuleIoController() : base(GuiView.LibraryIoSide, ServiceLocator.Resolve<Lazy<ITypicalVariableAttributeStatusController>>(), ServiceLocator.Resolve<Lazy<IGridColumnRefreshInUseExtender>>())
         {
-            fModuleIoDisplayFieldsBuilder = Factory.Resolve<IModuleIoDisplayFieldsBuilder>();
+            fModuleIoDisplayFieldsBuilder = ServiceLocator.Resolve<IModuleIoDisplayFieldsBuilder>();
         }
 
         public void BuildForm()

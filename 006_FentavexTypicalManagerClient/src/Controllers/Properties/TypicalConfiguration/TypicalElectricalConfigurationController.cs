@@ -33,7 +33,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Properties.TypicalConfigura
         /// <summary>
         /// The library controller is resolved on first use and reused afterwards.
         /// </summary>
-        private ITypicalElectricalConfigurationLibraryController TypicalConfigurationController => fTypicalConfigurationController ?? (fTypicalConfigurationController = IoC.Instance.Resolve<ITypicalElectricalConfigurationLibraryController>());
+        private ITypicalElectricalConfigurationLibraryController TypicalConfigurationController => fTypicalConfigurationController ?? (fTypicalConfigurationController = ServiceLocator.Resolve<ITypicalElectricalConfigurationLibraryController>());
 
         #endregion
 

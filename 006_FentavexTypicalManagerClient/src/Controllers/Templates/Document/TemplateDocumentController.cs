@@ -35,9 +35,9 @@ namespace Fentavex.TypicalManager.Client.Controllers.Templates.Document
 
         public TemplateDocumentController(GuiView view)
             : this(view,
-                   IoC.Instance.Resolve<Lazy<ITypicalVariableAttributeStatusController>>(),
-                   IoC.Instance.Resolve<Lazy<IGridColumnRefreshInUseExtender>>(),
-                   IoC.Instance.Resolve<Lazy<IImportDocumentService>>())
+                   ServiceLocator.Resolve<Lazy<ITypicalVariableAttributeStatusController>>(),
+                   ServiceLocator.Resolve<Lazy<IGridColumnRefreshInUseExtender>>(),
+                   ServiceLocator.Resolve<Lazy<IImportDocumentService>>())
         {
         }
 
@@ -54,9 +54,9 @@ namespace Fentavex.TypicalManager.Client.Controllers.Templates.Document
         }
 
         public TemplateDocumentController()
-            : this(IoC.Instance.Resolve<Lazy<ITypicalVariableAttributeStatusController>>(),
-                   IoC.Instance.Resolve<Lazy<IGridColumnRefreshInUseExtender>>(),
-                   IoC.Instance.Resolve<Lazy<IImportDocumentService>>())
+            : this(ServiceLocator.Resolve<Lazy<ITypicalVariableAttributeStatusController>>(),
+                   ServiceLocator.Resolve<Lazy<IGridColumnRefreshInUseExtender>>(),
+                   ServiceLocator.Resolve<Lazy<IImportDocumentService>>())
         {
         }
 

@@ -38,7 +38,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Templates.Electrical
         /// fields, and ReloadData calls BuildForm again later.
         /// </summary>
         internal TemplateElectricalController()
-            : base((GuiView)0, Global.Kernel.Get<Lazy<ITypicalVariableAttributeStatusController>>(), Global.Kernel.Get<Lazy<IGridColumnRefreshInUseExtender>>())
+            : base((GuiView)0, ServiceLocator.Get<Lazy<ITypicalVariableAttributeStatusController>>(), ServiceLocator.Get<Lazy<IGridColumnRefreshInUseExtender>>())
             => AttributesController = new AttributeController(GuiView);
 
         #region BuildForm

@@ -39,11 +39,11 @@ namespace Fentavex.TypicalManager.Client.Controllers.Templates.Software
 
         /// <summary>Constructor</summary>
         public TemplateScadaController()
-            : base(GuiView.EditView, EagerKernel.Get<Lazy<ITypicalVariableAttributeStatusController>>(), EagerKernel.Get<Lazy<IGridColumnRefreshInUseExtender>>())
+            : base(GuiView.EditView, ServiceLocator.Get<Lazy<ITypicalVariableAttributeStatusController>>(), ServiceLocator.Get<Lazy<IGridColumnRefreshInUseExtender>>())
         {
             // The SCADA typical controller is built here with kernel-resolved dependencies rather
             // than being resolved itself.
-            fTypicalScadaController = new TypicalScadaController(EagerKernel.Get<ITypicalScadaDisplayFieldsBuilder>(), EagerKernel.Get<Lazy<IGridColumnRefreshInUseExtender>>());
+            fTypicalScadaController = new TypicalScadaController(ServiceLocator.Get<ITypicalScadaDisplayFieldsBuilder>(), ServiceLocator.Get<Lazy<IGridColumnRefreshInUseExtender>>());
         }
 
         #endregion
