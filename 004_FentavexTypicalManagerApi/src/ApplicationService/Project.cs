@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Fentavex.TypicalManager.Api.Electrical;
-using Fentavex.TypicalManager.DataLayerXpo;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 
 namespace Fentavex.TypicalManager.Api.ApplicationService;
 
@@ -27,7 +27,7 @@ public class Project
         {
             fProject.AutoCadProjectFile = value;
             // Each setter commits the whole data layer, so other pending changes are saved too.
-            XPOLayer.DataLayer.CommitAll();
+            ServiceLocator.Get<IDataService>().CommitAll();
         }
     }
 
@@ -37,7 +37,7 @@ public class Project
         set
         {
             fProject.AutoCadTemplateFile = value;
-            XPOLayer.DataLayer.CommitAll();
+            ServiceLocator.Get<IDataService>().CommitAll();
         }
     }
 
@@ -51,7 +51,7 @@ public class Project
         set
         {
             fProject.CompanyStandard.AutoCADTypicalDirectory = value;
-            XPOLayer.DataLayer.CommitAll();
+            ServiceLocator.Get<IDataService>().CommitAll();
         }
     }
 

@@ -41,7 +41,7 @@ public partial class SynchronizationService
         var activeProject = project.GetTypicalManagerProject();
         try
         {
-            using var unitOfWork = XPOLayer.DataLayer.CreateUnitOfWork();
+            using var unitOfWork = ServiceLocator.Get<IDataService>().CreateUnitOfWork();
             // The import runs against the project that is active in this new unit of work, not the
             // project argument; that argument only decides what is reselected afterwards.
             var typicalProject = (Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Project)projectService.GetActiveProjectInSession(unitOfWork);
@@ -49,7 +49,7 @@ public partial class SynchronizationService
             fImportService.ImportAutoCadData(autoCadData, importEmptyValues, OnAfterValidation, typicalProject);
             // Changes are committed only when the import returns normally; an exception skips the
             // commit and the unit of work is disposed without it.
-            XPOLayer.DataLayer.CommitAll(unitOfWork);
+            ServiceLocator.Get<IDataService>().CommitAll(unitOfWork);
         }
         finally
         {
@@ -86,7 +86,7 @@ public partial class SynchronizationService
         var functionName = ApiUtils.ApiFunctions.SynchronizeToTypicalManager.ToString();
         fSettingService.SetUserSetting("ImportFormActiveFilter", activeFilter, null, functionName);
         fSettingService.SetUserSetting("ImportFormHideEmptyColumnsSetting", hideEmptyColumnsChecked, null, functionName);
-        XPOLayer.DataLayer.CommitAll();
+        ServiceLocator.Get<IDataService>().CommitAll();
     }
 
     public void LoadUserSettings(out string filterString, out bool hideEmptyColumnsChecked)
