@@ -8,6 +8,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Link;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 {
@@ -19,7 +20,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         internal const string TYPE_DISPLAY_STRING = "Location format document";
         internal const string TYPE_ID_STRING = "LOCFMTDOC";
 
-        [Persistent("DocumentType"), Association("DocumentType-LocationFormatDocument")]
+        [Persistent("DocumentType")]
         private DocumentType fDocumentType;
 
         public LocationFormatDocument(Session session) : base(session) { }
