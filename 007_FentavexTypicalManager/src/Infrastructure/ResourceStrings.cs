@@ -7,4 +7,12 @@ namespace Fentavex.TypicalManager
     {
         public static string GetMessage(int number) => $"[{number}]";
     }
+
+    /// <summary>
+    /// Hidden strings by number; a string is its number as "[n]".
+    /// </summary>
+    internal static class ResourceLookup
+    {
+        public static string Get(int number) => ResourceStrings.GetMessage(number);
+    }
 }
