@@ -61,7 +61,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 
       private void SetFilterString(IFilterable filterable)
       {
-         using (IFilterController lFilterController = Factory.Instance.New<IFilterController>())
+         using (IFilterController lFilterController = ServiceLocator.Get<IFilterController>())
          {
             lFilterController.OnApplied += (s, e) =>
             {
