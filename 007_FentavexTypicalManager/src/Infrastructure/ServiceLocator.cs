@@ -1,4 +1,3 @@
-using System;
 using Ninject;
 
 namespace Fentavex.TypicalManager
@@ -31,8 +30,6 @@ namespace Fentavex.TypicalManager
         public static T Get<T>() => Singleton.Get<T>();
 
         public static T Resolve<T>() => Singleton.Get<T>();
-
-        public static object Resolve(Type type) => Singleton.Get(type);
 
         public static T GetInstance<T>() => Singleton.Get<T>();
 
