@@ -5,7 +5,6 @@ using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using System.Windows.Forms;
 using DevExpress.XtraLayout;
-using Support;
 
 using Fentavex.TypicalManager.Common.UI.Properties;
 
@@ -398,12 +397,12 @@ namespace Fentavex.TypicalManager.Common.UI
 
         public static Image GetSelectSignBitmap()
         {
-            return Resources.ok_16;
+            return Properties.Resources.ok_16;
         }
 
         public static Image GetCompleteBitmap()
         {
-            return Resources.ok_black_16;
+            return Properties.Resources.ok_black_16;
         }
         /// <summary>
         /// Sets back, border and fore colors on a shape's AppearanceObject. Reached through

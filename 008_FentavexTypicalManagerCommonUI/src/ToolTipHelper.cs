@@ -1,7 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using DevExpress.Utils;
 using DevExpress.Utils.Svg;
-using Support;
 
 namespace Fentavex.TypicalManager.Common.UI
 {

@@ -9,7 +9,7 @@ using Fentavex.TypicalManager.Client.UserControls.Engineering;
 using Fentavex.TypicalManager.Client.UserControls.TypicalConfiguration;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Forms;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.TypicalConfigurationUC;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Fentavex.TypicalManager.Client.Constants;
 using Fentavex.TypicalManager.Client.UserControls;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Interface.Enum;
 
 namespace Fentavex.TypicalManager.Client.Controllers

@@ -6,7 +6,7 @@ using DevExpress.XtraGrid.Views.Grid;
 
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Client.Interfaces;

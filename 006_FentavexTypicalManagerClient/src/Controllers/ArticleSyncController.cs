@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 namespace Fentavex.TypicalManager.Client.Controllers
 {
     using System;
-    using Common.UI.GuiSupport;
+    using static Common.UI.GuiSupport;
     using Exceptions;
     using Interfaces;
     using Interface.BusinessLayer.Service.Dto;

@@ -23,7 +23,7 @@ using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Controller;
 using Fentavex.TypicalManager.Common.UI.Controls;
 using Fentavex.TypicalManager.Common.UI.Enums;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute.Enum;

@@ -28,7 +28,7 @@ using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Attributes;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Common.UI.Events;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.TreeView;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;

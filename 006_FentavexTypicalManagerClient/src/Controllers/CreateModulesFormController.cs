@@ -7,7 +7,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using BusinessLayer.Service;
     using Controllers;
     using Common.UI.Events;
-    using Common.UI.GuiSupport;
+    using static Common.UI.GuiSupport;
     using Interface.BusinessLayer.BusinessObject;
     using Interface.Enum;
     using Interfaces;

@@ -19,7 +19,7 @@ using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.PresentationLayer.Controllers;

@@ -14,7 +14,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Fentavex.TypicalManager.Client.UserControls;
     using Fentavex.TypicalManager.Common.Extensions;
     using Fentavex.TypicalManager.Common.UI;
-    using Fentavex.TypicalManager.Common.UI.GuiSupport;
+    using static Fentavex.TypicalManager.Common.UI.GuiSupport;
     using Fentavex.TypicalManager.Console;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
     using Fentavex.TypicalManager.Utils.Exceptions;

@@ -10,7 +10,7 @@ using Fentavex.TypicalManager.Client.Controllers.DataSource;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Interfaces.Engineering;
 using Fentavex.TypicalManager.Client.Interfaces.Utils;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Interface.BusinessLayer;
 using static Fentavex.TypicalManager.Client.Properties.MultiLanguageStrings;
 

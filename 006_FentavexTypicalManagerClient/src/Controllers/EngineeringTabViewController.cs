@@ -9,7 +9,7 @@ using Fentavex.TypicalManager.Client.Business;
 using Fentavex.TypicalManager.Client.Interfaces.Engineering;
 using Fentavex.TypicalManager.Client.TreeView.DataSource;
 using Fentavex.TypicalManager.Common.UI.Events;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;

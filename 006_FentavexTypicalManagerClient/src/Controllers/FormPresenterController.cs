@@ -26,7 +26,7 @@ using Fentavex.TypicalManager.Client.Utils.Menu;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Common.UI.Events;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Forms;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Client.UserControls;

@@ -10,7 +10,7 @@ using Fentavex.TypicalManager.Client.Utils.Constants;
 using Fentavex.TypicalManager.Client.Utils.Managers;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Utils;
 
 namespace Fentavex.TypicalManager.Client.Controllers

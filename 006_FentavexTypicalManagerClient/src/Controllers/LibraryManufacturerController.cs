@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using DevExpress.Data;
 using DevExpress.XtraGrid.Views.Base;
 using Fentavex.TypicalManager.Common.UI;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Interfaces;

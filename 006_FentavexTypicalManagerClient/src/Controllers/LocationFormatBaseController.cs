@@ -13,7 +13,7 @@ using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Client.UserControls.ToolTip;
 using Fentavex.TypicalManager.Client.UserControls.Widgets;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Interface.InterfaceElements.Base;
 using Fentavex.TypicalManager.Utils.Globalisation;
 

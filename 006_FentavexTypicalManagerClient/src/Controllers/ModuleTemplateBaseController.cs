@@ -20,7 +20,7 @@ using Fentavex.TypicalManager.Client.UserControls.CopyPaste;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Client.Controllers.TypicalConfiguration;
 using Fentavex.TypicalManager.Common.UI.Events;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.TypicalConfigurationUC;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;

@@ -12,7 +12,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Fentavex.TypicalManager.Client.Interfaces;
     using Fentavex.TypicalManager.Client.Utils;
     using Fentavex.TypicalManager.Common.UI;
-    using Fentavex.TypicalManager.Common.UI.GuiSupport;
+    using static Fentavex.TypicalManager.Common.UI.GuiSupport;
     using Fentavex.TypicalManager.Common.UI.Interfaces;
     using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
     using Fentavex.TypicalManager.Common.UI.Events;

@@ -54,7 +54,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Fentavex.TypicalManager.Common.UI.Events;
     using Fentavex.TypicalManager.Common.UI.Extensions;
     using Fentavex.TypicalManager.Common.UI.GridLookUpEdit;
-    using Fentavex.TypicalManager.Common.UI.GuiSupport;
+    using static Fentavex.TypicalManager.Common.UI.GuiSupport;
     using Fentavex.TypicalManager.Common.UI.Interfaces;
     using Fentavex.TypicalManager.Common.UI.Interfaces.TreeView;
     using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;

@@ -5,7 +5,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using System.Windows.Forms;
     using Fentavex.TypicalManager.Client.Interfaces;
     using Fentavex.TypicalManager.Common.UI;
-    using Fentavex.TypicalManager.Common.UI.GuiSupport;
+    using static Fentavex.TypicalManager.Common.UI.GuiSupport;
     using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 

@@ -12,7 +12,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Utils;
     using Fentavex.TypicalManager.Common.UI;
     using Fentavex.TypicalManager.Common.UI.Events;
-    using Fentavex.TypicalManager.Common.UI.GuiSupport;
+    using static Fentavex.TypicalManager.Common.UI.GuiSupport;
     using Fentavex.TypicalManager.ControlCenter.Client.Controllers;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
     using Fentavex.TypicalManager.Interface.Enum;

@@ -10,7 +10,7 @@ using Fentavex.TypicalManager.Client.Properties;
 using Fentavex.TypicalManager.Client.Utils.ApplicationSettingGroups;
 using Fentavex.TypicalManager.Client.Utils.Constants;
 using Fentavex.TypicalManager.Common.UI.Appearance;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;

@@ -16,7 +16,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Fentavex.TypicalManager.Client.UserControls;
     using Fentavex.TypicalManager.Client.Utils;
     using Fentavex.TypicalManager.Common.UI;
-    using Fentavex.TypicalManager.Common.UI.GuiSupport;
+    using static Fentavex.TypicalManager.Common.UI.GuiSupport;
     using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
     using DevExpress.Data;
     using DevExpress.XtraEditors.Controls;

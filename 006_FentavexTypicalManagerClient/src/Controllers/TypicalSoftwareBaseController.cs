@@ -33,7 +33,7 @@ using Fentavex.TypicalManager.Common.UI.CommonForms;
 using Fentavex.TypicalManager.Common.UI.Dispatching;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Common.UI.Events;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Common.UI.MenuSupport;
 using Fentavex.TypicalManager.Common.UI.Services;

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using BusinessLayer.BusinessObjects;
 using Common.UI;
 using Common.UI.Events;
-using Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Common.UI.Interfaces.UserControls;
 using DevExpress.Data;
 using DevExpress.XtraGrid.Columns;

@@ -11,7 +11,7 @@ using Fentavex.TypicalManager.Client.Exceptions;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Common.UI;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Common.CommonUtils.Container;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;

@@ -22,7 +22,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Utils.Exceptions;
 using Fentavex.TypicalManager.Common.CommonUtils.Container;
 using Fentavex.TypicalManager.Common.CommonUtils.Extensions;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Client.Constants;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;

@@ -12,7 +12,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using BusinessLayer.BusinessObjects;
 using ClientEntity;
 using Common.UI;
-using Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Common.UI.Interfaces.UserControls;
 using DevExpress.Data;
 using Exceptions;

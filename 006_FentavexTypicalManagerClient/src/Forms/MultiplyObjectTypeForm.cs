@@ -6,7 +6,7 @@ using Fentavex.TypicalManager.Client.Events;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Resources;
 namespace Fentavex.TypicalManager.Client.Forms
 {

@@ -1,7 +1,7 @@
 using System;
 using Fentavex.TypicalManager.Client.Events;
 using Fentavex.TypicalManager.Client.Utils;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 
 namespace Fentavex.TypicalManager.Client.Interfaces
 {

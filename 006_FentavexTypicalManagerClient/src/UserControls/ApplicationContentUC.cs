@@ -2,7 +2,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
 {
     using BusinessLayer.BusinessObjects;
     using Common.UI.ControlCenter;
-    using Common.UI.GuiSupport;
+    using static Common.UI.GuiSupport;
     using DevExpress.XtraBars.Docking;
     using System;
     using System.Collections.Generic;

@@ -6,7 +6,7 @@ using DevExpress.XtraPivotGrid;
 using Fentavex.TypicalManager.Client.Components.FentavexPivotGrid;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Client.Utils;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 
 namespace Fentavex.TypicalManager.Client.UserControls

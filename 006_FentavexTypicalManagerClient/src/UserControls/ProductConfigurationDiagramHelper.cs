@@ -11,7 +11,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Fentavex.TypicalManager.Client.DataTransferObjects;
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.ClientEntity;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
 using Appearance = Fentavex.TypicalManager.Common.UI.GuiSupport.Appearance;

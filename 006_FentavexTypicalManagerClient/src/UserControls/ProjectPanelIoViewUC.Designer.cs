@@ -23,7 +23,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
     using Fentavex.TypicalManager.BusinessLayer.Utils;
     using Fentavex.TypicalManager.BusinessLayer;
 
-    using Fentavex.TypicalManager.Common.UI.GuiSupport;
+    using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 
     using Fentavex.TypicalManager.Client.Utils;
 

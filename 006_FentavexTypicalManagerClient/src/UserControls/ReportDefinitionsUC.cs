@@ -10,7 +10,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
     using Fentavex.TypicalManager.Client.Interfaces;
     using Fentavex.TypicalManager.Client.UserControls.Base;
     using Fentavex.TypicalManager.Common.UI.Components;
-    using Fentavex.TypicalManager.Common.UI.GuiSupport;
+    using static Fentavex.TypicalManager.Common.UI.GuiSupport;
     using Fentavex.TypicalManager.Common.UI.Interfaces.Extenders;
     using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;
     using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;

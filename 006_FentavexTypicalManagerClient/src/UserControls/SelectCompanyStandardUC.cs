@@ -7,7 +7,7 @@ using DevExpress.XtraBars.Controls;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Common.UI.Events;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using DevExpress.XtraEditors;
 using DevExpress.XtraLayout;
 using XtraPadding = DevExpress.XtraLayout.Utils.Padding;

@@ -1,7 +1,7 @@
 using DevExpress.XtraEditors;
 using DevExpress.XtraLayout;
 using Fentavex.TypicalManager.Client.UserControls.Base;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using System;
 using System.Windows.Forms;
 

@@ -8,7 +8,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
     using DevExpress.XtraBars;
     using DevExpress.XtraEditors;
     using DevExpress.XtraLayout;
-    using Fentavex.TypicalManager.Common.UI.GuiSupport;
+    using static Fentavex.TypicalManager.Common.UI.GuiSupport;
     using Fentavex.TypicalManager.Client.UserControls.Base;
 
     /// <summary>

@@ -1,8 +1,6 @@
-using Fentavex.TypicalManager.Common.Models;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using TypicalManager.Interface;
 
 namespace Fentavex.TypicalManager.Common.UI.Components
 {

@@ -4,7 +4,7 @@ namespace Fentavex.TypicalManager.Common.UI.Controller
     using System;
     using System.ComponentModel;
     using System.Threading;
-    using Culture;
+    using System.Windows.Forms;
     using DevExpress.XtraSplashScreen;
     using Interfaces;
     using Interfaces.Forms;
@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.Common.UI.Controller
     /// This is a common provider of events that would do a shortlived type of function
     /// resulting into a progress display.
     /// </summary>
-    public sealed class DialogProgressController : TypicalSingleton<DialogProgressController, IDialogProgressController>, IDialogProgressController
+    public sealed partial class DialogProgressController : TypicalSingleton<DialogProgressController, IDialogProgressController>, IDialogProgressController
     {
         #region Constructors
 
@@ -61,7 +61,7 @@ namespace Fentavex.TypicalManager.Common.UI.Controller
         {
             if (SplashScreenManager.Default != null && SplashScreenManager.Default.IsSplashFormVisible)
             {
-                SplashScreenManager.Default.SendCommand(enum_WaitFormCommand.AllowCanceling, allowCanceling);
+                SplashScreenManager.Default.SendCommand(enum_WaitFormCommand.CancelButtonIsVisible, allowCanceling);
             }
         }
         /// <summary>
@@ -137,9 +137,9 @@ namespace Fentavex.TypicalManager.Common.UI.Controller
                 return;
             }
             // Canceling is switched on first, then the confirmation flag and the handler are sent.
-            SplashScreenManager.Default.SendCommand(enum_WaitFormCommand.AllowCanceling, true);
-            SplashScreenManager.Default.SendCommand(enum_WaitFormCommand.ConfirmOnCancel, confirmOnCancel);
-            SplashScreenManager.Default.SendCommand(enum_WaitFormCommand.CancelHandler, cancelHandler);
+            SplashScreenManager.Default.SendCommand(enum_WaitFormCommand.CancelButtonIsVisible, true);
+            SplashScreenManager.Default.SendCommand(enum_WaitFormCommand.CancelButtonConfirm, confirmOnCancel);
+            SplashScreenManager.Default.SendCommand(enum_WaitFormCommand.CancelButtonPressedDelegate, cancelHandler);
         }
 
         void IDialogProgressController.SetText(IWaitActionEventArgs e)

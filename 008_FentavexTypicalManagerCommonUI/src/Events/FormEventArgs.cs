@@ -238,7 +238,7 @@ namespace Fentavex.TypicalManager.Common.UI.Events
         public CanDeleteItemsEventArgs(IEnumerable<IFentavexBase> items)
         {
             // Deletion is denied by default; a handler has to grant it explicitly.
-            CanDelete = CanDelete.False;
+            CanDelete = CanDelete.No;
             Items = items;
             IsLockedByUnsavedConfigChanges = false;
         }

@@ -1,4 +1,4 @@
-using Fentavex.TypicalManager.Common.UI.Events.Contracts;
+using System.ComponentModel;
 namespace Fentavex.TypicalManager.Common.UI.Events
 {
     /// <summary>
@@ -16,5 +16,9 @@ namespace Fentavex.TypicalManager.Common.UI.Events
             Name = name;
             Description = description;
         }
+
+        public string Name { get; }
+
+        public string Description { get; }
     }
 }

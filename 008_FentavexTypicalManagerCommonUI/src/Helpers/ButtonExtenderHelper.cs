@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Linq;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraLayout;
-using Support;
 using Fentavex.TypicalManager.Common.UI.Components;
 using Fentavex.TypicalManager.Common.UI.Interfaces;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Extenders;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Support;
 
 using Fentavex.TypicalManager.Interface.PresentationLayer;
 

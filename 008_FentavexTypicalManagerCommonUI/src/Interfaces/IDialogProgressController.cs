@@ -1,5 +1,6 @@
 using System.Threading;
 using System.Windows.Forms;
+using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Forms;
 using Fentavex.TypicalManager.Interface.Enum;
 
@@ -35,6 +36,11 @@ namespace Fentavex.TypicalManager.Common.UI.Interfaces
         /// </summary> 
         /// <param name="text">The actual progress text</param>
         void SetText(string text);
+
+        /// <summary>
+        /// Sets the progress text of one item of many
+        /// </summary>
+        void SetText(IWaitActionEventArgs e);
 
         /// <summary>
         /// Shows the progress form.

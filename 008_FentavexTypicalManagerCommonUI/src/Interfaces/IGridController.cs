@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Grid;
 using Fentavex.TypicalManager.Common.UI.Events;
-using Fentavex.TypicalManager.Common.UI.UserControls.ResultGridUC;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.PresentationLayer;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;

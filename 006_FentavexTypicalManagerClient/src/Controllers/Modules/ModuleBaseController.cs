@@ -9,7 +9,7 @@ using Fentavex.TypicalManager.Client.Components.GridControl;
 using Fentavex.TypicalManager.Client.DataTransferObjects;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls.Base;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.Interface;
 using Fentavex.TypicalManager.Interface.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;

@@ -1,6 +1,6 @@
 using System;
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 
 namespace Fentavex.TypicalManager.Client.Controllers.Templates
 {

@@ -3,7 +3,7 @@ using DevExpress.XtraEditors;
 using Fentavex.TypicalManager.Client.DataTransferObjects;
 using Fentavex.TypicalManager.Client.Interfaces.TypicalConfiguration;
 using Fentavex.TypicalManager.Client.Utils;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.TypicalConfigurationUC;
 
 namespace Fentavex.TypicalManager.Client.Controllers.TypicalConfiguration

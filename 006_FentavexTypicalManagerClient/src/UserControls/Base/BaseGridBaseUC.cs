@@ -15,7 +15,7 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using Fentavex.TypicalManager.Common.Data.BusinessObjects;
 using Fentavex.TypicalManager.Common.UI.Events;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Client.Exceptions;
 using ValidateRowEventArgs = DevExpress.XtraGrid.Views.Base.ValidateRowEventArgs;
 

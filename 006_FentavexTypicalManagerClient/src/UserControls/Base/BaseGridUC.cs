@@ -41,7 +41,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 	using Fentavex.TypicalManager.Client.Utils;
 	using Fentavex.TypicalManager.Common.UI;
 	using Fentavex.TypicalManager.Common.UI.Events;
-	using Fentavex.TypicalManager.Common.UI.GuiSupport;
+	using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 	using Fentavex.TypicalManager.Common.UI.Interfaces;
 	using Fentavex.TypicalManager.Common.UI.Interfaces.Extenders;
 	using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;

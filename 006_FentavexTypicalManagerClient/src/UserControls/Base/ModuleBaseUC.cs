@@ -1,4 +1,4 @@
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 
 namespace Fentavex.TypicalManager.Client.UserControls.Base
 {

@@ -1,6 +1,5 @@
 using System;
 using Fentavex.TypicalManager.Common.UI.Events;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Article;
 
 namespace Fentavex.TypicalManager.Common.UI.Interfaces.Forms
 {

@@ -1,6 +1,5 @@
 namespace Fentavex.TypicalManager.Common.UI.Interfaces.UserControls
 {
-    using DataExchange;
     using Events;
     using System;
     using System.Collections.Generic;

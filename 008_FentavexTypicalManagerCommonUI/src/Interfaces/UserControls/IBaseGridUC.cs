@@ -3,15 +3,13 @@ namespace Fentavex.TypicalManager.Common.UI.Interfaces.UserControls
     using System;
     using System.Collections.Generic;
     using System.Windows.Forms;
-    using DataExchange;
-    using DataExchange.Enums;
     using DevExpress.Utils;
     using DevExpress.XtraGrid;
     using DevExpress.XtraGrid.Columns;
     using DevExpress.XtraGrid.Views.Grid;
     using Events;
     using Extenders;
-    using GuiSupport;
+    using static GuiSupport;
     using Fentavex.TypicalManager.Common.UI.Forms;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
     using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;

@@ -4,7 +4,7 @@ namespace Fentavex.TypicalManager.Common.UI.Interfaces.UserControls
     using System.ComponentModel;
     using System.Windows.Forms;
     using Events;
-    using GuiSupport;
+    using static GuiSupport;
     using Fentavex.TypicalManager.Common.UI.Interfaces.Forms;
 
     /// <summary>

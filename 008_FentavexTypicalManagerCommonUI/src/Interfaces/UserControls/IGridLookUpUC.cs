@@ -5,7 +5,7 @@ namespace Fentavex.TypicalManager.Common.UI.Interfaces.UserControls
     using System.Windows.Forms;
     using DevExpress.XtraGrid.Views.Grid;
     using Events;
-    using GuiSupport;
+    using static GuiSupport;
     using Fentavex.TypicalManager.Common.UI.Forms;
 
     /// <summary>

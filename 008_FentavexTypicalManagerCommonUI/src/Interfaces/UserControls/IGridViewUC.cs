@@ -5,7 +5,7 @@ namespace Fentavex.TypicalManager.Common.UI.Interfaces.UserControls
     using DevExpress.XtraEditors.Repository;
     using DevExpress.XtraGrid.Columns;
     using DevExpress.XtraGrid.Views.Grid;     
-    using GuiSupport;
+    using static GuiSupport;
     using Interfaces.Forms;
 
     /// <summary>

@@ -5,7 +5,7 @@ namespace Fentavex.TypicalManager.Common.UI.Interfaces.UserControls
     using System.ComponentModel;
     using System.Windows.Forms;
     using Events;
-    using GuiSupport;
+    using static GuiSupport;
 
     /// <summary>
     /// Tab view where every tab controls the visibility of one shared content control.

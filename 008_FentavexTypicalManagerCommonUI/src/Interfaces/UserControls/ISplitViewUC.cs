@@ -6,7 +6,7 @@ namespace Fentavex.TypicalManager.Common.UI.Interfaces.UserControls
     using DevExpress.XtraEditors;
     using DevExpress.XtraLayout;
     using Events;
-    using GuiSupport;
+    using static GuiSupport;
 
     /// <summary>
     /// Contract for a control split into a left pane and a right pane.

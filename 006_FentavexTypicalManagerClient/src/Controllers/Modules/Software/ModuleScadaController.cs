@@ -17,7 +17,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
     using Fentavex.TypicalManager.Client.UserControls.TabViewUC;
     using Fentavex.TypicalManager.Common.UI;
     using Fentavex.TypicalManager.Common.UI.Events;
-    using Fentavex.TypicalManager.Common.UI.GuiSupport;
+    using static Fentavex.TypicalManager.Common.UI.GuiSupport;
     using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
     using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;

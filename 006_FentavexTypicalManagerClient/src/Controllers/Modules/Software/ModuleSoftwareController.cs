@@ -12,7 +12,7 @@ using Fentavex.TypicalManager.Client.UserControls.Base;
 
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;

@@ -1,7 +1,7 @@
 using Fentavex.TypicalManager.Client.Interfaces.Controllers.Properties.TypicalConfiguration;
 using Fentavex.TypicalManager.Client.DataTransferObjects;
 using Fentavex.TypicalManager.Client.Interfaces.TypicalConfiguration;
-using Fentavex.TypicalManager.Common.UI.GuiSupport;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.TypicalConfigurationUC;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;

@@ -1,0 +1,30 @@
+using System;
+using System.Collections.Generic;
+
+namespace Fentavex.TypicalManager.Common.UI
+{
+    /// <summary>
+    /// Argument checks.
+    /// </summary>
+    public static class Argument
+    {
+        public static void CheckNotNull(object value, string name)
+        {
+            if (value == null)
+                throw new ArgumentNullException(name);
+        }
+
+        public static void ThrowIfNull<T>(this T value, string name) where T : class
+        {
+            CheckNotNull(value, name);
+        }
+
+        /// <summary>
+        /// Only the sequence is checked, not its items.
+        /// </summary>
+        public static void ThrowIfNull<T>(this IEnumerable<T> values, string name) where T : class
+        {
+            CheckNotNull(values, name);
+        }
+    }
+}
