@@ -15,8 +15,8 @@ namespace Fentavex.TypicalManager.Common.UI
             GridFields = gridFields;
         }
 
-        public string DetailName { get; set; }
-        public string RelationName { get; set; }
+        public string DetailName { get; }
+        public string RelationName { get; }
         public List<GridField> GridFields { get; }
         public List<DetailType> Details { get; } = new List<DetailType>();
     }

@@ -15,9 +15,9 @@ namespace Fentavex.TypicalManager.Common.UI
             WindowState = windowState;
         }
 
-        public Point FormLocation { get; set; }
-        public Size FormSize { get; set; }
-        public FormWindowState WindowState { get; set; }
+        public Point FormLocation { get; }
+        public Size FormSize { get; }
+        public FormWindowState WindowState { get; }
 
         /// <summary>
         /// Windows parks minimized forms at -32000; such a location is not worth restoring.

@@ -29,9 +29,9 @@ namespace Fentavex.TypicalManager.Common.UI
             GridView = gridView;
         }
 
-        public object DataSource { get; set; }
-        public string ValueMember { get; set; }
-        public string DisplayField { get; set; }
+        public object DataSource { get; }
+        public string ValueMember { get; }
+        public string DisplayField { get; }
         public List<string> ListMembers { get; }
         public List<GridField> GridFields { get; } = new List<GridField>();
         public GridView GridView { get; }
