@@ -35,18 +35,21 @@ namespace Fentavex.TypicalManager.Common.UI.Forms
     }
 
     /// <summary>
-    /// A modal dialog closed by an OK button; ButtonOKClick decides what OK does.
+    /// A modal dialog closed by an OK button; its controls go into panelControlContent and its
+    /// buttons sit right-aligned in panelControlButtons. ButtonOKClick decides what OK does.
     /// </summary>
     public class BaseOKForm : BaseModalForm
     {
-        protected FlowLayoutPanel buttonPanel = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, AutoSize = true };
-        protected SimpleButton simpleButtonOK = new SimpleButton { Text = "&OK", Name = "simpleButtonOK" };
+        protected PanelControl panelControlContent = new PanelControl { Dock = DockStyle.Fill, Name = "panelControlContent" };
+        protected PanelControl panelControlButtons = new PanelControl { Dock = DockStyle.Bottom, Height = 41, Name = "panelControlButtons" };
+        protected SimpleButton simpleButtonOK = new SimpleButton { Text = "&OK", Name = "simpleButtonOK", Dock = DockStyle.Right };
 
         public BaseOKForm()
         {
             simpleButtonOK.Click += (sender, e) => ButtonOKClick();
-            buttonPanel.Controls.Add(simpleButtonOK);
-            Controls.Add(buttonPanel);
+            panelControlButtons.Controls.Add(simpleButtonOK);
+            clientPanel.Controls.Add(panelControlContent);
+            clientPanel.Controls.Add(panelControlButtons);
             AcceptButton = simpleButtonOK;
         }
 
@@ -64,12 +67,12 @@ namespace Fentavex.TypicalManager.Common.UI.Forms
     /// </summary>
     public class BaseOKCancelForm : BaseOKForm
     {
-        protected SimpleButton simpleButtonCancel = new SimpleButton { Text = "&Cancel", Name = "simpleButtonCancel" };
+        protected SimpleButton simpleButtonCancel = new SimpleButton { Text = "&Cancel", Name = "simpleButtonCancel", Dock = DockStyle.Right };
 
         public BaseOKCancelForm()
         {
             simpleButtonCancel.Click += (sender, e) => ButtonCancelClick();
-            buttonPanel.Controls.Add(simpleButtonCancel);
+            panelControlButtons.Controls.Add(simpleButtonCancel);
             CancelButton = simpleButtonCancel;
         }
 
