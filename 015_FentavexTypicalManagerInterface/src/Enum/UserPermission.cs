@@ -292,8 +292,90 @@ namespace Fentavex.TypicalManager.Interface.Enum
 
 		/// <summary>
 		/// Debug_Only must remain last with the close marker intact; new permissions go above it
-		/// with the next explicit number, 93.
+		/// with the next explicit number, 97.
 		/// </summary>
+		Administrator = 93,
+		EditAttributeData = 94,
+		DefineApplicationConfig = 95,
+		LogInToTypicalManager = 96,
+
+		/// <summary>
+		/// No permission needed (MenuItemTag.NoPermission); Nichts is the same.
+		/// </summary>
+		Unknown = -1, Nichts = Unknown,
+
+		/// <summary>
+		/// Other names that callers use for the members above; the ribbon tag, the executors' switch and
+		/// the stored rights meet on one value.
+		/// </summary>
+		AdjustCompanyStandard = Manager_CompanyStandard_AdjustCompanyStandard, CompanyStandard = Manager_CompanyStandard_AdjustCompanyStandard, Unrestricted = Manager_CompanyStandard_AdjustCompanyStandard,
+		SelectCompanyStandard = Manager_CompanyStandard_SelectCompanyStandard, SelectCompany = Manager_CompanyStandard_SelectCompanyStandard,
+		LogicalTemplateType = Library_PluginModule_Logical_TemplateType, LibraryLogicalTemplateTypeMaintenance = Library_PluginModule_Logical_TemplateType, LogikTemplateTyp = Library_PluginModule_Logical_TemplateType,
+		ScadaTypical = Library_PluginModule_Scada_Typical, LibraryScadaTypicalMaintenance = Library_PluginModule_Scada_Typical, Manager_Import_ScadaTypical = Library_PluginModule_Scada_Typical,
+		LogicalTypical = Library_PluginModule_Logical_Typical, LibraryLogicalTypicalMaintenance = Library_PluginModule_Logical_Typical, Manager_Import_LogicalTypical = Library_PluginModule_Logical_Typical, LogikTypical = Library_PluginModule_Logical_Typical,
+		ElectricalTypical = Library_PluginModule_Electrical_Typical, LibraryElectricalTypicalMaintenance = Library_PluginModule_Electrical_Typical, Manager_Import_ElectricalTypical = Library_PluginModule_Electrical_Typical, ElektroTypical = Library_PluginModule_Electrical_Typical,
+		Articles = Library_PluginModule_Article, LibraryArticleMaintenance = Library_PluginModule_Article, Manager_Maintenance_Articles = Library_PluginModule_Article,
+		Language = Library_General_Language, LibraryLanguageMaintenance = Library_General_Language, Library_Maintenance_Languages = Library_General_Language,
+		Maintenance = Library_General_Attributes_SelectionList, Library_Maintenance_SelectionLists = Library_General_Attributes_SelectionList, CanChangeSelectionListValues = Library_General_Attributes_SelectionList,
+		AttributesAndSelectionList = Library_General_Attributes_Attributes, LibraryAttributeMaintenanceView = Library_General_Attributes_Attributes, Library_Maintenance_AttributesDefinitions = Library_General_Attributes_Attributes, Attributes = Library_General_Attributes_Attributes, Attribut = Library_General_Attributes_Attributes,
+		AttributesFilter = Library_General_Attributes_AttributesFilter, FilterMaintenance = Library_General_Attributes_AttributesFilter, Library_Maintenance_AttributeFilters = Library_General_Attributes_AttributesFilter, AttributFilter = Library_General_Attributes_AttributesFilter,
+		LibraryIoType = Library_General_IO_Type, LibraryIOTypeMaintenance = Library_General_IO_Type, Library_Maintenance_IoTypes = Library_General_IO_Type, IoBauform = Library_General_IO_Type,
+		LibraryIoUnit = Library_General_IO_Unit, LibraryUnitMaintenance = Library_General_IO_Unit, Library_Maintenance_IoUnits = Library_General_IO_Unit, IoGeraet = Library_General_IO_Unit,
+		LibraryIoStation = Library_General_IO_Station, LibraryStationMaintenance = Library_General_IO_Station, Library_Maintenance_IoStations = Library_General_IO_Station, IoBaugruppe = Library_General_IO_Station,
+		LibraryIoFormat = Library_General_IO_Format, LibraryLocationFormatMaintenance = Library_General_IO_Format, Library_Maintenance_IoFormats = Library_General_IO_Format, ImportExportFormats = Library_General_IO_Format,
+		LibrarySymbolicAndText = Library_General_IO_Symbolic, LibraryIOMaintenance = Library_General_IO_Symbolic, Library_Maintenance_IoSymbolic = Library_General_IO_Symbolic,
+		LibraryProject = Library_General_Project, LibraryAttributeProjectView = Library_General_Project, Library_Maintenance_ProjectSpecification = Library_General_Project, ProjectTemplate = Library_General_Project,
+		LibraryPanel = Library_General_Panel, LibraryAttributePanelView = Library_General_Panel, Library_Maintenance_PanelSpecification = Library_General_Panel, Schaltschrank = Library_General_Panel,
+		LogicalModule = Library_PluginModule_Logical_Module, LogicalModules = Library_PluginModule_Logical_Module, LibraryLogicalModuleMaintenance = Library_PluginModule_Logical_Module, Library_Maintenance_LogicalModules = Library_PluginModule_Logical_Module, LogikModule = Library_PluginModule_Logical_Module,
+		ScadaModule = Library_PluginModule_Scada_Module, LibraryScadaModuleMaintenance = Library_PluginModule_Scada_Module, Library_Maintenance_ScadaModules = Library_PluginModule_Scada_Module,
+		LogicalTemplate = Library_PluginModule_Logical_Template, LibraryLogicalTemplateMaintenance = Library_PluginModule_Logical_Template, Library_Maintenance_LogicalTemplate = Library_PluginModule_Logical_Template, LogikTemplate = Library_PluginModule_Logical_Template,
+		ElectricalModule = Library_PluginModule_Electrical_Module, LibraryElectricalModuleMaintenance = Library_PluginModule_Electrical_Module, Library_Maintenance_ElectricalModules = Library_PluginModule_Electrical_Module, ElektroModule = Library_PluginModule_Electrical_Module,
+		ElectricalTemplateType = Library_PluginModule_Electrical_TemplateType, LibraryElectricalTemplateTypeMaintenance = Library_PluginModule_Electrical_TemplateType, ElektroTemplateTyp = Library_PluginModule_Electrical_TemplateType,
+		ElectricalLocationFormat = Library_PluginModule_Electrical_LocationFormat, LibraryElectricalLocationFormatMaintenance = Library_PluginModule_Electrical_LocationFormat, LocationElektro = Library_PluginModule_Electrical_LocationFormat,
+		ElectricalTemplate = Library_PluginModule_Electrical_Template, LibraryElectricalTemplateMaintenance = Library_PluginModule_Electrical_Template, Library_Maintenance_Electrical_Template = Library_PluginModule_Electrical_Template, ElektroTemplate = Library_PluginModule_Electrical_Template,
+		Project = Project_Projects, ProjectView = Project_Projects, ProjectData = Project_Projects, Revisionindex = Project_Projects,
+		ProjectSpecification = Project_Projects_ProjectSpecifications, ProjectSpecifications = Project_Projects_ProjectSpecifications,
+		Panel = Project_Panel_Panel, ProjectPanel = Project_Panel_Panel, ElectricalProjectPanelView = Project_Panel_Panel,
+		IoPanel = Project_Io_Io_IoPanel, ProjectPointList = Project_Io_Io_IoPanel, ProjectIOPanelAccess = Project_Io_Io_IoPanel,
+		HardwareConfiguration = Project_Io_Io_HardwareConfiguration, ProjectHardwareConfiguration = Project_Io_Io_HardwareConfiguration,
+		IoPosition = Project_Io_Io_IoPosition, ProjectIoPosition = Project_Io_Io_IoPosition, ProjectIOPosition = Project_Io_Io_IoPosition,
+		LogicalLocation = Project_Software_LogicalLocation, ProjectLogicalLocation = Project_Software_LogicalLocation, ProjectLogicalAccess = Project_Software_LogicalLocation, LogicalLocations = Project_Software_LogicalLocation, LogicalLocationSoftware = Project_Software_LogicalLocation,
+		Engineering = Project_Engineering_Engineering, ProjectEngineering = Project_Engineering_Engineering, ProjectEngineeringEngineering = Project_Engineering_Engineering,
+		ElectricalPanel = Project_Electrical_Panel, ProjectElectricalPanel = Project_Electrical_Panel, ProjectElectricalAccess = Project_Electrical_Panel,
+		ElectricalLocation = Project_Electrical_ElectricalLocation, ProjectElectricalLocation = Project_Electrical_ElectricalLocation, ProjectElectricalLocationAccess = Project_Electrical_ElectricalLocation,
+		Report = Project_Reports_Reports, ProjectReports = Project_Reports_Reports, ProjectReportView = Project_Reports_Reports,
+		UserProfiles = System_Users_DefineUserProfile, DefineUserProfiles = System_Users_DefineUserProfile,
+		SystemUsers = System_Users, UserMaintenance = System_Users, Maintenance_UserProfile = System_Users,
+		SystemTenants = System_User_LicenseeConfiguration, SystemLicenseConfigurationView = System_User_LicenseeConfiguration, CanViewUtilsLicense = System_User_LicenseeConfiguration,
+		SystemSettings = System_PluginModule_Option, SystemOptions = System_PluginModule_Option, Maintenance_SystemOptions = System_PluginModule_Option,
+		LogicalLocationFormat = Library_PluginModule_Logical_LocationFormat, LibraryProjectLogicalLocationFormatMaintenance = Library_PluginModule_Logical_LocationFormat, LocationLogical = Library_PluginModule_Logical_LocationFormat,
+		ScadaTemplate = Library_PluginModule_Scada_Template, LibraryScadaTemplateMaintenance = Library_PluginModule_Scada_Template,
+		ScadaTemplateType = Library_PluginModule_Scada_TemplateType, LibraryScadaTemplateTypeMaintenance = Library_PluginModule_Scada_TemplateType, ScadaTemplateTyp = Library_PluginModule_Scada_TemplateType,
+		ScadaLocationFormat = Library_PluginModule_Scada_LocationFormat, LibraryScadaLocationFormatMaintenance = Library_PluginModule_Scada_LocationFormat, LocationScada = Library_PluginModule_Scada_LocationFormat,
+		DocumentationTypical = Library_PluginModule_Documentation_Typical, LibraryDocumentTypicalMaintenance = Library_PluginModule_Documentation_Typical,
+		DocumentationModule = Library_PluginModule_Documentation_Module, LibraryDocumentModuleMaintenance = Library_PluginModule_Documentation_Module, DokumentationModule = Library_PluginModule_Documentation_Module,
+		DocumentationTemplate = Library_PluginModule_Documentation_Template, LibraryDocumentTemplateMaintenance = Library_PluginModule_Documentation_Template, DokumentationTemplate = Library_PluginModule_Documentation_Template,
+		DocumentationType = Library_PluginModule_Documentation_Type, LibraryDocumentTemplateTypeMaintenance = Library_PluginModule_Documentation_Type, Dokumentationsart = Library_PluginModule_Documentation_Type, DokumentationTemplateTyp = Library_PluginModule_Documentation_Type,
+		DocumentationLocationFormat = Library_PluginModule_Documentation_LocationFormat, LibraryDocumentLocationFormatMaintenance = Library_PluginModule_Documentation_LocationFormat, LocationDokumentation = Library_PluginModule_Documentation_LocationFormat,
+		Manufacturer = Library_Manufacturer, LibraryValueSetManufacturerMaintenance = Library_Manufacturer, Library_Maintenance_ManufacturerGroup = Library_Manufacturer,
+		ValueSet = Library_ValueSet, ValueSets = Library_ValueSet, LibraryValueSetMaintenance = Library_ValueSet, Library_Maintenance_ValueSet = Library_ValueSet, Wert = Library_ValueSet,
+		LibraryReport = Library_ReportDefinition, LibraryReportMaintenance = Library_ReportDefinition, Library_Maintenance_ReportDefinitions = Library_ReportDefinition,
+		Document = Project_Documents_Document, ProjectDocuments = Project_Documents_Document, ProjectDocumentAccess = Project_Documents_Document,
+		ScadaLocation = Project_Software_ScadaLocation, ProjectScadaLocation = Project_Software_ScadaLocation, ProjectScadaAccess = Project_Software_ScadaLocation, ScadaLocations = Project_Software_ScadaLocation, EditingScadaLocation = Project_Software_ScadaLocation,
+		LibraryData = Library_LibraryData, AdministratorOnly = Library_LibraryData, Library_Maintenance_LibraryData_Attributes = Library_LibraryData,
+		ProductRelatedProduct = Library_Product_Products, LibraryProductView = Library_Product_Products, Library_Maintenance_Products = Library_Product_Products,
+		LibraryDashboard = Library_DashBoard_Definition, LibraryDashboardMaintenance = Library_DashBoard_Definition, Library_Maintenance_Dashboard = Library_DashBoard_Definition,
+		Dashboard = Project_DashBoard_Dashboard, ProjectDashboard = Project_DashBoard_Dashboard, ProjectDashboardView = Project_DashBoard_Dashboard,
+		ProjectStructure = Project_Project_ProjectStructure, ProjectProductStructure = Project_Project_ProjectStructure, LogicalProductStruktur = Project_Project_ProjectStructure,
+		HardwareStructure = Project_Project_HardwareStructure, ProjectHardwareStructure = Project_Project_HardwareStructure, LogicalHardwareStruktur = Project_Project_HardwareStructure,
+		LibraryCodeStructure = Library_Tag_Structure_Format, LibraryTagStructureFormatMaintenance = Library_Tag_Structure_Format, Library_Maintenance_Tag_Structure_Format = Library_Tag_Structure_Format,
+		ProductRelatedProductNames = Library_Product_ProductNames, LibraryProductName = Library_Product_ProductNames, Library_Maintenance_ProductNames = Library_Product_ProductNames,
+		ProductRelatedProductInterfaces = Library_Product_ProductInterfaces, LibraryProductInterface = Library_Product_ProductInterfaces, Library_Maintenance_ProductInterfaces = Library_Product_ProductInterfaces, Schnittstelle = Library_Product_ProductInterfaces,
+		LibraryIOModule = Library_General_IO_Module, LibraryModuleMaintenance = Library_General_IO_Module, Library_Maintenance_IoModules = Library_General_IO_Module, IoModule = Library_General_IO_Module,
+		LibraryCodeFormats = Library_Tag_Code_Formats, LibraryTagCodeFormatMaintenance = Library_Tag_Code_Formats, Library_Maintenance_Tag_Code_Formats = Library_Tag_Code_Formats,
+		ProjectImportExportManufacturers = Project_Projects_Manufacturers, ProjectManufacturer = Project_Projects_Manufacturers,
+		DevelopmentFunctions = Debug_Only,
+
 		Debug_Only = 92 //#close#, DO NOT REMOVE USERPERMISSION #close# !!!!
 	}
 }
