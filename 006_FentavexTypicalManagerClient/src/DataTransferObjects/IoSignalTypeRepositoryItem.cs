@@ -5,7 +5,7 @@ using Fentavex.TypicalManager.Utils.Enums;
 
 namespace Fentavex.TypicalManager.Client.DataTransferObjects
 {
-    public class IoSignalTypeRepositoryItem : Interfaces.IIoSignalTypeRepositoryItem
+    public class IoSignalTypeRepositoryItem : Controllers.Io.IIoSignalTypeRepositoryItem
     {
         /// <summary>
         /// Records the module I/O state this repository item was built for, and IsCorrectState

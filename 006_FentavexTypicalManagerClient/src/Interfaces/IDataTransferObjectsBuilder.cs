@@ -1,5 +1,6 @@
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using DevExpress.XtraEditors.Repository;
+using Fentavex.TypicalManager.Client.Controllers.Io;
 
 namespace Fentavex.TypicalManager.Client.Interfaces
 {

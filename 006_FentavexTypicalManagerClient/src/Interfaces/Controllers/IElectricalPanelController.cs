@@ -1,0 +1,11 @@
+using Fentavex.TypicalManager.Client.Controllers.MenuControl;
+
+namespace Fentavex.TypicalManager.Client.Controllers
+{
+    /// <summary>
+    /// Presenter of the electrical panel screen; the menu executor builds it through BuildForm.
+    /// </summary>
+    public interface IElectricalPanelController : IFormPresenter
+    {
+    }
+}

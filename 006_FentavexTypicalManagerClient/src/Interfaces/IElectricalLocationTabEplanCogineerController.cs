@@ -1,0 +1,6 @@
+namespace Fentavex.TypicalManager.Client.Interfaces
+{
+    internal interface IElectricalLocationTabEplanCogineerController : IElectricalLocationTabBaseController
+    {
+    }
+}

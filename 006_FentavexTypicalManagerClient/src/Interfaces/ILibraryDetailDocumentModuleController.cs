@@ -1,0 +1,8 @@
+using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
+
+namespace Fentavex.TypicalManager.Client.Interfaces
+{
+    public interface ILibraryDetailDocumentModuleController : ILibraryDetailModuleController
+    {
+    }
+}

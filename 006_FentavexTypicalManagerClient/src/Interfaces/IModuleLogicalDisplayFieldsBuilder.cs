@@ -1,0 +1,8 @@
+using Fentavex.TypicalManager.Client.Controllers.Modules;
+
+namespace Fentavex.TypicalManager.Client.Interfaces
+{
+    public interface IModuleLogicalDisplayFieldsBuilder : IModuleDisplayFieldsBuilder
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
+
+namespace Fentavex.TypicalManager.Client.Interfaces
+{
+    public interface IProductConfigurationDetailsElectricalController : IProductConfigurationDetailsBaseController
+    {
+    }
+}

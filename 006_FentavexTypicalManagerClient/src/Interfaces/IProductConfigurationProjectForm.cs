@@ -1,0 +1,8 @@
+using Fentavex.TypicalManager.Common.UI.Interfaces.Forms;
+
+namespace Fentavex.TypicalManager.Client.Interfaces
+{
+    public interface IProductConfigurationProjectForm : IProductConfigurationBaseForm
+    {
+    }
+}

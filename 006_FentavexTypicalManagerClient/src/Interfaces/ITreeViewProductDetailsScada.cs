@@ -1,0 +1,8 @@
+using Fentavex.TypicalManager.Common.UI.Interfaces.TreeView;
+
+namespace Fentavex.TypicalManager.Client.Interfaces
+{
+    public interface ITreeViewProductDetailsScada : ITreeViewProductDetailsBase
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Fentavex.TypicalManager.Client.Interfaces.TypicalConfiguration;
+
+namespace Fentavex.TypicalManager.Client.Interfaces
+{
+    internal interface ITypicalElectricalConfigurationProjectController : ITypicalElectricalConfigurationBaseController
+    {
+    }
+}

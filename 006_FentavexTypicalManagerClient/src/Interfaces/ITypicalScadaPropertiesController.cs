@@ -1,0 +1,8 @@
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+
+namespace Fentavex.TypicalManager.Client.Interfaces
+{
+    public interface ITypicalScadaPropertiesController : ITypicalPropertiesController<ISelectionTypicalScada>
+    {
+    }
+}
