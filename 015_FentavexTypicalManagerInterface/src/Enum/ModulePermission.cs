@@ -15,7 +15,33 @@ namespace Fentavex.TypicalManager.Interface.Enum
 		/// <summary>
 		/// Place new modules above the close marker line, which must stay in the file.
 		/// </summary>
-		DashBoard = 6
+		DashBoard = 6,
+		Edit = 7,
+		ReadWrite = 8,
+		View = 9,
+		ViewAllActions = 10,
+		ViewReadOnly = 11,
+		ViewOnly = 12,
+		Level2 = 13,
+		IoDetailed = 14,
+		Mmr = 15,
+		IoSuperSimple = 16,
+		Cd = 17,
+		ConfigurationAssistant = 18,
+		PlmIntegration = 19,
+		ElectricalPlant = 20,
+		NeverForbidden = 21,
+
+		/// <summary>
+		/// Other names that callers use for the modules above.
+		/// </summary>
+		BASIC = Basic,
+		ELECTRICAL = Electrical, ElectricalSchematics = Electrical, Elects = Electrical, CPS = Electrical, Read = Electrical, READ_ONLY = Electrical, FullCreateAccess = Electrical,
+		DOCM = Documentation, DOCUMENT = Documentation, Document = Documentation, Layout = Documentation, Create = Documentation,
+		LOGICAL = Logical_plc_dcs, Logic = Logical_plc_dcs, Logical = Logical_plc_dcs, LogicalLocation = Logical_plc_dcs, TypicalLogicalPermission = Logical_plc_dcs, ReadWriteAppend = Logical_plc_dcs, MAIN = Logical_plc_dcs,
+		Scada = SCADA, S88 = SCADA, LAU3P = SCADA, TypicalScadaPermission = SCADA, FIRM = SCADA,
+		REPORT = Report,
+		None = Unknown
 
 		//#close#, DO NOT REMOVE #close# !!!!
 	}
