@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Common.UI.Interfaces.ClientEntity;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
-using Fentavex.TypicalManager.Resources;
 
 namespace Fentavex.TypicalManager.Client.ClientEntity
 {

@@ -2,7 +2,6 @@ using DevExpress.XtraBars;
 using Fentavex.TypicalManager.Common.UI.Appearance;
 using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Category;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
 
 namespace Fentavex.TypicalManager.Client.Events

@@ -5,7 +5,6 @@ using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI.Controller;
 using Fentavex.TypicalManager.Common.UI.Exceptions;
 using Fentavex.TypicalManager.Common.UI.Interfaces;
-using Fentavex.TypicalManager.Interface.BaseType;
 using Fentavex.TypicalManager.Interface.Enum;
 
 namespace Fentavex.TypicalManager.Client.Exceptions

@@ -2,7 +2,6 @@ using System;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
-using Fentavex.TypicalManager.Common.UI.Images;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using System.Collections.Generic;

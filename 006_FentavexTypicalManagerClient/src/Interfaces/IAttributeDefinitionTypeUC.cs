@@ -8,8 +8,6 @@ using DevExpress.XtraGrid.Columns;
 using Fentavex.TypicalManager.Client.Events;
 using Fentavex.TypicalManager.Common.UI.Helpers;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
-using Fentavex.TypicalManager.Common.UI.Support.Extensions;
-using Fentavex.TypicalManager.Utils.Constants;
 using Fentavex.TypicalManager.Utils.Enums;
 
 namespace Fentavex.TypicalManager.Client.Interfaces

@@ -1,5 +1,5 @@
 using System;
-using Fentavex.TypicalManager.Client.Utils.ApplicationSettingGroups;
+using static Fentavex.TypicalManager.Client.Utils.ApplicationSettingGroups;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 
 namespace Fentavex.TypicalManager.Client.Interfaces

@@ -1,4 +1,4 @@
-using Fentavex.TypicalManager.Client.Utils.ApplicationSettingGroups;
+using static Fentavex.TypicalManager.Client.Utils.ApplicationSettingGroups;
 
 namespace Fentavex.TypicalManager.Client.Interfaces
 {

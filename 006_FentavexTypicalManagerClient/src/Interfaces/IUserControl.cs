@@ -1,0 +1,9 @@
+namespace Fentavex.TypicalManager.Common.UI.Interfaces.UserControls
+{
+    /// <summary>
+    /// A user control that a table panel can hold; implementers are WinForms controls.
+    /// </summary>
+    public interface IUserControl
+    {
+    }
+}
