@@ -20,16 +20,35 @@ namespace Fentavex.TypicalManager.Common.UI
         {
         }
 
-        public GridField(Type fieldType, string name, string columnHeader, bool readOnly = false, ColumnSortOrder sortOrder = ColumnSortOrder.None,
-            GridFieldDisplayFieldType displayFieldType = GridFieldDisplayFieldType.String, bool handleEditControlManually = false)
+        /// <summary>
+        /// The named arguments after handleEditControlManually are the other names callers give the same settings;
+        /// a given one wins over its plain counterpart. Hints that nothing reads (lookupParseOrder, resetSettings,
+        /// isKeyColumn, isBold …) are accepted and not kept.
+        /// </summary>
+        public GridField(Type dataType, string fieldName, string caption, bool readOnly = false, ColumnSortOrder sortOrder = ColumnSortOrder.None,
+            GridFieldDisplayFieldType displayFieldType = GridFieldDisplayFieldType.String, bool handleEditControlManually = false,
+            GridFieldDisplayFieldType? fieldType = null, GridFieldDisplayFieldType? lookupType = null, GridFieldDisplayFieldType? itemEditType = null,
+            GridFieldDisplayFieldType? displayType = null, GridFieldDisplayFieldType? propType = null, GridFieldDisplayFieldType? gridFieldDisplayFieldType = null,
+            GridFieldDisplayFieldType? buttonType = null, ColumnSortOrder? columnSortOrder = null, ColumnSortOrder? defaultSort = null,
+            ColumnSortOrder? defaultSortOrder = null, ColumnSortOrder? sortingType = null, bool sortDescending = false,
+            bool? sortable = null, bool? isCanSort = null, bool? sorting = null, bool? isCanFilter = null, bool? allowFilter = null,
+            bool? allowEdit = null, bool? editable = null, bool? isEnable = null, bool? visible = null, bool? visibility = null, bool fixedWidth = false,
+            bool isKeyColumn = false, bool lookupParseOrder = false, bool resetSettings = false, bool handleRelationManually = false,
+            bool unboundField = false, bool unbound = false, bool unboundColumn = false, bool isBold = false, bool isDetail = false,
+            bool drawNullDisabled = false, bool displayInMemoTooltip = false, bool lookuponEntity = false, bool showEditorHelpText = true,
+            bool defaultAdd = false, bool showInSearchFilter = false, bool shouldRowSettingsColumnBeAttached = false, bool imageFieldName = false)
         {
-            FieldType = fieldType;
-            Name = name;
-            ColumnHeader = columnHeader;
-            ReadOnly = readOnly;
-            SortOrder = sortOrder;
-            DisplayType = displayFieldType;
+            FieldType = dataType;
+            Name = fieldName;
+            ColumnHeader = caption;
+            ReadOnly = !(allowEdit ?? editable ?? isEnable ?? !readOnly);
+            SortOrder = sortDescending ? ColumnSortOrder.Descending : columnSortOrder ?? defaultSort ?? defaultSortOrder ?? sortingType ?? sortOrder;
+            DisplayType = fieldType ?? lookupType ?? itemEditType ?? displayType ?? propType ?? gridFieldDisplayFieldType ?? buttonType ?? displayFieldType;
             HandleEditControlManually = handleEditControlManually;
+            AllowSort = sortable ?? isCanSort ?? sorting ?? true;
+            AllowFilter = isCanFilter ?? allowFilter ?? true;
+            Visible = visible ?? visibility ?? true;
+            FixedWidth = fixedWidth;
         }
 
         /// <summary>

@@ -17,17 +17,35 @@ namespace Fentavex.TypicalManager.Common.UI
     {
         public enum GuiView
         {
-            Maintenance, MaintenanceEmpty, Select, ReadOnly, ManualReadOnly, ManualEditable
+            Maintenance, MaintenanceEmpty, Select, ReadOnly, ManualReadOnly, ManualEditable,
+            BaseGridUC, DELETE, DetailView, FormReadonly, FormReadonlyTree, FrontendWithoutHostingStorage, Full,
+            GuiDocuments, Import, IoFormatGridTableView, ListView, Main, NotDefined, PopUp, Project,
+            ProjectProductImportUserControl, ReportDefinition, SelectCompanyStandardUC, SelectPopUp, SelectSpareIo,
+            SelectionListValueUC, Show, SingleEdit, SmallSelect, SubGrid, UserAttributeStatus, READONLY = ReadOnly,
+            Readonly = ReadOnly
         };
 
-        public enum Position { Content, Detail, Image, Information };
+        public enum Position
+        {
+            Content, Detail, Image, Information,
+            Bottom, BottomLeft, CenterFill, CentralLower, CentralUpper, Default, Divisible, Left, LeftTop, LeftTopLeft,
+            Lower, Master, Middle, None, NotVisited, One, PARENT, Project, PropertyBottomLeft, Right, RightBottom,
+            SameAsParent, Second, Show, Single, Top, TopLeft, Unknown, Upper
+        };
 
         public enum DragDropMode
         {
             None = 0,
             Drag = 1,
             Drop = 2,
-            DragDrop = 3
+            DragDrop = 3,
+            AcceptOnly, All, AttributeFilter, BeginAndEndDrag, Copy, CopyAndMove, CopyForFixListAccurate, CopyFromDetail,
+            Create, Cutting, DataSource, DragOnlyMultiple, DragSource, Draggable, DropModule, Enabled, Engineering,
+            FromFilter, FromSourceAndFilter, Group, Internal, Item, KeepBaseViewActive,
+            LibraryGridSelectionDragDropLibraryPanelSpecification, LibrarySingleDragLibrarySingleCopy, Move,
+            MoveFromTreeList, OnlyFromLibrariyOrView, PerDataSource, ReSorting, ReceivedTarget, Source,
+            SourceAndDestination, SourceAndTarget, SourceExceptTarget, SourceTarget, Target, BothDragDrop = DragDrop,
+            DragAndDrop = DragDrop, DragOnly = Drag, NONE = None, NoDragDrop = None
         }
 
         /// <summary>
