@@ -7,6 +7,7 @@ namespace Fentavex.TypicalManager.Client.Forms
     using Fentavex.TypicalManager.Client.Resources;
     using Fentavex.TypicalManager.Client.UserControls.Base;
     using Fentavex.TypicalManager.Client.Utils;
+    using Fentavex.TypicalManager.Common.UI;
 
     /// <summary>
     /// The copy project form.

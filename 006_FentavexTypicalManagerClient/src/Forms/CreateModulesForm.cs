@@ -20,6 +20,7 @@ using Fentavex.TypicalManager.Common.UI.Extensions;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Common.UI;
 
 namespace Fentavex.TypicalManager.Client.Forms
 {

@@ -5,6 +5,7 @@ using System.Text;
 using DevExpress.DashboardCommon;
 using Fentavex.TypicalManager.Common.UI.Extensions;
 using Fentavex.TypicalManager.Client.Utils;
+using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Dashboard = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Dashboard;
 

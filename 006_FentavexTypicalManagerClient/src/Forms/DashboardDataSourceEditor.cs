@@ -7,6 +7,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraNavBar;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Client.Utils;
+using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Components;
 using Fentavex.TypicalManager.Utils;
 

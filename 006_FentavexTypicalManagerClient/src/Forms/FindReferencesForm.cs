@@ -6,6 +6,7 @@ using DevExpress.XtraEditors;
 
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.Utils;
+using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Client.Events;
 using Fentavex.TypicalManager.Client.UserControls.Base;

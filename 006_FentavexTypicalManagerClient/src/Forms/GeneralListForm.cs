@@ -5,6 +5,7 @@ using Fentavex.TypicalManager.Client.Enums;
 using Fentavex.TypicalManager.Client.Forms.Base.Scalable;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls.Base;
+using Fentavex.TypicalManager.Common.UI;
 
 namespace Fentavex.TypicalManager.Client.Forms
 {

@@ -8,6 +8,7 @@ using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.StaticClass;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Client.Utils;
+using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Forms;
 
 namespace Fentavex.TypicalManager.Client.Forms

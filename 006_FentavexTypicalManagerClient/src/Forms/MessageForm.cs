@@ -9,6 +9,7 @@ using DevExpress.XtraLayout.Utils;
 using Fentavex.TypicalManager.Client.Properties;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Client.Utils;
+using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Controller;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Forms;

@@ -10,6 +10,7 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.DXErrorProvider;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Client.Utils;
+using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common;
 using Fentavex.TypicalManager.Common.ExtensionMethods.Strings;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;

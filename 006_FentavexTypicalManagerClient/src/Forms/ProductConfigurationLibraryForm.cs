@@ -5,6 +5,7 @@ using DevExpress.XtraEditors;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Client.Utils;
+using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Extensions;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Forms;
 

@@ -7,6 +7,7 @@ using Ninject;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Client.Utils;
+using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 
 namespace Fentavex.TypicalManager.Client.Forms

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using DevExpress.Utils.Drawing;
 using Fentavex.TypicalManager.Client.Utils;
+using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 
 namespace Fentavex.TypicalManager.Client.Forms

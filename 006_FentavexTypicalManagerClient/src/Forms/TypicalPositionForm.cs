@@ -5,6 +5,7 @@ namespace Fentavex.TypicalManager.Client.Forms
 
   using Fentavex.TypicalManager.Client.UserControls.Base;
   using Fentavex.TypicalManager.Client.Utils;
+  using Fentavex.TypicalManager.Common.UI;
 
   /// <summary>
   /// Position in document for typicals.

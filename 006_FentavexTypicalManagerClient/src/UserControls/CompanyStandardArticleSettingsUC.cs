@@ -13,6 +13,7 @@ using System.Collections.Generic;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Controls;
 using Fentavex.TypicalManager.Utils.BaseServices.ExtensionMethod;
+using Fentavex.TypicalManager.Common.UI;
 
 namespace Fentavex.TypicalManager.Client.UserControls
 {

@@ -26,6 +26,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
     using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 
     using Fentavex.TypicalManager.Client.Utils;
+    using Fentavex.TypicalManager.Common.UI;
 
     [TypeDescriptionProvider(typeof(AbstractCommunicatorProvider))]
     public class ProjectPanelIoViewUC : BaseGridUC

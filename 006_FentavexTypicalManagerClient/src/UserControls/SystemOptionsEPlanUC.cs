@@ -5,6 +5,7 @@ using Ninject;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Common;
 using Fentavex.TypicalManager.Interface;
+using Fentavex.TypicalManager.Common.UI;
 
 namespace Fentavex.TypicalManager.Client.UserControls
 {

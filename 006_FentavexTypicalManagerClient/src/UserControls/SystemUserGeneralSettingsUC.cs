@@ -13,6 +13,7 @@ using System.Windows.Forms;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Client.Utils;
+using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Appearance;
 
 namespace Fentavex.TypicalManager.Client.UserControls

@@ -12,6 +12,7 @@ using System.Text.RegularExpressions;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using Fentavex.TypicalManager.Client.Forms;
+using Fentavex.TypicalManager.Common.UI;
 
 namespace Fentavex.TypicalManager.Client.UserControls.Base
 {
