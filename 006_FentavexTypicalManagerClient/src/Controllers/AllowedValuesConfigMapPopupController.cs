@@ -350,7 +350,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 && (IsValueUsedInTree(selectableAttributeLookupItem)
                     || selectableAttributeLookupItem.IsUsedAsConfiguration))
             {
-                e.Appearance.BackColor = Appearance.ItemDisabledColor;
+                e.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor;
             }
         }
 

@@ -12,7 +12,6 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
 using Fentavex.TypicalManager.Interface.Enum;
-using Appearance = Fentavex.TypicalManager.Common.UI.GuiSupport.Appearance;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -227,7 +226,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // shown in the disabled colour.
             if (e.Column.Caption != Client.Properties.Resources.GridHeader_Allowed || IsValueUsedInMap(selectableLookupItem.GlobalId) || selectableLookupItem.IsUsedAsConfiguration)
             {
-                e.Appearance.BackColor = Appearance.ItemDisabledColor;
+                e.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor;
             }
         }
 

@@ -268,7 +268,7 @@ internal class ArticleController : BaseController, IArticleController, IFormPres
             gridView.GetRow(e.RowHandle) is IArticle article &&
             IsExternalArticle(article))
         {
-            e.Appearance.BackColor = Appearance.ItemDisabledColor;
+            e.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor;
         }
     }
 

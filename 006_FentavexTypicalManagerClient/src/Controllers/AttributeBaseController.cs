@@ -502,14 +502,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 // Returns early so that the disabled colour cannot replace the key colour on the
                 // Name cell.
                 case "Name" when attribute.IsValueSetKeyAttribute:
-                    e.Appearance.BackColor = Appearance.ItemValueSetKeyColor;
+                    e.Appearance.BackColor = GuiSupport.Appearance.ItemValueSetKeyColor;
                     return;
             }
 
             // Columns that IsEditable does not list are never greyed out.
             if (!IsEditable(e.Column.FieldName, attribute))
             {
-                e.Appearance.BackColor = Appearance.ItemDisabledColor;
+                e.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor;
             }
         }
 

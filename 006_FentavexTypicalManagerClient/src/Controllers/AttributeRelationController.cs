@@ -685,31 +685,31 @@ namespace Fentavex.TypicalManager.Client.Controllers
             {
                 if (e.Focused || e.Selected)
                 {
-                    e.Appearance.BackColor = Appearance.ItemSelectedColor;
+                    e.Appearance.BackColor = GuiSupport.Appearance.ItemSelectedColor;
                 }
                 else if (fHighLightedAttributes.Contains(attribute))
                 {
-                    e.Appearance.BackColor = Appearance.ItemRelatedColor;
+                    e.Appearance.BackColor = GuiSupport.Appearance.ItemRelatedColor;
                 }
                 else
                 {
                     var at = attribute as AttributeBase;
                     if (at == null || at.ReadOnly)
                     {
-                        e.Appearance.BackColor = Appearance.ItemDisabledColor;
+                        e.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor;
                     }
                     else if (at.IsValueSetKeyAttribute)
                     {
-                        e.Appearance.BackColor = Appearance.ItemValueSetKeyColor;
+                        e.Appearance.BackColor = GuiSupport.Appearance.ItemValueSetKeyColor;
                     }
                 }
             }
             else
             {
-                e.Appearance.BackColor = Appearance.ItemNotExistsColor;
+                e.Appearance.BackColor = GuiSupport.Appearance.ItemNotExistsColor;
             }
 
-            e.Appearance.ForeColor = Appearance.FontColor;
+            e.Appearance.ForeColor = GuiSupport.Appearance.FontColor;
         }
 
         private void PivotGrid_AcceptCreateAttributeRelation(object sender, OnRequestApprovalCollectionChangingEventArgs<IAttributeRelatable> onCollectionChanging)

@@ -752,7 +752,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             if (!IsEditable(((LocationFormatLevelBase)view.GetRow(e.RowHandle)).Attribute))
             {
-                e.Appearance.BackColor = Appearance.ItemDisabledColor;
+                e.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor;
             }
         }
 

@@ -320,14 +320,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // global ids.
             if (fNewlyLinkedTypicals.IndexOf(typical.GetGlobalId()) > -1)
             {
-                e.Appearance.BackColor = Appearance.ItemNewColor;
+                e.Appearance.BackColor = GuiSupport.Appearance.ItemNewColor;
             }
 
             // Applied after the new-item color, so a disabled NewTemplate cell shows as disabled
             // even on a new typical.
             if (e.Column.FieldName.EqualsToIgnoreCase("NewTemplate") && !typical.IsNewTemplateEditable)
             {
-                e.Appearance.BackColor = Appearance.ItemDisabledColor;
+                e.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor;
             }
         }
 

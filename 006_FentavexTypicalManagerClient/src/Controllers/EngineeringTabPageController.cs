@@ -678,7 +678,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // Key columns always get the disabled colour and never attribute-based styling.
             if (isKeyColumn)
             {
-                e.Appearance.BackColor = Appearance.ItemDisabledColor;
+                e.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor;
                 return;
             }
 
@@ -787,17 +787,17 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             if (attribute == null)
             {
-                return Appearance.ItemNotExistsColor;
+                return GuiSupport.Appearance.ItemNotExistsColor;
             }
 
             if (!attribute.HasReadAccess())
             {
-                return Appearance.ItemDisabledColor;
+                return GuiSupport.Appearance.ItemDisabledColor;
             }
 
             if (attribute.IsValueSetKeyAttribute)
             {
-                return Appearance.ItemValueSetKeyColor;
+                return GuiSupport.Appearance.ItemValueSetKeyColor;
             }
 
             return default;

@@ -572,7 +572,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             }
             // This must follow the ReadOnly assignment, because the colour is derived from it.
             column.AppearanceCell.BackColor = 
-                column.OptionsColumn.ReadOnly ? Appearance.ItemDisabledColor : Color.Empty;
+                column.OptionsColumn.ReadOnly ? GuiSupport.Appearance.ItemDisabledColor : Color.Empty;
             column.SortOrder = field.SortOrder;
             column.SortMode = field.SortMode;
             column.OptionsColumn.AllowSort = IsFieldAllowedToSort(field)
@@ -610,7 +610,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             column.OptionsColumn.ShowInCustomizationForm = field.ShowInCustomizationForm;
 
             column.AppearanceCell.BackColor =
-                column.OptionsColumn.ReadOnly ? Appearance.ItemDisabledColor : Color.Empty;
+                column.OptionsColumn.ReadOnly ? GuiSupport.Appearance.ItemDisabledColor : Color.Empty;
             column.OptionsColumn.AllowSort = IsFieldAllowedToSort(field) ? 
                 DefaultBoolean.True : DefaultBoolean.False;
             if (!string.IsNullOrWhiteSpace(field.CustomDisplayFormatString))

@@ -264,19 +264,19 @@ namespace Fentavex.TypicalManager.Client.Controllers
             switch (GetCellStatus(visibleRowIdx, e.Column.AbsoluteIndex))
             {
                 case ImportValueStatus.OK:
-                    e.Appearance.BackColor = Appearance.ImportOkColor;
+                    e.Appearance.BackColor = GuiSupport.Appearance.ImportOkColor;
                     break;
                 case ImportValueStatus.Unknown:
-                    e.Appearance.BackColor = Appearance.ImportUnknownColor;
+                    e.Appearance.BackColor = GuiSupport.Appearance.ImportUnknownColor;
                     break;
                 case ImportValueStatus.Wrong:
-                    e.Appearance.BackColor = Appearance.ImportWrongColor;
+                    e.Appearance.BackColor = GuiSupport.Appearance.ImportWrongColor;
                     break;
                 case ImportValueStatus.Changed:
-                    e.Appearance.BackColor = Appearance.ImportChangedColor;
+                    e.Appearance.BackColor = GuiSupport.Appearance.ImportChangedColor;
                     break;
                 case ImportValueStatus.Obsolete:
-                    e.Appearance.BackColor = Appearance.ImportObsoleteColor;
+                    e.Appearance.BackColor = GuiSupport.Appearance.ImportObsoleteColor;
                     break;
             }
         }
@@ -314,7 +314,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             var bounds = e.Bounds;
 
             ControlPaint.DrawBorder3D(e.Graphics, e.Bounds);
-            var b = e.Cache.GetSolidBrush(Appearance.ImportUnknownColor);
+            var b = e.Cache.GetSolidBrush(GuiSupport.Appearance.ImportUnknownColor);
             // The fill is shrunk by one pixel so it does not cover the 3D border drawn just
             // before.
             bounds.Inflate(-1, -1);

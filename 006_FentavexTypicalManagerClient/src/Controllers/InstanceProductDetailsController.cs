@@ -539,13 +539,13 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     // Linked cells get the disabled colour, except in the focused row, which keeps
                     // the normal look.
                     if (productInterface.SourceSelectionProductInterface != null && view.FocusedRowHandle != e.RowHandle)
-                        e.Appearance.BackColor = Appearance.ItemDisabledColor;
+                        e.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor;
                     break;
 
                 case nameof(ISelectionTypicalElectrical.NewTemplate):
                     // NewTemplate always gets a colour: the disabled colour when the template is
                     // not editable, otherwise the default colour.
-                    e.Appearance.BackColor = view.GetRow(e.RowHandle) is ISelectionTypicalElectrical selectedElectricalTypical && !selectedElectricalTypical.IsNewTemplateEditable ? Appearance.ItemDisabledColor : Appearance.ItemDefaultColor;
+                    e.Appearance.BackColor = view.GetRow(e.RowHandle) is ISelectionTypicalElectrical selectedElectricalTypical && !selectedElectricalTypical.IsNewTemplateEditable ? GuiSupport.Appearance.ItemDisabledColor : GuiSupport.Appearance.ItemDefaultColor;
                     break;
             }
         }

@@ -191,12 +191,12 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     // These checks must stay in step with DoBeforeShowingGridEditor, or a cell
                     // would look locked but be editable, or the reverse.
                     if (!this.IOFormatConfigTypeIsScaleType(gridView, e.RowHandle))
-                        e.Appearance.BackColor = Appearance.ItemDisabledColor;
+                        e.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor;
                     break;
 
                 case "LiteralValue":
                     if (!this.IOFormatConfigTypeIsSeparator(gridView, e.RowHandle))
-                        e.Appearance.BackColor = Appearance.ItemDisabledColor;
+                        e.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor;
                     break;
             }
         }

@@ -1134,7 +1134,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // Key columns are base fields such as ids and names, and are shown as disabled.
             if (keyColumn)
             {
-                e.Appearance.BackColor = Appearance.ItemDisabledColor;
+                e.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor;
                 return;
             }
 
@@ -1143,19 +1143,19 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // either no attribute -> not existing for this product/module or attribute error
             if (attributeBase == null)
             {
-                e.Appearance.BackColor = Appearance.ItemNotExistsColor;
+                e.Appearance.BackColor = GuiSupport.Appearance.ItemNotExistsColor;
                 return;
             }
 
             // if the attribute was disabled
             if (!attributeBase.IsDisplayable())
             {
-                e.Appearance.BackColor = Appearance.ItemDisabledColor;
+                e.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor;
                 // if it is key
             }
             else if (attributeBase.IsValueSetKeyAttribute)
             {
-                e.Appearance.BackColor = Appearance.ItemValueSetKeyColor;
+                e.Appearance.BackColor = GuiSupport.Appearance.ItemValueSetKeyColor;
             }
 
             // setting italic for non set valueset attributes

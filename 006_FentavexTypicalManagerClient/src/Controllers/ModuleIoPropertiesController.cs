@@ -157,7 +157,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             if (!isKeyColumn || source?.ModuleIo == null) { return false; }
 
             // On a root row, the whole row is shown disabled.
-            if (source.ModuleIo.IsRoot) { source.RowStyle.Appearance.BackColor = Appearance.ItemDisabledColor; return true; }
+            if (source.ModuleIo.IsRoot) { source.RowStyle.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor; return true; }
 
             if (SetModuleIoCellBackColor(source)) { return true; }
 
@@ -167,7 +167,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             if (source.RowStyle.Column.FieldName.StartsWith("IoSymbolic")) { return true; }
 
 
-            if (source.RowStyle.Column.FieldName == "IoAddress") { if (source.ModuleIo.IoChannel == null) { source.RowStyle.Appearance.BackColor = Appearance.ItemDisabledColor; } return true; }
+            if (source.RowStyle.Column.FieldName == "IoAddress") { if (source.ModuleIo.IoChannel == null) { source.RowStyle.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor; } return true; }
 
 
             return false;
@@ -177,14 +177,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             if (source.RowStyle.Column.FieldName.StartsWith("IsSpare"))
             {
-                if (!source.ModuleIo.IsSpareEditable) { source.RowStyle.Appearance.BackColor = Appearance.ItemDisabledColor; }
+                if (!source.ModuleIo.IsSpareEditable) { source.RowStyle.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor; }
                 return true;
             }
 
 
             if (source.RowStyle.Column.FieldName.StartsWith("IoTextItem"))
             {
-                if (source.ModuleIo.IoSymbolic == null) { source.RowStyle.Appearance.BackColor = Appearance.ItemDisabledColor; }
+                if (source.ModuleIo.IoSymbolic == null) { source.RowStyle.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor; }
                 return true;
             }
 
@@ -195,7 +195,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             if (source.RowStyle.Column.FieldName.StartsWith("IoType"))
             {
-                if (IsIoTypeReadOnly(source.ModuleIo)) { source.RowStyle.Appearance.BackColor = Appearance.ItemDisabledColor; }
+                if (IsIoTypeReadOnly(source.ModuleIo)) { source.RowStyle.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor; }
                 return true;
             }
 
@@ -204,7 +204,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             {
                 // Both branches assign a colour, so an editable cell goes back to the default and
                 // keeps no earlier grey.
-                source.RowStyle.Appearance.BackColor = IsAllowedIoSignalTypeReadOnly(source.ModuleIo) ? Appearance.ItemDisabledColor : System.Drawing.Color.Empty;
+                source.RowStyle.Appearance.BackColor = IsAllowedIoSignalTypeReadOnly(source.ModuleIo) ? GuiSupport.Appearance.ItemDisabledColor : System.Drawing.Color.Empty;
                 return true;
             }
 
@@ -212,7 +212,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // The string column and the IoSignalType.Name column share the same read-only rule.
             if (source.RowStyle.Column.FieldName == "IoSignalTypesAsString" || source.RowStyle.Column.FieldName == PropertyNameHelper<IModuleIo>.GetPropertyName(x => x.IoSignalType.Name))
             {
-                source.RowStyle.Appearance.BackColor = IsIoSignalTypeReadOnly(source.ModuleIo) ? Appearance.ItemDisabledColor : System.Drawing.Color.Empty;
+                source.RowStyle.Appearance.BackColor = IsIoSignalTypeReadOnly(source.ModuleIo) ? GuiSupport.Appearance.ItemDisabledColor : System.Drawing.Color.Empty;
                 return true;
             }
 

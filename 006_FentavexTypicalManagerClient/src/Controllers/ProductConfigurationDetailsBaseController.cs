@@ -263,7 +263,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // tokens keep their default colour. Enum.TryParse also accepts numeric strings.
             if (Enum.TryParse<ProductConfigurationSettingType>(e.Value.ToString(), out var tokenValue))
             {
-                e.TokenColor = Appearance.ItemRelatedColor;
+                e.TokenColor = GuiSupport.Appearance.ItemRelatedColor;
             }
         }
         

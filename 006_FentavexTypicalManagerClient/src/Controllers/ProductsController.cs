@@ -415,7 +415,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         return;
 
       if (this.fAddedLibraryProducts.Contains(sender))
-        e.Appearance.BackColor = Appearance.ItemNewColor;
+        e.Appearance.BackColor = GuiSupport.Appearance.ItemNewColor;
     }
 
     private void SetProductDelegates(ProductUC productUC)

@@ -72,7 +72,6 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Service = Fentavex.TypicalManager.Interface.BusinessLayer.Service;
     using TextBox = System.Windows.Forms.TextBox;
     using Panel = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Panel;
-    using Appearance = Fentavex.TypicalManager.Common.UI.GuiSupport.Appearance;
     using BeforeFocusedNodeChangedEventArgs = Fentavex.TypicalManager.Common.UI.Events.BeforeFocusedNodeChangedEventArgs;
     using CellValueChangedEventArgs = DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs;
     using CustomColumnDisplayTextEventArgs = DevExpress.XtraTreeList.CustomColumnDisplayTextEventArgs;
@@ -798,7 +797,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             if (IsNewItem(sender))
             {
-                e.Appearance.BackColor = Appearance.ItemNewColor;
+                e.Appearance.BackColor = GuiSupport.Appearance.ItemNewColor;
             }
 
             if (projectProduct == null)
@@ -833,17 +832,17 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 case "TagCodeDescription":
                     if (projectProduct.Tag.HasTagCodeFormatMatch)
                     {
-                        e.Appearance.BackColor = Appearance.ItemDisabledColor;
+                        e.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor;
                     }
                     break;
                 case "Panel":
                     if (projectProduct.BusinessInstanceProduct == null)
                     {
-                        e.Appearance.BackColor = Appearance.ItemDisabledColor;
+                        e.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor;
                     }
                     break;
                 case "ImportDate":
-                    e.Appearance.BackColor = Appearance.ItemDisabledColor;
+                    e.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor;
                     break;
             }
         }
@@ -868,7 +867,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             if (!attribute.AttributeIsChangeable | changedDefault)
             {
-                e.Appearance.BackColor = Appearance.ItemDisabledColor;
+                e.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor;
             }
         }
 

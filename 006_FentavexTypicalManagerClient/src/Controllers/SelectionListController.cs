@@ -324,7 +324,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 if (currView.GetRow(e.RowHandle) is AttributeLookUpItemListNumeric)
                     return;
 
-                e.Appearance.BackColor = Appearance.ItemDisabledColor;
+                e.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor;
             }
         }
 

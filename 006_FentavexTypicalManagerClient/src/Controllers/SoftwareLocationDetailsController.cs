@@ -21,7 +21,6 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
-using Appearance = Fentavex.TypicalManager.Common.UI.GuiSupport.Appearance;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -351,7 +350,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     if (attribute is null) return;
                     var file = (attribute.GetOwner()) as ITemplateSoftware;
                     if (file is null) return;
-                    if (file.IsRoot) e.Appearance.BackColor = Appearance.ItemDisabledColor;
+                    if (file.IsRoot) e.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor;
                     return;
             }
         }

@@ -37,7 +37,6 @@ using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.Services.Utils;
 using Fentavex.TypicalManager.Utils.Logs;
 using TabPage = Fentavex.TypicalManager.Client.UserControls.TabViewUC.TabPage;
-using Appearance = Fentavex.TypicalManager.Common.UI.GuiSupport.Appearance;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -511,7 +510,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			if(e.Column.FieldName == Reflector.GetMemberName((TypicalElectrical x) => x.IsTemplate) ||
 				e.Column.FieldName == Reflector.GetMemberName((TypicalElectrical x) => x.FileName))
 			{
-				e.Appearance.BackColor = Appearance.ItemDisabledColor;
+				e.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor;
 			}
 		}
 

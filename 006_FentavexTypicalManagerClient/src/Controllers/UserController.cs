@@ -76,7 +76,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             // The cell colour mirrors the Editable flag set just above, so a read-only grid also
             // looks disabled.
-            systemUsersUC.GridView.Columns.ForEach(column => column.AppearanceCell.BackColor = fHasDefineUserProfileRights ? Appearance.ItemDefaultColor : Appearance.ItemDisabledColor);
+            systemUsersUC.GridView.Columns.ForEach(column => column.AppearanceCell.BackColor = fHasDefineUserProfileRights ? GuiSupport.Appearance.ItemDefaultColor : GuiSupport.Appearance.ItemDisabledColor);
 
         }
 

@@ -14,7 +14,7 @@ using Fentavex.TypicalManager.Client.Interfaces;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.ClientEntity;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
-using Appearance = Fentavex.TypicalManager.Common.UI.GuiSupport.Appearance;
+using Fentavex.TypicalManager.Common.UI;
 
 #endregion Using
 
@@ -36,7 +36,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
         private const int CONTAINER_BORDER_SIZE = 2;
         private static readonly System.Drawing.Color fBorderColor = System.Drawing.Color.FromArgb(230, 230, 230);
         private static readonly System.Drawing.Color fAttributeNameColor = System.Drawing.Color.FromArgb(110, 110, 110);
-        private static readonly System.Drawing.Font fFont = new System.Drawing.Font(Appearance.FontFamilyName, 10f, System.Drawing.FontStyle.Regular);
+        private static readonly System.Drawing.Font fFont = new System.Drawing.Font(GuiSupport.Appearance.FontFamilyName, 10f, System.Drawing.FontStyle.Regular);
 
         /// <summary>
         /// Appends another value box under what the container already holds and restyles the
@@ -54,7 +54,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
             container.Appearance.BackColor = System.Drawing.Color.Transparent;
             container.Appearance.BorderSize = CONTAINER_BORDER_SIZE;
             container.Appearance.BorderDashPattern = new DiagramDoubleCollection(new double[] { 7, 3 });
-            Appearance.Shape.SetReadonly(container.Appearance, viewElement.ReadOnly);
+            GuiSupport.Appearance.Shape.SetReadonly(container.Appearance, viewElement.ReadOnly);
 
             return GetDiagramShapeAttributeValue(attributeValueContainer);
         }
@@ -186,7 +186,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
             // reads the content.
             headerShape.Content = viewElement.AttributeName;
             headerShape.Height = (float)GetAttributeNameHeight(headerShape);
-            Appearance.Shape.SetReadonly(headerShape.Appearance, viewElement.ReadOnly);
+            GuiSupport.Appearance.Shape.SetReadonly(headerShape.Appearance, viewElement.ReadOnly);
 
             return headerShape;
         }

@@ -2029,7 +2029,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 
 			if (view.ActiveEditor.ReadOnly == false)
 			{
-				view.ActiveEditor.BackColor = Appearance.ItemEditModeColor;
+				view.ActiveEditor.BackColor = GuiSupport.Appearance.ItemEditModeColor;
 			}
 		}
 
@@ -2132,7 +2132,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 		{
 			if (e.RowHandle == GridControl.AutoFilterRowHandle)
 			{
-				e.Appearance.BackColor = Appearance.AutoFilterRowColor;
+				e.Appearance.BackColor = GuiSupport.Appearance.AutoFilterRowColor;
 			}
 			else if (sender is DevExpress.XtraGrid.Views.Grid.GridView view && view.GetRow(e.RowHandle) != null)
 			{
@@ -2156,7 +2156,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 			var eventArgs = new GrayOutGridViewItemEventArgs<IType>(entity, e.Column);
 			GrayOutRecord?.Invoke(this, eventArgs);
 			if (eventArgs.GrayOutItem)
-				e.Appearance.ForeColor = Appearance.ProductConfigurationItemNotSelectedColor;
+				e.Appearance.ForeColor = GuiSupport.Appearance.ProductConfigurationItemNotSelectedColor;
 		}
 
 		private void GridView_ValidatingEditor(object sender, BaseContainerValidateEditorEventArgs e)

@@ -221,11 +221,11 @@ namespace Fentavex.TypicalManager.Client.UserControls.Import
 
         private void SetupLegend()
         {
-            filterItemWrongValue.FilterColor = Appearance.ImportWrongColor;
-            filterItemChangedValue.FilterColor = Appearance.ImportChangedColor;
-            filterItemUnknownValue.FilterColor = Appearance.ImportUnknownColor;
-            filterItemNewValue.FilterColor = Appearance.ImportOkColor;
-            filterItemObsoleteValue.FilterColor = Appearance.ImportObsoleteColor;
+            filterItemWrongValue.FilterColor = GuiSupport.Appearance.ImportWrongColor;
+            filterItemChangedValue.FilterColor = GuiSupport.Appearance.ImportChangedColor;
+            filterItemUnknownValue.FilterColor = GuiSupport.Appearance.ImportUnknownColor;
+            filterItemNewValue.FilterColor = GuiSupport.Appearance.ImportOkColor;
+            filterItemObsoleteValue.FilterColor = GuiSupport.Appearance.ImportObsoleteColor;
             // Unchanged is only a legend entry. It has no colour, no checkbox and no filter
             // handler.
             filterItemUnchangedValue.FilterColor = Color.Empty;

@@ -185,7 +185,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Electrical
 
                     if (!selectionTypical.IsNewTemplateEditable)
                     {
-                        e.Appearance.BackColor = Appearance.ItemDisabledColor;
+                        e.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor;
                     }
 
                     break;
@@ -194,7 +194,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Electrical
                     // both checks together.
                     if (selectionTypical.TypicalElectrical.PluginModuleSetting.Name == "Eplan Cogineer/eBuild")
                     {
-                        e.Appearance.BackColor = Appearance.ItemDisabledColor;
+                        e.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor;
                     }
 
                     break;
