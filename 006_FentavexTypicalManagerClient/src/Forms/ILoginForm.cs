@@ -1,7 +1,6 @@
 using System;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Forms;
 using Fentavex.TypicalManager.Client.Events;
-using Fentavex.TypicalManager.Client.Forms.Config;
 
 namespace Fentavex.TypicalManager.Client.Forms;
 

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Fentavex.TypicalManager.Client.UserControls.Base;
-using Fentavex.TypicalManager.Client.UserControls.Util;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 
 using D = Fentavex.TypicalManager.Common.UI.Events;

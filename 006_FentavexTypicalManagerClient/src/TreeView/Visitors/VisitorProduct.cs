@@ -1,5 +1,4 @@
 using System.Collections;
-using Fentavex.TypicalManager.Client.TreeView.Interface;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DevExpress.Utils.Extensions;
+using MoreLinq;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 
 namespace Fentavex.TypicalManager.Client.UserControls.AttributeDefinition

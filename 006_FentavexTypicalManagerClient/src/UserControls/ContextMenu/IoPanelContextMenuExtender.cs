@@ -5,11 +5,6 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 
 namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 {
-	interface IIoPanelContextMenuExtender : Fentavex.TypicalManager.Common.UI.Interfaces.Extenders.IContextMenuExtender
-	{
-		void ExtendUC(IContextMenuUC userControl);
-	}
-	
 	/// <summary>
 	/// Raises OnImport and OnExport; both entries ignore the selection and are always visible and
 	/// enabled.

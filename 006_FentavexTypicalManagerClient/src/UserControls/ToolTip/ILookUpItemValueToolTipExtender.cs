@@ -5,11 +5,9 @@ using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraTreeList;
 using System.Windows.Forms;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.BusinessLayer.Utils;
 using Fentavex.TypicalManager.Common.UI.Controller;
 using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
-using Fentavex.TypicalManager.Common.UI.Utils;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 
 namespace Fentavex.TypicalManager.Client.UserControls.ToolTip;

@@ -8,7 +8,6 @@ using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Common.UI.Interfaces;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.TypicalConfigurationUC;
-using Fentavex.TypicalManager.Interface.BusinessLayer.DataTypes;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 
 namespace Fentavex.TypicalManager.Client.UserControls.TypicalConfiguration

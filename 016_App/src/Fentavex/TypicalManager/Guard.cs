@@ -1,0 +1,37 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+
+namespace Fentavex.TypicalManager
+{
+	/// <summary>
+	/// Argument checks under the names callers use (each throws ArgumentNullException for null and returns the value), and the value checks callers use.
+	/// In the root namespace, so every part's code finds it without a using.
+	/// </summary>
+	public static class Guard
+	{
+		public static T ArgumentNotNull<T>(T value, string name) => value != null ? value : throw new ArgumentNullException(name);
+		public static T ArgumentIsNotNull<T>(T value, string name) => ArgumentNotNull(value, name);
+		public static T AgainstNull<T>(T value, string name) => ArgumentNotNull(value, name);
+		public static T IsNotNull<T>(T value, string name) => ArgumentNotNull(value, name);
+		public static T ArgNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T CannotBeNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T CheckForNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T EnsureArgIsNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T MustNotBeNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T AssertConstructorParameter<T>(this T value, string name) => ArgumentNotNull(value, name);
+
+		/// <summary>
+		/// Also requires the value to be of the given type.
+		/// </summary>
+		public static T AssertConstructorParameter<T>(this T value, string name, Type type) =>
+			type.IsInstanceOfType(ArgumentNotNull(value, name)) ? value : throw new ArgumentException(type.Name + " expected", name);
+
+		public static bool IsEmpty<T>(this IEnumerable<T> items) => items == null || !items.Any();
+		public static bool NotEmpty(this string value) => !string.IsNullOrEmpty(value);
+		public static bool NotNullNotEmpty(this string value) => !string.IsNullOrEmpty(value);
+		public static string ToStr(this object value) => Convert.ToString(value);
+		public static string StripHtmlTags(this string value) => value == null ? null : Regex.Replace(value, "<[^>]*>", string.Empty);
+	}
+}
