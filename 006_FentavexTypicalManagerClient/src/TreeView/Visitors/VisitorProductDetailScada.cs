@@ -1,9 +1,5 @@
 using System;
 using DevExpress.XtraEditors.DXErrorProvider;
-using TypicalManager.Client.TreeView;
-using Fentavex.Manager.Client.Common.Business.BusinessObject;
-using Fentavex.Manager.Client.Common.UI;
-using Fentavex.Manager.Client.Common.UI.Basic;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 

@@ -1,10 +1,6 @@
 using System;
 using DevExpress.XtraEditors.DXErrorProvider;
-using TypicalManager.Client.TreeView;
-using Fentavex.Manager.Client.Common.UI;
-using Fentavex.Manager.Client.Common.UI.Basic;
 using Fentavex.TypicalManager.Common.UI.Enums;
-using Fentavex.TypicalManager.Client.Common;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 
 namespace Fentavex.TypicalManager.Client.TreeView.Visitors

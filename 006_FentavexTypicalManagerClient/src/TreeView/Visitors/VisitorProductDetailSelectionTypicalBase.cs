@@ -1,13 +1,8 @@
 using System;
 using System.Collections;
 using DevExpress.XtraEditors.DXErrorProvider;
-using TypicalManager.Client.TreeView;
-using Fentavex.Manager.Client.Common.Business.BusinessObject;
-using Fentavex.Manager.Client.Common.UI;
-using Fentavex.Manager.Client.Common.UI.Basic;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.Client.Common;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 
 namespace Fentavex.TypicalManager.Client.TreeView.Visitors

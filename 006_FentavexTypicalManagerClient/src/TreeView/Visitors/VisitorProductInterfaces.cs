@@ -1,10 +1,7 @@
 using System.Collections;
+using PrintConstants = Fentavex.TypicalManager.Client.TreeView.TreeViewConstants;
 using DevExpress.XtraEditors.DXErrorProvider;
-using Fentavex.Manager.Client.Common.Business.BusinessObject;
-using Fentavex.Manager.Client.Common.UI;
-using Fentavex.Manager.Client.Common.UI.Basic;
 using Fentavex.TypicalManager.Common.UI.Enums;
-using Fentavex.TypicalManager.Client.Common.Utils;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 
 namespace Fentavex.TypicalManager.Client.TreeView.Visitors
