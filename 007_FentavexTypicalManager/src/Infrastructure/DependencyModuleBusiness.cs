@@ -1,3 +1,4 @@
+using Fentavex.TypicalManager.BusinessLayer.ImportExport;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Licensing;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Services;
@@ -17,6 +18,9 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILicenseManager2>().To<DeviceLicenseManager>();
             Bind<ILicenseManagerFactory>().To<LicenseAdapter>();
             Bind<IDataConnectService>().To<DataConnectService>();
+
+            // Import and Excel
+            Bind<IImportService>().To<ImportService>();
         }
     }
 }
