@@ -33,9 +33,16 @@ namespace Fentavex.TypicalManager.Services
                 ["Panel"] = (r, e) => r.ImportPanel = e,
             };
 
+        private readonly IProjectService projectService;
+
+        public ImportService(IProjectService projectService)
+        {
+            this.projectService = ArgumentGuard.CastAs(projectService, nameof(projectService));
+        }
+
         public List<ImportRowProjectStructure> ImportByTagId(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation)
         {
-            var project = ServiceLocator.Resolve<IProjectService>().ActiveProject;
+            var project = projectService.ActiveProject;
             var productsByTag = new Dictionary<string, IProjectProduct>(StringComparer.CurrentCultureIgnoreCase);
             foreach (var product in project.ProjectProducts.Where(p => !string.IsNullOrWhiteSpace(p.Tag?.Id)))
             {

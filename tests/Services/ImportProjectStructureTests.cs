@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Castle.DynamicProxy;
+using ClosedXML.Excel;
+using Fentavex.TypicalManager;
+using Fentavex.TypicalManager.BusinessLayer;
+using Fentavex.TypicalManager.BusinessLayer.ImportExport;
+using Fentavex.TypicalManager.BusinessLayer.Imports.ImportObjects;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Interface.ImportExport;
+using Fentavex.TypicalManager.Services;
+using Fentavex.TypicalManager.Utils;
+using Fentavex.TypicalManager.Utils.IoC;
+using Ninject;
+using Xunit;
+
+namespace TypicalManager.UnitTesting.Services
+{
+    /// <summary>
+    /// A project-structure sheet written with ClosedXML, read by ExcelImporter and imported by tag id through the kernel's IImportService.
+    /// The active project is an interface object (the project business objects are not built yet).
+    /// </summary>
+    public class ImportProjectStructureTests : IDisposable
+    {
+        private static IProject fActiveProject;
+        private readonly string fFile = Path.Combine(Path.GetTempPath(), "import" + Guid.NewGuid() + ".xlsx");
+        private readonly Dictionary<string, object> fPump = new Dictionary<string, object> { ["StructureCode"] = "=A1", ["ProductNameExtra"] = "old" };
+        private readonly Dictionary<string, object> fValve = new Dictionary<string, object> { ["StructureCode"] = "=A2", ["ProductNameExtra"] = "valve" };
+
+        static ImportProjectStructureTests()
+        {
+            DependencyContainer.Instance.SetupDependencies(false, true);
+            DependencyContainer.Instance.LoadSingleModule(new DependencyModuleBusiness());
+            ServiceLocator.Singleton.Bind<IProjectService>().ToMethod(_ => Proxy<IProjectService>(new Dictionary<string, object> { ["ActiveProject"] = fActiveProject }))
+                .WhenInjectedInto<ImportService>();
+        }
+
+        public ImportProjectStructureTests()
+        {
+            fPump["Tag"] = Proxy<ITag>(new Dictionary<string, object> { ["Id"] = "P-101" });
+            fValve["Tag"] = Proxy<ITag>(new Dictionary<string, object> { ["Id"] = "V-201" });
+            fActiveProject = Proxy<IProject>(new Dictionary<string, object>
+            {
+                ["ProjectProducts"] = new[] { Proxy<IProjectProduct>(fPump), Proxy<IProjectProduct>(fValve) }
+            });
+        }
+
+        public void Dispose() => File.Delete(fFile);
+
+        private void WriteSheet(string name, params string[][] rows)
+        {
+            using (var workbook = File.Exists(fFile) ? new XLWorkbook(fFile) : new XLWorkbook())
+            {
+                var sheet = workbook.Worksheets.Add(name);
+                for (var r = 0; r < rows.Length; r++)
+                    for (var c = 0; c < rows[r].Length; c++)
+                        sheet.Cell(r + 1, c + 1).Value = rows[r][c];
+                workbook.SaveAs(fFile);
+            }
+        }
+
+        private List<ImportRowProjectStructure> Import(bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation)
+        {
+            var table = new ExcelImporter(ExcelImportOptions.All(false)).GetImportTable(fFile, null);
+            return ServiceLocator.Resolve<IImportService>().ImportByTagId(table, importEmptyValues, afterValidation);
+        }
+
+        [Fact]
+        public void GoodRowIsWrittenUnknownTagAndEmptyTagIdAreNot()
+        {
+            WriteSheet("Structure",
+                new[] { "TagId", "StructureCode", "ProductNameExtra", "Remark" },
+                new[] { "p-101", "=B7", "new", "first" },
+                new[] { "X-999", "=C1", "ghost", "" },
+                new[] { "", "=D1", "nobody", "" });
+            List<ImportRowProjectStructure> shown = null;
+
+            var rows = Import(false, r => (shown = r) != null);
+
+            Assert.Same(rows, shown);
+            Assert.Equal(new[] { ImportValueStatus.ChangedValue, ImportValueStatus.Unknown, ImportValueStatus.WrongValue }, rows.Select(r => r.Status).ToArray());
+            Assert.Equal(ImportValueStatus.OK, rows[0].ImportTagId.Status);
+            Assert.Equal(ImportValueStatus.Unknown, rows[1].ImportTagId.Status);
+            Assert.Null(rows[1].ProjectProduct);
+            Assert.Equal(ImportValueStatus.WrongValue, rows[2].ImportTagId.Status);
+            Assert.False(string.IsNullOrEmpty(rows[2].ImportTagId.StatusMessage));
+            Assert.Equal("Remark", rows[0].ImportUnknownValues.Single().ColumnName);
+            Assert.Equal("=B7", fPump["StructureCode"]);
+            Assert.Equal("new", fPump["ProductNameExtra"]);
+            Assert.Equal("=A2", fValve["StructureCode"]);
+        }
+
+        [Fact]
+        public void NothingIsWrittenWhenTheCheckedRowsAreRefused()
+        {
+            WriteSheet("Structure", new[] { "TagId", "StructureCode" }, new[] { "P-101", "=B7" });
+
+            var rows = Import(false, r => false);
+
+            Assert.Equal(ImportValueStatus.ChangedValue, rows[0].ImportStructureCode.Status);
+            Assert.Equal("=A1", fPump["StructureCode"]);
+        }
+
+        [Fact]
+        public void EmptyCellsClearValuesOnlyWhenEmptyValuesAreImported()
+        {
+            WriteSheet("Structure", new[] { "TagId", "StructureCode", "ProductNameExtra" }, new[] { "P-101", "=A1", "" });
+
+            Assert.Equal(ImportValueStatus.UnChangedValue, Import(false, null)[0].ImportProductNameExtra.Status);
+            Assert.Equal("old", fPump["ProductNameExtra"]);
+
+            var rows = Import(true, null);
+            Assert.Equal(ImportValueStatus.ChangedValue, rows[0].ImportProductNameExtra.Status);
+            Assert.Equal(ImportValueStatus.UnChangedValue, rows[0].ImportStructureCode.Status);
+            Assert.Equal("", fPump["ProductNameExtra"]);
+        }
+
+        [Fact]
+        public void WorksheetsAreOfferedByMandatoryColumnsAndReadTogether()
+        {
+            WriteSheet("Tags", new[] { "TagId", "ProductNameExtra" }, new[] { "P-101", "a" });
+            WriteSheet("Notes", new[] { "Remark" }, new[] { "x" });
+            WriteSheet("More tags", new[] { "StructureCode", "TagId" }, new[] { "=A2", "V-201" });
+            var rules = new ImportMandatoryRulesDto();
+            rules.Sets.Add(new MandatoryColumnSetDto());
+            rules.Sets[0].ColumnsNames.Add("TagId");
+            var importer = new ExcelImporter(ExcelImportOptions.All(false));
+
+            var names = importer.GetWorksheetNames(fFile, rules);
+            var table = importer.GetImportTable(fFile, names);
+
+            Assert.Equal(new[] { "Tags", "More tags" }, names);
+            Assert.Equal(new[] { "TagId", "ProductNameExtra", "StructureCode" }, table.Columns.Cast<System.Data.DataColumn>().Select(c => c.ColumnName));
+            Assert.Equal(new object[] { "V-201", "", "=A2" }, table.Rows[1].ItemArray.Select(v => v is DBNull ? "" : v));
+            Assert.Equal(3, importer.GetWorksheetNames(fFile, new ImportMandatoryRulesDto()).Count);
+        }
+
+        private static T Proxy<T>(Dictionary<string, object> values) where T : class =>
+            new ProxyGenerator().CreateInterfaceProxyWithoutTarget<T>(new ValuesInterceptor(values));
+
+        private sealed class ValuesInterceptor : IInterceptor
+        {
+            private readonly Dictionary<string, object> fValues;
+
+            public ValuesInterceptor(Dictionary<string, object> values)
+            {
+                fValues = values;
+            }
+
+            public void Intercept(IInvocation invocation)
+            {
+                string name = invocation.Method.Name;
+                if (name.StartsWith("set_"))
+                    fValues[name.Substring(4)] = invocation.Arguments[0];
+                else if (name.StartsWith("get_") && fValues.TryGetValue(name.Substring(4), out object value))
+                    invocation.ReturnValue = value;
+                else if (invocation.Method.ReturnType.IsValueType && invocation.Method.ReturnType != typeof(void))
+                    invocation.ReturnValue = Activator.CreateInstance(invocation.Method.ReturnType);
+            }
+        }
+    }
+}
