@@ -35,8 +35,9 @@ namespace TypicalManager.UnitTesting.Services
         {
             DependencyContainer.Instance.SetupDependencies(false, true);
             DependencyContainer.Instance.LoadSingleModule(new DependencyModuleBusiness());
-            ServiceLocator.Singleton.Bind<IProjectService>().ToMethod(_ => Proxy<IProjectService>(new Dictionary<string, object> { ["ActiveProject"] = fActiveProject }))
-                .WhenInjectedInto<ImportService>();
+            lock (ServiceLocator.Singleton)
+                ServiceLocator.Singleton.Bind<IProjectService>().ToMethod(_ => Proxy<IProjectService>(new Dictionary<string, object> { ["ActiveProject"] = fActiveProject }))
+                    .WhenInjectedInto<ImportService>();
         }
 
         public ImportProjectStructureTests()

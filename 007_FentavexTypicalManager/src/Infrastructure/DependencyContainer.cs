@@ -17,14 +17,15 @@ namespace Fentavex.TypicalManager.Utils.IoC
         }
 
         /// <summary>
-        /// A module whose name is already loaded is skipped, so a second setup does not bind twice.
+        /// A module whose name is already loaded is skipped, so a second setup (also from another thread) does not bind twice.
         /// </summary>
         public void LoadSingleModule(object module)
         {
             var ninjectModule = module as INinjectModule ?? throw new ArgumentException(module?.GetType().FullName, nameof(module));
             var kernel = ServiceLocator.Singleton;
-            if (!kernel.HasModule(ninjectModule.Name))
-                kernel.Load(ninjectModule);
+            lock (kernel)
+                if (!kernel.HasModule(ninjectModule.Name))
+                    kernel.Load(ninjectModule);
         }
     }
 }
