@@ -18,6 +18,7 @@ namespace Fentavex.TypicalManager.Services
     Refresh,
     Import,
     Export,
-    Archive
+    Archive,
+    ProductConfiguration,
   }
 }

@@ -13,6 +13,11 @@ namespace Fentavex.TypicalManager.Services
     /// <summary>
     /// A blocking setting
     /// </summary>
-    Enabled
+    Enabled,
+    CollectionLoad,
+    Copy,
+    CreateCopy,
+    Full,
+    Off,
   }
 }

@@ -8,6 +8,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
     public enum ArticleSource
     {
         Local,
-        BeeFinity
+        BeeFinity,
+        Catalog,
     }
 }

@@ -14,5 +14,8 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         Article = 4,
         LookUpList = 5,
         TakeOver = 6,
+        Constraint,
+        LookUp = LookUpList,
+        Takeover = TakeOver,
     }
 }

@@ -9,5 +9,13 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         Key = 1,
         Value = 2,
         None = 3,
+        AttributeConfigLibraryLink,
+        AttributeConstraint,
+        Fixed,
+        Keyset,
+        RelationTakeOverIgnoring,
+        Source,
+        TakeOver,
+        Variable,
     };
 }

@@ -9,6 +9,9 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
     {
         ModuleBaseKey = 0,
         LibraryProductChildId = 1,
-        AttributeIdentifier = 2
+        AttributeIdentifier = 2,
+        AutoNumber,
+        Group,
+        None,
     }
 }

@@ -40,6 +40,22 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         Level_9 = 9,
 
         [Description("Level 10")]
-        Level_10 = 10
+        Level_10 = 10,
+        Level1 = Level_1,
+        Level2 = Level_2,
+        Level3 = Level_3,
+        Level4 = Level_4,
+        Level5 = Level_5,
+        Level6 = Level_6,
+        Location01 = Level_1,
+        Location02 = Level_2,
+        Location03 = Level_3,
+        Location04 = Level_4,
+        Location05 = Level_5,
+        Location06 = Level_6,
+        Location07 = Level_7,
+        Location08 = Level_8,
+        Location09 = Level_9,
+        Location10 = Level_10,
     }
 }

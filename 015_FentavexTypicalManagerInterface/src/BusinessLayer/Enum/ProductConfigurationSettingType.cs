@@ -18,6 +18,20 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         ProductInterfaceAttributesDefaultOff = 6,
         SingleProductInterfaceDefaultOff = 7,
         SingleProductInterfaceAttributeDefaultOff = 8,
-        
+        Attribute,
+        Category,
+        Module,
+        ModuleAttribute,
+        ModuleAttributeSwitch,
+        ModuleSwitch,
+        ProductGroup,
+        ProductInterface,
+        ProductInterfaceCategory,
+        SelectionProductAttributesAttribute,
+        SelectionProductAttributesAttributeSwitch,
+        SelectionProductAttributesSwitch,
+        SelectionProductInterfaceAttribute,
+        SelectionTypical,
+        SelectionTypicalSwitch,
     }
 }

@@ -6,6 +6,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
     public enum SelectionType
     {
         IncludeChildren = 0,
-        ExcludeChildren = 1
+        ExcludeChildren = 1,
+        Product,
     }
 }

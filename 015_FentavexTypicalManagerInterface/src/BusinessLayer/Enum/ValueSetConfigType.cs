@@ -14,5 +14,9 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         /// Filters attribute value by manufacturers already used in project
         /// </summary>
         ManufacturerGroup = 2,
+        KeyAttribute,
+        Selectable,
+        ValueAttribute,
+        ValueSetKeyAttribute,
     }
 }

@@ -190,6 +190,19 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
 
         [Description("UNIOPRFULLNAME")]
         UNIO_ProductFullName = 77,
-        
-}
+        BooleanVariable,
+        DecimalVariable,
+        DoubleVariable,
+        HLine,
+        HText,
+        Integer,
+        IntegerVariable,
+        SectorLine,
+        SectorText,
+        StringVariable,
+        Text,
+        Undefined,
+        VLine,
+        VText,
+        }
 }

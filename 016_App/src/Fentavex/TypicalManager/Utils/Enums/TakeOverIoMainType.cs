@@ -11,6 +11,11 @@ namespace Fentavex.TypicalManager.Utils.Enums
 		Io,
 		IoChannelProduct,
 		StationProduct,
-		UnitProduct
+		UnitProduct,
+		IoModule,
+		IoStation,
+		IoUnit,
+		Parallel,
+		Product,
 	}
 }
