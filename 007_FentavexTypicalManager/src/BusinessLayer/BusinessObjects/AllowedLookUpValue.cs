@@ -1,5 +1,4 @@
 using DevExpress.Xpo;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Helper;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using System.Collections.Generic;

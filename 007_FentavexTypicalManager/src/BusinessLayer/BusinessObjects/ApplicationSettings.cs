@@ -2,8 +2,6 @@ using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using System.Collections.Generic;
-using Fentavex.TypicalManager.DataManagement.KeyValueStore;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObjects.CriteriaOperator;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 

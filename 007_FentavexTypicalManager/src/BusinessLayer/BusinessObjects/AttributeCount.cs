@@ -3,17 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using DevExpress.Xpo;
 using Ninject;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Attribute;
-using Fentavex.TypicalManager.BusinessLayer.DataLayer.Base.BusinessObject;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
-using Fentavex.TypicalManager.Utils.Extensions;
 using Fentavex.TypicalManager.Utils.IoC;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Basic.Assistant;
 using Fentavex.TypicalManager.Utils.Enums;
 using Fentavex.TypicalManager.Services;
 

@@ -1,6 +1,5 @@
 using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute.Values;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 #pragma warning disable CS1591
 

@@ -2,7 +2,6 @@ using DevExpress.Xpo;
 using Ninject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Library;
 using Fentavex.TypicalManager.Interface.Utils;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects

@@ -1,7 +1,6 @@
 using DevExpress.Xpo;
 using System;
 using System.Collections.Generic;
-using Fentavex.TypicalManager.BusinessLayer.DataLayer.Base.BusinessObject;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
@@ -9,7 +8,6 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
-using Fentavex.TypicalManager.Utils.Extensions;
 using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects

@@ -1,13 +1,11 @@
 using DevExpress.Xpo;
 using System;
 using System.Collections.Generic;
-using Fentavex.TypicalManager.BusinessLayer.DataLayer.Base.BusinessObject;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
-using Fentavex.TypicalManager.Utils.Extensions;
 using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects

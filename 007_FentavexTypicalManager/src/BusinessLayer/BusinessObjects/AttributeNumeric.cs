@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Implementation.Extensions;
 using Fentavex.TypicalManager.Utils;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects

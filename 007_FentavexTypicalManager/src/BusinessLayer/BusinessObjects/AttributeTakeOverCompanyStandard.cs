@@ -3,7 +3,6 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Services;
-using Fentavex.TypicalManager.Utils.BusinessObject;
 using Fentavex.TypicalManager.Utils.Exceptions;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects

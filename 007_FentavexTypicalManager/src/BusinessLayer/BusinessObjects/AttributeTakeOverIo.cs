@@ -3,10 +3,8 @@ using System;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Utils.BusinessObject;
 using Fentavex.TypicalManager.Utils.Enums;
 using Fentavex.TypicalManager.Utils.Exceptions;
-using Fentavex.TypicalManager.Utils.Extensions;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 {

@@ -4,9 +4,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.Utils;
 using Fentavex.TypicalManager.Services;
-using Fentavex.TypicalManager.Utils.BusinessObject;
 using Fentavex.TypicalManager.Utils.Exceptions;
-using Fentavex.TypicalManager.Utils.Extensions;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 {

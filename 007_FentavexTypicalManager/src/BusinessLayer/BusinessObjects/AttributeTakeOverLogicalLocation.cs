@@ -3,8 +3,6 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
-using Fentavex.TypicalManager.Utils.BusinessObject;
-using Fentavex.TypicalManager.Utils.Extensions;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 {

@@ -4,7 +4,6 @@ using JetBrains.Annotations;
 
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute.Definition;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
 using Fentavex.TypicalManager.Utils.Exceptions;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;

@@ -11,12 +11,8 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
-using Fentavex.TypicalManager.Interface.Utils.Dto.Common;
-using Fentavex.TypicalManager.Interface.Utils.Language;
 using Fentavex.TypicalManager.Utils.Exceptions;
 using Fentavex.TypicalManager.Utils.Helpers;
-using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities.Wrappers;
-using Fentavex.TypicalManager.Interface.Utils.Extensions;
 using Fentavex.TypicalManager.Services;
 
 #endregion Using Directives

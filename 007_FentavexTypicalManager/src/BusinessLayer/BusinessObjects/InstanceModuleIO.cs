@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Fentavex.TypicalManager.Connector.DataLayer;
-using Fentavex.TypicalManager.Connector.DataLayer.TypeCode;
 using Fentavex.TypicalManager.DataLayer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Services;

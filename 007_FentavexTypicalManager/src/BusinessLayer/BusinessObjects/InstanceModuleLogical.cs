@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Fentavex.TypicalManager.Connector.DataLayer.TypeCode;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Fentavex.TypicalManager.Connector.DataLayer.TypeCode;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Link;
 

@@ -1,7 +1,6 @@
 using System;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using DevExpress.Xpo;
-using Fentavex.TypicalManager.BusinessLayer.Utils;
 using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;

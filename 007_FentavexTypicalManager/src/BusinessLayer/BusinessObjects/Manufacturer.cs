@@ -1,6 +1,5 @@
 using System;
 using DevExpress.Xpo;
-using Fentavex.TypicalManager.BusinessLayer.BusinessLogic.Utils;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
@@ -8,7 +7,6 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
 using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.Utils.Exceptions;
-using Fentavex.TypicalManager.Utils.Unity;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 {

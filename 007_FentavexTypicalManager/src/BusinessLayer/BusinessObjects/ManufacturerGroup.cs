@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using DevExpress.Xpo;
 using MoreLinq.Extensions;
-using Fentavex.TypicalManager.BusinessLayer.BusinessLogic.BusinessLogicHandler;
-using Fentavex.TypicalManager.BusinessLayer.BusinessLogic.Utils;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
@@ -11,7 +9,6 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
 using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.Utils.Exceptions;
-using Fentavex.TypicalManager.Utils.Unity;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 {

@@ -1,13 +1,11 @@
 using System;
 using DevExpress.Xpo;
-using Fentavex.TypicalManager.BusinessLayer.BusinessLogic.Utils;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.Utils.Exceptions;
-using Fentavex.TypicalManager.Utils.Unity;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 {

@@ -1,11 +1,9 @@
 using DevExpress.Xpo;
-using Fentavex.TypicalManager.BusinessLayer.Businesslogic.Plugin;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.Enum;
-using Fentavex.TypicalManager.Interface.ImportExport.Dtos;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
 using System;
 using System.Collections.Generic;
@@ -13,7 +11,6 @@ using System.Linq;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.Utils.Exceptions;
-using Fentavex.TypicalManager.Utils.Utilities;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 {

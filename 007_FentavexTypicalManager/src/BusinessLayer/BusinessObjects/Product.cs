@@ -11,7 +11,6 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
 using Fentavex.TypicalManager.Services;
-using Fentavex.TypicalManager.Utils.DevExExtensions;
 using Fentavex.TypicalManager.Utils.Exceptions;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects

@@ -1,4 +1,3 @@
-using Fentavex.TypicalManager.BusinessLayer.XPO;
 using Fentavex.TypicalManager.Interface;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;

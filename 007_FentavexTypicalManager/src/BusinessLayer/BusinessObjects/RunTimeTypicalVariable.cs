@@ -1,11 +1,9 @@
 using System;
 using System.ComponentModel;
 using System.Data;
-using Fentavex.TypicalManager.Interface.BusinessLayer.ApplicationContext;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Structure;
 using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.Utils;
 using Fentavex.TypicalManager.Utils.Exceptions;

@@ -2,14 +2,10 @@ using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB.Exceptions;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
-using Fentavex.TypicalManager.Interface.BusinessLayer.ApplicationContext;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Provider;
-using Fentavex.TypicalManager.Interface.Localisation;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
 using static Fentavex.TypicalManager.Utils.ExceptionHandling.ExceptionHandler;
-using Fentavex.TypicalManager.BusinessLayer.ValidationAttributes;
 using Fentavex.TypicalManager.Utils.Exceptions;
 using Fentavex.TypicalManager.Utils;
 

@@ -3,8 +3,6 @@ using DevExpress.Xpo;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Json;
-using Fentavex.TypicalManager.Interface.BusinessLayer.View;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 {

@@ -13,8 +13,6 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     using System.Linq;
 
     using Utils.Exceptions;
-    using Utils.Extensions;
-    using Utils.Texts;
 
     using XpoWrapper;
 

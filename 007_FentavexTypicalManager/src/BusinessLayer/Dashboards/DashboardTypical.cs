@@ -1,13 +1,10 @@
 using DevExpress.Xpo;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Helper;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using DevExpress.Data.Filtering;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using DevExpress.XtraEditors;
 using DevExpress.Utils;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObjects.CriteriaOperator;
 using DevExpress.Xpo.DB;
-using Fentavex.TypicalManager.BusinessLayer.Dashboards.Helper;
 
 namespace Fentavex.TypicalManager.BusinessLayer.Dashboards
 {

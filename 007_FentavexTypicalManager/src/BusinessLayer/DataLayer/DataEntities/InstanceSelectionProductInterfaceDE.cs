@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DevExpress.Xpo;
-using Fentavex.TypicalManager.BusinessLayer.Basic.Helpers;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
