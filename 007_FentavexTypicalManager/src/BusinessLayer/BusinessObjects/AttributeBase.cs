@@ -935,9 +935,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         protected void RaiseRelatedChanged()
         {
-            RaisePropertyChangedEvent(nameof(IEntityBase.LastModified));
+            RaisePropertyChangedEvent("LastModified");
             RaiseChangeEvent(new ObjectChangeEventArgs(Session, this, ObjectChangeReason.PropertyChanged,
-                nameof(IEntityBase.LastModified), null, null));
+                "LastModified", null, null));
         }
 
         #endregion
@@ -977,7 +977,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             {
                 return this.GetCadFieldNameValidationResultOnSave();
             }
-            if (propertyName == nameof(IEntityBase.LastModified))
+            if (propertyName == "LastModified")
             {
                 return this.GetValidateLastModifyImplementation();
             }

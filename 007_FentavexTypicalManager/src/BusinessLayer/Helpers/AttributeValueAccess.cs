@@ -23,6 +23,22 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 			return null;
 		}
 
+		/// <summary>
+		/// Writes through the attribute's <c>Apply</c>, else its <c>Value</c> property, else its <c>fValue</c> field.
+		/// </summary>
+		public static void SetValueAsObject(object attribute, object value)
+		{
+			var apply = attribute?.GetType().GetMethod("Apply", Members, null, new[] { typeof(object) }, null);
+			if (apply != null) { apply.Invoke(attribute, new[] { value }); return; }
+			for (var t = attribute?.GetType(); t != null; t = t.BaseType)
+			{
+				var p = t.GetProperty("Value", Members | BindingFlags.DeclaredOnly);
+				if (p != null && p.CanWrite && p.GetIndexParameters().Length == 0) { p.SetValue(attribute, value == null || p.PropertyType.IsInstanceOfType(value) ? value : Convert.ChangeType(value, Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType, CultureInfo.CurrentCulture)); return; }
+				var f = t.GetField("fValue", Members | BindingFlags.DeclaredOnly);
+				if (f != null) { f.SetValue(attribute, value); return; }
+			}
+		}
+
 		public static double? GetValueAsNumeric(object attribute) => GetValueAsObject(attribute) switch
 		{
 			null => null,

@@ -1,0 +1,158 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using DevExpress.Data.Filtering;
+using DevExpress.Xpo;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Fentavex.TypicalManager.Interface.Utils.Dto;
+using Fentavex.TypicalManager.Services;
+
+namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
+{
+	/// <summary>
+	/// Rules and expression handling of attributes that their classes call as extensions.
+	/// </summary>
+	internal static class AttributeExtensions
+	{
+		public static bool CanDo_SetValue(this AttributeBase e) => !e.ReadOnly && !e.IsFormula();
+
+		public static bool CanDo_SetReadonly(this AttributeBase e) => !e.IsDeleted;
+
+		public static bool CanDo_SetDescription(this AttributeBase e) => e.IsRoot;
+
+		public static bool CanDo_SetExpression(this AttributeBase e) => e.IsRoot || e.ValueSetAttribute != null;
+
+		public static bool IsModifiable(AttributeBase e) => e.IsRoot;
+
+		public static bool IsFormula(this IAttributeBase e) => !string.IsNullOrWhiteSpace(e.Expression);
+
+		public static bool HasRelatedExpressionNames(this IAttributeBase e) => AttributeExtensionsRelatedAttributes.GetAttributesReferencingName(e).Any(x => x != e);
+
+		public static bool IsEvaluationIgnored(IAttributeBase e) => e.ValueSetType == AttributeValueSetType.RelationTakeOverIgnoring;
+
+		/// <summary>
+		/// A root that derived attributes copy from counts as in use.
+		/// </summary>
+		public static bool GetInUseInfo(this AttributeBase e) => e.IsRoot && !e.IsNew && ContextAccessor<ServiceHub>.Instance.DataService.RootDerivedProvider.AreDerivedItemsPresent(e);
+
+		public static ValidationResultDto GetNameValidationResultOnSave(this AttributeBase e)
+		{
+			if (string.IsNullOrWhiteSpace(e.Name)) return ValidationResultDto.Create(MessageCatalog.Lookup("The name of an attribute cannot be empty"));
+			var twin = SameLibraryRoots(e).FirstOrDefault(x => x.Name == e.Name);
+			return twin == null ? null : ValidationResultDto.Create(MessageCatalog.Lookup($"An attribute named {e.Name} exists already"));
+		}
+
+		public static ValidationResultDto GetCadFieldNameValidationResultOnSave(this AttributeBase e)
+		{
+			if (string.IsNullOrWhiteSpace(e.CadFieldName)) return null;
+			var twin = SameLibraryRoots(e).FirstOrDefault(x => x.CadFieldName == e.CadFieldName);
+			return twin == null ? null : ValidationResultDto.Create(MessageCatalog.Lookup($"The CAD field name {e.CadFieldName} is used by {twin.Name}"));
+		}
+
+		public static ValidationResultDto GetValidationDescription(this AttributeBase e) => null;
+
+		public static ValidationResultDto GetGroupValidationResultOnSave(this AttributeBase e) => null;
+
+		public static ValidationResultDto GetValidateLastModifyImplementation(this AttributeBase e) => null;
+
+		public static ValidationResultDto GetExpressionValidation(this AttributeBase e) =>
+			!e.IsFormula() || AttributeExtensionsExpression.EvaluateExpression(e, e.Expression) != null ? null
+				: ValidationResultDto.Create(MessageCatalog.Lookup($"The expression {e.Expression} cannot be evaluated"));
+
+		private static IEnumerable<AttributeBase> SameLibraryRoots(AttributeBase e) =>
+			new XPCollection<AttributeBase>(e.Session, (CriteriaOperator)null).Where(x => x != e && x.IsRoot && !x.IsDeleted && x.RootLibraryId == e.RootLibraryId && x.DefinitionId != e.DefinitionId);
+
+		/// <summary>
+		/// A formula attribute takes the value its expression gives.
+		/// </summary>
+		public static void RefreshExpression(this AttributeBase e, bool includeRelated = true)
+		{
+			if (e.IsFormula()) e.ValueAsObject = AttributeExtensionsExpression.EvaluateExpression(e, e.Expression);
+			if (includeRelated) e.ProcessRelatedAttributes();
+		}
+
+		public static void RefreshExpressionValues(this AttributeBase e, bool includeRelated, bool includeRelation)
+		{
+			e.RefreshExpression(includeRelated);
+			if (includeRelation && e.HasRelation) AttributeRelationExtensions.RefreshAttributeBases(e.AttributeRelation);
+		}
+
+		public static void ReevaluateExpression(IAttributeBase e)
+		{
+			if (e is AttributeBase a) a.RefreshExpression(false);
+		}
+
+		public static void RefreshAttribute(IAttributeBase e)
+		{
+			if (e is AttributeBase a) a.SetChanged(nameof(IAttributeBase.ValueAsObject));
+		}
+
+		public static void Clear(IAttributeBase e) => e.ValueAsObject = null;
+
+		public static void ValueAsObject(object attribute, object value) => AttributeValueAccess.SetValueAsObject(attribute, value);
+	}
+
+	/// <summary>
+	/// Hands changes of root and derived objects to the copies that derive from them.
+	/// </summary>
+	internal static class DerivedAttributeResolver
+	{
+		private static IRootDerivedProvider Provider => ContextAccessor<ServiceHub>.Instance.DataService.RootDerivedProvider;
+
+		public static IList GetDerivedObjects(IRootDerived root) => Provider.GetAllDerived(root) ?? new ArrayList();
+
+		public static IList GetDerivedAttributes(IHierarchyNode node) => node is IRootDerived r ? GetDerivedObjects(r) : new ArrayList();
+
+		public static void Modified(AttributeBase attribute, string member, object value, string changedName)
+		{
+			foreach (var derived in GetDerivedObjects(attribute).OfType<AttributeBase>())
+			{
+				derived.ClassInfo.FindMember(member)?.SetValue(derived, value);
+				derived.SetChanged(changedName);
+			}
+		}
+
+		public static void CascadeUpdate(IRootDerived item, string fieldName, object value, string propertyName) => Provider.SetProperty(item, fieldName, value, propertyName);
+
+		public static void SetDerivedValue(IRootDerived item, string message, object value, string propertyName) => Provider.SetProperty(item, propertyName, value, propertyName);
+	}
+
+	internal static class LinkedHelpers
+	{
+		/// <summary>
+		/// Takes a linked object out of its owner.
+		/// </summary>
+		public static void Detach(ILinked e)
+		{
+			var owner = e.GetOwner();
+			if (owner != null) ContextAccessor<ServiceHub>.Instance.LinkerService.InternalUnLink(owner, e);
+		}
+	}
+
+	internal static class DocumentValidation
+	{
+		public static string ValidateName(Document e) =>
+			string.IsNullOrWhiteSpace(e.Name) ? MessageCatalog.Lookup("The name of a document cannot be empty")
+			: e.Project?.Documents.Any(x => x != e && !x.IsDeleted && x.Name == e.Name) == true ? MessageCatalog.Lookup($"A document named {e.Name} exists already") : string.Empty;
+
+		public static string ValidateUserName(Document e) => string.IsNullOrWhiteSpace(e.UserName) ? MessageCatalog.Lookup("The user of a document cannot be empty") : string.Empty;
+	}
+
+	internal static class ValidationMessages
+	{
+		public static string ValidateName(LocationFormatLevelBase e) => string.IsNullOrWhiteSpace(e.Name) ? MessageCatalog.Lookup("The name cannot be empty") : string.Empty;
+
+		public static string ValidateDescription(LocationFormatLevelBase e) => string.IsNullOrWhiteSpace(e.Description) ? MessageCatalog.Lookup("The description cannot be empty") : string.Empty;
+	}
+
+	internal static partial class AppServices
+	{
+		internal static class ValidationMessages
+		{
+			public static string Validate(DocumentLocation e) => string.IsNullOrWhiteSpace(e.Name) ? MessageCatalog.Lookup("The name of a document location cannot be empty") : string.Empty;
+		}
+	}
+}
