@@ -8,6 +8,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Services;
 
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 {
     /// <summary>

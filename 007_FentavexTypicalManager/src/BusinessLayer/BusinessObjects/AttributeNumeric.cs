@@ -6,6 +6,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Utils;
 
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 {
     /// <summary>

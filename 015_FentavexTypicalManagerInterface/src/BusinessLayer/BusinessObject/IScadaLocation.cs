@@ -1,0 +1,10 @@
+namespace Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject
+{
+    public interface IScadaLocation : ISoftwareLocation
+    {
+    }
+
+    public interface IIoUnitUtility : IIoUnitBase
+    {
+    }
+}
