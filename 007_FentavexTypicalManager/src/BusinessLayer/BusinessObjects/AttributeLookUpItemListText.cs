@@ -6,9 +6,9 @@ using System.Linq;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Implementation.Extensions;
 using Fentavex.TypicalManager.Services;
 
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 {
     /// <summary>
