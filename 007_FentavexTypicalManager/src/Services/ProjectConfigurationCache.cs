@@ -84,18 +84,18 @@ internal partial class ProjectConfigurationCache
     /// <summary>
     /// True for both Done and Ongoing states.
     /// </summary>
-    internal bool IsCalculating => _calculation.CalculateState == ProjectConfigurationCalculationState.Done || _calculation.CalculateState == ProjectConfigurationCalculationState.Ongoing;
+    internal bool IsCalculating => _calculation.CalculateState == ProjectConfigurationCalculationState.Valid || _calculation.CalculateState == ProjectConfigurationCalculationState.Obsolete;
 
     /// <summary>
     /// True only for the Done state, despite the name.
     /// </summary>
-    internal bool IsCalculationRunning => _calculation.CalculateState == ProjectConfigurationCalculationState.Done ;
+    internal bool IsCalculationRunning => _calculation.CalculateState == ProjectConfigurationCalculationState.Valid ;
     
     /// <summary>
     /// The only member here that tolerates a null _calculation: it then reports New, while the
     /// other accessors throw.
     /// </summary>
-    internal ProjectConfigurationCalculationState CalculateState => _calculation?.CalculateState ?? ProjectConfigurationCalculationState.New;
+    internal ProjectConfigurationCalculationState CalculateState => _calculation?.CalculateState ?? ProjectConfigurationCalculationState.Absent;
     
     internal Guid ProjectConfigurationCalculationId => _calculation.ProjectConfigurationCalculationId;
 

@@ -15,7 +15,7 @@ public class TeamActivityError : ITeamActivityResult
     /// <summary>
     /// message is stored as given, including null.
     /// </summary>
-    public TeamActivityError(String message, TeamActivityStatus status = TeamActivityStatus.New)
+    public TeamActivityError(String message, TeamActivityStatus status = TeamActivityStatus.None)
     {
         _message = message;
         _status = status;

@@ -1,8 +1,6 @@
 #region
 
 using System;
-using Fentavex.TypicalManager.Utils.Diagnostics;
-using Fentavex.TypicalManager.Utils.Diagnostics.Watches;
 
 #endregion
 namespace Fentavex.TypicalManager.Services;
@@ -10,7 +8,7 @@ namespace Fentavex.TypicalManager.Services;
 /// <summary>
 /// Reports version and vendor details for the module, all read from the assembly information.
 /// </summary>
-internal class VersionInfo : IVersionedModule
+internal partial class VersionInfo : IVersionedModule
 {
     private readonly AssemblyInfoReader assemblyInfo;
 
