@@ -8,7 +8,7 @@ namespace Fentavex.TypicalManager.Services
   /// <summary>
   /// Buffers entities and records for one bulk insert, tied to a single XPO session.
   /// </summary>
-  internal class BulkInsertContext : IBulkInsertSession
+  internal partial class BulkInsertContext : IBulkInsertSession
   {
     /// <summary>
     /// These keys are not read below; the getters read the AppSettingKeys values instead.

@@ -3,7 +3,7 @@ namespace Fentavex.TypicalManager.Services
   /// <summary>
   /// Process-wide holder of at most one active bulk insert session.
   /// </summary>
-  internal class BulkInsertSessionManager : IBulkInsertSessionHolder
+  internal partial class BulkInsertSessionManager : IBulkInsertSessionHolder
   {
     private IBulkInsertSession activeBulkInsertSession;
 

@@ -1,5 +1,5 @@
 using System;
-using System.Collections;
+using System.Collections.Generic;
 using System.Data.Common;
 using System.Linq;
 using DevExpress.Data.Filtering;
@@ -121,6 +121,11 @@ namespace Fentavex.TypicalManager.Services
             m_MainSession = null;
         }
 
+        private NestedUnitOfWork CreateIsolatedUnitOfWork(IContextSession contextSession)
+        {
+            return CreateIsolatedUnitOfWork(GetUnitOfWork(contextSession));
+        }
+
         private IContextSession CreateNewContextSession(UnitOfWork unitOfWork)
         {
             var contextSession = new ContextSession(this, Guid.NewGuid());
@@ -166,9 +171,9 @@ namespace Fentavex.TypicalManager.Services
         #endregion Login
 
         #region Commit
-        private static ICollection GetChanges(UnitOfWork unitOfWork)
+        private static List<object> GetChanges(UnitOfWork unitOfWork)
         {
-            return unitOfWork.GetObjectsToSave();
+            return unitOfWork.GetObjectsToSave().Cast<object>().ToList();
         }
 
         /// <summary>
@@ -196,5 +201,16 @@ namespace Fentavex.TypicalManager.Services
         {
         }
         #endregion Commit
+    }
+
+    internal static class IsolatedObjectExtensions
+    {
+        /// <summary>
+        /// The objects as the nested unit of work sees them.
+        /// </summary>
+        public static List<IFentavexBase> GetIsolatedObjects(this IList<IFentavexBase> list, NestedUnitOfWork isolatedSession)
+        {
+            return list.Select(o => (IFentavexBase)isolatedSession.GetNestedObject(o)).ToList();
+        }
     }
 }

@@ -567,6 +567,6 @@ namespace DevExpress.Xpo
 
 		public T GetParentObject<T>(T obj) => (T)GetParentObject((object)obj);
 
-		public ICollection GetParentObjects(ICollection objects) => objects.Cast<object>().Select(GetParentObject).ToList();
+		public ICollection GetParentObjects(IEnumerable objects) => objects.Cast<object>().Select(GetParentObject).ToList();
 	}
 }
