@@ -182,7 +182,7 @@ namespace Fentavex.TypicalManager.Services
             public string UserName
             {
                 get;
-                private set;
+                internal set;
             }
 
             public Guid Id

@@ -5,7 +5,7 @@ namespace Fentavex.TypicalManager.Services
     /// <summary>
     /// Declares no members; RegisterChanges creates a new instance for each object it checks.
     /// </summary>
-    internal sealed class ConfigurationChangeRegistrar : IConfigurationChangeRegisterService
+    internal sealed partial class ConfigurationChangeRegistrar : IConfigurationChangeRegisterService
 	{
     }
 }

@@ -39,4 +39,5 @@ public interface ICompanyStandardRepository
     bool IsCompanyInUse(ICompanyStandard company);
     void ResetCompanies();
     void ApplyLanguage(ILanguage language);
+    void RecreateBranchInfo();
 }

@@ -44,5 +44,7 @@ public interface ICurrentUserContext
 	/// The force flag changes how read-only mode is set.
 	/// </summary>
 	void SetReadOnly(bool force);
+	User GetUser(int userOid);
+	void SetLoggedInUserFresh(User user);
 	}
 }

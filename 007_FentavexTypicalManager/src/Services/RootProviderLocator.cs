@@ -2,7 +2,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 
 namespace Fentavex.TypicalManager.Services
 {
-    public static class RootProviderLocator
+    public static partial class RootProviderLocator
     {
         private static IRootDerivedProvider _rootDerivedProvider;
         /// <summary>
