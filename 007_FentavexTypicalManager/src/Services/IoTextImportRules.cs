@@ -81,11 +81,11 @@ namespace Fentavex.TypicalManager.Services
       /// </summary>
       internal bool IsValueNotFlagged(ImportElementLanguageValue e)
       {
-        return !e.Status.Equals(ImportValueStatus.Valid);
+        return !e.Status.Equals(ImportValueStatus.OK);
       }
       internal bool IsValueNotFlaggedCheck(ImportElementLanguageValue e)
       {
-        return !e.Status.Equals(ImportValueStatus.Valid);
+        return !e.Status.Equals(ImportValueStatus.OK);
       }
       internal IEnumerable<IoTextItem> GetSymbolicTextItems(IoSymbolic e)
       {
@@ -117,7 +117,7 @@ namespace Fentavex.TypicalManager.Services
       }
       internal bool IsValueFlagged(ImportElementLanguageValue e)
       {
-        return e.Status.Equals(ImportValueStatus.Valid);
+        return e.Status.Equals(ImportValueStatus.OK);
       }
       /// <summary>
       /// Only an explicit true counts. A null BooleanValue and false both give false.
@@ -141,7 +141,7 @@ namespace Fentavex.TypicalManager.Services
       /// </summary>
       internal bool IsValueAccepted(ImportElementLanguageValue e)
       {
-        return e.Status.Equals(ImportValueStatus.Invalid);
+        return e.Status.Equals(ImportValueStatus.WrongValue);
       }
     }
   }

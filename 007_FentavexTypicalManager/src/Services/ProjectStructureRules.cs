@@ -55,7 +55,7 @@ namespace Fentavex.TypicalManager.Services
           return false;
         }
         ImportElementBase importExternalRefId = e.ImportExternalRefId;
-        return importExternalRefId != null && importExternalRefId.Status == ImportValueStatus.Valid;
+        return importExternalRefId != null && importExternalRefId.Status == ImportValueStatus.OK;
       }
       internal string PairText(KeyValuePair<Guid, string> e)
       {
