@@ -28,7 +28,7 @@ namespace TypicalManager.UnitTesting.Services
     {
         private static IProject fActiveProject;
         private readonly string fFile = Path.Combine(Path.GetTempPath(), "import" + Guid.NewGuid() + ".xlsx");
-        private readonly Dictionary<string, object> fPump = new Dictionary<string, object> { ["StructureCode"] = "=A1", ["ProductNameExtra"] = "old" };
+        private readonly Dictionary<string, object> fPump = new Dictionary<string, object> { ["StructureCode"] = "=A1", ["ProductNameExtra"] = "old", ["StructureId"] = "1.1", ["ExternalRefId"] = "EXT-7" };
         private readonly Dictionary<string, object> fValve = new Dictionary<string, object> { ["StructureCode"] = "=A2", ["ProductNameExtra"] = "valve" };
 
         static ImportProjectStructureTests()
@@ -118,6 +118,25 @@ namespace TypicalManager.UnitTesting.Services
             Assert.Equal(ImportValueStatus.ChangedValue, rows[0].ImportProductNameExtra.Status);
             Assert.Equal(ImportValueStatus.UnChangedValue, rows[0].ImportStructureCode.Status);
             Assert.Equal("", fPump["ProductNameExtra"]);
+        }
+
+        [Fact]
+        public void EachImportMatchesRowsByItsOwnKeyColumn()
+        {
+            WriteSheet("Structure",
+                new[] { "StructureId", "ExternalRefId", "TagId", "StructureCode" },
+                new[] { "1.1", "", "X-999", "=S1" },
+                new[] { "", "EXT-7", "", "=E1" });
+            var table = new ExcelImporter(ExcelImportOptions.All(false)).GetImportTable(fFile, null);
+            var service = ServiceLocator.Resolve<IImportService>();
+
+            var byStructureId = service.ImportByStructureId(table, false, null);
+            Assert.Equal(new[] { ImportValueStatus.ChangedValue, ImportValueStatus.WrongValue }, byStructureId.Select(r => r.Status).ToArray());
+            Assert.Equal("=S1", fPump["StructureCode"]);
+
+            var byExternalRefId = service.ImportProjectStructure(table, false, null);
+            Assert.Equal(new[] { ImportValueStatus.WrongValue, ImportValueStatus.ChangedValue }, byExternalRefId.Select(r => r.Status).ToArray());
+            Assert.Equal("=E1", fPump["StructureCode"]);
         }
 
         [Fact]

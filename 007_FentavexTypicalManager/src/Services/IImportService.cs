@@ -15,5 +15,15 @@ namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
         /// agrees, writes the changed values. Returns the checked rows.
         /// </summary>
         List<ImportRowProjectStructure> ImportByTagId(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation);
+
+        /// <summary>
+        /// The same, matching by structure id.
+        /// </summary>
+        List<ImportRowProjectStructure> ImportByStructureId(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation);
+
+        /// <summary>
+        /// The same, matching by external reference id.
+        /// </summary>
+        List<ImportRowProjectStructure> ImportProjectStructure(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation);
     }
 }

@@ -41,21 +41,33 @@ namespace Fentavex.TypicalManager.Services
         }
 
         public List<ImportRowProjectStructure> ImportByTagId(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation)
+            => Import(table, importEmptyValues, afterValidation, r => r.ImportTagId, p => p.Tag?.Id);
+
+        public List<ImportRowProjectStructure> ImportByStructureId(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation)
+            => Import(table, importEmptyValues, afterValidation, r => r.ImportStructureId, p => p.StructureId);
+
+        public List<ImportRowProjectStructure> ImportProjectStructure(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation)
+            => Import(table, importEmptyValues, afterValidation, r => r.ImportExternalRefId, p => p.ExternalRefId);
+
+        /// <summary>
+        /// The key cell is mandatory and must name a product of the active project; only rows whose key is OK are written.
+        /// </summary>
+        private List<ImportRowProjectStructure> Import(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation,
+            Func<ImportRowProjectStructure, ImportElementBase> rowKey, Func<IProjectProduct, string> productKey)
         {
-            var project = projectService.ActiveProject;
-            var productsByTag = new Dictionary<string, IProjectProduct>(StringComparer.CurrentCultureIgnoreCase);
-            foreach (var product in project.ProjectProducts.Where(p => !string.IsNullOrWhiteSpace(p.Tag?.Id)))
+            var productsByKey = new Dictionary<string, IProjectProduct>(StringComparer.CurrentCultureIgnoreCase);
+            foreach (var product in projectService.ActiveProject.ProjectProducts.Where(p => !string.IsNullOrWhiteSpace(productKey(p))))
             {
-                productsByTag[product.Tag.Id.Trim()] = product;
+                productsByKey[productKey(product).Trim()] = product;
             }
             var rows = table.Rows.Cast<DataRow>().Select((row, index) => ReadRow(row, index)).ToList();
             foreach (var row in rows)
             {
-                Validate(row, productsByTag, importEmptyValues);
+                Validate(row, rowKey(row), productsByKey, importEmptyValues);
             }
             if (afterValidation == null || afterValidation(rows))
             {
-                foreach (var row in rows.Where(r => r.ImportTagId?.Status == ImportValueStatus.OK))
+                foreach (var row in rows.Where(r => rowKey(r)?.Status == ImportValueStatus.OK))
                 {
                     if (row.ImportStructureCode?.Status == ImportValueStatus.ChangedValue)
                     {
@@ -89,24 +101,22 @@ namespace Fentavex.TypicalManager.Services
         }
 
         /// <summary>
-        /// TagId is mandatory and must name a tag of the project; the writable cells are then compared with the product,
-        /// an empty one counting only with importEmptyValues.
+        /// The writable cells of a matched row are compared with the product, an empty one counting only with importEmptyValues.
         /// </summary>
-        private static void Validate(ImportRowProjectStructure row, Dictionary<string, IProjectProduct> productsByTag, bool importEmptyValues)
+        private static void Validate(ImportRowProjectStructure row, ImportElementBase key, Dictionary<string, IProjectProduct> productsByKey, bool importEmptyValues)
         {
-            var tagId = row.ImportTagId;
-            if (tagId == null || tagId.IsEmpty)
+            if (key == null || key.IsEmpty)
             {
-                tagId?.SetStatus(ImportValueStatus.WrongValue, MessageCatalog.Lookup("Error_ImportMandatoryValueMissing"));
+                key?.SetStatus(ImportValueStatus.WrongValue, MessageCatalog.Lookup("Error_ImportMandatoryValueMissing"));
                 return;
             }
-            if (!productsByTag.TryGetValue(tagId.Value, out var product))
+            if (!productsByKey.TryGetValue(key.Value, out var product))
             {
-                tagId.SetStatus(ImportValueStatus.Unknown, MessageCatalog.Lookup("Error_ImportTagIdNotFound"));
+                key.SetStatus(ImportValueStatus.Unknown, MessageCatalog.Lookup("Error_ImportKeyNotFound"));
                 return;
             }
             row.ProjectProduct = product;
-            tagId.SetStatus(ImportValueStatus.OK);
+            key.SetStatus(ImportValueStatus.OK);
             Compare(row.ImportStructureCode, product.StructureCode, importEmptyValues);
             Compare(row.ImportProductNameExtra, product.ProductNameExtra, importEmptyValues);
             foreach (var element in row.Elements.Where(e => e.Status == ImportValueStatus.Unknown))
