@@ -4,6 +4,7 @@ using Fentavex.TypicalManager.DataLayer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Services;
 
+using Fentavex.TypicalManager.Interface.BusinessLayer.Instances;
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 {
     /// <summary>

@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
+{
+	internal static class StringExtensions
+	{
+		public static bool IsNotNullOrEmpty(this string value) => !string.IsNullOrEmpty(value);
+
+		/// <summary>
+		/// The text of a message key, as <see cref="MessageCatalog.Lookup"/> gives it.
+		/// </summary>
+		public static string Localize(this string key) => MessageCatalog.Lookup(key);
+
+		public static string GetLocalizedString(this string key) => MessageCatalog.Lookup(key);
+
+		public static T Deserialize<T>(this string json) => ModuleTypeSerializer.Deserialize<T>(json);
+
+		public static IEnumerable<T> IgnoreIfNull<T>(this IEnumerable<T> items) => items ?? Enumerable.Empty<T>();
+	}
+}
