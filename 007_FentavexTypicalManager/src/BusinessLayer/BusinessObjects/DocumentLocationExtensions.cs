@@ -16,7 +16,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
       var standardModuleDocuments = utilizedTypicalDocuments.Where(x => x.ModuleDocument.Product.ProductStructureBase.IsFixed).OrderBy(x => x.ModuleDocument.Product.ProductStructureBase.StructureId).ThenBy(x => x.ModuleDocument.SequenceNumber).ThenBy(x => x.SequenceNumber);
       // Non-fixed structures are cast to IProjectProduct; a structure that does not implement it
       // makes the cast throw.
-      var productInstanceDocuments = ProjectProductExtensions.OrderByProjectProduct(utilizedTypicalDocuments.Where(x => !x.ModuleDocument.Product.ProductStructureBase.IsFixed), x => (IProjectProduct)x.ModuleDocument.Product.ProductStructureBase).ThenBy(x => x.ModuleDocument.SequenceNumber).ThenBy(x => x.SequenceNumber);
+      var productInstanceDocuments = ProjectProductExtensions.OrderByPosition(utilizedTypicalDocuments.Where(x => !x.ModuleDocument.Product.ProductStructureBase.IsFixed), x => (IProjectProduct)x.ModuleDocument.Product.ProductStructureBase).ThenBy(x => x.ModuleDocument.SequenceNumber).ThenBy(x => x.SequenceNumber);
 
       return standardModuleDocuments.Concat(productInstanceDocuments);
     }

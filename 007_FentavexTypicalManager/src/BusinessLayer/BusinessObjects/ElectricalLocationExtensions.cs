@@ -119,7 +119,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             IOrderedEnumerable<ISelectionTypicalElectrical> fixedTypicals = e.Where(s => s.Product.ProductStructureBase.IsFixed).OrderBy(s => s.Product?.ProductStructureBase.StructureId).ThenBy(s => s.ModuleElectrical?.SequenceNumber).ThenBy(s => s.SequenceNumber);
             // The remaining typicals follow, ordered by project product, then module sequence,
             // then own sequence.
-            IOrderedEnumerable<ISelectionTypicalElectrical> unfixedTypicals = ProjectProductExtensions.OrderByProjectProduct(e.Where(s => !s.Product.ProductStructureBase.IsFixed), t => (IProjectProduct)t.Product.ProductStructureBase).ThenBy(s => s.ModuleElectrical.SequenceNumber).ThenBy(s => s.SequenceNumber);
+            IOrderedEnumerable<ISelectionTypicalElectrical> unfixedTypicals = ProjectProductExtensions.OrderByPosition(e.Where(s => !s.Product.ProductStructureBase.IsFixed), t => (IProjectProduct)t.Product.ProductStructureBase).ThenBy(s => s.ModuleElectrical.SequenceNumber).ThenBy(s => s.SequenceNumber);
             // Concat stays lazy, so both orderings run only when the result is enumerated.
             return fixedTypicals.Concat(unfixedTypicals);
         }

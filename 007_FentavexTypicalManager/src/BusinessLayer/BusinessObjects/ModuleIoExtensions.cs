@@ -110,7 +110,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 			// InvalidCastException.
 			var notFixedOrderedModuleIos = e.Where(x => !x.Product.ProductStructureBase.IsFixed)
 				.OrderBy(x => x.IoSymbolic?.Priority ?? 0)
-				.ThenByProjectProduct(x => (IProjectProduct)x.Product.ProductStructureBase)
+				.ThenByPosition(x => (IProjectProduct)x.Product.ProductStructureBase)
 				.ThenBy(x => x.SequenceNumber);
 			return fixedOrderedModuleIos.Concat(notFixedOrderedModuleIos).ToList();
 		}

@@ -10,7 +10,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// A project of a company standard: its product structure, locations, documents and CAD settings.
     /// </summary>
-    public class Project : Library, IProject
+    public partial class Project : Library, IProject
     {
         private const string TYPE_DISPLAY_STRING = "Project";
         internal const string TYPE_ID_STRING = "PROJECT";
@@ -241,7 +241,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public IEnumerable<Product> Products => ProjectProducts.Select(p => p.Product).OfType<Product>();
 
-        public IEnumerable<IProjectProduct> GetOrderedProjectProducts() => ProjectProductExtensions.OrderByProjectProduct(ProjectProducts, p => (IProjectProduct)p);
+        public IEnumerable<IProjectProduct> GetOrderedProjectProducts() => ProjectProductExtensions.OrderByPosition(ProjectProducts, p => (IProjectProduct)p);
 
         public IProjectProduct GetProjectProductByTagId(string tagId) => ProjectProducts.FirstOrDefault(p => p.Tag?.Id == tagId);
 

@@ -150,7 +150,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             var fixedItems = x.Where(f => f.ModuleSoftware.Product.ProductStructureBase.IsFixed == true).OrderBy(f => f.ModuleSoftware.Product.ProductStructureBase.StructureId).ThenBy(f => f.ModuleSoftware.SequenceNumber).ThenBy(f => f.SequenceNumber);
             // Non-fixed structures follow the project product order. Items whose IsFixed is null
             // match neither query and are left out.
-            var projectItems = ProjectProductExtensions.OrderByProjectProduct(x.Where(f => f.ModuleSoftware.Product.ProductStructureBase.IsFixed == false), f => (IProjectProduct) f.ModuleSoftware.Product.ProductStructureBase).ThenBy(f => f.ModuleSoftware.SequenceNumber).ThenBy(f => f.SequenceNumber);
+            var projectItems = ProjectProductExtensions.OrderByPosition(x.Where(f => f.ModuleSoftware.Product.ProductStructureBase.IsFixed == false), f => (IProjectProduct) f.ModuleSoftware.Product.ProductStructureBase).ThenBy(f => f.ModuleSoftware.SequenceNumber).ThenBy(f => f.SequenceNumber);
 
             // All fixed items always come before all project items.
             return fixedItems.Concat<T>(projectItems);
