@@ -394,18 +394,18 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             var product = this.GetProduct();
             if (product != null && product.IsRoot || owner is TemplateBase)
             {
-                DerivedAttributeResolver.Modified(this, nameof(IInstanceAttribute.ReadOnly), p,
+                DerivedAttributeResolver.Modified(this, nameof(InstanceAttribute.ReadOnly), p,
                     nameof(ReadOnly));
                 return;
             }
 
             if (owner is PanelDefinition pd)
             {
-                pd.UpdateInstanceAttributeConfiguration(this, nameof(IInstanceAttribute.ReadOnly), p, nameof(ReadOnly));
+                pd.UpdateInstanceAttributeConfiguration(this, nameof(InstanceAttribute.ReadOnly), p, nameof(ReadOnly));
             }
             else if (owner is ProjectDefinition prd)
             {
-                prd.PropagateAttributeValue(this, nameof(IInstanceAttribute.ReadOnly), p, nameof(ReadOnly));
+                prd.PropagateAttributeValue(this, nameof(InstanceAttribute.ReadOnly), p, nameof(ReadOnly));
             }
         }
 
@@ -740,7 +740,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 }
             }
 
-            DeleteInstanceValues();
+            Check_And_Remove_InstanceAttributeValues_Delete();
         }
 
         /// <summary>
@@ -1164,7 +1164,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         #region Hierarchy
 
-        IHierarchyNode IHierarchyNode.GetParent() => Module;
+        IHierarchyNode IHierarchyNode.GetParent() => Module as IHierarchyNode;
 
         XPBaseCollection IHierarchyNode.GetChildren(Type type) => new XPCollection(type);
 

@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// A relation of a product that gives attributes the value of a source attribute.
     /// </summary>
-    public class AttributeRelation : FentavexOid, IAttributeRelation, IRootDerived
+    public class AttributeRelation : FentavexOid, IAttributeRelation, IRootDerived, ILinkedOwner
     {
         internal const string TYPE_DISPLAY_STRING = "Attribute relation";
         internal const string TYPE_ID_STRING = "ATTRRELAT";
@@ -42,6 +42,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public AttributeRelation(Session session, FentavexBase source, ITransferInfo transferInfo) : base(session, source, transferInfo) { }
 
         public override string TypeDisp => TYPE_DISPLAY_STRING;
+
+        /// <summary>
+        /// A relation has the type of the attribute that holds its value.
+        /// </summary>
+        public string TypeAsString => ValueAttribute?.TypeAsString ?? string.Empty;
 
         public override string TypeId => TYPE_ID_STRING;
 

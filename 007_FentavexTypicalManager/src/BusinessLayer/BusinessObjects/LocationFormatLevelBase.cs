@@ -17,7 +17,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// Beschreibt eine Ebene in einer Ortsvorgabe.
     /// </summary>
-    public abstract class LocationFormatLevelBase : FentavexOid, ILocationFormatLevelBase, ICopyable
+    public abstract class LocationFormatLevelBase : FentavexOid, ILocationFormatLevelBase, ICopyable, ILinkedOwner
     {
         #region Contructor
 
@@ -275,7 +275,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 throw new TechnicalException(ValidateRemove());
             }
 
-            EnsureDelete();
+            PerformDelete();
         }
         public override string ValidateDelete()
         {

@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// A panel (hardware location) of a project with its I/O stations and electrical modules.
     /// </summary>
-    public class Panel : IoModuleBase, IPanel
+    public class Panel : IoModuleBase, IPanel, ILinkedOwner
     {
         internal const string TYPE_DISPLAY_STRING = "Panel";
         internal const string TYPE_ID_STRING = "PANEL";
@@ -30,6 +30,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public override string TypeDisp => TYPE_DISPLAY_STRING;
 
         public override string TypeId => TYPE_ID_STRING;
+
+        Guid ILinkedOwner.DefinitionId => GetGlobalId();
 
         [PersistentAlias("fProject")]
         public Project Project { get => fProject; internal set => SetPropertyValue(nameof(Project), ref fProject, value); }

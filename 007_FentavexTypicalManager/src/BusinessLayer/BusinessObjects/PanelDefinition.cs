@@ -46,6 +46,23 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         ICompanyStandard IPanelDefinition.CompanyStandard => CompanyStandard;
 
+        /// <summary>
+        /// The attributes of the same definition on the panels of the standard's projects.
+        /// </summary>
+        internal List<AttributeBase> GetDerivedAttributes(AttributeBase attribute) => !Attributes.Contains(attribute) || CompanyStandard == null
+            ? new List<AttributeBase>()
+            : CompanyStandard.Projects.SelectMany(p => p.Panels).Select(p => p.Attributes.FirstOrDefault(e => e.DefinitionId == attribute.DefinitionId)).Where(e => e != null).ToList();
+
+        internal void UpdateInstanceAttributeConfiguration(AttributeBase attribute, string propertyName, object value, string changedName)
+        {
+            if (attribute.IsLoading) return;
+            foreach (var derived in GetDerivedAttributes(attribute))
+            {
+                derived.ClassInfo.FindMember(propertyName)?.SetValue(derived, value);
+                derived.SetChanged(changedName);
+            }
+        }
+
         protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
         {
             base.TransferFields(source, copy, transferInfo);

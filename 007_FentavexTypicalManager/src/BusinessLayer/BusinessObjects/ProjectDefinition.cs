@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// Definition held by a company standard; its attributes act as templates whose values are
     /// pushed to the matching attribute of every project under that standard.
     /// </summary>
-    public class ProjectDefinition: FentavexOid, IProjectDefinition
+    public class ProjectDefinition: FentavexOid, IProjectDefinition, ILinkedOwner, IAttributeContainer
     {
         private const string TYPE_DISPLAY_STRING = "ProjectDefinition";
         private const string TYPE_ID_STRING = "PROJECTDFN";
@@ -184,6 +184,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// matching attribute. An attribute not owned here gives an empty list. CompanyStandard
         /// must be set once the attribute is owned.
         /// </summary>
+        internal List<AttributeBase> GetDerivedAttributes(AttributeBase attribute) => GetLinkedAttributes(attribute);
+
         internal List<AttributeBase> GetLinkedAttributes(AttributeBase attribute)
         {
             if (!Attributes.Contains(attribute))

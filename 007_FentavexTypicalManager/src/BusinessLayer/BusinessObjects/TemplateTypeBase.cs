@@ -16,7 +16,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// A kind of template (page, location) that location formats and typicals refer to.
     /// </summary>
     [MapInheritance(MapInheritanceType.ParentTable)]
-    public abstract class TemplateTypeBase : FentavexOid, ITemplateTypeBase
+    public abstract class TemplateTypeBase : FentavexOid, ITemplateTypeBase, ILinkedOwner
     {
         [Persistent("Name")]
         private string fName;

@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// A row of a value set: the attribute values of one key.
     /// </summary>
-    public class ValueSetAttribute : FentavexOid, IValueSetAttribute
+    public class ValueSetAttribute : FentavexOid, IValueSetAttribute, ILinkedOwner
     {
         internal const string TYPE_DISPLAY_STRING = "Value set row";
         internal const string TYPE_ID_STRING = "VALSETATTR";

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
+using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
@@ -93,6 +94,18 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		public static void Clear(IAttributeBase e) => e.ValueAsObject = null;
 
 		public static void ValueAsObject(object attribute, object value) => AttributeValueAccess.SetValueAsObject(attribute, value);
+
+		public static void SetValueAsObject(this AttributeBase e, object value) => AttributeValueAccess.SetValueAsObject(e, value);
+
+		/// <summary>
+		/// The product the attribute belongs to, found through its owner.
+		/// </summary>
+		public static IProduct GetProduct(this AttributeBase e) => e.GetOwner() switch
+		{
+			IProduct p => p,
+			IProductRelatable r => r.Product,
+			_ => null,
+		};
 	}
 
 	/// <summary>
@@ -118,6 +131,27 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		public static void CascadeUpdate(IRootDerived item, string fieldName, object value, string propertyName) => Provider.SetProperty(item, fieldName, value, propertyName);
 
 		public static void SetDerivedValue(IRootDerived item, string message, object value, string propertyName) => Provider.SetProperty(item, propertyName, value, propertyName);
+	}
+
+	internal static class RelationCollector
+	{
+		/// <summary>
+		/// False, with the reason, while derived attributes of a relation still depend on the attribute.
+		/// </summary>
+		public static bool GetValidationDependentObject(IList<AttributeBase> dependents, out string message)
+		{
+			message = dependents.Count == 0 ? string.Empty : MessageCatalog.Lookup($"The attribute is used in the relations of {dependents.Count} attributes");
+			return dependents.Count == 0;
+		}
+	}
+
+	internal static class InstanceAttributeRemover
+	{
+		/// <summary>
+		/// Deletes the values the instances keep for the attribute.
+		/// </summary>
+		public static void RemoveInstanceValues(AttributeBase attribute) =>
+			attribute.Session.Delete(new XPCollection<InstanceAttributeDE>(attribute.Session, (CriteriaOperator)null).Where(e => e.AttributeBase == attribute).ToList());
 	}
 
 	internal static class LinkedHelpers
