@@ -29,6 +29,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         protected TemplateTypeBase(Session session) : base(session) { }
 
+        Guid ILinkedOwner.DefinitionId => GetGlobalId();
+
         protected TemplateTypeBase(Session session, FentavexBase source, ITransferInfo transferInfo) : base(session, source, transferInfo) { }
 
         [PersistentAlias("fName")]
