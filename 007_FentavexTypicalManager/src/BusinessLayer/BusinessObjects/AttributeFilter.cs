@@ -12,7 +12,7 @@ using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 {
-    public class AttributeFilter : FentavexOid, IAttributeFilter
+    public class AttributeFilter : FentavexOid, IAttributeFilter, ICopyable, ILinked, ILinkedOwner
     {
         #region [Constants]
 

@@ -14,7 +14,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// Link between one attribute filter and one attribute. It is owned by the filter and deleted
     /// together with it.
     /// </summary>
-    public class AttributeFilterLink : FentavexOid, IAttributeFilterLink
+    public class AttributeFilterLink : FentavexOid, IAttributeFilterLink, ILinked
     {
         #region [Constants]
 

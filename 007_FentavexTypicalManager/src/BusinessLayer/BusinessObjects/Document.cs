@@ -19,7 +19,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
    /// Project document whose text is stored as bytes. An empty text is created on first read, and
    /// bookmarks of typicals deleted meanwhile are removed when it is saved.
    /// </summary>
-   public sealed class Document : FentavexOid, IDocument
+   public sealed class Document : FentavexOid, IDocument, ICopyable, ILinked
    {
       internal const string TYPE_ID_STRING = "DOCUMENT";
       private const string TYPE_DISPLAY_STRING = "Document";

@@ -22,7 +22,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     ///<summary>
     ///Document type.
     ///</summary>
-    public sealed class DocumentType : FentavexOid, IDocumentType
+    public sealed class DocumentType : FentavexOid, IDocumentType, ICopyable, IReferable, IRootDerived
     {
         #region Constructors for Persistent class
         /// <summary>

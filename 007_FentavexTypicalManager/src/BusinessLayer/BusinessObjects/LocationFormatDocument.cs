@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// The levels a document type's documents are divided into.
     /// </summary>
-    public class LocationFormatDocument : FentavexOid, ILocationFormatDocument
+    public class LocationFormatDocument : FentavexOid, ILocationFormatDocument, ILinked
     {
         internal const string TYPE_DISPLAY_STRING = "Location format document";
         internal const string TYPE_ID_STRING = "LOCFMTDOC";
@@ -38,6 +38,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public XPCollection<LocationFormatLevelDocument> LocationFormatLevelDocuments => GetCollection<LocationFormatLevelDocument>(nameof(LocationFormatLevelDocuments));
 
         IDocumentType ILocationFormatDocument.DocumentType => DocumentType;
+
+        Guid ILinked.OwnerDefinitionId => DocumentType?.DefinitionId ?? Guid.Empty;
+
+        ILinkedOwner ILinked.GetOwner() => DocumentType;
         IEnumerable<ILocationFormatLevelDocument> ILocationFormatDocument.LocationFormatLevelDocuments => LocationFormatLevelDocuments;
 
         protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)

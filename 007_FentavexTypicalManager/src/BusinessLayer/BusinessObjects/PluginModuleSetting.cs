@@ -17,7 +17,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 	/// <summary>
 	/// Represents typical plugin module setting.
 	/// </summary>
-	public class PluginModuleSetting : FentavexOid, IPluginModuleSetting
+	public class PluginModuleSetting : FentavexOid, IPluginModuleSetting, ICopyable
 	{
 		private const string TYPE_DISPLAY_STRING = "Plugin Module Setting";
 		internal const string TYPE_ID_STRING = "PLGINMDSET";
