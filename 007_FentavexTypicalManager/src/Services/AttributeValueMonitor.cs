@@ -1,6 +1,7 @@
 namespace Fentavex.TypicalManager.Services
 {
 	using System;
+	using App;
 	using System.Collections.Generic;
 
 	using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
@@ -10,7 +11,7 @@ namespace Fentavex.TypicalManager.Services
 	/// There is one instance per shared project cache entry. The constructor is private, so only
 	/// the cache creates it.
 	/// </summary>
-	internal class AttributeValueMonitor : SharedProjectCache<AttributeValueMonitor, IAttributeValueNotifier>, IAttributeValueNotifier
+	internal partial class AttributeValueMonitor : SharedProjectCache<AttributeValueMonitor, IAttributeValueNotifier>, IAttributeValueNotifier
 	{
 		private readonly Stack<ActionEntry> actionStack;
 		private readonly List<MonitorMessageDto> monitorMessages;

@@ -1,6 +1,7 @@
 namespace Fentavex.TypicalManager.Services
 {
     using System;
+    using App;
 
     internal abstract partial class LocationLookupBase
     {

@@ -1,0 +1,24 @@
+using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
+using Fentavex.TypicalManager.Utils.Enums;
+
+namespace Fentavex.TypicalManager.BusinessLayer.DataTransferObjects
+{
+	/// <summary>
+	/// The type of an attribute definition: the attribute, its main type and its subtype.
+	/// </summary>
+	public class AttributeDefinitionTypeDto
+	{
+		public IAttributeBase Attribute { get; set; }
+
+		public AttributeMainType AttributeMainType { get; set; }
+
+		public AttributeDefinitionSubtypeDto SubtypeDto { get; set; } = new AttributeDefinitionSubtypeDto();
+	}
+
+	/// <summary>
+	/// The subtype settings of an attribute definition.
+	/// </summary>
+	public class AttributeDefinitionSubtypeDto
+	{
+	}
+}
