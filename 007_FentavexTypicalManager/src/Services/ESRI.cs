@@ -170,7 +170,7 @@ namespace Fentavex.TypicalManager.Services
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return HashHelper.Combine(new object[]
+			return App.HashCodeHelper.Combine(new object[]
 			{
 				Level1.ToUpper(),
 				Level2.ToUpper(),
