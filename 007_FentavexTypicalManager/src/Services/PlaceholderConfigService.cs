@@ -4,7 +4,7 @@ namespace Fentavex.TypicalManager.Services
     /// Implements IIoUnitFactory with no members of its own here; behaviour comes from
     /// TypicalServiceBase.
     /// </summary>
-    internal sealed class PlaceholderConfigService : TypicalServiceBase, IIoUnitFactory
+    internal sealed partial class PlaceholderConfigService : TypicalServiceBase, IIoUnitFactory
     {
         public PlaceholderConfigService()
         {
