@@ -7,19 +7,17 @@ using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Loader;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
 using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.Utils.Exceptions;
-using Fentavex.TypicalManager.Utils.String;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 {
     /// <summary>
     /// Beschreibt eine Ebene in einer Ortsvorgabe.
     /// </summary>
-    public abstract class LocationFormatLevelBase : FentavexOid, ILocationFormatLevelBase, ICopyable
+    public abstract class LocationFormatLevelBase : FentavexOid, ILocationFormatLevelBase, ICopyable, ILinkedOwner
     {
         #region Contructor
 
@@ -277,7 +275,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 throw new TechnicalException(ValidateRemove());
             }
 
-            EnsureDelete();
+            PerformDelete();
         }
         public override string ValidateDelete()
         {

@@ -4,12 +4,9 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using DevExpress.Xpo;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
-using Fentavex.TypicalManager.BusinessLayer.ValidationAttributes;
-using Fentavex.TypicalManager.Interface.BusinessLayer.ApplicationContext;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Type;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
 using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.Utils;
@@ -21,7 +18,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// Saved report layout owned by a company standard. While IsFixed, the layout text comes from
     /// the application rather than the stored field.
     /// </summary>
-    public sealed class Report : FentavexOid, IReport
+    public sealed class Report : FentavexOid, IReport, ICopyable
     {
         private const string TYPE_DISPLAY_STRING = "Report";
         private const string TYPE_ID_STRING = "REPORT";
