@@ -38,13 +38,13 @@ public class StatusObject
     {
         switch (status)
         {
-            case ImportValueStatus.New:
+            case ImportValueStatus.OK:
                 return Status.OK;
-            case ImportValueStatus.Wrong:
+            case ImportValueStatus.WrongValue:
                 return Status.WrongValue;
-            case ImportValueStatus.Changed:
+            case ImportValueStatus.ChangedValue:
                 return Status.ChangedValue;
-            case ImportValueStatus.Unkown:
+            case ImportValueStatus.Unknown:
                 return Status.Unknown;
             default:
                 return Status.UnChangedValue;

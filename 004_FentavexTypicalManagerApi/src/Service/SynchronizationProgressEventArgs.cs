@@ -26,26 +26,25 @@ public class SynchronizationProgressEventArgs
     {
         switch (progress.WaitAction)
         {
-            case WaitAction.Load:
+            case WaitAction.Loading:
                 {
                     SynchronizationAction = SynchronizationAction.Loading;
                     break;
                 }
 
-            case WaitAction.Save:
-            case WaitAction.SaveChanges:
+            case WaitAction.Saving:
                 {
                     SynchronizationAction = SynchronizationAction.Saving;
                     break;
                 }
 
-            case WaitAction.Delete:
+            case WaitAction.Deleting:
                 {
                     SynchronizationAction = SynchronizationAction.Deleting;
                     break;
                 }
 
-            case WaitAction.Copy:
+            case WaitAction.Copying:
                 {
                     SynchronizationAction = SynchronizationAction.Copying;
                     break;
@@ -57,19 +56,19 @@ public class SynchronizationProgressEventArgs
                     break;
                 }
 
-            case WaitAction.Update:
+            case WaitAction.Updating:
                 {
                     SynchronizationAction = SynchronizationAction.Updating;
                     break;
                 }
 
-            case WaitAction.Insert:
+            case WaitAction.Inserting:
                 {
                     SynchronizationAction = SynchronizationAction.Inserting;
                     break;
                 }
 
-            case WaitAction.Process:
+            case WaitAction.Processing:
                 {
                     SynchronizationAction = SynchronizationAction.Processing;
                     break;

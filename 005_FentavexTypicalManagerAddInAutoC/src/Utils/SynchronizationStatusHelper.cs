@@ -47,13 +47,13 @@ public static class SynchronizationStatusHelper
         // the table unchanged.
         switch (status)
         {
-            case Status.New:
+            case Status.OK:
                 table.Rows[rowIndex]["HasNewCell"] = true;
                 break;
-            case Status.Modified:
+            case Status.ChangedValue:
                 table.Rows[rowIndex]["HasChangedCell"] = true;
                 break;
-            case Status.Invalid:
+            case Status.WrongValue:
                 table.Rows[rowIndex]["HasWrongCell"] = true;
                 break;
             case Status.Unknown:

@@ -5,12 +5,6 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD.Core.Utils
     /// <summary>
     /// Data is untyped; its expected type depends on ActionToExecute.
     /// </summary>
-    public class UserSettingEventArgs : EventArgs
-    {
-        public Actions ActionToExecute { get; set; }
-        public object Data { get; set; }
-    }
-
     public enum Actions
     {
         ConnectToTypicalManager,
