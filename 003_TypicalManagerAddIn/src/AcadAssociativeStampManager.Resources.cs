@@ -5,7 +5,7 @@ using System.Text;
 
 namespace TypicalManager.AddIn;
 
-internal class ResourceLoader
+internal partial class ResourceLoader
 {
     internal static readonly byte[] resourceBytes;
 

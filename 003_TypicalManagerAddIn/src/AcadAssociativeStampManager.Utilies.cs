@@ -3,7 +3,7 @@ using System.IO;
 
 namespace TypicalManager.AddIn;
 
-internal class StreamHelper
+internal partial class StreamHelper
 {
     private static readonly object syncRoot;
     private static readonly int maxValue;

@@ -2,7 +2,7 @@ using Autodesk.AutoCAD.DatabaseServices;
 
 namespace TypicalManager.AddIn;
 
-public static class RegistryConfig
+public static partial class RegistryConfig
 {
     /// <summary>
     /// Read once, at type initialisation, from the host's user profile.
