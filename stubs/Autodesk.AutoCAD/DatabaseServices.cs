@@ -408,6 +408,14 @@ namespace Autodesk.AutoCAD.DatabaseServices
 	{
 		public static HostApplicationServices Current { get; } = new HostApplicationServices();
 
+		/// <summary>
+		/// The host's product key of the current user, with its Applications key, as an installed host has them.
+		/// </summary>
+		private HostApplicationServices()
+		{
+			Microsoft.Win32.Registry.CurrentUser.CreateSubKey(UserRegistryProductRootKey + @"\Applications")?.Dispose();
+		}
+
 		public string UserRegistryProductRootKey => @"Software\Autodesk\AutoCAD\StandIn";
 	}
 }
