@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Autodesk.AutoCAD.DatabaseServices;
 using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.AddIn.AutoCAD.Core.Utils;
@@ -50,6 +51,22 @@ namespace TypicalManager.UnitTesting.AddIn
 
             Assert.Equal("Unregister auto-load Typical Manager AutoCAD Add-in succeeded", AutoCadAutoLoadHelper.UnRegisterAddInForAutoLoad(root));
             Assert.Null(Registry.CurrentUser.OpenSubKey(ApplicationsKey + @"\Typical Manager AutoCAD Add-in"));
+        }
+        [Fact]
+        public void PageSynchronizationWritesNewRenamedAndChangedPagesIntoTheProjectFile()
+        {
+            var projectFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".wdp");
+            File.WriteAllLines(projectFile, new[] { "*[1]Plant", "=Section A", "===Page one", "PAGE01.dwg" });
+
+            AutoCadProjectFileManager.ReadWdpFile(projectFile);
+            AutoCadProjectFileManager.UpdateDrawingName("PAGE01.dwg", "PAGE01A.dwg");
+            AutoCadProjectFileManager.UpdateProjectPageProperties("PAGE01A.dwg", "Page one renamed", null, null, "Section A", "Sub 1");
+            AutoCadProjectFileManager.InsertProjectPageProperties(Path.Combine(Path.GetTempPath(), "PAGE02.dwg"), "Page two", null, null, "Section B", null, null);
+            AutoCadProjectFileManager.WriteWdpFile();
+
+            Assert.Equal(new[] { "PAGE01A.dwg", "PAGE02.dwg" }, AutoCadProjectFileManager.GetElectricalProjectDrawings(projectFile));
+            Assert.Equal(new[] { "*[1]Plant", "=Section A", "==Sub 1", "===Page one renamed", "PAGE01A.dwg", "=Section B", "===Page two", "PAGE02.dwg" }, File.ReadAllLines(projectFile));
+            File.Delete(projectFile);
         }
     }
 }
