@@ -41,7 +41,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
         /// <param name="e"></param>
         public static void Synchronize(SyncEventArgs e)
         {
-            ProcessProject(Actions.SynchronizeProject, e);
+            ProcessProject(Actions.Synchronize, e);
         }
 
         /// <summary>
@@ -123,7 +123,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
         {
             // SynchronizeProject turns on every option, so drawings are created and removed,
             // typicals added and removed, and variable data synced.
-            if (action == Actions.SynchronizeProject)
+            if (action == Actions.Synchronize)
             {
                 return new GenerationOptions(project)
                 {

@@ -227,7 +227,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
                     continue;
                 }
 
-                if (electricalPageHelper.Action == PageSynchronizationAction.New)
+                if (electricalPageHelper.Action == PageSynchronizationAction.NewDrawing)
                 {
                     lastAddToProjectCommand = GenerateNewDrawing(projectDrawings, ref lastCommand, newDrawingPath, newPageFileName, dto, page);
                 }
@@ -239,7 +239,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
                 // holds the names from before the rename. This stops the renamed drawing from
                 // being treated as orphaned.
                 processedProjectDrawing.Add(
-                    electricalPageHelper.Action == PageSynchronizationAction.Rename
+                    electricalPageHelper.Action == PageSynchronizationAction.RenameDrawing
                         ? oldPageFileName
                         : newPageFileName);
             }
@@ -348,7 +348,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
         {
             TmAutoCadDrawing drawing = new TmAutoCadDrawing(_TypicalDirectory);
 
-            if (pageHelper.Action == PageSynchronizationAction.Rename)
+            if (pageHelper.Action == PageSynchronizationAction.RenameDrawing)
             {
                 // The file is moved before the project entries are renamed so the project
                 // references the new name only once the file is there. The duplicate check has
@@ -442,7 +442,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
                     helper = matchingGuidHelperPage;
                     if (matchingGuidDrawingNameHelperPage == null)
                     {
-                        helper.Action = PageSynchronizationAction.Rename;
+                        helper.Action = PageSynchronizationAction.RenameDrawing;
                     }
                     else
                     {
@@ -458,7 +458,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
                             // GUID and name point to different drawings. The GUID match wins and
                             // is renamed. The validation step is where a rename onto an existing
                             // project drawing is blocked.
-                            helper.Action = PageSynchronizationAction.Rename;
+                            helper.Action = PageSynchronizationAction.RenameDrawing;
                         }
                     }
                 }
@@ -473,7 +473,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
                 {
                     // This helper has no old file name. Its old path becomes just the project
                     // directory, which is fine because New pages never use the old path.
-                    helper = new ElectricalPageHelper { Action = PageSynchronizationAction.New };
+                    helper = new ElectricalPageHelper { Action = PageSynchronizationAction.NewDrawing };
                 }
                 helper.Page = page;
                 helper.NewGuid = page.Guid;
@@ -561,7 +561,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
                 string path;
                 switch (helper.Action)
                 {
-                    case PageSynchronizationAction.Rename:
+                    case PageSynchronizationAction.RenameDrawing:
                         path = GetDrawingPath(helper.OldFileName);
                         // Compared against the full document path. An open old file would block
                         // the File.Move for a rename.
@@ -571,7 +571,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
                             return false;
                         }
                         continue;
-                    case PageSynchronizationAction.New:
+                    case PageSynchronizationAction.NewDrawing:
                         path = GetDrawingPath(helper.NewFileName);
                         if (!openDrawings.Contains(path))
                         {
@@ -592,7 +592,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
         {
             foreach (ElectricalPageHelper helper in electricalPages)
             {
-                if (helper.Action == PageSynchronizationAction.Rename)
+                if (helper.Action == PageSynchronizationAction.RenameDrawing)
                 {
                     string newPagePath = GetDrawingPath(helper.NewFileName);
                     if (!File.Exists(newPagePath))

@@ -34,7 +34,7 @@ internal class SynchronizeToTypicalManagerController : IDisposable
             return;
         }
 
-        TMWaitForm.ShowWaitForm(ElectricalLocationController.Instance.ElectricalLocationUC);
+        TMWaitForm.ShowWaitForm(ElectricalLocationController.Instance.ElectricalLocationUC, Api.Service.SynchronizationAction.Loading);
         var dataTable = GetVariableFromProjectDrawing(pagesToImportToTypicalManager);
         SynchronizeVariableToTypicalManager(dataTable);
     }
@@ -138,7 +138,7 @@ internal class SynchronizeToTypicalManagerController : IDisposable
             // After confirmation the wait form is shown again with pause, resume and cancel
             // support that is routed to the sync service; leaving Cancel false lets the sync go
             // on.
-            TMWaitForm.ShowWaitForm(ElectricalLocationController.Instance.ElectricalLocationUC, Api.Service.SynchronizationAction.Synchronize, true, CancelButtonClicked);
+            TMWaitForm.ShowWaitForm(ElectricalLocationController.Instance.ElectricalLocationUC, Api.Service.SynchronizationAction.Synchronizing, true, CancelButtonClicked);
             e.Cancel = false;
         }
         else
@@ -154,15 +154,15 @@ internal class SynchronizeToTypicalManagerController : IDisposable
         {
             switch (cancelStatusEventArgs.Status)
             {
-                case CancelStatusEventArgs.CancelStatus.Continue:
+                case CancelStatusEventArgs.CancelStatus.Processing:
                     fSyncService.ContinueSynchronizing();
                     break;
 
-                case CancelStatusEventArgs.CancelStatus.Pause:
+                case CancelStatusEventArgs.CancelStatus.Waiting:
                     fSyncService.PauseSynchronizing();
                     break;
 
-                case CancelStatusEventArgs.CancelStatus.Cancel:
+                case CancelStatusEventArgs.CancelStatus.Canceled:
                     fSyncService.CancelSynchronizing();
                     break;
             }
@@ -226,21 +226,21 @@ internal class SynchronizeToTypicalManagerController : IDisposable
         var statusObj = fStatusObjects![dataSourceRowIndex, e.Column.AbsoluteIndex];
 
         // A missing status object is painted like an untested cell.
-        switch (statusObj?.Status ?? Status.Untested)
+        switch (statusObj?.Status ?? Status.Unknown)
         {
-            case Status.Ok:
+            case Status.OK:
                 e.Appearance.BackColor = Color.GreenYellow;
                 break;
 
-            case Status.OkWithWarnings:
+            case Status.ChangedValue:
                 e.Appearance.BackColor = Color.FromArgb(255, 204, 51);
                 break;
 
-            case Status.Untested:
+            case Status.Unknown:
                 e.Appearance.BackColor = Color.FromArgb(230, 230, 230);
                 break;
 
-            case Status.NotOk:
+            case Status.WrongValue:
                 e.Appearance.BackColor = Color.Red;
                 break;
             case Status.Paused:

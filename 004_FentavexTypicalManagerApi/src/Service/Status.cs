@@ -9,5 +9,6 @@ public enum Status
     WrongValue,
     ChangedValue,
     UnChangedValue,
-    Unknown
+    Unknown,
+    Paused
 }

@@ -78,18 +78,18 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD.Core.Controllers
                                                                         "",
                                                                         data.Server,
                                                                         data.Database,
-                                                                        ApiFeature.AutoCAD);
+                                                                        ApiFeature.Electrical);
             }
             else
             {
-                connectionCheck = fApiBusinessService.ConnectToDatabase(AuthenticationMode.Sql,
+                connectionCheck = fApiBusinessService.ConnectToDatabase(AuthenticationMode.SQL,
                                                                         data.Username,
                                                                         data.Password,
                                                                         data.SqlUsername,
                                                                         data.SqlPassword,
                                                                         data.Server,
                                                                         data.Database,
-                                                                        ApiFeature.AutoCAD);
+                                                                        ApiFeature.Electrical);
             }
 
             // Server, database and recent lists are saved only after a successful connection, so a

@@ -8,6 +8,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD.Core.Utils
         None = 0,
         UpdateGuid = 1,
         RenameDrawing = 2,
-        NewDrawing = 3
+        NewDrawing = 3,
+        AcadGuidIssue = 4
     }
 }
