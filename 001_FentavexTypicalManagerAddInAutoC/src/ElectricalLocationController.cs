@@ -171,7 +171,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
         private void ValidateApplicationDependency()
         {
             // Get the service
-            IValidationResult results = DependencyContainer.Resolve<IGeneralApplicationService>().ValidateApplicationDependency();
+            IValidationResult results = ServiceLocator.Resolve<IGeneralApplicationService>().ValidateApplicationDependency();
             // Pay attention to errors
             if (results != null)
             {

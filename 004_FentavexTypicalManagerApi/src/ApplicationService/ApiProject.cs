@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using DevExpress.Xpo;
 using Fentavex.TypicalManager.Api.Electrical;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using ElectricalLocation = Fentavex.TypicalManager.Api.Electrical.ElectricalLocation;
 
 namespace Fentavex.TypicalManager.Api.ApplicationService;
 

@@ -6,6 +6,7 @@ using DevExpress.Xpo;
 using Fentavex.TypicalManager.Api.ApplicationService;
 using Fentavex.TypicalManager.Api.Electrical;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using ElectricalLocation = Fentavex.TypicalManager.Api.Electrical.ElectricalLocation;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.BusinessLayer.Interfaces.Generators;
 using Fentavex.TypicalManager.BusinessLayer.Services;
