@@ -1,4 +1,4 @@
-// Stand-in for DevExpress XtraReports (DevExpress.XtraReports.UI, .Parameters, .Localization): a report is a tree of
+// Stand-in for DevExpress XtraReports (DevExpress.XtraReports, .UI, .Parameters, .Localization): a report is a tree of
 // bands and controls with data source, bindings, parameters, calculated fields and rules; its layout is saved and
 // loaded as XML (types and simple public properties of every control); nothing is rendered or printed.
 using System;
@@ -298,5 +298,15 @@ namespace DevExpress.XtraReports.Localization
     public class SRCategoryAttribute : CategoryAttribute
     {
         public SRCategoryAttribute(ReportStringId id) : base(id.ToString()) { }
+    }
+}
+
+namespace DevExpress.XtraReports
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class DXDisplayNameAttribute : DisplayNameAttribute
+    {
+        public DXDisplayNameAttribute(Type resourceFinder, string resourceFile, string resourceName, string defaultDisplayName)
+            : base(defaultDisplayName) { }
     }
 }

@@ -581,7 +581,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
                 base.Columns.Add(this.columnCompanyStandardId);
                 this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnId);
-                this.columnDefinitionId = new global::System.Data.DataColumn("DefinitionId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
+                this.columnDefinitionId = new global::System.Data.DataColumn("DefinitionId", typeof(string), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnDefinitionId);
                 this.columnName = new global::System.Data.DataColumn("Name", typeof(string), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnName);
@@ -616,8 +616,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
                 this.tableAttribute = ((AttributeDataTable)(this.Table));
             }
 
-            public global::System.Guid DefinitionId {
-                get { return ((global::System.Guid)(this[this.tableAttribute.DefinitionIdColumn])); }
+            public string DefinitionId {
+                get { return ((string)(this[this.tableAttribute.DefinitionIdColumn])); }
                 set { this[this.tableAttribute.DefinitionIdColumn] = value; }
             }
 
@@ -918,7 +918,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
                 base.Columns.Add(this.columnId);
                 this.columnProjectId = new global::System.Data.DataColumn("ProjectId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnProjectId);
-                this.columnDefinitionId = new global::System.Data.DataColumn("DefinitionId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
+                this.columnDefinitionId = new global::System.Data.DataColumn("DefinitionId", typeof(string), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnDefinitionId);
                 this.columnName = new global::System.Data.DataColumn("Name", typeof(string), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnName);
@@ -957,8 +957,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
                 this.tableProject_specifications = ((Project_specificationsDataTable)(this.Table));
             }
 
-            public global::System.Guid DefinitionId {
-                get { return ((global::System.Guid)(this[this.tableProject_specifications.DefinitionIdColumn])); }
+            public string DefinitionId {
+                get { return ((string)(this[this.tableProject_specifications.DefinitionIdColumn])); }
                 set { this[this.tableProject_specifications.DefinitionIdColumn] = value; }
             }
 
@@ -1469,7 +1469,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
                 base.Columns.Add(this.columnId);
                 this.columnModuleId = new global::System.Data.DataColumn("ModuleId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnModuleId);
-                this.columnDefinitionId = new global::System.Data.DataColumn("DefinitionId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
+                this.columnDefinitionId = new global::System.Data.DataColumn("DefinitionId", typeof(string), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnDefinitionId);
                 this.columnName = new global::System.Data.DataColumn("Name", typeof(string), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnName);
@@ -1516,8 +1516,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
                 this.tableModule_Attributes = ((Module_AttributesDataTable)(this.Table));
             }
 
-            public global::System.Guid DefinitionId {
-                get { return ((global::System.Guid)(this[this.tableModule_Attributes.DefinitionIdColumn])); }
+            public string DefinitionId {
+                get { return ((string)(this[this.tableModule_Attributes.DefinitionIdColumn])); }
                 set { this[this.tableModule_Attributes.DefinitionIdColumn] = value; }
             }
 
@@ -3613,7 +3613,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
                 base.Columns.Add(this.columnId);
                 this.columnPanelId = new global::System.Data.DataColumn("PanelId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnPanelId);
-                this.columnDefinitionId = new global::System.Data.DataColumn("DefinitionId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
+                this.columnDefinitionId = new global::System.Data.DataColumn("DefinitionId", typeof(string), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnDefinitionId);
                 this.columnName = new global::System.Data.DataColumn("Name", typeof(string), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnName);
@@ -3652,8 +3652,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
                 this.tablePanel_specifications = ((Panel_specificationsDataTable)(this.Table));
             }
 
-            public global::System.Guid DefinitionId {
-                get { return ((global::System.Guid)(this[this.tablePanel_specifications.DefinitionIdColumn])); }
+            public string DefinitionId {
+                get { return ((string)(this[this.tablePanel_specifications.DefinitionIdColumn])); }
                 set { this[this.tablePanel_specifications.DefinitionIdColumn] = value; }
             }
 
