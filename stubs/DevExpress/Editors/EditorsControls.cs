@@ -272,6 +272,7 @@ namespace DevExpress.XtraEditors.Controls
 		public LookUpColumnInfo(string fieldName, string caption) { FieldName = fieldName; Caption = caption; }
 		public LookUpColumnInfo(string fieldName, int width) : this(fieldName) { Width = width; }
 		public LookUpColumnInfo(string fieldName, string caption, int width) : this(fieldName, caption) { Width = width; }
+		public LookUpColumnInfo(string fieldName, int width, string caption) : this(fieldName, caption, width) { }
 		public LookUpColumnInfo(string fieldName, string caption, int width, FormatType formatType, string formatString, bool visible, HorzAlignment alignment)
 			: this(fieldName, caption, width) { FormatType = formatType; FormatString = formatString; Visible = visible; Alignment = alignment; }
 		public LookUpColumnInfo(string fieldName, string caption, int width, FormatType formatType, string formatString, bool visible, HorzAlignment alignment, DevExpress.Data.ColumnSortOrder sortOrder)

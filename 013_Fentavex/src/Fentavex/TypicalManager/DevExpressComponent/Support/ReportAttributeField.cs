@@ -176,7 +176,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
             var (tableName, attributeName) = GetAttributeAndTableName(DataBindings, dataSetReporting);
 
             // An empty name leaves the previous values in place instead of overwriting them.
-            if (StringHelper.IsNotEmpty(attributeName))
+            if (!string.IsNullOrEmpty(attributeName))
             {
                 fAttributeName = attributeName;
                 fParentTableName = tableName;
@@ -227,7 +227,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
         {
             // An empty binding collection yields two empty strings, so the caller leaves the
             // attribute name unset.
-            if (BookmarkLocator.IsEmpty<XRBinding>(xRBindingCollection))
+            if (xRBindingCollection.Count == 0)
             {
                 return new(string.Empty, string.Empty);
             }

@@ -63,7 +63,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
 
         public TypicalManagerReport(bool shouldRefresh)
         {
-            fReportParameterDataHelper = PageBreakServiceLocator.Resolve<IReportDataProvider>();
+            fReportParameterDataHelper = ServiceLocator.Resolve<IReportDataProvider>();
             fShouldRefresh = shouldRefresh;
 
             // Must run before the default properties and attribute columns, because it creates
@@ -253,7 +253,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
             var attributeTableNames = new List<string>();
             var attributeValueGuids = new List<Guid>();
 
-            var attributeDefinitionsName = TableType.Module_Attributes_Attribute_definitions.ToTableType();
+            var attributeDefinitionsName = TableType.Module_Attributes_Attribute_definitions.Name();
             char[] delimiter = { '.' };
             foreach (string member in members)
             {
@@ -295,11 +295,11 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
 
         private bool ContainsAttributeTable(List<string> tableNames)
         {
-            var attributeTableNames = new List<string> { TableType.ProductInProject_attributes.ToTableType(), TableType.IO_Module_Module_Attributes.ToTableType(),
-                TableType.Electrical_module_Module_attributes.ToTableType(), TableType.Logical_module_Module_attributes.ToTableType(),
-                TableType.Scada_module_Module_attributes.ToTableType(),TableType.Logical_templates_Module_attributes.ToTableType(),
-                TableType.Scada_templates_Module_attributes.ToTableType(),TableType.Electrical_templates_Module_attributes.ToTableType(),
-                TableType.Document_module_Module_attributes.ToTableType(),TableType.Document_template_Module_attributes.ToTableType()};
+            var attributeTableNames = new List<string> { TableType.ProductInProject_attributes.Name(), TableType.IO_Module_Module_Attributes.Name(),
+                TableType.Electrical_module_Module_attributes.Name(), TableType.Logical_module_Module_attributes.Name(),
+                TableType.Scada_module_Module_attributes.Name(),TableType.Logical_templates_Module_attributes.Name(),
+                TableType.Scada_templates_Module_attributes.Name(),TableType.Electrical_templates_Module_attributes.Name(),
+                TableType.Document_module_Module_attributes.Name(),TableType.Document_template_Module_attributes.Name()};
             // Filter strings are matched by substring, so a table name appearing anywhere in a
             // filter counts.
             return tableNames.Exists(tableName => attributeTableNames.Contains(tableName)) ||

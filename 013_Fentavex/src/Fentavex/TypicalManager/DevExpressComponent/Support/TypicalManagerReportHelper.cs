@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 
 namespace Fentavex.TypicalManager.DevExpressComponent.Support
 {
@@ -29,6 +30,11 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
         {
             // Returns the id itself when no name is registered.
             return !AttributeDefinitions.ContainsKey(definitionId) ? definitionId : AttributeDefinitions[definitionId];
+        }
+
+        internal string GetDisplayName(ArticleSettingFields field)
+        {
+            return field.ToString().Replace('_', ' ');
         }
 
         internal TypicalManagerReport CreateTypicalManagerReport(Report report)
