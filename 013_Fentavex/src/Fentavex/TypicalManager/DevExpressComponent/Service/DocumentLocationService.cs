@@ -25,10 +25,11 @@ using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using AppBootstrap;
 using Document = DevExpress.XtraRichEdit.API.Native.Document;
 using BusinessDocument = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Document;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.DevExpressComponent.Service
 {
-	public class DocumentLocationService : DocumentLocationServiceBase
+	public class DocumentLocationService : IDocumentLinkService
 	{
         #region Methods
 
@@ -770,7 +771,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
             Int32 initialStartPosition = bookmark.Range.Start.ToInt();
             String initialBookmarkName = bookmark.Name;
 
-            PageBreakServiceLocator.Services<PageBreakService>().InsertPageBreak(document, bookmark);
+            ServiceLocator.Get<IPageBreakService>().InsertPageBreak(document, bookmark);
             // The bookmark object is fetched again by name after the page break is inserted, and
             // the caller's reference is updated through ref.
             bookmark = document.Bookmarks[initialBookmarkName];
@@ -789,7 +790,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
             {
                 return;
             }
-            PageBreakServiceLocator.Services<PageBreakService>().InsertPageBreak(document, levelBookmark);
+            ServiceLocator.Get<IPageBreakService>().InsertPageBreak(document, levelBookmark);
         }
 
         #region Divide Typicals

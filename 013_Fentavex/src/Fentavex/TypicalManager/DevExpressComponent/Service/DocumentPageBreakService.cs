@@ -4,10 +4,11 @@ using DevExpress.XtraRichEdit.Export;
 using DevExpress.XtraRichEdit.Export.PlainText;
 using System;
 using System.Linq;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.DevExpressComponent.Service
 {
-    class DocumentPageBreakService : PageBreakService
+    class DocumentPageBreakService : IPageBreakService
     {
         public void InsertPageBreak(object documentControl, object bookmarkControl)
         {

@@ -15,10 +15,11 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Utils.Exceptions;
 using Document = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Document;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.DevExpressComponent.Service
 {
-    public sealed class DocumentService : ServiceBase
+    public sealed class DocumentService : IDocumentRepository
     {
         #region Document typicals
 
@@ -659,7 +660,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         public void RefreshAllDocumentVariable<T>(T richEditDocument) where T : class
         {
             var doc = richEditDocument.As<DevExpress.XtraRichEdit.API.Native.Document>(false);
-            PageBreakServiceLocator.Get<DocumentServiceBase>().RefreshAllDocumentVariable(doc);
+            ServiceLocator.Get<IBookmarkService>().RefreshAllDocumentVariable(doc);
         }
         #endregion
 

@@ -14,10 +14,11 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Document = DevExpress.XtraRichEdit.API.Native.Document;
 using DocumentFormat = DevExpress.XtraRichEdit.DocumentFormat;
 using ExportFileTypes = AppBootstrap.ExportFormats.ExportFileTypes;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.DevExpressComponent.Service
 {
-    public class DocumentUtilService: DocumentServiceBase
+    public class DocumentUtilService: IBookmarkService
     {
 
         #region Constructors

@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using AppBootstrap;
 using DevExpress.Xpo;
+using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
@@ -14,7 +15,7 @@ using Fentavex.TypicalManager.Utils.Exceptions;
 
 namespace Fentavex.TypicalManager.DevExpressComponent.Service
 {
-    internal class ExcelReportService : ReportServiceBase
+    internal class ExcelReportService : ReportServiceBase, IExcelReportService
     {
         public ExcelReportService()
         {
@@ -422,7 +423,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
 
         private DataColumn CreateArticleColumn(ArticleSettingFields articleSettingField)
         {
-            var displayName = PageBreakServiceLocator.Get<ArticleFieldDescriptor>().GetFieldTranslationString(articleSettingField);
+            var displayName = ServiceLocator.Get<ArticleFieldDescriptor>().GetFieldTranslationString(articleSettingField);
             return CreateArticleColumn(articleSettingField.ToString(), displayName);
         }
 

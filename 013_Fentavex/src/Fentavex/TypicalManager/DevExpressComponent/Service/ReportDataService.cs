@@ -261,7 +261,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         {
             List<IAttributeArticle> articleAttributes = new List<IAttributeArticle>();
 
-            var productStructureBases = PageBreakServiceLocator.Get<IProjectService>().GetAllProductStructureBasesFromProject(project);
+            var productStructureBases = ServiceLocator.Get<IProjectService>().GetAllProductStructureBasesFromProject(project);
             foreach (var productStructureBase in productStructureBases)
             {
                 var product = productStructureBase.Product;

@@ -6,6 +6,7 @@ using System.Text;
 using AppBootstrap;
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
+using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.DevExpressComponent.Support;
@@ -13,7 +14,7 @@ using Fentavex.TypicalManager.Utils.Exceptions;
 
 namespace Fentavex.TypicalManager.DevExpressComponent.Service
 {
-    internal class TmReportService : ReportService
+    internal class TmReportService : IReportService
     {
         private class TmDefaultFixedReport
         {

@@ -6,6 +6,7 @@ using System.Text;
 using System.Threading.Tasks;
 using AppBootstrap;
 using DevExpress.XtraReports.UI;
+using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.BusinessLayer.ApplicationHelpers;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
@@ -19,7 +20,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
     /// A class to update the report definitions from a passed version to the latest.
     /// Can work on XtraReports or the XML representation.
     /// </summary>
-    internal partial class ReportUpgrader : ReportUpgraderBase
+    internal partial class ReportUpgrader : IReportUpgrader
     {
         /// <summary>
         /// This class holds all information and update methods.
