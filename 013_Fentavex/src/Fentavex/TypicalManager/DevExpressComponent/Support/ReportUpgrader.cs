@@ -10,7 +10,6 @@ using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.BusinessLayer.ApplicationHelpers;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
-using Fentavex.TypicalManager.BusinessLayer.Reports;
 using Fentavex.TypicalManager.DevExpressComponent.Service;
 using BusinessLayerReport = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Report;
 
