@@ -12,8 +12,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
     {
         public void InsertPageBreak(object documentControl, object bookmarkControl)
         {
-            Document document = documentControl.CastTo<Document>();
-            Bookmark bookmark = bookmarkControl.CastTo<Bookmark>();
+            Document document = ArgumentGuard.CastAs<Document>(documentControl, true);
+            Bookmark bookmark = ArgumentGuard.CastAs<Bookmark>(bookmarkControl, true);
 
             if (!IsBookmarkStartInTable(document, bookmark))
             {
@@ -185,7 +185,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
                 {
                     return p;
                 }
-                else if (character.IsNotEmpty())
+                else if (!string.IsNullOrEmpty(character))
                 {
                     // A visible character ends the search just after it, so the insert follows the
                     // last real text.

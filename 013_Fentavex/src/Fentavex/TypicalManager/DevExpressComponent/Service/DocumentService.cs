@@ -763,7 +763,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         /// </summary>
         public string CalculateVariableData(string variable)
         {
-            if (variable.IsNullOrEmpty() || variable.IndexOf('_') == -1)
+            if (string.IsNullOrEmpty(variable) || variable.IndexOf('_') == -1)
                 return string.Empty;
 
             if (variable.StartsWith("LVL")) // special case for level
@@ -966,7 +966,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         public IEnumerable<ISelectionTypicalDocument> GetFilteredProjectUnDividedDocumentTypicals(IDocument document, string filter)
         {
             var typicals = GetAllProjectUnassignedDocumentTypicals(document);
-            if (filter.IsNullOrEmpty())
+            if (string.IsNullOrEmpty(filter))
             {
                 return typicals;
             }
@@ -997,7 +997,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         /// </summary>
         private string FilterStringMapper(string filter, Dictionary<string, string> mapper)
         {
-            if (filter.IsNullOrEmpty())
+            if (string.IsNullOrEmpty(filter))
             {
                 return filter;
             }

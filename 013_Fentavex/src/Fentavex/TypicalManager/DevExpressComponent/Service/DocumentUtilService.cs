@@ -71,8 +71,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
 
         public TB GetNextBookmark<TD, TB>(TD documentControl, TB bookmarkControl) where TD : class where TB : class
         {
-            Document document = ControlConverter.ControlAs<Document>(documentControl, false);
-            Bookmark bookmark = ControlConverter.ControlAs<Bookmark>(bookmarkControl, true);
+            Document document = ArgumentGuard.CastAs<Document>(documentControl, false);
+            Bookmark bookmark = ArgumentGuard.CastAs<Bookmark>(bookmarkControl, true);
 
             // With no bookmarks there is nothing to move to, whatever bookmark was passed in.
             if (document.Bookmarks.Count <= 0)
@@ -101,8 +101,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
 
         public TB GetPreviousBookmark<TD, TB>(TD documentControl, TB bookmarkControl) where TD : class where TB : class
         {
-            Document document = ControlConverter.ControlAs<Document>(documentControl, false);
-            Bookmark bookmark = ControlConverter.ControlAs<Bookmark>(bookmarkControl, false);
+            Document document = ArgumentGuard.CastAs<Document>(documentControl, false);
+            Bookmark bookmark = ArgumentGuard.CastAs<Bookmark>(bookmarkControl, false);
 
             if (document.Bookmarks.Count <= 0) { return null; }
             if (bookmark == null) { return null; }
@@ -138,7 +138,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
 
         public TB GetBookmarkFromDocumentLevel<TD, TB>(TD documentControl, IDocumentLevel target) where TD : class where TB : class
         {
-            Document document = ControlConverter.ControlAs<Document>(documentControl, false);
+            Document document = ArgumentGuard.CastAs<Document>(documentControl, false);
             if (target == null)
             {
                 return null;
@@ -314,7 +314,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
 
         public IDocumentLevel GetDocumentLevelFromBookmark<TB>(BusinessLayer.BusinessObjects.Document document, TB bookmarkControl) where TB : class
         {
-            Bookmark bookmark = ControlConverter.ControlAs<Bookmark>(bookmarkControl, false);
+            Bookmark bookmark = ArgumentGuard.CastAs<Bookmark>(bookmarkControl, false);
 
             if (bookmark == null) { return null; }
 
@@ -337,7 +337,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
 
         public bool StartsWithTable<TR>(TR currentRange) where TR : class
         {
-            DocumentRange range = ControlConverter.ControlAs<DocumentRange>(currentRange, false);
+            DocumentRange range = ArgumentGuard.CastAs<DocumentRange>(currentRange, false);
             // Reads tables from the range's own sub-document, so a range in a header or footer is
             // compared with that part's tables, not the main body's.
             SubDocument document = range.BeginUpdateDocument();
@@ -565,7 +565,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
 
         public void RefreshAllDocumentVariable<TD>(TD documentControl) where TD : class
         {
-            Document document = ControlConverter.ControlAs<Document>(documentControl, false);
+            Document document = ArgumentGuard.CastAs<Document>(documentControl, false);
             // Main body fields are updated first; header and footer fields live in their own
             // sub-documents and must be updated separately.
             document.Fields.Update();

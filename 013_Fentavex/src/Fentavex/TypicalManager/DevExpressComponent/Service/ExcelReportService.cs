@@ -698,7 +698,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         {
             // An empty path and a missing file raise the same message, which tells the user where
             // to set the template in the system options.
-            if (reportFile.IsNullOrEmpty() || !File.Exists(reportFile))
+            if (string.IsNullOrEmpty(reportFile) || !File.Exists(reportFile))
                 throw new FunctionalException(string.Format(ResourceMessageProvider.Translate("Error_File_Not_Found"), "Excel template") +
                                               Environment.NewLine + string.Format(ResourceMessageProvider.Translate("SetSystemOptionSetting"), "Report -> Excel template file"));
         }

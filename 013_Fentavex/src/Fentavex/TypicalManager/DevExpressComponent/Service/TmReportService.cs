@@ -36,7 +36,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
             // so fixed reports created just now and not yet committed are still returned.
             CompanyStandard companyStandard = AppSettings<LinkingModule>.Current.LoginCache.CompanyStandard;
             CheckAndCreateFixedReports(companyStandard);
-            ControlConverter.Assert(companyStandard, "CompanyStandard");
+            ArgumentGuard.CastAs(companyStandard, "CompanyStandard");
             CriteriaOperator criteria = CriteriaOperator.Parse("CompanyStandard.Oid=?", companyStandard.Oid);
             if (onlyEnabled)
             {
@@ -86,7 +86,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
 
         public void SetRelation(Report report, CompanyStandard companyStandard)
         {
-            ControlConverter.Assert(companyStandard, "CompanyStandard");
+            ArgumentGuard.CastAs(companyStandard, "CompanyStandard");
             // The link to the company standard is made through the login cache before the modifier
             // is stamped.
             AppSettings<LinkingModule>.Current.LoginCache.Link(companyStandard, report);
@@ -132,10 +132,10 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
 
         public void SetFieldsOfUserCreatedReport(Report report, string reportDefinition)
         {
-            ControlConverter.Assert(report, "Report");
+            ArgumentGuard.CastAs(report, "Report");
             // Fixed reports keep their layout in resources, so their definition must not be
             // overwritten here.
-            ControlConverter.Assert(!report.IsFixed, "Fixed reports can not change there report");
+            if (report.IsFixed) throw new TechnicalException("Fixed reports can not change there report");
             report.ReportDefinition = reportDefinition;
             report.UserName = AppSettings<LinkingModule>.Current.LoginCache.LoggedIn.UserName;
             report.DateModified = DateTimeService.Current.Now;
@@ -301,7 +301,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         private IDictionary<string, string> GetCompanyStandardAttributes()
         {
             CompanyStandard companyStandard = AppSettings<LinkingModule>.Current.LoginCache.CompanyStandard;
-            ControlConverter.Assert(companyStandard, "companyStandard");
+            ArgumentGuard.CastAs(companyStandard, "companyStandard");
             // Keys are attribute names and values are definition ids as strings. ToDictionary
             // throws if two attribute definitions share a name.
             return companyStandard.AttributeDefinitions.ToDictionary(attributeDefinition => attributeDefinition.Name, attributeDefinition => attributeDefinition.DefinitionId.ToString());
