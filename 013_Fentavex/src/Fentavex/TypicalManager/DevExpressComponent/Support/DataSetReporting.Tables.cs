@@ -252,7 +252,6 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         public partial class CompanyStandardDataTable : global::System.Data.TypedTableBase<CompanyStandardRow> {
             private global::System.Data.DataColumn columnId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public CompanyStandardDataTable() {
                 this.TableName = "CompanyStandard";
                 this.BeginInit();
@@ -275,8 +274,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -289,18 +287,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class CompanyStandardRow : global::System.Data.DataRow {
-            private CompanyStandardDataTable tableCompanyStandard;
-
             internal CompanyStandardRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableCompanyStandard = ((CompanyStandardDataTable)(this.Table));
             }
         }
 
         public partial class LanguageDataTable : global::System.Data.TypedTableBase<LanguageRow> {
             private global::System.Data.DataColumn columnCompanyStandardId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public LanguageDataTable() {
                 this.TableName = "Language";
                 this.BeginInit();
@@ -323,8 +317,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnCompanyStandardId);
+                base.Columns.Add(this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -337,19 +330,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class LanguageRow : global::System.Data.DataRow {
-            private LanguageDataTable tableLanguage;
-
             internal LanguageRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableLanguage = ((LanguageDataTable)(this.Table));
             }
         }
 
         public partial class Selection_listDataTable : global::System.Data.TypedTableBase<Selection_listRow> {
-            private global::System.Data.DataColumn columnCompanyStandardId;
-            private global::System.Data.DataColumn columnId;
+            private global::System.Data.DataColumn columnCompanyStandardId, columnId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Selection_listDataTable() {
                 this.TableName = "Selection list";
                 this.BeginInit();
@@ -377,10 +365,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnCompanyStandardId);
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
+                base.Columns.Add(this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -393,18 +379,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Selection_listRow : global::System.Data.DataRow {
-            private Selection_listDataTable tableSelection_list;
-
             internal Selection_listRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableSelection_list = ((Selection_listDataTable)(this.Table));
             }
         }
 
         public partial class Selectionlist_valuesDataTable : global::System.Data.TypedTableBase<Selectionlist_valuesRow> {
             private global::System.Data.DataColumn columnSelectionlistId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Selectionlist_valuesDataTable() {
                 this.TableName = "Selectionlist values";
                 this.BeginInit();
@@ -427,8 +409,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnSelectionlistId = new global::System.Data.DataColumn("SelectionlistId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnSelectionlistId);
+                base.Columns.Add(this.columnSelectionlistId = new global::System.Data.DataColumn("SelectionlistId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -441,18 +422,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Selectionlist_valuesRow : global::System.Data.DataRow {
-            private Selectionlist_valuesDataTable tableSelectionlist_values;
-
             internal Selectionlist_valuesRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableSelectionlist_values = ((Selectionlist_valuesDataTable)(this.Table));
             }
         }
 
         public partial class Attribute_groupDataTable : global::System.Data.TypedTableBase<Attribute_groupRow> {
             private global::System.Data.DataColumn columnCompanyStandardId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Attribute_groupDataTable() {
                 this.TableName = "Attribute group";
                 this.BeginInit();
@@ -475,8 +452,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnCompanyStandardId);
+                base.Columns.Add(this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -489,27 +465,15 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Attribute_groupRow : global::System.Data.DataRow {
-            private Attribute_groupDataTable tableAttribute_group;
-
             internal Attribute_groupRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableAttribute_group = ((Attribute_groupDataTable)(this.Table));
             }
         }
 
         public partial class AttributeDataTable : global::System.Data.TypedTableBase<AttributeRow> {
-            private global::System.Data.DataColumn columnCompanyStandardId;
-            private global::System.Data.DataColumn columnId;
-            private global::System.Data.DataColumn columnDefinitionId;
-            private global::System.Data.DataColumn columnName;
-            private global::System.Data.DataColumn columnExpression;
-            private global::System.Data.DataColumn columnAttributegroup;
-            private global::System.Data.DataColumn columnDescription;
-            private global::System.Data.DataColumn columnType;
-            private global::System.Data.DataColumn columnVariable;
-            private global::System.Data.DataColumn columnSelected;
+            private global::System.Data.DataColumn columnCompanyStandardId, columnId, columnDefinitionId, columnName, columnExpression, columnAttributegroup, columnDescription, columnType;
+            private global::System.Data.DataColumn columnVariable, columnSelected;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public AttributeDataTable() {
                 this.TableName = "Attribute";
                 this.BeginInit();
@@ -577,26 +541,16 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnCompanyStandardId);
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
-                this.columnDefinitionId = new global::System.Data.DataColumn("DefinitionId", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnDefinitionId);
-                this.columnName = new global::System.Data.DataColumn("Name", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnName);
-                this.columnExpression = new global::System.Data.DataColumn("Expression", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnExpression);
-                this.columnAttributegroup = new global::System.Data.DataColumn("Attributegroup", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnAttributegroup);
-                this.columnDescription = new global::System.Data.DataColumn("Description", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnDescription);
-                this.columnType = new global::System.Data.DataColumn("Type", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnType);
-                this.columnVariable = new global::System.Data.DataColumn("Variable", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnVariable);
-                this.columnSelected = new global::System.Data.DataColumn("Selected", typeof(bool), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnSelected);
+                base.Columns.Add(this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnDefinitionId = new global::System.Data.DataColumn("DefinitionId", typeof(string)));
+                base.Columns.Add(this.columnName = new global::System.Data.DataColumn("Name", typeof(string)));
+                base.Columns.Add(this.columnExpression = new global::System.Data.DataColumn("Expression", typeof(string)));
+                base.Columns.Add(this.columnAttributegroup = new global::System.Data.DataColumn("Attributegroup", typeof(string)));
+                base.Columns.Add(this.columnDescription = new global::System.Data.DataColumn("Description", typeof(string)));
+                base.Columns.Add(this.columnType = new global::System.Data.DataColumn("Type", typeof(string)));
+                base.Columns.Add(this.columnVariable = new global::System.Data.DataColumn("Variable", typeof(string)));
+                base.Columns.Add(this.columnSelected = new global::System.Data.DataColumn("Selected", typeof(bool)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -663,10 +617,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Attribute_filterDataTable : global::System.Data.TypedTableBase<Attribute_filterRow> {
-            private global::System.Data.DataColumn columnCompanyStandardId;
-            private global::System.Data.DataColumn columnId;
+            private global::System.Data.DataColumn columnCompanyStandardId, columnId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Attribute_filterDataTable() {
                 this.TableName = "Attribute filter";
                 this.BeginInit();
@@ -694,10 +646,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnCompanyStandardId);
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
+                base.Columns.Add(this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -710,18 +660,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Attribute_filterRow : global::System.Data.DataRow {
-            private Attribute_filterDataTable tableAttribute_filter;
-
             internal Attribute_filterRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableAttribute_filter = ((Attribute_filterDataTable)(this.Table));
             }
         }
 
         public partial class Filter_attributesDataTable : global::System.Data.TypedTableBase<Filter_attributesRow> {
             private global::System.Data.DataColumn columnFilterId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Filter_attributesDataTable() {
                 this.TableName = "Filter attributes";
                 this.BeginInit();
@@ -744,8 +690,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnFilterId = new global::System.Data.DataColumn("FilterId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnFilterId);
+                base.Columns.Add(this.columnFilterId = new global::System.Data.DataColumn("FilterId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -758,19 +703,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Filter_attributesRow : global::System.Data.DataRow {
-            private Filter_attributesDataTable tableFilter_attributes;
-
             internal Filter_attributesRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableFilter_attributes = ((Filter_attributesDataTable)(this.Table));
             }
         }
 
         public partial class ProjectDataTable : global::System.Data.TypedTableBase<ProjectRow> {
-            private global::System.Data.DataColumn columnCompanyStandardId;
-            private global::System.Data.DataColumn columnId;
+            private global::System.Data.DataColumn columnCompanyStandardId, columnId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public ProjectDataTable() {
                 this.TableName = "Project";
                 this.BeginInit();
@@ -798,10 +738,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnCompanyStandardId);
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
+                base.Columns.Add(this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -814,29 +752,15 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class ProjectRow : global::System.Data.DataRow {
-            private ProjectDataTable tableProject;
-
             internal ProjectRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableProject = ((ProjectDataTable)(this.Table));
             }
         }
 
         public partial class Project_specificationsDataTable : global::System.Data.TypedTableBase<Project_specificationsRow> {
-            private global::System.Data.DataColumn columnId;
-            private global::System.Data.DataColumn columnProjectId;
-            private global::System.Data.DataColumn columnDefinitionId;
-            private global::System.Data.DataColumn columnName;
-            private global::System.Data.DataColumn columnExpression;
-            private global::System.Data.DataColumn columnAttributegroup;
-            private global::System.Data.DataColumn columnDescription;
-            private global::System.Data.DataColumn columnType;
-            private global::System.Data.DataColumn columnValue;
-            private global::System.Data.DataColumn columnVariable;
-            private global::System.Data.DataColumn columnSelected;
-            private global::System.Data.DataColumn columnOriginal_value;
+            private global::System.Data.DataColumn columnId, columnProjectId, columnDefinitionId, columnName, columnExpression, columnAttributegroup, columnDescription, columnType;
+            private global::System.Data.DataColumn columnValue, columnVariable, columnSelected, columnOriginal_value;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Project_specificationsDataTable() {
                 this.TableName = "Project specifications";
                 this.BeginInit();
@@ -914,30 +838,18 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
-                this.columnProjectId = new global::System.Data.DataColumn("ProjectId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnProjectId);
-                this.columnDefinitionId = new global::System.Data.DataColumn("DefinitionId", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnDefinitionId);
-                this.columnName = new global::System.Data.DataColumn("Name", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnName);
-                this.columnExpression = new global::System.Data.DataColumn("Expression", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnExpression);
-                this.columnAttributegroup = new global::System.Data.DataColumn("Attributegroup", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnAttributegroup);
-                this.columnDescription = new global::System.Data.DataColumn("Description", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnDescription);
-                this.columnType = new global::System.Data.DataColumn("Type", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnType);
-                this.columnValue = new global::System.Data.DataColumn("Value", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnValue);
-                this.columnVariable = new global::System.Data.DataColumn("Variable", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnVariable);
-                this.columnSelected = new global::System.Data.DataColumn("Selected", typeof(bool), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnSelected);
-                this.columnOriginal_value = new global::System.Data.DataColumn("Original value", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnOriginal_value);
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnProjectId = new global::System.Data.DataColumn("ProjectId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnDefinitionId = new global::System.Data.DataColumn("DefinitionId", typeof(string)));
+                base.Columns.Add(this.columnName = new global::System.Data.DataColumn("Name", typeof(string)));
+                base.Columns.Add(this.columnExpression = new global::System.Data.DataColumn("Expression", typeof(string)));
+                base.Columns.Add(this.columnAttributegroup = new global::System.Data.DataColumn("Attributegroup", typeof(string)));
+                base.Columns.Add(this.columnDescription = new global::System.Data.DataColumn("Description", typeof(string)));
+                base.Columns.Add(this.columnType = new global::System.Data.DataColumn("Type", typeof(string)));
+                base.Columns.Add(this.columnValue = new global::System.Data.DataColumn("Value", typeof(string)));
+                base.Columns.Add(this.columnVariable = new global::System.Data.DataColumn("Variable", typeof(string)));
+                base.Columns.Add(this.columnSelected = new global::System.Data.DataColumn("Selected", typeof(bool)));
+                base.Columns.Add(this.columnOriginal_value = new global::System.Data.DataColumn("Original value", typeof(string)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -1016,7 +928,6 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         public partial class ManufacturersDataTable : global::System.Data.TypedTableBase<ManufacturersRow> {
             private global::System.Data.DataColumn columnProjectId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public ManufacturersDataTable() {
                 this.TableName = "Manufacturers";
                 this.BeginInit();
@@ -1039,8 +950,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnProjectId = new global::System.Data.DataColumn("ProjectId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnProjectId);
+                base.Columns.Add(this.columnProjectId = new global::System.Data.DataColumn("ProjectId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -1053,20 +963,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class ManufacturersRow : global::System.Data.DataRow {
-            private ManufacturersDataTable tableManufacturers;
-
             internal ManufacturersRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableManufacturers = ((ManufacturersDataTable)(this.Table));
             }
         }
 
         public partial class ProjectProductDataTable : global::System.Data.TypedTableBase<ProjectProductRow> {
-            private global::System.Data.DataColumn columnId;
-            private global::System.Data.DataColumn columnProductInProjectId;
-            private global::System.Data.DataColumn columnProjectId;
+            private global::System.Data.DataColumn columnId, columnProductInProjectId, columnProjectId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public ProjectProductDataTable() {
                 this.TableName = "ProjectProduct";
                 this.BeginInit();
@@ -1099,12 +1003,9 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
-                this.columnProductInProjectId = new global::System.Data.DataColumn("ProductInProjectId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnProductInProjectId);
-                this.columnProjectId = new global::System.Data.DataColumn("ProjectId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnProjectId);
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnProductInProjectId = new global::System.Data.DataColumn("ProductInProjectId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnProjectId = new global::System.Data.DataColumn("ProjectId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -1117,21 +1018,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class ProjectProductRow : global::System.Data.DataRow {
-            private ProjectProductDataTable tableProjectProduct;
-
             internal ProjectProductRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableProjectProduct = ((ProjectProductDataTable)(this.Table));
             }
         }
 
         public partial class ProductDataTable : global::System.Data.TypedTableBase<ProductRow> {
-            private global::System.Data.DataColumn columnCompanyStandardId;
-            private global::System.Data.DataColumn columnId;
-            private global::System.Data.DataColumn columnParentProductId;
-            private global::System.Data.DataColumn columnValuesetId;
+            private global::System.Data.DataColumn columnCompanyStandardId, columnId, columnParentProductId, columnValuesetId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public ProductDataTable() {
                 this.TableName = "Product";
                 this.BeginInit();
@@ -1169,14 +1063,10 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnCompanyStandardId);
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
-                this.columnParentProductId = new global::System.Data.DataColumn("ParentProductId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnParentProductId);
-                this.columnValuesetId = new global::System.Data.DataColumn("ValuesetId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnValuesetId);
+                base.Columns.Add(this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnParentProductId = new global::System.Data.DataColumn("ParentProductId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnValuesetId = new global::System.Data.DataColumn("ValuesetId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -1189,20 +1079,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class ProductRow : global::System.Data.DataRow {
-            private ProductDataTable tableProduct;
-
             internal ProductRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableProduct = ((ProductDataTable)(this.Table));
             }
         }
 
         public partial class Value_setDataTable : global::System.Data.TypedTableBase<Value_setRow> {
-            private global::System.Data.DataColumn columnCompanyStandardId;
-            private global::System.Data.DataColumn columnModuleId;
-            private global::System.Data.DataColumn columnValueSetId;
+            private global::System.Data.DataColumn columnCompanyStandardId, columnModuleId, columnValueSetId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Value_setDataTable() {
                 this.TableName = "Value set";
                 this.BeginInit();
@@ -1235,12 +1119,9 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnCompanyStandardId);
-                this.columnModuleId = new global::System.Data.DataColumn("ModuleId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnModuleId);
-                this.columnValueSetId = new global::System.Data.DataColumn("ValueSetId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnValueSetId);
+                base.Columns.Add(this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnModuleId = new global::System.Data.DataColumn("ModuleId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnValueSetId = new global::System.Data.DataColumn("ValueSetId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -1253,21 +1134,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Value_setRow : global::System.Data.DataRow {
-            private Value_setDataTable tableValue_set;
-
             internal Value_setRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableValue_set = ((Value_setDataTable)(this.Table));
             }
         }
 
         public partial class ProductInProjectDataTable : global::System.Data.TypedTableBase<ProductInProjectRow> {
-            private global::System.Data.DataColumn columnId;
-            private global::System.Data.DataColumn columnPanelId;
-            private global::System.Data.DataColumn columnProjectProductId;
-            private global::System.Data.DataColumn columnValuesetId;
+            private global::System.Data.DataColumn columnId, columnPanelId, columnProjectProductId, columnValuesetId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public ProductInProjectDataTable() {
                 this.TableName = "ProductInProject";
                 this.BeginInit();
@@ -1305,14 +1179,10 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
-                this.columnPanelId = new global::System.Data.DataColumn("PanelId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnPanelId);
-                this.columnProjectProductId = new global::System.Data.DataColumn("ProjectProductId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnProjectProductId);
-                this.columnValuesetId = new global::System.Data.DataColumn("ValuesetId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnValuesetId);
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnPanelId = new global::System.Data.DataColumn("PanelId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnProjectProductId = new global::System.Data.DataColumn("ProjectProductId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnValuesetId = new global::System.Data.DataColumn("ValuesetId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -1325,35 +1195,16 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class ProductInProjectRow : global::System.Data.DataRow {
-            private ProductInProjectDataTable tableProductInProject;
-
             internal ProductInProjectRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableProductInProject = ((ProductInProjectDataTable)(this.Table));
             }
         }
 
         public partial class Module_AttributesDataTable : global::System.Data.TypedTableBase<Module_AttributesRow> {
-            private global::System.Data.DataColumn columnAttributeRelationId;
-            private global::System.Data.DataColumn columnAttributesInRelationId;
-            private global::System.Data.DataColumn columnId;
-            private global::System.Data.DataColumn columnModuleId;
-            private global::System.Data.DataColumn columnDefinitionId;
-            private global::System.Data.DataColumn columnName;
-            private global::System.Data.DataColumn columnExpression;
-            private global::System.Data.DataColumn columnAttributegroup;
-            private global::System.Data.DataColumn columnDescription;
-            private global::System.Data.DataColumn columnType;
-            private global::System.Data.DataColumn columnValue;
-            private global::System.Data.DataColumn columnVariable;
-            private global::System.Data.DataColumn columnSelected;
-            private global::System.Data.DataColumn columnOriginal_value;
-            private global::System.Data.DataColumn columnHas_relation;
-            private global::System.Data.DataColumn columnRead_only;
-            private global::System.Data.DataColumn columnIdRelation;
-            private global::System.Data.DataColumn columnIsProjectItem;
+            private global::System.Data.DataColumn columnAttributeRelationId, columnAttributesInRelationId, columnId, columnModuleId, columnDefinitionId, columnName, columnExpression, columnAttributegroup;
+            private global::System.Data.DataColumn columnDescription, columnType, columnValue, columnVariable, columnSelected, columnOriginal_value, columnHas_relation, columnRead_only;
+            private global::System.Data.DataColumn columnIdRelation, columnIsProjectItem;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Module_AttributesDataTable() {
                 this.TableName = "Module Attributes";
                 this.BeginInit();
@@ -1461,42 +1312,24 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnAttributeRelationId = new global::System.Data.DataColumn("AttributeRelationId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnAttributeRelationId);
-                this.columnAttributesInRelationId = new global::System.Data.DataColumn("AttributesInRelationId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnAttributesInRelationId);
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
-                this.columnModuleId = new global::System.Data.DataColumn("ModuleId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnModuleId);
-                this.columnDefinitionId = new global::System.Data.DataColumn("DefinitionId", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnDefinitionId);
-                this.columnName = new global::System.Data.DataColumn("Name", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnName);
-                this.columnExpression = new global::System.Data.DataColumn("Expression", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnExpression);
-                this.columnAttributegroup = new global::System.Data.DataColumn("Attributegroup", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnAttributegroup);
-                this.columnDescription = new global::System.Data.DataColumn("Description", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnDescription);
-                this.columnType = new global::System.Data.DataColumn("Type", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnType);
-                this.columnValue = new global::System.Data.DataColumn("Value", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnValue);
-                this.columnVariable = new global::System.Data.DataColumn("Variable", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnVariable);
-                this.columnSelected = new global::System.Data.DataColumn("Selected", typeof(bool), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnSelected);
-                this.columnOriginal_value = new global::System.Data.DataColumn("Original value", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnOriginal_value);
-                this.columnHas_relation = new global::System.Data.DataColumn("Has relation", typeof(bool), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnHas_relation);
-                this.columnRead_only = new global::System.Data.DataColumn("Read only", typeof(bool), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnRead_only);
-                this.columnIdRelation = new global::System.Data.DataColumn("IdRelation", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnIdRelation);
-                this.columnIsProjectItem = new global::System.Data.DataColumn("IsProjectItem", typeof(bool), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnIsProjectItem);
+                base.Columns.Add(this.columnAttributeRelationId = new global::System.Data.DataColumn("AttributeRelationId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnAttributesInRelationId = new global::System.Data.DataColumn("AttributesInRelationId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnModuleId = new global::System.Data.DataColumn("ModuleId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnDefinitionId = new global::System.Data.DataColumn("DefinitionId", typeof(string)));
+                base.Columns.Add(this.columnName = new global::System.Data.DataColumn("Name", typeof(string)));
+                base.Columns.Add(this.columnExpression = new global::System.Data.DataColumn("Expression", typeof(string)));
+                base.Columns.Add(this.columnAttributegroup = new global::System.Data.DataColumn("Attributegroup", typeof(string)));
+                base.Columns.Add(this.columnDescription = new global::System.Data.DataColumn("Description", typeof(string)));
+                base.Columns.Add(this.columnType = new global::System.Data.DataColumn("Type", typeof(string)));
+                base.Columns.Add(this.columnValue = new global::System.Data.DataColumn("Value", typeof(string)));
+                base.Columns.Add(this.columnVariable = new global::System.Data.DataColumn("Variable", typeof(string)));
+                base.Columns.Add(this.columnSelected = new global::System.Data.DataColumn("Selected", typeof(bool)));
+                base.Columns.Add(this.columnOriginal_value = new global::System.Data.DataColumn("Original value", typeof(string)));
+                base.Columns.Add(this.columnHas_relation = new global::System.Data.DataColumn("Has relation", typeof(bool)));
+                base.Columns.Add(this.columnRead_only = new global::System.Data.DataColumn("Read only", typeof(bool)));
+                base.Columns.Add(this.columnIdRelation = new global::System.Data.DataColumn("IdRelation", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnIsProjectItem = new global::System.Data.DataColumn("IsProjectItem", typeof(bool)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -1597,17 +1430,9 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class IO_moduleDataTable : global::System.Data.TypedTableBase<IO_moduleRow> {
-            private global::System.Data.DataColumn columnIOUnitId;
-            private global::System.Data.DataColumn columnId;
-            private global::System.Data.DataColumn columnIoChannelId;
-            private global::System.Data.DataColumn columnPanelId;
-            private global::System.Data.DataColumn columnProductId;
-            private global::System.Data.DataColumn columnProjectProductId;
-            private global::System.Data.DataColumn columnValuesetId;
-            private global::System.Data.DataColumn column_I_OSignalTypeId;
+            private global::System.Data.DataColumn columnIOUnitId, columnId, columnIoChannelId, columnPanelId, columnProductId, columnProjectProductId, columnValuesetId, column_I_OSignalTypeId;
             private global::System.Data.DataColumn column_I_OTypeId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public IO_moduleDataTable() {
                 this.TableName = "IO module";
                 this.BeginInit();
@@ -1670,24 +1495,15 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnIOUnitId = new global::System.Data.DataColumn("IOUnitId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnIOUnitId);
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
-                this.columnIoChannelId = new global::System.Data.DataColumn("IoChannelId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnIoChannelId);
-                this.columnPanelId = new global::System.Data.DataColumn("PanelId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnPanelId);
-                this.columnProductId = new global::System.Data.DataColumn("ProductId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnProductId);
-                this.columnProjectProductId = new global::System.Data.DataColumn("ProjectProductId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnProjectProductId);
-                this.columnValuesetId = new global::System.Data.DataColumn("ValuesetId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnValuesetId);
-                this.column_I_OSignalTypeId = new global::System.Data.DataColumn("I/OSignalTypeId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.column_I_OSignalTypeId);
-                this.column_I_OTypeId = new global::System.Data.DataColumn("I/OTypeId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.column_I_OTypeId);
+                base.Columns.Add(this.columnIOUnitId = new global::System.Data.DataColumn("IOUnitId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnIoChannelId = new global::System.Data.DataColumn("IoChannelId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnPanelId = new global::System.Data.DataColumn("PanelId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnProductId = new global::System.Data.DataColumn("ProductId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnProjectProductId = new global::System.Data.DataColumn("ProjectProductId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnValuesetId = new global::System.Data.DataColumn("ValuesetId", typeof(global::System.Guid)));
+                base.Columns.Add(this.column_I_OSignalTypeId = new global::System.Data.DataColumn("I/OSignalTypeId", typeof(global::System.Guid)));
+                base.Columns.Add(this.column_I_OTypeId = new global::System.Data.DataColumn("I/OTypeId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -1700,19 +1516,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class IO_moduleRow : global::System.Data.DataRow {
-            private IO_moduleDataTable tableIO_module;
-
             internal IO_moduleRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableIO_module = ((IO_moduleDataTable)(this.Table));
             }
         }
 
         public partial class _I_O_typeDataTable : global::System.Data.TypedTableBase<_I_O_typeRow> {
-            private global::System.Data.DataColumn columnCompanyStandardId;
-            private global::System.Data.DataColumn columnId;
+            private global::System.Data.DataColumn columnCompanyStandardId, columnId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public _I_O_typeDataTable() {
                 this.TableName = "I/O type";
                 this.BeginInit();
@@ -1740,10 +1551,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnCompanyStandardId);
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
+                base.Columns.Add(this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -1756,19 +1565,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class _I_O_typeRow : global::System.Data.DataRow {
-            private _I_O_typeDataTable table_I_O_type;
-
             internal _I_O_typeRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.table_I_O_type = ((_I_O_typeDataTable)(this.Table));
             }
         }
 
         public partial class Electrical_locationDataTable : global::System.Data.TypedTableBase<Electrical_locationRow> {
-            private global::System.Data.DataColumn columnId;
-            private global::System.Data.DataColumn columnProjectId;
+            private global::System.Data.DataColumn columnId, columnProjectId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Electrical_locationDataTable() {
                 this.TableName = "Electrical location";
                 this.BeginInit();
@@ -1796,10 +1600,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
-                this.columnProjectId = new global::System.Data.DataColumn("ProjectId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnProjectId);
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnProjectId = new global::System.Data.DataColumn("ProjectId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -1812,19 +1614,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Electrical_locationRow : global::System.Data.DataRow {
-            private Electrical_locationDataTable tableElectrical_location;
-
             internal Electrical_locationRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableElectrical_location = ((Electrical_locationDataTable)(this.Table));
             }
         }
 
         public partial class Logical_locationDataTable : global::System.Data.TypedTableBase<Logical_locationRow> {
-            private global::System.Data.DataColumn columnId;
-            private global::System.Data.DataColumn columnProjectId;
+            private global::System.Data.DataColumn columnId, columnProjectId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Logical_locationDataTable() {
                 this.TableName = "Logical location";
                 this.BeginInit();
@@ -1852,10 +1649,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
-                this.columnProjectId = new global::System.Data.DataColumn("ProjectId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnProjectId);
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnProjectId = new global::System.Data.DataColumn("ProjectId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -1868,19 +1663,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Logical_locationRow : global::System.Data.DataRow {
-            private Logical_locationDataTable tableLogical_location;
-
             internal Logical_locationRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableLogical_location = ((Logical_locationDataTable)(this.Table));
             }
         }
 
         public partial class PanelDataTable : global::System.Data.TypedTableBase<PanelRow> {
-            private global::System.Data.DataColumn columnId;
-            private global::System.Data.DataColumn columnProjectId;
+            private global::System.Data.DataColumn columnId, columnProjectId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public PanelDataTable() {
                 this.TableName = "Panel";
                 this.BeginInit();
@@ -1908,10 +1698,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
-                this.columnProjectId = new global::System.Data.DataColumn("ProjectId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnProjectId);
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnProjectId = new global::System.Data.DataColumn("ProjectId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -1924,20 +1712,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class PanelRow : global::System.Data.DataRow {
-            private PanelDataTable tablePanel;
-
             internal PanelRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tablePanel = ((PanelDataTable)(this.Table));
             }
         }
 
         public partial class Electrical_templatesDataTable : global::System.Data.TypedTableBase<Electrical_templatesRow> {
-            private global::System.Data.DataColumn columnCompanyStandardId;
-            private global::System.Data.DataColumn columnElectricalLocationId;
-            private global::System.Data.DataColumn columnId;
+            private global::System.Data.DataColumn columnCompanyStandardId, columnElectricalLocationId, columnId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Electrical_templatesDataTable() {
                 this.TableName = "Electrical templates";
                 this.BeginInit();
@@ -1970,12 +1752,9 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnCompanyStandardId);
-                this.columnElectricalLocationId = new global::System.Data.DataColumn("ElectricalLocationId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnElectricalLocationId);
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
+                base.Columns.Add(this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnElectricalLocationId = new global::System.Data.DataColumn("ElectricalLocationId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -1988,20 +1767,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Electrical_templatesRow : global::System.Data.DataRow {
-            private Electrical_templatesDataTable tableElectrical_templates;
-
             internal Electrical_templatesRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableElectrical_templates = ((Electrical_templatesDataTable)(this.Table));
             }
         }
 
         public partial class Logical_templatesDataTable : global::System.Data.TypedTableBase<Logical_templatesRow> {
-            private global::System.Data.DataColumn columnCompanyStandardId;
-            private global::System.Data.DataColumn columnId;
-            private global::System.Data.DataColumn columnLogicalLocationId;
+            private global::System.Data.DataColumn columnCompanyStandardId, columnId, columnLogicalLocationId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Logical_templatesDataTable() {
                 this.TableName = "Logical templates";
                 this.BeginInit();
@@ -2034,12 +1807,9 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnCompanyStandardId);
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
-                this.columnLogicalLocationId = new global::System.Data.DataColumn("LogicalLocationId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnLogicalLocationId);
+                base.Columns.Add(this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnLogicalLocationId = new global::System.Data.DataColumn("LogicalLocationId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -2052,18 +1822,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Logical_templatesRow : global::System.Data.DataRow {
-            private Logical_templatesDataTable tableLogical_templates;
-
             internal Logical_templatesRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableLogical_templates = ((Logical_templatesDataTable)(this.Table));
             }
         }
 
         public partial class Panel_IO_overviewDataTable : global::System.Data.TypedTableBase<Panel_IO_overviewRow> {
             private global::System.Data.DataColumn columnPanelId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Panel_IO_overviewDataTable() {
                 this.TableName = "Panel IO overview";
                 this.BeginInit();
@@ -2086,8 +1852,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnPanelId = new global::System.Data.DataColumn("PanelId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnPanelId);
+                base.Columns.Add(this.columnPanelId = new global::System.Data.DataColumn("PanelId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -2100,21 +1865,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Panel_IO_overviewRow : global::System.Data.DataRow {
-            private Panel_IO_overviewDataTable tablePanel_IO_overview;
-
             internal Panel_IO_overviewRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tablePanel_IO_overview = ((Panel_IO_overviewDataTable)(this.Table));
             }
         }
 
         public partial class IO_unitDataTable : global::System.Data.TypedTableBase<IO_unitRow> {
-            private global::System.Data.DataColumn columnIOStationId;
-            private global::System.Data.DataColumn columnId;
-            private global::System.Data.DataColumn columnProductInProjectId;
-            private global::System.Data.DataColumn columnProjectProductId;
+            private global::System.Data.DataColumn columnIOStationId, columnId, columnProductInProjectId, columnProjectProductId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public IO_unitDataTable() {
                 this.TableName = "IO unit";
                 this.BeginInit();
@@ -2152,14 +1910,10 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnIOStationId = new global::System.Data.DataColumn("IOStationId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnIOStationId);
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
-                this.columnProductInProjectId = new global::System.Data.DataColumn("ProductInProjectId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnProductInProjectId);
-                this.columnProjectProductId = new global::System.Data.DataColumn("ProjectProductId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnProjectProductId);
+                base.Columns.Add(this.columnIOStationId = new global::System.Data.DataColumn("IOStationId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnProductInProjectId = new global::System.Data.DataColumn("ProductInProjectId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnProjectProductId = new global::System.Data.DataColumn("ProjectProductId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -2172,21 +1926,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class IO_unitRow : global::System.Data.DataRow {
-            private IO_unitDataTable tableIO_unit;
-
             internal IO_unitRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableIO_unit = ((IO_unitDataTable)(this.Table));
             }
         }
 
         public partial class IO_stationDataTable : global::System.Data.TypedTableBase<IO_stationRow> {
-            private global::System.Data.DataColumn columnId;
-            private global::System.Data.DataColumn columnPanelId;
-            private global::System.Data.DataColumn columnProductId;
-            private global::System.Data.DataColumn columnProjectProductId;
+            private global::System.Data.DataColumn columnId, columnPanelId, columnProductId, columnProjectProductId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public IO_stationDataTable() {
                 this.TableName = "IO station";
                 this.BeginInit();
@@ -2224,14 +1971,10 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
-                this.columnPanelId = new global::System.Data.DataColumn("PanelId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnPanelId);
-                this.columnProductId = new global::System.Data.DataColumn("ProductId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnProductId);
-                this.columnProjectProductId = new global::System.Data.DataColumn("ProjectProductId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnProjectProductId);
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnPanelId = new global::System.Data.DataColumn("PanelId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnProductId = new global::System.Data.DataColumn("ProductId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnProjectProductId = new global::System.Data.DataColumn("ProjectProductId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -2244,137 +1987,28 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class IO_stationRow : global::System.Data.DataRow {
-            private IO_stationDataTable tableIO_station;
-
             internal IO_stationRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableIO_station = ((IO_stationDataTable)(this.Table));
             }
         }
 
         public partial class Article_attributesDataTable : global::System.Data.TypedTableBase<Article_attributesRow> {
-            private global::System.Data.DataColumn columnId;
-            private global::System.Data.DataColumn columnModuleId;
-            private global::System.Data.DataColumn columnName;
-            private global::System.Data.DataColumn columnCount;
-            private global::System.Data.DataColumn columnArticle_number;
-            private global::System.Data.DataColumn columnDescription1;
-            private global::System.Data.DataColumn columnDescription2;
-            private global::System.Data.DataColumn columnDescription3;
-            private global::System.Data.DataColumn columnEAN_code;
-            private global::System.Data.DataColumn columnManufacturer_code;
-            private global::System.Data.DataColumn columnManufacturer_name;
-            private global::System.Data.DataColumn columnOrder_number;
-            private global::System.Data.DataColumn columnProduct_group;
-            private global::System.Data.DataColumn columnRemark1;
-            private global::System.Data.DataColumn columnRemark2;
-            private global::System.Data.DataColumn columnSpare_part_factor;
-            private global::System.Data.DataColumn columnSupplier_code;
-            private global::System.Data.DataColumn columnSupplier_name;
-            private global::System.Data.DataColumn columnType_number;
-            private global::System.Data.DataColumn columnUserdefined1;
-            private global::System.Data.DataColumn columnUserdefined2;
-            private global::System.Data.DataColumn columnUserdefined3;
-            private global::System.Data.DataColumn columnUserdefined4;
-            private global::System.Data.DataColumn columnUserdefined5;
-            private global::System.Data.DataColumn columnUserdefined6;
-            private global::System.Data.DataColumn columnUserdefined7;
-            private global::System.Data.DataColumn columnUserdefined8;
-            private global::System.Data.DataColumn columnUserdefined9;
-            private global::System.Data.DataColumn columnUserdefined10;
-            private global::System.Data.DataColumn columnUserdefined11;
-            private global::System.Data.DataColumn columnUserdefined12;
-            private global::System.Data.DataColumn columnUserdefined13;
-            private global::System.Data.DataColumn columnUserdefined14;
-            private global::System.Data.DataColumn columnUserdefined15;
-            private global::System.Data.DataColumn columnUserdefined16;
-            private global::System.Data.DataColumn columnUserdefined17;
-            private global::System.Data.DataColumn columnUserdefined18;
-            private global::System.Data.DataColumn columnUserdefined19;
-            private global::System.Data.DataColumn columnUserdefined20;
-            private global::System.Data.DataColumn columnUserdefined21;
-            private global::System.Data.DataColumn columnUserdefined22;
-            private global::System.Data.DataColumn columnUserdefined23;
-            private global::System.Data.DataColumn columnUserdefined24;
-            private global::System.Data.DataColumn columnUserdefined25;
-            private global::System.Data.DataColumn columnUserdefined26;
-            private global::System.Data.DataColumn columnUserdefined27;
-            private global::System.Data.DataColumn columnUserdefined28;
-            private global::System.Data.DataColumn columnUserdefined29;
-            private global::System.Data.DataColumn columnUserdefined30;
-            private global::System.Data.DataColumn columnUserdefined31;
-            private global::System.Data.DataColumn columnUserdefined32;
-            private global::System.Data.DataColumn columnUserdefined33;
-            private global::System.Data.DataColumn columnUserdefined34;
-            private global::System.Data.DataColumn columnUserdefined35;
-            private global::System.Data.DataColumn columnUserdefined36;
-            private global::System.Data.DataColumn columnUserdefined37;
-            private global::System.Data.DataColumn columnUserdefined38;
-            private global::System.Data.DataColumn columnUserdefined39;
-            private global::System.Data.DataColumn columnUserdefined40;
-            private global::System.Data.DataColumn columnUserdefined41;
-            private global::System.Data.DataColumn columnUserdefined42;
-            private global::System.Data.DataColumn columnUserdefined43;
-            private global::System.Data.DataColumn columnUserdefined44;
-            private global::System.Data.DataColumn columnUserdefined45;
-            private global::System.Data.DataColumn columnUserdefined46;
-            private global::System.Data.DataColumn columnUserdefined47;
-            private global::System.Data.DataColumn columnUserdefined48;
-            private global::System.Data.DataColumn columnUserdefined49;
-            private global::System.Data.DataColumn columnUserdefined50;
-            private global::System.Data.DataColumn columnUserdefined51;
-            private global::System.Data.DataColumn columnUserdefined52;
-            private global::System.Data.DataColumn columnUserdefined53;
-            private global::System.Data.DataColumn columnUserdefined54;
-            private global::System.Data.DataColumn columnUserdefined55;
-            private global::System.Data.DataColumn columnUserdefined56;
-            private global::System.Data.DataColumn columnUserdefined57;
-            private global::System.Data.DataColumn columnUserdefined58;
-            private global::System.Data.DataColumn columnUserdefined59;
-            private global::System.Data.DataColumn columnUserdefined60;
-            private global::System.Data.DataColumn columnUserdefined61;
-            private global::System.Data.DataColumn columnUserdefined62;
-            private global::System.Data.DataColumn columnUserdefined63;
-            private global::System.Data.DataColumn columnUserdefined64;
-            private global::System.Data.DataColumn columnUserdefined65;
-            private global::System.Data.DataColumn columnUserdefined66;
-            private global::System.Data.DataColumn columnUserdefined67;
-            private global::System.Data.DataColumn columnUserdefined68;
-            private global::System.Data.DataColumn columnUserdefined69;
-            private global::System.Data.DataColumn columnUserdefined70;
-            private global::System.Data.DataColumn columnUserdefined71;
-            private global::System.Data.DataColumn columnUserdefined72;
-            private global::System.Data.DataColumn columnUserdefined73;
-            private global::System.Data.DataColumn columnUserdefined74;
-            private global::System.Data.DataColumn columnUserdefined75;
-            private global::System.Data.DataColumn columnUserdefined76;
-            private global::System.Data.DataColumn columnUserdefined77;
-            private global::System.Data.DataColumn columnUserdefined78;
-            private global::System.Data.DataColumn columnUserdefined79;
-            private global::System.Data.DataColumn columnUserdefined80;
-            private global::System.Data.DataColumn columnUserdefined81;
-            private global::System.Data.DataColumn columnUserdefined82;
-            private global::System.Data.DataColumn columnUserdefined83;
-            private global::System.Data.DataColumn columnUserdefined84;
-            private global::System.Data.DataColumn columnUserdefined85;
-            private global::System.Data.DataColumn columnUserdefined86;
-            private global::System.Data.DataColumn columnUserdefined87;
-            private global::System.Data.DataColumn columnUserdefined88;
-            private global::System.Data.DataColumn columnUserdefined89;
-            private global::System.Data.DataColumn columnUserdefined90;
-            private global::System.Data.DataColumn columnUserdefined91;
-            private global::System.Data.DataColumn columnUserdefined92;
-            private global::System.Data.DataColumn columnUserdefined93;
-            private global::System.Data.DataColumn columnUserdefined94;
-            private global::System.Data.DataColumn columnUserdefined95;
-            private global::System.Data.DataColumn columnUserdefined96;
-            private global::System.Data.DataColumn columnUserdefined97;
-            private global::System.Data.DataColumn columnUserdefined98;
-            private global::System.Data.DataColumn columnUserdefined99;
-            private global::System.Data.DataColumn columnUserdefined100;
-            private global::System.Data.DataColumn columnSelected;
+            private global::System.Data.DataColumn columnId, columnModuleId, columnName, columnCount, columnArticle_number, columnDescription1, columnDescription2, columnDescription3;
+            private global::System.Data.DataColumn columnEAN_code, columnManufacturer_code, columnManufacturer_name, columnOrder_number, columnProduct_group, columnRemark1, columnRemark2, columnSpare_part_factor;
+            private global::System.Data.DataColumn columnSupplier_code, columnSupplier_name, columnType_number, columnUserdefined1, columnUserdefined2, columnUserdefined3, columnUserdefined4, columnUserdefined5;
+            private global::System.Data.DataColumn columnUserdefined6, columnUserdefined7, columnUserdefined8, columnUserdefined9, columnUserdefined10, columnUserdefined11, columnUserdefined12, columnUserdefined13;
+            private global::System.Data.DataColumn columnUserdefined14, columnUserdefined15, columnUserdefined16, columnUserdefined17, columnUserdefined18, columnUserdefined19, columnUserdefined20, columnUserdefined21;
+            private global::System.Data.DataColumn columnUserdefined22, columnUserdefined23, columnUserdefined24, columnUserdefined25, columnUserdefined26, columnUserdefined27, columnUserdefined28, columnUserdefined29;
+            private global::System.Data.DataColumn columnUserdefined30, columnUserdefined31, columnUserdefined32, columnUserdefined33, columnUserdefined34, columnUserdefined35, columnUserdefined36, columnUserdefined37;
+            private global::System.Data.DataColumn columnUserdefined38, columnUserdefined39, columnUserdefined40, columnUserdefined41, columnUserdefined42, columnUserdefined43, columnUserdefined44, columnUserdefined45;
+            private global::System.Data.DataColumn columnUserdefined46, columnUserdefined47, columnUserdefined48, columnUserdefined49, columnUserdefined50, columnUserdefined51, columnUserdefined52, columnUserdefined53;
+            private global::System.Data.DataColumn columnUserdefined54, columnUserdefined55, columnUserdefined56, columnUserdefined57, columnUserdefined58, columnUserdefined59, columnUserdefined60, columnUserdefined61;
+            private global::System.Data.DataColumn columnUserdefined62, columnUserdefined63, columnUserdefined64, columnUserdefined65, columnUserdefined66, columnUserdefined67, columnUserdefined68, columnUserdefined69;
+            private global::System.Data.DataColumn columnUserdefined70, columnUserdefined71, columnUserdefined72, columnUserdefined73, columnUserdefined74, columnUserdefined75, columnUserdefined76, columnUserdefined77;
+            private global::System.Data.DataColumn columnUserdefined78, columnUserdefined79, columnUserdefined80, columnUserdefined81, columnUserdefined82, columnUserdefined83, columnUserdefined84, columnUserdefined85;
+            private global::System.Data.DataColumn columnUserdefined86, columnUserdefined87, columnUserdefined88, columnUserdefined89, columnUserdefined90, columnUserdefined91, columnUserdefined92, columnUserdefined93;
+            private global::System.Data.DataColumn columnUserdefined94, columnUserdefined95, columnUserdefined96, columnUserdefined97, columnUserdefined98, columnUserdefined99, columnUserdefined100, columnSelected;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Article_attributesDataTable() {
                 this.TableName = "Article attributes";
                 this.BeginInit();
@@ -2545,11 +2179,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Article_attributesRow : global::System.Data.DataRow {
-            private Article_attributesDataTable tableArticle_attributes;
-
             internal Article_attributesRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableArticle_attributes = ((Article_attributesDataTable)(this.Table));
             }
         }
 
@@ -2598,36 +2229,21 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
-                this.columnName = new global::System.Data.DataColumn("Name", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnName);
-                this.columnDescription = new global::System.Data.DataColumn("Description", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnDescription);
-                this.columnGroup = new global::System.Data.DataColumn("Group", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnGroup);
-                this.columnSubgroup = new global::System.Data.DataColumn("Subgroup", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnSubgroup);
-                this.columnEnabled = new global::System.Data.DataColumn("Enabled", typeof(bool), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnEnabled);
-                this.columnProductId = new global::System.Data.DataColumn("ProductId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnProductId);
-                this.columnPanelId = new global::System.Data.DataColumn("PanelId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnPanelId);
-                this.columnIOItemId = new global::System.Data.DataColumn("IOItemId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnIOItemId);
-                this.columnFunction = new global::System.Data.DataColumn("Function", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnFunction);
-                this.columnSelected = new global::System.Data.DataColumn("Selected", typeof(bool), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnSelected);
-                this.columnValuesetId = new global::System.Data.DataColumn("ValuesetId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnValuesetId);
-                this.columnSequence_number = new global::System.Data.DataColumn("Sequence number", typeof(int), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnSequence_number);
-                this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnCompanyStandardId);
-                this.columnIs_used = new global::System.Data.DataColumn("Is used", typeof(bool), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnIs_used);
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnName = new global::System.Data.DataColumn("Name", typeof(string)));
+                base.Columns.Add(this.columnDescription = new global::System.Data.DataColumn("Description", typeof(string)));
+                base.Columns.Add(this.columnGroup = new global::System.Data.DataColumn("Group", typeof(string)));
+                base.Columns.Add(this.columnSubgroup = new global::System.Data.DataColumn("Subgroup", typeof(string)));
+                base.Columns.Add(this.columnEnabled = new global::System.Data.DataColumn("Enabled", typeof(bool)));
+                base.Columns.Add(this.columnProductId = new global::System.Data.DataColumn("ProductId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnPanelId = new global::System.Data.DataColumn("PanelId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnIOItemId = new global::System.Data.DataColumn("IOItemId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnFunction = new global::System.Data.DataColumn("Function", typeof(string)));
+                base.Columns.Add(this.columnSelected = new global::System.Data.DataColumn("Selected", typeof(bool)));
+                base.Columns.Add(this.columnValuesetId = new global::System.Data.DataColumn("ValuesetId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnSequence_number = new global::System.Data.DataColumn("Sequence number", typeof(int)));
+                base.Columns.Add(this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnIs_used = new global::System.Data.DataColumn("Is used", typeof(bool)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -2640,22 +2256,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Electrical_moduleRow : global::System.Data.DataRow {
-            private Electrical_moduleDataTable tableElectrical_module;
-
             internal Electrical_moduleRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableElectrical_module = ((Electrical_moduleDataTable)(this.Table));
             }
         }
 
         public partial class Electrical_typicalDataTable : global::System.Data.TypedTableBase<Electrical_typicalRow> {
-            private global::System.Data.DataColumn columnCompanyStandardId;
-            private global::System.Data.DataColumn columnElectricalTemplateId;
-            private global::System.Data.DataColumn columnModuleId;
-            private global::System.Data.DataColumn columnProjectProductId;
-            private global::System.Data.DataColumn columnTypicalId;
+            private global::System.Data.DataColumn columnCompanyStandardId, columnElectricalTemplateId, columnModuleId, columnProjectProductId, columnTypicalId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Electrical_typicalDataTable() {
                 this.TableName = "Electrical typical";
                 this.BeginInit();
@@ -2698,16 +2306,11 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnCompanyStandardId);
-                this.columnElectricalTemplateId = new global::System.Data.DataColumn("ElectricalTemplateId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnElectricalTemplateId);
-                this.columnModuleId = new global::System.Data.DataColumn("ModuleId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnModuleId);
-                this.columnProjectProductId = new global::System.Data.DataColumn("ProjectProductId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnProjectProductId);
-                this.columnTypicalId = new global::System.Data.DataColumn("TypicalId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnTypicalId);
+                base.Columns.Add(this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnElectricalTemplateId = new global::System.Data.DataColumn("ElectricalTemplateId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnModuleId = new global::System.Data.DataColumn("ModuleId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnProjectProductId = new global::System.Data.DataColumn("ProjectProductId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnTypicalId = new global::System.Data.DataColumn("TypicalId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -2720,19 +2323,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Electrical_typicalRow : global::System.Data.DataRow {
-            private Electrical_typicalDataTable tableElectrical_typical;
-
             internal Electrical_typicalRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableElectrical_typical = ((Electrical_typicalDataTable)(this.Table));
             }
         }
 
         public partial class VariablesDataTable : global::System.Data.TypedTableBase<VariablesRow> {
-            private global::System.Data.DataColumn columnModuleId;
-            private global::System.Data.DataColumn columnTypicalId;
+            private global::System.Data.DataColumn columnModuleId, columnTypicalId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public VariablesDataTable() {
                 this.TableName = "Variables";
                 this.BeginInit();
@@ -2760,10 +2358,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnModuleId = new global::System.Data.DataColumn("ModuleId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnModuleId);
-                this.columnTypicalId = new global::System.Data.DataColumn("TypicalId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnTypicalId);
+                base.Columns.Add(this.columnModuleId = new global::System.Data.DataColumn("ModuleId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnTypicalId = new global::System.Data.DataColumn("TypicalId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -2776,22 +2372,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class VariablesRow : global::System.Data.DataRow {
-            private VariablesDataTable tableVariables;
-
             internal VariablesRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableVariables = ((VariablesDataTable)(this.Table));
             }
         }
 
         public partial class Logical_moduleDataTable : global::System.Data.TypedTableBase<Logical_moduleRow> {
-            private global::System.Data.DataColumn columnCompanyStandardId;
-            private global::System.Data.DataColumn columnIOItemId;
-            private global::System.Data.DataColumn columnId;
-            private global::System.Data.DataColumn columnProductId;
-            private global::System.Data.DataColumn columnValuesetId;
+            private global::System.Data.DataColumn columnCompanyStandardId, columnIOItemId, columnId, columnProductId, columnValuesetId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Logical_moduleDataTable() {
                 this.TableName = "Logical module";
                 this.BeginInit();
@@ -2834,16 +2422,11 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnCompanyStandardId);
-                this.columnIOItemId = new global::System.Data.DataColumn("IOItemId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnIOItemId);
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
-                this.columnProductId = new global::System.Data.DataColumn("ProductId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnProductId);
-                this.columnValuesetId = new global::System.Data.DataColumn("ValuesetId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnValuesetId);
+                base.Columns.Add(this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnIOItemId = new global::System.Data.DataColumn("IOItemId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnProductId = new global::System.Data.DataColumn("ProductId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnValuesetId = new global::System.Data.DataColumn("ValuesetId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -2856,22 +2439,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Logical_moduleRow : global::System.Data.DataRow {
-            private Logical_moduleDataTable tableLogical_module;
-
             internal Logical_moduleRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableLogical_module = ((Logical_moduleDataTable)(this.Table));
             }
         }
 
         public partial class Logical_typicalDataTable : global::System.Data.TypedTableBase<Logical_typicalRow> {
-            private global::System.Data.DataColumn columnCompanyStandardId;
-            private global::System.Data.DataColumn columnLogicalTemplateId;
-            private global::System.Data.DataColumn columnModuleId;
-            private global::System.Data.DataColumn columnProjectProductId;
-            private global::System.Data.DataColumn columnTypicalId;
+            private global::System.Data.DataColumn columnCompanyStandardId, columnLogicalTemplateId, columnModuleId, columnProjectProductId, columnTypicalId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Logical_typicalDataTable() {
                 this.TableName = "Logical typical";
                 this.BeginInit();
@@ -2914,16 +2489,11 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnCompanyStandardId);
-                this.columnLogicalTemplateId = new global::System.Data.DataColumn("LogicalTemplateId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnLogicalTemplateId);
-                this.columnModuleId = new global::System.Data.DataColumn("ModuleId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnModuleId);
-                this.columnProjectProductId = new global::System.Data.DataColumn("ProjectProductId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnProjectProductId);
-                this.columnTypicalId = new global::System.Data.DataColumn("TypicalId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnTypicalId);
+                base.Columns.Add(this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnLogicalTemplateId = new global::System.Data.DataColumn("LogicalTemplateId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnModuleId = new global::System.Data.DataColumn("ModuleId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnProjectProductId = new global::System.Data.DataColumn("ProjectProductId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnTypicalId = new global::System.Data.DataColumn("TypicalId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -2936,137 +2506,28 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Logical_typicalRow : global::System.Data.DataRow {
-            private Logical_typicalDataTable tableLogical_typical;
-
             internal Logical_typicalRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableLogical_typical = ((Logical_typicalDataTable)(this.Table));
             }
         }
 
         public partial class Article_attributes_project_overviewDataTable : global::System.Data.TypedTableBase<Article_attributes_project_overviewRow> {
-            private global::System.Data.DataColumn columnId;
-            private global::System.Data.DataColumn columnProjectId;
-            private global::System.Data.DataColumn columnName;
-            private global::System.Data.DataColumn columnCount;
-            private global::System.Data.DataColumn columnArticle_number;
-            private global::System.Data.DataColumn columnDescription1;
-            private global::System.Data.DataColumn columnDescription2;
-            private global::System.Data.DataColumn columnDescription3;
-            private global::System.Data.DataColumn columnEAN_code;
-            private global::System.Data.DataColumn columnManufacturer_code;
-            private global::System.Data.DataColumn columnManufacturer_name;
-            private global::System.Data.DataColumn columnOrder_number;
-            private global::System.Data.DataColumn columnProduct_group;
-            private global::System.Data.DataColumn columnRemark1;
-            private global::System.Data.DataColumn columnRemark2;
-            private global::System.Data.DataColumn columnSpare_part_factor;
-            private global::System.Data.DataColumn columnSupplier_code;
-            private global::System.Data.DataColumn columnSupplier_name;
-            private global::System.Data.DataColumn columnType_number;
-            private global::System.Data.DataColumn columnUserdefined1;
-            private global::System.Data.DataColumn columnUserdefined2;
-            private global::System.Data.DataColumn columnUserdefined3;
-            private global::System.Data.DataColumn columnUserdefined4;
-            private global::System.Data.DataColumn columnUserdefined5;
-            private global::System.Data.DataColumn columnUserdefined6;
-            private global::System.Data.DataColumn columnUserdefined7;
-            private global::System.Data.DataColumn columnUserdefined8;
-            private global::System.Data.DataColumn columnUserdefined9;
-            private global::System.Data.DataColumn columnUserdefined10;
-            private global::System.Data.DataColumn columnUserdefined11;
-            private global::System.Data.DataColumn columnUserdefined12;
-            private global::System.Data.DataColumn columnUserdefined13;
-            private global::System.Data.DataColumn columnUserdefined14;
-            private global::System.Data.DataColumn columnUserdefined15;
-            private global::System.Data.DataColumn columnUserdefined16;
-            private global::System.Data.DataColumn columnUserdefined17;
-            private global::System.Data.DataColumn columnUserdefined18;
-            private global::System.Data.DataColumn columnUserdefined19;
-            private global::System.Data.DataColumn columnUserdefined20;
-            private global::System.Data.DataColumn columnUserdefined21;
-            private global::System.Data.DataColumn columnUserdefined22;
-            private global::System.Data.DataColumn columnUserdefined23;
-            private global::System.Data.DataColumn columnUserdefined24;
-            private global::System.Data.DataColumn columnUserdefined25;
-            private global::System.Data.DataColumn columnUserdefined26;
-            private global::System.Data.DataColumn columnUserdefined27;
-            private global::System.Data.DataColumn columnUserdefined28;
-            private global::System.Data.DataColumn columnUserdefined29;
-            private global::System.Data.DataColumn columnUserdefined30;
-            private global::System.Data.DataColumn columnUserdefined31;
-            private global::System.Data.DataColumn columnUserdefined32;
-            private global::System.Data.DataColumn columnUserdefined33;
-            private global::System.Data.DataColumn columnUserdefined34;
-            private global::System.Data.DataColumn columnUserdefined35;
-            private global::System.Data.DataColumn columnUserdefined36;
-            private global::System.Data.DataColumn columnUserdefined37;
-            private global::System.Data.DataColumn columnUserdefined38;
-            private global::System.Data.DataColumn columnUserdefined39;
-            private global::System.Data.DataColumn columnUserdefined40;
-            private global::System.Data.DataColumn columnUserdefined41;
-            private global::System.Data.DataColumn columnUserdefined42;
-            private global::System.Data.DataColumn columnUserdefined43;
-            private global::System.Data.DataColumn columnUserdefined44;
-            private global::System.Data.DataColumn columnUserdefined45;
-            private global::System.Data.DataColumn columnUserdefined46;
-            private global::System.Data.DataColumn columnUserdefined47;
-            private global::System.Data.DataColumn columnUserdefined48;
-            private global::System.Data.DataColumn columnUserdefined49;
-            private global::System.Data.DataColumn columnUserdefined50;
-            private global::System.Data.DataColumn columnUserdefined51;
-            private global::System.Data.DataColumn columnUserdefined52;
-            private global::System.Data.DataColumn columnUserdefined53;
-            private global::System.Data.DataColumn columnUserdefined54;
-            private global::System.Data.DataColumn columnUserdefined55;
-            private global::System.Data.DataColumn columnUserdefined56;
-            private global::System.Data.DataColumn columnUserdefined57;
-            private global::System.Data.DataColumn columnUserdefined58;
-            private global::System.Data.DataColumn columnUserdefined59;
-            private global::System.Data.DataColumn columnUserdefined60;
-            private global::System.Data.DataColumn columnUserdefined61;
-            private global::System.Data.DataColumn columnUserdefined62;
-            private global::System.Data.DataColumn columnUserdefined63;
-            private global::System.Data.DataColumn columnUserdefined64;
-            private global::System.Data.DataColumn columnUserdefined65;
-            private global::System.Data.DataColumn columnUserdefined66;
-            private global::System.Data.DataColumn columnUserdefined67;
-            private global::System.Data.DataColumn columnUserdefined68;
-            private global::System.Data.DataColumn columnUserdefined69;
-            private global::System.Data.DataColumn columnUserdefined70;
-            private global::System.Data.DataColumn columnUserdefined71;
-            private global::System.Data.DataColumn columnUserdefined72;
-            private global::System.Data.DataColumn columnUserdefined73;
-            private global::System.Data.DataColumn columnUserdefined74;
-            private global::System.Data.DataColumn columnUserdefined75;
-            private global::System.Data.DataColumn columnUserdefined76;
-            private global::System.Data.DataColumn columnUserdefined77;
-            private global::System.Data.DataColumn columnUserdefined78;
-            private global::System.Data.DataColumn columnUserdefined79;
-            private global::System.Data.DataColumn columnUserdefined80;
-            private global::System.Data.DataColumn columnUserdefined81;
-            private global::System.Data.DataColumn columnUserdefined82;
-            private global::System.Data.DataColumn columnUserdefined83;
-            private global::System.Data.DataColumn columnUserdefined84;
-            private global::System.Data.DataColumn columnUserdefined85;
-            private global::System.Data.DataColumn columnUserdefined86;
-            private global::System.Data.DataColumn columnUserdefined87;
-            private global::System.Data.DataColumn columnUserdefined88;
-            private global::System.Data.DataColumn columnUserdefined89;
-            private global::System.Data.DataColumn columnUserdefined90;
-            private global::System.Data.DataColumn columnUserdefined91;
-            private global::System.Data.DataColumn columnUserdefined92;
-            private global::System.Data.DataColumn columnUserdefined93;
-            private global::System.Data.DataColumn columnUserdefined94;
-            private global::System.Data.DataColumn columnUserdefined95;
-            private global::System.Data.DataColumn columnUserdefined96;
-            private global::System.Data.DataColumn columnUserdefined97;
-            private global::System.Data.DataColumn columnUserdefined98;
-            private global::System.Data.DataColumn columnUserdefined99;
-            private global::System.Data.DataColumn columnUserdefined100;
-            private global::System.Data.DataColumn columnSelected;
+            private global::System.Data.DataColumn columnId, columnProjectId, columnName, columnCount, columnArticle_number, columnDescription1, columnDescription2, columnDescription3;
+            private global::System.Data.DataColumn columnEAN_code, columnManufacturer_code, columnManufacturer_name, columnOrder_number, columnProduct_group, columnRemark1, columnRemark2, columnSpare_part_factor;
+            private global::System.Data.DataColumn columnSupplier_code, columnSupplier_name, columnType_number, columnUserdefined1, columnUserdefined2, columnUserdefined3, columnUserdefined4, columnUserdefined5;
+            private global::System.Data.DataColumn columnUserdefined6, columnUserdefined7, columnUserdefined8, columnUserdefined9, columnUserdefined10, columnUserdefined11, columnUserdefined12, columnUserdefined13;
+            private global::System.Data.DataColumn columnUserdefined14, columnUserdefined15, columnUserdefined16, columnUserdefined17, columnUserdefined18, columnUserdefined19, columnUserdefined20, columnUserdefined21;
+            private global::System.Data.DataColumn columnUserdefined22, columnUserdefined23, columnUserdefined24, columnUserdefined25, columnUserdefined26, columnUserdefined27, columnUserdefined28, columnUserdefined29;
+            private global::System.Data.DataColumn columnUserdefined30, columnUserdefined31, columnUserdefined32, columnUserdefined33, columnUserdefined34, columnUserdefined35, columnUserdefined36, columnUserdefined37;
+            private global::System.Data.DataColumn columnUserdefined38, columnUserdefined39, columnUserdefined40, columnUserdefined41, columnUserdefined42, columnUserdefined43, columnUserdefined44, columnUserdefined45;
+            private global::System.Data.DataColumn columnUserdefined46, columnUserdefined47, columnUserdefined48, columnUserdefined49, columnUserdefined50, columnUserdefined51, columnUserdefined52, columnUserdefined53;
+            private global::System.Data.DataColumn columnUserdefined54, columnUserdefined55, columnUserdefined56, columnUserdefined57, columnUserdefined58, columnUserdefined59, columnUserdefined60, columnUserdefined61;
+            private global::System.Data.DataColumn columnUserdefined62, columnUserdefined63, columnUserdefined64, columnUserdefined65, columnUserdefined66, columnUserdefined67, columnUserdefined68, columnUserdefined69;
+            private global::System.Data.DataColumn columnUserdefined70, columnUserdefined71, columnUserdefined72, columnUserdefined73, columnUserdefined74, columnUserdefined75, columnUserdefined76, columnUserdefined77;
+            private global::System.Data.DataColumn columnUserdefined78, columnUserdefined79, columnUserdefined80, columnUserdefined81, columnUserdefined82, columnUserdefined83, columnUserdefined84, columnUserdefined85;
+            private global::System.Data.DataColumn columnUserdefined86, columnUserdefined87, columnUserdefined88, columnUserdefined89, columnUserdefined90, columnUserdefined91, columnUserdefined92, columnUserdefined93;
+            private global::System.Data.DataColumn columnUserdefined94, columnUserdefined95, columnUserdefined96, columnUserdefined97, columnUserdefined98, columnUserdefined99, columnUserdefined100, columnSelected;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Article_attributes_project_overviewDataTable() {
                 this.TableName = "Article attributes project overview";
                 this.BeginInit();
@@ -3237,11 +2698,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Article_attributes_project_overviewRow : global::System.Data.DataRow {
-            private Article_attributes_project_overviewDataTable tableArticle_attributes_project_overview;
-
             internal Article_attributes_project_overviewRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableArticle_attributes_project_overview = ((Article_attributes_project_overviewDataTable)(this.Table));
             }
         }
 
@@ -3285,34 +2743,20 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
-                this.columnName = new global::System.Data.DataColumn("Name", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnName);
-                this.columnDescription = new global::System.Data.DataColumn("Description", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnDescription);
-                this.columnGroup = new global::System.Data.DataColumn("Group", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnGroup);
-                this.columnSubgroup = new global::System.Data.DataColumn("Subgroup", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnSubgroup);
-                this.columnEnabled = new global::System.Data.DataColumn("Enabled", typeof(bool), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnEnabled);
-                this.columnProductId = new global::System.Data.DataColumn("ProductId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnProductId);
-                this.columnFunction = new global::System.Data.DataColumn("Function", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnFunction);
-                this.columnSelected = new global::System.Data.DataColumn("Selected", typeof(bool), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnSelected);
-                this.columnValuesetId = new global::System.Data.DataColumn("ValuesetId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnValuesetId);
-                this.columnSequence_number = new global::System.Data.DataColumn("Sequence number", typeof(int), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnSequence_number);
-                this.columnIOItemId = new global::System.Data.DataColumn("IOItemId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnIOItemId);
-                this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnCompanyStandardId);
-                this.columnIs_used = new global::System.Data.DataColumn("Is used", typeof(bool), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnIs_used);
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnName = new global::System.Data.DataColumn("Name", typeof(string)));
+                base.Columns.Add(this.columnDescription = new global::System.Data.DataColumn("Description", typeof(string)));
+                base.Columns.Add(this.columnGroup = new global::System.Data.DataColumn("Group", typeof(string)));
+                base.Columns.Add(this.columnSubgroup = new global::System.Data.DataColumn("Subgroup", typeof(string)));
+                base.Columns.Add(this.columnEnabled = new global::System.Data.DataColumn("Enabled", typeof(bool)));
+                base.Columns.Add(this.columnProductId = new global::System.Data.DataColumn("ProductId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnFunction = new global::System.Data.DataColumn("Function", typeof(string)));
+                base.Columns.Add(this.columnSelected = new global::System.Data.DataColumn("Selected", typeof(bool)));
+                base.Columns.Add(this.columnValuesetId = new global::System.Data.DataColumn("ValuesetId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnSequence_number = new global::System.Data.DataColumn("Sequence number", typeof(int)));
+                base.Columns.Add(this.columnIOItemId = new global::System.Data.DataColumn("IOItemId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnIs_used = new global::System.Data.DataColumn("Is used", typeof(bool)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -3325,22 +2769,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Document_moduleRow : global::System.Data.DataRow {
-            private Document_moduleDataTable tableDocument_module;
-
             internal Document_moduleRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableDocument_module = ((Document_moduleDataTable)(this.Table));
             }
         }
 
         public partial class Document_typicalDataTable : global::System.Data.TypedTableBase<Document_typicalRow> {
-            private global::System.Data.DataColumn columnCompanyStandardId;
-            private global::System.Data.DataColumn columnDocumentTemplateId;
-            private global::System.Data.DataColumn columnId;
-            private global::System.Data.DataColumn columnModuleId;
-            private global::System.Data.DataColumn columnTypicalId;
+            private global::System.Data.DataColumn columnCompanyStandardId, columnDocumentTemplateId, columnId, columnModuleId, columnTypicalId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Document_typicalDataTable() {
                 this.TableName = "Document typical";
                 this.BeginInit();
@@ -3383,16 +2819,11 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnCompanyStandardId);
-                this.columnDocumentTemplateId = new global::System.Data.DataColumn("DocumentTemplateId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnDocumentTemplateId);
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
-                this.columnModuleId = new global::System.Data.DataColumn("ModuleId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnModuleId);
-                this.columnTypicalId = new global::System.Data.DataColumn("TypicalId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnTypicalId);
+                base.Columns.Add(this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnDocumentTemplateId = new global::System.Data.DataColumn("DocumentTemplateId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnModuleId = new global::System.Data.DataColumn("ModuleId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnTypicalId = new global::System.Data.DataColumn("TypicalId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -3405,19 +2836,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Document_typicalRow : global::System.Data.DataRow {
-            private Document_typicalDataTable tableDocument_typical;
-
             internal Document_typicalRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableDocument_typical = ((Document_typicalDataTable)(this.Table));
             }
         }
 
         public partial class Document_variablesDataTable : global::System.Data.TypedTableBase<Document_variablesRow> {
-            private global::System.Data.DataColumn columnModuleId;
-            private global::System.Data.DataColumn columnTypicalId;
+            private global::System.Data.DataColumn columnModuleId, columnTypicalId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Document_variablesDataTable() {
                 this.TableName = "Document variables";
                 this.BeginInit();
@@ -3445,10 +2871,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnModuleId = new global::System.Data.DataColumn("ModuleId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnModuleId);
-                this.columnTypicalId = new global::System.Data.DataColumn("TypicalId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnTypicalId);
+                base.Columns.Add(this.columnModuleId = new global::System.Data.DataColumn("ModuleId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnTypicalId = new global::System.Data.DataColumn("TypicalId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -3461,18 +2885,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Document_variablesRow : global::System.Data.DataRow {
-            private Document_variablesDataTable tableDocument_variables;
-
             internal Document_variablesRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableDocument_variables = ((Document_variablesDataTable)(this.Table));
             }
         }
 
         public partial class Attribute_definitionsDataTable : global::System.Data.TypedTableBase<Attribute_definitionsRow> {
             private global::System.Data.DataColumn columnId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Attribute_definitionsDataTable() {
                 this.TableName = "Attribute definitions";
                 this.BeginInit();
@@ -3495,8 +2915,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -3509,29 +2928,15 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Attribute_definitionsRow : global::System.Data.DataRow {
-            private Attribute_definitionsDataTable tableAttribute_definitions;
-
             internal Attribute_definitionsRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableAttribute_definitions = ((Attribute_definitionsDataTable)(this.Table));
             }
         }
 
         public partial class Panel_specificationsDataTable : global::System.Data.TypedTableBase<Panel_specificationsRow> {
-            private global::System.Data.DataColumn columnId;
-            private global::System.Data.DataColumn columnPanelId;
-            private global::System.Data.DataColumn columnDefinitionId;
-            private global::System.Data.DataColumn columnName;
-            private global::System.Data.DataColumn columnExpression;
-            private global::System.Data.DataColumn columnAttributegroup;
-            private global::System.Data.DataColumn columnDescription;
-            private global::System.Data.DataColumn columnType;
-            private global::System.Data.DataColumn columnValue;
-            private global::System.Data.DataColumn columnVariable;
-            private global::System.Data.DataColumn columnSelected;
-            private global::System.Data.DataColumn columnOriginal_value;
+            private global::System.Data.DataColumn columnId, columnPanelId, columnDefinitionId, columnName, columnExpression, columnAttributegroup, columnDescription, columnType;
+            private global::System.Data.DataColumn columnValue, columnVariable, columnSelected, columnOriginal_value;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Panel_specificationsDataTable() {
                 this.TableName = "Panel specifications";
                 this.BeginInit();
@@ -3609,30 +3014,18 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
-                this.columnPanelId = new global::System.Data.DataColumn("PanelId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnPanelId);
-                this.columnDefinitionId = new global::System.Data.DataColumn("DefinitionId", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnDefinitionId);
-                this.columnName = new global::System.Data.DataColumn("Name", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnName);
-                this.columnExpression = new global::System.Data.DataColumn("Expression", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnExpression);
-                this.columnAttributegroup = new global::System.Data.DataColumn("Attributegroup", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnAttributegroup);
-                this.columnDescription = new global::System.Data.DataColumn("Description", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnDescription);
-                this.columnType = new global::System.Data.DataColumn("Type", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnType);
-                this.columnValue = new global::System.Data.DataColumn("Value", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnValue);
-                this.columnVariable = new global::System.Data.DataColumn("Variable", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnVariable);
-                this.columnSelected = new global::System.Data.DataColumn("Selected", typeof(bool), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnSelected);
-                this.columnOriginal_value = new global::System.Data.DataColumn("Original value", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnOriginal_value);
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnPanelId = new global::System.Data.DataColumn("PanelId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnDefinitionId = new global::System.Data.DataColumn("DefinitionId", typeof(string)));
+                base.Columns.Add(this.columnName = new global::System.Data.DataColumn("Name", typeof(string)));
+                base.Columns.Add(this.columnExpression = new global::System.Data.DataColumn("Expression", typeof(string)));
+                base.Columns.Add(this.columnAttributegroup = new global::System.Data.DataColumn("Attributegroup", typeof(string)));
+                base.Columns.Add(this.columnDescription = new global::System.Data.DataColumn("Description", typeof(string)));
+                base.Columns.Add(this.columnType = new global::System.Data.DataColumn("Type", typeof(string)));
+                base.Columns.Add(this.columnValue = new global::System.Data.DataColumn("Value", typeof(string)));
+                base.Columns.Add(this.columnVariable = new global::System.Data.DataColumn("Variable", typeof(string)));
+                base.Columns.Add(this.columnSelected = new global::System.Data.DataColumn("Selected", typeof(bool)));
+                base.Columns.Add(this.columnOriginal_value = new global::System.Data.DataColumn("Original value", typeof(string)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -3709,13 +3102,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Scada_moduleDataTable : global::System.Data.TypedTableBase<Scada_moduleRow> {
-            private global::System.Data.DataColumn columnCompanyStandardId;
-            private global::System.Data.DataColumn columnIOItemId;
-            private global::System.Data.DataColumn columnId;
-            private global::System.Data.DataColumn columnProductId;
-            private global::System.Data.DataColumn columnValuesetId;
+            private global::System.Data.DataColumn columnCompanyStandardId, columnIOItemId, columnId, columnProductId, columnValuesetId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Scada_moduleDataTable() {
                 this.TableName = "Scada module";
                 this.BeginInit();
@@ -3758,16 +3146,11 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnCompanyStandardId);
-                this.columnIOItemId = new global::System.Data.DataColumn("IOItemId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnIOItemId);
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
-                this.columnProductId = new global::System.Data.DataColumn("ProductId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnProductId);
-                this.columnValuesetId = new global::System.Data.DataColumn("ValuesetId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnValuesetId);
+                base.Columns.Add(this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnIOItemId = new global::System.Data.DataColumn("IOItemId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnProductId = new global::System.Data.DataColumn("ProductId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnValuesetId = new global::System.Data.DataColumn("ValuesetId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -3780,22 +3163,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Scada_moduleRow : global::System.Data.DataRow {
-            private Scada_moduleDataTable tableScada_module;
-
             internal Scada_moduleRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableScada_module = ((Scada_moduleDataTable)(this.Table));
             }
         }
 
         public partial class Scada_typicalDataTable : global::System.Data.TypedTableBase<Scada_typicalRow> {
-            private global::System.Data.DataColumn columnCompanyStandardId;
-            private global::System.Data.DataColumn columnModuleId;
-            private global::System.Data.DataColumn columnProjectProductId;
-            private global::System.Data.DataColumn columnScadaTemplateId;
-            private global::System.Data.DataColumn columnTypicalId;
+            private global::System.Data.DataColumn columnCompanyStandardId, columnModuleId, columnProjectProductId, columnScadaTemplateId, columnTypicalId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Scada_typicalDataTable() {
                 this.TableName = "Scada typical";
                 this.BeginInit();
@@ -3838,16 +3213,11 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnCompanyStandardId);
-                this.columnModuleId = new global::System.Data.DataColumn("ModuleId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnModuleId);
-                this.columnProjectProductId = new global::System.Data.DataColumn("ProjectProductId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnProjectProductId);
-                this.columnScadaTemplateId = new global::System.Data.DataColumn("ScadaTemplateId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnScadaTemplateId);
-                this.columnTypicalId = new global::System.Data.DataColumn("TypicalId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnTypicalId);
+                base.Columns.Add(this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnModuleId = new global::System.Data.DataColumn("ModuleId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnProjectProductId = new global::System.Data.DataColumn("ProjectProductId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnScadaTemplateId = new global::System.Data.DataColumn("ScadaTemplateId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnTypicalId = new global::System.Data.DataColumn("TypicalId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -3860,19 +3230,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Scada_typicalRow : global::System.Data.DataRow {
-            private Scada_typicalDataTable tableScada_typical;
-
             internal Scada_typicalRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableScada_typical = ((Scada_typicalDataTable)(this.Table));
             }
         }
 
         public partial class IO_channelDataTable : global::System.Data.TypedTableBase<IO_channelRow> {
-            private global::System.Data.DataColumn columnIOUnitId;
-            private global::System.Data.DataColumn columnId;
+            private global::System.Data.DataColumn columnIOUnitId, columnId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public IO_channelDataTable() {
                 this.TableName = "IO channel";
                 this.BeginInit();
@@ -3900,10 +3265,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnIOUnitId = new global::System.Data.DataColumn("IOUnitId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnIOUnitId);
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
+                base.Columns.Add(this.columnIOUnitId = new global::System.Data.DataColumn("IOUnitId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -3916,19 +3279,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class IO_channelRow : global::System.Data.DataRow {
-            private IO_channelDataTable tableIO_channel;
-
             internal IO_channelRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableIO_channel = ((IO_channelDataTable)(this.Table));
             }
         }
 
         public partial class Scada_locationDataTable : global::System.Data.TypedTableBase<Scada_locationRow> {
-            private global::System.Data.DataColumn columnId;
-            private global::System.Data.DataColumn columnProjectId;
+            private global::System.Data.DataColumn columnId, columnProjectId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Scada_locationDataTable() {
                 this.TableName = "Scada location";
                 this.BeginInit();
@@ -3956,10 +3314,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
-                this.columnProjectId = new global::System.Data.DataColumn("ProjectId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnProjectId);
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnProjectId = new global::System.Data.DataColumn("ProjectId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -3972,20 +3328,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Scada_locationRow : global::System.Data.DataRow {
-            private Scada_locationDataTable tableScada_location;
-
             internal Scada_locationRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableScada_location = ((Scada_locationDataTable)(this.Table));
             }
         }
 
         public partial class Scada_templatesDataTable : global::System.Data.TypedTableBase<Scada_templatesRow> {
-            private global::System.Data.DataColumn columnCompanyStandardId;
-            private global::System.Data.DataColumn columnId;
-            private global::System.Data.DataColumn columnScadaLocationId;
+            private global::System.Data.DataColumn columnCompanyStandardId, columnId, columnScadaLocationId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Scada_templatesDataTable() {
                 this.TableName = "Scada templates";
                 this.BeginInit();
@@ -4018,12 +3368,9 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnCompanyStandardId);
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
-                this.columnScadaLocationId = new global::System.Data.DataColumn("ScadaLocationId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnScadaLocationId);
+                base.Columns.Add(this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnScadaLocationId = new global::System.Data.DataColumn("ScadaLocationId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -4036,137 +3383,28 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Scada_templatesRow : global::System.Data.DataRow {
-            private Scada_templatesDataTable tableScada_templates;
-
             internal Scada_templatesRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableScada_templates = ((Scada_templatesDataTable)(this.Table));
             }
         }
 
         public partial class Article_attributes_panel_overviewDataTable : global::System.Data.TypedTableBase<Article_attributes_panel_overviewRow> {
-            private global::System.Data.DataColumn columnId;
-            private global::System.Data.DataColumn columnPanelId;
-            private global::System.Data.DataColumn columnName;
-            private global::System.Data.DataColumn columnCount;
-            private global::System.Data.DataColumn columnArticle_number;
-            private global::System.Data.DataColumn columnDescription1;
-            private global::System.Data.DataColumn columnDescription2;
-            private global::System.Data.DataColumn columnDescription3;
-            private global::System.Data.DataColumn columnEAN_code;
-            private global::System.Data.DataColumn columnManufacturer_code;
-            private global::System.Data.DataColumn columnManufacturer_name;
-            private global::System.Data.DataColumn columnOrder_number;
-            private global::System.Data.DataColumn columnProduct_group;
-            private global::System.Data.DataColumn columnRemark1;
-            private global::System.Data.DataColumn columnRemark2;
-            private global::System.Data.DataColumn columnSpare_part_factor;
-            private global::System.Data.DataColumn columnSupplier_code;
-            private global::System.Data.DataColumn columnSupplier_name;
-            private global::System.Data.DataColumn columnType_number;
-            private global::System.Data.DataColumn columnUserdefined1;
-            private global::System.Data.DataColumn columnUserdefined2;
-            private global::System.Data.DataColumn columnUserdefined3;
-            private global::System.Data.DataColumn columnUserdefined4;
-            private global::System.Data.DataColumn columnUserdefined5;
-            private global::System.Data.DataColumn columnUserdefined6;
-            private global::System.Data.DataColumn columnUserdefined7;
-            private global::System.Data.DataColumn columnUserdefined8;
-            private global::System.Data.DataColumn columnUserdefined9;
-            private global::System.Data.DataColumn columnUserdefined10;
-            private global::System.Data.DataColumn columnUserdefined11;
-            private global::System.Data.DataColumn columnUserdefined12;
-            private global::System.Data.DataColumn columnUserdefined13;
-            private global::System.Data.DataColumn columnUserdefined14;
-            private global::System.Data.DataColumn columnUserdefined15;
-            private global::System.Data.DataColumn columnUserdefined16;
-            private global::System.Data.DataColumn columnUserdefined17;
-            private global::System.Data.DataColumn columnUserdefined18;
-            private global::System.Data.DataColumn columnUserdefined19;
-            private global::System.Data.DataColumn columnUserdefined20;
-            private global::System.Data.DataColumn columnUserdefined21;
-            private global::System.Data.DataColumn columnUserdefined22;
-            private global::System.Data.DataColumn columnUserdefined23;
-            private global::System.Data.DataColumn columnUserdefined24;
-            private global::System.Data.DataColumn columnUserdefined25;
-            private global::System.Data.DataColumn columnUserdefined26;
-            private global::System.Data.DataColumn columnUserdefined27;
-            private global::System.Data.DataColumn columnUserdefined28;
-            private global::System.Data.DataColumn columnUserdefined29;
-            private global::System.Data.DataColumn columnUserdefined30;
-            private global::System.Data.DataColumn columnUserdefined31;
-            private global::System.Data.DataColumn columnUserdefined32;
-            private global::System.Data.DataColumn columnUserdefined33;
-            private global::System.Data.DataColumn columnUserdefined34;
-            private global::System.Data.DataColumn columnUserdefined35;
-            private global::System.Data.DataColumn columnUserdefined36;
-            private global::System.Data.DataColumn columnUserdefined37;
-            private global::System.Data.DataColumn columnUserdefined38;
-            private global::System.Data.DataColumn columnUserdefined39;
-            private global::System.Data.DataColumn columnUserdefined40;
-            private global::System.Data.DataColumn columnUserdefined41;
-            private global::System.Data.DataColumn columnUserdefined42;
-            private global::System.Data.DataColumn columnUserdefined43;
-            private global::System.Data.DataColumn columnUserdefined44;
-            private global::System.Data.DataColumn columnUserdefined45;
-            private global::System.Data.DataColumn columnUserdefined46;
-            private global::System.Data.DataColumn columnUserdefined47;
-            private global::System.Data.DataColumn columnUserdefined48;
-            private global::System.Data.DataColumn columnUserdefined49;
-            private global::System.Data.DataColumn columnUserdefined50;
-            private global::System.Data.DataColumn columnUserdefined51;
-            private global::System.Data.DataColumn columnUserdefined52;
-            private global::System.Data.DataColumn columnUserdefined53;
-            private global::System.Data.DataColumn columnUserdefined54;
-            private global::System.Data.DataColumn columnUserdefined55;
-            private global::System.Data.DataColumn columnUserdefined56;
-            private global::System.Data.DataColumn columnUserdefined57;
-            private global::System.Data.DataColumn columnUserdefined58;
-            private global::System.Data.DataColumn columnUserdefined59;
-            private global::System.Data.DataColumn columnUserdefined60;
-            private global::System.Data.DataColumn columnUserdefined61;
-            private global::System.Data.DataColumn columnUserdefined62;
-            private global::System.Data.DataColumn columnUserdefined63;
-            private global::System.Data.DataColumn columnUserdefined64;
-            private global::System.Data.DataColumn columnUserdefined65;
-            private global::System.Data.DataColumn columnUserdefined66;
-            private global::System.Data.DataColumn columnUserdefined67;
-            private global::System.Data.DataColumn columnUserdefined68;
-            private global::System.Data.DataColumn columnUserdefined69;
-            private global::System.Data.DataColumn columnUserdefined70;
-            private global::System.Data.DataColumn columnUserdefined71;
-            private global::System.Data.DataColumn columnUserdefined72;
-            private global::System.Data.DataColumn columnUserdefined73;
-            private global::System.Data.DataColumn columnUserdefined74;
-            private global::System.Data.DataColumn columnUserdefined75;
-            private global::System.Data.DataColumn columnUserdefined76;
-            private global::System.Data.DataColumn columnUserdefined77;
-            private global::System.Data.DataColumn columnUserdefined78;
-            private global::System.Data.DataColumn columnUserdefined79;
-            private global::System.Data.DataColumn columnUserdefined80;
-            private global::System.Data.DataColumn columnUserdefined81;
-            private global::System.Data.DataColumn columnUserdefined82;
-            private global::System.Data.DataColumn columnUserdefined83;
-            private global::System.Data.DataColumn columnUserdefined84;
-            private global::System.Data.DataColumn columnUserdefined85;
-            private global::System.Data.DataColumn columnUserdefined86;
-            private global::System.Data.DataColumn columnUserdefined87;
-            private global::System.Data.DataColumn columnUserdefined88;
-            private global::System.Data.DataColumn columnUserdefined89;
-            private global::System.Data.DataColumn columnUserdefined90;
-            private global::System.Data.DataColumn columnUserdefined91;
-            private global::System.Data.DataColumn columnUserdefined92;
-            private global::System.Data.DataColumn columnUserdefined93;
-            private global::System.Data.DataColumn columnUserdefined94;
-            private global::System.Data.DataColumn columnUserdefined95;
-            private global::System.Data.DataColumn columnUserdefined96;
-            private global::System.Data.DataColumn columnUserdefined97;
-            private global::System.Data.DataColumn columnUserdefined98;
-            private global::System.Data.DataColumn columnUserdefined99;
-            private global::System.Data.DataColumn columnUserdefined100;
-            private global::System.Data.DataColumn columnSelected;
+            private global::System.Data.DataColumn columnId, columnPanelId, columnName, columnCount, columnArticle_number, columnDescription1, columnDescription2, columnDescription3;
+            private global::System.Data.DataColumn columnEAN_code, columnManufacturer_code, columnManufacturer_name, columnOrder_number, columnProduct_group, columnRemark1, columnRemark2, columnSpare_part_factor;
+            private global::System.Data.DataColumn columnSupplier_code, columnSupplier_name, columnType_number, columnUserdefined1, columnUserdefined2, columnUserdefined3, columnUserdefined4, columnUserdefined5;
+            private global::System.Data.DataColumn columnUserdefined6, columnUserdefined7, columnUserdefined8, columnUserdefined9, columnUserdefined10, columnUserdefined11, columnUserdefined12, columnUserdefined13;
+            private global::System.Data.DataColumn columnUserdefined14, columnUserdefined15, columnUserdefined16, columnUserdefined17, columnUserdefined18, columnUserdefined19, columnUserdefined20, columnUserdefined21;
+            private global::System.Data.DataColumn columnUserdefined22, columnUserdefined23, columnUserdefined24, columnUserdefined25, columnUserdefined26, columnUserdefined27, columnUserdefined28, columnUserdefined29;
+            private global::System.Data.DataColumn columnUserdefined30, columnUserdefined31, columnUserdefined32, columnUserdefined33, columnUserdefined34, columnUserdefined35, columnUserdefined36, columnUserdefined37;
+            private global::System.Data.DataColumn columnUserdefined38, columnUserdefined39, columnUserdefined40, columnUserdefined41, columnUserdefined42, columnUserdefined43, columnUserdefined44, columnUserdefined45;
+            private global::System.Data.DataColumn columnUserdefined46, columnUserdefined47, columnUserdefined48, columnUserdefined49, columnUserdefined50, columnUserdefined51, columnUserdefined52, columnUserdefined53;
+            private global::System.Data.DataColumn columnUserdefined54, columnUserdefined55, columnUserdefined56, columnUserdefined57, columnUserdefined58, columnUserdefined59, columnUserdefined60, columnUserdefined61;
+            private global::System.Data.DataColumn columnUserdefined62, columnUserdefined63, columnUserdefined64, columnUserdefined65, columnUserdefined66, columnUserdefined67, columnUserdefined68, columnUserdefined69;
+            private global::System.Data.DataColumn columnUserdefined70, columnUserdefined71, columnUserdefined72, columnUserdefined73, columnUserdefined74, columnUserdefined75, columnUserdefined76, columnUserdefined77;
+            private global::System.Data.DataColumn columnUserdefined78, columnUserdefined79, columnUserdefined80, columnUserdefined81, columnUserdefined82, columnUserdefined83, columnUserdefined84, columnUserdefined85;
+            private global::System.Data.DataColumn columnUserdefined86, columnUserdefined87, columnUserdefined88, columnUserdefined89, columnUserdefined90, columnUserdefined91, columnUserdefined92, columnUserdefined93;
+            private global::System.Data.DataColumn columnUserdefined94, columnUserdefined95, columnUserdefined96, columnUserdefined97, columnUserdefined98, columnUserdefined99, columnUserdefined100, columnSelected;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Article_attributes_panel_overviewDataTable() {
                 this.TableName = "Article attributes panel overview";
                 this.BeginInit();
@@ -4337,11 +3575,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Article_attributes_panel_overviewRow : global::System.Data.DataRow {
-            private Article_attributes_panel_overviewDataTable tableArticle_attributes_panel_overview;
-
             internal Article_attributes_panel_overviewRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableArticle_attributes_panel_overview = ((Article_attributes_panel_overviewDataTable)(this.Table));
             }
         }
 
@@ -4367,22 +3602,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnName = new global::System.Data.DataColumn("Name", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnName);
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
-                this.columnProjectId = new global::System.Data.DataColumn("ProjectId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnProjectId);
-                this.columnDescription = new global::System.Data.DataColumn("Description", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnDescription);
-                this.columnType = new global::System.Data.DataColumn("Type", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnType);
-                this.columnUser = new global::System.Data.DataColumn("User", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnUser);
-                this.columnDate_modified = new global::System.Data.DataColumn("Date modified", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnDate_modified);
-                this.columnFilter = new global::System.Data.DataColumn("Filter", typeof(string), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnFilter);
+                base.Columns.Add(this.columnName = new global::System.Data.DataColumn("Name", typeof(string)));
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnProjectId = new global::System.Data.DataColumn("ProjectId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnDescription = new global::System.Data.DataColumn("Description", typeof(string)));
+                base.Columns.Add(this.columnType = new global::System.Data.DataColumn("Type", typeof(string)));
+                base.Columns.Add(this.columnUser = new global::System.Data.DataColumn("User", typeof(string)));
+                base.Columns.Add(this.columnDate_modified = new global::System.Data.DataColumn("Date modified", typeof(string)));
+                base.Columns.Add(this.columnFilter = new global::System.Data.DataColumn("Filter", typeof(string)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -4395,20 +3622,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class DocumentRow : global::System.Data.DataRow {
-            private DocumentDataTable tableDocument;
-
             internal DocumentRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableDocument = ((DocumentDataTable)(this.Table));
             }
         }
 
         public partial class Document_templateDataTable : global::System.Data.TypedTableBase<Document_templateRow> {
-            private global::System.Data.DataColumn columnCompanyStandardId;
-            private global::System.Data.DataColumn columnDocumentId;
-            private global::System.Data.DataColumn columnId;
+            private global::System.Data.DataColumn columnCompanyStandardId, columnDocumentId, columnId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Document_templateDataTable() {
                 this.TableName = "Document template";
                 this.BeginInit();
@@ -4441,12 +3662,9 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnCompanyStandardId);
-                this.columnDocumentId = new global::System.Data.DataColumn("DocumentId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnDocumentId);
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
+                base.Columns.Add(this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnDocumentId = new global::System.Data.DataColumn("DocumentId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -4459,20 +3677,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Document_templateRow : global::System.Data.DataRow {
-            private Document_templateDataTable tableDocument_template;
-
             internal Document_templateRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableDocument_template = ((Document_templateDataTable)(this.Table));
             }
         }
 
         public partial class Divided_document_typicalsDataTable : global::System.Data.TypedTableBase<Divided_document_typicalsRow> {
-            private global::System.Data.DataColumn columnDocumentId;
-            private global::System.Data.DataColumn columnTemplateId;
-            private global::System.Data.DataColumn columnTypicalId;
+            private global::System.Data.DataColumn columnDocumentId, columnTemplateId, columnTypicalId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Divided_document_typicalsDataTable() {
                 this.TableName = "Divided document typicals";
                 this.BeginInit();
@@ -4505,12 +3717,9 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnDocumentId = new global::System.Data.DataColumn("DocumentId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnDocumentId);
-                this.columnTemplateId = new global::System.Data.DataColumn("TemplateId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnTemplateId);
-                this.columnTypicalId = new global::System.Data.DataColumn("TypicalId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnTypicalId);
+                base.Columns.Add(this.columnDocumentId = new global::System.Data.DataColumn("DocumentId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnTemplateId = new global::System.Data.DataColumn("TemplateId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnTypicalId = new global::System.Data.DataColumn("TypicalId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -4523,21 +3732,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Divided_document_typicalsRow : global::System.Data.DataRow {
-            private Divided_document_typicalsDataTable tableDivided_document_typicals;
-
             internal Divided_document_typicalsRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableDivided_document_typicals = ((Divided_document_typicalsDataTable)(this.Table));
             }
         }
 
         public partial class ProjectStructureDataTable : global::System.Data.TypedTableBase<ProjectStructureRow> {
-            private global::System.Data.DataColumn columnId;
-            private global::System.Data.DataColumn columnParentProjectProductId;
-            private global::System.Data.DataColumn columnProductInProjectId;
-            private global::System.Data.DataColumn columnProjectId;
+            private global::System.Data.DataColumn columnId, columnParentProjectProductId, columnProductInProjectId, columnProjectId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public ProjectStructureDataTable() {
                 this.TableName = "ProjectStructure";
                 this.BeginInit();
@@ -4575,14 +3777,10 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
-                this.columnParentProjectProductId = new global::System.Data.DataColumn("ParentProjectProductId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnParentProjectProductId);
-                this.columnProductInProjectId = new global::System.Data.DataColumn("ProductInProjectId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnProductInProjectId);
-                this.columnProjectId = new global::System.Data.DataColumn("ProjectId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnProjectId);
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnParentProjectProductId = new global::System.Data.DataColumn("ParentProjectProductId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnProductInProjectId = new global::System.Data.DataColumn("ProductInProjectId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnProjectId = new global::System.Data.DataColumn("ProjectId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -4595,20 +3793,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class ProjectStructureRow : global::System.Data.DataRow {
-            private ProjectStructureDataTable tableProjectStructure;
-
             internal ProjectStructureRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableProjectStructure = ((ProjectStructureDataTable)(this.Table));
             }
         }
 
         public partial class InterfacesDataTable : global::System.Data.TypedTableBase<InterfacesRow> {
-            private global::System.Data.DataColumn columnId;
-            private global::System.Data.DataColumn columnProductId;
-            private global::System.Data.DataColumn columnSourceId;
+            private global::System.Data.DataColumn columnId, columnProductId, columnSourceId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public InterfacesDataTable() {
                 this.TableName = "Interfaces";
                 this.BeginInit();
@@ -4641,12 +3833,9 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
-                this.columnProductId = new global::System.Data.DataColumn("ProductId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnProductId);
-                this.columnSourceId = new global::System.Data.DataColumn("SourceId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnSourceId);
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnProductId = new global::System.Data.DataColumn("ProductId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnSourceId = new global::System.Data.DataColumn("SourceId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -4659,20 +3848,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class InterfacesRow : global::System.Data.DataRow {
-            private InterfacesDataTable tableInterfaces;
-
             internal InterfacesRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableInterfaces = ((InterfacesDataTable)(this.Table));
             }
         }
 
         public partial class Interface_attributesDataTable : global::System.Data.TypedTableBase<Interface_attributesRow> {
-            private global::System.Data.DataColumn columnId;
-            private global::System.Data.DataColumn columnInterfaceId;
-            private global::System.Data.DataColumn columnSourceId;
+            private global::System.Data.DataColumn columnId, columnInterfaceId, columnSourceId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Interface_attributesDataTable() {
                 this.TableName = "Interface attributes";
                 this.BeginInit();
@@ -4705,12 +3888,9 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
-                this.columnInterfaceId = new global::System.Data.DataColumn("InterfaceId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnInterfaceId);
-                this.columnSourceId = new global::System.Data.DataColumn("SourceId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnSourceId);
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnInterfaceId = new global::System.Data.DataColumn("InterfaceId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnSourceId = new global::System.Data.DataColumn("SourceId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -4723,21 +3903,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Interface_attributesRow : global::System.Data.DataRow {
-            private Interface_attributesDataTable tableInterface_attributes;
-
             internal Interface_attributesRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableInterface_attributes = ((Interface_attributesDataTable)(this.Table));
             }
         }
 
         public partial class _I_O_signal_typeDataTable : global::System.Data.TypedTableBase<_I_O_signal_typeRow> {
-            private global::System.Data.DataColumn columnCompanyStandardId;
-            private global::System.Data.DataColumn columnIoModuleId;
-            private global::System.Data.DataColumn columnKeyId;
-            private global::System.Data.DataColumn column_I_OTypeId;
+            private global::System.Data.DataColumn columnCompanyStandardId, columnIoModuleId, columnKeyId, column_I_OTypeId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public _I_O_signal_typeDataTable() {
                 this.TableName = "I/O signal type";
                 this.BeginInit();
@@ -4775,14 +3948,10 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnCompanyStandardId);
-                this.columnIoModuleId = new global::System.Data.DataColumn("IoModuleId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnIoModuleId);
-                this.columnKeyId = new global::System.Data.DataColumn("KeyId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnKeyId);
-                this.column_I_OTypeId = new global::System.Data.DataColumn("I/OTypeId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.column_I_OTypeId);
+                base.Columns.Add(this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnIoModuleId = new global::System.Data.DataColumn("IoModuleId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnKeyId = new global::System.Data.DataColumn("KeyId", typeof(global::System.Guid)));
+                base.Columns.Add(this.column_I_OTypeId = new global::System.Data.DataColumn("I/OTypeId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -4795,18 +3964,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class _I_O_signal_typeRow : global::System.Data.DataRow {
-            private _I_O_signal_typeDataTable table_I_O_signal_type;
-
             internal _I_O_signal_typeRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.table_I_O_signal_type = ((_I_O_signal_typeDataTable)(this.Table));
             }
         }
 
         public partial class IoChannelConfigurationDataTable : global::System.Data.TypedTableBase<IoChannelConfigurationRow> {
             private global::System.Data.DataColumn columnIoChannelId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public IoChannelConfigurationDataTable() {
                 this.TableName = "IoChannelConfiguration";
                 this.BeginInit();
@@ -4829,8 +3994,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnIoChannelId = new global::System.Data.DataColumn("IoChannelId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnIoChannelId);
+                base.Columns.Add(this.columnIoChannelId = new global::System.Data.DataColumn("IoChannelId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -4843,20 +4007,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class IoChannelConfigurationRow : global::System.Data.DataRow {
-            private IoChannelConfigurationDataTable tableIoChannelConfiguration;
-
             internal IoChannelConfigurationRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableIoChannelConfiguration = ((IoChannelConfigurationDataTable)(this.Table));
             }
         }
 
         public partial class Io_root_moduleDataTable : global::System.Data.TypedTableBase<Io_root_moduleRow> {
-            private global::System.Data.DataColumn columnCompanyStandardId;
-            private global::System.Data.DataColumn columnId;
-            private global::System.Data.DataColumn columnValuesetId;
+            private global::System.Data.DataColumn columnCompanyStandardId, columnId, columnValuesetId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Io_root_moduleDataTable() {
                 this.TableName = "Io root module";
                 this.BeginInit();
@@ -4889,12 +4047,9 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnCompanyStandardId);
-                this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnId);
-                this.columnValuesetId = new global::System.Data.DataColumn("ValuesetId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnValuesetId);
+                base.Columns.Add(this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnId = new global::System.Data.DataColumn("Id", typeof(global::System.Guid)));
+                base.Columns.Add(this.columnValuesetId = new global::System.Data.DataColumn("ValuesetId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -4907,18 +4062,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Io_root_moduleRow : global::System.Data.DataRow {
-            private Io_root_moduleDataTable tableIo_root_module;
-
             internal Io_root_moduleRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableIo_root_module = ((Io_root_moduleDataTable)(this.Table));
             }
         }
 
         public partial class Document_typeDataTable : global::System.Data.TypedTableBase<Document_typeRow> {
             private global::System.Data.DataColumn columnCompanyStandardId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Document_typeDataTable() {
                 this.TableName = "Document type";
                 this.BeginInit();
@@ -4941,8 +4092,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnCompanyStandardId);
+                base.Columns.Add(this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -4955,18 +4105,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Document_typeRow : global::System.Data.DataRow {
-            private Document_typeDataTable tableDocument_type;
-
             internal Document_typeRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableDocument_type = ((Document_typeDataTable)(this.Table));
             }
         }
 
         public partial class Logical_template_typeDataTable : global::System.Data.TypedTableBase<Logical_template_typeRow> {
             private global::System.Data.DataColumn columnCompanyStandardId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Logical_template_typeDataTable() {
                 this.TableName = "Logical template type";
                 this.BeginInit();
@@ -4989,8 +4135,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnCompanyStandardId);
+                base.Columns.Add(this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -5003,18 +4148,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Logical_template_typeRow : global::System.Data.DataRow {
-            private Logical_template_typeDataTable tableLogical_template_type;
-
             internal Logical_template_typeRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableLogical_template_type = ((Logical_template_typeDataTable)(this.Table));
             }
         }
 
         public partial class Scada_template_typeDataTable : global::System.Data.TypedTableBase<Scada_template_typeRow> {
             private global::System.Data.DataColumn columnCompanyStandardId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Scada_template_typeDataTable() {
                 this.TableName = "Scada template type";
                 this.BeginInit();
@@ -5037,8 +4178,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnCompanyStandardId);
+                base.Columns.Add(this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -5051,18 +4191,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Scada_template_typeRow : global::System.Data.DataRow {
-            private Scada_template_typeDataTable tableScada_template_type;
-
             internal Scada_template_typeRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableScada_template_type = ((Scada_template_typeDataTable)(this.Table));
             }
         }
 
         public partial class Electrical_template_typeDataTable : global::System.Data.TypedTableBase<Electrical_template_typeRow> {
             private global::System.Data.DataColumn columnCompanyStandardId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public Electrical_template_typeDataTable() {
                 this.TableName = "Electrical template type";
                 this.BeginInit();
@@ -5085,8 +4221,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnCompanyStandardId);
+                base.Columns.Add(this.columnCompanyStandardId = new global::System.Data.DataColumn("CompanyStandardId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -5099,18 +4234,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class Electrical_template_typeRow : global::System.Data.DataRow {
-            private Electrical_template_typeDataTable tableElectrical_template_type;
-
             internal Electrical_template_typeRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableElectrical_template_type = ((Electrical_template_typeDataTable)(this.Table));
             }
         }
 
         public partial class LibraryDataTable : global::System.Data.TypedTableBase<LibraryRow> {
             private global::System.Data.DataColumn columnLibraryId;
 
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public LibraryDataTable() {
                 this.TableName = "Library";
                 this.BeginInit();
@@ -5133,8 +4264,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
             }
 
             private void InitClass() {
-                this.columnLibraryId = new global::System.Data.DataColumn("LibraryId", typeof(global::System.Guid), null, global::System.Data.MappingType.Element);
-                base.Columns.Add(this.columnLibraryId);
+                base.Columns.Add(this.columnLibraryId = new global::System.Data.DataColumn("LibraryId", typeof(global::System.Guid)));
             }
 
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -5147,11 +4277,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support {
         }
 
         public partial class LibraryRow : global::System.Data.DataRow {
-            private LibraryDataTable tableLibrary;
-
             internal LibraryRow(global::System.Data.DataRowBuilder rb) : 
                     base(rb) {
-                this.tableLibrary = ((LibraryDataTable)(this.Table));
             }
         }
     }
