@@ -8,6 +8,7 @@ using AppBootstrap;
 using DevExpress.Xpo;
 using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.DevExpressComponent.Support;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
@@ -423,7 +424,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
 
         private DataColumn CreateArticleColumn(ArticleSettingFields articleSettingField)
         {
-            var displayName = ServiceLocator.Get<ArticleFieldDescriptor>().GetFieldTranslationString(articleSettingField);
+            var displayName = new TypicalManagerReportHelper().GetDisplayName(articleSettingField);
             return CreateArticleColumn(articleSettingField.ToString(), displayName);
         }
 
@@ -685,7 +686,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         /// </summary>
         private void WriteDataSetToExcel(string fileName)
         {
-            var reportFile = AppSettings<LinkingModule>.Current.Current.Settings.ReportExcelTemplateFile;
+            var reportFile = fInternalService.Option.ActiveProject?.CompanyStandard?.ReportExcelTemplateFile;
             CheckReportFile(reportFile);
             using (var library = new ExcelWriter())
             {
