@@ -10,6 +10,11 @@ namespace AppBootstrap
             foreach (T item in items)
                 action(item);
         }
+
+        public static bool IsNotNullOrWhiteSpace(this string text)
+        {
+            return !string.IsNullOrWhiteSpace(text);
+        }
     }
 
     internal static class DictionaryMethods

@@ -68,7 +68,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
             functionTable.Rows.Add(row);
             // The typed list is materialised first, and unselected I/Os are skipped without taking
             // up a sequence number.
-            foreach (IModuleIo moduleIo in CollectionFilter.ToTypedEnumerable<IModuleIo>(productStructureBase.Product.ModuleIos).ToList())
+            foreach (IModuleIo moduleIo in productStructureBase.Product.ModuleIos.OfType<IModuleIo>().ToList())
             {
                 if (moduleIo.Selected)
                 {
