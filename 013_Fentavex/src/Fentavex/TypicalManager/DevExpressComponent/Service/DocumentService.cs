@@ -196,9 +196,9 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         /// <summary>
         /// Fails on the first missing or unreadable file; no partial list is returned.
         /// </summary>
-        public List<FileData> ReadFiles(List<string> files)
+        public List<TypicalFile> ReadFiles(List<string> files)
         {
-            var collection = new List<FileData>();
+            var collection = new List<TypicalFile>();
             var docUtilService = new DocumentUtilService();
             foreach (var file in files)
             {
@@ -213,7 +213,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
                     {
                         rep.LoadDocument(file);
                         var txtPage = docUtilService.GetAllTextFromDocument(rep.Document);
-                        collection.Add(new FileData(Path.GetFileNameWithoutExtension(file), Path.GetFileName(file),
+                        collection.Add(new TypicalFile(Path.GetFileNameWithoutExtension(file), Path.GetFileName(file),
                             txtPage));
                     }
                 }
