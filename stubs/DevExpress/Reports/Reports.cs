@@ -1,4 +1,4 @@
-// Stand-in for DevExpress XtraReports (DevExpress.XtraReports.UI, .Parameters, .Localization): a report is a tree of
+// Stand-in for DevExpress XtraReports (DevExpress.XtraReports, .UI, .Parameters, .Localization): a report is a tree of
 // bands and controls with data source, bindings, parameters, calculated fields and rules; its layout is saved and
 // loaded as XML (types and simple public properties of every control); nothing is rendered or printed.
 using System;
@@ -163,7 +163,11 @@ namespace DevExpress.XtraReports.UI
         public void SaveLayoutToXml(string fileName) => ReportLayout.Save(this).Save(fileName);
         public void SaveLayout(Stream stream) => SaveLayoutToXml(stream);
         public void SaveLayout(string fileName) => SaveLayoutToXml(fileName);
-        public void LoadLayoutFromXml(Stream stream) => ReportLayout.Load(this, XDocument.Load(stream));
+        public void LoadLayoutFromXml(Stream stream)
+        {
+            if (stream.CanSeek && stream.Position == stream.Length) stream.Position = 0;
+            ReportLayout.Load(this, XDocument.Load(stream));
+        }
         public void LoadLayoutFromXml(string fileName) => ReportLayout.Load(this, XDocument.Load(fileName));
         public void LoadLayout(Stream stream) => LoadLayoutFromXml(stream);
         public void LoadLayout(string fileName) => LoadLayoutFromXml(fileName);
@@ -298,5 +302,15 @@ namespace DevExpress.XtraReports.Localization
     public class SRCategoryAttribute : CategoryAttribute
     {
         public SRCategoryAttribute(ReportStringId id) : base(id.ToString()) { }
+    }
+}
+
+namespace DevExpress.XtraReports
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class DXDisplayNameAttribute : DisplayNameAttribute
+    {
+        public DXDisplayNameAttribute(Type resourceFinder, string resourceFile, string resourceName, string defaultDisplayName)
+            : base(defaultDisplayName) { }
     }
 }

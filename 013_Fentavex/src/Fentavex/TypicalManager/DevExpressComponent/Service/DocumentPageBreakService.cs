@@ -4,15 +4,16 @@ using DevExpress.XtraRichEdit.Export;
 using DevExpress.XtraRichEdit.Export.PlainText;
 using System;
 using System.Linq;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.DevExpressComponent.Service
 {
-    class DocumentPageBreakService : PageBreakService
+    class DocumentPageBreakService : IPageBreakService
     {
         public void InsertPageBreak(object documentControl, object bookmarkControl)
         {
-            Document document = documentControl.CastTo<Document>();
-            Bookmark bookmark = bookmarkControl.CastTo<Bookmark>();
+            Document document = ArgumentGuard.CastAs<Document>(documentControl, true);
+            Bookmark bookmark = ArgumentGuard.CastAs<Bookmark>(bookmarkControl, true);
 
             if (!IsBookmarkStartInTable(document, bookmark))
             {
@@ -184,7 +185,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
                 {
                     return p;
                 }
-                else if (character.IsNotEmpty())
+                else if (!string.IsNullOrEmpty(character))
                 {
                     // A visible character ends the search just after it, so the insert follows the
                     // last real text.

@@ -6,7 +6,9 @@ using System.IO;
 using System.Linq;
 using AppBootstrap;
 using DevExpress.Xpo;
+using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.DevExpressComponent.Support;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
@@ -14,7 +16,7 @@ using Fentavex.TypicalManager.Utils.Exceptions;
 
 namespace Fentavex.TypicalManager.DevExpressComponent.Service
 {
-    internal class ExcelReportService : ReportServiceBase
+    internal class ExcelReportService : ReportServiceBase, IExcelReportService
     {
         public ExcelReportService()
         {
@@ -66,7 +68,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
             functionTable.Rows.Add(row);
             // The typed list is materialised first, and unselected I/Os are skipped without taking
             // up a sequence number.
-            foreach (IModuleIo moduleIo in CollectionFilter.ToTypedEnumerable<IModuleIo>(productStructureBase.Product.ModuleIos).ToList())
+            foreach (IModuleIo moduleIo in productStructureBase.Product.ModuleIos.OfType<IModuleIo>().ToList())
             {
                 if (moduleIo.Selected)
                 {
@@ -422,7 +424,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
 
         private DataColumn CreateArticleColumn(ArticleSettingFields articleSettingField)
         {
-            var displayName = PageBreakServiceLocator.Get<ArticleFieldDescriptor>().GetFieldTranslationString(articleSettingField);
+            var displayName = new TypicalManagerReportHelper().GetDisplayName(articleSettingField);
             return CreateArticleColumn(articleSettingField.ToString(), displayName);
         }
 
@@ -684,7 +686,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         /// </summary>
         private void WriteDataSetToExcel(string fileName)
         {
-            var reportFile = AppSettings<LinkingModule>.Current.Current.Settings.ReportExcelTemplateFile;
+            var reportFile = fInternalService.Option.ActiveProject?.CompanyStandard?.ReportExcelTemplateFile;
             CheckReportFile(reportFile);
             using (var library = new ExcelWriter())
             {
@@ -697,7 +699,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         {
             // An empty path and a missing file raise the same message, which tells the user where
             // to set the template in the system options.
-            if (reportFile.IsNullOrEmpty() || !File.Exists(reportFile))
+            if (string.IsNullOrEmpty(reportFile) || !File.Exists(reportFile))
                 throw new FunctionalException(string.Format(ResourceMessageProvider.Translate("Error_File_Not_Found"), "Excel template") +
                                               Environment.NewLine + string.Format(ResourceMessageProvider.Translate("SetSystemOptionSetting"), "Report -> Excel template file"));
         }
