@@ -7,7 +7,7 @@ namespace Fentavex.TypicalManager.Services
     /// <summary>
     /// Per-instance values, each dictionary keyed by the Guid of the element the value belongs to.
     /// </summary>
-    internal class AttributeValueSet : IInstanceValues
+    internal partial class AttributeValueSet : IInstanceValues
     {
         /// <summary>
         /// Dictionaries start empty, so callers can add entries without checking for null unless a

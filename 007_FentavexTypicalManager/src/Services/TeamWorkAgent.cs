@@ -3,7 +3,7 @@ namespace Fentavex.TypicalManager.Services;
 /// <summary>
 /// Has no members of its own beyond the empty constructor.
 /// </summary>
-public sealed class TeamWorkAgent : ISelectableInstanceChecker {
+public sealed partial class TeamWorkAgent : ISelectableInstanceChecker {
 
     #region Constructors
 
