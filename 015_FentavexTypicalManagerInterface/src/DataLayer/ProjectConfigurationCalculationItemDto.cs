@@ -7,7 +7,7 @@ namespace Fentavex.TypicalManager.Interface.DataLayer
     /// One item of a configuration calculation: a product instance, or one of its modules,
     /// attributes or typicals, and whether it is selected.
     /// </summary>
-    public class ProjectConfigurationCalculationItemDto
+    public partial class ProjectConfigurationCalculationItemDto
     {
         public Guid InstanceProductId { get; set; }
         public Guid? ProductModuleId { get; set; }
