@@ -19,6 +19,14 @@ namespace Fentavex.TypicalManager
         public static T CastAs<T>(object value, bool throwOnMismatch) where T : class
             => value as T ?? (throwOnMismatch && value != null ? throw new InvalidCastException(value.GetType().Name + " / " + typeof(T).Name) : (T)null);
 
+        /// <summary>
+        /// A condition the argument must meet; false throws with the message.
+        /// </summary>
+        public static void CastAs(bool condition, string message)
+        {
+            if (!condition) throw new ArgumentException(message);
+        }
+
         public static bool CastAs<T>(object value, out T result) where T : class
         {
             result = value as T;

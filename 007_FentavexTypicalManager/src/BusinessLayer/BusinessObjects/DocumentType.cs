@@ -470,7 +470,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             // Removal throws only when the validation text is blank; when it holds a message,
             // Delete runs.
             if (StringChecks.IsBlank(validation))
-                throw new FunctionalException(validation, null);
+                throw new FunctionalException(validation, (string)null);
             Delete();
         }
         public string ValidateRemove()

@@ -16,7 +16,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// </summary>
     public class ProjectProduct :
         ProductStructureBase,
-        IProjectProduct
+        IProjectProduct,
+        INestable,
+        ILinked
     {
         /// <summary>
         /// A text presentation of the type of this class.

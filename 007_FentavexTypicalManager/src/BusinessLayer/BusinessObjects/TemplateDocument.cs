@@ -24,6 +24,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         private DocumentLocation fDocumentLocation;
         [Persistent("TemplateTypical")]
         private SelectionTypicalDocument fTemplateTypical;
+        [Persistent("DocumentType")]
+        private DocumentType fDocumentType;
 
         public TemplateDocument(Session session) : base(session) { }
 
@@ -38,6 +40,20 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         [PersistentAlias("fTemplateTypical")]
         public SelectionTypicalDocument TemplateTypical { get => fTemplateTypical; set => SetPropertyValue(nameof(TemplateTypical), ref fTemplateTypical, value); }
+
+        /// <summary>
+        /// The document type whose template this is; the document type keeps the link in both directions.
+        /// </summary>
+        [PersistentAlias("fDocumentType")]
+        public DocumentType DocumentType { get => fDocumentType; set => SetPropertyValue(nameof(DocumentType), ref fDocumentType, value); }
+
+        /// <summary>
+        /// False on a copy made without the children of its source.
+        /// </summary>
+        [NonPersistent]
+        public bool HasChildren { get; private set; } = true;
+
+        internal void SetHasChildren(bool hasChildren) => HasChildren = hasChildren;
 
         [Association("TemplateDocument-LocationFormatLevelDocument")]
         public XPCollection<LocationFormatLevelDocument> LocationFormatLevelDocuments => GetCollection<LocationFormatLevelDocument>(nameof(LocationFormatLevelDocuments));
