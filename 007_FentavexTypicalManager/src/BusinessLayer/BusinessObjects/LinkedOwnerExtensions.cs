@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using DevExpress.Xpo;
 using DevExpress.Xpo.Helpers;
 using JetBrains.Annotations;
@@ -30,6 +31,17 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 }
             }
             return null;
+        }
+
+        /// <summary>
+        /// The owner at the top of the owner chain; an owner that owns itself ends the walk.
+        /// </summary>
+        public static ILinkedOwner GetRoot([CanBeNull] this ILinkedOwner e)
+        {
+            var seen = new HashSet<ILinkedOwner>();
+            while (e is ILinked linked && linked.GetOwner() is ILinkedOwner owner && seen.Add(e))
+                e = owner;
+            return e;
         }
 
         internal static bool TryGetRootDerived([CanBeNull] this ILinkedOwner e, [CanBeNull] out IRootDerived rootDerived)

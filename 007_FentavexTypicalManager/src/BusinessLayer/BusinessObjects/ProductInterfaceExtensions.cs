@@ -14,6 +14,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		private const string PLACEHOLDER_END_TAG = "]";
 
 		/// <summary>
+		/// Deletes the persistent instance data behind an instance product; its aggregated parts go with it.
+		/// </summary>
+		internal static void DeleteInstance(InstanceProduct e)
+		{
+			if (e?.DataEntity is { IsDeleted: false } dataEntity) dataEntity.Delete();
+		}
+
+		/// <summary>
 		/// Returns the selection interfaces of the product that this interface's tag refers to, or
 		/// an empty list when nothing can be resolved.
 		/// </summary>

@@ -384,7 +384,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 // After the lookup the product joins the target project's list, and the project is
                 // notified so its structure is rebuilt.
                 Project.ProjectProducts.Add(this);
-                Project.___ProjectProductsOnChanged();
+                Project.ProjectStructure.NotifyChanged(this);
             }
             if (Parent != null)
             {

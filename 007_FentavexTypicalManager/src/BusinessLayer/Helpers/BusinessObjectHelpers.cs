@@ -154,6 +154,36 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 			attribute.Session.Delete(new XPCollection<InstanceAttributeDE>(attribute.Session, (CriteriaOperator)null).Where(e => e.AttributeBase == attribute).ToList());
 	}
 
+	internal static class InstanceProductFactory
+	{
+		public static InstanceProduct Create(InstanceProductDE dataEntity) => dataEntity == null ? null : new InstanceProduct(dataEntity.Product, dataEntity);
+	}
+
+	internal static class InstanceProductCopier
+	{
+		/// <summary>
+		/// A deep copy made through the copy constructor, so that no two products share one instance.
+		/// </summary>
+		public static InstanceProductDE Copy(InstanceProductDE source, ITransferInfo transferInfo) =>
+			source == null ? null : new InstanceProductDE(source.Session, source, transferInfo);
+	}
+
+	internal static class ProjectProductValidator
+	{
+		public static ValidationResultDto Validate(ProjectProduct e, string propertyName) =>
+			propertyName == nameof(ProjectProduct.Project) && e.Project == null ? ValidationResultDto.Create(MessageCatalog.Lookup(Resources.ErrorProjectParentProjectIdCantBeNull)) : null;
+	}
+
+	internal static class FentavexAdmin
+	{
+		/// <summary>
+		/// A root document type needs a name no other root of its library has.
+		/// </summary>
+		public static string GetRootObjectDuplicatedValidation(DocumentType e) =>
+			e.IsRoot && new XPCollection<DocumentType>(e.Session, (CriteriaOperator)null).Any(x => x != e && !x.IsDeleted && x.IsRoot && x.RootLibraryId == e.RootLibraryId && x.Name == e.Name)
+				? MessageCatalog.Lookup($"A document type named {e.Name} exists already") : string.Empty;
+	}
+
 	internal static class LinkedHelpers
 	{
 		/// <summary>
