@@ -22,7 +22,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     ///<summary>
     ///Document type.
     ///</summary>
-    public sealed class DocumentType : FentavexOid, IDocumentType
+    public sealed class DocumentType : FentavexOid, IDocumentType, ICopyable, IReferable, IRootDerived
     {
         #region Constructors for Persistent class
         /// <summary>
@@ -470,7 +470,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             // Removal throws only when the validation text is blank; when it holds a message,
             // Delete runs.
             if (StringChecks.IsBlank(validation))
-                throw new FunctionalException(validation, null);
+                throw new FunctionalException(validation, (string)null);
             Delete();
         }
         public string ValidateRemove()
