@@ -17,6 +17,7 @@ namespace Fentavex.TypicalManager.Services
     CollectionLoad,
     Copy,
     CreateCopy,
+    Derive,
     Full,
     Off,
   }

@@ -4,18 +4,8 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using DevExpress.Xpo;
 using DevExpress.Xpo.Helpers;
-using Fentavex.TypicalManager.BusinessLayer.Basic;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Linking;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Markers;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObjects.ScanTypes;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObjects.SmartProperties;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObjects.UserManagement;
 using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
-using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects.ImportExport;
-using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects.Interface;
-using Fentavex.TypicalManager.BusinessLayer.ExportLogic.Concrete.BusinessObjects;
-using Fentavex.TypicalManager.Utils.GlobalVariables;
 
 namespace Fentavex.TypicalManager.Services
 {
