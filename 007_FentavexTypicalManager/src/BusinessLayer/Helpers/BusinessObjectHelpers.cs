@@ -154,6 +154,47 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 			attribute.Session.Delete(new XPCollection<InstanceAttributeDE>(attribute.Session, (CriteriaOperator)null).Where(e => e.AttributeBase == attribute).ToList());
 	}
 
+	internal static class ProductExtensions
+	{
+		/// <summary>
+		/// A product whose I/O modules are all spare.
+		/// </summary>
+		public static bool IsSpareProduct(Product e) => e.ModuleIos.Count > 0 && e.ModuleIos.All(x => x.IsSpare);
+
+		public static XPCollection<IoModuleLibrary> GetIoModuleLibraries(this Product e) =>
+			new XPCollection<IoModuleLibrary>(e.Session, CriteriaOperator.Parse("Product = ?", e));
+
+		/// <summary>
+		/// Loads the collections that depend on the product, so that a copy or a delete finds them all.
+		/// </summary>
+		public static void MarkCollectionDependentAsPreserved(this Product e)
+		{
+			foreach (IList collection in new IList[] { e.ModuleIos, e.ModuleElectricals, e.ModuleLogicals, e.ModuleScadas, e.ModuleDocuments, e.SelectionProductInterfaces, e.AttributeRelations })
+				_ = collection.Count;
+		}
+
+		public static string FullValidation(this Product e)
+		{
+			if (string.IsNullOrWhiteSpace(e.Id)) return MessageCatalog.Lookup("The id of a product cannot be empty");
+			return e.IsRoot && new XPCollection<Product>(e.Session, (CriteriaOperator)null).Any(x => x != e && !x.IsDeleted && x.IsRoot && x.RootLibraryId == e.RootLibraryId && x.Id == e.Id)
+				? MessageCatalog.Lookup($"A product with the id {e.Id} exists already") : string.Empty;
+		}
+	}
+
+	internal static class RootDerivedChanges
+	{
+		/// <summary>
+		/// Writes the field of a saved root and hands the new value to the objects derived from it.
+		/// </summary>
+		public static void SaveCopyWithNewValue(this IRootDerived e, string propertyName, object value, string fieldName)
+		{
+			var root = (FentavexBase)e;
+			root.ClassInfo.FindMember(fieldName)?.SetValue(root, value);
+			root.SetChanged(propertyName);
+			ContextAccessor<ServiceHub>.Instance.DataService.RootDerivedProvider.SetProperty(e, fieldName, value, propertyName);
+		}
+	}
+
 	internal static class InstanceProductFactory
 	{
 		public static InstanceProduct Create(InstanceProductDE dataEntity) => dataEntity == null ? null : new InstanceProduct(dataEntity.Product, dataEntity);
