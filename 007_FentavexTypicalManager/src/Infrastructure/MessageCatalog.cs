@@ -6,5 +6,7 @@ namespace Fentavex.TypicalManager
     public static class MessageCatalog
     {
         public static string Lookup(string key) => key;
+
+        public static string Lookup(string key, params object[] args) => string.Format(key, args);
     }
 }

@@ -195,6 +195,45 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		}
 	}
 
+	/// <summary>
+	/// Checks of a plug-in module setting. The tag list holds begin and end tag of the CAD field, the
+	/// insertion point and the section start, in that order.
+	/// </summary>
+	internal static class PluginModuleSettingRules
+	{
+		public static string ValidateSourceModuleSettingNameCollision(this PluginModuleSetting e, string fileExtensions = null)
+		{
+			if (string.IsNullOrWhiteSpace(e.Name)) return MessageCatalog.Lookup("The name of a module setting cannot be empty");
+			var extensions = Split(fileExtensions);
+			var twin = new XPCollection<PluginModuleSetting>(e.Session, (CriteriaOperator)null).FirstOrDefault(x => x != e && !x.IsDeleted && x.Name == e.Name
+				&& (extensions.Count == 0 || Split(x.FileExtensions).Intersect(extensions).Any()));
+			return twin == null ? string.Empty : MessageCatalog.Lookup($"A module setting named {e.Name} exists already");
+		}
+
+		public static string ValidateCadFieldTagFilled(this PluginModuleSetting e, IReadOnlyList<string> tags) => PairFilled(tags, 0, "CAD field");
+
+		public static string ValidateInsertionPointTagFilled(this PluginModuleSetting e, IReadOnlyList<string> tags) => PairFilled(tags, 2, "insertion point");
+
+		public static string ValidateSectionStartTagFilled(this PluginModuleSetting e, IReadOnlyList<string> tags) => PairFilled(tags, 4, "section start");
+
+		public static string ValidateSectionTagsMalformed(this PluginModuleSetting e, IReadOnlyList<string> tags) => PairDistinct(tags, 4, "section start");
+
+		public static string ValidateInsertionPointEndMalformed(this PluginModuleSetting e, IReadOnlyList<string> tags) => PairDistinct(tags, 2, "insertion point");
+
+		public static string ValidateCadFieldSubsetWithFileName(this PluginModuleSetting e, IReadOnlyList<string> tags) =>
+			tags.Take(2).Any(t => !string.IsNullOrEmpty(t) && t.IndexOfAny(System.IO.Path.GetInvalidFileNameChars()) >= 0)
+				? MessageCatalog.Lookup("The CAD field tags must be usable in a file name") : string.Empty;
+
+		private static string PairFilled(IReadOnlyList<string> tags, int begin, string what) =>
+			string.IsNullOrEmpty(tags[begin]) == string.IsNullOrEmpty(tags[begin + 1]) ? string.Empty : MessageCatalog.Lookup($"Both tags of the {what} must be filled");
+
+		private static string PairDistinct(IReadOnlyList<string> tags, int begin, string what) =>
+			!string.IsNullOrEmpty(tags[begin]) && tags[begin] == tags[begin + 1] ? MessageCatalog.Lookup($"The begin and end tag of the {what} must differ") : string.Empty;
+
+		private static List<string> Split(string extensions) =>
+			(extensions ?? string.Empty).Split(new[] { ';', ',', ' ' }, System.StringSplitOptions.RemoveEmptyEntries).Select(x => x.Trim().TrimStart('*', '.').ToLowerInvariant()).ToList();
+	}
+
 	internal static class InstanceProductFactory
 	{
 		public static InstanceProduct Create(InstanceProductDE dataEntity) => dataEntity == null ? null : new InstanceProduct(dataEntity.Product, dataEntity);
