@@ -260,7 +260,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 throw new Utils.Exceptions.TechnicalException(this.ValidateRemove());
             }
 
-            this.DeleteObject();
+            PerformDelete();
         }
         public string ValidateRemove()
             => this.ValidateDelete();

@@ -234,6 +234,22 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 			(extensions ?? string.Empty).Split(new[] { ';', ',', ' ' }, System.StringSplitOptions.RemoveEmptyEntries).Select(x => x.Trim().TrimStart('*', '.').ToLowerInvariant()).ToList();
 	}
 
+	internal static class AttributeFilterRules
+	{
+		public static string GetAttributeFilterNameValidationText(this AttributeFilter e)
+		{
+			if (string.IsNullOrWhiteSpace(e.Name)) return MessageCatalog.Lookup("The name of an attribute filter cannot be empty");
+			return e.CompanyStandard?.AttributeFilters.Any(x => x != e && !x.IsDeleted && x.Name == e.Name && x.Group == e.Group && x.SubGroup == e.SubGroup) == true
+				? MessageCatalog.Lookup($"An attribute filter named {e.Name} exists already in this group") : string.Empty;
+		}
+
+		public static string GetAttributeFilterGroupValidationText(this AttributeFilter e) =>
+			string.IsNullOrWhiteSpace(e.Group) ? MessageCatalog.Lookup("The group of an attribute filter cannot be empty") : string.Empty;
+
+		public static string GetAttributeFilterSubGroupValidationText(this AttributeFilter e) =>
+			!string.IsNullOrWhiteSpace(e.SubGroup) && string.IsNullOrWhiteSpace(e.Group) ? MessageCatalog.Lookup("A subgroup needs a group") : string.Empty;
+	}
+
 	internal static class InstanceProductFactory
 	{
 		public static InstanceProduct Create(InstanceProductDE dataEntity) => dataEntity == null ? null : new InstanceProduct(dataEntity.Product, dataEntity);

@@ -14,6 +14,17 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		public const string ErrorProjectParentProjectIdCantBeNull = "The project of a project product cannot be empty";
 	}
 
+	internal static class Constants
+	{
+		/// <summary>
+		/// Keys of the objects that one user at a time edits.
+		/// </summary>
+		internal static class IsolationHelper
+		{
+			public const string AttributeFilters = nameof(AttributeFilters);
+		}
+	}
+
 	internal static class GuidHelper
 	{
 		/// <summary>
