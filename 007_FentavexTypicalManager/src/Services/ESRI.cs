@@ -219,7 +219,7 @@ namespace Fentavex.TypicalManager.Services
 		}
 	}
 
-	internal class InstanceProductService : TypicalServiceBase, IInstanceProductService
+	internal partial class InstanceProductService : TypicalServiceBase, IInstanceProductService
 	{
 	}
 
