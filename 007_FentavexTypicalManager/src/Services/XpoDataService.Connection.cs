@@ -6,6 +6,7 @@ using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
 using DevExpress.Xpo.DB.Exceptions;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.DataLayer.Support;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
@@ -161,7 +162,7 @@ namespace Fentavex.TypicalManager.Services
             var criteria = loginInfo.IsAuthenticationModeWindows
                 ? CriteriaOperator.Parse("UserName = ?", loginInfo.UserName)
                 : CriteriaOperator.Parse("UserName = ? And Password = ?", loginInfo.UserName, loginInfo.UserPassword);
-            return UnitOfWork.FindObject(PersistentCriteriaEvaluationBehavior.InTransaction, typeof(IUser), criteria) as IUser;
+            return UnitOfWork.FindObject<User>(PersistentCriteriaEvaluationBehavior.InTransaction, criteria);
         }
 
         private void ReloadActiveUserModule()
