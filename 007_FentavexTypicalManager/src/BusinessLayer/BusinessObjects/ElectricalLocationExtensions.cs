@@ -89,7 +89,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public static string GetFullPath(this IElectricalLocation e)
         {
             // The separator comes from resource message 1002, not from LocationPathSeparator.
-            return e.GetFullPath(SharedHelpers.ResourceStrings.GetMessage(1002));
+            return e.GetFullPath(ResourceStrings.GetMessage(1002));
         }
 
         /// <summary>
@@ -113,7 +113,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         
         public static IEnumerable<ISelectionTypicalElectrical> OrderSelectionTypicals(this IEnumerable<ISelectionTypicalElectrical> e)
         {
-            SharedHelpers.ArgumentGuard.CastAs<IEnumerable<ISelectionTypicalElectrical>>(e, SharedHelpers.ResourceStrings.GetMessage(92584));
+            ArgumentGuard.CastAs<IEnumerable<ISelectionTypicalElectrical>>(e, ResourceStrings.GetMessage(92584));
             // Fixed typicals come first, ordered by structure id, then module sequence, then own
             // sequence.
             IOrderedEnumerable<ISelectionTypicalElectrical> fixedTypicals = e.Where(s => s.Product.ProductStructureBase.IsFixed).OrderBy(s => s.Product?.ProductStructureBase.StructureId).ThenBy(s => s.ModuleElectrical?.SequenceNumber).ThenBy(s => s.SequenceNumber);

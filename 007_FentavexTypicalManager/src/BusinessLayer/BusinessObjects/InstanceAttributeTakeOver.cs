@@ -41,5 +41,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         protected InstanceAttributeTakeOver(IInstanceAttribute dataEntity) : base(dataEntity) { }
 
         protected InstanceAttributeTakeOver(TDefinition definition, InstanceProduct instanceProduct) : base(definition, instanceProduct) { }
+
+        /// <summary>
+        /// The definition as the take-over class this instance belongs to.
+        /// </summary>
+        public new TDefinition Definition => (TDefinition)base.Definition;
     }
 }

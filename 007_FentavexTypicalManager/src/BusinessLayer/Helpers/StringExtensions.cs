@@ -16,6 +16,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
 		public static T Deserialize<T>(this string json) => ModuleTypeSerializer.Deserialize<T>(json);
 
+		/// <summary>
+		/// The object as the class the caller knows it to be; another class throws.
+		/// </summary>
+		public static T AsMe<T>(this DataLayer.DataEntities.FentavexBase e) where T : DataLayer.DataEntities.FentavexBase => (T)e;
+
 		public static IEnumerable<T> IgnoreIfNull<T>(this IEnumerable<T> items) => items ?? Enumerable.Empty<T>();
 	}
 }

@@ -39,15 +39,17 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
 		public static object DisplayForTakeoverAttributeValue(this IFentavexBase owner, IAttributeTakeOver e) => Read(owner, e);
 
-		public static object GetCharacteristicExtension(this ITag owner, IAttributeTakeOver e) => Read(owner, e);
+		public static string GetCharacteristicExtension(this ITag owner, IAttributeTakeOver e) => Convert.ToString(Read(owner, e));
 
-		public static object LogicalLocationCharacteristics(this ISoftwareLocation owner, IAttributeTakeOver e) => Read(owner, e);
+		public static string LogicalLocationCharacteristics(this ISoftwareLocation owner, IAttributeTakeOver e) => Convert.ToString(Read(owner, e));
 
 		public static object GetLogicalLocation(this ISoftwareLocation owner, IAttributeTakeOver e) => Read(owner, e);
 
-		public static object ElectricalLocationCharacteristics(this ITemplateElectrical owner, IAttributeTakeOver e) => Read(owner?.ElectricalLocation, e);
+		public static string ElectricalLocationCharacteristics(this ITemplateElectrical owner, IAttributeTakeOver e) => Convert.ToString(Read(owner?.ElectricalLocation, e));
 
 		public static object GetElectricalLocation(this ITemplateElectrical owner, IAttributeTakeOver e) => Read(owner?.ElectricalLocation, e);
+
+		public static object GetOriginalTakeOverValue(this IFentavexBase owner, IAttributeTakeOver e) => Read(owner, e);
 
 		public static IAttributeBase GetAttribute(this IAttributeContainer owner, Guid definitionId) => Find(owner?.Attributes, definitionId);
 
