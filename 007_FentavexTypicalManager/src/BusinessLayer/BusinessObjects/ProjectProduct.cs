@@ -16,7 +16,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// </summary>
     public class ProjectProduct :
         ProductStructureBase,
-        IProjectProduct
+        IProjectProduct,
+        INestable,
+        ILinked
     {
         /// <summary>
         /// A text presentation of the type of this class.
@@ -382,7 +384,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 // After the lookup the product joins the target project's list, and the project is
                 // notified so its structure is rebuilt.
                 Project.ProjectProducts.Add(this);
-                Project.___ProjectProductsOnChanged();
+                Project.ProjectStructure.NotifyChanged(this);
             }
             if (Parent != null)
             {
