@@ -18,11 +18,7 @@ namespace Fentavex.TypicalManager.Common.UI.Forms
 
         public BaseModalForm()
         {
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
+            ModalDialog.SetUp(this);
             Controls.Add(clientPanel);
         }
 
@@ -40,17 +36,13 @@ namespace Fentavex.TypicalManager.Common.UI.Forms
     /// </summary>
     public class BaseOKForm : BaseModalForm
     {
-        protected PanelControl panelControlContent = new PanelControl { Dock = DockStyle.Fill, Name = "panelControlContent" };
-        protected PanelControl panelControlButtons = new PanelControl { Dock = DockStyle.Bottom, Height = 41, Name = "panelControlButtons" };
-        protected SimpleButton simpleButtonOK = new SimpleButton { Text = "&OK", Name = "simpleButtonOK", Dock = DockStyle.Right };
+        protected PanelControl panelControlContent = ModalDialog.NewContentPanel();
+        protected PanelControl panelControlButtons = ModalDialog.NewButtonPanel();
+        protected SimpleButton simpleButtonOK;
 
         public BaseOKForm()
         {
-            simpleButtonOK.Click += (sender, e) => ButtonOKClick();
-            panelControlButtons.Controls.Add(simpleButtonOK);
-            clientPanel.Controls.Add(panelControlContent);
-            clientPanel.Controls.Add(panelControlButtons);
-            AcceptButton = simpleButtonOK;
+            simpleButtonOK = ModalDialog.AddOK(this, clientPanel, panelControlContent, panelControlButtons, ButtonOKClick);
         }
 
         /// <summary>
@@ -67,13 +59,11 @@ namespace Fentavex.TypicalManager.Common.UI.Forms
     /// </summary>
     public class BaseOKCancelForm : BaseOKForm
     {
-        protected SimpleButton simpleButtonCancel = new SimpleButton { Text = "&Cancel", Name = "simpleButtonCancel", Dock = DockStyle.Right };
+        protected SimpleButton simpleButtonCancel;
 
         public BaseOKCancelForm()
         {
-            simpleButtonCancel.Click += (sender, e) => ButtonCancelClick();
-            panelControlButtons.Controls.Add(simpleButtonCancel);
-            CancelButton = simpleButtonCancel;
+            simpleButtonCancel = ModalDialog.AddCancel(this, panelControlButtons, ButtonCancelClick);
         }
 
         /// <summary>
