@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObject;
 
 namespace Fentavex.TypicalManager.Client.Builders
 {

@@ -10,7 +10,6 @@ using Fentavex.TypicalManager.Utils;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Client.Services;
 using Fentavex.TypicalManager.Utils.Enums;
-using Fentavex.TypicalManager.Client.UserControls.Dialog;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Forms;
 using Fentavex.TypicalManager.Interface.Enum;
 

@@ -12,8 +12,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Helper;
-using Fentavex.TypicalManager.Client.Builders.Helper;
 using Fentavex.TypicalManager.Client.Components.GridControl;
 using Fentavex.TypicalManager.Client.Components.FentavexCheckEdit;
 using Fentavex.TypicalManager.Client.Interfaces;
@@ -24,9 +22,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
-using Fentavex.TypicalManager.Interface.Client;
 using Fentavex.TypicalManager.Utils;
-using Fentavex.TypicalManager.Utils.Api;
 
 namespace Fentavex.TypicalManager.Client.Builders
 {

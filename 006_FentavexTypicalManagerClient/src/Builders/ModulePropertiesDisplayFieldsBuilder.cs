@@ -1,5 +1,4 @@
 using Fentavex.TypicalManager.Common.UI;
-using Fentavex.TypicalManager.Interface.Common.Enum;
 using DevExpress.Data;
 using System.Collections.Generic;
 

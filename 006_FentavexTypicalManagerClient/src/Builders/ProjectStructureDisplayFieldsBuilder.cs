@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.BusinessLayer.FacadeLayer;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.Resources;
 using Fentavex.TypicalManager.Common.UI;

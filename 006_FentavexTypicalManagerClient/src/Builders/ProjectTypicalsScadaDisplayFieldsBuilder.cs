@@ -2,7 +2,6 @@ namespace Fentavex.TypicalManager.Client.Builders
 {
     using System.Collections.Generic;
     using Fentavex.TypicalManager.Common.UI;
-    using Fentavex.TypicalManager.Common.Utils;
     using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 
     /// <summary>

@@ -4,7 +4,6 @@ using System.Linq;
 using DevExpress.Data;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.UI;
-using Fentavex.TypicalManager.Interface.Logic;
 
 namespace Fentavex.TypicalManager.Client.Builders
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DevExpress.Data;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.UI;
-using Fentavex.TypicalManager.Interface.Logic;
 
 namespace Fentavex.TypicalManager.Client.Builders
 {

@@ -1,7 +1,6 @@
 using Fentavex.TypicalManager.Client.Controllers;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.UI.Controller;
-using Fentavex.TypicalManager.Utils.IOC;
 using Fentavex.TypicalManager.Interface.Utils;
 
 namespace Fentavex.TypicalManager.Client.Helpers

@@ -19,7 +19,7 @@ namespace Fentavex.TypicalManager.Client.Helpers
             {
                 return null;
             }
-            gridView.GridControl.Parent.RejectCasting(out IBaseGridUC baseGridUC);
+            var baseGridUC = gridView.GridControl.Parent as IBaseGridUC;
             return baseGridUC;
         }
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.Climate;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;

@@ -3,6 +3,7 @@ using DevExpress.Utils;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
+using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Utils;
 
 namespace Fentavex.TypicalManager.Client.Utils
@@ -351,7 +352,7 @@ namespace Fentavex.TypicalManager.Client.Utils
 
         internal static void ApplyDefaultDisplaySettings(GridView view)
         {
-            Guard.ArgumentIsNotNull(view, "view");
+            Argument.CheckNotNull(view, "view");
             foreach (GridColumn col in view.Columns)
             {
                 ApplyDefaultDisplaySettings(col);

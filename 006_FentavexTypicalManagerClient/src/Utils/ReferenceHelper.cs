@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Fentavex.TypicalManager.Client.UILayer.EditPanels;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
 

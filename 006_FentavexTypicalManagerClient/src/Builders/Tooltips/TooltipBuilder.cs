@@ -1,5 +1,6 @@
 using DevExpress.Utils;
 using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Utils;
 
 namespace Fentavex.TypicalManager.Client.Builders.Tooltips
@@ -36,7 +37,7 @@ namespace Fentavex.TypicalManager.Client.Builders.Tooltips
 
         ITooltipBuilder ITooltipBuilder.WithCaption(string caption)
         {
-            Require.ThatArgumentIsNotNull(caption, nameof(caption));
+            Argument.CheckNotNull(caption, nameof(caption));
 
             fToolTip.Items.AddTitle(caption);
 
@@ -45,7 +46,7 @@ namespace Fentavex.TypicalManager.Client.Builders.Tooltips
 
         ITooltipBuilder ITooltipBuilder.WithContent(params string[] lines)
         {
-            Require.ThatArgumentIsNotNull(lines, nameof(lines));
+            Argument.CheckNotNull(lines, nameof(lines));
 
             // A separator goes in only between earlier items and the new block, so a tooltip never
             // starts with one. An empty lines array still adds the separator when items exist.
@@ -71,7 +72,7 @@ namespace Fentavex.TypicalManager.Client.Builders.Tooltips
 
         ITooltipBuilder ITooltipBuilder.WithItem(ToolTipItem item)
         {
-            Require.ThatArgumentIsNotNull(item, nameof(ToolTipItem));
+            Argument.CheckNotNull(item, nameof(ToolTipItem));
 
             fToolTip.Items.Add(item);
 
@@ -80,7 +81,7 @@ namespace Fentavex.TypicalManager.Client.Builders.Tooltips
 
         ITooltipBuilder ITooltipBuilder.WithFooter(string footer)
         {
-            Require.ThatArgumentIsNotNull(footer, nameof(footer));
+            Argument.CheckNotNull(footer, nameof(footer));
 
             // The footer is always preceded by a separator, even when it is the first item.
             fToolTip.Items.AddSeparator();

@@ -17,11 +17,11 @@ namespace Fentavex.TypicalManager.Client.Components.ExpressionEditor
         /// Each field becomes a column the formula editor offers, by name and type. The expression
         /// is the editor's starting text.
         /// </summary>
-        public ExpressionEditorView GetExpressionEditor(IList<(string name, Type type)> fields, string expression)
+        public ExpressionEditorView GetExpressionEditor(IList<(string, Type)> fields, string expression)
         {
             var expressionEditorControl = CreateExpressionEditorControl();
             expressionEditorControl.Context.Columns.AddRange(fields.Select(field =>
-                new ColumnInfo() { Name = field.name, Type = field.type }));
+                new ColumnInfo() { Name = field.Item1, Type = field.Item2 }));
 
             return new CustomExpressionEditorView(expressionEditorControl, expression);
         }

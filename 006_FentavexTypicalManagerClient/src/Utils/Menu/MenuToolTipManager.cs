@@ -11,9 +11,7 @@ using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Interfaces.Utils.Menu;
 using Fentavex.TypicalManager.Client.Properties;
 using Fentavex.TypicalManager.Interface.DataLayer;
-using Fentavex.TypicalManager.Interface.Dto;
 using Fentavex.TypicalManager.Interface.Enum;
-using Fentavex.TypicalManager.Client.DI;
 
 namespace Fentavex.TypicalManager.Client.Utils.Menu
 {
