@@ -11,6 +11,8 @@ namespace Fentavex.TypicalManager.Interface.Enum
         ChangedValue,
         UnChangedValue,
         Unknown,
-        ObsoleteValue
+        ObsoleteValue,
+        NewValue,
+        UnknownValue = Unknown
     }
 }
