@@ -9,13 +9,20 @@ namespace Fentavex.TypicalManager.Common.UI
     /// </summary>
     public class GridFieldLookupData
     {
+        /// <summary>
+        /// The named arguments after sortOnDisplayField are the other names callers give the value member, display
+        /// field and listed members; search and blank-row hints that nothing reads are accepted and not kept.
+        /// </summary>
         public GridFieldLookupData(object dataSource, string valueMember = null, string displayField = null, List<string> lookupMembers = null,
-            bool enableEllipsis = false, bool sortOnDisplayField = false)
+            bool enableEllipsis = false, bool sortOnDisplayField = false, string valueSetter = null, string propValue = null, string orderByField = null,
+            string displayColumnName = null, string displayMember = null, string propOutValue = null, List<string> columnsForSearch = null,
+            List<string> columns = null, List<string> orderColumns = null, bool showSearchForAll = false, bool searchOnAllNotHiddenFields = false,
+            bool allowSearch = false, bool hasBlankRow = false)
         {
             DataSource = dataSource;
-            ValueMember = valueMember;
-            DisplayField = displayField;
-            ListMembers = lookupMembers ?? new List<string>();
+            ValueMember = valueMember ?? valueSetter ?? propValue ?? orderByField;
+            DisplayField = displayField ?? displayColumnName ?? displayMember ?? propOutValue;
+            ListMembers = lookupMembers ?? columnsForSearch ?? columns ?? orderColumns ?? new List<string>();
             EnableEllipsis = enableEllipsis;
             SortOnDisplayField = sortOnDisplayField;
         }
@@ -33,6 +40,7 @@ namespace Fentavex.TypicalManager.Common.UI
         public string ValueMember { get; }
         public string DisplayField { get; }
         public List<string> ListMembers { get; }
+        public List<string> FilterProperties { get; set; }
         public List<GridField> GridFields { get; } = new List<GridField>();
         public GridView GridView { get; }
         public bool EnableEllipsis { get; set; }

@@ -1,6 +1,7 @@
 namespace Fentavex.TypicalManager.Client.Builders
 {
     using DataTransferObjects;
+    using Fentavex.TypicalManager.Client.Controllers.Io;
     using DevExpress.XtraEditors.Repository;
     using Interfaces;
     using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
