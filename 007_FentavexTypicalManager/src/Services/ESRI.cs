@@ -170,7 +170,7 @@ namespace Fentavex.TypicalManager.Services
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return HashHelper.Combine(new object[]
+			return App.HashCodeHelper.Combine(new object[]
 			{
 				Level1.ToUpper(),
 				Level2.ToUpper(),
@@ -219,7 +219,7 @@ namespace Fentavex.TypicalManager.Services
 		}
 	}
 
-	internal class InstanceProductService : TypicalServiceBase, IInstanceProductService
+	internal partial class InstanceProductService : TypicalServiceBase, IInstanceProductService
 	{
 	}
 

@@ -13,6 +13,12 @@ namespace Fentavex.TypicalManager.Services
     /// <summary>
     /// A blocking setting
     /// </summary>
-    Enabled
+    Enabled,
+    CollectionLoad,
+    Copy,
+    CreateCopy,
+    Derive,
+    Full,
+    Off,
   }
 }

@@ -1,11 +1,12 @@
 using System;
-using System.Collections;
+using System.Collections.Generic;
 using System.Data.Common;
 using System.Linq;
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
 using DevExpress.Xpo.DB.Exceptions;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.DataLayer.Support;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
@@ -121,6 +122,11 @@ namespace Fentavex.TypicalManager.Services
             m_MainSession = null;
         }
 
+        private NestedUnitOfWork CreateIsolatedUnitOfWork(IContextSession contextSession)
+        {
+            return CreateIsolatedUnitOfWork(GetUnitOfWork(contextSession));
+        }
+
         private IContextSession CreateNewContextSession(UnitOfWork unitOfWork)
         {
             var contextSession = new ContextSession(this, Guid.NewGuid());
@@ -156,7 +162,7 @@ namespace Fentavex.TypicalManager.Services
             var criteria = loginInfo.IsAuthenticationModeWindows
                 ? CriteriaOperator.Parse("UserName = ?", loginInfo.UserName)
                 : CriteriaOperator.Parse("UserName = ? And Password = ?", loginInfo.UserName, loginInfo.UserPassword);
-            return UnitOfWork.FindObject(PersistentCriteriaEvaluationBehavior.InTransaction, typeof(IUser), criteria) as IUser;
+            return UnitOfWork.FindObject<User>(PersistentCriteriaEvaluationBehavior.InTransaction, criteria);
         }
 
         private void ReloadActiveUserModule()
@@ -166,9 +172,9 @@ namespace Fentavex.TypicalManager.Services
         #endregion Login
 
         #region Commit
-        private static ICollection GetChanges(UnitOfWork unitOfWork)
+        private static List<object> GetChanges(UnitOfWork unitOfWork)
         {
-            return unitOfWork.GetObjectsToSave();
+            return unitOfWork.GetObjectsToSave().Cast<object>().ToList();
         }
 
         /// <summary>
@@ -196,5 +202,16 @@ namespace Fentavex.TypicalManager.Services
         {
         }
         #endregion Commit
+    }
+
+    internal static class IsolatedObjectExtensions
+    {
+        /// <summary>
+        /// The objects as the nested unit of work sees them.
+        /// </summary>
+        public static List<IFentavexBase> GetIsolatedObjects(this IList<IFentavexBase> list, NestedUnitOfWork isolatedSession)
+        {
+            return list.Select(o => (IFentavexBase)isolatedSession.GetNestedObject(o)).ToList();
+        }
     }
 }

@@ -4,9 +4,9 @@ using System.Collections.Generic;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Implementation.Extensions;
 using Fentavex.TypicalManager.Utils;
 
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 {
     /// <summary>

@@ -89,7 +89,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public static string GetFullPath(this IElectricalLocation e)
         {
             // The separator comes from resource message 1002, not from LocationPathSeparator.
-            return e.GetFullPath(SharedHelpers.ResourceStrings.GetMessage(1002));
+            return e.GetFullPath(ResourceStrings.GetMessage(1002));
         }
 
         /// <summary>
@@ -113,13 +113,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         
         public static IEnumerable<ISelectionTypicalElectrical> OrderSelectionTypicals(this IEnumerable<ISelectionTypicalElectrical> e)
         {
-            SharedHelpers.ArgumentGuard.CastAs<IEnumerable<ISelectionTypicalElectrical>>(e, SharedHelpers.ResourceStrings.GetMessage(92584));
+            ArgumentGuard.CastAs<IEnumerable<ISelectionTypicalElectrical>>(e, ResourceStrings.GetMessage(92584));
             // Fixed typicals come first, ordered by structure id, then module sequence, then own
             // sequence.
             IOrderedEnumerable<ISelectionTypicalElectrical> fixedTypicals = e.Where(s => s.Product.ProductStructureBase.IsFixed).OrderBy(s => s.Product?.ProductStructureBase.StructureId).ThenBy(s => s.ModuleElectrical?.SequenceNumber).ThenBy(s => s.SequenceNumber);
             // The remaining typicals follow, ordered by project product, then module sequence,
             // then own sequence.
-            IOrderedEnumerable<ISelectionTypicalElectrical> unfixedTypicals = ProjectProductExtensions.OrderByProjectProduct(e.Where(s => !s.Product.ProductStructureBase.IsFixed), t => (IProjectProduct)t.Product.ProductStructureBase).ThenBy(s => s.ModuleElectrical.SequenceNumber).ThenBy(s => s.SequenceNumber);
+            IOrderedEnumerable<ISelectionTypicalElectrical> unfixedTypicals = ProjectProductExtensions.OrderByPosition(e.Where(s => !s.Product.ProductStructureBase.IsFixed), t => (IProjectProduct)t.Product.ProductStructureBase).ThenBy(s => s.ModuleElectrical.SequenceNumber).ThenBy(s => s.SequenceNumber);
             // Concat stays lazy, so both orderings run only when the result is enumerated.
             return fixedTypicals.Concat(unfixedTypicals);
         }

@@ -16,7 +16,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// A kind of template (page, location) that location formats and typicals refer to.
     /// </summary>
     [MapInheritance(MapInheritanceType.ParentTable)]
-    public abstract class TemplateTypeBase : FentavexOid, ITemplateTypeBase
+    public abstract class TemplateTypeBase : FentavexOid, ITemplateTypeBase, ILinkedOwner
     {
         [Persistent("Name")]
         private string fName;
@@ -28,6 +28,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         private CompanyStandard fCompanyStandard;
 
         protected TemplateTypeBase(Session session) : base(session) { }
+
+        Guid ILinkedOwner.DefinitionId => GetGlobalId();
 
         protected TemplateTypeBase(Session session, FentavexBase source, ITransferInfo transferInfo) : base(session, source, transferInfo) { }
 
