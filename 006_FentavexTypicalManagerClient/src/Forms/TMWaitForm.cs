@@ -74,8 +74,6 @@ namespace Fentavex.TypicalManager.Client.Forms
             // 
             // progressPanel
             // 
-            this.progressPanel.Appearance.BackColor = Color.Transparent;
-            this.progressPanel.Appearance.Options.UseBackColor = true;
             this.progressPanel.AutoHeight = true;
             this.progressPanel.Dock = DockStyle.Fill;
             this.progressPanel.Name = "progressPanel";

@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using Fentavex.TypicalManager;
+using Fentavex.TypicalManager.Client.Forms;
+using Fentavex.TypicalManager.Common.UI.Enums;
+using Fentavex.TypicalManager.Common.UI.Events;
+using Fentavex.TypicalManager.Interface.Enum;
+using Xunit;
+
+namespace TypicalManager.UnitTesting.Client
+{
+    public class TreeViewAndWaitFormTests
+    {
+        [Fact]
+        public void TheTreeKindsOfTheTabsMeetTheKindsTheFactoryBuilds()
+        {
+            // The factory builds the software-location tree for SoftwareLocation and SoftwareLocationConfigurations,
+            // and the tree then picks logical or Scada locations; the tabs pass the names on the right.
+            Assert.Equal(TreeViewTypes.SoftwareLocation, TreeViewTypes.SoftwareLocationLogical);
+            Assert.Equal(TreeViewTypes.SoftwareLocation, TreeViewTypes.LogicalLocationSoftware);
+            Assert.Equal(TreeViewTypes.SoftwareLocationConfigurations, TreeViewTypes.SoftwareLocationScada);
+            Assert.Equal(TreeViewTypes.SoftwareLocationConfigurations, TreeViewTypes.Scada);
+            Assert.NotEqual(TreeViewTypes.SoftwareLocation, TreeViewTypes.SoftwareLocationConfigurations);
+            Assert.Equal(TreeViewTypes.ElectricalLocationSeeElectrical, TreeViewTypes.ElectricalSeeElectrical);
+            Assert.Equal(TreeViewTypes.ElectricalLocationAutoCAD, TreeViewTypes.ProjectElectricalLocationAutoCad);
+            Assert.Equal(TreeViewTypes.Product, TreeViewTypes.Products);
+        }
+
+        [Fact]
+        public void AConstructorParameterOfTheWrongKindIsRefused()
+        {
+            object project = "not a project";
+            Assert.Throws<ArgumentException>(() => project.AssertConstructorParameter("rootObject", typeof(IDisposable)));
+            Assert.Throws<ArgumentNullException>(() => ((object)null).MustNotBeNull("service"));
+            Assert.Same(project, project.AssertConstructorParameter("rootObject", typeof(string)));
+        }
+
+        [Fact]
+        public void CancelWithoutConfirmationReportsWaitingThenCanceled()
+        {
+            using (var form = new TMWaitForm())
+            {
+                var states = new List<string>();
+                form.ProcessCommand(WaitFormCommand.CancelButtonIsVisible, true);
+                form.ProcessCommand(WaitFormCommand.CancelButtonConfirm, false);
+                form.ProcessCommand(WaitFormCommand.CancelButtonPressedDelegate, (EventHandler)((s, e) => states.Add(((CancelStatusEventArgs)e).Status.ToString())));
+                var cancel = form.Controls.OfType<SimpleButton>().Single();
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cancel, new object[] { EventArgs.Empty });
+                Assert.Equal(new[] { "Waiting", "Canceled" }, states);
+            }
+        }
+    }
+}
