@@ -194,7 +194,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 throw new FunctionalException(tValidation);
             }
 
-            MarkToBeRemoved();
+            PerformDelete();
         }
 
         public string ValidateRemove()

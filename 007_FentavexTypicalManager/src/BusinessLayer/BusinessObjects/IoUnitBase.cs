@@ -49,7 +49,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Position is one-based: sequence number 0 is position 1.
         /// </summary>
         [PersistentAlias("SequenceNumber+1")]
-        public int Position => NonZeroSequenceNumber;
+        public int Position => SequenceNumber + 1;
 
 
         [PersistentAlias("fLibrary")]
@@ -104,7 +104,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         }
 
         protected virtual string ValidateRequiredName(string value) =>
-            Validate.IsNotEmpty(value) ? String.Empty : MessageCatalog.Lookup("Value may not be empty");
+            !string.IsNullOrWhiteSpace(value) ? String.Empty : MessageCatalog.Lookup("Value may not be empty");
 
         protected internal override void UpdateStructureCodes()
         {

@@ -11,7 +11,7 @@ using Fentavex.TypicalManager.Utils.Exceptions;
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 {
     public class Manufacturer : FentavexOid,
-                                IManufacturer
+                                IManufacturer, ICopyable
     {
         #region Fields
 

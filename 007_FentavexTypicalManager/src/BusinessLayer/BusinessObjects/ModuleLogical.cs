@@ -64,16 +64,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         }
 
         /// <summary>
-        /// The derived module is built from this one, then the flags from gfb, gfh and gfd are
-        /// reset, with DefinitionId passed to gfh and null to gfd.
+        /// The derived module is built from this one, is no root and shares this DefinitionId.
         /// </summary>
         public override IRootDerived Derive(ITransferInfo transferInfo)
         {
             ModuleLogical x = new ModuleLogical(base.Session, this, transferInfo);
 
-            x.gfb(false);
-            x.gfh(DefinitionId);
-            x.gfd(null);
+            x.IsRoot = false;
+            x.DefinitionId = DefinitionId;
             return x;
         }
 

@@ -62,16 +62,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         }
 
         /// <summary>
-        /// Builds the derived module from this one, then resets state via gfb(false),
-        /// gfh(DefinitionId) and gfd(null).
+        /// Builds the derived module from this one; it is no root and shares this DefinitionId.
         /// </summary>
         public override IRootDerived Derive(ITransferInfo transferInfo)
         {
             ModuleScada x = new ModuleScada(base.Session, this, transferInfo);
 
-            x.gfb(false);
-            x.gfh(DefinitionId);
-            x.gfd(null);
+            x.IsRoot = false;
+            x.DefinitionId = DefinitionId;
             return x;
         }
 

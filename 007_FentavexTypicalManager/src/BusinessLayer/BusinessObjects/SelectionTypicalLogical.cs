@@ -61,8 +61,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public override IRootDerived Derive(ITransferInfo transferInfo)
         {
             var selectionTypicalLogicalNew = new SelectionTypicalLogical(Session, this, transferInfo);
-            selectionTypicalLogicalNew.SetIsRoot(false);
-            selectionTypicalLogicalNew.SetDefinition(DefinitionId);
+            selectionTypicalLogicalNew.IsRoot = false;
+            selectionTypicalLogicalNew.DefinitionId = DefinitionId;
 
             return selectionTypicalLogicalNew;
         }

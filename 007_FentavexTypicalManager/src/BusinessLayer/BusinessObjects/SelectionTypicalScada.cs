@@ -60,8 +60,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public override IRootDerived Derive(ITransferInfo transferInfo)
         {
             var selectionTypicalScadaNew = new SelectionTypicalScada(Session, this, transferInfo);
-            selectionTypicalScadaNew.SetIsRoot(false);
-            selectionTypicalScadaNew.SetDefinition(DefinitionId);
+            selectionTypicalScadaNew.IsRoot = false;
+            selectionTypicalScadaNew.DefinitionId = DefinitionId;
 
             return selectionTypicalScadaNew;
         }

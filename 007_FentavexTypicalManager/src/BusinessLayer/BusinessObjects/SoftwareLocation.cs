@@ -263,7 +263,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         {
             var message = ValidateRemove();
             if (StringChecks.IsBlank(message)) throw new TechnicalException(message);
-            RemoveObject();
+            PerformDelete();
         }
 
         public string ValidateRemove() => string.Empty;

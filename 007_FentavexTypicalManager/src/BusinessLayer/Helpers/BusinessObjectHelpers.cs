@@ -280,6 +280,23 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 				? MessageCatalog.Lookup($"A document type named {e.Name} exists already") : string.Empty;
 	}
 
+	internal static class TemplateSoftwareTransfer
+	{
+		/// <summary>
+		/// A copy of the template through the copy constructor of its own class.
+		/// </summary>
+		public static TemplateSoftware CreateCopy(Session session, TemplateSoftware source, ITransferInfo transferInfo) =>
+			(TemplateSoftware)System.Activator.CreateInstance(source.GetType(), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, new object[] { session, source, transferInfo }, null);
+	}
+
+	internal static class LinkAccessRules
+	{
+		/// <summary>
+		/// True for an owner; a linked item must also record that owner as its owner.
+		/// </summary>
+		public static bool IsOwnerOf(ILinkedOwner owner, object item) => owner != null && (!(item is ILinked linked) || linked.OwnerDefinitionId == owner.DefinitionId);
+	}
+
 	internal static class LinkedHelpers
 	{
 		/// <summary>

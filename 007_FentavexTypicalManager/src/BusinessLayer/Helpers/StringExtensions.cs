@@ -21,6 +21,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		/// </summary>
 		public static T AsMe<T>(this DataLayer.DataEntities.FentavexBase e) where T : DataLayer.DataEntities.FentavexBase => (T)e;
 
+		public static T EnsureNotNull<T>(this T value, string name) => value != null ? value : throw new System.ArgumentNullException(name);
+
 		public static IEnumerable<T> IgnoreIfNull<T>(this IEnumerable<T> items) => items ?? Enumerable.Empty<T>();
 	}
 }
