@@ -19,9 +19,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
    /// Project document whose text is stored as bytes. An empty text is created on first read, and
    /// bookmarks of typicals deleted meanwhile are removed when it is saved.
    /// </summary>
-   public sealed class Document : FentavexOid, IDocument, ICopyable, ILinked
+   public sealed class Document : FentavexOid, IDocument, ICopyable, ILinked, ILinkedOwner
    {
       internal const string TYPE_ID_STRING = "DOCUMENT";
+
+      Guid ILinkedOwner.DefinitionId => GetGlobalId();
       private const string TYPE_DISPLAY_STRING = "Document";
 
       #region Fields
@@ -330,7 +332,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
          if (StringChecks.IsBlank(validationTextOnRemove))
             throw new TechnicalException($"{nameof(Remove)}() should not been called if ValidateRemove() is <> empty{validationTextOnRemove}");
 
-         fhf();
+         PerformDelete();
       }
 
       public string ValidateRemove()

@@ -108,9 +108,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 IModuleLogical x => x.SelectionTypicalLogicals,
                 IModuleScada x => x.SelectionTypicalScadas,
                 IModuleDocument x => x.SelectionTypicalDocuments,
-                ITemplateElectrical x => x.TypicalElectricals.Concat<ISelectionTypicalElectrical>(CollectionHelper2.AddRange<ISelectionTypicalElectrical>(x.TemplateTypical)),
-                ITemplateDocument x => CollectionHelper2.AddRange<ISelectionTypicalDocument>(x.TemplateTypical),
-                ITemplateSoftware x => x.TypicalSoftwares.Concat<ISelectionTypicalSoftware>(CollectionHelper2.AddRange<ISelectionTypicalSoftware>(x.TemplateTypical)),
+                ITemplateElectrical x => x.TypicalElectricals.Concat<ISelectionTypicalElectrical>(new ISelectionTypicalElectrical[] { x.TemplateTypical }.Where(t => t != null)),
+                ITemplateDocument x => new ISelectionTypicalDocument[] { x.TemplateTypical }.Where(t => t != null),
+                ITemplateSoftware x => x.TypicalSoftwares.Concat<ISelectionTypicalSoftware>(new ISelectionTypicalSoftware[] { x.TemplateTypical }.Where(t => t != null)),
                 _ => Enumerable.Empty<ISelectionTypicalBase>()
             };
         }

@@ -26,6 +26,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         private SelectionTypicalDocument fTemplateTypical;
         [Persistent("DocumentType")]
         private DocumentType fDocumentType;
+        [Persistent("Document")]
+        private Document fDocument;
 
         public TemplateDocument(Session session) : base(session) { }
 
@@ -46,6 +48,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// </summary>
         [PersistentAlias("fDocumentType")]
         public DocumentType DocumentType { get => fDocumentType; set => SetPropertyValue(nameof(DocumentType), ref fDocumentType, value); }
+
+        /// <summary>
+        /// The document made from this template; the document clears it before removing the template.
+        /// </summary>
+        [PersistentAlias("fDocument")]
+        public Document Document { get => fDocument; set => SetPropertyValue(nameof(Document), ref fDocument, value); }
+
+        public void Remove() => Delete();
 
         /// <summary>
         /// False on a copy made without the children of its source.

@@ -289,6 +289,16 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 			(TemplateSoftware)System.Activator.CreateInstance(source.GetType(), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, new object[] { session, source, transferInfo }, null);
 	}
 
+	internal static class TypicalVariableLookup
+	{
+		public static ITypicalVariable GetTypicalVariableByName(this ISelectionTypicalBase e, string name) => e.TypicalVariables.FirstOrDefault(v => v.Name == name);
+
+		/// <summary>
+		/// A variable without a value of its own gives its default.
+		/// </summary>
+		public static string GetTypicalVariableValue(this ISelectionTypicalBase e, ITypicalVariable variable) => (variable as TypicalVariable)?.Default ?? string.Empty;
+	}
+
 	internal static class LinkAccessRules
 	{
 		/// <summary>
