@@ -99,7 +99,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             {
                 throw new Utils.Exceptions.TechnicalException(ValidateRemove());
             }
-            DeleteObject();
+            PerformDelete();
         }
         public string ValidateRemove() => ValidateDelete();
         #endregion

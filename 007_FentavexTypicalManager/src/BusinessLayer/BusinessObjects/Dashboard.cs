@@ -240,7 +240,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
          if (StringChecks.IsBlank(validationTextOnRemove))
             throw new TechnicalException($"{nameof(Remove)}() should not been called if ValidateRemove() is <> empty{validationTextOnRemove}");
 
-         fhf();
+         PerformDelete();
       }
 
       public string ValidateRemove()

@@ -283,7 +283,7 @@ public class ElectricalLocation :
     /// </summary>
     protected override bool IsLinkedToOwner()
     {
-        return GetOwner().Eq(this);
+        return LinkAccessRules.IsOwnerOf(GetOwner(), this);
     }
 
     protected override void TransferFields(FentavexBase e, FentavexBase x, ITransferInfo y)

@@ -13,7 +13,7 @@ using Fentavex.TypicalManager.Utils.Exceptions;
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 {
     public class ManufacturerGroup : FentavexOid,
-                                     IManufacturerGroup, ICopyable
+                                     IManufacturerGroup, ICopyable, ILinkedOwner
     {
         #region Fields
 

@@ -25,7 +25,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         #region Properties
         [Persistent("CompanyStandard")]
-        [Association("CompanyStandard-Report")]
+        [DevExpress.Xpo.Association("CompanyStandard-Report")]
         private CompanyStandard fCompanyStandard;
 
         [Persistent("DateModified")]
@@ -221,7 +221,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 throw new TechnicalException(ResourceStrings.GetMessage(102780) + errorText);
             }
 
-            DeleteOnSave();
+            PerformDelete();
         }
 
         public string ValidateRemove()

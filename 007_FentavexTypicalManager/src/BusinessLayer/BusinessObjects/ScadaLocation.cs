@@ -5,7 +5,6 @@ using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
-using static Fentavex.TypicalManager.Utils.ExceptionHandling.ExceptionHandler;
 using Fentavex.TypicalManager.Utils.Exceptions;
 using Fentavex.TypicalManager.Utils;
 

@@ -169,9 +169,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             else SetPropertyValue(nameof(DocumentType), ref fDocumentType, documentType);
         }
 
-        public IHierarchyNode GetParent() => ModuleDocument;
+        public IHierarchyNode GetParent() => ModuleDocument as IHierarchyNode;
 
-        public XPBaseCollection GetChildren(Type type) => type == typeof(TypicalVariable) ? TypicalVariables : null;
+        public XPBaseCollection GetChildren(Type type) => type == typeof(TypicalVariable) ? Typical?.TypicalVariables : null;
         /// <summary>
         /// Matches variables sharing this DefinitionId, plus any marked TypicalFixed.
         /// </summary>

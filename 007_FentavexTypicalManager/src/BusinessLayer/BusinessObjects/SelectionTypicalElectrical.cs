@@ -270,9 +270,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public override IProduct Product => ModuleElectrical == null ? null : AttributeContainerExtensions.FindProduct(ModuleElectrical);
         #endregion
 
-        public IHierarchyNode GetParent() => ModuleElectrical;
+        public IHierarchyNode GetParent() => ModuleElectrical as IHierarchyNode;
 
-        public XPBaseCollection GetChildren(Type type) => type == typeof(TypicalVariable) ? TypicalVariables : null;
+        public XPBaseCollection GetChildren(Type type) => type == typeof(TypicalVariable) ? Typical?.TypicalVariables : null;
         /// <summary>
         /// Matches variables sharing this DefinitionId, plus any marked TypicalFixed.
         /// </summary>

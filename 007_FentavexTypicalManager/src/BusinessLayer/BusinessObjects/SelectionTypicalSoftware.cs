@@ -170,12 +170,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             return MessageCatalog.Lookup(@"remove");
         }
 
-        public IHierarchyNode GetParent() => ModuleSoftware;
+        public IHierarchyNode GetParent() => ModuleSoftware as IHierarchyNode;
 
         public XPBaseCollection GetChildren(Type type)
         {
             // TypicalVariable is the only child type; any other type returns null.
-            if (type == typeof(TypicalVariable)) { return TypicalVariables; }
+            if (type == typeof(TypicalVariable)) { return Typical?.TypicalVariables; }
             
             return null;
         }

@@ -39,6 +39,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public override string TypeId => TYPE_ID_STRING;
 
+        public void Remove() => Delete();
+
         [PersistentAlias("fOwnerDefinitionId")]
         public Guid OwnerDefinitionId { get => fOwnerDefinitionId; internal set => SetPropertyValue(nameof(OwnerDefinitionId), ref fOwnerDefinitionId, value); }
 
