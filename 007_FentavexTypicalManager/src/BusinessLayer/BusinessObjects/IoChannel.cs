@@ -74,7 +74,22 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public override string TypeId => TYPE_ID_STRING;
 
         [PersistentAlias("fAddress")]
-        public string Address { get => fAddress; set => SetPropertyValue(nameof(Address), ref fAddress, value); }
+        public string Address
+        {
+            get => fAddress;
+            set
+            {
+                if (!IsLoading && fAddress != value) fOldAddress = fAddress;
+                SetPropertyValue(nameof(Address), ref fAddress, value);
+            }
+        }
+
+        private string fOldAddress;
+
+        /// <summary>
+        /// The address before the last change; the current one while it was not changed.
+        /// </summary>
+        internal string GetOldAddress() => fOldAddress ?? fAddress;
 
         [PersistentAlias("fIoTerminal")]
         public string IoTerminal { get => fIoTerminal; set => SetPropertyValue(nameof(IoTerminal), ref fIoTerminal, value); }

@@ -63,6 +63,15 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public Guid OwnerDefinitionId => CompanyStandard?.DefinitionId ?? Guid.Empty;
         public bool InUse => IoFormatDescriptions.Any(d => d.IoFormatConfig != null);
 
+        public Guid DefinitionId => GlobalId;
+
+        /// <summary>
+        /// Every I/O type of the format has a configuration.
+        /// </summary>
+        public bool IsValid => IoFormatDescriptions.Count > 0 && IoFormatDescriptions.All(d => d.IoFormatConfig != null);
+
+        public IoFormatDescription GetIoFormatDescription(IoType ioType) => IoFormatDescriptions.FirstOrDefault(d => d.IoType == ioType);
+
         ICompanyStandard IIoFormat.CompanyStandard => CompanyStandard;
         IEnumerable<IIoFormatConfig> IIoFormat.IoFormatConfigs => IoFormatConfigs;
         IEnumerable<IIoFormatDescription> IIoFormat.IoFormatDescriptions => IoFormatDescriptions;

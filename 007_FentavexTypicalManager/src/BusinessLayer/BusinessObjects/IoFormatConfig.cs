@@ -54,6 +54,29 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public Guid OwnerDefinitionId => IoFormat?.GlobalId ?? Guid.Empty;
 
+        /// <summary>
+        /// The address the elements spell in their order: the code of the description, literal
+        /// separators, and numbers in their radix and length. With two numbers the first is the byte
+        /// and the second the bit offset, whose range gives the increment (8 without one); a single
+        /// number counts bits.
+        /// </summary>
+        public string GetAddress(IoFormatDescription description, int byteOffset, int bitOffset, out int increment)
+        {
+            var elements = IoFormatConfigElements.OrderBy(e => e.SequenceNumber).ToList();
+            var numbers = elements.Where(e => e.ConfigType > IoFormatConfigType.None).ToList();
+            increment = numbers.Count > 1 && numbers[numbers.Count - 1].RangeMax > 0 ? numbers[numbers.Count - 1].RangeMax + 1 : 8;
+            var values = new Queue<int>(numbers.Count > 1 ? new[] { byteOffset, bitOffset } : new[] { byteOffset * increment + bitOffset });
+            var address = new System.Text.StringBuilder();
+            foreach (var e in elements)
+            {
+                if (e.ConfigType == IoFormatConfigType.Code) address.Append(description?.Code);
+                else if (e.ConfigType == IoFormatConfigType.Separator) address.Append(e.LiteralValue);
+                else if (e.ConfigType > IoFormatConfigType.None)
+                    address.Append(Convert.ToString(values.Count > 0 ? values.Dequeue() : 0, (int)e.ConfigType).ToUpperInvariant().PadLeft(e.Length, '0'));
+            }
+            return address.ToString();
+        }
+
         IIoFormat IIoFormatConfig.IoFormat => IoFormat;
         IEnumerable<IIoFormatConfigElement> IIoFormatConfig.IoFormatConfigElements => IoFormatConfigElements;
 

@@ -177,7 +177,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             var result = new IoUnit(Session, this, transferInfo);
             // Designate keeps the source's definition id, and clearing Library detaches the
             // derived unit from the template's library.
-            result.DeleteOriginalOnSaveClone(false);
+            result.IsRoot = false;
             result.Designate(DefinitionId);
             result.Library = null;
             return result;

@@ -55,7 +55,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public override IRootDerived Derive(ITransferInfo transferInfo)
         {
             var result = new IoUnitCpu(Session, this, transferInfo);
-            result.DeleteOriginalOnSaveClone(false);
+            result.IsRoot = false;
             result.Library = null;
             result.Designate(DefinitionId);
             return result;

@@ -45,7 +45,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public override IRootDerived Derive(ITransferInfo transferInfo)
         {
             var result = new IoUnitUtility(Session, this, transferInfo);
-            result.DeleteOriginalOnSaveClone(false);
+            result.IsRoot = false;
             result.Library = null;
             result.Designate(DefinitionId);
             return result;
