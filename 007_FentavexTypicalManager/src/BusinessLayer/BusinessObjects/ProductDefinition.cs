@@ -5,6 +5,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Link;
 using Fentavex.TypicalManager.Services;
 
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 {
     public static partial class SelectionProductInterfaceExtensions
@@ -267,7 +268,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         internal static void UnlinkDocumentTypicals(this ISelectionTypicalDocument e)
         {
             // ToList takes a snapshot, so unlinking does not enumerate the live collection.
-            e.DocumentTypicals.Cast<DocumentTypical>().ToList().ForEach(dt => dt.fhf());
+            e.DocumentTypicals.Cast<DocumentTypical>().ToList().ForEach(LinkedHelpers.Detach);
         }
 
         /// <summary>
@@ -284,7 +285,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                     var panel = e.ModuleElectrical.ModuleIo.Panel;
                     if (panel != null)
                     {
-                        ContextAccessor<ServiceHub>.Instance.LinkerService.Link(panel, e);
+                        ContextAccessor<ServiceHub>.Instance.LinkerService.Link((ILinkedOwner)panel, (ILinked)e);
                         return;
                     }
                 }
@@ -298,7 +299,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                     // An already-linked panel is left in place and never replaced.
                     if (e.Panel == null)
                     {
-                        ContextAccessor<ServiceHub>.Instance.LinkerService.Link(panel, e);
+                        ContextAccessor<ServiceHub>.Instance.LinkerService.Link((ILinkedOwner)panel, (ILinked)e);
                         return;
                     }
                 }
@@ -309,7 +310,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 var panel = e.Panel;
                 if (panel != null)
                 {
-                    ContextAccessor<ServiceHub>.Instance.LinkerService.UnLink(panel, e);
+                    ContextAccessor<ServiceHub>.Instance.LinkerService.UnLink((ILinkedOwner)panel, (ILinked)e);
                 }
             }
         }
@@ -324,15 +325,15 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             {
                 case ISelectionTypicalElectrical ce:
                 {
-                    return ce.ModuleElectrical ?? ce.TemplateElectrical;
+                    return (IModuleBase)ce.ModuleElectrical ?? ce.TemplateElectrical;
                 }
                 case ISelectionTypicalSoftware cs:
                 {
-                    return cs.ModuleSoftware ?? cs.TemplateSoftware;
+                    return (IModuleBase)cs.ModuleSoftware ?? cs.TemplateSoftware;
                 }
                 case ISelectionTypicalDocument d:
                 {
-                    return d.ModuleDocument ?? d.TemplateDocument;
+                    return (IModuleBase)d.ModuleDocument ?? d.TemplateDocument;
                 }
             }
 
