@@ -11,5 +11,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject
         IManufacturerGroup ManufacturerGroup { get; }
         IManufacturer Manufacturer { get; }
         IValueSetAttribute ValueSetAttribute { get; }
+        System.Guid DefinitionId { get; }
+        bool IsValueSetKeyAttribute { get; }
     }
 }
