@@ -49,7 +49,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// ValueSetAttribute; false when either is null.
         /// </summary>
         private bool OwnerIsValueSetAttribute =>
-            ValueSetAttribute?.Attributes.ObjectAt(0)?.GetOwner() is ValueSetAttribute;
+            ValueSetAttribute?.Attributes.FirstOrDefault()?.GetOwner() is ValueSetAttribute;
 
 
         /// <summary>The definition ID for the current attribute</summary>
@@ -126,8 +126,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         protected abstract object GetOriginalTakeOverValue(IAttributeContainer owner);
 
-        protected override void OnCanSelectChanged(bool? e) {
-            base.OnCanSelectChanged(e);
+        protected override void OnTrackedFlagChanged(bool? e) {
+            base.OnTrackedFlagChanged(e);
             // Only attributes with a relation get their refresh flag reset when selectability
             // changes.
             if (HasRelation)

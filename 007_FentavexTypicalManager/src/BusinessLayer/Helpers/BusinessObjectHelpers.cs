@@ -253,6 +253,30 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 	internal static class InstanceProductFactory
 	{
 		public static InstanceProduct Create(InstanceProductDE dataEntity) => dataEntity == null ? null : new InstanceProduct(dataEntity.Product, dataEntity);
+
+		public static InstanceProduct ToBusinessObject(this InstanceProductDE dataEntity) => Create(dataEntity);
+
+		/// <summary>
+		/// A copy of the instance data for the copy of its owner.
+		/// </summary>
+		public static InstanceProductDE ReCreateAlsoUpdateRelation(this InstanceProductDE dataEntity, ITransferInfo transferInfo) => InstanceProductCopier.Copy(dataEntity, transferInfo);
+	}
+
+	internal static class TakeOverRefresh
+	{
+		/// <summary>
+		/// Marks whether the take-over value counts as initialized; with forget the last value is dropped, so that the next one refreshes.
+		/// </summary>
+		public static void SetRefreshFlag(this IAttributeTakeOver e, bool initialized, bool forget)
+		{
+			e.ValueInitialized = initialized;
+			if (forget) e.PreviousValue = null;
+		}
+	}
+
+	internal static class HardwareProductNames
+	{
+		public static string GetDefaultModuleName(this HardwareProduct e) => e.Product?.Name ?? string.Empty;
 	}
 
 	internal static class InstanceProductCopier
