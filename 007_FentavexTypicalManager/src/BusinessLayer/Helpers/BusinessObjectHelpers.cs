@@ -274,6 +274,22 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		}
 	}
 
+	/// <summary>
+	/// The value an instance has while it keeps none of its own: its definition's value.
+	/// </summary>
+	internal static class DefinitionValues
+	{
+		public static bool? GetAsBool(this IAttributeSelect e, InstanceProductDE instance) => e?.Value;
+
+		public static string GetAsString(this IAttributeText e, InstanceProductDE instance) => e?.Value;
+
+		public static double? GetAsDecimal(this IAttributeNumeric e, InstanceProductDE instance) => e?.Value;
+
+		public static System.Tuple<Article, int> GetAsArticle(this IAttributeArticle e, InstanceProductDE instance) => System.Tuple.Create(e?.Article as Article, e?.Count ?? 0);
+
+		public static System.Guid? GetAsLookUpItem(this IAttributeLookUp e, InstanceProductDE instance) => e?.SelectedItemId;
+	}
+
 	internal static class HardwareProductNames
 	{
 		public static string GetDefaultModuleName(this HardwareProduct e) => e.Product?.Name ?? string.Empty;
