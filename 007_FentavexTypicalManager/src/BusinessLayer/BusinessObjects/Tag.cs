@@ -67,12 +67,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         {
         }
 
-        protected override void CopyTagFields(FentavexBase e, FentavexBase x, ITransferInfo y)
+        protected override void TransferFields(FentavexBase e, FentavexBase x, ITransferInfo y)
         {
             Tag z = ArgumentGuard.CastAs<Tag>(e, false);
             Tag k = ArgumentGuard.CastAs<Tag>(x, false);
 
-            base.CopyTagFields(z, k, y);
+            base.TransferFields(z, k, y);
 
             k.fCodeDescription = z.fCodeDescription;
             k.fCodeDescriptionExtra = z.fCodeDescriptionExtra;
@@ -232,23 +232,23 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// contribute an empty segment.
         /// </summary>
         [NonPersistent]
-        public string IdAsPath => ProductStructureBase != null && !(ProductStructureBase is LibraryProduct) ? ProductStructureBase.GetTextPath(x => x.Tag == null ? string.Empty : x.Tag.Id) ?? string.Empty : string.Empty;
+        public string IdAsPath => ProductStructureBase != null && !(ProductStructureBase is LibraryProduct) ? ProductStructureBase.GetPath(x => x.Tag == null ? string.Empty : x.Tag.Id) ?? string.Empty : string.Empty;
 
         [NonPersistent]
-        public string CodeDescriptionAsPath => ProductStructureBase != null && !(ProductStructureBase is LibraryProduct) ? ProductStructureBase.GetTextPath(x => x.Tag == null ? string.Empty : x.Tag.CodeDescription) ?? string.Empty : string.Empty;
+        public string CodeDescriptionAsPath => ProductStructureBase != null && !(ProductStructureBase is LibraryProduct) ? ProductStructureBase.GetPath(x => x.Tag == null ? string.Empty : x.Tag.CodeDescription) ?? string.Empty : string.Empty;
 
         [NonPersistent]
-        public string CodeDescriptionExtraAsPath => ProductStructureBase != null && !(ProductStructureBase is LibraryProduct) ? ProductStructureBase.GetTextPath(x => x.Tag == null ? string.Empty : x.Tag.CodeDescriptionExtra) ?? string.Empty : string.Empty;
+        public string CodeDescriptionExtraAsPath => ProductStructureBase != null && !(ProductStructureBase is LibraryProduct) ? ProductStructureBase.GetPath(x => x.Tag == null ? string.Empty : x.Tag.CodeDescriptionExtra) ?? string.Empty : string.Empty;
 
         [NonPersistent]
-        public string FullCodeDescriptionAsPath => ProductStructureBase != null && !(ProductStructureBase is LibraryProduct) ? ProductStructureBase.GetTextPath(x => x.Tag == null ? string.Empty : x.Tag.FullCodeDescription) ?? string.Empty : string.Empty;
+        public string FullCodeDescriptionAsPath => ProductStructureBase != null && !(ProductStructureBase is LibraryProduct) ? ProductStructureBase.GetPath(x => x.Tag == null ? string.Empty : x.Tag.FullCodeDescription) ?? string.Empty : string.Empty;
                
         /// <summary>
         /// Unlike the other path properties, this one has no node or library check and throws when
         /// ProductStructureBase is null.
         /// </summary>
         [NonPersistent]
-        public string CodeAsPath => ProductStructureBase.GetTextPath(x => x.Tag?.Code ?? string.Empty) ?? string.Empty;
+        public string CodeAsPath => ProductStructureBase.GetPath(x => x.Tag?.Code ?? string.Empty) ?? string.Empty;
 
         public override string ValidateDelete()
         {
@@ -414,7 +414,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public override List<string> ConfigurationProperties => new List<string> { nameof(Id), nameof(Code), nameof(CodeDescription), nameof(CodeDescriptionExtra) };
 
-        public override bool RegisterConfigurationChanges(IConfigurationChangeRegisterService fConfigurationChangeRegisterService)
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService fConfigurationChangeRegisterService)
         {
             // Library tags are tracked only for changes, project and hardware tags also for
             // deletion; any other node type is a technical error.
