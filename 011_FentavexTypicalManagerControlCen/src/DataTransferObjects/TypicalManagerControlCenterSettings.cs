@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Models;
+
 namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataTransferObjects
 {
   /// <summary>
@@ -10,6 +13,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataTransferObject
 
     public string LogFileDirectory { get; set; }
     public string LastConnectedServer { get; set; }
+    public List<DatabaseConnectionLogin> LoginSettings { get; set; } = new List<DatabaseConnectionLogin>();
 
     #endregion
   }

@@ -1,6 +1,6 @@
 using System.Collections.Concurrent;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Interfaces;
-using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Sql;
+using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Models;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Utils;
 using Fentavex.TypicalManager.Interface.DataLayer;
 

@@ -1,4 +1,5 @@
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataTransferObjects;
+using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Models;
 
 namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Interfaces
 {
@@ -10,5 +11,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Interfaces
         TypicalManagerControlCenterSettings UserSetting { get; }
 
         string LogFileDirectory { get; set; }
+
+        void SaveServerLogin(DatabaseConnectionLogin login);
     }
 }

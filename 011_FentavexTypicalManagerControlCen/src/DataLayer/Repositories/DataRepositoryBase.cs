@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Linq.Expressions;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Interfaces;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;

@@ -13,6 +13,8 @@ using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.DataEntities
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Helpers;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Interfaces;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Localization;
+using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Models;
+using Fentavex.TypicalManager.Interface.DataLayer;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Providers;
 
 namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Repositories
@@ -50,7 +52,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Reposito
       return serverConnectionContext.ConnectionString;
     }
 
-    public void CopyTMDatabase(DatabaseLoginInformation loginInfo, string databaseName, string newName)
+    public void CopyTMDatabase(IDatabaseConnectionLogin loginInfo, string databaseName, string newName)
     {
       var newDatabase = new Database(SqlServer, newName);
       newDatabase.Create();
@@ -348,9 +350,9 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Reposito
 
     string ISqlRepository.RequiredServerRolesAsString => FixedServerRoles.SysAdmin.ToString();
 
-    public DatabaseLoginInformation GetCurrentConnectionDetails()
+    public DatabaseConnectionLogin GetCurrentConnectionDetails()
     {
-      return new DatabaseLoginInformation
+      return new DatabaseConnectionLogin
       {
         SqlUserName = SqlServer.ConnectionContext.Login.IsNullOrEmpty()
           ? Environment.UserName
