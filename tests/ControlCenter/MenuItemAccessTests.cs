@@ -1,0 +1,52 @@
+using Fentavex.TypicalManager.ControlCenter.Client.Controllers;
+using Fentavex.TypicalManager.ControlCenter.Client.Utils;
+using Xunit;
+
+namespace TypicalManager.UnitTesting.ControlCenter
+{
+    public class MenuItemAccessTests
+    {
+        [Fact]
+        public void HelpItemsAreAlwaysEnabled()
+        {
+            Assert.Equal(new[] { MenuItemType.About, MenuItemType.Help, MenuItemType.Support }, MenuItemAccess.DefaultEnabled);
+        }
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void DatabasesAndDirectorySyncFollowTheSysAdminFlag(bool isSysAdmin)
+        {
+            var access = new MenuItemAccess(isSysAdmin);
+            Assert.Equal(isSysAdmin, access.UnknownDbVersion[MenuItemType.Databases]);
+            Assert.Equal(isSysAdmin, access.KnownDbVersion(false)[MenuItemType.SyncAD]);
+            Assert.Equal(isSysAdmin, access.UserDetail[MenuItemType.SyncAD]);
+        }
+
+        [Fact]
+        public void UnknownVersionOffersOnlyDatabaseCommands()
+        {
+            var map = new MenuItemAccess(true).UnknownDbVersion;
+            Assert.False(map.ContainsKey(MenuItemType.AddUser));
+            Assert.False(map.ContainsKey(MenuItemType.Databases_UpdateDatabases));
+            Assert.True(map[MenuItemType.Databases_NewDatabase]);
+        }
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void OptimizeFollowsTheConfigurationCheck(bool optimizeRequired)
+        {
+            Assert.Equal(optimizeRequired, new MenuItemAccess(true).KnownDbVersion(optimizeRequired)[MenuItemType.Databases_OptimizeDatabase]);
+        }
+
+        [Fact]
+        public void SingleUserCommandsNeedAUserDetail()
+        {
+            var access = new MenuItemAccess(true);
+            Assert.False(access.KnownDbVersion(false)[MenuItemType.EditUser]);
+            Assert.True(access.UserDetail[MenuItemType.EditUser]);
+            Assert.False(access.UserDetail[MenuItemType.Databases_DeleteDatabase]);
+        }
+    }
+}
