@@ -12,7 +12,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer
   /// <summary>
   /// This factory class connects to the SQL server and constructs xpo units of work for its databases.
   /// </summary>
-  public static class DataAccessFactoryDatabases
+  public static partial class DataAccessFactoryDatabases
   {
     /// <summary>
     /// Upper bound on extra commit passes in CommitAllChanges; with 10 the loop commits at most 11

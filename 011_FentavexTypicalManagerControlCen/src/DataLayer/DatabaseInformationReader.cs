@@ -85,7 +85,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer
 			{
 				connection.Open();
 				connection.ChangeDatabase(databaseName);
-				using (SqlCommand cmd = new SqlCommand(DatabaseDescriptor.GetApplicationSettingValueCommand(ApplicationSettingKey.VersionNumber), connection))
+				using (SqlCommand cmd = new SqlCommand(DatabaseDescriptor.GetApplicationSettingValueCommand(ApplicationSettingKey.DatabaseVersion), connection))
 				{
 					using (SqlDataReader reader = cmd.ExecuteReader())
 					{

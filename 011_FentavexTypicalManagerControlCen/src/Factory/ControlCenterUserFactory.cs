@@ -5,18 +5,15 @@ using System.DirectoryServices.AccountManagement;
 using System.Linq;
 using MoreLinq;
 using Ninject;
-using Fentavex.TypicalManager.BusinessLayer.Factory;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Interfaces;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataTransferObjects;
-using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Forms.Admin.UserPermissions;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Mappers;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Providers;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Utils;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Managers;
 using Fentavex.TypicalManager.Interface.Enum;
 using FentavexUtils;
 
@@ -113,7 +110,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Factory
         {
             try
             {
-                return new BindingList<IUser>(UserMapper.ToBusinessEntity(GetUserRepository(database).FindAll(), database).ToList());
+                return new BindingList<IUser>(UserMapper.ToBusinessEntity(GetUserRepository(database).FindAll(), database).ToList<IUser>());
             }
             catch (DevExpress.Xpo.DB.Exceptions.SchemaCorrectionNeededException e)
             {
@@ -296,7 +293,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Factory
         {
             return IsValidWindowsUsername(userName)
                 ? AuthenticationMode.Windows
-                : AuthenticationMode.Database;
+                : AuthenticationMode.SQL;
         }
 
         internal static bool IsValidWindowsUsername(string username)

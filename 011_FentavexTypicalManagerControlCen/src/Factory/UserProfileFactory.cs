@@ -3,7 +3,6 @@ using System.Linq;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Interfaces;
-using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Exceptions;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Mappers;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 

@@ -4,6 +4,8 @@ using System.Data.SqlClient;
 using Microsoft.SqlServer.Management.Smo;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.DataEntities;
+using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Models;
+using Fentavex.TypicalManager.Interface.DataLayer;
 
 namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Interfaces
 {
@@ -28,6 +30,10 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Interfac
 		bool WindowsLoginExist(string sid);
 		bool HasSufficientAccessRights();
 		string GetConnectedSqlServerName();
+
+		DatabaseConnectionLogin GetCurrentConnectionDetails();
+
+		void CopyTMDatabase(IDatabaseConnectionLogin loginInfo, string databaseName, string newName);
 		bool IsConnectedToSqlServer();
 		List<DatabaseEntity> GetDatabases();
 		DatabaseEntity GetDatabaseEntityByName(string name);

@@ -2,7 +2,6 @@ using Microsoft.SqlServer.Management.Smo;
 using System;
 using System.Data.SqlClient;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Interfaces;
-using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Exceptions;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Providers;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
@@ -18,7 +17,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Reposito
     /// Works on one database through SMO and matches Windows users and groups from the domain to
     /// database users.
     /// </summary>
-    internal class DatabaseRepository : IDatabaseRepository
+    internal partial class DatabaseRepository : IDatabaseRepository
     {
         private readonly Database fDatabase;
 
@@ -43,7 +42,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Reposito
                 // The shared connection string may point at another database, so the connection
                 // switches before querying.
                 conn.ChangeDatabase(fDatabase.Name);
-                using (var comm = new SqlCommand(SelectVersionSql(ApplicationSettingKey.Version), conn))
+                using (var comm = new SqlCommand(SelectVersionSql(ApplicationSettingKey.DatabaseVersion), conn))
                 {
                     using (SqlDataReader rdr = comm.ExecuteReader())
                     {

@@ -12,7 +12,6 @@ using Fentavex.TypicalManager.ControlCenter.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Helpers;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Interfaces;
-using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Localization;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Models;
 using Fentavex.TypicalManager.Interface.DataLayer;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Providers;
