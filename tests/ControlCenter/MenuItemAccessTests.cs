@@ -1,3 +1,4 @@
+using Fentavex.TypicalManager.Interface.DataLayer;
 using Fentavex.TypicalManager.ControlCenter.Client.Controllers;
 using Fentavex.TypicalManager.ControlCenter.Client.Utils;
 using Xunit;
@@ -9,7 +10,7 @@ namespace TypicalManager.UnitTesting.ControlCenter
         [Fact]
         public void HelpItemsAreAlwaysEnabled()
         {
-            Assert.Equal(new[] { MenuItemType.About, MenuItemType.Help, MenuItemType.Support }, MenuItemAccess.DefaultEnabled);
+            Assert.Equal(new[] { MenuItemType.SupportAbout, MenuItemType.SupportHelp, MenuItemType.SupportInformation }, MenuItemAccess.DefaultEnabled);
         }
 
         [Theory]

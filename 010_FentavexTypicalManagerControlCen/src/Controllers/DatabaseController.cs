@@ -1,3 +1,4 @@
+using LoginInfo = Fentavex.TypicalManager.ControlCenter.BusinessLayer.Models.DatabaseConnectionLogin;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -42,8 +43,8 @@ using Fentavex.TypicalManager.Interface.DataLayer;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
 using Fentavex.TypicalManager.Utils.Exceptions;
-using Fentavex.TypicalManager.Utils.Logging;
-using Fentavex.TypicalManager.Utils.Serialization;
+//TMPusing Fentavex.TypicalManager.Utils.Logging;
+//TMPusing Fentavex.TypicalManager.Utils.Serialization;
 
 namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
 {

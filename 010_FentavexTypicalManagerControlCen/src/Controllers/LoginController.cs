@@ -1,3 +1,4 @@
+using LoginInfo = Fentavex.TypicalManager.ControlCenter.BusinessLayer.Models.DatabaseConnectionLogin;
 using System.Windows.Forms;
 using DevExpress.BonusSkins;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Factory;

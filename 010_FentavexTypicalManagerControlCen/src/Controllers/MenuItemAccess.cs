@@ -1,3 +1,4 @@
+using Fentavex.TypicalManager.Interface.DataLayer;
 using System.Collections.Generic;
 using Fentavex.TypicalManager.ControlCenter.Client.Utils;
 
@@ -25,9 +26,9 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
         /// </summary>
         internal static MenuItemType[] DefaultEnabled => new[]
         {
-            MenuItemType.About,
-            MenuItemType.Help,
-            MenuItemType.Support
+            MenuItemType.SupportAbout,
+            MenuItemType.SupportHelp,
+            MenuItemType.SupportInformation
         };
 
         /// <summary>

@@ -2,6 +2,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
 {
     #region Using Directives
 
+    using Fentavex.TypicalManager.Interface.DataLayer;
     using DevExpress.Data;
     using DevExpress.Utils.Extensions;
     using DevExpress.XtraGrid.Columns;
@@ -22,11 +23,11 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
     using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataTransferObjects;
     using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Factory;
     using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Services;
-    using Fentavex.TypicalManager.ControlCenter.BusinessLayer.TypicalMembershipServices;
+    //TMPusing Fentavex.TypicalManager.ControlCenter.BusinessLayer.TypicalMembershipServices;
     using Fentavex.TypicalManager.ControlCenter.Client.ClientEntities;
     using Fentavex.TypicalManager.ControlCenter.Client.Events;
     using Fentavex.TypicalManager.ControlCenter.Client.Forms;
-    using Fentavex.TypicalManager.ControlCenter.Client.Settings;
+    //TMPusing Fentavex.TypicalManager.ControlCenter.Client.Settings;
     using Fentavex.TypicalManager.ControlCenter.Client.UserControls;
     using Fentavex.TypicalManager.ControlCenter.Client.Utils;
     using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;

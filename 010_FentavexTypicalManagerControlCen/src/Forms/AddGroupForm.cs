@@ -1,3 +1,4 @@
+using Fentavex.TypicalManager.DevExpressComponent.UI.Forms;
 using System.Windows.Forms;
 
 namespace Fentavex.TypicalManager.ControlCenter.Client.Forms

@@ -1,5 +1,6 @@
 namespace Fentavex.TypicalManager.ControlCenter.Client.Forms
 {
+    using Fentavex.TypicalManager.DevExpressComponent.UI.Forms;
     using DevExpress.XtraEditors.Controls;
     using System;
     using System.Collections.Generic;
@@ -9,11 +10,11 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Forms
     using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataTransferObjects;
     using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Providers;
     using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Services;
-    using Fentavex.TypicalManager.ControlCenter.Client.Common;
+    //TMPusing Fentavex.TypicalManager.ControlCenter.Client.Common;
     using Fentavex.TypicalManager.ControlCenter.Client.Controllers;
     using Fentavex.TypicalManager.ControlCenter.Client.Events;
     using Fentavex.TypicalManager.ControlCenter.Client.Interfaces;
-    using Fentavex.TypicalManager.ControlCenter.Client.Resources;
+    //TMPusing Fentavex.TypicalManager.ControlCenter.Client.Resources;
     using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
     public partial class AddUserForm
         : BaseOKCancelForm

@@ -1,3 +1,4 @@
+using Fentavex.TypicalManager.DevExpressComponent.UI.Forms;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -17,7 +18,7 @@ using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Services;
 using Fentavex.TypicalManager.ControlCenter.Client.ClientEntities;
 using Fentavex.TypicalManager.ControlCenter.Client.Controllers;
 using Fentavex.TypicalManager.ControlCenter.Client.Events;
-using Fentavex.TypicalManager.ControlCenter.Client.Localization;
+//TMPusing Fentavex.TypicalManager.ControlCenter.Client.Localization;
 using Fentavex.TypicalManager.ControlCenter.Client.Utils;
 using Fentavex.TypicalManager.Utils;
 

@@ -1,3 +1,4 @@
+using Fentavex.TypicalManager.DevExpressComponent.UI.Forms;
 using System.Collections.Generic;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;

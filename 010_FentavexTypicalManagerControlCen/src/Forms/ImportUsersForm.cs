@@ -1,3 +1,4 @@
+using Fentavex.TypicalManager.DevExpressComponent.UI.Forms;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

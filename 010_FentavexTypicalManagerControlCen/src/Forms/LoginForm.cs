@@ -1,3 +1,4 @@
+using LoginInfo = Fentavex.TypicalManager.ControlCenter.BusinessLayer.Models.DatabaseConnectionLogin;
 using Fentavex.TypicalManager.ControlCenter.Client.Controllers;
 
 using System;
@@ -9,9 +10,9 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 
 using Fentavex.TypicalManager.ControlCenter.Client.Interfaces;
-using Fentavex.TypicalManager.Common.Extension;
+//TMPusing Fentavex.TypicalManager.Common.Extension;
 using Fentavex.TypicalManager.Interface.Enum;
-using Fentavex.TypicalManager.Interface.UI;
+//TMPusing Fentavex.TypicalManager.Interface.UI;
 using Fentavex.TypicalManager.ControlCenter.Client.Utils;
 
 namespace Fentavex.TypicalManager.ControlCenter.Client.Forms

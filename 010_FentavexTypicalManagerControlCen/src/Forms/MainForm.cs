@@ -1,3 +1,4 @@
+using Fentavex.TypicalManager.Interface.DataLayer;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
@@ -472,19 +473,19 @@ public class MainForm : BaseTMForm
 
     CreateNewBarButtonItem(ribbonPageGroupHelp,
      Resources.Menu_Help_About,
-     MenuItemType.About,
+     MenuItemType.SupportAbout,
      Resources.Info_16,
      Resources.Info_32);
 
     CreateNewBarButtonItem(ribbonPageGroupHelp,
       Resources.Menu_Help,
-      MenuItemType.Help,
+      MenuItemType.SupportHelp,
       Resources.help_16,
       Resources.Help_32);
 
     CreateNewBarButtonItem(ribbonPageGroupHelp,
       Resources.Menu_Support,
-      MenuItemType.Support,
+      MenuItemType.SupportInformation,
       Resources.support_16,
       Resources.support_32);
   }

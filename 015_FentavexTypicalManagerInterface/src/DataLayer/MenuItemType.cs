@@ -143,5 +143,36 @@ namespace Fentavex.TypicalManager.Interface.DataLayer
 		LibraryTagCodeFormats = 1040,
 		LibraryTagStructureFormat = 1041,
 		LibraryValueSet = 1042,
+		
+		/// <summary>
+		/// 1100: Control Center
+		/// </summary>
+		Databases = 1100,
+		Databases_UpdateDatabases_Menu = 1101,
+		Databases_UpdateDatabases = 1102,
+		Databases_NewDatabase = 1103,
+		Databases_DeleteDatabase = 1104,
+		Databases_CleanDatabases = 1105,
+		Databases_RenameDatabase = 1106,
+		Databases_CopyDatabase = 1107,
+		Databases_OptimizeDatabase = 1108,
+		ExportUserSettings = 1109,
+		ImportUserSettings = 1110,
+		CopyUserSettings = 1111,
+		ClearUserSettings = 1112,
+		Users = 1113,
+		AddUser = 1114,
+		DeleteUser = 1115,
+		EditUser = 1116,
+		CopyUser = 1117,
+		UserSettings = 1118,
+		EnableUser = 1119,
+		ExportUser = 1120,
+		ImportUser = 1121,
+		AddGroup = 1122,
+		OpenSSMS = 1123,
+		DisableUser = 1124,
+		EditLookAndFeel = 1125,
+		SyncAD = 1126,
 	}
 }
