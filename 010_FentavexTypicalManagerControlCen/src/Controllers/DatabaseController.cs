@@ -43,8 +43,8 @@ using Fentavex.TypicalManager.Interface.DataLayer;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
 using Fentavex.TypicalManager.Utils.Exceptions;
-//TMPusing Fentavex.TypicalManager.Utils.Logging;
-//TMPusing Fentavex.TypicalManager.Utils.Serialization;
+using Fentavex.TypicalManager.Utils.Logging;
+using Fentavex.TypicalManager.Utils.Serialization;
 
 namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
 {

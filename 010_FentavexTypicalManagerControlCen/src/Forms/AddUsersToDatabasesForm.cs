@@ -18,7 +18,7 @@ using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Services;
 using Fentavex.TypicalManager.ControlCenter.Client.ClientEntities;
 using Fentavex.TypicalManager.ControlCenter.Client.Controllers;
 using Fentavex.TypicalManager.ControlCenter.Client.Events;
-//TMPusing Fentavex.TypicalManager.ControlCenter.Client.Localization;
+using Fentavex.TypicalManager.ControlCenter.Client.Localization;
 using Fentavex.TypicalManager.ControlCenter.Client.Utils;
 using Fentavex.TypicalManager.Utils;
 

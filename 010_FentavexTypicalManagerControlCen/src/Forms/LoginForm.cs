@@ -10,9 +10,9 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 
 using Fentavex.TypicalManager.ControlCenter.Client.Interfaces;
-//TMPusing Fentavex.TypicalManager.Common.Extension;
+using Fentavex.TypicalManager.Common.Extension;
 using Fentavex.TypicalManager.Interface.Enum;
-//TMPusing Fentavex.TypicalManager.Interface.UI;
+using Fentavex.TypicalManager.Interface.UI;
 using Fentavex.TypicalManager.ControlCenter.Client.Utils;
 
 namespace Fentavex.TypicalManager.ControlCenter.Client.Forms
