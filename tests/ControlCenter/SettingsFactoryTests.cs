@@ -12,6 +12,11 @@ namespace TypicalManager.UnitTesting.ControlCenter
 {
     public class SettingsFactoryTests
     {
+        static SettingsFactoryTests()
+        {
+            AppDataPathResolver.LoginInfoFilePath = Path.Combine(Path.GetTempPath(), "K1" + Guid.NewGuid().ToString("N"));
+        }
+
         [Fact]
         public void SavedServerLoginIsReadBackFromTheSettingsFile()
         {

@@ -62,6 +62,8 @@ namespace Fentavex.TypicalManager.Common.UI.Enums
 		///     When Discard button is clicked <see cref="FormDialogSelection.No" />.
 		///     When Cancel button is clicked <see cref="FormDialogSelection.Cancel" />.
 		/// </summary>
-		SaveDiscardCancel
+		SaveDiscardCancel,
+
+		AbortRetryIgnore
 	}
 }

@@ -24,5 +24,7 @@ namespace Fentavex.TypicalManager.Common.UI.Enums
 		///     The icon for not authorized in the message will appear
 		/// </summary>
 		NotAuthorized,
+
+		Question,
 	}
 }

@@ -5,6 +5,8 @@ using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Factory;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Interfaces;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Services;
 using Fentavex.TypicalManager.ControlCenter.Client.Forms;
+using Fentavex.TypicalManager.ControlCenter.Client.Interfaces;
+using Fentavex.TypicalManager.ControlCenter.Client.Properties;
 using Fentavex.TypicalManager.ControlCenter.Client.Utils;
 using Fentavex.TypicalManager.ControlCenter.Client.Utils.Extensions;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
@@ -35,10 +37,10 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers {
                     // OK counts as success only while the server connection is actually open. An
                     // OK without a connection falls through to Failed.
                     case DialogResult.OK when DatabaseDataFactoryService.IsConnectedToSqlServer():
-                        result = LoginResult.Successful;
+                        result = LoginResult.Ok;
                         break;
                     case DialogResult.Cancel:
-                        result = LoginResult.Cancelled;
+                        result = LoginResult.Canceled;
                         break;
                     // Any other dialog result, or OK without a connection, is reported as Failed.
                     default:
@@ -74,7 +76,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers {
             // A null result means the connection succeeded. Otherwise its message goes back to the
             // form.
             var validationResult = DatabaseDataFactoryService.ConnectToSqlServer((IDatabaseConnectionLogin)LoginInfo);
-            LoginInfo.LoginResult = validationResult == null ? LoginResult.Successful : LoginResult.Failed;
+            LoginInfo.LoginResult = validationResult == null ? LoginResult.Ok : LoginResult.Failed;
             e.Message = validationResult?.Message;
             // The server login is saved whether the connection succeeded or failed.
             fSettingsService.SaveServerLogin(e.LoginInfo);

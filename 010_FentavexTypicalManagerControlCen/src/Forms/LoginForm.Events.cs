@@ -6,6 +6,8 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Forms
 {
     public partial class LoginForm
     {
+        private List<DatabaseConnectionLogin> fLoginInfoList;
+
         public class GetSqlServerNamesEventArgs : EventArgs
         {
             public List<string> Collection { get; } = new List<string>();

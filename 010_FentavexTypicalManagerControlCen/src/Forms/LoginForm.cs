@@ -292,7 +292,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Forms
         private bool ValidateUserInput()
         {
             string result;
-            if (GetSelectedAuthenticationMode() == AuthenticationMode.Server)
+            if (GetSelectedAuthenticationMode() == AuthenticationMode.SQL)
             {
                 // The password is checked only once the user name passes, so one error is shown at
                 // a time.
@@ -478,7 +478,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Forms
         /// </summary>
         private string GetSqlUserName()
         {
-            if (GetSelectedAuthenticationMode() != AuthenticationMode.Server)
+            if (GetSelectedAuthenticationMode() != AuthenticationMode.SQL)
             {
                 return string.Empty;
             }
@@ -490,7 +490,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Forms
         /// </summary>
         private string GetSqlUserPassword()
         {
-            if (GetSelectedAuthenticationMode() != AuthenticationMode.Server)
+            if (GetSelectedAuthenticationMode() != AuthenticationMode.SQL)
             {
                 return string.Empty;
             }

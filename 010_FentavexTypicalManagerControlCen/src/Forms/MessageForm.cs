@@ -59,7 +59,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Forms
 			// Show what's needed based on enum
 			switch (buttons)
 			{
-				case FormDialogButton.OkCancel:
+				case FormDialogButton.OKCancel:
 					SetButonVisibility(layoutControlItemCancel, true);
 					CancelButton = simpleButtonCancel;
 					break;
@@ -77,7 +77,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Forms
 					simpleButtonOK.DialogResult = DialogResult.Yes;
 					simpleButtonOK.Text = "Button_Yes".PhraseTypical();
 					break;
-				case FormDialogButton.YellAllNoAllYesNoCancel:
+				case FormDialogButton.YesYAllNoNAllCancel:
 					SetButonVisibility(layoutControlItemNo, true);
 					SetButonVisibility(layoutControlItemCancel, true);
 					CancelButton = simpleButtonCancel;
@@ -124,7 +124,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Forms
 				case FormDialogButton.OK:
 					simpleButtonOK.Left = parentWidth - buttonPadding;
 					break;
-				case FormDialogButton.OkCancel:
+				case FormDialogButton.OKCancel:
 					simpleButtonOK.Left = parentWidth - simpleButtonOK.Width - 3;
 					simpleButtonCancel.Left = parentWidth + 3;
 					break;

@@ -1,4 +1,7 @@
 using System;
+using System.Text;
+using Fentavex.TypicalManager.Utils;
+using Newtonsoft.Json;
 using Fentavex.TypicalManager.Interface.DataLayer;
 using Fentavex.TypicalManager.Interface.Enum;
 
@@ -28,7 +31,18 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Models
             LoginResult = login.LoginResult;
         }
 
+        /// <summary>
+        /// The login the main program passes on the command line: the login as JSON in base 64, its SQL password protected.
+        /// </summary>
+        public static DatabaseConnectionLogin FromCodedString(string codedLogin)
+        {
+            var login = JsonConvert.DeserializeObject<DatabaseConnectionLogin>(Encoding.UTF8.GetString(Convert.FromBase64String(codedLogin)));
+            login.SqlUserPassword = login.SqlUserPassword.DecryptData();
+            return login;
+        }
+
         public AuthenticationMode AuthenticationMode { get; set; }
+        [JsonIgnore]
         public bool IsAuthenticationModeWindows => AuthenticationMode == AuthenticationMode.Windows;
         public string ServerName { get; set; }
         public string DatabaseName { get; set; }

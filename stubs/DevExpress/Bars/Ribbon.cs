@@ -184,6 +184,7 @@ namespace DevExpress.XtraBars.Ribbon
 		public RibbonControlStyle RibbonStyle { get; set; }
 		public DefaultBoolean ShowApplicationButton { get; set; }
 		public DefaultBoolean DrawGroupsBorderMode { get; set; }
+		public DefaultBoolean DrawGroupCaptions { get; set; }
 		public DefaultBoolean ShowToolbarCustomizeItem { get; set; }
 		public ShowPageHeadersMode ShowPageHeadersMode { get; set; }
 		public RibbonQuickAccessToolbarLocation ToolbarLocation { get; set; }

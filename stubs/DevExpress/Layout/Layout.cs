@@ -146,7 +146,7 @@ namespace DevExpress.XtraLayout
 		public bool AllowDrawBackground { get; set; } = true;
 		public LayoutType DefaultLayoutType { get; set; } = LayoutType.Vertical;
 		public FlowDirection FlowDirection { get; set; } = FlowDirection.TopDown;
-		public DefaultBoolean ShowTabPageCloseButton { get; set; }
+		public bool ShowTabPageCloseButton { get; set; }
 		internal bool IsFlow => FlowDirection == FlowDirection.LeftToRight || FlowDirection == FlowDirection.RightToLeft || DefaultLayoutType == LayoutType.Horizontal;
 		internal void ChildrenChanged() => Changed();
 		public void Add(BaseLayoutItem item) => AddItem(item);
