@@ -23,11 +23,9 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
     using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataTransferObjects;
     using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Factory;
     using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Services;
-    using Fentavex.TypicalManager.ControlCenter.BusinessLayer.TypicalMembershipServices;
     using Fentavex.TypicalManager.ControlCenter.Client.ClientEntities;
     using Fentavex.TypicalManager.ControlCenter.Client.Events;
     using Fentavex.TypicalManager.ControlCenter.Client.Forms;
-    using Fentavex.TypicalManager.ControlCenter.Client.Settings;
     using Fentavex.TypicalManager.ControlCenter.Client.UserControls;
     using Fentavex.TypicalManager.ControlCenter.Client.Utils;
     using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;

@@ -10,11 +10,9 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Forms
     using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataTransferObjects;
     using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Providers;
     using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Services;
-    using Fentavex.TypicalManager.ControlCenter.Client.Common;
     using Fentavex.TypicalManager.ControlCenter.Client.Controllers;
     using Fentavex.TypicalManager.ControlCenter.Client.Events;
     using Fentavex.TypicalManager.ControlCenter.Client.Interfaces;
-    using Fentavex.TypicalManager.ControlCenter.Client.Resources;
     using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
     public partial class AddUserForm
         : BaseOKCancelForm

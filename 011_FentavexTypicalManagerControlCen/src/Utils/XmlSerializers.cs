@@ -12,6 +12,10 @@ namespace Fentavex.TypicalManager.Utils.FileHandling
         }
     }
 
+}
+
+namespace Fentavex.TypicalManager.Utils.Serialization
+{
     public static class XmlSerializerHelper
     {
         public static T DeserializeFromXmlFile<T>(string fileName)
@@ -28,6 +32,6 @@ namespace FentavexUtils
     {
         public static void Serialize(string fileName, T value) => Fentavex.TypicalManager.Utils.FileHandling.XmlSerializerProvider.SaveXmlToFile(fileName, value);
 
-        public static T Deserialize(string fileName) => Fentavex.TypicalManager.Utils.FileHandling.XmlSerializerHelper.DeserializeFromXmlFile<T>(fileName);
+        public static T Deserialize(string fileName) => Fentavex.TypicalManager.Utils.Serialization.XmlSerializerHelper.DeserializeFromXmlFile<T>(fileName);
     }
 }
