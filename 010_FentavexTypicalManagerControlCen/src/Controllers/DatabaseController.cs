@@ -689,7 +689,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
                     // cancelled dialog keeps the previous setting.
                     fSettingsService.LogFileDirectory = confirmDialog.LogDirectory;
 
-                    ApplicationController.ShowProgressForm(WaitAction.DatabaseUpgrade);
+                    ApplicationController.ShowProgressForm(WaitAction.Updating);
                     databaseService.UpgradeDatabases(login, selectedDatabases, GuiProgress, confirmDialog.LogDirectory);
                     fDatabaseUC.GridView.RefreshData();
                 }
@@ -719,7 +719,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
                     }
                 }
 
-                ApplicationController.ShowProgressForm(WaitAction.DatabaseClean);
+                ApplicationController.ShowProgressForm(WaitAction.Cleaning);
                 service.CleanDatabases(selectedDatabases, GuiProgress);
                 fDatabaseUC.GridView.RefreshData();
             }
@@ -753,7 +753,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
                 // The text is set before the form is shown, so the first frame already shows the
                 // copy message.
                 ApplicationController.UpdateProgressForm("Copying database ...");
-                ApplicationController.ShowProgressForm(WaitAction.DatabaseClean);
+                ApplicationController.ShowProgressForm(WaitAction.Cleaning);
                 try
                 {
                     // The copy runs on the server of the current login. The source name was
@@ -789,7 +789,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
                 }
 
                 string newName = renameDatabaseForm.TextEditNewName.Text;
-                ApplicationController.ShowProgressForm(WaitAction.DatabaseRename);
+                ApplicationController.ShowProgressForm(WaitAction.Updating);
                 ApplicationController.UpdateProgressForm(Localizer.Active.GetString("RenamingDatabase"));
 
                 try
@@ -828,7 +828,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
             try
             {
                 DatabaseService databaseService = new DatabaseService();
-                ApplicationController.ShowProgressForm(WaitAction.DatabaseOptimize);
+                ApplicationController.ShowProgressForm(WaitAction.Processing);
                 databaseService.OptimizeDatabases(selectedDatabases, GuiProgress);
                 ReloadDataSource();
             }
@@ -854,7 +854,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
                 return;
             }
 
-            ApplicationController.ShowProgressForm(WaitAction.DatabaseRename);
+            ApplicationController.ShowProgressForm(WaitAction.Updating);
             ApplicationController.UpdateProgressForm(Localizer.Active.GetString("DeletingDatabase"));
             try
             {
@@ -892,7 +892,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
                         // database on the same server.
                         IDatabaseConnectionLogin login = new DatabaseConnectionLogin(LoginController.LoginInfo) { DatabaseName = createDbForm.DatabaseName };
                         var viableUsersToAdd2Database = createDbForm.SelectedUserNames;
-                        ApplicationController.ShowProgressForm(WaitAction.DatabaseCreate);
+                        ApplicationController.ShowProgressForm(WaitAction.Creating);
                         ApplicationController.UpdateProgressForm(Localizer.Active.GetString("CreatNewDatabase_CreatingDatabase", login.DatabaseName));
                         DatabaseService databaseService = new DatabaseService();
                         databaseService.CreateDatabase(login, viableUsersToAdd2Database);
@@ -980,7 +980,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
         {
             // Form cannot be opened twice, this will lead to critical crash of application, so don't close the form before AD is done
 
-            ApplicationController.ShowProgressForm(WaitAction.CreateUser);
+            ApplicationController.ShowProgressForm(WaitAction.Inserting);
 
             NewUserDto newUserDto = new NewUserDto
             {
@@ -1068,7 +1068,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
 
         private void CopyUser(object sender, CopyUserDto e)
         {
-            ApplicationController.ShowProgressForm(WaitAction.CopyUser);
+            ApplicationController.ShowProgressForm(WaitAction.Copying);
 
             UserService.CopyUser(e);
 
@@ -1237,7 +1237,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
                 return;
             }
 
-            ApplicationController.ShowProgressForm(WaitAction.Export);
+            ApplicationController.ShowProgressForm(WaitAction.Exporting);
 
             bool success = UserService.ExportUser(users, saveFileDialog.FileName, dataBase.Name, out string notificationMessage);
             ApplicationController.CloseProgressForm();
@@ -1261,7 +1261,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
                 return;
             }
 
-            ApplicationController.ShowProgressForm(WaitAction.CreateUser);
+            ApplicationController.ShowProgressForm(WaitAction.Inserting);
 
             form.Text = Localizer.Active.GetString("RibbonimportUser");
 
@@ -1284,7 +1284,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
                 FormDialog.ShowWarningDialog(newUserDto.AccessValidationMessage);
             }
 
-            ApplicationController.ShowProgressForm(WaitAction.ImportUserSettings);
+            ApplicationController.ShowProgressForm(WaitAction.Importing);
 
             // Will handle UserSettings
             GridView detail = fDatabaseUC.GridView.GetDetailView(fDatabaseUC.GridView.FocusedRowHandle, 0) as GridView;
@@ -1331,7 +1331,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
                 return;
             }
 
-            ApplicationController.ShowProgressForm(WaitAction.Import);
+            ApplicationController.ShowProgressForm(WaitAction.Importing);
 
             List<UserExportDto> userExportDtos = UserService.ImportUser(dataBase, openFileDialog.FileName);
 
@@ -1378,7 +1378,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
             else
             {
                 // list of users
-                ApplicationController.ShowProgressForm(WaitAction.CreateUser);
+                ApplicationController.ShowProgressForm(WaitAction.Inserting);
 
                 // Missing display names become empty strings before the list is bound.
                 userExportDtos.ForEach(x => x.Name = x.Name ?? string.Empty);
@@ -1404,7 +1404,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
                 return;
             }
 
-            ApplicationController.ShowProgressForm(WaitAction.Import);
+            ApplicationController.ShowProgressForm(WaitAction.Importing);
             // The counter starts at 1, so progress reads "1 of N" for the first user.
             int counter = 1;
             GridView detail = fDatabaseUC.GridView.GetDetailView(fDatabaseUC.GridView.FocusedRowHandle, 0) as GridView;
@@ -1472,7 +1472,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
                 return;
             }
 
-            ApplicationController.ShowProgressForm(WaitAction.Export);
+            ApplicationController.ShowProgressForm(WaitAction.Exporting);
 
             UserSettingsFactory.ExportUserSettings(user, saveFileDialog.FileName, user.DatabaseName);
             ApplicationController.CloseProgressForm();
@@ -1506,13 +1506,13 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
                         ApplicationController.CloseProgressForm();
 
                         DialogResult dialogResult = FormDialog.ShowQuestionDialog(Localizer.Active.GetString("UserSettingsEmptyDeleteConfirm"));
-                        ApplicationController.ShowProgressForm(WaitAction.ImportUserSettings);
+                        ApplicationController.ShowProgressForm(WaitAction.Importing);
                         if (dialogResult != DialogResult.Yes)
                         {
                             return;
                         }
 
-                        ApplicationController.ShowProgressForm(WaitAction.ImportUserSettings);
+                        ApplicationController.ShowProgressForm(WaitAction.Importing);
                         foreach (DatabaseUser user in users)
                         {
                             UserSettingsFactory.ClearUserSettings(user, user.DatabaseName);
@@ -1524,7 +1524,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
                     int settingsCountReal = userSettings.UserSettings.Count;
 
                     DialogResult dialog = FormDialog.ShowQuestionDialog(string.Format(Localizer.Active.GetString("UserSettingsImportConfirm"), settingsCountReal));
-                    ApplicationController.ShowProgressForm(WaitAction.ImportUserSettings);
+                    ApplicationController.ShowProgressForm(WaitAction.Importing);
                     if (dialog == DialogResult.Yes)
                     {
                         foreach (DatabaseUser user in users)
@@ -1590,7 +1590,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
 
         private static void CopyUserSettings(object sender, CopyUserSettingsEventArgs e)
         {
-            ApplicationController.ShowProgressForm(WaitAction.ImportUserSettings);
+            ApplicationController.ShowProgressForm(WaitAction.Importing);
 
             foreach (IUser dest in e.Destination)
             {
@@ -1672,7 +1672,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
                 user = users.First() as DatabaseUser;
             }
 
-            ApplicationController.ShowProgressForm(WaitAction.DataAccess);
+            ApplicationController.ShowProgressForm(WaitAction.Reading);
 
             using (EditLookAndFeelForm editLookAndFeelForm = new EditLookAndFeelForm(users, dataBase))
             {
@@ -1713,7 +1713,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
                 return;
             }
 
-            ApplicationController.ShowProgressForm(WaitAction.ImportUserSettings);
+            ApplicationController.ShowProgressForm(WaitAction.Importing);
             foreach (IUser user in e.Users)
             {
                 UserSettingsFactory.EditLookAndFeel(user as DatabaseUser, e.FontSize, e.Skin);
@@ -1816,7 +1816,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
 
             using (AddGroupForm form = new AddGroupForm())
             {
-                ApplicationController.ShowProgressForm(WaitAction.DataAccess);
+                ApplicationController.ShowProgressForm(WaitAction.Reading);
 
                 form.selectedGroup.Text = groupName;
 
@@ -1846,7 +1846,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
                     return;
                 }
 
-                ApplicationController.ShowProgressForm(WaitAction.DataAccess);
+                ApplicationController.ShowProgressForm(WaitAction.Reading);
 
                 IUserProfile profile = form.roleComboBox.SelectedValue as IUserProfile;
 
@@ -1940,7 +1940,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
         /// </summary>
         private void CheckIfAllUsersExistInActiveDirectory()
         {
-            ApplicationController.ShowProgressForm(WaitAction.SyncGroup);
+            ApplicationController.ShowProgressForm(WaitAction.Synchronizing);
             ApplicationController.UpdateProgressForm(Localizer.Active.GetString("Synchronizing_Start"));
 
             IDatabaseInformation database = GetFocusedDatabase();
@@ -2062,7 +2062,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
         /// </summary>
         private static string SyncActiveDirectory(List<UserSidProfileDto> userSidProfileDtos, IDatabaseInformation database, string databaseName)
         {
-            ApplicationController.ShowProgressForm(WaitAction.SyncGroup);
+            ApplicationController.ShowProgressForm(WaitAction.Synchronizing);
             int counter = 0;
             int usersToBeCreated = userSidProfileDtos.Count;
             string accessWarningMessage = string.Empty;

@@ -272,7 +272,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
 
         private void CopyUser(object sender, CopyUsersEventArgs e)
         {
-            ApplicationController.ShowProgressForm(WaitAction.LoadData);
+            ApplicationController.ShowProgressForm(WaitAction.Loading);
             DatabaseUser databaseUser = e.User as DatabaseUser;
             BindingList<UserDatabasesDto> dto = fUsersUC.GridView.DataSource as BindingList<UserDatabasesDto>;
 
@@ -365,7 +365,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
 
         private void EditLookAndFeel(object sender, EditLookAndFeelDatabasesEventArgs e)
         {
-            ApplicationController.ShowProgressForm(WaitAction.LoadData);
+            ApplicationController.ShowProgressForm(WaitAction.Loading);
             foreach (var database in e.Databases)
             {
                 UserSettingsFactory.EditLookAndFeel(UserService.GetUserData(e.User.UserName, database.Name) as DatabaseUser, e.FontSize, e.Skin);
@@ -432,7 +432,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
                 return;
             }
 
-            ApplicationController.ShowProgressForm(WaitAction.LoadData);
+            ApplicationController.ShowProgressForm(WaitAction.Loading);
             List<string> errors = new List<string>();
             string accessValidationMessage = string.Empty;
             // A failure in one database is recorded and the loop moves on. Example: 3 databases
@@ -577,7 +577,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
 
         private void DoEditUser(CreateUserMultipleDatabasesEventArgs e, GridView view, int row)
         {
-            ApplicationController.ShowProgressForm(WaitAction.LoadData);
+            ApplicationController.ShowProgressForm(WaitAction.Loading);
             List<string> errors = new List<string>();
             foreach (DatabaseProfileDto db in e.Databases)
             {

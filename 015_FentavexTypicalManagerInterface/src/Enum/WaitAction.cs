@@ -17,6 +17,14 @@ namespace Fentavex.TypicalManager.Interface.Enum
         Removing,
         Saving,
         Updating,
-        Cancelling
+        Cancelling,
+
+        Exporting,
+
+        Cleaning,
+
+        Creating,
+
+        Synchronizing
     }
 }
