@@ -538,12 +538,12 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
                 userSettingItems.Items.Add(exportSettingsItem);
                 userSettingItems.Items.Add(clearUserSettings);
                 userSettingItems.Items.Add(lookAndFeelItem);
-                UserBase selectedUser = null;
+                IUser selectedUser = null;
                 // A user is read only from a detail view. On the master grid the enable/disable
                 // entry is left out entirely.
                 if (e.Menu.Name != fDatabaseUC.GridView.Name)
                 {
-                    selectedUser = view.GetRow(view.FocusedRowHandle) as UserBase;
+                    selectedUser = view.GetRow(view.FocusedRowHandle) as IUser;
                 }
 
                 if (selectedUser != null)
