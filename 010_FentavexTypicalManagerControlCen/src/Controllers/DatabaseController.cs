@@ -241,7 +241,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
 
                     break;
                 case "VersionStatusAsString":
-                    if (row.DatabaseVersionStatus != DatabaseVersionStatus.Incompatible)
+                    if (row.DatabaseVersionStatus != DatabaseVersionStatus.Cannot_Be_Updated)
                     {
                         return;
                     }

@@ -90,7 +90,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Services
         /// Convenience overload that packs the separate values into a NewUserDto and uses the DTO
         /// overload, so both paths create users the same way.
         /// </summary>
-        public static IUser CreateUser(string username, string password, IDatabaseInformation database, IUserProfile userProfile, string displayName, string group)
+        public static IUser CreateUser(string username, string password, IDatabaseInformation database, IUserProfile userProfile, string displayName, string group = null)
         {
             return CreateUser(new NewUserDto { UserName = username, Password = password, Database = database, UserProfile = userProfile,
                 DisplayName = displayName, Group =  group
