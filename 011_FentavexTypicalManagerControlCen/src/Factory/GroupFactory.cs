@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections.Generic;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Mappers;
@@ -15,11 +16,11 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Factory
         /// </summary>
         /// <param name="databaseName"></param>
         /// <returns>WindowsGroups</returns>
-        public static IEnumerable<WindowsGroup> GetAllGroupsFromTable(string databaseName)
+        public static List<WindowsGroup> GetAllGroupsFromTable(string databaseName)
         {
             // Goes through the cached unit of work, so it throws when the database is missing or
             // below the minimum version.
-            return WindowsGroupMapper.ToBusinessEntity(DatabaseDataFactory.GetDataUnitOfWork(databaseName).WindowsGroupDataRepository.FindAll(), databaseName);
+            return WindowsGroupMapper.ToBusinessEntity(DatabaseDataFactory.GetDataUnitOfWork(databaseName).WindowsGroupDataRepository.FindAll(), databaseName).ToList();
         }
     }
 }
