@@ -2,6 +2,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
 {
     #region Using Directives
 
+    using Fentavex.TypicalManager.Interface.DataLayer;
     using DevExpress.Data;
     using DevExpress.Utils.Extensions;
     using DevExpress.XtraGrid.Columns;
@@ -22,11 +23,9 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
     using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataTransferObjects;
     using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Factory;
     using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Services;
-    using Fentavex.TypicalManager.ControlCenter.BusinessLayer.TypicalMembershipServices;
     using Fentavex.TypicalManager.ControlCenter.Client.ClientEntities;
     using Fentavex.TypicalManager.ControlCenter.Client.Events;
     using Fentavex.TypicalManager.ControlCenter.Client.Forms;
-    using Fentavex.TypicalManager.ControlCenter.Client.Settings;
     using Fentavex.TypicalManager.ControlCenter.Client.UserControls;
     using Fentavex.TypicalManager.ControlCenter.Client.Utils;
     using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
@@ -273,7 +272,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
 
         private void CopyUser(object sender, CopyUsersEventArgs e)
         {
-            ApplicationController.ShowProgressForm(WaitAction.LoadData);
+            ApplicationController.ShowProgressForm(WaitAction.Loading);
             DatabaseUser databaseUser = e.User as DatabaseUser;
             BindingList<UserDatabasesDto> dto = fUsersUC.GridView.DataSource as BindingList<UserDatabasesDto>;
 
@@ -366,7 +365,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
 
         private void EditLookAndFeel(object sender, EditLookAndFeelDatabasesEventArgs e)
         {
-            ApplicationController.ShowProgressForm(WaitAction.LoadData);
+            ApplicationController.ShowProgressForm(WaitAction.Loading);
             foreach (var database in e.Databases)
             {
                 UserSettingsFactory.EditLookAndFeel(UserService.GetUserData(e.User.UserName, database.Name) as DatabaseUser, e.FontSize, e.Skin);
@@ -433,7 +432,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
                 return;
             }
 
-            ApplicationController.ShowProgressForm(WaitAction.LoadData);
+            ApplicationController.ShowProgressForm(WaitAction.Loading);
             List<string> errors = new List<string>();
             string accessValidationMessage = string.Empty;
             // A failure in one database is recorded and the loop moves on. Example: 3 databases
@@ -578,7 +577,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
 
         private void DoEditUser(CreateUserMultipleDatabasesEventArgs e, GridView view, int row)
         {
-            ApplicationController.ShowProgressForm(WaitAction.LoadData);
+            ApplicationController.ShowProgressForm(WaitAction.Loading);
             List<string> errors = new List<string>();
             foreach (DatabaseProfileDto db in e.Databases)
             {
