@@ -11,5 +11,11 @@ public sealed class LinkStrategyOption : ILinkStrategyOption
     {
         private ILinkOption _option;
 
+        public void RegisterLinkOption(ILinkOption linkOption) => _option = linkOption;
+
+        public T GetLinkOption<T>() where T : ILinkOption => _option is T option ? option : default;
+
+        public void ClearLinkOption() => _option = null;
+
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using DevExpress.Xpo;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 
