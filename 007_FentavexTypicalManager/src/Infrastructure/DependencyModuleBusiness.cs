@@ -1,4 +1,5 @@
 using Fentavex.TypicalManager.BusinessLayer.ImportExport;
+using Fentavex.TypicalManager.Interface.BusinessLayer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Licensing;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Services;
@@ -18,6 +19,9 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILicenseManager2>().To<DeviceLicenseManager>();
             Bind<ILicenseManagerFactory>().To<LicenseAdapter>();
             Bind<IDataConnectService>().To<DataConnectService>();
+
+            // Linking
+            Bind<ILinkerService>().To<LinkerService>().InSingletonScope();
 
             // Import and Excel
             Bind<IImportService>().To<ImportService>();

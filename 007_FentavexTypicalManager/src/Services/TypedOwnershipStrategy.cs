@@ -118,7 +118,7 @@ namespace Fentavex.TypicalManager.Services
             // base class CanLink3 is always true.
             if (CanLink3(e, valueForRight))
             {
-                valueForRight.MarkDeleted();
+                valueForRight.Delete();
                 valueForRight = null;
             }
 
