@@ -25,21 +25,21 @@ namespace Fentavex.TypicalManager.Common.UI
         /// a given one wins over its plain counterpart. Hints that nothing reads (lookupParseOrder, resetSettings,
         /// isKeyColumn, isBold …) are accepted and not kept.
         /// </summary>
-        public GridField(Type dataType, string fieldName, string caption, bool readOnly = false, ColumnSortOrder sortOrder = ColumnSortOrder.None,
+        public GridField(Type type, string propName, string caption, bool readOnly = false, ColumnSortOrder sortOrder = ColumnSortOrder.None,
             GridFieldDisplayFieldType displayFieldType = GridFieldDisplayFieldType.String, bool handleEditControlManually = false,
             GridFieldDisplayFieldType? fieldType = null, GridFieldDisplayFieldType? lookupType = null, GridFieldDisplayFieldType? itemEditType = null,
             GridFieldDisplayFieldType? displayType = null, GridFieldDisplayFieldType? propType = null, GridFieldDisplayFieldType? gridFieldDisplayFieldType = null,
             GridFieldDisplayFieldType? buttonType = null, ColumnSortOrder? columnSortOrder = null, ColumnSortOrder? defaultSort = null,
             ColumnSortOrder? defaultSortOrder = null, ColumnSortOrder? sortingType = null, bool sortDescending = false,
             bool? sortable = null, bool? isCanSort = null, bool? sorting = null, bool? isCanFilter = null, bool? allowFilter = null,
-            bool? allowEdit = null, bool? editable = null, bool? isEnable = null, bool? visible = null, bool? visibility = null, bool fixedWidth = false,
+            bool? allowEdit = null, bool? editable = null, bool? isEnable = null, bool? visible = null, bool? visibility = null, bool? colVisible = null, bool fixedWidth = false,
             bool isKeyColumn = false, bool lookupParseOrder = false, bool resetSettings = false, bool handleRelationManually = false,
             bool unboundField = false, bool unbound = false, bool unboundColumn = false, bool isBold = false, bool isDetail = false,
             bool drawNullDisabled = false, bool displayInMemoTooltip = false, bool lookuponEntity = false, bool showEditorHelpText = true,
             bool defaultAdd = false, bool showInSearchFilter = false, bool shouldRowSettingsColumnBeAttached = false, bool imageFieldName = false)
         {
-            FieldType = dataType;
-            Name = fieldName;
+            FieldType = type;
+            Name = propName;
             ColumnHeader = caption;
             ReadOnly = !(allowEdit ?? editable ?? isEnable ?? !readOnly);
             SortOrder = sortDescending ? ColumnSortOrder.Descending : columnSortOrder ?? defaultSort ?? defaultSortOrder ?? sortingType ?? sortOrder;
@@ -47,7 +47,7 @@ namespace Fentavex.TypicalManager.Common.UI
             HandleEditControlManually = handleEditControlManually;
             AllowSort = sortable ?? isCanSort ?? sorting ?? true;
             AllowFilter = isCanFilter ?? allowFilter ?? true;
-            Visible = visible ?? visibility ?? true;
+            Visible = visible ?? visibility ?? colVisible ?? true;
             FixedWidth = fixedWidth;
         }
 

@@ -11,18 +11,20 @@ namespace Fentavex.TypicalManager.Common.UI
     {
         /// <summary>
         /// The named arguments after sortOnDisplayField are the other names callers give the value member, display
-        /// field and listed members; search and blank-row hints that nothing reads are accepted and not kept.
+        /// field, listed members and columns; search and blank-row hints that nothing reads are accepted and not kept.
         /// </summary>
-        public GridFieldLookupData(object dataSource, string valueMember = null, string displayField = null, List<string> lookupMembers = null,
+        public GridFieldLookupData(object data, string valueMember = null, string displayField = null, List<string> lookupMembers = null,
             bool enableEllipsis = false, bool sortOnDisplayField = false, string valueSetter = null, string propValue = null, string orderByField = null,
             string displayColumnName = null, string displayMember = null, string propOutValue = null, List<string> columnsForSearch = null,
-            List<string> columns = null, List<string> orderColumns = null, bool showSearchForAll = false, bool searchOnAllNotHiddenFields = false,
+            List<GridField> columns = null, List<string> orderColumns = null, bool showSearchForAll = false, bool searchOnAllNotHiddenFields = false,
             bool allowSearch = false, bool hasBlankRow = false)
         {
-            DataSource = dataSource;
+            DataSource = data;
             ValueMember = valueMember ?? valueSetter ?? propValue ?? orderByField;
             DisplayField = displayField ?? displayColumnName ?? displayMember ?? propOutValue;
-            ListMembers = lookupMembers ?? columnsForSearch ?? columns ?? orderColumns ?? new List<string>();
+            ListMembers = lookupMembers ?? columnsForSearch ?? orderColumns ?? new List<string>();
+            if (columns != null)
+                GridFields.AddRange(columns);
             EnableEllipsis = enableEllipsis;
             SortOnDisplayField = sortOnDisplayField;
         }

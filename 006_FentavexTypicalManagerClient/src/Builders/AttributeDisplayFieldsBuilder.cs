@@ -148,9 +148,9 @@ namespace Fentavex.TypicalManager.Client.Builders
             if (withDerivedFromVariable)
             {
                 fieldsAttributeDefinition.Add(new GridField(
-                    dataType: typeof(UnboundColumnType),
+                    type: typeof(UnboundColumnType),
                     caption: fPresentInTypicalsGridHeader,
-                    fieldName: "UnboundDerived",
+                    propName: "UnboundDerived",
                     readOnly: true,
                     sortOrder: ColumnSortOrder.None,
                     displayFieldType: GridFieldDisplayFieldType.Default,
