@@ -61,6 +61,11 @@ namespace Fentavex.TypicalManager.Common.UI
             AllowRemove = allowRemove;
         }
 
+        public GridField(Type fieldType, string name, string columnHeader, bool readOnly, GridFieldDisplayFieldType displayFieldType, bool handleEditControlManually = false)
+            : this(fieldType, name, columnHeader, readOnly, ColumnSortOrder.None, displayFieldType, handleEditControlManually)
+        {
+        }
+
         public GridField(Type fieldType, string name, string columnHeader, bool readOnly, bool allowSort)
             : this(fieldType, name, columnHeader, readOnly, ColumnSortOrder.None, allowSort)
         {

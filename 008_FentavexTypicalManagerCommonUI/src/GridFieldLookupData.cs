@@ -32,6 +32,14 @@ namespace Fentavex.TypicalManager.Common.UI
         /// <summary>
         /// A grid lookup shows its rows in the given view.
         /// </summary>
+        /// <summary>
+        /// The lookup shows the given grid fields as its columns.
+        /// </summary>
+        public GridFieldLookupData(object data, string valueMember, string displayField, List<GridField> columns, bool showSearchForAll = false)
+            : this(data, valueMember, displayField, (List<string>)null, columns: columns)
+        {
+        }
+
         public GridFieldLookupData(GridView gridView, object dataSource, string valueMember = null, string displayMember = null)
             : this(dataSource, valueMember, displayMember)
         {
