@@ -154,6 +154,132 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 			attribute.Session.Delete(new XPCollection<InstanceAttributeDE>(attribute.Session, (CriteriaOperator)null).Where(e => e.AttributeBase == attribute).ToList());
 	}
 
+	internal static class ProductExtensions
+	{
+		/// <summary>
+		/// A product whose I/O modules are all spare.
+		/// </summary>
+		public static bool IsSpareProduct(Product e) => e.ModuleIos.Count > 0 && e.ModuleIos.All(x => x.IsSpare);
+
+		public static XPCollection<IoModuleLibrary> GetIoModuleLibraries(this Product e) =>
+			new XPCollection<IoModuleLibrary>(e.Session, CriteriaOperator.Parse("Product = ?", e));
+
+		/// <summary>
+		/// Loads the collections that depend on the product, so that a copy or a delete finds them all.
+		/// </summary>
+		public static void MarkCollectionDependentAsPreserved(this Product e)
+		{
+			foreach (IList collection in new IList[] { e.ModuleIos, e.ModuleElectricals, e.ModuleLogicals, e.ModuleScadas, e.ModuleDocuments, e.SelectionProductInterfaces, e.AttributeRelations })
+				_ = collection.Count;
+		}
+
+		public static string FullValidation(this Product e)
+		{
+			if (string.IsNullOrWhiteSpace(e.Id)) return MessageCatalog.Lookup("The id of a product cannot be empty");
+			return e.IsRoot && new XPCollection<Product>(e.Session, (CriteriaOperator)null).Any(x => x != e && !x.IsDeleted && x.IsRoot && x.RootLibraryId == e.RootLibraryId && x.Id == e.Id)
+				? MessageCatalog.Lookup($"A product with the id {e.Id} exists already") : string.Empty;
+		}
+	}
+
+	internal static class RootDerivedChanges
+	{
+		/// <summary>
+		/// Writes the field of a saved root and hands the new value to the objects derived from it.
+		/// </summary>
+		public static void SaveCopyWithNewValue(this IRootDerived e, string propertyName, object value, string fieldName)
+		{
+			var root = (FentavexBase)e;
+			root.ClassInfo.FindMember(fieldName)?.SetValue(root, value);
+			root.SetChanged(propertyName);
+			ContextAccessor<ServiceHub>.Instance.DataService.RootDerivedProvider.SetProperty(e, fieldName, value, propertyName);
+		}
+	}
+
+	/// <summary>
+	/// Checks of a plug-in module setting. The tag list holds begin and end tag of the CAD field, the
+	/// insertion point and the section start, in that order.
+	/// </summary>
+	internal static class PluginModuleSettingRules
+	{
+		public static string ValidateSourceModuleSettingNameCollision(this PluginModuleSetting e, string fileExtensions = null)
+		{
+			if (string.IsNullOrWhiteSpace(e.Name)) return MessageCatalog.Lookup("The name of a module setting cannot be empty");
+			var extensions = Split(fileExtensions);
+			var twin = new XPCollection<PluginModuleSetting>(e.Session, (CriteriaOperator)null).FirstOrDefault(x => x != e && !x.IsDeleted && x.Name == e.Name
+				&& (extensions.Count == 0 || Split(x.FileExtensions).Intersect(extensions).Any()));
+			return twin == null ? string.Empty : MessageCatalog.Lookup($"A module setting named {e.Name} exists already");
+		}
+
+		public static string ValidateCadFieldTagFilled(this PluginModuleSetting e, IReadOnlyList<string> tags) => PairFilled(tags, 0, "CAD field");
+
+		public static string ValidateInsertionPointTagFilled(this PluginModuleSetting e, IReadOnlyList<string> tags) => PairFilled(tags, 2, "insertion point");
+
+		public static string ValidateSectionStartTagFilled(this PluginModuleSetting e, IReadOnlyList<string> tags) => PairFilled(tags, 4, "section start");
+
+		public static string ValidateSectionTagsMalformed(this PluginModuleSetting e, IReadOnlyList<string> tags) => PairDistinct(tags, 4, "section start");
+
+		public static string ValidateInsertionPointEndMalformed(this PluginModuleSetting e, IReadOnlyList<string> tags) => PairDistinct(tags, 2, "insertion point");
+
+		public static string ValidateCadFieldSubsetWithFileName(this PluginModuleSetting e, IReadOnlyList<string> tags) =>
+			tags.Take(2).Any(t => !string.IsNullOrEmpty(t) && t.IndexOfAny(System.IO.Path.GetInvalidFileNameChars()) >= 0)
+				? MessageCatalog.Lookup("The CAD field tags must be usable in a file name") : string.Empty;
+
+		private static string PairFilled(IReadOnlyList<string> tags, int begin, string what) =>
+			string.IsNullOrEmpty(tags[begin]) == string.IsNullOrEmpty(tags[begin + 1]) ? string.Empty : MessageCatalog.Lookup($"Both tags of the {what} must be filled");
+
+		private static string PairDistinct(IReadOnlyList<string> tags, int begin, string what) =>
+			!string.IsNullOrEmpty(tags[begin]) && tags[begin] == tags[begin + 1] ? MessageCatalog.Lookup($"The begin and end tag of the {what} must differ") : string.Empty;
+
+		private static List<string> Split(string extensions) =>
+			(extensions ?? string.Empty).Split(new[] { ';', ',', ' ' }, System.StringSplitOptions.RemoveEmptyEntries).Select(x => x.Trim().TrimStart('*', '.').ToLowerInvariant()).ToList();
+	}
+
+	internal static class AttributeFilterRules
+	{
+		public static string GetAttributeFilterNameValidationText(this AttributeFilter e)
+		{
+			if (string.IsNullOrWhiteSpace(e.Name)) return MessageCatalog.Lookup("The name of an attribute filter cannot be empty");
+			return e.CompanyStandard?.AttributeFilters.Any(x => x != e && !x.IsDeleted && x.Name == e.Name && x.Group == e.Group && x.SubGroup == e.SubGroup) == true
+				? MessageCatalog.Lookup($"An attribute filter named {e.Name} exists already in this group") : string.Empty;
+		}
+
+		public static string GetAttributeFilterGroupValidationText(this AttributeFilter e) =>
+			string.IsNullOrWhiteSpace(e.Group) ? MessageCatalog.Lookup("The group of an attribute filter cannot be empty") : string.Empty;
+
+		public static string GetAttributeFilterSubGroupValidationText(this AttributeFilter e) =>
+			!string.IsNullOrWhiteSpace(e.SubGroup) && string.IsNullOrWhiteSpace(e.Group) ? MessageCatalog.Lookup("A subgroup needs a group") : string.Empty;
+	}
+
+	internal static class InstanceProductFactory
+	{
+		public static InstanceProduct Create(InstanceProductDE dataEntity) => dataEntity == null ? null : new InstanceProduct(dataEntity.Product, dataEntity);
+	}
+
+	internal static class InstanceProductCopier
+	{
+		/// <summary>
+		/// A deep copy made through the copy constructor, so that no two products share one instance.
+		/// </summary>
+		public static InstanceProductDE Copy(InstanceProductDE source, ITransferInfo transferInfo) =>
+			source == null ? null : new InstanceProductDE(source.Session, source, transferInfo);
+	}
+
+	internal static class ProjectProductValidator
+	{
+		public static ValidationResultDto Validate(ProjectProduct e, string propertyName) =>
+			propertyName == nameof(ProjectProduct.Project) && e.Project == null ? ValidationResultDto.Create(MessageCatalog.Lookup(Resources.ErrorProjectParentProjectIdCantBeNull)) : null;
+	}
+
+	internal static class FentavexAdmin
+	{
+		/// <summary>
+		/// A root document type needs a name no other root of its library has.
+		/// </summary>
+		public static string GetRootObjectDuplicatedValidation(DocumentType e) =>
+			e.IsRoot && new XPCollection<DocumentType>(e.Session, (CriteriaOperator)null).Any(x => x != e && !x.IsDeleted && x.IsRoot && x.RootLibraryId == e.RootLibraryId && x.Name == e.Name)
+				? MessageCatalog.Lookup($"A document type named {e.Name} exists already") : string.Empty;
+	}
+
 	internal static class LinkedHelpers
 	{
 		/// <summary>
