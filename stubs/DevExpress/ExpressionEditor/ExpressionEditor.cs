@@ -112,6 +112,7 @@ namespace DevExpress.DataAccess.UI.ExpressionEditor
 	public partial class ExpressionDocumentationControl : XtraUserControl
 	{
 		readonly ListBox fList = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
+		protected DevExpress.XtraTreeList.TreeList treeListCategories = new DevExpress.XtraTreeList.TreeList();
 		public ExpressionDocumentationControl(IExpressionEditorColorProvider colorProvider) { Controls.Add(fList); fList.DoubleClick += (s, e) => { if (fList.SelectedItem is string name) ItemInserting?.Invoke(this, name); }; }
 		internal event EventHandler<string> ItemInserting;
 		internal void ShowColumns(ExpressionEditorContext context)
