@@ -33,6 +33,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		private readonly IFormBuilder fFormBuilder;
 		private readonly IDataConnectService fConnectService;
 		private ILoginForm fLoginForm;
+		private readonly ConvertJsonProcessorBase<LoginSettings> fJsonProcessor;
+
+		private LoginSettings LoginSettings { get; set; }
 
 		public LoginController()
 		{
@@ -55,8 +58,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			// Check whether the LicenseSpringLicenseKey is set if not we set it from the login settings file
 			LoginSettings.LastSavedSettings.LicenseKey = this.SetLastUsedLicenseKey(LoginSettings);
 
-			var settingsService = ServiceLocator.Get<ISettingsStorageService>();
-			fLoginForm = fFormBuilder.BuilderLoginForm(LoginSettings, settingsService.ClientSettings.IsSpringLicenseEnabled);
+			fLoginForm = fFormBuilder.BuilderLoginForm(LoginSettings, string.Empty);
 			fLoginForm.OnGetSqlServerNames += OnGetSqlServerNames;
 			fLoginForm.OnGetSqlDatabaseNames += OnGetSqlDatabaseNames;
 			fLoginForm.OnValidateUser += OnValidateUser;
@@ -179,7 +181,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 				HandleErrorConnectToDatabase(loginForm, result.Message);
 		}
 
-		private static void OnValidateDatabaseName(object sender, ValidateInputEventArgs e)
+		private static void OnValidateDatabaseName(object sender, YValidateDataEventArgs e)
 		{
 			e.Message = OnValidateDatabaseName(e.Value);
 		}
@@ -189,7 +191,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			return string.IsNullOrEmpty(value) ? MultiLanguage.Instance().GetString("Input_RequiredFieldSQLDatabases") : string.Empty;
 		}
 
-		private void OnValidateServerName(object sender, ValidateInputEventArgs e)
+		private void OnValidateServerName(object sender, YValidateDataEventArgs e)
 		{
 			e.Message = OnValidateServerName(e.Value);
 		}
@@ -229,7 +231,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			return null;
 		}
 
-		private static void OnValidateSqlPassword(object sender, ValidateInputEventArgs e)
+		private static void OnValidateSqlPassword(object sender, YValidateDataEventArgs e)
 		{
 			e.Message = OnValidateSqlPassword(e.Value);
 		}
@@ -239,7 +241,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			return string.IsNullOrEmpty(passWord) ? MultiLanguage.Instance().GetString("Input_RequiredFieldSQLPassword") : string.Empty;
 		}
 
-		private static void OnValidateSqlUser(object sender, ValidateInputEventArgs e)
+		private static void OnValidateSqlUser(object sender, YValidateDataEventArgs e)
 		{
 			e.Message = OnValidateSqlUser(e.Value);
 		}
@@ -249,7 +251,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			return string.IsNullOrEmpty(userName) ? MultiLanguage.Instance().GetString("Input_RequiredFieldSQLUser") : string.Empty;
 		}
 
-		private static void OnValidateUser(object sender, ValidateInputEventArgs e)
+		private static void OnValidateUser(object sender, YValidateDataEventArgs e)
 		{
 			e.Message = OnValidateUser(e.Value);
 		}

@@ -1,5 +1,4 @@
 using System;
-using Fentavex.TypicalManager.Utils.Database;
 
 namespace Fentavex.TypicalManager.Client.Events
 {
@@ -8,7 +7,7 @@ namespace Fentavex.TypicalManager.Client.Events
         /// <summary>
         /// The constructor is internal, so only this assembly can create these arguments.
         /// </summary>
-        internal DatabaseConnectionEventArgs(NetworkServerConnectionInfo loginInfo)
+        internal DatabaseConnectionEventArgs(LoginInfo loginInfo)
         {
             LoginInfo = loginInfo;
         }

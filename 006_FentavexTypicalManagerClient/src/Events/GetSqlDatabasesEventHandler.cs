@@ -1,6 +1,7 @@
 namespace Fentavex.TypicalManager.Client.Events
 {
     using System;
+    using System.Collections.Generic;
 
     #region Delegate Declarations
 
@@ -36,6 +37,11 @@ namespace Fentavex.TypicalManager.Client.Events
         /// The sql server to connect to.
         /// </value>
         internal string SqlServer { get; }
+
+        /// <summary>
+        /// The names that the handler found.
+        /// </summary>
+        public List<string> Collection { get; } = new List<string>();
 
         #endregion
         #region Constructors and Destructors

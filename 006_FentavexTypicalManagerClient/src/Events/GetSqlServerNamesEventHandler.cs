@@ -1,6 +1,7 @@
 namespace Fentavex.TypicalManager.Client.Events
 {
     using System;
+    using System.Collections.Generic;
 
     #region Delegate Declarations
 
@@ -27,5 +28,9 @@ namespace Fentavex.TypicalManager.Client.Events
     public class GetSqlServerNamesEventArgs
             : EventArgs
     {
+        /// <summary>
+        /// The names that the handler found.
+        /// </summary>
+        public List<string> Collection { get; } = new List<string>();
     }
 }

@@ -15,7 +15,6 @@ using DevExpress.XtraEditors;
 using Ninject;
 using Fentavex.TypicalManager.Client.Business;
 using Fentavex.TypicalManager.Client.Controllers;
-using Fentavex.TypicalManager.Client.Forms.Utils;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Interfaces.UserControls.Base;
 using Fentavex.TypicalManager.Client.Interfaces.Utils;

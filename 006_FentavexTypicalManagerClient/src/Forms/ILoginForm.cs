@@ -1,7 +1,6 @@
 using System;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Forms;
 using Fentavex.TypicalManager.Client.Events;
-using Fentavex.TypicalManager.Client.Forms.Config;
 
 namespace Fentavex.TypicalManager.Client.Forms;
 
@@ -16,6 +15,20 @@ public interface ILoginForm : IBaseTMForm
     /// Raised when the user chooses the offline licence path.
     /// </summary>
     event EventHandler OnOfflineLicenseClick;
+
+    event GetSqlServerNamesEventDeclaration OnGetSqlServerNames;
+    event GetSqlDatabaseNamesEventDeclaration OnGetSqlDatabaseNames;
+    event YValidateDataEventHandler OnValidateUser;
+    event YValidateDataEventHandler OnValidateSqlUser;
+    event YValidateDataEventHandler OnValidateSqlPassword;
+    event YValidateDataEventHandler OnValidateServerName;
+    event YValidateDataEventHandler OnValidateDatabaseName;
+    event LoginFormClosed OnLoginFormClosed;
+
+    /// <summary>
+    /// The values of the form's fields.
+    /// </summary>
+    LoginInfo GetLoginInfo();
 
     bool Visible { get; set; }
 

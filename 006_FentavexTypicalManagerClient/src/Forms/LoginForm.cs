@@ -13,6 +13,7 @@ using DevExpress.XtraEditors.DXErrorProvider;
 using Fentavex.TypicalManager.Client.Controllers;
 using Fentavex.TypicalManager.Client.Events;
 using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Client.Properties;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI.Components;
 using Fentavex.TypicalManager.Common.UI.Extensions;
@@ -98,9 +99,9 @@ namespace Fentavex.TypicalManager.Client.Forms
             InitializeDisplay(loginSettings.LastSavedSettings, applicationStatus);
         }
 
-        public event GetSqlServerNamesEventHandler OnGetSqlServerNames;
+        public event GetSqlServerNamesEventDeclaration OnGetSqlServerNames;
 
-        public event GetSqlDatabaseNamesEventHandler OnGetSqlDatabaseNames;
+        public event GetSqlDatabaseNamesEventDeclaration OnGetSqlDatabaseNames;
 
         public event YValidateDataEventHandler OnValidateUser;
 

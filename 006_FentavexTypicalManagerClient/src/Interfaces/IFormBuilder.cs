@@ -17,6 +17,8 @@ namespace Fentavex.TypicalManager.Client.Interfaces
 	/// </summary>
 	public interface IFormBuilder
 	{
+		ILoginForm BuilderLoginForm(LoginSettings loginSettings, string applicationStatus);
+
 		ILinkProductItemToLabelsForm BuildLinkProductItemToLabelsForm(TmForms tmForm);
 		ISelectArticleForm BuildSelectArticleForm(IBindingList collection, IArticle selectedArticle, int count, List<GridField> gridFields);
 		ICollectionValidateForm BuildCollectionValidateForm(TmForms tmForm);

@@ -7,6 +7,10 @@ namespace Fentavex.TypicalManager.Interface.DataLayer
     {
         Ok,
         Canceled,
-        Failed
+        Failed,
+        // The names the client's login code uses for the same results.
+        Success = Ok,
+        SucceedLogin = Ok,
+        WrongPassword = Failed
     }
 }

@@ -13,6 +13,11 @@ namespace Fentavex.TypicalManager.Interface.Enum
 		/// <summary>
 		/// SQL Server Authentication
 		/// </summary>
-		SQL
+		SQL,
+
+		/// <summary>
+		/// The name the client's login form uses for SQL.
+		/// </summary>
+		Sqlserver = SQL
 	}
 }

@@ -1,0 +1,15 @@
+using System.Drawing;
+
+namespace Fentavex.TypicalManager.Client.Properties
+{
+	/// <summary>
+	/// The client's texts and images. The resource files are not part of the sources: a text is its name in brackets,
+	/// an image an empty bitmap of its size.
+	/// </summary>
+	internal static class Resources
+	{
+		internal static string GetString(string name) => $"[{name}]";
+
+		internal static Bitmap button_48x48_TypMan => new Bitmap(48, 48);
+	}
+}
