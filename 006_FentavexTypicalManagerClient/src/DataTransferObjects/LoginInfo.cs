@@ -27,10 +27,17 @@ namespace Fentavex.TypicalManager.Client
 	/// <summary>
 	/// The saved logins of the user settings file: the last one used and one entry per server and database.
 	/// </summary>
-	public class LoginSettings
+	public class LoginSettings : SavedLogins
 	{
 		public LoginInfo LastSavedSettings { get; set; } = new LoginInfo();
-		public List<LoginInfo> LoginSettings { get; set; } = new List<LoginInfo>();
 		public string LicenseKey { get; set; }
+	}
+
+	/// <summary>
+	/// The list of LoginSettings; declared here because a member may not have the name of its own class.
+	/// </summary>
+	public abstract class SavedLogins
+	{
+		public List<LoginInfo> LoginSettings { get; set; } = new List<LoginInfo>();
 	}
 }
