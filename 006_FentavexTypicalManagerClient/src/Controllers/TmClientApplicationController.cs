@@ -119,6 +119,6 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		public void ApplicationReloadData() => FormController?.ReloadActiveData();
 
 		public void ShowTermsAndConditions()
-			=> ServiceLocator.Get<IFormDialogController>().ShowInformationDialog(Properties.Resources.GetString("TermsAndConditions"));
+			=> ServiceLocator.Get<IFormDialogController>().ShowInformationDialog(Client.Properties.Resources.GetString("TermsAndConditions"));
 	}
 }

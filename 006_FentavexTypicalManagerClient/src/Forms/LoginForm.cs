@@ -65,6 +65,8 @@ namespace Fentavex.TypicalManager.Client.Forms
 
         private string fLicenseKey;
 
+        private readonly LoginSettings fLoginSettings;
+
         #endregion
 
         #region Construction

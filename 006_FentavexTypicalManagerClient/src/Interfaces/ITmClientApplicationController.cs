@@ -20,6 +20,8 @@ namespace Fentavex.TypicalManager.Client.Interfaces
     IFormPresenterController FormController { get; }
     IDatabaseConnectionLogin LoginParameter { get; }
     ITMLicenseManager LicenseManager { get; }
+    string                TmUserSettingsFile { get; }
+    IHelpController       HelpController { get; }
 
     void                  BringToFront();
     void                  InstantUpdateFont();

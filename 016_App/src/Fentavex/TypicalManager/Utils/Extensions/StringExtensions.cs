@@ -5,8 +5,6 @@ namespace Fentavex.TypicalManager.Utils.Extensions
 	/// </summary>
 	public static class StringExtensions
 	{
-		public static bool IsNullOrEmpty(this string value) => string.IsNullOrEmpty(value);
-
 		public static bool NotNullNotEmpty(this string value) => !string.IsNullOrEmpty(value);
 
 		/// <summary>

@@ -1,0 +1,20 @@
+using System.IO;
+using System.Windows.Forms;
+using Fentavex.TypicalManager.Client.Interfaces;
+
+namespace Fentavex.TypicalManager.Client.Controllers
+{
+	/// <summary>
+	/// Shows the help file that lies beside the program, at the topic of the screen.
+	/// </summary>
+	public class HelpController : IHelpController
+	{
+		private static string HelpFile => Path.ChangeExtension(Application.ExecutablePath, "chm");
+
+		public void ShowHelpContent(int formTag, Control owner)
+		{
+			if (File.Exists(HelpFile))
+				Help.ShowHelp(owner, HelpFile, HelpNavigator.TopicId, formTag.ToString());
+		}
+	}
+}
