@@ -7,6 +7,7 @@ namespace Fentavex.TypicalManager.Client
     using Builders.Tooltips;
     using ClientEntity;
     using Common.UI;
+    using Common.UI.Interfaces;
     using Common.UI.Interfaces.ClientEntity;
     using Common.UI.Interfaces.Forms;
     using Common.UI.Interfaces.TreeView;
@@ -268,6 +269,11 @@ namespace Fentavex.TypicalManager.Client
             Bind<IScadaLocationTabController>().To<ScadaLocationTabController>();
             Bind<IScadaLocationDetailsController>().To<ScadaLocationDetailsController>();
             Bind<ILoginController>().To<LoginController>();
+            // The application object and the dialog controllers are one instance each for the whole program.
+            Bind<ITmClientApplicationController>().ToMethod(_ => TmClientApplicationController.Instance).InSingletonScope();
+            Bind<IDialogProgressController>().ToMethod(_ => Common.UI.Controller.DialogProgressController.Instance).InSingletonScope();
+            Bind<IFormDialogController>().ToMethod(_ => FormDialogController.Instance).InSingletonScope();
+            Bind<IHelpController>().To<HelpController>().InSingletonScope();
             Bind<ILoginOfflineController>().To<LoginOfflineController>();
             Bind<ICreateModulesFormController>().To<CreateModulesFormController>();
             Bind<IAllowedValuesPopupController>().To<AllowedValuesPopupController>();

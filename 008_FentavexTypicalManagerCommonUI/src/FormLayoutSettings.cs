@@ -20,6 +20,11 @@ namespace Fentavex.TypicalManager.Common.UI
         public FormWindowState WindowState { get; }
 
         /// <summary>
+        /// The saved layout of the form's dock panels, if it has any.
+        /// </summary>
+        public byte[] DockManagerLayout { get; set; }
+
+        /// <summary>
         /// Windows parks minimized forms at -32000; such a location is not worth restoring.
         /// </summary>
         public bool HasValidLocation => FormLocation.X > -32000 && FormLocation.Y > -32000;

@@ -16,14 +16,12 @@ using Ninject;
 using Fentavex.TypicalManager.Client.Business;
 using Fentavex.TypicalManager.Client.Controllers;
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.Client.Interfaces.UserControls.Base;
 using Fentavex.TypicalManager.Client.Interfaces.Utils;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI.Appearance;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.ControlCenter.Utils;
 
 
 namespace Fentavex.TypicalManager.Client.Forms
@@ -291,18 +289,18 @@ namespace Fentavex.TypicalManager.Client.Forms
 		// Oberfläche speichern und danach die Basismethode aufrufen, damit der Default-Stand wieder hergestellt wird. 
 		// Gegebenenfalls Oberflächenelemente explizit neu initialisieren.
 
-		public virtual void RestoreLayoutSettings(UiStateOfFormLayoutSettings uiStateOfFormLayoutSettings)
+		public virtual void RestoreLayoutSettings(FormLayoutSettings uiStateOfFormLayoutSettings)
 		{
 			RestoreLayout(uiStateOfFormLayoutSettings);
 		}
 
-		public virtual void ForceRestoreLayoutSettings(UiStateOfFormLayoutSettings uiStateOfFormLayoutSettings)
+		public virtual void ForceRestoreLayoutSettings(FormLayoutSettings uiStateOfFormLayoutSettings)
 		{
 			fLayoutRestored = false;
 			RestoreLayout(uiStateOfFormLayoutSettings);
 		}
 
-		private void RestoreLayout(UiStateOfFormLayoutSettings uiStateOfFormLayoutSettings)
+		private void RestoreLayout(FormLayoutSettings uiStateOfFormLayoutSettings)
 		{
 			// Only the first restore per form instance takes effect. ForceRestoreLayoutSettings
 			// clears the flag to apply a layout again.
@@ -310,11 +308,11 @@ namespace Fentavex.TypicalManager.Client.Forms
 			{
 				return;
 			}
-			GuiSupport.RestoreFormLayoutSettings(uiStateOfFormLayoutSettings, this);
+			Common.UI.GuiSupport.RestoreFormLayoutSettings(uiStateOfFormLayoutSettings, this);
 			fLayoutRestored = true;
 		}
 
-		protected void RestoreLayoutSettings(UiStateOfFormLayoutSettings formLayout, DockManager dockManager)
+		protected void RestoreLayoutSettings(FormLayoutSettings formLayout, DockManager dockManager)
 		{
 			// If either argument is null, nothing is restored, not even the form layout.
 			if (formLayout == null || dockManager == null)
@@ -347,21 +345,21 @@ namespace Fentavex.TypicalManager.Client.Forms
 		// Diese Methode enthält Code, um die Oberflächenwerte auszulesen und
 		// in der Datenbank (bzw. in einem UiStateOfFormLayoutSettings-Objekt gespeichert wird.
 
-		public virtual UiStateOfFormLayoutSettings GetLayoutSettings()
+		public virtual FormLayoutSettings GetLayoutSettings()
 		{
 			return GetLayout();
 		}
 
-		private UiStateOfFormLayoutSettings GetLayout()
+		private FormLayoutSettings GetLayout()
 		{
-			return GuiSupport.GetFormLayoutSettings(this);
+			return Common.UI.GuiSupport.GetFormLayoutSettings(this);
 		}
 
 		/// <summary>
 		/// The dock layout is kept as a byte array inside the form layout. A null dockManager
 		/// yields the form layout alone.
 		/// </summary>
-		protected UiStateOfFormLayoutSettings GetLayoutSettings(DockManager dockManager)
+		protected FormLayoutSettings GetLayoutSettings(DockManager dockManager)
 		{
 			var formLayout = GetLayout();
 			if (dockManager == null)
