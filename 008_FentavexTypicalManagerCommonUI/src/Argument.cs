@@ -14,6 +14,15 @@ namespace Fentavex.TypicalManager.Common.UI
                 throw new ArgumentNullException(name);
         }
 
+        /// <summary>
+        /// The value itself; null is refused.
+        /// </summary>
+        public static T RequireNotNull<T>(this T value, string name) where T : class
+        {
+            CheckNotNull(value, name);
+            return value;
+        }
+
         public static void ThrowIfNull<T>(this T value, string name) where T : class
         {
             CheckNotNull(value, name);

@@ -6,12 +6,11 @@ using System.Windows.Forms;
 
 using Fentavex.TypicalManager.Client.Forms;
 using Fentavex.TypicalManager.Client.Properties;
-using Fentavex.TypicalManager.Common.UI.Bean;
 using Fentavex.TypicalManager.Common.UI.Controller;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Common.UI.Interfaces;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Forms;
-using Fentavex.TypicalManager.Utils.Encapsulations;
+using Fentavex.TypicalManager.Common.UI;
 
 namespace Fentavex.TypicalManager.Client.Controllers;
 

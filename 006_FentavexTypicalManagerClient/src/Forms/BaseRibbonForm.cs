@@ -289,18 +289,18 @@ namespace Fentavex.TypicalManager.Client.Forms
 		// Oberfläche speichern und danach die Basismethode aufrufen, damit der Default-Stand wieder hergestellt wird. 
 		// Gegebenenfalls Oberflächenelemente explizit neu initialisieren.
 
-		public virtual void RestoreLayoutSettings(FormLayoutSettings uiStateOfFormLayoutSettings)
+		public virtual void RestoreLayoutSettings(Common.UI.FormLayoutSettings uiStateOfFormLayoutSettings)
 		{
 			RestoreLayout(uiStateOfFormLayoutSettings);
 		}
 
-		public virtual void ForceRestoreLayoutSettings(FormLayoutSettings uiStateOfFormLayoutSettings)
+		public virtual void ForceRestoreLayoutSettings(Common.UI.FormLayoutSettings uiStateOfFormLayoutSettings)
 		{
 			fLayoutRestored = false;
 			RestoreLayout(uiStateOfFormLayoutSettings);
 		}
 
-		private void RestoreLayout(FormLayoutSettings uiStateOfFormLayoutSettings)
+		private void RestoreLayout(Common.UI.FormLayoutSettings uiStateOfFormLayoutSettings)
 		{
 			// Only the first restore per form instance takes effect. ForceRestoreLayoutSettings
 			// clears the flag to apply a layout again.
@@ -312,7 +312,7 @@ namespace Fentavex.TypicalManager.Client.Forms
 			fLayoutRestored = true;
 		}
 
-		protected void RestoreLayoutSettings(FormLayoutSettings formLayout, DockManager dockManager)
+		protected void RestoreLayoutSettings(Common.UI.FormLayoutSettings formLayout, DockManager dockManager)
 		{
 			// If either argument is null, nothing is restored, not even the form layout.
 			if (formLayout == null || dockManager == null)
@@ -345,12 +345,12 @@ namespace Fentavex.TypicalManager.Client.Forms
 		// Diese Methode enthält Code, um die Oberflächenwerte auszulesen und
 		// in der Datenbank (bzw. in einem UiStateOfFormLayoutSettings-Objekt gespeichert wird.
 
-		public virtual FormLayoutSettings GetLayoutSettings()
+		public virtual Common.UI.FormLayoutSettings GetLayoutSettings()
 		{
 			return GetLayout();
 		}
 
-		private FormLayoutSettings GetLayout()
+		private Common.UI.FormLayoutSettings GetLayout()
 		{
 			return Common.UI.GuiSupport.GetFormLayoutSettings(this);
 		}
@@ -359,7 +359,7 @@ namespace Fentavex.TypicalManager.Client.Forms
 		/// The dock layout is kept as a byte array inside the form layout. A null dockManager
 		/// yields the form layout alone.
 		/// </summary>
-		protected FormLayoutSettings GetLayoutSettings(DockManager dockManager)
+		protected Common.UI.FormLayoutSettings GetLayoutSettings(DockManager dockManager)
 		{
 			var formLayout = GetLayout();
 			if (dockManager == null)

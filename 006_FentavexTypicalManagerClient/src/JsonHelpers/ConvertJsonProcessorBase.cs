@@ -22,12 +22,14 @@ namespace Fentavex.TypicalManager.Client.JsonHelpers
 				File.WriteAllText(file, "{}");
 			}
 			fSettings = JObject.Parse(File.ReadAllText(file));
-			return fSettings[typeof(TSetting).Name]?.ToObject<TSetting>();
+			return fSettings[Key(typeof(TSetting))]?.ToObject<TSetting>();
 		}
+
+		private static string Key(System.Type type) => type.IsGenericType ? type.GetGenericArguments()[0].Name + "List" : type.Name;
 
 		public void SetSetting<TSetting>(TSetting value)
 		{
-			fSettings[typeof(TSetting).Name] = value == null ? null : JToken.FromObject(value);
+			fSettings[Key(typeof(TSetting))] = value == null ? null : JToken.FromObject(value);
 			if (fFile != null)
 				File.WriteAllText(fFile, fSettings.ToString(Formatting.Indented));
 		}

@@ -13,5 +13,11 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static Bitmap button_48x48_TypMan => new Bitmap(48, 48);
 
 		internal static Bitmap SplashImage => new Bitmap(1, 1);
+
+		internal static Bitmap Info_32 => new Bitmap(32, 32);
+
+		internal static Bitmap warning_32 => new Bitmap(32, 32);
+
+		internal static Bitmap error_32 => new Bitmap(32, 32);
 	}
 }

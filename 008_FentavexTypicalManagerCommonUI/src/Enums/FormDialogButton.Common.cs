@@ -62,6 +62,11 @@ namespace Fentavex.TypicalManager.Common.UI.Enums
 		///     When Discard button is clicked <see cref="FormDialogSelection.No" />.
 		///     When Cancel button is clicked <see cref="FormDialogSelection.Cancel" />.
 		/// </summary>
-		SaveDiscardCancel
+		SaveDiscardCancel,
+
+		// The names the client's dialog controller uses for the same buttons.
+		Ok = OK,
+		OkCancel = OKCancel,
+		RetryCancel = RetryQuit
 	}
 }
