@@ -10,6 +10,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 	{
 		internal static string GetString(string name) => $"[{name}]";
 
+		internal static string TmClientApplication_GetString(string name) => GetString(name);
+
 		internal static Bitmap button_48x48_TypMan => new Bitmap(48, 48);
 
 		internal static Bitmap SplashImage => new Bitmap(1, 1);

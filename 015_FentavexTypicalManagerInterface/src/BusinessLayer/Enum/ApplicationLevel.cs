@@ -8,6 +8,10 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         Library,
         Project,
         SystemOptions,
-        Manager
+        Manager,
+        /// <summary>
+        /// The screens that belong to no other level (the general menu items).
+        /// </summary>
+        ClientSpecific
     }
 }
