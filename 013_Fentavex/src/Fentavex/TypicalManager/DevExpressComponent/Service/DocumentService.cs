@@ -15,10 +15,11 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Utils.Exceptions;
 using Document = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Document;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.DevExpressComponent.Service
 {
-    public sealed class DocumentService : ServiceBase
+    public sealed class DocumentService : IDocumentRepository
     {
         #region Document typicals
 
@@ -195,9 +196,9 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         /// <summary>
         /// Fails on the first missing or unreadable file; no partial list is returned.
         /// </summary>
-        public List<FileData> ReadFiles(List<string> files)
+        public List<TypicalFile> ReadFiles(List<string> files)
         {
-            var collection = new List<FileData>();
+            var collection = new List<TypicalFile>();
             var docUtilService = new DocumentUtilService();
             foreach (var file in files)
             {
@@ -212,7 +213,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
                     {
                         rep.LoadDocument(file);
                         var txtPage = docUtilService.GetAllTextFromDocument(rep.Document);
-                        collection.Add(new FileData(Path.GetFileNameWithoutExtension(file), Path.GetFileName(file),
+                        collection.Add(new TypicalFile(Path.GetFileNameWithoutExtension(file), Path.GetFileName(file),
                             txtPage));
                     }
                 }
@@ -659,7 +660,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         public void RefreshAllDocumentVariable<T>(T richEditDocument) where T : class
         {
             var doc = richEditDocument.As<DevExpress.XtraRichEdit.API.Native.Document>(false);
-            PageBreakServiceLocator.Get<DocumentServiceBase>().RefreshAllDocumentVariable(doc);
+            ServiceLocator.Get<IBookmarkService>().RefreshAllDocumentVariable(doc);
         }
         #endregion
 
@@ -762,7 +763,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         /// </summary>
         public string CalculateVariableData(string variable)
         {
-            if (variable.IsNullOrEmpty() || variable.IndexOf('_') == -1)
+            if (string.IsNullOrEmpty(variable) || variable.IndexOf('_') == -1)
                 return string.Empty;
 
             if (variable.StartsWith("LVL")) // special case for level
@@ -965,7 +966,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         public IEnumerable<ISelectionTypicalDocument> GetFilteredProjectUnDividedDocumentTypicals(IDocument document, string filter)
         {
             var typicals = GetAllProjectUnassignedDocumentTypicals(document);
-            if (filter.IsNullOrEmpty())
+            if (string.IsNullOrEmpty(filter))
             {
                 return typicals;
             }
@@ -996,7 +997,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         /// </summary>
         private string FilterStringMapper(string filter, Dictionary<string, string> mapper)
         {
-            if (filter.IsNullOrEmpty())
+            if (string.IsNullOrEmpty(filter))
             {
                 return filter;
             }
