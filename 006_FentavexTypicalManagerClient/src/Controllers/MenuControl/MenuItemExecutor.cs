@@ -76,8 +76,8 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 
         public void Initialize(IMainForm mainForm, IFormPresenterController presenterController)
         {
-            Common.UI.Argument.CheckNotNull(mainForm, nameof(IMainForm));
-            Common.UI.Argument.CheckNotNull(presenterController, nameof(IFormPresenterController));
+            Guard.ArgumentNotNull(mainForm, nameof(IMainForm));
+            Guard.ArgumentNotNull(presenterController, nameof(IFormPresenterController));
             MainForm = mainForm;
             Form = presenterController;
         }

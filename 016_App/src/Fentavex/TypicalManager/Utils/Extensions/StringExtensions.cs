@@ -1,12 +1,10 @@
 namespace Fentavex.TypicalManager.Utils.Extensions
 {
 	/// <summary>
-	/// Checks of text values that may be null.
+	/// Text of values that may be null.
 	/// </summary>
 	public static class StringExtensions
 	{
-		public static bool NotNullNotEmpty(this string value) => !string.IsNullOrEmpty(value);
-
 		/// <summary>
 		/// The value as text; empty for null.
 		/// </summary>
