@@ -1,3 +1,5 @@
+using System.Configuration;
+using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using Fentavex.TypicalManager.Client.Interfaces;
@@ -5,7 +7,8 @@ using Fentavex.TypicalManager.Client.Interfaces;
 namespace Fentavex.TypicalManager.Client.Controllers
 {
 	/// <summary>
-	/// Shows the help file that lies beside the program, at the topic of the screen.
+	/// Shows the help file that lies beside the program, at the topic of the screen, and the forums whose addresses
+	/// the program's configuration names.
 	/// </summary>
 	public class HelpController : IHelpController
 	{
@@ -15,6 +18,16 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		{
 			if (File.Exists(HelpFile))
 				Help.ShowHelp(owner, HelpFile, HelpNavigator.TopicId, formTag.ToString());
+		}
+
+		public void OpenTypicalManagerSupportForums() => Open(ConfigurationManager.AppSettings["SupportForums"]);
+
+		public void OpenTypicalManagerUserForums() => Open(ConfigurationManager.AppSettings["UserForums"]);
+
+		private static void Open(string address)
+		{
+			if (!string.IsNullOrEmpty(address))
+				Process.Start(address);
 		}
 	}
 }

@@ -10,7 +10,6 @@ using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Common.UI.Dialogs.MessageDialog;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Dto;
-using Fentavex.TypicalManager.Interface.Common;
 using Fentavex.TypicalManager.Interface.DataLayer;
 using Fentavex.TypicalManager.Interface.Enum;
 using System;

@@ -11,5 +11,7 @@ namespace Fentavex.TypicalManager.Client.Interfaces
     /// Shows the help topic of the screen with the given form tag.
     /// </summary>
     void ShowHelpContent(int formTag, Control owner);
+    void OpenTypicalManagerSupportForums();
+    void OpenTypicalManagerUserForums();
   }
 }

@@ -21,5 +21,13 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static Bitmap warning_32 => new Bitmap(32, 32);
 
 		internal static Bitmap error_32 => new Bitmap(32, 32);
+
+		internal static Bitmap Single_Screen_16 => new Bitmap(16, 16);
+
+		internal static Bitmap Single_Screen_32 => new Bitmap(32, 32);
+
+		internal static Bitmap cross_16 => new Bitmap(16, 16);
+
+		internal static Bitmap cross_32 => new Bitmap(32, 32);
 	}
 }
