@@ -64,6 +64,8 @@ namespace Fentavex.TypicalManager.Common.UI.Enums
 		/// </summary>
 		SaveDiscardCancel,
 
+		AbortRetryIgnore,
+
 		// The names the client's dialog controller uses for the same buttons.
 		Ok = OK,
 		OkCancel = OKCancel,

@@ -253,6 +253,46 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 	internal static class InstanceProductFactory
 	{
 		public static InstanceProduct Create(InstanceProductDE dataEntity) => dataEntity == null ? null : new InstanceProduct(dataEntity.Product, dataEntity);
+
+		public static InstanceProduct ToBusinessObject(this InstanceProductDE dataEntity) => Create(dataEntity);
+
+		/// <summary>
+		/// A copy of the instance data for the copy of its owner.
+		/// </summary>
+		public static InstanceProductDE ReCreateAlsoUpdateRelation(this InstanceProductDE dataEntity, ITransferInfo transferInfo) => InstanceProductCopier.Copy(dataEntity, transferInfo);
+	}
+
+	internal static class TakeOverRefresh
+	{
+		/// <summary>
+		/// Marks whether the take-over value counts as initialized; with forget the last value is dropped, so that the next one refreshes.
+		/// </summary>
+		public static void SetRefreshFlag(this IAttributeTakeOver e, bool initialized, bool forget)
+		{
+			e.ValueInitialized = initialized;
+			if (forget) e.PreviousValue = null;
+		}
+	}
+
+	/// <summary>
+	/// The value an instance has while it keeps none of its own: its definition's value.
+	/// </summary>
+	internal static class DefinitionValues
+	{
+		public static bool? GetAsBool(this IAttributeSelect e, InstanceProductDE instance) => e?.Value;
+
+		public static string GetAsString(this IAttributeText e, InstanceProductDE instance) => e?.Value;
+
+		public static double? GetAsDecimal(this IAttributeNumeric e, InstanceProductDE instance) => e?.Value;
+
+		public static System.Tuple<Article, int> GetAsArticle(this IAttributeArticle e, InstanceProductDE instance) => System.Tuple.Create(e?.Article as Article, e?.Count ?? 0);
+
+		public static System.Guid? GetAsLookUpItem(this IAttributeLookUp e, InstanceProductDE instance) => e?.SelectedItemId;
+	}
+
+	internal static class HardwareProductNames
+	{
+		public static string GetDefaultModuleName(this HardwareProduct e) => e.Product?.Name ?? string.Empty;
 	}
 
 	internal static class InstanceProductCopier
@@ -278,6 +318,33 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		public static string GetRootObjectDuplicatedValidation(DocumentType e) =>
 			e.IsRoot && new XPCollection<DocumentType>(e.Session, (CriteriaOperator)null).Any(x => x != e && !x.IsDeleted && x.IsRoot && x.RootLibraryId == e.RootLibraryId && x.Name == e.Name)
 				? MessageCatalog.Lookup($"A document type named {e.Name} exists already") : string.Empty;
+	}
+
+	internal static class TemplateSoftwareTransfer
+	{
+		/// <summary>
+		/// A copy of the template through the copy constructor of its own class.
+		/// </summary>
+		public static TemplateSoftware CreateCopy(Session session, TemplateSoftware source, ITransferInfo transferInfo) =>
+			(TemplateSoftware)System.Activator.CreateInstance(source.GetType(), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, new object[] { session, source, transferInfo }, null);
+	}
+
+	internal static class TypicalVariableLookup
+	{
+		public static ITypicalVariable GetTypicalVariableByName(this ISelectionTypicalBase e, string name) => e.TypicalVariables.FirstOrDefault(v => v.Name == name);
+
+		/// <summary>
+		/// A variable without a value of its own gives its default.
+		/// </summary>
+		public static string GetTypicalVariableValue(this ISelectionTypicalBase e, ITypicalVariable variable) => (variable as TypicalVariable)?.Default ?? string.Empty;
+	}
+
+	internal static class LinkAccessRules
+	{
+		/// <summary>
+		/// True for an owner; a linked item must also record that owner as its owner.
+		/// </summary>
+		public static bool IsOwnerOf(ILinkedOwner owner, object item) => owner != null && (!(item is ILinked linked) || linked.OwnerDefinitionId == owner.DefinitionId);
 	}
 
 	internal static class LinkedHelpers
