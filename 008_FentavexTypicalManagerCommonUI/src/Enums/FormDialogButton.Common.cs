@@ -64,6 +64,11 @@ namespace Fentavex.TypicalManager.Common.UI.Enums
 		/// </summary>
 		SaveDiscardCancel,
 
-		AbortRetryIgnore
+		AbortRetryIgnore,
+
+		// The names the client's dialog controller uses for the same buttons.
+		Ok = OK,
+		OkCancel = OKCancel,
+		RetryCancel = RetryQuit
 	}
 }
