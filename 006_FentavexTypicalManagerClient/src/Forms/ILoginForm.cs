@@ -16,6 +16,20 @@ public interface ILoginForm : IBaseTMForm
     /// </summary>
     event EventHandler OnOfflineLicenseClick;
 
+    event GetSqlServerNamesEventDeclaration OnGetSqlServerNames;
+    event GetSqlDatabaseNamesEventDeclaration OnGetSqlDatabaseNames;
+    event YValidateDataEventHandler OnValidateUser;
+    event YValidateDataEventHandler OnValidateSqlUser;
+    event YValidateDataEventHandler OnValidateSqlPassword;
+    event YValidateDataEventHandler OnValidateServerName;
+    event YValidateDataEventHandler OnValidateDatabaseName;
+    event LoginFormClosed OnLoginFormClosed;
+
+    /// <summary>
+    /// The values of the form's fields.
+    /// </summary>
+    LoginInfo GetLoginInfo();
+
     bool Visible { get; set; }
 
     /// <summary>

@@ -1,3 +1,4 @@
+using LoginInfo = Fentavex.TypicalManager.ControlCenter.BusinessLayer.Models.DatabaseConnectionLogin;
 using Fentavex.TypicalManager.ControlCenter.Client.Controllers;
 
 using System;
@@ -291,7 +292,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Forms
         private bool ValidateUserInput()
         {
             string result;
-            if (GetSelectedAuthenticationMode() == AuthenticationMode.Server)
+            if (GetSelectedAuthenticationMode() == AuthenticationMode.SQL)
             {
                 // The password is checked only once the user name passes, so one error is shown at
                 // a time.
@@ -477,7 +478,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Forms
         /// </summary>
         private string GetSqlUserName()
         {
-            if (GetSelectedAuthenticationMode() != AuthenticationMode.Server)
+            if (GetSelectedAuthenticationMode() != AuthenticationMode.SQL)
             {
                 return string.Empty;
             }
@@ -489,7 +490,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Forms
         /// </summary>
         private string GetSqlUserPassword()
         {
-            if (GetSelectedAuthenticationMode() != AuthenticationMode.Server)
+            if (GetSelectedAuthenticationMode() != AuthenticationMode.SQL)
             {
                 return string.Empty;
             }
