@@ -63,7 +63,7 @@ namespace DevExpress.XtraEditors
 	{
 		ToolTipController fToolTipController;
 		string fToolTip = "";
-		public BaseControl() { }
+		public BaseControl() { SetStyle(ControlStyles.SupportsTransparentBackColor, true); }
 		public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel(null);
 		public IStyleController StyleController { get; set; }
 		public string ToolTip { get => fToolTip; set { fToolTip = value ?? ""; (fToolTipController ?? ToolTipController.DefaultController).SetToolTip(this, fToolTip); } }
