@@ -12,6 +12,11 @@ namespace Fentavex.TypicalManager.Services
 
         public static ScopeLogger Current => Logger;
 
+        /// <summary>
+        /// Whether timings of calculations are written to the log.
+        /// </summary>
+        public static bool LogLevelPerformance { get; set; }
+
         internal sealed class ScopeLogger
         {
             public void Error(string message, Exception exception)

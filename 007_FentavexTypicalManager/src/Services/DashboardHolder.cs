@@ -2,7 +2,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 
 namespace Fentavex.TypicalManager.Services
 {
-    internal class DashboardHolder
+    internal partial class DashboardHolder
     {
         private readonly IDashboard mDashboard;
 

@@ -223,7 +223,7 @@ namespace Fentavex.TypicalManager.Services
 	{
 	}
 
-	internal static class IoChannelQueries
+	internal static partial class IoChannelQueries
 	{
 		private static IProjectService ProjectService
 		{

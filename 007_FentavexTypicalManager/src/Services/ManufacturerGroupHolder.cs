@@ -4,7 +4,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 namespace Fentavex.TypicalManager.Services
 {
     /// <summary />
-    internal class ManufacturerGroupHolder
+    internal partial class ManufacturerGroupHolder
     {
         private readonly IManufacturerGroup mManufacturerGroup;
 

@@ -4,7 +4,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 namespace Fentavex.TypicalManager.Services
 {
     /// <summary />
-    internal class ManufacturerHolder
+    internal partial class ManufacturerHolder
     {
         private readonly IManufacturer mManufacturer;
 

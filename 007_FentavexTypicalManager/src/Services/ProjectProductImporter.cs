@@ -8,7 +8,7 @@ namespace Fentavex.TypicalManager.Services
     /// Import state below is static, so every importer instance shares it rather than holding its
     /// own.
     /// </summary>
-    internal sealed class ProjectProductImporter : IProjectProductService2
+    internal sealed partial class ProjectProductImporter : IProjectProductService2
     {
         private readonly IProjectProductValidator projectProductValidator;
 

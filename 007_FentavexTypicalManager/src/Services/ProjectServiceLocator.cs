@@ -2,7 +2,7 @@ namespace Fentavex.TypicalManager.Services
 {
     using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 
-    internal static class ProjectServiceLocator
+    internal static partial class ProjectServiceLocator
     {
         /// <summary>
         /// Resolved again through the service locator on every access, not cached.

@@ -3,7 +3,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 namespace Fentavex.TypicalManager.Services
 {
     /// <summary />
-    internal class ReportHolder
+    internal partial class ReportHolder
     {
         private readonly IReport mReport;
 

@@ -1,7 +1,7 @@
 namespace Fentavex.TypicalManager.Services
 {
     /// <summary />
-    public class ServiceHolder
+    public partial class ServiceHolder
     {
         private readonly IProjectProductValidator mValidator;
 

@@ -47,6 +47,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         [Association("TagCodeFormatItem-Children"), Aggregated]
         public XPCollection<TagCodeFormatItem> Children => GetCollection<TagCodeFormatItem>(nameof(Children));
 
+        /// <summary>The description this item gives a tag code, in the language asked for.</summary>
+        public string ApplyTagCodeFormat(string code, ILanguage language) => string.IsNullOrEmpty(code) ? string.Empty : GetTextValue(language);
+
         IEnumerable<ITagCodeFormatItem> ITagCodeFormatItem.Children => Children;
 
         protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
