@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
@@ -15,15 +16,15 @@ namespace Fentavex.TypicalManager.Services
 		/// The I/O format with the definition id in the given library.
 		/// </summary>
 		public static IoFormat LookupIdUsingLibrary(Guid definitionId, Guid rootLibraryId, Session session) =>
-			definitionId == Guid.Empty ? null : new XPCollection<IoFormat>(session).FirstOrDefault(f => f.DefinitionId == definitionId && f.RootLibraryId == rootLibraryId);
+			definitionId == Guid.Empty ? null : new XPCollection<IoFormat>(session, (CriteriaOperator)null).FirstOrDefault(f => f.DefinitionId == definitionId && f.RootLibraryId == rootLibraryId);
 
 		public static IoFormat FindIoFormat(Guid definitionId) =>
-			definitionId == Guid.Empty ? null : new XPCollection<IoFormat>(CurrentSession).FirstOrDefault(f => f.DefinitionId == definitionId);
+			definitionId == Guid.Empty ? null : new XPCollection<IoFormat>(CurrentSession, (CriteriaOperator)null).FirstOrDefault(f => f.DefinitionId == definitionId);
 
 		/// <summary>
 		/// The other I/O points on the channel of this one.
 		/// </summary>
 		public static IEnumerable<IModuleIo> CollectModuleIos(ModuleIo moduleIo) =>
-			moduleIo?.IoChannel == null ? Enumerable.Empty<IModuleIo>() : new XPCollection<ModuleIo>(moduleIo.Session).Where(m => m != moduleIo && m.IoChannel == moduleIo.IoChannel).ToList();
+			moduleIo?.IoChannel == null ? Enumerable.Empty<IModuleIo>() : new XPCollection<ModuleIo>(moduleIo.Session, (CriteriaOperator)null).Where(m => m != moduleIo && m.IoChannel == moduleIo.IoChannel).ToList();
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 
@@ -11,6 +12,6 @@ namespace Fentavex.TypicalManager.Services
         /// The root I/O unit of the definition, as the template of its copies.
         /// </summary>
         public static IoUnitBase FindIoUnitBase(Guid definitionId) =>
-            new XPCollection<IoUnitBase>(ContextAccessor<ServiceHub>.Current.DataService.UnitOfWork).FirstOrDefault(u => u.DefinitionId == definitionId && u.IsRoot);
+            new XPCollection<IoUnitBase>(ContextAccessor<ServiceHub>.Current.DataService.UnitOfWork, (CriteriaOperator)null).FirstOrDefault(u => u.DefinitionId == definitionId && u.IsRoot);
     }
 }

@@ -317,20 +317,20 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         {
             switch (e.MainType)
             {
-                case AttributeCountMainType.Parameters:
-                case AttributeCountMainType.MB:
-                case AttributeCountMainType.Section:
-                case AttributeCountMainType.PipingClasses:
-                case AttributeCountMainType.ValveClasses:
-                case AttributeCountMainType.GuideWall:
+                case AttributeCountMainType.ModuleIo:
+                case AttributeCountMainType.ModuleDocument:
+                case AttributeCountMainType.ModuleLogical:
+                case AttributeCountMainType.ModuleScada:
+                case AttributeCountMainType.ModuleElectrical:
+                case AttributeCountMainType.IOPosition:
 
                     return ServiceLocator.Get<SimpleCountHelper>();
 
-                case AttributeCountMainType.ProcessTags:
+                case AttributeCountMainType.IOHardwareStructure:
 
                     return ServiceLocator.Get<ScopedCountHelper>();
 
-                case AttributeCountMainType.BulkMaterials:
+                case AttributeCountMainType.ProjectStructure:
 
                     return ServiceLocator.Get<IProjectOperations>();
 

@@ -48,7 +48,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         {
 
             // A source panel wins over the container hierarchy.
-            var sourcePanel = attribute.fpt()?.Panel;
+            var sourcePanel = attribute.PanelAttribute?.Module as IPanel;
             if (sourcePanel != null)
             {
                 return sourcePanel;

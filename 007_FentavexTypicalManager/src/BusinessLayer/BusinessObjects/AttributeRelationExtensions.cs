@@ -72,7 +72,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 return;
 
             foreach ( var item in e.AttributeBases )
-                item.fReRefreshRangesDependenciesAndRange( false );
+                ( item as AttributeBase )?.RefreshExpression( false );
         }
 
         /// <summary>

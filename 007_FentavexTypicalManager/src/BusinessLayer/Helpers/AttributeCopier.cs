@@ -31,11 +31,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		public static IAttributeBase LookUpAttributeBase(string name) =>
 			new XPCollection<AttributeBase>(XpoDefault.Session, (CriteriaOperator)null).FirstOrDefault(e => e.IsRoot && e.Name == name);
 
-		public static IAttributeBase FindPanelAttribute(Guid definitionId, Session session, Guid rootLibraryId) => LookUpAttributeBase(definitionId, session, rootLibraryId);
+		public static AttributeBase FindPanelAttribute(Guid definitionId, Session session, Guid rootLibraryId) => LookUpAttributeBase(definitionId, session, rootLibraryId) as AttributeBase;
 
 		public static IAttributeBase FindProductAttribute(Guid definitionId, Session session, Guid rootLibraryId) => LookUpAttributeBase(definitionId, session, rootLibraryId);
 
-		public static IAttributeBase FindProjectAttribute(Guid definitionId, Session session, Guid rootLibraryId) => LookUpAttributeBase(definitionId, session, rootLibraryId);
+		public static AttributeBase FindProjectAttribute(Guid definitionId, Session session, Guid rootLibraryId) => LookUpAttributeBase(definitionId, session, rootLibraryId) as AttributeBase;
 
 		public static IAttributeBase CountryDependentAttributeById(Guid definitionId, Session session, Guid rootLibraryId) => LookUpAttributeBase(definitionId, session, rootLibraryId);
 	}

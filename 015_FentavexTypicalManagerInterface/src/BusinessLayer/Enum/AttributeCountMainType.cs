@@ -13,14 +13,6 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         ModuleScada = 5,
         ModuleElectrical = 6,
         IOPosition = 7,
-        IOHardwareStructure = 8,
-        BulkMaterials,
-        GuideWall,
-        MB,
-        Parameters,
-        PipingClasses,
-        ProcessTags,
-        Section,
-        ValveClasses,
+        IOHardwareStructure = 8
     }
 }
