@@ -10,7 +10,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
     /// <summary>
     /// The business layer's services, each under the interface its callers resolve.
     /// </summary>
-    public class DependencyModuleBusiness : NinjectModule
+    public partial class DependencyModuleBusiness : NinjectModule
     {
         public override void Load()
         {
@@ -25,6 +25,10 @@ namespace Fentavex.TypicalManager.BusinessLayer
 
             // Import and Excel
             Bind<IImportService>().To<ImportService>();
+
+            LoadDataChain();
         }
+
+        partial void LoadDataChain();
     }
 }

@@ -352,19 +352,19 @@ namespace Fentavex.TypicalManager.Services {
         /// </summary>
         public CompanyStandard StandardData {
             get {
-                return this.sessionHolder.CurrentSettings.CompanyStandard;
+                return this.sessionHolder.DataContext.CompanyStandard;
             }
         }
         
         public bool NibEnabled {
             get {
-                return this.sessionHolder.CurrentSettings.NibEnabled;
+                return this.sessionHolder.DataContext.IsArticleEnabled;
             }
         }
         
         public IArticleSetting ArticleSettings {
             get {
-                return this.sessionHolder.CurrentSettings.ArticleSettings;
+                return this.sessionHolder.DataContext.ArticleSetting;
             }
         }
     }

@@ -1,0 +1,35 @@
+using Fentavex.TypicalManager.Interface.BusinessLayer;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Services;
+
+namespace Fentavex.TypicalManager.BusinessLayer
+{
+    public partial class DependencyModuleBusiness
+    {
+        // The data chain: the data service, the session's user and commit log, and the repositories
+        // whose implementations stand under other names.
+        partial void LoadDataChain()
+        {
+            Bind<IDataService>().To<XpoDataService>().InSingletonScope();
+            Bind<IVersionedModule>().To<VersionInfo>().InSingletonScope();
+            Bind<ICommitChangesRegisterService>().To<CommitChangesRegistrar>().InSingletonScope();
+            Bind<ICurrentUserContext>().To<CurrentUserContext>().InSingletonScope();
+            Bind<IProjectService>().To<ProjectService2>();
+            Bind<IArticleRepository>().To<BeeFinityArticleExporter>();
+            Bind<IAttributeRepository>().To<AttributeFilterMapper>();
+            Bind<IAttributeGroupRepository>().To<AttributeSetBase>();
+            Bind<IAttributeLookUpItemListRepository>().To<DataServiceAccessor>();
+            Bind<IAttributeLookUpItemRepository>().To<TagCodeTextProvider>();
+            Bind<ICompanyStandardRepository>().To<CompanyStandardProvider>();
+            Bind<ILanguageService>().To<LanguageContext>();
+            Bind<IUserSettingsStore>().To<UserSettingsService>();
+            Bind<IUserProfileRepository>().To<AdministratorRoleProvider>();
+            Bind<IPluginModuleSettingsProvider>().To<ModulePermissionProvider>();
+            Bind<ITypicalVariableResolver>().To<TypicalSelectionState>();
+
+            // Team work
+            Bind<IGuiTeamWorkService>().To<TeamWorkGuiService>().InSingletonScope();
+            Bind<ISelectableInstanceChecker>().To<TeamWorkAgent>();
+        }
+    }
+}
