@@ -13,7 +13,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IDataService>().To<XpoDataService>().InSingletonScope();
             Bind<IVersionedModule>().To<VersionInfo>().InSingletonScope();
             Bind<ICommitChangesRegisterService>().To<CommitChangesRegistrar>().InSingletonScope();
-            Bind<ICurrentUserContext>().To<CurrentUserContext>().InSingletonScope();
+            Bind<ICurrentUserContext, IUserService>().To<CurrentUserContext>().InSingletonScope();
             Bind<IProjectService>().To<ProjectService2>();
             Bind<IArticleRepository>().To<BeeFinityArticleExporter>();
             Bind<IAttributeRepository>().To<AttributeFilterMapper>();

@@ -1,0 +1,16 @@
+namespace Fentavex.TypicalManager
+{
+    /// <summary>
+    /// Usage events sent to the analytics tracker.
+    /// </summary>
+    public interface IAnalyticsManager
+    {
+        void TrackEvent(string category, string action);
+
+        void StartNewAnalyticsEvent(string category, string action);
+
+        void SendUsageEvent(string category, string action, int value);
+
+        void TrackTmPageView(string page, string action);
+    }
+}

@@ -1,0 +1,26 @@
+using System.Collections;
+using Fentavex.TypicalManager.Connector.BeeFinity.Interfaces;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Support;
+
+namespace Fentavex.TypicalManager
+{
+    /// <summary>
+    /// Synchronisation of the articles with the external article catalogue.
+    /// </summary>
+    public interface IArticleSyncService
+    {
+        bool IsBeeFinityEnabled { get; }
+
+        bool IsSyncActive { get; }
+
+        IBeeFinityConnector BeeFinityConnector { get; }
+
+        IGuiProgressController GuiAutoUpdateProgress { get; }
+
+        IList BeeFinityArticlePropertyDisplayValues();
+
+        void SyncAllArticles();
+
+        void SyncOutdatedArticles();
+    }
+}

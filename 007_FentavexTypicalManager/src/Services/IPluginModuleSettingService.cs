@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+
+namespace Fentavex.TypicalManager
+{
+    /// <summary>
+    /// The plugin module settings: all of them, or the logical and SCADA software ones.
+    /// </summary>
+    public interface IPluginModuleSettingService
+    {
+        IEnumerable<IPluginModuleSetting> GetAllPlugins();
+
+        IEnumerable<IPluginModuleSetting> LoadLogicalSoftware();
+
+        IEnumerable<IPluginModuleSetting> LoadScadaSoftware();
+    }
+}
