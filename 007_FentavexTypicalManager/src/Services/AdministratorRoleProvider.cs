@@ -1,3 +1,9 @@
+using System.Linq;
+using DevExpress.Data.Filtering;
+using DevExpress.Xpo;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+
 namespace Fentavex.TypicalManager.Services
 {
     internal class AdministratorRoleProvider : TypicalServiceBase, IUserProfileRepository
@@ -19,5 +25,21 @@ namespace Fentavex.TypicalManager.Services
 
         #endregion constructor
 
+        public void RefreshProfiles()
+        {
+            foreach (var profile in GetAllProfiles())
+                SessionUnitOfWork.Reload(profile);
+        }
+
+        public UserProfile GetCurrentProfile()
+            => SessionUnitOfWork.GetObjectByKey<User>(sessionHolder.DataContext.LoggedIn.UserId)?.UserProfile;
+
+        public UserProfile GetProfileByName(string login)
+            => SessionUnitOfWork.FindObject<User>(CriteriaOperator.Parse("UserName = ?", login))?.UserProfile;
+
+        public XPCollection<UserProfile> GetAllProfiles() => new XPCollection<UserProfile>(SessionUnitOfWork, (CriteriaOperator)null);
+
+        public bool IsProfileActive(IUserProfile userProfile)
+            => userProfile is UserProfile profile && (profile.Name == adminUserName || profile.Users.Any(user => user.Enabled));
     }
 }
