@@ -8,7 +8,7 @@ namespace Fentavex.TypicalManager.Services
 	/// <summary>
 	/// Holds instance products by GUID for one store holder.
 	/// </summary>
-	internal sealed class InstanceProductStore : IDisposable
+	internal sealed partial class InstanceProductStore : IDisposable
     {
         [NotNull]
         private Dictionary<Guid, InstanceProduct> _cachedInstances = new Dictionary<Guid, InstanceProduct>();

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Fentavex.TypicalManager.Services
 {
-  internal static class ModuleElementCounts
+  internal static partial class ModuleElementCounts
   {
     /// <summary>
     /// Shared by all callers; a null count is stored as a valid value.

@@ -229,7 +229,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 			// Creates the entity only once, tied to the product's data entity and keyed by this
 			// instance's GlobalId.
 			if (DataEntity == null)
-				DataEntity = StrategyResolver.Current.CreateInstanceAttributeDataEntity(Definition, InstanceProduct.DataEntity, GlobalId);
+				DataEntity = StrategyResolver.Current.MapBusinessObject(Definition, InstanceProduct.DataEntity, GlobalId);
 		}
 
 		public void Remove() => Definition.Remove();

@@ -19,7 +19,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// </summary>
         bool? fHasAssignedModuleIoInDerived = null;
 
-        internal InstanceModuleIo (IInstanceIoModule e) : base (e.ModuleIo, e, InstanceProductStore.gvs (e.InstanceProduct)) {}
+        internal InstanceModuleIo (IInstanceIoModule e) : base (e.ModuleIo, e, InstanceProductStore.GetBusinessObject (e.InstanceProduct)) {}
         internal InstanceModuleIo (ModuleIo e, InstanceProduct x) : base (e, x) {}
         public bool IsLocked
         {
@@ -184,9 +184,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             }
         }
 
-        IEnumerable<IModuleElectrical> IModuleIo.ModuleElectricals => InstanceProduct.GetViaCache.gvm (this);
-        IEnumerable<IModuleSoftware> IModuleIo.ModuleSoftwares => InstanceProduct.GetViaCache.obp (this);
-        IEnumerable<IModuleDocument> IModuleIo.ModuleDocuments => InstanceProduct.GetViaCache.obo (this);
+        IEnumerable<IModuleElectrical> IModuleIo.ModuleElectricals => InstanceProduct.GetViaCache.GetModuleElectricals (this);
+        IEnumerable<IModuleSoftware> IModuleIo.ModuleSoftwares => InstanceProduct.GetViaCache.GetModuleSoftwares (this);
+        IEnumerable<IModuleDocument> IModuleIo.ModuleDocuments => InstanceProduct.GetViaCache.GetModuleDocuments (this);
         #endregion
 
         /// <summary>
@@ -229,12 +229,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         protected override void EnsureDataEntityExists ()
         {
             if (DataEntity == null)
-                DataEntity = StrategyResolver.Current.__ndc0e9c3658a1a3ed1ec94274 (Definition, (IProjectInstance)InstanceProduct.DataEntity, GlobalId);
+                DataEntity = StrategyResolver.Current.MapBusinessObject (Definition, (IProjectInstance)InstanceProduct.DataEntity, GlobalId);
         }
 
         (IoSignalType, IoSymbolic, IoTextItem) GetDefaults ()
         {
-            return ModuleElementCounts.fdl ((IModuleIo)Definition, (IProjectInstance)InstanceProduct.DataEntity);
+            return ModuleElementCounts.GetDefaults ((IModuleIo)Definition, (IProjectInstance)InstanceProduct.DataEntity);
         }
     }
 }

@@ -10,7 +10,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     {
         public InstanceModuleLogical (ModuleLogical e, InstanceProduct x) : base (e, x)  { }
 
-        public IEnumerable<ISelectionTypicalLogical> SelectionTypicalLogicals => InstanceProduct.GetViaCache.gvm (GlobalId, Definition);
+        public IEnumerable<ISelectionTypicalLogical> SelectionTypicalLogicals => InstanceProduct.GetViaCache.GetSelectionTypicalLogicals (GlobalId, Definition);
         /// <summary>
         /// Feeds the shared software base with the logical selection typicals.
         /// </summary>

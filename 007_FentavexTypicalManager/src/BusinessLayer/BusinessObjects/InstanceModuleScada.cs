@@ -9,7 +9,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     public sealed class InstanceModuleScada : InstanceModuleSoftware<ModuleScada>, IModuleScada
     {
         public InstanceModuleScada (ModuleScada e, InstanceProduct x) : base (e, x) { }
-        public IEnumerable<ISelectionTypicalScada> SelectionTypicalScadas => InstanceProduct.GetViaCache.gvm (GlobalId, Definition);
+        public IEnumerable<ISelectionTypicalScada> SelectionTypicalScadas => InstanceProduct.GetViaCache.GetSelectionTypicalScadas (GlobalId, Definition);
         /// <summary>
         /// Feeds the shared software base with the SCADA selection typicals.
         /// </summary>

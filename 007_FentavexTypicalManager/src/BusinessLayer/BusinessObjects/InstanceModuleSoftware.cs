@@ -20,7 +20,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Linked only when a matching I/O module is found for the definition.
         /// </summary>
         public bool IsLinkedToIo => ModuleIo != null;
-        public IModuleIo ModuleIo => InstanceProduct.GetViaCache.gvm ((ILinkedIO)Definition);
+        public IModuleIo ModuleIo => InstanceProduct.GetViaCache.GetModuleIo ((ILinkedIO)Definition);
         public IProduct Product => InstanceProduct;
         #endregion
         /// <summary>

@@ -14,7 +14,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// A product as it is used in a project: it shows its product definition and keeps what belongs to this
     /// use (project product, panel, values, configuration) in an InstanceProductDE.
     /// </summary>
-    public class InstanceProduct : InstanceBase<Product, InstanceProductDE>, IInstanceProduct
+    public partial class InstanceProduct : InstanceBase<Product, InstanceProductDE>, IInstanceProduct
     {
         private IInstanceProductConfiguration fConfiguration;
 

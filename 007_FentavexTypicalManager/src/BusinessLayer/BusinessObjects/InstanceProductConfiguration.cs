@@ -393,7 +393,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 			// The state is still undetermined, so a ProductConfiguration change is announced for
 			// this product and false is returned without caching. A later call then evaluates the
 			// item again.
-			SharedProjectCache<AttributeValueMonitor, IAttributeValueNotifier>.Instance.Notify(AttributeChangeKind.ProductConfiguration, InstanceProduct);
+			SharedProjectCache<AttributeValueMonitor, IAttributeValueNotifier>.Instance.FindAttribute(AttributeChangeKind.ProductConfiguration, InstanceProduct);
 			return false;
 		}
 
@@ -411,14 +411,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 			return cachedAttributes;
 		}
 		
-		protected override Guid GetDefinitionGlobalId(IProductConfiguration productConfiguration, ISelectableInstance? item)
+		protected override Guid GetId(IProductConfiguration productConfiguration, ISelectableInstance? item)
 		{
 			if (item is null)
 				return Guid.Empty;
 			return item.DefinitionGlobalId;
 		}
 		
-		protected override IEnumerable<IProductConfigurationComposition> GetProductConfigurationComposition(IProductConfiguration productConfiguration, ISelectableInstance? item)
+		protected override IEnumerable<IProductConfigurationComposition> GetProductConfigurationCompositionInternal(IProductConfiguration productConfiguration, ISelectableInstance? item)
 		{
 			// item must not be null; the base override for the definition id maps null to
 			// Guid.Empty, but this one dereferences it.
@@ -458,7 +458,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 			fIsLoading = true;
 			try
 			{
-				AttributeValueMonitor.Invoke<IInstanceProduct, bool>(AttributeChangeKind.ProductConfiguration, InstanceProduct, CalculateActiveConfiguration);
+				SharedProjectCache<AttributeValueMonitor, IAttributeValueNotifier>.Instance.ApplyAction<IInstanceProduct, bool>(AttributeChangeKind.ProductConfiguration, InstanceProduct, CalculateActiveConfiguration);
 			}
 			finally
 			{

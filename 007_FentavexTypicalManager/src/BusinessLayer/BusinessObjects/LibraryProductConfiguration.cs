@@ -49,7 +49,7 @@ internal class LibraryProductConfiguration :
         return IsItemSelected(productItem, compositionValueDictionary, productConfigurationCopy);
     }
 
-    protected override Guid GetGlobalIdIfIsCorrectItem(IProductConfiguration productConfiguration, IFentavexBase productItem)
+    protected override Guid GetId(IProductConfiguration productConfiguration, IFentavexBase productItem)
     {
         // A null result from GetCorrectProductItem yields Guid.Empty, which callers read as no
         // match.
@@ -63,16 +63,16 @@ internal class LibraryProductConfiguration :
         ArgumentGuard.CastAs(productConfiguration, nameof(productConfiguration));
         ArgumentGuard.CastAs(productItem, nameof(productItem));
         
-        return GetProductConfigCompositions(productConfiguration, productItem);
+        return GetProductConfigurationCompositionInternal(productConfiguration, productItem);
     }
 
     /// <summary>
     ///     Method gets all compositions that match the input item
     /// </summary>
-    protected override IEnumerable<IProductConfigurationComposition> GetProductConfigCompositions(
+    protected override IEnumerable<IProductConfigurationComposition> GetProductConfigurationCompositionInternal(
         IProductConfiguration productConfiguration, IFentavexBase productItem)
     {
-        var globalId = GetGlobalIdIfIsCorrectItem(productConfiguration, productItem);
+        var globalId = GetId(productConfiguration, productItem);
         // An empty id means the item is not one this configuration accepts, so no composition
         // applies rather than matching compositions whose ProductItems hold an empty id.
         return globalId == Guid.Empty

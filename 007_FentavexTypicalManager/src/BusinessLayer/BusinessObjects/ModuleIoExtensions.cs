@@ -4,6 +4,7 @@ using System.Linq;
 using JetBrains.Annotations;
 using MoreLinq;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Instances;
 using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects

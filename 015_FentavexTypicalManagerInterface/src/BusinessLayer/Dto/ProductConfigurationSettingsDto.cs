@@ -5,5 +5,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Dto
     /// </summary>
     public class ProductConfigurationSettingsDto
     {
+        public System.Guid ProductItemId { get; set; }
+        public Enum.ProductConfigurationSettingType ProductConfigurationSettingType { get; set; }
     }
 }

@@ -7,12 +7,12 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Instances
         Guid DefinitionGlobalId { get; }
     }
 
-    public interface IInstanceSelectionProductInterfaceAttribute
+    public interface IInstanceSelectionProductInterfaceAttribute : BusinessObject.ISelectableInstance
     {
-        Guid DefinitionGlobalId { get; }
+        BusinessObject.ISelectionProductInterface SelectionProductInterface { get; }
     }
 
-    public interface IInstanceModuleIo
+    public interface IInstanceModuleIo : BusinessObject.IModuleIo
     {
     }
 }
