@@ -6,7 +6,7 @@ namespace Fentavex.TypicalManager.Services
     /// <summary>
     /// Holds no mappings yet; the region marks where class-specific selectors are added.
     /// </summary>
-    public static class DocumentTypicalSelectors
+    public static partial class DocumentTypicalSelectors
     {
         #region Class-specific mappings
 

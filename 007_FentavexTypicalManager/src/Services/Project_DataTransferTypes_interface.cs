@@ -111,7 +111,7 @@ namespace Fentavex.TypicalManager.Services
         /// </summary>
         void AddTarget(IInstanceProductInterface instanceSelectionProductInterface);
         bool HasAttribute(Fentavex.TypicalManager.Interface.BusinessLayer.Instances.IInstanceSelectionProductInterfaceAttribute instanceSelectionProductInterfaceAttribute);
-        void SetAttributeInherited(Fentavex.TypicalManager.Interface.BusinessLayer.Instances.IInstanceSelectionProductInterfaceAttribute instanceSelectionProductInterfaceAttribute, bool inherit);
+        void SetAttributeInherit(Fentavex.TypicalManager.Interface.BusinessLayer.Instances.IInstanceSelectionProductInterfaceAttribute instanceSelectionProductInterfaceAttribute, bool inherit);
     }
     /// <summary>
     /// Common base for document, electrical and software typicals, tying each one to its instance

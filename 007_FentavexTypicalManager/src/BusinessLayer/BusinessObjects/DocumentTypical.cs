@@ -90,6 +90,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             }
         }
 
+        /// <summary>Deletes the document typical together with the instance typical it stands for.</summary>
+        internal void InitDelete() => Delete();
+
         protected override void OnDeleting()
         {
             base.OnDeleting();

@@ -147,9 +147,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         private static ISelectionProductInterfaceAttribute FindInheritedSourceInProject(this ISelectionProductInterfaceAttribute attribute)
         {
-            var project = attribute.SelectionProductInterface.Product.fvp();
+            var project = attribute.SelectionProductInterface.Product.GetProject();
             var canCopy = attribute.SelectionProductInterface.Product.ProductStructureBase.IsProjectOrHardwareProduct();
-            if (attribute.SelectionProductInterface.fxk(project).TryFindAttribute(attribute, out var result, canCopy))
+            if (attribute.SelectionProductInterface.GetInterfacesInProject(project).TryFindAttribute(attribute, out var result, canCopy))
             {
                 return result;
             }
@@ -284,7 +284,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             }
 
             var product = attribute.SelectionProductInterface.Product;
-            var projectProductStructureBases = product.ProductStructureBase.fxp();
+            var projectProductStructureBases = product.ProductStructureBase.GetProjectStructureBases();
             var canCopy = product.ProductStructureBase.IsProjectOrHardwareProduct();
             var result = new List<ISelectionProductInterfaceAttribute>();
             // Gathers attributes in other project structures that inherit from this one. These are
@@ -376,7 +376,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 case ILibraryProduct libraryProduct:
                     return libraryProduct.Parent;
                 case IHardwareProduct hardwareProduct:
-                    return hardwareProduct.fuj();
+                    return hardwareProduct.GetParentProjectProduct();
                 default:
                     return null;
             }

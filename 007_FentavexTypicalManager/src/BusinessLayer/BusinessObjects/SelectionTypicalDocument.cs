@@ -118,7 +118,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         ILocationFormatLevelDocument ISelectionTypicalDocument.LocationFormatLevelDocument => LocationFormatLevelDocument;
 
         [Aggregated, Association("SelectionTypicalDocument-InstanceSelectionTypicalDocument")]
-        private XPCollection<InstanceSelectionTypicalDocumentDE> InstanceSelectionTypicalDocuments => GetCollection<InstanceSelectionTypicalDocumentDE>(nameof(InstanceSelectionTypicalDocuments));
+        internal XPCollection<InstanceSelectionTypicalDocumentDE> InstanceSelectionTypicalDocuments => GetCollection<InstanceSelectionTypicalDocumentDE>(nameof(InstanceSelectionTypicalDocuments));
 
         /// <summary>
         /// A new copy starts unselected but shares the root's DefinitionId, which GetCriteria uses

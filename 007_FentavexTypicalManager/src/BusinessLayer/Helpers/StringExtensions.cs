@@ -16,6 +16,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
 		public static T Deserialize<T>(this string json) => ModuleTypeSerializer.Deserialize<T>(json);
 
+		public static string Serialize<TKey, TValue>(this Dictionary<TKey, TValue> value) => ModuleTypeSerializer.Serialize(value);
+
 		/// <summary>
 		/// The object as the class the caller knows it to be; another class throws.
 		/// </summary>
