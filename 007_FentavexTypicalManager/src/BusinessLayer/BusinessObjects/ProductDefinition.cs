@@ -139,6 +139,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         }
 
         /// <summary>
+        /// The selections of the same product interface in the whole library structure of the given one.
+        /// </summary>
+        private static IEnumerable<SelectionProductInterface> GetSelectionProductInterfaces(ISelectionProductInterface e) =>
+            (e.Product?.ProductStructureBase as LibraryProduct)?.RootProduct.GetSelectionProductInterfaces(e.ProductInterfaceId) ?? Enumerable.Empty<SelectionProductInterface>();
+
+        /// <summary>
         /// Depth-first walk: this product's matching selections come before those of its children,
         /// recursively.
         /// </summary>
@@ -174,6 +180,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         private const string EMPTY_VARIABLE_VALUE_EPLAN = "_";
 
         private static readonly ITypicalValueResolver fTypicalVariableValueProvider = new MasterTypicalVariableValueProvider();
+
+        /// <summary>A deselected typical document keeps no instances in the project.</summary>
+        internal static void Clear(SelectionTypicalDocument e)
+        {
+            foreach (var instance in e.InstanceSelectionTypicalDocuments.ToList()) instance.Delete();
+        }
 
         /// <summary>
         /// An empty string, not null, stands for a missing typical in the three path getters.

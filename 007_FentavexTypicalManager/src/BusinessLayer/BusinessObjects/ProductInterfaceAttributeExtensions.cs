@@ -149,7 +149,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         {
             var project = attribute.SelectionProductInterface.Product.GetProject();
             var canCopy = attribute.SelectionProductInterface.Product.ProductStructureBase.IsProjectOrHardwareProduct();
-            if (attribute.SelectionProductInterface.GetInterfacesInProject(project).TryFindAttribute(attribute, out var result, canCopy))
+            if (attribute.SelectionProductInterface.GetSelectionProductInterfaces(project).TryFindAttribute(attribute, out var result, canCopy))
             {
                 return result;
             }
@@ -376,7 +376,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 case ILibraryProduct libraryProduct:
                     return libraryProduct.Parent;
                 case IHardwareProduct hardwareProduct:
-                    return hardwareProduct.GetParentProjectProduct();
+                    return hardwareProduct.GetIOProductStructureBaseOfHardwareProduct();
                 default:
                     return null;
             }
