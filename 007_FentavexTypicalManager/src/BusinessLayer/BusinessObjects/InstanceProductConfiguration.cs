@@ -253,6 +253,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 			{
 				case InstanceProduct _:
 					return false;
+				case InstanceAttributeTakeOver attributeTakeOver:
+					return ConfigurationFulfilled(attributeTakeOver);
 				case InstanceAttribute attribute:
 					return ConfigurationFulfilled(attribute);
 				case IInstanceModuleBase module:
@@ -263,8 +265,6 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 					return ConfigurationEnabled(productInterface.Definition.GlobalId,	ProductConfigurationSettingType.ProductInterface);
 				case IInstanceSelectionProductInterfaceAttribute selectionProductInterfaceAttribute:
 					return ConfigurationFulfilled(selectionProductInterfaceAttribute);
-				case InstanceAttributeTakeOver attributeTakeOver:
-					return ConfigurationFulfilled(attributeTakeOver);
 				default:
 					throw new NotSupportedException();
 			}

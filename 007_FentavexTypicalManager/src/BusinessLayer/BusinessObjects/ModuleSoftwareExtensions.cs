@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using JetBrains.Annotations;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 
@@ -26,7 +27,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 			// Only logical and scada modules are handled; other module types throw.
 			var selectionTypicalSoftware = e switch
 			{
-				IModuleLogical x => x.SelectionTypicalLogicals,
+				IModuleLogical x => (IEnumerable<ISelectionTypicalSoftware>)x.SelectionTypicalLogicals,
 				IModuleScada x => x.SelectionTypicalScadas,
 
 				_ => throw new NotSupportedException($"{e.GetType()} is not supported"),

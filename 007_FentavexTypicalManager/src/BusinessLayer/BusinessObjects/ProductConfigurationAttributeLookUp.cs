@@ -59,6 +59,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public ILookUpListItem SelectedItem => SelectedLookUpListItem;
 
+        public ILookUpListItem Value => SelectedLookUpListItem;
+
         public IEnumerable<IAllowedLookUpValue> AllowedLookUpValues => AttributeLookUp.AllowedLookUpValues;
 
         public IEnumerable<ILookUpListItem> AllowedLookUpListItems => AttributeLookUp.AllowedLookUpListItems;

@@ -14,7 +14,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         {
             if (StringChecks.IsBlank(manufacturer))
             {
-                return e.Attributes.FirstOrDefault(f => f.Name == attributeName && f.Manufacturer?.Name == manufacturer);
+                return e.Attributes.FirstOrDefault(f => f.Name == attributeName && f.Manufacturer?.Name == manufacturer) as IAttributeBase;
             }
 
             return e.FindAttributeByName(attributeName);
@@ -22,7 +22,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public static IAttributeBase FindAttributeByName(this IValueSetAttribute e, String attributeName)
         {
-            IAttributeBase x = e.Attributes.FirstOrDefault(f => f.Name == attributeName);
+            IAttributeBase x = e.Attributes.FirstOrDefault(f => f.Name == attributeName) as IAttributeBase;
 
             if (x != null)
             {

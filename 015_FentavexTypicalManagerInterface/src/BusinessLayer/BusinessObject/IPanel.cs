@@ -8,7 +8,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject
     /// Control panel within a project that holds products, electrical modules, IO stations and IO
     /// modules.
     /// </summary>
-    public interface IPanel : IIoModuleBase, IFentavexOid, IAttributeContainer
+    public interface IPanel : IIoModuleBase, IFentavexOid, IAttributeContainer, ILinkedOwner
     {
         IProject Project { get; }
         IEnumerable<IProduct> Products { get; }
