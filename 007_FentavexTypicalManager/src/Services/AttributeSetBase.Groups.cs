@@ -1,0 +1,18 @@
+using DevExpress.Data.Filtering;
+using DevExpress.Xpo;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+
+namespace Fentavex.TypicalManager.Services {
+    internal sealed partial class AttributeSetBase {
+        public XPCollection<AttributeGroup> GetAttributeGroups() => GetAttributeGroups(ContextSession);
+
+        public XPCollection<AttributeGroup> GetAttributeGroups(IContextSession session)
+            => new XPCollection<AttributeGroup>(sessionHolder.DataService.GetUnitOfWork(session), CriteriaOperator.Parse("CompanyStandard = ?", sessionHolder.DataContext.CompanyStandard));
+
+        public AttributeGroup FindAttributeGroup(string name) => FindAttributeGroup(name, ContextSession);
+
+        public AttributeGroup FindAttributeGroup(string name, IContextSession session)
+            => sessionHolder.DataService.GetUnitOfWork(session).FindObject<AttributeGroup>(CriteriaOperator.Parse("CompanyStandard = ? And Name = ?", sessionHolder.DataContext.CompanyStandard, name));
+    }
+}
