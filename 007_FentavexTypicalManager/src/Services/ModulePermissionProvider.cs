@@ -2,7 +2,6 @@
 
 using System.Collections.Generic;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject.ApplicationSettings;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.Enum;
 
@@ -13,7 +12,7 @@ namespace Fentavex.TypicalManager.Services;
 /// Gives the possibility to see which resources can be used by Typical Manager.
 /// User is able to create modules which will contain only selected plugins.
 /// </summary>
-internal class ModulePermissionProvider : TypicalServiceBase, IPluginModuleSettingsProvider
+internal partial class ModulePermissionProvider : TypicalServiceBase, IPluginModuleSettingsProvider
 {
     /// <summary>
     /// Contains all Plugins which can be added to a module.
