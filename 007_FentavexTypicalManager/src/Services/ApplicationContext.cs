@@ -27,7 +27,7 @@ namespace Fentavex.TypicalManager.Services
         internal CompanyStandard CompanyStandard
         {
             get;
-            private set;
+            set;
         }
 
         internal bool HasCompanyStandard
