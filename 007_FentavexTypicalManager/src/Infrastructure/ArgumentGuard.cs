@@ -10,6 +10,9 @@ namespace Fentavex.TypicalManager
         public static T CastAs<T>(T value, string name) where T : class
             => value ?? throw new ArgumentNullException(name);
 
+        public static T? CastAs<T>(T? value, string name) where T : struct
+            => value ?? throw new ArgumentNullException(name);
+
         public static T CastAs<T>(object value, string name) where T : class
             => value as T ?? throw (value == null ? new ArgumentNullException(name) : new ArgumentException(typeof(T).Name, name));
 

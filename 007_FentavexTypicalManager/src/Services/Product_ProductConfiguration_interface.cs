@@ -34,7 +34,7 @@ namespace Fentavex.TypicalManager.Services
         void AddSetting(IProductConfigurationSetting2 setting);
         void RemoveComposition(IProductConfigurationCompositions composition);
         void RemoveSetting(IProductConfigurationSetting2 setting);
-        void ClearProductConfigurationCompositions();
+        void SetConfigurationCompositionsAsChanged();
     }
     internal interface IProductConfigurationElement2 : IFentavexGuid, IFentavexBase, IEntityBase, INotifyPropertyChanged, IType, ILinked, ISequenceNumber, ILinkedOwner
     {

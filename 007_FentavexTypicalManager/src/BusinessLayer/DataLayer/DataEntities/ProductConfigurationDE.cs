@@ -302,7 +302,7 @@ internal class ProductConfigurationDE : FentavexGuid<ProductConfigurationDE>, II
     /// <summary>
     /// Lets callers that changed a composition in place force it to be reserialized.
     /// </summary>
-    void IInstanceProductConfiguration2.NotifyCompositionsChanged()
+    void IInstanceProductConfiguration2.SetConfigurationCompositionsAsChanged()
     {
         OnCompositionsChanged();
     }
