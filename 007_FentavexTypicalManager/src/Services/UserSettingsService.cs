@@ -3,7 +3,7 @@ namespace Fentavex.TypicalManager.Services
     /// <summary>
     /// Sealed, so no subclass can alter how settings are stored.
     /// </summary>
-    internal sealed class UserSettingsService : TypicalServiceBase, IUserSettingsStore
+    internal sealed partial class UserSettingsService : TypicalServiceBase, IUserSettingsStore
     {
         #region constructor
         public UserSettingsService()
