@@ -1,3 +1,4 @@
+using Language = Fentavex.TypicalManager.Client.Properties.Resources;
 namespace Fentavex.TypicalManager.Client.Builders
 {
     using DevExpress.Data;
@@ -59,10 +60,10 @@ namespace Fentavex.TypicalManager.Client.Builders
         /// </summary>
         List<GridField> IArticleDisplayFieldsBuilder.GetDisplayFieldsArticleSettings(bool isSourceBeeFinity)
         {
-            string fieldName = Language.GetResourceText("Gridheader_FieldName");
-            string displayName = Language.GetResourceText("Gridheader_DisplayName");
-            string importMappingFieldName = Language.GetResourceText("Gridheader_ImportMappingFieldName");
-            string externalFieldName = Language.GetResourceText("ArticleSource_BeeFinity");
+            string fieldName = Language.GetString("Gridheader_FieldName");
+            string displayName = Language.GetString("Gridheader_DisplayName");
+            string importMappingFieldName = Language.GetString("Gridheader_ImportMappingFieldName");
+            string externalFieldName = Language.GetString("ArticleSource_BeeFinity");
 
             List<GridField> gridFields = new List<GridField>
             {
@@ -94,8 +95,8 @@ namespace Fentavex.TypicalManager.Client.Builders
         /// </summary>
         private List<GridField> GetArticleDisplayFields(ArticleImportType importType)
         {
-            string gridHeaderDisplayName_ImportUserName = Language.GetResourceText("Gridheader_UserName");
-            string gridHeaderDisplayName_ImportDateTime = Language.GetResourceText("Gridheader_ImportDateTime");
+            string gridHeaderDisplayName_ImportUserName = Language.GetString("Gridheader_UserName");
+            string gridHeaderDisplayName_ImportDateTime = Language.GetString("Gridheader_ImportDateTime");
             List<GridField> columns = new List<GridField>() 
             {
                 new GridField(typeof(string), "Article_number", this.GetArticleFieldDisplayName(ArticleSettingFields.Article_number, importType), false, ColumnSortOrder.Ascending, true, false),

@@ -3,6 +3,7 @@ using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.UI;
 using DevExpress.Data;
 using DevExpress.XtraGrid;
+using LanguageManager = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Builders
 {
@@ -25,16 +26,16 @@ namespace Fentavex.TypicalManager.Client.Builders
 
         public AttributeDisplayFieldsBuilder()
         {
-            fAttributeGridHeader = LanguageManager.Translate("Gridheader_Attribute");
-            fDescriptionGridHeader = LanguageManager.Translate("Gridheader_Description");
-            fAttributeGroupGridHeader = LanguageManager.Translate("Gridheader_AttributeGroup");
-            fAttributeValueGridHeader = LanguageManager.Translate("Gridheader_AttributeValue");
-            fAttributeTypeGridHeader = LanguageManager.Translate("Gridheader_AttributeType");
-            fAttributeReadOnlyGridHeader = LanguageManager.Translate("Gridheader_ReadOnly");
-            fAttributeExpressionGridHeader = LanguageManager.Translate("Gridheader_Expression");
-            fCadVariableGridHeader = LanguageManager.Translate("Gridheader_CADFieldName");
-            fSequenceNumberGridHeader = LanguageManager.Translate("Gridheader_SequenceNumber");
-            fPresentInTypicalsGridHeader = LanguageManager.Translate("GridHeaderPresentInTypicals");
+            fAttributeGridHeader = LanguageManager.GetString("Gridheader_Attribute");
+            fDescriptionGridHeader = LanguageManager.GetString("Gridheader_Description");
+            fAttributeGroupGridHeader = LanguageManager.GetString("Gridheader_AttributeGroup");
+            fAttributeValueGridHeader = LanguageManager.GetString("Gridheader_AttributeValue");
+            fAttributeTypeGridHeader = LanguageManager.GetString("Gridheader_AttributeType");
+            fAttributeReadOnlyGridHeader = LanguageManager.GetString("Gridheader_ReadOnly");
+            fAttributeExpressionGridHeader = LanguageManager.GetString("Gridheader_Expression");
+            fCadVariableGridHeader = LanguageManager.GetString("Gridheader_CADFieldName");
+            fSequenceNumberGridHeader = LanguageManager.GetString("Gridheader_SequenceNumber");
+            fPresentInTypicalsGridHeader = LanguageManager.GetString("GridHeaderPresentInTypicals");
         }
 
         /// <summary>

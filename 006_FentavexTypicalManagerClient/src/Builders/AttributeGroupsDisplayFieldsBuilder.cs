@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Fentavex.TypicalManager.Client.Interfaces;
 using DevExpress.Data;
 using Fentavex.TypicalManager.Common.UI;
+using LanguageManager = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Builders
 {
@@ -16,7 +17,7 @@ namespace Fentavex.TypicalManager.Client.Builders
       {
          return new List<GridField>
                 {
-                    new GridField(typeof(string), "Name", LanguageManager.Translate("Gridheader_AttributeGroup"),  false, ColumnSortOrder.Ascending)
+                    new GridField(typeof(string), "Name", LanguageManager.GetString("Gridheader_AttributeGroup"),  false, ColumnSortOrder.Ascending)
                 };
       }
     }

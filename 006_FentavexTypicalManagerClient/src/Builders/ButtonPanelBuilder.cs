@@ -1,3 +1,4 @@
+using Language = Fentavex.TypicalManager.Client.Properties.Resources;
 namespace Fentavex.TypicalManager.Client.Builders
 {
     using System;
@@ -40,49 +41,49 @@ namespace Fentavex.TypicalManager.Client.Builders
 
         public IButtonPanelBuilder WithOkButton(EventHandler eventHandler)
         {
-            this.WithCustomButton(Language.GetResourceText("ButtonOk"), eventHandler);
+            this.WithCustomButton(Language.GetString("ButtonOk"), eventHandler);
             return this;
         }
 
         public IButtonPanelBuilder WithCancelButton(EventHandler eventHandler)
         {
-            this.WithCustomButton(Language.GetResourceText("ButtonCancel"), eventHandler);
+            this.WithCustomButton(Language.GetString("ButtonCancel"), eventHandler);
             return this;
         }
 
         public IButtonPanelBuilder WithSaveButton(EventHandler eventHandler)
         {
-            this.WithCustomButton(Language.GetResourceText("Button_Save"), eventHandler);
+            this.WithCustomButton(Language.GetString("Button_Save"), eventHandler);
             return this;
         }
 
         public IButtonPanelBuilder WithSaveAndCloseButton(EventHandler eventHandler)
         {
-            this.WithCustomButton(Language.GetResourceText("Button_SAVE_AND_CLOSE"), eventHandler);
+            this.WithCustomButton(Language.GetString("Button_SAVE_AND_CLOSE"), eventHandler);
             return this;
         }
 
         public IButtonPanelBuilder WithAddButton(EventHandler eventHandler)
         {
-            this.WithCustomButton(Language.GetResourceText("Button_Add"), eventHandler);
+            this.WithCustomButton(Language.GetString("Button_Add"), eventHandler);
             return this;
         }
 
         public IButtonPanelBuilder WithNewButton(EventHandler eventHandler)
         {
-            this.WithCustomButton(Language.GetResourceText("Button_New"), eventHandler);
+            this.WithCustomButton(Language.GetString("Button_New"), eventHandler);
             return this;
         }
 
         public IButtonPanelBuilder WithDeleteButton(EventHandler eventHandler)
         {
-            this.WithCustomButton(Language.GetResourceText("ButtonDelete"), eventHandler);
+            this.WithCustomButton(Language.GetString("ButtonDelete"), eventHandler);
             return this;
         }
 
         public IButtonPanelBuilder WithCloseButton(EventHandler eventHandler)
         {
-            this.WithCustomButton(Language.GetResourceText("Button_Close"), eventHandler);
+            this.WithCustomButton(Language.GetString("Button_Close"), eventHandler);
             return this;
         }
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.UI;
+using LanguageManager = Fentavex.TypicalManager.Client.Properties.Resources;
 namespace Fentavex.TypicalManager.Client.Builders
 {
     public sealed class CollectionValidateDisplayFieldsBuilder : ICollectionValidateDisplayFieldsBuilder
@@ -13,8 +14,8 @@ namespace Fentavex.TypicalManager.Client.Builders
         {
             return new List<GridField>
                    {
-                       new GridField(typeof(string), "Name", LanguageManager.Translate("Gridheader_Name"), true),
-                       new GridField(typeof(string), "Function", LanguageManager.Translate("Gridheader_Function"), false)
+                       new GridField(typeof(string), "Name", LanguageManager.GetString("Gridheader_Name"), true),
+                       new GridField(typeof(string), "Function", LanguageManager.GetString("Gridheader_Function"), false)
                    };
         }
     }

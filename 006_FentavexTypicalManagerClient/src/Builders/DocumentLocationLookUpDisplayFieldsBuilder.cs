@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using LanguageManager = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Builders
 {
@@ -15,8 +16,8 @@ namespace Fentavex.TypicalManager.Client.Builders
         List<GridField> IDocumentLocationLookUpDisplayFieldsBuilder.GetDocumentLocationLookUpDisplayFields()
         {
             List<GridField> locationGridFields = new List<GridField>();
-            locationGridFields.Add(new GridField(typeof(string), nameof(ILocationFormatLevelDocument.Name), LanguageManager.Translate("Gridheader_Name")));
-            locationGridFields.Add(new GridField(typeof(string), nameof(ILocationFormatLevelDocument.Description), LanguageManager.Translate("Gridheader_Description")));
+            locationGridFields.Add(new GridField(typeof(string), nameof(ILocationFormatLevelDocument.Name), LanguageManager.GetString("Gridheader_Name")));
+            locationGridFields.Add(new GridField(typeof(string), nameof(ILocationFormatLevelDocument.Description), LanguageManager.GetString("Gridheader_Description")));
             return locationGridFields;
         }
     }

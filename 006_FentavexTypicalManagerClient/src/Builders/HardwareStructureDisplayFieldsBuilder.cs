@@ -1,3 +1,4 @@
+using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 namespace Fentavex.TypicalManager.Client.Builders
 {
     using System.Collections.Generic;

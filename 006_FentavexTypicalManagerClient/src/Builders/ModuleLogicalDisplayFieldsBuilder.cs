@@ -1,3 +1,4 @@
+using Lang = Fentavex.TypicalManager.Client.Properties.Resources;
 namespace Fentavex.TypicalManager.Client.Builders
 {
     internal class ModuleLogicalDisplayFieldsBuilder : ModuleDisplayFieldsBuilder, Interfaces.IModuleLogicalDisplayFieldsBuilder
@@ -13,7 +14,7 @@ namespace Fentavex.TypicalManager.Client.Builders
         /// </summary>
         System.Collections.Generic.List<Common.UI.GridField> Interfaces.IModuleDisplayFieldsBuilder.GetLibraryDisplayFieldsModules()
         {
-            return GetLibraryDisplayFieldsModules(Lang.Get_String("Gridheader_Logical"));
+            return GetLibraryDisplayFieldsModules(Lang.GetString("Gridheader_Logical"));
         }
     }
 }

@@ -1,6 +1,7 @@
 using Fentavex.TypicalManager.Common.UI;
 using DevExpress.Data;
 using System.Collections.Generic;
+using Lang = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Builders
 {    
@@ -29,14 +30,14 @@ namespace Fentavex.TypicalManager.Client.Builders
             return new List<GridField>()
             {
                 new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IModuleAssembly.Name), nameHeader, true),
-                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IModuleAssembly.Description), Lang.Get_String("Gridheader_Description"), true, ColumnSortOrder.None, GridFieldDisplayFieldType.MultiLine),
-                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IModuleAssembly.Function), Lang.Get_String("Gridheader_ModuleFunction"), readOnly),
-                new GridField(typeof(UnboundColumnType), UNBOUND_COLUMN_IO_LINK, Lang.Get_String("GridheaderIoLinkModule"), readOnly, ColumnSortOrder.None, GridFieldDisplayFieldType.Hyperlink),
-                new GridField(typeof(UnboundColumnType), UNBOUND_COLUMN_IO_SYMBOLIC, Lang.Get_String("GridheaderIoLinkSymbolic"), true),
-                new GridField(typeof(UnboundColumnType), UNBOUND_COLUMN_IO_FUNCTION, Lang.Get_String("GridheaderIoLinkFunction"), true),
-                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IModuleAssembly.Group), Lang.Get_String("Gridheader_Group"), true),
-                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IModuleAssembly.SubGroup), Lang.Get_String("Gridheader_SubGroup"), true),
-                new GridField(typeof(int), nameof(Interface.BusinessLayer.BusinessObject.IModuleAssembly.SequenceNumber), Lang.Get_String("Gridheader_SequenceNumber"), true, ColumnSortOrder.Ascending, false)
+                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IModuleAssembly.Description), Lang.GetString("Gridheader_Description"), true, ColumnSortOrder.None, GridFieldDisplayFieldType.MultiLine),
+                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IModuleAssembly.Function), Lang.GetString("Gridheader_ModuleFunction"), readOnly),
+                new GridField(typeof(UnboundColumnType), UNBOUND_COLUMN_IO_LINK, Lang.GetString("GridheaderIoLinkModule"), readOnly, ColumnSortOrder.None, GridFieldDisplayFieldType.Hyperlink),
+                new GridField(typeof(UnboundColumnType), UNBOUND_COLUMN_IO_SYMBOLIC, Lang.GetString("GridheaderIoLinkSymbolic"), true),
+                new GridField(typeof(UnboundColumnType), UNBOUND_COLUMN_IO_FUNCTION, Lang.GetString("GridheaderIoLinkFunction"), true),
+                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IModuleAssembly.Group), Lang.GetString("Gridheader_Group"), true),
+                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IModuleAssembly.SubGroup), Lang.GetString("Gridheader_SubGroup"), true),
+                new GridField(typeof(int), nameof(Interface.BusinessLayer.BusinessObject.IModuleAssembly.SequenceNumber), Lang.GetString("Gridheader_SequenceNumber"), true, ColumnSortOrder.Ascending, false)
             };
         }
         /// <summary>
@@ -45,22 +46,22 @@ namespace Fentavex.TypicalManager.Client.Builders
         /// </summary>
         List<GridField> Interfaces.IModulePropertiesDisplayFieldsBuilder.GetDisplayFieldsElectrical(bool readOnly)
         {
-            return this.GetModuleDetailDisplayFields(Lang.Get_String("Gridheader_Electrical"), readOnly);
+            return this.GetModuleDetailDisplayFields(Lang.GetString("Gridheader_Electrical"), readOnly);
         }
 
         List<GridField> Interfaces.IModulePropertiesDisplayFieldsBuilder.GetDisplayFieldsLogical(bool readOnly)
         {
-            return this.GetModuleDetailDisplayFields(Lang.Get_String("Gridheader_Logical"), readOnly);
+            return this.GetModuleDetailDisplayFields(Lang.GetString("Gridheader_Logical"), readOnly);
         }
 
         List<GridField> Interfaces.IModulePropertiesDisplayFieldsBuilder.GetDisplayFieldsScada(bool readOnly)
         {
-            return this.GetModuleDetailDisplayFields(Lang.Get_String("Gridheader_Scada"), readOnly);
+            return this.GetModuleDetailDisplayFields(Lang.GetString("Gridheader_Scada"), readOnly);
         }
 
         List<GridField> Interfaces.IModulePropertiesDisplayFieldsBuilder.GetDisplayFieldsDocument(bool readOnly)
         {
-            return this.GetModuleDetailDisplayFields(Lang.Get_String("Gridheader_Document"), readOnly);
+            return this.GetModuleDetailDisplayFields(Lang.GetString("Gridheader_Document"), readOnly);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Lang = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Builders
 {
@@ -15,7 +16,7 @@ namespace Fentavex.TypicalManager.Client.Builders
         /// </summary>
         List<Common.UI.GridField> Interfaces.IModuleDisplayFieldsBuilder.GetLibraryDisplayFieldsModules()
         {
-            return GetLibraryDisplayFieldsModules(Lang.Get_String("Gridheader_Scada"));
+            return GetLibraryDisplayFieldsModules(Lang.GetString("Gridheader_Scada"));
         }
     }
 }

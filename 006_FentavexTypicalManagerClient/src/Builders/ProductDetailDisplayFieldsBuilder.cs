@@ -5,6 +5,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using System.Collections.Generic;
 using System.Linq;
 using static Fentavex.TypicalManager.Common.UI.Constants;
+using Lang = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Builders
 {
@@ -15,15 +16,15 @@ namespace Fentavex.TypicalManager.Client.Builders
             // These field objects are built once per builder and shared by both detail lists and
             // across calls. SetReadonly changes their ReadOnly in place, so each change reaches
             // every list this instance has returned.
-            fNameGridField = new GridField(typeof(UnboundColumnType), nameof(IProduct.Name), Lang.Get_String("Gridheader_Name"), false, ColumnSortOrder.None, GridFieldDisplayFieldType.Lookup);
-            fFunctionGridField = new GridField(typeof(string), nameof(IProduct.Function), Lang.Get_String("Gridheader_Function"), true);
+            fNameGridField = new GridField(typeof(UnboundColumnType), nameof(IProduct.Name), Lang.GetString("Gridheader_Name"), false, ColumnSortOrder.None, GridFieldDisplayFieldType.Lookup);
+            fFunctionGridField = new GridField(typeof(string), nameof(IProduct.Function), Lang.GetString("Gridheader_Function"), true);
             // Both configuration fields use the field name "ConfigurationTokens" and the same
             // header. The product detail list uses the token editor, and the attribute list uses
             // the Lookup variant below.
-            fConfigurationGridField = new GridField(typeof(UnboundColumnType), "ConfigurationTokens", Lang.Get_String("GridHeaderConfigurations"), false, ColumnSortOrder.None, GridFieldDisplayFieldType.ConfigurationTokens);
-            fConfigurationGridFieldAsObject = new GridField(typeof(UnboundColumnType), "ConfigurationTokens", Lang.Get_String("GridHeaderConfigurations"), false, ColumnSortOrder.None, GridFieldDisplayFieldType.Lookup);
-            fDescriptionGridField = new GridField(typeof(string), nameof(IProduct.Description), Lang.Get_String("Gridheader_Description"), true);
-            fSequenceNumberGridField = new GridField(typeof(int), nameof(IProduct.SequenceNumber), Lang.Get_String("Gridheader_SequenceNumber"), true, ColumnSortOrder.Ascending, false);
+            fConfigurationGridField = new GridField(typeof(UnboundColumnType), "ConfigurationTokens", Lang.GetString("GridHeaderConfigurations"), false, ColumnSortOrder.None, GridFieldDisplayFieldType.ConfigurationTokens);
+            fConfigurationGridFieldAsObject = new GridField(typeof(UnboundColumnType), "ConfigurationTokens", Lang.GetString("GridHeaderConfigurations"), false, ColumnSortOrder.None, GridFieldDisplayFieldType.Lookup);
+            fDescriptionGridField = new GridField(typeof(string), nameof(IProduct.Description), Lang.GetString("Gridheader_Description"), true);
+            fSequenceNumberGridField = new GridField(typeof(int), nameof(IProduct.SequenceNumber), Lang.GetString("Gridheader_SequenceNumber"), true, ColumnSortOrder.Ascending, false);
         }
 
         private readonly GridField fNameGridField;
@@ -80,7 +81,7 @@ namespace Fentavex.TypicalManager.Client.Builders
                 // configuration fields are found. Changing that resource string, or giving another
                 // column the same header text, changes which columns become editable. Fields
                 // outside the match keep whatever ReadOnly they already have.
-                foreach (var gridField in gridFields.Where(gridField => gridField.ColumnHeader == Lang.Get_String("GridHeaderConfigurations")))
+                foreach (var gridField in gridFields.Where(gridField => gridField.ColumnHeader == Lang.GetString("GridHeaderConfigurations")))
                 {
                     gridField.ReadOnly = false;
                 }
@@ -101,20 +102,20 @@ namespace Fentavex.TypicalManager.Client.Builders
         {
             return new List<GridField>()
             {
-                new GridField(typeof(string), nameof(IProduct.Id), Lang.Get_String("Gridheader_Id"), false ),
-                new GridField(typeof(string), nameof(IProduct.Name), Lang.Get_String("Gridheader_Name"), false,ColumnSortOrder.None,GridFieldDisplayFieldType.ComboBoxCustom){Lookup = GetProductNameLookUpData(productNames)},
-                new GridField(typeof(string), nameof(IProduct.NameExtra), Lang.Get_String("Gridheader_NameExtra"), false),
-                new GridField(typeof(string), nameof(IProduct.Description), Lang.Get_String("Gridheader_Description"), false, ColumnSortOrder.None, GridFieldDisplayFieldType.MultiLine),                
-                new GridField(typeof(string), nameof(IProduct.Group), Lang.Get_String("Gridheader_Group"), false),                
-                new GridField(typeof(string), nameof(IProduct.StructureCode), Lang.Get_String("Gridheader_StructureCode"), false) { Visible = false },
-                new GridField(typeof(string), nameof(IProduct.StructureId), Lang.Get_String("Gridheader_StructureId"), true),
-                new GridField(typeof(string), nameof(IProduct.TagCodeDescription), Lang.Get_String("Gridheader_TagCodeDescription"), false),
-                new GridField(typeof(string), nameof(IProduct.TagCodeDescriptionExtra), Lang.Get_String("Gridheader_TagCodeDescriptionExtra"), false),  
-                new GridField(typeof(string), nameof(IProduct.TagCode), Lang.Get_String("Gridheader_TagCode"), false) { Visible = false },                
-                new GridField(typeof(string), nameof(IProduct.SubGroup), Lang.Get_String("Gridheader_SubGroup"), false),                
-                new GridField(typeof(bool), nameof(IProduct.Enabled), Lang.Get_String("Gridheader_Enable"), false, ColumnSortOrder.None, GridFieldDisplayFieldType.Checkbox),  
-                new GridField(typeof(int), nameof(IProduct.SequenceNumber), Lang.Get_String("Gridheader_SequenceNumber"), true, ColumnSortOrder.Ascending, false),
-                new GridField(typeof(UnboundColumnType), "UnboundInUse", Lang.Get_String("Gridheader_InUse"), true, ColumnSortOrder.None, GridFieldDisplayFieldType.Checkbox, true)
+                new GridField(typeof(string), nameof(IProduct.Id), Lang.GetString("Gridheader_Id"), false ),
+                new GridField(typeof(string), nameof(IProduct.Name), Lang.GetString("Gridheader_Name"), false,ColumnSortOrder.None,GridFieldDisplayFieldType.ComboBoxCustom){Lookup = GetProductNameLookUpData(productNames)},
+                new GridField(typeof(string), nameof(IProduct.NameExtra), Lang.GetString("Gridheader_NameExtra"), false),
+                new GridField(typeof(string), nameof(IProduct.Description), Lang.GetString("Gridheader_Description"), false, ColumnSortOrder.None, GridFieldDisplayFieldType.MultiLine),                
+                new GridField(typeof(string), nameof(IProduct.Group), Lang.GetString("Gridheader_Group"), false),                
+                new GridField(typeof(string), nameof(IProduct.StructureCode), Lang.GetString("Gridheader_StructureCode"), false) { Visible = false },
+                new GridField(typeof(string), nameof(IProduct.StructureId), Lang.GetString("Gridheader_StructureId"), true),
+                new GridField(typeof(string), nameof(IProduct.TagCodeDescription), Lang.GetString("Gridheader_TagCodeDescription"), false),
+                new GridField(typeof(string), nameof(IProduct.TagCodeDescriptionExtra), Lang.GetString("Gridheader_TagCodeDescriptionExtra"), false),  
+                new GridField(typeof(string), nameof(IProduct.TagCode), Lang.GetString("Gridheader_TagCode"), false) { Visible = false },                
+                new GridField(typeof(string), nameof(IProduct.SubGroup), Lang.GetString("Gridheader_SubGroup"), false),                
+                new GridField(typeof(bool), nameof(IProduct.Enabled), Lang.GetString("Gridheader_Enable"), false, ColumnSortOrder.None, GridFieldDisplayFieldType.Checkbox),  
+                new GridField(typeof(int), nameof(IProduct.SequenceNumber), Lang.GetString("Gridheader_SequenceNumber"), true, ColumnSortOrder.Ascending, false),
+                new GridField(typeof(UnboundColumnType), "UnboundInUse", Lang.GetString("Gridheader_InUse"), true, ColumnSortOrder.None, GridFieldDisplayFieldType.Checkbox, true)
                               
             };
         }

@@ -3,6 +3,7 @@ using CustomLocalization;
 using System.Collections.Generic;
 using static Fentavex.TypicalManager.Common.UI.Constants;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Lang = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Builders
 {
@@ -22,19 +23,19 @@ namespace Fentavex.TypicalManager.Client.Builders
             var gridFields = new List<GridField>
             {
                 !isReadOnlyView
-                    ? new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Name), Lang.Get_String("Gridheader_Name"), false, DevExpress.Data.ColumnSortOrder.Ascending)
-                    : new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Name), Lang.Get_String("Gridheader_Name")),
-                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Description), Lang.Get_String("Gridheader_Description"), isReadOnlyView, DevExpress.Data.ColumnSortOrder.None, GridFieldDisplayFieldType.MultiLine),
-                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Group), Lang.Get_String("Gridheader_Group"), isReadOnlyView),
-                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.SubGroup), Lang.Get_String("Gridheader_SubGroup"), isReadOnlyView)
+                    ? new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Name), Lang.GetString("Gridheader_Name"), false, DevExpress.Data.ColumnSortOrder.Ascending)
+                    : new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Name), Lang.GetString("Gridheader_Name")),
+                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Description), Lang.GetString("Gridheader_Description"), isReadOnlyView, DevExpress.Data.ColumnSortOrder.None, GridFieldDisplayFieldType.MultiLine),
+                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Group), Lang.GetString("Gridheader_Group"), isReadOnlyView),
+                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.SubGroup), Lang.GetString("Gridheader_SubGroup"), isReadOnlyView)
             };
 
             // The editable view ends with the Enabled checkbox. The read-only view puts a hidden
             // SequenceNumber column there instead, and that column carries the ascending sort.
             // Both modes end up with five columns.
             gridFields.Add(!isReadOnlyView
-                ? new GridField(typeof(bool), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Enabled), Lang.Get_String("Gridheader_Enable"), false)
-                : new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.SequenceNumber), Lang.Get_String("Gridheader_SequenceNumber"), true, DevExpress.Data.ColumnSortOrder.Ascending) { Visible = false }
+                ? new GridField(typeof(bool), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Enabled), Lang.GetString("Gridheader_Enable"), false)
+                : new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.SequenceNumber), Lang.GetString("Gridheader_SequenceNumber"), true, DevExpress.Data.ColumnSortOrder.Ascending) { Visible = false }
             );
 
             return gridFields;
@@ -49,20 +50,20 @@ namespace Fentavex.TypicalManager.Client.Builders
         {
             List<GridField> gridFields = new List<GridField>
             {
-                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Name), Lang.Get_String("Gridheader_Name")),
-                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Description), Lang.Get_String("Gridheader_Description"), true, DevExpress.Data.ColumnSortOrder.None, GridFieldDisplayFieldType.MultiLine),
-                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Group), Lang.Get_String("Gridheader_Group")),
-                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.SubGroup), Lang.Get_String("Gridheader_SubGroup")),
-                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Function), Lang.Get_String("Gridheader_Function"), isReadOnlyView),
-                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.FunctionMatch), Lang.Get_String("Gridheader_FunctionMatch"), false, DevExpress.Data.ColumnSortOrder.None),
-                new GridField(typeof(UnboundColumnType), "Unbound_SOURCE", Lang.Get_String("Gridheader_Source"), false, DevExpress.Data.ColumnSortOrder.None, GridFieldDisplayFieldType.Hyperlink, true),
-                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.SequenceNumber), Lang.Get_String("Gridheader_SequenceNumber"), true, DevExpress.Data.ColumnSortOrder.Ascending) { Visible = false }
+                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Name), Lang.GetString("Gridheader_Name")),
+                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Description), Lang.GetString("Gridheader_Description"), true, DevExpress.Data.ColumnSortOrder.None, GridFieldDisplayFieldType.MultiLine),
+                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Group), Lang.GetString("Gridheader_Group")),
+                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.SubGroup), Lang.GetString("Gridheader_SubGroup")),
+                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Function), Lang.GetString("Gridheader_Function"), isReadOnlyView),
+                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.FunctionMatch), Lang.GetString("Gridheader_FunctionMatch"), false, DevExpress.Data.ColumnSortOrder.None),
+                new GridField(typeof(UnboundColumnType), "Unbound_SOURCE", Lang.GetString("Gridheader_Source"), false, DevExpress.Data.ColumnSortOrder.None, GridFieldDisplayFieldType.Hyperlink, true),
+                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.SequenceNumber), Lang.GetString("Gridheader_SequenceNumber"), true, DevExpress.Data.ColumnSortOrder.Ascending) { Visible = false }
             };
 
             // TagId is added, hidden, for every product type except Sub.
             if (type != ProjectProductType.Sub)
             {
-                 gridFields.Add(new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.TagId), Lang.Get_String("Gridheader_TagId"), false, DevExpress.Data.ColumnSortOrder.None) { Visible = false });
+                 gridFields.Add(new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.TagId), Lang.GetString("Gridheader_TagId"), false, DevExpress.Data.ColumnSortOrder.None) { Visible = false });
             }
 
             return gridFields;
@@ -76,9 +77,9 @@ namespace Fentavex.TypicalManager.Client.Builders
         {
             List<GridField> gridFields = new List<GridField>
             {
-                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Name), Lang.Get_String("Gridheader_Name"), true),
-                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Description), Lang.Get_String("Gridheader_Description"), true) { Visible = isDescriptionDefaultShown },
-                new GridField(typeof(bool), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Inherit), Lang.Get_String("Gridheader_Inherit"), false) { BestFit = true }
+                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Name), Lang.GetString("Gridheader_Name"), true),
+                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Description), Lang.GetString("Gridheader_Description"), true) { Visible = isDescriptionDefaultShown },
+                new GridField(typeof(bool), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Inherit), Lang.GetString("Gridheader_Inherit"), false) { BestFit = true }
             };
 
             // Value and Source are added only in the read-only view. Value takes its field name
@@ -86,13 +87,13 @@ namespace Fentavex.TypicalManager.Client.Builders
             // data. Its editor is left to the caller through HandleEditControlManually.
             if (isReadOnlyView)
             {
-                gridFields.Add(new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IConfigurationItem.ValueAsText), Lang.Get_String("Gridheader_Value")) { HandleEditControlManually = true });
-                gridFields.Add(new GridField(typeof(UnboundColumnType), "Unbound_SOURCE", Lang.Get_String("Gridheader_Source"), true));
+                gridFields.Add(new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IConfigurationItem.ValueAsText), Lang.GetString("Gridheader_Value")) { HandleEditControlManually = true });
+                gridFields.Add(new GridField(typeof(UnboundColumnType), "Unbound_SOURCE", Lang.GetString("Gridheader_Source"), true));
             }
 
             // The hidden SequenceNumber column is always added last, in both modes, and carries
             // the ascending sort.
-            gridFields.Add(new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.SequenceNumber), Lang.Get_String("Gridheader_SequenceNumber"), true, DevExpress.Data.ColumnSortOrder.Ascending) { Visible = false });
+            gridFields.Add(new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.SequenceNumber), Lang.GetString("Gridheader_SequenceNumber"), true, DevExpress.Data.ColumnSortOrder.Ascending) { Visible = false });
 
             return gridFields;
         }

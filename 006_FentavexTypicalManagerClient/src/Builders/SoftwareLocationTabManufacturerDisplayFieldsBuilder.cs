@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using A = Fentavex.TypicalManager.Utils.V2.StringResourceSearcher;
+using A = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Builders
 {
@@ -41,8 +41,8 @@ namespace Fentavex.TypicalManager.Client.Builders
 
             return new List<GridField>
             {
-                new GridField(typeof(string), nameof(ISoftwareLocationTab.Name), A.SResources.Gridheader_Name, false, lookupParseOrder: true, handleRelationManually: false),
-                new GridField(typeof(string), nameof(ISoftwareLocationTab.Description), A.SResources.Gridheader_Description, false),                
+                new GridField(typeof(string), nameof(ISoftwareLocationTab.Name), A.Gridheader_Name, false, lookupParseOrder: true, handleRelationManually: false),
+                new GridField(typeof(string), nameof(ISoftwareLocationTab.Description), A.Gridheader_Description, false),                
             };
         }
 
@@ -58,33 +58,33 @@ namespace Fentavex.TypicalManager.Client.Builders
             // false explicitly.
             return new List<GridField>
             {
-                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.Name), A.SResources.Gridheader_Name, false, lookupParseOrder: true, handleRelationManually: false),
-                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.Typical), A.SResources.Gridheader_Typical),
-                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.TemplateTypeSoftware), A.SResources.Gridheader_TemplateType),
-                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.Group), A.SResources.Gridheader_Group, false, lookupParseOrder: true),
-                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.SubGroup), A.SResources.Gridheader_SubGroup, false, lookupParseOrder: true),
+                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.Name), A.Gridheader_Name, false, lookupParseOrder: true, handleRelationManually: false),
+                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.Typical), A.Gridheader_Typical),
+                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.TemplateTypeSoftware), A.Gridheader_TemplateType),
+                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.Group), A.Gridheader_Group, false, lookupParseOrder: true),
+                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.SubGroup), A.Gridheader_SubGroup, false, lookupParseOrder: true),
 
-                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.TypicalManufacturer), A.SResources.Gridheader_TypicalManufacturer, false, lookupParseOrder: true, handleRelationManually: true),
-                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.Description), A.SResources.Gridheader_Description, false),
-                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.StructureId), A.SResources.Gridheader_StructureId),
-                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.ProductId), A.SResources.Gridheader_ProductId),
-                new GridField(typeof(string), $"{nameof(ISoftwareLocationTabManufacturerLibraryView.Product)}.{nameof(IProduct.Name)}", A.SResources.Gridheader_ProductName),
-                new GridField(typeof(string), $"{nameof(ISoftwareLocationTabManufacturerLibraryView.Product)}.{nameof(IProduct.NameExtra)}",  A.SResources.Gridheader_ProductNameExtra),
-                new GridField(typeof(string), $"{nameof(ISoftwareLocationTabManufacturerLibraryView.Product)}.{nameof(IProduct.FullNameAsPath)}",  A.SResources.Gridheader_ProductFullNameAsPath)  {Visible = false },
-                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.Tag), A.SResources.Gridheader_TagId),
-                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.TagCodeDescription), A.SResources.Gridheader_TagCodeDescription),
-                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.TagCodeDescriptionExtra), A.SResources.Gridheader_TagCodeDescriptionExtra),
-                new GridField(typeof(string), $"{nameof(ISoftwareLocationTabManufacturerLibraryView.ModuleTag)}.{nameof(ITag.FullCodeDescriptionAsPath)}",  A.SResources.Gridheader_FullTagCodeDescriptionAsPath)  {Visible = false },
-                new GridField(typeof(string), $"{nameof(ISoftwareLocationTabManufacturerLibraryView.ModuleTag)}.{nameof(ITag.IoText)}",  A.SResources.GridheaderIoText) {  Visible = false },
-                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.ModuleFunction), A.SResources.Gridheader_ModuleFunction),
-                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.ModuleIoPanelName), A.SResources.Gridheader_IoPanelName),
-                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.HwPanelName),  A.SResources.Gridheader_PanelName),
-                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.IoStationCoding), A.SResources.Gridheader_IoStationCoding),
-                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.IoUnitCoding), A.SResources.Gridheader_IoUnitCoding),
-                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.IoChannel), A.SResources.Gridheader_IoAddress),
-                new GridField(typeof(bool), nameof(ISoftwareLocationTabManufacturerLibraryView.Lock), A.SResources.Gridheader_Lock, false),
-                new GridField(typeof(int),  nameof(ISoftwareLocationTabManufacturerLibraryView.SequenceNumber), A.SResources.Gridheader_SequenceNumber, true, readOnly: false),
-                new GridField(typeof(string), A.SResources.GridHeader_ExternalRefId, A.SResources.GridHeader_ExternalRefId, false) { Visible = false },
+                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.TypicalManufacturer), A.Gridheader_TypicalManufacturer, false, lookupParseOrder: true, handleRelationManually: true),
+                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.Description), A.Gridheader_Description, false),
+                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.StructureId), A.Gridheader_StructureId),
+                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.ProductId), A.Gridheader_ProductId),
+                new GridField(typeof(string), $"{nameof(ISoftwareLocationTabManufacturerLibraryView.Product)}.{nameof(IProduct.Name)}", A.Gridheader_ProductName),
+                new GridField(typeof(string), $"{nameof(ISoftwareLocationTabManufacturerLibraryView.Product)}.{nameof(IProduct.NameExtra)}",  A.Gridheader_ProductNameExtra),
+                new GridField(typeof(string), $"{nameof(ISoftwareLocationTabManufacturerLibraryView.Product)}.{nameof(IProduct.FullNameAsPath)}",  A.Gridheader_ProductFullNameAsPath)  {Visible = false },
+                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.Tag), A.Gridheader_TagId),
+                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.TagCodeDescription), A.Gridheader_TagCodeDescription),
+                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.TagCodeDescriptionExtra), A.Gridheader_TagCodeDescriptionExtra),
+                new GridField(typeof(string), $"{nameof(ISoftwareLocationTabManufacturerLibraryView.ModuleTag)}.{nameof(ITag.FullCodeDescriptionAsPath)}",  A.Gridheader_FullTagCodeDescriptionAsPath)  {Visible = false },
+                new GridField(typeof(string), $"{nameof(ISoftwareLocationTabManufacturerLibraryView.ModuleTag)}.{nameof(ITag.IoText)}",  A.GridheaderIoText) {  Visible = false },
+                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.ModuleFunction), A.Gridheader_ModuleFunction),
+                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.ModuleIoPanelName), A.Gridheader_IoPanelName),
+                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.HwPanelName),  A.Gridheader_PanelName),
+                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.IoStationCoding), A.Gridheader_IoStationCoding),
+                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.IoUnitCoding), A.Gridheader_IoUnitCoding),
+                new GridField(typeof(string), nameof(ISoftwareLocationTabManufacturerLibraryView.IoChannel), A.Gridheader_IoAddress),
+                new GridField(typeof(bool), nameof(ISoftwareLocationTabManufacturerLibraryView.Lock), A.Gridheader_Lock, false),
+                new GridField(typeof(int),  nameof(ISoftwareLocationTabManufacturerLibraryView.SequenceNumber), A.Gridheader_SequenceNumber, true, readOnly: false),
+                new GridField(typeof(string), A.GridHeader_ExternalRefId, A.GridHeader_ExternalRefId, false) { Visible = false },
             };
         }
     }

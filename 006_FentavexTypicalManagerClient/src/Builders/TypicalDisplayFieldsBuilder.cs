@@ -4,7 +4,7 @@ using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using A = Fentavex.TypicalManager.Utils.V2.StringResourceSearcher;
+using A = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Builders
 {
@@ -33,10 +33,10 @@ namespace Fentavex.TypicalManager.Client.Builders
 
         List<GridField> ITypicalDisplayFieldsBuilder<TTemplateType>.GetTypicalVariablesDetailFields()
         {
-            var variableName = A.SResources.Gridheader_TypicalVariable;
-            var variableValue = A.SResources.Gridheader_TypicalVariableValue;
-            var variableType = A.SResources.Gridheader_TypicalVariableType;
-            var sequenceNumber = A.SResources.Gridheader_SequenceNumber;
+            var variableName = A.Gridheader_TypicalVariable;
+            var variableValue = A.Gridheader_TypicalVariableValue;
+            var variableType = A.Gridheader_TypicalVariableType;
+            var sequenceNumber = A.Gridheader_SequenceNumber;
 
             // SequenceNumber is hidden but sorted ascending, so variables appear in sequence order
             // without the number being shown.

@@ -3,7 +3,7 @@ using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using A = Fentavex.TypicalManager.Utils.V2.StringResourceSearcher;
+using A = Fentavex.TypicalManager.Client.Properties.Resources;
 
 
 namespace Fentavex.TypicalManager.Client.Builders
@@ -74,20 +74,20 @@ namespace Fentavex.TypicalManager.Client.Builders
 
             var gridfields = new List<GridField>
             {
-                new GridField(typeof(string), $"{nameof(ISelectionTypicalDocument.TypicalDocument)}.Name", A.SResources.Gridheader_DocumentTypicalName,true, lookupParseOrder: true),
-                new GridField(typeof(string), $"{nameof(ISelectionTypicalDocument.TypicalDocument)}.Group", A.SResources.Gridheader_Group, true, lookupParseOrder: true),
-                new GridField(typeof(string), $"{nameof(ISelectionTypicalDocument.TypicalDocument)}.SubGroup", A.SResources.Gridheader_SubGroup, true, lookupParseOrder: true),
+                new GridField(typeof(string), $"{nameof(ISelectionTypicalDocument.TypicalDocument)}.Name", A.Gridheader_DocumentTypicalName,true, lookupParseOrder: true),
+                new GridField(typeof(string), $"{nameof(ISelectionTypicalDocument.TypicalDocument)}.Group", A.Gridheader_Group, true, lookupParseOrder: true),
+                new GridField(typeof(string), $"{nameof(ISelectionTypicalDocument.TypicalDocument)}.SubGroup", A.Gridheader_SubGroup, true, lookupParseOrder: true),
             };
 
             if (libraryView)
             {
-                gridfields.Add(new GridField(typeof(string), relatedDocumentType, A.SResources.Gridheader_DocumentType, docTypeReadOnly, displayFieldType: GridFieldDisplayFieldType.Lookup)
+                gridfields.Add(new GridField(typeof(string), relatedDocumentType, A.Gridheader_DocumentType, docTypeReadOnly, displayFieldType: GridFieldDisplayFieldType.Lookup)
                 {
                     Lookup = new GridFieldLookupData(new EntityCollection<IDocumentType>(templateTypes), null, "Name", new List<string> { "Name" }, true)
                 });
                 // The location lookup is given no data source and sets HandleEditControlManually,
                 // so its editor items are left to whoever hosts the grid.
-                gridfields.Add(new GridField(typeof(string), relatedDocumentLocation, A.SResources.Gridheader_DocumentLocation, readOnly, displayFieldType: GridFieldDisplayFieldType.Lookup)
+                gridfields.Add(new GridField(typeof(string), relatedDocumentLocation, A.Gridheader_DocumentLocation, readOnly, displayFieldType: GridFieldDisplayFieldType.Lookup)
                 {
                     Lookup = new GridFieldLookupData(null, null, "Name", new List<string> { "Name", "Description" }, false),
                     HandleEditControlManually = true
@@ -97,16 +97,16 @@ namespace Fentavex.TypicalManager.Client.Builders
             {
 
                 gridfields.Add(new GridField(typeof(string), $"{nameof(ISelectionTypicalDocument.DocumentType)}.Name",
-                    A.SResources.Gridheader_DocumentType, true, lookupParseOrder: true));
+                    A.Gridheader_DocumentType, true, lookupParseOrder: true));
 
                 gridfields.Add(new GridField(typeof(string),$"{nameof(ISelectionTypicalDocument.LocationFormatLevelDocument)}.Name",
-                    A.SResources.Gridheader_DocumentLocation, true, lookupParseOrder: true));
+                    A.Gridheader_DocumentLocation, true, lookupParseOrder: true));
             }
 
             // NewPage follows readOnly in every layout. SequenceNumber uses the constructor
             // defaults.
-            gridfields.Add(new GridField(typeof(bool), nameof(ISelectionTypicalDocument.NewPage), A.SResources.Gridheader_NewPage, readOnly, handleRelationManually: true));
-            gridfields.Add(new GridField(typeof(int), nameof(ISelectionTypicalDocument.SequenceNumber), A.SResources.Gridheader_SequenceNumber));
+            gridfields.Add(new GridField(typeof(bool), nameof(ISelectionTypicalDocument.NewPage), A.Gridheader_NewPage, readOnly, handleRelationManually: true));
+            gridfields.Add(new GridField(typeof(int), nameof(ISelectionTypicalDocument.SequenceNumber), A.Gridheader_SequenceNumber));
 
             return gridfields;
         }

@@ -1,6 +1,6 @@
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using A = Fentavex.TypicalManager.Utils.V2.StringResourceSearcher;
+using A = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Builders
 {
@@ -10,6 +10,6 @@ namespace Fentavex.TypicalManager.Client.Builders
     /// </summary>
     class TypicalLogicalDisplayFieldsBuilder : TypicalSoftwareDisplayFieldsBuilder<ITemplateTypeLogical>, ITypicalLogicalDisplayFieldsBuilder
     {
-        protected override string GetTypicalTypeColumnHeader() => A.SResources.Gridheader_LogicalTypical;
+        protected override string GetTypicalTypeColumnHeader() => A.Gridheader_LogicalTypical;
     }
 }

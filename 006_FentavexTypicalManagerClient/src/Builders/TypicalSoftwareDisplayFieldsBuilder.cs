@@ -7,6 +7,7 @@ using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Builders
 {

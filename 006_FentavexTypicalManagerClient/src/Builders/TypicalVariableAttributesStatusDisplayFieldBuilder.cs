@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.UI;
+using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Builders
 {

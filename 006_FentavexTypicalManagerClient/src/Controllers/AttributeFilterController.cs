@@ -1,3 +1,4 @@
+using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 namespace Fentavex.TypicalManager.Client.Controllers
 {
 	using DevExpress.Data;
@@ -80,7 +81,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 			// "AttributeFilterLinks" is the property name of the detail collection shown under
 			// each filter.
-			var attributeFilterLinkDetail = new DetailType(Resources.LabelResources.Caption_Attributes, "AttributeFilterLinks", GetDetailFieldsAttributes());
+			var attributeFilterLinkDetail = new DetailType(Resources.Caption_Attributes, "AttributeFilterLinks", GetDetailFieldsAttributes());
 			var list = new List<DetailType>(1) { attributeFilterLinkDetail };
 			BaseUC libraryDetails = GetLibraryDetails();
 
@@ -101,14 +102,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 			return new List<GridField>
 				   {
-					   new GridField(typeof(string), "Name", Resources.LabelResources.Gridheader_AttributeFilter, false, ColumnSortOrder.Ascending, true, false),
-					   new GridField(typeof(string), "Description", Resources.LabelResources.Gridheader_Description, false, ColumnSortOrder.None, GridFieldDisplayFieldType.MemoTextBox, true),
-					   new GridField(typeof(string), "Group", Resources.LabelResources.Gridheader_Group, false, ColumnSortOrder.None, true),
-					   new GridField(typeof(string), "SubGroup", Resources.LabelResources.Gridheader_SubGroup, false, ColumnSortOrder.None, true),
+					   new GridField(typeof(string), "Name", Resources.Gridheader_AttributeFilter, false, ColumnSortOrder.Ascending, true, false),
+					   new GridField(typeof(string), "Description", Resources.Gridheader_Description, false, ColumnSortOrder.None, GridFieldDisplayFieldType.MemoTextBox, true),
+					   new GridField(typeof(string), "Group", Resources.Gridheader_Group, false, ColumnSortOrder.None, true),
+					   new GridField(typeof(string), "SubGroup", Resources.Gridheader_SubGroup, false, ColumnSortOrder.None, true),
 					   new GridField(
 						   typeof(UnboundColumnType),
 						   UnboundModuleType,
-						   Resources.LabelResources.GridHeader_ApplicableFor,
+						   Resources.GridHeader_ApplicableFor,
 						   false,
 						   ColumnSortOrder.None,
 						   GridFieldDisplayFieldType.UnboundComboboxEdit)
@@ -119,8 +120,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
 							   VisibleRowCount = moduleTypeDataSet.Count
 						   }
 					   },
-						new GridField(typeof(bool), "EnabledProject", Resources.LabelResources.GridHeader_ProjectEnabled, false),
-						new GridField(typeof(bool), "EnabledLibrary", Resources.LabelResources.GridHeader_LibraryEnabled, false)
+						new GridField(typeof(bool), "EnabledProject", Resources.GridHeader_ProjectEnabled, false),
+						new GridField(typeof(bool), "EnabledLibrary", Resources.GridHeader_LibraryEnabled, false)
 				   };
 		}
 
@@ -171,8 +172,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		{
 			var fields = new List<GridField>();
 
-			var attributeMemberName = Resources.LabelResources.Gridheader_Attribute;
-			var sequenceNumberMemberName = Resources.LabelResources.Gridheader_SequenceNumber;
+			var attributeMemberName = Resources.Gridheader_Attribute;
+			var sequenceNumberMemberName = Resources.Gridheader_SequenceNumber;
 
 			fields.Add(new GridField(typeof(string), Property<AttributeFilterLink>.Name(x => x.Attribute.Name), attributeMemberName, true, ColumnSortOrder.None));
 			// Links are shown in ascending sequence order, so this number sets the order of
@@ -187,7 +188,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			// The count of 1 matches the single Attributes tab built below.
 			BaseUC libraryAttributeFilters = new TabViewUC(GetTabPagesLibraryAttributeFilters(1));
 			SetTags(libraryAttributeFilters, Position.Right);
-			libraryAttributeFilters.Caption = Resources.LabelResources.Caption_LibraryDetail;
+			libraryAttributeFilters.Caption = Resources.Caption_LibraryDetail;
 			return libraryAttributeFilters;
 		}
 
@@ -197,7 +198,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			{
 				new TabViewUC.TabPage
 				{
-					Name = Resources.LabelResources.Caption_Attributes,
+					Name = Resources.Caption_Attributes,
 					Control = GetAttributeDataViewLibrary()
 				}
 			};
@@ -312,10 +313,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		private void SetPopupMenuButtons(IBaseTreeViewUC attributeFilterUC)
 		{
-			var buttonEnableCaption = Resources.LabelResources.Button_EnableCaption;
-			var buttonDisableCaption = Resources.LabelResources.Button_DisableCaption;
-			var menuLibraryNameCaption = Resources.LabelResources.Menu_Library;
-			var menuProjectNameCaption = Resources.LabelResources.Menu_Project;
+			var buttonEnableCaption = Resources.Button_EnableCaption;
+			var buttonDisableCaption = Resources.Button_DisableCaption;
+			var menuLibraryNameCaption = Resources.Menu_Library;
+			var menuProjectNameCaption = Resources.Menu_Project;
 
 
 			void enableLibrary(object sender, DevExpress.XtraBars.ItemClickEventArgs e)

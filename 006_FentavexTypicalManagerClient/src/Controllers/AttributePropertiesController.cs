@@ -31,6 +31,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
 using Fentavex.TypicalManager.Interface.Enum;
+using Language = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -335,7 +336,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     /// <summary>
     /// Gets the caption of this controller.
     /// </summary>
-    string IPropertiesController<IAttributeBase>.Caption => Language.Translate("Caption_Attributes");
+    string IPropertiesController<IAttributeBase>.Caption => Language.GetString("Caption_Attributes");
 
     void IPropertiesController<IAttributeBase>.RefreshData(IEnumerable<IAttributeBase> entities)
     {

@@ -9,6 +9,7 @@ using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Resources;
+using Captions = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

@@ -59,6 +59,7 @@ using Fentavex.TypicalManager.Resources;
 using Workspace = DevExpress.Diagram.Core.Workspace;
 using Fentavex.TypicalManager.Client.Controllers.RollBack;
 using Fentavex.Service.Winform;
+using Captions = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

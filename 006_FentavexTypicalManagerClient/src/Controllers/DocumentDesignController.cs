@@ -38,6 +38,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
 using Document = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Document;
+using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -118,8 +119,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 return true;
             }
 
-            string message = $"{Resources.Localizer.GetText("Warning_NoDocumentDirectoryFound")}{Environment.NewLine}" +
-                             $"{Resources.Localizer.GetText("SetSystemOptionSetting", "Document -> Document directory")}";
+            string message = $"{Resources.GetString("Warning_NoDocumentDirectoryFound")}{Environment.NewLine}" +
+                             $"{Resources.GetString("SetSystemOptionSetting", "Document -> Document directory")}";
             ShowMessageBox(message);
 
             return false;
@@ -192,8 +193,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
             var nltSettings = new NewLevelTreeSettings
             {
                 ShowSelectOptions = false,
-                NewNodeButtonCaption = Resources.Localizer.GetText("Button_Location"),
-                NewChildNodeButtonCaption = Resources.Localizer.GetText("Button_SubLocation"),
+                NewNodeButtonCaption = Resources.GetString("Button_Location"),
+                NewChildNodeButtonCaption = Resources.GetString("Button_SubLocation"),
             };
             var documentLocationsUC = new NewLevelTreeUC(nltSettings);
             SetTags(documentLocationsUC, Position.Divisible);
@@ -206,23 +207,23 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private static List<GridField> GetDisplayFieldsDocumentDividedTypicals()
         {
-            string nameField = Resources.Localizer.GetText("Gridheader_Name");
-            string descriptionField = Resources.Localizer.GetText("Gridheader_Description");
-            string templateNameField = Resources.Localizer.GetText("Gridheader_TemplateName");
-            string templateTypicalNameField = Resources.Localizer.GetText("Gridheader_TemplateTypicalName");
-            string documentLocationField = Resources.Localizer.GetText("Gridheader_DocumentLocation");
-            string tagIdField = Resources.Localizer.GetText("Gridheader_TagId");
-            string tagCodeDescriptionField = Resources.Localizer.GetText("Gridheader_TagCodeDescription");
-            string tagCodeDescriptionExtraField = Resources.Localizer.GetText("Gridheader_TagCodeDescriptionExtra");
-            string tagFullCodeDescriptionAsPath = Resources.Localizer.GetText("Gridheader_FullTagCodeDescriptionAsPath");
-            string moduleFunctionField = Resources.Localizer.GetText("Gridheader_ModuleFunction");
-            string sequenceNumberField = Resources.Localizer.GetText("Gridheader_SequenceNumber");
-            string moduleDocumentField = Resources.Localizer.GetText("Gridheader_DocumentModule");
-            string structureIdField = Resources.Localizer.GetText("Gridheader_StructureId");
-            string productIdField = Resources.Localizer.GetText("Gridheader_ProductId");
-            string productNameField = Resources.Localizer.GetText("Gridheader_ProductName");
-            string productNameExtraField = Resources.Localizer.GetText("Gridheader_ProductNameExtra");
-            string productFullNameAsPath = Resources.Localizer.GetText("Gridheader_ProductFullNameAsPath");
+            string nameField = Resources.GetString("Gridheader_Name");
+            string descriptionField = Resources.GetString("Gridheader_Description");
+            string templateNameField = Resources.GetString("Gridheader_TemplateName");
+            string templateTypicalNameField = Resources.GetString("Gridheader_TemplateTypicalName");
+            string documentLocationField = Resources.GetString("Gridheader_DocumentLocation");
+            string tagIdField = Resources.GetString("Gridheader_TagId");
+            string tagCodeDescriptionField = Resources.GetString("Gridheader_TagCodeDescription");
+            string tagCodeDescriptionExtraField = Resources.GetString("Gridheader_TagCodeDescriptionExtra");
+            string tagFullCodeDescriptionAsPath = Resources.GetString("Gridheader_FullTagCodeDescriptionAsPath");
+            string moduleFunctionField = Resources.GetString("Gridheader_ModuleFunction");
+            string sequenceNumberField = Resources.GetString("Gridheader_SequenceNumber");
+            string moduleDocumentField = Resources.GetString("Gridheader_DocumentModule");
+            string structureIdField = Resources.GetString("Gridheader_StructureId");
+            string productIdField = Resources.GetString("Gridheader_ProductId");
+            string productNameField = Resources.GetString("Gridheader_ProductName");
+            string productNameExtraField = Resources.GetString("Gridheader_ProductNameExtra");
+            string productFullNameAsPath = Resources.GetString("Gridheader_ProductFullNameAsPath");
 
             List<GridField> displayFields = new List<GridField>
             {
@@ -542,8 +543,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private List<GridField> GetDisplayFieldsMultiplyLocation()
         {
-            string nameCaption = Resources.Localizer.GetText("Gridheader_Name");
-            string descriptionCaption = Resources.Localizer.GetText("Gridheader_Description");
+            string nameCaption = Resources.GetString("Gridheader_Name");
+            string descriptionCaption = Resources.GetString("Gridheader_Description");
 
             var nameField = new GridField(typeof(string), nameof(DocumentLocation.Name), nameCaption, false, ColumnSortOrder.None, true, false);
 
@@ -671,7 +672,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             documentTypicalsUC.GridController.Configure(collection, displayFields);
 
-            documentTypicalsUC.Caption = Resources.Localizer.GetText("Caption_ProjectDocumentTypicals");
+            documentTypicalsUC.Caption = Resources.GetString("Caption_ProjectDocumentTypicals");
             documentTypicalsUC.OnDivide += OnDivide;
             documentTypicalsUC.OnGetDefaultSorting += DoGetDefaultSorting;
 
@@ -743,23 +744,23 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private List<GridField> GetTypicalDocumentDisplayFields()
         {
-            string nameField = Resources.Localizer.GetText("Gridheader_DocumentTypicalName");
-            string tagIdField = Resources.Localizer.GetText("Gridheader_TagId");
-            string moduleDocumentField = Resources.Localizer.GetText("Gridheader_DocumentModule");
-            string moduleFunctionField = Resources.Localizer.GetText("Gridheader_ModuleFunction");
-            string documentLocationField = Resources.Localizer.GetText("Gridheader_DocumentLocation");
-            string structureIdField = Resources.Localizer.GetText("Gridheader_StructureId");
-            string productIdField = Resources.Localizer.GetText("Gridheader_ProductId");
-            string productNameField = Resources.Localizer.GetText("Gridheader_ProductName");
-            string productNameExtraField = Resources.Localizer.GetText("Gridheader_ProductNameExtra");
-            string productFullNameAsPath = Resources.Localizer.GetText("Gridheader_ProductFullNameAsPath");
-            string tagCodeDescription = Resources.Localizer.GetText("Gridheader_TagCodeDescription");
-            string tagCodeDescriptionAsPath = Resources.Localizer.GetText("Gridheader_TagCodeDescriptionAsPath");
-            string panelName = Resources.Localizer.GetText("Gridheader_PanelName");
-            string groupField = Resources.Localizer.GetText("Gridheader_Group");
-            string subGroupField = Resources.Localizer.GetText("Gridheader_SubGroup");
-            string descriptionField = Resources.Localizer.GetText("Gridheader_Description");
-            string newPageField = Resources.Localizer.GetText("Gridheader_NewPage");
+            string nameField = Resources.GetString("Gridheader_DocumentTypicalName");
+            string tagIdField = Resources.GetString("Gridheader_TagId");
+            string moduleDocumentField = Resources.GetString("Gridheader_DocumentModule");
+            string moduleFunctionField = Resources.GetString("Gridheader_ModuleFunction");
+            string documentLocationField = Resources.GetString("Gridheader_DocumentLocation");
+            string structureIdField = Resources.GetString("Gridheader_StructureId");
+            string productIdField = Resources.GetString("Gridheader_ProductId");
+            string productNameField = Resources.GetString("Gridheader_ProductName");
+            string productNameExtraField = Resources.GetString("Gridheader_ProductNameExtra");
+            string productFullNameAsPath = Resources.GetString("Gridheader_ProductFullNameAsPath");
+            string tagCodeDescription = Resources.GetString("Gridheader_TagCodeDescription");
+            string tagCodeDescriptionAsPath = Resources.GetString("Gridheader_TagCodeDescriptionAsPath");
+            string panelName = Resources.GetString("Gridheader_PanelName");
+            string groupField = Resources.GetString("Gridheader_Group");
+            string subGroupField = Resources.GetString("Gridheader_SubGroup");
+            string descriptionField = Resources.GetString("Gridheader_Description");
+            string newPageField = Resources.GetString("Gridheader_NewPage");
 
             var displayFields = new List<GridField>();
             displayFields.Add(new GridField(typeof(string), PropertyHelper<ISelectionTypicalDocument>.GetPropertyName(x => x.Name), nameField));
@@ -795,17 +796,17 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             documentTemplatesUC.GridController.Configure(collection, displayFields);
 
-            documentTemplatesUC.Caption = Resources.Localizer.GetText("Caption_DocumentTemplates");
+            documentTemplatesUC.Caption = Resources.GetString("Caption_DocumentTemplates");
 
             return documentTemplatesUC;
         }
 
         private List<GridField> GetDocumentTemplatesDisplayFields()
         {
-            string nameField = Resources.Localizer.GetText("Gridheader_DocumentTemplate");
-            string groupField = Resources.Localizer.GetText("Gridheader_Group");
-            string subGroupField = Resources.Localizer.GetText("Gridheader_SubGroup");
-            string descriptionField = Resources.Localizer.GetText("Gridheader_Description");
+            string nameField = Resources.GetString("Gridheader_DocumentTemplate");
+            string groupField = Resources.GetString("Gridheader_Group");
+            string subGroupField = Resources.GetString("Gridheader_SubGroup");
+            string descriptionField = Resources.GetString("Gridheader_Description");
 
             return new List<GridField>
             {
@@ -901,7 +902,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             try
             {
                 DialogProgress.ShowForm(fDocumentDesignForm, WaitAction.RefreshFields);
-                UpdateMessage(Resources.Localizer.GetText("Action_UpdatingDocumentVariable"));
+                UpdateMessage(Resources.GetString("Action_UpdatingDocumentVariable"));
                 RefreshDocumentVariable(true);
             }
             finally
@@ -964,7 +965,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             ExportFileTypes exportFileType = GetExportFileType(path);
             if (exportFileType == ExportFileTypes.Invalid)
             {
-                ShowMessageBox(Resources.Localizer.GetText("Error_Invalid_FileType"));
+                ShowMessageBox(Resources.GetString("Error_Invalid_FileType"));
                 return;
             }
 

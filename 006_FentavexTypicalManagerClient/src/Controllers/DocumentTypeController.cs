@@ -22,6 +22,7 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -109,7 +110,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         internal List<GridField> GetFieldsDocumentTypesViewLibrary()
         {
-            string userFriendlyHeader = Resources.StringResources.Gridheader_Type;
+            string userFriendlyHeader = Resources.Gridheader_Type;
 
             return new List<GridField>()
             {

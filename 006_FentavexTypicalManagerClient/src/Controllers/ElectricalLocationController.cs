@@ -35,6 +35,7 @@ using Fentavex.TypicalManager.Utils.Functions;
 using TypicalSelectionModule = Fentavex.TypicalManager.BusinessLayer.FileSupport.SelectionObjects.TypicalSelectionModule;
 using InterfaceUCTabPage = Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.ITabPage;
 using InterfaceUCTabView = Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.ITabViewUCBase;
+using Language = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -315,7 +316,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 				var firstTag = firstVisibleTab?.Tag?.ToString();
 				if (firstTag.IsNullOrWhiteSpace())
 				{
-					fMainTabView.TopText = Language.Literal.Tp("Info_NoTypicalsPresentInProject");
+					fMainTabView.TopText = Language.GetString("Info_NoTypicalsPresentInProject");
 					return;
 				}
 				
@@ -428,7 +429,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			SetDelegates(electricalLocationLevelView);
 			electricalLocationLevelView.GridController.Configure(locationLevels, displayFields);
 
-			electricalLocationLevelView.Caption = Language.Literal.Tp("Caption_ElectricalLocationLevels");
+			electricalLocationLevelView.Caption = Language.GetString("Caption_ElectricalLocationLevels");
 			electricalLocationLevelView.MultiSelectMode = false;
 			return electricalLocationLevelView;
 		}
@@ -452,8 +453,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		{
 			return new List<GridField>()
 			{
-				new GridField(typeof(UnboundColumnType), "Image", Language.Literal.Tp("Gridheader_LocationLevel"), true, GridFieldDisplayFieldType.TreeListImage, true),
-				new GridField(typeof(string), "Name", Language.Literal.Tp("Gridheader_Name"), true),
+				new GridField(typeof(UnboundColumnType), "Image", Language.GetString("Gridheader_LocationLevel"), true, GridFieldDisplayFieldType.TreeListImage, true),
+				new GridField(typeof(string), "Name", Language.GetString("Gridheader_Name"), true),
 			};
 		}
 
@@ -468,7 +469,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			var projectTypicalsUc = new ProjectTypicalsUC(GuiView.ElectricalLocationParametersView);
 			SetTags(projectTypicalsUc.TypicalGridUC, Position.Right);
 			SetDelegates(projectTypicalsUc.TypicalGridUC);
-			projectTypicalsUc.Caption = Language.Literal.Tp("Caption_ProjectTypicals");
+			projectTypicalsUc.Caption = Language.GetString("Caption_ProjectTypicals");
 			projectTypicalsUc.Configure(projectTypicals, DisplayFieldsBuilder.GetDisplayFieldsProjectTypicals());
 			projectTypicalsUc.OnDivideProjectTypicalsBy += DivideProjectTypicals;
 			projectTypicalsUc.TypicalGridUC.GridView.CustomDrawCell += TypicalGridUC_CustomDrawCell;
@@ -490,19 +491,19 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			var selectedTypicals = items.Cast<ISelectionTypicalElectrical>().ToList();
 			if (selectedTypicals.Count == 0)
 			{
-				ShowMessage(Language.Literal.Tp("Warning_NoSelectedElectricalTypicals"));
+				ShowMessage(Language.GetString("Warning_NoSelectedElectricalTypicals"));
 				return false;
 			}
 			if (!BusinessServices.ProjectService.IsActiveProjectElectricalLocationFormatPresent())
 			{
-				ShowMessage(Language.Literal.Tp("Warning_NoActiveLocationFormat"));
+				ShowMessage(Language.GetString("Warning_NoActiveLocationFormat"));
 				return false;
 			}
 			
 			var ios = ElectricalService.GetIosOfProjectTypicals();
 			// The confirmation appears only in SkipTypicalsWithIos mode and only when project
 			// typicals already have IOs.
-			if (divideSetting == DivideSetting.SkipTypicalsWithIos && ios.Any() && FormDialog.ShowWarningCancelableDialog(Language.Literal.Tp("Question_DoYouStillWantToDivideSelectedTypicals")) == System.Windows.Forms.DialogResult.Cancel)
+			if (divideSetting == DivideSetting.SkipTypicalsWithIos && ios.Any() && FormDialog.ShowWarningCancelableDialog(Language.GetString("Question_DoYouStillWantToDivideSelectedTypicals")) == System.Windows.Forms.DialogResult.Cancel)
 			{
 				return false;
 			}
@@ -562,7 +563,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 				return;
 			}
 
-			DialogProgress.SetText(Language.Literal.Tp(
+			DialogProgress.SetText(Language.GetString(
 				"Action_Dividing_Typicals_Count", progress.CurrentTypical, progress.TotalTypicals));
 		}
 
@@ -631,7 +632,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		{
 			return new TabViewUC(GetTabPagesLibrary())
 			{
-				Caption = Language.Literal.Tp("Caption_LibraryDetail")
+				Caption = Language.GetString("Caption_LibraryDetail")
 			};
 		}
 
@@ -644,7 +645,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			{
 				var pageModulesTabPage = new TabViewUC.TabPage
 				{
-					Name = Language.Literal.Tp("Caption_PageModules"),
+					Name = Language.GetString("Caption_PageModules"),
 					Control = GetPageModulesView()
 				};
 				SetTags(pageModulesTabPage.Control, Position.Right);
@@ -673,10 +674,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		{
 			return new List<GridField>()
 			{
-				new GridField(typeof(string), "Name", Language.Literal.Tp("Gridheader_Name"), true, ColumnSortOrder.Ascending),
-				new GridField(typeof(string), "Description", Language.Literal.Tp("Gridheader_Description")),
-				new GridField(typeof(string), "Group", Language.Literal.Tp("Gridheader_Group")),
-				new GridField(typeof(string), "SubGroup", Language.Literal.Tp("Gridheader_SubGroup"))
+				new GridField(typeof(string), "Name", Language.GetString("Gridheader_Name"), true, ColumnSortOrder.Ascending),
+				new GridField(typeof(string), "Description", Language.GetString("Gridheader_Description")),
+				new GridField(typeof(string), "Group", Language.GetString("Gridheader_Group")),
+				new GridField(typeof(string), "SubGroup", Language.GetString("Gridheader_SubGroup"))
 			};
 		}
 
@@ -693,7 +694,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			fDetailsUC = new TabViewUC(pageTemplateTabs)
 			{
 				TopText = " ",
-				Caption = Language.Literal.Tp("Caption_PageModuleDetails")
+				Caption = Language.GetString("Caption_PageModuleDetails")
 			};
 			return fDetailsUC;
 		}
@@ -705,7 +706,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			{
 				var tabPage = new TabViewUC.TabPage
 				{
-					Name = Language.Literal.Tp("Caption_Attributes"),
+					Name = Language.GetString("Caption_Attributes"),
 					Control = GetTemplateAttributesView()
 				};
 				SetTags(tabPage.Control, Position.Right);

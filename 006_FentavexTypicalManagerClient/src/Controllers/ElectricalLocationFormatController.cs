@@ -20,6 +20,7 @@ using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
+using Translator = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -68,9 +69,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		private List<GridField> GetDisplayFieldsMainView()
 		{
-			string gridHeaderName = Translator.Translate("Gridheader_LocationFormatName");
-			string gridHeaderEnable = Translator.Translate("Gridheader_Enable");
-			string gridHeaderDefault = Translator.Translate("Gridheader_Default");
+			string gridHeaderName = Translator.GetString("Gridheader_LocationFormatName");
+			string gridHeaderEnable = Translator.GetString("Gridheader_Enable");
+			string gridHeaderDefault = Translator.GetString("Gridheader_Default");
 
 			return new List<GridField>
 				   {
@@ -84,7 +85,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		private List<DetailType> GetLocationFormatDetailsViewDetail()
 		{
-			DetailType detailLocationFormatTemplateType = new DetailType(Translator.Translate("Caption_LocationFormat_TemplateType"), "TemplatesTypeElectrical", GetDetailFieldsTemplateTypes());
+			DetailType detailLocationFormatTemplateType = new DetailType(Translator.GetString("Caption_LocationFormat_TemplateType"), "TemplatesTypeElectrical", GetDetailFieldsTemplateTypes());
 			List<DetailType> dataViewDetails = new List<DetailType>();
 			dataViewDetails.Add(detailLocationFormatTemplateType);
 
@@ -98,9 +99,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		private List<GridField> GetDetailFieldsTemplateTypes()
 		{
-			string gridHeaderTemplateType = Translator.Translate("Gridheader_TemplateType");
-			string gridHeaderTemplateTypeStartTemplate = Translator.Translate("Gridheader_TemplateTypeStartTemplate");
-			string gridHeaderTemplateTypeTemplate = Translator.Translate("Gridheader_TemplateTypeTemplate");
+			string gridHeaderTemplateType = Translator.GetString("Gridheader_TemplateType");
+			string gridHeaderTemplateTypeStartTemplate = Translator.GetString("Gridheader_TemplateTypeStartTemplate");
+			string gridHeaderTemplateTypeTemplate = Translator.GetString("Gridheader_TemplateTypeTemplate");
 
 			return new List<GridField>
 			       {
@@ -112,11 +113,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		private List<GridField> GetDetailFieldsLocationLevels()
 		{
-			string gridHeaderName = Translator.Translate("Gridheader_LocationLevelName");
-			string gridHeaderDescription = Translator.Translate("Gridheader_LocationLevelDescription");
-			string gridHeaderAttributeName = Translator.Translate("Gridheader_Attribute");
-			string gridHeaderValue = Translator.Translate("Gridheader_AttributeValue");
-			string gridHeaderAttributeType = Translator.Translate("Gridheader_AttributeType");
+			string gridHeaderName = Translator.GetString("Gridheader_LocationLevelName");
+			string gridHeaderDescription = Translator.GetString("Gridheader_LocationLevelDescription");
+			string gridHeaderAttributeName = Translator.GetString("Gridheader_Attribute");
+			string gridHeaderValue = Translator.GetString("Gridheader_AttributeValue");
+			string gridHeaderAttributeType = Translator.GetString("Gridheader_AttributeType");
 
 			// AttributeValue has no fixed editor: DoGetCellValueAttributeType supplies one per row
 			// from the level's attribute. Sorting by display text orders the mixed value types as
@@ -135,7 +136,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		{
 			TabPage templateLibraryPage = new TabPage
 			{
-				Name = Translator.Translate("Caption_ElectricalTemplates"),
+				Name = Translator.GetString("Caption_ElectricalTemplates"),
 				Control = GetElectricalTemplateLibraryView()
 			};
 			SetTags(templateLibraryPage.Control, Position.Bottom);
@@ -169,10 +170,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		private List<GridField> GetDisplayFieldsLibraryElectricalTemplates()
 		{
-			string gridHeaderName = Translator.Translate("Gridheader_TemplateName");
-			string gridHeaderDescription = Translator.Translate("Gridheader_TemplateDescription");
-			string gridHeaderGroup = Translator.Translate("Gridheader_Group");
-			string gridHeaderSubGroup = Translator.Translate("Gridheader_SubGroup");
+			string gridHeaderName = Translator.GetString("Gridheader_TemplateName");
+			string gridHeaderDescription = Translator.GetString("Gridheader_TemplateDescription");
+			string gridHeaderGroup = Translator.GetString("Gridheader_Group");
+			string gridHeaderSubGroup = Translator.GetString("Gridheader_SubGroup");
 
 			return new List<GridField>
 			       {
@@ -435,7 +436,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 				return true;
 			}
 
-			FormDialog.ShowWarningDialog(Translator.Translate("Warning_OnlyDeleteLocationFormat"));
+			FormDialog.ShowWarningDialog(Translator.GetString("Warning_OnlyDeleteLocationFormat"));
 			showDeleteQuestion = false;
 			return false;
 		}

@@ -40,6 +40,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Instances;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.PresentationLayer;
+using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

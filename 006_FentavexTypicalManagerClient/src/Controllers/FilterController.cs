@@ -11,6 +11,7 @@ using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using ResourceHelper = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

@@ -19,6 +19,7 @@ using Fentavex.TypicalManager.Common.UI.TypicalEditors;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
+using Language = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -124,11 +125,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		/// <returns>Das <see cref="GridField">GridField</see>-Objekt</returns>
 		private List<GridField> GetDisplayFieldsIoFormatDefinitions()
 		{
-			string headerName = Language.GetInstance().GetString("Gridheader_IoFormatName");
-			string headerDescription = Language.GetInstance().GetString("Gridheader_IoFormatDescription");
-			string headerEnabled = Language.GetInstance().GetString("Gridheader_Enable");
-			string headerInUse = Language.GetInstance().GetString("Gridheader_InUse");
-			string headerValid = Language.GetInstance().GetString("Gridheader_IsValid");
+			string headerName = Language.GetString("Gridheader_IoFormatName");
+			string headerDescription = Language.GetString("Gridheader_IoFormatDescription");
+			string headerEnabled = Language.GetString("Gridheader_Enable");
+			string headerInUse = Language.GetString("Gridheader_InUse");
+			string headerValid = Language.GetString("Gridheader_IsValid");
 
 			return new List<GridField>
 			{
@@ -144,20 +145,20 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		{
 			return new List<DetailType>
 			{
-				new DetailType(Language.GetInstance().GetString("Caption_IoTypes"), nameof(IoFormat.IoFormatDescriptions), GetDetailFieldsIoFormatDescriptions())
+				new DetailType(Language.GetString("Caption_IoTypes"), nameof(IoFormat.IoFormatDescriptions), GetDetailFieldsIoFormatDescriptions())
 			};
 		}
 
 		private static List<GridField> GetDetailFieldsIoFormatDescriptions()
 		{
-			var headerIoFormatConfigName = Language.GetInstance().GetString("Gridheader_IoType");
-			var headerIoFormatDescription = Language.GetInstance().GetString("Gridheader_IOTypeDescription");
-			var headerIoFormatConfigRef = Language.GetInstance().GetString("Gridheader_IoTypeConfig");
-			var headerIoFormatConfigAsString = Language.GetInstance().GetString("Gridheader_IoTypeViewConfig");
+			var headerIoFormatConfigName = Language.GetString("Gridheader_IoType");
+			var headerIoFormatDescription = Language.GetString("Gridheader_IOTypeDescription");
+			var headerIoFormatConfigRef = Language.GetString("Gridheader_IoTypeConfig");
+			var headerIoFormatConfigAsString = Language.GetString("Gridheader_IoTypeViewConfig");
 			// The code header is extended with the caption of the language whose code is edited.
-			var headerCode = $"{Language.GetInstance().GetString("Gridheader_IoTypeCode")} ({Language.GetInstance().GetString("Caption_EngGermany")})";
-			var headerDataType = Language.GetInstance().GetString("Gridheader_IoTypeDataType");
-			var headerEnabled = Language.GetInstance().GetString("Gridheader_Enable");
+			var headerCode = $"{Language.GetString("Gridheader_IoTypeCode")} ({Language.GetString("Caption_EngGermany")})";
+			var headerDataType = Language.GetString("Gridheader_IoTypeDataType");
+			var headerEnabled = Language.GetString("Gridheader_Enable");
 
 			return new List<GridField>
 			{

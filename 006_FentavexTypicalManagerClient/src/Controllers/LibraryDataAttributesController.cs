@@ -43,6 +43,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Utils.Exceptions;
+using LanguageManager = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -66,11 +67,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private EngineeringImageHelper fEngineeringImageHelper;
         private EngineeringDetailAttributeFilterController fAttributeFilterController;
 
-        private readonly ViewTypeObject fDataViewType = new ViewTypeObject(LanguageManager.GetText("Caption_LibraryDataView_DataViewName"),
-            LanguageManager.GetText("Caption_LibraryDataView_DataViewDescription"), ViewType.DataView);
+        private readonly ViewTypeObject fDataViewType = new ViewTypeObject(LanguageManager.GetString("Caption_LibraryDataView_DataViewName"),
+            LanguageManager.GetString("Caption_LibraryDataView_DataViewDescription"), ViewType.DataView);
 
-        private readonly ViewTypeObject fLinkedViewType = new ViewTypeObject(LanguageManager.GetText("Caption_LibraryDataView_RelationViewName"),
-            LanguageManager.GetText("Caption_LibraryDataView_RelationViewDescription"), ViewType.RelationView);
+        private readonly ViewTypeObject fLinkedViewType = new ViewTypeObject(LanguageManager.GetString("Caption_LibraryDataView_RelationViewName"),
+            LanguageManager.GetString("Caption_LibraryDataView_RelationViewDescription"), ViewType.RelationView);
 
         private readonly Dictionary<AttributeKey, RepositoryItem> fRepositoryItems =
             new Dictionary<AttributeKey, RepositoryItem>();
@@ -341,7 +342,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             fViewTypesUC.GridView.BestFitColumns();
             fViewTypesUC.GridView.FocusedRowChanged += GridView_FocusedRowChanged;
 
-            fViewTypesUC.Caption = LanguageManager.GetText("Caption_LibraryDataViewType");
+            fViewTypesUC.Caption = LanguageManager.GetString("Caption_LibraryDataViewType");
             SelectViewType(fViewTypesUC.GridView, fDataViewType);
         }
 
@@ -395,8 +396,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private List<GridField> GetViewTypeGridFields()
         {
-            var header = LanguageManager.GetText("Gridheader_Name");
-            var description = LanguageManager.GetText("Gridheader_Description");
+            var header = LanguageManager.GetString("Gridheader_Name");
+            var description = LanguageManager.GetString("Gridheader_Description");
             var viewTypeHeader = new List<GridField>
             {
                 new GridField(typeof(string), "ViewName", header),
@@ -813,21 +814,21 @@ namespace Fentavex.TypicalManager.Client.Controllers
             var gridFields = new List<GridField>
             {
                 new GridField(typeof(UnboundColumnType),
-                    ColumnNameUnboundIdAsPath, LanguageManager.GetText("Gridheader_ProductIdPath")),
+                    ColumnNameUnboundIdAsPath, LanguageManager.GetString("Gridheader_ProductIdPath")),
                 new GridField(typeof(UnboundColumnType),
-                    ColumnNameUnboundId, LanguageManager.GetText("Gridheader_ProductId")),
+                    ColumnNameUnboundId, LanguageManager.GetString("Gridheader_ProductId")),
                 new GridField(typeof(UnboundColumnType),
-                    ColumnNameUnboundRootId, LanguageManager.GetText("Gridheader_RootProductId")) {Visible = import},
+                    ColumnNameUnboundRootId, LanguageManager.GetString("Gridheader_RootProductId")) {Visible = import},
                 new GridField(typeof(UnboundColumnType),
-                    ColumnNameUnboundName, LanguageManager.GetText("Gridheader_ProductName")),
+                    ColumnNameUnboundName, LanguageManager.GetString("Gridheader_ProductName")),
                 new GridField(typeof(UnboundColumnType),
-                    ColumnNameUnboundNameExtra, LanguageManager.GetText("Gridheader_ProductNameExtra")),
+                    ColumnNameUnboundNameExtra, LanguageManager.GetString("Gridheader_ProductNameExtra")),
                 new GridField(typeof(UnboundColumnType),
-                    ColumnNameUnboundStructureId, LanguageManager.GetText("Gridheader_ProductStructureId")),
+                    ColumnNameUnboundStructureId, LanguageManager.GetString("Gridheader_ProductStructureId")),
                 new GridField(typeof(UnboundColumnType),
-                    ColumnNameUnboundCodeDescription, LanguageManager.GetText("Gridheader_TagCodeDescription")),
+                    ColumnNameUnboundCodeDescription, LanguageManager.GetString("Gridheader_TagCodeDescription")),
                 new GridField(typeof(UnboundColumnType), ColumnNameUnboundCodeDescriptionExtra,
-                    LanguageManager.GetText("Gridheader_TagCodeDescriptionExtra"))
+                    LanguageManager.GetString("Gridheader_TagCodeDescriptionExtra"))
             };
             return gridFields;
         }
@@ -837,51 +838,51 @@ namespace Fentavex.TypicalManager.Client.Controllers
             var gridFields = new List<GridField>
             {
                 new GridField(typeof(UnboundColumnType),
-                    ColumnNameUnboundIdAsPath, LanguageManager.GetText("Gridheader_ProductIdPath")),
+                    ColumnNameUnboundIdAsPath, LanguageManager.GetString("Gridheader_ProductIdPath")),
                 new GridField(typeof(UnboundColumnType),
-                    ColumnNameUnboundId, LanguageManager.GetText("Gridheader_ProductId")),
+                    ColumnNameUnboundId, LanguageManager.GetString("Gridheader_ProductId")),
                 new GridField(typeof(UnboundColumnType),
-                    ColumnNameUnboundRootId, LanguageManager.GetText("Gridheader_RootProductId")) {Visible = import},
+                    ColumnNameUnboundRootId, LanguageManager.GetString("Gridheader_RootProductId")) {Visible = import},
                 new GridField(typeof(UnboundColumnType),
-                    ColumnNameUnboundName, LanguageManager.GetText("Gridheader_ProductName")),
+                    ColumnNameUnboundName, LanguageManager.GetString("Gridheader_ProductName")),
                 new GridField(typeof(UnboundColumnType),
-                    ColumnNameUnboundNameExtra, LanguageManager.GetText("Gridheader_ProductNameExtra")),
+                    ColumnNameUnboundNameExtra, LanguageManager.GetString("Gridheader_ProductNameExtra")),
                 new GridField(typeof(UnboundColumnType),
-                    ColumnNameUnboundStructureId, LanguageManager.GetText("Gridheader_ProductStructureId")),
+                    ColumnNameUnboundStructureId, LanguageManager.GetString("Gridheader_ProductStructureId")),
                 new GridField(typeof(UnboundColumnType),
-                    ColumnNameUnboundCodeDescription, LanguageManager.GetText("Gridheader_TagCodeDescription")),
+                    ColumnNameUnboundCodeDescription, LanguageManager.GetString("Gridheader_TagCodeDescription")),
                 new GridField(typeof(UnboundColumnType), ColumnNameUnboundCodeDescriptionExtra,
-                    LanguageManager.GetText("Gridheader_TagCodeDescriptionExtra")),
+                    LanguageManager.GetString("Gridheader_TagCodeDescriptionExtra")),
                 new GridField(typeof(string), "Name", moduleHeader),
-                new GridField(typeof(string), "Function", LanguageManager.GetText("Gridheader_ModuleFunction"))
+                new GridField(typeof(string), "Function", LanguageManager.GetString("Gridheader_ModuleFunction"))
             };
             return gridFields;
         }
 
         private IEnumerable<GridField> GetDisplayFieldsModuleIo(bool isImport)
         {
-            var gridFields = GetDisplayFieldsModule(LanguageManager.GetText("Gridheader_IoModule"), isImport);
+            var gridFields = GetDisplayFieldsModule(LanguageManager.GetString("Gridheader_IoModule"), isImport);
             return ModuleIoDisplayFieldsBuilder.GetDisplayFieldsModuleIo(gridFields, TmFunction, isImport);
         }
 
         private IEnumerable<GridField> GetDisplayFieldsModuleLogical(bool isImport)
         {
-            return GetDisplayFieldsModule(LanguageManager.GetText("Gridheader_LogicalModule"), isImport);
+            return GetDisplayFieldsModule(LanguageManager.GetString("Gridheader_LogicalModule"), isImport);
         }
 
         private IEnumerable<GridField> GetDisplayFieldsModuleScada(bool isImport)
         {
-            return GetDisplayFieldsModule(LanguageManager.GetText("Gridheader_ScadaModule"), isImport);
+            return GetDisplayFieldsModule(LanguageManager.GetString("Gridheader_ScadaModule"), isImport);
         }
 
         private IEnumerable<GridField> GetDisplayFieldsModuleDocument(bool isImport)
         {
-            return GetDisplayFieldsModule(LanguageManager.GetText("Gridheader_DocumentModule"), isImport);
+            return GetDisplayFieldsModule(LanguageManager.GetString("Gridheader_DocumentModule"), isImport);
         }
 
         private IEnumerable<GridField> GetDisplayFieldsModuleElectrical(bool isImport)
         {
-            return GetDisplayFieldsModule(LanguageManager.GetText("Gridheader_ElectricalModule"), isImport);
+            return GetDisplayFieldsModule(LanguageManager.GetString("Gridheader_ElectricalModule"), isImport);
         }
 
         private List<GridField> GetDisplayFieldsTemplate(string templateHeader)
@@ -899,25 +900,25 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // Template fields are built once and reused. Callers copy them into a new list before
             // adding attribute columns.
             return fDisplayFieldsLogicalTemplate ??
-                   (fDisplayFieldsLogicalTemplate = GetDisplayFieldsTemplate(LanguageManager.GetText("Gridheader_LogicalTemplate")));
+                   (fDisplayFieldsLogicalTemplate = GetDisplayFieldsTemplate(LanguageManager.GetString("Gridheader_LogicalTemplate")));
         }
 
         private IEnumerable<GridField> GetDisplayFieldsTemplateScada()
         {
             return fDisplayFieldsScadaTemplate ??
-                   (fDisplayFieldsScadaTemplate = GetDisplayFieldsTemplate(LanguageManager.GetText("Gridheader_ScadaTemplate")));
+                   (fDisplayFieldsScadaTemplate = GetDisplayFieldsTemplate(LanguageManager.GetString("Gridheader_ScadaTemplate")));
         }
 
         private IEnumerable<GridField> GetDisplayFieldsTemplateElectrical()
         {
             return fDisplayFieldsElectricalTemplate ??
-                   (fDisplayFieldsElectricalTemplate = GetDisplayFieldsTemplate(LanguageManager.GetText("Gridheader_PageModule")));
+                   (fDisplayFieldsElectricalTemplate = GetDisplayFieldsTemplate(LanguageManager.GetString("Gridheader_PageModule")));
         }
 
         private IEnumerable<GridField> GetDisplayFieldsTemplateDocument()
         {
             return fDisplayFieldsDocumentTemplate ??
-                   (fDisplayFieldsDocumentTemplate = GetDisplayFieldsTemplate(LanguageManager.GetText("Gridheader_DocumentTemplate")));
+                   (fDisplayFieldsDocumentTemplate = GetDisplayFieldsTemplate(LanguageManager.GetString("Gridheader_DocumentTemplate")));
         }
 
         private ModuleBase GetSelectedModuleBase()
@@ -1247,7 +1248,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // export.
             if (ActiveView.GridView.GetRow(0) is not FentavexBase baseObject)
             {
-                throw new FunctionalException(LanguageManager.GetText("Error_ImportNoData"), null);
+                throw new FunctionalException(LanguageManager.GetString("Error_ImportNoData"), null);
             }
 
             // The collection type follows the first row, so all processed rows are expected to be

@@ -14,6 +14,7 @@ using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Language = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -70,7 +71,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private List<GridField> GetDisplayFields()
         {
             return new List<GridField> {
-                new GridField(typeof(string), "Name", Language.Tx("Gridheader_ManufacturerName"),
+                new GridField(typeof(string), "Name", Language.GetString("Gridheader_ManufacturerName"),
                     false, ColumnSortOrder.Ascending, true)
             };
         }

@@ -18,6 +18,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using LightInject;
+using Language = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -50,7 +51,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             SetDelegates(fManufacturerGroupUC);
             // Hersteller-Grid holen und ausstatten
             var manufacturerGroupUC = fLibraryManufacturerController.BaseGridUC;
-            manufacturerGroupUC.Caption = Language.Tx("CaptionManufacturers");
+            manufacturerGroupUC.Caption = Language.GetString("CaptionManufacturers");
             // After a manufacturer edit, such as a renamed manufacturer, the link rows would still
             // show the old name until their links are reloaded.
             fLibraryManufacturerController.OnCellValueChanged += UpdateManufacturerGroupLinkData;
@@ -71,7 +72,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             // "ManufacturerGroupLinks" must match the collection property on ManufacturerGroup
             // that supplies the detail rows.
-            var aDetailType = new DetailType(Language.Tx("CaptionManufacturers"),
+            var aDetailType = new DetailType(Language.GetString("CaptionManufacturers"),
                 "ManufacturerGroupLinks", GetDisplayFieldsManufacturerGroupLink());
             return new List<DetailType>(1) { aDetailType };
         }
@@ -82,13 +83,13 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 new GridField(
                     typeof(string),
                     "Name",
-                    Language.Tx("Gridheader_ManufacturerGroupName"),
+                    Language.GetString("Gridheader_ManufacturerGroupName"),
                     false,
                     ColumnSortOrder.Ascending, true),
                 new GridField(
                     typeof(string),
                     "Description",
-                    Language.Tx("Gridheader_Description"),
+                    Language.GetString("Gridheader_Description"),
                     false,
                     ColumnSortOrder.None,
                     GridFieldDisplayFieldType.MemoEdit)
@@ -98,7 +99,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private List<GridField> GetDisplayFieldsManufacturerGroupLink()
         {
             var listIner = new List<GridField>();
-            var signForManufacturerName = Language.Tx("Gridheader_ManufacturerName");
+            var signForManufacturerName = Language.GetString("Gridheader_ManufacturerName");
             // Building the path from an expression keeps the column in step if Manufacturer.Name
             // is renamed.
             listIner.Add(new GridField(typeof(string),
@@ -107,7 +108,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // Sorting ascending by SequenceNumber shows the links in their stored order.
             listIner.Add(new GridField(typeof(int),
                 ExpressionUtils<ManufacturerGroupLink>.GetPath(x => x.SequenceNumber),
-                Language.Tx("Gridheader_SequenceNumber"), true, ColumnSortOrder.Ascending, false));
+                Language.GetString("Gridheader_SequenceNumber"), true, ColumnSortOrder.Ascending, false));
             return listIner;
         }
 

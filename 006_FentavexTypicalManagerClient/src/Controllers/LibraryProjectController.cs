@@ -18,6 +18,7 @@ using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Utils.Enums;
 using LightInject;
 using System;
+using Language = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -71,7 +72,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private BaseUC GetLibraryDataView()
         {
-            BaseUC ret = new TabViewUC(new List<TabViewUC.TabPage> { GetTabPageLibraryAttributes() }) { Caption = Language.Tx("Caption_LibraryDetail") };
+            BaseUC ret = new TabViewUC(new List<TabViewUC.TabPage> { GetTabPageLibraryAttributes() }) { Caption = Language.GetString("Caption_LibraryDetail") };
             SetTags(ret, Position.Detail);
             return ret;
         }
@@ -82,7 +83,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             IList<AttributeMainType> attributeTypes = new List<AttributeMainType>() { AttributeMainType.Calculation, AttributeMainType.Equation, AttributeMainType.SystemConfiguration };
             var tabPage = new TabViewUC.TabPage
             {
-                Name = Language.Tx("Caption_Attributes"),
+                Name = Language.GetString("Caption_Attributes"),
                 Control = fLibraryDetailAttributesController.Value.CreateAttributeDataViewLibrary(attributeTypes)
             };
             // A change in the library attribute collection redraws the project attribute grid.

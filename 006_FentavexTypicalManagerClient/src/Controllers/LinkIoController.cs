@@ -15,6 +15,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Link;
+using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -88,7 +89,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             {
                 form.BaseGridUC.GridController.DoCustomUnboundColumnData += ManageIoItemInUse;
                 form.OnOkClick += OnIoItemsOkClick;
-                form.Text = Resources.Tmp.Caption_SelectModuleIo;
+                form.Text = Resources.Caption_SelectModuleIo;
                 form.ShowDialog();
             }
 
@@ -122,7 +123,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             // Uses the items' default equality, so a row shows as used only if that same IO is in
             // fUsedModuleIos.
-            e.Value = Resources.Tmp.GetResFromKey(fUsedModuleIos.Cast<object>().Contains(e.Row) ? "Value_Yes" : "Value_No");
+            e.Value = Resources.GetResFromKey(fUsedModuleIos.Cast<object>().Contains(e.Row) ? "Value_Yes" : "Value_No");
         }
     }
 }

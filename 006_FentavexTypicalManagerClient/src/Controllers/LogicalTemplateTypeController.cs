@@ -9,6 +9,7 @@ using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Common.UI.Translater;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using MultiLanguage = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -27,7 +28,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		{
 			var displayFields = new List<GridField>();
 
-			var name = MultiLanguage.Instance().GetString("Gridheader_TemplateType");
+			var name = MultiLanguage.GetString("Gridheader_TemplateType");
 			// The grid has one column, bound to the "Name" property and sorted ascending, with a
 			// localized header.
 			displayFields.Add(new GridField(typeof(string), "Name", name, false, ColumnSortOrder.Ascending, true, false));

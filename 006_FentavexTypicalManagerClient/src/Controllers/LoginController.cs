@@ -19,6 +19,7 @@ using Fentavex.TypicalManager.Interface.Utils.Dto;
 using Fentavex.TypicalManager.Utils.Exceptions;
 using Fentavex.TypicalManager.Client.JsonHelpers;
 using Ninject;
+using MultiLanguage = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -145,11 +146,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		{
 			// The "browse for more" placeholder entries of the server and database lists are
 			// stored as empty, so the localized prompt text never ends up in the settings.
-			info.ServerName = info.ServerName == MultiLanguage.Instance().GetString("Login_Browse_For_More_Servers")
+			info.ServerName = info.ServerName == MultiLanguage.GetString("Login_Browse_For_More_Servers")
 							  ? string.Empty
 							  : info.ServerName;
 
-			info.DatabaseName = info.DatabaseName == MultiLanguage.Instance().GetString("Login_Browse_For_More_Databases")
+			info.DatabaseName = info.DatabaseName == MultiLanguage.GetString("Login_Browse_For_More_Databases")
 									? string.Empty
 									: info.DatabaseName;
 
@@ -186,7 +187,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		private static string OnValidateDatabaseName(string value)
 		{
-			return string.IsNullOrEmpty(value) ? MultiLanguage.Instance().GetString("Input_RequiredFieldSQLDatabases") : string.Empty;
+			return string.IsNullOrEmpty(value) ? MultiLanguage.GetString("Input_RequiredFieldSQLDatabases") : string.Empty;
 		}
 
 		private void OnValidateServerName(object sender, YValidateDataEventArgs e)
@@ -196,7 +197,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		private static string OnValidateServerName(string value)
 		{
-			return string.IsNullOrEmpty(value) ? MultiLanguage.Instance().GetString("Input_RequiredFieldSQLServer") : string.Empty;
+			return string.IsNullOrEmpty(value) ? MultiLanguage.GetString("Input_RequiredFieldSQLServer") : string.Empty;
 		}
 
 		/// <summary>
@@ -236,7 +237,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		private static string OnValidateSqlPassword(string passWord)
 		{
-			return string.IsNullOrEmpty(passWord) ? MultiLanguage.Instance().GetString("Input_RequiredFieldSQLPassword") : string.Empty;
+			return string.IsNullOrEmpty(passWord) ? MultiLanguage.GetString("Input_RequiredFieldSQLPassword") : string.Empty;
 		}
 
 		private static void OnValidateSqlUser(object sender, YValidateDataEventArgs e)
@@ -246,7 +247,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		private static string OnValidateSqlUser(string userName)
 		{
-			return string.IsNullOrEmpty(userName) ? MultiLanguage.Instance().GetString("Input_RequiredFieldSQLUser") : string.Empty;
+			return string.IsNullOrEmpty(userName) ? MultiLanguage.GetString("Input_RequiredFieldSQLUser") : string.Empty;
 		}
 
 		private static void OnValidateUser(object sender, YValidateDataEventArgs e)
@@ -256,7 +257,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		private static string OnValidateUser(string userName)
 		{
-			return string.IsNullOrEmpty(userName) ? MultiLanguage.Instance().GetString("Input_RequiredField") : string.Empty;
+			return string.IsNullOrEmpty(userName) ? MultiLanguage.GetString("Input_RequiredField") : string.Empty;
 		}
 
 		private void OnGetSqlDatabaseNames(object sender, GetSqlDatabaseNamesEventArgs e)
@@ -347,8 +348,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			// deactivation popup opens at once. The early return skips the generic handling below.
 			if (errorMessage.Contains("OFFLINE_LICENSE_STILL_ACTIVE"))
 			{
-				var licenseFileIsActive = $@"{MultiLanguage.Instance().GetString("License_OfflineStillActive")} {'\n'}" +
-										  $@"{MultiLanguage.Instance().GetString("License_FirstDeactivateThisLicense")}";
+				var licenseFileIsActive = $@"{MultiLanguage.GetString("License_OfflineStillActive")} {'\n'}" +
+										  $@"{MultiLanguage.GetString("License_FirstDeactivateThisLicense")}";
 				errorMessage = errorMessage.Replace("OFFLINE_LICENSE_STILL_ACTIVE", licenseFileIsActive);
 				FormDialog.ShowErrorDialog(errorMessage, true);
 				TmClientApplication.CloseTmSplashScreen();
@@ -358,7 +359,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			}
 			// An exact match on the localized "not found" text also opens the options and marks
 			// the license field before the common error dialog.
-			if (errorMessage == MultiLanguage.Instance().GetString("License_NotFound"))
+			if (errorMessage == MultiLanguage.GetString("License_NotFound"))
 			{
 				loginForm.ShowOptions();
 				loginForm.SetLicenseError(errorMessage);

@@ -11,6 +11,7 @@ using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Translater;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Utils.Exceptions;
+using MultiLanguage = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -112,7 +113,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 					// finally even if creation throws.
 					if (fManager.CreateOfflineLicenceActivationFile(e.LicenseKey, filePath))
 					{
-						FormDialog.ShowInformationDialog(fCreateActivationFileForm, MultiLanguage.Instance().GetString("License_OfflineLicenseFileCreated"));
+						FormDialog.ShowInformationDialog(fCreateActivationFileForm, MultiLanguage.GetString("License_OfflineLicenseFileCreated"));
 						fCreateActivationFileForm.Next();
 					}
 				}
@@ -185,7 +186,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			// With no active license, no save dialog is offered.
 			if (!fManager.AnyActiveLicense())
 			{
-				FormDialog.ShowInformationDialog(fCreateDeActivationFileForm, MultiLanguage.Instance().GetString("License_NoActiveLicense"));
+				FormDialog.ShowInformationDialog(fCreateDeActivationFileForm, MultiLanguage.GetString("License_NoActiveLicense"));
 				return;
 			}
 
@@ -200,7 +201,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 				if(fManager.CreateOfflineLicenceDeactivationFile(filePath))
 				{
-					FormDialog.ShowInformationDialog(fCreateDeActivationFileForm, MultiLanguage.Instance().GetString("License_OfflineDeactivationFileCreated"));
+					FormDialog.ShowInformationDialog(fCreateDeActivationFileForm, MultiLanguage.GetString("License_OfflineDeactivationFileCreated"));
 					// Deactivated is recorded only after the file has been written.
 					fOfflineResult = OfflineResult.Deactivated;
 				}

@@ -33,6 +33,7 @@ using Fentavex.TypicalManager.BusinessLayer.Services;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
+using Language = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -198,7 +199,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             if (columnFieldName == nameof(TypicalAttribute.UnboundDerived))
             {
-                return Language.GetTranslation("ToolTip_ModuleAttributeIsDerivedFromTypical");
+                return Language.GetString("ToolTip_ModuleAttributeIsDerivedFromTypical");
             }
 
             return string.Empty;
@@ -272,7 +273,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 return;
             }
 
-            using var ignoredTypicalsForm = FormBuilder.BuildGeneralListForm(Language.GetTranslation("Caption_IgnoredModules"), Language.GetTranslation("Warning_ModulesAlreadyExist"), ignoredTypicals);
+            using var ignoredTypicalsForm = FormBuilder.BuildGeneralListForm(Language.GetString("Caption_IgnoredModules"), Language.GetString("Warning_ModulesAlreadyExist"), ignoredTypicals);
             ignoredTypicalsForm.ShowDialog();
         }
 
@@ -644,7 +645,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             {
                 showDeleteQuestion = false;
 
-                return FormDialog.ShowWarningYesNoDialog(Language.GetTranslation("Question_DeleteUsedTypical")) == DialogResult.Yes;
+                return FormDialog.ShowWarningYesNoDialog(Language.GetString("Question_DeleteUsedTypical")) == DialogResult.Yes;
             }
 
             return base.DoAllowDelete(entities, out showDeleteQuestion);
@@ -676,7 +677,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         protected BaseUC GetLibraryDataView()
         {
-            return new TabViewUC(GetTabPagesLibrary()) { Caption = Language.GetTranslation("Caption_LibraryDetail") };
+            return new TabViewUC(GetTabPagesLibrary()) { Caption = Language.GetString("Caption_LibraryDetail") };
         }
 
         /// <summary>
@@ -697,7 +698,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private TabViewUC.TabPage CreateTabPageAttribute()
         {
             TabViewUC.TabPage tabPage = new TabViewUC.TabPage();
-            tabPage.Name = Language.GetTranslation("Caption_Attributes");
+            tabPage.Name = Language.GetString("Caption_Attributes");
             tabPage.Control = LibraryViewController.CreateAttributeDataViewLibrary(GetModuleType());
             // LibraryViewController is cached, so each call adds another handler and one change
             // then triggers several commits and refreshes.
@@ -714,7 +715,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             TabViewUC.TabPage tabPage = new TabViewUC.TabPage()
             {
-                Name = Language.GetTranslation("Caption_ValueSets"),
+                Name = Language.GetString("Caption_ValueSets"),
                 Control = fValueSetController.GetValueSetsLibraryData(GuiView, DragDropMode.DropModule)
             };
             SetTags(tabPage.Control, Position.Second);

@@ -9,6 +9,7 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -34,7 +35,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private IProductInterfacePropertiesControllerHelper ProductInterfacePropertiesControllerHelper { get; }
 
-        protected override string Caption => Resources.Tmp.Caption_InterfaceAttributes;
+        protected override string Caption => Resources.Caption_InterfaceAttributes;
 
         protected override List<GridField> GetDisplayFields(IContextSession contextSession)
         {

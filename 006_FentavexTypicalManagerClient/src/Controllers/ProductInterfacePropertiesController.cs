@@ -17,6 +17,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using DialogResult = System.Windows.Forms.DialogResult;
+using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -45,7 +46,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private IProductInterfacePropertiesControllerHelper ProductInterfacePropertiesControllerHelper { get; }
 
-        protected override string Caption => Resources.Tmp.Caption_Interfaces;
+        protected override string Caption => Resources.Caption_Interfaces;
 
         protected override List<GridField> GetDisplayFields(IContextSession contextSession)
         {

@@ -42,6 +42,7 @@ using Fentavex.TypicalManager.Common.UI.Forms;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer;
 using DevExpress.Utils.Svg;
 using DevExpress.Xpo;
+using Captions = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

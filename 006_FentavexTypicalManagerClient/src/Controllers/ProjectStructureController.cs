@@ -1,3 +1,5 @@
+using Language = Fentavex.TypicalManager.Client.Properties.Resources;
+using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 namespace Fentavex.TypicalManager.Client.Controllers
 {
     #region Imports

@@ -20,6 +20,7 @@ using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.PresentationLayer.Controllers;
 using Fentavex.TypicalManager.Utils.Dto;
 using Fentavex.TypicalManager.Utils.Interfaces;
+using Language = Fentavex.TypicalManager.Client.Properties.Resources;
 
 
 namespace Fentavex.TypicalManager.Client.Controllers
@@ -72,7 +73,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
     public void AskCalculate(IFormDialogController dialog)
     {
-      var message = Language.Translate("Information_AskConfigurationCalculate");
+      var message = Language.GetString("Information_AskConfigurationCalculate");
       if (dialog.ShowMessageFormInformation(message, FormDialogButton.YesNo) == FormDialogSelection.Yes)
       {
         TryCalculate(dialog);

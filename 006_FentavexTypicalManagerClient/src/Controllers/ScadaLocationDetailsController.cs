@@ -11,6 +11,7 @@ using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.UserControls.TabViewUC;
 using Fentavex.TypicalManager.Client.Interfaces.SoftwareLocationDetails;
+using Res = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

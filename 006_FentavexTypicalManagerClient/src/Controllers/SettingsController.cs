@@ -19,6 +19,7 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Translator = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -123,7 +124,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             ILanguage projectLanguage = GetSelectedProjectLanguage();
             fProjectSettingsUC = GetProjectSettingsUC();
             fProjectSettingsUC.InitData(projectLanguage);
-            string title = Translator.Get("Caption_ProjectSettingsForm");
+            string title = Translator.GetString("Caption_ProjectSettingsForm");
             // The form is disposed when the dialog closes, but fSettingsForm still points at it.
             // DoManageProjectSettingChange calls SetContentPart on it, so no navigation change may
             // reach that handler after this block.

@@ -17,6 +17,7 @@ using Fentavex.TypicalManager.Halt;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Utils;
 using Fentavex.TypicalManager.Utils.Text;
+using Language = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -61,13 +62,13 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             List<GridField> displayFields = new List<GridField>();
 
-            string headerIsConformFormat = Language.Translator.GetTerm("Gridheader_IsConformFormat");
-            string headerExampleTag = Language.Translator.GetTerm("Gridheader_ExampleTag");
-            string headerTagStructure = Language.Translator.GetTerm("Gridheader_TagStructure");
-            string headerSeparators = Language.Translator.GetTerm("Gridheader_Separators");
-            string headerName = Language.Translator.GetTerm("Gridheader_Name");
-            string headerSequenceNumber = Language.Translator.GetTerm("Gridheader_SequenceNumber");
-            string headerDefault = Language.Translator.GetTerm("Gridheader_Default");
+            string headerIsConformFormat = Language.GetString("Gridheader_IsConformFormat");
+            string headerExampleTag = Language.GetString("Gridheader_ExampleTag");
+            string headerTagStructure = Language.GetString("Gridheader_TagStructure");
+            string headerSeparators = Language.GetString("Gridheader_Separators");
+            string headerName = Language.GetString("Gridheader_Name");
+            string headerSequenceNumber = Language.GetString("Gridheader_SequenceNumber");
+            string headerDefault = Language.GetString("Gridheader_Default");
 
             // Only the conformity mark and Separators are visible by default. SequenceNumber stays
             // hidden but sorts ascending, so rows keep their sequence order.
@@ -167,13 +168,13 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 switch (gvHitInfo.Column.FieldName)
                 {
                     case "ExampleTag":
-                        text = Language.Translator.GetTerm("ToolTip_TagStructureFormat_ExampleTag_Text");
+                        text = Language.GetString("ToolTip_TagStructureFormat_ExampleTag_Text");
                         break;
                     case "TagStructure":
-                        text = Language.Translator.GetTerm("ToolTip_TagStructureFormat_TagStructure_Text");
+                        text = Language.GetString("ToolTip_TagStructureFormat_TagStructure_Text");
                         break;
                     case "Separators":
-                        text = Language.Translator.GetTerm("ToolTip_TagStructureFormat_Separators_Text");
+                        text = Language.GetString("ToolTip_TagStructureFormat_Separators_Text");
                         break;
                 }
 

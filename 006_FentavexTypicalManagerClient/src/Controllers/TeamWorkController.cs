@@ -5,6 +5,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Enum;
 using Fentavex.TypicalManager.Interface.PresentationLayer.Controllers;
 using Fentavex.TypicalManager.Language;
 using Fentavex.TypicalManager.Utils;
+using Translator = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -33,7 +34,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             var userName = activity.ActionByUser;
             // ModifiedOn is shown as the time the user took the activity.
             var userTime = DateTime.Current.ToDateTimeString(activity.ModifiedOn);
-            var message = Translator.GetTerm("FormMessageProjectViewBusyCalculating", userName, userTime);
+            var message = Translator.GetString("FormMessageProjectViewBusyCalculating", userName, userTime);
             FormDialog.ShowInformationDialog(message, imageService.GetProjectViewBusyCalculatingImage());
         }
     }

@@ -17,6 +17,7 @@ using Fentavex.TypicalManager.Common.CommonUtils.Container;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.Enum;
+using LanguageManager = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -58,7 +59,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // read-only like the grid.
             var accessRightsController = new AccessRightsController(fHasDefineUserProfileRights ? GuiView.Update : GuiView.Read);
             var accessRightsUC = accessRightsController.GetAccessRightsUC();
-            accessRightsUC.Caption = LanguageManager.Instance.GetString("Caption_AccessRightsDetail");
+            accessRightsUC.Caption = LanguageManager.GetString("Caption_AccessRightsDetail");
             SetTags(accessRightsUC, Position.Right);
             // Profile changes push permissions into the rights panel, and saves from that panel
             // come back through DoOnPermissionsSave.
@@ -84,8 +85,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             var gridFields = new List<GridField>
                              {
-                                 new GridField(typeof(string), "Name", LanguageManager.Instance.GetString("Gridheader_UserProfile"), defaultSortOrder: ColumnSortOrder.Ascending),
-                                 new GridField(typeof(bool), "Public", LanguageManager.Instance.GetString("Gridheader_Enable"))
+                                 new GridField(typeof(string), "Name", LanguageManager.GetString("Gridheader_UserProfile"), defaultSortOrder: ColumnSortOrder.Ascending),
+                                 new GridField(typeof(bool), "Public", LanguageManager.GetString("Gridheader_Enable"))
                              };
             return gridFields;
         }
@@ -118,7 +119,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // user is logged in with.
             if (fCurrentUserProfile.Equals(TmClientApplication.LoggedInUser.UserProfile))
             {
-                FormDialog.ShowInformationDialog(LanguageManager.Instance.GetString("UserProfile_Update"));
+                FormDialog.ShowInformationDialog(LanguageManager.GetString("UserProfile_Update"));
             }
         }
 

@@ -26,6 +26,7 @@ using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Client.Constants;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using LanguageManager = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -87,10 +88,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private List<GridField> GetDisplayFieldsValueSetConfigAttributes()
         {
-            string attributeHeaderCaption = LanguageManager.Instance.GetString("Gridheader_Attribute");
-            string attributeTypeHeaderCaption = LanguageManager.Instance.GetString("Gridheader_AttributeType");
-            string attributeConfigHeaderCaption = LanguageManager.Instance.GetString("Gridheader_ValueSetConfigSelector");
-            string attributeSequenceCaption = LanguageManager.Instance.GetString("Gridheader_SequenceNumber");
+            string attributeHeaderCaption = LanguageManager.GetString("Gridheader_Attribute");
+            string attributeTypeHeaderCaption = LanguageManager.GetString("Gridheader_AttributeType");
+            string attributeConfigHeaderCaption = LanguageManager.GetString("Gridheader_ValueSetConfigSelector");
+            string attributeSequenceCaption = LanguageManager.GetString("Gridheader_SequenceNumber");
             var displayFields = new List<GridField>
                                 {
                                     new GridField(typeof(string), "AttributeName", attributeHeaderCaption, true),
@@ -108,7 +109,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             return new TabViewUC(GetTabPagesLibraryValueSetConfig())
             {
-                Caption = LanguageManager.Instance.GetString("Caption_LibraryDetail")
+                Caption = LanguageManager.GetString("Caption_LibraryDetail")
             };
         }
 
@@ -125,7 +126,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             var tabPage = new TabViewUC.TabPage
                           {
-                              Name = LanguageManager.Instance.GetString("Caption_Attributes"),
+                              Name = LanguageManager.GetString("Caption_Attributes"),
                               Control = fLibraryDetailAttributesController.CreateAttributeDataViewLibrary()
                           };
             // Any change to the library's attribute collection refreshes the left grid so
@@ -187,7 +188,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 {
                     if (configType != ValueSetConfigType.ManufacturerGroup || valueSetConfigAttribute.ManufacturerGroup != manufacturerGroup)
                     {
-                        warningMessage = LanguageManager.Instance.GetString("Warning_ChangingTheValuesetSelectorWillClearValueSetValues");
+                        warningMessage = LanguageManager.GetString("Warning_ChangingTheValuesetSelectorWillClearValueSetValues");
                     }
                 }
             }
@@ -211,7 +212,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 }
                 else
                 {
-                    throw new FunctionalException(LanguageManager.Instance.GetString("Warning_NoManufacturerGroupSelected"));
+                    throw new FunctionalException(LanguageManager.GetString("Warning_NoManufacturerGroupSelected"));
                 }
             }
             else

@@ -1,6 +1,7 @@
 using System;
 using Fentavex.TypicalManager.Client.Constants;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using MultiLanguageManager = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.DataTransferObjects
     {

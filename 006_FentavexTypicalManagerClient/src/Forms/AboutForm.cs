@@ -11,6 +11,7 @@ using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Components.Translation;
 using Fentavex.TypicalManager.Common.UI.Forms;
 using System.Windows.Forms.Design;
+using LanguageText = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Forms
 {
@@ -32,14 +33,14 @@ namespace Fentavex.TypicalManager.Client.Forms
         {
             VersionInfo versionInfo = TmUtility.GetCurrentVersionInfo<VersionInfo>();
 
-            Text = LanguageText.LT("About_AboutProduct", versionInfo.ProductName);
+            Text = LanguageText.GetString("About_AboutProduct", versionInfo.ProductName);
             labelControlProductName.Text = versionInfo.ProductName + " " + versionInfo.ProductStatus;
-            labelControlVersion.Text = LanguageText.LT("About_ApplicationVersion", versionInfo.ProductVersion);
-            labelControlDatabaseVersion.Text = LanguageText.LT("About_DataBaseVersion", versionInfo.DataBaseVersion());
-            labelControlDatabase.Text = LanguageText.LT("About_DataBaseName", TmClientApplication.LoginParameter.DatabaseName);
-            labelControlServer.Text = LanguageText.LT("About_ServerName", TmClientApplication.LoginParameter.ServerName);
+            labelControlVersion.Text = LanguageText.GetString("About_ApplicationVersion", versionInfo.ProductVersion);
+            labelControlDatabaseVersion.Text = LanguageText.GetString("About_DataBaseVersion", versionInfo.DataBaseVersion());
+            labelControlDatabase.Text = LanguageText.GetString("About_DataBaseName", TmClientApplication.LoginParameter.DatabaseName);
+            labelControlServer.Text = LanguageText.GetString("About_ServerName", TmClientApplication.LoginParameter.ServerName);
             labelControlCopyRight.Text = versionInfo.CopyRight;
-            labelControlRights.Text = LanguageText.LT("About_Rights");
+            labelControlRights.Text = LanguageText.GetString("About_Rights");
 
             // The texts are set at run time, so the panel and form grow or shrink to fit them,
             // capped at 600 by 800.
@@ -54,17 +55,17 @@ namespace Fentavex.TypicalManager.Client.Forms
         {
             if (TmDataAccessHelper.Cache.GlobalData.AllowChangeParticipationInProgram)
             {
-                labelControlImprovementProgram.Text = LanguageText.LT("About_ImprovementProgram_Question");
+                labelControlImprovementProgram.Text = LanguageText.GetString("About_ImprovementProgram_Question");
 
                 DevExpress.XtraEditors.Controls.RadioGroupItem radioGroupItemYes = new DevExpress.XtraEditors.Controls.RadioGroupItem()
                 {
-                    Description = LanguageText.LT("About_ImprovementProgram_Yes"),
+                    Description = LanguageText.GetString("About_ImprovementProgram_Yes"),
                     Value = true
                 };
 
                 DevExpress.XtraEditors.Controls.RadioGroupItem radioGroupItemNo = new DevExpress.XtraEditors.Controls.RadioGroupItem()
                 {
-                    Description = LanguageText.LT("About_ImprovementProgram_No"),
+                    Description = LanguageText.GetString("About_ImprovementProgram_No"),
                     Value = false
                 };
 
@@ -117,7 +118,7 @@ namespace Fentavex.TypicalManager.Client.Forms
 
             DevExpress.XtraEditors.LabelControl label = new DevExpress.XtraEditors.LabelControl()
             {
-                Text = LanguageText.LT("About_Remote_Compatibility_Active"),
+                Text = LanguageText.GetString("About_Remote_Compatibility_Active"),
                 ForeColor = GuiSupport.Appearance.FontWarningColor,
                 AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.Horizontal
             };

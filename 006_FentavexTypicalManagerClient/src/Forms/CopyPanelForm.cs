@@ -1,3 +1,4 @@
+using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 namespace Fentavex.TypicalManager.Client.Forms
 {
     using System;
@@ -41,9 +42,9 @@ namespace Fentavex.TypicalManager.Client.Forms
 
             // These run after InitializeComponent, so the resource texts replace the designer
             // defaults.
-            Text = Resources.Resources_Shared.Caption_CopyAndChangeData;
-            labelPanelName.Text = Resources.Resources_Shared.Gridheader_PanelName;
-            labelPanelDesc.Text = Resources.Resources_Shared.Gridheader_PanelDescription;
+            Text = Resources.Caption_CopyAndChangeData;
+            labelPanelName.Text = Resources.Gridheader_PanelName;
+            labelPanelDesc.Text = Resources.Gridheader_PanelDescription;
             textEditPanelDesc.Text = panelSource.Description;
             textEditPanelName.Text = panelSource.Name;
 

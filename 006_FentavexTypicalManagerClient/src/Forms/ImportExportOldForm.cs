@@ -141,8 +141,8 @@ namespace Fentavex.TypicalManager.Client.Forms
             // Tooltips are loaded only when the switch is visible.
             if (allowImportEmptyValues)
             {
-                checkBoxImportEmptyValues.ToolTipTitle = A.Traduction.GL("ToolTip_ImportForm_ImportEmptyValues_Title");
-                checkBoxImportEmptyValues.ToolTip = A.Traduction.GL("ToolTip_ImportForm_ImportEmptyValues_Text");
+                checkBoxImportEmptyValues.ToolTipTitle = A.GetString("ToolTip_ImportForm_ImportEmptyValues_Title");
+                checkBoxImportEmptyValues.ToolTip = A.GetString("ToolTip_ImportForm_ImportEmptyValues_Text");
             }
         }
 

@@ -20,6 +20,7 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
 using Fentavex.TypicalManager.Common.UI;
+using BMsg = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Forms
 {

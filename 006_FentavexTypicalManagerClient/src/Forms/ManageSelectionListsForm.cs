@@ -10,6 +10,7 @@ using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Forms;
+using Language = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Forms
 {
@@ -42,7 +43,7 @@ namespace Fentavex.TypicalManager.Client.Forms
             WindowState = FormWindowState.Normal;
             SaveRestoreBaseUC = true;
             Name = "ManageSelectionListsForm";
-            Caption = Language.TmForm.GetPhrase("CaptionManageSelectionLists");
+            Caption = Language.GetString("CaptionManageSelectionLists");
             MinimumSize = new Size(744, 400);
             ShowInTaskbar = false;
         }

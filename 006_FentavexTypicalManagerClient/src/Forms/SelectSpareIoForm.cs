@@ -13,6 +13,7 @@ using Fentavex.TypicalManager.Common.UI.Events;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.UI;
+using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Forms
 {
@@ -86,8 +87,8 @@ namespace Fentavex.TypicalManager.Client.Forms
         {
             // These resource keys must match the resource entries exactly as written, including
             // their casing.
-            var configurationHdr = Resources.Application.GetString("GridHeader_IoChannelConfiguration");
-            var moduleHdr = Resources.Application.GetString("Gridheader_IoSpareModule");
+            var configurationHdr = Resources.GetString("GridHeader_IoChannelConfiguration");
+            var moduleHdr = Resources.GetString("Gridheader_IoSpareModule");
             // The member names come from lambdas, so renaming a property changes the field name
             // with it. The configuration column is sorted ascending. The Module column shows the
             // editor buttons handled by Manage_SelectUtilityModule.

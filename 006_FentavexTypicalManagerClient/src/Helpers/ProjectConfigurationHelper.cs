@@ -21,6 +21,7 @@ using Fentavex.TypicalManager.Common.UI.Interfaces;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Instances;
+using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 // ReSharper disable once CheckNamespace
 namespace Fentavex.TypicalManager.Client.Helpers

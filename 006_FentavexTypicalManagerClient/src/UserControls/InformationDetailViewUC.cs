@@ -8,6 +8,7 @@ using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Client.Utils;
 
 using static Fentavex.TypicalManager.Client.UserControls.Base.BaseUC;
+using Localizer = Fentavex.TypicalManager.Client.Properties.Resources;
 
 #pragma warning disable IDE1006 // Naming Styles
 
@@ -22,7 +23,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
         {
             InitializeComponent();
 
-            Caption = Localizer.GetText("Caption_DescriptionDetail");
+            Caption = Localizer.GetString("Caption_DescriptionDetail");
             this.fReadOnly = readOnly;
 
         }
@@ -52,7 +53,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
 
             this.memo.Properties.ReadOnly = fReadOnly;   
             // The bound member name comes from the localizer, not from a literal property name.
-            this.memo.DataBindings.Add("EditValue", data, Localizer.GetText("Gridheader_Description"));
+            this.memo.DataBindings.Add("EditValue", data, Localizer.GetString("Gridheader_Description"));
             this.memo.DataBindings.DefaultDataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
             // Unsubscribe before subscribing so repeated loads leave exactly one focus handler.
             this.memo.LostFocus -= this.DoOnLostFocus;

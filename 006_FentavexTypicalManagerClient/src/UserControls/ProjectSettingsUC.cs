@@ -14,6 +14,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Client.Utils.ApplicationSettingGroups;
 using Fentavex.TypicalManager.Common.UI.Events;
+using Localizer = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.UserControls
 {
@@ -704,11 +705,11 @@ namespace Fentavex.TypicalManager.Client.UserControls
 
         private List<GridField> GetTagStructureFormatDisplayFields()
         {
-            var activeName = Localizer.GetLocalizedText("Gridheader_Active");
-            var tagStructureName = Localizer.GetLocalizedText("Gridheader_TagStructure");
-            var separatorsName = Localizer.GetLocalizedText("Gridheader_Separators");
-            var nameName = Localizer.GetLocalizedText("Gridheader_Name");
-            var sequenceNumberName = Localizer.GetLocalizedText("Gridheader_SequenceNumber");
+            var activeName = Localizer.GetString("Gridheader_Active");
+            var tagStructureName = Localizer.GetString("Gridheader_TagStructure");
+            var separatorsName = Localizer.GetString("Gridheader_Separators");
+            var nameName = Localizer.GetString("Gridheader_Name");
+            var sequenceNumberName = Localizer.GetString("Gridheader_SequenceNumber");
 
             // Rows are sorted ascending by SequenceNumber.
             return new List<GridField>

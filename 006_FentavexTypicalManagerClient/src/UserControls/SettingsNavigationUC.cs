@@ -8,6 +8,7 @@ using DevExpress.XtraTreeList.Nodes;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Interface.Enum;
+using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.UserControls
 {

@@ -6,6 +6,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Resources;
+using Language = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Utils
 {
@@ -68,7 +69,7 @@ namespace Fentavex.TypicalManager.Client.Utils
             }
 
             // ErrorMessages is set only when the lookup finds no article.
-            e.ErrorMessages = Language.Translate("Caption_Articles_NotFoundByArticleId", e.DraggedString);
+            e.ErrorMessages = Language.GetString("Caption_Articles_NotFoundByArticleId", e.DraggedString);
             return false;
         }
 

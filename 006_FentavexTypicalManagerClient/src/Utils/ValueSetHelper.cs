@@ -11,6 +11,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.Enum;
 using static Fentavex.TypicalManager.Common.UI.Common.DevExpressSupport.ControlUtils;
+using Localizer = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Utils
 {
@@ -59,8 +60,8 @@ namespace Fentavex.TypicalManager.Client.Utils
 
             var questionMessage =
                     canPersistValuesTakeALongTime
-                            ? Localizer.Active.GetString(nameof(StringResources.Question_StoreAttributeValuesWhenRemoveValueSetCanTakeLongTime))
-                            : Localizer.Active.GetString(nameof(StringResources.Question_StoreAttributeValuesWhenRemoveValueSet));
+                            ? Localizer.GetString(nameof(StringResources.Question_StoreAttributeValuesWhenRemoveValueSetCanTakeLongTime))
+                            : Localizer.GetString(nameof(StringResources.Question_StoreAttributeValuesWhenRemoveValueSet));
 
             // Yes persists the attribute values, No unlinks without persisting them, and Cancel
             // aborts.

@@ -7,6 +7,7 @@ using DevExpress.XtraEditors;
 using JetBrains.Annotations;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Utils.Enums;
+using Resource = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 {

@@ -2,6 +2,7 @@ using System.Drawing;
 using DevExpress.XtraEditors;
 using JetBrains.Annotations;
 using Fentavex.TypicalManager.Client.Interfaces;
+using Resource = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 {

@@ -14,6 +14,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.ImportExport;
 using Fentavex.TypicalManager.Utils.Exceptions;
+using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 {
@@ -27,8 +28,8 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
         public ImportElectricalLocationController(IProject project, IPluginModuleSetting pluginModuleSetting) :
             base(TmForms.ImportElectricalLocationForm)
         {
-            fNewPageNumberHeader = Resources.TypicalH.Resources.Gridheader_NewPageNumber;
-            fPageNumberHeader = Resources.TypicalH.Resources.Gridheader_PageNumber;
+            fNewPageNumberHeader = Resources.Gridheader_NewPageNumber;
+            fPageNumberHeader = Resources.Gridheader_PageNumber;
             AllowExportExcel = true;
             AllowImportExcel = true;
             AllowExportToExcelTemplate = true;
@@ -41,7 +42,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
         {
             DataTable dataTableFromProject = GetDataTableFromProject(fSelectedProject, GetDisplayFields());
             return ImportData(dataTableFromProject, GetDisplayFields(),
-                Resources.TypicalH.Resources.Caption_ImportElectricalLocation, false, GetFileNameForExport());
+                Resources.Caption_ImportElectricalLocation, false, GetFileNameForExport());
         }
 
         /// <summary>
@@ -50,7 +51,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
         /// </summary>
         private string GetFileNameForExport()
         {
-            string fileName = Resources.TypicalH.Resources.Menu_ProjectElectricalLocation;
+            string fileName = Resources.Menu_ProjectElectricalLocation;
             switch (fPluginModuleSetting.Name)
             {
                 case "SEE Electrical":
@@ -76,14 +77,14 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
         private List<GridField> GetDisplayFields()
         {
             var lst = new List<GridField>();
-            string electricalLocationLevel1 = Resources.TypicalH.Resources.Gridheader_ElectricalLocationLevel1;
-            string electricalLocationLevel2 = Resources.TypicalH.Resources.Gridheader_ElectricalLocationLevel2;
-            string electricalLocationLevel3 = Resources.TypicalH.Resources.Gridheader_ElectricalLocationLevel3;
-            string electricalLocationLevel4 = Resources.TypicalH.Resources.Gridheader_ElectricalLocationLevel4;
-            string electricalLocationLevel5 = Resources.TypicalH.Resources.Gridheader_ElectricalLocationLevel5;
-            string electricalLocationLevel6 = Resources.TypicalH.Resources.Gridheader_ElectricalLocationLevel6;
-            string pageNumberColumn = Resources.TypicalH.Resources.Gridheader_PageNumber;
-            string templateType = Resources.TypicalH.Resources.Gridheader_TemplateType;
+            string electricalLocationLevel1 = Resources.Gridheader_ElectricalLocationLevel1;
+            string electricalLocationLevel2 = Resources.Gridheader_ElectricalLocationLevel2;
+            string electricalLocationLevel3 = Resources.Gridheader_ElectricalLocationLevel3;
+            string electricalLocationLevel4 = Resources.Gridheader_ElectricalLocationLevel4;
+            string electricalLocationLevel5 = Resources.Gridheader_ElectricalLocationLevel5;
+            string electricalLocationLevel6 = Resources.Gridheader_ElectricalLocationLevel6;
+            string pageNumberColumn = Resources.Gridheader_PageNumber;
+            string templateType = Resources.Gridheader_TemplateType;
 
             lst.Add(new GridField(typeof(string), electricalLocationLevel1, electricalLocationLevel1, true));
             lst.Add(new GridField(typeof(string), electricalLocationLevel2, electricalLocationLevel2, true));
@@ -106,7 +107,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
         {
             IImportCellMergeResult keyCell = container.GetCell(rowPos,
                 GetColumnPositionInDataRow(row,
-                    Resources.TypicalH.Resources.Gridheader_ElectricalLocationLevel1));
+                    Resources.Gridheader_ElectricalLocationLevel1));
             if (keyCell.Status != ImportValueStatus.UnChanged) return;
 
             // The key cell's Oid is the template found by levels plus old page number in
@@ -272,7 +273,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
         /// </summary>
         private DataTable CreateTableFromDisplayFields(List<GridField> displayFields)
         {
-            DataTable table = new DataTable(Resources.TypicalH.Resources.Gridheader_Position);
+            DataTable table = new DataTable(Resources.Gridheader_Position);
             foreach (GridField field in displayFields)
             {
                 table.Columns.Add(new DataColumn(field.Name, field.FieldType)
@@ -296,13 +297,13 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
                 Value = string.Empty
             };
 
-            string key1 = GetCelValueDataRow(row, Resources.TypicalH.Resources.Gridheader_ElectricalLocationLevel1);
-            string key2 = GetCelValueDataRow(row, Resources.TypicalH.Resources.Gridheader_ElectricalLocationLevel2);
-            string key3 = GetCelValueDataRow(row, Resources.TypicalH.Resources.Gridheader_ElectricalLocationLevel3);
-            string key4 = GetCelValueDataRow(row, Resources.TypicalH.Resources.Gridheader_ElectricalLocationLevel4);
-            string key5 = GetCelValueDataRow(row, Resources.TypicalH.Resources.Gridheader_ElectricalLocationLevel5);
-            string key6 = GetCelValueDataRow(row, Resources.TypicalH.Resources.Gridheader_ElectricalLocationLevel6);
-            string key7 = GetCelValueDataRow(row, Resources.TypicalH.Resources.Gridheader_PageNumber);
+            string key1 = GetCelValueDataRow(row, Resources.Gridheader_ElectricalLocationLevel1);
+            string key2 = GetCelValueDataRow(row, Resources.Gridheader_ElectricalLocationLevel2);
+            string key3 = GetCelValueDataRow(row, Resources.Gridheader_ElectricalLocationLevel3);
+            string key4 = GetCelValueDataRow(row, Resources.Gridheader_ElectricalLocationLevel4);
+            string key5 = GetCelValueDataRow(row, Resources.Gridheader_ElectricalLocationLevel5);
+            string key6 = GetCelValueDataRow(row, Resources.Gridheader_ElectricalLocationLevel6);
+            string key7 = GetCelValueDataRow(row, Resources.Gridheader_PageNumber);
 
             ElectricalLocation location =
                 ElectricalLocationBusinessServices.GetElectricalLocationByLevelNumbers(key1, key2, key3, key4, key5,
@@ -472,7 +473,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
                     {
                         cellResult.Status = ImportValueStatus.New;
                         cellResult.StatusMessage = "Duplicate: "
-                                                   + Resources.TypicalH.Resources.Gridheader_PageNumber;
+                                                   + Resources.Gridheader_PageNumber;
                     }
                     else
                     {
@@ -498,7 +499,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
                             {
                                 cellModel.Status = ImportValueStatus.New;
                                 cellModel.StatusMessage = "Incorrect: "
-                                                          + Resources.TypicalH.Resources.Gridheader_PageNumber;
+                                                          + Resources.Gridheader_PageNumber;
                                 EnableOkButton = false;
                             }
                         }
@@ -545,7 +546,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
                 if (!values.Columns.Cast<DataColumn>().Any(
                     column => string.Equals(column.Caption, requiredField, StringComparison.CurrentCultureIgnoreCase)))
                 {
-                    return Resources.TypicalH.Resources.Error_ImportFile_DoesntHaveColumn.Format(requiredField);
+                    return Resources.Error_ImportFile_DoesntHaveColumn.Format(requiredField);
                 }
             }
 
@@ -558,13 +559,13 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
         /// </summary>
         private List<string> GetRequiredColumnFields()
         {
-            string electricalLocationLevel1 = Resources.TypicalH.Resources.Gridheader_ElectricalLocationLevel1;
-            string electricalLocationLevel2 = Resources.TypicalH.Resources.Gridheader_ElectricalLocationLevel2;
-            string electricalLocationLevel3 = Resources.TypicalH.Resources.Gridheader_ElectricalLocationLevel3;
-            string electricalLocationLevel4 = Resources.TypicalH.Resources.Gridheader_ElectricalLocationLevel4;
-            string electricalLocationLevel5 = Resources.TypicalH.Resources.Gridheader_ElectricalLocationLevel5;
-            string electricalLocationLevel6 = Resources.TypicalH.Resources.Gridheader_ElectricalLocationLevel6;
-            string pageNumberColumn = Resources.TypicalH.Resources.Gridheader_PageNumber;
+            string electricalLocationLevel1 = Resources.Gridheader_ElectricalLocationLevel1;
+            string electricalLocationLevel2 = Resources.Gridheader_ElectricalLocationLevel2;
+            string electricalLocationLevel3 = Resources.Gridheader_ElectricalLocationLevel3;
+            string electricalLocationLevel4 = Resources.Gridheader_ElectricalLocationLevel4;
+            string electricalLocationLevel5 = Resources.Gridheader_ElectricalLocationLevel5;
+            string electricalLocationLevel6 = Resources.Gridheader_ElectricalLocationLevel6;
+            string pageNumberColumn = Resources.Gridheader_PageNumber;
             return new List<string>
             {
                 electricalLocationLevel1, electricalLocationLevel2, electricalLocationLevel3, electricalLocationLevel4,
@@ -574,7 +575,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 
         private List<string> GetOptionalColumnFields()
         {
-            string templateType = Resources.TypicalH.Resources.Gridheader_TemplateType;
+            string templateType = Resources.Gridheader_TemplateType;
             return new List<string> {templateType};
         }
 

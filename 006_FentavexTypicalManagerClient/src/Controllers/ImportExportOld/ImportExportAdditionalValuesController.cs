@@ -11,6 +11,7 @@ using Fentavex.TypicalManager.Interface.ControllerUtils.Factories;
 using Fentavex.TypicalManager.Interface.ImportExport;
 using Fentavex.TypicalManager.Interface.Properties;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
+using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld {
 	internal class ImportExportAdditionalValuesController : ImportExportController {

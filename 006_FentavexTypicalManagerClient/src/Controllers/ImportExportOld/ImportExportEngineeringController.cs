@@ -16,6 +16,7 @@ using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.ImportExport;
 using Fentavex.TypicalManager.Interface.PresentationLayer.Controllers;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
+using Language = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 {
@@ -44,7 +45,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
             fAllRows = allRows;
             fAllColumns = allColumns;
 
-            FormTitle = Language.GetTranslation("Caption_ImportEngineering");
+            FormTitle = Language.GetString("Caption_ImportEngineering");
             ProjectService = ServiceLocator.Resolve<IProjectService>();
         }
 
@@ -97,7 +98,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
             int columnCount = data.Columns.Count;
             if (columnCount < requiredTagFields.Count)
             {
-                return new ValidationResultDto(Language.GetTranslation("Error_ImportFileHasNoColumns"));
+                return new ValidationResultDto(Language.GetString("Error_ImportFileHasNoColumns"));
             }
 
             var columnNames = new List<string>(columnCount);
@@ -109,9 +110,9 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
                 columnNames.Add(column.Caption);
             }
 
-            var structureIdHeader = Language.GetTranslation("Gridheader_StructureId");
-            var tagIdHeader = Language.GetTranslation("Gridheader_TagId");
-            var refIdHeader = Language.GetTranslation("Gridheader_RefId");
+            var structureIdHeader = Language.GetString("Gridheader_StructureId");
+            var tagIdHeader = Language.GetString("Gridheader_TagId");
+            var refIdHeader = Language.GetString("Gridheader_RefId");
 
             // A flag starts true when its header is not required for this module type. For
             // Electrical, Logical, Scada and Document, none of the three is required, so the check
@@ -142,7 +143,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
                 }
                 else if (!hasColumn)
                 {
-                    return new ValidationResultDto(Language.GetTranslation("Error_ImportFile_DoesntHaveColumn", requiredColumn));
+                    return new ValidationResultDto(Language.GetString("Error_ImportFile_DoesntHaveColumn", requiredColumn));
                 }
             }
 
@@ -150,7 +151,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
             // requires them. For IO, a file with only a RefId column passes this step.
             if (!hasStructureIdColumn && !hasTagIdColumn && !hasRefIdColumn)
             {
-                return new ValidationResultDto(Language.GetTranslation("Error_ImportFile_DoesntHaveColumn", structureIdHeader + " or " + tagIdHeader + " or " + refIdHeader));
+                return new ValidationResultDto(Language.GetString("Error_ImportFile_DoesntHaveColumn", structureIdHeader + " or " + tagIdHeader + " or " + refIdHeader));
             }
 
             return null;
@@ -171,77 +172,77 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
         /// </summary>
         private List<string> GetRequiredColumnFields(ModuleType moduleType)
         {
-            var refId = Language.GetTranslation("Gridheader_RefId");
-            var structureId = Language.GetTranslation("Gridheader_StructureId");
-            var tagId = Language.GetTranslation("Gridheader_TagId");
-            var electricalModule = Language.GetTranslation("Gridheader_ElectricalModule");
-            var logicalModule = Language.GetTranslation("Gridheader_LogicalModule");
-            var scadaModule = Language.GetTranslation("Gridheader_ScadaModule");
-            var documentModule = Language.GetTranslation("Gridheader_DocumentModule");
-            var ioModule = Language.GetTranslation("Gridheader_IoModule");
-            var moduleFunction = Language.GetTranslation("Gridheader_ModuleFunction");
+            var refId = Language.GetString("Gridheader_RefId");
+            var structureId = Language.GetString("Gridheader_StructureId");
+            var tagId = Language.GetString("Gridheader_TagId");
+            var electricalModule = Language.GetString("Gridheader_ElectricalModule");
+            var logicalModule = Language.GetString("Gridheader_LogicalModule");
+            var scadaModule = Language.GetString("Gridheader_ScadaModule");
+            var documentModule = Language.GetString("Gridheader_DocumentModule");
+            var ioModule = Language.GetString("Gridheader_IoModule");
+            var moduleFunction = Language.GetString("Gridheader_ModuleFunction");
             switch (moduleType)
             {
                 case ModuleType.Electrical:
                     return new List<string>
                     {
-                        Language.GetTranslation("Gridheader_ElectricalLocationLevel1"),
-                        Language.GetTranslation("Gridheader_ElectricalLocationLevel2"),
-                        Language.GetTranslation("Gridheader_ElectricalLocationLevel3"),
-                        Language.GetTranslation("Gridheader_ElectricalLocationLevel4"),
-                        Language.GetTranslation("Gridheader_ElectricalLocationLevel5"),
-                        Language.GetTranslation("Gridheader_ElectricalLocationLevel6"),
-                        Language.GetTranslation("Gridheader_PageNumber"),
+                        Language.GetString("Gridheader_ElectricalLocationLevel1"),
+                        Language.GetString("Gridheader_ElectricalLocationLevel2"),
+                        Language.GetString("Gridheader_ElectricalLocationLevel3"),
+                        Language.GetString("Gridheader_ElectricalLocationLevel4"),
+                        Language.GetString("Gridheader_ElectricalLocationLevel5"),
+                        Language.GetString("Gridheader_ElectricalLocationLevel6"),
+                        Language.GetString("Gridheader_PageNumber"),
                     };
                 case ModuleType.Logical:
                     return new List<string>
                     {
-                        Language.GetTranslation("Gridheader_LogicalLocationLevel1"),
-                        Language.GetTranslation("Gridheader_LogicalLocationLevel2"),
-                        Language.GetTranslation("Gridheader_LogicalLocationLevel3"),
-                        Language.GetTranslation("Gridheader_LogicalLocationLevel4"),
-                        Language.GetTranslation("Gridheader_LogicalLocationLevel5"),
-                        Language.GetTranslation("Gridheader_LogicalLocationLevel6"),
-                        Language.GetTranslation("Gridheader_LogicalLocationLevel7"),
-                        Language.GetTranslation("Gridheader_LogicalLocationLevel8"),
-                        Language.GetTranslation("Gridheader_LogicalLocationLevel9"),
-                        Language.GetTranslation("Gridheader_LogicalLocationLevel10"),
-                        Language.GetTranslation("Gridheader_LogicalTemplate"),
-                        Language.GetTranslation("Gridheader_LogicalTemplateType"),
+                        Language.GetString("Gridheader_LogicalLocationLevel1"),
+                        Language.GetString("Gridheader_LogicalLocationLevel2"),
+                        Language.GetString("Gridheader_LogicalLocationLevel3"),
+                        Language.GetString("Gridheader_LogicalLocationLevel4"),
+                        Language.GetString("Gridheader_LogicalLocationLevel5"),
+                        Language.GetString("Gridheader_LogicalLocationLevel6"),
+                        Language.GetString("Gridheader_LogicalLocationLevel7"),
+                        Language.GetString("Gridheader_LogicalLocationLevel8"),
+                        Language.GetString("Gridheader_LogicalLocationLevel9"),
+                        Language.GetString("Gridheader_LogicalLocationLevel10"),
+                        Language.GetString("Gridheader_LogicalTemplate"),
+                        Language.GetString("Gridheader_LogicalTemplateType"),
                     };
                 case ModuleType.Scada:
                     return new List<string>
                     {
-                        Language.GetTranslation("Gridheader_ScadaLocationLevel1"),
-                        Language.GetTranslation("Gridheader_ScadaLocationLevel2"),
-                        Language.GetTranslation("Gridheader_ScadaLocationLevel3"),
-                        Language.GetTranslation("Gridheader_ScadaLocationLevel4"),
-                        Language.GetTranslation("Gridheader_ScadaLocationLevel5"),
-                        Language.GetTranslation("Gridheader_ScadaLocationLevel6"),
-                        Language.GetTranslation("Gridheader_ScadaLocationLevel7"),
-                        Language.GetTranslation("Gridheader_ScadaLocationLevel8"),
-                        Language.GetTranslation("Gridheader_ScadaLocationLevel9"),
-                        Language.GetTranslation("Gridheader_ScadaLocationLevel10"),
-                        Language.GetTranslation("Gridheader_ScadaTemplate"),
-                        Language.GetTranslation("Gridheader_ScadaTemplateType"),
+                        Language.GetString("Gridheader_ScadaLocationLevel1"),
+                        Language.GetString("Gridheader_ScadaLocationLevel2"),
+                        Language.GetString("Gridheader_ScadaLocationLevel3"),
+                        Language.GetString("Gridheader_ScadaLocationLevel4"),
+                        Language.GetString("Gridheader_ScadaLocationLevel5"),
+                        Language.GetString("Gridheader_ScadaLocationLevel6"),
+                        Language.GetString("Gridheader_ScadaLocationLevel7"),
+                        Language.GetString("Gridheader_ScadaLocationLevel8"),
+                        Language.GetString("Gridheader_ScadaLocationLevel9"),
+                        Language.GetString("Gridheader_ScadaLocationLevel10"),
+                        Language.GetString("Gridheader_ScadaTemplate"),
+                        Language.GetString("Gridheader_ScadaTemplateType"),
                     };
                 case ModuleType.Document:
                     return new List<string>
                     {
-                        Language.GetTranslation("Gridheader_DocumentName"),
-                        Language.GetTranslation("Gridheader_DocumentType"),
-                        Language.GetTranslation("Gridheader_DocumentLocationLevel1"),
-                        Language.GetTranslation("Gridheader_DocumentLocationLevel2"),
-                        Language.GetTranslation("Gridheader_DocumentLocationLevel3"),
-                        Language.GetTranslation("Gridheader_DocumentLocationLevel4"),
-                        Language.GetTranslation("Gridheader_DocumentLocationLevel5"),
-                        Language.GetTranslation("Gridheader_DocumentLocationLevel6"),
-                        Language.GetTranslation("Gridheader_DocumentLocationLevel7"),
-                        Language.GetTranslation("Gridheader_DocumentLocationLevel8"),
-                        Language.GetTranslation("Gridheader_DocumentLocationLevel9"),
-                        Language.GetTranslation("Gridheader_DocumentLocationLevel10"),
-                        Language.GetTranslation("Gridheader_DocumentLocation"),
-                        Language.GetTranslation("Gridheader_DocumentTemplate"),
+                        Language.GetString("Gridheader_DocumentName"),
+                        Language.GetString("Gridheader_DocumentType"),
+                        Language.GetString("Gridheader_DocumentLocationLevel1"),
+                        Language.GetString("Gridheader_DocumentLocationLevel2"),
+                        Language.GetString("Gridheader_DocumentLocationLevel3"),
+                        Language.GetString("Gridheader_DocumentLocationLevel4"),
+                        Language.GetString("Gridheader_DocumentLocationLevel5"),
+                        Language.GetString("Gridheader_DocumentLocationLevel6"),
+                        Language.GetString("Gridheader_DocumentLocationLevel7"),
+                        Language.GetString("Gridheader_DocumentLocationLevel8"),
+                        Language.GetString("Gridheader_DocumentLocationLevel9"),
+                        Language.GetString("Gridheader_DocumentLocationLevel10"),
+                        Language.GetString("Gridheader_DocumentLocation"),
+                        Language.GetString("Gridheader_DocumentTemplate"),
                     };
                 case ModuleType.IO:
                     return new List<string>
@@ -335,7 +336,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
         {
             // Example: "<engineering caption> - Filter A", or the NoAttributeFilter text in place
             // of the filter name when no filter is set.
-            return $@"{Language.GetTranslation("Menu_Project_EngineeringEngineering")} - {fAttributeFilter?.Name ?? Language.GetTranslation("NoAttributeFilter")}";
+            return $@"{Language.GetString("Menu_Project_EngineeringEngineering")} - {fAttributeFilter?.Name ?? Language.GetString("NoAttributeFilter")}";
         }
 
         protected override void DoImport(DataTable table, bool importEmptyValues)

@@ -6,6 +6,7 @@ using Fentavex.TypicalManager.Client.ServiceAgents;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Language = Fentavex.TypicalManager.Client.Properties.Resources;
 
 #pragma warning disable 1591
 

@@ -1,3 +1,4 @@
+using Res = Fentavex.TypicalManager.Client.Properties.Resources;
 namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 {
 	using DevExpress.Xpo;
@@ -94,7 +95,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 
 				if (importedValuesTable.Columns.Count == 0)
 				{
-					throw new FunctionalException(Res.Get("Error_ImportExcelSheet"), Res.Get("Error_ImportFileHasNoColumns"));
+					throw new FunctionalException(Res.GetString("Error_ImportExcelSheet"), Res.GetString("Error_ImportFileHasNoColumns"));
 				}
 
 				// A non-empty message from the subclass aborts the import before any unit of work
@@ -102,7 +103,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 				string error = CheckMainValuesTable(importedValuesTable);
 				if (error.IsFilled())
 				{
-					throw new FunctionalException(Res.Get("Error_ImportExcelSheet"), error);
+					throw new FunctionalException(Res.GetString("Error_ImportExcelSheet"), error);
 				}
 
 				return ShowStatusOverviewDialog(importedValuesTable);
@@ -189,7 +190,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 					// work. Only the exception's message is kept.
 					BusinessServices.Data.CancelIsolatedChanges();
 
-					throw new FunctionalException(Res.Get("Error_ImportExcelSheet"), ex.Message);
+					throw new FunctionalException(Res.GetString("Error_ImportExcelSheet"), ex.Message);
 				}
 			}
 		}

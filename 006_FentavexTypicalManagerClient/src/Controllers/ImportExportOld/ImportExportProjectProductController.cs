@@ -21,6 +21,7 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using Language = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 {
@@ -61,20 +62,20 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
          // These are localized captions, not field names. Import tables and grid columns are
          // matched by these strings, so a file exported in one UI language may lack the key column
          // in another.
-         ColumnNameRefId = Language.GetText("Gridheader_RefId");
-         ColumnNameStructureId = Language.GetText("Gridheader_StructureId");
-         ColumnNameStructureCode = Language.GetText("Gridheader_StructureCode");
-         ColumnNameTagId = Language.GetText("Gridheader_TagId");
-         ColumnNameTagCode = Language.GetText("Gridheader_TagCode");
-         ColumnNameTagCodeDescription = Language.GetText("Gridheader_TagCodeDescription");
-         ColumnNameTagCodeDescriptionExtra = Language.GetText("Gridheader_TagCodeDescriptionExtra");
-         ColumnNameTagStructureFormat = Language.GetText("GridheaderTagStructureFormat");
-         ColumnNameProductId = Language.GetText("Gridheader_ProductId");
-         ColumnNameProductName = Language.GetText("Gridheader_ProductName");
-         ColumnNameProductNameExtra = Language.GetText("Gridheader_ProductNameExtra");
-         ColumnNamePanel = Language.GetText("Gridheader_PanelName");
-         ColumnNameImportDate = Language.GetText("Gridheader_ImportDateTime");
-         ColumnNameExternalRefId = Language.GetText("GridHeader_ExternalRefId");
+         ColumnNameRefId = Language.GetString("Gridheader_RefId");
+         ColumnNameStructureId = Language.GetString("Gridheader_StructureId");
+         ColumnNameStructureCode = Language.GetString("Gridheader_StructureCode");
+         ColumnNameTagId = Language.GetString("Gridheader_TagId");
+         ColumnNameTagCode = Language.GetString("Gridheader_TagCode");
+         ColumnNameTagCodeDescription = Language.GetString("Gridheader_TagCodeDescription");
+         ColumnNameTagCodeDescriptionExtra = Language.GetString("Gridheader_TagCodeDescriptionExtra");
+         ColumnNameTagStructureFormat = Language.GetString("GridheaderTagStructureFormat");
+         ColumnNameProductId = Language.GetString("Gridheader_ProductId");
+         ColumnNameProductName = Language.GetString("Gridheader_ProductName");
+         ColumnNameProductNameExtra = Language.GetString("Gridheader_ProductNameExtra");
+         ColumnNamePanel = Language.GetString("Gridheader_PanelName");
+         ColumnNameImportDate = Language.GetString("Gridheader_ImportDateTime");
+         ColumnNameExternalRefId = Language.GetString("GridHeader_ExternalRefId");
 
          // Copied to a list because the grid's list row index is used to look products up by
          // position.
@@ -109,7 +110,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
          // IndexOf returns -1 for a missing column. Returning null means the table is valid.
          if (data.Columns.IndexOf(ColumnExportKey) <= -1)
          {
-            return new ValidationResultDto(Language.GetText("Error_ImportFile_DoesntHaveColumn", ColumnExportKey));
+            return new ValidationResultDto(Language.GetString("Error_ImportFile_DoesntHaveColumn", ColumnExportKey));
          }
 
          return null;
@@ -117,7 +118,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 
       protected internal override string GetExportFileName()
       {
-         return $"{Language.GetText("Menu_ProjectProductStructure")} - {ColumnExportKey}";
+         return $"{Language.GetString("Menu_ProjectProductStructure")} - {ColumnExportKey}";
       }
 
       protected void CreateNotExistingPanelsEventHandler(object sender, CreateNotExistingPanelsEventArgs e)
@@ -142,7 +143,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
       {
          var stringBuilder = new StringBuilder();
 
-         stringBuilder.AppendLine(Language.GetText("Question_CreateNotExistingPanelsWhenImportingProjectProductData"));
+         stringBuilder.AppendLine(Language.GetString("Question_CreateNotExistingPanelsWhenImportingProjectProductData"));
 
          // The question lists at most 10 panel names. With 14 names, the first 10 are listed and
          // the count line reports 4 more.
@@ -154,7 +155,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
          {
             stringBuilder.AppendLine(panelNames.Take(10).ToBulletList("- "));
             stringBuilder.AppendLine();
-            stringBuilder.AppendLine(Language.GetText("CaptionAndXItemsMore", panelNames.Count - 10));
+            stringBuilder.AppendLine(Language.GetString("CaptionAndXItemsMore", panelNames.Count - 10));
          }
 
          return stringBuilder.ToString();

@@ -5,6 +5,7 @@ using Fentavex.TypicalManager.Client.Interfaces.TypicalConfiguration;
 using Fentavex.TypicalManager.Client.Utils;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.TypicalConfigurationUC;
+using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers.TypicalConfiguration
 {

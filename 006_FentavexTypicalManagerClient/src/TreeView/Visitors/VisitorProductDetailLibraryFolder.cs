@@ -8,6 +8,7 @@ using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Common.UI.Interfaces.TreeView;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.TreeView.Visitors
 {
@@ -44,7 +45,7 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
 
                 default:
                     // An unknown field throws, so each new tree column needs a case here.
-                    throw new NotSupportedException(string.Format(Resources.UI.Resources.MessageGeneral_EntryNotHandled,
+                    throw new NotSupportedException(string.Format(Resources.MessageGeneral_EntryNotHandled,
                                                                                                      dataFieldName));
             }
         }

@@ -5,6 +5,7 @@ using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Client.TreeView.TreeView;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Utils;
+using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.TreeView.Visitors
 {
@@ -43,7 +44,7 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
 
                 default:
                     // An unknown field throws, so each new tree column needs a case here.
-                    throw new NotSupportedException(string.Format(Resources.UI.Resources.MessageGeneral_EntryNotHandled,
+                    throw new NotSupportedException(string.Format(Resources.MessageGeneral_EntryNotHandled,
                                                                   dataFieldName));
             }
         }

@@ -14,6 +14,7 @@ using Fentavex.TypicalManager.Common.UI.Controller;
 using Fentavex.TypicalManager.CustomConfiguration.Interface;
 using View = Fentavex.TypicalManager.Client.TreeView;
 using Panel = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Panel;
+using Language = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.TreeView.Visitors
 {
@@ -205,7 +206,7 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
                 // The question is asked only for products with children. Cancel leaves everything
                 // unchanged, Yes also applies the panel to child products, and No applies it to
                 // this product only.
-                switch (FormDialogController.Default.ShowQuestionYesNoCancelDialog(Language.Language.GetText("IOPanel_AssignPanelToChildProducts")))
+                switch (FormDialogController.Default.ShowQuestionYesNoCancelDialog(Language.GetString("IOPanel_AssignPanelToChildProducts")))
                 {
                     case DialogResult.Cancel:
                         return;

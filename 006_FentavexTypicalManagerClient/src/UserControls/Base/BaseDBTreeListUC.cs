@@ -46,6 +46,7 @@ using Fentavex.TypicalManager.Interface.Common;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.PresentationLayer;
 using Fentavex.TypicalManager.Utils.Exceptions;
+using ResourceHelper = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.UserControls.Base
 {

@@ -1,3 +1,4 @@
+using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 namespace Fentavex.TypicalManager.Client.UserControls.ColumnHeaderButton {
     using DevExpress.XtraTreeList.Columns;
     using Interfaces.ColumnHeaderButton;

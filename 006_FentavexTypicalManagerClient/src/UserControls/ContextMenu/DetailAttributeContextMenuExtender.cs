@@ -6,6 +6,7 @@ using Fentavex.TypicalManager.Interface.Enum;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using LocalizationManager = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
+using ControlResources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 {
@@ -20,8 +21,8 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 			// runs.
 			IContextMenuHelper contextMenuHelper = ServiceLocator.Resolve<IContextMenuHelper>();
 
-			contextMenuHelper.AddContextMenuItem(userControl, Fentavex.TypicalManager.Client.Resources.ControlResources.Caption_Import, Import, CanExecute, IsVisible, true, 4);
-			contextMenuHelper.AddContextMenuItem(userControl, Fentavex.TypicalManager.Client.Resources.ControlResources.Caption_Export, Export, CanExecute, IsVisible, false, 5);
+			contextMenuHelper.AddContextMenuItem(userControl, ControlResources.Caption_Import, Import, CanExecute, IsVisible, true, 4);
+			contextMenuHelper.AddContextMenuItem(userControl, ControlResources.Caption_Export, Export, CanExecute, IsVisible, false, 5);
 		}
 
 		/// <summary>

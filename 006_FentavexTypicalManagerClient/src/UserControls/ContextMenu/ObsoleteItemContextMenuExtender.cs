@@ -8,6 +8,7 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
+using ControlResources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 {

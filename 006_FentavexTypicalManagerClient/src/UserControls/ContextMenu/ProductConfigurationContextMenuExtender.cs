@@ -9,6 +9,7 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.Extenders;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using ControlResources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 {

@@ -5,6 +5,7 @@ using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
+using Language = Fentavex.TypicalManager.Client.Properties.Resources;
 
 // ReSharper disable once CheckNamespace
 namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu;

@@ -13,6 +13,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.Enum;
+using Translator = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 {
@@ -40,13 +41,13 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
         {
             fContextMenuHelper.AddContextMenuItem(
                 userControl,
-                Translator.GetTranslation("Caption_ActivateValueSet"),
+                Translator.GetString("Caption_ActivateValueSet"),
                 ActivateValueSet,
                 CanActivateValueSet,
                 IsVisible);
             fContextMenuHelper.AddContextMenuItem(
                 userControl,
-                Translator.GetTranslation("Caption_DeactivateValueSet"),
+                Translator.GetString("Caption_DeactivateValueSet"),
                 DeactivateValueSet,
                 CanDeactivateValueSet,
                 IsVisible);
@@ -254,18 +255,18 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
                 switch (attribute.GetOwner())
                 {
                     case IProduct product:
-                        return Translator.GetTranslation(question, product.ValueSet.Name, "product", product.Id);
+                        return Translator.GetString(question, product.ValueSet.Name, "product", product.Id);
                     case IModuleBase module:
-                        return Translator.GetTranslation(question, module.ValueSet.Name, "module", module.Name);
+                        return Translator.GetString(question, module.ValueSet.Name, "module", module.Name);
                 }
             }
             else if (item is IModuleBase module)
             {
-                return Translator.GetTranslation(question, module.ValueSet.Name, "module", module.Name);
+                return Translator.GetString(question, module.ValueSet.Name, "module", module.Name);
             }
             // Other items, or an attribute whose owner is neither a product nor a module, get the
             // bare message without arguments.
-            return Translator.GetTranslation(question);
+            return Translator.GetString(question);
         }
     }
 }

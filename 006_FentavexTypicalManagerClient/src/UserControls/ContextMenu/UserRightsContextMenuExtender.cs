@@ -4,6 +4,7 @@ using TypicalManager.Common.UI.Helpers;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
+using Translator = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 {
@@ -35,7 +36,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 
             fContextMenuHelper.AddContextMenuItem(
                 userControl,
-                Translator.GetTranslation("Button_ManageUsers"),
+                Translator.GetString("Button_ManageUsers"),
                 Execute,
                 CanExecute,
                 IsVisible);

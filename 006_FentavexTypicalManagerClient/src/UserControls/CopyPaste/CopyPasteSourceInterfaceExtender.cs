@@ -8,6 +8,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using System.Windows.Forms;
+using LocalizationManager = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.UserControls.CopyPaste
 {

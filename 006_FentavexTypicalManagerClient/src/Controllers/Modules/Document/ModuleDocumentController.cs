@@ -25,6 +25,7 @@ using Fentavex.TypicalManager.Client.Interfaces.Services;
 using Fentavex.TypicalManager.Client.Components.GridControl;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers.Modules.Document
 {
@@ -278,8 +279,8 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Document
             // two SelectionTypicalDocuments by GetDataSourceDetailViewOne and
             // GetDataSourceDetailViewTwo.
             List<DetailType> detailUCs = new List<DetailType>(2);
-            string detailCaption = Resources.TypicalManager.Caption_Attributes;
-            string documentCaption = Resources.TypicalManager.Caption_DocumentTypicals;
+            string detailCaption = Resources.Caption_Attributes;
+            string documentCaption = Resources.Caption_DocumentTypicals;
 
             detailUCs.Add(new DetailType(detailCaption, "Attributes", AttributesController.GetDisplayFieldsAttributeWithValues(false, true)));
             // This level name must equal the one tested in IsTypicalDetailViewVisible.
@@ -290,18 +291,18 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Document
         private List<GridField> GetDisplayFieldsModulesDocument()
         {
             var displayFields = new List<GridField>();
-            displayFields.Add(new GridField(typeof(string), nameof(ModuleDocument.Name), Resources.TypicalManager.Gridheader_Document, false, DevExpress.Data.ColumnSortOrder.Ascending, true, false));
-            displayFields.Add(new GridField(typeof(string), nameof(ModuleDocument.Group), Resources.TypicalManager.Gridheader_Group, false));
-            displayFields.Add(new GridField(typeof(string), nameof(ModuleDocument.SubGroup), Resources.TypicalManager.Gridheader_SubGroup, false));
-            displayFields.Add(new GridField(typeof(bool), nameof(ModuleDocument.Enabled), Resources.TypicalManager.Gridheader_Enable, false));
-            displayFields.Add(new GridField(typeof(string), PropertyHelper<Fentavex.TypicalManager.BusinessLayer.BusinessObjects.ModuleBase>.GetPropertyName(x => x.ValueSet.Name), Resources.TypicalManager.Gridheader_ValueSet, false, DevExpress.Data.ColumnSortOrder.None, GridFieldDisplayFieldType.ValueSet));
-            displayFields.Add(new GridField(typeof(DevExpress.Data.UnboundColumnType), "UnboundInUse", Resources.TypicalManager.Gridheader_InUse, true, DevExpress.Data.ColumnSortOrder.None, GridFieldDisplayFieldType.None, true));
+            displayFields.Add(new GridField(typeof(string), nameof(ModuleDocument.Name), Resources.Gridheader_Document, false, DevExpress.Data.ColumnSortOrder.Ascending, true, false));
+            displayFields.Add(new GridField(typeof(string), nameof(ModuleDocument.Group), Resources.Gridheader_Group, false));
+            displayFields.Add(new GridField(typeof(string), nameof(ModuleDocument.SubGroup), Resources.Gridheader_SubGroup, false));
+            displayFields.Add(new GridField(typeof(bool), nameof(ModuleDocument.Enabled), Resources.Gridheader_Enable, false));
+            displayFields.Add(new GridField(typeof(string), PropertyHelper<Fentavex.TypicalManager.BusinessLayer.BusinessObjects.ModuleBase>.GetPropertyName(x => x.ValueSet.Name), Resources.Gridheader_ValueSet, false, DevExpress.Data.ColumnSortOrder.None, GridFieldDisplayFieldType.ValueSet));
+            displayFields.Add(new GridField(typeof(DevExpress.Data.UnboundColumnType), "UnboundInUse", Resources.Gridheader_InUse, true, DevExpress.Data.ColumnSortOrder.None, GridFieldDisplayFieldType.None, true));
             return displayFields;
         }
 
         private void AddButtonCreateModules(Common.UI.Interfaces.UserControls.IBaseGridUC typicalGridUC)
         {
-            IButtonPanelBuilder panelBuilder = ButtonPanelBuilder.WithCustomButton(Resources.TypicalManager.Caption_CreateModules, ShowCreateModulesForm, out var createModuleButton);
+            IButtonPanelBuilder panelBuilder = ButtonPanelBuilder.WithCustomButton(Resources.Caption_CreateModules, ShowCreateModulesForm, out var createModuleButton);
             SetCreateModuleButtonEnabled(createModuleButton, typicalGridUC);
             typicalGridUC.Controls.Add(panelBuilder.Build());
         }
@@ -538,7 +539,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Document
             SetDelegates(typictaUC);
             ModuleContextMenuExtender.ExtendUC(typictaUC);
 
-            TabViewUC.TabPage typicalTab = new TabViewUC.TabPage { Name = Resources.TypicalManager.Caption_DocumentTypicals, Control = typictaUC };
+            TabViewUC.TabPage typicalTab = new TabViewUC.TabPage { Name = Resources.Caption_DocumentTypicals, Control = typictaUC };
             SetTags(typicalTab.Control, Position.CenterLower);
             return typicalTab;
         }

@@ -24,6 +24,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Library;
 using Fentavex.TypicalManager.Utils.Application;
+using Language = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers.Modules.IO
 {
@@ -92,7 +93,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.IO
         {
             return new List<DetailType>
             {
-                new DetailType(Language.Span("Caption_Attributes"), DisplayControl.ATTRIBUTES, AttributesController.GetDisplayFieldsAttributeWithValues())
+                new DetailType(Language.GetString("Caption_Attributes"), DisplayControl.ATTRIBUTES, AttributesController.GetDisplayFieldsAttributeWithValues())
             };
         }
         

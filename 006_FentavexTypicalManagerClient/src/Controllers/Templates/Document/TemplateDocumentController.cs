@@ -22,6 +22,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using System.Linq.Expressions;
 using Fentavex.TypicalManager.Interface.Export.ImportDocument;
+using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers.Templates.Document
 {

@@ -18,6 +18,7 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Language = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers.Templates.Software
 {
@@ -69,20 +70,20 @@ namespace Fentavex.TypicalManager.Client.Controllers.Templates.Software
             var fields = new List<GridField>();
 
             // Rows are sorted ascending by name by default.
-            fields.Add(new GridField(typeof(string), "Name", Language.GetText("Gridheader_LogicalTemplate"), false,
+            fields.Add(new GridField(typeof(string), "Name", Language.GetString("Gridheader_LogicalTemplate"), false,
                                      ColumnSortOrder.Ascending, true, false));
-            fields.Add(new GridField(typeof(string), "Group", Language.GetText("Gridheader_Group")));
-            fields.Add(new GridField(typeof(string), "SubGroup", Language.GetText("Gridheader_SubGroup")));
-            fields.Add(new GridField(typeof(string), SafeProperties<TemplateLogical>.GetName(x => x.ValueSet.Name), Language.GetText("Gridheader_ValueSet")));
+            fields.Add(new GridField(typeof(string), "Group", Language.GetString("Gridheader_Group")));
+            fields.Add(new GridField(typeof(string), "SubGroup", Language.GetString("Gridheader_SubGroup")));
+            fields.Add(new GridField(typeof(string), SafeProperties<TemplateLogical>.GetName(x => x.ValueSet.Name), Language.GetString("Gridheader_ValueSet")));
             // The button of this memo edit unlinks the typical through DoDeleteTemplateTypical.
-            fields.Add(new GridField(typeof(string), SafeProperties<TemplateLogical>.GetName(x => x.TemplateTypical.Name), Language.GetText("Gridheader_LogicalTypical"), false,
+            fields.Add(new GridField(typeof(string), SafeProperties<TemplateLogical>.GetName(x => x.TemplateTypical.Name), Language.GetString("Gridheader_LogicalTypical"), false,
                                      ColumnSortOrder.None, GridFieldDisplayFieldType.MemoEditWithButton
                                      )
             {
                 CustomButtonEditClickEventHandler = this.DoDeleteTemplateTypical
             });
-            fields.Add(new GridField(typeof(bool), "Enabled", Language.GetText("Gridheader_Enable"), false));
-            fields.Add(new GridField(typeof(UnboundColumnType), "UnboundInUse", Language.GetText("Gridheader_InUse"), true, ColumnSortOrder.None, GridFieldDisplayFieldType.String, true));
+            fields.Add(new GridField(typeof(bool), "Enabled", Language.GetString("Gridheader_Enable"), false));
+            fields.Add(new GridField(typeof(UnboundColumnType), "UnboundInUse", Language.GetString("Gridheader_InUse"), true, ColumnSortOrder.None, GridFieldDisplayFieldType.String, true));
 
             return fields;
         }
@@ -112,7 +113,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Templates.Software
         private List<DetailType> GetDetailsTemplateLogical()
         {
             var details = new List<DetailType>(1);
-            var gridField = new DetailType(Language.GetText("Caption_Attributes"), "Attributes",
+            var gridField = new DetailType(Language.GetString("Caption_Attributes"), "Attributes",
                                            ((IAttributeBaseController)AttributesController).GetDisplayFieldsAttributeWithValues(false, true));
             details.Add(gridField);
 
@@ -130,7 +131,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Templates.Software
 
         protected override string GetSoftwareTypicalsTabPageName()
         {
-            return Language.GetText("Caption_LogicalTypicals");
+            return Language.GetString("Caption_LogicalTypicals");
         }
 
         protected override IBaseUC GetLibraryDataSoftwareTypicals()
@@ -253,7 +254,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Templates.Software
             // location, not from the dropped typical.
             var pluginNameOfNewTemplateTypical = templates?.First().SoftwareLocation.PluginModuleSetting.Name ?? string.Empty;
 
-            e.ErrorMessages = Language.GetText("Warning_CannotLinkTemplateTypicalWrongManufacturer", pluginNameOfNewTemplateTypical);
+            e.ErrorMessages = Language.GetString("Warning_CannotLinkTemplateTypicalWrongManufacturer", pluginNameOfNewTemplateTypical);
             return false;
         }
 
@@ -354,7 +355,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Templates.Software
             // string.
             if (columnFieldName == "UnboundDerived")
             {
-                return Language.GetText("ToolTip_TemplateAttributeIsDerivedFromTypical");
+                return Language.GetString("ToolTip_TemplateAttributeIsDerivedFromTypical");
             }
             return string.Empty;
         }

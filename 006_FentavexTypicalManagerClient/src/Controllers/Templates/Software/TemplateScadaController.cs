@@ -22,6 +22,8 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using GridField = Fentavex.TypicalManager.Common.UI.GridField;
+using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
+using Lang = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers.Templates.Software
 {
