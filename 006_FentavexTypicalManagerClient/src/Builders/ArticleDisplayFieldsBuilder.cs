@@ -5,7 +5,6 @@ namespace Fentavex.TypicalManager.Client.Builders
     using DevExpress.Utils;
     using Interfaces;
     using Common.UI;
-    using Resources;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
     using Utils;
     using System.Collections.Generic;

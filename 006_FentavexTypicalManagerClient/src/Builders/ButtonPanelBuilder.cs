@@ -10,7 +10,6 @@ namespace Fentavex.TypicalManager.Client.Builders
     using DevExpress.XtraLayout;
     using DevExpress.XtraLayout.Utils;
     using Interfaces;
-    using Resources;
     using Utils;
 
     public class ButtonPanelBuilder : IButtonPanelBuilder

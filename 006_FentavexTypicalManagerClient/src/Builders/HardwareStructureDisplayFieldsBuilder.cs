@@ -9,7 +9,6 @@ namespace Fentavex.TypicalManager.Client.Builders
     using Fentavex.TypicalManager.Client.Interfaces;
     using Fentavex.TypicalManager.Common.UI;
     using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
-    using Fentavex.TypicalManager.Properties;
 
     public partial class HardwareStructureDisplayFieldsBuilder : IHardwareStructureDisplayFieldsBuilder
     {

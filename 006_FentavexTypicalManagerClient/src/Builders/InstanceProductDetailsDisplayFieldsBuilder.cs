@@ -7,7 +7,6 @@ namespace Fentavex.TypicalManager.Client.Builders
     using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
     using Fentavex.TypicalManager.Client.Interfaces;
     using Fentavex.TypicalManager.Common.UI;
-    using Fentavex.TypicalManager.Properties;
 
     /// <summary>
     /// The interface is implemented explicitly, so the method can only be reached through

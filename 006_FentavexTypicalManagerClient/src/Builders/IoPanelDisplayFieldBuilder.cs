@@ -6,7 +6,6 @@ namespace Fentavex.TypicalManager.Client.Builders
     using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
     using Fentavex.TypicalManager.Client.Interfaces.Import;
     using Fentavex.TypicalManager.Common.UI;
-    using Fentavex.TypicalManager.Properties;
 
     internal class IoPanelDisplayFieldBuilder : IImportableGridFields, IExportableGridFields
     {

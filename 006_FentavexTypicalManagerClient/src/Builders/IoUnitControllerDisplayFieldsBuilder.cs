@@ -10,7 +10,6 @@ namespace Fentavex.TypicalManager.Client.Builders
     using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
     using Fentavex.TypicalManager.Client.Interfaces;
     using Fentavex.TypicalManager.Common.UI;
-    using Fentavex.TypicalManager.Properties;
     using Fentavex.TypicalManager.Utils.Enums;
 
     public sealed class IoUnitControllerDisplayFieldsBuilder : IIoUnitControllerDisplayFieldsBuilder

@@ -8,7 +8,6 @@ namespace Fentavex.TypicalManager.Client.Builders
     using Fentavex.TypicalManager.Client.Interfaces;
     using Fentavex.TypicalManager.Common.UI;
     using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-    using Fentavex.TypicalManager.Properties;
 
     /// <summary>
     /// Library grid for document modules. Only the Name header differs from the electrical one.

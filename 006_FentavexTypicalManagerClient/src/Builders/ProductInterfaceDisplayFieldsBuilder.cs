@@ -1,5 +1,4 @@
 using Fentavex.TypicalManager.Common.UI;
-using CustomLocalization;
 using System.Collections.Generic;
 using static Fentavex.TypicalManager.Common.UI.Constants;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;

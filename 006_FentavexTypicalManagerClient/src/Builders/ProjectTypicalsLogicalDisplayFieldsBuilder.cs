@@ -1,9 +1,8 @@
 using System.Collections.Generic;
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.Common.Resources;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using static Fentavex.TypicalManager.Common.Resources.ResourceProvider;
+using static Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Builders
 {

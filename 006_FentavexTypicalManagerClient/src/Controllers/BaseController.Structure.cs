@@ -8,7 +8,6 @@ using Fentavex.TypicalManager.Client.UI.Forms;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Resources;
 using Captions = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers

@@ -55,7 +55,6 @@ using Fentavex.TypicalManager.Interface.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.Tree;
 using Fentavex.TypicalManager.Interface.Utils;
-using Fentavex.TypicalManager.Resources;
 using Workspace = DevExpress.Diagram.Core.Workspace;
 using Fentavex.TypicalManager.Client.Controllers.RollBack;
 using Fentavex.Service.Winform;

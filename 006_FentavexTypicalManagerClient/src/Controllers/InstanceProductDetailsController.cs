@@ -39,7 +39,6 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Link;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Services;
 using Fentavex.TypicalManager.Interface.Enum;
-using Fentavex.TypicalManager.Interface.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

@@ -22,7 +22,6 @@ using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
-using Fentavex.TypicalManager.Resource.Extensions;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

@@ -7,7 +7,6 @@ using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Common.UI;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
-using Fentavex.TypicalManager.Common.UI.Translater;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using MultiLanguage = Fentavex.TypicalManager.Client.Properties.Resources;
 

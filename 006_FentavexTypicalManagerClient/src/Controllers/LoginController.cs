@@ -12,7 +12,6 @@ using Fentavex.TypicalManager.Client.Interfaces.Logon;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Controller;
 using Fentavex.TypicalManager.Common.UI.Interfaces;
-using Fentavex.TypicalManager.Common.UI.Translater;
 using Fentavex.TypicalManager.Interface.DataLayer;
 using Fentavex.TypicalManager.Interface.Utils;
 using Fentavex.TypicalManager.Interface.Utils.Dto;

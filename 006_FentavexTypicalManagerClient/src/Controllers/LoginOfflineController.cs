@@ -8,7 +8,6 @@ using Fentavex.TypicalManager.Client.Forms.Offline;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Interfaces.Logon;
 using Fentavex.TypicalManager.Common.UI;
-using Fentavex.TypicalManager.Common.UI.Translater;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Utils.Exceptions;
 using MultiLanguage = Fentavex.TypicalManager.Client.Properties.Resources;

@@ -6,7 +6,6 @@ using Fentavex.TypicalManager.Client.ClientEntity;
 using Fentavex.TypicalManager.Client.Events;
 using Fentavex.TypicalManager.Client.Forms;
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.Client.Localization;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Client.Utils.ApplicationSettingGroups;

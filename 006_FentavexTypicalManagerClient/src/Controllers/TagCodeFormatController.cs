@@ -11,7 +11,6 @@ using DevExpress.XtraTreeList.Columns;
 
 using Ninject;
 
-using Base.UI.LanguageHandling;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Client.Controllers.MenuControl;

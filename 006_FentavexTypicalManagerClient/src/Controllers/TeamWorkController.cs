@@ -3,7 +3,6 @@ using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Enum;
 using Fentavex.TypicalManager.Interface.PresentationLayer.Controllers;
-using Fentavex.TypicalManager.Language;
 using Fentavex.TypicalManager.Utils;
 using Translator = Fentavex.TypicalManager.Client.Properties.Resources;
 

@@ -16,7 +16,6 @@ namespace Fentavex.TypicalManager.Client.UserControls
     using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;
     using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
     using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-    using Fentavex.TypicalManager.Utils.Localization;
 
     /// <summary>
     /// Product tree panel. The level of the focused node decides which add, copy, delete and enable

@@ -6,7 +6,6 @@ using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Extenders;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;
 using Fentavex.TypicalManager.Interface.PresentationLayer;
-using Fentavex.TypicalManager.Utils.Localization;
 
 namespace Fentavex.TypicalManager.Client.UserControls
 {

@@ -9,7 +9,6 @@ using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Interface.ControllerUtils.Factories;
 using Fentavex.TypicalManager.Interface.ImportExport;
-using Fentavex.TypicalManager.Interface.Properties;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
 using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 

@@ -15,7 +15,6 @@ using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.ImportExport;
 using Fentavex.TypicalManager.Interface.PresentationLayer.Controllers;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
-using Fentavex.TypicalManager.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Fentavex.TypicalManager.BusinessLayer.Imports.ImportObjects;
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.Client.Resources;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
