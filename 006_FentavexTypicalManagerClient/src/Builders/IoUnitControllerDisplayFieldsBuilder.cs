@@ -1,3 +1,4 @@
+using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 namespace Fentavex.TypicalManager.Client.Builders
 {
     using System;
@@ -9,7 +10,6 @@ namespace Fentavex.TypicalManager.Client.Builders
     using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
     using Fentavex.TypicalManager.Client.Interfaces;
     using Fentavex.TypicalManager.Common.UI;
-    using Fentavex.TypicalManager.Properties;
     using Fentavex.TypicalManager.Utils.Enums;
 
     public sealed class IoUnitControllerDisplayFieldsBuilder : IIoUnitControllerDisplayFieldsBuilder

@@ -55,10 +55,10 @@ using Fentavex.TypicalManager.Interface.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.Tree;
 using Fentavex.TypicalManager.Interface.Utils;
-using Fentavex.TypicalManager.Resources;
 using Workspace = DevExpress.Diagram.Core.Workspace;
 using Fentavex.TypicalManager.Client.Controllers.RollBack;
 using Fentavex.Service.Winform;
+using Captions = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

@@ -9,7 +9,6 @@ using Fentavex.TypicalManager.BusinessLayer.BusinessObjects.DisplayableExtension
 using Fentavex.TypicalManager.Client.Components.GridControl;
 using Fentavex.TypicalManager.Client.Controllers.Base;
 using Fentavex.TypicalManager.Client.Controllers.MenuControl;
-using Fentavex.TypicalManager.Client.Extensions.Resources;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Client.UserControls.Modules;
@@ -24,6 +23,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Library;
 using Fentavex.TypicalManager.Utils.Application;
+using Language = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers.Modules.IO
 {
@@ -92,7 +92,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.IO
         {
             return new List<DetailType>
             {
-                new DetailType(Language.Span("Caption_Attributes"), DisplayControl.ATTRIBUTES, AttributesController.GetDisplayFieldsAttributeWithValues())
+                new DetailType(Language.GetString("Caption_Attributes"), DisplayControl.ATTRIBUTES, AttributesController.GetDisplayFieldsAttributeWithValues())
             };
         }
         
