@@ -3,7 +3,7 @@ namespace Fentavex.TypicalManager.Services
   /// <summary>
   /// The mapper that StrategyResolver uses when no other one is set.
   /// </summary>
-  internal class DefaultStrategy : IInstanceMapper
+  internal partial class DefaultStrategy : IInstanceMapper
   {
     public DefaultStrategy()
     {

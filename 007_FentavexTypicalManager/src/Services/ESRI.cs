@@ -32,7 +32,7 @@ namespace Fentavex.TypicalManager.Services
 		}
 	}
 
-	internal sealed class TypicalSelectionSyncService : TypicalServiceBase, ITypicalElectricalService
+	internal sealed partial class TypicalSelectionSyncService : TypicalServiceBase, ITypicalElectricalService
 	{
 		private ISelectableInstanceChecker selectableInstanceChecker;
 		private readonly ProgressController progressController = new ProgressController();
@@ -195,7 +195,7 @@ namespace Fentavex.TypicalManager.Services
 		}
 	}
 
-	internal sealed class PluginSettingIdCache : TypicalServiceBase, IElectricalLocationProvider
+	internal sealed partial class PluginSettingIdCache : TypicalServiceBase, IElectricalLocationProvider
 	{
 		private Dictionary<string, Guid> settingIds;
 	}
@@ -236,7 +236,7 @@ namespace Fentavex.TypicalManager.Services
 		}
 	}
 
-	internal sealed class ProgressReportingService : TypicalServiceBase, IModuleIoProvider
+	internal sealed partial class ProgressReportingService : TypicalServiceBase, IModuleIoProvider
 	{
 		private readonly ProgressController progressController = new ProgressController();
 

@@ -5,7 +5,7 @@ using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 
 namespace Fentavex.TypicalManager.Services
 {
-    internal sealed class ProjectPanelModel : IDashboardService
+    internal sealed partial class ProjectPanelModel : IDashboardService
     {
         #region Strings
 

@@ -1,6 +1,8 @@
 namespace Fentavex.TypicalManager.Services
 {
+    using System.Collections.Generic;
     using System.Linq;
+    using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
     using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 
     internal sealed partial class ProjectProductImporter
@@ -23,6 +25,27 @@ namespace Fentavex.TypicalManager.Services
         {
             var formats = projectProduct.RootProject?.TagStructureFormats;
             return formats?.FirstOrDefault(f => f.Default) ?? formats?.FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The project product takes the name, extra name and structure code of the library product it came from.
+        /// </summary>
+        public void LinkProjectProduct(ProjectProduct product, LibraryProduct previous)
+        {
+            if (previous == null) return;
+            product.ProductName = previous.ProductName;
+            product.ProductNameExtra = previous.ProductNameExtra;
+            product.StructureCode = previous.StructureCode;
+            UpdateStructure(product);
+        }
+
+        public IEnumerable<IProjectProduct> GetProjectProducts(IProject typicalProject)
+            => (typicalProject as Project)?.ProjectProducts.Cast<IProjectProduct>() ?? Enumerable.Empty<IProjectProduct>();
+
+        public void DeleteProjectProduct(ProjectProduct product)
+        {
+            product.Project?.ProjectProducts.Remove(product);
+            product.Delete();
         }
     }
 }
