@@ -50,28 +50,30 @@ namespace TypicalManager.UnitTesting.Services
         public void KernelResolvesTheServices()
         {
             Assert.NotNull(ServiceLocator.Resolve<IDataConnectService>());
+            Assert.IsType<XpoDataService>(ServiceLocator.Resolve<IDataService>());
+            Assert.NotNull(ServiceLocator.Resolve<IUserService>());
             Assert.NotNull(ServiceLocator.Get<IDatEngineeringReaderService>());
             Assert.Same(ServiceLocator.Resolve<IXpoConnectorService>(), global::App.ApplicationHost.Resolver(typeof(IXpoConnectorService)));
         }
 
         [Fact]
-        public void LoginOpensTheStoreAndACommittedUserIsFound()
+        public void TrySetDatabaseConnectionOpensTheStoreOfTheLoginAndFindsItsUser()
         {
             var login = new Login();
-            var connector = ServiceLocator.Resolve<IXpoConnectorService>();
-            connector.SetConnectionString(connector.BuildXpoConnectionString(login));
-            var dataLayerSession = ServiceLocator.Resolve<IDataLayerSession>();
-            dataLayerSession.UpdateSchema(AutoCreateOption.DatabaseAndSchema);
-
-            Assert.True(connector.IsConnectionOpen());
+            var dataService = ServiceLocator.Resolve<IDataService>();
+            dataService.CreateDatabase(login);
             Assert.Same(login, SqlConnectionBuilder.Instance.Login);
-            using (var unitOfWork = new UnitOfWork(dataLayerSession.DataLayer))
+            Assert.NotNull(dataService.TrySetDatabaseConnection(login));
+            using (var unitOfWork = dataService.CreateUnitOfWork())
             {
                 new User(unitOfWork) { UserName = login.UserName, Name = "Anna", Enabled = true };
                 unitOfWork.CommitChanges();
             }
-            using (var unitOfWork = new UnitOfWork(dataLayerSession.DataLayer))
-                Assert.NotNull(unitOfWork.FindObject<User>(CriteriaOperator.Parse("UserName = ?", login.UserName)));
+
+            Assert.Null(dataService.TrySetDatabaseConnection(login));
+            Assert.True(dataService.IsConnectionOpen());
+            using (var unitOfWork = dataService.CreateUnitOfWork())
+                Assert.Equal("Anna", unitOfWork.FindObject<User>(CriteriaOperator.Parse("UserName = ?", login.UserName)).Name);
         }
 
         [Fact]

@@ -14,14 +14,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IVersionedModule>().To<VersionInfo>().InSingletonScope();
             Bind<ICommitChangesRegisterService>().To<CommitChangesRegistrar>().InSingletonScope();
             Bind<ICurrentUserContext, IUserService>().To<CurrentUserContext>().InSingletonScope();
-            Bind<IProjectService>().To<ProjectService2>();
-            Bind<IArticleRepository>().To<BeeFinityArticleExporter>();
-            Bind<IAttributeRepository>().To<AttributeFilterMapper>();
-            Bind<IAttributeGroupRepository>().To<AttributeSetBase>();
-            Bind<IAttributeLookUpItemListRepository>().To<DataServiceAccessor>();
-            Bind<IAttributeLookUpItemRepository>().To<TagCodeTextProvider>();
-            Bind<ICompanyStandardRepository>().To<CompanyStandardProvider>();
-            Bind<ILanguageService>().To<LanguageContext>();
+            LoadRepositories();
             Bind<IUserSettingsStore>().To<UserSettingsService>();
             Bind<IUserProfileRepository>().To<AdministratorRoleProvider>();
             Bind<IPluginModuleSettingsProvider>().To<ModulePermissionProvider>();
@@ -31,5 +24,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IGuiTeamWorkService>().To<TeamWorkGuiService>().InSingletonScope();
             Bind<ISelectableInstanceChecker>().To<TeamWorkAgent>();
         }
+
+        partial void LoadRepositories();
     }
 }
