@@ -3,19 +3,15 @@ using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
 using Fentavex.TypicalManager;
-using Fentavex.TypicalManager.BusinessLayer;
+using Fentavex.TypicalManager.Api;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.Common.UI;
-using Fentavex.TypicalManager.DataLayer;
 using Fentavex.TypicalManager.DataLayer.Support;
-using Fentavex.TypicalManager.DataLayerXpo;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Licensing;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.DataLayer;
 using Fentavex.TypicalManager.Interface.DataLayerXpo;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Services;
-using Fentavex.TypicalManager.Utils.IoC;
 using Xunit;
 
 namespace TypicalManager.UnitTesting.Services
@@ -39,11 +35,7 @@ namespace TypicalManager.UnitTesting.Services
 
         public ServiceInfrastructureTests()
         {
-            DependencyContainer.Instance.SetupDependencies(false, true);
-            DependencyContainer.Instance.LoadSingleModule(new DependencyModuleDataLayer());
-            DependencyContainer.Instance.LoadSingleModule(new DependencyModuleDataLaterXpo());
-            DependencyContainer.Instance.LoadSingleModule(new DependencyModuleBusiness());
-            DependencyContainer.Instance.LoadSingleModule(new DependencyModuleCommonUi());
+            ApiDependencyContainer.Instance.SetupApiDependencies();
         }
 
         [Fact]
