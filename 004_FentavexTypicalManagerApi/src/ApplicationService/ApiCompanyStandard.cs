@@ -10,11 +10,11 @@ namespace Fentavex.TypicalManager.Api.ApplicationService
     {
         #region Fields
         
-        private readonly CompanyStandard fCompanyStandard;
+        private readonly BusinessLayer.BusinessObjects.CompanyStandard fCompanyStandard;
 
         #endregion
 
-        internal ApiCompanyStandard(CompanyStandard companyStandard)
+        internal ApiCompanyStandard(BusinessLayer.BusinessObjects.CompanyStandard companyStandard)
         {
             fCompanyStandard = companyStandard;
         }

@@ -5,7 +5,6 @@ using Fentavex.TypicalManager.Api.Utils;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.Interfaces.Services;
 using Fentavex.TypicalManager.BusinessLayer.Services.Singleton;
-using Fentavex.TypicalManager.DataLayer.Context;
 using Fentavex.TypicalManager.Interface.DataLayer;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.Utils;

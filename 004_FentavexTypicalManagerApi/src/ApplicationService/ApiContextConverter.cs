@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.Interfaces.Services;
-using Fentavex.TypicalManager.DataLayer.Context;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Licensing;
 using Fentavex.TypicalManager.Utils.Extensions;
 using Fentavex.TypicalManager.Utils.IoC;
@@ -22,13 +21,13 @@ internal class ApiContextConverter
 
     #endregion
     
-    internal List<ApiCompanyStandard> GetCompanyStandards(IEnumerable<CompanyStandard> companyStandards)
+    internal List<ApiCompanyStandard> GetCompanyStandards(IEnumerable<BusinessLayer.BusinessObjects.CompanyStandard> companyStandards)
     {
         // Wraps each standard one to one, and an empty input gives an empty list.
         return companyStandards.Select(GetCompanyStandard).ToList();
     }
     
-    internal List<ApiProject> GetProjects(CompanyStandard companyStandard)
+    internal List<ApiProject> GetProjects(BusinessLayer.BusinessObjects.CompanyStandard companyStandard)
     {
         IXpoCollectionService xpoCollectionService = ServiceLocator.Resolve<IXpoCollectionService>();
         // Projects are looked up through the collection service for each call, with nothing cached
@@ -36,12 +35,12 @@ internal class ApiContextConverter
         return xpoCollectionService.GetCompanyStandardProjects(companyStandard).Select(GetProject).ToList();
     }
 
-    private ApiProject GetProject(Project project)
+    private ApiProject GetProject(BusinessLayer.BusinessObjects.Project project)
     {
         return new ApiProject(project);
     }
     
-    private ApiCompanyStandard GetCompanyStandard(CompanyStandard companyStandard)
+    private ApiCompanyStandard GetCompanyStandard(BusinessLayer.BusinessObjects.CompanyStandard companyStandard)
     {
         return new ApiCompanyStandard(companyStandard);
     }

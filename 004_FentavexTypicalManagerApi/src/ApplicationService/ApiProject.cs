@@ -13,7 +13,7 @@ public class ApiProject
 {
     #region Fields
 
-    private readonly Project fProject;
+    private readonly BusinessLayer.BusinessObjects.Project fProject;
     
     #endregion
     
@@ -26,7 +26,7 @@ public class ApiProject
     
     #endregion
 
-    internal ApiProject(Project project)
+    internal ApiProject(BusinessLayer.BusinessObjects.Project project)
     {
         fProject = project;
     }
@@ -34,7 +34,7 @@ public class ApiProject
     #region Properties
     
     public string Name => fProject.Name;
-    public string ProjectNumber => fProject.ProjectNumber;
+    public string ProjectNumber => fProject.ProjectId;
     public string ProjectFile => fProject.AutoCadProjectFile;
     public string TemplateFile => fProject.AutoCadTemplateFile;
     public string TypicalDirectory => fProject.CompanyStandard.AutoCADTypicalDirectory;
@@ -54,7 +54,7 @@ public class ApiProject
         apiService.DataService.CommitAll();
     }
     
-    internal Project GetTypicalManagerProject()
+    internal BusinessLayer.BusinessObjects.Project GetTypicalManagerProject()
     {
         return fProject;
     }

@@ -7,6 +7,7 @@ using Fentavex.TypicalManager.Api.ApplicationService;
 using Fentavex.TypicalManager.Api.Electrical;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using ElectricalLocation = Fentavex.TypicalManager.Api.Electrical.ElectricalLocation;
+using Project = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Project;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.BusinessLayer.Interfaces.Generators;
 using Fentavex.TypicalManager.BusinessLayer.Services;
@@ -131,10 +132,10 @@ public class ApiElectricalService : ApiBusinessServiceBase
         {
             using var uow = DataService.CreateUnitOfWork();
             var tmProjUow = ProjectService.GetActiveProjectInSession(uow) as Project;
-            var uowEntities = new List<IEntityGeneral>(entities.Count);
+            var uowEntities = new List<IEntityBase>(entities.Count);
             // An entity missing from the unit of work comes back as null and is passed on in the
             // list.
-            uowEntities.AddRange(entities.Select(x => uow.GetObjectByKey(x.ClassInfo, x.EntityIdOfUndefinedType) as IFentavexBase));
+            uowEntities.AddRange(entities.Select(x => uow.GetObjectByKey(x.ClassInfo, x.EntityKey) as IFentavexBase));
 
             var autocad = ServiceLocator.Resolve<IElectricalGeneratorAutoCad>();
             var autoCadDataSet = autocad.GenerateAutoCadElectricalDataSetSelection(uowEntities, tmProjUow);
@@ -321,7 +322,7 @@ public class ApiElectricalService : ApiBusinessServiceBase
         project.ElectricalLocations.Clear();
 
         project.GetTypicalManagerProject().ElectricalLocations.Reload();
-        foreach (var location in project.GetTypicalManagerProject().ElectricalLocationsTopLevel.Where(x => x.PluginModuleSetting.Name == "AutoCAD" && x.IsTopLocation))
+        foreach (var location in project.GetTypicalManagerProject().ElectricalLocations.Where(x => x.PluginModuleSetting.Name == "AutoCAD" && x.TopLocation == null))
         {
             var electricalLocation = new ElectricalLocation(location);
             GetElectricalLocationPages(electricalLocation);
