@@ -310,7 +310,7 @@ namespace DevExpress.XtraBars
 		public BarSubItem() { }
 		public BarSubItem(BarManager manager, string caption) : this() { Manager = manager; Caption = caption; manager?.Items.Add(this); }
 		public BarSubItem(BarManager manager, string caption, int imageIndex) : this(manager, caption) { }
-		public DefaultBoolean ShowMenuCaption { get; set; }
+		public bool ShowMenuCaption { get; set; }
 	}
 
 	public class BarItems : Collection<BarItem>

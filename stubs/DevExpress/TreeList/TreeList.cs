@@ -687,7 +687,8 @@ namespace DevExpress.XtraTreeList
 			if (e.Allow && e.Menu != null && e.Menu.Items.Count > 0) e.Menu.ShowPopup(this, point);
 		}
 
-		public void ShowCustomizationForm() { if (CustomizationForm == null || CustomizationForm.IsDisposed) CustomizationForm = new TreeListCustomizationForm { Text = Name }; CustomizationForm.Show(FindForm()); }
+		public event EventHandler ShowCustomizationForm;
+		public void ColumnsCustomization() { if (CustomizationForm == null || CustomizationForm.IsDisposed) CustomizationForm = new TreeListCustomizationForm { Text = Name }; CustomizationForm.Show(FindForm()); ShowCustomizationForm?.Invoke(this, EventArgs.Empty); }
 		public void BestFitColumns() { }
 
 		// Drag and drop: the dragged data is the node; the insert position follows the mouse within the target row.
