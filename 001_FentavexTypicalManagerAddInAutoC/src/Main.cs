@@ -3,12 +3,8 @@ using System.Xml.XPath;
 using System.Reflection;
 using System.Windows.Forms;
 using Fentavex.TypicalManager.Api;
-using Fentavex.TypicalManager.AddIn.AutoCAD.Core.Extensions;
 using Fentavex.TypicalManager.AddIn.AutoCAD.Core.Utils;
-using Fentavex.TypicalManager.AddIn.AutoCAD.Properties;
-using Fentavex.TypicalManager.Api.AutoCAD;
 using Fentavex.TypicalManager.Api.Electrical;
-using Fentavex.TypicalManager.Utils.AutoCAD;
 
 namespace Fentavex.TypicalManager.AddIn.AutoCAD
 {

@@ -34,6 +34,7 @@ namespace Fentavex.TypicalManager.Api
             LoadSingleModule(new DependencyModuleBusiness(), "DependencyModuleBusiness");
             LoadSingleModule(new DependencyModuleCommonUi(), "DependencyModuleCommonUi");
             LoadSingleModule(new Connector.BeeFinity.DependencyModuleBeeFinity(), "DependencyModuleBeeFinity");
+            LoadSingleModule(new DependencyModuleApi(), "DependencyModuleApi");
         }
 
         private void SetupDependencies()

@@ -27,6 +27,8 @@ internal static class Program
             Console.WriteLine($"{Environment.NewLine}Command: {command}");
             document.SendCommand(command + " ");
         }
+        foreach (System.Windows.Forms.Form window in System.Windows.Forms.Application.OpenForms)
+            Console.WriteLine($"Open window: {window.Text} ({string.Join(", ", window.Controls.Cast<System.Windows.Forms.Control>().Select(c => c.GetType().Name))})");
         Console.WriteLine();
         return 0;
     }
