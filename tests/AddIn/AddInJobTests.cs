@@ -1,0 +1,59 @@
+using System;
+using System.IO;
+using System.Linq;
+using Fentavex.TypicalManager.AddIn.AutoCAD;
+using Fentavex.TypicalManager.Api;
+using Fentavex.TypicalManager.Api.ApplicationService;
+using Fentavex.TypicalManager.Api.Electrical;
+using Fentavex.TypicalManager.Api.Utils;
+using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Utils.Exceptions;
+using Xunit;
+
+namespace TypicalManager.UnitTesting.AddIn
+{
+    public class AddInJobTests
+    {
+        [Fact]
+        public void ConnectLogsInToTheLicenceFirstAndIsRefusedBeforeTheDatabase()
+        {
+            ApiDependencyContainer.Instance.SetupApiDependencies();
+            var service = new ApiConnectionService();
+
+            Assert.Throws<FunctionalException>(() => service.ConnectToDatabase(AuthenticationMode.SQL, "user", "pw", "sa", "sapw", "localhost", "TM", ApiFeature.Electrical));
+            Assert.False(service.IsConnectionOpen());
+        }
+
+        [Fact]
+        public void TypicalIsInsertedWithItsVariablesUpdatedAndRemovedOnThePage()
+        {
+            var directory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            File.WriteAllLines(Path.Combine(directory, "MOTOR.dwg"), new[] { "#stand-in drawing 1", "E\tMTEXT\t0\t0\t0\tMotor <%TAG%>", "E\tTEXT\t5\t0\t0\t<%TAG%> <%KW%> kW" });
+            var typical = new ElectricalTypical { Name = "MOTOR", XValue = 10, YValue = 20, Guid = Guid.NewGuid() };
+            typical.VariableValues["<%TAG%>"] = "M1";
+            typical.VariableValues["<%KW%>"] = "4";
+            var page = Path.Combine(directory, "PAGE01.dwg");
+
+            using (var drawing = new TmAutoCadDrawing(directory))
+            {
+                drawing.CreateNewDrawing(page, string.Empty);
+                Assert.True(drawing.InsertTypical(typical));
+                typical.VariableValues["<%KW%>"] = "7.5";
+                drawing.UpdateTypical(typical);
+                drawing.SaveAndClose();
+            }
+
+            using (var drawing = new TmAutoCadDrawing(directory))
+            {
+                drawing.OpenFile(page);
+                Assert.True(drawing.IsTypicalManagerGenerated);
+                Assert.Equal(new[] { typical.Guid.ToString() }, drawing.GetAllTypicalGuidsFromPage().Distinct());
+                Assert.Contains(drawing.GetTypicalVariableData(), v => v.Item1 == typical.Guid && v.Item3 == "M1 7.5 kW");
+                drawing.RemoveTypical(typical.Guid.ToString());
+                Assert.Empty(drawing.GetAllTypicalGuidsFromPage());
+                drawing.Close();
+            }
+            Directory.Delete(directory, true);
+        }
+    }
+}
