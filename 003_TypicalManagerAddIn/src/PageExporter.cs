@@ -1,5 +1,6 @@
 using System;
 using Autodesk.AutoCAD.Interop;
+using Fentavex.TypicalManager.AddIn.AutoCAD.Core.Utils;
 using Fentavex.TypicalManager.Api.Electrical;
 
 namespace TypicalManager.AddIn;
@@ -24,9 +25,9 @@ internal partial class PageExporter : IDisposable
     /// Keeps its own ExportSettings built from the argument, so later changes by the caller do not
     /// reach this exporter.
     /// </summary>
-    internal PageExporter(ExportSettings exportSettings)
+    internal PageExporter(GenerationOptions exportSettings)
     {
-        settings = new ExportSettings(exportSettings);
+        settings = new GenerationOptions(exportSettings);
     }
 
     public void Dispose()

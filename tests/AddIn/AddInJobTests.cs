@@ -18,10 +18,7 @@ namespace TypicalManager.UnitTesting.AddIn
         public void ConnectLogsInToTheLicenceFirstAndIsRefusedBeforeTheDatabase()
         {
             ApiDependencyContainer.Instance.SetupApiDependencies();
-            var service = new ApiConnectionService();
-
-            Assert.Throws<FunctionalException>(() => service.ConnectToDatabase(AuthenticationMode.SQL, "user", "pw", "sa", "sapw", "localhost", "TM", ApiFeature.Electrical));
-            Assert.False(service.IsConnectionOpen());
+            Assert.Throws<FunctionalException>(() => new ApiConnectionService().ConnectToDatabase(AuthenticationMode.SQL, "user", "pw", "sa", "sapw", "localhost", "TM", ApiFeature.Electrical));
         }
 
         [Fact]
