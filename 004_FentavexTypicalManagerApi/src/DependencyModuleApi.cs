@@ -21,6 +21,8 @@ namespace Fentavex.TypicalManager.Api
             Bind<IImportService>().To<Container.ImportService>();
             Bind<IElectricalGeneratorAutoCad>().To<ElectricalGeneratorAutoCad>();
             Bind<IGeneralApplicationService>().To<GeneralApplicationService>();
+            Bind<ICompanyStandardService>().To<CompanyStandardService>();
+            Bind<IUserSettingService>().To<UserSettingService>();
         }
     }
 }

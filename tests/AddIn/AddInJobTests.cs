@@ -1,13 +1,20 @@
 using System;
 using System.IO;
 using System.Linq;
+using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.AddIn.AutoCAD;
+using Fentavex.TypicalManager.AddIn.AutoCAD.Core.Service;
 using Fentavex.TypicalManager.Api;
 using Fentavex.TypicalManager.Api.ApplicationService;
 using Fentavex.TypicalManager.Api.Electrical;
 using Fentavex.TypicalManager.Api.Utils;
+using CompanyStandard = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.CompanyStandard;
+using Project = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Project;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.Utils.Exceptions;
+using Ninject;
 using Xunit;
 
 namespace TypicalManager.UnitTesting.AddIn
@@ -19,6 +26,34 @@ namespace TypicalManager.UnitTesting.AddIn
         {
             ApiDependencyContainer.Instance.SetupApiDependencies();
             Assert.Throws<FunctionalException>(() => new ApiConnectionService().ConnectToDatabase(AuthenticationMode.SQL, "user", "pw", "sa", "sapw", "localhost", "TM", ApiFeature.Electrical));
+        }
+
+        [Fact]
+        public void SettingsOfTheSelectedProjectAreSavedToTheDatabase()
+        {
+            ApiDependencyContainer.Instance.SetupApiDependencies();
+            BindWhileTheDataChainModuleIsListed<IDataService, XpoDataService>();
+            BindWhileTheDataChainModuleIsListed<ICommitChangesRegisterService, CommitChangesRegistrar>();
+            var service = new ApiConnectionService();
+            service.DataService.SetUnitTestDatabaseConnection("data source=localhost;initial catalog=AddInSettings");
+            var standard = new CompanyStandard(service.DataService.UnitOfWork) { Name = "Standard" };
+            standard.Projects.Add(new Project(service.DataService.UnitOfWork) { Name = "Plant" });
+            service.DataService.CommitAll();
+
+            Assert.Contains("Standard", TmApiService.GetCompanyStandards(service));
+            Assert.Equal(new[] { "Plant" }, TmApiService.GetProjects("Standard"));
+            TmApiService.SetSelectedProject("Plant");
+            TmApiService.SelectedProject.Set(service, @"C:\Plant\Plant.wdp", @"C:\Plant\A3.dwt", @"C:\Typicals");
+            TmApiService.SelectedProject.Reload();
+
+            Assert.Equal(@"C:\Plant\Plant.wdp", TmApiService.SelectedProject.ProjectFile);
+            Assert.Equal(@"C:\Typicals", TmApiService.SelectedProject.TypicalDirectory);
+        }
+
+        private static void BindWhileTheDataChainModuleIsListed<TService, TImplementation>() where TImplementation : TService
+        {
+            if (!ServiceLocator.Singleton.GetBindings(typeof(TService)).Any())
+                ServiceLocator.Singleton.Bind<TService>().To<TImplementation>().InSingletonScope();
         }
 
         [Fact]
