@@ -8,8 +8,11 @@ using Fentavex.TypicalManager.Api;
 using Fentavex.TypicalManager.Api.ApplicationService;
 using Fentavex.TypicalManager.Api.Electrical;
 using Fentavex.TypicalManager.Api.Utils;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.BusinessLayer.Generators;
 using CompanyStandard = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.CompanyStandard;
 using Project = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Project;
+using ElectricalLocation = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.ElectricalLocation;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Services;
@@ -48,6 +51,28 @@ namespace TypicalManager.UnitTesting.AddIn
 
             Assert.Equal(@"C:\Plant\Plant.wdp", TmApiService.SelectedProject.ProjectFile);
             Assert.Equal(@"C:\Typicals", TmApiService.SelectedProject.TypicalDirectory);
+        }
+
+        [Fact]
+        public void DataSetOfTheProjectHoldsEachPageWithItsTypicalsPositionsAndVariableValues()
+        {
+            SettingsOfTheSelectedProjectAreSavedToTheDatabase();
+            var session = TmApiService.SelectedProject.GetTypicalManagerProject().Session;
+            var location = new ElectricalLocation(session) { Name = "Hall" };
+            location.SetPluginModuleSetting(new PluginModuleSetting(session) { Name = "AutoCAD" });
+            TmApiService.SelectedProject.GetTypicalManagerProject().ElectricalLocations.Add(location);
+            var page = new TemplateElectrical(session) { PageNumber = "01" };
+            location.TemplateElectricals.Add(page);
+            var motor = new TypicalElectrical(session) { Name = "MOTOR", OffSetX = 40, OffSetY = 80 };
+            motor.TypicalVariables.Add(new TypicalVariable(session) { Name = "TAG", Default = "M1" });
+            var placed = new SelectionTypicalElectrical(session) { Typical = motor };
+            page.SelectionTypicalElectricals.Add(placed);
+
+            var table = new ElectricalGeneratorAutoCad().GenerateAutoCadElectricalDataSet(TmApiService.SelectedProject.GetTypicalManagerProject()).Tables.Cast<System.Data.DataTable>().Single();
+
+            Assert.Equal(new object[] { "*PAGE*", page.GlobalId.ToString() }, new[] { table.Rows[0]["TYPICAL"], table.Rows[0]["GUID"] });
+            Assert.Equal(new object[] { "MOTOR", "40", "80", placed.GlobalId.ToString(), "<%TAG%>", "M1", "01" },
+                         new[] { "TYPICAL", "X", "Y", "GUID", "VARIABLES", "<%TAG%>", "Page name" }.Select(c => table.Rows[1][c]));
         }
 
         private static void BindWhileTheDataChainModuleIsListed<TService, TImplementation>() where TImplementation : TService
