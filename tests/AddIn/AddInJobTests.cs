@@ -34,6 +34,19 @@ namespace TypicalManager.UnitTesting.AddIn
         [Fact]
         public void SettingsOfTheSelectedProjectAreSavedToTheDatabase()
         {
+            var service = SelectProjectOfANewStandard();
+            TmApiService.SelectedProject.Set(service, @"C:\Plant\Plant.wdp", @"C:\Plant\A3.dwt", @"C:\Typicals");
+            TmApiService.SelectedProject.Reload();
+
+            Assert.Equal(@"C:\Plant\Plant.wdp", TmApiService.SelectedProject.ProjectFile);
+            Assert.Equal(@"C:\Typicals", TmApiService.SelectedProject.TypicalDirectory);
+        }
+
+        /// <summary>
+        /// Connects the API to a new store (the data chain bound here while 007 lists its module) and selects a project the way the connect dialog does.
+        /// </summary>
+        private static ApiConnectionService SelectProjectOfANewStandard()
+        {
             ApiDependencyContainer.Instance.SetupApiDependencies();
             BindWhileTheDataChainModuleIsListed<IDataService, XpoDataService>();
             BindWhileTheDataChainModuleIsListed<ICommitChangesRegisterService, CommitChangesRegistrar>();
@@ -46,17 +59,13 @@ namespace TypicalManager.UnitTesting.AddIn
             Assert.Contains("Standard", TmApiService.GetCompanyStandards(service));
             Assert.Equal(new[] { "Plant" }, TmApiService.GetProjects("Standard"));
             TmApiService.SetSelectedProject("Plant");
-            TmApiService.SelectedProject.Set(service, @"C:\Plant\Plant.wdp", @"C:\Plant\A3.dwt", @"C:\Typicals");
-            TmApiService.SelectedProject.Reload();
-
-            Assert.Equal(@"C:\Plant\Plant.wdp", TmApiService.SelectedProject.ProjectFile);
-            Assert.Equal(@"C:\Typicals", TmApiService.SelectedProject.TypicalDirectory);
+            return service;
         }
 
         [Fact]
         public void DataSetOfTheProjectHoldsEachPageWithItsTypicalsPositionsAndVariableValues()
         {
-            SettingsOfTheSelectedProjectAreSavedToTheDatabase();
+            SelectProjectOfANewStandard();
             var session = TmApiService.SelectedProject.GetTypicalManagerProject().Session;
             var location = new ElectricalLocation(session) { Name = "Hall" };
             location.SetPluginModuleSetting(new PluginModuleSetting(session) { Name = "AutoCAD" });
