@@ -1,0 +1,125 @@
+using System;
+using System.IO;
+using System.Linq;
+using Fentavex.TypicalManager;
+using Fentavex.TypicalManager.AddIn.AutoCAD;
+using Fentavex.TypicalManager.AddIn.AutoCAD.Core.Service;
+using Fentavex.TypicalManager.Api;
+using Fentavex.TypicalManager.Api.ApplicationService;
+using Fentavex.TypicalManager.Api.Electrical;
+using Fentavex.TypicalManager.Api.Utils;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.BusinessLayer.Generators;
+using CompanyStandard = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.CompanyStandard;
+using Project = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Project;
+using ElectricalLocation = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.ElectricalLocation;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Services;
+using Fentavex.TypicalManager.Utils.Exceptions;
+using Ninject;
+using Xunit;
+
+namespace TypicalManager.UnitTesting.AddIn
+{
+    public class AddInJobTests
+    {
+        [Fact]
+        public void ConnectLogsInToTheLicenceFirstAndIsRefusedBeforeTheDatabase()
+        {
+            ApiDependencyContainer.Instance.SetupApiDependencies();
+            Assert.Throws<FunctionalException>(() => new ApiConnectionService().ConnectToDatabase(AuthenticationMode.SQL, "user", "pw", "sa", "sapw", "localhost", "TM", ApiFeature.Electrical));
+        }
+
+        [Fact]
+        public void SettingsOfTheSelectedProjectAreSavedToTheDatabase()
+        {
+            var service = SelectProjectOfANewStandard();
+            TmApiService.SelectedProject.Set(service, @"C:\Plant\Plant.wdp", @"C:\Plant\A3.dwt", @"C:\Typicals");
+            TmApiService.SelectedProject.Reload();
+
+            Assert.Equal(@"C:\Plant\Plant.wdp", TmApiService.SelectedProject.ProjectFile);
+            Assert.Equal(@"C:\Typicals", TmApiService.SelectedProject.TypicalDirectory);
+        }
+
+        /// <summary>
+        /// Connects the API to a new store (the data chain bound here while 007 lists its module) and selects a project the way the connect dialog does.
+        /// </summary>
+        private static ApiConnectionService SelectProjectOfANewStandard()
+        {
+            ApiDependencyContainer.Instance.SetupApiDependencies();
+            BindWhileTheDataChainModuleIsListed<IDataService, XpoDataService>();
+            BindWhileTheDataChainModuleIsListed<ICommitChangesRegisterService, CommitChangesRegistrar>();
+            var service = new ApiConnectionService();
+            service.DataService.SetUnitTestDatabaseConnection("data source=localhost;initial catalog=AddInSettings");
+            var standard = new CompanyStandard(service.DataService.UnitOfWork) { Name = "Standard" };
+            standard.Projects.Add(new Project(service.DataService.UnitOfWork) { Name = "Plant" });
+            service.DataService.CommitAll();
+
+            Assert.Contains("Standard", TmApiService.GetCompanyStandards(service));
+            Assert.Equal(new[] { "Plant" }, TmApiService.GetProjects("Standard"));
+            TmApiService.SetSelectedProject("Plant");
+            return service;
+        }
+
+        [Fact]
+        public void DataSetOfTheProjectHoldsEachPageWithItsTypicalsPositionsAndVariableValues()
+        {
+            SelectProjectOfANewStandard();
+            var session = TmApiService.SelectedProject.GetTypicalManagerProject().Session;
+            var location = new ElectricalLocation(session) { Name = "Hall" };
+            location.SetPluginModuleSetting(new PluginModuleSetting(session) { Name = "AutoCAD" });
+            TmApiService.SelectedProject.GetTypicalManagerProject().ElectricalLocations.Add(location);
+            var page = new TemplateElectrical(session) { PageNumber = "01" };
+            location.TemplateElectricals.Add(page);
+            var motor = new TypicalElectrical(session) { Name = "MOTOR", OffSetX = 40, OffSetY = 80 };
+            motor.TypicalVariables.Add(new TypicalVariable(session) { Name = "TAG", Default = "M1" });
+            var placed = new SelectionTypicalElectrical(session) { Typical = motor };
+            page.SelectionTypicalElectricals.Add(placed);
+
+            var table = new ElectricalGeneratorAutoCad().GenerateAutoCadElectricalDataSet(TmApiService.SelectedProject.GetTypicalManagerProject()).Tables.Cast<System.Data.DataTable>().Single();
+
+            Assert.Equal(new object[] { "*PAGE*", page.GlobalId.ToString() }, new[] { table.Rows[0]["TYPICAL"], table.Rows[0]["GUID"] });
+            Assert.Equal(new object[] { "MOTOR", "40", "80", placed.GlobalId.ToString(), "<%TAG%>", "M1", "01" },
+                         new[] { "TYPICAL", "X", "Y", "GUID", "VARIABLES", "<%TAG%>", "Page name" }.Select(c => table.Rows[1][c]));
+        }
+
+        private static void BindWhileTheDataChainModuleIsListed<TService, TImplementation>() where TImplementation : TService
+        {
+            if (!ServiceLocator.Singleton.GetBindings(typeof(TService)).Any())
+                ServiceLocator.Singleton.Bind<TService>().To<TImplementation>().InSingletonScope();
+        }
+
+        [Fact]
+        public void TypicalIsInsertedWithItsVariablesUpdatedAndRemovedOnThePage()
+        {
+            var directory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            File.WriteAllLines(Path.Combine(directory, "MOTOR.dwg"), new[] { "#stand-in drawing 1", "E\tMTEXT\t0\t0\t0\tMotor <%TAG%>", "E\tTEXT\t5\t0\t0\t<%TAG%> <%KW%> kW" });
+            var typical = new ElectricalTypical { Name = "MOTOR", XValue = 10, YValue = 20, Guid = Guid.NewGuid() };
+            typical.VariableValues["<%TAG%>"] = "M1";
+            typical.VariableValues["<%KW%>"] = "4";
+            var page = Path.Combine(directory, "PAGE01.dwg");
+
+            using (var drawing = new TmAutoCadDrawing(directory))
+            {
+                drawing.CreateNewDrawing(page, string.Empty);
+                Assert.True(drawing.InsertTypical(typical));
+                typical.VariableValues["<%KW%>"] = "7.5";
+                drawing.UpdateTypical(typical);
+                drawing.SaveAndClose();
+            }
+
+            using (var drawing = new TmAutoCadDrawing(directory))
+            {
+                drawing.OpenFile(page);
+                Assert.True(drawing.IsTypicalManagerGenerated);
+                Assert.Equal(new[] { typical.Guid.ToString() }, drawing.GetAllTypicalGuidsFromPage().Distinct());
+                Assert.Contains(drawing.GetTypicalVariableData(), v => v.Item1 == typical.Guid && v.Item3 == "M1 7.5 kW");
+                drawing.RemoveTypical(typical.Guid.ToString());
+                Assert.Empty(drawing.GetAllTypicalGuidsFromPage());
+                drawing.Close();
+            }
+            Directory.Delete(directory, true);
+        }
+    }
+}
