@@ -77,7 +77,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters
                 {
                     foreach (var listItem in attribute.LookUpList.ListItems)
                     {
-                        LinkerService.Link(attribute, listItem);
+                        LinkerService.Link((ILinkedOwner)attribute, (ILinked)listItem);
                     }
                 }
             }

@@ -58,7 +58,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters
                 // being iterated.
                 foreach (var electricalLocation in project.ElectricalLocations.ToList())
                 {
-                    LinkerService.UnLink(project, electricalLocation);
+                    LinkerService.UnLink(project, (ILinked)electricalLocation);
                 }
             }
         }

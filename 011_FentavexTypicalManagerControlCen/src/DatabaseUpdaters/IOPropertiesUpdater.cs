@@ -1,6 +1,7 @@
 using MoreLinq;
 using Fentavex.TypicalManager.BusinessLayer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters
 {
@@ -13,7 +14,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters
         internal void UpdateIOProperties()
         {
             // Nothing is committed here; saving is left to the caller.
-            foreach (IIoModuleLibrary ioBase in ServiceLocator.GetService<IAppBrickDataService>().IOModuleLibrary())
+            foreach (IIoModuleLibrary ioBase in ServiceLocator.GetService<IIoUnitFactory>().GetIoModuleLibraries())
             {
                 var ioClassInfo = ioBase.ClassInfo;
                 var fGroupInfo = ioClassInfo.GetMember("fGroup");

@@ -64,7 +64,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters
 		    var removedModuleGuids = new List<Guid>();
 		    foreach (var instanceProductDE in fInstanceProducts)
 		    {
-			    foreach (var group in instanceProductDE.ElectricalModules.GroupBy(m => m.ModuleElectrical))
+			    foreach (var group in instanceProductDE.InstanceModuleElectricals.GroupBy(m => m.ModuleElectrical))
 			    {
 				    removedModuleGuids.AddRange(group.Skip(1).Select(module => module.GlobalId));
 				}
@@ -78,7 +78,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters
 		    var removedModuleGuids = new List<Guid>();
 		    foreach (var instanceProductDE in fInstanceProducts)
 		    {
-			    foreach (var group in instanceProductDE.IoModules.GroupBy(m => m.ModuleIo))
+			    foreach (var group in instanceProductDE.InstanceModuleIos.GroupBy(m => m.ModuleIo))
 			    {
 				    removedModuleGuids.AddRange(group.Skip(1).Select(module => module.GlobalId));
 				}
@@ -95,7 +95,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters
 			foreach (var instanceProductDE in fInstanceProducts)
 		    {
 			    var productInterfacesPerSelectionInterfaceGuid =
-				    instanceProductDE.ProductInterfaces.GroupBy(i => i.SelectionProductInterface);
+				    instanceProductDE.InstanceSelectionProductInterfaces.GroupBy(i => i.SelectionProductInterface);
 			    // The structure is computed once per instance product and shared by all of its
 			    // interface groups.
 			    var productStructures = GetAllProductsInSingleStructure( instanceProductDE.ProductStructureBase);
@@ -140,7 +140,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters
 	    /// <summary>
 	    /// Remove all interface that are not connected to the connected interface for a single product
 	    /// </summary>
-	    private IEnumerable<Guid> GetInterfaceToRemove(IGrouping<SelectionProductInterface, InstanceProductInterfaceDE> interfacesPerProduct, IReadOnlyCollection<InstanceProduct> allProductsInSingleStructure)
+	    private IEnumerable<Guid> GetInterfaceToRemove(IGrouping<SelectionProductInterface, InstanceSelectionProductInterfaceDE> interfacesPerProduct, IReadOnlyCollection<InstanceProduct> allProductsInSingleStructure)
 	    {
 		    // A group with fewer than two interfaces has no duplicate. An empty structure gives no
 		    // way to decide which interface to keep, so nothing is removed.
@@ -167,7 +167,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters
 		    return interfacesPerProduct.Select(i=> i.GlobalId).Skip(1); 
 		}
 
-	    private List<InstanceProductInterfaceDE> GetAllInterfacesUsedAsSource(IEnumerable<InstanceProductInterfaceDE> interfacesPerProduct, IEnumerable<InstanceProduct> allProductsInSingleStructure)
+	    private List<InstanceSelectionProductInterfaceDE> GetAllInterfacesUsedAsSource(IEnumerable<InstanceSelectionProductInterfaceDE> interfacesPerProduct, IEnumerable<InstanceProduct> allProductsInSingleStructure)
 	    {
 		    // Get all interfaces already saved, use as source interface
 		    var savedSourceInterfaces = allProductsInSingleStructure.SelectMany(p => p.SelectionProductInterfaces.Where(i => i.SourceSelectionProductInterface != null).Select(i => i.SourceSelectionProductInterface.GlobalId)).ToList();
@@ -180,7 +180,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters
 	    /// With one interface used as a source, everything else in the group goes. With several,
 	    /// only the first of them is kept and the other sources are removed too.
 	    /// </summary>
-	    private IEnumerable<Guid> GetInterfacesToRemoveUsedAsSource(IEnumerable<InstanceProductInterfaceDE> interfacesPerProduct, IReadOnlyCollection<InstanceProductInterfaceDE> interfacesAsSource)
+	    private IEnumerable<Guid> GetInterfacesToRemoveUsedAsSource(IEnumerable<InstanceSelectionProductInterfaceDE> interfacesPerProduct, IReadOnlyCollection<InstanceSelectionProductInterfaceDE> interfacesAsSource)
 	    {
 		    // Remove all interfaces that are not used as source instance
 		    return interfacesAsSource.Count == 1 ? interfacesPerProduct.Except(interfacesAsSource).Select(i => i.GlobalId) : interfacesPerProduct.Select(i => i.GlobalId).Where(g => g != interfacesAsSource.First().GlobalId);
@@ -190,7 +190,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters
 	    /// Keeps only the first interface that has a connected interface, and removes the rest of
 	    /// the group.
 	    /// </summary>
-	    private IEnumerable<Guid> GetInterfacesToRemoveWithASource(IEnumerable<InstanceProductInterfaceDE> interfacesPerProduct, IReadOnlyCollection<InstanceProductInterfaceDE> interfacesWithSource)
+	    private IEnumerable<Guid> GetInterfacesToRemoveWithASource(IEnumerable<InstanceSelectionProductInterfaceDE> interfacesPerProduct, IReadOnlyCollection<InstanceSelectionProductInterfaceDE> interfacesWithSource)
 	    {
 		    // Remove all interfaces that are not the first connected instance
 		    return interfacesPerProduct.Select(i => i.GlobalId).Where(g => g != interfacesWithSource.First().GlobalId);
@@ -201,7 +201,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters
 		    var removedTypicalDocumentGuids = new List<Guid>();
 		    foreach (var instanceProductDE in fInstanceProducts)
 		    {
-			    foreach (var group in instanceProductDE.DocumentTypicals.GroupBy(i => i.SelectionTypicalDocument))
+			    foreach (var group in instanceProductDE.InstanceSelectionTypicalDocuments.GroupBy(i => i.SelectionTypicalDocument))
 			    {
 				    removedTypicalDocumentGuids.AddRange(group.Skip(1).Select(i => i.GlobalId));
 				}
@@ -215,7 +215,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters
 		    var removedTypicalElectricalGuids = new List<Guid>();
 		    foreach (var instanceProductDE in fInstanceProducts)
 		    {
-			    foreach (var group in instanceProductDE.ElectricalTypicals.GroupBy(i => i.SelectionTypicalElectrical))
+			    foreach (var group in instanceProductDE.InstanceSelectionTypicalElectricals.GroupBy(i => i.SelectionTypicalElectrical))
 			    {
 				    removedTypicalElectricalGuids.AddRange(group.Skip(1).Select(i => i.GlobalId));
 				}
@@ -229,7 +229,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters
 		    var removedTypicalSoftwareGuids = new List<Guid>();
 		    foreach (var instanceProductDE in fInstanceProducts)
 		    {
-			    foreach (var group in instanceProductDE.SoftwareTypicals.GroupBy(i => i.SelectionTypicalSoftware))
+			    foreach (var group in instanceProductDE.InstanceSelectionTypicalSoftwares.GroupBy(i => i.SelectionTypicalSoftware))
 			    {
 				    removedTypicalSoftwareGuids.AddRange(group.Skip(1).Select(i => i.GlobalId));
 				}

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using TypicalManager.Common.Common.Extensions;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
@@ -88,7 +87,7 @@ public partial class SoftwareLocationUpdater
             // project.SoftwareLocations while it is being walked.
             foreach (var softwareLocation in project.SoftwareLocations.ToList())
             {
-                LinkerService.UnLink(project, softwareLocation);
+                LinkerService.UnLink(project, (ILinked)softwareLocation);
             }
             
             return;

@@ -36,13 +36,20 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer
     }
 }
 
-namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Resources
+namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Resources
+{
+    internal static class Resources
+    {
+        public static string Error_InvalidAccesRightsToSQLServer => AppResources.Get(nameof(Error_InvalidAccesRightsToSQLServer));
+        public static string Error_UnableToConnectToServer => AppResources.Get(nameof(Error_UnableToConnectToServer));
+        public static string Input_InvalidUserNamePassword => AppResources.Get(nameof(Input_InvalidUserNamePassword));
+    }
+}
+
+namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Factory.Resources
 {
     internal static class Resources
     {
         public static string DatabaseVersionDoesntMatch => AppResources.Get(nameof(DatabaseVersionDoesntMatch));
-        public static string Error_InvalidAccesRightsToSQLServer => AppResources.Get(nameof(Error_InvalidAccesRightsToSQLServer));
-        public static string Error_UnableToConnectToServer => AppResources.Get(nameof(Error_UnableToConnectToServer));
-        public static string Input_InvalidUserNamePassword => AppResources.Get(nameof(Input_InvalidUserNamePassword));
     }
 }

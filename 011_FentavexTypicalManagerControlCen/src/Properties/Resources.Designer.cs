@@ -47,6 +47,22 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Properties {
             }
         }
         
+        internal static string Error_CannotUpdateDatabase => AppResources.Get(nameof(Error_CannotUpdateDatabase));
+        
+        internal static string Error_FoundInDataBase => AppResources.Get(nameof(Error_FoundInDataBase));
+        
+        internal static string UpdateDataBase_CleanDatabase => AppResources.Get(nameof(UpdateDataBase_CleanDatabase));
+        
+        internal static string UpdateDataBase_Initializing => AppResources.Get(nameof(UpdateDataBase_Initializing));
+        
+        internal static string UpdateDataBase_SaveChanges => AppResources.Get(nameof(UpdateDataBase_SaveChanges));
+        
+        internal static string UpdateDataBase_UpdateReports => AppResources.Get(nameof(UpdateDataBase_UpdateReports));
+        
+        internal static string UpdateDataBase_VerifyingDatabase => AppResources.Get(nameof(UpdateDataBase_VerifyingDatabase));
+        
+        internal static string UpdateDatabase_HasRecordsMarkedForDeletion => AppResources.Get(nameof(UpdateDatabase_HasRecordsMarkedForDeletion));
+        
         internal static string DBClean_Check {
             get {
                 return ResourceManager.GetString("DBClean_Check", resourceCulture);

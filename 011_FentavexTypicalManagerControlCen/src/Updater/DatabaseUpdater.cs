@@ -6,13 +6,11 @@ using System.Linq;
 using App;
 using DevExpress.Xpo;
 using Ninject;
-using Xpo;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Repositories;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Factory;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Properties;
-using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.DataLayer;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
@@ -391,7 +389,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Updater
                 dataService.CreateXpoConnectionAndSession(loginInfo);
 
                 XPCollection<CompanyStandard> companyStandards = csService.GetAllCompanyStandards();
-                dataService.BeginTransaction(dataService.DataSession);
+                dataService.UnitOfWork.BeginTransaction();
 
                 // Remembers the user's selected company standard, because the per-standard
                 // migrations below switch the selection to each standard in turn. The selection is

@@ -7,7 +7,6 @@ using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters.VariantOptions;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Factory;
-using Fentavex.TypicalManager.ControlCenter.BusinessLayer.NinjectModules;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Properties;
 using Fentavex.TypicalManager.Interface.BusinessLayer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;

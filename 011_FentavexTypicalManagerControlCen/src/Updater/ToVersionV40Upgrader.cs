@@ -6,7 +6,6 @@ using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters.VariantOptions;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Factory;
-using Fentavex.TypicalManager.ControlCenter.BusinessLayer.NinjectModules;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Properties;
 using Fentavex.TypicalManager.Interface.BusinessLayer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
@@ -86,7 +85,7 @@ internal class ToVersionV40Upgrader : VersionUpgrader
             upgrader.UpdateVariantOptionToConfiguration(unitOfWork);
             // Commits through the Ninject-bound unit of work wrapper, not the local unitOfWork
             // variable.
-            ServiceLocator.Get<IUnitOfWorkWrapper<TypicalManagerUnitOfWork>>().UnitOfWork.CommitAll();
+            UnitOfWorkMonitor.Instance.CommitAll();
         }
     }
 
@@ -101,7 +100,7 @@ internal class ToVersionV40Upgrader : VersionUpgrader
         var upgrader = new Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters.IOPropertiesUpdater();
         upgrader.UpdateIOProperties();
         // Commits the changes made by the updater through the shared unit of work.
-        ServiceLocator.Get<IUnitOfWorkWrapper<TypicalManagerUnitOfWork>>().UnitOfWork.CommitAll();
+        UnitOfWorkMonitor.Instance.CommitAll();
     }
 
     private static void SetDatabaseAutoCloseOff(TypicalManagerDatabase database)

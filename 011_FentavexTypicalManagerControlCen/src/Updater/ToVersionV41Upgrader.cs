@@ -6,7 +6,6 @@ using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Factory;
-using Fentavex.TypicalManager.ControlCenter.BusinessLayer.NinjectModules;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Properties;
 using Fentavex.TypicalManager.Interface.BusinessLayer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
@@ -73,14 +72,14 @@ internal class ToVersionV41Upgrader : VersionUpgrader
     private static void UpdateElectricalLocationPerPlugin(CompanyStandard companyStandard)
     {
         var linkerService = ServiceLocator.Get<ILinkerService>();
-        var upgrader = new ElectricalLocationUpdater(ServiceLocator.Get<IUnitOfWorkWrapper>(), linkerService);
+        var upgrader = new ElectricalLocationUpdater(ServiceLocator.Get<IPluginModuleSettingService>(), linkerService);
         upgrader.UpdateElectricalLocationPerPlugin(companyStandard);
     }
 
     private static void UpdateSoftwareLocationPerPlugin(CompanyStandard companyStandard)
     {
         var linkerService = ServiceLocator.Get<ILinkerService>();
-        var upgrader = new SoftwareLocationUpdater(ServiceLocator.Get<IUnitOfWorkWrapper>(), linkerService);
+        var upgrader = new SoftwareLocationUpdater(ServiceLocator.Get<IPluginModuleSettingService>(), linkerService);
         // The updater takes the interface type, so the standard is passed as ICompanyStandard.
         upgrader.UpdateSoftwareLocationPerPlugin(companyStandard as ICompanyStandard);
     }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters;
-using Fentavex.TypicalManager.ControlCenter.BusinessLayer.NinjectModules;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Properties;
 using Fentavex.TypicalManager.Interface.BusinessLayer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;

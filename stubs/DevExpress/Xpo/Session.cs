@@ -546,6 +546,8 @@ namespace DevExpress.Xpo
 		internal override bool TrackChanges => true;
 
 		public void CommitChanges() => CommitTracked();
+		// A unit of work holds its changes until CommitTransaction anyway, so a transaction starts with nothing to do.
+		public void BeginTransaction() { }
 		public void CommitTransaction() => CommitTracked();
 		public void RollbackTransaction() => DropChanges();
 		public void ReloadChangedObjects() => DropChanges();

@@ -69,6 +69,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         IUserProfile IUser.UserProfile => UserProfile;
 
+        /// <summary>Sets the login name and the stored password (its hash) together.</summary>
+        public void SetUserAndPassword(string userName, string password)
+        {
+            UserName = userName;
+            Password = password;
+        }
+
         protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
         {
             base.TransferFields(source, copy, transferInfo);

@@ -57,7 +57,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public byte[] Settings { get => fSettings; set => SetPropertyValue(nameof(Settings), ref fSettings, value); }
 
         [PersistentAlias("fUser")]
-        public User User { get => fUser; internal set => SetPropertyValue(nameof(User), ref fUser, value); }
+        public User User { get => fUser; set => SetPropertyValue(nameof(User), ref fUser, value); }
 
         public int UserId => User?.Oid ?? -1;
         bool IUserSetting.IsDeleted => IsDeleted;

@@ -1,3 +1,14 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using static MoreLinq.Extensions.DistinctByExtension;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters.VariantOptions.Entities;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+
 namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters.VariantOptions;
 
 internal class VariantOptionAttributeCreator : VariantOptionUpdaterBase, Interfaces.IVariantOptionAttributeCreator

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters.VariantOptions.Entities;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters.VariantOptions.Interfaces;
-using Fentavex.TypicalManager.ControlCenter.BusinessLayer.WorkersService;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
@@ -14,7 +13,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters.V
 
 internal class VariantOptionConfigurationCreator : VariantOptionUpdaterBase, IVariantOptionConfigurationCreator
 {
-    public VariantOptionConfigurationCreator(ICompanyStandard companyStandard, MigrationService migrationService) : base(companyStandard, migrationService)
+    public VariantOptionConfigurationCreator(ICompanyStandard companyStandard, IMigrationService migrationService) : base(companyStandard, migrationService)
     {
     }
 

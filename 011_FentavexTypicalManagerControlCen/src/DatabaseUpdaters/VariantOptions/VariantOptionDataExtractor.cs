@@ -74,7 +74,7 @@ internal sealed class VariantOptionDataExtractor : IVariantOptionDataExtractor
             #region query
             var propsToSelect = new List<(string, string)>() {
                                                                  ( variantOptionAlias, "Oid" ), ( variantOptionAlias, nameof(VariantOptionME.Option) ), ( variantOptionAlias, nameof(VariantOptionME.Variant) ),
-                                                                 ( variantBaseAlias, nameof(VariantOptionME.Selected) ), ( variantBaseAlias, "IsRoot" ), ( variantBaseAlias, nameof(OptionME.SequenceNumber) ), ( variantBaseAlias, nameof(OptionME.Description) ), ( variantBaseAlias, "GlobalId" )
+                                                                 ( variantBaseAlias, nameof(VariantOptionME.Selected) ), ( variantBaseAlias, "IsRoot" ), ( variantBaseAlias, nameof(VariantBaseME.SequenceNumber) ), ( variantBaseAlias, nameof(OptionME.Description) ), ( variantBaseAlias, "GlobalId" )
             };
             // ReSharper disable StringLiteralTypo
             var selectPropsString = SelectPropertiesListToString( propsToSelect );
@@ -86,7 +86,7 @@ internal sealed class VariantOptionDataExtractor : IVariantOptionDataExtractor
             var query = selectPropsString + $" FROM [dbo].[VariantOption] {variantOptionAlias}" +
                         $" INNER JOIN [dbo].[VariantBase] {variantBaseAlias} ON " + variantBaseAlias + ".OID =  " + variantOptionAlias + $".OID" +
                         $" INNER JOIN [dbo].[Option] defOption ON defOption.OID =  " + variantOptionAlias + $".[{nameof(VariantOptionME.Option)}]" +
-                        $" WHERE [{nameof( VariantOptionME.CompanyStandard )}] = {dto.CompanyStandard.Oid}";
+                        $" WHERE [{nameof( OptionME.CompanyStandard )}] = {dto.CompanyStandard.Oid}";
             // ReSharper restore StringLiteralTypo
             #endregion
 
@@ -112,7 +112,7 @@ internal sealed class VariantOptionDataExtractor : IVariantOptionDataExtractor
             #region query
             var propsToSelect = new List<(string, string)>() {
                                                                  ( variantAlias, "Oid" ), ( variantAlias, nameof(VariantME.LibraryProduct) ),
-                                                                 ( variantBaseAlias, nameof(VariantME.Name) ), ( variantBaseAlias, nameof(VariantME.Selected) ), ( variantBaseAlias, "IsRoot" ), ( variantBaseAlias, nameof(OptionME.SequenceNumber) ), ( variantBaseAlias, nameof(OptionME.Description) ), ( variantBaseAlias, "GlobalId" )
+                                                                 ( variantBaseAlias, nameof(VariantME.Name) ), ( variantBaseAlias, nameof(VariantME.Selected) ), ( variantBaseAlias, "IsRoot" ), ( variantBaseAlias, nameof(VariantBaseME.SequenceNumber) ), ( variantBaseAlias, nameof(OptionME.Description) ), ( variantBaseAlias, "GlobalId" )
             };
             // ReSharper disable StringLiteralTypo
             var selectPropsString = SelectPropertiesListToString( propsToSelect );

@@ -5,11 +5,8 @@ using System.Linq;
 using DevExpress.Xpo;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters.VariantOptions.Entities;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters.VariantOptions.Interfaces;
-using FentavexDev.Extensions;
-using Fentavex.TypicalManager.Extensions;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
-using FentavexDev.TypicalManager.Utils;
 
 namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters.VariantOptions
 {

@@ -2,8 +2,6 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters.V
 {
     using Ninject;
     using TypicalManager.Interface.BusinessLayer.BusinessObject;
-    using TypicalManager.Interface.BusinessLayer.DatabaseUpdates;
-    using TypicalManager.Utils.Report;
 
     internal abstract partial class VariantOptionUpdaterBase
     {

@@ -33,5 +33,18 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         SelectionProductInterfaceAttribute,
         SelectionTypical,
         SelectionTypicalSwitch,
+
+        // The names the database update gives the same settings.
+        Hidden = SingleAttributeDefaultOff,
+        ModuleHidden = SingleModuleDefaultOff,
+        ProductInterfaceHidden = SingleProductInterfaceDefaultOff,
+        PullPropertyHidden = SingleProductInterfaceAttributeDefaultOff,
+        EntryHidden = 100,
+        Mandatory,
+        Disable,
+        ConsiderAttributes,
+        Remove,
+        Part,
+        Catalog,
     }
 }

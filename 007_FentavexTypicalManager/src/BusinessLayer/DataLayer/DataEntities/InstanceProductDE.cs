@@ -60,6 +60,17 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
 
         private AttributeValueSet fValues;
 
+        /// <summary>The stored JSON text of DefaultValues.</summary>
+        [PersistentAlias("fDefaultValues")]
+        public string DefaultValuesString
+        {
+            get => fDefaultValues;
+            set { fValues = null; SetPropertyValue(nameof(DefaultValuesString), ref fDefaultValues, value); }
+        }
+
+        /// <summary>The project product or hardware product this instance belongs to.</summary>
+        public ProductStructureBase ProductStructureBase => (ProductStructureBase)fProjectProduct ?? fHardwareProduct;
+
         /// <summary>The modules whose value sets are switched off for this instance, as ';'-separated definition ids.</summary>
         [PersistentAlias("fInactiveValueSets")]
         public string InactiveValueSets => fInactiveValueSets;

@@ -7,8 +7,6 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters.V
     using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
     using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
     using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
-    using Fentavex.TypicalManager.Utils.Utils;
-    using TypicalManager.Interface.BusinessLayer.Variant;
 
     /// <summary>
     /// Equality goes by GlobalId and the runtime type, so a VariantME and a VariantOptionME sharing

@@ -4,7 +4,6 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters.V
     using System.Collections.Generic;
     using System.Linq;
     using DevExpress.Xpo.DB;
-    using Utils.Report;
 
     internal class OptionME : MigrationEntityBase
     {

@@ -7,7 +7,6 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters.V
     using Interfaces;
     using TypicalManager.Interface.BusinessLayer.BusinessObject;
     using TypicalManager.Interface.BusinessLayer.ProductConfiguration;
-    using TypicalManager.Utils.Utils;
     using TypicalManager.Interface.BusinessLayer.Basic;
     using TypicalManager.Interface.BusinessLayer.Attribute;
 

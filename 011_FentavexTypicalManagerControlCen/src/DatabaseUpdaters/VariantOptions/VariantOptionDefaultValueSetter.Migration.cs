@@ -1,0 +1,7 @@
+namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters.VariantOptions
+{
+    internal partial class VariantOptionDefaultValueSetter
+    {
+        protected IVariantOptionMigrationService MigrationService { get; }
+    }
+}
