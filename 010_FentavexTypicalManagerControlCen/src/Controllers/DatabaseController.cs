@@ -66,7 +66,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
         {
             fCachedProfiles = new Dictionary<int, RepositoryItem>();
             fService = new DatabaseService();
-            fSettingsService = new SettingsFactory(LoginController.LoginInfo);
+            fSettingsService = new SettingsFactory().CreateSettingsService();
             // Sysadmin status is read once, when the controller is created, to decide which menu
             // items this access map allows.
             fMenuItemAccess = new MenuItemAccess(IsSysAdmin());
@@ -677,7 +677,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
 
                 ITypicalManagerVersion typicalManagerVersion = ServiceLocator.Resolve<ITypicalManagerVersion>();
 
-                using (ConfirmDatabaseUpdateForm confirmDialog = new ConfirmDatabaseUpdateForm(selectedDatabases, typicalManagerVersion.GetSqlVersion))
+                using (ConfirmDatabaseUpdateForm confirmDialog = new ConfirmDatabaseUpdateForm(selectedDatabases, typicalManagerVersion.Get))
                 {
                     confirmDialog.LogDirectory = fSettingsService.LogFileDirectory;
                     if (confirmDialog.ShowDialog() != DialogResult.OK)

@@ -8,6 +8,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using DevExpress.Data.Filtering;
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
 using DevExpress.Utils.Menu;
@@ -124,6 +125,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public int RelationIndex { get; }
 	}
 
+	public delegate void MasterRowGetChildListEventHandler(object sender, MasterRowGetChildListEventArgs e);
+
+	public class MasterRowGetChildListEventArgs : CustomMasterRowEventArgs
+	{
+		public MasterRowGetChildListEventArgs(int rowHandle, int relationIndex) : base(rowHandle, relationIndex) { }
+		public System.Collections.IList ChildList { get; set; }
+	}
+
 	public class GridViewAppearances
 	{
 		public AppearanceObject Row { get; } = new AppearanceObject();
@@ -156,6 +165,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 	{
 		public bool ShowGroupPanel { get; set; } = true;
 		public bool ShowIndicator { get; set; } = true;
+		public bool ShowAutoFilterRow { get; set; }
 		public bool ShowDetailButtons { get; set; } = true;
 		public bool ShowColumnHeaders { get; set; } = true;
 		public bool ShowFooter { get; set; }
@@ -227,6 +237,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public bool EnableDetailToolTip { get; set; }
 		public bool ShowDetailTabs { get; set; } = true;
 		public DetailExpandButtonMode SmartDetailExpandButtonMode { get; set; }
+		public DetailMode DetailMode { get; set; }
 	}
 
 	public class GridOptionsPrint
@@ -288,6 +299,15 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public event RowClickEventHandler RowClick;
 		public event DragObjectOverEventHandler DragObjectOver;
 		public event CustomMasterRowEventHandler MasterRowExpanded, MasterRowCollapsed;
+		public event MasterRowGetChildListEventHandler MasterRowGetChildList;
+
+		/// <summary>Filters the rows on the column's value, as typed in the auto filter row.</summary>
+		public void SetAutoFilterValue(GridColumn column, object value, AutoFilterCondition condition)
+			=> ActiveFilterCriteria = condition == AutoFilterCondition.Equals
+				? new BinaryOperator(new OperandProperty(column.FieldName), new OperandValue(value), BinaryOperatorType.Equal)
+				: new FunctionOperator(FunctionOperatorType.Contains, new OperandProperty(column.FieldName), new OperandValue(value));
+
+		public void ResetAutoFilterConditions() => ActiveFilterCriteria = null;
 
 		internal override void OnNewRowAdded(int rowHandle) => InitNewRow?.Invoke(this, new InitNewRowEventArgs(rowHandle));
 		internal override bool CanEditColumn(GridColumn column) => base.CanEditColumn(column) && GetRowCellEdit(FocusedRowHandle, column)?.ReadOnly != true;
@@ -433,7 +453,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 			detail.SourceRowHandle = rowHandle;
 			detail.LevelName = level.RelationName;
 			detail.GridControl = GridControl;
-			detail.SetDataSource(ReadRelation(row, level.RelationName));
+			var childList = new MasterRowGetChildListEventArgs(rowHandle, relationIndex);
+			MasterRowGetChildList?.Invoke(this, childList);
+			detail.SetDataSource(childList.ChildList ?? ReadRelation(row, level.RelationName));
 			fDetails[key] = detail;
 			MasterRowExpanded?.Invoke(this, new CustomMasterRowEventArgs(rowHandle, relationIndex));
 		}
