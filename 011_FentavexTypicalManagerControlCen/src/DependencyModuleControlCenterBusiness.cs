@@ -19,6 +19,8 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer
             // No scope is given, so Ninject's transient default creates a new DatabaseService for
             // every resolution.
             Bind<IControlCenterDatabaseService>().To<DatabaseService>();
+            Bind<IApplicationService>().To<ApplicationService>();
+            Bind<ICommunicationService>().To<CommunicationService>();
         }
     }
 }

@@ -1,5 +1,5 @@
 using System.IO;
-using System.Xml.Serialization;
+using System.Runtime.Serialization;
 
 namespace Fentavex.TypicalManager.Utils.FileHandling
 {
@@ -8,7 +8,7 @@ namespace Fentavex.TypicalManager.Utils.FileHandling
         public static void SaveXmlToFile<T>(string fileName, T value)
         {
             using (var stream = File.Create(fileName))
-                new XmlSerializer(typeof(T)).Serialize(stream, value);
+                new DataContractSerializer(typeof(T)).WriteObject(stream, value);
         }
     }
 
@@ -21,7 +21,7 @@ namespace Fentavex.TypicalManager.Utils.Serialization
         public static T DeserializeFromXmlFile<T>(string fileName)
         {
             using (var stream = File.OpenRead(fileName))
-                return (T)new XmlSerializer(typeof(T)).Deserialize(stream);
+                return (T)new DataContractSerializer(typeof(T)).ReadObject(stream);
         }
     }
 }
