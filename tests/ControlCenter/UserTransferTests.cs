@@ -18,7 +18,7 @@ namespace TypicalManager.UnitTesting.ControlCenter
     {
         const string Database = "K1Users";
 
-        static DatabaseUserSetting Setting(string name, string data) => new DatabaseUserSetting(Database) { Name = name, Control = "grid", Form = "MainForm", Data = data };
+        static DatabaseUserSetting Setting(string name, string data) => new DatabaseUserSetting(Database) { Name = name, Control = "grid", Form = "MainForm", Data = data, Settings = new byte[] { 1, 2, 3 } };
 
         [Fact]
         public void ExportedUsersAreImportedWithTheirSettingsAndVersion()
@@ -32,6 +32,7 @@ namespace TypicalManager.UnitTesting.ControlCenter
             Assert.Equal(new Version(5, 1, 2402, 1), imported.Version);
             Assert.Equal(new[] { "anna", "Anna", "hash", "Engineers" }, new[] { imported.UserName, imported.Name, imported.Password, imported.Profile });
             Assert.Equal("<x/>", imported.UserSettings.Single().Data);
+            Assert.Equal(new byte[] { 1, 2, 3 }, imported.UserSettings.Single().Settings);
         }
 
         [Fact]

@@ -52,7 +52,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.BusinessObjects
 		public byte[] Settings
 		{
 			get => fSettings;
-			internal set => SetPropertyValue(nameof(Settings), ref fSettings, value);
+			set => SetPropertyValue(nameof(Settings), ref fSettings, value);
 		}
 
 		IUser IUserSetting.User => User;
