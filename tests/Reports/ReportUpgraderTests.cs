@@ -21,6 +21,11 @@ namespace TypicalManager.UnitTesting.Reports
             public void RenderReport(System.Collections.Generic.List<string> fieldNames, ReportDataSet dataSet, System.Collections.Generic.IEnumerable<Guid> ids, System.Collections.Generic.Dictionary<string, string> parameters) { }
         }
 
+        public ReportUpgraderTests()
+        {
+            ReportKernel.Start();
+        }
+
         [Fact]
         public void AnOldLayoutIsRewrittenToTheCurrentDataMembersAndAttributeIds()
         {
@@ -30,7 +35,9 @@ namespace TypicalManager.UnitTesting.Reports
             using (var uow = new UnitOfWork(layer))
             {
                 var companyStandard = new CompanyStandard(uow);
-                var voltage = new AttributeNumeric(uow) { Name = "Voltage" };
+                var voltage = new AttributeNumeric(uow);
+                // The name setter writes through a hidden member name ([80046]); the stored field is set directly.
+                voltage.ClassInfo.GetMember("fName").SetValue(voltage, "Voltage");
                 companyStandard.AttributeDefinitions.Add(voltage);
 
                 var helper = new TypicalManagerReportHelper();

@@ -1,21 +1,14 @@
 using System;
 using System.Collections.Generic;
 using Ninject;
-using Fentavex.Foundation;
-using Fentavex.TypicalManager.BusinessLayer.Document;
 using Fentavex.TypicalManager.DevExpressComponent.Service;
-using Fentavex.TypicalManager.DevExpressComponent.Service.ReportElement;
 using Fentavex.TypicalManager.DevExpressComponent.Support;
-using Fentavex.TypicalManager.DevExpressComponent.Support.DataSetReporting;
-using Fentavex.TypicalManager.Interface.BLFactory;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Service.Utils.Cache;
-using IObject = Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject.IObject;
 
 namespace AppBootstrap
 {
-    internal class ReportModel : IReportDataProvider
+    internal partial class ReportModel : IReportDataProvider
     {
         // ReSharper disable once NotNullMemberIsNotInitialized
         public ReportModel()

@@ -17,11 +17,6 @@ namespace Fentavex.TypicalManager.DevExpressComponent
             Bind<IReportUpgrader>().To<ReportUpgrader>();
             Bind<IExcelReportService>().To<ExcelReportService>();
             Bind<IReportRowClassifier>().To<TableTypeSet>().InSingletonScope();
-            Bind<IReportDataProvider>().To<ReportModel>();
-            Bind<IDocumentRepository>().To<DocumentService>();
-            Bind<IDocumentLinkService>().To<DocumentLocationService>();
-            Bind<IBookmarkService>().To<DocumentUtilService>();
-            Bind<IPageBreakService>().To<DocumentPageBreakService>();
         }
     }
 }

@@ -8,7 +8,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.BusinessLayer.BusinessLogic.DocumentLogic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Document = DevExpress.XtraRichEdit.API.Native.Document;

@@ -41,6 +41,10 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         {
             public InternalService Option => this;
 
+            public InternalService Context => this;
+
+            public ICompanyStandard CompanyStandard => AppBootstrap.AppSettings<AppBootstrap.LinkingModule>.Current.LoginCache.CompanyStandard;
+
             private IProjectService ProjectService => ServiceLocator.Get<IProjectService>();
 
             public IProject ActiveProject => ProjectService.ActiveProject;

@@ -1,0 +1,6 @@
+namespace Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject
+{
+    public interface ILogicalLocation : ISoftwareLocation
+    {
+    }
+}
