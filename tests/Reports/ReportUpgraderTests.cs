@@ -49,11 +49,10 @@ namespace TypicalManager.UnitTesting.Reports
                 field.DataBindings.Add(new XRBinding("Text", null, "CompanyStandard.Projects.Attribute definitions.Voltage", ""));
                 detail.Controls.Add(label);
                 detail.Controls.Add(field);
-                string root = "<Item ControlType=\"" + typeof(TypicalManagerReport).FullName + "\"";
                 string old = helper.SaveReportToDefinitionString(report)
                     .Replace("CompanyStandard.Library.", "CompanyStandard.")
                     .Replace("Fentavex.TypicalManager.DevExpressComponent.Support.", "Fentavex.TypicalManager.BusinessLayer.Reports.")
-                    .Replace(root.Replace("DevExpressComponent.Support", "BusinessLayer.Reports"), "<Item AssemblyFullName=\"TypicalManager, Version=3.2.0.1, Culture=neutral\" " + root.Substring(6).Replace("DevExpressComponent.Support", "BusinessLayer.Reports"));
+                    .Replace(typeof(TypicalManagerReport).Assembly.FullName, "TypicalManager, Version=3.2.0.1, Culture=neutral");
 
                 IReportUpgrader upgrader = new ReportUpgrader();
                 var version = upgrader.GetTypicalManagerVersionFromReportDefinition(old);

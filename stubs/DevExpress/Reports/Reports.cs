@@ -153,6 +153,9 @@ namespace DevExpress.XtraReports.UI
         public void BeginInit() { }
         public void EndInit() { }
 
+        /// <summary>Builds the report's document: raises BeforePrint, where a report fetches its data; nothing is laid out.</summary>
+        public void CreateDocument() => OnBeforePrint(new PrintEventArgs());
+
         public IEnumerable<T> AllControls<T>() where T : XRControl
         {
             IEnumerable<XRControl> All(XRControl c) => c.Controls.SelectMany(x => new[] { x }.Concat(All(x)));
@@ -224,6 +227,9 @@ namespace DevExpress.XtraReports.UI
         internal static XDocument Save(XtraReport r)
         {
             var root = Control(r);
+            // A report class of the program's own is named with its assembly, as a saved layout names it.
+            if (r.GetType().Assembly != typeof(XtraReport).Assembly)
+                root.ReplaceAttributes(new object[] { new XAttribute("AssemblyFullName", r.GetType().Assembly.FullName) }.Concat(root.Attributes()).ToArray());
             root.Add(r.Parameters.Select(p => El("Parameter", p)), r.CalculatedFields.Select(f => El("CalculatedField", f)), r.FormattingRuleSheet.Select(f => El("FormattingRule", f)));
             return new XDocument(root);
         }

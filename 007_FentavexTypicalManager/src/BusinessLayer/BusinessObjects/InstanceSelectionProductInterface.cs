@@ -1,3 +1,4 @@
+using DevExpress.Xpo;
 using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
@@ -10,6 +11,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         internal InstanceSelectionProductInterface(SelectionProductInterface definition, InstanceProduct instanceProduct) : base(definition) => InstanceProduct = instanceProduct;
 
         public InstanceProduct InstanceProduct { get; }
+
+        public XPCollection<SelectionProductInterfaceAttribute> SelectionProductInterfaceAttributes => Definition.SelectionProductInterfaceAttributes;
 
         protected override void EnsureDataEntityExists()
         {

@@ -48,6 +48,17 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		}
 
 		public void PrefetchValueSet(IValueSet valueSet) => _ = valueSet?.ValueSetAttributes.Count();
+
+		/// <summary>Loads the project's products with their instances.</summary>
+		public void GetProjectData(Project project) => PrefetchData(project.ProjectProducts, "InstanceProduct");
+
+		/// <summary>Reads the named collections of each item that has them, so they are loaded before the report walks them.</summary>
+		public void PrefetchData(IEnumerable<IProductStructureBase> items, params string[] members)
+		{
+			foreach (var item in items)
+				foreach (var member in members)
+					_ = (item.GetType().GetProperty(member)?.GetValue(item) as System.Collections.IEnumerable)?.Cast<object>().Count();
+		}
 	}
 
 	internal static class AttributeCountValidation

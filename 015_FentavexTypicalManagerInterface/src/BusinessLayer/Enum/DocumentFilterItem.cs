@@ -31,5 +31,13 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         ModuleName = 8,
         [Description("Module function")]
         ModuleFunction = 9,
+        // The names the document service uses for the same filter columns.
+        Tag = TagId,
+        TagDescription = TagCodeDescription,
+        Variant = TypicalName,
+        Description = TypicalDescription,
+        Group = TypicalGroup,
+        SubGroup = TypicalSubGroup,
+        Function = ModuleFunction,
     }
 }

@@ -107,6 +107,12 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
 
         [Description("TYLVPATH")]
         Location_Path = 48,
+        // The names the document service uses for the typical location variables.
+        TypicalLocationLevel = Level,
+        TypicalLocationLevelDescription = LevelDescription,
+        TypicalLocationModuleName = Typical_Template,
+        TypicalLocationModuleDescription = Typical_Template_Description,
+        TypicalLocationModulePath = Location_Path,
 
         //IO ADDITIONAL TEXT
 

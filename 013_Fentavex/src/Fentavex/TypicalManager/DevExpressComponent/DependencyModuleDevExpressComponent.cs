@@ -17,6 +17,9 @@ namespace Fentavex.TypicalManager.DevExpressComponent
             Bind<IReportUpgrader>().To<ReportUpgrader>();
             Bind<IExcelReportService>().To<ExcelReportService>();
             Bind<IReportRowClassifier>().To<TableTypeSet>().InSingletonScope();
+            Bind<IReportDataProvider>().To<ReportModel>();
+            Bind<IDocumentRepository>().To<DocumentService>();
+            Bind<IBookmarkService>().To<DocumentUtilService>();
         }
     }
 }

@@ -36,7 +36,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
             return GetTypicalDocuments(AppSettings<LinkingModule>.Instance.PersistenceManager.CurrentCompanyStandard, onlyEnabled, true);
         }
 
-        public XPCollection<TypicalDocument> GetTypicalDocuments(ICompanyStandard companyStandard, bool onlyEnabled, bool includeTemplates)
+        public XPCollection<TypicalDocument> GetTypicalDocuments(ICompanyStandard companyStandard, bool onlyEnabled = false, bool includeTemplates = false)
         {
             companyStandard.VerifyNotNull(nameof(ICompanyStandard));
             var session = companyStandard.ToFentavex().Session;
@@ -94,7 +94,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         {
             AppSettings<LinkingModule>.Instance.PersistenceManager.Link((ILinkedOwner)project, document);
             document.UserName = AppSettings<LinkingModule>.Instance.PersistenceManager.LoggedIn.UserName;
-            document.DateModified = MasterFileDateTime.Current.Now;
+            document.DateModified = DateTimeService.Current.Now;
             return document;
         }
 
@@ -144,7 +144,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
             return GetDocumentTypes(AppSettings<LinkingModule>.Instance.PersistenceManager.CompanyStandard, onlyEnabled);
         }
 
-        public XPCollection<DocumentType> GetDocumentTypes(ICompanyStandard companyStandard, bool onlyEnabled)
+        public XPCollection<DocumentType> GetDocumentTypes(ICompanyStandard companyStandard, bool onlyEnabled = false)
         {
             var session = companyStandard.ToFentavex().Session;
 
@@ -751,7 +751,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
             using (var stream = new MemoryStream())
             {
                 iRichEdit.SaveDocument(stream, DocumentFormat.OpenXml);
-                document.SetDocumentText(stream);
+                document.SetTextFromStream(stream);
             }
         }
         #endregion
@@ -780,7 +780,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
                     var documentLevel = GetDocumentLevelByGlobalId(guid);
                     if (documentLevel != null)
                     {
-                        return documentLevel.GetDocumentLocationVariableText(variableAndProp);
+                        return documentLevel.GetTypicalValue(variableAndProp);
                     }
                     return string.Empty;
                 }

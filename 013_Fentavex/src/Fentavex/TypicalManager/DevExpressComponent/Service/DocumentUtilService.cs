@@ -22,6 +22,11 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
 
         #region Constructors
 
+        /// <summary>
+        /// The page break character as text.
+        /// </summary>
+        public string DocumentPageBreak { get; }
+
         public DocumentUtilService()
         {
             DocumentPageBreak = (char)12 + string.Empty;

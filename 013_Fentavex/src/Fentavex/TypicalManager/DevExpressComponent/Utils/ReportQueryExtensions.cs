@@ -17,7 +17,12 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Utils
         /// </summary>
         public static IEnumerable<T> Where<T>(this IEnumerable<T> source, string filterString)
         {
-            var evaluator = new ExpressionEvaluator(null, CriteriaOperator.Parse(filterString));
+            return source.Where(CriteriaOperator.Parse(filterString));
+        }
+
+        public static IEnumerable<T> Where<T>(this IEnumerable<T> source, CriteriaOperator criteria)
+        {
+            var evaluator = new ExpressionEvaluator(null, criteria);
             return source.Where(item => evaluator.Fit(item)).ToList();
         }
 
