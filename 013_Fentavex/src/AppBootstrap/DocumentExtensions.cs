@@ -7,6 +7,7 @@ using DevExpress.Data.Filtering;
 using DevExpress.Data.Filtering.Helpers;
 using DevExpress.Xpo;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 
 namespace AppBootstrap
@@ -58,6 +59,26 @@ namespace AppBootstrap
             return items.Where(item => evaluator.Fit(item));
         }
 
+        /// <summary>
+        /// The document of a rich-text control, document server or document handed in as a control.
+        /// </summary>
+        public static TR GetRichEditControl<TR>(this object control) where TR : class =>
+            control as TR ?? (control as DevExpress.XtraRichEdit.RichEditControl)?.Document as TR ?? (control as DevExpress.XtraRichEdit.RichEditDocumentServer)?.Document as TR;
+
+        public static bool IsValidIndex<T>(this IList<T> items, int index) => index >= 0 && index < items.Count;
+
+        /// <summary>
+        /// The typical's file in its folder (a file name that is a full path stands for itself).
+        /// </summary>
+        public static string GetOriginalPath(this ISelectionTypicalBase typical) =>
+            System.IO.Path.Combine(typical.GetTypicalImagePath(), typical.GetTypicalFileName());
+
+        public static IEnumerable<InstanceSelectionTypicalDocumentDE> GetIsolated(this IEnumerable<InstanceSelectionTypicalDocumentDE> items, NestedUnitOfWork session) =>
+            items.Select(session.GetNestedObject);
+
+        public static IEnumerable<ISelectionTypicalDocument> ToBusinessObjects(this IEnumerable<InstanceSelectionTypicalDocumentDE> items) =>
+            items.Select(x => new InstanceSelectionTypicalDocument(x.SelectionTypicalDocument, x));
+
         public static IEnumerable<ProjectProduct> GetProducts(this Project project) => project.ProjectProducts;
 
         /// <summary>
@@ -71,6 +92,11 @@ namespace AppBootstrap
     {
         public static bool AreEqual(DevExpress.XtraRichEdit.API.Native.DocumentRange first, DevExpress.XtraRichEdit.API.Native.DocumentRange second) =>
             first.Start.ToInt() == second.Start.ToInt() && first.Length == second.Length;
+    }
+
+    internal static class ExceptionMessageProvider
+    {
+        public static string GetLinkNotSupportedMessage(Type linkedType) => ResourceMessageProvider.GetMessage("Error_Link_Not_Supported", linkedType.Name);
     }
 
     internal static class ArraySlicer

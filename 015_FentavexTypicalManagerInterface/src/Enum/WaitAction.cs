@@ -25,6 +25,8 @@ namespace Fentavex.TypicalManager.Interface.Enum
 
         Creating,
 
-        Synchronizing
+        Synchronizing,
+
+        FinishingUp
     }
 }

@@ -30,6 +30,13 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
 
         #region DocumentServer
 
+        /// <summary>
+        /// The text that marks where a document's content starts.
+        /// </summary>
+        private const string DocumentStartPosition = App.WordTemplate.OpenMarker + "DocumentStartPosition" + App.WordTemplate.CloseMarker;
+
+        private RichEditDocumentServer fDocumentServer;
+
         public RichEditDocumentServer DocumentServer
         {
             get
@@ -69,7 +76,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
                 SelectionTypicalDocument typicalDocument = document.TemplateDocument.TemplateTypical;
                 if (!File.Exists(typicalDocument.GetOriginalPath()))
                 {
-                    throw new FunctionalException(ResourceMessageProvider.LoadString("Error_File_Not_Found_On_Location", typicalDocument.FileName, typicalDocument.TypicalImagePath));
+                    throw new FunctionalException(ResourceMessageProvider.LoadString("Error_File_Not_Found_On_Location", typicalDocument.GetTypicalFileName(), typicalDocument.GetTypicalImagePath()));
                 }
 
                 DocumentUtilService util = new DocumentUtilService();
@@ -746,7 +753,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
 
                 if (!File.Exists(typical.GetOriginalPath()))
                 {
-                    throw new FunctionalException(ResourceMessageProvider.LoadString("Error_File_Not_Found_On_Location", typical.GetFileName(), typical.GetTypicalImagePath()));
+                    throw new FunctionalException(ResourceMessageProvider.LoadString("Error_File_Not_Found_On_Location", typical.GetTypicalFileName(), typical.GetTypicalImagePath()));
                 }
             }
         }
