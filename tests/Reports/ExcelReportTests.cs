@@ -5,6 +5,7 @@ using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Services;
+using Fentavex.TypicalManager.Utils.Exceptions;
 using Xunit;
 
 namespace TypicalManager.UnitTesting.Reports
@@ -52,6 +53,21 @@ namespace TypicalManager.UnitTesting.Reports
                     Assert.True(workbook.Worksheets.Contains("Article details"));
             }
             Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void TheArticleReportsAreRefusedWithoutAnArticleSetting()
+        {
+            using (var uow = ReportKernel.NewStore())
+            {
+                var project = new Project(uow) { Name = "P2" };
+                new CompanyStandard(uow).Projects.Add(project);
+                ReportKernel.ActiveProject = project;
+                var service = ServiceLocator.Resolve<IExcelReportService>();
+
+                Assert.Throws<FunctionalException>(() => service.GetExcelArticleOverviewReport("overview.xlsx"));
+                Assert.Throws<FunctionalException>(() => service.GetExcelArticleDetailsReport("details.xlsx"));
+            }
         }
     }
 }
