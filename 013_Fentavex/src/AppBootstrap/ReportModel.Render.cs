@@ -12,8 +12,8 @@ namespace AppBootstrap
 {
     /// <summary>
     /// Fills the report's data set from the company standard of the module data service: the company standard, its
-    /// projects with their specifications, and its attribute definitions, each narrowed by the report's filter string of
-    /// that table. Columns named like a property of the object (spaces left out) take its value.
+    /// projects with their specifications, and its library's attribute definitions, groups, filters, languages, selection
+    /// lists, I/O types and document types, each narrowed by the report's filter string of that table. Columns named like a property of the object (spaces left out) take its value.
     /// </summary>
     internal partial class ReportModel : ReportServiceBase
     {
@@ -50,27 +50,48 @@ namespace AppBootstrap
         private IEnumerable<KeyValuePair<Guid, IEnumerable<object>>> GetSources(string tableName, CompanyStandard standard, Dictionary<string, string> filters)
         {
             filters.TryGetValue(tableName, out var filter);
+            var data = _reportDataService;
             switch (tableName)
             {
                 case "CompanyStandard":
                     yield return Pair(Guid.Empty, new[] { standard });
                     break;
+                case "Library":
+                    yield return Pair(standard.GlobalId, new[] { standard });
+                    break;
                 case "Projects":
-                    yield return Pair(standard.GlobalId, string.IsNullOrEmpty(filter) ? standard.Projects : Fentavex.TypicalManager.DevExpressComponent.Utils.ReportQueryExtensions.Where(standard.Projects, filter));
+                    yield return Pair(standard.GlobalId, Select(filter, () => standard.Projects, f => Fentavex.TypicalManager.DevExpressComponent.Utils.ReportQueryExtensions.Where(standard.Projects, f)));
                     break;
                 case "Project specifications":
                     foreach (var project in standard.Projects)
-                        yield return Pair(project.GlobalId, string.IsNullOrEmpty(filter)
-                            ? _reportDataService.GetAllProjectSpecifications(project)
-                            : _reportDataService.GetProjectSpecificationsByFiltersStringInProject(filter, project));
+                        yield return Pair(project.GlobalId, Select(filter, () => data.GetAllProjectSpecifications(project), f => data.GetProjectSpecificationsByFiltersStringInProject(f, project)));
                     break;
                 case "Attributes":
-                    yield return Pair(standard.GlobalId, string.IsNullOrEmpty(filter)
-                        ? _reportDataService.GetAllAttributeDefinitionsInCompanyStandard(standard)
-                        : _reportDataService.GetAttributeByFilterStringInCompanyStandard(filter, standard));
+                    yield return Pair(standard.GlobalId, Select(filter, () => data.GetAllAttributeDefinitionsInCompanyStandard(standard), f => data.GetAttributeByFilterStringInCompanyStandard(f, standard)));
+                    break;
+                case "Attribute groups":
+                    yield return Pair(standard.GlobalId, Select(filter, () => data.GetAllAttributeGroupsInCompanyStandard(standard), f => data.GetAttributeGroupsByFilterStringInCompanyStandard(f, standard)));
+                    break;
+                case "Attribute filters":
+                    yield return Pair(standard.GlobalId, Select(filter, () => data.GetAllAttributeFiltersInCompanyStandard(standard), f => data.GetAttributeFiltersByFilterStringInCompanyStandard(f, standard)));
+                    break;
+                case "Languages":
+                    yield return Pair(standard.GlobalId, Select(filter, () => data.GetLanguagesByCompanyStandard(standard), f => data.GetLanguagesByFilterString(f, standard)));
+                    break;
+                case "Selection lists":
+                    yield return Pair(standard.GlobalId, Select(filter, () => data.GetAllAttributeLookUpItemList(standard), f => data.GetAllAttributeLookUpItemListByFilterString(f, standard)));
+                    break;
+                case "IO types":
+                    yield return Pair(standard.GlobalId, Select(filter, () => data.GetAllIoTypes(standard), f => data.GetIoTypesByFilterString(f, standard)));
+                    break;
+                case "Document types":
+                    yield return Pair(standard.GlobalId, Select(filter, () => data.GetAllDocumentTypes(standard), f => data.GetAllDocumentTypesByFilterString(f, standard)));
                     break;
             }
         }
+
+        private static IEnumerable<object> Select(string filter, Func<IEnumerable<object>> all, Func<string, IEnumerable<object>> filtered) =>
+            string.IsNullOrEmpty(filter) ? all() : filtered(filter);
 
         private static KeyValuePair<Guid, IEnumerable<object>> Pair(Guid parentId, IEnumerable<object> items) =>
             new KeyValuePair<Guid, IEnumerable<object>>(parentId, items.ToList());
@@ -80,7 +101,8 @@ namespace AppBootstrap
             var relation = dataSet.Relations.Contains(tableName) ? dataSet.Relations[tableName] : null;
             var table = relation?.ChildTable ?? dataSet.Tables[tableName];
             var id = ((FentavexBase)item).GetGlobalId();
-            if (table == null || table.Columns.Contains("Id") && table.Select($"Id = '{id}'").Any())
+            var key = table == null || table.Columns.Contains("Id") ? "Id" : relation.ChildColumns[0].ColumnName;
+            if (table == null || table.Select($"[{key}] = '{(key == "Id" ? id : parentId)}'").Any())
                 return;
             var row = table.NewRow();
             foreach (DataColumn column in table.Columns)
