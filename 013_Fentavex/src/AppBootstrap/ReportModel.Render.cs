@@ -66,28 +66,29 @@ namespace AppBootstrap
                     foreach (var project in standard.Projects)
                         yield return Pair(project.GlobalId, Select(filter, () => data.GetAllProjectSpecifications(project), f => data.GetProjectSpecificationsByFiltersStringInProject(f, project)));
                     break;
-                case "Attributes":
-                    yield return Pair(standard.GlobalId, Select(filter, () => data.GetAllAttributeDefinitionsInCompanyStandard(standard), f => data.GetAttributeByFilterStringInCompanyStandard(f, standard)));
-                    break;
-                case "Attribute groups":
-                    yield return Pair(standard.GlobalId, Select(filter, () => data.GetAllAttributeGroupsInCompanyStandard(standard), f => data.GetAttributeGroupsByFilterStringInCompanyStandard(f, standard)));
-                    break;
-                case "Attribute filters":
-                    yield return Pair(standard.GlobalId, Select(filter, () => data.GetAllAttributeFiltersInCompanyStandard(standard), f => data.GetAttributeFiltersByFilterStringInCompanyStandard(f, standard)));
-                    break;
-                case "Languages":
-                    yield return Pair(standard.GlobalId, Select(filter, () => data.GetLanguagesByCompanyStandard(standard), f => data.GetLanguagesByFilterString(f, standard)));
-                    break;
-                case "Selection lists":
-                    yield return Pair(standard.GlobalId, Select(filter, () => data.GetAllAttributeLookUpItemList(standard), f => data.GetAllAttributeLookUpItemListByFilterString(f, standard)));
-                    break;
-                case "IO types":
-                    yield return Pair(standard.GlobalId, Select(filter, () => data.GetAllIoTypes(standard), f => data.GetIoTypesByFilterString(f, standard)));
-                    break;
-                case "Document types":
-                    yield return Pair(standard.GlobalId, Select(filter, () => data.GetAllDocumentTypes(standard), f => data.GetAllDocumentTypesByFilterString(f, standard)));
+                default:
+                    if (LibraryTables(standard).TryGetValue(tableName, out var source))
+                        yield return Pair(standard.GlobalId, Select(filter, source.All, source.Filtered));
                     break;
             }
+        }
+
+        /// <summary>
+        /// The library's tables: all their objects, and those a filter string keeps.
+        /// </summary>
+        private Dictionary<string, (Func<IEnumerable<object>> All, Func<string, IEnumerable<object>> Filtered)> LibraryTables(CompanyStandard standard)
+        {
+            var data = _reportDataService;
+            return new Dictionary<string, (Func<IEnumerable<object>>, Func<string, IEnumerable<object>>)>
+            {
+                ["Attributes"] = (() => data.GetAllAttributeDefinitionsInCompanyStandard(standard), f => data.GetAttributeByFilterStringInCompanyStandard(f, standard)),
+                ["Attribute groups"] = (() => data.GetAllAttributeGroupsInCompanyStandard(standard), f => data.GetAttributeGroupsByFilterStringInCompanyStandard(f, standard)),
+                ["Attribute filters"] = (() => data.GetAllAttributeFiltersInCompanyStandard(standard), f => data.GetAttributeFiltersByFilterStringInCompanyStandard(f, standard)),
+                ["Languages"] = (() => data.GetLanguagesByCompanyStandard(standard), f => data.GetLanguagesByFilterString(f, standard)),
+                ["Selection lists"] = (() => data.GetAllAttributeLookUpItemList(standard), f => data.GetAllAttributeLookUpItemListByFilterString(f, standard)),
+                ["IO types"] = (() => data.GetAllIoTypes(standard), f => data.GetIoTypesByFilterString(f, standard)),
+                ["Document types"] = (() => data.GetAllDocumentTypes(standard), f => data.GetAllDocumentTypesByFilterString(f, standard)),
+            };
         }
 
         private static IEnumerable<object> Select(string filter, Func<IEnumerable<object>> all, Func<string, IEnumerable<object>> filtered) =>
