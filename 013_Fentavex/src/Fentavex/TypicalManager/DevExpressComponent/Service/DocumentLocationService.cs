@@ -6,21 +6,16 @@ using System.Linq;
 using DevExpress.XtraRichEdit;
 using DevExpress.XtraRichEdit.API.Native;
 using DevExpress.Data.Extensions;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Extensions;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Utils.Exceptions;
 using Fentavex.TypicalManager.Interface.BusinessLayer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
-using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessLogic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.ImportExport;
-using Fentavex.TypicalManager.Interface.Service;
-using Fentavex.TypicalManager.Interface.Service.Extensions;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.DevExpressComponent.Support;
 using Fentavex.TypicalManager.Utils.Extensions;
 using DevExpress.Xpo;
-using Fentavex.TypicalManager.BusinessLayer.BaseClasses;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using AppBootstrap;
 using Document = DevExpress.XtraRichEdit.API.Native.Document;
@@ -34,6 +29,13 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         #region Methods
 
         #region DocumentServer
+
+        /// <summary>
+        /// The text that marks where a document's content starts.
+        /// </summary>
+        private const string DocumentStartPosition = App.WordTemplate.OpenMarker + "DocumentStartPosition" + App.WordTemplate.CloseMarker;
+
+        private RichEditDocumentServer fDocumentServer;
 
         public RichEditDocumentServer DocumentServer
         {
@@ -74,7 +76,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
                 SelectionTypicalDocument typicalDocument = document.TemplateDocument.TemplateTypical;
                 if (!File.Exists(typicalDocument.GetOriginalPath()))
                 {
-                    throw new FunctionalException(ResourceMessageProvider.LoadString("Error_File_Not_Found_On_Location", typicalDocument.FileName, typicalDocument.TypicalImagePath));
+                    throw new FunctionalException(ResourceMessageProvider.LoadString("Error_File_Not_Found_On_Location", typicalDocument.GetTypicalFileName(), typicalDocument.GetTypicalImagePath()));
                 }
 
                 DocumentUtilService util = new DocumentUtilService();
@@ -751,7 +753,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
 
                 if (!File.Exists(typical.GetOriginalPath()))
                 {
-                    throw new FunctionalException(ResourceMessageProvider.LoadString("Error_File_Not_Found_On_Location", typical.GetFileName(), typical.GetTypicalImagePath()));
+                    throw new FunctionalException(ResourceMessageProvider.LoadString("Error_File_Not_Found_On_Location", typical.GetTypicalFileName(), typical.GetTypicalImagePath()));
                 }
             }
         }

@@ -1,0 +1,51 @@
+using System.Data;
+using System.Linq;
+using DevExpress.XtraReports.UI;
+using Fentavex.TypicalManager;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.DevExpressComponent.Support;
+using Fentavex.TypicalManager.Services;
+using Xunit;
+
+namespace TypicalManager.UnitTesting.Reports
+{
+    public class TmReportServiceTests
+    {
+        [Fact]
+        public void AReportMadeFromADefinitionFillsItsDataSetWithTheProjectsSpecificationsItsFilterKeeps()
+        {
+            ReportKernel.Start();
+            using (var uow = ReportKernel.NewStore())
+            {
+                var companyStandard = new CompanyStandard(uow);
+                var project = new Project(uow) { Name = "P1" };
+                companyStandard.Projects.Add(project);
+                foreach (var name in new[] { "Voltage", "Speed" })
+                {
+                    var specification = new AttributeNumeric(uow);
+                    // The name setter writes through a hidden member name; the stored field is set directly.
+                    specification.ClassInfo.GetMember("fName").SetValue(specification, name);
+                    project.Attributes.Add(specification);
+                }
+                ReportKernel.ActiveProject = project;
+                var service = ServiceLocator.Resolve<IReportService>();
+
+                var layout = service.CreateDefault<TypicalManagerReport>();
+                var label = new XRLabel();
+                label.DataBindings.Add(new XRBinding("Text", null, "CompanyStandard.Projects.Project specifications.Name", ""));
+                var specifications = new DetailReportBand { DataMember = "CompanyStandard.Projects.Project specifications", FilterString = "[Name] = 'Voltage'" };
+                specifications.Controls.Add(label);
+                layout.Bands.Add(specifications);
+                var report = service.Create<TypicalManagerReport>(new TypicalManagerReportHelper().SaveReportToDefinitionString(layout));
+                report.CreateDocument();
+
+                Assert.Same(report.DataSetReport, report.DataSource);
+                var voltage = report.DataSetReport.Tables["Project specifications"].Rows.Cast<DataRow>().Single();
+                Assert.Equal("Voltage", voltage["Name"]);
+                var projectRow = report.DataSetReport.Tables["Project"].Rows.Cast<DataRow>().Single();
+                Assert.Same(voltage, projectRow.GetChildRows("Project specifications").Single());
+                Assert.Same(report.DataSetReport.Tables["CompanyStandard"].Rows[0], projectRow.GetParentRow("Projects"));
+            }
+        }
+    }
+}
