@@ -13,7 +13,7 @@ namespace Fentavex.TypicalManager.Services
     /// Single shared context reached through Instance. The constructor is private, so no other
     /// instance can be created from outside the class.
     /// </summary>
-    public sealed class ApplicationContext : ContextAccessor<ApplicationContext>, IBeeFinityContext
+    public sealed partial class ApplicationContext : ContextAccessor<ApplicationContext>, IBeeFinityContext
     {
         private readonly LoggedInUser _loggedIn;
         private readonly ProjectViewState _projectView;

@@ -1,6 +1,5 @@
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
-using Fentavex.TypicalManager.Utils.Helper;
 
 namespace Fentavex.TypicalManager.Services
 {

@@ -1,7 +1,5 @@
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject.ApplicationSettings;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Controls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Support;
 
 namespace Fentavex.TypicalManager.Services;

@@ -19,11 +19,11 @@ public interface IProjectProductService
     /// <summary>
     /// This overload reports progress to the given controller.
     /// </summary>
-    void UpdateProducts(IList<ProjectProduct> products, GuiProgressController progressController);
+    void UpdateProducts(IList<ProjectProduct> products, IGuiProgressController progressController);
     void RemoveProducts(IList<ProjectProduct> products);
     /// <summary>
     /// Links the project's products while reporting progress.
     /// </summary>
-    void LinkProjectProducts(Project project, GuiProgressController progressController);
+    void LinkProjectProducts(Project project, IGuiProgressController progressController);
     ValidationResultDto ValidateProject(IProject project);
 }

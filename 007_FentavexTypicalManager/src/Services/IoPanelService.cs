@@ -1,7 +1,6 @@
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.DataLayer;
-using Fentavex.TypicalManager.Utils.Diagnostics.Watches;
 
 namespace Fentavex.TypicalManager.Services;
 

@@ -7,7 +7,6 @@ using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Link;
 using Fentavex.TypicalManager.Utils.Exceptions;
-using Fentavex.TypicalManager.Utils.Resources;
 
 namespace Fentavex.TypicalManager.Services
 {

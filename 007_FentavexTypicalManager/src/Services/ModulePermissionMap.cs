@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Fentavex.TypicalManager.Utils.ExceptionExtensions;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer;
 

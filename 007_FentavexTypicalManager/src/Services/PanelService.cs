@@ -6,13 +6,9 @@ using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject.ApplicationSettings;
-using Fentavex.TypicalManager.Interface.BusinessLayer.IO.Folder;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Support;
 using Fentavex.TypicalManager.Utils;
-using Fentavex.TypicalManager.Utils.Collection;
-using Fentavex.TypicalManager.Utils.Diagnostics.Watches;
 using Fentavex.TypicalManager.Utils.Extensions;
 
 namespace Fentavex.TypicalManager.Services;

@@ -7,7 +7,7 @@ namespace Fentavex.TypicalManager.Services
     /// <summary>
     /// Exposes one progress controller instance that lives as long as this service.
     /// </summary>
-    internal class ProgressService : TypicalServiceBase, IProjectProductService
+    internal partial class ProgressService : TypicalServiceBase, IProjectProductService
     {
         private readonly ProgressController m_GuiController = new ProgressController();
         public IGuiProgressController GuiProgress => m_GuiController;

@@ -1,9 +1,7 @@
 using System;
-using Fentavex.TypicalManager.BusinessLayer.Basic;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
-using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities.Linking;
 
 namespace Fentavex.TypicalManager.Services
 {

@@ -6,17 +6,9 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Support;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using DevExpress.Xpo;
 using Fentavex.TypicalManager.BusinessLayer;
-using Fentavex.TypicalManager.BusinessLayer.Properties;
 using Fentavex.TypicalManager.Utils;
-using Fentavex.TypicalManager.Utils.ExtensionMethods;
 using Fentavex.TypicalManager.Utils.Helpers;
-using Fentavex.TypicalManager.Utils.Messages;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObjects.QCad;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Xpe;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Logger;
-using Fentavex.TypicalManager.DataAccess.BusinessObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Context;
 
 namespace Fentavex.TypicalManager.Services
 {
@@ -100,16 +92,16 @@ namespace Fentavex.TypicalManager.Services
             ProjectContext.TeamWork
                           .SetOptionalSlot(newOid);
 
-            SharedHelpers.SingletonHost<TeamWorkMenuManager, ITeamActivityNotifier>.Instance
+            SharedProjectCache<TeamWorkMenuManager, ITeamActivityNotifier>.Instance
                          .NotifyMenuChanged();
             // With no project, menus are still told to refresh, but no member slot or export
             // calculation is set.
             if (project is not null)
             {
-                SharedHelpers.SingletonHost<TeamWorkMenuManager, ITeamActivityNotifier>.Instance
+                SharedProjectCache<TeamWorkMenuManager, ITeamActivityNotifier>.Instance
                              .SetMemberSlot(((IFentavexOid)project).Oid);
-                ProjectContext.Exports
-                              .ResetCalculation(project);
+                ProjectContext.TeamWork
+                              .ResetCalculation();
             }
             return true;
         }

@@ -1,6 +1,5 @@
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer;
-using Fentavex.TypicalManager.Utils.GlobalVariables;
 
 namespace Fentavex.TypicalManager.Services
 {

@@ -1,0 +1,61 @@
+using System.Collections.Generic;
+using System.Linq;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Support;
+using Fentavex.TypicalManager.Interface.Utils.Dto;
+
+namespace Fentavex.TypicalManager.Services
+{
+    internal partial class ProgressService
+    {
+        public IGuiProgressController ProgressController => m_GuiController;
+
+        /// <summary>
+        /// The first company whose save validation fails, or null when all are valid.
+        /// </summary>
+        public ValidationStatusDto ValidateCompanies(List<ICompanyStandard> companies)
+        {
+            var message = companies.Select(c => c.GetValidationTextOnSave()).FirstOrDefault(m => !StringChecks.IsBlank(m));
+            return message == null ? null : new ValidationStatusDto(message);
+        }
+
+        public List<ILibraryProduct> FilterLibraryProducts(List<ILibraryProduct> products)
+            => products.Where(p => !((DevExpress.Xpo.PersistentBase)p).IsDeleted).ToList();
+
+        public void DeleteCompany(CompanyStandard company) => company.Delete();
+
+        public void UpdateProducts(IList<ProjectProduct> products) => UpdateProducts(products, m_GuiController);
+
+        /// <summary>
+        /// Each product's place in its project's structure is refreshed; a cancelled controller stops the run.
+        /// </summary>
+        public void UpdateProducts(IList<ProjectProduct> products, IGuiProgressController progressController)
+        {
+            foreach (var product in products)
+            {
+                if ((progressController as ProgressController)?.IsCancelled == true)
+                    return;
+                product.Project?.ProjectStructure.NotifyChanged(product);
+            }
+        }
+
+        public void RemoveProducts(IList<ProjectProduct> products)
+        {
+            foreach (var product in products.ToList())
+                product.Delete();
+        }
+
+        public void LinkProjectProducts(Project project, IGuiProgressController progressController)
+        {
+            foreach (var product in project.ProjectProducts.ToList())
+            {
+                if ((progressController as ProgressController)?.IsCancelled == true)
+                    return;
+                project.ProjectStructure.RegisterSubscriber(product, product.Parent);
+            }
+        }
+
+        public ValidationResultDto ValidateProject(IProject project) => ValidationResultDto.Create(project.GetValidationTextOnSave());
+    }
+}
