@@ -27,8 +27,11 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IImportService>().To<ImportService>();
 
             LoadDataChain();
+            LoadServices();
         }
 
         partial void LoadDataChain();
+
+        partial void LoadServices();
     }
 }

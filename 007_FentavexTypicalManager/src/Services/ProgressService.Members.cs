@@ -16,7 +16,7 @@ namespace Fentavex.TypicalManager.Services
         /// </summary>
         public ValidationStatusDto ValidateCompanies(List<ICompanyStandard> companies)
         {
-            var message = companies.Select(c => c.GetValidationTextOnSave()).FirstOrDefault(m => !StringChecks.IsBlank(m));
+            var message = companies.Select(c => c.GetValidationTextOnSave()).FirstOrDefault(m => !string.IsNullOrEmpty(m));
             return message == null ? null : new ValidationStatusDto(message);
         }
 

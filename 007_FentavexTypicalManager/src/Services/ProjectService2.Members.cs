@@ -23,7 +23,7 @@ namespace Fentavex.TypicalManager.Services
         {
             var source = (Project)sourceProject;
             var copy = new Project(source.Session);
-            foreach (var member in source.ClassInfo.PersistentProperties.Where(m => !m.IsKey && m.Name != "GlobalId"))
+            foreach (var member in source.ClassInfo.PersistentProperties.Where(m => !m.IsKey && m.MappingField != "GlobalId"))
                 member.SetValue(copy, member.GetValue(source));
             copy.Name = newName;
             copy.ProjectId = newProjectId;
@@ -117,12 +117,12 @@ namespace Fentavex.TypicalManager.Services
         public void SetSelectedProject(IProject project) => SwitchActiveProject(project);
 
         public string ValidateNewProjectId(string projectId)
-            => StringChecks.IsBlank(projectId) ? MessageCatalog.Lookup(App.ResourceKeys.Input_RequiredField)
+            => string.IsNullOrWhiteSpace(projectId) ? MessageCatalog.Lookup(App.ResourceKeys.Input_RequiredField)
              : Projects.Any(p => string.Equals(p.ProjectId, projectId, StringComparison.OrdinalIgnoreCase)) ? MessageCatalog.Lookup(App.ResourceKeys.Error_Project_Exists)
              : null;
 
         public string ValidateNewProjectName(string projectName)
-            => StringChecks.IsBlank(projectName) ? MessageCatalog.Lookup(App.ResourceKeys.Input_RequiredField)
+            => string.IsNullOrWhiteSpace(projectName) ? MessageCatalog.Lookup(App.ResourceKeys.Input_RequiredField)
              : Projects.Any(p => string.Equals(p.Name, projectName, StringComparison.OrdinalIgnoreCase)) ? MessageCatalog.Lookup(App.ResourceKeys.Input_NotUnique)
              : null;
 

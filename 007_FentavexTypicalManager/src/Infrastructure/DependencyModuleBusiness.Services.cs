@@ -1,0 +1,13 @@
+using Fentavex.TypicalManager.Services;
+
+namespace Fentavex.TypicalManager.BusinessLayer
+{
+    public partial class DependencyModuleBusiness
+    {
+        // The services of 007/Services that callers resolve by interface.
+        partial void LoadServices()
+        {
+            Bind<IProjectProductService>().To<ProgressService>();
+        }
+    }
+}

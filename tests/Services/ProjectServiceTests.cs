@@ -1,0 +1,86 @@
+using System;
+using System.Linq;
+using DevExpress.Data.Filtering;
+using DevExpress.Xpo;
+using DevExpress.Xpo.DB;
+using Fentavex.TypicalManager;
+using Fentavex.TypicalManager.BusinessLayer;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.DataLayerXpo;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Interface.DataLayerXpo;
+using Fentavex.TypicalManager.Services;
+using Fentavex.TypicalManager.Utils.IoC;
+using Xunit;
+
+namespace TypicalManager.UnitTesting.Services
+{
+    /// <summary>
+    /// The project service as the kernel binds it, over the data service on the XPO stand-in store.
+    /// </summary>
+    public class ProjectServiceTests
+    {
+        private readonly IProjectService fProjects;
+        private readonly IDataService fData;
+
+        public ProjectServiceTests()
+        {
+            DependencyContainer.Instance.SetupDependencies(false, true);
+            DependencyContainer.Instance.LoadSingleModule(new DependencyModuleDataLaterXpo());
+            DependencyContainer.Instance.LoadSingleModule(new DependencyModuleBusiness());
+            // Until the data chain's module part builds, the test binds its services as that part does.
+            BindIfMissing<IDataService, XpoDataService>();
+            BindIfMissing<ICommitChangesRegisterService, CommitChangesRegistrar>();
+            BindIfMissing<IProjectService, ProjectService2>();
+            var connector = ServiceLocator.Resolve<IXpoConnectorService>();
+            connector.SetConnectionString(MSSqlConnectionProvider.GetConnectionString("(local)", "P4p" + Guid.NewGuid()));
+            ServiceLocator.Resolve<IDataLayerSession>().UpdateSchema(AutoCreateOption.DatabaseAndSchema);
+            fData = ServiceLocator.Resolve<IDataService>();
+            fProjects = ServiceLocator.Resolve<IProjectService>();
+        }
+
+        private static void BindIfMissing<TService, TImplementation>() where TImplementation : TService
+        {
+            lock (ServiceLocator.Singleton)
+                if (!ServiceLocator.Singleton.GetBindings(typeof(TService)).Any(b => !b.IsConditional))
+                    ServiceLocator.Singleton.Bind<TService>().To<TImplementation>().InSingletonScope();
+        }
+
+        [Fact]
+        public void CopiedProjectHasTheNewNameAndItsOwnProductTree()
+        {
+            var uow = fData.UnitOfWork;
+            var standard = new CompanyStandard(uow) { Name = "CS" };
+            var source = new Project(uow, standard) { Name = "Plant", ProjectId = "001", Description = "d" };
+            var pump = new ProjectProduct(uow) { Project = source };
+            new ProjectProduct(uow) { Project = source }.AttachToParent(pump);
+            uow.CommitChanges();
+
+            fProjects.CopyProject(source, "Plant 2", "002");
+
+            using (var read = new UnitOfWork(uow.DataLayer))
+            {
+                var copy = read.FindObject<Project>(CriteriaOperator.Parse("ProjectId = ?", "002"));
+                Assert.Equal(("Plant 2", "d", "CS"), (copy.Name, copy.Description, copy.CompanyStandard.Name));
+                Assert.NotEqual(source.GlobalId, copy.GlobalId);
+                Assert.Equal(2, copy.ProjectProducts.Count);
+                var root = copy.RootProjectProducts.Single();
+                Assert.Same(copy, root.Children.Single().Project);
+                Assert.Equal(2, read.FindObject<Project>(CriteriaOperator.Parse("ProjectId = ?", "001")).ProjectProducts.Count);
+            }
+        }
+
+        [Fact]
+        public void NewProjectIdAndNameMustBeGivenAndUnused()
+        {
+            new Project(fData.UnitOfWork) { Name = "Mill", ProjectId = "M1" };
+            fData.UnitOfWork.CommitChanges();
+
+            Assert.NotNull(fProjects.ValidateNewProjectId(" "));
+            Assert.NotNull(fProjects.ValidateNewProjectId("m1"));
+            Assert.Null(fProjects.ValidateNewProjectId("M2"));
+            Assert.NotNull(fProjects.ValidateNewProjectName("MILL"));
+            Assert.Null(fProjects.ValidateNewProjectName("Kiln"));
+        }
+    }
+}
