@@ -1,6 +1,6 @@
 namespace Fentavex.TypicalManager.Services
 {
-  internal class AttributeCacheProvider : IAttributeRelationResolver
+  internal partial class AttributeCacheProvider : IAttributeRelationResolver
   {
     /// <summary>
     /// Holds the services that this provider resolves.

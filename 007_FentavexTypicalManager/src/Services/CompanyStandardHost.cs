@@ -1,6 +1,6 @@
 namespace Fentavex.TypicalManager.Services
 {
-    public sealed class CompanyStandardHost : IFilteredTemplateProvider
+    public sealed partial class CompanyStandardHost : IFilteredTemplateProvider
     {
         private readonly ICompanyStandardRepository companyStandardRepository;
 

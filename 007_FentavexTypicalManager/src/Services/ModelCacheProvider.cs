@@ -1,6 +1,6 @@
 namespace Fentavex.TypicalManager.Services
 {
-  internal class ModelCacheProvider : IAttributeBaseResolver
+  internal partial class ModelCacheProvider : IAttributeBaseResolver
   {
     /// <summary>
     /// Holds the services that this provider resolves.

@@ -3,7 +3,7 @@ namespace Fentavex.TypicalManager.Services
     /// <summary>
     /// Writes project values; its members come from TypicalServiceBase and IProjectValueWriter.
     /// </summary>
-    internal sealed class ProjectSettingLookup : TypicalServiceBase, IProjectValueWriter
+    internal sealed partial class ProjectSettingLookup : TypicalServiceBase, IProjectValueWriter
     {
     }
 }

@@ -3,7 +3,7 @@ namespace Fentavex.TypicalManager.Services
   /// <summary>
   /// Implements the element factory interface; no state is held.
   /// </summary>
-  internal class RelationCacheProvider : IProductConfigurationElementFactory
+  internal partial class RelationCacheProvider : IProductConfigurationElementFactory
   {
   }
 }

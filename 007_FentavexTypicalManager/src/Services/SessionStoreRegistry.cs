@@ -2,7 +2,7 @@ using DevExpress.Xpo;
 
 namespace Fentavex.TypicalManager.Services
 {
-	internal sealed class SessionStoreRegistry : INodeResolver
+	internal sealed partial class SessionStoreRegistry : INodeResolver
     {
         #region Fields
 
