@@ -5,7 +5,7 @@ namespace Fentavex.TypicalManager.Services
     /// <summary>
     /// Document types are linked and listed through TemplateTypeLinkerBase.
     /// </summary>
-    internal sealed class DocumentTypeTemplates : TemplateTypeLinkerBase<IDocumentType>, IDocumentTypeLocationProvider, ITemplateTypeManager<IDocumentType>
+    internal sealed partial class DocumentTypeTemplates : TemplateTypeLinkerBase<IDocumentType>, IDocumentTypeLocationProvider, ITemplateTypeManager<IDocumentType>
     {
     }
 }

@@ -5,7 +5,7 @@ namespace Fentavex.TypicalManager.Services
     /// <summary>
     /// Electrical template types, handled by TemplateTypeLinkerBase.
     /// </summary>
-    internal sealed class ElectricalTemplateTypeLinker : TemplateTypeLinkerBase<ITemplateTypeElectrical>, LocationService, ITemplateTypeManager<ITemplateTypeElectrical>
+    internal sealed partial class ElectricalTemplateTypeLinker : TemplateTypeLinkerBase<ITemplateTypeElectrical>, LocationService, ITemplateTypeManager<ITemplateTypeElectrical>
     {
     }
 }

@@ -5,7 +5,7 @@ namespace Fentavex.TypicalManager.Services
     /// <summary>
     /// Logical template types, handled by TemplateTypeLinkerBase.
     /// </summary>
-    internal sealed class LogicalTemplateTypeLinker : TemplateTypeLinkerBase<ITemplateTypeLogical>, ILogicalTemplateTypeService, ITemplateTypeManager<ITemplateTypeLogical>
+    internal sealed partial class LogicalTemplateTypeLinker : TemplateTypeLinkerBase<ITemplateTypeLogical>, ILogicalTemplateTypeService, ITemplateTypeManager<ITemplateTypeLogical>
     {
     }
 }

@@ -5,7 +5,7 @@ namespace Fentavex.TypicalManager.Services
     /// <summary>
     /// SCADA template types, handled by TemplateTypeLinkerBase.
     /// </summary>
-    internal sealed class ScadaTemplateTypeLinker : TemplateTypeLinkerBase<ITemplateTypeScada>, IScadaTemplateTypeService, ITemplateTypeManager<ITemplateTypeScada>
+    internal sealed partial class ScadaTemplateTypeLinker : TemplateTypeLinkerBase<ITemplateTypeScada>, IScadaTemplateTypeService, ITemplateTypeManager<ITemplateTypeScada>
     {
     }
 }

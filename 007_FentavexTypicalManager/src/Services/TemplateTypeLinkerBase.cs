@@ -16,13 +16,13 @@ namespace Fentavex.TypicalManager.Services
         {
             // Saving links the template type to the active company standard. The casts throw if
             // the type is not ILinked or the result is not T.
-            return (T)sessionHolder.LinkService.Link((ILinkedOwner)sessionHolder.CompanyStandards.ActiveCompany, (ILinked)templateType);
+            return (T)sessionHolder.Linker.Link((ILinkedOwner)sessionHolder.TypicalService.ActiveCompany, (ILinked)templateType);
         }
 
         IEnumerable<T> ITemplateTypeManager<T>.GetTemplateTypes(IContextSession session)
         {
             // With no standard given, the active company standard is used.
-            return GetTemplateTypes(session, sessionHolder.CompanyStandards.ActiveCompany);
+            return GetTemplateTypes(session, sessionHolder.TypicalService.ActiveCompany);
         }
 
         IEnumerable<T> ITemplateTypeManager<T>.GetTemplateTypes(IContextSession session, ICompanyStandard companyStandard)
