@@ -8,6 +8,8 @@ namespace Fentavex.TypicalManager.BusinessLayer
         partial void LoadServices()
         {
             Bind<IProjectProductService>().To<ProgressService>();
+            Bind<FormatService>().To<ElectricalTemplateLinker>();
+            Bind<LocationService>().To<ElectricalTemplateTypeLinker>();
         }
     }
 }

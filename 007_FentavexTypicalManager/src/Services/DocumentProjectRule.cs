@@ -5,7 +5,7 @@ namespace Fentavex.TypicalManager.Services
     /// <summary>
     /// Links documents to a project, with no order.
     /// </summary>
-    internal class DocumentProjectRule : LinkedOwnerStrategy<Project, Document>
+    internal partial class DocumentProjectRule : LinkedOwnerStrategy<Project, Document>
     {
         public override bool SequenceEnabled => false;
         protected override string CategoryLabel => ResourceStrings.GetMessage(33776);

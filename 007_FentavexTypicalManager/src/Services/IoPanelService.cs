@@ -7,7 +7,7 @@ namespace Fentavex.TypicalManager.Services;
 /// <summary>
 /// Reads IO-panel data through the injected data-layer reader.
 /// </summary>
-internal class IoPanelService : Fentavex.TypicalManager.Interface.BusinessLayer.Service.IIoPanelService
+internal partial class IoPanelService : Fentavex.TypicalManager.Interface.BusinessLayer.Service.IIoPanelService
 {
     private readonly Fentavex.TypicalManager.Interface.DataLayer.IDatIoPanelReaderService ioPanelReaderService;
 
