@@ -1,3 +1,4 @@
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.BusinessLayer
@@ -10,6 +11,8 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IProjectProductService>().To<ProgressService>();
             Bind<FormatService>().To<ElectricalTemplateLinker>();
             Bind<LocationService>().To<ElectricalTemplateTypeLinker>();
+            Bind<IIoPanelService>().To<IoPanelService>();
+            Bind<ILinkedEntityStrategy>().To<DocumentProjectRule>();
         }
     }
 }

@@ -3,7 +3,7 @@ namespace Fentavex.TypicalManager.Services
     /// <summary>
     /// Exposes IModuleBaseRepository with all behaviour inherited from TypicalServiceBase.
     /// </summary>
-    internal sealed class ModuleSelectionService : TypicalServiceBase, IModuleBaseRepository
+    internal sealed partial class ModuleSelectionService : TypicalServiceBase, IModuleBaseRepository
     {
         public ModuleSelectionService()
         {

@@ -9,7 +9,7 @@ namespace Fentavex.TypicalManager.Services
 	/// <summary>
 	/// A product interface links to other product interfaces of the same type.
 	/// </summary>
-	internal class SelectionProductLinkRule : SelectionProductRuleBase<SelectionProductInterface, SelectionProductInterface>
+	internal partial class SelectionProductLinkRule : SelectionProductRuleBase<SelectionProductInterface, SelectionProductInterface>
 	{
 		#region Properties
 
