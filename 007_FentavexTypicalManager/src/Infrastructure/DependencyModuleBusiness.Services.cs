@@ -12,6 +12,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<FormatService>().To<ElectricalTemplateLinker>();
             Bind<LocationService>().To<ElectricalTemplateTypeLinker>();
             Bind<IIoPanelService>().To<IoPanelService>();
+            Bind<IIoChannelEditor>().To<IoTypeProjector>();
             Bind<ILinkedEntityStrategy>().To<DocumentProjectRule>();
         }
     }
