@@ -1,0 +1,77 @@
+using System;
+using System.Linq;
+using DevExpress.Xpo;
+using DevExpress.Xpo.DB;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Fentavex.TypicalManager.Services;
+using Fentavex.TypicalManager.Utils.Exceptions;
+using Xunit;
+
+namespace TypicalManager.UnitTesting.Services
+{
+    /// <summary>
+    /// An I/O unit's channels addressed through the address map: one cursor per I/O type, moved by the type's data size,
+    /// written in the format's "code byte.bit" form.
+    /// </summary>
+    public class IoAddressingTests
+    {
+        private readonly UnitOfWork fUow = new UnitOfWork(XpoDefault.GetDataLayer(MSSqlConnectionProvider.GetConnectionString("(local)", "P4io" + Guid.NewGuid()), AutoCreateOption.DatabaseAndSchema));
+        private readonly IoType fDi, fAi;
+        private readonly IoFormat fFormat;
+
+        public IoAddressingTests()
+        {
+            fDi = new IoType(fUow) { Name = "DI" };
+            fAi = new IoType(fUow) { Name = "AI" };
+            fFormat = new IoFormat(fUow);
+            var config = new IoFormatConfig(fUow);
+            fFormat.IoFormatConfigs.Add(config);
+            Element(config, 0, IoFormatConfigType.Code);
+            Element(config, 1, IoFormatConfigType.Decimal);
+            Element(config, 2, IoFormatConfigType.Separator).LiteralValue = ".";
+            Element(config, 3, IoFormatConfigType.Decimal).RangeMax = 7;
+            fFormat.IoFormatDescriptions.Add(new IoFormatDescription(fUow) { IoType = fDi, Code = "I", IoDataType = IoDataType.Bool, IoFormatConfig = config });
+            fFormat.IoFormatDescriptions.Add(new IoFormatDescription(fUow) { IoType = fAi, Code = "IW", IoDataType = IoDataType.Word, IoFormatConfig = config });
+        }
+
+        private IoFormatConfigElement Element(IoFormatConfig config, int sequence, IoFormatConfigType type)
+        {
+            var element = new IoFormatConfigElement(fUow) { ConfigType = type, Length = 1 };
+            element.SetSequenceNumber(sequence);
+            config.IoFormatConfigElements.Add(element);
+            return element;
+        }
+
+        private IoUnit Unit(params IoType[] types)
+        {
+            var unit = new IoUnit(fUow);
+            foreach (var type in types)
+                unit.IoChannels.Add(new IoChannel(fUow) { SelectedIoType = type });
+            return unit;
+        }
+
+        [Fact]
+        public void EachTypeCountsFromItsStartAndWordsTakeTwoBytes()
+        {
+            var unit = Unit(fDi, fAi, fDi, fAi, fDi);
+            var map = new IoAddressMap { IoFormat = fFormat };
+            map.SetLast(fDi, 4, 6);
+
+            unit.AssignAddresses(map);
+
+            Assert.Equal(new[] { "I4.6", "IW0.0", "I4.7", "IW2.0", "I5.0" }, unit.IoChannels.Select(c => c.Address));
+        }
+
+        [Fact]
+        public void AChannelWithoutTypeOrAnIncompleteFormatStopsTheRefreshBeforeAnyAddress()
+        {
+            var unit = Unit(fDi, null);
+            Assert.Throws<FunctionalException>(() => unit.AssignAddresses(new IoAddressMap { IoFormat = fFormat }));
+            Assert.Null(unit.IoChannels[0].Address);
+
+            fFormat.IoFormatDescriptions.Add(new IoFormatDescription(fUow) { IoType = new IoType(fUow) { Name = "DO" } });
+            Assert.Throws<FunctionalException>(() => Unit(fDi).AssignAddresses(new IoAddressMap { IoFormat = fFormat }));
+        }
+    }
+}
