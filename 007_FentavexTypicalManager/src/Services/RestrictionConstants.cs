@@ -1,6 +1,6 @@
 namespace Fentavex.TypicalManager.Services
 {
-    internal class RestrictionConstants : ILicenseManager2
+    internal partial class RestrictionConstants : ILicenseManager2
     {
         internal const double DefaultMargin = 0.15;
 
