@@ -14,6 +14,8 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IIoPanelService>().To<IoPanelService>();
             Bind<IIoChannelEditor>().To<IoTypeProjector>();
             Bind<ILinkedEntityStrategy>().To<DocumentProjectRule>();
+            Bind<ILinkedEntityStrategy>().To<InstanceModuleIoRule>();
+            Bind<ILinkedEntityStrategy>().To<SelectionProductLinkRule>();
         }
     }
 }

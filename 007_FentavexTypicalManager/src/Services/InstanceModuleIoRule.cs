@@ -6,7 +6,7 @@ namespace Fentavex.TypicalManager.Services
     /// <summary>
     /// Links instance module IOs to a panel. The links are unordered and detachable.
     /// </summary>
-    internal class InstanceModuleIoRule : LinkedOwnerStrategy<IPanel, InstanceModuleIo>
+    internal partial class InstanceModuleIoRule : LinkedOwnerStrategy<IPanel, InstanceModuleIo>
     {
         /// <summary>
         /// This class never assigns flatMode, so IsFlatMode stays false.
