@@ -56,8 +56,8 @@ namespace Fentavex.TypicalManager.Services
 
         #region OverrideAttributes
 
-        private IEnumerable<IInstanceSelectionProductInterface> _createModuleOverride;
-        private IEnumerable<InstanceAttributeRelation> _moduleOverride;
+        private IEnumerable<IInstanceProductInterface> _createModuleOverride;
+        private IEnumerable<AttributeRelation> _moduleOverride;
 
         #endregion
     }
