@@ -16,6 +16,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<DocumentProjectRule>();
             Bind<ILinkedEntityStrategy>().To<InstanceModuleIoRule>();
             Bind<ILinkedEntityStrategy>().To<SelectionProductLinkRule>();
+            Bind<ILinkedEntityStrategy>().To<ProjectProductRule>();
         }
     }
 }

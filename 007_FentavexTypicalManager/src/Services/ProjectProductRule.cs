@@ -2,7 +2,7 @@ using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 
 namespace Fentavex.TypicalManager.Services
 {
-    internal class ProjectProductRule : NestableLinkStrategy<ProjectProduct>
+    internal partial class ProjectProductRule : NestableLinkStrategy<ProjectProduct>
     {
         /// <summary>
         /// The nestable base gets a depth of 10. Project product links are ordered.

@@ -18,6 +18,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         ProductStructureBase,
         IProjectProduct,
         INestable,
+        INestable<ProjectProduct>,
         ILinked
     {
         /// <summary>
