@@ -1,6 +1,6 @@
 namespace Fentavex.TypicalManager.Services
 {
-  internal sealed class NonLockingDerivedPolicy : ISessionDataAccess
+  internal sealed partial class NonLockingDerivedPolicy : ISessionDataAccess
   {
     public NonLockingDerivedPolicy()
     {

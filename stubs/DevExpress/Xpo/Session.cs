@@ -432,6 +432,7 @@ namespace DevExpress.Xpo
 		public int ExecuteNonQuery(string sql) => ExecuteNonQuery(sql, new QueryParameterCollection());
 		public int ExecuteNonQuery(string sql, string[] parameterNames, object[] parameterValues) => (int)RunSql(sql, parameterNames, parameterValues);
 		public int ExecuteNonQuery(string sql, QueryParameterCollection parameters) => (int)RunSql(sql, null, parameters.Select(p => p.Value).ToArray());
+		public object ExecuteScalar(string sql) => ExecuteQuery(sql).ResultSet[0].Rows.FirstOrDefault()?.Values[0];
 
 		object RunSql(string sql, string[] names, object[] values)
 		{
