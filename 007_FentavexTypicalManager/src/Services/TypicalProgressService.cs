@@ -2,7 +2,7 @@ namespace Fentavex.TypicalManager.Services
 {
     using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Support;
 
-    internal sealed class TypicalProgressService : TypicalServiceBase, ITemplateProvider
+    internal sealed partial class TypicalProgressService : TypicalServiceBase, ITemplateProvider
     {
         /// <summary>
         /// One controller per service instance, created with the service and exposed through
