@@ -14,7 +14,7 @@ namespace Fentavex.TypicalManager.Services
   /// Generic linker for a many-to-many pair of T and TRelated. The sender may be either side, and
   /// subclasses supply the link entries and their collections.
   /// </summary>
-  internal abstract class ManyToManyLinker<T, TRelated> : LinkRuleBase, ILinkedCollectionStrategy,
+  internal abstract partial class ManyToManyLinker<T, TRelated> : LinkRuleBase, ILinkedCollectionStrategy,
     ILinkedListOperations, ILinkedEntityStrategy, ILinkStrategy
     where T : class, ILinkedManyToMany
     where TRelated : class, ILinkedManyToMany
@@ -64,7 +64,7 @@ namespace Fentavex.TypicalManager.Services
       IList<ILinkedManyToMany> toLink)
     {
       // Clears the previous failure so a stale message does not make this request look invalid.
-      ResetFailure();
+      ResetFailureMessage();
       if (!IsLinked(sender))
       {
         FailureMessage = ApplicationMessagesRepository.LogObjectIsInvalid;
@@ -204,7 +204,7 @@ namespace Fentavex.TypicalManager.Services
           targetEntities))
         {
           if (CanBeUnlinked(sender, unlinkedItem as ILinked))
-            unlinkedItem.MarkAsDelete();
+            unlinkedItem.Delete();
           else
             unlinkedItems.Add(unlinkedItem as ILinked);
         }
@@ -280,7 +280,7 @@ namespace Fentavex.TypicalManager.Services
       return unlinkedItems;
     }
 
-    public sealed override string GetLinkDescription(ILinkedOwner sender, ILinked toLink)
+    public string GetLinkDescription(ILinkedOwner sender, ILinked toLink)
     {
       // Puts the pair in T-then-TRelated order so the description is the same whichever side
       // starts the call.
