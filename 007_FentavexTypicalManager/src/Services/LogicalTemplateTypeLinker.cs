@@ -1,11 +1,17 @@
 namespace Fentavex.TypicalManager.Services
 {
+    using System.Collections.Generic;
+    using System.Linq;
+    using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+    using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
     using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 
     /// <summary>
     /// Logical template types, handled by TemplateTypeLinkerBase.
     /// </summary>
-    internal sealed partial class LogicalTemplateTypeLinker : TemplateTypeLinkerBase<ITemplateTypeLogical>, ILogicalTemplateTypeService, ITemplateTypeManager<ITemplateTypeLogical>
+    internal sealed class LogicalTemplateTypeLinker : TemplateTypeLinkerBase<ITemplateTypeLogical>, ILogicalTemplateTypeService, ITemplateTypeManager<ITemplateTypeLogical>
     {
+        protected override IEnumerable<ITemplateTypeLogical> GetTemplateTypes(IContextSession session, ICompanyStandard companyStandard)
+            => StandardIn(session, companyStandard).TemplateTypes.OfType<TemplateTypeLogical>();
     }
 }

@@ -4,7 +4,7 @@ namespace Fentavex.TypicalManager.Services
     using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
     using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 
-    internal abstract class TemplateTypeLinkerBase<T> : TypicalServiceBase, ITemplateTypeManager<T> where T : ITemplateTypeBase
+    internal abstract partial class TemplateTypeLinkerBase<T> : TypicalServiceBase, ITemplateTypeManager<T> where T : ITemplateTypeBase
     {
         /// <summary>
         /// Each subclass supplies the query for its own template type within the given company
