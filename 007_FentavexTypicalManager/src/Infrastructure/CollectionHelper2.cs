@@ -43,15 +43,15 @@ namespace Fentavex.TypicalManager
         public static IEnumerable<T> AddRange<T>(IEnumerable<T> source, Func<T, Guid> globalId) => source.GroupBy(globalId).Select(g => g.First());
 
         /// <summary>
-        /// The items by key; the first item of a key wins.
+        /// The first item of each key.
         /// </summary>
-        public static Dictionary<TKey, TValue> AddRange<TKey, TValue>(IEnumerable<TValue> source, Func<TValue, TKey> key)
+        public static IEnumerable<TValue> AddRange<TKey, TValue>(IEnumerable<TValue> source, Func<TValue, TKey> key)
         {
             var result = new Dictionary<TKey, TValue>();
             foreach (var item in source)
                 if (!result.ContainsKey(key(item)))
                     result.Add(key(item), item);
-            return result;
+            return result.Values;
         }
     }
 }

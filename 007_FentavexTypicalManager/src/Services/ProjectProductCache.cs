@@ -10,7 +10,7 @@ namespace Fentavex.TypicalManager.Services
     /// <summary>
     /// Struktur in der alle Instanzen gespeichert sind. Die Instanzen sind zerleg und können direkt über die Eltern-Child-Guids abgefragt werden.
     /// </summary>
-    internal class ProjectProductCache<T> : IProjectProductCollection<T> where T : IProjectProduct
+    internal partial class ProjectProductCache<T> : IProjectProductCollection<T> where T : class, IProjectProduct
     {
         private readonly IProject _project;
 
@@ -114,7 +114,7 @@ namespace Fentavex.TypicalManager.Services
             return StringChecks.IsBlank(tag) && _typicalsMap.TryGetValue(tag, out typical) ? typical : default;
         }
 
-        void IProjectProductCollection<T>.RemoveChild(T parent)
+        private void RemoveChild(T parent)
         {
             if (_projectProductsInitialized == false)
             {
@@ -164,7 +164,7 @@ namespace Fentavex.TypicalManager.Services
             return product?.GlobalId ?? _childGuid;
         }
 
-        void IProjectProductCollection<T>.AddChild(T instance, T selectionTyp)
+        private void AddChild(T instance, T selectionTyp)
         {
             if (_projectProductsInitialized == false)
             {
