@@ -10,6 +10,12 @@ namespace Fentavex.TypicalManager.Services
     {
         #region Class-specific mappings
 
+        /// <summary>
+        /// The selection typical an electrical instance was made from; null for another instance.
+        /// </summary>
+        internal static Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject.ISelectionTypicalElectrical ToSelectionTypical(IInstanceElectricalTypical instance)
+            => (instance as InstanceSelectionTypicalElectricalDE)?.SelectionTypicalElectrical;
+
         #endregion Class-specific mappings
     }
 }
