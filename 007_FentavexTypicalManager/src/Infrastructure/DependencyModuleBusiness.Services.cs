@@ -13,6 +13,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<LocationService>().To<ElectricalTemplateTypeLinker>();
             Bind<IIoPanelService>().To<IoPanelService>();
             Bind<IIoChannelEditor>().To<IoTypeProjector>();
+            Bind<IPanelService>().To<PanelService>();
             Bind<ILinkedEntityStrategy>().To<DocumentProjectRule>();
             Bind<ILinkedEntityStrategy>().To<InstanceModuleIoRule>();
             Bind<ILinkedEntityStrategy>().To<SelectionProductLinkRule>();

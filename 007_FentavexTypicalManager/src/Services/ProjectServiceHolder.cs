@@ -3,7 +3,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 namespace Fentavex.TypicalManager.Services
 {
     /// <summary />
-    internal class ProjectServiceHolder
+    internal partial class ProjectServiceHolder
     {
         private readonly IProjectService mProjectService;
 

@@ -15,6 +15,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		public static AttributeBase CopyAttribute(Session session, AttributeBase source, ITransferInfo transferInfo) =>
 			source == null ? null : (AttributeBase)Activator.CreateInstance(source.GetType(), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, new object[] { session, source, transferInfo }, null);
 
+		public static AttributeBase CopyAttribute(Session session, IAttributeBase source, ITransferInfo transferInfo) => CopyAttribute(session, (AttributeBase)source, transferInfo);
+
 		public static AttributeBase Copy(Session session, AttributeBase source, ITransferInfo transferInfo) => CopyAttribute(session, source, transferInfo);
 
 		public static AttributeBase CreateCopy(Session session, AttributeBase source, ITransferInfo transferInfo) => CopyAttribute(session, source, transferInfo);
