@@ -14,6 +14,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IIoPanelService>().To<IoPanelService>();
             Bind<IIoChannelEditor>().To<IoTypeProjector>();
             Bind<IPanelService>().To<PanelService>();
+            Bind<IManufacturerGroupService>().To<ManufacturerGroupService>();
             Bind<ILinkedEntityStrategy>().To<DocumentProjectRule>();
             Bind<ILinkedEntityStrategy>().To<InstanceModuleIoRule>();
             Bind<ILinkedEntityStrategy>().To<SelectionProductLinkRule>();

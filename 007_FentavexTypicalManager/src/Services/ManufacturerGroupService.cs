@@ -89,7 +89,7 @@ public partial class ManufacturerGroupService : Fentavex.TypicalManager.Interfac
     public IEnumerable<IManufacturerGroup> GetUsedByValueSets()
     {
         var companyStandard = CompanyStandardAccessor.CompanyStandard;
-        var manufacturerValueSetInGroupCriteria = CriteriaOperator.Parse(ResourceStrings.GetMessage(23625), companyStandard.RootLibrary);
+        var manufacturerValueSetInGroupCriteria = CriteriaOperator.Parse(ResourceStrings.GetMessage(23625), companyStandard);
         var manufacturerValueSetInGroupXpc =
             new XPCollection<ManufacturerGroup>(
                 PersistentCriteriaEvaluationBehavior.BeforeTransaction, companyStandard.Session,
@@ -104,7 +104,7 @@ public partial class ManufacturerGroupService : Fentavex.TypicalManager.Interfac
 
     public IEnumerable<IManufacturerGroupLink> GetLinks()
     {
-        var manufacturerGroupLinkCriteria = CriteriaOperator.Parse(ResourceStrings.GetMessage(23668), CompanyStandardAccessor.CompanyStandard.RootLibrary);
+        var manufacturerGroupLinkCriteria = CriteriaOperator.Parse(ResourceStrings.GetMessage(23668), CompanyStandardAccessor.CompanyStandard);
         var manufacturerGroupLinkXpc =
             new XPCollection<ManufacturerGroupLink>(PersistentCriteriaEvaluationBehavior.BeforeTransaction,
                 CompanyStandardAccessor.CompanyStandard.Session, manufacturerGroupLinkCriteria);

@@ -25,12 +25,12 @@ namespace Fentavex.TypicalManager.Services
         {
             // Uses this service's own ContextSession; the overload below takes the session from
             // the caller.
-            return LoadModules(ContextSession, sessionHolder.TypicalService.CompanyStandard, includeAll);
+            return LoadModules(ContextSession, sessionHolder.TypicalService.ActiveCompany, includeAll);
         }
 
         IEnumerable<T> IModuleProvider<T>.GetModules(IContextSession contextSession, bool includeAll)
         {
-            return LoadModules(contextSession, sessionHolder.TypicalService.CompanyStandard, includeAll);
+            return LoadModules(contextSession, sessionHolder.TypicalService.ActiveCompany, includeAll);
         }
 
         T IModuleProvider<T>.CreateModule(IContextSession contextSession, ModuleBaseDto moduleDto)
@@ -51,7 +51,7 @@ namespace Fentavex.TypicalManager.Services
         {
             var modules = new List<T>();
             // Only names are compared, and the check is case-sensitive through List.Contains.
-            List<string> existingNames = LoadModules(contextSession, sessionHolder.TypicalService.CompanyStandard, false)
+            List<string> existingNames = LoadModules(contextSession, sessionHolder.TypicalService.ActiveCompany, false)
                 .Select(module => module.Name)
                 .ToList();
             foreach (ITypicalBase typical in moduleDto.Typicals)
@@ -74,10 +74,10 @@ namespace Fentavex.TypicalManager.Services
         private T CreateLinkedModule(IContextSession contextSession, ModuleBaseDto moduleDto, string name)
         {
             // The unit of work is cast to an XPO Session, so GetUnitOfWork must return one.
-            T module = CreateModule((DevExpress.Xpo.Session)GetUnitOfWork(contextSession));
+            T module = CreateModule((DevExpress.Xpo.Session)sessionHolder.DataService.GetUnitOfWork(contextSession));
             // The company standard is linked before the DTO fields are copied; every module is
             // linked to it.
-            sessionHolder.Linker.Link((ILinkedOwner)sessionHolder.TypicalService.CompanyStandard, (ILinked)module);
+            sessionHolder.Linker.Link((ILinkedOwner)sessionHolder.TypicalService.ActiveCompany, (ILinked)module);
             var moduleBase = (ModuleBase)(object)module;
             moduleBase.Name = name;
             moduleBase.Group = moduleDto.Group;
