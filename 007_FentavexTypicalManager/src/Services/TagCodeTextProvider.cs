@@ -4,7 +4,7 @@ namespace Fentavex.TypicalManager.Services
     /// Declares no members, so every IAttributeLookUpItemRepository member must come from
     /// TypicalServiceBase.
     /// </summary>
-    internal class TagCodeTextProvider : TypicalServiceBase, IAttributeLookUpItemRepository
+    internal partial class TagCodeTextProvider : TypicalServiceBase, IAttributeLookUpItemRepository
     {
     }
 }
