@@ -9,7 +9,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Support;
 
 namespace Fentavex.TypicalManager.Services;
 
-internal class LanguageContext : TypicalServiceBase , ILanguageService
+internal partial class LanguageContext : TypicalServiceBase , ILanguageService
 {
     public LanguageContext() { }
 
