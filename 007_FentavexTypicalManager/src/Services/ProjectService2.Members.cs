@@ -27,7 +27,6 @@ namespace Fentavex.TypicalManager.Services
                 member.SetValue(copy, member.GetValue(source));
             copy.Name = newName;
             copy.ProjectId = newProjectId;
-            copy.IsActive = false;
             using (var transferInfo = new TransferSession(ToggleState.Copy, copy))
             {
                 transferInfo.Register(source, copy);
