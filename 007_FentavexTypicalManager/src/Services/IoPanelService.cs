@@ -1,14 +1,13 @@
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.DataLayer;
-using Fentavex.TypicalManager.Utils.Diagnostics.Watches;
 
 namespace Fentavex.TypicalManager.Services;
 
 /// <summary>
 /// Reads IO-panel data through the injected data-layer reader.
 /// </summary>
-internal class IoPanelService : Fentavex.TypicalManager.Interface.BusinessLayer.Service.IIoPanelService
+internal partial class IoPanelService : Fentavex.TypicalManager.Interface.BusinessLayer.Service.IIoPanelService
 {
     private readonly Fentavex.TypicalManager.Interface.DataLayer.IDatIoPanelReaderService ioPanelReaderService;
 

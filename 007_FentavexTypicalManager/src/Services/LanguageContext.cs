@@ -1,7 +1,5 @@
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject.ApplicationSettings;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Controls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Support;
 
 #region
@@ -11,7 +9,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Support;
 
 namespace Fentavex.TypicalManager.Services;
 
-internal class LanguageContext : TypicalServiceBase , ILanguageService
+internal partial class LanguageContext : TypicalServiceBase , ILanguageService
 {
     public LanguageContext() { }
 

@@ -1,5 +1,9 @@
 namespace Fentavex.TypicalManager.Services
 {
+    using System.Collections.Generic;
+    using System.Linq;
+    using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+    using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
     using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 
     /// <summary>
@@ -7,5 +11,7 @@ namespace Fentavex.TypicalManager.Services
     /// </summary>
     internal sealed class ScadaTemplateTypeLinker : TemplateTypeLinkerBase<ITemplateTypeScada>, IScadaTemplateTypeService, ITemplateTypeManager<ITemplateTypeScada>
     {
+        protected override IEnumerable<ITemplateTypeScada> GetTemplateTypes(IContextSession session, ICompanyStandard companyStandard)
+            => StandardIn(session, companyStandard).TemplateTypes.OfType<TemplateTypeScada>();
     }
 }

@@ -1,0 +1,24 @@
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Services;
+
+namespace Fentavex.TypicalManager.BusinessLayer
+{
+    public partial class DependencyModuleBusiness
+    {
+        // The services of 007/Services that callers resolve by interface.
+        partial void LoadServices()
+        {
+            Bind<IProjectProductService>().To<ProgressService>();
+            Bind<FormatService>().To<ElectricalTemplateLinker>();
+            Bind<LocationService>().To<ElectricalTemplateTypeLinker>();
+            Bind<IIoPanelService>().To<IoPanelService>();
+            Bind<IIoChannelEditor>().To<IoTypeProjector>();
+            Bind<IPanelService>().To<PanelService>();
+            Bind<IManufacturerGroupService>().To<ManufacturerGroupService>();
+            Bind<ILinkedEntityStrategy>().To<DocumentProjectRule>();
+            Bind<ILinkedEntityStrategy>().To<InstanceModuleIoRule>();
+            Bind<ILinkedEntityStrategy>().To<SelectionProductLinkRule>();
+            Bind<ILinkedEntityStrategy>().To<ProjectProductRule>();
+        }
+    }
+}
