@@ -9,6 +9,7 @@ using Fentavex.TypicalManager.BusinessLayer;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.DevExpressComponent;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.DataLayerXpo;
 using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.Utils.IoC;
 using Ninject;
@@ -16,9 +17,8 @@ using Ninject;
 namespace TypicalManager.UnitTesting.Reports
 {
     /// <summary>
-    /// The program's kernel with the business and the report modules. 007's data chain (DependencyModuleBusiness.Data.cs,
-    /// ProjectService2, CompanyStandardProvider) is still listed, so what 013 reads of it is bound here when nothing binds it:
-    /// the data service, and the active project and its company standard of the test.
+    /// The program's kernel with the data, business and report modules, and what 013 reads of 007 that needs SQL Server
+    /// or is still listed: the test's active project, and its company standard while CompanyStandardProvider is listed.
     /// </summary>
     internal static class ReportKernel
     {
@@ -27,19 +27,20 @@ namespace TypicalManager.UnitTesting.Reports
         static ReportKernel()
         {
             DependencyContainer.Instance.SetupDependencies(false, true);
+            DependencyContainer.Instance.LoadSingleModule(new Fentavex.TypicalManager.DataLayer.DependencyModuleDataLayer());
+            DependencyContainer.Instance.LoadSingleModule(new DependencyModuleDataLaterXpo());
             DependencyContainer.Instance.LoadSingleModule(new DependencyModuleBusiness());
             DependencyContainer.Instance.LoadSingleModule(new DependencyModuleDevExpressComponent());
             var kernel = ServiceLocator.Singleton;
             lock (kernel)
             {
-                if (!kernel.GetBindings(typeof(IDataService)).Any(b => !b.IsConditional))
-                    kernel.Bind<IDataService>().To<XpoDataService>().InSingletonScope();
-                if (!kernel.GetBindings(typeof(IProjectService)).Any(b => !b.IsConditional))
-                    kernel.Bind<IProjectService>().ToConstant(Answering<IProjectService>(new Dictionary<string, Func<object[], object>>
-                    {
-                        ["get_ActiveProject"] = _ => ActiveProject,
-                        ["GetAllProductStructureBasesFromProject"] = a => new XPCollection<ProductStructureBase>(((Project)a[0]).Session, ((Project)a[0]).ProjectProducts),
-                    }));
+                // Switching the active project reads the team state through T-SQL, which needs SQL Server: the test's
+                // project is answered here, the rest goes to the program's project service.
+                var projects = kernel.Get<IProjectService>();
+                kernel.Rebind<IProjectService>().ToConstant(new ProxyGenerator().CreateInterfaceProxyWithTarget(projects, new Answers(new Dictionary<string, Func<object[], object>>
+                {
+                    ["get_ActiveProject"] = _ => ActiveProject,
+                })));
                 if (!kernel.GetBindings(typeof(ICompanyStandardRepository)).Any(b => !b.IsConditional))
                     kernel.Bind<ICompanyStandardRepository>().ToConstant(Answering<ICompanyStandardRepository>(new Dictionary<string, Func<object[], object>>
                     {
@@ -66,6 +67,8 @@ namespace TypicalManager.UnitTesting.Reports
             {
                 if (fAnswers.TryGetValue(invocation.Method.Name, out var answer))
                     invocation.ReturnValue = answer(invocation.Arguments);
+                else if (invocation.InvocationTarget != null)
+                    invocation.Proceed();
                 else if (invocation.Method.ReturnType.IsValueType && invocation.Method.ReturnType != typeof(void))
                     invocation.ReturnValue = Activator.CreateInstance(invocation.Method.ReturnType);
             }

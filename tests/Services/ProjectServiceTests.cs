@@ -28,22 +28,11 @@ namespace TypicalManager.UnitTesting.Services
             DependencyContainer.Instance.SetupDependencies(false, true);
             DependencyContainer.Instance.LoadSingleModule(new DependencyModuleDataLaterXpo());
             DependencyContainer.Instance.LoadSingleModule(new DependencyModuleBusiness());
-            // Until the data chain's module part builds, the test binds its services as that part does.
-            BindIfMissing<IDataService, XpoDataService>();
-            BindIfMissing<ICommitChangesRegisterService, CommitChangesRegistrar>();
-            BindIfMissing<IProjectService, ProjectService2>();
             var connector = ServiceLocator.Resolve<IXpoConnectorService>();
             connector.SetConnectionString(MSSqlConnectionProvider.GetConnectionString("(local)", "P4p" + Guid.NewGuid()));
             ServiceLocator.Resolve<IDataLayerSession>().UpdateSchema(AutoCreateOption.DatabaseAndSchema);
             fData = ServiceLocator.Resolve<IDataService>();
             fProjects = ServiceLocator.Resolve<IProjectService>();
-        }
-
-        private static void BindIfMissing<TService, TImplementation>() where TImplementation : TService
-        {
-            lock (ServiceLocator.Singleton)
-                if (!ServiceLocator.Singleton.GetBindings(typeof(TService)).Any(b => !b.IsConditional))
-                    ServiceLocator.Singleton.Bind<TService>().To<TImplementation>().InSingletonScope();
         }
 
         [Fact]

@@ -14,6 +14,9 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IVersionedModule>().To<VersionInfo>().InSingletonScope();
             Bind<ICommitChangesRegisterService>().To<CommitChangesRegistrar>().InSingletonScope();
             Bind<ICurrentUserContext, IUserService>().To<CurrentUserContext>().InSingletonScope();
+            Bind<IProjectService>().To<ProjectService2>();
+            Bind<IAttributeLookUpItemRepository>().To<TagCodeTextProvider>();
+            Bind<ILanguageService>().To<LanguageContext>();
             LoadRepositories();
             Bind<IUserSettingsStore>().To<UserSettingsService>();
             Bind<IUserProfileRepository>().To<AdministratorRoleProvider>();

@@ -9,14 +9,11 @@ namespace Fentavex.TypicalManager.BusinessLayer
         // The repositories whose implementations wait in the services' files not yet built.
         partial void LoadRepositories()
         {
-            Bind<IProjectService>().To<ProjectService2>();
             Bind<IArticleRepository>().To<BeeFinityArticleExporter>();
             Bind<IAttributeRepository>().To<AttributeFilterMapper>();
             Bind<IAttributeGroupRepository>().To<AttributeSetBase>();
             Bind<IAttributeLookUpItemListRepository>().To<DataServiceAccessor>();
-            Bind<IAttributeLookUpItemRepository>().To<TagCodeTextProvider>();
             Bind<ICompanyStandardRepository>().To<CompanyStandardProvider>();
-            Bind<ILanguageService>().To<LanguageContext>();
         }
     }
 }
