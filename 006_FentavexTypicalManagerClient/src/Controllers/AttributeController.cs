@@ -31,6 +31,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Utils.Enums;
+using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

@@ -20,7 +20,6 @@ using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.ImportExport;
-using Fentavex.TypicalManager.Interface.Support;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

@@ -1,11 +1,11 @@
 using System.Collections.Generic;
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.Client.UserControls.Widgets;
 using Fentavex.TypicalManager.Common.UI;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Utils.Extensions;
+using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

@@ -2,7 +2,6 @@ using DevExpress.Data;
 using System.Collections.Generic;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Controllers.MenuControl;
-using Fentavex.TypicalManager.Client.HelperClasses;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;

@@ -13,7 +13,6 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Utils;
-using Fentavex.TypicalManager.Halt;
 using DevExpress.XtraGrid.Views.Base;
 
 namespace Fentavex.TypicalManager.Client.Controllers

@@ -8,12 +8,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using System.Windows.Forms;
     using MoreLinq;
     using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-    using Fentavex.TypicalManager.BusinessLayer.Services;
     using Fentavex.TypicalManager.Client.Controllers.MenuControl;
     using System.Collections.ObjectModel;
     using Fentavex.TypicalManager.Client.Forms;
     using Fentavex.TypicalManager.Client.Interfaces;
-    using Fentavex.TypicalManager.Client.Interfaces.Services;
     using Fentavex.TypicalManager.Client.UserControls;
     using Fentavex.TypicalManager.Client.Utils;
     using Fentavex.TypicalManager.Common.UI;
@@ -23,7 +21,6 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using DevExpress.XtraEditors.Controls;
     using DevExpress.XtraGrid.Views.Base;
     using DevExpress.XtraGrid.Views.Grid;
-    using Fentavex.TypicalManager.BusinessLayer.Services.Document;
     using Fentavex.TypicalManager.Common.UI.Events;
     using DevExpress.Xpo;
 

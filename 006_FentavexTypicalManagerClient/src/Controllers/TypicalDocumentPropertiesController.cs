@@ -4,23 +4,14 @@ using DevExpress.XtraGrid.Views.Grid;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Fentavex.TypicalManager.BusinessLayer.DataFieldInformation;
 using Fentavex.TypicalManager.Client.Controllers.DataSource;
-using Fentavex.TypicalManager.Client.Controllers.Linking;
-using Fentavex.TypicalManager.Client.Controllers.RepositoryItems;
-using Fentavex.TypicalManager.Client.Controllers.Utils;
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.Client.Resources;
 using Fentavex.TypicalManager.Common;
-using Fentavex.TypicalManager.Common.DevExpressComponent.SimpleButton;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
-using Fentavex.TypicalManager.Common.UI.RepositoryItems;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.Utils.General.Logging;
-using Fentavex.Utils.General.Util;
 
 
 

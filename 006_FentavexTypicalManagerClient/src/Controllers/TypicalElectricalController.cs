@@ -34,8 +34,6 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
-using Fentavex.TypicalManager.Interface.Services.Utils;
-using Fentavex.TypicalManager.Utils.Logs;
 using TabPage = Fentavex.TypicalManager.Client.UserControls.TabViewUC.TabPage;
 
 namespace Fentavex.TypicalManager.Client.Controllers

@@ -1,15 +1,11 @@
 using System.Windows.Forms;
-using Fentavex.TypicalManager.BusinessLayer.DataFieldInformation;
-using Fentavex.TypicalManager.Client.Controllers.Linking;
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.Client.Resources;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.Utils.General.Logging;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

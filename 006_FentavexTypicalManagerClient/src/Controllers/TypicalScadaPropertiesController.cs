@@ -1,7 +1,6 @@
 namespace Fentavex.TypicalManager.Client.Controllers
 {
     using Interface.BusinessLayer.BusinessObject;
-    using Resources;
     using Fentavex.TypicalManager.Client.Interfaces;
 
     /// <summary>

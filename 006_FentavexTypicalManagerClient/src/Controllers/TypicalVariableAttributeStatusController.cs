@@ -13,7 +13,6 @@ using Common.UI.Interfaces.UserControls;
 using DevExpress.Data;
 using DevExpress.XtraGrid.Columns;
 using DataTransferObjects;
-using Extensions;
 using Interface.BusinessLayer.BusinessObject;
 using Interfaces;
 using UserControls.Base;

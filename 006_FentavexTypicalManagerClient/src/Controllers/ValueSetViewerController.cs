@@ -16,8 +16,6 @@ using Common.UI;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Common.UI.Interfaces.UserControls;
 using DevExpress.Data;
-using Exceptions;
-using Extensions;
 using Interface.BusinessLayer.Attribute;
 using Interface.BusinessLayer.BusinessObject;
 using Interface.BusinessLayer.Enum;

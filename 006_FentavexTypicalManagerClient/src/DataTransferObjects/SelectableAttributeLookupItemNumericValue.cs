@@ -1,8 +1,5 @@
 using System; 
-using Fentavex.TypicalManager.Client.Business.Factories; 
-using Fentavex.TypicalManager.Client.Communication; 
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject; 
-using Fentavex.TypicalManager.Server.BusinessLayer.Core; 
  
 namespace Fentavex.TypicalManager.Client.DataTransferObjects 
 { 

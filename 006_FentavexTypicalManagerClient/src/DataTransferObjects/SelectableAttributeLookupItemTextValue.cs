@@ -1,7 +1,6 @@
 using System; 
 using Fentavex.TypicalManager.Client.Business; 
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject; 
-using Fentavex.TypicalManager.Server.BusinessLayer.Core; 
  
 namespace Fentavex.TypicalManager.Client.DataTransferObjects 
 { 

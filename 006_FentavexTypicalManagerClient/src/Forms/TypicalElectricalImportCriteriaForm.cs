@@ -12,27 +12,12 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraGrid.Views.Base;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Base.Configurations;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Configurations;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObjects.ExcelTerminals;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObjects.ExcelTerminals.Typicals;
-using Fentavex.TypicalManager.BusinessLayer.Business;
-using Fentavex.TypicalManager.BusinessLayer.Business.Core;
-using Fentavex.TypicalManager.BusinessLayer.Business.Excel;
-using Fentavex.TypicalManager.BusinessLayer.BusinessLayer.ComponentModel;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Client.Utils;
-using Fentavex.TypicalManager.Common.Generics;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Components;
-using Fentavex.TypicalManager.Common.Utility.Validation;
-using Fentavex.TypicalManager.DevExpressComponent.ElectricalTypicalUploadData;
 using Fentavex.TypicalManager.DevExpressComponent.Utils;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Business;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Business.Core;
-using Fentavex.TypicalManager.Interface.BusinessLayer.ExcelTerminals.Typicals.EXCELTERMINALENTITY;
-using Fentavex.TypicalManager.Interface.Client;
 
 namespace Fentavex.TypicalManager.Client.Forms
 {

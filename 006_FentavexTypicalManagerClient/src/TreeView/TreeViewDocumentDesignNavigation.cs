@@ -2,9 +2,6 @@ using System.Collections;
 using System.Linq;
 using DevExpress.XtraEditors.DXErrorProvider;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObjects.BaseClasses;
-using Fentavex.TypicalManager.BusinessLayer.Service;
-using Fentavex.TypicalManager.Client.Context;
 using Fentavex.TypicalManager.Client.TreeView.Visitors;
 using Fentavex.TypicalManager.Common.UI.Enums;
 

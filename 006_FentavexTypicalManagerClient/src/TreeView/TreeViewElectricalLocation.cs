@@ -4,11 +4,8 @@ using System.Linq;
 using DevExpress.Xpo;
 using DevExpress.XtraEditors.DXErrorProvider;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObjects.BaseClasses;
-using Fentavex.TypicalManager.BusinessLayer.Service;
 using Fentavex.TypicalManager.Client.TreeView.Visitors;
 using Fentavex.TypicalManager.Common.UI.Enums;
-using Fentavex.TypicalManager.Context;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 
 namespace Fentavex.TypicalManager.Client.TreeView

@@ -1,11 +1,7 @@
 using System.Collections;
 using DevExpress.XtraEditors.DXErrorProvider;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObjects.BaseClasses;
-using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects.FentavexCogineer;
-using Fentavex.TypicalManager.BusinessLayer.Service;
 using Fentavex.TypicalManager.Client.TreeView.Visitors;
 using Fentavex.TypicalManager.Common.UI.Enums;
-using Fentavex.TypicalManager.Context;
 
 namespace Fentavex.TypicalManager.Client.TreeView
 {

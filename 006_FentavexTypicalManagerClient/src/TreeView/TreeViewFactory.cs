@@ -1,5 +1,4 @@
 using System;
-using Fentavex.TypicalManager.Client.Navigation;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Common.UI.Interfaces.TreeView;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;

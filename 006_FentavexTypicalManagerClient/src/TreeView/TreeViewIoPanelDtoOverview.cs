@@ -6,7 +6,6 @@ namespace Fentavex.TypicalManager.Client.TreeView
     using System.Linq;
     using BusinessLayer.BusinessObjects;
     using Common.UI.Enums;
-    using Data.Enum;
     using Interface.BusinessLayer.BusinessObject;
     using Interface.BusinessLayer.Service;
     using Interface.Enum;
@@ -16,7 +15,6 @@ namespace Fentavex.TypicalManager.Client.TreeView
     using DataSource;
     using Interface.BusinessLayer.Basic;
     using Interface.BusinessLayer.Enum;
-    using Utils.Exceptions;
 
     /// <summary>
     /// TreeView for I/O panel data transfert object overview

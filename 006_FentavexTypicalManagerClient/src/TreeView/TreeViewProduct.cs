@@ -3,19 +3,14 @@ using System.Collections;
 using System.Collections.Generic;
 using DevExpress.XtraEditors.DXErrorProvider;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.BusinessLayer.UseCase;
 using Fentavex.TypicalManager.Client.TreeView.Visitors;
 using Fentavex.TypicalManager.Common.UI;
-using Fentavex.TypicalManager.Common.UI.Controls;
 using Fentavex.TypicalManager.Common.UI.Enums;
-using Fentavex.TypicalManager.Common.UI.ErrorProvider;
 using Fentavex.TypicalManager.Common.UI.Extensions;
 using Fentavex.TypicalManager.DevExpressComponent;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
-using Fentavex.TypicalManager.Localization.Strings;
-using Fentavex.TypicalManager.Operating;
 
 namespace Fentavex.TypicalManager.Client.TreeView
 {

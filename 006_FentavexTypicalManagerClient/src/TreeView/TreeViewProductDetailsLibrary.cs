@@ -8,7 +8,6 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
-using Fentavex.TypicalManager.Operating;
 
 namespace Fentavex.TypicalManager.Client.TreeView
 {

@@ -6,7 +6,6 @@ using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 
-using Fentavex.Utils;
 
 using FentavexBase = Fentavex.TypicalManager.Interface.BusinessLayer.Basic.IFentavexBase;
 

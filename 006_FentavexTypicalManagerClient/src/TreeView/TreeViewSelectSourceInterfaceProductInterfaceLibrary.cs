@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Linq;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.BusinessLayer.DetailedCollections;
 using Fentavex.TypicalManager.Client.TreeView.Visitors;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;

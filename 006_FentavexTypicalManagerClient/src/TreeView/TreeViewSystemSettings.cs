@@ -1,9 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
-using Fentavex.TypicalManager.BusinessLayer.RuleSets;
 using Fentavex.TypicalManager.Client.TreeView.Visitors;
 using Fentavex.TypicalManager.Client.Utils;
-using Fentavex.TypicalManager.Common.UI.Common;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Fentavex.TypicalManager.Client.Enums;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Views.Base;
 using Fentavex.TypicalManager.Client.Interfaces;
@@ -9,7 +8,6 @@ using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
-using Fentavex.TypicalManager.Common.UI.Interfaces.Widgets;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;	
 
 namespace Fentavex.TypicalManager.Client.UserControls

@@ -10,6 +10,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Client.Interfaces.Utils;
 using static Fentavex.TypicalManager.Common.UI.Common.DevExpressSupport.ControlUtils;
 using Localizer = Fentavex.TypicalManager.Client.Properties.Resources;
 

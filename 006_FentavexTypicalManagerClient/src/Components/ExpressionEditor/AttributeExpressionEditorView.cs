@@ -4,10 +4,8 @@ using System;
 using System.Linq;
 using System.Text;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.BusinessLayer.Constants;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Service;
 using System.Reflection;
 using System.Collections.Generic;
 

@@ -15,7 +15,6 @@ using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Forms;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Services;
 using Fentavex.TypicalManager.Utils;
 using Fentavex.TypicalManager.Utils.Enums;
 using Fentavex.TypicalManager.Utils.Exceptions;

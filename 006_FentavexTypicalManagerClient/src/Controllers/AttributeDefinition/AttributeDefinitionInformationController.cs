@@ -10,7 +10,6 @@ using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Interfaces.Utils;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Services.Attribute;
 
 namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 {

@@ -6,16 +6,14 @@ using System.Windows.Forms;
 using DevExpress.Data;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using NinjectAdapter;
-using Fentavex.TypicalManager.BusinessLayer.BusinessServices;
 using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
-using Fentavex.TypicalManager.Client.Enums;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI.Forms;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Utils;
 using Fentavex.TypicalManager.Utils.Enums;
+using Property = Fentavex.TypicalManager.Client.Interfaces.EnumType;
 
 namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 {

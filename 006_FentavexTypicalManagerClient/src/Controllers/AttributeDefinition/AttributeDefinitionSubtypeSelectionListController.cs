@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using DevExpress.Data;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using NinjectAdapter;
-using Fentavex.TypicalManager.BusinessLayer.BusinessServices;
 using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Utils;

@@ -17,6 +17,7 @@ using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Utils.Enums;
 using Fentavex.TypicalManager.Utils.Exceptions;
+using EnumListEntry = Fentavex.TypicalManager.Client.Interfaces.EnumType;
 
 namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 {

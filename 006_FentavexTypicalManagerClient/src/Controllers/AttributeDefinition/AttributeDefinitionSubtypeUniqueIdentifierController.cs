@@ -8,6 +8,7 @@ using JetBrains.Annotations;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Utils.Enums;
 using Resource = Fentavex.TypicalManager.Client.Properties.Resources;
+using ApplicationDtoEnum = Fentavex.TypicalManager.Client.Interfaces.EnumType;
 
 namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using JetBrains.Annotations;
-using TypicalManager.BusinessLayer.DataTransfertObjects;
 using Fentavex.TypicalManager.Client.Events;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Interfaces.Utils;

@@ -3,7 +3,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using System.Collections.Generic;
 using Fentavex.TypicalManager.Common.UI.Events;
-using Fentavex.TypicalManager.Client.Controllers.TreeView;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using static Fentavex.TypicalManager.Client.Controllers.ImportExportOld.ImportExportController;

@@ -9,7 +9,6 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
     using DevExpress.XtraEditors;
     using DevExpress.XtraGrid.Views.Base;
     using DevExpress.XtraGrid.Views.Grid;
-    using Fentavex.TypicalManager.BusinessLayer.Service.Interface;
     using Fentavex.TypicalManager.Client.Business;
     using Fentavex.TypicalManager.Client.Forms;
     using Fentavex.TypicalManager.Client.Interfaces;

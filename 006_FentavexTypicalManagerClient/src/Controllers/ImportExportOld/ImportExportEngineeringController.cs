@@ -5,7 +5,6 @@ using System.Linq;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Builders;
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.Client.ServiceAgents;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common;
 using Fentavex.TypicalManager.Common.UI;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.Client.ServiceAgents;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;

@@ -1,3 +1,4 @@
+using Fentavex.TypicalManager.Client.Controllers.Import;
 using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 {

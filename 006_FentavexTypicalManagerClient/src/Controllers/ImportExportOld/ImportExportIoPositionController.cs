@@ -1,18 +1,13 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using Fentavex.TypicalManager.BusinessLayer.Service;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Utils;
-using Fentavex.TypicalManager.ClientBase.Controllers.BusinessObjectController;
-using Fentavex.TypicalManager.Common.Extensions;
-using Fentavex.TypicalManager.Common.NinjectLibrary;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.ImportExport;
 using Fentavex.TypicalManager.Interface.PresentationLayer.Controllers;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
-using Fentavex.TypicalManager.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 {

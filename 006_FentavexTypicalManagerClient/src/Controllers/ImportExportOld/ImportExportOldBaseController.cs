@@ -1,3 +1,4 @@
+using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
 using Res = Fentavex.TypicalManager.Client.Properties.Resources;
 namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 {
@@ -15,15 +16,12 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 	using Fentavex.TypicalManager.Client.Business;
 	using Fentavex.TypicalManager.Client.Forms;
 	using Fentavex.TypicalManager.Client.UserControls.Base;
-	using Fentavex.TypicalManager.Client.Utils.Excel;
 	using Fentavex.TypicalManager.Client.Utils;
 	using Fentavex.TypicalManager.Common.UI;
 	using Fentavex.TypicalManager.Common.UI.Enums;
 	using Fentavex.TypicalManager.Common.UI.Events;
 	using Fentavex.TypicalManager.Interface.Enum;
 	using Fentavex.TypicalManager.Utils.Exceptions;
-	using Fentavex.TypicalManager.Utils.ExtensionMethods;
-	using Fentavex.TypicalManager.Utils.ImportExport.Excel;
 
 	public abstract class ImportExportOldBaseController : ClientControllerContext, IDisposable
 	{

@@ -9,7 +9,6 @@ using DevExpress.XtraReports.UI;
 using DevExpress.XtraPrinting.Drawing;
 using DevExpress.XtraPrinting;
 
-using Fentavex.TypicalManager.Client.Builder;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Utils;
 
@@ -22,8 +21,8 @@ using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.ImportExport;
-using Fentavex.TypicalManager.Interface.ImportExport.Utils;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 {

@@ -5,6 +5,7 @@ using System.Data;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Fentavex.TypicalManager.Common.UI;
 
 namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld;
 

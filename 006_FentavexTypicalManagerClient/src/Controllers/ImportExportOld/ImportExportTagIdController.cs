@@ -6,6 +6,7 @@ using System.Linq;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Fentavex.TypicalManager.Common.UI;
 
 namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld;
 

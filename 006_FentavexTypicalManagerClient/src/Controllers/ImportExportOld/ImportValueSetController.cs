@@ -8,9 +8,7 @@ using DevExpress.Xpo.Helpers;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.BusinessLayer.BusinessServices;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
-using Fentavex.TypicalManager.Client.BusinessLayer.Services;
 using Fentavex.TypicalManager.Client.ClientEntity;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Utils;
@@ -21,7 +19,7 @@ using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.ImportExport;
 using Fentavex.TypicalManager.Client.Properties;
 using Fentavex.TypicalManager.Utils;
-using Attribute = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Attribute;
+using Fentavex.TypicalManager.Common.UI;
 
 namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 {

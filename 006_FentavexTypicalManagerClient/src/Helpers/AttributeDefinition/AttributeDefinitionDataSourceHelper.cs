@@ -6,6 +6,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Utils.Enums;
 using ResourceHelper = Fentavex.TypicalManager.Client.Properties.Resources;
+using EnumAccess = Fentavex.TypicalManager.Client.Interfaces.EnumType;
 
 namespace Fentavex.TypicalManager.Client.Helpers.AttributeDefinition
 {

@@ -7,7 +7,6 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.DataLayer;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Utils;
-using Fentavex.TypicalManager.Utils.Performance;
 
 namespace Fentavex.TypicalManager.Client.TreeView.DataSource
 {

@@ -6,7 +6,6 @@ using DevExpress.XtraEditors.DXErrorProvider;
 
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
-using Fentavex.TypicalManager.Client.TreeView.Nodes;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Linq;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects.FentavexCogineer;
 using Fentavex.TypicalManager.Common.UI.Enums;
 
 namespace Fentavex.TypicalManager.Client.TreeView.Visitors

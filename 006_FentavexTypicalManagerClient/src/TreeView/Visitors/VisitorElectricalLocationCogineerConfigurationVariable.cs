@@ -2,7 +2,6 @@ using DevExpress.XtraEditors.DXErrorProvider;
 using System;
 using System.Collections;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects.FentavexCogineer;
 using Fentavex.TypicalManager.Common.UI.Enums;
 
 namespace Fentavex.TypicalManager.Client.TreeView.Visitors

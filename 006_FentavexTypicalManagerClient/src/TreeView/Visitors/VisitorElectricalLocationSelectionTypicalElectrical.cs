@@ -3,13 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using DevExpress.XtraEditors.DXErrorProvider;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.Client.Enums;
-using Fentavex.TypicalManager.Client.TreeView.Comparer;
-using Fentavex.TypicalManager.Client.Util.Export;
 using Fentavex.TypicalManager.Common.UI.Interfaces.TreeView;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Link;
-using Fentavex.TypicalManager.Utils.Context;
 using BasicTreeView = Fentavex.TypicalManager.Common.UI.Enums;
 
 namespace Fentavex.TypicalManager.Client.TreeView.Visitors

@@ -3,11 +3,9 @@ using System.Collections;
 using System.Linq;
 using DevExpress.XtraEditors.DXErrorProvider;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.Client.Util.Export;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Common.UI.Interfaces.TreeView;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Utils.Context;
 using BasicTreeView = Fentavex.TypicalManager.Common.UI.Enums;
 
 namespace Fentavex.TypicalManager.Client.TreeView.Visitors

@@ -3,15 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
-using TypicalManager.Client.InOut.BayWorks;
-using Fentavex.TypicalManager.BusinessLayer.BusinessLogic.Services;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Interface.BusinessLayer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessService;
 
 namespace Fentavex.TypicalManager.Client.TreeView.Visitors
 {

@@ -1,7 +1,6 @@
 using System.Collections;
 
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.Client.TreeView.Interface;
 using Fentavex.TypicalManager.Common.UI.Enums;
 
 namespace Fentavex.TypicalManager.Client.TreeView.Visitors

@@ -4,9 +4,6 @@ using System.Linq;
 using DevExpress.XtraEditors.DXErrorProvider;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.BusinessLayer.Managers.Settings;
-using Fentavex.TypicalManager.Client.Framework.TreeView;
-using Fentavex.TypicalManager.Client.TreeView.Interface;
 
 
 

@@ -2,7 +2,6 @@ using DevExpress.XtraEditors.DXErrorProvider;
 using System;
 using System.Collections;
 using Fentavex.TypicalManager.Common.UI.Enums;
-using Fentavex.TypicalManager.Client.TreeView.TreeView;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Utils;
 using Resources = Fentavex.TypicalManager.Client.Properties.Resources;

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Linq;
 using Fentavex.TypicalManager.Common.UI.Enums;
-using Fentavex.TypicalManager.Client.TreeView.TreeView;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Link;
 using Fentavex.TypicalManager.Utils;

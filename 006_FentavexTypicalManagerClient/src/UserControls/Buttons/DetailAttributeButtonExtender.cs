@@ -1,10 +1,6 @@
 using System;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraTreeList;
-using Fentavex.TypicalManager.BusinessLayer.Attribute;
-using Fentavex.TypicalManager.Client.Components.FentavexTreeList;
-using Fentavex.TypicalManager.Client.Controller;
-using Fentavex.TypicalManager.Client.Forms.FormAttribute;
 using Fentavex.TypicalManager.Client.Helpers;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Properties;
@@ -15,7 +11,6 @@ using Fentavex.TypicalManager.Common.UI.Interfaces;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Extenders;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
-using Fentavex.TypicalManager.Common.UI.Pane;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.Enum;
 

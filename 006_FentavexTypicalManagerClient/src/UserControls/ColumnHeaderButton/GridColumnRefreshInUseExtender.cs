@@ -1,5 +1,4 @@
 namespace Fentavex.TypicalManager.Client.UserControls.ColumnHeaderButton {
-    using Components.GridControl;
     using Components.FentavexCheckEdit;
     using DevExpress.Office.Drawing;
     using DevExpress.Utils;

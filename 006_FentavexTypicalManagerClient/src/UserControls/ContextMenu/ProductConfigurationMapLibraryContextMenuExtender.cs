@@ -11,7 +11,6 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
-using Fentavex.TypicalManager.Resources;
 
 namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using TypicalManager.Common.UI.Helpers;
 using Fentavex.TypicalManager.Client.Controllers;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;

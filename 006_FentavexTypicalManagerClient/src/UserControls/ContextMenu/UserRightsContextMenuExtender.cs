@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TypicalManager.Common.UI.Helpers;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;

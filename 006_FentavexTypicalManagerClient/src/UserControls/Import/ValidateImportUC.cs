@@ -21,6 +21,7 @@ using Fentavex.TypicalManager.Common.UI.Events;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Client.UserControls.ContextMenu;
 using CloseUpEventHandler = DevExpress.XtraEditors.Controls.CloseUpEventHandler;
 
 namespace Fentavex.TypicalManager.Client.UserControls.Import

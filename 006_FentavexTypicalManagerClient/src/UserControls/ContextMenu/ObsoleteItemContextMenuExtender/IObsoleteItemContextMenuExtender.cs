@@ -1,7 +1,7 @@
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 
-namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu.ObsoleteItemContextMenuExtender;
+namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu;
 
 internal interface IObsoleteItemContextMenuExtender
 {

@@ -1,13 +1,7 @@
-using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationLibraryMap;
 using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Common.UI.Interfaces.ClientEntity;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Extenders;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
-using Fentavex.TypicalManager.Common.UI.Utils;
-using Fentavex.TypicalManager.Connector.BeeFinity.Controller.Ems;
-using Fentavex.TypicalManager.Connector.BeeFinity.Controller.Id;
-using Fentavex.TypicalManager.Connector.BeeFinity.Controller.Print;
-using Fentavex.TypicalManager.Connector.BeeFinity.Extensibility;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
@@ -16,7 +10,6 @@ using Fentavex.TypicalManager.Utils.Enums;
 using Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
 using Fentavex.TypicalManager.Client.Events;
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.Client.Static;
 using Fentavex.TypicalManager.Client.Utils;
 
 namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu.ProductConfigurationMapContextMenuExtender;
