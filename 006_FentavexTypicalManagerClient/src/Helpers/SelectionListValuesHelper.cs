@@ -6,6 +6,7 @@ using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Utils.Exceptions;
+using API = Fentavex.TypicalManager;
 
 namespace Fentavex.TypicalManager.Client.Helpers
 {

@@ -2,6 +2,7 @@ using System.Collections;
 using DevExpress.XtraEditors.DXErrorProvider;
 using Fentavex.TypicalManager.Client.TreeView.Visitors;
 using Fentavex.TypicalManager.Common.UI.Enums;
+using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects.FentavexCogineer;
 
 namespace Fentavex.TypicalManager.Client.TreeView
 {

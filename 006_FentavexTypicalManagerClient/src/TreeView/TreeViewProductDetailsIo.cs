@@ -16,7 +16,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
         /// </summary>
         /// <param name="detailVisitor">Defines how to manage the ModuleIo Item  object.</param>
         /// <param name="compositionProvider">Creates a new UI control for editing the property value.</param>
-        public TreeViewProductDetailsIo(IVisitorTreeView<IModuleIo> detailVisitor, object compositionProvider)
+        public TreeViewProductDetailsIo(IVisitorTreeView<IModuleIo> detailVisitor, IProductConfigurationCompositionProvider compositionProvider)
                 : base(detailVisitor, compositionProvider)
         {
         }

@@ -17,7 +17,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
         /// <param name="detailVisitor">Defines how to manage the ModuleLogical Item  object.</param>
         /// <param name="compositionProvider">Creates a new UI control for editing the property value.</param>
         public TreeViewProductDetailsLogical(IVisitorTreeView<IModuleLogical> detailVisitor,
-                                             object compositionProvider)
+                                             IProductConfigurationCompositionProvider compositionProvider)
                 : base(detailVisitor, compositionProvider)
         {
         }

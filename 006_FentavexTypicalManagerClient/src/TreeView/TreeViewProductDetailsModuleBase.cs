@@ -19,7 +19,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
         /// </summary>
         /// <param name="detailVisitor">Defines how to manage the Module Item  object.</param>
         /// <param name="compositionProvider">Creates a new UI control for editing the property value.</param>
-        protected TreeViewProductDetailsModuleBase(IVisitorTreeView<TModule> detailVisitor, object compositionProvider)
+        protected TreeViewProductDetailsModuleBase(IVisitorTreeView<TModule> detailVisitor, IProductConfigurationCompositionProvider compositionProvider)
                 : base(detailVisitor, compositionProvider)
         {
             // Both visitors are built here rather than injected, so the IO, logical and Scada

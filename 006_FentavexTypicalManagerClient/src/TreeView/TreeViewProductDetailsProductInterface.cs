@@ -25,7 +25,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
         public TreeViewProductDetailsProductInterface(IVisitorTreeView<ISelectionProductInterface> detailItemVisitor,
                                                       IVisitorTreeView<ISelectionProductInterfaceAttribute>
                                                               attributeDetailItemVisitor,
-                                                      object compositionProvider)
+                                                      IProductConfigurationCompositionProvider compositionProvider)
                 : base(detailItemVisitor, compositionProvider)
         {
             // The base constructor only receives the item visitor, so the attribute visitor is

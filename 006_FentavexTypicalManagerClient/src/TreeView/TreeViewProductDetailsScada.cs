@@ -17,7 +17,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
         /// <param name="detailVisitor">Defines how to manage the ModuleScada Item  object.</param>
         /// <param name="compositionProvider">Creates a new UI control for editing the property value.</param>
         public TreeViewProductDetailsScada(IVisitorTreeView<IModuleScada> detailVisitor,
-                                           object compositionProvider)
+                                           IProductConfigurationCompositionProvider compositionProvider)
                 : base(detailVisitor, compositionProvider)
         {
         }

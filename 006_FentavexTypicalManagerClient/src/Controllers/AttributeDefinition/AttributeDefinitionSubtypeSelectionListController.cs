@@ -16,6 +16,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Utils;
 using Fentavex.TypicalManager.Utils.Enums;
+using AttributeLookUpService = Fentavex.TypicalManager.IAttributeLookUpService;
 
 namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 {

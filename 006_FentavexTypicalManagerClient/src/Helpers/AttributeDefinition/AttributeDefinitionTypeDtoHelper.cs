@@ -3,6 +3,9 @@ using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Utils.Enums;
+using IAttributeTakeOverStationProduct = Fentavex.TypicalManager.Services.IProductAttributeHolder;
+using IAttributeTakeOverUnitProduct = Fentavex.TypicalManager.Services.IProductAttributeCarrier;
+using IAttributeTakeOverIoModule = Fentavex.TypicalManager.Services.IProductChannelAttribute;
 
 namespace Fentavex.TypicalManager.Client.Helpers.AttributeDefinition
 {

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Linq;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Common.UI.Enums;
+using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects.FentavexCogineer;
 
 namespace Fentavex.TypicalManager.Client.TreeView.Visitors
 {

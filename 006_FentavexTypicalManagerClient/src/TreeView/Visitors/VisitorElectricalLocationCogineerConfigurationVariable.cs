@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Common.UI.Enums;
+using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects.FentavexCogineer;
 
 namespace Fentavex.TypicalManager.Client.TreeView.Visitors
 {
