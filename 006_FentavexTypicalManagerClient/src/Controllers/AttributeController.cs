@@ -32,6 +32,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Utils.Enums;
 using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
+using IAttributeSyncService = Fentavex.TypicalManager.IArticleSyncService;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

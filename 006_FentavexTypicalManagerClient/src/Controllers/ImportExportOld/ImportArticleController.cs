@@ -14,10 +14,11 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.ImportExport;
 using Fentavex.TypicalManager.Utils;
+using Fentavex.TypicalManager.BusinessLayer.Imports.ImportObjects;
 
 namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 {
-    internal class ImportArticleController : ImportExportOldBaseController
+    internal class ImportArticleController : ImportExportOldBaseController<ImportValuesContainer>
     {
         private ArticleImportType fImportType;
         private CompanyStandard fCompanyStandard;

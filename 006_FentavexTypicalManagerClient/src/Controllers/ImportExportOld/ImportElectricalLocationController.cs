@@ -14,11 +14,12 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.ImportExport;
 using Fentavex.TypicalManager.Utils.Exceptions;
+using Fentavex.TypicalManager.BusinessLayer.Imports.ImportObjects;
 using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 {
-    internal class ImportElectricalLocationController : ImportExportOldBaseController
+    internal class ImportElectricalLocationController : ImportExportOldBaseController<ImportCellContainer>
     {
         private readonly string fNewPageNumberHeader;
         private readonly string fPageNumberHeader;

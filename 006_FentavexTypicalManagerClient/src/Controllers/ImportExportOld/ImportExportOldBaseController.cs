@@ -1,4 +1,3 @@
-using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
 using Res = Fentavex.TypicalManager.Client.Properties.Resources;
 namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 {
@@ -22,8 +21,11 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 	using Fentavex.TypicalManager.Common.UI.Events;
 	using Fentavex.TypicalManager.Interface.Enum;
 	using Fentavex.TypicalManager.Utils.Exceptions;
+	using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
+	using Fentavex.TypicalManager.BusinessLayer.Imports.ImportObjects;
 
-	public abstract class ImportExportOldBaseController : ClientControllerContext, IDisposable
+	public abstract class ImportExportOldBaseController<TContainer> : ClientControllerContext, IDisposable
+		where TContainer : ImportContainer
 	{
 		private DataTable fData;
 
@@ -37,6 +39,10 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 		protected abstract string EventName();
 
 		public abstract string CheckMainValuesTable(DataTable importedValuesTable);
+
+		public abstract TContainer CreateImportContainer(NestedUnitOfWork isolatedUnitOfWork, bool importEmptyValues, params DataTable[] tables);
+
+		internal abstract void SetRowValue(NestedUnitOfWork isolatedUnitOfWork, DataRow row, int rowPos, TContainer container);
 
 		private string fFileNameForExport = string.Empty;
 

@@ -31,6 +31,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Dto;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Support;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Client.Controllers.Import;
 using DialogResult = System.Windows.Forms.DialogResult;
 
 namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld

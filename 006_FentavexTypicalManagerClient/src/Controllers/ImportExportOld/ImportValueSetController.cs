@@ -20,10 +20,11 @@ using Fentavex.TypicalManager.Interface.ImportExport;
 using Fentavex.TypicalManager.Client.Properties;
 using Fentavex.TypicalManager.Utils;
 using Fentavex.TypicalManager.Common.UI;
+using Fentavex.TypicalManager.BusinessLayer.Imports.ImportObjects;
 
 namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 {
-    class ImportValueSetController : ImportExportOldBaseController
+    class ImportValueSetController : ImportExportOldBaseController<ImportCellMergeResultContainer>
     {
         #region Fields
 

@@ -15,6 +15,11 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 		public event EventHandler OnExport;
 		public event EventHandler OnImport;
 
+		void Common.UI.Interfaces.Extenders.IContextMenuExtender.ExtendUC(IContextMenuUC userControl)
+		{
+			((IIoPanelContextMenuExtender)this).ExtendUC(userControl);
+		}
+
 		void IIoPanelContextMenuExtender.ExtendUC(IContextMenuUC userControl)
 		{
 			// The helper comes from the bootstrapper container, which must be set up before this

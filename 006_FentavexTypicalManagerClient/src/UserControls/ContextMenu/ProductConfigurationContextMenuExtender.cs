@@ -8,6 +8,7 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.Extenders;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Client.UserControls.ContextMenu.ProductConfigurationContextMenuExtender;
 using ControlResources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
@@ -29,6 +30,11 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 		}
 
 		void IProductConfigurationContextMenuExtender<T>.ExtendUC(IContextMenuUC userControl)
+		{
+			ExtendUC(userControl);
+		}
+
+		void IContextMenuExtender.ExtendUC(IContextMenuUC userControl)
 		{
 			ExtendUC(userControl);
 		}
