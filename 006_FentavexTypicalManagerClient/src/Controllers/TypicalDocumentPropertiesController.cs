@@ -12,6 +12,7 @@ using Fentavex.TypicalManager.Common.UI.Events;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using ITemplateDocumentService = Fentavex.TypicalManager.ITemplateTypeDocumentService;
 
 
 
@@ -36,6 +37,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
             TemplateTypeDocumentService                 = templateDocumentService;
         }
 
+
+        private ITypicalDocumentDisplayFieldsBuilder TypicalDocumentDisplayFieldsBuilder { get; }
+
+        private ITemplateDocumentService TemplateTypeDocumentService { get; }
 
         protected override string Caption => GuiResources.Caption_DocumentTypicals;
 

@@ -6,6 +6,7 @@ using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using ITemplateElectricalService = Fentavex.TypicalManager.ITemplateTypeElectricalService;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

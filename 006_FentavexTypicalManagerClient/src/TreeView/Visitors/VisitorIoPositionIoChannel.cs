@@ -7,6 +7,7 @@ using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Instances;
+using IoChannelPropertySetter = Fentavex.TypicalManager.Services.IIoChannelEditor;
 
 namespace Fentavex.TypicalManager.Client.TreeView.Visitors
 {
@@ -182,12 +183,12 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
                 case "IoType":
                     // IoType and signal type are set through IoChannelPropertySetter instead of a
                     // direct assignment. A value of any other type is passed on as null.
-                    IoChannelPropertySetter.SelectIoType(target, value as IoType);
+                    IoChannelPropertySetter.SetIoType(target, value as IoType);
                     return;
                 case ("IoSignalType"):
                     // The cell displays SelectedIoSignalType, but an edit must deliver an
                     // IoChannelConfiguration.
-                    IoChannelPropertySetter.SelectIoChannelConfiguration(target, value as IoChannelConfiguration);
+                    IoChannelPropertySetter.ApplyConfiguration(target, value as IoChannelConfiguration);
                     return;
                 case ("IoSymbolic"):
                     // This case and the next write to the module IO, so the channel must have one.
