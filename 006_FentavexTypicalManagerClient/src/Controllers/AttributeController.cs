@@ -33,6 +33,7 @@ using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Utils.Enums;
 using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
 using IAttributeSyncService = Fentavex.TypicalManager.IArticleSyncService;
+using ValidateRowEventArgs = Fentavex.TypicalManager.Common.UI.Events.ValidateRowEventArgs;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

@@ -32,6 +32,8 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Utils.Exceptions;
+using DevExpress.XtraTreeList;
+using PivotGridField = Fentavex.TypicalManager.Client.Utils.PivotGridField;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

@@ -23,6 +23,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using DevExpress.XtraGrid.Views.Grid;
     using Fentavex.TypicalManager.Common.UI.Events;
     using DevExpress.Xpo;
+    using IImportDocumentService = Fentavex.TypicalManager.Services.ITypicalDocumentLoader;
+    using EMailAttachment = Fentavex.TypicalManager.Services.TypicalFile;
 
     /// <summary>
     /// Typical document DetailView controller with all DetailView Events and functions.
@@ -309,7 +311,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             try
             {
                List<EMailAttachment> files = BusinessServices.Document.ReadFiles(importData.FileNames);
-                newTypicals = fImportDocumentService.Value.ImportDocumentTypicals(files, importData.Group, importData.SubGroup, importData.Enabled);
+                newTypicals = fImportDocumentService.Value.LoadTypicalDocuments(files, importData.Group, importData.SubGroup, importData.Enabled);
                 // Saving and reloading happen only when at least one document was imported, so an
                 // empty or null result leaves the grid untouched.
                 if (newTypicals != null && newTypicals.Any())

@@ -35,6 +35,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
 using TabPage = Fentavex.TypicalManager.Client.UserControls.TabViewUC.TabPage;
+using IImportElectricalService = Fentavex.TypicalManager.Services.ITypicalElectricalLoader;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -615,7 +616,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			try
 			{
 				
-				importTypicals = ImportElectricalService.Import(importData.PluginModuleSetting, importData.FileNames, importData.Group, importData.SubGroup, importData.Enabled);
+				importTypicals = ImportElectricalService.LoadElectricalTypicals(importData.PluginModuleSetting, importData.FileNames, importData.Group, importData.SubGroup, importData.Enabled);
 
 				// Save and reload happen only when at least one typical came back. A null or empty
 				// result still falls through to the information dialog below.

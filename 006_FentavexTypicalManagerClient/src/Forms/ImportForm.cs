@@ -18,6 +18,7 @@ using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Utils.Exceptions;
+using Fentavex.TypicalManager.Client.Controllers.Import;
 
 namespace Fentavex.TypicalManager.Client.Forms
 {

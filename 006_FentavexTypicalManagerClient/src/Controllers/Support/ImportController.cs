@@ -16,6 +16,7 @@ using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.ImportExport;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
 using Fentavex.TypicalManager.Utils;
+using Fentavex.TypicalManager.Client.Controllers.Import;
 
 namespace Fentavex.TypicalManager.Client.Controllers.Support
 {

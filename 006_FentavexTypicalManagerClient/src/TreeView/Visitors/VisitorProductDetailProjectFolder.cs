@@ -6,7 +6,6 @@ using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
-using static Fentavex.TypicalManager.Common.Utils.SystemText.StringExtension;
 
 namespace Fentavex.TypicalManager.Client.TreeView.Visitors
 {

@@ -16,7 +16,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// A typical of the company standard: a drawing, document or software file modules select.
     /// </summary>
     [MapInheritance(MapInheritanceType.ParentTable)]
-    public abstract class TypicalBase : FentavexOid, ITypicalBase, ILinked
+    public abstract class TypicalBase : FentavexOid, ITypicalBase, ILinked, IReferableOid
     {
         [Persistent("IsTemplate")]
         private bool fIsTemplate;
@@ -51,6 +51,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         [PersistentAlias("fName")]
         public string Name { get => fName; set => SetPropertyValue(nameof(Name), ref fName, value); }
+
+        public string DisplayString => Name;
 
         [PersistentAlias("fGroup")]
         public string Group { get => fGroup; set => SetPropertyValue(nameof(Group), ref fGroup, value); }

@@ -18,7 +18,9 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using System.Linq.Expressions;
+using static Fentavex.TypicalManager.Client.UserControls.TabViewUC;
 using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
+using IImportDocumentService = Fentavex.TypicalManager.Services.ITypicalDocumentLoader;
 
 namespace Fentavex.TypicalManager.Client.Controllers.Templates.Document
 {

@@ -18,6 +18,8 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using System.Linq.Expressions;
+using DevExpress.XtraGrid.Views.Grid;
+using TabPage = Fentavex.TypicalManager.Client.UserControls.TabViewUC.TabPage;
 
 namespace Fentavex.TypicalManager.Client.Controllers.Templates.Electrical
 {

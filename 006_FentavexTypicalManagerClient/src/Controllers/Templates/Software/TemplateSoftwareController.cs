@@ -9,6 +9,7 @@ using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using static Fentavex.TypicalManager.Client.UserControls.TabViewUC;
 
 namespace Fentavex.TypicalManager.Client.Controllers.Templates.Software
 {
