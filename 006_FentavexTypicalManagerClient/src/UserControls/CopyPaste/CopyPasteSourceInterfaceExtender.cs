@@ -1,5 +1,4 @@
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObjects.ProductStructure.Educt;
 using Fentavex.TypicalManager.Client.Controllers;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.UI.Interfaces;
