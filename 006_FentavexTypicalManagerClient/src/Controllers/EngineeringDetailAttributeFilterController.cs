@@ -19,7 +19,6 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
-using BusinessServices = Fentavex.TypicalManager.Client.Class.BusinessServices;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

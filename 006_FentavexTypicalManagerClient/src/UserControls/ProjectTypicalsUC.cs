@@ -9,6 +9,7 @@ using Fentavex.TypicalManager.Common.UI;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;	
+using DIVIDETYPICALSBY = Fentavex.TypicalManager.Interface.BusinessLayer.Enum.DivideSetting;
 
 namespace Fentavex.TypicalManager.Client.UserControls
 {

@@ -8,6 +8,8 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.ClientEntity;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Extenders;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
+using Fentavex.TypicalManager.Client.UserControls.ContextMenu.ProductConfigurationMapContextMenuExtender;
+using Fentavex.TypicalManager.Common.UI.Events;
 
 namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;
+using Fentavex.TypicalManager.Client.UserControls.ContextMenu.ProductConfigurationMapContextMenuExtender;
 using Language = Fentavex.TypicalManager.Client.Properties.Resources;
 
 // ReSharper disable once CheckNamespace
