@@ -10,7 +10,6 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraPivotGrid;
 using DevExpress.XtraTreeList.Nodes;
-using Fentavex.TypicalManager.BatchOperation;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
 using Fentavex.TypicalManager.Client.Components.FentavexPivotGrid;
@@ -23,9 +22,7 @@ using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Client.UserControls.ToolTip;
 using Fentavex.TypicalManager.Client.Utils;
-using Fentavex.TypicalManager.Common.GuiService;
 using Fentavex.TypicalManager.Common.UI;
-using Fentavex.TypicalManager.Common.UI.Attributes;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Common.UI.Events;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
@@ -33,9 +30,10 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.TreeView;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Interface.BusinessLayer.DataTransferObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Utils.Exceptions;
+using DevExpress.XtraTreeList;
+using PivotGridField = Fentavex.TypicalManager.Client.Utils.PivotGridField;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

@@ -8,12 +8,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using System.Windows.Forms;
     using MoreLinq;
     using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-    using Fentavex.TypicalManager.BusinessLayer.Services;
     using Fentavex.TypicalManager.Client.Controllers.MenuControl;
     using System.Collections.ObjectModel;
     using Fentavex.TypicalManager.Client.Forms;
     using Fentavex.TypicalManager.Client.Interfaces;
-    using Fentavex.TypicalManager.Client.Interfaces.Services;
     using Fentavex.TypicalManager.Client.UserControls;
     using Fentavex.TypicalManager.Client.Utils;
     using Fentavex.TypicalManager.Common.UI;
@@ -23,9 +21,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using DevExpress.XtraEditors.Controls;
     using DevExpress.XtraGrid.Views.Base;
     using DevExpress.XtraGrid.Views.Grid;
-    using Fentavex.TypicalManager.BusinessLayer.Services.Document;
     using Fentavex.TypicalManager.Common.UI.Events;
     using DevExpress.Xpo;
+    using IImportDocumentService = Fentavex.TypicalManager.Services.ITypicalDocumentLoader;
+    using EMailAttachment = Fentavex.TypicalManager.Services.TypicalFile;
 
     /// <summary>
     /// Typical document DetailView controller with all DetailView Events and functions.
@@ -312,7 +311,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             try
             {
                List<EMailAttachment> files = BusinessServices.Document.ReadFiles(importData.FileNames);
-                newTypicals = fImportDocumentService.Value.ImportDocumentTypicals(files, importData.Group, importData.SubGroup, importData.Enabled);
+                newTypicals = fImportDocumentService.Value.LoadTypicalDocuments(files, importData.Group, importData.SubGroup, importData.Enabled);
                 // Saving and reloading happen only when at least one document was imported, so an
                 // empty or null result leaves the grid untouched.
                 if (newTypicals != null && newTypicals.Any())

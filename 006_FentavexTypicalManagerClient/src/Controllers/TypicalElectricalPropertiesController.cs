@@ -1,15 +1,12 @@
 using DevExpress.XtraGrid.Views.Grid;
-using Fentavex.TypicalManager.BusinessLayer.DataFieldInformation;
-using Fentavex.TypicalManager.Client.Controllers.Linking;
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.Client.Resources;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.Utils.General.Logging;
+using ITemplateElectricalService = Fentavex.TypicalManager.ITemplateTypeElectricalService;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

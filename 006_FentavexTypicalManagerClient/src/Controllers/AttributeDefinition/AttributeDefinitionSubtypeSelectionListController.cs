@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using DevExpress.Data;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using NinjectAdapter;
-using Fentavex.TypicalManager.BusinessLayer.BusinessServices;
 using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Utils;
@@ -18,6 +16,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Utils;
 using Fentavex.TypicalManager.Utils.Enums;
+using AttributeLookUpService = Fentavex.TypicalManager.IAttributeLookUpService;
 
 namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 {

@@ -8,18 +8,17 @@ using Ninject;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Utils;
-using Fentavex.TypicalManager.Common.Datasource;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
-using Fentavex.TypicalManager.Interface.BusinessLayer.IService;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.ImportExport;
 using Fentavex.TypicalManager.Utils;
+using Fentavex.TypicalManager.BusinessLayer.Imports.ImportObjects;
 
 namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 {
-    internal class ImportArticleController : ImportExportOldBaseController
+    internal class ImportArticleController : ImportExportOldBaseController<ImportValuesContainer>
     {
         private ArticleImportType fImportType;
         private CompanyStandard fCompanyStandard;

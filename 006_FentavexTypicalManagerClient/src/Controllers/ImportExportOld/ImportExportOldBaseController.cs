@@ -15,17 +15,17 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 	using Fentavex.TypicalManager.Client.Business;
 	using Fentavex.TypicalManager.Client.Forms;
 	using Fentavex.TypicalManager.Client.UserControls.Base;
-	using Fentavex.TypicalManager.Client.Utils.Excel;
 	using Fentavex.TypicalManager.Client.Utils;
 	using Fentavex.TypicalManager.Common.UI;
 	using Fentavex.TypicalManager.Common.UI.Enums;
 	using Fentavex.TypicalManager.Common.UI.Events;
 	using Fentavex.TypicalManager.Interface.Enum;
 	using Fentavex.TypicalManager.Utils.Exceptions;
-	using Fentavex.TypicalManager.Utils.ExtensionMethods;
-	using Fentavex.TypicalManager.Utils.ImportExport.Excel;
+	using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
+	using Fentavex.TypicalManager.BusinessLayer.Imports.ImportObjects;
 
-	public abstract class ImportExportOldBaseController : ClientControllerContext, IDisposable
+	public abstract class ImportExportOldBaseController<TContainer> : ClientControllerContext, IDisposable
+		where TContainer : ImportContainer
 	{
 		private DataTable fData;
 
@@ -39,6 +39,10 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 		protected abstract string EventName();
 
 		public abstract string CheckMainValuesTable(DataTable importedValuesTable);
+
+		public abstract TContainer CreateImportContainer(NestedUnitOfWork isolatedUnitOfWork, bool importEmptyValues, params DataTable[] tables);
+
+		internal abstract void SetRowValue(NestedUnitOfWork isolatedUnitOfWork, DataRow row, int rowPos, TContainer container);
 
 		private string fFileNameForExport = string.Empty;
 

@@ -3,8 +3,8 @@ using System;
 using System.Collections;
 using System.Linq;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects.FentavexCogineer;
 using Fentavex.TypicalManager.Common.UI.Enums;
+using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects.FentavexCogineer;
 
 namespace Fentavex.TypicalManager.Client.TreeView.Visitors
 {

@@ -2,8 +2,8 @@ using DevExpress.XtraEditors.DXErrorProvider;
 using System;
 using System.Collections;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects.FentavexCogineer;
 using Fentavex.TypicalManager.Common.UI.Enums;
+using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects.FentavexCogineer;
 
 namespace Fentavex.TypicalManager.Client.TreeView.Visitors
 {
