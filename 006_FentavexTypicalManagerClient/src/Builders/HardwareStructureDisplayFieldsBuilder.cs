@@ -9,6 +9,7 @@ namespace Fentavex.TypicalManager.Client.Builders
     using Fentavex.TypicalManager.Client.Interfaces;
     using Fentavex.TypicalManager.Common.UI;
     using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
+    using Fentavex.TypicalManager.Services;
 
     public partial class HardwareStructureDisplayFieldsBuilder : IHardwareStructureDisplayFieldsBuilder
     {

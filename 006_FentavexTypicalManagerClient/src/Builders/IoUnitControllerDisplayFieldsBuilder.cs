@@ -11,6 +11,7 @@ namespace Fentavex.TypicalManager.Client.Builders
     using Fentavex.TypicalManager.Client.Interfaces;
     using Fentavex.TypicalManager.Common.UI;
     using Fentavex.TypicalManager.Utils.Enums;
+    using Fentavex.TypicalManager.Client.Controllers.Io;
 
     public sealed class IoUnitControllerDisplayFieldsBuilder : IIoUnitControllerDisplayFieldsBuilder
     {

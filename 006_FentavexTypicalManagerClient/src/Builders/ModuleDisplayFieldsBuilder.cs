@@ -8,6 +8,7 @@ namespace Fentavex.TypicalManager.Client.Builders
     using Fentavex.TypicalManager.Client.Interfaces;
     using Fentavex.TypicalManager.Common.UI;
     using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+    using Fentavex.TypicalManager.Client.Controllers.Modules;
 
     /// <summary>
     /// Library grid for document modules. Only the Name header differs from the electrical one.

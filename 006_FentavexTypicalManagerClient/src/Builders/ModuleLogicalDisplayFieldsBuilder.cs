@@ -12,7 +12,7 @@ namespace Fentavex.TypicalManager.Client.Builders
         /// The Logical view reuses the shared module column set from the base builder and only
         /// supplies its own header for the first column.
         /// </summary>
-        System.Collections.Generic.List<Common.UI.GridField> Interfaces.IModuleDisplayFieldsBuilder.GetLibraryDisplayFieldsModules()
+        System.Collections.Generic.List<Common.UI.GridField> Controllers.Modules.IModuleDisplayFieldsBuilder.GetLibraryDisplayFieldsModules()
         {
             return GetLibraryDisplayFieldsModules(Lang.GetString("Gridheader_Logical"));
         }

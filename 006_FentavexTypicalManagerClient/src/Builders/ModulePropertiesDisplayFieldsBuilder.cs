@@ -5,7 +5,7 @@ using Lang = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Builders
 {    
-    internal class ModulePropertiesDisplayFieldsBuilder : Interfaces.IModulePropertiesDisplayFieldsBuilder
+    internal class ModulePropertiesDisplayFieldsBuilder : Controllers.ModulesIO.IModulePropertiesDisplayFieldsBuilder
     {
         /// <summary>
         /// Field names for columns that have no matching IModuleAssembly property. Code that fills
@@ -44,22 +44,22 @@ namespace Fentavex.TypicalManager.Client.Builders
         /// Each of the four views gets identical columns and differs only in the localized header
         /// of the Name column.
         /// </summary>
-        List<GridField> Interfaces.IModulePropertiesDisplayFieldsBuilder.GetDisplayFieldsElectrical(bool readOnly)
+        List<GridField> Controllers.ModulesIO.IModulePropertiesDisplayFieldsBuilder.GetDisplayFieldsElectrical(bool readOnly)
         {
             return this.GetModuleDetailDisplayFields(Lang.GetString("Gridheader_Electrical"), readOnly);
         }
 
-        List<GridField> Interfaces.IModulePropertiesDisplayFieldsBuilder.GetDisplayFieldsLogical(bool readOnly)
+        List<GridField> Controllers.ModulesIO.IModulePropertiesDisplayFieldsBuilder.GetDisplayFieldsLogical(bool readOnly)
         {
             return this.GetModuleDetailDisplayFields(Lang.GetString("Gridheader_Logical"), readOnly);
         }
 
-        List<GridField> Interfaces.IModulePropertiesDisplayFieldsBuilder.GetDisplayFieldsScada(bool readOnly)
+        List<GridField> Controllers.ModulesIO.IModulePropertiesDisplayFieldsBuilder.GetDisplayFieldsScada(bool readOnly)
         {
             return this.GetModuleDetailDisplayFields(Lang.GetString("Gridheader_Scada"), readOnly);
         }
 
-        List<GridField> Interfaces.IModulePropertiesDisplayFieldsBuilder.GetDisplayFieldsDocument(bool readOnly)
+        List<GridField> Controllers.ModulesIO.IModulePropertiesDisplayFieldsBuilder.GetDisplayFieldsDocument(bool readOnly)
         {
             return this.GetModuleDetailDisplayFields(Lang.GetString("Gridheader_Document"), readOnly);
         }

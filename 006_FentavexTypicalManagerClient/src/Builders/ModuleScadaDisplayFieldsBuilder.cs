@@ -14,7 +14,7 @@ namespace Fentavex.TypicalManager.Client.Builders
         /// The SCADA view reuses the shared module column set from the base builder and only
         /// supplies its own header for the first column.
         /// </summary>
-        List<Common.UI.GridField> Interfaces.IModuleDisplayFieldsBuilder.GetLibraryDisplayFieldsModules()
+        List<Common.UI.GridField> Controllers.Modules.IModuleDisplayFieldsBuilder.GetLibraryDisplayFieldsModules()
         {
             return GetLibraryDisplayFieldsModules(Lang.GetString("Gridheader_Scada"));
         }

@@ -4,7 +4,6 @@ namespace Fentavex.TypicalManager.Client.Controllers
 {
     using BusinessLayer.BusinessObjects;
     using BusinessLayer.DataTransferObjects;
-    using BusinessLayer.Service;
     using Controllers;
     using Common.UI.Events;
     using static Common.UI.GuiSupport;

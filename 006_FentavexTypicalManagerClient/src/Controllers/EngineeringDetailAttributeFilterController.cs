@@ -7,11 +7,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
-using Fentavex.TypicalManager.Client.Controllers.BaseController;
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.Client.Presenter;
 using Fentavex.TypicalManager.Client.UserControls.Base;
-using Fentavex.TypicalManager.Client.UserControls.Elements;
 using Fentavex.TypicalManager.Client.UserControls.ToolTip;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
@@ -22,7 +19,6 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
-using BusinessServices = Fentavex.TypicalManager.Client.Class.BusinessServices;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

@@ -12,7 +12,7 @@ using Fentavex.TypicalManager.Client.Interfaces.Engineering;
 using Fentavex.TypicalManager.Client.Interfaces.Utils;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Interface.BusinessLayer;
-using static Fentavex.TypicalManager.Client.Properties.MultiLanguageStrings;
+using Fentavex.TypicalManager.Client.Controllers.ModulesIO;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

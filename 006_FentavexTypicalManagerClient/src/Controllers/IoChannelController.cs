@@ -6,8 +6,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraTreeList.Columns;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.UserControls.Base;
-using Fentavex.TypicalManager.Client.Utils.Constants;
-using Fentavex.TypicalManager.Client.Utils.Managers;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;

@@ -10,7 +10,6 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
     using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
     using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
-    using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects.BindingLists;
     using Fentavex.TypicalManager.Client.Controllers.MenuControl;
     using Fentavex.TypicalManager.Client.Services;
     using Fentavex.TypicalManager.Client.UserControls;
@@ -24,6 +23,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Fentavex.TypicalManager.Common.UI.Resources;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+    using Fentavex.TypicalManager.Client.UserControls;
+    using Fentavex.TypicalManager.Client.UserControls.Base;
 
     internal class IoConfigFormatController : BaseController, IFormPresenter
     {

@@ -19,16 +19,11 @@ using Fentavex.TypicalManager.Client.Properties;
 using Fentavex.TypicalManager.Client.TreeView;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.Base;
-using Fentavex.TypicalManager.Client.UserControls.Base.Dock;
-using Fentavex.TypicalManager.Client.UserControls.Base.Dock.DockUtils;
-using Fentavex.TypicalManager.Client.UserControls.Base.FilterPanel;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Common.UI.Events;
-using Fentavex.TypicalManager.Common.UI.Interfaces.Controllers;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
-using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.Dock;
 using Fentavex.TypicalManager.Interface.BusinessLayer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
@@ -37,8 +32,6 @@ using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.BusinessLayer;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Utils.Exceptions;
-using Fentavex.TypicalManager.Utils.Tracing;
-using Fentavex.TypicalManager.Utils.Utils;
 
 using System;
 using System.Collections.Generic;
@@ -51,6 +44,7 @@ using Fentavex.TypicalManager.Client.Controllers.Modules.IO;
 
 using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Client.Controllers.ModulesIO;
 
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Panel = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Panel;

@@ -25,6 +25,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Utils.Enums;
 using Fentavex.TypicalManager.Utils.Exceptions;
+using Fentavex.TypicalManager.Client.Controllers.Io;
 using DockVisibility = DevExpress.XtraBars.Docking.DockVisibility;
 
 namespace Fentavex.TypicalManager.Client.Controllers

@@ -2,6 +2,7 @@ using Fentavex.TypicalManager.Client.Interfaces;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Client.Controllers.Modules;
 
 namespace Fentavex.TypicalManager.Client.Controllers;
 

@@ -1,11 +1,12 @@
 using System.Collections.Generic;
 using DevExpress.Utils;
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.Client.UserControls.Widgets;
 using Fentavex.TypicalManager.Common.UI;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
+using Fentavex.TypicalManager.Client.Controllers.ModulesIO;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

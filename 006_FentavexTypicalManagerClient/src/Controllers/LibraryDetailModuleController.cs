@@ -6,10 +6,10 @@ using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.GuiSupport.AdapterObjects;
 using Fentavex.TypicalManager.Common.UI.Interfaces;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
-using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.BaseUserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Utils.Encapsulations;
+using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
+using Fentavex.TypicalManager.Client.Controllers.Modules;
 
 namespace Fentavex.TypicalManager.Client.Controllers;
 

@@ -7,7 +7,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Fentavex.TypicalManager.Client.Interfaces;
     using Fentavex.TypicalManager.Interface.BusinessLayer;
     using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-    using Fentavex.TypicalManager.Interface.BusinessLayer.Tasks;
+    using Fentavex.TypicalManager.Client.Controllers.ModulesIO;
 
     /// <summary>
     /// Контроллер, отвечающий за работу свойств электротехнического компонента

@@ -11,7 +11,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using Fentavex.TypicalManager.Client.Components.GridControl;
 using Fentavex.TypicalManager.Client.Controllers.DataSource;
-using Fentavex.TypicalManager.Client.Controllers.Utils;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Interfaces.Utils;
 using Fentavex.TypicalManager.Client.Properties;
@@ -21,15 +20,12 @@ using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Common.UI.Interfaces;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
-using Fentavex.TypicalManager.ImportExport.Model.Base;
-using Fentavex.TypicalManager.ImportExport.Model.Interface;
 using Fentavex.TypicalManager.Interface.BusinessLayer;
-using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessFilter;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.ImportExport;
 using Fentavex.TypicalManager.Utils;
+using Fentavex.TypicalManager.Client.Controllers.ModulesIO;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

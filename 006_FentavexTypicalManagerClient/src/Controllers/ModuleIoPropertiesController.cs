@@ -3,22 +3,16 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.BusinessLayer.DataFieldInformation;
 using Fentavex.TypicalManager.Client.Controllers.DataSource;
-using Fentavex.TypicalManager.Client.Controllers.Linking;
-using Fentavex.TypicalManager.Client.Controllers.Utils;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Interfaces.Utils;
-using Fentavex.TypicalManager.Client.Resources;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject.DataModel;
-using Fentavex.Utils.General.Logging;
-using Fentavex.Utils.General.Util;
+using Fentavex.TypicalManager.Client.Controllers.ModulesIO;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

@@ -7,6 +7,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Link;
+using Fentavex.TypicalManager.Client.Controllers.ModulesIO;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

@@ -27,12 +27,11 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
-using Fentavex.TypicalManager.Client.UserControls.Dialogs;
 using System.Windows.Forms;
-using Fentavex.TypicalManager.BusinessLayer.Services;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
+using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
 using Language = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers

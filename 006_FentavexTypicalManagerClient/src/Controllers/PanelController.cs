@@ -7,7 +7,6 @@ using DevExpress.Xpo;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Base;
 using Fentavex.TypicalManager.Client.Controllers.MenuControl;
 using Fentavex.TypicalManager.Client.Events;
 using Fentavex.TypicalManager.Client.Forms;
@@ -25,6 +24,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Utils.Enums;
+using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
 using Panel = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Panel;
 
 namespace Fentavex.TypicalManager.Client.Controllers

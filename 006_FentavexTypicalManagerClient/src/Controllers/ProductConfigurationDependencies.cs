@@ -2,7 +2,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
 {
     using Fentavex.TypicalManager.Client.Business;
     using Fentavex.TypicalManager.Client.Interfaces;
-    using Fentavex.TypicalManager.Common.Extensions;
+    using Fentavex.TypicalManager.Client.Business;
+    using Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
+    using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
 
     /// <summary>
     /// Holds the eight controllers a product configuration screen needs and hands them out

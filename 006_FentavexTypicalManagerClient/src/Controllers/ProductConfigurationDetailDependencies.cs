@@ -2,7 +2,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
 {
     using Fentavex.TypicalManager.Client.Business;
     using Fentavex.TypicalManager.Client.Interfaces;
-    using Fentavex.TypicalManager.Common.Extensions;
+    using Fentavex.TypicalManager.Client.Business;
+    using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
 
     internal partial class ProductConfigurationDetailDependencies : ClientControllerContext, IProductConfigurationDetailDependencies
     {

@@ -2,12 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using Fentavex.Trend.Basic;
-using Fentavex.TypicalManager.Abstract;
-using Fentavex.TypicalManager.Client.Data;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Properties;
-using Fentavex.TypicalManager.Client.UserControls.Commandbar.CommandBar;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
@@ -15,6 +11,9 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
+using Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
+using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

@@ -21,7 +21,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
     using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
-    using Fentavex.TypicalManager.Interface.BusinessLayer.Services;
+    using Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
+    using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
 
     /// <summary>
     /// Shared base for product-configuration detail screens: TEntity is the row type the properties

@@ -1,16 +1,14 @@
 using System;
 using System.Collections.Generic;
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.Client.Interfaces.Controllers.Connection;
-using Fentavex.TypicalManager.Client.Interfaces.Controllers.Library;
 using Fentavex.TypicalManager.Client.Interfaces.Controllers.Properties.TypicalConfiguration;
-using Fentavex.TypicalManager.Client.Interfaces.Services.DataServices;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using System.Windows.Forms;
+using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using DevExpress.XtraEditors.Controls;
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.Client.Interfaces.Controllers.Connection;
-using Fentavex.TypicalManager.Client.Interfaces.Controllers.Library;
-using Fentavex.TypicalManager.Client.Interfaces.Services.DataServices;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Common.UI.Interfaces.TreeView;
@@ -13,6 +10,9 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
+using Fentavex.TypicalManager.Client.Controllers.ModulesIO;
+using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

@@ -9,6 +9,8 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
+using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

@@ -6,6 +6,9 @@ using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
+using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

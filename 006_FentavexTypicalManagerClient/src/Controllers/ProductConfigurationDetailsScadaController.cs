@@ -3,6 +3,7 @@ using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

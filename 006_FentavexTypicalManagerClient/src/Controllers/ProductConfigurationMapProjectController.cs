@@ -12,6 +12,7 @@ using Interfaces;
 using Interface.BusinessLayer.BusinessObject;
 using Interface.BusinessLayer.Instances;
 using Interface.BusinessLayer.ProductConfiguration;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 
 /// <summary>
 /// Map controller for project products. While a product is set, it listens to that product's

@@ -12,7 +12,6 @@ using Interfaces;
 using Interface.BusinessLayer.Basic;
 using Interface.BusinessLayer.BusinessObject;
 
-using Utils.Enums;
 
 /// <summary>
 /// Configuration window controller for project products. On close it remembers the item to reopen.

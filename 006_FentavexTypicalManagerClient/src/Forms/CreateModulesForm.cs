@@ -14,7 +14,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls.Base;
-using Fentavex.TypicalManager.Common.UI.Constants;
 using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Common.UI.Extensions;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;

@@ -12,12 +12,9 @@ using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common;
-using Fentavex.TypicalManager.Common.ExtensionMethods.Strings;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using System.IO;
 using System.Text;
-using Fentavex.TypicalManager.Common.ExtensionMethods.Objects;
-using Fentavex.TypicalManager.Common.ExtensionMethods.EnumerableOfT;
 
 namespace Fentavex.TypicalManager.Client.Forms
 {

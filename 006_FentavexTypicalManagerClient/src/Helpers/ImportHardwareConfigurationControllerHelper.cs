@@ -8,6 +8,7 @@ using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Import;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
+using Fentavex.TypicalManager.Client.Controllers.Import;
 using IoModuleLibrary = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.IoModuleLibrary;
 using IoStation = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.IoStation;
 using IoUnitBase = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.IoUnitBase;

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using DevExpress.XtraDiagram;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Common.UI.Events;
+using Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
 
 namespace Fentavex.TypicalManager.Client.Interfaces
 {

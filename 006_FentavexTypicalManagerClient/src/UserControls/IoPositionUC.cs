@@ -5,7 +5,6 @@ using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Common;
-using Fentavex.TypicalManager.Common.UI.Controls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 
 namespace Fentavex.TypicalManager.Client.UserControls

@@ -20,13 +20,13 @@ namespace Fentavex.TypicalManager.Client.UserControls
     using Fentavex.TypicalManager.Client.UserControls.Base;
 
     using Fentavex.TypicalManager.Common.UI.Extensions;
-    using Fentavex.TypicalManager.BusinessLayer.Utils;
     using Fentavex.TypicalManager.BusinessLayer;
 
     using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 
     using Fentavex.TypicalManager.Client.Utils;
     using Fentavex.TypicalManager.Common.UI;
+    using Fentavex.TypicalManager.Client.UserControls.Base;
 
     [TypeDescriptionProvider(typeof(AbstractCommunicatorProvider))]
     public class ProjectPanelIoViewUC : BaseGridUC

@@ -1,3 +1,4 @@
+using Fentavex.TypicalManager.Client.Interfaces;
 namespace Fentavex.TypicalManager.Client.Controllers.Io;
 
 internal interface IIoPanelImportController

@@ -13,6 +13,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Dto;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.PresentationLayer;
+using Fentavex.TypicalManager.Client.Controllers.Io;
 
 namespace Fentavex.TypicalManager.Client.Controllers.IoPanel
 {

@@ -33,6 +33,7 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
+using Fentavex.TypicalManager.Client.Controllers.Io;
 
 namespace Fentavex.TypicalManager.Client.Controllers.IoPanel
 {

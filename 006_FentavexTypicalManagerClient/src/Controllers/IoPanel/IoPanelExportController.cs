@@ -4,6 +4,7 @@ using Fentavex.TypicalManager.Client.Utils;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using Fentavex.TypicalManager.Interface.ImportExport;
+using Fentavex.TypicalManager.Client.Controllers.Io;
 
 namespace Fentavex.TypicalManager.Client.Controllers.IoPanel
 {

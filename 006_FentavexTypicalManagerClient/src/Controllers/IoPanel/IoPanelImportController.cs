@@ -12,6 +12,7 @@ using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.ImportExport;
 using Fentavex.TypicalManager.Interface.Utils;
 using Fentavex.TypicalManager.Utils.Exceptions;
+using Fentavex.TypicalManager.Client.Controllers.Io;
 
 namespace Fentavex.TypicalManager.Client.Controllers.IoPanel
 {

@@ -1,6 +1,6 @@
 using DevExpress.XtraEditors.Controls;
 
-namespace Fentavex.TypicalManager.Client.Controllers.LinkIoController;
+namespace Fentavex.TypicalManager.Client.Controllers;
 
 public interface ILinkIoController
 {

@@ -10,8 +10,6 @@ using Fentavex.TypicalManager.Client.DataTransferObjects;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
-using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.Interface;
-using Fentavex.TypicalManager.Interface.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 

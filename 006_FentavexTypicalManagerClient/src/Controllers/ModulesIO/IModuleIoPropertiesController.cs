@@ -4,7 +4,6 @@ using DevExpress.XtraGrid.Views.Base;
 using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Client.Controllers.DataSource;
-using Fentavex.TypicalManager.Client.Controllers.TreeView;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;

@@ -8,6 +8,7 @@ using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
+using Fentavex.TypicalManager.Client.Interfaces;
 
 namespace Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
 

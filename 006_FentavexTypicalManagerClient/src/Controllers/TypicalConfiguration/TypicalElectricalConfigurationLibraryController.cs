@@ -5,6 +5,7 @@ using Fentavex.TypicalManager.Client.Interfaces.TypicalConfiguration;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.TypicalConfigurationUC;
+using Fentavex.TypicalManager.Client.Interfaces;
 using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers.TypicalConfiguration

@@ -5,6 +5,7 @@ using Fentavex.TypicalManager.Client.Interfaces.TypicalConfiguration;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Client.Forms;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.TypicalConfigurationUC;
+using Fentavex.TypicalManager.Client.Interfaces;
 
 
 namespace Fentavex.TypicalManager.Client.Controllers.TypicalConfiguration

@@ -8,6 +8,7 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.PresentationLayer;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 
 namespace Fentavex.TypicalManager.Client.Interfaces.Engineering
 {

@@ -1,5 +1,6 @@
 using Fentavex.TypicalManager.Client.Controllers;
 using Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
+using Fentavex.TypicalManager.Client.Interfaces;
 
 namespace Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
 

@@ -1,4 +1,5 @@
 using Fentavex.TypicalManager.Client.Controllers;
+using Fentavex.TypicalManager.Client.Interfaces;
 
 namespace Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
 

@@ -6,7 +6,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Grid;
-using Fentavex.TypicalManager.BusinessLayer.Utils;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
 using Fentavex.TypicalManager.Client.Controllers.MenuControl;
@@ -21,10 +20,10 @@ using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Client.Utils;
-using Fentavex.TypicalManager.Client.Interfaces.Services;
 using Fentavex.TypicalManager.Client.Components.GridControl;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Fentavex.TypicalManager.Client.UserControls.ContextMenu;
 using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers.Modules.Document

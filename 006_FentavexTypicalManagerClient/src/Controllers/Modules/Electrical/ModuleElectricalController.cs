@@ -11,10 +11,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using Ninject;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
-using Fentavex.TypicalManager.BusinessLayer.Repositories;
-using Fentavex.TypicalManager.BusinessLayer.FentavexObjects;
 using Fentavex.TypicalManager.Client.Components.GridControl;
-using Fentavex.TypicalManager.Client.Configuration;
 using Fentavex.TypicalManager.Client.Controllers.MenuControl;
 using Fentavex.TypicalManager.Client.DataTransferObjects;
 using Fentavex.TypicalManager.Client.Interfaces;
@@ -26,8 +23,9 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Repositories;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Client.UserControls.ContextMenu;
+using Fentavex.TypicalManager.Common.UI.Events;
 using Resource = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers.Modules.Electrical

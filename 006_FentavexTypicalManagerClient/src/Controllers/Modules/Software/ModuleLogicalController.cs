@@ -8,19 +8,16 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Components.GridControl;
 using Fentavex.TypicalManager.Client.Controllers.MenuControl;
-using Fentavex.TypicalManager.Client.ExceptionHandling;
-using Fentavex.TypicalManager.Client.Factories.UserControls;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls.Base;
-using Fentavex.TypicalManager.Client.UserControls.TabViewUC;
 using Fentavex.TypicalManager.Common.UI;
-using Fentavex.TypicalManager.Common.UI.Constants;
 using Fentavex.TypicalManager.Common.UI.Events;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Client.UserControls;
 
 namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
 {

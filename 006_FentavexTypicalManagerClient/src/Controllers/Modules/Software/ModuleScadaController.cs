@@ -14,7 +14,6 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
     using Fentavex.TypicalManager.Client.Controllers.MenuControl;
     using Fentavex.TypicalManager.Client.Interfaces;
     using Fentavex.TypicalManager.Client.UserControls.Base;
-    using Fentavex.TypicalManager.Client.UserControls.TabViewUC;
     using Fentavex.TypicalManager.Common.UI;
     using Fentavex.TypicalManager.Common.UI.Events;
     using static Fentavex.TypicalManager.Common.UI.GuiSupport;
@@ -23,7 +22,10 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
     using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
     using Fentavex.TypicalManager.Interface.Enum;
-    using Fentavex.TypicalManager.Resource;
+    using Fentavex.TypicalManager.Client.Components.GridControl;
+    using Fentavex.TypicalManager.Client.Interfaces;
+    using Fentavex.TypicalManager.Client.UserControls;
+    using Fentavex.TypicalManager.Client.UserControls.ContextMenu;
 
     internal class ModuleScadaController : ModuleSoftwareController, IFormPresenter
     {

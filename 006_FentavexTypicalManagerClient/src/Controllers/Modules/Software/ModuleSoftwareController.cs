@@ -21,6 +21,7 @@ using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Fentavex.TypicalManager.Client.UserControls.ContextMenu;
 
 namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
 {
