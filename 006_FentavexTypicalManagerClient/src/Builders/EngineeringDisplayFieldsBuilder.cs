@@ -9,6 +9,7 @@ using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Builders
 {
@@ -20,7 +21,7 @@ namespace Fentavex.TypicalManager.Client.Builders
         /// Resolved on first access and then reused, so the locator is only asked when a non-import
         /// I/O field list is built.
         /// </summary>
-        private IIoService IoService => fIoService ?? (fIoService = ServiceLocator.GetService<IIoService>());
+        private IModuleIoProvider IoService => fIoService ?? (fIoService = ServiceLocator.GetService<IModuleIoProvider>());
 
         /// <summary>
         /// Base columns always come first and attribute columns are appended after them. With a
@@ -119,7 +120,7 @@ namespace Fentavex.TypicalManager.Client.Builders
             {
                 // The symbolic list is fetched again every time this field list is built, and the
                 // lookup is bound to what that call returns.
-                gridFields.Add(GetIoSymbolicGridField(IoService.GetIoSymbolicList()));
+                gridFields.Add(GetIoSymbolicGridField(IoService.GetSymbolicIos()));
                 gridFields.Add(new GridField(typeof(string),
                     "IoTextItemTranslatedValue",
                     Translate("GridheaderIoText"),

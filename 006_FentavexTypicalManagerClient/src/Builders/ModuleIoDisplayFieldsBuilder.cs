@@ -25,6 +25,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Utils;
 using Fentavex.TypicalManager.Client.Controllers.Modules;
 using Fentavex.TypicalManager.Client.Controllers.ModulesIO;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Builders
 {
@@ -74,12 +75,12 @@ namespace Fentavex.TypicalManager.Client.Builders
         private readonly string fExternalRefId = TModul.GetLabeltext("GridHeader_ExternalRefId");
 
         /// <summary>
-        /// The services are looked up once here, but fIoService.GetAll() is still called each time
+        /// The services are looked up once here, but fIoService.GetSymbolicIos() is still called each time
         /// a symbolic lookup is built without an explicit list.
         /// </summary>
         public ModuleIoDisplayFieldsBuilder()
         {
-            fIoService = ServiceLocator.Get<IIoService>();
+            fIoService = ServiceLocator.Get<IModuleIoProvider>();
             fUserService = ServiceLocator.Get<IUserService>();
         }
 
@@ -110,7 +111,7 @@ namespace Fentavex.TypicalManager.Client.Builders
             {
                 // This path reads every symbolic from the service on each call. Callers that
                 // already hold a filtered set should use the overload that accepts one.
-                gridFields.Add(GetIoSymbolicGridField(fIoService.GetAll()));
+                gridFields.Add(GetIoSymbolicGridField(fIoService.GetSymbolicIos()));
                 gridFields.Add(new GridField(typeof(string), GetApplicationLevelDependedFieldName("IoTextItem"),
                     TModul.GetLabeltext("GridheaderIoText"), false, ColumnSortOrder.None,
                     GridFieldDisplayFieldType.Text));
@@ -239,7 +240,7 @@ namespace Fentavex.TypicalManager.Client.Builders
         {
             // Without an explicit list, the symbolic lookup is filled with every symbolic from the
             // service.
-            return GetDisplayFieldsIoModuleProperties(readOnly, function, fIoService.GetAll());
+            return GetDisplayFieldsIoModuleProperties(readOnly, function, fIoService.GetSymbolicIos());
         }
 
         /// <summary>
@@ -628,7 +629,7 @@ namespace Fentavex.TypicalManager.Client.Builders
                 new GridField(typeof(string), "Name", fSymbolic, true, ColumnSortOrder.Ascending),
                 new GridField(typeof(string), "Priority", fIoPriority)
             };
-            return new GridLookupUC(displayColumns, fIoService.GetAll());
+            return new GridLookupUC(displayColumns, fIoService.GetSymbolicIos());
         }
 
         /// <summary>

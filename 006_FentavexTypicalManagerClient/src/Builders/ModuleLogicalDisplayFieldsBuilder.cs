@@ -1,3 +1,4 @@
+using Fentavex.TypicalManager.Client.Controllers.Modules;
 using Lang = Fentavex.TypicalManager.Client.Properties.Resources;
 namespace Fentavex.TypicalManager.Client.Builders
 {
@@ -12,7 +13,7 @@ namespace Fentavex.TypicalManager.Client.Builders
         /// The Logical view reuses the shared module column set from the base builder and only
         /// supplies its own header for the first column.
         /// </summary>
-        System.Collections.Generic.List<Common.UI.GridField> Controllers.Modules.IModuleDisplayFieldsBuilder.GetLibraryDisplayFieldsModules()
+        System.Collections.Generic.List<Common.UI.GridField> IModuleDisplayFieldsBuilder.GetLibraryDisplayFieldsModules()
         {
             return GetLibraryDisplayFieldsModules(Lang.GetString("Gridheader_Logical"));
         }

@@ -1,11 +1,12 @@
 using Fentavex.TypicalManager.Common.UI;
 using DevExpress.Data;
 using System.Collections.Generic;
+using Fentavex.TypicalManager.Client.Controllers.ModulesIO;
 using Lang = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Builders
 {    
-    internal class ModulePropertiesDisplayFieldsBuilder : Controllers.ModulesIO.IModulePropertiesDisplayFieldsBuilder
+    internal class ModulePropertiesDisplayFieldsBuilder : IModulePropertiesDisplayFieldsBuilder
     {
         /// <summary>
         /// Field names for columns that have no matching IModuleAssembly property. Code that fills
@@ -44,22 +45,22 @@ namespace Fentavex.TypicalManager.Client.Builders
         /// Each of the four views gets identical columns and differs only in the localized header
         /// of the Name column.
         /// </summary>
-        List<GridField> Controllers.ModulesIO.IModulePropertiesDisplayFieldsBuilder.GetDisplayFieldsElectrical(bool readOnly)
+        List<GridField> IModulePropertiesDisplayFieldsBuilder.GetDisplayFieldsElectrical(bool readOnly)
         {
             return this.GetModuleDetailDisplayFields(Lang.GetString("Gridheader_Electrical"), readOnly);
         }
 
-        List<GridField> Controllers.ModulesIO.IModulePropertiesDisplayFieldsBuilder.GetDisplayFieldsLogical(bool readOnly)
+        List<GridField> IModulePropertiesDisplayFieldsBuilder.GetDisplayFieldsLogical(bool readOnly)
         {
             return this.GetModuleDetailDisplayFields(Lang.GetString("Gridheader_Logical"), readOnly);
         }
 
-        List<GridField> Controllers.ModulesIO.IModulePropertiesDisplayFieldsBuilder.GetDisplayFieldsScada(bool readOnly)
+        List<GridField> IModulePropertiesDisplayFieldsBuilder.GetDisplayFieldsScada(bool readOnly)
         {
             return this.GetModuleDetailDisplayFields(Lang.GetString("Gridheader_Scada"), readOnly);
         }
 
-        List<GridField> Controllers.ModulesIO.IModulePropertiesDisplayFieldsBuilder.GetDisplayFieldsDocument(bool readOnly)
+        List<GridField> IModulePropertiesDisplayFieldsBuilder.GetDisplayFieldsDocument(bool readOnly)
         {
             return this.GetModuleDetailDisplayFields(Lang.GetString("Gridheader_Document"), readOnly);
         }

@@ -11,6 +11,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Interface.Enum;
     using Interfaces;
     using Utils;
+    using Fentavex.TypicalManager.Services;
 
     /// <summary>Controller for the <see cref="ICreateModulesForm" />.</summary>
     public partial class CreateModulesFormController
@@ -22,7 +23,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         ///   Initializes a new instance of the <see cref="CreateModulesFormController" /> class.
         /// </summary>
         /// <param name="valueSetService">The value set service.</param>
-        public CreateModulesFormController(IValueSetService valueSetService) : base(GuiView.ArticleNaming)
+        public CreateModulesFormController(IValueSetManager valueSetService) : base(GuiView.ArticleNaming)
         {
             ValueSetService = valueSetService.AssertConstructorParameter(nameof(valueSetService));
         }
@@ -143,7 +144,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// <returns>The value sets.</returns>
         private IEnumerable<IValueSet> GetAllValueSets(ICompanyStandard companyStandard)
         {
-            return ValueSetService.GetAllValueSetWithMaskType(companyStandard, BusinessServices.Data.CurrentSession, false);
+            return ValueSetService.GetValueSets(companyStandard, BusinessServices.Data.CurrentSession, false);
         }
 
         /// <summary>

@@ -13,6 +13,7 @@ using Fentavex.TypicalManager.Client.Interfaces.Utils;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Interface.BusinessLayer;
 using Fentavex.TypicalManager.Client.Controllers.ModulesIO;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -22,7 +23,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			ILinkIoController linkIoController,
 			IModulePropertiesDisplayFieldsBuilder displayFieldsBuilder,
 			IModuleIoDisplayFieldsBuilder moduleIoDisplayFieldsBuilder,
-			IIoService ioService,
+			IModuleIoProvider ioService,
 			IComponentCreator componentCreator,
 			IDataTransferObjectsBuilder dataTransferObjectsBuilder,
 			ICompanyStandardService companyStandardService,

@@ -28,6 +28,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Client.Controllers.ProductConfiguration;
+using DevExpress.XtraEditors.Controls;
 using Panel = Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject.IPanel;
 
 namespace Fentavex.TypicalManager.Client.Controllers

@@ -45,6 +45,7 @@ using Fentavex.TypicalManager.Client.Controllers.Modules.IO;
 using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Client.Controllers.ModulesIO;
+using Fentavex.TypicalManager.Services;
 
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Panel = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Panel;
@@ -119,7 +120,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             this.fModuleIoDisplayFieldsBuilder = ServiceLocator.Resolve<IModuleIoDisplayFieldsBuilder>();
             this.fModuleIoPropertiesController = ServiceLocator.Resolve<IModuleIoPropertiesController>();
-            this.fIoService = ServiceLocator.Resolve<IIoService>();
+            this.fIoService = ServiceLocator.Resolve<IModuleIoProvider>();
             this.fPanelService = ServiceLocator.Resolve<IPanelService>();
             this.fIoSpareService = ServiceLocator.Resolve<IProjectSpareIoService>();
             SetEvents();
@@ -135,7 +136,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private void SetEvents()
         {
-            this.fIoService.GuiProgressController.OnUpdate += this.OnProgressUpdate;
+            this.fIoService.ProgressController.OnUpdate += this.OnProgressUpdate;
             this.fIoSpareService.GuiProgressController.OnUpdate += this.OnProgressUpdate;
         }
 
@@ -442,18 +443,18 @@ namespace Fentavex.TypicalManager.Client.Controllers
             }
         }
 
-        private void DoOnLock(object sender, ObjectEventArgs<IFentavexBase> e)
+        private void DoOnLock(object sender, IList<IFentavexBase> e)
         {
             // The lock state is saved before the tree is refreshed, so the refresh shows the
             // stored state.
-            this.fModuleIoController.SetFromIoChannelToLocked(e.Collection);
+            this.fModuleIoController.SetFromIoChannelToLocked(e);
             this.DoSaveAll();
             this.fIoPositionUC.RefreshData();
         }
 
-        private void DoOnUnLock(object sender, ObjectEventArgs<IFentavexBase> e)
+        private void DoOnUnLock(object sender, IList<IFentavexBase> e)
         {
-            this.fModuleIoController.SetFromIoChannelToUnLocked(e.Collection);
+            this.fModuleIoController.SetFromIoChannelToUnLocked(e);
             this.DoSaveAll();
             this.fIoPositionUC.RefreshData();
         }
@@ -519,18 +520,18 @@ namespace Fentavex.TypicalManager.Client.Controllers
                         linkedSources = ioChannels.Select(x => x.ModuleIo).Where(moduleIo => moduleIo != null).ToList();
                         // Channels dragged onto a channel are linked as channels; their module IO
                         // is returned as the linked items.
-                        this.fIoService.Link(ioChannels, this.fSelectedPanel, ioChannel, true);
+                        this.fIoService.DividePanels(ioChannels, this.fSelectedPanel, ioChannel, true);
                     }
                     else
                     {
                         linkedSources = sources.Cast<IModuleIo>().ToList();
-                        this.fIoService.Link(linkedSources, this.fSelectedPanel, ioChannel, true);
+                        this.fIoService.DividePanels(linkedSources, this.fSelectedPanel, ioChannel, true);
                     }
                 }
                 else
                 {
                     linkedSources = sources.Cast<IModuleIo>().ToList();
-                    this.fIoService.Link(linkedSources, this.fSelectedPanel, null, true);
+                    this.fIoService.DividePanels(linkedSources, this.fSelectedPanel, null, true);
                 }
 
                 // The commit runs only when linking succeeds; the finally block refreshes the
@@ -557,7 +558,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             try
             {
-                IList<ILinked> linksUnlinked = this.fIoService.UnLink(treeObjects.Cast<IIoChannel>());
+                IList<ILinked> linksUnlinked = this.fIoService.LinkChannelsToPanels(treeObjects.Cast<IIoChannel>());
                 // Committing and refreshing happen only when something was actually unlinked.
                 if (linksUnlinked != null && linksUnlinked.Count > 0)
                 {
@@ -800,7 +801,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                             // has module IO.
                             if (this.fCashedRepositoryItemIoSymbolic == null)
                             {
-                                var ioSymbolicCollection = this.fIoService.GetIoSymbolics().ToList();
+                                var ioSymbolicCollection = this.fIoService.GetSymbolicIos().ToList();
                                 ioSymbolicCollection.Add(ioChannel.ModuleIo.IoSymbolic);
                                 var displayFields = this.fModuleIoDisplayFieldsBuilder.GetIoSymbolicGridField(ioSymbolicCollection);
                                 this.fCashedRepositoryItemIoSymbolic = this.fIoPositionUC.TreeController.GetRepositoryItemFromGridFieldDisplayFieldType(displayFields);
@@ -1132,7 +1133,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private void RefreshProjectIo(IPanel panel)
         {
             // Panel IO is listed by configuration channel number.
-            var linkedElements = this.fIoService.GetModuleIoFromPanel(panel).OrderByConfigurationChannelNumberWithFilter();
+            var linkedElements = this.fIoService.GetPanelModuleIos(panel).OrderByConfigurationChannelNumberWithFilter();
             this.fProjectPanelIoViewUC.GridController.Reload(linkedElements, new GridLayoutOptions { SelectedRows = false });
         }
 
@@ -1169,7 +1170,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             {
                 DialogProgress.ShowFormWithCancel(WaitAction.AssignSpareIoToProject, CancelButtonClickedDivideSpareIo);
                 this.fIoPositionUC.BeginUpdate();
-                this.fIoService.UnLink(selectedPanels, removeOnlySpareIo);
+                this.fIoService.LinkChannelsToPanels(selectedPanels, removeOnlySpareIo);
             }
             finally
             {
@@ -1225,7 +1226,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 // expected to hold one kind only.
                 if (selectedObjects.First() is Panel)
                 {
-                    divideResult = this.fIoService.Link(selectedObjects.Cast<Panel>(), GetSortingFromSortingCollection(sorting));
+                    divideResult = this.fIoService.DividePanels(selectedObjects.Cast<Panel>().ToList(), GetSortingFromSortingCollection(sorting));
                 }
                 else if (selectedObjects.First() is InstanceModuleIo)
                 {
@@ -1234,7 +1235,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     if (this.fSelectedPanel == null)
                         return false;
 
-                    this.fIoService.Link(selectedObjects.Cast<IModuleIo>(), this.fSelectedPanel, null);
+                    this.fIoService.DividePanels(selectedObjects.Cast<IModuleIo>(), this.fSelectedPanel, null);
                 }
                 else
                 {
@@ -1611,7 +1612,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         
         protected void CancelButtonClickedDivideIo(object sender, System.EventArgs e)
         {
-            this.fIoService.GuiProgressController.CancelAction();
+            this.fIoService.ProgressController.CancelAction();
         }
 
         protected void CancelButtonClickedDivideSpareIo(object sender, System.EventArgs e)

@@ -476,7 +476,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     }
 
     //---------------------------------------------------------------------------------
-    void ConfigIoChannelsForm_OkButtonPressed(object sender, EventArgs<FormClosingEventArgs> e)
+    void ConfigIoChannelsForm_OkButtonPressed(object sender, App.MessageEventArgs e)
     {
       if (sender is not BaseOKCancelForm form ||
         form.ContentPanel.Controls[0] is not ConfigIoChannelUC ioChannelConfig)

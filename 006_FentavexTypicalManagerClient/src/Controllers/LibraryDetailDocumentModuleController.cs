@@ -2,6 +2,7 @@ using Fentavex.TypicalManager.Client.Interfaces;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers;
 
@@ -15,7 +16,7 @@ internal class
 {
     public LibraryDetailDocumentModuleController(
         IModuleDocumentDisplayFieldsBuilder displayFieldsBuilder,
-        IModuleDocumentService moduleService) : base(displayFieldsBuilder, moduleService)
+        IModuleProvider<IModuleDocument> moduleService) : base(displayFieldsBuilder, moduleService)
     {
     }
 }

@@ -3,6 +3,7 @@ using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Client.Controllers.Modules;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers;
 
@@ -16,7 +17,7 @@ internal class
 {
     public LibraryDetailElectricalModuleController(
         IModuleElectricalDisplayFieldsBuilder displayFieldsBuilder,
-        IModuleElectricalService moduleService) : base(displayFieldsBuilder, moduleService)
+        IModuleProvider<IModuleElectrical> moduleService) : base(displayFieldsBuilder, moduleService)
     {
     }
 }

@@ -7,6 +7,7 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
 using Fentavex.TypicalManager.Client.Controllers.ModulesIO;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

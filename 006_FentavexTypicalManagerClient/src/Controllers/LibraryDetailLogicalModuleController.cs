@@ -2,6 +2,7 @@ using Fentavex.TypicalManager.Client.Interfaces;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers;
 
@@ -14,7 +15,7 @@ internal class
         ILibraryDetailLogicalModuleController
 {
     public LibraryDetailLogicalModuleController(IModuleLogicalDisplayFieldsBuilder displayFieldsBuilder,
-        IModuleLogicalService moduleService) : base(displayFieldsBuilder, moduleService)
+        IModuleProvider<IModuleLogical> moduleService) : base(displayFieldsBuilder, moduleService)
     {
     }
 }

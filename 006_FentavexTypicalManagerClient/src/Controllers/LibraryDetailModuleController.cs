@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.UI;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
-using Fentavex.TypicalManager.Common.UI.GuiSupport.AdapterObjects;
 using Fentavex.TypicalManager.Common.UI.Interfaces;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
 using Fentavex.TypicalManager.Client.Controllers.Modules;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers;
 
@@ -17,12 +17,12 @@ internal abstract partial class LibraryDetailModuleController<TModule> : BaseCon
     where TModule : IModuleBase
 {
     protected LibraryDetailModuleController(IModuleDisplayFieldsBuilder displayFieldsBuilder,
-        IModuleService<TModule> moduleService)
+        IModuleProvider<TModule> moduleService)
         : base(GuiView.LibraryDetail)
     {
         // Both dependencies are checked with RequireNotNull before either one is stored.
         displayFieldsBuilder.RequireNotNull(nameof(IModuleDisplayFieldsBuilder));
-        moduleService.RequireNotNull(nameof(IModuleService<TModule>));
+        moduleService.RequireNotNull(nameof(IModuleProvider<TModule>));
 
         DisplayFieldsBuilder = displayFieldsBuilder;
         ModuleService = moduleService;
@@ -39,7 +39,7 @@ internal abstract partial class LibraryDetailModuleController<TModule> : BaseCon
         List<GridField> displayFieldsData = DisplayFieldsBuilder.GetLibraryDisplayFieldsModules();
         // fullLoadDependencies is true, so each module's dependencies are loaded together with the
         // list.
-        var modulesList = ModuleService.GetModulesLibraryList(contextSession, fullLoadDependencies: true);
+        var modulesList = ModuleService.GetModules(contextSession, true);
         var baseGridUC = UserControlBuilder.BuildBaseGrid(GuiView.LibraryDetail, DragDropMode.DataSource);
         // Binds the module list to the library columns before the delegates are attached.
         baseGridUC.GridController.Configure(modulesList, displayFieldsData);

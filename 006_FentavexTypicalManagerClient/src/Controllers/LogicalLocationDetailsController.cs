@@ -8,6 +8,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Client.UserControls.TabViewUC;
 using System;
+using Fentavex.TypicalManager.Services;
 using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
@@ -18,7 +19,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
   /// </summary>
   public class LogicalLocationDetailsController : SoftwareLocationDetailsController<ISelectionTypicalLogical>, ILogicalLocationDetailsController
   {
-    public LogicalLocationDetailsController(IAnalyticsManager analyticsManager, IAttributeController attributeController, ISoftwareLocationDetailsDisplayFieldsBuilder softwareLocationDetailsDisplayFieldsBuilder, IProjectTypicalsLogicalDisplayFieldsBuilder projectTypicalsDisplayFieldsBuilder, ISoftwareLocationService softwareLocationService, ISoftwareService softwareService, ITemplateService templateService)
+    public LogicalLocationDetailsController(IAnalyticsManager analyticsManager, IAttributeController attributeController, ISoftwareLocationDetailsDisplayFieldsBuilder softwareLocationDetailsDisplayFieldsBuilder, IProjectTypicalsLogicalDisplayFieldsBuilder projectTypicalsDisplayFieldsBuilder, ILocationLevelProvider softwareLocationService, ITemplateProvider softwareService, IFilteredTemplateProvider templateService)
       : base(analyticsManager, attributeController, softwareLocationDetailsDisplayFieldsBuilder, softwareLocationService, softwareService, templateService)
     {
       ProjectTypicalsLogicalDisplayFieldsBuilder = Utils.Check.RequireArgumentNotNull(projectTypicalsDisplayFieldsBuilder, nameof(IProjectTypicalsLogicalDisplayFieldsBuilder));
@@ -39,7 +40,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     /// <returns>Logical location levels</returns>
     protected override object GetLocationLevels()
     {
-      return SoftwareLocationService.GetAllLogicalLevels();
+      return SoftwareLocationService.GetLogicalLevels();
     }
 
     protected override string AnalyticsCategory => "Logical Location";
@@ -55,7 +56,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     {
       // Same query as GetAllTypicalsUnassignedLocation, narrowed by ProjectTypicalLogicals for the
       // detail grid.
-      return SoftwareService.GetAllLogicalTypicalsWithOptions(manufacturer).ProjectTypicalLogicals();
+      return SoftwareService.FindLogicalSelections(manufacturer).ProjectTypicalLogicals();
     }
 
     /// <summary>
@@ -117,7 +118,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     /// <returns>Logical templates</returns>
     protected override IEnumerable<ITemplateSoftware> GetAllSoftwareTemplates()
     {
-      return TemplateService.GetAllLogicalTemplates(true);
+      return TemplateService.GetLogicalTemplatesFiltered(true);
     }
 
     /// <summary>
@@ -126,7 +127,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     /// <returns> List of logical typicals</returns>
     protected override IEnumerable<ISelectionTypicalLogical> GetAllTypicalsUnassignedLocation(string manufacturer)
     {
-      return SoftwareService.GetAllLogicalTypicalsWithOptions(manufacturer);
+      return SoftwareService.FindLogicalSelections(manufacturer);
     }
 
     /// <summary>
@@ -146,7 +147,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     {
       // The divide message comes straight from DivideTypicals, and progress is reported through
       // UpdateAutoDivideProgress.
-      return SoftwareLocationService.DivideTypicals(typicals, out message, UpdateAutoDivideProgress);
+      return SoftwareLocationService.FilterLogicalTypicals(typicals, out message, UpdateAutoDivideProgress);
     }
 
     /// <summary>
@@ -200,12 +201,12 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
     private IEnumerable<ITemplateLogical> GetLibraryLogicalTemplatesOfPlugin(string manufacturer)
     {
-      return SoftwareService.GetLibraryLogicalTemplates(manufacturer);
+      return SoftwareService.GetLogicalTemplates(manufacturer);
     }
 
     private IEnumerable<ITemplateLogical> GetLibraryLogicalTemplatesWithoutPlugin()
     {
-       return SoftwareService.GetLibraryLogicalTemplatesWithoutPlugin();
+       return SoftwareService.GetAllLogicalTemplates();
     }
   }
 }

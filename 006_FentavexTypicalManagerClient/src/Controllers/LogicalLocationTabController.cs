@@ -6,6 +6,7 @@ using Fentavex.TypicalManager.BusinessLayer.BusinessServices;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI.Enums;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -16,7 +17,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
   public class LogicalLocationTabController : SoftwareLocationTabController, ILogicalLocationTabController
   {
 
-    public LogicalLocationTabController(ILogicalLocationTabManufacturerBuilder logicalLocationTabManufacturerBuilder,ISoftwareService softwareService)
+    public LogicalLocationTabController(ILogicalLocationTabManufacturerBuilder logicalLocationTabManufacturerBuilder,ITemplateProvider softwareService)
       : base(logicalLocationTabManufacturerBuilder, softwareService, TmFunctions.Project_Maintenance_LogicalLocations)
     {
     }
@@ -46,7 +47,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     protected override bool HasAnyTypicalsOfManufacturer(string manufacturer)
     {
       // Any() stops at the first typical, so the whole list is not enumerated.
-      return SoftwareService.GetAllLogicalTypicals(manufacturer).Any();
+      return SoftwareService.GetLogicalSelections(manufacturer).Any();
     }
     protected override void StoreOpenTabToUserSettings(string tab)
     {

@@ -17,6 +17,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Utils;
+using Fentavex.TypicalManager.Services;
 using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
@@ -27,8 +28,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         public LogicalLocationTabManufacturerController(string manufacturer,
                                                         ISoftwareLocationTabManufacturerDisplayFieldsBuilder softwareLocationTabManufacturerDisplayFieldsBuilder,
-                                                        Lazy<ISoftwareLocationService> softwareLocationService,
-                                                        ISoftwareService softwareService,
+                                                        Lazy<ILocationLevelProvider> softwareLocationService,
+                                                        ITemplateProvider softwareService,
                                                         ITreeViewService treeViewService)
             : base(manufacturer, softwareLocationTabManufacturerDisplayFieldsBuilder, softwareLocationService, softwareService, treeViewService)
         {

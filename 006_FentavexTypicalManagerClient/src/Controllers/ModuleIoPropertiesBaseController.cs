@@ -26,19 +26,20 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Utils;
 using Fentavex.TypicalManager.Client.Controllers.ModulesIO;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
     internal abstract partial class ModuleIoPropertiesBaseController : ModulePropertiesController<IModuleIo>
     {
         protected ModuleIoPropertiesBaseController(ILinkIoController linkIoController, IModulePropertiesDisplayFieldsBuilder displayFieldsBuilder,
-            IModuleIoDisplayFieldsBuilder moduleIoDisplayFieldsBuilder, IIoService ioService, IComponentCreator componentCreator,
+            IModuleIoDisplayFieldsBuilder moduleIoDisplayFieldsBuilder, IModuleIoProvider ioService, IComponentCreator componentCreator,
             IDataTransferObjectsBuilder dataTransferObjectsBuilder, ICompanyStandardService companyStandardService,
             IModuleIoControllerRepositoryItemHelper moduleIoPropertiesControllerHelper, IGridViewHelper gridViewHelper)
             : base(linkIoController, displayFieldsBuilder)
         {
             Ensure.ArgumentIsNotNull(moduleIoDisplayFieldsBuilder, "IModuleIoDisplayFieldsBuilder");
-            Ensure.ArgumentIsNotNull(ioService, "IIoService");
+            Ensure.ArgumentIsNotNull(ioService, "IModuleIoProvider");
             Ensure.ArgumentIsNotNull(componentCreator, "IComponentCreator");
             Ensure.ArgumentIsNotNull(dataTransferObjectsBuilder, "IDataTransferObjectsBuilder");
             Ensure.ArgumentIsNotNull(companyStandardService, "ICompanyStandardService");
@@ -138,7 +139,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         protected override List<GridField> GetDisplayFields(IContextSession contextSession)
         {
-            IEnumerable<IIoSymbolic> ioSymbolicList = fIoService.GetIoSymbolicList(contextSession);
+            IEnumerable<IIoSymbolic> ioSymbolicList = fIoService.GetSymbolicIos(contextSession);
             // Display fields are always built for Library_Maintenance_Products, whatever
             // TmFunction holds.
             return fModuleIoDisplayFieldsBuilder.GetDisplayFieldsIoModuleProperties(ReadOnly, TmFunctions.Library_Maintenance_Products, ioSymbolicList);
@@ -266,7 +267,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             if ((((Control)componentControl).Parent as DevExpress.XtraGrid.GridControl)?.FocusedView is GridView gridView)
             {
                 IModuleIo moduleIo = gridView.GetFocusedRow() as ModuleIo;
-                fIoService.SetAllowedIoSignalType(moduleIo, ioSignalTypeList.AsList<IoSignalType>());
+                fIoService.AssignSignalTypes(moduleIo, ioSignalTypeList.AsList<IoSignalType>());
 
                 // Signal type editors of every row sharing this DefinitionId are dropped so they
                 // are rebuilt against the new allowed list. If the focused row is not a ModuleIo,
@@ -320,8 +321,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
             TextRepositoryItem = fComponentCreator.CreateTextEditControl();
             // IoTypes may come back null. Both lists are ordered by name for display, and that
             // ordering is re-run on each enumeration.
-            fIoTypes = fIoService.GetIoTypes(contextSession, fCompanyStandardService.CurrentStandard, true)?.OrderBy(x => x.Name);
-            fIoSignalTypes = fIoService.GetAllIoSignalTypes(contextSession, fCompanyStandardService.CurrentStandard).OrderBy(x => x.Name);
+            fIoTypes = fIoService.GetIoTypesForStandard(contextSession, fCompanyStandardService.CurrentStandard, true)?.OrderBy(x => x.Name);
+            fIoSignalTypes = fIoService.GetSignalTypes(contextSession, fCompanyStandardService.CurrentStandard).OrderBy(x => x.Name);
         }
 
         protected virtual void SetEvents(IBaseGridUC baseGridUC)
@@ -395,7 +396,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // One editor serves every row, since the symbolic list does not depend on the row.
             if (fCashedRepositoryItemIoSymbolic == null)
             {
-                IEnumerable<IIoSymbolic> symbolics = fIoService.GetIoSymbolicList(contextSession);
+                IEnumerable<IIoSymbolic> symbolics = fIoService.GetSymbolicIos(contextSession);
                 GridField a = fModuleIoDisplayFieldsBuilder.GetIoSymbolicGridField(symbolics);
                 IBaseGridUC baseGridUC = fGridViewHelper.GetGridControlParent(source.GridView);
                 fCashedRepositoryItemIoSymbolic = baseGridUC.GridController.CreateRepositoryItemFromGridField(a);

@@ -13,6 +13,7 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Client.Controllers.ModulesIO;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -26,7 +27,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             ILinkIoController linkIoController,
             IModulePropertiesDisplayFieldsBuilder displayFieldsBuilder,
             IModuleIoDisplayFieldsBuilder moduleIoDisplayFieldsBuilder,
-            IIoService ioService,
+            IModuleIoProvider ioService,
             IComponentCreator componentCreator,
             IDataTransferObjectsBuilder dataTransferObjectsBuilder,
             ICompanyStandardService companyStandardService,

@@ -435,12 +435,12 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 }
             }
         }
-        private void ValidateName(object sender, GenericEventArgs<string> e)
+        private void ValidateName(object sender, ValidateEventArgs e)
         {
             // A null validation result leaves Message null, which means the value was accepted.
             e.Message = fPanelService.ValidateName(e.Value)?.Message;
         }
-        private void ValidateDescription(object sender, GenericEventArgs<string> e)
+        private void ValidateDescription(object sender, ValidateEventArgs e)
         {
             e.Message = fPanelService.ValidateDescription(e.Value)?.Message;
         }

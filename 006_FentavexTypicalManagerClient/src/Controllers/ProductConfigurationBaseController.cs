@@ -109,6 +109,15 @@ namespace Fentavex.TypicalManager.Client.Controllers
             ProductConfigurationForm = productConfigurationForm;
         }
 
+        /// <summary>
+        /// Wires the form events and creates the map before a subclass adds its controls.
+        /// </summary>
+        protected virtual void OnInitialize()
+        {
+            RegisterEvents();
+            InitConfigurationMap();
+        }
+
         private void RegisterEvents()
         {
             ProductConfigurationForm.Closing += ProductConfigurationFormOnClosing;

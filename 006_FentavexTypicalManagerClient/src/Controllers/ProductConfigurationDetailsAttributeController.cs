@@ -14,6 +14,8 @@ using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
 using Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
 using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
+using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -24,8 +26,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
             IAttributePropertiesController propertiesController,
             ILibraryDetailAttributesController libraryDetailAttributesController,
             IFileViewerController fileViewerController,
-            ICompositionService compositionService,
-            ISettingsService settingsService,
+            IProductConfigurationCompositionService compositionService,
+            IProductConfigurationSettings settingsService,
             IValueSetViewerController valueSetViewerController,
             IProductConfigurationSessionHelper productConfigurationSessionHelper,
             Lazy<ISelectionListValuesHelper> selectionListValuesHelper) 

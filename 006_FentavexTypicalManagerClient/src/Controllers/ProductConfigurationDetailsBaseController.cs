@@ -23,6 +23,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
     using Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
     using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
+    using Fentavex.TypicalManager.Services;
 
     /// <summary>
     /// Shared base for product-configuration detail screens: TEntity is the row type the properties
@@ -38,7 +39,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             TProductDetailController productDetailTreeController, IPropertiesController<TEntity> propertiesController,
             IFileViewerController fileViewerController,
             IProductConfigurationCompositionService compositionService,
-            IProductConfigurationSettingService settingsService)
+            IProductConfigurationSettings settingsService)
             : base(GuiView.ProductStructure)
         {
             // Each collaborator is checked at construction so later handlers can use it without
@@ -47,7 +48,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             this.fPropertiesController = propertiesController.ThrowIfNull(nameof(IPropertiesController));
             this.FileViewerController = fileViewerController.ThrowIfNull(nameof(IFileViewerController));
             this.CompositionService = compositionService.ThrowIfNull(nameof(IProductConfigurationCompositionService));
-            this.fConfigurationSettingsService = settingsService.ThrowIfNull(nameof(IProductConfigurationSettingService));
+            this.fConfigurationSettingsService = settingsService.ThrowIfNull(nameof(IProductConfigurationSettings));
             this.Dependencies = dependencies;
             // Tree-controller events are wired once, here, not in Initialize, so repeated
             // Initialize calls do not attach handlers again.
@@ -226,6 +227,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // Do nothing
         }
 
+        public abstract TmFunctions ControllerFunction { get; }
+
+        protected abstract IEnumerable<TEntity> GetProperties(IProductStructureBase productStructure);
+
+        protected abstract IBaseGridUC CreateLibraryPropertiesUC(IContextSession contextSession);
+
+        protected abstract void RefreshAttributePropertyView();
+
         protected IEnumerable<TEntity> GetProperties()
         {
             return this.GetProperties(this.LibraryProduct);
@@ -373,11 +382,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             if (shouldAddSetting)
             {
-                this.fConfigurationSettingsService.Add(this.ProductConfiguration, fentavexBase, productConfigurationSettingType);
+                this.fConfigurationSettingsService.ApplySetting(this.ProductConfiguration, fentavexBase, productConfigurationSettingType);
             }
             else
             {
-                this.fConfigurationSettingsService.Remove(this.ProductConfiguration, fentavexBase, productConfigurationSettingType);
+                this.fConfigurationSettingsService.RemoveSetting(this.ProductConfiguration, fentavexBase, productConfigurationSettingType);
             }
         }
 
@@ -401,7 +410,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // with the item as sender.
             if (productConfigurationSettingType != ProductConfigurationSettingType.None)
             {
-                this.fConfigurationSettingsService.Remove(this.LibraryProduct.ProductConfiguration, itemRemoved, productConfigurationSettingType);
+                this.fConfigurationSettingsService.RemoveSetting(this.LibraryProduct.ProductConfiguration, itemRemoved, productConfigurationSettingType);
                 this.ProductDetailsView.RefreshData(true);
             }
             else

@@ -13,6 +13,8 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
+using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -32,9 +34,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
             ITypicalDocumentPropertiesController typicalDocumentPropertiesController,
             ILibraryDetailDocumentModuleController libraryDetailElectricalController,
             IFileViewerController fileViewerController,
-            Forms.ICompositionService compositionService,
-            Service.ProductConfigurationSettingService productConfigurationSettingService,
-            Service.ITemplateTypeDocumentService templateTypeDocumentService,
+            IProductConfigurationCompositionService compositionService,
+            IProductConfigurationSettings productConfigurationSettingService,
+            IDocumentTypeLocationProvider templateTypeDocumentService,
             IGridViewHelper gridViewHelper)
             : base(dependencies, productDetailTreeController, documentPropertiesController,
             attributePropertiesController, typicalDocumentPropertiesController,
@@ -135,7 +137,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // fills the entry.
             if (!DocumentTypeDict.ContainsKey(documentType.Oid))
             {
-                DocumentTypeDict.Add(documentType.Oid, TemplateTypeDocumentService.GetLocationFormatLevelDocuments(documentType));
+                DocumentTypeDict.Add(documentType.Oid, TemplateTypeDocumentService.GetLocationFormatLevels(documentType));
             }
 
             ((RepositoryItemLookUpEdit)e.RepositoryItem).DataSource = DocumentTypeDict[documentType.Oid];
@@ -187,7 +189,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             if (!DocumentTypeDict.ContainsKey(documentType.Oid))
             {
-                DocumentTypeDict.Add(documentType.Oid, TemplateTypeDocumentService.GetLocationFormatLevelDocuments(documentType));
+                DocumentTypeDict.Add(documentType.Oid, TemplateTypeDocumentService.GetLocationFormatLevels(documentType));
             }
 
             lookUpEdit.Properties.DataSource = DocumentTypeDict[documentType.Oid];

@@ -9,6 +9,8 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using System.Windows.Forms;
 using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
+using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -28,8 +30,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
             ITypicalElectricalConfigurationController typicalConfigurationController,
             ILibraryDetailElectricalModuleController libraryDetailElectricalController,
             IFileViewerController fileViewerController,
-            Forms.ICompositionService compositionService,
-            Service.ProductConfigurationSettingService settingsService)
+            IProductConfigurationCompositionService compositionService,
+            IProductConfigurationSettings settingsService)
             : base(dependencies, productDetailTreeController, electricalPropertiesController,
                   attributePropertiesController, typicalPropertiesController,
                   libraryDetailElectricalController, fileViewerController, compositionService, settingsService)

@@ -13,6 +13,8 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
 using Fentavex.TypicalManager.Client.Controllers.ModulesIO;
 using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
+using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -28,9 +30,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
             IModuleIoPropertiesController moduleIoPropertiesController,
             IAttributePropertiesController attributePropertiesController,
             IFileViewerController fileViewerController,
-            Forms.ICompositionService compositionService,
-            Service.ProductConfigurationSettingService settingsService,
-            Service.IIoService ioService,
+            IProductConfigurationCompositionService compositionService,
+            IProductConfigurationSettings settingsService,
+            IModuleIoProvider ioService,
             ILibraryDetailIoModuleController libraryDetailIoController)
             : base(dependencies, productDetailTreeController, moduleIoPropertiesController, fileViewerController, compositionService, settingsService)
         {
@@ -41,7 +43,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                                              throw new ArgumentNullException("IAttributePropertiesController");
 
             fIoService = ioService ??
-                         throw new ArgumentNullException("IIoService");
+                         throw new ArgumentNullException("IModuleIoProvider");
 
             fLibraryDetailIoController = libraryDetailIoController ??
                                          throw new ArgumentNullException("ILibraryDetailIoModuleController");
@@ -63,7 +65,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         protected override IBaseGridUC CreateLibraryPropertiesUC(IContextSession contextSession)
         {
             // The library view is filled with all fieldbus module IOs from the session.
-            var allFieldBusModuleIos = fIoService.GetAllFieldBusModuleIos(contextSession, true);
+            var allFieldBusModuleIos = fIoService.GetModuleIos(contextSession, true);
             return fLibraryDetailIoController.GetIoLibraryDataView(allFieldBusModuleIos);
         }
 

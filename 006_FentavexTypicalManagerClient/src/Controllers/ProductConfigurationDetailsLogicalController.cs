@@ -5,13 +5,15 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
+using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
     internal partial class ProductConfigurationDetailsLogicalController :
         ProductConfigurationDetailsModuleBaseController<IProductDetailTreeLogicalController, IModuleLogical, ISelectionTypicalLogical>, IProductConfigurationDetailsLogicalController
     {
-        public ProductConfigurationDetailsLogicalController(IProductConfigurationDetailDependencies dependencies, IProductDetailTreeLogicalController productDetailTreeController, IModuleLogicalPropertiesController logicalPropertiesController, IAttributePropertiesController attributePropertiesController, ITypicalLogicalPropertiesController typicalPropertiesController, ILibraryDetailLogicalModuleController libraryDetailLogicalController, IFileViewerController fileViewerController, ICompositionService compositionService, ISettingsService settingsService) : base(dependencies, productDetailTreeController, logicalPropertiesController, attributePropertiesController, typicalPropertiesController, libraryDetailLogicalController, fileViewerController, compositionService, settingsService)
+        public ProductConfigurationDetailsLogicalController(IProductConfigurationDetailDependencies dependencies, IProductDetailTreeLogicalController productDetailTreeController, IModuleLogicalPropertiesController logicalPropertiesController, IAttributePropertiesController attributePropertiesController, ITypicalLogicalPropertiesController typicalPropertiesController, ILibraryDetailLogicalModuleController libraryDetailLogicalController, IFileViewerController fileViewerController, IProductConfigurationCompositionService compositionService, IProductConfigurationSettings settingsService) : base(dependencies, productDetailTreeController, logicalPropertiesController, attributePropertiesController, typicalPropertiesController, libraryDetailLogicalController, fileViewerController, compositionService, settingsService)
         {
             // Kept as its own typed field so the logical typical tab's caption can be read when a
             // logical typical node is focused.

@@ -11,6 +11,8 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
 using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
+using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -31,8 +33,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
             ITypicalPropertiesController<TTypical> typicalPropertiesController,
             ILibraryDetailModuleController libraryDetailModuleController,
             IFileViewerController fileViewerController,
-            ICompositionService compositionService,
-            ISettingsService settingsService)
+            IProductConfigurationCompositionService compositionService,
+            IProductConfigurationSettings settingsService)
             : base(dependencies, productDetailTreeController, propertiesController, fileViewerController, compositionService, settingsService)
         {
             // Null dependencies fail here at construction rather than later on first use.

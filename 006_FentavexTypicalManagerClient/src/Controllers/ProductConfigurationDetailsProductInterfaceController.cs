@@ -9,6 +9,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
 using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
 using Fentavex.TypicalManager.Services;
+using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -19,7 +20,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// Interfaces have no module level. The attribute tab follows the tree through
         /// OnTreeItemChanged, not through the base focus handling.
         /// </summary>
-        public ProductConfigurationDetailsProductInterfaceController(IProductConfigurationDetailDependencies dependencies, IProductDetailTreeProductInterfaceController productDetailTreeProductInterfaceController, IProductInterfacePropertiesController productInterfacePropertiesController, IProductInterfaceAttributePropertiesController productInterfaceAttributePropertiesController, IAttributePropertiesController attributePropertiesController, IFileViewerController fileViewerController, ICompositionService compositionService, ISettingsService settingsService, IProductInterfaceService productInterfaceService, ILibraryDetailProductInterfaceController libraryDetailProductInterfaceController) : 
+        public ProductConfigurationDetailsProductInterfaceController(IProductConfigurationDetailDependencies dependencies, IProductDetailTreeProductInterfaceController productDetailTreeProductInterfaceController, IProductInterfacePropertiesController productInterfacePropertiesController, IProductInterfaceAttributePropertiesController productInterfaceAttributePropertiesController, IAttributePropertiesController attributePropertiesController, IFileViewerController fileViewerController, IProductConfigurationCompositionService compositionService, IProductConfigurationSettings settingsService, IProductInterfaceService productInterfaceService, ILibraryDetailProductInterfaceController libraryDetailProductInterfaceController) : 
             base(dependencies, productDetailTreeProductInterfaceController, productInterfacePropertiesController, fileViewerController, compositionService, settingsService)
         {
             // The interface properties controller is checked here too, although it was already

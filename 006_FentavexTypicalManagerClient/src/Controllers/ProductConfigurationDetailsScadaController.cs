@@ -4,13 +4,15 @@ using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
+using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
     internal partial class ProductConfigurationDetailsScadaController : ProductConfigurationDetailsModuleBaseController<
         IProductDetailTreeScadaController, IModuleScada, ISelectionTypicalScada>, IProductConfigurationDetailsScadaController
     {
-        public ProductConfigurationDetailsScadaController(IProductConfigurationDetailDependencies dependencies, IProductDetailTreeScadaController productDetailTreeController, IModuleScadaPropertiesController propertiesController, IAttributePropertiesController attributePropertiesController, ITypicalScadaPropertiesController typicalPropertiesController, ILibraryDetailScadaModuleController libraryDetailModuleController, IFileViewerController fileViewerController, ICompositionService compositionService, ISettingsService settingsService) : 
+        public ProductConfigurationDetailsScadaController(IProductConfigurationDetailDependencies dependencies, IProductDetailTreeScadaController productDetailTreeController, IModuleScadaPropertiesController propertiesController, IAttributePropertiesController attributePropertiesController, ITypicalScadaPropertiesController typicalPropertiesController, ILibraryDetailScadaModuleController libraryDetailModuleController, IFileViewerController fileViewerController, IProductConfigurationCompositionService compositionService, IProductConfigurationSettings settingsService) : 
             base(dependencies, productDetailTreeController, propertiesController, attributePropertiesController, typicalPropertiesController, libraryDetailModuleController, fileViewerController, compositionService, settingsService)
         {
             // Kept as its own typed field so the SCADA typical tab's caption can be read when a

@@ -83,10 +83,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
             menuExtender.ExpandNode += MenuExtender_ExpandNode;
         }
 
-        private void MenuExtender_ExpandNode(object sender, CollectionEventArgs<IProductConfigurationViewElement> e)
+        private void MenuExtender_ExpandNode(object sender, ItemsEventArgs<IProductConfigurationViewElement> e)
         {
             // The node collection is copied to a list before it is handed to the control.
-            ProductConfigurationMapUC.ExpandItems(e.Collection.ToList());
+            ProductConfigurationMapUC.ExpandItems(e.Items.ToList());
         }
 
         private void MenuExtender_CollapseAll(object sender, EventArgs e)

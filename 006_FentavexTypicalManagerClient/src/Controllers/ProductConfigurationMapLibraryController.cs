@@ -18,6 +18,7 @@ using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Client.UserControls.ContextMenu.ProductConfigurationMapContextMenuExtender;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -34,26 +35,26 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		public ProductConfigurationMapLibraryController(
 			IProductConfigurationMapLibraryUC productConfigurationMapUC,
-			IProductConfigurationElementService productConfigurationService,
+			IProductConfigurationEditor productConfigurationService,
 			IProductConfigurationLibraryViewModel productConfigurationLibraryViewModel,
 			IProductConfigurationMapLibraryContextMenuExtender contextMenuExtender,
 			IProductConfigurationCompositionService compositionService,
-			IProductConfigurationSettingService productConfigurationSettingService,
-			Lazy<IProductConfigurationLockingService> productConfigurationLockingService
+			IProductConfigurationSettings productConfigurationSettingService,
+			Lazy<ILibraryProductManager> productConfigurationLockingService
 			, IAllowedValuesConfigMapPopupController selectionListValueController
 
 		)
 		{
 
 			productConfigurationMapUC.ThrowIfNull(nameof(IProductConfigurationMapLibraryUC));
-			productConfigurationService.ThrowIfNull(nameof(IProductConfigurationElementService));
+			productConfigurationService.ThrowIfNull(nameof(IProductConfigurationEditor));
 			productConfigurationLibraryViewModel.ThrowIfNull(nameof(IProductConfigurationLibraryViewModel));
 			contextMenuExtender.ThrowIfNull(nameof(IProductConfigurationMapLibraryContextMenuExtender));
 			compositionService.ThrowIfNull(nameof(IProductConfigurationCompositionService));
-			productConfigurationSettingService.ThrowIfNull(nameof(IProductConfigurationSettingService));
+			productConfigurationSettingService.ThrowIfNull(nameof(IProductConfigurationSettings));
 			// The locking service is Lazy, so its value is first created when a product is set or
 			// the map closes.
-			productConfigurationLockingService.ThrowIfNull(nameof(IProductConfigurationLockingService));
+			productConfigurationLockingService.ThrowIfNull(nameof(ILibraryProductManager));
 			selectionListValueController.ThrowIfNull(nameof(IAllowedValuesConfigMapPopupController));
 
 			fConfigurationElementService = productConfigurationService;
@@ -142,7 +143,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			}
 			// A non-empty result is the user currently editing this product. The map then keeps
 			// its previous product, and no lock or timer is started.
-			string message = fProductConfigurationLockingService.Value.GetUserNameWhoIsUsingConfiguration(productLib);
+			string message = fProductConfigurationLockingService.Value.GetProductKey(productLib);
 			if (message.IsNotNullOrWhiteSpace())
 			{
 				FormDialog.ShowWarningDialog(fProductConfigurationMapUC.ParentForm,
@@ -152,8 +153,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 			// Any lock this session already holds is released before the new product is locked, so
 			// switching products never leaves the previous one locked.
-			fProductConfigurationLockingService.Value.ReleaseLockProduct();
-			fProductConfigurationLockingService.Value.LockProduct(productLib);
+			fProductConfigurationLockingService.Value.Refresh();
+			fProductConfigurationLockingService.Value.Attach(productLib);
 
 			StartLockingTimer(fProductConfigurationMapUC);
 			// ProductConfiguration is read through fLibraryProduct, so this assignment must come
@@ -170,7 +171,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		private void StartLockingTimer(ISynchronizeInvoke syncItem)
 		{
 			fProductLockTimer.Stop();
-			fProductLockTimer.Interval = fProductConfigurationLockingService.Value.LockingTimeMinutes * 0.8;
+			fProductLockTimer.Interval = fProductConfigurationLockingService.Value.ProductCount * 0.8;
 			// The timer raises Elapsed through this object, so the lock refresh runs on the thread
 			// that owns the map control rather than on a pool thread.
 			fProductLockTimer.SynchronizingObject = syncItem;
@@ -179,14 +180,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		private void ProductLockTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
 		{
-			fProductConfigurationLockingService.Value.LockProduct(fLibraryProduct);
+			fProductConfigurationLockingService.Value.Attach(fLibraryProduct);
 		}
 
 		public void MapClosing()
 		{
 			// The lock is released first, and the refresh timer is then stopped so it cannot lock
 			// the product again.
-			fProductConfigurationLockingService.Value.ReleaseLockProduct();
+			fProductConfigurationLockingService.Value.Refresh();
 			fProductLockTimer?.Stop();
 		}
 
@@ -277,7 +278,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		private bool IsAcceptingProductConfigurationElementParent(AcceptConnectDiagramItemsEventArgs e)
 		{
 			return e.SourceElements.All(sourceElement =>
-				fConfigurationElementService.AcceptingProductConfigurationElementParentElement(
+				fConfigurationElementService.CanMoveElement(
 					sourceElement.ProductConfigurationElement,
 					e.TargetElement.ProductConfigurationElement));
 		}
@@ -288,13 +289,13 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			// sources are linked.
 			if (e.SourceElements == null || e.SourceElements.Any(sourceElement =>
 				sourceElement?.ProductConfigurationElement == null || e.TargetElement == null ||
-				!fConfigurationElementService.IsUniqueComposition(sourceElement.ProductConfigurationElement,
+				!fConfigurationElementService.ContainsAllElements(sourceElement.ProductConfigurationElement,
 					e.TargetElement.Children.Select(c => c.ProductConfigurationElement))))
 			{
 				return;
 			}
 
-			e.SourceElements.ForEach(sourceElement => fConfigurationElementService.LinkConfigurationElements(
+			e.SourceElements.ForEach(sourceElement => fConfigurationElementService.MoveElement(
 				sourceElement.ProductConfigurationElement, e.TargetElement.ProductConfigurationElement));
 			UpdateViewModel(true);
 		}
@@ -312,7 +313,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		}
 		private void RemoveProductConfigurationElement(IReadOnlyCollection<IProductConfigurationElement> productConfigurationElements)
 		{
-			fConfigurationElementService.RemoveProductConfigurationElements(ProductConfiguration,
+			fConfigurationElementService.RemoveElements(ProductConfiguration,
 				productConfigurationElements);
 			OnConfigurationElementRemoved?.Invoke(this, EventArgs.Empty);
 			UpdateViewModel(true);
@@ -344,7 +345,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			}
 			// All compositions are removed for every item before any token setting is removed.
 			productItems.ForEach(item => fCompositionService.RemoveCompositions(ProductConfiguration, item));
-			productItems.ForEach(item => fProductConfigurationSettingService.RemoveTokenSetting(ProductConfiguration, item));
+			productItems.ForEach(item => fProductConfigurationSettingService.ClearSettings(ProductConfiguration, item));
 		}
 
 		private bool IsElementInConfiguration(ItemsEventArgs<IProductConfigurationViewElement> viewElements)
@@ -430,7 +431,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 				// When adding, a non-lookup attribute only updates targets that already contain
 				// it. Lookup attributes update every target.
 				if (isAddingAttribute &&
-					!fConfigurationElementService.ContainsValueAttribute(target.ProductConfigurationElement, attribute,
+					!fConfigurationElementService.IsAttributeAllowed(target.ProductConfigurationElement, attribute,
 						ProductConfiguration) && attribute is not IAttributeLookUp)
 				{
 					continue;
@@ -442,12 +443,12 @@ namespace Fentavex.TypicalManager.Client.Controllers
 				values ??= GetValues(attribute, target, selectedViewElements, isAddingAttribute).ToList();
 				// Existing children of the same definition whose text is not among the new values
 				// are removed before the values are added.
-				fConfigurationElementService.RemoveProductConfigurationElements(ProductConfiguration,
+				fConfigurationElementService.RemoveElements(ProductConfiguration,
 					GetElementsToRemove(target, attribute, values));
 				RefreshPropertiesView?.Invoke(this, EventArgs.Empty);
 				foreach (object value in values)
 				{
-					fConfigurationElementService.AddValueAttribute(ProductConfiguration, target.ProductConfigurationElement, attribute, value);
+					fConfigurationElementService.CreateChildElement(ProductConfiguration, target.ProductConfigurationElement, attribute, value);
 				}
 			}
 		}
@@ -465,7 +466,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                         element => element.ProductConfigurationElement?.ValueAttribute?.DefinitionId == attributeBase.DefinitionId)
                     .Select(viewElement => viewElement.ProductConfigurationElement);
 
-            fConfigurationElementService.RemoveProductConfigurationElements(ProductConfiguration,
+            fConfigurationElementService.RemoveElements(ProductConfiguration,
                 productConfigurationElements);
 			}
 
@@ -474,7 +475,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		{
 			if (attribute is not IAttributeLookUp attributeLookUp)
 			{
-				return fConfigurationElementService.GetDefaultAttributeValue(attribute);
+				return fConfigurationElementService.GetAttributeValues(attribute);
 			}
 
 			// The selection dialog opens when picking values for existing elements, or when there
@@ -492,12 +493,12 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 			if (!attributeLookUp.AllowedLookUpValues.HasItems())
 			{
-				return fConfigurationElementService.GetDefaultAttributeValue(attribute)
+				return fConfigurationElementService.GetAttributeValues(attribute)
 					.Where(attributeValue => attributeLookUp.AllowedLookUpValues
 						.Select(x => x.LookUpListItem.DisplayText).Contains(attributeValue));
 			}
 
-			return fConfigurationElementService.GetDefaultAttributeValue(attribute);
+			return fConfigurationElementService.GetAttributeValues(attribute);
 
 		}
 
@@ -530,7 +531,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		private IProductConfigurationViewElement[] GetAcceptedAttachAttributeToConfiguration(IEnumerable<IProductConfigurationViewElement> targets, IEnumerable<IFentavexBase> sources)
 		{
-			return targets.Where(t => fConfigurationElementService.CanAttachAttributeToValueAttribute(t.ProductConfigurationElement, sources, ProductConfiguration)).ToArray();
+			return targets.Where(t => fConfigurationElementService.IsValidForPath(t.ProductConfigurationElement, sources, ProductConfiguration)).ToArray();
 		}
 
 		private void DoLinkProductItemsToLabel(object sender, IReadOnlyCollection<IFentavexBase> sources)
@@ -552,7 +553,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			}
 			else if (e.HitItem is IDiagramShapeAttachButton)
 			{
-				e.AcceptSources = fConfigurationElementService.CanAttachAttributeToValueAttribute(
+				e.AcceptSources = fConfigurationElementService.IsValidForPath(
 					e.Target?.ProductConfigurationElement, e.Sources, ProductConfiguration);
 			}
 			else if (AreRootItems(e.Sources) && AcceptRecords != null)
@@ -562,7 +563,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			}
 			else
 			{
-				e.AcceptSources = fConfigurationElementService.CanAddProductConfigurationElement(e.Target?.ProductConfigurationElement, e.Sources, ProductConfiguration);
+				e.AcceptSources = fConfigurationElementService.CanApplyToBases(e.Target?.ProductConfigurationElement, e.Sources, ProductConfiguration);
 			}
 		}
 
@@ -576,7 +577,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 					fLibraryProduct.Product.Attributes.FirstOrDefault(x =>
 						x.DefinitionId == target.ProductConfigurationElement.ValueAttribute.DefinitionId);
 
-				fConfigurationElementService.AddValueAttribute(ProductConfiguration,
+				fConfigurationElementService.CreateChildElement(ProductConfiguration,
 					target.ProductConfigurationElement.Parent, attributeBase, e.Value);
 			}
 			UpdateViewModel(true);

@@ -11,6 +11,7 @@ using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.UserControls.TabViewUC;
 using Fentavex.TypicalManager.Client.Interfaces.SoftwareLocationDetails;
+using Fentavex.TypicalManager.Services;
 using Res = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
@@ -21,7 +22,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     /// </summary>
     public class ScadaLocationDetailsController : SoftwareLocationDetailsController<ISelectionTypicalScada>, IScadaLocationDetailsController
     {
-        public ScadaLocationDetailsController(IAnalyticsManager analyticsManager, IAttributeController attributeController, ISoftwareLocationDetailsDisplayFieldsBuilder softwareLocationDetailsDisplayFieldsBuilder, IProjectTypicalsScadaDisplayFieldsBuilder projectTypicalsScadaDisplayFieldsBuilder, ISoftwareLocationService softwareLocationService, ISoftwareService softwareService, ITemplateService templateService) :
+        public ScadaLocationDetailsController(IAnalyticsManager analyticsManager, IAttributeController attributeController, ISoftwareLocationDetailsDisplayFieldsBuilder softwareLocationDetailsDisplayFieldsBuilder, IProjectTypicalsScadaDisplayFieldsBuilder projectTypicalsScadaDisplayFieldsBuilder, ILocationLevelProvider softwareLocationService, ITemplateProvider softwareService, IFilteredTemplateProvider templateService) :
             base(analyticsManager, attributeController, softwareLocationDetailsDisplayFieldsBuilder, softwareLocationService, softwareService, templateService)
         {
             // This builder is kept only for GetDisplayFieldsProjectTypicals; the other
@@ -77,19 +78,19 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             // Visibility settings are ignored, so every SCADA template is listed whatever its
             // setting.
-            return TemplateService.GetAllTemplateScadas(ignoreVisibilitySettings: true);
+            return TemplateService.GetScadaTemplatesFiltered(true);
         }
         protected override IEnumerable<ISelectionTypicalScada> GetAllTypicalsUnassignedLocation(string manufacturer)
         {
-            return SoftwareService.GetAllSelectionTypicalScadasUnassignedLocation(manufacturer);
+            return SoftwareService.FindScadaSelections(manufacturer);
         }
         protected override List<GridField> GetDisplayFieldsProjectTypicals() => ProjectTypicalsScadaDisplayFieldsBuilder.GetDisplayFieldsProjectTypicals();
-        protected override object GetLocationLevels() => SoftwareLocationService.GetScadaLocationLevels();
+        protected override object GetLocationLevels() => SoftwareLocationService.GetScadaLevels();
         /// <summary>
         /// Uses the same unassigned-location query as GetAllTypicalsUnassignedLocation, flattened
         /// by GetAllProjectTypicals.
         /// </summary>
-        protected override IEnumerable<ISelectionTypicalSoftware> GetProjectTypicalsDetailDataSource(string manufacturer) => SoftwareService.GetAllSelectionTypicalScadasUnassignedLocation(manufacturer).GetAllProjectTypicals();
+        protected override IEnumerable<ISelectionTypicalSoftware> GetProjectTypicalsDetailDataSource(string manufacturer) => SoftwareService.FindScadaSelections(manufacturer).GetAllProjectTypicals();
         protected override TabPage GetTabPageSoftwareTemplates() => new TabPage
         {
             Name = Res.Caption_ScadaTemplates,
@@ -103,7 +104,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         protected override bool IsActiveProjectPresent => BusinessServices.ProjectService.IsActiveProjectScadaLocationFormatPresent();
         protected override IEnumerable<ISelectionTypicalScada> DivideProjectTypicals(List<ISelectionTypicalScada> typicals, out string message, UpdateProgressDelegate progressHandler)
         {
-            return SoftwareLocationService.AutoDivideProjectTypicalScadas(typicals, out message, UpdateAutoDivideProgress);
+            return SoftwareLocationService.FilterScadaTypicals(typicals, out message, UpdateAutoDivideProgress);
         }
         protected override void DoTreeListNodeChanged(object sender, IType nodeItem)
         {
@@ -156,7 +157,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private IEnumerable<ITemplateSoftware> GetLibraryScadaTemplatesWithoutPlugin()
         {
-            var templates = SoftwareService.GetLibraryScadaTemplatesWithoutPlugin();
+            var templates = SoftwareService.GetAllScadaTemplates();
             return templates;
         }
     }

@@ -6,6 +6,7 @@ using Fentavex.TypicalManager.Client.Interfaces.Location;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Interface;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -15,7 +16,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     /// </summary>
     public class ScadaLocationTabController : SoftwareLocationTabController, IScadaLocationTabController
     {
-        public ScadaLocationTabController(IScadaLocationTabManufacturerBuilder scadaLocationTabManufacturerBuilder, ISoftwareService softwareService) :
+        public ScadaLocationTabController(IScadaLocationTabManufacturerBuilder scadaLocationTabManufacturerBuilder, ITemplateProvider softwareService) :
             base(scadaLocationTabManufacturerBuilder, softwareService, TmFunctions.Project_Maintenance_ScadaLocations)
         {
         }
@@ -48,7 +49,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         protected override bool HasAnyTypicalsOfManufacturer(string manufacturer)
         {
             // Any() stops at the first unassigned typical, so this only tests whether one exists.
-            return SoftwareService.GetSelectionTypicalScadasUnassignedLocation(manufacturer).Any();
+            return SoftwareService.GetScadaSelections(manufacturer).Any();
         }
 
         protected override void StoreOpenTabToUserSettings(string tab)

@@ -22,6 +22,7 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.TreeView;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -31,7 +32,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         public ScadaLocationTabManufacturerController(string manufacturer,
             ISoftwareLocationTabManufacturerDisplayFieldsBuilder softwareLocationSelectionValidationDisplayFieldsBuilder,
-            Lazy<ISoftwareLocationService> softwareLocationService, ISoftwareService softwareService,
+            Lazy<ILocationLevelProvider> softwareLocationService, ITemplateProvider softwareService,
             ITreeViewService treeViewService) : base(manufacturer, softwareLocationSelectionValidationDisplayFieldsBuilder, softwareLocationService, softwareService, treeViewService)
         {
         }

@@ -20,6 +20,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -37,17 +38,17 @@ namespace Fentavex.TypicalManager.Client.Controllers
             IAnalyticsManager analyticsManager,
             IAttributeController attributeController,
             ISoftwareLocationDetailsDisplayFieldsBuilder locationLevelDisplayFieldsBuilder,
-            ISoftwareLocationService softwareLocationService,
-            ISoftwareService softwareService,
-            ITemplateService templateService
+            ILocationLevelProvider softwareLocationService,
+            ITemplateProvider softwareService,
+            IFilteredTemplateProvider templateService
         ) : base(GuiView.Details)
         {
             AnalyticsManager = analyticsManager.EnsureArgIsNotNull(nameof(IAnalyticsManager));
             AttributeController = attributeController.EnsureArgIsNotNull(nameof(IAttributeController));
             SoftwareLocationDetailsDisplayFieldsBuilder = locationLevelDisplayFieldsBuilder.EnsureArgIsNotNull(nameof(ISoftwareLocationDetailsDisplayFieldsBuilder));
-            SoftwareLocationService = softwareLocationService.EnsureArgIsNotNull(nameof(ISoftwareLocationService));
-            SoftwareService = softwareService.EnsureArgIsNotNull(nameof(ISoftwareService));
-            TemplateService = templateService.EnsureArgIsNotNull(nameof(ITemplateService));
+            SoftwareLocationService = softwareLocationService.EnsureArgIsNotNull(nameof(ILocationLevelProvider));
+            SoftwareService = softwareService.EnsureArgIsNotNull(nameof(ITemplateProvider));
+            TemplateService = templateService.EnsureArgIsNotNull(nameof(IFilteredTemplateProvider));
         }
 
         IBaseUC[] ISoftwareLocationDetailsController.CreateDetailViews(int formTag)

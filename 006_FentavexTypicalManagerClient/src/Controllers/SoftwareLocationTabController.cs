@@ -9,6 +9,8 @@ using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Services;
+using static Fentavex.TypicalManager.Client.UserControls.TabViewUC;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -24,12 +26,12 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject.IProject Project
             => fProject ?? (fProject = BusinessServices.ProjectService.ActiveProject);
 
-        protected SoftwareLocationTabController(ISoftwareLocationTabManufacturerBuilder builder, ISoftwareService softwareService, TmFunctions tmFunction)
+        protected SoftwareLocationTabController(ISoftwareLocationTabManufacturerBuilder builder, ITemplateProvider softwareService, TmFunctions tmFunction)
             : base(GuiView.Detail)
         {
             fManufacturerControllers = new Dictionary<string, ISoftwareLocationTabManufacturerController>();
             SoftwareLocationTabManufacturerBuilder = builder.EnsureNotNull("ISoftwareLocationTabManufacturerBuilder");
-            SoftwareService = softwareService.EnsureNotNull("ISoftwareService");
+            SoftwareService = softwareService.EnsureNotNull("ITemplateProvider");
             FormTag = (int)tmFunction;
         }
 

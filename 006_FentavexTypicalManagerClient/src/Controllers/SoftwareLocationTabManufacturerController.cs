@@ -8,7 +8,6 @@ using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Common.UI.Events;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
-using Fentavex.TypicalManager.Common.UI.GuiSupport.Exceptions;
 using Fentavex.TypicalManager.Common.UI.Interfaces.TreeView;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Client.Interfaces;
@@ -19,6 +18,8 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList;
+using Fentavex.TypicalManager.Services;
+using static Fentavex.TypicalManager.Client.UserControls.TabViewUC;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -30,13 +31,13 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// </summary>
         protected readonly List<Guid> fNewlyLinkedTypicals = new List<Guid>();
 
-        protected SoftwareLocationTabManufacturerController(string manufacturer, ISoftwareLocationTabManufacturerDisplayFieldsBuilder softwareLocationTabManufacturerDisplayFieldsBuilder, Lazy<ISoftwareLocationService> softwareLocationService, ISoftwareService softwareService, ITreeViewService treeViewService)
+        protected SoftwareLocationTabManufacturerController(string manufacturer, ISoftwareLocationTabManufacturerDisplayFieldsBuilder softwareLocationTabManufacturerDisplayFieldsBuilder, Lazy<ILocationLevelProvider> softwareLocationService, ITemplateProvider softwareService, ITreeViewService treeViewService)
             : base(GuiView.Detail)
         {
             Manufacturer = manufacturer;
             SoftwareLocationTabManufacturerDisplayFieldsBuilder = softwareLocationTabManufacturerDisplayFieldsBuilder.EnsureNotNull("ISoftwareLocationTabManufacturerDisplayFieldsBuilder");
-            SoftwareLocationService = softwareLocationService.EnsureNotNull("ISoftwareLocationService");
-            SoftwareService = softwareService.EnsureNotNull("ISoftwareService");
+            SoftwareLocationService = softwareLocationService.EnsureNotNull("ILocationLevelProvider");
+            SoftwareService = softwareService.EnsureNotNull("ITemplateProvider");
             TreeViewService = treeViewService.EnsureNotNull("ITreeViewService");
         }
 
@@ -189,7 +190,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private void OnUnlock(List<IFentavexBase> selectedItems)
         {
-            SoftwareLocationService.Value.Unlock(selectedItems);
+            SoftwareLocationService.Value.DeleteBasics(selectedItems);
             // Saved before refreshing, so the refreshed rows show the stored lock state.
             DoSaveAll();
             TabUC.RefreshSelection();
@@ -197,7 +198,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private void OnLock(List<IFentavexBase> selectedItems)
         {
-            SoftwareLocationService.Value.Lock(selectedItems);
+            SoftwareLocationService.Value.SaveBasics(selectedItems);
             DoSaveAll();
             TabUC.RefreshSelection();
         }

@@ -24,7 +24,7 @@ namespace Fentavex.TypicalManager.Client.Forms
 
         #region ProductConfigurationLibraryForm()
 
-        public ProductConfigurationLibraryForm(IButtonPanelBuilder buttonPanelBuilder, TmUserSettingService userSettingService)
+        public ProductConfigurationLibraryForm(IButtonPanelBuilder buttonPanelBuilder, IUserSettingService userSettingService)
             : base(buttonPanelBuilder, userSettingService, TmForms.ProductConfigurationLibraryForm)
         {
             fPreviousDeviceName = string.Empty;

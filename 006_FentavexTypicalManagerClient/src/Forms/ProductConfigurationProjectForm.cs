@@ -12,7 +12,7 @@ namespace Fentavex.TypicalManager.Client.Forms
     {
         #region ProductConfigurationProjectForm()
 
-        public ProductConfigurationProjectForm(IButtonPanelBuilder buttonPanelBuilder, TmUserSettingService userSettingService)
+        public ProductConfigurationProjectForm(IButtonPanelBuilder buttonPanelBuilder, IUserSettingService userSettingService)
             : base(buttonPanelBuilder, userSettingService, TmForms.ProductConfigurationProjectForm)
         {
         }

@@ -5,6 +5,7 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.TreeView;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Ninject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.TreeView
 {
@@ -38,7 +39,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
 				case TreeViewTypes.SoftwareLocationConfigurations:
 					// Both software location kinds share one class. The passed view kind is what
 					// tells them apart, and the manufacturer is used only here.
-					return new TreeViewSoftwareLocation(treeViewType, rootObject, manufacturer, ServiceLocator.Get<ISoftwareLocationService>());
+					return new TreeViewSoftwareLocation(treeViewType, rootObject, manufacturer, ServiceLocator.Get<ILocationLevelProvider>());
 				case TreeViewTypes.IoPanel:
 					return new TreeViewIoPanel(treeViewType, rootObject);
 				case TreeViewTypes.IoPosition:

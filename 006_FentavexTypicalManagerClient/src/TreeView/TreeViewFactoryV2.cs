@@ -5,6 +5,7 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.TreeView;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using System;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.TreeView
 {
@@ -14,9 +15,9 @@ namespace Fentavex.TypicalManager.Client.TreeView
         /// The software location service is held lazily and is created only when a software
         /// location tree is first requested.
         /// </summary>
-        public TreeViewFactoryV2(Lazy<ISoftwareLocationService> softwareLocationService)
+        public TreeViewFactoryV2(Lazy<ILocationLevelProvider> softwareLocationService)
         {
-            SoftwareLocationService = TypicalManager.Utils.Argument.NotNull(softwareLocationService, nameof(ISoftwareLocationService));
+            SoftwareLocationService = TypicalManager.Utils.Argument.NotNull(softwareLocationService, nameof(ILocationLevelProvider));
         }		
 
 		/// <summary>

@@ -10,6 +10,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
     using Utils;
     using Visitors;
     using System.Linq;
+    using Fentavex.TypicalManager.Services;
 
     /// <summary>Description of the SoftwareLocationTreeViewCollection.</summary>
     internal partial class TreeViewSoftwareLocation
@@ -23,7 +24,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
         /// <param name="treeViewType">Type of the tree view.</param>
         /// <param name="rootObject">The root object.</param>
         /// <param name="manufacturer"></param>
-        internal TreeViewSoftwareLocation(TreeViewTypes treeViewType, IFentavexBase rootObject, string manufacturer, ISoftwareLocationService softwareLocationService)
+        internal TreeViewSoftwareLocation(TreeViewTypes treeViewType, IFentavexBase rootObject, string manufacturer, ILocationLevelProvider softwareLocationService)
                 : base(treeViewType, rootObject)
         {
             // The three visitors are created once per tree, and each one serves exactly one group
@@ -149,9 +150,9 @@ namespace Fentavex.TypicalManager.Client.TreeView
             switch (TreeViewType)
             {
                 case TreeViewTypes.SoftwareLocationLogical:
-                    return SoftwareLocationService.GetLogicalLocation(project, Manufacturer).ToList();
+                    return SoftwareLocationService.GetLogicalLocations(project, Manufacturer).ToList();
                 case TreeViewTypes.SoftwareLocationScada:
-                    return SoftwareLocationService.GetScadaLocation(project, Manufacturer).ToList();
+                    return SoftwareLocationService.GetScadaLocations(project, Manufacturer).ToList();
             }
 
             return null;

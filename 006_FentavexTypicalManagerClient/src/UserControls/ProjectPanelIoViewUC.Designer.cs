@@ -16,6 +16,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
     using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 
     using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+    using Panel = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Panel;
 
     using Fentavex.TypicalManager.Client.UserControls.Base;
 

@@ -2,6 +2,7 @@ using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Service;
 using System;
 using Fentavex.TypicalManager.Client.Controllers;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Builders.Controllers
 {
@@ -18,7 +19,7 @@ namespace Fentavex.TypicalManager.Client.Builders.Controllers
         /// <param name="softwareLocationService"></param>
         /// <param name="softwareService"></param>
         /// <param name="treeViewService"></param>
-        public LogicalLocationTabManufacturerBuilder(ISoftwareLocationTabManufacturerDisplayFieldsBuilder softwareLocationTabManufacturerDisplayFieldsBuilder, Lazy<ISoftwareLocationService> softwareLocationService, ISoftwareService softwareService, ITreeViewService treeViewService) : base(softwareLocationTabManufacturerDisplayFieldsBuilder, softwareLocationService, softwareService, treeViewService)
+        public LogicalLocationTabManufacturerBuilder(ISoftwareLocationTabManufacturerDisplayFieldsBuilder softwareLocationTabManufacturerDisplayFieldsBuilder, Lazy<ILocationLevelProvider> softwareLocationService, ITemplateProvider softwareService, ITreeViewService treeViewService) : base(softwareLocationTabManufacturerDisplayFieldsBuilder, softwareLocationService, softwareService, treeViewService)
         {
         }
 

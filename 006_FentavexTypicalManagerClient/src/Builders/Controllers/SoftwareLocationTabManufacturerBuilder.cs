@@ -3,6 +3,7 @@ using Fentavex.TypicalManager.Client.Business;
 using Fentavex.TypicalManager.Client.Events;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Interface.DataLayer;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Builders.Controllers
 {
@@ -25,8 +26,8 @@ namespace Fentavex.TypicalManager.Client.Builders.Controllers
 
         protected SoftwareLocationTabManufacturerBuilder(
             ISoftwareLocationTabManufacturerDisplayFieldsBuilder softwareLocationTabManufacturerDisplayFieldsBuilder,
-            Lazy<ISoftwareLocationService> softwareLocationService,
-            ISoftwareService softwareService,
+            Lazy<ILocationLevelProvider> softwareLocationService,
+            ITemplateProvider softwareService,
             ITreeViewService treeViewService)
         {
             SoftwareLocationTabManufacturerDisplayFieldsBuilder =

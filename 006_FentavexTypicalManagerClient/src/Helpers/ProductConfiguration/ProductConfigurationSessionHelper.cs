@@ -4,14 +4,15 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Utils;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Helpers.ProductConfiguration
 {
     public partial class ProductConfigurationSessionHelper : IProductConfigurationSessionHelper
     {
-        public ProductConfigurationSessionHelper(IAttributeLookUpService attributeLookupService)
+        public ProductConfigurationSessionHelper(IAttributeLookUpItemListRepository attributeLookupService)
         {
-            NotNull.IsNotNull(attributeLookupService, nameof(IAttributeLookUpService));
+            NotNull.IsNotNull(attributeLookupService, nameof(IAttributeLookUpItemListRepository));
             AttributeLookupService = attributeLookupService;
         }
 
@@ -20,7 +21,7 @@ namespace Fentavex.TypicalManager.Client.Helpers.ProductConfiguration
             NotNull.IsNotNull(contextSession, nameof(IContextSession));
             // ToList resolves the session instances once, so the Reload below and the text query
             // use the same objects.
-            var lookupItemLists = AttributeLookupService.GetLookUpItemsList()
+            var lookupItemLists = AttributeLookupService.GetItemLists()
                                                        .Select(contextSession.GetEntityInSession<IAttributeLookUpItemList>)
                                                        .ToList();
 

@@ -12,6 +12,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessService;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.TreeView.Visitors
 {
@@ -23,7 +24,7 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
     {
         private readonly IProjectConfigurationHelper fProjectConfigurationHelper;
         private readonly ILinkerService fLinkerService;
-        private IIoService fIoService;
+        private IModuleIoProvider fIoService;
         private IEnumerable<InstanceModuleIo> fIoModuleIos;
 
         public VisitorHardwareStructureHardwareProduct([NotNull] IProjectConfigurationHelper projectConfigurationHelper,
@@ -38,15 +39,15 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
         /// <summary>
         /// The I/O service is resolved from ServiceLocator on first use and then reused.
         /// </summary>
-        private IIoService IoService =>
-            fIoService ?? (fIoService = ServiceLocator.GetService<IIoService>());
+        private IModuleIoProvider IoService =>
+            fIoService ?? (fIoService = ServiceLocator.GetService<IModuleIoProvider>());
 
         /// <summary>
         /// GetIoModuleInstances is called only once per visitor. Later calls reuse the stored
         /// sequence and filter it again.
         /// </summary>
         private IEnumerable<InstanceModuleIo> IoModules => fIoModuleIos ??
-                                                           (fIoModuleIos = IoService.GetIoModuleInstances()
+                                                           (fIoModuleIos = IoService.GetAllModuleIos()
                                                                .OfType<InstanceModuleIo>());
 
         public object GetCellValue(TreeViewTypes type, string dataFieldName, HardwareProduct target)

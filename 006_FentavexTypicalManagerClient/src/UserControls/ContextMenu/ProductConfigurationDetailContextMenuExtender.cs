@@ -11,6 +11,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
+using Fentavex.TypicalManager.Services;
 using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
@@ -22,15 +23,15 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
     /// </summary>
     public class ProductConfigurationDetailContextMenuExtender : IProductConfigurationDetailContextMenuExtender
     {
-        private readonly IProductConfigurationSettingService fProductConfigurationSettingService;
+        private readonly IProductConfigurationSettings fProductConfigurationSettingService;
         private readonly IContextMenuHelper fContextMenuHelper;
         private IProductConfiguration fProductConfiguration;
         private ProductConfigurationType fProductConfigurationType;
         public ProductConfigurationDetailContextMenuExtender(
-            IProductConfigurationSettingService productConfigurationSettingService,
+            IProductConfigurationSettings productConfigurationSettingService,
             IContextMenuHelper contextMenuHelper)
         {
-            ArgumentChecker.ThrowIfNull(productConfigurationSettingService, nameof(IProductConfigurationSettingService));
+            ArgumentChecker.ThrowIfNull(productConfigurationSettingService, nameof(IProductConfigurationSettings));
             ArgumentChecker.ThrowIfNull(contextMenuHelper, nameof(IContextMenuHelper));
 
             fProductConfigurationSettingService = productConfigurationSettingService;
@@ -188,15 +189,15 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
         /// </summary>
         private bool IsModulesChecked(IEnumerable<object> items)
         {
-            return items.Any(item => item is IFentavexBase fentavexBase && fProductConfigurationSettingService.GetSettingsTypes(fProductConfiguration, fentavexBase).Any(x => x is ProductConfigurationSettingType.SelectionProductInterfaceDefaultOff or ProductConfigurationSettingType.ModuleDefaultOff));
+            return items.Any(item => item is IFentavexBase fentavexBase && fProductConfigurationSettingService.GetSettingTypes(fProductConfiguration, fentavexBase).Any(x => x is ProductConfigurationSettingType.SelectionProductInterfaceDefaultOff or ProductConfigurationSettingType.ModuleDefaultOff));
         }
         private bool IsTypicalsChecked(IEnumerable<object> items)
         {
-            return GetSelectedItems(items.ToList()).Any(item => item is IFentavexBase fentavexBase && fProductConfigurationSettingService.GetSettingsTypes(fProductConfiguration, fentavexBase).Any(x => x is ProductConfigurationSettingType.TypicalObjectTypeDefaultOff or ProductConfigurationSettingType.TypicalNumberRangeDefaultOff));
+            return GetSelectedItems(items.ToList()).Any(item => item is IFentavexBase fentavexBase && fProductConfigurationSettingService.GetSettingTypes(fProductConfiguration, fentavexBase).Any(x => x is ProductConfigurationSettingType.TypicalObjectTypeDefaultOff or ProductConfigurationSettingType.TypicalNumberRangeDefaultOff));
         }
         private bool IsAttributesChecked(IEnumerable<object> items)
         {
-            return GetSelectedItems(items.ToList()).Any(item => item is IFentavexBase fentavexBase && fProductConfigurationSettingService.GetSettingsTypes(fProductConfiguration, fentavexBase).Any(x => x is ProductConfigurationSettingType.TypicalAttributeDefaultOff or ProductConfigurationSettingType.AttributeDefaultOff or ProductConfigurationSettingType.SelectionProductInterfaceAttributeDefaultOff or ProductConfigurationSettingType.SelectionModuleAttributeDefaultOff));
+            return GetSelectedItems(items.ToList()).Any(item => item is IFentavexBase fentavexBase && fProductConfigurationSettingService.GetSettingTypes(fProductConfiguration, fentavexBase).Any(x => x is ProductConfigurationSettingType.TypicalAttributeDefaultOff or ProductConfigurationSettingType.AttributeDefaultOff or ProductConfigurationSettingType.SelectionProductInterfaceAttributeDefaultOff or ProductConfigurationSettingType.SelectionModuleAttributeDefaultOff));
         }
 
         private void ConfigureDefaultOff(IEnumerable<object> items)

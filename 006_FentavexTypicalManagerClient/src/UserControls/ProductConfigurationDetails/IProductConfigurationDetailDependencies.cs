@@ -12,4 +12,6 @@ public interface IProductConfigurationDetailDependencies
     /// Holds only the product link controller.
     /// </summary>
     IProductLinkController ProductLinkController { get; }
+
+    ILibraryProductDataService LibraryProductDataService { get; }
 }

@@ -24,6 +24,7 @@ using Fentavex.TypicalManager.Client.Components.GridControl;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Client.UserControls.ContextMenu;
+using Fentavex.TypicalManager.Services;
 using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers.Modules.Document
@@ -45,8 +46,8 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Document
             ImportDocumentService = ServiceLocator.Resolve<Lazy<IImportDocumentService>>();
             ModuleContextMenuExtender = ServiceLocator.Resolve<IModuleContextMenuExtender>();
             CreateModulesFormController = ServiceLocator.Resolve<Interfaces.ICreateModulesFormController>();
-            ModuleDocumentService = ServiceLocator.Resolve<Interfaces.Services.IModuleDocumentService>();
-            TemplateTypeDocumentService = ServiceLocator.Resolve<Interfaces.Services.ITemplateTypeDocumentService>();
+            ModuleDocumentService = ServiceLocator.Resolve<IModuleProvider<IModuleDocument>>();
+            TemplateTypeDocumentService = ServiceLocator.Resolve<IDocumentTypeLocationProvider>();
             ButtonPanelBuilder = ServiceLocator.Resolve<IButtonPanelBuilder>();
             ServiceLocator.Resolve<Fentavex.TypicalManager.Common.UI.GuiSupport.PolicyEnforcer>();
 
@@ -347,11 +348,11 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Document
             var availableLocationsDictionary = new Dictionary<IDocumentType, IEnumerable<ILocationFormatLevelDocument>>();
             foreach (var documentType in BusinessServices.Document.GetDocumentTypes())
             {
-                var locationFormatLevelDocuments = TemplateTypeDocumentService.GetLocationFormatLevelDocuments(documentType);
+                var locationFormatLevelDocuments = TemplateTypeDocumentService.GetLocationFormatLevels(documentType);
                 availableLocationsDictionary.Add(documentType, locationFormatLevelDocuments);
             }
 
-            CreateModulesFormController.ShowForm(TemplateTypeDocumentService.GetStartingLocationFormatLevelDocumentList(BusinessServices.Data.CurrentSession), typicals, ModulePermission.Create, availableLocationsDictionary);
+            CreateModulesFormController.ShowForm(TemplateTypeDocumentService.GetTemplateTypes(BusinessServices.Data.CurrentSession), typicals, ModulePermission.Create, availableLocationsDictionary);
         }
 
         private void OnCreateModule(object sender, ItemEventArgs<ModuleBaseDto> e)
@@ -369,7 +370,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Document
             DoSaveAll();
             CreateModulesFormController.CloseForm();
             // Reloads with the same flag as BuildForm, replacing the grid's data source.
-            ModuleBaseUC.GridControl.DataSource = ModuleDocumentService.GetModulesDocument(BusinessServices.Data.CurrentSession, false);
+            ModuleBaseUC.GridControl.DataSource = ModuleDocumentService.GetModules(BusinessServices.Data.CurrentSession, false);
             ModuleBaseUC.SetActiveRow(createdModules.Last());
         }
 
@@ -380,13 +381,13 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Document
             // module holding all of them.
             if (moduleBaseDto.HasTypicalOwnModule)
             {
-                List<Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject.IModuleDocument> modules = ModuleDocumentService.CreateModulesDocument(BusinessServices.Data.CurrentSession, moduleBaseDto).ToList();
+                List<Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject.IModuleDocument> modules = ModuleDocumentService.LoadModules(BusinessServices.Data.CurrentSession, moduleBaseDto).ToList();
                 ShowIgnoredTypicals(modules, moduleBaseDto);
                 result.AddRange(modules);
             }
             else
             {
-                result.Add(ModuleDocumentService.CreateModuleDocument(BusinessServices.Data.CurrentSession, moduleBaseDto));
+                result.Add(ModuleDocumentService.CreateModule(BusinessServices.Data.CurrentSession, moduleBaseDto));
             }
             return result;
         }

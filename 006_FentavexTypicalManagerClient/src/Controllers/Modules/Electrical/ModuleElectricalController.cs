@@ -26,6 +26,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Client.UserControls.ContextMenu;
 using Fentavex.TypicalManager.Common.UI.Events;
+using Fentavex.TypicalManager.Services;
 using Resource = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers.Modules.Electrical
@@ -45,8 +46,8 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Electrical
             fDisplayFieldBuilder = ServiceLocator.GetInstance<IModuleElectricalDisplayFieldsBuilder>();
             ModuleContextMenuExtender = ServiceLocator.GetInstance<IModuleContextMenuExtender>();
             CreateModulesFormController = ServiceLocator.GetInstance<ICreateModulesFormController>();
-            TemplateTypeElectricalService = ServiceLocator.GetInstance<ITemplateTypeElectricalService>();
-            ModuleElectricalService = ServiceLocator.GetInstance<IModuleElectricalService>();
+            TemplateTypeElectricalService = ServiceLocator.GetInstance<ITemplateTypeManager<ITemplateTypeElectrical>>();
+            ModuleElectricalService = ServiceLocator.GetInstance<IModuleProvider<IModuleElectrical>>();
             ButtonPanelBuilder = ServiceLocator.GetInstance<IButtonPanelBuilder>();
             SetEvents();
         }
@@ -244,7 +245,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Electrical
                 return;
             }
 
-            CreateModulesFormController.ShowForm(TemplateTypeElectricalService.GetElements(BusinessServices.Data.CurrentSession), typicals, ModulePermission.FullCreateAccess, null);
+            CreateModulesFormController.ShowForm(TemplateTypeElectricalService.GetTemplateTypes(BusinessServices.Data.CurrentSession), typicals, ModulePermission.FullCreateAccess, null);
         }
 
         private void OnCreateModule(object sender, ItemEventArgs<ModuleBaseDto> e)
@@ -263,7 +264,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Electrical
             // list is not empty.
             DoSaveAll();
             CreateModulesFormController.CloseForm();
-            ModuleBaseUC.GridControl.DataSource = ModuleElectricalService.GetElements(BusinessServices.Data.CurrentSession, false);
+            ModuleBaseUC.GridControl.DataSource = ModuleElectricalService.GetModules(BusinessServices.Data.CurrentSession, false);
             ModuleBaseUC.SetActiveRow(createdModules.Last());
         }
 
@@ -274,13 +275,13 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Electrical
             // reported. Otherwise exactly one module is built.
             if (moduleBaseDto.HasTypicalOwnModule)
             {
-                var modules = ModuleElectricalService.BuildModuleFromTypicalWithOwnModule(BusinessServices.Data.CurrentSession, moduleBaseDto).ToList();
+                var modules = ModuleElectricalService.LoadModules(BusinessServices.Data.CurrentSession, moduleBaseDto).ToList();
                 ShowIgnoredTypicals(modules, moduleBaseDto);
                 moduleElectricals.AddRange(modules);
             }
             else
             {
-                moduleElectricals.Add(ModuleElectricalService.BuildModuleFromTypical(BusinessServices.Data.CurrentSession, moduleBaseDto));
+                moduleElectricals.Add(ModuleElectricalService.CreateModule(BusinessServices.Data.CurrentSession, moduleBaseDto));
             }
 
             return moduleElectricals;

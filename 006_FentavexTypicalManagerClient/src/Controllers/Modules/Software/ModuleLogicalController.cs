@@ -18,6 +18,8 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Client.UserControls;
+using Fentavex.TypicalManager.Services;
+using static Fentavex.TypicalManager.Client.UserControls.TabViewUC;
 
 namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
 {
@@ -29,7 +31,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
         {
             this.TypicalLogicalController = new TypicalLogicalController(GuiView.ActiveView);
             TypicalLogicalDisplayFieldsBuilder = ServiceLocator.Get<ITypicalLogicalDisplayFieldsBuilder>();
-            TemplateTypeLogicalService = ServiceLocator.Get<Lazy<ITemplateTypeLogicalService>>();
+            TemplateTypeLogicalService = ServiceLocator.Get<Lazy<ITemplateTypeManager<ITemplateTypeLogical>>>();
         }
 
 
@@ -188,7 +190,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
         /// <summary>
         /// Read from the current session on every access.
         /// </summary>
-        protected override IEnumerable<ITemplateTypeBase> TemplateTypes => TemplateTypeLogicalService.Value.GetObjects(BusinessServices.Data.CurrentSession);
+        protected override IEnumerable<ITemplateTypeBase> TemplateTypes => TemplateTypeLogicalService.Value.GetTemplateTypes(BusinessServices.Data.CurrentSession);
 
         public override void DoOnChanged(GridView gridView, IFentavexBase entity)
         {

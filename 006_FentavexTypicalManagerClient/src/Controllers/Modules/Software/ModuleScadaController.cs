@@ -26,18 +26,20 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
     using Fentavex.TypicalManager.Client.Interfaces;
     using Fentavex.TypicalManager.Client.UserControls;
     using Fentavex.TypicalManager.Client.UserControls.ContextMenu;
+    using Fentavex.TypicalManager.Services;
+    using static Fentavex.TypicalManager.Client.UserControls.TabViewUC;
 
     internal class ModuleScadaController : ModuleSoftwareController, IFormPresenter
     {
         internal ModuleScadaController(
             ITypicalScadaController typicalScadaController,
             ITypicalScadaDisplayFieldsBuilder typicalScadaDisplayFieldsBuilder,
-            Lazy<ITemplateTypeScadaService> templateTypeScadaService,
+            Lazy<ITemplateTypeManager<ITemplateTypeScada>> templateTypeScadaService,
             Lazy<ITypicalVariableAttributeStatusController> typicalVariableAttributeStatusController,
             Lazy<IGridColumnRefreshInUseExtender> gridColumnHeaderRefreshExtender,
             IModuleContextMenuExtender moduleContextMenuExtender,
             ICreateModulesFormController createModulesFormController,
-            IModuleScadaService moduleScadaService,
+            IModuleProvider<IModuleScada> moduleScadaService,
             IButtonPanelBuilder buttonPanelBuilder)
             : base(
             GuiView.Default,
@@ -50,7 +52,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
         {
             TypicalScadaController = typicalScadaController.EnsureNotNull(nameof(ITypicalScadaController));
             TypicalPropertiesDisplayFieldsBuilder = typicalScadaDisplayFieldsBuilder.EnsureNotNull(nameof(ITypicalScadaDisplayFieldsBuilder));
-            TemplateTypeScadaService = templateTypeScadaService.EnsureNotNull(nameof(ITemplateTypeScadaService));
+            TemplateTypeScadaService = templateTypeScadaService.EnsureNotNull(nameof(ITemplateTypeManager<ITemplateTypeScada>));
         }
 
         public void BuildForm()
@@ -191,7 +193,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
             DoSaveAll();
         }
 
-        protected override IEnumerable<ITemplateTypeBase> TemplateTypes => TemplateTypeScadaService.Value.Get(BusinessServices.Data.CurrentSession);
+        protected override IEnumerable<ITemplateTypeBase> TemplateTypes => TemplateTypeScadaService.Value.GetTemplateTypes(BusinessServices.Data.CurrentSession);
 
         public override void DoOnChanged(GridView gridView, IFentavexBase entity)
         {

@@ -22,6 +22,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Client.UserControls.ContextMenu;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
 {
@@ -37,13 +38,13 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
             Lazy<IGridColumnRefreshInUseExtender> gridColumnHeaderRefreshExtender,
             IModuleContextMenuExtender moduleContextMenuExtender,
             ICreateModulesFormController createModulesFormController,
-            IModuleService<IModuleSoftware> moduleService,
+            IModuleProvider<IModuleSoftware> moduleService,
             IButtonPanelBuilder buttonPanelBuilder)
             : base(view, typicalVariableAttributeStatusController, gridColumnHeaderRefreshExtender)
         {
             ModuleContextMenuExtender = moduleContextMenuExtender.VerifyInput(nameof(IModuleContextMenuExtender));
             CreateModulesFormController = createModulesFormController.VerifyInput(nameof(ICreateModulesFormController));
-            ModuleSoftwareService = moduleService.VerifyInput(nameof(IModuleService<IModuleSoftware>));
+            ModuleSoftwareService = moduleService.VerifyInput(nameof(IModuleProvider<IModuleSoftware>));
             ButtonPanelBuilder = buttonPanelBuilder.VerifyInput(nameof(IButtonPanelBuilder));
             // This must run after the four properties are assigned, because it subscribes to
             // events on ModuleContextMenuExtender and CreateModulesFormController.
@@ -102,7 +103,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
             // created module.
             DoSaveAll();
             CreateModulesFormController.CloseForm();
-            ModuleBaseUC.GridControl.DataSource = ModuleSoftwareService.GetAll(BusinessServices.Data.CurrentSession);
+            ModuleBaseUC.GridControl.DataSource = ModuleSoftwareService.GetModules(BusinessServices.Data.CurrentSession, false);
             ModuleBaseUC.SetActiveRow(modules.Last());
         }
 
@@ -115,13 +116,13 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
             if (moduleBaseDto.HasTypicalOwnModule)
             {
                 List<IModuleSoftware> modules
-                    = ModuleSoftwareService.CreateModule(BusinessServices.Data.CurrentSession, moduleBaseDto)
+                    = ModuleSoftwareService.LoadModules(BusinessServices.Data.CurrentSession, moduleBaseDto)
                                            .ToList();
                 ShowIgnoredTypicals(modules, moduleBaseDto);
                 ret.AddRange(modules);
             }
             else
-                ret.Add(ModuleSoftwareService.CreateModuleWithTypical(BusinessServices.Data.CurrentSession,
+                ret.Add(ModuleSoftwareService.CreateModule(BusinessServices.Data.CurrentSession,
                                                                       moduleBaseDto));
             return ret;
         }

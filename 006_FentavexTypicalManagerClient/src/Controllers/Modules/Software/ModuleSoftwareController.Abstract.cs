@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using Fentavex.TypicalManager.Common.UI.Events;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Interface.Enum;
+
+namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
+{
+    internal abstract partial class ModuleSoftwareController
+    {
+        /// <summary>
+        /// The template types offered when modules are created.
+        /// </summary>
+        protected abstract IEnumerable<ITemplateTypeBase> TemplateTypes { get; }
+
+        protected abstract ModulePermission ModulePermission { get; }
+
+        protected abstract void SetLinkedItems(TMObjectType tmType, SetLinkEventArgs e);
+    }
+}
