@@ -1,0 +1,31 @@
+namespace Fentavex.TypicalManager.Client.UserControls
+{
+    using System;
+    using Fentavex.TypicalManager.Client.UserControls.Base;
+    using static Fentavex.TypicalManager.Common.UI.GuiSupport;
+
+    /// <summary>
+    /// The I/O demand of the focused panel per I/O type and signal type.
+    /// </summary>
+    public class PanelIoOverviewUC : BaseGridUC
+    {
+        public PanelIoOverviewUC(GuiView viewMode, DragDropMode dragDropMode, Position position)
+            : base(viewMode, dragDropMode, position)
+        {
+        }
+
+        /// <summary>
+        /// Asks the owner for the rows of the focused panel; raised whenever the overview is shown.
+        /// </summary>
+        public event EventHandler OnRefreshIoOverviewDetail;
+
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible)
+            {
+                OnRefreshIoOverviewDetail?.Invoke(this, EventArgs.Empty);
+            }
+        }
+    }
+}
