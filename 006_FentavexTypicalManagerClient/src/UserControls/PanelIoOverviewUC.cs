@@ -12,20 +12,16 @@ namespace Fentavex.TypicalManager.Client.UserControls
         public PanelIoOverviewUC(GuiView viewMode, DragDropMode dragDropMode, Position position)
             : base(viewMode, dragDropMode, position)
         {
+            VisibleChanged += (sender, e) =>
+            {
+                if (Visible)
+                    OnRefreshIoOverviewDetail?.Invoke(this, EventArgs.Empty);
+            };
         }
 
         /// <summary>
         /// Asks the owner for the rows of the focused panel; raised whenever the overview is shown.
         /// </summary>
         public event EventHandler OnRefreshIoOverviewDetail;
-
-        protected override void OnVisibleChanged(EventArgs e)
-        {
-            base.OnVisibleChanged(e);
-            if (Visible)
-            {
-                OnRefreshIoOverviewDetail?.Invoke(this, EventArgs.Empty);
-            }
-        }
     }
 }
