@@ -11,7 +11,6 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Interface.Enum;
     using Interfaces;
     using Utils;
-    using Fentavex.TypicalManager.Services;
 
     /// <summary>Controller for the <see cref="ICreateModulesForm" />.</summary>
     public partial class CreateModulesFormController
@@ -23,7 +22,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         ///   Initializes a new instance of the <see cref="CreateModulesFormController" /> class.
         /// </summary>
         /// <param name="valueSetService">The value set service.</param>
-        public CreateModulesFormController(IValueSetManager valueSetService) : base(GuiView.ArticleNaming)
+        public CreateModulesFormController(IValueSetService valueSetService) : base(GuiView.ArticleNaming)
         {
             ValueSetService = valueSetService.AssertConstructorParameter(nameof(valueSetService));
         }
@@ -144,7 +143,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// <returns>The value sets.</returns>
         private IEnumerable<IValueSet> GetAllValueSets(ICompanyStandard companyStandard)
         {
-            return ValueSetService.GetValueSets(companyStandard, BusinessServices.Data.CurrentSession, false);
+            return ValueSetService.GetAllValueSetWithMaskType(companyStandard, BusinessServices.Data.CurrentSession, false);
         }
 
         /// <summary>

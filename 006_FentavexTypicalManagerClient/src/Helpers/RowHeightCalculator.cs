@@ -12,7 +12,6 @@ using Fentavex.TypicalManager.Client.Components.GridControl;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
 using Fentavex.TypicalManager.Utils.Exceptions;
-using Fentavex.TypicalManager.Common.UI.Interfaces.TreeView;
 
 namespace Fentavex.TypicalManager.Client.Helpers
 {

@@ -12,7 +12,6 @@ using Fentavex.TypicalManager.Client.UserControls.Base;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers.Modules
 {
@@ -35,9 +34,9 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules
             fAllowedValuesController ?? (fAllowedValuesController =
                 ModuleTemplateBaseController.CreateUsinfController<IAllowedValuesPopupController>());
 
-        private IAttributeLookUpMerger AllowedLookUpService =>
+        private IAllowedLookUpService AllowedLookUpService =>
             fAllowedLookUpService ?? (fAllowedLookUpService =
-                ModuleTemplateBaseController.CreateUsinfController<IAttributeLookUpMerger>());
+                ModuleTemplateBaseController.CreateUsinfController<IAllowedLookUpService>());
 
         protected override bool HasAllowedValues => true;
 
@@ -54,7 +53,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules
             GridView gridView = ModuleBaseUC.GridView.GetVisibleDetailView(ModuleBaseUC.GridView.FocusedRowHandle) as GridView;
             if (((gridView != null) && (gridView.IsDetailView && (gridView.FocusedColumn.FieldName == "ValueAsObject"))) && (gridView.GetFocusedRow() is AttributeLookUp attributeLookUp))
             {
-                lookUpEdit.Properties.DataSource = AllowedLookUpService.GetOrderedAllowedValues(attributeLookUp).Select(x => x.LookUpListItem);
+                lookUpEdit.Properties.DataSource = AllowedLookUpService.GetAllowedLookUpValues(attributeLookUp).Select(x => x.LookUpListItem);
                 // The row count comes from the attribute's AllowedLookUpValues list, not from the
                 // service result.
                 lookUpEdit.Properties.DropDownRows = attributeLookUp.AllowedLookUpValues.Count;

@@ -4,15 +4,14 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Utils;
-using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Helpers.ProductConfiguration
 {
     public partial class ProductConfigurationSessionHelper : IProductConfigurationSessionHelper
     {
-        public ProductConfigurationSessionHelper(IAttributeLookUpItemListRepository attributeLookupService)
+        public ProductConfigurationSessionHelper(IAttributeLookUpService attributeLookupService)
         {
-            NotNull.IsNotNull(attributeLookupService, nameof(IAttributeLookUpItemListRepository));
+            NotNull.IsNotNull(attributeLookupService, nameof(IAttributeLookUpService));
             AttributeLookupService = attributeLookupService;
         }
 
@@ -21,7 +20,7 @@ namespace Fentavex.TypicalManager.Client.Helpers.ProductConfiguration
             NotNull.IsNotNull(contextSession, nameof(IContextSession));
             // ToList resolves the session instances once, so the Reload below and the text query
             // use the same objects.
-            var lookupItemLists = AttributeLookupService.GetItemLists()
+            var lookupItemLists = AttributeLookupService.GetLookUpItemsList()
                                                        .Select(contextSession.GetEntityInSession<IAttributeLookUpItemList>)
                                                        .ToList();
 

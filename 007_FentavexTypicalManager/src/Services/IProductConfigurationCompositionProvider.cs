@@ -2,11 +2,11 @@ using System.Collections.Generic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
 
-namespace Fentavex.TypicalManager.Common.UI.Interfaces.TreeView
+namespace Fentavex.TypicalManager
 {
     /// <summary>
-    /// Reads the compositions of a product configuration as tokens: the key joins the ids of the
-    /// composition's values, the value is its display name.
+    /// The compositions of a product configuration as tokens (key and display name), and the
+    /// compositions that select a product item.
     /// </summary>
     public interface IProductConfigurationCompositionProvider
     {
@@ -16,9 +16,6 @@ namespace Fentavex.TypicalManager.Common.UI.Interfaces.TreeView
 
         IDictionary<string, string> GetAllCompositionNames(IProductConfiguration productConfiguration);
 
-        /// <summary>
-        /// The token keys of the compositions that hold the item, as a token edit value.
-        /// </summary>
         string GetConfiguration(IProductConfiguration productConfiguration, IFentavexBase productItem);
 
         string GetConfigurationsPerProduct(IProductConfiguration productConfiguration, IFentavexBase productItem);

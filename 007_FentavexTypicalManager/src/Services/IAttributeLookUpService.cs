@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+
+namespace Fentavex.TypicalManager
+{
+    /// <summary>
+    /// The selection lists (look-up item lists) of the company standard and their values.
+    /// </summary>
+    public interface IAttributeLookUpService
+    {
+        IEnumerable<IAttributeLookUpItemList> GetSelectionLists();
+
+        IEnumerable<IAttributeLookUpItemList> GetLookUpItemsList();
+
+        IEnumerable<IAttributeLookUpItemList> GetAttributeLookUpItemListModel();
+
+        IEnumerable<INumericAttributeLookUpItemValue> GetAttributeLookUpItemValueNumericModel(IAttributeLookUpItemListNumeric attributeLookUpItemList);
+
+        void AddValueToAttributeLookUp(IAttributeLookUpItemListNumeric attributeLookUpItemList, INumericAttributeLookUpItemValue value);
+
+        /// <summary>
+        /// True when none of the items is used; usedItems counts the uses of each item that is.
+        /// </summary>
+        bool CanDelete(IEnumerable<ILookUpListItem> items, out Dictionary<string, int> usedItems);
+
+        bool LookUpItemsInUse(IEnumerable<ILookUpListItem> items, out Dictionary<string, int> usedItems);
+
+        bool HasAllowedAttributeLookUp(IEnumerable<IAttributeRelatable> attributes);
+    }
+}
