@@ -14,6 +14,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.PresentationLayer.Controllers;
+using SelectionMode = Fentavex.TypicalManager.Services.SelectionMode;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -269,7 +270,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             return filter.ToString();
         }
 
-        private IList<string> OnGenerate(IList<SoftwareLocation> softwareLocations, IPluginModuleSetting plugin, string outputRootDirectoryPath, string fileName, Common.UI.Events.ProgressReportDelegate progressReportDelegate, bool outputInSingleFile, bool outputInSubFolders, SoftwareGenerationType softwareGenerationType)
+        private IList<string> OnGenerate(IList<SoftwareLocation> softwareLocations, IPluginModuleSetting plugin, string outputRootDirectoryPath, string fileName, Common.UI.Events.ProgressReportDelegate progressReportDelegate, bool outputInSingleFile, bool outputInSubFolders, SelectionMode softwareGenerationType)
         {
             return PluginGenerateSoftware.Generate(BusinessServices.ProjectService.ActiveProject, softwareLocations, plugin, outputRootDirectoryPath, fileName, progressReportDelegate, outputInSingleFile, outputInSubFolders, softwareGenerationType);
         }

@@ -9,6 +9,7 @@ using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Enum;
+using SelectionMode = Fentavex.TypicalManager.Services.SelectionMode;
 
 namespace Fentavex.TypicalManager.Client.Forms
 {
@@ -30,7 +31,7 @@ namespace Fentavex.TypicalManager.Client.Forms
         public event Func<IList<SoftwareLocation>> OnGetAllLocations;
         public event Func<List<IFentavexBase>> OnGetSelectionLocations;
         public event Func<GenerateSoftwareLocationForm, IPluginModuleSetting, string, string> OnGetFileLocationForSingleFile;
-        public event Func<IList<SoftwareLocation>, IPluginModuleSetting, string, string, ProgressReportDelegate, bool, bool, SoftwareGenerationType, IList<string>> OnGenerate;
+        public event Func<IList<SoftwareLocation>, IPluginModuleSetting, string, string, ProgressReportDelegate, bool, bool, SelectionMode, IList<string>> OnGenerate;
         public event Action<GenerateSoftwareLocationForm> OnLoadUserSettings;
         public event Action<GenerateSoftwareLocationForm> OnSaveUserSettings;
 
@@ -40,7 +41,7 @@ namespace Fentavex.TypicalManager.Client.Forms
             Owner = owner;
             SelectedPlugin = plugin;
             labelControlPlugin.Text = plugin.Name;
-            foreach (SoftwareGenerationType style in Enum.GetValues(typeof(SoftwareGenerationType)))
+            foreach (SelectionMode style in Enum.GetValues(typeof(SelectionMode)))
             {
                 radioGroupGenerateStyle.Properties.Items.Add(new RadioGroupItem(Convert.ToInt32(style), style.ToString()));
             }
@@ -96,7 +97,7 @@ namespace Fentavex.TypicalManager.Client.Forms
 
             OnSaveUserSettings?.Invoke(this);
             var files = OnGenerate?.Invoke(locations ?? new List<SoftwareLocation>(), SelectedPlugin, OutputPath, fileName, null,
-                GenerateSingleFile, GenerateSubFolders, (SoftwareGenerationType)Enum.ToObject(typeof(SoftwareGenerationType), Math.Max(0, IndexGenerateStyle)));
+                GenerateSingleFile, GenerateSubFolders, (SelectionMode)Enum.ToObject(typeof(SelectionMode), Math.Max(0, IndexGenerateStyle)));
             listBoxControlFiles.Items.Clear();
             foreach (var file in files ?? new List<string>())
             {
