@@ -21,6 +21,8 @@ namespace Fentavex.TypicalManager.Client.Builders
         /// Resolved on first access and then reused, so the locator is only asked when a non-import
         /// I/O field list is built.
         /// </summary>
+        private IModuleIoProvider fIoService;
+        
         private IModuleIoProvider IoService => fIoService ?? (fIoService = ServiceLocator.GetService<IModuleIoProvider>());
 
         /// <summary>

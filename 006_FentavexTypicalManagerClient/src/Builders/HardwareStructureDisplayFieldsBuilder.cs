@@ -13,6 +13,7 @@ namespace Fentavex.TypicalManager.Client.Builders
 
     public partial class HardwareStructureDisplayFieldsBuilder : IHardwareStructureDisplayFieldsBuilder
     {
+        private readonly ILibraryProductService fLibraryProductService;
         private readonly IProductDetailDisplayFieldsBuilder fProductDetailDisplayFieldsBuilder;
 
         /// <summary>

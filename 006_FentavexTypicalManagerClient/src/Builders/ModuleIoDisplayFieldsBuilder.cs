@@ -35,6 +35,8 @@ namespace Fentavex.TypicalManager.Client.Builders
         /// Labels are resolved once, when the builder is constructed, so every grid built by this
         /// instance keeps the language that was active at that moment.
         /// </summary>
+        private readonly IModuleIoProvider fIoService;
+        private readonly IUserService fUserService;
         private readonly string fPosition = TModul.GetLabeltext("Gridheader_Position");
         private readonly string fIoUnit = TModul.GetLabeltext("Gridheader_IoUnitName");
         private readonly string fIoStation = TModul.GetLabeltext("Gridheader_IoStationName");

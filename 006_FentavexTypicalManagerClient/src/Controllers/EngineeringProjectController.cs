@@ -65,6 +65,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// <summary>
         /// Resolved from the container on first use and reused afterwards.
         /// </summary>
+        private IAttributeService fAttributeService;
+        
         private IAttributeService AttributeService => fAttributeService ?? (fAttributeService = ServiceLocator.Get<IAttributeService>());
 
         private ModuleType ActiveModuleType => ActiveTabPageController.ModuleType;

@@ -29,6 +29,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Client.Controllers.ProductConfiguration;
 using DevExpress.XtraEditors.Controls;
+using Fentavex.TypicalManager.Services;
 using Panel = Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject.IPanel;
 
 namespace Fentavex.TypicalManager.Client.Controllers
@@ -55,6 +56,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
     private int fMaxConfigurations;
 
+    private Lazy<ILibraryProductService> fLibraryProductService;
     private GridLookupUC fProductIdGridLookupUC;
 
     private ITreeListColumnLoadConfigExtender fColumnLoadConfigExtender;

@@ -67,6 +67,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private ProjectPanelIoViewUC fProjectPanelIoViewUC;
         private BaseGridUC fProjectPanelViewUC;
+        private IModuleIoProvider fIoService;
+        private IProjectSpareIoService fIoSpareService;
         private SpareIoViewUC fSpareIoUCViewUC;
         private IoPositionUC fIoPositionUC;
         private RepositoryItem fCashedRepositoryItemIoSymbolic;

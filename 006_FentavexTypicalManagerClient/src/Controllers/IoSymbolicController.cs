@@ -14,6 +14,7 @@ using Fentavex.TypicalManager.Common.UI.Events;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Services;
 using Res = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
@@ -28,6 +29,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// Field name of the unbound in-use column. Both the column definition and SetInUseSign use
         /// it, so they must stay equal.
         /// </summary>
+        private readonly Lazy<ILanguageService> fLanguageService;
         private const string USED = "Used";
 
         public IoSymbolicController() : base(GuiView.All)

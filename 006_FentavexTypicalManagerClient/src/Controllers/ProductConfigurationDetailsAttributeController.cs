@@ -42,6 +42,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
             SubscribeEvents();
         }
 
+        private readonly ILibraryDetailAttributesController fLibraryDetailsAttributeController;
+        private readonly IValueSetViewerController fValueSetViewerController;
+        private readonly Lazy<ISelectionListValuesHelper> fSelectionListValuesHelper;
+        private readonly IAttributePropertiesController fAttributePropertiesController;
+        private IContextSession fContextSession;
+
+        private IProductConfigurationSessionHelper ProductConfigurationSessionHelper { get; }
+
         #region Events
 
         public event EventHandler LibraryAttributePropertyChanged;

@@ -45,7 +45,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // Each collaborator is checked at construction so later handlers can use it without
             // null checks; dependencies is stored as given.
             this.ProductDetailTreeController = productDetailTreeController.ThrowIfNull(nameof(IProductDetailTreeBaseController));
-            this.fPropertiesController = propertiesController.ThrowIfNull(nameof(IPropertiesController));
+            this.fPropertiesController = propertiesController.ThrowIfNull(nameof(IPropertiesController<TEntity>));
             this.FileViewerController = fileViewerController.ThrowIfNull(nameof(IFileViewerController));
             this.CompositionService = compositionService.ThrowIfNull(nameof(IProductConfigurationCompositionService));
             this.fConfigurationSettingsService = settingsService.ThrowIfNull(nameof(IProductConfigurationSettings));
@@ -60,6 +60,20 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         public event ShowAttributeRelationsEventHandler OnShowAttributeRelations;
         public event SelectedItemsChangedEventHandler<IFentavexBase> OnShowInConfigurationMap;
+
+        private readonly IPropertiesController<TEntity> fPropertiesController;
+        private readonly IProductConfigurationSettings fConfigurationSettingsService;
+        private IEnumerable<IProductConfigurationElement> fSelectedProductConfigurationElements;
+
+        protected TProductDetailController ProductDetailTreeController { get; }
+        protected IFileViewerController FileViewerController { get; }
+        protected IProductConfigurationCompositionService CompositionService { get; }
+        protected IProductConfigurationDetailDependencies Dependencies { get; }
+        protected IContextSession ContextSession { get; private set; }
+        protected ILibraryProduct LibraryProduct { get; private set; }
+        protected IBaseGridUC LibraryPropertiesUC { get; private set; }
+        protected IBaseDBTreeListUC ProductDetailsView { get; private set; }
+        protected ITabViewUC PropertiesView { get; private set; }
 
         string IProductConfigurationDetailsBaseController.Caption => this.fPropertiesController.Caption;
 

@@ -28,6 +28,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		private readonly IProductConfigurationMapLibraryUC fProductConfigurationMapUC;
 		private readonly IProductConfigurationLibraryViewModel fProductConfigurationLibraryViewModel;
 		private readonly IAllowedValuesConfigMapPopupController fSelectionListValueController;
+		private readonly IProductConfigurationEditor fConfigurationElementService;
+		private readonly IProductConfigurationCompositionService fCompositionService;
+		private readonly IProductConfigurationSettings fProductConfigurationSettingService;
+		private readonly Lazy<ILibraryProductManager> fProductConfigurationLockingService;
 
 		private ILibraryProduct fLibraryProduct;
 		private IContextSession fContextSession;

@@ -34,6 +34,8 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules
             fAllowedValuesController ?? (fAllowedValuesController =
                 ModuleTemplateBaseController.CreateUsinfController<IAllowedValuesPopupController>());
 
+        private IAllowedLookUpService fAllowedLookUpService;
+        
         private IAllowedLookUpService AllowedLookUpService =>
             fAllowedLookUpService ?? (fAllowedLookUpService =
                 ModuleTemplateBaseController.CreateUsinfController<IAllowedLookUpService>());
