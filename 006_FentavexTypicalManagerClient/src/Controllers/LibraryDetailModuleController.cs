@@ -16,6 +16,9 @@ namespace Fentavex.TypicalManager.Client.Controllers;
 internal abstract partial class LibraryDetailModuleController<TModule> : BaseController, ILibraryDetailModuleController
     where TModule : IModuleBase
 {
+    protected IModuleDisplayFieldsBuilder DisplayFieldsBuilder { get; }
+    protected IModuleProvider<TModule> ModuleService { get; }
+
     protected LibraryDetailModuleController(IModuleDisplayFieldsBuilder displayFieldsBuilder,
         IModuleProvider<TModule> moduleService)
         : base(GuiView.LibraryDetail)

@@ -46,6 +46,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private readonly IValueSetViewerController fValueSetViewerController;
         private readonly Lazy<ISelectionListValuesHelper> fSelectionListValuesHelper;
         private readonly IAttributePropertiesController fAttributePropertiesController;
+        private IValueSetAttributeValuesUC fValueSetAttributeValuesUC;
         private IContextSession fContextSession;
 
         private IProductConfigurationSessionHelper ProductConfigurationSessionHelper { get; }

@@ -22,6 +22,15 @@ namespace Fentavex.TypicalManager.Client.Controllers
         ProductConfigurationDetailsModuleBaseController<IProductDetailTreeDocumentController,
         IModuleDocument, ISelectionTypicalDocument>, IProductConfigurationDetailsDocumentController
     {
+        private ITypicalDocumentPropertiesController TypicalDocumentPropertiesController { get; }
+        private IDocumentTypeLocationProvider TemplateTypeDocumentService { get; }
+        private IGridViewHelper GridViewHelper { get; }
+
+        /// <summary>
+        /// The location levels of each document type, by the type's Oid, read once per type.
+        /// </summary>
+        private Dictionary<int, IEnumerable<ILocationFormatLevelDocument>> DocumentTypeDict { get; }
+
         /// <summary>
         /// Document variant of the module-based product configuration controller. It works on
         /// module documents and their selection typical documents. Each injected dependency stored

@@ -16,6 +16,12 @@ namespace Fentavex.TypicalManager.Client.Controllers
     internal partial class ProductConfigurationDetailsProductInterfaceController :
         ProductConfigurationDetailsBaseController<IProductDetailTreeProductInterfaceController, ISelectionProductInterface>, IProductConfigurationDetailsProductInterfaceController
     {
+        private IProductInterfaceService ProductInterfaceService { get; }
+        private ILibraryDetailProductInterfaceController LibraryDetailProductInterfaceController { get; }
+        private IProductInterfacePropertiesController ProductInterfacePropertiesController { get; }
+        private IProductInterfaceAttributePropertiesController ProductInterfaceAttributePropertiesController { get; }
+        private IAttributePropertiesController AttributePropertiesController { get; }
+
         /// <summary>
         /// Interfaces have no module level. The attribute tab follows the tree through
         /// OnTreeItemChanged, not through the base focus handling.

@@ -27,6 +27,12 @@ namespace Fentavex.TypicalManager.Client.Controllers
     public abstract class SoftwareLocationDetailsController<T> : BaseController, ISoftwareLocationDetailsController
         where T : ISelectionTypicalSoftware
     {
+        protected ISoftwareLocationDetailsDisplayFieldsBuilder SoftwareLocationDetailsDisplayFieldsBuilder { get; }
+        protected ILocationLevelProvider SoftwareLocationService { get; }
+        protected ITemplateProvider SoftwareService { get; }
+        protected IFilteredTemplateProvider TemplateService { get; }
+        protected ITabViewUC TemplateModulesUC { get; private set; }
+
         public event EventHandler ReloadLocationTreeEventHandler;
         public event TypicalsDividedEventHandler TypicalsDivided;
 

@@ -25,6 +25,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
 {
     public abstract partial class SoftwareLocationTabManufacturerController : BaseController, ISoftwareLocationTabManufacturerController
     {
+        protected Lazy<ILocationLevelProvider> SoftwareLocationService { get; }
+        protected ITemplateProvider SoftwareService { get; }
+        protected ISoftwareLocationTreeUC TabUC { get; private set; }
+
         /// <summary>
         /// Global ids of typicals linked through this tab. DoDrawNodeCell highlights rows whose id
         /// is in this list. Duplicates are allowed.

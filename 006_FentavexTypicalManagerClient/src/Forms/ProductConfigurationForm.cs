@@ -24,6 +24,8 @@ namespace Fentavex.TypicalManager.Client.Forms
     [System.ComponentModel.TypeDescriptionProvider(typeof(AbstractCommunicatorProvider))]
     public abstract class ProductConfigurationForm : BaseModalForm, IProductConfigurationBaseForm, IBaseTMForm, IFormBase
     {
+        protected IUserSettingService UserSettingService { get; }
+
         private System.ComponentModel.IContainer components;
         protected internal DevExpress.XtraEditors.PanelControl panelControlContent;
         protected DevExpress.XtraBars.BarButtonItem barButtonItem1;

@@ -17,6 +17,10 @@ namespace Fentavex.TypicalManager.Client.Builders.Controllers
         protected ISoftwareLocationTabManufacturerDisplayFieldsBuilder
             SoftwareLocationTabManufacturerDisplayFieldsBuilder { get; }
 
+        protected Lazy<ILocationLevelProvider> SoftwareLocationService { get; }
+
+        protected ITemplateProvider SoftwareService { get; }
+
         protected ITreeViewService TreeViewService { get; }
 
         /// <summary>

@@ -32,6 +32,10 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Document
     internal class ModuleDocumentController : ModuleBaseController,
                                               IModuleDocumentController, IFormPresenter
     {
+        private Lazy<IImportDocumentService> ImportDocumentService { get; }
+        private IModuleProvider<IModuleDocument> ModuleDocumentService { get; }
+        private IDocumentTypeLocationProvider TemplateTypeDocumentService { get; }
+
         /// <summary>
         /// Location levels per document type, keyed by the type's Oid and loaded on first use by
         /// the editor or cell events. Nothing here clears it, so ReloadData keeps the lists already

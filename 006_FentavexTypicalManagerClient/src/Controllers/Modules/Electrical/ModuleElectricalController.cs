@@ -33,6 +33,9 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Electrical
 {
     internal class ModuleElectricalController : ModuleBaseController, IFormPresenter
     {
+        private IModuleProvider<IModuleElectrical> ModuleElectricalService { get; }
+        private ITemplateTypeManager<ITemplateTypeElectrical> TemplateTypeElectricalService { get; }
+
         private readonly TypicalElectricalController fTypicalElectricalController;
         private readonly IModuleElectricalDisplayFieldsBuilder fDisplayFieldBuilder;
 

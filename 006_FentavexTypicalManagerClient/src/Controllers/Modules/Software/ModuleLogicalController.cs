@@ -25,6 +25,10 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
 {
     internal class ModuleLogicalController : ModuleSoftwareController, IFormPresenter
     {
+        private TypicalLogicalController TypicalLogicalController { get; }
+        private ITypicalLogicalDisplayFieldsBuilder TypicalLogicalDisplayFieldsBuilder { get; }
+        private Lazy<ITemplateTypeManager<ITemplateTypeLogical>> TemplateTypeLogicalService { get; }
+
         public ModuleLogicalController()
             : base(GuiView.ActiveView, ServiceLocator.Get<Lazy<ITypicalVariableAttributeStatusController>>(), ServiceLocator.Get<Lazy<IGridColumnRefreshInUseExtender>>(),
                   ServiceLocator.Get<IModuleContextMenuExtender>(), ServiceLocator.Get<ICreateModulesFormController>(), ServiceLocator.Get<TMValueTypeInitializer>(), ServiceLocator.Get<IButtonPanelBuilder>())

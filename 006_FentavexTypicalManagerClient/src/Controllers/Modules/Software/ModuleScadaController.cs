@@ -31,6 +31,10 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
 
     internal class ModuleScadaController : ModuleSoftwareController, IFormPresenter
     {
+        private ITypicalScadaController TypicalScadaController { get; }
+        private ITypicalScadaDisplayFieldsBuilder TypicalPropertiesDisplayFieldsBuilder { get; }
+        private Lazy<ITemplateTypeManager<ITemplateTypeScada>> TemplateTypeScadaService { get; }
+
         internal ModuleScadaController(
             ITypicalScadaController typicalScadaController,
             ITypicalScadaDisplayFieldsBuilder typicalScadaDisplayFieldsBuilder,

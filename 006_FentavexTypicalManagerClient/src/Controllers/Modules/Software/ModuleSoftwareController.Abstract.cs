@@ -2,11 +2,14 @@ using System.Collections.Generic;
 using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
 {
     internal abstract partial class ModuleSoftwareController
     {
+        private IModuleProvider<IModuleSoftware> ModuleSoftwareService { get; }
+
         /// <summary>
         /// The template types offered when modules are created.
         /// </summary>
