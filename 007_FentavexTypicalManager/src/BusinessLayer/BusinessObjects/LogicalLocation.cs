@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// A logical (PLC/DCS) location of a project.
     /// </summary>
-    public class LogicalLocation : SoftwareLocation, ISoftwareLocation
+    public class LogicalLocation : SoftwareLocation, ILogicalLocation
     {
         internal const string TYPE_DISPLAY_STRING = "Logical location";
         internal const string TYPE_ID_STRING = "LOGICLOC";
