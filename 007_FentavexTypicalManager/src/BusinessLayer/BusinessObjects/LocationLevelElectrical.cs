@@ -1,5 +1,3 @@
-using System;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
@@ -7,16 +5,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// A level of the electrical location structure, offered to be dragged onto a project where it makes a location of that level.
     /// </summary>
-    public sealed class LocationLevelElectrical : ILinked
+    public sealed class LocationLevelElectrical : LocationLevelBase
     {
-        public LocationLevelElectrical(LocationLevel level) => Level = level;
-
-        public LocationLevel Level { get; }
-
-        public Guid OwnerDefinitionId => Guid.Empty;
-
-        public ILinkedOwner GetOwner() => null;
-
-        public int SequenceNumber => (int)Level;
+        public LocationLevelElectrical(LocationLevel level) : base(level)
+        {
+        }
     }
 }
