@@ -23,6 +23,9 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Utils;
+using Fentavex.TypicalManager.Client.Controllers.Modules;
+using Fentavex.TypicalManager.Client.Controllers.ModulesIO;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Builders
 {
@@ -32,6 +35,8 @@ namespace Fentavex.TypicalManager.Client.Builders
         /// Labels are resolved once, when the builder is constructed, so every grid built by this
         /// instance keeps the language that was active at that moment.
         /// </summary>
+        private readonly IModuleIoProvider fIoService;
+        private readonly IUserService fUserService;
         private readonly string fPosition = TModul.GetLabeltext("Gridheader_Position");
         private readonly string fIoUnit = TModul.GetLabeltext("Gridheader_IoUnitName");
         private readonly string fIoStation = TModul.GetLabeltext("Gridheader_IoStationName");
@@ -72,12 +77,12 @@ namespace Fentavex.TypicalManager.Client.Builders
         private readonly string fExternalRefId = TModul.GetLabeltext("GridHeader_ExternalRefId");
 
         /// <summary>
-        /// The services are looked up once here, but fIoService.GetAll() is still called each time
+        /// The services are looked up once here, but fIoService.GetSymbolicIos() is still called each time
         /// a symbolic lookup is built without an explicit list.
         /// </summary>
         public ModuleIoDisplayFieldsBuilder()
         {
-            fIoService = ServiceLocator.Get<IIoService>();
+            fIoService = ServiceLocator.Get<IModuleIoProvider>();
             fUserService = ServiceLocator.Get<IUserService>();
         }
 
@@ -108,7 +113,7 @@ namespace Fentavex.TypicalManager.Client.Builders
             {
                 // This path reads every symbolic from the service on each call. Callers that
                 // already hold a filtered set should use the overload that accepts one.
-                gridFields.Add(GetIoSymbolicGridField(fIoService.GetAll()));
+                gridFields.Add(GetIoSymbolicGridField(fIoService.GetSymbolicIos()));
                 gridFields.Add(new GridField(typeof(string), GetApplicationLevelDependedFieldName("IoTextItem"),
                     TModul.GetLabeltext("GridheaderIoText"), false, ColumnSortOrder.None,
                     GridFieldDisplayFieldType.Text));
@@ -237,7 +242,7 @@ namespace Fentavex.TypicalManager.Client.Builders
         {
             // Without an explicit list, the symbolic lookup is filled with every symbolic from the
             // service.
-            return GetDisplayFieldsIoModuleProperties(readOnly, function, fIoService.GetAll());
+            return GetDisplayFieldsIoModuleProperties(readOnly, function, fIoService.GetSymbolicIos());
         }
 
         /// <summary>
@@ -626,7 +631,7 @@ namespace Fentavex.TypicalManager.Client.Builders
                 new GridField(typeof(string), "Name", fSymbolic, true, ColumnSortOrder.Ascending),
                 new GridField(typeof(string), "Priority", fIoPriority)
             };
-            return new GridLookupUC(displayColumns, fIoService.GetAll());
+            return new GridLookupUC(displayColumns, fIoService.GetSymbolicIos());
         }
 
         /// <summary>

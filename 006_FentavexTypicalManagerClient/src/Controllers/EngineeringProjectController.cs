@@ -12,7 +12,6 @@ using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Interfaces.Engineering;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.Base;
-using Fentavex.TypicalManager.Client.UserControls.Engineering;
 using Fentavex.TypicalManager.Client.UserControls.ToolTip;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
@@ -20,14 +19,10 @@ using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Common.UI.Extensions;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
-using Fentavex.TypicalManager.Common.UI.Interfaces.Enum;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
-using Fentavex.TypicalManager.Common.UI.Utils;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.BusinessLayer.Services.Services;
-using Fentavex.TypicalManager.ControlCenter.Global;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
@@ -70,6 +65,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// <summary>
         /// Resolved from the container on first use and reused afterwards.
         /// </summary>
+        private IAttributeService fAttributeService;
+        
         private IAttributeService AttributeService => fAttributeService ?? (fAttributeService = ServiceLocator.Get<IAttributeService>());
 
         private ModuleType ActiveModuleType => ActiveTabPageController.ModuleType;

@@ -11,8 +11,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.BusinessLayer.Repository;
-using Fentavex.TypicalManager.BusinessServices.Interface;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Interfaces.ColumnHeaderButton;
 using Fentavex.TypicalManager.Client.TreeView;
@@ -21,19 +19,17 @@ using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Common.UI.Events;
-using Fentavex.TypicalManager.Common.UI.Grid;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.TreeView;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
-using Fentavex.TypicalManager.Interface.BusinessLayer.AttributeValue;
-using Fentavex.TypicalManager.Interface.BusinessLayer.AttributeValue.Complex;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Interface.BusinessLayer.ComplexType;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
-using Fentavex.TypicalManager.LibraryService.Interface;
+using Fentavex.TypicalManager.Client.Controllers.ProductConfiguration;
+using DevExpress.XtraEditors.Controls;
+using Fentavex.TypicalManager.Services;
 using Panel = Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject.IPanel;
 
 namespace Fentavex.TypicalManager.Client.Controllers
@@ -60,6 +56,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
     private int fMaxConfigurations;
 
+    private Lazy<ILibraryProductService> fLibraryProductService;
     private GridLookupUC fProductIdGridLookupUC;
 
     private ITreeListColumnLoadConfigExtender fColumnLoadConfigExtender;

@@ -25,6 +25,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Utils.Enums;
 using Fentavex.TypicalManager.Utils.Exceptions;
+using Fentavex.TypicalManager.Client.Controllers.Io;
 using DockVisibility = DevExpress.XtraBars.Docking.DockVisibility;
 
 namespace Fentavex.TypicalManager.Client.Controllers
@@ -475,7 +476,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     }
 
     //---------------------------------------------------------------------------------
-    void ConfigIoChannelsForm_OkButtonPressed(object sender, EventArgs<FormClosingEventArgs> e)
+    void ConfigIoChannelsForm_OkButtonPressed(object sender, App.MessageEventArgs e)
     {
       if (sender is not BaseOKCancelForm form ||
         form.ContentPanel.Controls[0] is not ConfigIoChannelUC ioChannelConfig)

@@ -10,19 +10,23 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
 using Fentavex.TypicalManager.Client.Controllers.ModulesIO;
 using Fentavex.TypicalManager.Client.Controllers.Modules;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers;
 
 internal abstract partial class LibraryDetailModuleController<TModule> : BaseController, ILibraryDetailModuleController
     where TModule : IModuleBase
 {
+    protected IModuleDisplayFieldsBuilder DisplayFieldsBuilder { get; }
+    protected IModuleProvider<TModule> ModuleService { get; }
+
     protected LibraryDetailModuleController(IModuleDisplayFieldsBuilder displayFieldsBuilder,
-        IModuleService<TModule> moduleService)
+        IModuleProvider<TModule> moduleService)
         : base(GuiView.LibraryDetail)
     {
         // Both dependencies are checked with RequireNotNull before either one is stored.
         displayFieldsBuilder.RequireNotNull(nameof(IModuleDisplayFieldsBuilder));
-        moduleService.RequireNotNull(nameof(IModuleService<TModule>));
+        moduleService.RequireNotNull(nameof(IModuleProvider<TModule>));
 
         DisplayFieldsBuilder = displayFieldsBuilder;
         ModuleService = moduleService;
@@ -39,7 +43,7 @@ internal abstract partial class LibraryDetailModuleController<TModule> : BaseCon
         List<GridField> displayFieldsData = DisplayFieldsBuilder.GetLibraryDisplayFieldsModules();
         // fullLoadDependencies is true, so each module's dependencies are loaded together with the
         // list.
-        var modulesList = ModuleService.GetModulesLibraryList(contextSession, fullLoadDependencies: true);
+        var modulesList = ModuleService.GetModules(contextSession, true);
         var baseGridUC = UserControlBuilder.BuildBaseGrid(GuiView.LibraryDetail, DragDropMode.DataSource);
         // Binds the module list to the library columns before the delegates are attached.
         baseGridUC.GridController.Configure(modulesList, displayFieldsData);

@@ -3,22 +3,17 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.BusinessLayer.DataFieldInformation;
 using Fentavex.TypicalManager.Client.Controllers.DataSource;
-using Fentavex.TypicalManager.Client.Controllers.Linking;
-using Fentavex.TypicalManager.Client.Controllers.Utils;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Interfaces.Utils;
-using Fentavex.TypicalManager.Client.Resources;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject.DataModel;
-using Fentavex.Utils.General.Logging;
-using Fentavex.Utils.General.Util;
+using Fentavex.TypicalManager.Client.Controllers.ModulesIO;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -32,7 +27,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             ILinkIoController linkIoController,
             IModulePropertiesDisplayFieldsBuilder displayFieldsBuilder,
             IModuleIoDisplayFieldsBuilder moduleIoDisplayFieldsBuilder,
-            IIoService ioService,
+            IModuleIoProvider ioService,
             IComponentCreator componentCreator,
             IDataTransferObjectsBuilder dataTransferObjectsBuilder,
             ICompanyStandardService companyStandardService,

@@ -12,6 +12,8 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
+using Fentavex.TypicalManager.Client.Controllers.ProductConfiguration;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -105,6 +107,15 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // OnSelectedConfigurationElementsChanged.
             fProductConfigurationMapBaseController.SelectedItemsChanged += ProductConfigurationMapBaseControllerSelectedItemsChanged;
             ProductConfigurationForm = productConfigurationForm;
+        }
+
+        /// <summary>
+        /// Wires the form events and creates the map before a subclass adds its controls.
+        /// </summary>
+        protected virtual void OnInitialize()
+        {
+            RegisterEvents();
+            InitConfigurationMap();
         }
 
         private void RegisterEvents()

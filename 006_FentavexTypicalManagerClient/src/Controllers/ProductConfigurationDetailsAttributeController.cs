@@ -2,12 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using Fentavex.Trend.Basic;
-using Fentavex.TypicalManager.Abstract;
-using Fentavex.TypicalManager.Client.Data;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Properties;
-using Fentavex.TypicalManager.Client.UserControls.Commandbar.CommandBar;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
@@ -15,6 +11,11 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
+using Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
+using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
+using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -25,8 +26,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
             IAttributePropertiesController propertiesController,
             ILibraryDetailAttributesController libraryDetailAttributesController,
             IFileViewerController fileViewerController,
-            ICompositionService compositionService,
-            ISettingsService settingsService,
+            IProductConfigurationCompositionService compositionService,
+            IProductConfigurationSettings settingsService,
             IValueSetViewerController valueSetViewerController,
             IProductConfigurationSessionHelper productConfigurationSessionHelper,
             Lazy<ISelectionListValuesHelper> selectionListValuesHelper) 
@@ -40,6 +41,15 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // Subscribing uses the controllers assigned above, so it must stay after them.
             SubscribeEvents();
         }
+
+        private readonly ILibraryDetailAttributesController fLibraryDetailsAttributeController;
+        private readonly IValueSetViewerController fValueSetViewerController;
+        private readonly Lazy<ISelectionListValuesHelper> fSelectionListValuesHelper;
+        private readonly IAttributePropertiesController fAttributePropertiesController;
+        private IValueSetAttributeValuesUC fValueSetAttributeValuesUC;
+        private IContextSession fContextSession;
+
+        private IProductConfigurationSessionHelper ProductConfigurationSessionHelper { get; }
 
         #region Events
 

@@ -21,7 +21,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
     using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
-    using Fentavex.TypicalManager.Interface.BusinessLayer.Services;
+    using Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
+    using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
+    using Fentavex.TypicalManager.Services;
 
     /// <summary>
     /// Shared base for product-configuration detail screens: TEntity is the row type the properties
@@ -37,16 +39,16 @@ namespace Fentavex.TypicalManager.Client.Controllers
             TProductDetailController productDetailTreeController, IPropertiesController<TEntity> propertiesController,
             IFileViewerController fileViewerController,
             IProductConfigurationCompositionService compositionService,
-            IProductConfigurationSettingService settingsService)
+            IProductConfigurationSettings settingsService)
             : base(GuiView.ProductStructure)
         {
             // Each collaborator is checked at construction so later handlers can use it without
             // null checks; dependencies is stored as given.
             this.ProductDetailTreeController = productDetailTreeController.ThrowIfNull(nameof(IProductDetailTreeBaseController));
-            this.fPropertiesController = propertiesController.ThrowIfNull(nameof(IPropertiesController));
+            this.fPropertiesController = propertiesController.ThrowIfNull(nameof(IPropertiesController<TEntity>));
             this.FileViewerController = fileViewerController.ThrowIfNull(nameof(IFileViewerController));
             this.CompositionService = compositionService.ThrowIfNull(nameof(IProductConfigurationCompositionService));
-            this.fConfigurationSettingsService = settingsService.ThrowIfNull(nameof(IProductConfigurationSettingService));
+            this.fConfigurationSettingsService = settingsService.ThrowIfNull(nameof(IProductConfigurationSettings));
             this.Dependencies = dependencies;
             // Tree-controller events are wired once, here, not in Initialize, so repeated
             // Initialize calls do not attach handlers again.
@@ -58,6 +60,20 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         public event ShowAttributeRelationsEventHandler OnShowAttributeRelations;
         public event SelectedItemsChangedEventHandler<IFentavexBase> OnShowInConfigurationMap;
+
+        private readonly IPropertiesController<TEntity> fPropertiesController;
+        private readonly IProductConfigurationSettings fConfigurationSettingsService;
+        private IEnumerable<IProductConfigurationElement> fSelectedProductConfigurationElements;
+
+        protected TProductDetailController ProductDetailTreeController { get; }
+        protected IFileViewerController FileViewerController { get; }
+        protected IProductConfigurationCompositionService CompositionService { get; }
+        protected IProductConfigurationDetailDependencies Dependencies { get; }
+        protected IContextSession ContextSession { get; private set; }
+        protected ILibraryProduct LibraryProduct { get; private set; }
+        protected IBaseGridUC LibraryPropertiesUC { get; private set; }
+        protected IBaseDBTreeListUC ProductDetailsView { get; private set; }
+        protected ITabViewUC PropertiesView { get; private set; }
 
         string IProductConfigurationDetailsBaseController.Caption => this.fPropertiesController.Caption;
 
@@ -225,6 +241,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // Do nothing
         }
 
+        public abstract TmFunctions ControllerFunction { get; }
+
+        protected abstract IEnumerable<TEntity> GetProperties(IProductStructureBase productStructure);
+
+        protected abstract IBaseGridUC CreateLibraryPropertiesUC(IContextSession contextSession);
+
+        protected abstract void RefreshAttributePropertyView();
+
         protected IEnumerable<TEntity> GetProperties()
         {
             return this.GetProperties(this.LibraryProduct);
@@ -372,11 +396,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             if (shouldAddSetting)
             {
-                this.fConfigurationSettingsService.Add(this.ProductConfiguration, fentavexBase, productConfigurationSettingType);
+                this.fConfigurationSettingsService.ApplySetting(this.ProductConfiguration, fentavexBase, productConfigurationSettingType);
             }
             else
             {
-                this.fConfigurationSettingsService.Remove(this.ProductConfiguration, fentavexBase, productConfigurationSettingType);
+                this.fConfigurationSettingsService.RemoveSetting(this.ProductConfiguration, fentavexBase, productConfigurationSettingType);
             }
         }
 
@@ -400,7 +424,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // with the item as sender.
             if (productConfigurationSettingType != ProductConfigurationSettingType.None)
             {
-                this.fConfigurationSettingsService.Remove(this.LibraryProduct.ProductConfiguration, itemRemoved, productConfigurationSettingType);
+                this.fConfigurationSettingsService.RemoveSetting(this.LibraryProduct.ProductConfiguration, itemRemoved, productConfigurationSettingType);
                 this.ProductDetailsView.RefreshData(true);
             }
             else

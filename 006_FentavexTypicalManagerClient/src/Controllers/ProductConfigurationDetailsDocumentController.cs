@@ -5,8 +5,6 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.Client.Interfaces.Controllers.Connection;
-using Fentavex.TypicalManager.Client.Interfaces.Services.DataServices;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
@@ -14,6 +12,9 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
+using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -21,6 +22,15 @@ namespace Fentavex.TypicalManager.Client.Controllers
         ProductConfigurationDetailsModuleBaseController<IProductDetailTreeDocumentController,
         IModuleDocument, ISelectionTypicalDocument>, IProductConfigurationDetailsDocumentController
     {
+        private ITypicalDocumentPropertiesController TypicalDocumentPropertiesController { get; }
+        private IDocumentTypeLocationProvider TemplateTypeDocumentService { get; }
+        private IGridViewHelper GridViewHelper { get; }
+
+        /// <summary>
+        /// The location levels of each document type, by the type's Oid, read once per type.
+        /// </summary>
+        private Dictionary<int, IEnumerable<ILocationFormatLevelDocument>> DocumentTypeDict { get; }
+
         /// <summary>
         /// Document variant of the module-based product configuration controller. It works on
         /// module documents and their selection typical documents. Each injected dependency stored
@@ -33,9 +43,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
             ITypicalDocumentPropertiesController typicalDocumentPropertiesController,
             ILibraryDetailDocumentModuleController libraryDetailElectricalController,
             IFileViewerController fileViewerController,
-            Forms.ICompositionService compositionService,
-            Service.ProductConfigurationSettingService productConfigurationSettingService,
-            Service.ITemplateTypeDocumentService templateTypeDocumentService,
+            IProductConfigurationCompositionService compositionService,
+            IProductConfigurationSettings productConfigurationSettingService,
+            IDocumentTypeLocationProvider templateTypeDocumentService,
             IGridViewHelper gridViewHelper)
             : base(dependencies, productDetailTreeController, documentPropertiesController,
             attributePropertiesController, typicalDocumentPropertiesController,
@@ -136,7 +146,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // fills the entry.
             if (!DocumentTypeDict.ContainsKey(documentType.Oid))
             {
-                DocumentTypeDict.Add(documentType.Oid, TemplateTypeDocumentService.GetLocationFormatLevelDocuments(documentType));
+                DocumentTypeDict.Add(documentType.Oid, TemplateTypeDocumentService.GetLocationFormatLevels(documentType));
             }
 
             ((RepositoryItemLookUpEdit)e.RepositoryItem).DataSource = DocumentTypeDict[documentType.Oid];
@@ -188,7 +198,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             if (!DocumentTypeDict.ContainsKey(documentType.Oid))
             {
-                DocumentTypeDict.Add(documentType.Oid, TemplateTypeDocumentService.GetLocationFormatLevelDocuments(documentType));
+                DocumentTypeDict.Add(documentType.Oid, TemplateTypeDocumentService.GetLocationFormatLevels(documentType));
             }
 
             lookUpEdit.Properties.DataSource = DocumentTypeDict[documentType.Oid];

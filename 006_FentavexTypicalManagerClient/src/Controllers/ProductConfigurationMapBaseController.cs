@@ -9,6 +9,9 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
+using App;
+using Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
+using Fentavex.TypicalManager.Client.UserControls.ContextMenu.ProductConfigurationMapContextMenuExtender;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -80,10 +83,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
             menuExtender.ExpandNode += MenuExtender_ExpandNode;
         }
 
-        private void MenuExtender_ExpandNode(object sender, CollectionEventArgs<IProductConfigurationViewElement> e)
+        private void MenuExtender_ExpandNode(object sender, ItemsEventArgs<IProductConfigurationViewElement> e)
         {
             // The node collection is copied to a list before it is handed to the control.
-            ProductConfigurationMapUC.ExpandItems(e.Collection.ToList());
+            ProductConfigurationMapUC.ExpandItems(e.Items.ToList());
         }
 
         private void MenuExtender_CollapseAll(object sender, EventArgs e)

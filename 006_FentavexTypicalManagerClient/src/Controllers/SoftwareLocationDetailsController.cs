@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using Fentavex.TypicalManager.Analytics;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
 using Fentavex.TypicalManager.Client.Interfaces;
@@ -21,12 +20,19 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
     public abstract class SoftwareLocationDetailsController<T> : BaseController, ISoftwareLocationDetailsController
         where T : ISelectionTypicalSoftware
     {
+        protected ISoftwareLocationDetailsDisplayFieldsBuilder SoftwareLocationDetailsDisplayFieldsBuilder { get; }
+        protected ILocationLevelProvider SoftwareLocationService { get; }
+        protected ITemplateProvider SoftwareService { get; }
+        protected IFilteredTemplateProvider TemplateService { get; }
+        protected ITabViewUC TemplateModulesUC { get; private set; }
+
         public event EventHandler ReloadLocationTreeEventHandler;
         public event TypicalsDividedEventHandler TypicalsDivided;
 
@@ -38,17 +44,17 @@ namespace Fentavex.TypicalManager.Client.Controllers
             IAnalyticsManager analyticsManager,
             IAttributeController attributeController,
             ISoftwareLocationDetailsDisplayFieldsBuilder locationLevelDisplayFieldsBuilder,
-            ISoftwareLocationService softwareLocationService,
-            ISoftwareService softwareService,
-            ITemplateService templateService
+            ILocationLevelProvider softwareLocationService,
+            ITemplateProvider softwareService,
+            IFilteredTemplateProvider templateService
         ) : base(GuiView.Details)
         {
             AnalyticsManager = analyticsManager.EnsureArgIsNotNull(nameof(IAnalyticsManager));
             AttributeController = attributeController.EnsureArgIsNotNull(nameof(IAttributeController));
             SoftwareLocationDetailsDisplayFieldsBuilder = locationLevelDisplayFieldsBuilder.EnsureArgIsNotNull(nameof(ISoftwareLocationDetailsDisplayFieldsBuilder));
-            SoftwareLocationService = softwareLocationService.EnsureArgIsNotNull(nameof(ISoftwareLocationService));
-            SoftwareService = softwareService.EnsureArgIsNotNull(nameof(ISoftwareService));
-            TemplateService = templateService.EnsureArgIsNotNull(nameof(ITemplateService));
+            SoftwareLocationService = softwareLocationService.EnsureArgIsNotNull(nameof(ILocationLevelProvider));
+            SoftwareService = softwareService.EnsureArgIsNotNull(nameof(ITemplateProvider));
+            TemplateService = templateService.EnsureArgIsNotNull(nameof(IFilteredTemplateProvider));
         }
 
         IBaseUC[] ISoftwareLocationDetailsController.CreateDetailViews(int formTag)

@@ -7,10 +7,10 @@ using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls;
-using static Fentavex.TypicalManager.Client.UserControls.TabViewUC;
 using Fentavex.TypicalManager.Client.Utils;
-using Fentavex.TypicalManager.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Services;
+using static Fentavex.TypicalManager.Client.UserControls.TabViewUC;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -26,12 +26,12 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject.IProject Project
             => fProject ?? (fProject = BusinessServices.ProjectService.ActiveProject);
 
-        protected SoftwareLocationTabController(ISoftwareLocationTabManufacturerBuilder builder, ISoftwareService softwareService, TmFunctions tmFunction)
+        protected SoftwareLocationTabController(ISoftwareLocationTabManufacturerBuilder builder, ITemplateProvider softwareService, TmFunctions tmFunction)
             : base(GuiView.Detail)
         {
             fManufacturerControllers = new Dictionary<string, ISoftwareLocationTabManufacturerController>();
             SoftwareLocationTabManufacturerBuilder = builder.EnsureNotNull("ISoftwareLocationTabManufacturerBuilder");
-            SoftwareService = softwareService.EnsureNotNull("ISoftwareService");
+            SoftwareService = softwareService.EnsureNotNull("ITemplateProvider");
             FormTag = (int)tmFunction;
         }
 

@@ -8,41 +8,40 @@ using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Common.UI.Events;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
-using Fentavex.TypicalManager.Common.UI.GuiSupport.Exceptions;
 using Fentavex.TypicalManager.Common.UI.Interfaces.TreeView;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
-using Fentavex.TypicalManager.Common.UI.TreeView;
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.Client.TreeBuilder;
 using Fentavex.TypicalManager.Client.UserControls;
-using static Fentavex.TypicalManager.Client.UserControls.TabViewUC;
 using Fentavex.TypicalManager.Client.Utils;
-using Fentavex.TypicalManager.Client.Utils.DPSManager.XippDps;
-using Fentavex.TypicalManager.Common.UI.BaseControls.EditorControls;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList;
+using Fentavex.TypicalManager.Services;
+using static Fentavex.TypicalManager.Client.UserControls.TabViewUC;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
     public abstract partial class SoftwareLocationTabManufacturerController : BaseController, ISoftwareLocationTabManufacturerController
     {
+        protected Lazy<ILocationLevelProvider> SoftwareLocationService { get; }
+        protected ITemplateProvider SoftwareService { get; }
+        protected ISoftwareLocationTreeUC TabUC { get; private set; }
+
         /// <summary>
         /// Global ids of typicals linked through this tab. DoDrawNodeCell highlights rows whose id
         /// is in this list. Duplicates are allowed.
         /// </summary>
         protected readonly List<Guid> fNewlyLinkedTypicals = new List<Guid>();
 
-        protected SoftwareLocationTabManufacturerController(string manufacturer, ISoftwareLocationTabManufacturerDisplayFieldsBuilder softwareLocationTabManufacturerDisplayFieldsBuilder, Lazy<ISoftwareLocationService> softwareLocationService, ISoftwareService softwareService, ITreeViewService treeViewService)
+        protected SoftwareLocationTabManufacturerController(string manufacturer, ISoftwareLocationTabManufacturerDisplayFieldsBuilder softwareLocationTabManufacturerDisplayFieldsBuilder, Lazy<ILocationLevelProvider> softwareLocationService, ITemplateProvider softwareService, ITreeViewService treeViewService)
             : base(GuiView.Detail)
         {
             Manufacturer = manufacturer;
             SoftwareLocationTabManufacturerDisplayFieldsBuilder = softwareLocationTabManufacturerDisplayFieldsBuilder.EnsureNotNull("ISoftwareLocationTabManufacturerDisplayFieldsBuilder");
-            SoftwareLocationService = softwareLocationService.EnsureNotNull("ISoftwareLocationService");
-            SoftwareService = softwareService.EnsureNotNull("ISoftwareService");
+            SoftwareLocationService = softwareLocationService.EnsureNotNull("ILocationLevelProvider");
+            SoftwareService = softwareService.EnsureNotNull("ITemplateProvider");
             TreeViewService = treeViewService.EnsureNotNull("ITreeViewService");
         }
 
@@ -195,7 +194,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private void OnUnlock(List<IFentavexBase> selectedItems)
         {
-            SoftwareLocationService.Value.Unlock(selectedItems);
+            SoftwareLocationService.Value.DeleteBasics(selectedItems);
             // Saved before refreshing, so the refreshed rows show the stored lock state.
             DoSaveAll();
             TabUC.RefreshSelection();
@@ -203,7 +202,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private void OnLock(List<IFentavexBase> selectedItems)
         {
-            SoftwareLocationService.Value.Lock(selectedItems);
+            SoftwareLocationService.Value.SaveBasics(selectedItems);
             DoSaveAll();
             TabUC.RefreshSelection();
         }

@@ -9,7 +9,6 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using DevExpress.XtraLayout;
 using DevExpress.XtraLayout.Utils;
-using Fentavex.Commons.Utils.Dictionaries;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.Base;
@@ -25,6 +24,8 @@ namespace Fentavex.TypicalManager.Client.Forms
     [System.ComponentModel.TypeDescriptionProvider(typeof(AbstractCommunicatorProvider))]
     public abstract class ProductConfigurationForm : BaseModalForm, IProductConfigurationBaseForm, IBaseTMForm, IFormBase
     {
+        protected IUserSettingService UserSettingService { get; }
+
         private System.ComponentModel.IContainer components;
         protected internal DevExpress.XtraEditors.PanelControl panelControlContent;
         protected DevExpress.XtraBars.BarButtonItem barButtonItem1;

@@ -1,8 +1,8 @@
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Events;
-using Fentavex.TypicalManager.Client.UserControls.Engineering;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Client.UserControls;
 
 namespace Fentavex.TypicalManager.Client.Interfaces
 {

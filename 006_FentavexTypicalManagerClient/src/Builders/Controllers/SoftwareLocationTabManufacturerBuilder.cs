@@ -2,9 +2,8 @@ using System;
 using Fentavex.TypicalManager.Client.Business;
 using Fentavex.TypicalManager.Client.Events;
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Manufacturer;
-using Fentavex.TypicalManager.Interface.BusinessLayer.SoftwareLocation;
 using Fentavex.TypicalManager.Interface.DataLayer;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Builders.Controllers
 {
@@ -18,6 +17,10 @@ namespace Fentavex.TypicalManager.Client.Builders.Controllers
         protected ISoftwareLocationTabManufacturerDisplayFieldsBuilder
             SoftwareLocationTabManufacturerDisplayFieldsBuilder { get; }
 
+        protected Lazy<ILocationLevelProvider> SoftwareLocationService { get; }
+
+        protected ITemplateProvider SoftwareService { get; }
+
         protected ITreeViewService TreeViewService { get; }
 
         /// <summary>
@@ -27,8 +30,8 @@ namespace Fentavex.TypicalManager.Client.Builders.Controllers
 
         protected SoftwareLocationTabManufacturerBuilder(
             ISoftwareLocationTabManufacturerDisplayFieldsBuilder softwareLocationTabManufacturerDisplayFieldsBuilder,
-            Lazy<ISoftwareLocationService> softwareLocationService,
-            ISoftwareService softwareService,
+            Lazy<ILocationLevelProvider> softwareLocationService,
+            ITemplateProvider softwareService,
             ITreeViewService treeViewService)
         {
             SoftwareLocationTabManufacturerDisplayFieldsBuilder =

@@ -10,8 +10,6 @@ using Fentavex.TypicalManager.Client.DataTransferObjects;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
-using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.Interface;
-using Fentavex.TypicalManager.Interface.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 
@@ -36,6 +34,8 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules
             fAllowedValuesController ?? (fAllowedValuesController =
                 ModuleTemplateBaseController.CreateUsinfController<IAllowedValuesPopupController>());
 
+        private IAllowedLookUpService fAllowedLookUpService;
+        
         private IAllowedLookUpService AllowedLookUpService =>
             fAllowedLookUpService ?? (fAllowedLookUpService =
                 ModuleTemplateBaseController.CreateUsinfController<IAllowedLookUpService>());

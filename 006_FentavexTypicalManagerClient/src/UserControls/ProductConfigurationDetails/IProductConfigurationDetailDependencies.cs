@@ -1,4 +1,5 @@
 using Fentavex.TypicalManager.Client.Controllers;
+using Fentavex.TypicalManager.Client.Interfaces;
 
 namespace Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
 
@@ -11,4 +12,6 @@ public interface IProductConfigurationDetailDependencies
     /// Holds only the product link controller.
     /// </summary>
     IProductLinkController ProductLinkController { get; }
+
+    ILibraryProductDataService LibraryProductDataService { get; }
 }

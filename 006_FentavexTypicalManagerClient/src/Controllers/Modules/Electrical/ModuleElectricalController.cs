@@ -11,10 +11,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using Ninject;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
-using Fentavex.TypicalManager.BusinessLayer.Repositories;
-using Fentavex.TypicalManager.BusinessLayer.FentavexObjects;
 using Fentavex.TypicalManager.Client.Components.GridControl;
-using Fentavex.TypicalManager.Client.Configuration;
 using Fentavex.TypicalManager.Client.Controllers.MenuControl;
 using Fentavex.TypicalManager.Client.DataTransferObjects;
 using Fentavex.TypicalManager.Client.Interfaces;
@@ -26,14 +23,19 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Repositories;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Client.UserControls.ContextMenu;
+using Fentavex.TypicalManager.Common.UI.Events;
+using Fentavex.TypicalManager.Services;
 using Resource = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers.Modules.Electrical
 {
     internal class ModuleElectricalController : ModuleBaseController, IFormPresenter
     {
+        private IModuleProvider<IModuleElectrical> ModuleElectricalService { get; }
+        private ITemplateTypeManager<ITemplateTypeElectrical> TemplateTypeElectricalService { get; }
+
         private readonly TypicalElectricalController fTypicalElectricalController;
         private readonly IModuleElectricalDisplayFieldsBuilder fDisplayFieldBuilder;
 
@@ -47,8 +49,8 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Electrical
             fDisplayFieldBuilder = ServiceLocator.GetInstance<IModuleElectricalDisplayFieldsBuilder>();
             ModuleContextMenuExtender = ServiceLocator.GetInstance<IModuleContextMenuExtender>();
             CreateModulesFormController = ServiceLocator.GetInstance<ICreateModulesFormController>();
-            TemplateTypeElectricalService = ServiceLocator.GetInstance<ITemplateTypeElectricalService>();
-            ModuleElectricalService = ServiceLocator.GetInstance<IModuleElectricalService>();
+            TemplateTypeElectricalService = ServiceLocator.GetInstance<ITemplateTypeManager<ITemplateTypeElectrical>>();
+            ModuleElectricalService = ServiceLocator.GetInstance<IModuleProvider<IModuleElectrical>>();
             ButtonPanelBuilder = ServiceLocator.GetInstance<IButtonPanelBuilder>();
             SetEvents();
         }
@@ -246,7 +248,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Electrical
                 return;
             }
 
-            CreateModulesFormController.ShowForm(TemplateTypeElectricalService.GetElements(BusinessServices.Data.CurrentSession), typicals, ModulePermission.FullCreateAccess, null);
+            CreateModulesFormController.ShowForm(TemplateTypeElectricalService.GetTemplateTypes(BusinessServices.Data.CurrentSession), typicals, ModulePermission.FullCreateAccess, null);
         }
 
         private void OnCreateModule(object sender, ItemEventArgs<ModuleBaseDto> e)
@@ -265,7 +267,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Electrical
             // list is not empty.
             DoSaveAll();
             CreateModulesFormController.CloseForm();
-            ModuleBaseUC.GridControl.DataSource = ModuleElectricalService.GetElements(BusinessServices.Data.CurrentSession, false);
+            ModuleBaseUC.GridControl.DataSource = ModuleElectricalService.GetModules(BusinessServices.Data.CurrentSession, false);
             ModuleBaseUC.SetActiveRow(createdModules.Last());
         }
 
@@ -276,13 +278,13 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Electrical
             // reported. Otherwise exactly one module is built.
             if (moduleBaseDto.HasTypicalOwnModule)
             {
-                var modules = ModuleElectricalService.BuildModuleFromTypicalWithOwnModule(BusinessServices.Data.CurrentSession, moduleBaseDto).ToList();
+                var modules = ModuleElectricalService.LoadModules(BusinessServices.Data.CurrentSession, moduleBaseDto).ToList();
                 ShowIgnoredTypicals(modules, moduleBaseDto);
                 moduleElectricals.AddRange(modules);
             }
             else
             {
-                moduleElectricals.Add(ModuleElectricalService.BuildModuleFromTypical(BusinessServices.Data.CurrentSession, moduleBaseDto));
+                moduleElectricals.Add(ModuleElectricalService.CreateModule(BusinessServices.Data.CurrentSession, moduleBaseDto));
             }
 
             return moduleElectricals;

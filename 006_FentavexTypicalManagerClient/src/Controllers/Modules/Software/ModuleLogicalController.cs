@@ -8,31 +8,34 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Components.GridControl;
 using Fentavex.TypicalManager.Client.Controllers.MenuControl;
-using Fentavex.TypicalManager.Client.ExceptionHandling;
-using Fentavex.TypicalManager.Client.Factories.UserControls;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls.Base;
-using Fentavex.TypicalManager.Client.UserControls.TabViewUC;
 using Fentavex.TypicalManager.Common.UI;
-using Fentavex.TypicalManager.Common.UI.Constants;
 using Fentavex.TypicalManager.Common.UI.Events;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Client.UserControls;
+using Fentavex.TypicalManager.Services;
+using static Fentavex.TypicalManager.Client.UserControls.TabViewUC;
 
 namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
 {
     internal class ModuleLogicalController : ModuleSoftwareController, IFormPresenter
     {
+        private TypicalLogicalController TypicalLogicalController { get; }
+        private ITypicalLogicalDisplayFieldsBuilder TypicalLogicalDisplayFieldsBuilder { get; }
+        private Lazy<ITemplateTypeManager<ITemplateTypeLogical>> TemplateTypeLogicalService { get; }
+
         public ModuleLogicalController()
             : base(GuiView.ActiveView, ServiceLocator.Get<Lazy<ITypicalVariableAttributeStatusController>>(), ServiceLocator.Get<Lazy<IGridColumnRefreshInUseExtender>>(),
                   ServiceLocator.Get<IModuleContextMenuExtender>(), ServiceLocator.Get<ICreateModulesFormController>(), ServiceLocator.Get<TMValueTypeInitializer>(), ServiceLocator.Get<IButtonPanelBuilder>())
         {
             this.TypicalLogicalController = new TypicalLogicalController(GuiView.ActiveView);
             TypicalLogicalDisplayFieldsBuilder = ServiceLocator.Get<ITypicalLogicalDisplayFieldsBuilder>();
-            TemplateTypeLogicalService = ServiceLocator.Get<Lazy<ITemplateTypeLogicalService>>();
+            TemplateTypeLogicalService = ServiceLocator.Get<Lazy<ITemplateTypeManager<ITemplateTypeLogical>>>();
         }
 
 
@@ -191,7 +194,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
         /// <summary>
         /// Read from the current session on every access.
         /// </summary>
-        protected override IEnumerable<ITemplateTypeBase> TemplateTypes => TemplateTypeLogicalService.Value.GetObjects(BusinessServices.Data.CurrentSession);
+        protected override IEnumerable<ITemplateTypeBase> TemplateTypes => TemplateTypeLogicalService.Value.GetTemplateTypes(BusinessServices.Data.CurrentSession);
 
         public override void DoOnChanged(GridView gridView, IFentavexBase entity)
         {

@@ -14,7 +14,6 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
     using Fentavex.TypicalManager.Client.Controllers.MenuControl;
     using Fentavex.TypicalManager.Client.Interfaces;
     using Fentavex.TypicalManager.Client.UserControls.Base;
-    using Fentavex.TypicalManager.Client.UserControls.TabViewUC;
     using Fentavex.TypicalManager.Common.UI;
     using Fentavex.TypicalManager.Common.UI.Events;
     using static Fentavex.TypicalManager.Common.UI.GuiSupport;
@@ -23,19 +22,28 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
     using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
     using Fentavex.TypicalManager.Interface.Enum;
-    using Fentavex.TypicalManager.Resource;
+    using Fentavex.TypicalManager.Client.Components.GridControl;
+    using Fentavex.TypicalManager.Client.Interfaces;
+    using Fentavex.TypicalManager.Client.UserControls;
+    using Fentavex.TypicalManager.Client.UserControls.ContextMenu;
+    using Fentavex.TypicalManager.Services;
+    using static Fentavex.TypicalManager.Client.UserControls.TabViewUC;
 
     internal class ModuleScadaController : ModuleSoftwareController, IFormPresenter
     {
+        private ITypicalScadaController TypicalScadaController { get; }
+        private ITypicalScadaDisplayFieldsBuilder TypicalPropertiesDisplayFieldsBuilder { get; }
+        private Lazy<ITemplateTypeManager<ITemplateTypeScada>> TemplateTypeScadaService { get; }
+
         internal ModuleScadaController(
             ITypicalScadaController typicalScadaController,
             ITypicalScadaDisplayFieldsBuilder typicalScadaDisplayFieldsBuilder,
-            Lazy<ITemplateTypeScadaService> templateTypeScadaService,
+            Lazy<ITemplateTypeManager<ITemplateTypeScada>> templateTypeScadaService,
             Lazy<ITypicalVariableAttributeStatusController> typicalVariableAttributeStatusController,
             Lazy<IGridColumnRefreshInUseExtender> gridColumnHeaderRefreshExtender,
             IModuleContextMenuExtender moduleContextMenuExtender,
             ICreateModulesFormController createModulesFormController,
-            IModuleScadaService moduleScadaService,
+            IModuleProvider<IModuleScada> moduleScadaService,
             IButtonPanelBuilder buttonPanelBuilder)
             : base(
             GuiView.Default,
@@ -48,7 +56,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
         {
             TypicalScadaController = typicalScadaController.EnsureNotNull(nameof(ITypicalScadaController));
             TypicalPropertiesDisplayFieldsBuilder = typicalScadaDisplayFieldsBuilder.EnsureNotNull(nameof(ITypicalScadaDisplayFieldsBuilder));
-            TemplateTypeScadaService = templateTypeScadaService.EnsureNotNull(nameof(ITemplateTypeScadaService));
+            TemplateTypeScadaService = templateTypeScadaService.EnsureNotNull(nameof(ITemplateTypeManager<ITemplateTypeScada>));
         }
 
         public void BuildForm()
@@ -189,7 +197,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
             DoSaveAll();
         }
 
-        protected override IEnumerable<ITemplateTypeBase> TemplateTypes => TemplateTypeScadaService.Value.Get(BusinessServices.Data.CurrentSession);
+        protected override IEnumerable<ITemplateTypeBase> TemplateTypes => TemplateTypeScadaService.Value.GetTemplateTypes(BusinessServices.Data.CurrentSession);
 
         public override void DoOnChanged(GridView gridView, IFentavexBase entity)
         {
