@@ -12,6 +12,8 @@ using Fentavex.TypicalManager.Client.Services;
 using Fentavex.TypicalManager.Utils.Enums;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Forms;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Client.Controllers.Import;
+using Fentavex.TypicalManager.Client.Controllers.InformationListBoxForm;
 
 namespace Fentavex.TypicalManager.Client.Builders
 {

@@ -7,6 +7,7 @@ namespace Fentavex.TypicalManager.Client.Builders
     using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
     using Fentavex.TypicalManager.Client.Interfaces;
     using Fentavex.TypicalManager.Common.UI;
+    using Fentavex.TypicalManager.Client.Controllers.InstanceProductDetails;
 
     /// <summary>
     /// The interface is implemented explicitly, so the method can only be reached through

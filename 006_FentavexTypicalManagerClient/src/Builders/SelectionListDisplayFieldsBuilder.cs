@@ -4,6 +4,7 @@ using System.Linq;
 using DevExpress.Data;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.UI;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Builders
 {

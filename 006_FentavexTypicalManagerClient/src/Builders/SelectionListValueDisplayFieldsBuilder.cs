@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using DevExpress.Data;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.UI;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Builders
 {

@@ -3,6 +3,7 @@ namespace Fentavex.TypicalManager.Client.Business
     using Utils;
     using Fentavex.TypicalManager.Interface.BusinessLayer;
     using Interface.BusinessLayer.Service;
+    using Fentavex.TypicalManager.Services;
 
     public partial class BusinessLayerServices
     {
@@ -25,16 +26,16 @@ namespace Fentavex.TypicalManager.Client.Business
             this.fPluginModuleSetting = null;
         }
 
-        public IUserSetting UserSetting
+        public IUserSettingService UserSetting
         {
             // Each service is resolved on its first read and cached. A null result is not cached,
             // so the locator is asked again on the next read.
-            get { return this.fUserSetting ?? (this.fUserSetting = ServiceLocator.Get<IUserSetting>()); }
+            get { return this.fUserSetting ?? (this.fUserSetting = ServiceLocator.Get<IUserSettingService>()); }
         }
 
-        public IPluginModuleSetting PluginModuleSetting
+        public IPluginModuleSettingService PluginModuleSetting
         {
-            get { return this.fPluginModuleSetting ?? (this.fPluginModuleSetting = ServiceLocator.Get<IPluginModuleSetting>()); }
+            get { return this.fPluginModuleSetting ?? (this.fPluginModuleSetting = ServiceLocator.Get<IPluginModuleSettingService>()); }
         }
 
         public IProjectService ProjectService
@@ -42,29 +43,29 @@ namespace Fentavex.TypicalManager.Client.Business
             get { return this.fProjectService ?? (this.fProjectService = ServiceLocator.Get<IProjectService>()); }
         }
 
-        public ICompanyStandard CompanyStandard
+        public ICompanyStandardService CompanyStandard
         {
-            get { return this.fCompanyStandard ?? (this.fCompanyStandard = ServiceLocator.Get<ICompanyStandard>()); }
+            get { return this.fCompanyStandard ?? (this.fCompanyStandard = ServiceLocator.Get<ICompanyStandardService>()); }
         }
 
-        public IArticleSync ArticleSync
+        public IArticleSyncService ArticleSync
         {
-            get { return this.fArticleSync ?? (this.fArticleSync = ServiceLocator.Get<IArticleSync>()); }
+            get { return this.fArticleSync ?? (this.fArticleSync = ServiceLocator.Get<IArticleSyncService>()); }
         }
 
-        public IDocument Document
+        public IDocumentRepository Document
         {
-            get { return this.fDocument ?? (this.fDocument = ServiceLocator.Get<IDocument>()); }
+            get { return this.fDocument ?? (this.fDocument = ServiceLocator.Get<IDocumentRepository>()); }
         }
 
-        public IDocumentUtil DocumentUtil
+        public IBookmarkService DocumentUtil
         {
-            get { return this.fDocumentUtil ?? (this.fDocumentUtil = ServiceLocator.Get<IDocumentUtil>()); }
+            get { return this.fDocumentUtil ?? (this.fDocumentUtil = ServiceLocator.Get<IBookmarkService>()); }
         }
 
-        public IDocumentLocation DocumentLocation
+        public IDocumentLinkService DocumentLocation
         {
-            get { return this.fDocumentLocation ?? (this.fDocumentLocation = ServiceLocator.Get<IDocumentLocation>()); }
+            get { return this.fDocumentLocation ?? (this.fDocumentLocation = ServiceLocator.Get<IDocumentLinkService>()); }
         }
 
         public ILinkerService Linker
@@ -72,16 +73,15 @@ namespace Fentavex.TypicalManager.Client.Business
             get { return this.fLinker ?? (this.fLinker = ServiceLocator.Get<ILinkerService>()); }
         }
 
-        public IUser User
+        public IUserService User
         {
-            get { return this.fUser ?? (this.fUser = ServiceLocator.Get<IUser>()); }
+            get { return this.fUser ?? (this.fUser = ServiceLocator.Get<IUserService>()); }
         }
 
 
         public IDataService Data
         {
-            // Unlike the other services, Data does not come from ServiceLocator.
-            get { return this.fData ?? (this.fData = Data<DataService>.No1.No1); }
+            get { return this.fData ?? (this.fData = ServiceLocator.Get<IDataService>()); }
         }
 
         public ISupportService SupportService
@@ -94,9 +94,9 @@ namespace Fentavex.TypicalManager.Client.Business
             get { return this.fAnalyticsManager ?? (this.fAnalyticsManager = ServiceLocator.Get<IAnalyticsManager>()); }
         }
 
-        public ILanguage Language
+        public ILanguageService Language
         {
-            get { return this.fLanguage ?? (this.fLanguage = ServiceLocator.Get<ILanguage>()); }
+            get { return this.fLanguage ?? (this.fLanguage = ServiceLocator.Get<ILanguageService>()); }
         }
     }
 }

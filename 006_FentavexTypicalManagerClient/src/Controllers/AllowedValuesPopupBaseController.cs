@@ -11,6 +11,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
+using Fentavex.TypicalManager.Client.UserControls.ToolTip;
 using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers

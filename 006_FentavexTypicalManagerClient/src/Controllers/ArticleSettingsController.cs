@@ -1,6 +1,5 @@
 using Ninject;
 using System.Linq;
-using Fentavex.TypicalManager.BusinessLayer.Service;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.Base;
@@ -8,7 +7,6 @@ using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Resources;
 using DevExpress.XtraGrid.Views.Grid;
 using System.ComponentModel;
 

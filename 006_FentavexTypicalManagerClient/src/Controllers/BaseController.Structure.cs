@@ -1,10 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.Client.IoC;
-using Fentavex.TypicalManager.Client.IoC.Interface;
-using Fentavex.TypicalManager.Client.UI.Controllers;
-using Fentavex.TypicalManager.Client.UI.Forms;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;

@@ -12,19 +12,13 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraLayout;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
-using Fentavex.TypicalManager.Client.IoC;
-using Fentavex.TypicalManager.Client.IoC.Interface;
-using Fentavex.TypicalManager.Client.UI.Controllers;
-using Fentavex.TypicalManager.Client.UI.Forms;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Service.DataControl;
 using Fentavex.TypicalManager.Interface.Enum;
-using Fentavex.TypicalManager.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

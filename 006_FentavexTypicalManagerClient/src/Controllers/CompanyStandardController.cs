@@ -21,6 +21,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
 using Fentavex.TypicalManager.Utils.Exceptions;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Resource = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers

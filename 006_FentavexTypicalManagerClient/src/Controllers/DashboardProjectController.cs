@@ -9,7 +9,6 @@ using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.PresentationLayer.Controllers;
-using Fentavex.TypicalManager.Interface.PresentationLayer.Presenters;
 using Fentavex.TypicalManager.Utils.Exceptions;
 
 namespace Fentavex.TypicalManager.Client.Controllers

@@ -6,16 +6,12 @@ using System.Windows.Forms;
 namespace Fentavex.TypicalManager.Client.Controllers
 {
     using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-    using Fentavex.TypicalManager.BusinessLayer.BusinessRules;
     using Fentavex.TypicalManager.Client.Controllers.MenuControl;
-    using Fentavex.TypicalManager.Client.Enums;
     using Fentavex.TypicalManager.Client.Forms;
     using Fentavex.TypicalManager.Client.Interfaces;
     using Fentavex.TypicalManager.Client.UserControls;
-    using Fentavex.TypicalManager.Common.Extensions;
     using Fentavex.TypicalManager.Common.UI;
     using static Fentavex.TypicalManager.Common.UI.GuiSupport;
-    using Fentavex.TypicalManager.Console;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
     using Fentavex.TypicalManager.Utils.Exceptions;
 

@@ -13,7 +13,6 @@ using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.Base;
-using Fentavex.TypicalManager.Client.UserControls.TabViewUC;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;

@@ -5,13 +5,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using System.Windows.Forms;
     using BusinessLayer.BusinessObjects;
     using Common.UI.Enums;
-    using DevExpressComponent.Grid;
     using Interface.BusinessLayer.Basic;
     using Interface.BusinessLayer.BusinessObject;
-    using Interface.Utils.Comparer;
     using Interfaces;
-    using Services.Support;
     using Utils;
+    using Fentavex.TypicalManager.Client.Interfaces;
 
     /// <summary>
     /// Controller for the <see cref="ElectricalLocationTabAutoCad" />.

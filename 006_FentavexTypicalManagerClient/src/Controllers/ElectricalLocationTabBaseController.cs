@@ -12,11 +12,9 @@ using DevExpress.XtraTreeList.Nodes;
 
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
-using Fentavex.TypicalManager.BusinessServices;
 using Fentavex.TypicalManager.Client.Exceptions;
 using Fentavex.TypicalManager.Client.Forms;
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.Client.UserControls.TabViewUC;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Enums;
@@ -26,6 +24,7 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.TreeView;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Utils;
+using Fentavex.TypicalManager.Client.Events;
 
 using TabPage = Fentavex.TypicalManager.Client.UserControls.TabViewUC.TabPage;
 

@@ -12,14 +12,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Ninject;
 
     using Fentavex.TypicalManager.Common.UI;
-    using Fentavex.TypicalManager.Common.UI.Components.TreeView;
     using Fentavex.TypicalManager.Common.UI.Enums;
     using Fentavex.TypicalManager.Common.UI.Events;
     using Fentavex.TypicalManager.Common.UI.Extensions;
     using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-    using Fentavex.TypicalManager.BusinessLayer.BusinessTransfer;
-    using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects.Configuration;
-    using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects.FentavexCogineer;
     using Fentavex.TypicalManager.Connector.BeeFinity;
     using Fentavex.TypicalManager.Client.Components.Treelist;
     using Fentavex.TypicalManager.Client.Interfaces;
@@ -32,7 +28,6 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
     using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
-    using Fentavex.TypicalManager.Interface.CustomException;
     using Fentavex.TypicalManager.Interface.Enum;
 
     internal partial class ElectricalLocationTabEplanCogineerController : ElectricalLocationTabBaseController, IElectricalLocationTabEplanCogineerController

@@ -37,8 +37,9 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Instances;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Link;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Services;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Client.Controllers.InstanceProductDetails;
+using Fentavex.TypicalManager.Client.Controllers.ModulesIO;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

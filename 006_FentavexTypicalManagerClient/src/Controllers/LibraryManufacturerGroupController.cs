@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DevExpress.Data;
 using DevExpress.Xpo;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using BusinessServices;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Client.Controllers.MenuControl;
 using Fentavex.TypicalManager.Client.Interfaces;

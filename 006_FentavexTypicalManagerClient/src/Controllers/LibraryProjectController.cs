@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using BusinessServices;
 using DevExpress.Xpo;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Interfaces;
@@ -18,6 +17,7 @@ using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Utils.Enums;
 using LightInject;
 using System;
+using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
 using Language = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers

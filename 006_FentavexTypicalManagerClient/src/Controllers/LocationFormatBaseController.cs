@@ -7,15 +7,11 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.Client.Model.InterfaceElements.Base;
-using Fentavex.TypicalManager.Client.Model.InterfaceElements.Factories;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Client.UserControls.ToolTip;
-using Fentavex.TypicalManager.Client.UserControls.Widgets;
+using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
-using Fentavex.TypicalManager.Interface.InterfaceElements.Base;
-using Fentavex.TypicalManager.Utils.Globalisation;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

@@ -2,12 +2,10 @@ using System.Collections.Generic;
 using System.Linq;
 using Ninject;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.Client.BusinessServices;
 using Fentavex.TypicalManager.Client.Forms;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common;
 using Fentavex.TypicalManager.Interface.Enum;
-using Fentavex.TypicalManager.Interface.Impl;
 using Fentavex.TypicalManager.Client.Controllers.MenuControl;
 
 namespace Fentavex.TypicalManager.Client.Controllers

@@ -6,8 +6,9 @@ using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
-using Fentavex.TypicalManager.Client.UserControls.TabViewUC;
 using System;
+using Fentavex.TypicalManager.Client.UserControls;
+using Fentavex.TypicalManager.Services;
 using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
-using Fentavex.TypicalManager.BusinessLayer.BusinessServices;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI.Enums;

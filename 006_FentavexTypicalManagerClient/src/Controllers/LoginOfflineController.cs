@@ -4,7 +4,6 @@ using Ninject;
 using Fentavex.TypicalManager.Client.Business;
 using Fentavex.TypicalManager.Client.Events;
 using Fentavex.TypicalManager.Client.Forms;
-using Fentavex.TypicalManager.Client.Forms.Offline;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Interfaces.Logon;
 using Fentavex.TypicalManager.Common.UI;

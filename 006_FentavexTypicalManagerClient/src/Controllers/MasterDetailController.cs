@@ -1,4 +1,3 @@
-using Fentavex.TypicalManager.BusinessLayer.EntitiesDto;
 using Fentavex.TypicalManager.Client.Business;
 using Fentavex.TypicalManager.Client.Events;
 using Fentavex.TypicalManager.Client.Forms;
@@ -10,6 +9,7 @@ using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Common.UI.Translater;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Client.Controllers.MasterDetailController;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

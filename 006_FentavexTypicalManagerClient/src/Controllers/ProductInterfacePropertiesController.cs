@@ -16,6 +16,7 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Fentavex.TypicalManager.Services;
 using DialogResult = System.Windows.Forms.DialogResult;
 using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 

@@ -3,17 +3,13 @@ namespace Fentavex.TypicalManager.Client.Controllers;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Business;
-using Forms;
-using Interface.BusinessLayer;
-using Interface.BusinessLayer.Attribute;
-using Interface.BusinessLayer.Basic;
-using Interface.BusinessLayer.BusinessObject;
-using Interfaces;
-using Interface.BusinessLayer.Link;
-using Interface.Enum;
-using Utils;
-using Common.UI;
+using Fentavex.TypicalManager.Client.Business;
+using Fentavex.TypicalManager.Client.Forms;
+using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Interface.BusinessLayer;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Link;
 
 public partial class ProductLinkController : ClientControllerContext, IProductLinkController
 {

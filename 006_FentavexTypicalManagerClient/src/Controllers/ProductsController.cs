@@ -36,12 +36,14 @@ using Fentavex.TypicalManager.Interface.Enum;
 using static Fentavex.TypicalManager.Client.Utils.DocumentDrillDownHelper;
 using Fentavex.TypicalManager.Client.Properties;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
-using Fentavex.TypicalManager.BusinessLayer.BusinessLogic;
 using System.Windows.Documents;
 using Fentavex.TypicalManager.Common.UI.Forms;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer;
 using DevExpress.Utils.Svg;
 using DevExpress.Xpo;
+using Fentavex.TypicalManager.Client.Controllers.ProductConfiguration;
+using Fentavex.TypicalManager.Client.UserControls.ContextMenu.ProductConfigurationContextMenuExtender;
+using Fentavex.TypicalManager.Services;
 using Captions = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers

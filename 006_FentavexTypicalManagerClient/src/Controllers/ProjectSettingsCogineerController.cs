@@ -1,7 +1,6 @@
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
-using Fentavex.TypicalManager.ImportExport;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Utils;
 

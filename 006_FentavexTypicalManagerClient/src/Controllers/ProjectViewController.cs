@@ -2,8 +2,6 @@ using Ninject;
 using System;
 using System.Windows.Forms;
 using Fentavex.TypicalManager.BusinessLayer;
-using Fentavex.TypicalManager.BusinessLayer.Dtos;
-using Fentavex.TypicalManager.BusinessLayer.Interfaces;
 using Fentavex.TypicalManager.Client.Business;
 using Fentavex.TypicalManager.Client.Forms;
 using Fentavex.TypicalManager.Client.Interfaces;
@@ -18,8 +16,6 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Support;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.PresentationLayer.Controllers;
-using Fentavex.TypicalManager.Utils.Dto;
-using Fentavex.TypicalManager.Utils.Interfaces;
 using Language = Fentavex.TypicalManager.Client.Properties.Resources;
 
 

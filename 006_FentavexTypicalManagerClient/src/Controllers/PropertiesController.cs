@@ -1,6 +1,5 @@
 namespace Fentavex.TypicalManager.Client.Controllers
 {
-    using Resources;
     using System.Collections.Generic;
     using System.Windows.Forms;
     using Fentavex.TypicalManager.Client.Interfaces;

@@ -16,7 +16,6 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Fentavex.TypicalManager.ControlCenter.Client.Controllers;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
     using Fentavex.TypicalManager.Interface.Enum;
-    using Resources;
 
     /// <summary>
     /// Finds references to an item, shows them in one reusable non-modal dialog, and can switch the

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.BusinessLayer.IService;
 using Fentavex.TypicalManager.Client.Forms;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
@@ -10,7 +9,6 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.PresentationLayer.Controllers;
-using Fentavex.TypicalManager.ReleasePlugin.Builders.WinOnline;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Fentavex.TypicalManager.Client.Interfaces.Location;
 using Fentavex.TypicalManager.Interface;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
@@ -9,8 +8,7 @@ using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.Client.UserControls.TabViewUC;
-using Fentavex.TypicalManager.Client.Interfaces.SoftwareLocationDetails;
+using Fentavex.TypicalManager.Client.UserControls;
 using Res = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.Client.Interfaces.Location;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Interface;

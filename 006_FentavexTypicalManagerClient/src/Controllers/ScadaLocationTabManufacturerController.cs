@@ -12,7 +12,6 @@ using Fentavex.TypicalManager.Client.Events;
 using Fentavex.TypicalManager.Client.Exceptions;
 using Fentavex.TypicalManager.Client.Forms;
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.Client.TreeViewCollections;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Enums;

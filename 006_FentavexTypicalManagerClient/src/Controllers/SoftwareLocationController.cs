@@ -14,8 +14,6 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.PresentationLayer.Controllers;
-using Fentavex.TypicalManager.ReleasePlugin.Builders.HardwareSpecific;
-using Fentavex.TypicalManager.Utils.DataTypes.ExtensionMethods;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

@@ -7,8 +7,6 @@ using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Events;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Properties;
-using Fentavex.TypicalManager.Client.Utils.ApplicationSettingGroups;
-using Fentavex.TypicalManager.Client.Utils.Constants;
 using Fentavex.TypicalManager.Common.UI.Appearance;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
@@ -17,6 +15,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Utils.Exceptions;
+using Fentavex.TypicalManager.Client.Utils;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

@@ -10,7 +10,7 @@ using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Interfaces;
 using Fentavex.TypicalManager.Utils;
-using Fentavex.TypicalManager.Halt;
+using DevExpress.Data;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

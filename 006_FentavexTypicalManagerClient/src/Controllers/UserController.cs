@@ -13,7 +13,6 @@ using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Common.UI;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
-using Fentavex.TypicalManager.Common.CommonUtils.Container;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.Enum;

@@ -10,20 +10,13 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using BusinessLayer.BusinessObjects;
-using ClientEntity;
-using Common.UI;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
-using Common.UI.Interfaces.UserControls;
 using DevExpress.Data;
-using Exceptions;
-using Extensions;
-using Interface.BusinessLayer.Attribute;
-using Interface.BusinessLayer.BusinessObject;
-using Interface.BusinessLayer.Enum;
-using Interfaces;
-using UserControls.ToolTip;
-using Utils;
+using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Common.UI;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 
 internal partial class ValueSetViewerController : BaseController, IValueSetViewerController, IDisposable
 {

@@ -4,7 +4,6 @@ namespace Fentavex.TypicalManager.Client.Forms
     using System.ComponentModel;
     using DevExpress.XtraEditors.DXErrorProvider;
     using Fentavex.TypicalManager.Client.Events;
-    using Fentavex.TypicalManager.Client.Resources;
     using Fentavex.TypicalManager.Client.UserControls.Base;
     using Fentavex.TypicalManager.Client.Utils;
     using Fentavex.TypicalManager.Common.UI;

@@ -11,9 +11,9 @@ using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Client.UserControls.Import;
 using Fentavex.TypicalManager.Client.Utils;
-using Fentavex.TypicalManager.Common.Forms;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Fentavex.TypicalManager.Client.UserControls.ContextMenu.ObsoleteItemContextMenuExtender;
 
 namespace Fentavex.TypicalManager.Client.Forms
 {

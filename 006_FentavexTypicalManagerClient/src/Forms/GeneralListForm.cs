@@ -1,8 +1,6 @@
 using DevExpress.XtraEditors;
 using System.Collections.Generic;
 using System.ComponentModel;
-using Fentavex.TypicalManager.Client.Enums;
-using Fentavex.TypicalManager.Client.Forms.Base.Scalable;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Common.UI;

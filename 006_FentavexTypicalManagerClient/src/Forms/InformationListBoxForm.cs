@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Client.Controllers.InformationListBoxForm;
 
 namespace Fentavex.TypicalManager.Client.Forms
 {

@@ -7,7 +7,6 @@ using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
-using Fentavex.TypicalManager.Resources;
 namespace Fentavex.TypicalManager.Client.Forms
 {
     [TypeDescriptionProvider(typeof(AbstractCommunicatorProvider))]

@@ -10,7 +10,6 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.Forms;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Client.CIFactory.GuiSupport;
 
 namespace Fentavex.TypicalManager.Client.Forms
 {

@@ -12,11 +12,7 @@ using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
-using Fentavex.TypicalManager.Common.UI.Interfaces.Utils;
-using Fentavex.TypicalManager.Common.UI.UserControls;
-using Fentavex.TypicalManager.Common.UI.Utils;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Utilities.Settings;
 using Fentavex.TypicalManager.Interface.UI;
 
 namespace Fentavex.TypicalManager.Client.Forms

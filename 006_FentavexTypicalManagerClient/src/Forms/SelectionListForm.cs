@@ -3,7 +3,6 @@ using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 
-using Fentavex.TypicalManager.Client.DataAccess;
 
 namespace Fentavex.TypicalManager.Client.Forms
 {

@@ -3,6 +3,7 @@ using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Client.Controllers.InstanceProductDetails;
 
 namespace Fentavex.TypicalManager.Client.Helpers
 {

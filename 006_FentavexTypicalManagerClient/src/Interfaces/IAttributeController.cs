@@ -5,37 +5,24 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Client.Controllers;
 using Fentavex.TypicalManager.Client.Controllers.MenuControl;
 using Fentavex.TypicalManager.Interface.DataLayer;
-using Fentavex.TypicalManager.Client.UserControls.Attribute;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Common.UI.Forms;
-using Fentavex.TypicalManager.Client.Controllers.Projects;
 using Fentavex.TypicalManager.Common.UI;
 using DevExpress.Utils.Drawing.Helpers;
 using DevExpress.XtraGrid.Views.Layout;
 using Castle.Core.Internal;
 using DevExpress.XtraEditors.Controls;
-using Fentavex.TypicalManager.Client.UserControls.BaseGrid;
-using Fentavex.TypicalManager.Interface.DataLayer.DataSetClient;
 using Fentavex.TypicalManager.Common.UI.Interfaces.ClientEntity;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Forms;
-using Fentavex.TypicalManager.Common.UI.Utils;
 using DevExpress.DashboardCommon;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Client.UserControls.Base;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Article;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
-using Fentavex.TypicalManager.Common.UI.Dto;
-using Fentavex.TypicalManager.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Client.Forms;
-using Fentavex.TypicalManager.Client.Models.Output.Attribute;
-using Fentavex.TypicalManager.Client.Ui.Misc.DxControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer;
-using Fentavex.TypicalManager.Client.Models.Input.Attribute;
-using Fentavex.TypicalManager.Common.UI.Models;
-using Fentavex.TypicalManager.Client.UserControls.ProductConfiguration;
 
 namespace Fentavex.TypicalManager.Client.Interfaces
 {

@@ -1,7 +1,5 @@
 using Fentavex.TypicalManager.Client.DataTransferObjects;
 using Fentavex.TypicalManager.Client.Interfaces.Utils;
-using Fentavex.TypicalManager.Client.UserControls.Attribute;
-using Fentavex.TypicalManager.Common.UI.Images;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Forms;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Utils.Enums;

@@ -5,8 +5,6 @@ using Fentavex.TypicalManager.Client.Business;
 using Fentavex.TypicalManager.Client.DataTransferObjects;
 using Fentavex.TypicalManager.Client.Events;
 using Fentavex.TypicalManager.Client.Forms;
-using Fentavex.TypicalManager.Client.Resources;
-using Fentavex.TypicalManager.Client.Ui.Misc.Forms;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Common.UI.Forms;
@@ -15,7 +13,6 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
-using Fentavex.TypicalManager.Interface.DataLayer.DataSetClient;
 using AttributeDefinitionKind = Fentavex.TypicalManager.Client.DataTransferObjects.AttributeDefinitionKind;
 
 namespace Fentavex.TypicalManager.Client.Interfaces

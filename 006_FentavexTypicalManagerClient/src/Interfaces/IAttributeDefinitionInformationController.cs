@@ -2,13 +2,9 @@ using System;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
 using Fentavex.TypicalManager.Client.Business;
-using Fentavex.TypicalManager.Client.Resources;
 using Fentavex.TypicalManager.Client.Forms;
 using Fentavex.TypicalManager.Client.Interfaces.Utils;
-using Fentavex.TypicalManager.Client.UserControls.ProductConfiguration;
-using Fentavex.TypicalManager.Common.UI.Images;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
-using Fentavex.TypicalManager.Client.UserControls.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
@@ -16,10 +12,8 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.Forms;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Common.UI.Forms;
 using Fentavex.TypicalManager.Interface.DataLayer;
-using Fentavex.TypicalManager.Common.UI.Models;
 using DevExpress.XtraEditors;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
-using Fentavex.TypicalManager.Client.Ui.Misc.Forms;
 using Fentavex.TypicalManager.Client.DataTransferObjects;
 
 namespace Fentavex.TypicalManager.Client.Interfaces

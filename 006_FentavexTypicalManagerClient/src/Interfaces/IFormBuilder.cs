@@ -8,6 +8,8 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.Forms;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Utils.Enums;
+using Fentavex.TypicalManager.Client.Controllers.Import;
+using Fentavex.TypicalManager.Client.Controllers.InformationListBoxForm;
 
 namespace Fentavex.TypicalManager.Client.Interfaces
 {

@@ -1,6 +1,7 @@
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Client.Controllers.MasterDetailController;
 
 namespace Fentavex.TypicalManager.Client.Interfaces
 {

@@ -1,7 +1,6 @@
 namespace Fentavex.TypicalManager.Client.UserControls
 {
     using BusinessLayer.BusinessObjects;
-    using Common.UI.ControlCenter;
     using static Common.UI.GuiSupport;
     using DevExpress.XtraBars.Docking;
     using System;
@@ -12,8 +11,6 @@ namespace Fentavex.TypicalManager.Client.UserControls
     using System.Windows.Forms;
     using Fentavex.TypicalManager.Client.Utils;
     using Fentavex.TypicalManager.Common.UI;
-    using static Fentavex.TypicalManager.Client.BusinessServices.Data;
-    using static Fentavex.TypicalManager.Client.BusinessServices.UserSetting;
     using IFormBase = Common.UI.Interfaces.Forms.IFormBase;
 
     [TypeDescriptionProvider(typeof(Base.AbstractControlDescriptionProvider<IFormBase, Form>))]

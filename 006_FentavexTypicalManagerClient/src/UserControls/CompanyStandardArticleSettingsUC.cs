@@ -1,4 +1,3 @@
-using Fentavex.TypicalManager.Client.BusinessServices;
 using Fentavex.TypicalManager.Client.Events;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls.Base;
@@ -12,7 +11,6 @@ using DevExpress.XtraEditors;
 using System.Collections.Generic;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Controls;
-using Fentavex.TypicalManager.Utils.BaseServices.ExtensionMethod;
 using Fentavex.TypicalManager.Common.UI;
 
 namespace Fentavex.TypicalManager.Client.UserControls

@@ -7,8 +7,8 @@ using DevExpress.XtraEditors;
 
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls.Base;
-using Fentavex.TypicalManager.Client.Utils.ApplicationSettingGroups;
 using Fentavex.TypicalManager.Common.UI;
+using Fentavex.TypicalManager.Client.Utils;
 
 namespace Fentavex.TypicalManager.Client.UserControls
 {

@@ -1,18 +1,13 @@
 namespace Fentavex.TypicalManager.Client.UserControls
 {
-    using Fentavex.TypicalManager.Common.AppSettings;
-    using Fentavex.TypicalManager.Common.Helper;
     using Fentavex.TypicalManager.Common.UI.Events;
-    using Fentavex.TypicalManager.Common.UI.Models.UserControls;
     using System;
     using Fentavex.TypicalManager.Client.Interfaces;
-    using Fentavex.TypicalManager.Common.BusinessLayer.ConnectionStringSettingsHelper;
     using Fentavex.TypicalManager.Client.UserControls.Base;
     using DevExpress.Utils;
     using DevExpress.XtraBars;
     using DevExpress.XtraGrid;
     using DevExpress.XtraGrid.Views.Grid;
-    using Fentavex.TypicalManager.Client.UserControls.SpecialSelectors;
 
     public partial class ElectricalLocationUC : BaseDBTreeListUC, IElectricalLocationUC
     {

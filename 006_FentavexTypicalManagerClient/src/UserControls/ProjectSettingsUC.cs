@@ -12,8 +12,8 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using Fentavex.TypicalManager.Client.UserControls.Base;
-using Fentavex.TypicalManager.Client.Utils.ApplicationSettingGroups;
 using Fentavex.TypicalManager.Common.UI.Events;
+using Fentavex.TypicalManager.Client.Utils;
 using Localizer = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.UserControls

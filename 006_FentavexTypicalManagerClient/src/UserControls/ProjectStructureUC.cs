@@ -18,7 +18,7 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.Extenders;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
-using Fentavex.TypicalManager.Utils.Extension;
+using Fentavex.TypicalManager.Common.UI.Events;
 using NewLevelEventArgs = Fentavex.TypicalManager.Common.UI.Events.ItemEventArgs<Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject.IProjectProduct>;
 namespace Fentavex.TypicalManager.Client.UserControls
 {

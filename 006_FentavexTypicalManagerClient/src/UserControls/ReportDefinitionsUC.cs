@@ -6,7 +6,6 @@ namespace Fentavex.TypicalManager.Client.UserControls
     using DevExpress.XtraBars;
     using DevExpress.XtraLayout;
     using DevExpress.XtraLayout.Utils;
-    using Interfaces.BusinessObjects;
     using Fentavex.TypicalManager.Client.Interfaces;
     using Fentavex.TypicalManager.Client.UserControls.Base;
     using Fentavex.TypicalManager.Common.UI.Components;
@@ -14,7 +13,6 @@ namespace Fentavex.TypicalManager.Client.UserControls
     using Fentavex.TypicalManager.Common.UI.Interfaces.Extenders;
     using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;
     using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
-    using Fentavex.TypicalManager.Common.UI.MenuItems.Interfaces;
     using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
     using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
     using Res = Fentavex.TypicalManager.Client.Properties.Resources;

@@ -8,7 +8,6 @@ using Fentavex.TypicalManager.Client.Components.FentavexCheckEdit;
 using Fentavex.TypicalManager.Client.Interfaces.Utils;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
-using Fentavex.TypicalManager.Resources;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,5 @@
 using Fentavex.TypicalManager.Client.Interfaces.Utils;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
-using Fentavex.TypicalManager.Common.UI.Service;
 
 namespace Fentavex.TypicalManager.Client.Utils;
 

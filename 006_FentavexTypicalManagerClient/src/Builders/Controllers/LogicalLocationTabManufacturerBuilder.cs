@@ -1,5 +1,4 @@
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.Service;
 using System;
 using Fentavex.TypicalManager.Client.Controllers;
 

@@ -2,8 +2,6 @@ using System;
 using Fentavex.TypicalManager.Client.Business;
 using Fentavex.TypicalManager.Client.Events;
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Manufacturer;
-using Fentavex.TypicalManager.Interface.BusinessLayer.SoftwareLocation;
 using Fentavex.TypicalManager.Interface.DataLayer;
 
 namespace Fentavex.TypicalManager.Client.Builders.Controllers

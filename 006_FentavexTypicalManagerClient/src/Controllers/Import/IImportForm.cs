@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Client.Utils;
+using Fentavex.TypicalManager.Client.Interfaces;
 
 namespace Fentavex.TypicalManager.Client.Controllers.Import;
 

@@ -1,7 +1,6 @@
 using System; 
 using System.Linq;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.Client.Controllers.Library.LibraryData;
 using Fentavex.TypicalManager.Client.Controllers.Modules.Document;
 using Fentavex.TypicalManager.Client.Controllers.Modules.Electrical;
 using Fentavex.TypicalManager.Client.Controllers.Modules.IO;
@@ -10,13 +9,9 @@ using Fentavex.TypicalManager.Client.Controllers.Templates.Document;
 using Fentavex.TypicalManager.Client.Controllers.Templates.Electrical;
 using Fentavex.TypicalManager.Client.Controllers.Templates.Software;
 using Fentavex.TypicalManager.Client.Interfaces;
-using Fentavex.TypicalManager.Client.Mapper;
-using Fentavex.TypicalManager.Client.Repositories;
 using Fentavex.TypicalManager.Client.Utils;
-using Fentavex.TypicalManager.Common.ComponentControlsHelper;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Interfaces;
-using Fentavex.TypicalManager.Common.UI.UiLayoutHelper;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
 

@@ -1,4 +1,3 @@
-using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects.FentavexCogineer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 
 namespace Fentavex.TypicalManager.Client.Interfaces.Utils

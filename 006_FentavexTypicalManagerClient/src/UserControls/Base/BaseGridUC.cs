@@ -47,7 +47,6 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 	using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 	using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 	using Fentavex.TypicalManager.Interface.Enum;
-	using Fentavex.TypicalManager.Utils.ExceptionHandler.Utils;
 	using Fentavex.TypicalManager.Utils.Extensions;
 
 	public partial class BaseGridUC : Fentavex.TypicalManager.Common.UI.Base.BaseGridBaseUC, Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC, IButtonExtender, IBarButtonExtender

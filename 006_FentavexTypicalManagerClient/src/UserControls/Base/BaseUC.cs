@@ -12,6 +12,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using Fentavex.TypicalManager.Client.Forms;
 using Fentavex.TypicalManager.Common.UI;
+using Fentavex.TypicalManager.Common.UI.Interfaces;
 
 namespace Fentavex.TypicalManager.Client.UserControls.Base
 {

@@ -12,11 +12,7 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
-using Fentavex.TypicalManager.BusinessLayer.Attribute;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.BusinessLayer.Helper;
 using Fentavex.TypicalManager.Client.Components.FentavexCheckEdit;
-using Fentavex.TypicalManager.Client.Filters.TreeFilter;
 using Fentavex.TypicalManager.Client.Helpers;
 using Fentavex.TypicalManager.Client.Interfaces.ColumnHeaderButton;
 using Fentavex.TypicalManager.Client.Properties;
@@ -27,6 +23,7 @@ using Fentavex.TypicalManager.Common.UI.Extensions;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Client.Interfaces;
 
 namespace Fentavex.TypicalManager.Client.UserControls.ColumnHeaderButton
 {

@@ -1,5 +1,4 @@
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObjects.ProductStructure.Educt;
 using Fentavex.TypicalManager.Client.Controllers;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.UI.Interfaces;
@@ -8,6 +7,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using System.Windows.Forms;
+using Fentavex.TypicalManager.Services;
 using LocalizationManager = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.UserControls.CopyPaste
