@@ -30,7 +30,7 @@ namespace Fentavex.TypicalManager.Common.UI
             Content, Detail, Image, Information,
             Bottom, BottomLeft, CenterFill, CentralLower, CentralUpper, Default, Divisible, Left, LeftTop, LeftTopLeft,
             Lower, Master, Middle, None, NotVisited, One, PARENT, Project, PropertyBottomLeft, Right, RightBottom,
-            SameAsParent, Second, Show, Single, Top, TopLeft, Unknown, Upper
+            SameAsParent, Second, Show, Single, Top, TopLeft, Unknown, Upper, Center
         };
 
         public enum DragDropMode

@@ -7,9 +7,9 @@ namespace Fentavex.TypicalManager.Client.Business
     /// </summary>
     public partial class BusinessLayerServices
     {
-        private IUserSettingService fUserSetting;
+        private IUserSettingsStore fUserSetting;
         private IPluginModuleSettingService fPluginModuleSetting;
-        private ICompanyStandardService fCompanyStandard;
+        private ICompanyStandardRepository fCompanyStandard;
         private IArticleSyncService fArticleSync;
         private IDocumentRepository fDocument;
         private IBookmarkService fDocumentUtil;

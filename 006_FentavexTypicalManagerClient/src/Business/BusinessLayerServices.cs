@@ -26,11 +26,11 @@ namespace Fentavex.TypicalManager.Client.Business
             this.fPluginModuleSetting = null;
         }
 
-        public IUserSettingService UserSetting
+        public IUserSettingsStore UserSetting
         {
             // Each service is resolved on its first read and cached. A null result is not cached,
             // so the locator is asked again on the next read.
-            get { return this.fUserSetting ?? (this.fUserSetting = ServiceLocator.Get<IUserSettingService>()); }
+            get { return this.fUserSetting ?? (this.fUserSetting = ServiceLocator.Get<IUserSettingsStore>()); }
         }
 
         public IPluginModuleSettingService PluginModuleSetting
@@ -43,9 +43,9 @@ namespace Fentavex.TypicalManager.Client.Business
             get { return this.fProjectService ?? (this.fProjectService = ServiceLocator.Get<IProjectService>()); }
         }
 
-        public ICompanyStandardService CompanyStandard
+        public ICompanyStandardRepository CompanyStandard
         {
-            get { return this.fCompanyStandard ?? (this.fCompanyStandard = ServiceLocator.Get<ICompanyStandardService>()); }
+            get { return this.fCompanyStandard ?? (this.fCompanyStandard = ServiceLocator.Get<ICompanyStandardRepository>()); }
         }
 
         public IArticleSyncService ArticleSync

@@ -194,7 +194,7 @@ namespace Fentavex.TypicalManager.Client.Forms
             barStaticItemLicensee.Caption = string.Concat(BMsg.GetString("StatusBarLicensee"), " ", TmClientApplication.Licensee, "    ");
             barStaticItemProfile.Caption = string.Concat(BMsg.GetString("StatusBarProfile"), " ", TmClientApplication.LoggedInUser.UserProfile.Name, "    ");
             barStaticItemUser.Caption = string.Concat(BMsg.GetString("StatusBarUserName"), " ", TmClientApplication.LoggedInUser.UserName, "    ");
-            ILanguage language = BusinessServices.Language.ProjectLanguage;
+            ILanguage language = BusinessServices.ProjectService.HasActiveProject ? BusinessServices.Language.GetProjectLanguage(BusinessServices.ProjectService.ActiveProject) : null;
             barStaticItemProjectLanguage.Caption = language != null ? string.Concat(BMsg.GetString("StatusBarActiveProjectLanguage"), " ", language.Name, "    ") : string.Concat(BMsg.GetString("StatusBarNoActiveProjectLanguage"), "    ");
             barStaticItemServer.Caption = string.Concat(BMsg.GetString("StatusBarServerName"), TmClientApplication.LoginParameter.ServerName, "    ");
             barStaticItemDatabase.Caption = string.Concat(BMsg.GetString("StatusBarDatabaseName"), TmClientApplication.LoginParameter.DatabaseName, "    ");

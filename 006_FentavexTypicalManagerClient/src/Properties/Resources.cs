@@ -21,6 +21,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static Bitmap Info_32 => new Bitmap(32, 32);
 
+		internal static Bitmap Info_123 => new Bitmap(123, 123);
+
 		internal static Bitmap warning_32 => new Bitmap(32, 32);
 
 		internal static Bitmap error_32 => new Bitmap(32, 32);
@@ -387,7 +389,7 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Info_NoCompanyStandardText => T();
 
-		internal static string Info_NoModulePermissionHeader => T();
+		internal static string Info_NoModulePermissionHeader(object module) => GetString(nameof(Info_NoModulePermissionHeader), module);
 
 		internal static string Info_NoModulePermissionText => T();
 
@@ -401,7 +403,7 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Info_NoUserPermissionText => T();
 
-		internal static string Info_RefreshedAt => T();
+		internal static string Info_RefreshedAt(object time) => GetString(nameof(Info_RefreshedAt), time);
 
 		internal static string InterfaceOrInterfaces => T();
 
@@ -906,5 +908,11 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static Bitmap support_16 => new Bitmap(16, 16);
 
 		internal static Bitmap support_32 => new Bitmap(32, 32);
+
+		internal static string Button_DiscardChanges => T();
+
+		internal static string Button_SaveChanges => T();
+
+		internal static string Button_Yes => T();
 	}
 }

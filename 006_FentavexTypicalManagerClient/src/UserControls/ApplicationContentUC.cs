@@ -11,6 +11,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
     using System.Windows.Forms;
     using Fentavex.TypicalManager.Client.Utils;
     using Fentavex.TypicalManager.Common.UI;
+    using Fentavex.TypicalManager.Client.Business;
     using IFormBase = Common.UI.Interfaces.Forms.IFormBase;
 
     [TypeDescriptionProvider(typeof(Base.AbstractControlDescriptionProvider<IFormBase, Form>))]
@@ -186,7 +187,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
             string formName = fMainForm.GetType().Name;
             // A setting is keyed by the main form's type name, "AllControls" and the form name;
             // only the first match is used.
-            var userSetting = GetUserSetting(formName, null, "AllControls", fUserSettingFormName).FirstOrDefault();
+            var userSetting = BusinessServices.UserSetting.GetUserSetting(formName, null, "AllControls", fUserSettingFormName).FirstOrDefault();
             return userSetting is null ? null : new LayoutSetting(userSetting.Form, userSetting.Control, userSetting.Name, userSetting.Settings);
         }
 
@@ -241,8 +242,8 @@ namespace Fentavex.TypicalManager.Client.UserControls
 
         private void RemoveFormLayoutSettings(string settingsName, string controlName, string formFunction)
         {
-            RemoveUserSettings(settingsName, controlName, formFunction);
-            CommitAll();
+            BusinessServices.UserSetting.RemoveUserSettings(settingsName, controlName, formFunction);
+            BusinessServices.Data.CommitAll();
         }
 
         private void SaveActiveDetails(ViewInfoDto viewInfo)
@@ -279,14 +280,14 @@ namespace Fentavex.TypicalManager.Client.UserControls
                 try
                 {
                     DockManager.SaveLayoutToStream(stream);
-                    UpdateUserSetting(fMainForm.GetType().Name, stream.ToArray(), "AllControls", fUserSettingFormName);
+                    BusinessServices.UserSetting.UpdateUserSetting(fMainForm.GetType().Name, stream.ToArray(), "AllControls", fUserSettingFormName);
                 }
                 catch (Exception)
                 {
                 }
             }
 
-            CommitAll();
+            BusinessServices.Data.CommitAll();
         }
 
         #endregion ILayoutSettings

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
@@ -24,5 +25,22 @@ namespace Fentavex.TypicalManager
         void RestoreUserOriginalState();
 
         bool UserCanModify(UserPermission permission);
+
+        bool HasPermission(UserPermission permission);
+
+        /// <summary>
+        /// The logged-in user's profile permissions as stored (names or numbers, separated).
+        /// </summary>
+        string LatestPermissions { get; }
+
+        /// <summary>
+        /// The stored permissions as a list, with the entry of items that need no permission.
+        /// </summary>
+        List<UserPermission> SetPermissionsForAnonymUser(string permissions);
+
+        /// <summary>
+        /// The name of the area a permission belongs to, for the messages that tell a permission is missing.
+        /// </summary>
+        string GetModuleByUserPermission(UserPermission permission);
     }
 }

@@ -69,6 +69,9 @@ namespace Fentavex.TypicalManager.Common.UI.Enums
 		// The names the client's dialog controller uses for the same buttons.
 		Ok = OK,
 		OkCancel = OKCancel,
-		RetryCancel = RetryQuit
+		RetryCancel = RetryQuit,
+		QuitYesNoCancel = YesYAllNoNAllCancel,
+		RetryCancelTilSuccess = RetryQuit,
+		YesNoCancelText = SaveDiscardCancel
 	}
 }

@@ -70,6 +70,9 @@ namespace Fentavex.TypicalManager.Common.UI.Enums
 		Yes,
 		No,
 		YesAll,
-		NoAll
+		NoAll,
+		// The names the client's message form uses for the same selections.
+		YesToAll = YesAll,
+		NoToAll = NoAll
 	}
 }

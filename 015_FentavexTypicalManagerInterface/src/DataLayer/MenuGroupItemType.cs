@@ -12,6 +12,8 @@ namespace Fentavex.TypicalManager.Interface.DataLayer
         ProjectView,
         Support,
         System,
-        ActiveUsers
+        ActiveUsers,
+        // The name the client's menu uses for the same group.
+        Activity = ActiveUsers
     }
 }

@@ -25,6 +25,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Enum;
 using Fentavex.TypicalManager.Interface.DataLayer;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Utils;
+using Localization = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Utils.Menu
 {
@@ -66,7 +67,7 @@ namespace Fentavex.TypicalManager.Client.Utils.Menu
 
         public MenuManager(RibbonControl ribbon, MainForm main)
         {
-            fRibbon = ribbon.ThrowIfNull(nameof(RibbonControl));
+            fRibbon = ribbon.EnsureArgIsNotNull(nameof(RibbonControl));
             fMain = main;
             InitRibbon();
             InitTeamWork();
@@ -171,7 +172,7 @@ namespace Fentavex.TypicalManager.Client.Utils.Menu
         public void Reevaluate()
         {
             ReevaluateRibbonItems(BarItems,
-                fBusiness.CompanyStandard.GetIsAnyCompanyStandardActive(),
+                fBusiness.CompanyStandard.HasActiveCompany,
                 fBusiness.ProjectService.HasActiveProject);
         }
 
@@ -1449,9 +1450,9 @@ namespace Fentavex.TypicalManager.Client.Utils.Menu
 
         private void OnCalculateConfiguration_ItemClick(object sender, ItemClickEventArgs e)
         {
-            ArgExceptionThrower.IfNull(sender, nameof(sender));
+            Guard.ArgumentNotNull(sender, nameof(sender));
             IProjectViewController controller = ServiceLocator.Get<IProjectViewController>();
-            controller.TryCalculate(FormDialogController.Default);
+            controller.TryCalculate(FormDialogController.Instance);
         }
 
         private void OnChanges_ItemClick(object sender, ItemClickEventArgs e)
@@ -1469,7 +1470,7 @@ namespace Fentavex.TypicalManager.Client.Utils.Menu
                 }
             }
 
-            FormDialogController.Default.ShowInformationDialog(sb.ToString());
+            FormDialogController.Instance.ShowInformationDialog(sb.ToString());
         }
 
         private DevExpress.Utils.SuperToolTip CreateProjectViewToolTip(GuiTeamCalculationChange change)
@@ -1530,10 +1531,10 @@ namespace Fentavex.TypicalManager.Client.Utils.Menu
             switch (((MenuItemTag)e.Item.Tag).MenuItem)
             {
                 case MenuItemType.DevDeleteUserSetting:
-                    userService.DeleteUserSetting(MessageBoxController.Default);
+                    userService.DeleteUserSetting(FormDialogController.Instance);
                     break;
                 case MenuItemType.DevDeleteAllUserSetting:
-                    userService.DeleteAllUserSetting(MessageBoxController.Default);
+                    userService.DeleteAllUserSetting(FormDialogController.Instance);
                     break;
             }
 #endif

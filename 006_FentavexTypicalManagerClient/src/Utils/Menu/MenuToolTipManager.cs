@@ -258,7 +258,7 @@ namespace Fentavex.TypicalManager.Client.Utils.Menu
 
             // This section appears whenever no company standard is active, whatever the permission
             // flags are.
-            if (!Bootstrapper.Application.CompanyStandard.Active)
+            if (!fBusiness.CompanyStandard.HasActiveCompany)
             {
                 AddItemsSeparator();
                 AddTextContent(Resources.Info_NoCompanyStandardHeader, FontStyle.Bold);
@@ -266,7 +266,7 @@ namespace Fentavex.TypicalManager.Client.Utils.Menu
             }
 
             // The missing-project section is shown only for items in the Project group.
-            if (isProjectItem && !Bootstrapper.Application.HasActiveProject)
+            if (isProjectItem && !fBusiness.ProjectService.HasActiveProject)
             {
                 AddItemsSeparator();
                 AddTextContent(Resources.Info_NoProjectHeader, FontStyle.Bold);
@@ -291,7 +291,7 @@ namespace Fentavex.TypicalManager.Client.Utils.Menu
         private bool HasUserPermission(UserPermission requiredPermission)
         {
             // User rights come from the logged-in user's profile.
-            var userPermissions = new BusinessLayerServices().User.SetPermissionsForAnonymUser(Bootstrapper.TmClientApplicationController.LoggedInUser.UserProfile.UserPermissions);
+            var userPermissions = new BusinessLayerServices().User.SetPermissionsForAnonymUser(TmClientApplicationController.Instance.LoggedInUser.UserProfile.UserPermissions);
             return userPermissions.Contains(requiredPermission);
         }
 

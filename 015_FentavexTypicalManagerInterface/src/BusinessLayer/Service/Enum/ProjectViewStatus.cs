@@ -7,6 +7,10 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Service.Enum
     {
         Valid,
         Absent,
-        Reload
+        Reload,
+        // The names the client's menu uses for the same states.
+        Ok = Valid,
+        Changed = Reload,
+        Invalid = Absent
     }
 }

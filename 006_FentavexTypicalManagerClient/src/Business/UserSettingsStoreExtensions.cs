@@ -1,0 +1,45 @@
+namespace Fentavex.TypicalManager.Client.Business
+{
+    using System.Collections.Generic;
+    using System.Text;
+    using DevExpress.Xpo;
+    using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+    using Fentavex.TypicalManager.Common.UI;
+    using Fentavex.TypicalManager.Services;
+    using Newtonsoft.Json;
+
+    /// <summary>
+    /// The names under which the client reads and writes its user settings in the store: texts by name, the
+    /// forms' layouts (as JSON) and the user controls' layouts (as bytes) by control and form.
+    /// </summary>
+    public static class UserSettingsStoreExtensions
+    {
+        public static string GetSetting(this IUserSettingsStore store, string name) => store.GetSettingValue(name);
+
+        public static void SetSetting(this IUserSettingsStore store, string name, string value) => store.SetSettingText(name, value);
+
+        public static IEnumerable<UserSetting> GetSettings(this IUserSettingsStore store, string name, Session session, string control, string form)
+            => store.FindSettings(name, session, control, form);
+
+        public static IEnumerable<UserSetting> GetUserSetting(this IUserSettingsStore store, string name, Session session, string control, string form)
+            => store.FindSettings(name, session, control, form);
+
+        public static void UpdateUserSetting(this IUserSettingsStore store, string name, byte[] layout, string control, string form)
+            => store.SaveBlobScoped(name, layout, control, form);
+
+        public static void RemoveUserSettings(this IUserSettingsStore store, string name, string control, string form)
+            => store.DeleteSetting(name, control, form);
+
+        public static void SetSetting(this IUserSettingsStore store, string name, byte[] layout, string control, string form, Session session)
+            => store.SaveBlobInSession(name, layout, control, form, session);
+
+        public static void SetSetting(this IUserSettingsStore store, string name, string form, FormLayoutSettings layout, Session session)
+            => store.SaveBlobInSession(name, Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(layout)), null, form, session);
+
+        public static FormLayoutSettings GetSetting(this IUserSettingsStore store, string name, string form)
+        {
+            var bytes = store.FindSetting(name, null, null, form)?.Settings;
+            return bytes == null ? null : JsonConvert.DeserializeObject<FormLayoutSettings>(Encoding.UTF8.GetString(bytes));
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Interface.Enum;
+
+namespace Fentavex.TypicalManager.Services
+{
+    /// <summary>
+    /// The permission checks of the client's menus on the logged-in user's profile.
+    /// </summary>
+    internal partial class CurrentUserContext
+    {
+        public bool HasPermission(UserPermission permission) => HasUserPermission(permission);
+
+        public string LatestPermissions
+            => SessionUnitOfWork.GetObjectByKey<User>(sessionHolder.DataContext.LoggedIn.UserId)?.UserProfile?.UserPermissions;
+
+        public List<UserPermission> SetPermissionsForAnonymUser(string permissions)
+            => ParsePermissions(permissions).Concat(new[] { UserPermission.Unknown }).ToList();
+
+        /// <summary>
+        /// The first part of the permission's description ("Library - Article" gives "Library"); its name when it
+        /// has none.
+        /// </summary>
+        public string GetModuleByUserPermission(UserPermission permission)
+        {
+            var description = typeof(UserPermission).GetField(permission.ToString())?
+                .GetCustomAttributes(typeof(DescriptionAttribute), false).OfType<DescriptionAttribute>().FirstOrDefault()?.Description;
+            return description == null ? permission.ToString() : description.Split('-')[0].Trim();
+        }
+    }
+}
