@@ -241,7 +241,11 @@ namespace DevExpress.XtraGrid.Views.Grid
 	public class GridOptionsFind { public bool AllowFindPanel { get; set; } = true; }
 	public class GridOptionsFilter { public bool AllowFilterEditor { get; set; } = true; }
 
-	public class GridView : ColumnView
+	public class GridView : ColumnView, IGridDesignTime, DevExpress.Data.IDataControllerRelationSupport, DevExpress.XtraGrid.EditForm.Helpers.IEditFormOwner,
+		DevExpress.Data.IDataControllerValidationSupport, DevExpress.Accessibility.IAccessibleGrid, IGridLookUp, DevExpress.Data.Summary.ISummaryItemsOwner,
+		DevExpress.XtraEditors.Annotations.IScrollBarAnnotationsOwner<DevExpress.XtraEditors.Annotations.ScrollAnnotationKind>, DevExpress.XtraEditors.IScrollBarOwner,
+		DevExpress.XtraGrid.Helpers.Indexes.IExternalRowsProvider, DevExpress.Data.IDataControllerDetailClient, DevExpress.Accessibility.IAccessibleFooterPanelOwner,
+		DevExpress.Utils.DirectXPaint.ISupportAsyncScrollAnimation
 	{
 		readonly Dictionary<(int, GridColumn), string> fColumnErrors = new Dictionary<(int, GridColumn), string>();
 		readonly Dictionary<(object, int), GridView> fDetails = new Dictionary<(object, int), GridView>();

@@ -49,7 +49,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 	using Fentavex.TypicalManager.Interface.Enum;
 	using Fentavex.TypicalManager.Utils.Extensions;
 
-	public partial class BaseGridUC : Fentavex.TypicalManager.Common.UI.Base.BaseGridBaseUC, Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC, IButtonExtender, IBarButtonExtender
+	public partial class BaseGridUC : BaseGridBaseUC, Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC, IButtonExtender, IBarButtonExtender
 	{
 		private readonly ToolTip fToolTip = new ToolTip();
 		/// <summary>
