@@ -212,7 +212,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             }
         }
 
-        void DoOnDataSourceSet(object sender, OnDataSourceSetEventArgs e)
+        void DoOnDataSourceSet(object sender, DataSetEventArgs e)
         {
             // This only applies to XPO collections, and only once DisplayFields has been set.
             // InitGridView stores DisplayFields before it assigns DataSource for that reason.

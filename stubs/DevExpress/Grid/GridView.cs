@@ -410,6 +410,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		}
 		IList<GridLevelNode> Relations => (IsDetailView ? (ParentView as GridView)?.LevelNode?.Nodes.FirstOrDefault(n => n.RelationName == LevelName) : LevelNode ?? GridControl?.LevelTree)?.Nodes.ToList() ?? new List<GridLevelNode>();
 		public int GetRelationCount(int rowHandle) => Relations.Count;
+		public int GetRelationIndex(int rowHandle, string relationName) { var relations = Relations; for (int i = 0; i < relations.Count; i++) if (relations[i].RelationName == relationName) return i; return -1; }
 		public bool GetMasterRowExpanded(int rowHandle) => GetRow(rowHandle) is object row && fDetails.Keys.Any(k => Equals(k.Item1, row));
 		public virtual BaseView GetDetailView(int rowHandle, int relationIndex) { var row = GetRow(rowHandle); return row != null && fDetails.TryGetValue((row, relationIndex), out var v) ? v : null; }
 		public BaseView GetVisibleDetailView(int rowHandle) => GetRow(rowHandle) is object row ? fDetails.Where(k => Equals(k.Key.Item1, row)).Select(k => k.Value).FirstOrDefault() : null;

@@ -131,6 +131,9 @@ namespace DevExpress.XtraTreeList
 
 	public partial class TreeList : EditorContainer
 	{
+		/// <summary>Height of the column header row; -1 for the default.</summary>
+		public int ColumnPanelRowHeight { get; set; } = -1;
+
 		public interface IVirtualTreeListData
 		{
 			void VirtualTreeGetChildNodes(VirtualTreeGetChildNodesInfo info);

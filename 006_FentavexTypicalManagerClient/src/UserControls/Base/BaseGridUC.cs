@@ -48,6 +48,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 	using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 	using Fentavex.TypicalManager.Interface.Enum;
 	using Fentavex.TypicalManager.Utils.Extensions;
+	using ValidateRowEventArgs = DevExpress.XtraGrid.Views.Base.ValidateRowEventArgs;
 
 	public partial class BaseGridUC : BaseGridBaseUC, Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC, IButtonExtender, IBarButtonExtender
 	{

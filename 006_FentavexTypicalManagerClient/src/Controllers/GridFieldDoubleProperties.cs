@@ -1,0 +1,10 @@
+namespace Fentavex.TypicalManager.Client.Controllers
+{
+    /// <summary>
+    /// How a grid field of decimal numbers is edited: its number of decimals.
+    /// </summary>
+    public class GridFieldDoubleProperties
+    {
+        public int NumberOfDecimals { get; set; }
+    }
+}
