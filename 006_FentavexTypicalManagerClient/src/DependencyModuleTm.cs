@@ -431,6 +431,7 @@ namespace Fentavex.TypicalManager.Client
         {
             Bind<IComponentCreator>().To<ComponentCreator>();
             Bind<ICogineerTypicalImageHelper>().To<CogineerTypicalImageHelper>();
+            Bind<IExcelExporter>().To<ExcelExporter>();
         }
 
         private void BindExtenders()

@@ -106,6 +106,12 @@ namespace Fentavex.TypicalManager.Common.UI
         public ContextImageAlignment ContextImageAlignment { get; set; }
         public ButtonPressedEventHandler CustomButtonEditClickEventHandler { get; set; }
         public EventHandler CustomCheckedChangedEventHandler { get; set; }
+        public GridFieldDoubleProperties Double { get; set; }
+
+        /// <summary>
+        /// Whether the field is one of the displayable properties of the XPO collection the grid shows.
+        /// </summary>
+        public bool IncludeInDisplayableProperties { get; set; } = true;
 
         private static string GetMemberPath(Expression expression)
         {

@@ -27,6 +27,7 @@ using Fentavex.TypicalManager.Common.UI.Extensions;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
+using Fentavex.TypicalManager.Utils.Extensions;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -301,7 +302,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // this controller.
             components.Add(lookupData.GridView);
 
-            lookUpEdit.View.SetGridViewLayoutStoreOptions();
+            GridViewStoreLayoutHelper.SetGridViewLayoutStoreOptions(lookUpEdit.View);
 
             return lookUpEdit;
         }

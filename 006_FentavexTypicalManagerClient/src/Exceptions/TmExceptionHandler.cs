@@ -6,6 +6,7 @@ using Fentavex.TypicalManager.Common.UI.Controller;
 using Fentavex.TypicalManager.Common.UI.Exceptions;
 using Fentavex.TypicalManager.Common.UI.Interfaces;
 using Fentavex.TypicalManager.Interface.Enum;
+using TmTranslations = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Exceptions
 {
@@ -91,7 +92,7 @@ namespace Fentavex.TypicalManager.Client.Exceptions
         /// </summary>
         private bool HandleConstraintViolationException(bool closeApplicationWhenUserDoesNotExist)
         {
-            if (!ServiceLocator.Resolve<IUserManager>().UserExists())
+            if (!ServiceLocator.Resolve<IUserService>().UserExists())
             {
                 string message = TmTranslations.Error_Account_Not_Available;
                 ServiceLocator.Resolve<IFormDialogController>().ShowErrorDialog(message);

@@ -15,6 +15,10 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string TmClientApplication_GetString(string name) => GetString(name);
 
+		internal static string GetResourceString(string name, params object[] args) => GetString(name, args);
+
+		internal static string Translate(this string name) => GetString(name);
+
 		internal static Bitmap button_48x48_TypMan => new Bitmap(48, 48);
 
 		internal static Bitmap SplashImage => new Bitmap(1, 1);
@@ -159,11 +163,11 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Export_AdditionalValues => T();
 
-		internal static string Fixed_Column_Left => T();
+		internal static Bitmap Fixed_Column_Left => new Bitmap(16, 16);
 
-		internal static string Fixed_Column_None => T();
+		internal static Bitmap Fixed_Column_None => new Bitmap(16, 16);
 
-		internal static string Fixed_Column_Right => T();
+		internal static Bitmap Fixed_Column_Right => new Bitmap(16, 16);
 
 		internal static string GridHeaderConfigurationStatus => T();
 
@@ -914,5 +918,11 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string Button_SaveChanges => T();
 
 		internal static string Button_Yes => T();
+
+		internal static string License_Insert_Valid_Key => T();
+
+		internal static string License_Wrong_Key_Detected => T();
+
+		internal static string Error_Account_Not_Available => T();
 	}
 }

@@ -26,6 +26,7 @@ namespace Fentavex.TypicalManager.Client.Utils
 	using Fentavex.TypicalManager.Client.Exceptions;
 	using Fentavex.TypicalManager.Client.Properties;
 	using Fentavex.TypicalManager.Common.UI;
+	using Fentavex.TypicalManager.Utils.Extensions;
 
 	/// <summary>
 	/// Grid and tree-list helpers. Methods that take a view or control check it for null only where
@@ -127,7 +128,7 @@ namespace Fentavex.TypicalManager.Client.Utils
 			return e.DropInfo.Index >= 0 || !(((GridView)sender).VisibleColumns.Count == 1);
 		}
 
-		public static void ExportToExcel(GridView gridView, string defaultFileName)
+		public static void ExportToExcel(this GridView gridView, string defaultFileName)
 		{
 			string fileName = ShowSaveFileDialog(Resources.Excel_SaveDialogCaption, ExcelFileFilter, defaultFileName);
 			if (!FileHelper.NotEmptyPath(fileName))
@@ -174,7 +175,7 @@ namespace Fentavex.TypicalManager.Client.Utils
 		/// <summary>
 		/// Views that are not a GridView are ignored.
 		/// </summary>
-		public static void SetGridFirstRow(BaseView view)
+		public static void SetGridFirstRow(this BaseView view)
 		{
 			if (!(view is GridView gridView))
 			{
@@ -375,7 +376,7 @@ namespace Fentavex.TypicalManager.Client.Utils
 		/// <summary>
 		/// For grid columns only an explicit False blocks sorting; Default counts as allowed.
 		/// </summary>
-		public static bool IsSortingPossibleBySequence(GridView gridView)
+		public static bool IsSortingPossibleBySequence(this GridView gridView)
 		{
 			var column = gridView?.Columns.ColumnByFieldName(SequenceNumber) as GridColumn;
 			return column != null && column.OptionsColumn.AllowSort != DefaultBoolean.False;
@@ -520,7 +521,7 @@ namespace Fentavex.TypicalManager.Client.Utils
 		/// <summary>
 		/// The row indicator and the filter row do not count as inside a row.
 		/// </summary>
-		public static bool GridHitTestIsInRow(GridHitTest hitTest)
+		public static bool GridHitTestIsInRow(this GridHitTest hitTest)
 		{
 			switch (hitTest)
 			{

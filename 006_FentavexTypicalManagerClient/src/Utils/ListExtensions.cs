@@ -11,6 +11,12 @@ namespace Fentavex.TypicalManager.Client.Utils
     {
         public static bool In<T>(this T value, params T[] values) => values.Contains(value);
 
+        public static void AddIfNotNull<T>(this ICollection<T> list, T item) where T : class
+        {
+            if (item != null)
+                list.Add(item);
+        }
+
         /// <summary>
         /// Puts item in the place of every list item that matches.
         /// </summary>

@@ -17,7 +17,7 @@ namespace Fentavex.TypicalManager.Client.Utils
         {
             try
             {
-                var treeListHelper = InstanceFactory.Get<ITreeListHelper>();
+                var treeListHelper = ServiceLocator.Get<ITreeListHelper>();
                 treeListHelper.SetTreeListHelperSaveStateType(treeList);
                 // A fresh helper always replaces the old id's entry, so only the latest state is
                 // kept per id.

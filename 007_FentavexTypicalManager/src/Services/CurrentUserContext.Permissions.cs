@@ -13,6 +13,8 @@ namespace Fentavex.TypicalManager.Services
     {
         public bool HasPermission(UserPermission permission) => HasUserPermission(permission);
 
+        public bool UserExists() => SessionUnitOfWork.GetObjectByKey<User>(sessionHolder.DataContext.LoggedIn.UserId) != null;
+
         public string LatestPermissions
             => SessionUnitOfWork.GetObjectByKey<User>(sessionHolder.DataContext.LoggedIn.UserId)?.UserProfile?.UserPermissions;
 

@@ -29,6 +29,11 @@ namespace Fentavex.TypicalManager
         bool HasPermission(UserPermission permission);
 
         /// <summary>
+        /// False once the logged-in user is no longer in the store.
+        /// </summary>
+        bool UserExists();
+
+        /// <summary>
         /// The logged-in user's profile permissions as stored (names or numbers, separated).
         /// </summary>
         string LatestPermissions { get; }

@@ -7,6 +7,7 @@ namespace Fentavex.TypicalManager.Common.UI.Enums
 	{
 		Unknown,
 		ByNode,
-		ByData
+		ByData,
+		ExtendExpandedState
 	}
 }

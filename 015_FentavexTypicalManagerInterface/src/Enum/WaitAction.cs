@@ -25,6 +25,11 @@ namespace Fentavex.TypicalManager.Interface.Enum
 
         Creating,
 
-        Synchronizing
+        Synchronizing,
+        Validate,
+        RetryCriticalLicenseIssues,
+        // The names the client's controls use for the same actions.
+        WaitCommit = Saving,
+        Delete = Deleting
     }
 }

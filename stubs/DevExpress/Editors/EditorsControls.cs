@@ -164,7 +164,7 @@ namespace DevExpress.XtraEditors.Controls
 		};
 	}
 
-	public class EditorButtonCollection : CollectionBase
+	public class EditorButtonCollection : CollectionBase, IEnumerable<EditorButton>
 	{
 		public event CollectionChangeEventHandler CollectionChanged;
 		public EditorButton this[int index] => (EditorButton)List[index];
@@ -177,6 +177,7 @@ namespace DevExpress.XtraEditors.Controls
 		public int VisibleCount { get { int n = 0; foreach (EditorButton b in List) if (b.Visible) n++; return n; } }
 		public void ForEach(Action<EditorButton> action) { foreach (EditorButton b in new ArrayList(List)) action(b); }
 		public IEnumerable<EditorButton> Cast() { foreach (EditorButton b in List) yield return b; }
+		IEnumerator<EditorButton> IEnumerable<EditorButton>.GetEnumerator() => Cast().GetEnumerator();
 		protected override void OnInsertComplete(int index, object value) { ((EditorButton)value).Collection = this; Changed(); }
 		protected override void OnRemoveComplete(int index, object value) => Changed();
 		protected override void OnClearComplete() => Changed();

@@ -15,6 +15,7 @@ namespace DevExpress.XtraEditors.Repository
 	[ToolboxItem(false)]
 	public class RepositoryItem : Component, ISupportInitialize
 	{
+		public EditValueChangedFiringMode EditValueChangedFiringMode { get; set; }
 		int fLockUpdate;
 		bool fReadOnly;
 		public RepositoryItem() { }
@@ -116,7 +117,6 @@ namespace DevExpress.XtraEditors.Repository
 		public bool UseSystemPasswordChar { get => fUseSystemPasswordChar; set { fUseSystemPasswordChar = value; OnPropertiesChanged(); } }
 		public string NullText { get => fNullText; set { fNullText = value ?? ""; OnPropertiesChanged(); } }
 		public int EditValueChangedDelay { get; set; }
-		public EditValueChangedFiringMode EditValueChangedFiringMode { get; set; }
 		public DefaultBoolean AllowNullInput { get; set; }
 		public bool UseReadOnlyAppearance { get; set; } = true;
 		public bool ValidateOnEnterKey { get; set; }

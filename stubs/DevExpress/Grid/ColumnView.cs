@@ -280,7 +280,7 @@ namespace DevExpress.XtraGrid.Views.Base
 		CriteriaOperator fFilter;
 		bool fFilterEnabled = true;
 
-		protected ColumnView() { Columns = new GridColumnCollection(this); DataController = new BaseGridController(this); }
+		protected ColumnView() { Columns = this is Views.BandedGrid.BandedGridView ? new Views.BandedGrid.BandedGridColumnCollection(this) : new GridColumnCollection(this); DataController = new BaseGridController(this); }
 		protected ColumnView(GridControl grid) : this() { GridControl = grid; }
 
 		public GridColumnCollection Columns { get; }

@@ -79,7 +79,11 @@ namespace DevExpress.XtraGrid.Columns
 		public int MaxWidth { get; set; }
 		public int Width { get => fWidth; set { fWidth = Math.Max(value, 1); View?.OnColumnsChanged(); } }
 		public int VisibleWidth => Visible ? Width : 0;
-		public int AbsoluteIndex => View?.Columns.IndexOf(this) ?? -1;
+		public int AbsoluteIndex
+		{
+			get => View?.Columns.IndexOf(this) ?? -1;
+			set { var columns = View?.Columns; if (columns == null || !columns.Remove(this)) return; columns.Insert(Math.Max(0, Math.Min(value, columns.Count)), this); }
+		}
 		public int ColumnHandle => AbsoluteIndex;
 		public Type ColumnType => fColumnType ?? (View == null ? typeof(object) : fColumnType = View.GetColumnType(this));
 		public string GetCaption() => !string.IsNullOrEmpty(fCaption) ? fCaption : SplitName(FieldName);

@@ -122,7 +122,7 @@ namespace DevExpress.XtraGrid
 			Table.MouseLeave += (s, e) => MainView?.RaiseMouseLeave();
 			Table.CellMouseClick += (s, e) => { if (e.RowIndex >= 0) (MainView as GridView)?.RaiseRowClick(e); };
 			Table.CellMouseDoubleClick += (s, e) => MainView?.RaiseDoubleClick(e);
-			Table.KeyDown += (s, e) => { MainView?.RaiseKey(true, e); OnKeyDown(e); };
+			Table.KeyDown += (s, e) => { MainView?.RaiseKey(true, e); ProcessGridKey?.Invoke(this, e); OnKeyDown(e); };
 			Table.KeyUp += (s, e) => { MainView?.RaiseKey(false, e); OnKeyUp(e); };
 			Table.DataError += (s, e) => e.ThrowException = false;
 			Table.AllowDrop = false;
@@ -219,7 +219,7 @@ namespace DevExpress.XtraGrid
 			Load?.Invoke(this, EventArgs.Empty);
 		}
 
-		public void ProcessGridKey(KeyEventArgs e) => OnKeyDown(e);
+		public event KeyEventHandler ProcessGridKey;
 
 		// Rebuilds the shown table from the main view: its visible columns, row count, focus and selection.
 		internal void UpdateTable()

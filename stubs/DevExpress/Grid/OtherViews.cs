@@ -33,12 +33,19 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
 		public GridBand AddBand(string caption) { var b = new GridBand { Caption = caption }; Add(b); return b; }
 	}
 
+	public class BandedGridColumnCollection : GridColumnCollection
+	{
+		public BandedGridColumnCollection(ColumnView view) : base(view) { }
+		public new BandedGridColumn AddField(string fieldName) => (BandedGridColumn)base.AddField(fieldName);
+	}
+
 	public class BandedGridView : GridView
 	{
 		public BandedGridView() { }
 		public BandedGridView(GridControl ownerGrid) : base(ownerGrid) { }
 		protected internal override string ViewName => "BandedGridView";
 		public GridBandCollection Bands { get; } = new GridBandCollection();
+		public new BandedGridColumnCollection Columns => (BandedGridColumnCollection)base.Columns;
 		public new ViewInfo.BandedGridHitInfo CalcHitInfo(System.Drawing.Point point)
 		{
 			var h = base.CalcHitInfo(point);

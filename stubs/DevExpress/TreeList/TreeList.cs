@@ -651,6 +651,8 @@ namespace DevExpress.XtraTreeList
 		protected void EndCurrentEdit() => PostEditor();
 		protected void RefreshRowsInfo() => View.Invalidate();
 		protected void RaiseValidateNode(ValidateNodeEventArgs e) => ValidateNode?.Invoke(this, e);
+		/// <summary>Raises ValidateNode for the focused node; true when there is none or it is valid.</summary>
+		protected bool CheckValidateFocusNode() { if (fFocusedNode == null) return true; var e = new ValidateNodeEventArgs(fFocusedNode); RaiseValidateNode(e); return e.Valid; }
 		protected void RaiseInvalidNodeException(InvalidNodeExceptionEventArgs e) => InvalidNodeException?.Invoke(this, e);
 		readonly Dictionary<(TreeListNode, TreeListColumn), string> fErrors = new Dictionary<(TreeListNode, TreeListColumn), string>();
 		public bool HasColumnErrors => fErrors.Count > 0;

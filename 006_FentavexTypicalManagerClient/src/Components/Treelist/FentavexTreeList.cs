@@ -110,7 +110,7 @@ namespace Fentavex.TypicalManager.Client.Components.Treelist
             {
                 // Cancels every pending change first. Items still new after the cancel are then
                 // removed from the tree.
-                TypicalDataSet.Instance.CancelAll();
+                ServiceLocator.Get<Interface.BusinessLayer.Service.IDataService>().CancelAll();
 
                 for (var i = fFentavexNodesToIgnore.Count - 1; i >= 0; i--)
                 {

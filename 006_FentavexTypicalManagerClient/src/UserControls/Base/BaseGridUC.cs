@@ -49,6 +49,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 	using Fentavex.TypicalManager.Interface.Enum;
 	using Fentavex.TypicalManager.Utils.Extensions;
 	using ValidateRowEventArgs = DevExpress.XtraGrid.Views.Base.ValidateRowEventArgs;
+	using Message = Fentavex.TypicalManager.Client.Properties.Resources;
 
 	public partial class BaseGridUC : BaseGridBaseUC, Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC, IButtonExtender, IBarButtonExtender
 	{
@@ -795,7 +796,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 			// untouched.
 			if (CancelAllOnEscape)
 			{
-				FentavexRepositoryConnectorBase.GetInstance.RepositoryConnector.CancelAll();
+				BusinessServices.Data.CancelAll();
 			}
 			EditMode = false;
 			SetNewRowDisplay(false);
@@ -900,7 +901,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 				case NewRecordStatus.IsCopy:
 					if (CopyRecord != null)
 					{
-						DialogProgress.ShowForm(ParentForm);
+						DialogProgress.ShowForm(ParentForm, WaitAction.Copying);
 						CopyRecord(fCopyRecord, newObject);
 						this.BeginInvoke(new MethodInvoker(RefreshCurrentRow));
 						DialogProgress.CloseForm();
@@ -1118,7 +1119,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 
 		private void SimpleButtonCancel_Click(object sender, EventArgs e)
 		{
-			FentavexRepositoryConnectorBase.GetInstance.RepositoryConnector.CommitAll();
+			BusinessServices.Data.CommitAll();
 		}
 
 		private void SimpleButtonImportExport_Click(object sender, EventArgs e)
@@ -1626,7 +1627,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 
 		private void Copy()
 		{
-			DialogProgress.ShowForm(ParentForm);
+			DialogProgress.ShowForm(ParentForm, WaitAction.Copying);
 			try
 			{
 				if (OnBeforeCopiedRow != null && !OnBeforeCopiedRow())

@@ -33,7 +33,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
         public IDialogProgressController DialogProgress
         {
             // Created on first access and then reused for every later save.
-            get { return fDialogProgress ?? (fDialogProgress = new DialogProgressController()); }
+            get { return fDialogProgress ?? (fDialogProgress = DialogProgressController.Instance); }
         }
 
         #endregion

@@ -11,8 +11,9 @@ namespace Fentavex.TypicalManager
 	/// </summary>
 	public static class Guard
 	{
-		public static T ArgumentNotNull<T>(T value, string name) => value != null ? value : throw new ArgumentNullException(name);
+		public static T ArgumentNotNull<T>(this T value, string name) => value != null ? value : throw new ArgumentNullException(name);
 		public static T ArgumentIsNotNull<T>(T value, string name) => ArgumentNotNull(value, name);
+		public static T CheckArgument<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T AgainstNull<T>(T value, string name) => ArgumentNotNull(value, name);
 		public static T IsNotNull<T>(T value, string name) => ArgumentNotNull(value, name);
 		public static T ArgNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);

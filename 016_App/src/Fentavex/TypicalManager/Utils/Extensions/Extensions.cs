@@ -12,6 +12,15 @@ namespace Fentavex.TypicalManager.Utils.Extensions
     {
         public static bool IsNullOrEmpty(this string value) => string.IsNullOrEmpty(value);
 
+        public static bool IsNotNullOrEmpty(this string value) => !string.IsNullOrEmpty(value);
+
+        public static bool IsNotEmpty(this string value) => !string.IsNullOrEmpty(value);
+
+        /// <summary>
+        /// True for a null collection or one without items.
+        /// </summary>
+        public static bool IsNullOrEmpty(this System.Collections.IEnumerable values) => values == null || !values.GetEnumerator().MoveNext();
+
         public static bool IsAnyNotNullOrEmpty(this IEnumerable<string> values) => values != null && values.Any(v => !string.IsNullOrEmpty(v));
 
         public static string ToStringNullSafe(this object value) => value?.ToString() ?? string.Empty;

@@ -1,4 +1,4 @@
-namespace Fentavex.TypicalManager.Client.Controllers
+namespace Fentavex.TypicalManager.Common.UI
 {
     /// <summary>
     /// How a grid field of decimal numbers is edited: its number of decimals.
