@@ -1,6 +1,9 @@
+using System.Linq;
+using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.Client.Builders.Ribbons;
 using Fentavex.TypicalManager.Interface.DataLayer;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Services;
 using Xunit;
 
 namespace TypicalManager.UnitTesting.Client
@@ -35,5 +38,25 @@ namespace TypicalManager.UnitTesting.Client
             Assert.False(new MenuItemTag(MenuItemType.SupportHelp, MenuGroupItemType.Support, UserPermission.Nichts).HasRestriction);
             Assert.True(new MenuItemTag(MenuItemType.CompanyStandardCreate, MenuGroupItemType.CompanyStandard, UserPermission.Manager_CompanyStandard_AdjustCompanyStandard).HasRestriction);
         }
+
+        // The business module binds IUserService to CurrentUserContext; its data chain is not in the build yet.
+        private readonly IUserService fUsers = new CurrentUserContext();
+
+        [Fact]
+        public void AMenuItemIsOpenForTheProfilesPermissionsAndForItemsThatNeedNone()
+        {
+            // The menu's tool tips read the profile's stored permissions through the user service.
+            var granted = fUsers.SetPermissionsForAnonymUser("Project_Projects; Library_Maintenance_Languages");
+
+            Assert.Contains(UserPermission.ProjectView, granted);
+            Assert.Contains(UserPermission.LibraryLanguageMaintenance, granted);
+            Assert.DoesNotContain(UserPermission.Manager_CompanyStandard_AdjustCompanyStandard, granted);
+            Assert.Contains(MenuItemTag.NoPermission, granted);
+            Assert.Equal(new[] { MenuItemTag.NoPermission }, fUsers.SetPermissionsForAnonymUser(null).ToArray());
+        }
+
+        [Fact]
+        public void TheMissingPermissionMessageNamesTheAreaWhicheverNameThePermissionHas()
+            => Assert.Equal("Library", fUsers.GetModuleByUserPermission(UserPermission.Library_PluginModule_Article));
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using System.Reflection;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Interface.Enum;
 
@@ -22,13 +23,15 @@ namespace Fentavex.TypicalManager.Services
             => ParsePermissions(permissions).Concat(new[] { UserPermission.Unknown }).ToList();
 
         /// <summary>
-        /// The first part of the permission's description ("Library - Article" gives "Library"); its name when it
-        /// has none.
+        /// The first part of the permission's description ("Library - Article" gives "Library"), whichever of its names
+        /// carries it; its name when none does.
         /// </summary>
         public string GetModuleByUserPermission(UserPermission permission)
         {
-            var description = typeof(UserPermission).GetField(permission.ToString())?
-                .GetCustomAttributes(typeof(DescriptionAttribute), false).OfType<DescriptionAttribute>().FirstOrDefault()?.Description;
+            var description = typeof(UserPermission).GetFields(BindingFlags.Public | BindingFlags.Static)
+                .Where(f => (UserPermission)f.GetValue(null) == permission)
+                .SelectMany(f => f.GetCustomAttributes(typeof(DescriptionAttribute), false).OfType<DescriptionAttribute>())
+                .FirstOrDefault()?.Description;
             return description == null ? permission.ToString() : description.Split('-')[0].Trim();
         }
     }
