@@ -159,7 +159,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // ReadOnly blocks changes.
             col.OptionsColumn.AllowEdit = true;
             col.OptionsColumn.ReadOnly = field.ReadOnly;
-            col.SortOrder = field.SortOrder;
+            col.SortOrder = (SortOrder)field.SortOrder;
             col.OptionsColumn.AllowSort = IsFieldAllowedToSort(field);
             // E.g. field "Separators" gives the name "colSeparators".
             col.Name = "col" + col.FieldName;

@@ -26,11 +26,9 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraLayout;
 using DevExpress.XtraLayout.Utils;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
-using Fentavex.TypicalManager.BusinessLayer.ObjectLayer.ManagerRight;
 using Fentavex.TypicalManager.Client.Components.GridControl;
 using Fentavex.TypicalManager.Client.Controllers;
 using Fentavex.TypicalManager.Client.Exceptions;
-using Fentavex.TypicalManager.Client.Extensions;
 using Fentavex.TypicalManager.Client.Interfaces.Utils;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI.Events;
@@ -41,6 +39,8 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.Enum;
 using LocalizationManager = Fentavex.TypicalManager.Client.Properties.Resources;
+using Fentavex.TypicalManager.Common.UI;
+using ValidateRowEventArgs = DevExpress.XtraGrid.Views.Base.ValidateRowEventArgs;
 
 namespace Fentavex.TypicalManager.Client.UserControls.Base
 {
