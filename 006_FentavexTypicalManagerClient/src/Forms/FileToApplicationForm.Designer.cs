@@ -14,6 +14,7 @@ using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Client.UserControls.ContextMenu;
+using Fentavex.TypicalManager.Client.UserControls.ContextMenu.ObsoleteItemContextMenuExtender;
 
 namespace Fentavex.TypicalManager.Client.Forms
 {

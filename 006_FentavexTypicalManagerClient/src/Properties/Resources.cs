@@ -15,11 +15,17 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string TmClientApplication_GetString(string name) => GetString(name);
 
+		internal static string GetResourceString(string name, params object[] args) => GetString(name, args);
+
+		internal static string Translate(this string name) => GetString(name);
+
 		internal static Bitmap button_48x48_TypMan => new Bitmap(48, 48);
 
 		internal static Bitmap SplashImage => new Bitmap(1, 1);
 
 		internal static Bitmap Info_32 => new Bitmap(32, 32);
+
+		internal static Bitmap Info_123 => new Bitmap(123, 123);
 
 		internal static Bitmap warning_32 => new Bitmap(32, 32);
 
@@ -157,11 +163,11 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Export_AdditionalValues => T();
 
-		internal static string Fixed_Column_Left => T();
+		internal static Bitmap Fixed_Column_Left => new Bitmap(16, 16);
 
-		internal static string Fixed_Column_None => T();
+		internal static Bitmap Fixed_Column_None => new Bitmap(16, 16);
 
-		internal static string Fixed_Column_Right => T();
+		internal static Bitmap Fixed_Column_Right => new Bitmap(16, 16);
 
 		internal static string GridHeaderConfigurationStatus => T();
 
@@ -387,7 +393,7 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Info_NoCompanyStandardText => T();
 
-		internal static string Info_NoModulePermissionHeader => T();
+		internal static string Info_NoModulePermissionHeader(object module) => GetString(nameof(Info_NoModulePermissionHeader), module);
 
 		internal static string Info_NoModulePermissionText => T();
 
@@ -401,7 +407,7 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Info_NoUserPermissionText => T();
 
-		internal static string Info_RefreshedAt => T();
+		internal static string Info_RefreshedAt(object time) => GetString(nameof(Info_RefreshedAt), time);
 
 		internal static string InterfaceOrInterfaces => T();
 
@@ -906,5 +912,17 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static Bitmap support_16 => new Bitmap(16, 16);
 
 		internal static Bitmap support_32 => new Bitmap(32, 32);
+
+		internal static string Button_DiscardChanges => T();
+
+		internal static string Button_SaveChanges => T();
+
+		internal static string Button_Yes => T();
+
+		internal static string License_Insert_Valid_Key => T();
+
+		internal static string License_Wrong_Key_Detected => T();
+
+		internal static string Error_Account_Not_Available => T();
 	}
 }

@@ -26,7 +26,11 @@ namespace Fentavex.TypicalManager.Interface.Enum
         Creating,
 
         Synchronizing,
-
-        FinishingUp
+        FinishingUp,
+        Validate,
+        RetryCriticalLicenseIssues,
+        // The names the client's controls use for the same actions.
+        WaitCommit = Saving,
+        Delete = Deleting
     }
 }
