@@ -7,6 +7,7 @@ namespace Fentavex.TypicalManager.Client.Forms
     using Fentavex.TypicalManager.Client.UserControls.Base;
     using Fentavex.TypicalManager.Client.Utils;
     using Fentavex.TypicalManager.Common.UI;
+    using Resources_Shared = Fentavex.TypicalManager.Client.Properties.Resources;
 
     /// <summary>
     /// The copy project form.

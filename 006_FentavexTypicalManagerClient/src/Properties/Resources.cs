@@ -924,5 +924,9 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string License_Wrong_Key_Detected => T();
 
 		internal static string Error_Account_Not_Available => T();
+
+		internal static string Gridheader_ProjectName => T();
+
+		internal static string Gridheader_ProjectID => T();
 	}
 }
