@@ -11,6 +11,7 @@ using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Client.Events;
 using ResourceHelper = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
@@ -72,7 +73,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
       }
     }
 
-    private void ValidateFilterString(System.Collections.Generic.IReadOnlyList<IFilterProperty> filterItems, FilterStringValidationEventArgs args)
+    private void ValidateFilterString(System.Collections.Generic.IReadOnlyList<IFilterProperty> filterItems, ValidateFilterStringEventArgs args)
     {
       // The length is measured on the converted string that gets stored, not on the editor text;
       // 2000 characters passes and 2001 fails.

@@ -15,6 +15,7 @@ using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Client.UserControls.Base;
+using Fentavex.TypicalManager.Client.Events;
 
 namespace Fentavex.TypicalManager.Client.Forms
 {

@@ -13,6 +13,7 @@ using Fentavex.TypicalManager.Common.UI.Components;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Utils;
 using Fentavex.TypicalManager.Utils.Extensions;
+using Fentavex.TypicalManager.Client.Events;
 
 namespace Fentavex.TypicalManager.Client.Forms
 {
