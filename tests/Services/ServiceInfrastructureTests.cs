@@ -7,11 +7,13 @@ using Fentavex.TypicalManager.Api;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.DataLayer.Support;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Licensing;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.DataLayer;
 using Fentavex.TypicalManager.Interface.DataLayerXpo;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Services;
+using Ninject;
 using Xunit;
 
 namespace TypicalManager.UnitTesting.Services
@@ -46,6 +48,10 @@ namespace TypicalManager.UnitTesting.Services
             Assert.NotNull(ServiceLocator.Resolve<IUserService>());
             Assert.NotNull(ServiceLocator.Get<IDatEngineeringReaderService>());
             Assert.Same(ServiceLocator.Resolve<IXpoConnectorService>(), global::App.ApplicationHost.Resolver(typeof(IXpoConnectorService)));
+            foreach (var service in new[] { typeof(IModuleIoProvider), typeof(ITemplateProvider), typeof(IDocumentTypeLocationProvider),
+                typeof(ITemplateTypeManager<ITemplateTypeLogical>), typeof(ITemplateTypeManager<ITemplateTypeScada>),
+                typeof(IIoChannelEditor) })
+                Assert.IsAssignableFrom(service, ServiceLocator.Singleton.Get(service));
         }
 
         [Fact]

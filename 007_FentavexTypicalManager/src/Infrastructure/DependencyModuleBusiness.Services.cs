@@ -1,3 +1,4 @@
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Services;
 
@@ -19,6 +20,13 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<InstanceModuleIoRule>();
             Bind<ILinkedEntityStrategy>().To<SelectionProductLinkRule>();
             Bind<ILinkedEntityStrategy>().To<ProjectProductRule>();
+            Bind<IModuleIoProvider>().To<ProgressReportingService>();
+            Bind<ITemplateProvider>().To<TypicalProgressService>();
+            Bind<ITemplateTypeManager<ITemplateTypeElectrical>>().To<ElectricalTemplateTypeLinker>();
+            Bind<ITemplateTypeManager<ITemplateTypeLogical>>().To<LogicalTemplateTypeLinker>();
+            Bind<ITemplateTypeManager<ITemplateTypeScada>>().To<ScadaTemplateTypeLinker>();
+            Bind<ITemplateTypeManager<IDocumentType>, IDocumentTypeLocationProvider>().To<DocumentTypeTemplates>();
+            Bind<IFilteredTemplateProvider>().To<CompanyStandardHost>();
         }
     }
 }
