@@ -160,7 +160,7 @@ namespace Fentavex.TypicalManager.Services
 		/// </summary>
 		public DivideResult DividePanels(List<Panel> panels, List<(string, MoreLinq.OrderByDirection)> sortOrder)
 		{
-			LinkChannelsToPanels(panels, false);
+			LinkChannels(panels.SelectMany(p => p.ModuleIos).Where(m => m.IoChannel != null).Select(m => m.IoChannel).ToList());
 			return new DivideResult();
 		}
 
@@ -186,22 +186,40 @@ namespace Fentavex.TypicalManager.Services
 			=> DividePanels(channels.OfType<IoChannel>().Where(c => c.ModuleIo != null).Select(c => c.ModuleIo).ToList(), panel, channel, reload);
 
 		/// <summary>
-		/// Makes each channel's module io point back at the channel; the module ios changed are returned.
+		/// Makes each channel's module io point back at the channel.
+		/// </summary>
+		private static void LinkChannels(IEnumerable<IoChannel> channels)
+		{
+			foreach (var channel in channels.Where(c => c.ModuleIo != null && c.ModuleIo.IoChannel != c))
+				channel.ModuleIo.IoChannel = channel;
+		}
+
+		/// <summary>
+		/// Unlinks each channel from its module io; the module ios unlinked are returned.
 		/// </summary>
 		public IList<ILinked> LinkChannelsToPanels(IEnumerable<IIoChannel> channels)
 		{
-			var linked = new List<ILinked>();
-			foreach (var channel in channels.OfType<IoChannel>().Where(c => c.ModuleIo != null && c.ModuleIo.IoChannel != c))
+			var unlinked = new List<ILinked>();
+			foreach (var channel in channels.OfType<IoChannel>().Where(c => c.ModuleIo != null))
 			{
-				channel.ModuleIo.IoChannel = channel;
-				if (channel.ModuleIo is ILinked l) linked.Add(l);
+				var io = channel.ModuleIo;
+				channel.ModuleIo = null;
+				io.IoChannel = null;
+				if (io is ILinked l) unlinked.Add(l);
 			}
-			return linked;
+			return unlinked;
 		}
 
-		public void LinkChannelsToPanels(IList<Panel> panels, bool reload)
+		/// <summary>
+		/// Removes the assigned module ios (or only the spare ones) from the panels, unlinking their channels.
+		/// </summary>
+		public void LinkChannelsToPanels(IList<Panel> panels, bool removeOnlySpareIo)
 		{
-			foreach (var panel in panels) LinkChannelsToPanels(panel.ModuleIos.Where(m => m.IoChannel != null).Select(m => (IIoChannel)m.IoChannel).ToList());
+			foreach (var io in panels.SelectMany(p => p.ModuleIos.Where(m => !removeOnlySpareIo || m.IsSpare).ToList()))
+			{
+				if (io.IoChannel != null) LinkChannelsToPanels(new IIoChannel[] { io.IoChannel });
+				io.Panel = null;
+			}
 		}
 
 		public IEnumerable<IModuleIo> GetAllModuleIos() => All<ModuleIo>(null);
