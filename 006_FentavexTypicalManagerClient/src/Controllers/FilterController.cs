@@ -72,7 +72,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
       }
     }
 
-    private void ValidateFilterString(System.Collections.Generic.IReadOnlyList<IFilterProperty> filterItems, ValidateFilterStringEventArgs args)
+    private void ValidateFilterString(System.Collections.Generic.IReadOnlyList<IFilterProperty> filterItems, FilterStringValidationEventArgs args)
     {
       // The length is measured on the converted string that gets stored, not on the editor text;
       // 2000 characters passes and 2001 fails.

@@ -13,7 +13,6 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
-using AttributeDefinitionKind = Fentavex.TypicalManager.Client.DataTransferObjects.AttributeDefinitionKind;
 
 namespace Fentavex.TypicalManager.Client.Interfaces
 {

@@ -9,7 +9,6 @@ using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Interface.BusinessLayer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessService;
 using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.TreeView.Visitors
