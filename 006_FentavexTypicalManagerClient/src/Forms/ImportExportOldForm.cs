@@ -9,6 +9,7 @@ using DevExpress.XtraGrid.Views.Base;
 using Fentavex.TypicalManager.Interface.PresentationLayer;
 using DevExpress.XtraGrid.Views.Grid;
 using Fentavex.TypicalManager.Common.UI.Events;
+using A = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Forms
 {

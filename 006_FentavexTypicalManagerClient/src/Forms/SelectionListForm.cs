@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Client.UserControls.Base;
+using Strings = Fentavex.TypicalManager.Client.Properties.Resources;
 
 
 namespace Fentavex.TypicalManager.Client.Forms
