@@ -89,11 +89,15 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Caption_CopyAndChangeData => T();
 
+		internal static string Caption_CopyAttributeDefinition => T();
+
 		internal static string Caption_CreateModules => T();
 
 		internal static string Caption_DeactivateValueSet => T();
 
 		internal static string Caption_DocumentTypicals => T();
+
+		internal static string Caption_EditAttributeDefinition => T();
 
 		internal static string Caption_ElectricalTypicalConfiguration => T();
 
@@ -127,9 +131,13 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Caption_MenuItem_RightFixed => T();
 
+		internal static string Caption_NewAttributeDefinition => T();
+
 		internal static string Caption_ScadaTemplates => T();
 
 		internal static string Caption_ScadaTypicals => T();
+
+		internal static string Caption_SelectAttributeRelationType => T();
 
 		internal static string Caption_SelectModuleIo => T();
 

@@ -7,6 +7,7 @@ using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI.Forms;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Forms;
 using Fentavex.TypicalManager.Utils.Enums;
+using TmTranslations = Fentavex.TypicalManager.Client.Properties.Resources;
 
 
 namespace Fentavex.TypicalManager.Client.Forms.AttributeDefinition
