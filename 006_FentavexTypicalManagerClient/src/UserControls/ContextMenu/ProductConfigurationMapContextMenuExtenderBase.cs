@@ -10,6 +10,8 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.ContextMenu.ProductConfigurationMapContextMenuExtender;
 using Fentavex.TypicalManager.Common.UI.Events;
+using LocalizedResourceHelper = Fentavex.TypicalManager.Client.Properties.Resources;
+using Validate = Fentavex.TypicalManager.Guard;
 
 namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 {

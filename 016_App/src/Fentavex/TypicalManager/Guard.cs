@@ -21,6 +21,7 @@ namespace Fentavex.TypicalManager
 		public static T CheckForNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T EnsureArgIsNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T MustNotBeNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T BeNotNull<T>(T value, string name) => ArgumentNotNull(value, name);
 		public static T AssertConstructorParameter<T>(this T value, string name) => ArgumentNotNull(value, name);
 
 		/// <summary>
