@@ -1,4 +1,5 @@
 using Fentavex.TypicalManager.Client.Utils;
+using Fentavex.TypicalManager.Client.Properties;
 using Fentavex.TypicalManager.Utils.Exceptions;
 
 namespace Fentavex.TypicalManager.Client.Builders
