@@ -19,6 +19,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Translate(this string name) => GetString(name);
 
+		internal static string TranslateMenu(this string name) => GetString(name);
+
 		internal static Bitmap button_48x48_TypMan => new Bitmap(48, 48);
 
 		internal static Bitmap SplashImage => new Bitmap(1, 1);
@@ -89,11 +91,15 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Caption_CopyAndChangeData => T();
 
+		internal static string Caption_CopyAttributeDefinition => T();
+
 		internal static string Caption_CreateModules => T();
 
 		internal static string Caption_DeactivateValueSet => T();
 
 		internal static string Caption_DocumentTypicals => T();
+
+		internal static string Caption_EditAttributeDefinition => T();
 
 		internal static string Caption_ElectricalTypicalConfiguration => T();
 
@@ -127,9 +133,13 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Caption_MenuItem_RightFixed => T();
 
+		internal static string Caption_NewAttributeDefinition => T();
+
 		internal static string Caption_ScadaTemplates => T();
 
 		internal static string Caption_ScadaTypicals => T();
+
+		internal static string Caption_SelectAttributeRelationType => T();
 
 		internal static string Caption_SelectModuleIo => T();
 
