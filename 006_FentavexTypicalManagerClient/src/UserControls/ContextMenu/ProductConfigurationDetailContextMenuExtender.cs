@@ -13,6 +13,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
 using Fentavex.TypicalManager.Services;
 using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
+using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
 
 namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 {
