@@ -70,6 +70,11 @@ namespace Fentavex.TypicalManager.Client.Forms
 			get { return TmClientApplicationController.Instance; }
 		}
 
+		protected Common.UI.Interfaces.IFormDialogController FormDialog
+		{
+			get { return FormDialogController.Instance; }
+		}
+
 		private IUserControlHelper UserControlHelper
 		{
 			get

@@ -17,6 +17,7 @@ using DevExpress.XtraNavBar;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Common.UI;
+using Fentavex.TypicalManager.Client.Properties;
 
 namespace Fentavex.TypicalManager.Client.Forms
 {

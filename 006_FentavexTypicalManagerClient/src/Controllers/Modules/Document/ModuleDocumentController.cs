@@ -26,6 +26,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Client.UserControls.ContextMenu;
 using Fentavex.TypicalManager.Services;
 using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
+using IImportDocumentService = Fentavex.TypicalManager.Services.ITypicalDocumentLoader;
 
 namespace Fentavex.TypicalManager.Client.Controllers.Modules.Document
 {
