@@ -22,6 +22,7 @@ using Xunit;
 
 namespace TypicalManager.UnitTesting.AddIn
 {
+    [Collection("AddIn")]
     public class AddInJobTests
     {
         [Fact]
@@ -45,13 +46,13 @@ namespace TypicalManager.UnitTesting.AddIn
         /// <summary>
         /// Connects the API to a new store (the data chain bound here while 007 lists its module) and selects a project the way the connect dialog does.
         /// </summary>
-        private static ApiConnectionService SelectProjectOfANewStandard()
+        internal static ApiConnectionService SelectProjectOfANewStandard()
         {
             ApiDependencyContainer.Instance.SetupApiDependencies();
             BindWhileTheDataChainModuleIsListed<IDataService, XpoDataService>();
             BindWhileTheDataChainModuleIsListed<ICommitChangesRegisterService, CommitChangesRegistrar>();
             var service = new ApiConnectionService();
-            service.DataService.SetUnitTestDatabaseConnection("data source=localhost;initial catalog=AddInSettings");
+            service.DataService.SetUnitTestDatabaseConnection("data source=localhost;initial catalog=AddIn" + Guid.NewGuid());
             var standard = new CompanyStandard(service.DataService.UnitOfWork) { Name = "Standard" };
             standard.Projects.Add(new Project(service.DataService.UnitOfWork) { Name = "Plant" });
             service.DataService.CommitAll();

@@ -12,6 +12,7 @@ using Xunit;
 
 namespace TypicalManager.UnitTesting.AddIn
 {
+    [Collection("AddIn")]
     public class AddInTests
     {
         private static string ApplicationsKey => HostApplicationServices.Current.UserRegistryProductRootKey + @"\Applications";

@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Fentavex.TypicalManager;
+using Fentavex.TypicalManager.AddIn.AutoCAD;
+using Fentavex.TypicalManager.AddIn.AutoCAD.Core.Service;
+using Fentavex.TypicalManager.AddIn.AutoCAD.Core.Utils;
+using Fentavex.TypicalManager.Api.ApplicationService;
+using Fentavex.TypicalManager.Api.Electrical;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Services;
+using Castle.DynamicProxy;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Ninject;
+using Xunit;
+using ElectricalLocation = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.ElectricalLocation;
+
+namespace TypicalManager.UnitTesting.AddIn
+{
+    [Collection("AddIn")]
+    public class AddInSyncTests
+    {
+        private readonly string fDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+        private ApiConnectionService fService;
+        private TemplateElectrical fPage;
+        private TypicalVariable fTag;
+
+        /// <summary>
+        /// A selected project with one AutoCAD location holding page 01 with a MOTOR typical, its project file, template and typical folder.
+        /// </summary>
+        private void MakeProject()
+        {
+            fService = AddInJobTests.SelectProjectOfANewStandard();
+            ServiceLocator.Resolve<ICurrentUserContext>().GrantModulePermission(ModulePermission.Electrical);
+            AnswerTheActiveProject();
+            var project = TmApiService.SelectedProject.GetTypicalManagerProject();
+            var location = new ElectricalLocation(project.Session) { Name = "Hall" };
+            location.SetPluginModuleSetting(new PluginModuleSetting(project.Session) { Name = "AutoCAD" });
+            project.ElectricalLocations.Add(location);
+            fPage = new TemplateElectrical(project.Session) { PageNumber = "01" };
+            location.TemplateElectricals.Add(fPage);
+            var motor = new TypicalElectrical(project.Session) { Name = "MOTOR", OffSetX = 40, OffSetY = 80 };
+            motor.TypicalVariables.Add(fTag = new TypicalVariable(project.Session) { Name = "TAG", Default = "M1" });
+            fPage.SelectionTypicalElectricals.Add(new SelectionTypicalElectrical(project.Session) { Typical = motor });
+            File.WriteAllLines(Path.Combine(fDirectory, "Plant.wdp"), new[] { "*[1]Plant" });
+            File.WriteAllLines(Path.Combine(fDirectory, "A3.dwt"), new[] { "#stand-in drawing 1" });
+            File.WriteAllLines(Path.Combine(fDirectory, "MOTOR.dwg"), new[] { "#stand-in drawing 1", "E\tTEXT\t0\t0\t0\t<%TAG%>" });
+            TmApiService.SelectedProject.Set(fService, Path.Combine(fDirectory, "Plant.wdp"), Path.Combine(fDirectory, "A3.dwt"), fDirectory);
+        }
+
+        /// <summary>
+        /// Switching the active project reads the team state through T-SQL, which needs SQL Server: the switch sets only the
+        /// active project here, the rest goes to the program's project service.
+        /// </summary>
+        private static void AnswerTheActiveProject()
+        {
+            var projects = ServiceLocator.Singleton.Get<ProjectService2>();
+            ServiceLocator.Singleton.Rebind<IProjectService>().ToConstant(new ProxyGenerator().CreateInterfaceProxyWithTarget<IProjectService>(projects, new ActiveProjectSwitch(projects)));
+        }
+
+        private sealed class ActiveProjectSwitch : IInterceptor
+        {
+            private readonly ProjectService2 fProjects;
+
+            public ActiveProjectSwitch(ProjectService2 projects) => fProjects = projects;
+
+            public void Intercept(IInvocation invocation)
+            {
+                if (invocation.Method.Name == nameof(IProjectService.SetSelectedProject))
+                    fProjects.ProjectContext.DataContext.SetProject((IProject)invocation.Arguments[0]);
+                else
+                    invocation.Proceed();
+            }
+        }
+
+        [Fact]
+        public void ConnectLoadsTheLocationTreeOfTheSelectedProjectIntoThePalette()
+        {
+            MakeProject();
+            var palette = ElectricalLocationController.Instance;
+            TmApiService.ConnectToProject();
+
+            var top = palette.ElectricalLocationUC.GetAllTopNodeObjects();
+            Assert.Equal("Hall", Assert.IsType<Fentavex.TypicalManager.Api.Electrical.ElectricalLocation>(Assert.Single(top)).Name);
+        }
+
+        private string[] Drawing(string name) => File.ReadAllLines(Path.Combine(fDirectory, name));
+
+        [Fact]
+        public void SynchronizeAllCreatesRenamesAndRemovesThePageDrawingsAndUpdatesTheProjectFile()
+        {
+            MakeProject();
+
+            CommandController.Synchronize(new SyncEventArgs());
+            Assert.Contains("E\tTEXT\t40\t80\t0\tM1", Drawing("01.dwg"));
+            Assert.Equal(new[] { "*[1]Plant", "01.dwg" }, Drawing("Plant.wdp"));
+
+            fPage.PageNumber = "02";
+            fService.DataService.CommitAll();
+            CommandController.Synchronize(new SyncEventArgs());
+            Assert.Contains("E\tTEXT\t40\t80\t0\tM1", Drawing("02.dwg"));
+            Assert.Equal(new[] { "*[1]Plant", "02.dwg" }, Drawing("Plant.wdp"));
+
+            fPage.Delete();
+            fService.DataService.CommitAll();
+            CommandController.Synchronize(new SyncEventArgs());
+            Assert.Equal(new[] { "A3.dwt", "MOTOR.dwg", "Plant.wdp" }, Directory.GetFiles(fDirectory).Select(Path.GetFileName).OrderBy(f => f));
+            Assert.Equal(new[] { "*[1]Plant" }, Drawing("Plant.wdp"));
+        }
+
+        [Fact]
+        public void SynchronizeSelectionCreatesOnlyTheSelectedPage()
+        {
+            MakeProject();
+            var other = new TemplateElectrical(fPage.Session) { PageNumber = "02" };
+            fPage.ElectricalLocation.TemplateElectricals.Add(other);
+            fService.DataService.CommitAll();
+
+            CommandController.Synchronize(new SyncEventArgs(new List<object> { new ElectricalPage(other) }));
+
+            Assert.Equal(new[] { "*[1]Plant", "02.dwg" }, Drawing("Plant.wdp"));
+            Assert.False(File.Exists(Path.Combine(fDirectory, "01.dwg")));
+        }
+
+        [Fact]
+        public void SynchronizeVariablesWritesTheChangedValuesIntoTheDrawings()
+        {
+            MakeProject();
+            CommandController.Synchronize(new SyncEventArgs());
+
+            fTag.Default = "M2";
+            fService.DataService.CommitAll();
+            CommandController.SynchronizeVariable(new SyncEventArgs());
+
+            Assert.Contains("E\tTEXT\t40\t80\t0\tM2", Drawing("01.dwg"));
+        }
+    }
+}
