@@ -21,12 +21,22 @@ using ElectricalLocation = Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 namespace TypicalManager.UnitTesting.AddIn
 {
     [Collection("AddIn")]
-    public class AddInSyncTests
+    public class AddInSyncTests : IDisposable
     {
         private readonly string fDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
         private ApiConnectionService fService;
         private TemplateElectrical fPage;
         private TypicalVariable fTag;
+        private IProjectService fPreviousProjects;
+
+        public void Dispose()
+        {
+            if (fPreviousProjects is ProjectService2)
+                ServiceLocator.Singleton.Rebind<IProjectService>().To<ProjectService2>();
+            else
+                ServiceLocator.Singleton.Rebind<IProjectService>().ToConstant(fPreviousProjects);
+            Directory.Delete(fDirectory, true);
+        }
 
         /// <summary>
         /// A selected project with one AutoCAD location holding page 01 with a MOTOR typical, its project file, template and typical folder.
@@ -55,8 +65,9 @@ namespace TypicalManager.UnitTesting.AddIn
         /// Switching the active project reads the team state through T-SQL, which needs SQL Server: the switch sets only the
         /// active project here, the rest goes to the program's project service.
         /// </summary>
-        private static void AnswerTheActiveProject()
+        private void AnswerTheActiveProject()
         {
+            fPreviousProjects = ServiceLocator.Singleton.Get<IProjectService>();
             var projects = ServiceLocator.Singleton.Get<ProjectService2>();
             ServiceLocator.Singleton.Rebind<IProjectService>().ToConstant(new ProxyGenerator().CreateInterfaceProxyWithTarget<IProjectService>(projects, new ActiveProjectSwitch(projects)));
         }
