@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.AddIn.AutoCAD;
+using Fentavex.TypicalManager.AddIn.AutoCAD.Core.Forms;
 using Fentavex.TypicalManager.AddIn.AutoCAD.Core.Service;
 using Fentavex.TypicalManager.AddIn.AutoCAD.Core.Utils;
 using Fentavex.TypicalManager.Api.ApplicationService;
@@ -27,6 +28,7 @@ namespace TypicalManager.UnitTesting.AddIn
         private ApiConnectionService fService;
         private TemplateElectrical fPage;
         private TypicalVariable fTag;
+        private SelectionTypicalElectrical fPlaced;
         private IProjectService fPreviousProjects;
 
         public void Dispose()
@@ -54,7 +56,7 @@ namespace TypicalManager.UnitTesting.AddIn
             location.TemplateElectricals.Add(fPage);
             var motor = new TypicalElectrical(project.Session) { Name = "MOTOR", OffSetX = 40, OffSetY = 80 };
             motor.TypicalVariables.Add(fTag = new TypicalVariable(project.Session) { Name = "TAG", Default = "M1" });
-            fPage.SelectionTypicalElectricals.Add(new SelectionTypicalElectrical(project.Session) { Typical = motor });
+            fPage.SelectionTypicalElectricals.Add(fPlaced = new SelectionTypicalElectrical(project.Session) { Typical = motor });
             File.WriteAllLines(Path.Combine(fDirectory, "Plant.wdp"), new[] { "*[1]Plant" });
             File.WriteAllLines(Path.Combine(fDirectory, "A3.dwt"), new[] { "#stand-in drawing 1" });
             File.WriteAllLines(Path.Combine(fDirectory, "MOTOR.dwg"), new[] { "#stand-in drawing 1", "E\tTEXT\t0\t0\t0\t<%TAG%>" });
@@ -147,6 +149,31 @@ namespace TypicalManager.UnitTesting.AddIn
             CommandController.SynchronizeVariable(new SyncEventArgs());
 
             Assert.Contains("E\tTEXT\t40\t80\t0\tM2", Drawing("01.dwg"));
+        }
+
+        [Fact]
+        public void VariableValuesChangedInTheDrawingAreWrittenBackToTheTypicalsAttributes()
+        {
+            MakeProject();
+            var product = new Product(fPage.Session) { Id = "M" };
+            fPlaced.ModuleElectrical = new ModuleElectrical(fPage.Session) { Product = product };
+            var tag = new AttributeText(fPage.Session);
+            tag.ClassInfo.GetMember("fName").SetValue(tag, "TAG");
+            product.Attributes.Add(tag);
+            tag.ValueAsObject = "M1";
+            fService.DataService.CommitAll();
+            CommandController.Synchronize(new SyncEventArgs());
+            File.WriteAllLines(Path.Combine(fDirectory, "01.dwg"), Drawing("01.dwg").Select(l => l.Replace("\tM1", "\tM9")));
+
+            using (var confirm = new System.Windows.Forms.Timer { Interval = 100, Enabled = true })
+            using (var controller = new SynchronizeToTypicalManagerController())
+            {
+                confirm.Tick += (s, e) => System.Windows.Forms.Application.OpenForms.OfType<SynchronizeToTypicalManagerForm>().ToList().ForEach(f => f.DialogResult = System.Windows.Forms.DialogResult.OK);
+                controller.DoImport(new List<ElectricalPage> { new ElectricalPage(fPage) });
+            }
+
+            tag.Reload();
+            Assert.Equal("M9", tag.ValueAsText);
         }
     }
 }

@@ -52,6 +52,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public Panel Panel => IoBaseModule as Panel;
         IPanel IModuleElectrical.Panel => Panel;
         IProduct IProductRelatable.Product => Product;
+        public override IAttributeContainer TopAttributeContainer => Product;
         public override ILinkedOwner GetOwner() => (ILinkedOwner)Product ?? base.GetOwner();
         public override ICopyable Copy() => Copy(new ModuleElectrical(Session) { Product = Product });
         public override IRootDerived Derive(ITransferInfo transferInfo) => new ModuleElectrical(Session, this, transferInfo) { IsRoot = false };
