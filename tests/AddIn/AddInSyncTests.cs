@@ -6,6 +6,7 @@ using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.AddIn.AutoCAD;
 using Fentavex.TypicalManager.AddIn.AutoCAD.Core.Forms;
 using Fentavex.TypicalManager.AddIn.AutoCAD.Core.Service;
+using Fentavex.TypicalManager.AddIn.AutoCAD.Core.UserControls;
 using Fentavex.TypicalManager.AddIn.AutoCAD.Core.Utils;
 using Fentavex.TypicalManager.Api.ApplicationService;
 using Fentavex.TypicalManager.Api.Electrical;
@@ -100,6 +101,16 @@ namespace TypicalManager.UnitTesting.AddIn
             Assert.Equal("Hall", Assert.IsType<Fentavex.TypicalManager.Api.Electrical.ElectricalLocation>(Assert.Single(top)).Name);
         }
 
+        /// <summary>
+        /// Clicks a button of the palette's bar once the connect has loaded the tree and hooked the palette's jobs.
+        /// </summary>
+        private static void Click(string button)
+        {
+            var palette = ElectricalLocationController.Instance.ElectricalLocationUC;
+            TmApiService.ConnectToProject();
+            ((DevExpress.XtraBars.BarItem)typeof(ElectricalLocationUC).GetField(button, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(palette)).PerformClick();
+        }
+
         private string[] Drawing(string name) => File.ReadAllLines(Path.Combine(fDirectory, name));
 
         [Fact]
@@ -107,19 +118,19 @@ namespace TypicalManager.UnitTesting.AddIn
         {
             MakeProject();
 
-            CommandController.Synchronize(new SyncEventArgs());
+            Click("barButtonItem_SyncAll");
             Assert.Contains("E\tTEXT\t40\t80\t0\tM1", Drawing("01.dwg"));
             Assert.Equal(new[] { "*[1]Plant", "01.dwg" }, Drawing("Plant.wdp"));
 
             fPage.PageNumber = "02";
             fService.DataService.CommitAll();
-            CommandController.Synchronize(new SyncEventArgs());
+            Click("barButtonItem_SyncAll");
             Assert.Contains("E\tTEXT\t40\t80\t0\tM1", Drawing("02.dwg"));
             Assert.Equal(new[] { "*[1]Plant", "02.dwg" }, Drawing("Plant.wdp"));
 
             fPage.Delete();
             fService.DataService.CommitAll();
-            CommandController.Synchronize(new SyncEventArgs());
+            Click("barButtonItem_SyncAll");
             Assert.Equal(new[] { "A3.dwt", "MOTOR.dwg", "Plant.wdp" }, Directory.GetFiles(fDirectory).Select(Path.GetFileName).OrderBy(f => f));
             Assert.Equal(new[] { "*[1]Plant" }, Drawing("Plant.wdp"));
         }
@@ -142,11 +153,11 @@ namespace TypicalManager.UnitTesting.AddIn
         public void SynchronizeVariablesWritesTheChangedValuesIntoTheDrawings()
         {
             MakeProject();
-            CommandController.Synchronize(new SyncEventArgs());
+            Click("barButtonItem_SyncAll");
 
             fTag.Default = "M2";
             fService.DataService.CommitAll();
-            CommandController.SynchronizeVariable(new SyncEventArgs());
+            Click("button_SyncAllVariableToAutocad");
 
             Assert.Contains("E\tTEXT\t40\t80\t0\tM2", Drawing("01.dwg"));
         }
@@ -162,14 +173,13 @@ namespace TypicalManager.UnitTesting.AddIn
             product.Attributes.Add(tag);
             tag.ValueAsObject = "M1";
             fService.DataService.CommitAll();
-            CommandController.Synchronize(new SyncEventArgs());
+            Click("barButtonItem_SyncAll");
             File.WriteAllLines(Path.Combine(fDirectory, "01.dwg"), Drawing("01.dwg").Select(l => l.Replace("\tM1", "\tM9")));
 
             using (var confirm = new System.Windows.Forms.Timer { Interval = 100, Enabled = true })
-            using (var controller = new SynchronizeToTypicalManagerController())
             {
                 confirm.Tick += (s, e) => System.Windows.Forms.Application.OpenForms.OfType<SynchronizeToTypicalManagerForm>().ToList().ForEach(f => f.DialogResult = System.Windows.Forms.DialogResult.OK);
-                controller.DoImport(new List<ElectricalPage> { new ElectricalPage(fPage) });
+                Click("button_SyncAllVariableToTypicalManager");
             }
 
             tag.Reload();
