@@ -28,6 +28,7 @@ namespace TypicalManager.UnitTesting.Reports
                     project.Attributes.Add(specification);
                 }
                 ReportKernel.ActiveProject = project;
+                ServiceLocator.Resolve<ICompanyStandardRepository>().SetActiveCompany(companyStandard);
                 var service = ServiceLocator.Resolve<IReportService>();
 
                 var layout = service.CreateDefault<TypicalManagerReport>();

@@ -9,11 +9,14 @@ namespace Fentavex.TypicalManager.BusinessLayer
         // The repositories whose implementations wait in the services' files not yet built.
         partial void LoadRepositories()
         {
-            Bind<IArticleRepository>().To<BeeFinityArticleExporter>();
+            LoadArticleRepository();
             Bind<IAttributeRepository>().To<AttributeFilterMapper>();
             Bind<IAttributeGroupRepository>().To<AttributeSetBase>();
             Bind<IAttributeLookUpItemListRepository>().To<DataServiceAccessor>();
             Bind<ICompanyStandardRepository>().To<CompanyStandardProvider>();
         }
+
+        // Bound in DependencyModuleBusiness.Articles.cs once its exporter is built.
+        partial void LoadArticleRepository();
     }
 }
