@@ -18,7 +18,7 @@ namespace TypicalManager.UnitTesting.Reports
 {
     /// <summary>
     /// The program's kernel with the data, business and report modules, and what 013 reads of 007 that needs SQL Server
-    /// or is still listed: the test's active project, and its company standard while CompanyStandardProvider is listed.
+    /// (the test's active project).
     /// </summary>
     internal static class ReportKernel
     {
@@ -41,11 +41,6 @@ namespace TypicalManager.UnitTesting.Reports
                 {
                     ["get_ActiveProject"] = _ => ActiveProject,
                 })));
-                if (!kernel.GetBindings(typeof(ICompanyStandardRepository)).Any(b => !b.IsConditional))
-                    kernel.Bind<ICompanyStandardRepository>().ToConstant(Answering<ICompanyStandardRepository>(new Dictionary<string, Func<object[], object>>
-                    {
-                        ["get_ActiveCompany"] = _ => ActiveProject?.CompanyStandard,
-                    }));
             }
         }
 
@@ -53,9 +48,6 @@ namespace TypicalManager.UnitTesting.Reports
 
         public static UnitOfWork NewStore() =>
             new UnitOfWork(XpoDefault.GetDataLayer(MSSqlConnectionProvider.GetConnectionString("(local)", "P5" + Guid.NewGuid()), AutoCreateOption.DatabaseAndSchema));
-
-        private static T Answering<T>(Dictionary<string, Func<object[], object>> answers) where T : class =>
-            new ProxyGenerator().CreateInterfaceProxyWithoutTarget<T>(new Answers(answers));
 
         private sealed class Answers : IInterceptor
         {
