@@ -29,7 +29,6 @@ using Fentavex.TypicalManager.Common.UI.Exceptions;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Connector.BeeFinity.Connector;
-using Fentavex.TypicalManager.ControlCenter;
 using Fentavex.TypicalManager.DevExpressComponent.Utils;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;

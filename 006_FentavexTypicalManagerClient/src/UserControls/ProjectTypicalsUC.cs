@@ -13,7 +13,7 @@ using DIVIDETYPICALSBY = Fentavex.TypicalManager.Interface.BusinessLayer.Enum.Di
 
 namespace Fentavex.TypicalManager.Client.UserControls
 {
-    public partial class ProjectTypicalsUC : BaseGridUC, IProjectTypicalsUC
+    public partial class ProjectTypicalsUC : BaseGridUC, IProjectTypicalsUC, IBaseGridUC
     {
         /// <summary>
         /// The return value tells whether the split went ahead; false makes the divide-all paths

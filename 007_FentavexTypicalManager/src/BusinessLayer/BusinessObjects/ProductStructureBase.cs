@@ -5,6 +5,7 @@ using DevExpress.Xpo;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 {
@@ -13,7 +14,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// structure code, product name and tag.
     /// </summary>
     [MapInheritance(MapInheritanceType.ParentTable)]
-    public abstract class ProductStructureBase : FentavexOid, IProductStructureBase
+    public abstract class ProductStructureBase : FentavexOid, IProductStructureBase, ICopyable
     {
         [Persistent("StructureCode")]
         private string fStructureCode;
@@ -94,6 +95,17 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         {
             DeleteStructure();
             base.OnDeleting();
+        }
+
+        public virtual ICopyable Copy() => throw new NotSupportedException(TypeDisp);
+
+        /// <summary>Copies this node's fields into the given node, as a structure copy does.</summary>
+        public virtual ICopyable Copy(ICopyable destination)
+        {
+            var copy = (ProductStructureBase)destination;
+            using (var info = new TransferSession(ToggleState.Copy, this))
+                TransferFields(this, copy, info);
+            return copy;
         }
 
         protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
