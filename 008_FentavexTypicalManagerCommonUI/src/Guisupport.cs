@@ -45,7 +45,8 @@ namespace Fentavex.TypicalManager.Common.UI
             LibraryGridSelectionDragDropLibraryPanelSpecification, LibrarySingleDragLibrarySingleCopy, Move,
             MoveFromTreeList, OnlyFromLibrariyOrView, PerDataSource, ReSorting, ReceivedTarget, Source,
             SourceAndDestination, SourceAndTarget, SourceExceptTarget, SourceTarget, Target, BothDragDrop = DragDrop,
-            DragAndDrop = DragDrop, DragOnly = Drag, NONE = None, NoDragDrop = None
+            DragAndDrop = DragDrop, DragOnly = Drag, NONE = None, NoDragDrop = None, Both = DragDrop, OnlySource = Drag,
+            OnlyTarget = Drop
         }
 
         /// <summary>

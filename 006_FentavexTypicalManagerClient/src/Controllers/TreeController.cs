@@ -5,6 +5,7 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Data;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using Fentavex.TypicalManager.Client.Components.Treelist;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Common.UI;
