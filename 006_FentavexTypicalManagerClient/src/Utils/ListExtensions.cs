@@ -3,6 +3,7 @@ namespace Fentavex.TypicalManager.Client.Utils
     using System;
     using System.Collections.Generic;
     using System.Linq;
+    using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 
     /// <summary>
     /// Membership of a value in a set of values and in-place replacement of list items.
@@ -26,5 +27,16 @@ namespace Fentavex.TypicalManager.Client.Utils
                 if (match(list[i]))
                     list[i] = item;
         }
+
+        public static void AddIfUnique<T>(this List<T> list, T item)
+        {
+            if (!list.Contains(item))
+                list.Add(item);
+        }
+
+        /// <summary>
+        /// The items that are linked objects, in their order.
+        /// </summary>
+        public static List<ILinked> ToLinked<T>(this IEnumerable<T> items) => items.OfType<ILinked>().ToList();
     }
 }

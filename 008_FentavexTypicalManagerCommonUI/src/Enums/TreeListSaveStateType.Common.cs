@@ -8,6 +8,7 @@ namespace Fentavex.TypicalManager.Common.UI.Enums
 		Unknown,
 		ByNode,
 		ByData,
-		ExtendExpandedState
+		ExtendExpandedState,
+		NodeProperties = ByData
 	}
 }

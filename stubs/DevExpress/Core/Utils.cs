@@ -143,6 +143,12 @@ namespace DevExpress.Utils
 
 	public class ImageCollectionStreamer { }
 
+	/// <summary>The library's image list adds an image under a name: image first.</summary>
+	public static class ImageCollectionImagesExtensions
+	{
+		public static void Add(this ImageList.ImageCollection images, Image image, string name) => images.Add(name, image);
+	}
+
 	public class ToolTipItem
 	{
 		public string Text { get; set; }
