@@ -38,5 +38,10 @@ namespace Fentavex.TypicalManager.Client.Utils
         /// The items that are linked objects, in their order.
         /// </summary>
         public static List<ILinked> ToLinked<T>(this IEnumerable<T> items) => items.OfType<ILinked>().ToList();
+
+        /// <summary>
+        /// The entities as a list of a controller's entity type.
+        /// </summary>
+        public static List<T> ToTEntities<T>(this System.Collections.IEnumerable entities) => entities.Cast<T>().ToList();
     }
 }
