@@ -30,7 +30,9 @@ namespace Fentavex.TypicalManager.Common.UI
             Content, Detail, Image, Information,
             Bottom, BottomLeft, CenterFill, CentralLower, CentralUpper, Default, Divisible, Left, LeftTop, LeftTopLeft,
             Lower, Master, Middle, None, NotVisited, One, PARENT, Project, PropertyBottomLeft, Right, RightBottom,
-            SameAsParent, Second, Show, Single, Top, TopLeft, Unknown, Upper, Center
+            SameAsParent, Second, Show, Single, Top, TopLeft, Unknown, Upper, Center,
+            // The tree view's name for the lower place.
+            Below = Lower
         };
 
         public enum DragDropMode

@@ -31,6 +31,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         RetryCriticalLicenseIssues,
         // The names the client's controls use for the same actions.
         WaitCommit = Saving,
-        Delete = Deleting
+        Delete = Deleting,
+        Copy = Copying
     }
 }

@@ -382,6 +382,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 			return hit;
 		}
 		public GridHitInfo CalcHitInfo(int x, int y) => CalcHitInfo(new Point(x, y));
+		// -1 or 1 when the point lies within one row height of the top or bottom edge, else 0.
+		public int GetAutoScrollStep(Point point) { var edge = GridControl.Table.RowTemplate.Height; return point.Y < edge ? -1 : point.Y > GridControl.Table.Height - edge ? 1 : 0; }
 
 		public DevExpress.XtraGrid.Views.Base.ViewInfo.BaseViewInfo GetViewInfo() => new GridViewInfo(this);
 

@@ -38,6 +38,7 @@ using Fentavex.TypicalManager.Common.UI.Interfaces;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Utils.Extensions;
 using LocalizationManager = Fentavex.TypicalManager.Client.Properties.Resources;
 using Fentavex.TypicalManager.Common.UI;
 using ValidateRowEventArgs = DevExpress.XtraGrid.Views.Base.ValidateRowEventArgs;
@@ -48,7 +49,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 	///     Implement the TreeViewUC
 	/// </summary>
 	/// <subsystem>Client/UserControls/Base</subsystem>
-	public class BaseTreeViewUC : BaseGridBaseUC, IBaseTreeViewUC, IContextMenuUC
+	public partial class BaseTreeViewUC : BaseGridBaseUC, IBaseTreeViewUC, IContextMenuUC
 	{
 		#region Declarations
 
@@ -951,7 +952,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 
 			// Error messages are shown as a hint at the cursor only when the drop is refused.
 			// Otherwise any earlier hint is hidden.
-			if (!retval && e.ErrorMessages.IsSPopulated())
+			if (!retval && e.ErrorMessages.IsNotNullOrEmpty())
 			{
 				toolTipControllerGridViewBase.ShowHint(e.ErrorMessages, cursorPosition);
 			}
@@ -1210,7 +1211,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 				// Cancels the grid row and every pending change in the shared transaction session,
 				// not just this row.
 				focusedView.CancelUpdateCurrentRow();
-				TransactionSessionContainer<FentavexBase>.RepositoryTransactionSession.CancelAll();
+				ServiceLocator.Get<Interface.BusinessLayer.Service.IDataService>().CancelAll();
 				EditMode = false;
 				SetNewRowDisplay(false, fMainGridView);
 			}
@@ -1231,7 +1232,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 		{
 			// An empty relation name matches any level. A non-empty name restricts the search to
 			// the level with that name.
-			if (view.LevelName != relationName && relationName.IsSPopulated())
+			if (view.LevelName != relationName && relationName.IsNotNullOrEmpty())
 			{
 				return null;
 			}
@@ -1534,14 +1535,14 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 				if (removable != null)
 				{
 					var errorMessage = removable.ValidateRemove();
-					if (errorMessage.IsSPopulated())
+					if (errorMessage.IsNotNullOrEmpty())
 					{
-						throw new TypicalManager.Utils.Exceptions.FunctionalException(errorMessage, null);
+						throw new TypicalManager.Utils.Exceptions.FunctionalException(errorMessage, (Exception)null);
 					}
 				}
 				else
 				{
-					throw new TypicalManager.Utils.Exceptions.FunctionalException(LocalizationManager.GetString("Error_DeleteRowNotAllowed",selectedObject.TypeDisp), null);
+					throw new TypicalManager.Utils.Exceptions.FunctionalException(LocalizationManager.GetString("Error_DeleteRowNotAllowed",selectedObject.TypeDisp), (Exception)null);
 				}
 			}
 		}
