@@ -19,6 +19,7 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Client.Utils;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

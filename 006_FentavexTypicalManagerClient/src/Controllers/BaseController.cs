@@ -316,7 +316,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		/// Each call takes the next FunctionTag. The first control tagged gets 0, the next 1, and
 		/// so on for the controller's life.
 		/// </summary>
-		protected void SetTags(IBaseUC baseUC, Position position)
+		protected void SetTags(IBaseUC baseUC, Position position = Position.Default)
 		{
 			if (baseUC == null) return;
 			baseUC.Position = position;
@@ -449,7 +449,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			try
 			{
 				// The dialog is closed in finally whether the action returns or throws.
-				DialogProgress.ShowForm(WaitAction.WaitAction);
+				DialogProgress.ShowForm(WaitAction.Processing);
 				return action.Invoke();
 			}
 			finally

@@ -4,6 +4,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using System.Windows.Forms;
     using Fentavex.TypicalManager.Client.Interfaces;
     using Fentavex.TypicalManager.Common.UI;
+    using ExceptionHandling = Fentavex.TypicalManager.Common.UI.Argument;
     using static Fentavex.TypicalManager.Common.UI.GuiSupport;
     using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;

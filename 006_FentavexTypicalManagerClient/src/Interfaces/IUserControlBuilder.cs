@@ -27,7 +27,7 @@ namespace Fentavex.TypicalManager.Client.Interfaces
 
     IApplicationContentUC BuildApplicationContent(IFormBase mainForm);
 
-    IBaseGridUC BuildBaseGrid(GuiView viewMode);
+    IBaseGridUC BuildBaseGrid(GuiView viewMode = GuiView.Maintenance);
 
     /// <summary>
     /// The BuildBaseGrid overloads add drag-drop mode, then grid mode and position, to the view

@@ -20,6 +20,14 @@ public interface IUserSettingsStore
 	IEnumerable<UserSetting> FindSettings(string standardName,Session session=null,string dataTypeExpected=null,string modeExpected=null);
 	UserSetting FindSetting(string standardName,Session session=null,string dataTypeExpected=null,string modeExpected=null);
 	/// <summary>
+	/// The user's settings of one control on one form; a null name gives all of them.
+	/// </summary>
+	IEnumerable<UserSetting> GetUserSettingsByUserControl(string name,Session session,string controlName,string formName);
+	/// <summary>
+	/// The user's setting of that name, control and form (a new one if none), holding the given layout; not committed.
+	/// </summary>
+	UserSetting GetUserOrDefaultSettingsByControl(string name,byte[] layout,string controlName,string formName);
+	/// <summary>
 	/// Returns defaultValue when no matching setting exists.
 	/// </summary>
 	T GetSettingOrDefault<T>(string name,T defaultValue,string dataType=null,string mode=null);

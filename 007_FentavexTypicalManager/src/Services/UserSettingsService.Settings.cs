@@ -25,6 +25,16 @@ namespace Fentavex.TypicalManager.Services
         public UserSetting FindSetting(string standardName, Session session = null, string dataTypeExpected = null, string modeExpected = null)
             => FindSettings(standardName, session, dataTypeExpected, modeExpected).FirstOrDefault();
 
+        public IEnumerable<UserSetting> GetUserSettingsByUserControl(string name, Session session, string controlName, string formName)
+            => new XPCollection<UserSetting>(session ?? SessionUnitOfWork, CriteriaOperator.Parse("User.Oid = ? And Control = ? And Form = ?", sessionHolder.DataContext.LoggedIn.UserId, controlName, formName)).Where(s => name == null || s.Name == name);
+
+        public UserSetting GetUserOrDefaultSettingsByControl(string name, byte[] layout, string controlName, string formName)
+        {
+            var setting = LoadSetting(name, null, controlName, formName);
+            setting.Settings = layout;
+            return setting;
+        }
+
         public T GetSettingOrDefault<T>(string name, T defaultValue, string dataType = null, string mode = null)
         {
             var data = FindSetting(name, null, dataType, mode)?.Data;

@@ -42,7 +42,6 @@ namespace DevExpress.XtraGrid.Views.Base
 	public delegate void RowAllowEventHandler(object sender, RowAllowEventArgs e);
 	public delegate void RowCellCustomDrawEventHandler(object sender, RowCellCustomDrawEventArgs e);
 	public delegate void DragObjectOverEventHandler(object sender, DragObjectOverEventArgs e);
-	public delegate void AfterDeleteRecordEventHandler(object sender, EventArgs e);
 
 	public class ViewFocusEventArgs : EventArgs
 	{

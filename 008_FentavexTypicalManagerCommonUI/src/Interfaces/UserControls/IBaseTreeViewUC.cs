@@ -43,6 +43,11 @@ namespace Fentavex.TypicalManager.Common.UI.Interfaces.UserControls
         event DoDeleteEventHandler DeleteRecord;
 
         /// <summary>
+        /// Raised after records have been deleted.
+        /// </summary>
+        event AfterDeleteRecordEventHandler OnAfterDeleteRecord;
+
+        /// <summary>
         /// Eventhandler to validate a specific record.
         /// </summary>
         event DoValidateEventHandler ValidateRecord;
