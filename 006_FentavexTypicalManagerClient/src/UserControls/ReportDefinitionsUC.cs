@@ -58,7 +58,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
         {
             // Resolved before AddDropDownButtons runs, because every button added there goes
             // through this helper.
-            fButtonExtenderHelper = Context.Instance.GetType<IButtonExtenderHelper>();
+            fButtonExtenderHelper = ServiceLocator.Get<IButtonExtenderHelper>();
             InitializeComponent();
 
             // Assigned after InitializeComponent, which is what creates the menu; assigning it

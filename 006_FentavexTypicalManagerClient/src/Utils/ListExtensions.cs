@@ -28,11 +28,7 @@ namespace Fentavex.TypicalManager.Client.Utils
                     list[i] = item;
         }
 
-        public static void AddIfUnique<T>(this List<T> list, T item)
-        {
-            if (!list.Contains(item))
-                list.Add(item);
-        }
+        public static void AddIfUnique<T>(this List<T> list, T item) => BusinessLayer.BusinessObjects.CollectionHelper.AddUnique(list, item);
 
         /// <summary>
         /// The items that are linked objects, in their order.
