@@ -39,7 +39,7 @@ namespace Fentavex.TypicalManager.Services
         }
 
         public IEnumerable<IProductStructureBase> GetAllProductStructureBasesFromProject(Project project)
-            => new XPCollection<ProductStructureBase>(project.Session, project.ProjectProducts.Cast<ProductStructureBase>().Concat(project.HardwareProducts));
+            => new XPCollection<ProductStructureBase>(project.Session, project.GetProductStructures());
 
         public List<IProductStructureBase> GetProductStructureBasesFromProjects()
             => Projects.SelectMany(GetAllProductStructureBasesFromProject).ToList();
