@@ -120,6 +120,29 @@ namespace TypicalManager.UnitTesting.Services
         }
 
         [Fact]
+        public void TypicalsDroppedOnAProductModuleBecomeItsSelectionsAndUnlinkingTakesOneOut()
+        {
+            using (var uow = new UnitOfWork(fLayer))
+            {
+                var product = new Product(uow) { Id = "PUMP" };
+                var module = new ModuleLogical(uow);
+                product.ModuleLogicals.Add(module);
+                var typicals = new List<IFentavexBase> { new TypicalLogical(uow) { Name = "Motor" }, new TypicalLogical(uow) { Name = "Valve" } };
+
+                var linked = fLinker.Link(module, typicals, 0).Cast<SelectionTypicalLogical>().ToList();
+
+                Assert.Equal(typicals, linked.Select(s => (IFentavexBase)s.Typical));
+                Assert.All(linked, s => Assert.Same(module, s.ModuleLogical));
+                Assert.Equal(new[] { 0, 1 }, linked.Select(s => s.SequenceNumber));
+                Assert.False(fLinker.Accepts(new ModuleScada(uow), linked[1]));
+
+                Assert.Same(linked[0], fLinker.UnLink(module, linked[0]));
+                Assert.Null(linked[0].ModuleSoftware);
+                Assert.Same(linked[1], module.SelectionTypicalLogicals.Single());
+            }
+        }
+
+        [Fact]
         public void LinkerRefusesWhatNoRuleTakesOrTheRuleForbids()
         {
             using (var uow = new UnitOfWork(fLayer))

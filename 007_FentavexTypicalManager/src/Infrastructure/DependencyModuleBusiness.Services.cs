@@ -20,6 +20,11 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<InstanceModuleIoRule>();
             Bind<ILinkedEntityStrategy>().To<SelectionProductLinkRule>();
             Bind<ILinkedEntityStrategy>().To<ProjectProductRule>();
+            Bind<ILinkedEntityStrategy>().To<LogicalSelectionRule>();
+            Bind<ILinkedEntityStrategy>().To<ScadaSelectionRule>();
+            Bind<ILinkedEntityStrategy>().To<ModuleDocumentRule>();
+            Bind<ILinkedEntityStrategy>().To<ModuleElectricalRule>();
+            Bind<ILinkedEntityStrategy>().To<ModuleSoftwareRule>();
             Bind<IModuleIoProvider>().To<ProgressReportingService>();
             Bind<ITemplateProvider>().To<TypicalProgressService>();
             Bind<ITemplateTypeManager<ITemplateTypeElectrical>>().To<ElectricalTemplateTypeLinker>();

@@ -16,5 +16,7 @@ namespace Fentavex.TypicalManager.Services
         {
             FailureMessage = null;
         }
+
+        protected void VerifyState() => ResetFailureMessage();
     }
 }

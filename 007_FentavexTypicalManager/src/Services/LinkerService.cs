@@ -129,7 +129,8 @@ namespace Fentavex.TypicalManager.Services
             => owner == null || source == null ? null : fStrategies.FirstOrDefault(s => Fits(s.GetType(), owner, source));
 
         /// <summary>
-        /// A strategy fits when the pair has the owner and link types of its typed base.
+        /// A strategy fits when the pair has the owner type of its typed base and its link type, or
+        /// the type of the links it makes (so that what it made can be unlinked through it).
         /// </summary>
         private static bool Fits(Type strategyType, ILinkedOwner owner, ILinked source)
         {
@@ -139,7 +140,7 @@ namespace Fentavex.TypicalManager.Services
                 var definition = type.GetGenericTypeDefinition();
                 if (definition != typeof(TypedLinkStrategy<,,>) && definition != typeof(TypedLinkBase<,>)) continue;
                 var arguments = type.GetGenericArguments();
-                return arguments[0].IsInstanceOfType(owner) && arguments[1].IsInstanceOfType(source);
+                return arguments[0].IsInstanceOfType(owner) && arguments.Skip(1).Any(a => a.IsInstanceOfType(source));
             }
             return false;
         }
