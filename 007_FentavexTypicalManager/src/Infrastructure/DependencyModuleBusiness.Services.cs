@@ -1,4 +1,6 @@
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Services;
 
@@ -32,6 +34,16 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ITemplateTypeManager<ITemplateTypeScada>>().To<ScadaTemplateTypeLinker>();
             Bind<ITemplateTypeManager<IDocumentType>, IDocumentTypeLocationProvider>().To<DocumentTypeTemplates>();
             Bind<IFilteredTemplateProvider>().To<CompanyStandardHost>();
+
+            // Product configuration
+            Bind<IProductConfigurationSettings>().To<ProductConfigurationSettings2>();
+            Bind<IProductConfigurationBuilder>().To<GlobalIdResolver>();
+            Bind<ILibraryProductConfiguration>().To<LibraryProductConfiguration>();
+            Bind<IProductConfigurationService2>().To<LibraryConfigurationReader>();
+            Bind<IProductConfigurationElementFactory>().To<RelationCacheProvider>();
+            Bind<IProductConfigurationValueFactory>().To<DerivedCacheProvider>();
+            Bind<IProductConfigurationEditor>().To<ConfigurationLinker>();
+            Bind<IProductConfigurationService>().To<ProductConfigurator>();
         }
     }
 }

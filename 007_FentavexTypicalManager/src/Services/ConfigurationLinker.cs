@@ -2,7 +2,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer;
 
 namespace Fentavex.TypicalManager.Services
 {
-    internal sealed class ConfigurationLinker : ConfigurationBase, IProductConfigurationEditor
+    internal sealed partial class ConfigurationLinker : ConfigurationBase, IProductConfigurationEditor
     {
         readonly ILinkerService m_ILinkerService;
         private readonly IProductConfigurationElementFactory _elementFactory;

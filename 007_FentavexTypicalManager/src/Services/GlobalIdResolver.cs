@@ -1,6 +1,6 @@
 namespace Fentavex.TypicalManager.Services
 {
-  internal class GlobalIdResolver : IProductConfigurationBuilder
+  internal partial class GlobalIdResolver : IProductConfigurationBuilder
   {
     /// <summary>
     /// Holds the services that this resolver resolves.

@@ -2,7 +2,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
 
 namespace Fentavex.TypicalManager.Services
 {
-    internal sealed class LibraryConfigurationReader : ConfigurationBase, IProductConfigurationService2
+    internal sealed partial class LibraryConfigurationReader : ConfigurationBase, IProductConfigurationService2
     {
         readonly IProductConfigurationBuilder m_IProductConfigurationBuilder;
         private readonly ILibraryProductConfiguration _libraryProductConfiguration;

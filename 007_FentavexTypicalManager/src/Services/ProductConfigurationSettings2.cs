@@ -1,6 +1,6 @@
 namespace Fentavex.TypicalManager.Services
 {
-    internal sealed class ProductConfigurationSettings2 : ConfigurationBase, IProductConfigurationSettings
+    internal sealed partial class ProductConfigurationSettings2 : ConfigurationBase, IProductConfigurationSettings
     {
         /// <summary>
         /// No members of its own; behaviour comes from ConfigurationBase.

@@ -75,6 +75,11 @@ namespace Fentavex.TypicalManager.Services
         /// <summary>
         /// Delegates to ServiceLocator2 so that both accessors share one cached IDataService.
         /// </summary>
+        /// <summary>
+        /// The holder of the root-derived provider: the data service.
+        /// </summary>
+        public IDataService RootDerivedProviders => DataService;
+
         public IDataService DataService
         {
             get => ServiceLocator2.Instance.DataService;

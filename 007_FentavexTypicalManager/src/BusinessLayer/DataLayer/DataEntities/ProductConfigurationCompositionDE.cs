@@ -8,8 +8,8 @@ using Fentavex.TypicalManager.Services;
 namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
 {
     /// <summary>
-    /// The product items a product configuration adds and removes; kept as JSON in the configuration's
-    /// compositions column.
+    /// One composition of a product configuration: its attribute values and its product items; kept
+    /// as JSON in the configuration's compositions column.
     /// </summary>
     internal sealed class ProductConfigurationCompositionDE : IProductConfigurationCompositions
     {
@@ -29,17 +29,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
 
         IEnumerable<Guid> IProductConfigurationCompositions.RemovedIds => Removed;
 
+        // The composition's product items stand in Removed (its business object reads them from
+        // RemovedIds) and its attribute values in Added; Add and Remove change the product items.
         public void Add(Guid id)
         {
-            Removed.Remove(id);
-            if (!Added.Contains(id)) Added.Add(id);
-        }
-
-        public void Remove(Guid id)
-        {
-            Added.Remove(id);
             if (!Removed.Contains(id)) Removed.Add(id);
         }
+
+        public void Remove(Guid id) => Removed.Remove(id);
 
         /// <summary>Points the ids at the copies the transfer made of their items.</summary>
         public void Transfer(ITransferInfo transferInfo)
