@@ -143,6 +143,31 @@ namespace TypicalManager.UnitTesting.Services
         }
 
         [Fact]
+        public void ManyToManyLinksStandOnBothSidesAndUnlinkingDropsOnlyTheLinkEntry()
+        {
+            using (var uow = new UnitOfWork(fLayer))
+            {
+                var lookUp = new AttributeLookUp(uow);
+                var values = new List<ILinked> { new AttributeLookUpItemValueText(uow), new AttributeLookUpItemValueText(uow) };
+                var project = new Project(uow) { Name = "P1" };
+                var format = new TagStructureFormat(uow);
+
+                Assert.Equal(2, fLinker.Link(lookUp, values).Count);
+                Assert.NotNull(fLinker.Link(project, (ILinked)format));
+                Assert.Equal(values, lookUp.AllowedLookUpValues.Select(a => (ILinked)a.AttributeLookUpItemValueBase));
+                Assert.Same(project, format.Projects.Single());
+
+                var entry = lookUp.AllowedLookUpValues.First();
+                fLinker.UnLink(lookUp, values[0]);
+                fLinker.UnLink(project, format);
+                Assert.True(entry.IsDeleted);
+                Assert.Same(values[1], lookUp.AllowedLookUpValues.Single().AttributeLookUpItemValueBase);
+                Assert.Empty(project.TagStructureFormats);
+                Assert.False(format.IsDeleted);
+            }
+        }
+
+        [Fact]
         public void LinkerRefusesWhatNoRuleTakesOrTheRuleForbids()
         {
             using (var uow = new UnitOfWork(fLayer))

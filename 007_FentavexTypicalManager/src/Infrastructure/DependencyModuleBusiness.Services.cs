@@ -27,6 +27,9 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<ModuleDocumentRule>();
             Bind<ILinkedEntityStrategy>().To<ModuleElectricalRule>();
             Bind<ILinkedEntityStrategy>().To<ModuleSoftwareRule>();
+            Bind<ILinkedEntityStrategy>().To<AttributeLookUpStrategy>();
+            Bind<ILinkedEntityStrategy>().To<TagStructureFormatRule>();
+            Bind<ILinkedEntityStrategy>().To<TagCodeFormatRule>();
             Bind<IModuleIoProvider>().To<ProgressReportingService>();
             Bind<ITemplateProvider>().To<TypicalProgressService>();
             Bind<ITemplateTypeManager<ITemplateTypeElectrical>>().To<ElectricalTemplateTypeLinker>();

@@ -130,7 +130,8 @@ namespace Fentavex.TypicalManager.Services
 
         /// <summary>
         /// A strategy fits when the pair has the owner type of its typed base and its link type, or
-        /// the type of the links it makes (so that what it made can be unlinked through it).
+        /// the type of the links it makes (so that what it made can be unlinked through it); a many-to-many strategy fits
+        /// its pair either way round, a nesting strategy every link of its type.
         /// </summary>
         private static bool Fits(Type strategyType, ILinkedOwner owner, ILinked source)
         {
@@ -138,8 +139,12 @@ namespace Fentavex.TypicalManager.Services
             {
                 if (!type.IsGenericType) continue;
                 var definition = type.GetGenericTypeDefinition();
-                if (definition != typeof(TypedLinkStrategy<,,>) && definition != typeof(TypedLinkBase<,>)) continue;
                 var arguments = type.GetGenericArguments();
+                if (definition == typeof(NestableLinkStrategy<>))
+                    return arguments[0].IsInstanceOfType(source);
+                if (definition == typeof(ManyToManyLinker<,>))
+                    return arguments[0].IsInstanceOfType(owner) && arguments[1].IsInstanceOfType(source) || arguments[1].IsInstanceOfType(owner) && arguments[0].IsInstanceOfType(source);
+                if (definition != typeof(TypedLinkStrategy<,,>) && definition != typeof(TypedLinkBase<,>)) continue;
                 return arguments[0].IsInstanceOfType(owner) && arguments.Skip(1).Any(a => a.IsInstanceOfType(source));
             }
             return false;

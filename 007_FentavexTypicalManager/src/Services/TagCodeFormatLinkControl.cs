@@ -2,7 +2,7 @@ using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 
 namespace Fentavex.TypicalManager.Services
 {
-	internal sealed class TagCodeFormatRule : NestableLinkStrategy<TagCodeFormatItem>
+	internal sealed partial class TagCodeFormatRule : NestableLinkStrategy<TagCodeFormatItem>
 	{
 		#region Properties
 
@@ -33,7 +33,7 @@ namespace Fentavex.TypicalManager.Services
 		#endregion
 	}
 
-	internal class TagStructureFormatRule : ManyToManyLinker<Project, TagStructureFormat>
+	internal partial class TagStructureFormatRule : ManyToManyLinker<Project, TagStructureFormat>
 	{
 	}
 }

@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// value.
     /// </summary>
     [Persistent]
-    public class AllowedLookUpValue : FentavexGuid, IAllowedLookUpValue
+    public class AllowedLookUpValue : FentavexGuid, IAllowedLookUpValue, ILinked
     {
         private const string TYPE_DISPLAY_STRING = "Allowed lookup values";
 

@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// An attribute that takes one entry of a look-up list.
     /// </summary>
-    public class AttributeLookUp : AttributeBase, IAttributeLookUp, ILinkedOwner
+    public class AttributeLookUp : AttributeBase, IAttributeLookUp, ILinkedOwner, ILinkedManyToMany
     {
         internal const string TYPE_DISPLAY_STRING = "Look-up attribute";
         internal const string TYPE_ID_STRING = "ATTLOOKUP";

@@ -16,7 +16,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// An entry of an attribute look-up list.
     /// </summary>
     [MapInheritance(MapInheritanceType.ParentTable)]
-    public abstract class AttributeLookUpItemValueBase : FentavexOid, IAttributeLookUpItemValue, ILookUpListItem
+    public abstract class AttributeLookUpItemValueBase : FentavexOid, IAttributeLookUpItemValue, ILookUpListItem, ILinkedManyToMany
     {
         [Persistent("DefinitionId")]
         private Guid fDefinitionId;

@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// A list of tag codes, by level.
     /// </summary>
-    public class TagCodeFormat : FentavexOid, ITagCodeFormat
+    public partial class TagCodeFormat : FentavexOid, ITagCodeFormat
     {
         internal const string TYPE_DISPLAY_STRING = "Tag code format";
         internal const string TYPE_ID_STRING = "TAGCODE";

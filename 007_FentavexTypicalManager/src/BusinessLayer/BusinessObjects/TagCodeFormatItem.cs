@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// One code of a tag code format; codes may have sub-codes.
     /// </summary>
-    public class TagCodeFormatItem : TextItem, ITagCodeFormatItem
+    public partial class TagCodeFormatItem : TextItem, ITagCodeFormatItem
     {
         internal const string TYPE_DISPLAY_STRING = "Tag code";
         internal const string TYPE_ID_STRING = "TAGCODEITM";

@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// How the tag of a product is built from the tags of its parents.
     /// </summary>
-    public class TagStructureFormat : FentavexOid, ITagStructureFormat
+    public class TagStructureFormat : FentavexOid, ITagStructureFormat, ILinkedManyToMany
     {
         internal const string TYPE_DISPLAY_STRING = "Tag structure format";
         internal const string TYPE_ID_STRING = "TAGSTRUCT";
@@ -38,6 +38,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public TagStructureFormat(Session session, FentavexBase source, ITransferInfo transferInfo) : base(session, source, transferInfo) { }
 
         public override string TypeDisp => TYPE_DISPLAY_STRING;
+
+        public Guid DefinitionId => GlobalId;
+
+        public Guid OwnerDefinitionId => fCompanyStandard?.DefinitionId ?? Guid.Empty;
+
+        public ILinkedOwner GetOwner() => fCompanyStandard;
 
         public override string TypeId => TYPE_ID_STRING;
 
