@@ -168,6 +168,25 @@ namespace TypicalManager.UnitTesting.Services
         }
 
         [Fact]
+        public void ADocumentLocationHoldsOneTemplateAndANewOneTakesItsPlace()
+        {
+            using (var uow = new UnitOfWork(fLayer))
+            {
+                var location = new DocumentLocation(uow);
+                var first = new TemplateDocument(uow);
+                var second = new TemplateDocument(uow);
+
+                fLinker.Link(location, (ILinked)first);
+                Assert.Same(location, first.DocumentLocation);
+                fLinker.Link(location, (ILinked)second);
+
+                Assert.Same(second, location.TemplateDocument);
+                Assert.Same(location, second.DocumentLocation);
+                Assert.Null(first.DocumentLocation);
+            }
+        }
+
+        [Fact]
         public void LinkerRefusesWhatNoRuleTakesOrTheRuleForbids()
         {
             using (var uow = new UnitOfWork(fLayer))

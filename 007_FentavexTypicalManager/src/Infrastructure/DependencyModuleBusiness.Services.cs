@@ -30,6 +30,12 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<AttributeLookUpStrategy>();
             Bind<ILinkedEntityStrategy>().To<TagStructureFormatRule>();
             Bind<ILinkedEntityStrategy>().To<TagCodeFormatRule>();
+            Bind<ILinkedEntityStrategy>().To<PanelDefinitionLookup>();
+            Bind<ILinkedEntityStrategy>().To<ProjectDefinitionLookup>();
+            Bind<ILinkedEntityStrategy>().To<TemplateDocumentLookup>();
+            Bind<ILinkedEntityStrategy>().To<LocationFormatDocumentLookup>();
+            Bind<ILinkedEntityStrategy>().To<HardwareProductLookup>();
+            Bind<ILinkedEntityStrategy>().To<TemplateDocumentTypeLookup>();
             Bind<IModuleIoProvider>().To<ProgressReportingService>();
             Bind<ITemplateProvider>().To<TypicalProgressService>();
             Bind<ITemplateTypeManager<ITemplateTypeElectrical>>().To<ElectricalTemplateTypeLinker>();

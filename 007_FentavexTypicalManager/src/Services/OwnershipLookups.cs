@@ -6,7 +6,7 @@ namespace Fentavex.TypicalManager.Services
 	/// Each lookup supplies the reason texts used when the owner or the target changes. Only the
 	/// message ids differ between lookups.
 	/// </summary>
-	internal class PanelDefinitionLookup : TypedOwnershipStrategy<CompanyStandard, PanelDefinition>
+	internal partial class PanelDefinitionLookup : TypedOwnershipStrategy<CompanyStandard, PanelDefinition>
 	{
 		protected override string OwnerChangeReason
 			=> ResourceStrings.GetMessage(17000);
@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.Services
 			=> ResourceStrings.GetMessage(33230);
 	}
 
-	internal class ProjectDefinitionLookup : TypedOwnershipStrategy<CompanyStandard, ProjectDefinition>
+	internal partial class ProjectDefinitionLookup : TypedOwnershipStrategy<CompanyStandard, ProjectDefinition>
 	{
 		protected override string OwnerChangeReason
 			=> ResourceStrings.GetMessage(17000);
@@ -28,7 +28,7 @@ namespace Fentavex.TypicalManager.Services
 	/// The owner is a DocumentLocation, and the target message is shared with
 	/// TemplateDocumentTypeLookup.
 	/// </summary>
-	internal class TemplateDocumentLookup : TypedOwnershipStrategy<DocumentLocation, TemplateDocument>
+	internal partial class TemplateDocumentLookup : TypedOwnershipStrategy<DocumentLocation, TemplateDocument>
 	{
 		protected override string OwnerChangeReason
 			=> ResourceStrings.GetMessage(33625);
@@ -41,7 +41,7 @@ namespace Fentavex.TypicalManager.Services
 	/// The owner message is shared with TemplateDocumentTypeLookup because both lookups use
 	/// DocumentType as owner.
 	/// </summary>
-	internal class LocationFormatDocumentLookup : TypedOwnershipStrategy<DocumentType, LocationFormatDocument>
+	internal partial class LocationFormatDocumentLookup : TypedOwnershipStrategy<DocumentType, LocationFormatDocument>
 	{
 		protected override string OwnerChangeReason
 			=> ResourceStrings.GetMessage(33795);
@@ -50,7 +50,7 @@ namespace Fentavex.TypicalManager.Services
 			=> ResourceStrings.GetMessage(33820);
 	}
 
-	internal class HardwareProductLookup : TypedOwnershipStrategy<IoModuleLibrary, HardwareProduct>
+	internal partial class HardwareProductLookup : TypedOwnershipStrategy<IoModuleLibrary, HardwareProduct>
 	{
 		protected override string OwnerChangeReason
 			=> ResourceStrings.GetMessage(35058);
@@ -63,7 +63,7 @@ namespace Fentavex.TypicalManager.Services
 	/// Both messages are reused: the owner message from LocationFormatDocumentLookup and the target
 	/// message from TemplateDocumentLookup.
 	/// </summary>
-	internal class TemplateDocumentTypeLookup : TypedOwnershipStrategy<DocumentType, TemplateDocument>
+	internal partial class TemplateDocumentTypeLookup : TypedOwnershipStrategy<DocumentType, TemplateDocument>
 	{
 		protected override string OwnerChangeReason
 			=> ResourceStrings.GetMessage(33795);

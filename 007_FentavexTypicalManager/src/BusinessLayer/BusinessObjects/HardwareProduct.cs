@@ -8,7 +8,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 {
 	using Interface = Fentavex.TypicalManager.Interface.BusinessLayer;
 
-	public class HardwareProduct : ProductStructureBase, Interface.BusinessObject.IHardwareProduct
+	public class HardwareProduct : ProductStructureBase, Interface.BusinessObject.IHardwareProduct, Fentavex.TypicalManager.Interface.BusinessLayer.Basic.ILinked
 	{
 		public const string TYPE_DISPLAY_STRING = "Hardware product";
 		internal const string TYPE_ID_STRING = "HRWRPROD";

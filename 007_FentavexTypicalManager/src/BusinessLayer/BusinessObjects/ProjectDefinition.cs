@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// Definition held by a company standard; its attributes act as templates whose values are
     /// pushed to the matching attribute of every project under that standard.
     /// </summary>
-    public class ProjectDefinition: FentavexOid, IProjectDefinition, ILinkedOwner, IAttributeContainer
+    public class ProjectDefinition: FentavexOid, IProjectDefinition, ILinkedOwner, IAttributeContainer, ILinked
     {
         private const string TYPE_DISPLAY_STRING = "ProjectDefinition";
         private const string TYPE_ID_STRING = "PROJECTDFN";
