@@ -39,7 +39,7 @@ namespace Fentavex.TypicalManager.Client.Reports
                 }
                 else
                 {
-                    DialogResult dialogResult = FormDialogController.Resolve.ShowQuestionYesNoCancelDialog(Localizer.GetString("Warning_ReportDataHasChanged"));
+                    DialogResult dialogResult = FormDialogController.Instance.ShowQuestionYesNoCancelDialog(Localizer.GetString("Warning_ReportDataHasChanged"));
                     HandleDialogResult(args, dialogResult);
                 }
             }

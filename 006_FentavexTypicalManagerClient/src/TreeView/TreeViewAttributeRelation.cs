@@ -139,28 +139,28 @@ namespace Fentavex.TypicalManager.Client.TreeView
 
             // Licences are checked each time root objects are built, so a licence change shows up
             // the next time the root is loaded.
-            LicenseManager licenseManager = LicenseManager.GetLicenseManager();
+            var licenseManager = ServiceLocator.Resolve<TypicalManager.Services.ICurrentUserContext>();
 
-            if (licenseManager.IsModuleActive(Interface.Enum.ModulePermission.Elects))
+            if (licenseManager.HasModulePermission(Interface.Enum.ModulePermission.Elects))
             {
                 bool documentShow = ShowFolder(EntityType.DOCUMENT_MODULE, product);
                 nodes.Add(new VisitorFolder("Document", EntityType.DOCUMENT_MODULE, product, documentShow));
             }
 
-            if (licenseManager.IsModuleActive(Interface.Enum.ModulePermission.Logic))
+            if (licenseManager.HasModulePermission(Interface.Enum.ModulePermission.Logic))
             {
                 bool logicalShow = ShowFolder(EntityType.LOGICAL_MODULE, product);
                 nodes.Add(new VisitorFolder("Logical", EntityType.LOGICAL_MODULE, product, logicalShow));
             }
 
-            if (licenseManager.IsModuleActive(Interface.Enum.ModulePermission.Scada))
+            if (licenseManager.HasModulePermission(Interface.Enum.ModulePermission.Scada))
             {
                 bool scadaShow = ShowFolder(EntityType.SCADA_MODULE, product);
                 nodes.Add(new VisitorFolder("Scada", EntityType.SCADA_MODULE, product, scadaShow));
             }
 
             // Electrical is gated by the BASIC permission, not by a permission of its own.
-            if (licenseManager.IsModuleActive(Interface.Enum.ModulePermission.BASIC))
+            if (licenseManager.HasModulePermission(Interface.Enum.ModulePermission.BASIC))
             {
                 bool electricalShow = ShowFolder(EntityType.ELECTRICAL_MODULE, product);
                 nodes.Add(new VisitorFolder("Electrical", EntityType.ELECTRICAL_MODULE, product, electricalShow));

@@ -8,7 +8,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
             Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject.IProject project;
             // The TryCast result is ignored, so the service receives whatever project holds when
             // rootObject is not an IProject.
-            TypeHelper.TryCast<Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject.IProject>(rootObject, out project);
+            Guard.Cast<Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject.IProject>(rootObject, out project);
             // ToList enumerates the locations once here, handing the tree a fixed IList.
             return System.Linq.Enumerable.ToList<Fentavex.TypicalManager.BusinessLayer.BusinessObjects.ElectricalLocation>(ElectricalLocationService.GetAutoCADElectricalLocations(project));
         }

@@ -8,7 +8,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
             Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Project project;
             // Casts to the concrete Project rather than IProject, so other IProject
             // implementations fail the cast; the unchecked result reaches the service either way.
-            TypeHelper.TryCast<Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Project>(rootObject, out project);
+            Guard.Cast<Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Project>(rootObject, out project);
             return System.Linq.Enumerable.ToList<Fentavex.TypicalManager.BusinessLayer.BusinessObjects.ElectricalLocation>(ElectricalLocationService.GetEecOneElectricalLocations(project));
         }
     }

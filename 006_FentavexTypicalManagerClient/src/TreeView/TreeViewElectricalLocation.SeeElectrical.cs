@@ -12,7 +12,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
             Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject.IProject project;
             // The cast result is unchecked, so a rootObject that is not an IProject still reaches
             // the service.
-            TypeHelper.TryCast<Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject.IProject>(rootObject, out project);
+            Guard.Cast<Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject.IProject>(rootObject, out project);
             return System.Linq.Enumerable.ToList<Fentavex.TypicalManager.BusinessLayer.BusinessObjects.ElectricalLocation>(ElectricalLocationService.GetSeeElectricalElectricalLocations(project));
         }
     }

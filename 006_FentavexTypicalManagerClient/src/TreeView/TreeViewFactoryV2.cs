@@ -16,7 +16,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
         /// </summary>
         public TreeViewFactoryV2(Lazy<ILocationLevelProvider> softwareLocationService)
         {
-            SoftwareLocationService = TypicalManager.Utils.Argument.NotNull(softwareLocationService, nameof(ILocationLevelProvider));
+            SoftwareLocationService = Guard.ArgumentNotNull(softwareLocationService, nameof(ILocationLevelProvider));
         }		
 
 		/// <summary>

@@ -38,7 +38,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
 			: base(treeViewType, rootObject)
 		{
 			fVisitorPanel = new VisitorHardwareStructurePanel();
-			ConfigurationHelper = TypicalManager.Utils.Argument.NotNull(helper, nameof(IConfigurationStructureHelper));
+			ConfigurationHelper = Guard.ArgumentNotNull(helper, nameof(IConfigurationStructureHelper));
 		}
 
 		#endregion

@@ -8,6 +8,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Client.DataTransferObjects;
 
 namespace Fentavex.TypicalManager.Client.TreeView
 {
@@ -23,9 +24,9 @@ namespace Fentavex.TypicalManager.Client.TreeView
             : base(detailVisitor, compositionProvider)
         {
             fVisitorValueSetPlaceHolder =
-                ServiceLocatorHelper.IsNotNull(visitorValueSetPlaceHolder, "IVisitorTreeView");
+                Guard.IsNotNull(visitorValueSetPlaceHolder, "IVisitorTreeView");
             fVisitorProduct =
-                ServiceLocatorHelper.IsNotNull(visitorProduct, "IVisitorTreeView");
+                Guard.IsNotNull(visitorProduct, "IVisitorTreeView");
         }
         protected override IEnumerable<IType> GetProductItems(IProduct product)
         {

@@ -20,15 +20,15 @@ namespace Fentavex.TypicalManager.Client.TreeView
         {
             // The folder visitor is built here, not injected.
             fFolderVisitor = new VisitorProductDetailLibraryFolder();
-            ServiceLocatorHelper.IsNotNull(detailItemVisitor, "IVisitorTreeView");
-            ServiceLocatorHelper.IsNotNull(compositionProvider, "IProductConfigurationCompositionProvider");
+            Guard.IsNotNull(detailItemVisitor, "IVisitorTreeView");
+            Guard.IsNotNull(compositionProvider, "IProductConfigurationCompositionProvider");
             DetailItemVisitor = detailItemVisitor;
             fCompositionProvider = compositionProvider;
         }
 
         public void Initialize(ILibraryProduct libraryProduct)
         {
-            ServiceLocatorHelper.IsNotNull(libraryProduct, "ILibraryProduct");
+            Guard.IsNotNull(libraryProduct, "ILibraryProduct");
             // Assigned before SetRootObject because GetCellValue and subclass GetProductItems read
             // LibraryProduct.
             LibraryProduct = libraryProduct;

@@ -3,11 +3,12 @@ namespace Fentavex.TypicalManager.Client.TreeView
 {
     using Interface.BusinessLayer.Basic;
     using Interface.BusinessLayer.BusinessObject;
+    using Interfaces;
     using Visitors;
 
     /// <summary>The TreeView Class for the IO module on the product details form.</summary>
     internal class TreeViewProductDetailsIo
-            : TreeViewProductDetailsModuleBase<IModuleIo>
+            : TreeViewProductDetailsModuleBase<IModuleIo>, ITreeViewProductDetailsIo
     {
         #region Constructors and Destructors
 

@@ -252,11 +252,11 @@ namespace Fentavex.TypicalManager.Client.TreeView
 
                         // The session is resolved on each call, so the module folders follow the
                         // license as it stands when the folders are built.
-                        Session session = ServiceLocator.Resolve<Session>();
+                        var session = ServiceLocator.Resolve<TypicalManager.Services.ICurrentUserContext>();
 
                         // Each module folder is added only when its module is permitted. With none
                         // permitted, a product has just the four fixed folders.
-                        if (session.LicensePermittedModule(ModulePermission.Document))
+                        if (session.HasModulePermission(ModulePermission.Document))
                         {
                             result.Add(new VisitorFolder(
                                 "Document",
@@ -264,7 +264,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
                                 target));
                         }
 
-                        if (session.LicensePermittedModule(ModulePermission.Logical))
+                        if (session.HasModulePermission(ModulePermission.Logical))
                         {
                             result.Add(new VisitorFolder(
                                 "Logical",
@@ -272,7 +272,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
                                 target));
                         }
 
-                        if (session.LicensePermittedModule(ModulePermission.Scada))
+                        if (session.HasModulePermission(ModulePermission.Scada))
                         {
                             result.Add(new VisitorFolder(
                                 "Scada",
@@ -280,7 +280,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
                                 target));
                         }
 
-                        if (session.LicensePermittedModule(ModulePermission.Electrical))
+                        if (session.HasModulePermission(ModulePermission.Electrical))
                         {
                             result.Add(new VisitorFolder(
                                 "Electrical",

@@ -3,11 +3,12 @@ namespace Fentavex.TypicalManager.Client.TreeView
 {
     using Interface.BusinessLayer.Basic;
     using Interface.BusinessLayer.BusinessObject;
+    using Interfaces;
     using Visitors;
 
     /// <summary>The TreeView Class for the Software module on the product details form.</summary>
     internal class TreeViewProductDetailsLogical
-            : TreeViewProductDetailsModuleBase<IModuleLogical>
+            : TreeViewProductDetailsModuleBase<IModuleLogical>, ITreeViewProductDetailsLogical
     {
         #region Constructors and Destructors
 

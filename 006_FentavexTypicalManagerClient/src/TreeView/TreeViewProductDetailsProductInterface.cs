@@ -4,6 +4,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
     using Interface.BusinessLayer.Basic;
     using Interface.BusinessLayer.BusinessObject;
     using Utils;
+    using Interfaces;
     using Visitors;
 
     /// <summary>The TreeView Class for since the legacy AD and OPC module ended up
@@ -12,7 +13,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
     /// with the same basic functionality but a dedicated visitor.
     /// </summary>
     internal partial class TreeViewProductDetailsProductInterface
-            : TreeViewProductDetailsBase<ISelectionProductInterface>
+            : TreeViewProductDetailsBase<ISelectionProductInterface>, ITreeViewProductDetailsProductInterface
     {
         #region Constructors and Destructors
 

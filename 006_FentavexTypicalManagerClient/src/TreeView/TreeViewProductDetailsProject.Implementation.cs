@@ -132,7 +132,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
 
                 // Module rights are read each time the folders are built. A folder the user has no
                 // right to is left out entirely, not just hidden.
-                var membership = new AccessControl.MembershipProvider();
+                var membership = ServiceLocator.Resolve<TypicalManager.Services.ICurrentUserContext>();
                 if (membership.HasModulePermission(Fentavex.TypicalManager.Interface.Enum.ModulePermission.Document))
                 {
                     show = ShowFolder(EntityType.DocumentModule, target);

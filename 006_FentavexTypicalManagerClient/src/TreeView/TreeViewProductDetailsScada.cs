@@ -3,11 +3,12 @@ namespace Fentavex.TypicalManager.Client.TreeView
 {
     using Interface.BusinessLayer.Basic;
     using Interface.BusinessLayer.BusinessObject;
+    using Interfaces;
     using Visitors;
 
     /// <summary>The TreeView Class for the Scada module on the product details form.</summary>
     internal class TreeViewProductDetailsScada
-            : TreeViewProductDetailsModuleBase<IModuleScada>
+            : TreeViewProductDetailsModuleBase<IModuleScada>, ITreeViewProductDetailsScada
     {
         #region Constructors and Destructors
 

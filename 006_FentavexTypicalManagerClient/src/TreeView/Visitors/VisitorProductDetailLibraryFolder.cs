@@ -28,14 +28,14 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
 
                 // Folders only show TypeDisp and Name. These columns are blank rather than
                 // inherited from the parent.
-                case nameof(target.Function):
-                case nameof(target.Description):
-                case nameof(target.IoLink):
-                case nameof(target.IoText):
-                case nameof(target.IoSymbolic):
-                case nameof(target.IoFunction):
-                case nameof(target.SequenceNumber):
-                case nameof(target.ProjectSelected):
+                case "Function":
+                case "Description":
+                case "IoLink":
+                case "IoText":
+                case "IoSymbolic":
+                case "IoFunction":
+                case "SequenceNumber":
+                case "ProjectSelected":
                     // Return null insted of a wirong value.
                     return null;
 

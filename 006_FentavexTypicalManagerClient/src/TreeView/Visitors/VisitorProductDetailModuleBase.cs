@@ -6,6 +6,7 @@ using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Link;
 using Fentavex.TypicalManager.Utils;
+using Fentavex.TypicalManager.Utils.Extensions;
 
 namespace Fentavex.TypicalManager.Client.TreeView.Visitors
 {
@@ -48,16 +49,16 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
 
                 // Each I/O column repeats the lookup, so one row can search ModuleIos up to four
                 // times. These columns stay blank when no I/O resolves.
-                case nameof(target.IoLink):
+                case "IoLink":
                     return GetCorrectModuleIo(target)?.Name;
 
-                case nameof(target.IoSymbolic):
+                case "IoSymbolic":
                     return GetCorrectModuleIo(target)?.IoSymbolic?.Name;
 
-                case nameof(target.IoFunction):
+                case "IoFunction":
                     return GetCorrectModuleIo(target)?.Function;
 
-                case nameof(target.IoText):
+                case "IoText":
                     return GetCorrectModuleIo(target)?.IoTextItem?.LanguageValue;
 
                 case nameof(target.Function):
@@ -91,7 +92,7 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
             // case. The linked I/O itself is the fallback.
             return fProduct.ModuleIos.FirstOrDefault(
                 io => io.DefinitionId == linkedIo.ModuleIo.DefinitionId &&
-                        io.Function.EqualsIgnorCase(linkedIo.ModuleIo.Function)) ?? linkedIo.ModuleIo;
+                        io.Function.EqualsIgnoreCase(linkedIo.ModuleIo.Function)) ?? linkedIo.ModuleIo;
         }
 
         /// <since>1.1.0.12</since>

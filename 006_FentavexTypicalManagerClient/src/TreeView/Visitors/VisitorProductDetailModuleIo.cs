@@ -5,6 +5,7 @@ using System.Linq;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Utils;
+using Fentavex.TypicalManager.Utils.Extensions;
 
 namespace Fentavex.TypicalManager.Client.TreeView.Visitors
 {
@@ -51,7 +52,7 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
                 case nameof(correctModuleIo.Name):
                     return correctModuleIo.Name;
 
-                case nameof(correctModuleIo.ProjectSelected):
+                case "ProjectSelected":
                     // The ProjectSelected column is fed from Selected.
                     return correctModuleIo.Selected;
 
@@ -63,8 +64,8 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
 
                 // I/O rows leave the link columns blank. The module visitor fills these from the
                 // linked I/O instead.
-                case nameof(correctModuleIo.IoLink):
-                case nameof(correctModuleIo.IoFunction):
+                case "IoLink":
+                case "IoFunction":
                     // Return null anyway.
                     return null;
 
@@ -74,7 +75,7 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
                 case nameof(correctModuleIo.IoSymbolic):
                     return correctModuleIo.IoSymbolic?.Name;
 
-                case nameof(correctModuleIo.IoText):
+                case "IoText":
                     return correctModuleIo.IoTextItem?.LanguageValue;
 
                 // An unknown field gives an empty cell rather than an exception, unlike the folder
@@ -100,7 +101,7 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
             // A match needs the same DefinitionId and a Function that is equal ignoring case. The
             // first match wins, and target is the fallback when nothing matches.
             return fProduct.ModuleIos.FirstOrDefault(x => x.DefinitionId == target.DefinitionId &&
-                                                          x.Function.EqualsIgnorCase(target.Function)) ?? target;
+                                                          x.Function.EqualsIgnoreCase(target.Function)) ?? target;
         }
 
         /// <since>1.1.0.12</since>

@@ -34,10 +34,10 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
 				case nameof(VisitorFolder.TypeDisp):
 					return target.TypeDisp;
 
-				case nameof(VisitorFolder.SequenceNumber):
-				case nameof(VisitorFolder.Description):
-				case nameof(VisitorFolder.Function):
-				case nameof(VisitorFolder.IoLink):
+				case "SequenceNumber":
+				case "Description":
+				case "Function":
+				case "IoLink":
 					return null;
 
 				case nameof(VisitorFolder.Name):

@@ -204,7 +204,7 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
                 // The question is asked only for products with children. Cancel leaves everything
                 // unchanged, Yes also applies the panel to child products, and No applies it to
                 // this product only.
-                switch (FormDialogController.Default.ShowQuestionYesNoCancelDialog(Language.GetString("IOPanel_AssignPanelToChildProducts")))
+                switch (FormDialogController.Instance.ShowQuestionYesNoCancelDialog(Language.GetString("IOPanel_AssignPanelToChildProducts")))
                 {
                     case DialogResult.Cancel:
                         return;

@@ -39,6 +39,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public override string TypeId => TYPE_ID_STRING;
 
+        /// <summary>
+        /// A value set is the owner of its links to modules (ILinkedOwner), known by its global id.
+        /// </summary>
+        public Guid DefinitionId => GlobalId;
+
         [PersistentAlias("fName")]
         public string Name { get => fName; set => SetPropertyValue(nameof(Name), ref fName, value); }
 

@@ -8,7 +8,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject
     /// A value set is identified across databases by GlobalId. KeyNames and TargetNames are string
     /// summaries of its configured attributes.
     /// </summary>
-    public interface IValueSet : IFentavexOid
+    public interface IValueSet : IFentavexOid, ILinkedOwner
     {
         Guid GlobalId { get; }
         string Name { get; set; }

@@ -71,6 +71,54 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
 
         Project,
         Panel,
-        TypicalVariable
+        TypicalVariable,
+
+        /// <summary>
+        /// The tree views' names for the same entity (their folders are created under one name and
+        /// read under another): aliases of the members above.
+        /// </summary>
+        FolderProductInterface = ProductInterface,
+        SelectionProductInterface = ProductInterface,
+        SELECTION_PRODUCT_INTERFACE = ProductInterface,
+        InterfaceSelection = ProductInterface,
+        FolderProductInterfaceAttribute = ProductInterfaceAttribute,
+        SelectionProductInterfaceAttribute = ProductInterfaceAttribute,
+        ProductInterfaceFieldSelection = ProductInterfaceAttribute,
+        ATTRIBUTE = Attribute,
+        ProductAttribute = Attribute,
+        FolderProductAttribute = Attribute,
+        ModuleAttribute = Attribute,
+        ModuleBase = Attribute,
+        ModuleIo = ModuleIO,
+        IO_MODULE = ModuleIO,
+        Iomodule = ModuleIO,
+        FolderProductModuleIoList = ModuleIO,
+        FolderProductValueSetList = ValueSet,
+        ProductAttributeValueList = ValueSet,
+        DocumentModule = ModuleDocument,
+        DOCUMENT_MODULE = ModuleDocument,
+        FolderProductModuleDocumentList = ModuleDocument,
+        LogicalModule = ModuleLogical,
+        LOGICAL_MODULE = ModuleLogical,
+        FolderProductModuleLogicalList = ModuleLogical,
+        ScadaModule = ModuleScada,
+        SCADA_MODULE = ModuleScada,
+        FolderProductModuleScadaList = ModuleScada,
+        ElectricalModule = ModuleElectrical,
+        ELECTRICAL_MODULE = ModuleElectrical,
+        FolderProductModuleElectricalList = ModuleElectrical,
+        FolderDocument = TypicalDocument,
+        DocumentTypical = TypicalDocument,
+        SelectionTypicalDocument = TypicalDocument,
+        FolderProductElectrical = TypicalElectrical,
+        ElectricalTypical = TypicalElectrical,
+        SelectionTypicalElectrical = TypicalElectrical,
+        FolderProductLogical = TypicalLogical,
+        LogicalTypical = TypicalLogical,
+        SelectionTypicalLogical = TypicalLogical,
+        FolderProductScada = TypicalScada,
+        Typical = TypicalScada,
+        SelectionTypicalScada = TypicalScada,
+        FolderVariables = TypicalVariable
     }
 }

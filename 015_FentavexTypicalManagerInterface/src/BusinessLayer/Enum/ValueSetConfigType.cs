@@ -18,5 +18,13 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         Selectable,
         ValueAttribute,
         ValueSetKeyAttribute,
+
+        /// <summary>
+        /// The value-set viewer's names for the three kinds a user picks (plain, key, manufacturer
+        /// group): aliases of the members above.
+        /// </summary>
+        LotAttribute = None,
+        BatchAttribute = Key,
+        BranchAttachmentFieldText = ManufacturerGroup,
     }
 }

@@ -23,6 +23,11 @@ namespace Fentavex.TypicalManager
 		public static T MustNotBeNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T BeNotNull<T>(T value, string name) => ArgumentNotNull(value, name);
 		public static T CheckCast<T>(this object value) => (T)value;
+		public static bool Cast<T>(this object value, out T result) { result = value is T t ? t : default; return value is T; }
+		/// <summary>
+		/// A value that is not a T gives default when allowNull, else throws InvalidCastException.
+		/// </summary>
+		public static T Cast<T>(this object value, bool allowNull) => value is T t ? t : allowNull ? default : throw new InvalidCastException(typeof(T).Name + " expected");
 		public static T AssertConstructorParameter<T>(this T value, string name) => ArgumentNotNull(value, name);
 
 		/// <summary>

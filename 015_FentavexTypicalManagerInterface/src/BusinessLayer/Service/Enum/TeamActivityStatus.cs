@@ -11,5 +11,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Service.Enum
         Generate,
         // The name the client's menu uses for the same status.
         Recalculation = CalculateConfiguration,
+        // Printing a report or document.
+        Report = 4,
     }
 }

@@ -1,0 +1,7 @@
+namespace Fentavex.TypicalManager.Client.TreeView
+{
+    public partial class TreeViewElectricalLocation
+    {
+        private IElectricalLocationService fElectricalLocationService;
+    }
+}
