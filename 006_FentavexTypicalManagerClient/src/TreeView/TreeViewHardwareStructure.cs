@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Linq;
+using Ninject;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.TreeView.Visitors;

@@ -5,6 +5,7 @@ using System.Linq;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects.FentavexCogineer;
+using Strings = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.TreeView.Visitors
 {

@@ -27,8 +27,8 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
         public VisitorHardwareStructureHardwareProduct([NotNull] IProjectConfigurationHelper projectConfigurationHelper,
             [NotNull] ILinkerService linkService)
         {
-            ArgumentNullExceptionHelper.ThrowIfNull(projectConfigurationHelper, nameof(IProjectConfigurationHelper));
-            ArgumentNullExceptionHelper.ThrowIfNull(linkService, nameof(ILinkerService));
+            Guard.ArgumentNotNull(projectConfigurationHelper, nameof(IProjectConfigurationHelper));
+            Guard.ArgumentNotNull(linkService, nameof(ILinkerService));
             fProjectConfigurationHelper = projectConfigurationHelper;
             fLinkerService = linkService;
         }
