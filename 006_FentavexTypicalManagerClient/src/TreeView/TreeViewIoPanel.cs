@@ -181,7 +181,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
             // A null root also fails this pattern test, so null throws here as well.
             if (rootObject is not Project project)
             {
-                throw new Utils.Exceptions.TechnicalException("GetRootObjects, invalid IFentavexBase object");
+                throw new TypicalManager.Utils.Exceptions.TechnicalException("GetRootObjects, invalid IFentavexBase object");
             }
 
             var rootObjects = new List<Interface.BusinessLayer.Basic.IType>();
@@ -225,7 +225,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
 
         /// <summary>
         /// The result keeps the input order. A product is kept whole if any entry of its
-        /// AsListAndSelf result passes HasProductWithoutSpareIo. An empty input gives an empty
+        /// GetAllNodesDown result passes HasProductWithoutSpareIo. An empty input gives an empty
         /// list.
         /// </summary>
         private static IList<ProjectProduct> GetAllProjectProductsForIoPanel(IEnumerable<ProjectProduct> originalCollection)
@@ -234,7 +234,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
 
             foreach (ProjectProduct projectProduct in originalCollection)
             {
-                if (projectProduct.AsListAndSelf()
+                if (projectProduct.GetAllNodesDown()
                     .Any(HasProductWithoutSpareIo))
                 {
                     result.Add(item: projectProduct);
@@ -257,7 +257,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
                 return false;
             }
 
-            return !singleProduct.IsSpareIo();
+            return !singleProduct.IsSpare;
         }
     }
 }

@@ -45,7 +45,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
             Timer = new Utils.Timer<string>(Logging.LoggerType.ProjectStructureTreeGetData, "ProjectStructure Tree :: Get data");
             // The helper serves every "Configuration::" column and the "Configuration status"
             // column.
-            ConfigurationHelper = Tools.RequiredNotNull(helper, nameof(IConfigurationStructureHelper));
+            ConfigurationHelper = Guard.ArgumentNotNull(helper, nameof(IConfigurationStructureHelper));
         }
 
         #endregion
@@ -59,6 +59,11 @@ namespace Fentavex.TypicalManager.Client.TreeView
         public VisitorProjectProduct VisitorProjectProduct => fVisitorProjectProduct ?? (fVisitorProjectProduct = new VisitorProjectProduct());
 
         public IConfigurationStructureHelper ConfigurationHelper { get; }
+
+        /// <summary>
+        /// Times the child and root lookups.
+        /// </summary>
+        private Utils.Timer<string> Timer { get; }
 
         /// <summary>
         /// Gets the cell value.

@@ -54,31 +54,31 @@ namespace Fentavex.TypicalManager.Client.TreeView
         /// </summary>
         protected override IList GetRootObjects(IFentavexBase rootObject)
         {
-            UserRuleElement userRuleElement = BA.RuleSet.GetRuleSetElement<UserRuleElement>();
+            var userRuleElement = ServiceLocator.Resolve<TypicalManager.Services.ICurrentUserContext>();
             List<IType> children = new List<IType>();
 
-            if (userRuleElement.IsAllowApplicationModule(ModulePermission.CPS))
+            if (userRuleElement.HasModulePermission(ModulePermission.CPS))
             {
-                string electricalCaption = BA.Localization.GetText("Settings_Electrical");
+                string electricalCaption = Properties.Resources.GetString("Settings_Electrical");
                 // The caption is localized text. The Tag holds the group value that identifies the
                 // node.
                 children.Add(new VisitorFolder(electricalCaption, EntityType.Unknown, null) { Tag = ApplicationSettingGroups.SystemOptionMainGroups.Electrical });
             }
 
-            if (userRuleElement.IsAllowApplicationModule(ModulePermission.Document))
+            if (userRuleElement.HasModulePermission(ModulePermission.Document))
             {
-                string documentCaption = BA.Localization.GetText("Caption_Document");
+                string documentCaption = Properties.Resources.GetString("Caption_Document");
                 children.Add(new VisitorFolder(documentCaption, EntityType.Unknown, null) { Tag = ApplicationSettingGroups.SystemOptionMainGroups.Document });
             }
 
-            if (userRuleElement.IsAllowApplicationModule(ModulePermission.Report))
+            if (userRuleElement.HasModulePermission(ModulePermission.Report))
             {
-                string documentCaption = BA.Localization.GetText("Menu_Library_Report");
+                string documentCaption = Properties.Resources.GetString("Menu_Library_Report");
                 children.Add(new VisitorFolder(documentCaption, EntityType.Unknown, null) { Tag = ApplicationSettingGroups.SystemOptionMainGroups.Report });
             }
 
             // Article has no permission check, so the list always holds at least this group.
-            string caption = BA.Localization.GetText("Menu_Library_Article");
+            string caption = Properties.Resources.GetString("Menu_Library_Article");
             children.Add(new VisitorFolder(caption, EntityType.Unknown, null) { Tag = ApplicationSettingGroups.SystemOptionMainGroups.Article });
 
             return children;

@@ -101,7 +101,7 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
 
 			if (target is ProjectProduct projectProduct)
 			{
-				result.AddRange(projectProduct.GetAllProjectProductsForIoPanel());
+				result.AddRange(TreeViewIoPanel.GetAllProjectProductsForIoPanel(projectProduct));
 			}
 			
 

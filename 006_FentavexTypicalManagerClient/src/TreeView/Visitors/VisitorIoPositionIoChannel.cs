@@ -158,7 +158,7 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
                 case ("External ref id"):
                     // Only an instance product leads to a project product with an external
                     // reference id; any other product gives null.
-                    return (target.ModuleIo?.Product as IInstanceProduct)?.ProjectProduct?.ExternalRefId;
+                    return ((target.ModuleIo as IProductRelatable)?.Product as IInstanceProduct)?.ProjectProduct?.ExternalRefId;
             }
 
             return null;

@@ -193,9 +193,9 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
                     childObjects.AddRange(((ProductStructureBase)target).Product.SelectionProductInterfaces.Where(x => x.ProductInterface == TreeViewSelectSourceInterfaceBase.ProductInterface));
                 }
 
-                // A child is kept only if a product from its GetAll<LibraryProduct>() offers the
+                // A child is kept only if a product from its GetAllNodesDown() offers the
                 // selected interface. The product itself is excluded from its own children.
-                childObjects.AddRange(target.Children.Where(child => target != child && child.GetAll<LibraryProduct>().Any(HasInterface)));
+                childObjects.AddRange(target.Children.Where(child => target != child && child.GetAllNodesDown().Any(HasInterface)));
 
                 return childObjects;
             }

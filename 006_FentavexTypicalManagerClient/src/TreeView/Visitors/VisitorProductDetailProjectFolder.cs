@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Linq;
 using DevExpress.XtraEditors.DXErrorProvider;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;

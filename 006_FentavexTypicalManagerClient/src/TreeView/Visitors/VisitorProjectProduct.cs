@@ -109,7 +109,7 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
                             // EntityKey. Any value that is not IFentavexBase clears the name.
                             var productNameValue = value as IFentavexBase;
                             target.ProductName = productNameValue != null
-                                ? Factory.BusinessLayer.GetObjectInSessionByKey<ProductName>(productNameValue.EntityKey, target.Session)
+                                ? ServiceLocator.Resolve<Interface.BusinessLayer.Service.IDataService>().GetObjectInSessionByKey<ProductName>(productNameValue.EntityKey, target.Session)
                                 : null;
                             break;
                     case "ProductNameExtra":
@@ -158,7 +158,7 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
             // changes nothing.
             if (value == null && target.BusinessInstanceProduct != null)
             {
-                Factory.BusinessLayer.UnLink(target, target.BusinessInstanceProduct.DataEntity);
+                ServiceLocator.Resolve<Interface.BusinessLayer.ILinkerService>().UnLink(target, target.BusinessInstanceProduct.DataEntity);
             }
 
             if (value is Product)
@@ -169,7 +169,7 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
                 if ((target.BusinessInstanceProduct == null) ||
                     (((Product)value).DefinitionId != target.BusinessInstanceProduct.Product.DefinitionId))
                 {
-                    Factory.BusinessLayer.Link(target, (ILinked) value);
+                    ServiceLocator.Resolve<Interface.BusinessLayer.ILinkerService>().Link(target, (ILinked) value);
                 }
             }
         }
@@ -184,7 +184,7 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
                 // another session is loaded again by Oid into the tag's session.
                 if (target.Tag.Session != tagStructureFormat.Session)
                 {
-                    tagStructureFormat = Factory.BusinessLayer.GetObjectInSessionByKey<TagStructureFormat>(tagStructureFormat.Oid, target.Tag.Session);
+                    tagStructureFormat = ServiceLocator.Resolve<Interface.BusinessLayer.Service.IDataService>().GetObjectInSessionByKey<TagStructureFormat>(tagStructureFormat.Oid, target.Tag.Session);
                 }
 
                 target.Tag.TagStructureFormat = tagStructureFormat;                
@@ -228,25 +228,25 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
             // on screen.
             try
             {
-                DialogProgressController.Default.ShowForm(Interface.Enum.WaitAction.PercentageLoading);
+                DialogProgressController.Instance.ShowForm(Interface.Enum.WaitAction.PercentageLoading);
 
                 // A value that is not a Panel removes the current panel, and does nothing when no
                 // panel is set.
                 if (value is Panel)
                 {
-                    Factory.BusinessLayer.Link(((Panel)value), target.Nested<ILinked>(), new LinkOption(updateChildren));
+                    ServiceLocator.Resolve<Interface.BusinessLayer.ILinkerService>().Link(((Panel)value), target.GetAllNodesDown().ToList<ILinked>(), new LinkOption(updateChildren));
                 }
                 else
                 {
                     if (product.Panel != null)
                     {
-                        Factory.BusinessLayer.UnLink(product.Panel, target, new LinkOption(updateChildren));
+                        ServiceLocator.Resolve<Interface.BusinessLayer.ILinkerService>().UnLink(product.Panel, target, new LinkOption(updateChildren));
                     }
                 }
             }
             finally
             {
-                DialogProgressController.Default.CloseForm();
+                DialogProgressController.Instance.CloseForm();
             }
         }
  
@@ -269,7 +269,7 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
                 // The target itself is excluded, and nested items without a product are skipped
                 // before HasInterface reads their Product.
                 result.AddRange(target.Children.Where(child => !(child == target)).
-                    Where(child => child.Nested().Where(x => x.Product != null).Any(HasInterface)));
+                    Where(child => child.GetAllNodesDown().Where(x => x.Product != null).Any(HasInterface)));
 
                 return result;
             }
@@ -304,7 +304,7 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
                             break;
                         }
 
-                        instqance.GetPropertyError(nameof(instqance.Name), errorInfo);
+                        instqance.GetPropertyError("Name", errorInfo);
                         break;
                 case "ProductNameExtra":
 
@@ -320,7 +320,7 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
                         break;
                     }
 
-                    instqanceProductNameExtra.GetPropertyError(nameof(instqanceProductNameExtra.NameExtra), errorInfo);
+                    instqanceProductNameExtra.GetPropertyError("NameExtra", errorInfo);
                     break;
 
                 case "TagId":

@@ -42,10 +42,10 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
             {
                 // A data manager is created on each read of a language column, and the language is
                 // resolved from the culture name.
-                var tContext = BusinessLayer.DataLayer.DataContext.DataManager.CreateDataManager<Interface.BusinessLayer.Manager.ICodingCharSetLanguageManager>();
+                var tContext = ServiceLocator.Resolve<TypicalManager.Services.ILanguageService>();
                 var tCultureInfoName = dataFieldName.Replace("DescriptionPrefix_", string.Empty);
                 // ReSharper disable once PossibleMultipleEnumeration
-                var tLanguage = tContext.GetLanguageByCulture(tCultureInfoName);
+                var tLanguage = tContext.FindLanguage(tCultureInfoName);
 
                 // ReSharper disable once PossibleMultipleEnumeration
                 return target.GetTextValue(tLanguage);
@@ -79,10 +79,10 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
             }
             else if (dataFieldName.StartsWith("DescriptionPrefix_"))
             {
-                var tContext = BusinessLayer.DataLayer.DataContext.DataManager.CreateDataManager<Interface.BusinessLayer.Manager.ICodingCharSetLanguageManager>();
+                var tContext = ServiceLocator.Resolve<TypicalManager.Services.ILanguageService>();
                 var tCultureInfoName = dataFieldName.Replace("DescriptionPrefix_", string.Empty);
                 // ReSharper disable once PossibleMultipleEnumeration
-                var tLanguage = tContext.GetLanguageByCulture(tCultureInfoName);
+                var tLanguage = tContext.FindLanguage(tCultureInfoName);
                 // ReSharper disable once PossibleMultipleEnumeration
                 var tTranslatedText = target.GetTranslatedText(tLanguage);
                 // If the item has no translated text for that language yet, the edit is dropped

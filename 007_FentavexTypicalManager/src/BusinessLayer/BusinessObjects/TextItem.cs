@@ -32,6 +32,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public XPCollection<TextTranslatedValue> TextTranslatedValues => GetCollection<TextTranslatedValue>(nameof(TextTranslatedValues));
 
         public string GetTextValue(ILanguage language) => TextTranslatedValues.FirstOrDefault(t => t.Language == language)?.TranslatedValue ?? LanguageValue;
+        /// <summary>The translation into the language; null when the text has none yet.</summary>
+        public TextTranslatedValue GetTranslatedText(ILanguage language) => TextTranslatedValues.FirstOrDefault(t => t.Language == language);
         public string ValidateTranslatedValue(ITextTranslatedValue textTranslatedValue) => TextTranslatedValues.Any(t => t != textTranslatedValue && t.Language == textTranslatedValue.Language && t.TranslatedValue == textTranslatedValue.TranslatedValue) ? MessageCatalog.Lookup(App.ResourceKeys.Delete_InUse) : string.Empty;
         public virtual void UnlinkSelf() => Delete();
 

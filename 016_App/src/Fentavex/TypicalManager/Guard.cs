@@ -42,6 +42,7 @@ namespace Fentavex.TypicalManager
 		public static string ToStr(this object value) => Convert.ToString(value);
 		public static bool EqualsAny(this string value, params string[] others) => others.Contains(value);
 		public static IEnumerable<T> EmptyIfNull<T>(this IEnumerable<T> items) => items ?? Enumerable.Empty<T>();
+		public static string FormattedDisplayName(this Type type) => type.Name;
 		public static string StripHtmlTags(this string value) => value == null ? null : Regex.Replace(value, "<[^>]*>", string.Empty);
 	}
 }
