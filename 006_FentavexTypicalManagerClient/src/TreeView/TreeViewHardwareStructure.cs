@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Linq;
+using Ninject;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.TreeView.Visitors;
@@ -38,7 +39,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
 			: base(treeViewType, rootObject)
 		{
 			fVisitorPanel = new VisitorHardwareStructurePanel();
-			ConfigurationHelper = TypicalManager.Utils.Argument.NotNull(helper, nameof(IConfigurationStructureHelper));
+			ConfigurationHelper = Guard.ArgumentNotNull(helper, nameof(IConfigurationStructureHelper));
 		}
 
 		#endregion

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Linq;
 using DevExpress.XtraEditors.DXErrorProvider;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
@@ -34,10 +35,10 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
 				case nameof(VisitorFolder.TypeDisp):
 					return target.TypeDisp;
 
-				case nameof(VisitorFolder.SequenceNumber):
-				case nameof(VisitorFolder.Description):
-				case nameof(VisitorFolder.Function):
-				case nameof(VisitorFolder.IoLink):
+				case "SequenceNumber":
+				case "Description":
+				case "Function":
+				case "IoLink":
 					return null;
 
 				case nameof(VisitorFolder.Name):

@@ -23,6 +23,11 @@ namespace Fentavex.TypicalManager
 		public static T MustNotBeNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T BeNotNull<T>(T value, string name) => ArgumentNotNull(value, name);
 		public static T CheckCast<T>(this object value) => (T)value;
+		public static bool Cast<T>(this object value, out T result) { result = value is T t ? t : default; return value is T; }
+		/// <summary>
+		/// A value that is not a T gives default when allowNull, else throws InvalidCastException.
+		/// </summary>
+		public static T Cast<T>(this object value, bool allowNull) => value is T t ? t : allowNull ? default : throw new InvalidCastException(typeof(T).Name + " expected");
 		public static T AssertConstructorParameter<T>(this T value, string name) => ArgumentNotNull(value, name);
 
 		/// <summary>
@@ -35,6 +40,9 @@ namespace Fentavex.TypicalManager
 		public static bool NotEmpty(this string value) => !string.IsNullOrEmpty(value);
 		public static bool NotNullNotEmpty(this string value) => !string.IsNullOrEmpty(value);
 		public static string ToStr(this object value) => Convert.ToString(value);
+		public static bool EqualsAny(this string value, params string[] others) => others.Contains(value);
+		public static IEnumerable<T> EmptyIfNull<T>(this IEnumerable<T> items) => items ?? Enumerable.Empty<T>();
+		public static string FormattedDisplayName(this Type type) => type.Name;
 		public static string StripHtmlTags(this string value) => value == null ? null : Regex.Replace(value, "<[^>]*>", string.Empty);
 	}
 }
