@@ -21,7 +21,8 @@ namespace Fentavex.TypicalManager.Common.UI
             BaseGridUC, DELETE, DetailView, FormReadonly, FormReadonlyTree, FrontendWithoutHostingStorage, Full,
             GuiDocuments, Import, IoFormatGridTableView, ListView, Main, NotDefined, PopUp, Project,
             ProjectProductImportUserControl, ReportDefinition, SelectCompanyStandardUC, SelectPopUp, SelectSpareIo,
-            SelectionListValueUC, Show, SingleEdit, SmallSelect, SubGrid, UserAttributeStatus, Global, READONLY = ReadOnly,
+            SelectionListValueUC, Show, SingleEdit, SmallSelect, SubGrid, UserAttributeStatus, Global,
+            MasterDetail, ProjectSettings, READONLY = ReadOnly,
             Readonly = ReadOnly, List = ListView
         };
 

@@ -34,6 +34,8 @@ namespace Fentavex.TypicalManager.Client.Business
 
         protected IImageService ImageService { get; }
 
+        protected static T IsNotNull<T>(T value, string name) => Guard.IsNotNull(value, name);
+
         /// <summary>
         /// These controllers are shared singletons fetched on every read, so all contexts use the
         /// same instances.

@@ -49,7 +49,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		/// <value>
 		///   <c>true</c> if this controller has the user permission; otherwise, <c>false</c>.
 		/// </value>
-		public bool HasUserPermission => (fHasUserPermission ?? (fHasUserPermission = BusinessServices.User.HasUserPermissions(UserPermissions))).Value;
+		public bool HasUserPermission => (fHasUserPermission ?? (fHasUserPermission = BusinessServices.User.HasPermission(UserPermissions))).Value;
 
 		void IMasterDetailController<TParentEntity>.ChangeParentEntity(TParentEntity parentEntity)
 		{

@@ -1,5 +1,6 @@
 namespace Fentavex.TypicalManager.Client.Controllers
 {
+    using UiStrings = Fentavex.TypicalManager.Client.Properties.Resources;
     using System.Collections.Generic;
 
     using TypicalManager.Common.UI;

@@ -34,6 +34,12 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private Dictionary<IModuleIo, IIoSignalTypeRepositoryItem> CachedRepositoryAllowedIoSignalTypes { get; set; }
 
+        private Dictionary<IModuleIo, IIoSignalTypeRepositoryItem> CachedRepositoryIoSignalTypes { get; set; }
+
+        private Dictionary<System.Guid, RepositoryItem> CachedRepositoryIoTypes { get; set; }
+
+        private Dictionary<System.Guid, RepositoryItem> CachedRepositoryIoAddress { get; set; }
+
         public abstract void SetColumnReadOnly(GridSource source, bool isKeyColumn);
 
         public abstract bool SetModuleIoRowCellStyle(GridSource source, bool isKeyColumn);

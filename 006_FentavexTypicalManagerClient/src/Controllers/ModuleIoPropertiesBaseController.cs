@@ -27,6 +27,8 @@ using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Utils;
 using Fentavex.TypicalManager.Client.Controllers.ModulesIO;
 using Fentavex.TypicalManager.Services;
+using Fentavex.TypicalManager.Client.Controllers.Io;
+using Ensure = Fentavex.TypicalManager.Guard;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -195,7 +197,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             // Only rows whose current signal type name is among the removed names count. Rows with
             // no signal type never match, because the split lists hold no null.
-            List<IModuleIo> moduleIoList = moduleIo.GetModuleIoList().Where(module => removedAllowedIoSignalTypes.Contains(module.IoSignalType?.Name)).ToList();
+            List<IModuleIo> moduleIoList = moduleIo.GetSharedModuleIos().Where(module => removedAllowedIoSignalTypes.Contains(module.IoSignalType?.Name)).ToList();
 
             if (moduleIoList.IsNullOrEmpty())
             {
@@ -267,7 +269,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             if ((((Control)componentControl).Parent as DevExpress.XtraGrid.GridControl)?.FocusedView is GridView gridView)
             {
                 IModuleIo moduleIo = gridView.GetFocusedRow() as ModuleIo;
-                fIoService.AssignSignalTypes(moduleIo, ioSignalTypeList.AsList<IoSignalType>());
+                fIoService.AssignSignalTypes(moduleIo, ioSignalTypeList.Cast<IoSignalType>().ToList());
 
                 // Signal type editors of every row sharing this DefinitionId are dropped so they
                 // are rebuilt against the new allowed list. If the focused row is not a ModuleIo,
@@ -453,7 +455,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     case "AllowedIoSignalTypesAsString":
                     case "AllowedIoSignalTypesAsStringImport":
                         // The normal and import columns show the same joined text.
-                        e.Value = moduleIo.GetAllowedIoSignalTypesAsString();
+                        e.Value = moduleIo.AllowedIoSignalTypesAsString;
                         return true;
                     case "IoSignalTypesAsString":
                         if (moduleIo.IoSignalType != null)

@@ -19,7 +19,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             ProjectService = IsNotNull(projectService, nameof(IProjectService));
 
             // Set only here, so a later permission change is not picked up by this instance.
-            AttributeValueController.ReadOnly = !BusinessServices.User.IsAllowedByUserPermission(UserPermission.ProjectData); // show but in ReadOnly mode without project data authorization
+            AttributeValueController.ReadOnly = !BusinessServices.User.HasPermission(UserPermission.ProjectData); // show but in ReadOnly mode without project data authorization
         }
 
         /// <summary>

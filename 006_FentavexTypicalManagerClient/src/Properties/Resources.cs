@@ -97,9 +97,13 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Caption_DeactivateValueSet => T();
 
+		internal static string Caption_Document => T();
+
 		internal static string Caption_DocumentTypicals => T();
 
 		internal static string Caption_EditAttributeDefinition => T();
+
+		internal static string Caption_Electrical => T();
 
 		internal static string Caption_ElectricalTypicalConfiguration => T();
 
@@ -127,6 +131,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Caption_LibraryDetail => T();
 
+		internal static string Caption_Logical => T();
+
 		internal static string Caption_MenuItem_LeftFixed => T();
 
 		internal static string Caption_MenuItem_NotFixed => T();
@@ -134,6 +140,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string Caption_MenuItem_RightFixed => T();
 
 		internal static string Caption_NewAttributeDefinition => T();
+
+		internal static string Caption_Scada => T();
 
 		internal static string Caption_ScadaTemplates => T();
 
@@ -160,6 +168,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string ConfigureDefaultOff => T();
 
 		internal static string CurrentLanguageValue => T();
+
+		internal static string Delete_1_Item => T();
 
 		internal static string DuplicateValue => T();
 

@@ -15,6 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IIoPanelService>().To<IoPanelService>();
             Bind<IIoChannelEditor>().To<IoTypeProjector>();
             Bind<IPanelService>().To<PanelService>();
+            Bind<IProjectSettingService>().To<ProjectSettingService>();
             Bind<IManufacturerGroupService>().To<ManufacturerGroupService>();
             Bind<ILinkedEntityStrategy>().To<DocumentProjectRule>();
             Bind<ILinkedEntityStrategy>().To<InstanceModuleIoRule>();

@@ -14,5 +14,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         CalculateProjectView = 5,
         // The name the menu executors use for opening a screen from the menu.
         Application_MenuSelection_Synchronization = OpenForm,
+        PrintDashBoard = PrintDashboard,
+        GenerateOutPut = GenerateOutput,
     }
 }

@@ -265,6 +265,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         IEnumerable<IPanel> IProject.Panels => Panels;
         IEnumerable<IProjectManufacturerGroupLink> IProject.ProjectManufacturerGroupLinks => ProjectManufacturerGroupLinks;
         IEnumerable<IProjectSetting> IProject.ProjectSettings => ProjectSettings;
+        IEnumerable<Interface.BusinessLayer.Attribute.IAttributeBase> IProject.Attributes => Attributes;
         ILocationFormatElectrical IProject.SelectedElectricalLocationFormat => SelectedElectricalLocationFormat;
         ILocationFormatScada IProject.SelectedScadaLocationFormat => SelectedScadaLocationFormat;
         ILocationFormatLogical IProject.SelectedLogicalLocationFormat => SelectedLogicalLocationFormat;

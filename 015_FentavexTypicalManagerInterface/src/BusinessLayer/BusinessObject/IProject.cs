@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Link;
 
@@ -81,6 +82,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject
         /// </summary>
         IProjectProduct GetProjectProductByTagId(string tagId);
         IEnumerable<IProjectSetting> ProjectSettings { get; }
+        IEnumerable<IAttributeBase> Attributes { get; }
         ILocationFormatElectrical SelectedElectricalLocationFormat { get; }
         IList<ISoftwareLocation> GetLogicalLocationForProcessing();
         IList<ISoftwareLocation> GetScadaLocationForProcessing();

@@ -21,6 +21,7 @@ namespace Fentavex.TypicalManager
 		public static T CheckForNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T EnsureArgIsNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T MustNotBeNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T ThrowIfNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T BeNotNull<T>(T value, string name) => ArgumentNotNull(value, name);
 		public static T CheckCast<T>(this object value) => (T)value;
 		public static T AssertConstructorParameter<T>(this T value, string name) => ArgumentNotNull(value, name);
@@ -32,6 +33,7 @@ namespace Fentavex.TypicalManager
 			type.IsInstanceOfType(ArgumentNotNull(value, name)) ? value : throw new ArgumentException(type.Name + " expected", name);
 
 		public static bool IsEmpty<T>(this IEnumerable<T> items) => items == null || !items.Any();
+		public static bool IsNullOrEmpty<T>(this IEnumerable<T> items) => IsEmpty(items);
 		public static bool NotEmpty(this string value) => !string.IsNullOrEmpty(value);
 		public static bool NotNullNotEmpty(this string value) => !string.IsNullOrEmpty(value);
 		public static string ToStr(this object value) => Convert.ToString(value);
