@@ -92,6 +92,10 @@ internal abstract class ProductDetailTreeBaseController : BaseController, IProdu
     /// </summary>
     protected bool IsReadonly => LibraryProduct?.IsRoot == false;
 
+    protected IContextSession ContextSession { get; private set; }
+
+    protected ILibraryProduct LibraryProduct { get; private set; }
+
     #endregion
 
     #region Private/protected methods
@@ -254,6 +258,8 @@ internal abstract class ProductDetailTreeBaseController : BaseController, IProdu
         return e.Column.Caption != GetTranslation("GridHeaderConfigurations")
                && (e.Column.Caption != GetTranslation("Gridheader_Name") || !(e.NodeData is IValueSetPlaceHolder));
     }
+
+    private static string GetTranslation(string name) => Resources.GetString(name);
 
     protected virtual List<GridField> GetProductDetailDisplayFields()
     {

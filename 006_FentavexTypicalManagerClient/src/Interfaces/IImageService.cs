@@ -14,7 +14,7 @@ public interface IImageService
     /// <summary>
     /// Takes several keys at once and returns each one paired with its image.
     /// </summary>
-    List<KeyValuePair<string, Image>> GetImageList(string[] typeDisplayString);
+    List<KeyValuePair<string, Image>> GetImageList(params string[] typeDisplayString);
     Image GetProjectViewValidImage();
     Image GetProjectViewRefreshImage();
     Image GetProjectViewBusyCalculatingImage();

@@ -9,6 +9,7 @@ namespace Fentavex.TypicalManager.Common.UI.Enums
 		ByNode,
 		ByData,
 		ExtendExpandedState,
+		Reload,
 		NodeProperties = ByData
 	}
 }

@@ -12,5 +12,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         Logical = 4,
         Scada = 5,
         Electrical = 6,
+        Io = IO,
+        ProductInterface = Interfaces,
     }
 }
