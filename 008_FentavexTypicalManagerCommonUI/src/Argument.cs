@@ -23,9 +23,10 @@ namespace Fentavex.TypicalManager.Common.UI
             return value;
         }
 
-        public static void ThrowIfNull<T>(this T value, string name) where T : class
+        public static T ThrowIfNull<T>(this T value, string name) where T : class
         {
             CheckNotNull(value, name);
+            return value;
         }
 
         /// <summary>

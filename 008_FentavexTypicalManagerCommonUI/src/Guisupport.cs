@@ -22,7 +22,7 @@ namespace Fentavex.TypicalManager.Common.UI
             GuiDocuments, Import, IoFormatGridTableView, ListView, Main, NotDefined, PopUp, Project,
             ProjectProductImportUserControl, ReportDefinition, SelectCompanyStandardUC, SelectPopUp, SelectSpareIo,
             SelectionListValueUC, Show, SingleEdit, SmallSelect, SubGrid, UserAttributeStatus, Global,
-            MasterDetail, ProjectSettings, LibraryProductPage, READONLY = ReadOnly,
+            MasterDetail, ProjectSettings, LibraryProductPage, ProductStructure, READONLY = ReadOnly,
             Readonly = ReadOnly, List = ListView
         };
 

@@ -10,7 +10,7 @@ namespace Fentavex.TypicalManager.Common.UI
     /// </summary>
     public sealed class ViewInfoBuilder
     {
-        private readonly IBaseUC fContentUC;
+        private IBaseUC fContentUC;
         private readonly List<DetailViewInfoDto> fDetails = new List<DetailViewInfoDto>();
 
         public ViewInfoBuilder(IBaseUC contentUC)
@@ -24,6 +24,52 @@ namespace Fentavex.TypicalManager.Common.UI
         public ViewInfoBuilder AddAsDefaultLayout(IEnumerable<IBaseUC> details)
         {
             fDetails.AddRange(details.Select((detail, i) => new DetailViewInfoDto(detail, DockingStyle.Bottom, i == 0)));
+            return this;
+        }
+
+        public ViewInfoBuilder() : this(null)
+        {
+        }
+
+        /// <summary>
+        /// A detail that starts a new column at the right; on a builder without content the first one is the content.
+        /// </summary>
+        public ViewInfoBuilder AddNewColumn(IBaseUC detail)
+        {
+            if (fContentUC == null && fDetails.Count == 0)
+            {
+                fContentUC = detail;
+                return this;
+            }
+            fDetails.Add(new DetailViewInfoDto(detail, DockingStyle.Right, true));
+            return this;
+        }
+
+        /// <summary>
+        /// A detail docked below the one before it.
+        /// </summary>
+        public ViewInfoBuilder AddBelow(IBaseUC detail)
+        {
+            fDetails.Add(new DetailViewInfoDto(detail, DockingStyle.Bottom, false));
+            return this;
+        }
+
+        /// <summary>
+        /// A detail in a column of its own that starts hidden at the side.
+        /// </summary>
+        public ViewInfoBuilder AddHidden(IBaseUC detail)
+        {
+            fDetails.Add(new DetailViewInfoDto(detail, DockingStyle.Right, true, true));
+            return this;
+        }
+
+        /// <summary>
+        /// The height of the detail added last, as a part of the screen's height.
+        /// </summary>
+        public ViewInfoBuilder WithHeightRatio(double heightRatio)
+        {
+            var last = fDetails[fDetails.Count - 1];
+            fDetails[fDetails.Count - 1] = new DetailViewInfoDto(last.DetailUC, last.DefaultDockStyle, last.NewDockGroup, last.AutoHide, heightRatio, last.WidthRatio);
             return this;
         }
 

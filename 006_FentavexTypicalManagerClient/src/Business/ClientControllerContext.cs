@@ -36,6 +36,8 @@ namespace Fentavex.TypicalManager.Client.Business
 
         protected static T IsNotNull<T>(T value, string name) => Guard.IsNotNull(value, name);
 
+        protected static T CheckArgumentNull<T>(T value, string name) => Guard.ArgumentNotNull(value, name);
+
         /// <summary>
         /// These controllers are shared singletons fetched on every read, so all contexts use the
         /// same instances.

@@ -24,6 +24,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
     using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
     using Fentavex.TypicalManager.Services;
+    using TabPage = Fentavex.TypicalManager.Client.UserControls.TabViewUC.TabPage;
 
     /// <summary>
     /// Shared base for product-configuration detail screens: TEntity is the row type the properties
@@ -228,7 +229,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             // The ellipsis button is offered only on root attributes whose relation value is a
             // lookup.
-            e.IsEllipsisEnabled = e.Attribute.IsRoot() && e.Attribute.AttributeRelationValueAttribute is IAttributeLookUp;
+            e.IsEllipsisEnabled = e.Attribute.IsRoot && e.Attribute.AttributeRelationValueAttribute is IAttributeLookUp;
         }
 
         protected virtual void LoadProductDetails(ILibraryProduct libraryProduct)

@@ -52,7 +52,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             // The library grid is built from the product interfaces the service returns for this
             // session.
-            IEnumerable<ProductInterface> productInterfaces = this.ProductInterfaceService.GetProductInterface(contextSession, true);
+            IEnumerable<ProductInterface> productInterfaces = this.ProductInterfaceService.GetProductInterfacesInSession(contextSession, true);
             return this.LibraryDetailProductInterfaceController.GetProductInterfaceLibraryDataView(productInterfaces);
         }
 

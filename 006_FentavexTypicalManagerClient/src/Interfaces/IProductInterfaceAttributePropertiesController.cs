@@ -1,6 +1,6 @@
 namespace Fentavex.TypicalManager.Client.Interfaces
 {
-    public interface IProductInterfaceAttributePropertiesController
+    public interface IProductInterfaceAttributePropertiesController : IPropertiesController<Interface.BusinessLayer.BusinessObject.ISelectionProductInterfaceAttribute>
     {
     }
 }

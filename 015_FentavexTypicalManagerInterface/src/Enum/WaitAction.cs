@@ -29,6 +29,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         FinishingUp,
         Validate,
         RetryCriticalLicenseIssues,
+        Initialize,
         // The names the client's controls use for the same actions.
         WaitCommit = Saving,
         Delete = Deleting,

@@ -230,7 +230,7 @@ namespace Fentavex.TypicalManager.Common.UI.Interfaces.UserControls
         /// </summary>
         /// <param name="nodeObject">Object to be retrieved and replaced the appropriate values.</param>
         /// <param name="includeChildren">Indicates whether include children of this node to refresh or not.</param>
-        void RefreshNode(object nodeObject, bool includeChildren);
+        void RefreshNode(object nodeObject, bool includeChildren = false);
         /// <summary>
         /// Replaces the tree's data source. treeListSaveType chooses which tree state is kept
         /// across the reload.

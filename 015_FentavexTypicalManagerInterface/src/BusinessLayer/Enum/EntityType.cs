@@ -71,6 +71,8 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
 
         Project,
         Panel,
-        TypicalVariable
+        TypicalVariable,
+        TypicalAuto,
+        TypicalHMI
     }
 }

@@ -46,5 +46,11 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         Remove,
         Part,
         Catalog,
+
+        // The names of the product configuration details screen.
+        AttributeModulesDefaultOff = SingleModuleDefaultOff,
+        SelectionProductInterfaceDefaultOff = SingleProductInterfaceDefaultOff,
+        SelectionProductInterfaceAttributesDefaultOff = ProductInterfaceAttributesDefaultOff,
+        TypicalModulesDefaultOff = 200,
     }
 }
