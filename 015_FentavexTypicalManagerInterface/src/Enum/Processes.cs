@@ -16,5 +16,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         Application_MenuSelection_Synchronization = OpenForm,
         // Printing a rich-text document; no condition holds it back.
         WaitForDesignerOff = 6,
+        PrintDashBoard = PrintDashboard,
+        GenerateOutPut = GenerateOutput,
     }
 }

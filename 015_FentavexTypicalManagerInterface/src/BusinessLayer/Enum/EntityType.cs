@@ -72,6 +72,8 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         Project,
         Panel,
         TypicalVariable,
+        TypicalAuto,
+        TypicalHMI,
 
         /// <summary>
         /// The tree views' names for the same entity (their folders are created under one name and
