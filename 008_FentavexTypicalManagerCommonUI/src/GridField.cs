@@ -61,8 +61,11 @@ namespace Fentavex.TypicalManager.Common.UI
             AllowRemove = allowRemove;
         }
 
-        public GridField(Type fieldType, string name, string columnHeader, bool readOnly, GridFieldDisplayFieldType displayFieldType, bool handleEditControlManually = false)
-            : this(fieldType, name, columnHeader, readOnly, ColumnSortOrder.None, displayFieldType, handleEditControlManually)
+        /// <summary>
+        /// The display kind is given by position; a call naming displayFieldType takes the constructor above.
+        /// </summary>
+        public GridField(Type fieldType, string name, string columnHeader, bool readOnly, GridFieldDisplayFieldType displayKind, bool handleEditControlManually = false)
+            : this(fieldType, name, columnHeader, readOnly, ColumnSortOrder.None, displayKind, handleEditControlManually)
         {
         }
 

@@ -150,8 +150,8 @@ namespace Fentavex.TypicalManager.Client.Builders
         private string GetArticleFieldDisplayName(ArticleSettingFields fieldName, ArticleImportType importType)
         {
             if (importType == ArticleImportType.TypicalImport)
-                return fArticleService.GetArticleFieldTypicalDisplayName(fieldName);
-            return fArticleService.GetArticleFieldDisplayName(fieldName);
+                return fArticleService.GetArticleFieldTypicalDisplayName(fieldName.ToString());
+            return fArticleService.GetArticleFieldDisplayName(fieldName.ToString());
         }
 
     }

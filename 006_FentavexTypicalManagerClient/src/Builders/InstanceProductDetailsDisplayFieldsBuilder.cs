@@ -22,14 +22,14 @@ namespace Fentavex.TypicalManager.Client.Builders
             {
                 new GridField(
                     typeof(int),
-                    nameof(InstanceProductDetail.SequenceNumber),
+                    "SequenceNumber",
                     Resources.Gridheader_SequenceNumber,
                     true,
                     ColumnSortOrder.Ascending,
                     false),
-                new GridField(typeof(string), nameof(InstanceProductDetail.Name), Resources.Gridheader_Name, true),
-                new GridField(typeof(string), nameof(InstanceProductDetail.Description), Resources.Gridheader_Description, true),
-                new GridField(typeof(string), nameof(InstanceProductDetail.Function), Resources.Gridheader_Function, true)
+                new GridField(typeof(string), "Name", Resources.Gridheader_Name, true),
+                new GridField(typeof(string), "Description", Resources.Gridheader_Description, true),
+                new GridField(typeof(string), "Function", Resources.Gridheader_Function, true)
             };
         }
     }

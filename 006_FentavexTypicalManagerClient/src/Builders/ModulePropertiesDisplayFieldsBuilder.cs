@@ -30,15 +30,15 @@ namespace Fentavex.TypicalManager.Client.Builders
         {
             return new List<GridField>()
             {
-                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IModuleAssembly.Name), nameHeader, true),
-                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IModuleAssembly.Description), Lang.GetString("Gridheader_Description"), true, ColumnSortOrder.None, GridFieldDisplayFieldType.MultiLine),
-                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IModuleAssembly.Function), Lang.GetString("Gridheader_ModuleFunction"), readOnly),
+                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IModuleBase.Name), nameHeader, true),
+                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IModuleBase.Description), Lang.GetString("Gridheader_Description"), true, ColumnSortOrder.None, GridFieldDisplayFieldType.MultiLine),
+                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IModuleBase.Function), Lang.GetString("Gridheader_ModuleFunction"), readOnly),
                 new GridField(typeof(UnboundColumnType), UNBOUND_COLUMN_IO_LINK, Lang.GetString("GridheaderIoLinkModule"), readOnly, ColumnSortOrder.None, GridFieldDisplayFieldType.Hyperlink),
                 new GridField(typeof(UnboundColumnType), UNBOUND_COLUMN_IO_SYMBOLIC, Lang.GetString("GridheaderIoLinkSymbolic"), true),
                 new GridField(typeof(UnboundColumnType), UNBOUND_COLUMN_IO_FUNCTION, Lang.GetString("GridheaderIoLinkFunction"), true),
-                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IModuleAssembly.Group), Lang.GetString("Gridheader_Group"), true),
-                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IModuleAssembly.SubGroup), Lang.GetString("Gridheader_SubGroup"), true),
-                new GridField(typeof(int), nameof(Interface.BusinessLayer.BusinessObject.IModuleAssembly.SequenceNumber), Lang.GetString("Gridheader_SequenceNumber"), true, ColumnSortOrder.Ascending, false)
+                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IModuleBase.Group), Lang.GetString("Gridheader_Group"), true),
+                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IModuleBase.SubGroup), Lang.GetString("Gridheader_SubGroup"), true),
+                new GridField(typeof(int), nameof(Interface.BusinessLayer.BusinessObject.IModuleBase.SequenceNumber), Lang.GetString("Gridheader_SequenceNumber"), true, ColumnSortOrder.Ascending, false)
             };
         }
         /// <summary>

@@ -76,7 +76,7 @@ namespace Fentavex.TypicalManager.Client.Builders
             // name and header. These always come first, in the order the service returns them.
             // With two languages the result has four columns; with none, only the sequence number
             // and description columns remain.
-            List<GridField> output = fLanguageService.Value.GetAllLanguages()
+            List<GridField> output = fLanguageService.Value.GetLanguageList()
                 .Select(language => new GridField(typeof(UnboundColumnType), language.Name, language.Name, false, ColumnSortOrder.None, GridFieldDisplayFieldType.Combobox, true))
                 .ToList();
 

@@ -44,8 +44,8 @@ namespace Fentavex.TypicalManager.Client.Builders
             {
                 new GridField(typeof(string), nameof(ITypicalVariable.Name), variableName, true),
                 new GridField(typeof(string), nameof(ITypicalVariable.Default), variableValue, false),
-                new GridField(typeof(string), nameof(ITypical.TypeAsString), variableType, true),
-                new GridField(typeof(string),  nameof(ILogicalTypicalVariable.SequenceNumber),  sequenceNumber, true, sortOrder: ColumnSortOrder.Ascending) {Visible = false},
+                new GridField(typeof(string), "TypeAsString", variableType, true),
+                new GridField(typeof(string),  "SequenceNumber",  sequenceNumber, true, sortOrder: ColumnSortOrder.Ascending) {Visible = false},
             };
         }
 

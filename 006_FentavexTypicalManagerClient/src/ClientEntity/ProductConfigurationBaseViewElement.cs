@@ -23,7 +23,7 @@ namespace Fentavex.TypicalManager.Client.ClientEntity
         protected ProductConfigurationBaseViewElement(IProductConfigurationElement productConfigurationElement)
         {
             fChildren = new List<IProductConfigurationViewElement>();
-            Check.IsNotNull<IProductConfigurationElement>(productConfigurationElement, nameof(IProductConfigurationElement));
+            Guard.IsNotNull<IProductConfigurationElement>(productConfigurationElement, nameof(IProductConfigurationElement));
             ProductConfigurationElement = productConfigurationElement;
             Initialize(productConfigurationElement.GlobalId, productConfigurationElement.ValueAttribute.GetAttributeValueString());
         }
@@ -87,9 +87,9 @@ namespace Fentavex.TypicalManager.Client.ClientEntity
 
         private void Initialize(Guid id, string name)
         {
-            Check.IsNotNull(id, nameof(Id));
+            Guard.IsNotNull(id, nameof(Id));
             // A null name is rejected.
-            Check.IsNotNull(name, nameof(Name));
+            Guard.IsNotNull(name, nameof(Name));
             Id = id;
             Name = name;
         }

@@ -6,6 +6,7 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.TreeView;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Client.UserControls;
+using TabPage = Fentavex.TypicalManager.Client.UserControls.TabViewUC.TabPage;
 
 namespace Fentavex.TypicalManager.Client.Interfaces
 {

@@ -8,6 +8,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
     public enum ArticleImportType
     {
         ByDisplayName,
-        ByImportName
+        ByImportName,
+        TypicalImport
     }
 }

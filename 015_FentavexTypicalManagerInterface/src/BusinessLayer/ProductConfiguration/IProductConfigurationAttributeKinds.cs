@@ -2,6 +2,9 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration
 {
     public interface IProductConfigurationAttributeLookUp : IProductConfigurationAttributeBase
     {
+        Attribute.IAttributeLookUpItemList LookUpList { get; }
+
+        BusinessObject.ILookUpListItem SelectedItem { get; }
     }
 
     public interface IProductConfigurationAttributeSelect : IProductConfigurationAttributeBase

@@ -23,6 +23,14 @@ namespace Fentavex.TypicalManager
 		public static T MustNotBeNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T BeNotNull<T>(T value, string name) => ArgumentNotNull(value, name);
 		public static T CheckCast<T>(this object value) => (T)value;
+		public static T CheckArgumentNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T AssureParameterNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static bool IsNotNullNorEmpty(this string value) => !string.IsNullOrEmpty(value);
+		/// <summary>
+		/// Throws ArgumentOutOfRangeException when the value is not one of the allowed ones.
+		/// </summary>
+		public static T CheckArgumentOutOfRange<T>(this T value, IEnumerable<T> allowed, string name) =>
+			allowed.Contains(value) ? value : throw new ArgumentOutOfRangeException(name);
 		public static T AssertConstructorParameter<T>(this T value, string name) => ArgumentNotNull(value, name);
 
 		/// <summary>
