@@ -116,7 +116,10 @@ namespace Fentavex.TypicalManager.Common.UI
         /// </summary>
         public bool IncludeInDisplayableProperties { get; set; } = true;
 
-        private static string GetMemberPath(Expression expression)
+        /// <summary>
+        /// The dotted property path of a member expression, such as "Product.Panel.Name".
+        /// </summary>
+        public static string GetMemberPath(Expression expression)
         {
             var names = new List<string>();
             while (expression is UnaryExpression unary)

@@ -39,7 +39,7 @@ namespace Fentavex.TypicalManager.Client.Builders
             return new SelectArticleForm(collection, selectedArticle, count, gridFields);
         }
 
-        INewSelectionListForm IFormBuilder.BuildNewSelectionListForm(IAttributeLookUpServices attributeLookUpService)
+        INewSelectionListForm IFormBuilder.BuildNewSelectionListForm(IAttributeLookUpService attributeLookUpService)
         {
             return new NewSelectionListForm(attributeLookUpService);
         }

@@ -4,7 +4,6 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using System.Collections.Generic;
 using System.Linq;
-using static Fentavex.TypicalManager.Common.UI.Constants;
 using Lang = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Builders

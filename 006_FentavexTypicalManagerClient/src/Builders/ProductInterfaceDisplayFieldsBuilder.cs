@@ -1,6 +1,6 @@
 using Fentavex.TypicalManager.Common.UI;
 using System.Collections.Generic;
-using static Fentavex.TypicalManager.Common.UI.Constants;
+using DevExpress.Data;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Lang = Fentavex.TypicalManager.Client.Properties.Resources;
 

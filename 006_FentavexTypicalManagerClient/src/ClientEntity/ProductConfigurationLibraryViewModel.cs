@@ -22,7 +22,7 @@ namespace Fentavex.TypicalManager.Client.ClientEntity
 
             Clear();
 
-            var viewElement =
+            IProductConfigurationViewElement viewElement =
                 new ProductConfigurationLibraryViewElement(productConfiguration.GlobalId,
                     productConfiguration.LibraryProduct.Product.Id);
             AddItem(viewElement);
@@ -41,7 +41,7 @@ namespace Fentavex.TypicalManager.Client.ClientEntity
             // precedes its descendants.
             foreach (var element in OrderConfigurationElements(elements))
             {
-                var productConfigurationElement = new ProductConfigurationLibraryViewElement(element);
+                IProductConfigurationViewElement productConfigurationElement = new ProductConfigurationLibraryViewElement(element);
                 productConfigurationElement.Selected =
                     selectedConfigurationValues.Contains(productConfigurationElement.Id);
                 AddItem(productConfigurationElement);

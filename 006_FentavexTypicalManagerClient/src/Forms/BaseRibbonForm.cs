@@ -394,6 +394,8 @@ namespace Fentavex.TypicalManager.Client.Forms
 			base.OnClientSizeChanged(e);
 		}
 
+		protected bool IsWindowMinimized => WindowState == FormWindowState.Minimized;
+
 		protected virtual void OnWindowStateChanged(FormWindowState oldState, FormWindowState state)
 		{
 		}

@@ -1,3 +1,4 @@
+using Fentavex.TypicalManager.Client.Properties;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;

@@ -90,7 +90,7 @@ namespace Fentavex.TypicalManager.Client.Forms
 
         public void SetConfigurationMapCaption(string productNameStructure)
         {
-            this.Caption = LanguageDictionaryClient.Instance.GetString("ProductConfiguration") + " [" + productNameStructure + "]";
+            this.Caption = Properties.Resources.GetString("ProductConfiguration") + " [" + productNameStructure + "]";
         }
 
         event System.ComponentModel.CancelEventHandler IFormBase.Closing

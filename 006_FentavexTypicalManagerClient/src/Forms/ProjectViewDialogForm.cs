@@ -79,7 +79,7 @@ public partial class ProjectViewDialogForm : BaseModalForm, IFormBase, IProjectV
     {
         // A failed calculation keeps the dialog open with no result. OK is set only on success,
         // and setting it closes the modal dialog.
-        if (!ServiceLocator.GetService<IProjectViewController>().TryCalculate(Services.FormDialogController))
+        if (!ServiceLocator.GetService<IProjectViewController>().TryCalculate(FormDialogController.Instance))
         {
             return;
         }

@@ -158,7 +158,7 @@ namespace Fentavex.TypicalManager.Client.Forms
         {
             if ((value != null) && !string.IsNullOrWhiteSpace(value.ToString()))
                 return string.Empty;
-            errorInfo.ErrorText = (TmLanguage.Instance().GetTranslationOfGeneralText("Input_RequiredField"));
+            errorInfo.ErrorText = (Properties.Resources.GetString("Input_RequiredField"));
             dxErrorProviderBase.SetError(control, errorInfo.ErrorText, ErrorType.Critical);
             return errorInfo.ErrorText;
         }
@@ -172,7 +172,7 @@ namespace Fentavex.TypicalManager.Client.Forms
             {
                 if (!ValidExtension(Path.GetExtension(fileName)))
                 {
-                    errorInfo.ErrorText = (TmLanguage.Instance().GetTranslationOfGeneralText("Error_Invalid_FileType"));
+                    errorInfo.ErrorText = (Properties.Resources.GetString("Error_Invalid_FileType"));
                     dxErrorProviderBase.SetError(control, errorInfo.ErrorText, ErrorType.Critical);
                     // Stops at the first invalid file; one marker covers the whole selection.
                     return errorInfo.ErrorText;
@@ -204,7 +204,7 @@ namespace Fentavex.TypicalManager.Client.Forms
                     Import(importTypicalData);
             }
             else
-                ShowError(TmLanguage.Instance().GetTranslationOfGeneralText("Input_ValueIsInvalid"));
+                ShowError(Properties.Resources.GetString("Input_ValueIsInvalid"));
         }
 
         protected override void ButtonCancelClick()

@@ -24,6 +24,7 @@ namespace Fentavex.TypicalManager.Client.Interfaces
 		ILinkProductItemToLabelsForm BuildLinkProductItemToLabelsForm(TmForms tmForm);
 		ISelectArticleForm BuildSelectArticleForm(IBindingList collection, IArticle selectedArticle, int count, List<GridField> gridFields);
 		ICollectionValidateForm BuildCollectionValidateForm(TmForms tmForm);
+		INewSelectionListForm BuildNewSelectionListForm(IAttributeLookUpService attributeLookUpService);
 		IManageSelectionListsForm BuildManageSelectionListsForm();
 		IAttributeDefinitionForm BuildAttributeDefinitionForm(AttributeMutation attributeMutation);
 		/// <summary>

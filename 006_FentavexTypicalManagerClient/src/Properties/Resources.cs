@@ -21,6 +21,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string TranslateMenu(this string name) => GetString(name);
 
+		internal static string GetLocalizedString(this string name) => GetString(name);
+
 		internal static Bitmap button_48x48_TypMan => new Bitmap(48, 48);
 
 		internal static Bitmap SplashImage => new Bitmap(1, 1);
@@ -217,6 +219,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Gridheader_Channel => T();
 
+		internal static string Gridheader_Dashboard => T();
+
 		internal static string Gridheader_Default => T();
 
 		internal static string Gridheader_Description => T();
@@ -396,6 +400,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string Gridheader_ValueSetKeyNames => T();
 
 		internal static string HasRelation => T();
+
+		internal static string Input_ValueIsInvalid => T();
 
 		internal static string Info_Imported_DocumentTypicals => T();
 
@@ -641,7 +647,11 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Warning_CheckingTypicalElectrical_AllowPositionChanges => T();
 
+		internal static string Warning_MaximumAmountExceeded => T();
+
 		internal static string Warning_NoSelectedScadaTypicals => T();
+
+		internal static string Warning_StartValueNotNumeric => T();
 
 		internal static string Warning_UnCheckingTypicalElectrical_AllowPositionChanges => T();
 

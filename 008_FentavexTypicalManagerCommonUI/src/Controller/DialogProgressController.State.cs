@@ -15,6 +15,11 @@ namespace Fentavex.TypicalManager.Common.UI.Controller
 
         public bool KeepAlive { get; set; }
 
+        /// <summary>
+        /// The one controller, under the name the client's forms use.
+        /// </summary>
+        public static Interfaces.IDialogProgressController Current => Instance;
+
         private static string Get_Action_DoAction_For_Many_Of_Total(string action, int current, int total)
         {
             return string.Format("{0} {1} of {2}", action, current, total);

@@ -29,6 +29,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         FinishingUp,
         Validate,
         RetryCriticalLicenseIssues,
+        Pleasewait,
         // The names the client's controls use for the same actions.
         WaitCommit = Saving,
         Delete = Deleting,

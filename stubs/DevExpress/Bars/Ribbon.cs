@@ -185,7 +185,7 @@ namespace DevExpress.XtraBars.Ribbon
 		public DefaultBoolean ShowApplicationButton { get; set; }
 		public DefaultBoolean DrawGroupsBorderMode { get; set; }
 		public DefaultBoolean DrawGroupCaptions { get; set; }
-		public DefaultBoolean ShowToolbarCustomizeItem { get; set; }
+		public bool ShowToolbarCustomizeItem { get; set; }
 		public ShowPageHeadersMode ShowPageHeadersMode { get; set; }
 		public RibbonQuickAccessToolbarLocation ToolbarLocation { get; set; }
 		public bool AllowMinimizeRibbon { get; set; } = true;

@@ -18,5 +18,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         Selectable,
         ValueAttribute,
         ValueSetKeyAttribute,
+        // The name the value set configuration form uses for the manufacturer group filter.
+        Manufacturer = ManufacturerGroup,
     }
 }

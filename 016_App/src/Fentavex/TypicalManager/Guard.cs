@@ -25,6 +25,7 @@ namespace Fentavex.TypicalManager
 		public static T CheckCast<T>(this object value) => (T)value;
 		public static T CheckArgumentNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T AssureParameterNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T AssertNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static bool IsNotNullNorEmpty(this string value) => !string.IsNullOrEmpty(value);
 		/// <summary>
 		/// Throws ArgumentOutOfRangeException when the value is not one of the allowed ones.
@@ -43,6 +44,13 @@ namespace Fentavex.TypicalManager
 		public static bool NotEmpty(this string value) => !string.IsNullOrEmpty(value);
 		public static bool NotNullNotEmpty(this string value) => !string.IsNullOrEmpty(value);
 		public static string ToStr(this object value) => Convert.ToString(value);
+		public static string GuardedToString(this object value) => ToStr(value);
+		public static bool IsSet(this string value) => !string.IsNullOrEmpty(value);
+		public static void Foreach<T>(this IEnumerable<T> items, Action<T> action)
+		{
+			foreach (var item in items)
+				action(item);
+		}
 		public static string StripHtmlTags(this string value) => value == null ? null : Regex.Replace(value, "<[^>]*>", string.Empty);
 	}
 }

@@ -9,6 +9,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Service.Enum
         CalculateConfiguration,
         Import,
         Generate,
+        Report,
         // The name the client's menu uses for the same status.
         Recalculation = CalculateConfiguration,
     }

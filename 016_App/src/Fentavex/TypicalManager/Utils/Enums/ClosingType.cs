@@ -7,6 +7,7 @@ namespace Fentavex.TypicalManager.Utils.Enums
 	{
 		Unknown,
 		Consciously,
-		Forced
+		Forced,
+		Save
 	}
 }

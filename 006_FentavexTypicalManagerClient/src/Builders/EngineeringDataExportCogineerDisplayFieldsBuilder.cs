@@ -1,0 +1,11 @@
+using Fentavex.TypicalManager.Client.Interfaces;
+
+namespace Fentavex.TypicalManager.Client.Builders
+{
+    /// <summary>
+    /// The builder the client module binds to IEngineeringDataExportCogineerDisplayFieldsBuilder; no screen asks the contract for a member yet.
+    /// </summary>
+    internal class EngineeringDataExportCogineerDisplayFieldsBuilder : IEngineeringDataExportCogineerDisplayFieldsBuilder
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Fentavex.TypicalManager.Client.Interfaces;
+
+namespace Fentavex.TypicalManager.Client.Controllers
+{
+    /// <summary>
+    /// The controller the client module binds to IDataVariableImportUpdateController; no screen asks the contract for a member yet.
+    /// </summary>
+    internal class DataVariableImportController : IDataVariableImportUpdateController
+    {
+    }
+}
