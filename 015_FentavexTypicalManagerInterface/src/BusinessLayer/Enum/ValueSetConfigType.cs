@@ -26,5 +26,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         LotAttribute = None,
         BatchAttribute = Key,
         BranchAttachmentFieldText = ManufacturerGroup,
+        // The name the value set configuration form uses for the manufacturer group filter.
+        Manufacturer = ManufacturerGroup,
     }
 }

@@ -29,6 +29,15 @@ namespace Fentavex.TypicalManager
 		/// A value that is not a T gives default when allowNull, else throws InvalidCastException.
 		/// </summary>
 		public static T Cast<T>(this object value, bool allowNull) => value is T t ? t : allowNull ? default : throw new InvalidCastException(typeof(T).Name + " expected");
+		public static T CheckArgumentNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T AssureParameterNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T AssertNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static bool IsNotNullNorEmpty(this string value) => !string.IsNullOrEmpty(value);
+		/// <summary>
+		/// Throws ArgumentOutOfRangeException when the value is not one of the allowed ones.
+		/// </summary>
+		public static T CheckArgumentOutOfRange<T>(this T value, IEnumerable<T> allowed, string name) =>
+			allowed.Contains(value) ? value : throw new ArgumentOutOfRangeException(name);
 		public static T AssertConstructorParameter<T>(this T value, string name) => ArgumentNotNull(value, name);
 
 		/// <summary>
@@ -45,6 +54,13 @@ namespace Fentavex.TypicalManager
 		public static bool EqualsAny(this string value, params string[] others) => others.Contains(value);
 		public static IEnumerable<T> EmptyIfNull<T>(this IEnumerable<T> items) => items ?? Enumerable.Empty<T>();
 		public static string FormattedDisplayName(this Type type) => type.Name;
+		public static string GuardedToString(this object value) => ToStr(value);
+		public static bool IsSet(this string value) => !string.IsNullOrEmpty(value);
+		public static void Foreach<T>(this IEnumerable<T> items, Action<T> action)
+		{
+			foreach (var item in items)
+				action(item);
+		}
 		public static string StripHtmlTags(this string value) => value == null ? null : Regex.Replace(value, "<[^>]*>", string.Empty);
 	}
 }
