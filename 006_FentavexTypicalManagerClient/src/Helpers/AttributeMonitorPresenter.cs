@@ -28,7 +28,7 @@ namespace Fentavex.TypicalManager.Client.Helpers
 
             // The progress dialog is closed first so it does not stay open behind the modal loop
             // form.
-            DialogProgressController.GetInstance().CloseForm();
+            DialogProgressController.Instance.CloseForm();
 
             // The form is owned by the main form and disposed once the modal dialog returns.
             using (var form = ServiceLocator.Resolve<IFormBuilder>().BuildAttributeValueLoopForm())

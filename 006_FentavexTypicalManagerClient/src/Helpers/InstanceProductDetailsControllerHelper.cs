@@ -27,7 +27,7 @@ namespace Fentavex.TypicalManager.Client.Helpers
             displayFields.DisableSorting();
 
             var images = GetProductDetailImageProject();
-            var bdbTreeList = new UserControls.Base.BaseDBTreeListUC();
+            var bdbTreeList = new Client.UserControls.Base.BaseDBTreeListUC();
             // Configure gets null as its first argument, plus the fields and the icon list.
             bdbTreeList.Configure(null, displayFields, images);
             bdbTreeList.ShowPanelButton = false;
@@ -37,7 +37,7 @@ namespace Fentavex.TypicalManager.Client.Helpers
 
         private List<KeyValuePair<string, System.Drawing.Image>> GetProductDetailImageProject()
         {
-            var imageService = ApplicationSessionItemsAccessor.GetIImageService();
+            var imageService = ServiceLocator.Get<IImageService>();
             // Icons are looked up by these exact strings. Renaming one here or in the image
             // service loses that icon.
             return imageService.GetImageList(new[]

@@ -631,7 +631,7 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string TypicalOrTypicals => T();
 
-		internal static string Update_in_use => T();
+		internal static Bitmap Update_in_use => new Bitmap(16, 16);
 
 		internal static string ValueSets => T();
 

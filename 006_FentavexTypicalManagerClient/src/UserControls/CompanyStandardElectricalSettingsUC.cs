@@ -9,6 +9,7 @@ using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Client.Utils;
+using static Fentavex.TypicalManager.Client.Utils.ApplicationSettingGroups;
 
 namespace Fentavex.TypicalManager.Client.UserControls
 {

@@ -15,6 +15,7 @@ using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Client.Utils;
 using Localizer = Fentavex.TypicalManager.Client.Properties.Resources;
+using static Fentavex.TypicalManager.Client.Utils.ApplicationSettingGroups;
 
 namespace Fentavex.TypicalManager.Client.UserControls
 {

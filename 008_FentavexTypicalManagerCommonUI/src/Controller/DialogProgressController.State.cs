@@ -19,6 +19,14 @@ namespace Fentavex.TypicalManager.Common.UI.Controller
         {
             return string.Format("{0} {1} of {2}", action, current, total);
         }
+
+        /// <summary>
+        /// Shows the action on the current of total items that the text names.
+        /// </summary>
+        public void SetText(int current, int total, WaitAction action, string text)
+        {
+            SetText(Get_Action_DoAction_For_Many_Of_Total(action.ToText() + " " + text, current, total));
+        }
     }
 
     internal static class DialogProgressExtensions

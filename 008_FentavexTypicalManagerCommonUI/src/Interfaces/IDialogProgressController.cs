@@ -37,6 +37,8 @@ namespace Fentavex.TypicalManager.Common.UI.Interfaces
         /// <param name="text">The actual progress text</param>
         void SetText(string text);
 
+        void SetText(int current, int total, WaitAction action, string text);
+
         /// <summary>
         /// Sets the progress text of one item of many
         /// </summary>

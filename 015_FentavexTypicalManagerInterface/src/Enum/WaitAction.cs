@@ -29,6 +29,10 @@ namespace Fentavex.TypicalManager.Interface.Enum
         FinishingUp,
         Validate,
         RetryCriticalLicenseIssues,
+        UpdateProductConfiguration,
+        AttributeLink,
+        FormatAllValue,
+        GetPrefixesAction,
         // The names the client's controls use for the same actions.
         WaitCommit = Saving,
         Delete = Deleting,

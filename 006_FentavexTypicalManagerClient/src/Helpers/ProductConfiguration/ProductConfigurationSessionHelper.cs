@@ -11,13 +11,13 @@ namespace Fentavex.TypicalManager.Client.Helpers.ProductConfiguration
     {
         public ProductConfigurationSessionHelper(IAttributeLookUpService attributeLookupService)
         {
-            NotNull.IsNotNull(attributeLookupService, nameof(IAttributeLookUpService));
+            Guard.IsNotNull(attributeLookupService, nameof(IAttributeLookUpService));
             AttributeLookupService = attributeLookupService;
         }
 
         public void SyncLookupItemListsInSession(IContextSession contextSession)
         {
-            NotNull.IsNotNull(contextSession, nameof(IContextSession));
+            Guard.IsNotNull(contextSession, nameof(IContextSession));
             // ToList resolves the session instances once, so the Reload below and the text query
             // use the same objects.
             var lookupItemLists = AttributeLookupService.GetLookUpItemsList()

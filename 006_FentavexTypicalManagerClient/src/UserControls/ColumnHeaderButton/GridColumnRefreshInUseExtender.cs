@@ -125,7 +125,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.ColumnHeaderButton {
             try {
                 fGetDataInProgress = true;
                 fRefreshActionCanceled = false;
-                DialogProgressController.DialogProgress.ShowFormWithCancel(WaitAction.FormatAllValue, OnCancelRefreshOperation);
+                DialogProgressController.Instance.ShowFormWithCancel(WaitAction.FormatAllValue, OnCancelRefreshOperation);
                 var progressMax = collection.Count;
                 var progressValue = 0;
                 foreach (var item in collection) {
@@ -138,12 +138,12 @@ namespace Fentavex.TypicalManager.Client.UserControls.ColumnHeaderButton {
 
                     refreshAction.Invoke(item);
                     // Example: after the 3rd of 10 items the dialog shows 3 of 10.
-                    DialogProgressController.DialogProgress.SetText(++progressValue, progressMax, WaitAction.FormatAllValue, LocalResources.Caption_InUseData);
+                    DialogProgressController.Instance.SetText(++progressValue, progressMax, WaitAction.FormatAllValue, LocalResources.Caption_InUseData);
                 }
             } finally {
                 // Runs on cancel and on exceptions too. The dialog is always closed, and later
                 // cell requests go back to returning null for uncached rows.
-                DialogProgressController.DialogProgress.CloseForm();
+                DialogProgressController.Instance.CloseForm();
                 fGetDataInProgress = false;
             }
         }
@@ -259,7 +259,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.ColumnHeaderButton {
 
         private void OnCancelRefreshOperation(object sender, EventArgs e) {
             if (e is CancelStatusEventArgs cancelArgs) {
-                cancelArgs.Status = CancelStatus.Cancel;
+                cancelArgs.Status = CancelStatus.Canceled;
             }
 
             fRefreshActionCanceled = true;

@@ -1,0 +1,7 @@
+namespace Fentavex.TypicalManager.Client.Helpers
+{
+    public sealed partial class RowHeightCalculator
+    {
+        private readonly IProductConfigurationCompositionProvider fCompositionProvider;
+    }
+}
