@@ -395,7 +395,7 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Gridheader_ValueSetKeyNames => T();
 
-		internal static string HasRelation => T();
+		internal static Bitmap HasRelation => new Bitmap(16, 16);
 
 		internal static string Info_Imported_DocumentTypicals => T();
 
@@ -630,6 +630,12 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string ToolTip_TemplateAttributeIsDerivedFromTypical => T();
 
 		internal static string TypicalOrTypicals => T();
+
+		internal static string Caption_InUseData => T();
+
+		internal static string Select => T();
+
+		internal static string Allow => T();
 
 		internal static Bitmap Update_in_use => new Bitmap(16, 16);
 

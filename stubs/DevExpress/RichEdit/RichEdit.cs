@@ -177,4 +177,11 @@ namespace DevExpress.Office.Layout
 namespace DevExpress.Office.Drawing
 {
     internal enum NamespaceAnchor { }
+
+    public static class ImageBoundsExtensions
+    {
+        /// <summary>The image's bounds at the origin; empty for no image.</summary>
+        public static System.Drawing.RectangleF GetImageBounds(this System.Drawing.Image image) =>
+            image == null ? System.Drawing.RectangleF.Empty : new System.Drawing.RectangleF(System.Drawing.PointF.Empty, image.Size);
+    }
 }

@@ -149,11 +149,6 @@ namespace DevExpress.XtraTreeList.Columns
 
 	public class TreeListColumnFilterInfo { public bool IsEmpty => true; public string FilterString => ""; }
 
-	public class ColumnImage
-	{
-		public Image Image { get; set; }
-		public Rectangle GetImageBounds() => Image == null ? Rectangle.Empty : new Rectangle(Point.Empty, Image.Size);
-	}
 
 	public class TreeListColumn
 	{
@@ -180,7 +175,7 @@ namespace DevExpress.XtraTreeList.Columns
 		public DevExpress.XtraGrid.ColumnSortMode SortMode { get; set; }
 		public FixedStyle Fixed { get; set; }
 		public bool ReadOnly { get => OptionsColumn.ReadOnly; set => OptionsColumn.ReadOnly = value; }
-		public ColumnImage Image { get; } = new ColumnImage();
+		public Image Image { get; set; }
 		public int Width { get; set; } = 75;
 		public int MinWidth { get; set; } = 20;
 		public int VisibleWidth => Visible ? Width : 0;

@@ -10,6 +10,11 @@ namespace Fentavex.TypicalManager.Client.Components.GridControl
 {
     public class FentavexGridView : GridView, IFentavexGridView
     {
+        /// <summary>
+        /// Field name of the unbound in-use column that the display field builders add.
+        /// </summary>
+        public const string UnboundInUse = "UnboundInUse";
+
         public FentavexGridView()
         {
 

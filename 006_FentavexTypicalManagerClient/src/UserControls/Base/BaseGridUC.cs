@@ -115,6 +115,14 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 			: this(viewMode, dragDropMode, Position.None)
 		{ }
 
+		public BaseGridUC(GridMode gridMode, GuiView viewMode)
+			: this(gridMode, viewMode, DragDropMode.None)
+		{ }
+
+		public BaseGridUC(GridMode gridMode, GuiView viewMode, DragDropMode dragDropMode)
+			: this(gridMode, viewMode, dragDropMode, Position.None, new DragDropHelper(new TreeListHelper()))
+		{ }
+
 		public BaseGridUC(GridMode gridMode, GuiView viewMode, DragDropMode dragDropMode, Position position)
 			: this(gridMode, viewMode, dragDropMode, position, new DragDropHelper(new TreeListHelper()))
 		{

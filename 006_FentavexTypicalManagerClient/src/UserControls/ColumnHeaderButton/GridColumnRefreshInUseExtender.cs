@@ -1,5 +1,6 @@
 namespace Fentavex.TypicalManager.Client.UserControls.ColumnHeaderButton {
     using Components.FentavexCheckEdit;
+    using Components.GridControl;
     using DevExpress.Office.Drawing;
     using DevExpress.Utils;
     using DevExpress.XtraEditors.Controls;

@@ -26,6 +26,7 @@ namespace Fentavex.TypicalManager
 		public static T AssureNotNull<T>(this T value, string name = null) => ArgumentNotNull(value, name);
 		public static T EnsureArg<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T NotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T RequireArgumentNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T CheckCast<T>(this object value) => (T)value;
 		public static T AssertConstructorParameter<T>(this T value, string name) => ArgumentNotNull(value, name);
 
