@@ -36,15 +36,6 @@ namespace Fentavex.TypicalManager.Client.Business
         public static void SetSetting(this IUserSettingsStore store, string name, string form, FormLayoutSettings layout, Session session)
             => store.SaveBlobInSession(name, Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(layout)), null, form, session);
 
-        public static string GetString(this IUserSettingsStore store, string name) => store.GetSettingValue(name);
-
-        public static void SetString(this IUserSettingsStore store, string name, string value) => store.SetSettingText(name, value);
-
-        public static FormLayoutSettings GetStringLarge(this IUserSettingsStore store, string name, string form) => store.GetSetting(name, form);
-
-        public static void SetStringLarge(this IUserSettingsStore store, string name, string form, FormLayoutSettings layout)
-            => store.SaveBlobScoped(name, Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(layout)), null, form);
-
         public static FormLayoutSettings GetSetting(this IUserSettingsStore store, string name, string form)
         {
             var bytes = store.FindSetting(name, null, null, form)?.Settings;

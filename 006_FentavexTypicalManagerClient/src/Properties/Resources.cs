@@ -631,6 +631,14 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string TypicalOrTypicals => T();
 
+		internal static string Button_Row => T();
+
+		internal static string Button_SubRow => T();
+
+		internal static string Button_Select => T();
+
+		internal static string Button_Deselect => T();
+
 		internal static string Caption_InUseData => T();
 
 		internal static string Select => T();

@@ -41,24 +41,24 @@ namespace Fentavex.TypicalManager.Client.UserControls
             this.AddButton(this.simpleButtonAddress);
 
             // Toolbar for io signal type
-            var control = new BarButtonItem() { Caption = LocalizationHelper.GetString("Caption_SetIoType") };
+            var control = new BarButtonItem() { Caption = Properties.Resources.GetString("Caption_SetIoType") };
             control.ItemClick += this.BarButtonItemSetIoType_ItemClick;
 
             // Toolbar for sfc
-            BarSubItem subMenuItem = new BarSubItem() { Caption = LocalizationHelper.GetString("Caption_ClearIoSignalType") };
-            BarButtonItem barButtonItemToPreference = new BarButtonItem() { Caption = LocalizationHelper.GetString("Caption_ToPreference") };
+            BarSubItem subMenuItem = new BarSubItem() { Caption = Properties.Resources.GetString("Caption_ClearIoSignalType") };
+            BarButtonItem barButtonItemToPreference = new BarButtonItem() { Caption = Properties.Resources.GetString("Caption_ToPreference") };
             barButtonItemToPreference.ItemClick += this.BarButtonItemToPreference_ItemClick;
-            BarButtonItem barButtonItemToAllowed = new BarButtonItem() { Caption = LocalizationHelper.GetString("Caption_ToAllAllowed") };
+            BarButtonItem barButtonItemToAllowed = new BarButtonItem() { Caption = Properties.Resources.GetString("Caption_ToAllAllowed") };
             barButtonItemToAllowed.ItemClick += this.BarButtonItemToAllowed_ItemClick;
             subMenuItem.LinksPersistInfo.AddRange(new[] { new LinkPersistInfo(barButtonItemToPreference), new LinkPersistInfo(barButtonItemToAllowed) });
 
 
             // spare io signal divider for sfc
-            BarButtonItem barButtonItemDivideAll = new BarButtonItem() { Caption = LocalizationHelper.GetString("Caption_DivideSpareIoAll") };
+            BarButtonItem barButtonItemDivideAll = new BarButtonItem() { Caption = Properties.Resources.GetString("Caption_DivideSpareIoAll") };
             barButtonItemDivideAll.ItemClick += this.BarButtonItemDivideAllSpareIo_ItemClick;
 
             // spare io signal divider for sfc
-            BarButtonItem barButtonItemDivideSelection = new BarButtonItem() { Caption = LocalizationHelper.GetString("Caption_DivideSpareIoSelection") };
+            BarButtonItem barButtonItemDivideSelection = new BarButtonItem() { Caption = Properties.Resources.GetString("Caption_DivideSpareIoSelection") };
             barButtonItemDivideSelection.ItemClick += this.BarButtonItemDivideSelection_ItemClick;
 
             // Every item is added to the bar manager, including the two reached only through the

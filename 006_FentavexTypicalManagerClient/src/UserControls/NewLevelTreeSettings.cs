@@ -22,11 +22,11 @@ namespace Fentavex.TypicalManager.Client.UserControls
             AllowCopy = false;
             ImportExportButtonOption = ImportExportButton.Export;
             NewLevelType = CreateNewLevelType.RowSubRow;
-            NewButtonCaption = Localization.TypicalManagerStrings.Button_New;
-            NewNodeButtonCaption = Localization.TypicalManagerStrings.Button_Row;
-            NewChildNodeButtonCaption = Localization.TypicalManagerStrings.Button_SubRow;
-            SelectCaption = Localization.TypicalManagerStrings.Button_Select;
-            DeselectCaption = Localization.TypicalManagerStrings.Button_Deselect;
+            NewButtonCaption = Properties.Resources.Button_New;
+            NewNodeButtonCaption = Properties.Resources.Button_Row;
+            NewChildNodeButtonCaption = Properties.Resources.Button_SubRow;
+            SelectCaption = Properties.Resources.Button_Select;
+            DeselectCaption = Properties.Resources.Button_Deselect;
         }
 
         public bool ShowSelectOptions { get; set; }

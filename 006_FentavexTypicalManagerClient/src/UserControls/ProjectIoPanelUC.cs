@@ -75,7 +75,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
             // Export is at position 2 and import at position 1.
             this.ButtonExtenderHelper.AddCommandButton(
                 this,
-                StringExtensions.Localize(TypicalManager.Resources.Caption_Export),
+                Properties.Resources.Caption_Export,
                 this.DoExport,
                 this.CanExport,
                 this.IsExportButtonVisible,
@@ -88,7 +88,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
             // No item source is given, so import does not depend on any selected row.
             this.ButtonExtenderHelper.AddCommandButton<IIoPanelProductWrapper>(
                 this,
-                StringExtensions.Localize(TypicalManager.Resources.Caption_Import),
+                Properties.Resources.Caption_Import,
                 this.DoImport,
                 this.CanImport,
                 this.IsImportButtonVisible,

@@ -38,13 +38,13 @@ namespace Fentavex.TypicalManager.Client.UserControls
 
         internal delegate Boolean DoRemoveAssignedIo(bool onlySelected, IList<IFentavexBase> selection, Boolean removeOnlySpareIo);
 
-        private readonly string fDivideIoByDefaultSorting = ML.Constant.GetText("DivideIoByDefaultSorting");
+        private readonly string fDivideIoByDefaultSorting = Properties.Resources.GetString("DivideIoByDefaultSorting");
 
-        private readonly string fDivideIoByProjectSorting = ML.Constant.GetText("DivideIoByCurrentSorting");
+        private readonly string fDivideIoByProjectSorting = Properties.Resources.GetString("DivideIoByCurrentSorting");
 
-        private readonly string fDivideAllIo = ML.Constant.GetText("DivideAllIo");
+        private readonly string fDivideAllIo = Properties.Resources.GetString("DivideAllIo");
 
-        private readonly string fDivideSelectedIo = ML.Constant.GetText("DivideSelectedIo");
+        private readonly string fDivideSelectedIo = Properties.Resources.GetString("DivideSelectedIo");
 
         private IContainer components;
 
@@ -298,7 +298,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
         private void StoreUserSetting()
         {
             // save user setting about split
-            BusinessServices.UserSetting.SetValue("DivideIoBySortingLastSelected", this.dropDownButtonDivide.Text);
+            BusinessServices.UserSetting.SetSetting("DivideIoBySortingLastSelected", this.dropDownButtonDivide.Text);
         }
 
         private void RemoveAllAssignedIo(Boolean removeOnlySpareIo)

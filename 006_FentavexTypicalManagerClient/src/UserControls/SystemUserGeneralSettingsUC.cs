@@ -130,7 +130,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
 		/// <summary>
 		/// With no handler attached, Medium is used.
 		/// </summary>
-		private FontSize GetActiveFontSize() => OnGetActiveFontSize == null ? FontSize.Medium : (FontSize) OnGetActiveFontSize();
+		private FontSize GetActiveFontSize() => OnGetActiveFontSize == null ? FontSize.Normal : (FontSize) OnGetActiveFontSize();
 
 		private void SystemUserSettingsUC_Load(object sender, EventArgs e)
 		{

@@ -45,12 +45,12 @@ namespace Fentavex.TypicalManager.Client.Components.ExpressionEditor
         {
             base.OnLoad(e);
             // The stored layout is applied after base.OnLoad has run.
-            GuiSupport.RestoreFormLayoutSettings(BusinessServices.UserSetting.GetStringLarge("ExpressionEditorLayoutSettings", "ExpressionEditorView"), this);
+            GuiSupport.RestoreFormLayoutSettings(BusinessServices.UserSetting.GetSetting("ExpressionEditorLayoutSettings", "ExpressionEditorView"), this);
             // Missing or unparsable values are skipped, and the control keeps its current splitter
             // and zoom.
-            if (int.TryParse(BusinessServices.UserSetting.GetString("ExpressionEditorLayoutSettings_Splitter"), out int splitValue))
+            if (int.TryParse(BusinessServices.UserSetting.GetSetting("ExpressionEditorLayoutSettings_Splitter"), out int splitValue))
                 CustomEditorControl.SplitViewPosition = splitValue;
-            if (float.TryParse(BusinessServices.UserSetting.GetString("ExpressionEditorLayoutSettings_ZoomFactor"), out float zoomValue))
+            if (float.TryParse(BusinessServices.UserSetting.GetSetting("ExpressionEditorLayoutSettings_ZoomFactor"), out float zoomValue))
                 CustomEditorControl.ZoomFactor = zoomValue;
         }
 
@@ -61,11 +61,11 @@ namespace Fentavex.TypicalManager.Client.Components.ExpressionEditor
         {
             base.OnClosed(e);
             FormLayoutSettings formLayoutSettings = GuiSupport.GetFormLayoutSettings(this);
-            BusinessServices.UserSetting.SetStringLarge("ExpressionEditorLayoutSettings", "ExpressionEditorView", formLayoutSettings);
-            BusinessServices.UserSetting.SetString("ExpressionEditorLayoutSettings_Splitter", CustomEditorControl.SplitViewPosition.ToString());
+            BusinessServices.UserSetting.SetSetting("ExpressionEditorLayoutSettings", "ExpressionEditorView", formLayoutSettings, null);
+            BusinessServices.UserSetting.SetSetting("ExpressionEditorLayoutSettings_Splitter", CustomEditorControl.SplitViewPosition.ToString());
             // Zoom is written with the invariant culture. For example, 1.5 is stored as "1.5"
             // whatever the user's decimal separator is.
-            BusinessServices.UserSetting.SetString("ExpressionEditorLayoutSettings_ZoomFactor", CustomEditorControl.ZoomFactor.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            BusinessServices.UserSetting.SetSetting("ExpressionEditorLayoutSettings_ZoomFactor", CustomEditorControl.ZoomFactor.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
     }
 }

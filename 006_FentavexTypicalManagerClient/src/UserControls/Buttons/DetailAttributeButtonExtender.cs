@@ -54,14 +54,14 @@ namespace Fentavex.TypicalManager.Client.UserControls.Buttons
         {
             // The top-level button starts as "New" and is a separate instance from the first list
             // item.
-            IFentavexDropDownButtonItem button = new FentavexDropDownButtonItem(MessageController.Get("Button_New"), OnDoAddNewAttribute, 1);
+            IFentavexDropDownButtonItem button = new FentavexDropDownButtonItem(Properties.Resources.GetString("Button_New"), OnDoAddNewAttribute, 1);
 
             IFentavexDropDownButtonItem[] buttons = new IFentavexDropDownButtonItem[]
             {
-                new FentavexDropDownButtonItem(MessageController.Get("Button_New"), OnDoAddNewAttribute, 1),
-                new FentavexDropDownButtonItem(MessageController.Get("Button_Edit"), OnDoEditAttribute, 2),
-                new FentavexDropDownButtonItem(MessageController.Get("Button_Copy"), OnDoCopyAttribute, 3),
-                new FentavexDropDownButtonItem(MessageController.Get("ButtonDelete"), OnDoDeleteAttribute, 4)
+                new FentavexDropDownButtonItem(Properties.Resources.GetString("Button_New"), OnDoAddNewAttribute, 1),
+                new FentavexDropDownButtonItem(Properties.Resources.GetString("Button_Edit"), OnDoEditAttribute, 2),
+                new FentavexDropDownButtonItem(Properties.Resources.GetString("Button_Copy"), OnDoCopyAttribute, 3),
+                new FentavexDropDownButtonItem(Properties.Resources.GetString("ButtonDelete"), OnDoDeleteAttribute, 4)
             };
             fAttributeEditDropdownButton = fButtonExtenderHelper.AddDropDownButton((IButtonExtender)baseGridUC, button, buttons, HasPermission());
         }

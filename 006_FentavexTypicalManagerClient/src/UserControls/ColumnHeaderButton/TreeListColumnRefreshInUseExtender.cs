@@ -136,7 +136,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.ColumnHeaderButton
 
                     refreshAction.Invoke(item);
                     // Reports the count reached, e.g. 3 of 10 after the third item.
-                    DialogProgressController.Instance.SetText(++currentCount, allCount, WaitAction.GetPrefixesAction, MessageController.Get("Caption_InUseData"));
+                    DialogProgressController.Instance.SetText(++currentCount, allCount, WaitAction.GetPrefixesAction, Properties.Resources.GetString("Caption_InUseData"));
                 }
             }
             finally

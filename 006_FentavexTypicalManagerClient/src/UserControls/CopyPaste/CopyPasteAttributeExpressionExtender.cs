@@ -97,7 +97,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.CopyPaste
             // The progress form is closed in finally, even when CommitAll throws.
             DialogProgressController.Instance.ShowForm(Interface.Enum.WaitAction.Copying);
             attribute.Expression = expression;
-            DataAccess.DaManager.CommitAll();
+            ServiceLocator.Get<Interface.BusinessLayer.Service.IDataService>().CommitAll();
          }
          finally
          {

@@ -182,7 +182,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Import
                 case ImportValueStatus.NewValue:
                     SetGridFilter("HasNewCell", enable, filter);
                     break;
-                case ImportValueStatus.Changed:
+                case ImportValueStatus.ChangedValue:
                     SetGridFilter("HasChangedCell", enable, filter);
                     break;
                 case ImportValueStatus.ObsoleteValue:
@@ -245,13 +245,13 @@ namespace Fentavex.TypicalManager.Client.UserControls.Import
         public void SetupTextFilters()
         {
             SetFilterControl(filterItemWrongValue, ImportValueStatus.WrongValue);
-            SetFilterControl(filterItemChangedValue, ImportValueStatus.Changed);
+            SetFilterControl(filterItemChangedValue, ImportValueStatus.ChangedValue);
             SetFilterControl(filterItemUnknownValue, ImportValueStatus.UnknownValue);
             SetFilterControl(filterItemNewValue, ImportValueStatus.NewValue);
             SetFilterControl(filterItemObsoleteValue, ImportValueStatus.ObsoleteValue);
             // The unchanged entry gets text but no hover appearance, matching its lack of a
             // checkbox.
-            SetFilterControl(filterItemUnchangedValue, ImportValueStatus.Unchanged, false);
+            SetFilterControl(filterItemUnchangedValue, ImportValueStatus.UnChangedValue, false);
         }
 
         private void SetFilterControl(FilterItem filter, ImportValueStatus status, bool setHovered = true)
@@ -359,7 +359,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Import
 
         private void FilterItemChangedValues_CheckedChanged(object sender, FilterItemCheckChangedEventArgs e)
         {
-            FilterRows(ImportValueStatus.Changed, e.Checked);
+            FilterRows(ImportValueStatus.ChangedValue, e.Checked);
         }
 
         private void FilterItemNewValues_CheckedChanged(object sender, FilterItemCheckChangedEventArgs e)
