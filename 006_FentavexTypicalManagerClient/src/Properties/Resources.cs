@@ -409,7 +409,7 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Gridheader_ValueSetKeyNames => T();
 
-		internal static string HasRelation => T();
+		internal static Bitmap HasRelation => new Bitmap(16, 16);
 
 		internal static string Input_ValueIsInvalid => T();
 
@@ -647,7 +647,21 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string TypicalOrTypicals => T();
 
-		internal static string Update_in_use => T();
+		internal static string Button_Row => T();
+
+		internal static string Button_SubRow => T();
+
+		internal static string Button_Select => T();
+
+		internal static string Button_Deselect => T();
+
+		internal static string Caption_InUseData => T();
+
+		internal static string Select => T();
+
+		internal static string Allow => T();
+
+		internal static Bitmap Update_in_use => new Bitmap(16, 16);
 
 		internal static string ValueSets => T();
 

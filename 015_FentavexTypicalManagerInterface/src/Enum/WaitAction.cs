@@ -31,6 +31,10 @@ namespace Fentavex.TypicalManager.Interface.Enum
         RetryCriticalLicenseIssues,
         Initialize,
         Pleasewait,
+        UpdateProductConfiguration,
+        AttributeLink,
+        FormatAllValue,
+        GetPrefixesAction,
         // The names the client's controls use for the same actions.
         WaitCommit = Saving,
         Delete = Deleting,

@@ -5,6 +5,9 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration
         Attribute.IAttributeLookUpItemList LookUpList { get; }
 
         BusinessObject.ILookUpListItem SelectedItem { get; }
+        System.Guid LookUpListDefinitionId { get; }
+
+        System.Guid SelectedItemId { get; }
     }
 
     public interface IProductConfigurationAttributeSelect : IProductConfigurationAttributeBase

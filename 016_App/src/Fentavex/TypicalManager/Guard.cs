@@ -23,6 +23,11 @@ namespace Fentavex.TypicalManager
 		public static T MustNotBeNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T ThrowIfNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T BeNotNull<T>(T value, string name) => ArgumentNotNull(value, name);
+		public static T ToXLocalValidationNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T AssureNotNull<T>(this T value, string name = null) => ArgumentNotNull(value, name);
+		public static T EnsureArg<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T NotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T RequireArgumentNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T CheckCast<T>(this object value) => (T)value;
 		public static bool Cast<T>(this object value, out T result) { result = value is T t ? t : default; return value is T; }
 		/// <summary>
