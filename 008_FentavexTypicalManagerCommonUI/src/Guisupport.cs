@@ -22,7 +22,10 @@ namespace Fentavex.TypicalManager.Common.UI
             GuiDocuments, Import, IoFormatGridTableView, ListView, Main, NotDefined, PopUp, Project,
             ProjectProductImportUserControl, ReportDefinition, SelectCompanyStandardUC, SelectPopUp, SelectSpareIo,
             SelectionListValueUC, Show, SingleEdit, SmallSelect, SubGrid, UserAttributeStatus, Global, READONLY = ReadOnly,
-            Readonly = ReadOnly, List = ListView
+            Readonly = ReadOnly, List = ListView,
+            All, ChildForm, CurrentProject, EditIoFormatClientView, General, GridEditor, GridView, InstanceView, IoPanel,
+            IoPosition, Library, LibraryDetail, MasterDetail, Model, OneForm, PannelView, ProductView, Tree,
+            Detail = DetailView, MainForm = Main
         };
 
         public enum Position

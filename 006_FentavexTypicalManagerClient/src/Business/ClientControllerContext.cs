@@ -53,5 +53,10 @@ namespace Fentavex.TypicalManager.Client.Business
         {
             get { return ServiceLocator.Get<IFormDialogController>(); }
         }
+
+        protected static T Resolve<T>()
+        {
+            return ServiceLocator.Resolve<T>();
+        }
     }
 }

@@ -20,6 +20,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 	/// </summary>
 	internal class LoginOfflineController : ClientControllerContext, ILoginOfflineController
 	{
+		private readonly Interface.BusinessLayer.Licensing.ITMLicenseManager fManager;
 		private readonly IFileDialogProvider fSaveFileDialogProvider;
 		private readonly ILoginOfflineForm fForm;
 		private readonly ILoginOfflineCreateActivationFileForm fCreateActivationFileForm;

@@ -39,6 +39,14 @@ namespace Fentavex.TypicalManager.Services
 
 		public abstract string GetLicenseSpringLicenseKey();
 
+		public abstract bool CreateOfflineLicenceActivationFile(string licenseKey, string filePath);
+
+		public abstract bool ReadOfflineLicenseFile(string filePath, out string message);
+
+		public abstract bool AnyActiveLicense();
+
+		public abstract bool CreateOfflineLicenceDeactivationFile(string filePath);
+
 		/// <summary>
 		/// Null without a valid licence.
 		/// </summary>

@@ -32,6 +32,19 @@ namespace Fentavex.TypicalManager.Interface.Enum
         // The names the client's controls use for the same actions.
         WaitCommit = Saving,
         Delete = Deleting,
-        Copy = Copying
+        Copy = Copying,
+        Import = Importing,
+        LoadData = Loading,
+        LoadingData = Loading,
+        DividingIo = Divide,
+        Wait,
+        StartingImport,
+        ValidatingRules,
+        IoPanel_CalculatingStatuses,
+        ImportProjectStructure,
+        AssignSpareIoToProject,
+        SpareIO,
+        UpdateView,
+        LoadingDataFromServer
     }
 }

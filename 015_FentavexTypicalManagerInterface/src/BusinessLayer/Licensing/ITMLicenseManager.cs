@@ -46,5 +46,14 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Licensing
         DateTime GetExpirationDateByModulePermission(ModulePermission modulePermission);
         bool IsExpirationDateEmptyByModulePermission(ModulePermission modulePermission);
         string GetLicenseSpringLicenseKey();
+
+        /// <summary>
+        /// The offline activation: writes the activation request of the key, reads a licence file back, tells whether
+        /// a licence is active, and writes the deactivation file of the active one.
+        /// </summary>
+        bool CreateOfflineLicenceActivationFile(string licenseKey, string filePath);
+        bool ReadOfflineLicenseFile(string filePath, out string message);
+        bool AnyActiveLicense();
+        bool CreateOfflineLicenceDeactivationFile(string filePath);
     }
 }
