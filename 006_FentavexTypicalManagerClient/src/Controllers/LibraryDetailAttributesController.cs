@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Castle.Core.Internal;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
@@ -33,6 +32,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     private IEnumerable<AttributeDefinitionTakeOverType> fDisabledTakeOverTypes;
     private IAttributeDefinitionFormController fAttributeDefinitionFormController;
     private IAttributeDefinitionTypeDtoHelper fTypeDtoHelper;
+    private IAttributeService fAttributeService;
     private IDetailAttributeContextMenuExtender fContextMenuExtender;
     private IDetailAttributeButtonExtender fButtonExtender;
     #endregion

@@ -7,6 +7,7 @@ namespace Fentavex.TypicalManager.Common.UI.Enums
     {
         Waiting,
         Canceled,
-        Processing
+        Processing,
+        CancelActionIsRequested = Canceled
     }
 }

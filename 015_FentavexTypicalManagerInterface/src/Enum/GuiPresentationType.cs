@@ -18,6 +18,10 @@ namespace Fentavex.TypicalManager.Interface.Enum
 		TemplateElectrical,
 		TemplateLogical,
 		TemplateScada,
-		TemplateDocument
+		TemplateDocument,
+		// The I/O panel's rows: an area, an area of an XML list, a device.
+		Area,
+		AreaInXmlList,
+		Device
 	}
 }

@@ -1,0 +1,16 @@
+namespace Fentavex.TypicalManager.Client.Properties
+{
+	/// <summary>
+	/// The client's status texts by name, as <see cref="Resources"/> gives them.
+	/// </summary>
+	internal static class Strings
+	{
+		internal static string Row_Status_Tool_Tip_Text_NoProduct => Resources.GetString(nameof(Row_Status_Tool_Tip_Text_NoProduct));
+
+		internal static string Row_Status_Tool_Tip_Text_Configuration_Valid => Resources.GetString(nameof(Row_Status_Tool_Tip_Text_Configuration_Valid));
+
+		internal static string Row_Status_Tool_Tip_Text_Configuration_Invalid => Resources.GetString(nameof(Row_Status_Tool_Tip_Text_Configuration_Invalid));
+
+		internal static string Row_Status_Tool_Tip_Text_Child_Configuration_Invalid => Resources.GetString(nameof(Row_Status_Tool_Tip_Text_Child_Configuration_Invalid));
+	}
+}
