@@ -54,6 +54,11 @@ namespace Fentavex.TypicalManager.Client.Business
             get { return ServiceLocator.Get<IFormDialogController>(); }
         }
 
+        protected Interface.BusinessLayer.ILinkerService Linker
+        {
+            get { return BusinessServices.Linker; }
+        }
+
         protected static T Resolve<T>()
         {
             return ServiceLocator.Resolve<T>();

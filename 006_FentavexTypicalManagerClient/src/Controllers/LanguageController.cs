@@ -22,16 +22,18 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private const string ColumnNameActive = "Active";
         private const string ColumnNameComplete = "Complete";
 
+        private readonly TypicalManager.Services.ILanguageService fLanguageService;
+
         public LanguageController(GuiView view) : base(view)
         {
-            fLanguageService = ServiceLocator.Resolve<ILanguageLogic>();
+            fLanguageService = ServiceLocator.Resolve<TypicalManager.Services.ILanguageService>();
         }
 
         public void BuildForm()
         {
             var languageUC = new LanguageUC(GuiView.GridEditor);
             SetTags(languageUC, Position.Top);
-            languageUC.GridController.Configure(fLanguageService.GetAllLanguage(), GetDisplayFields());
+            languageUC.GridController.Configure(fLanguageService.GetLanguages(), GetDisplayFields());
             // This is kept to single selection because only one language can be active.
             languageUC.MultiSelectMode = false;
             SetDelegates(languageUC);
@@ -47,10 +49,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
             string colHeaderComplete = Language.GetString("Gridheader_LanguageIsComplete");
             // The field names must match ColumnNameActive and ColumnNameComplete, or the handler
             // never fills these columns.
-            items.Add(new GridField(typeof(UnboundColumnType), ColumnNameActive, colHeaderActive, isBold: true, DevExpress.Data.ColumnSortOrder.None, GridFieldDisplayFieldType.Image, true));
-            items.Add(new GridField(typeof(string), "Name", colHeaderName, isBold: false, DevExpress.Data.ColumnSortOrder.Ascending, true, false));
+            items.Add(new GridField(typeof(UnboundColumnType), ColumnNameActive, colHeaderActive, readOnly: true, DevExpress.Data.ColumnSortOrder.None, GridFieldDisplayFieldType.Image, true));
+            items.Add(new GridField(typeof(string), "Name", colHeaderName, readOnly: false, DevExpress.Data.ColumnSortOrder.Ascending, true, false));
             items.Add(new GridField(typeof(string), "CultureKey", colHeaderCultureKey, false, false));
-            items.Add(new GridField(typeof(UnboundColumnType), ColumnNameComplete, colHeaderComplete, isBold: true, DevExpress.Data.ColumnSortOrder.None, GridFieldDisplayFieldType.Image, true));
+            items.Add(new GridField(typeof(UnboundColumnType), ColumnNameComplete, colHeaderComplete, readOnly: true, DevExpress.Data.ColumnSortOrder.None, GridFieldDisplayFieldType.Image, true));
             return items;
         }
 
@@ -96,12 +98,12 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private ILanguage GetActiveLanguage()
         {
-            return BusinessServices.Language.GetActiveLanguage();
+            return BusinessServices.Language.GetDefaultLanguage();
         }
 
         private void SetActiveLanguage(ILanguage language)
         {
-            BusinessServices.CompanyStandard.SetActiveLanguage(language);
+            BusinessServices.CompanyStandard.ApplyLanguage(language);
             DoSaveAll();
         }
 
@@ -137,7 +139,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         public override void DoAddBase(IFentavexBase fentavexObject)
         {
-            var language = fentavexObject.MapAs<Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Language>(false);
+            var language = fentavexObject.As<Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Language>();
             fLanguageService.AddLanguage(language);
         }
 

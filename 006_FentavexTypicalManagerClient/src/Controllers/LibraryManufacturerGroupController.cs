@@ -64,7 +64,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private void UpdateManufacturerGroupLinkData()
         {
             ((XPCollection<ManufacturerGroup>)fManufacturerGroupUC.GridView.DataSource)
-                .ForAll(manufacturerGroup => manufacturerGroup.ManufacturerGroupLinks.Reload());
+                .ToList().ForEach(manufacturerGroup => manufacturerGroup.ManufacturerGroupLinks.Reload());
         }
 
         private List<DetailType> GetDetailTypes()
@@ -102,11 +102,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // Building the path from an expression keeps the column in step if Manufacturer.Name
             // is renamed.
             listIner.Add(new GridField(typeof(string),
-                ExpressionUtils<ManufacturerGroupLink>.GetPath(x => x.Manufacturer.Name),
+                Utils.Reflection.GetMemberName((ManufacturerGroupLink x) => x.Manufacturer.Name),
                 signForManufacturerName, true, ColumnSortOrder.None));
             // Sorting ascending by SequenceNumber shows the links in their stored order.
             listIner.Add(new GridField(typeof(int),
-                ExpressionUtils<ManufacturerGroupLink>.GetPath(x => x.SequenceNumber),
+                Utils.Reflection.GetMemberName((ManufacturerGroupLink x) => x.SequenceNumber),
                 Language.GetString("Gridheader_SequenceNumber"), true, ColumnSortOrder.Ascending, false));
             return listIner;
         }

@@ -91,6 +91,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Caption_Configure => T();
 
+		internal static string Caption_Configuration => T();
+
 		internal static string Caption_CopyAndChangeData => T();
 
 		internal static string Caption_CopyAttributeDefinition => T();
@@ -137,6 +139,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Caption_NewAttributeDefinition => T();
 
+		internal static string Caption_RemovePreference => T();
+
 		internal static string Caption_ScadaTemplates => T();
 
 		internal static string Caption_ScadaTypicals => T();
@@ -146,6 +150,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string Caption_SelectModuleIo => T();
 
 		internal static string Caption_Select_Source_Interface => T();
+
+		internal static string Caption_SetPreference => T();
 
 		internal static string Caption_Symbolics => T();
 

@@ -80,6 +80,16 @@ namespace Fentavex.TypicalManager.Services
 
         void DeleteLanguage(BusinessLayer.BusinessObjects.Language language);
 
+        /// <summary>
+        /// The active company standard's languages with changes not yet saved.
+        /// </summary>
+        IEnumerable<BusinessLayer.BusinessObjects.Language> GetModifiedLanguages();
+
+        /// <summary>
+        /// Adds the language to the active company standard.
+        /// </summary>
+        void AddLanguage(BusinessLayer.BusinessObjects.Language language);
+
         #endregion
     }
 }

@@ -32,6 +32,10 @@ internal partial class LanguageContext
 
     public IEnumerable<ILanguage> GetLanguageList() => GetLanguages();
 
+    public IEnumerable<Language> GetModifiedLanguages() => GetLanguages().Where(l => l.Session.GetObjectsToSave().Cast<object>().Contains(l));
+
+    public void AddLanguage(Language language) => AddCompanyLanguage(ActiveCompany, language);
+
     /// <summary>
     /// In a project the project needs a language; elsewhere the company standard needs one.
     /// </summary>

@@ -23,6 +23,7 @@ namespace Fentavex.TypicalManager
 		public static T MustNotBeNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T BeNotNull<T>(T value, string name) => ArgumentNotNull(value, name);
 		public static T CheckCast<T>(this object value) => (T)value;
+		public static T CheckArgumentNull<T>(this string name, T value) => ArgumentNotNull(value, name);
 		public static T As<T>(this object value) where T : class => value as T;
 		public static bool IsNullOrEmpty(this string value) => string.IsNullOrEmpty(value);
 		public static T IsNotNull<T>(this object value) => (T)ArgumentNotNull(value, typeof(T).Name);
