@@ -84,5 +84,17 @@ namespace TypicalManager.UnitTesting.Services
             Assert.True(licenseManager.HasLicenseException);
             Assert.Null(licenseManager.LicenseInfo);
         }
+
+        [Fact]
+        public void TheLicenceManagerRefusesAnOfflineActivation()
+        {
+            var licenseManager = ServiceLocator.Resolve<ITMLicenseManager>();
+
+            Assert.False(licenseManager.CreateOfflineLicenceActivationFile("KEY-1", "ls_activation.req"));
+            Assert.False(licenseManager.ReadOfflineLicenseFile("licence.lic", out var message));
+            Assert.NotNull(message);
+            Assert.False(licenseManager.AnyActiveLicense());
+            Assert.False(licenseManager.CreateOfflineLicenceDeactivationFile("ls_deactivation.req"));
+        }
     }
 }
