@@ -22,8 +22,10 @@ namespace Fentavex.TypicalManager.Common.UI
             GuiDocuments, Import, IoFormatGridTableView, ListView, Main, NotDefined, PopUp, Project,
             ProjectProductImportUserControl, ReportDefinition, SelectCompanyStandardUC, SelectPopUp, SelectSpareIo,
             SelectionListValueUC, Show, SingleEdit, SmallSelect, SubGrid, UserAttributeStatus, Global,
-            MasterDetail, ProjectSettings, LibraryProductPage, ProductStructure, READONLY = ReadOnly,
-            Readonly = ReadOnly, List = ListView
+            MasterDetail, ProjectSettings, LibraryProductPage, ProductStructure,
+            All, ChildForm, CurrentProject, EditIoFormatClientView, General, GridEditor, GridView, InstanceView, IoPanel,
+            IoPosition, Library, LibraryDetail, Model, OneForm, PannelView, ProductView, Tree,
+            READONLY = ReadOnly, Readonly = ReadOnly, List = ListView, Detail = DetailView, MainForm = Main
         };
 
         public enum Position

@@ -17,6 +17,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string GetResourceString(string name, params object[] args) => GetString(name, args);
 
+		internal static string GetResFromKey(string name) => GetString(name);
+
 		internal static string Translate(this string name) => GetString(name);
 
 		internal static string TranslateMenu(this string name) => GetString(name);
@@ -91,6 +93,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Caption_Configure => T();
 
+		internal static string Caption_Configuration => T();
+
 		internal static string Caption_CopyAndChangeData => T();
 
 		internal static string Caption_CopyAttributeDefinition => T();
@@ -144,6 +148,7 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string Caption_NewAttributeDefinition => T();
 
 		internal static string Caption_Scada => T();
+		internal static string Caption_RemovePreference => T();
 
 		internal static string Caption_ScadaTemplates => T();
 
@@ -154,6 +159,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string Caption_SelectModuleIo => T();
 
 		internal static string Caption_Select_Source_Interface => T();
+
+		internal static string Caption_SetPreference => T();
 
 		internal static string Caption_Symbolics => T();
 

@@ -8,6 +8,7 @@ namespace Fentavex.TypicalManager.Common.UI.Enums
         Waiting,
         Canceled,
         Processing,
-        AfterAction
+        AfterAction,
+        CancelActionIsRequested = Canceled
     }
 }

@@ -35,10 +35,23 @@ namespace Fentavex.TypicalManager.Interface.Enum
         AttributeLink,
         FormatAllValue,
         GetPrefixesAction,
+        Wait,
+        StartingImport,
+        ValidatingRules,
+        IoPanel_CalculatingStatuses,
+        ImportProjectStructure,
+        AssignSpareIoToProject,
+        SpareIO,
+        UpdateView,
+        LoadingDataFromServer,
         // The names the client's controls use for the same actions.
         WaitCommit = Saving,
         Delete = Deleting,
         Copy = Copying,
-        PercentageLoading = Loading
+        PercentageLoading = Loading,
+        Import = Importing,
+        LoadData = Loading,
+        LoadingData = Loading,
+        DividingIo = Divide
     }
 }
