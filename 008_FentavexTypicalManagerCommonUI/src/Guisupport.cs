@@ -22,7 +22,8 @@ namespace Fentavex.TypicalManager.Common.UI
             GuiDocuments, Import, IoFormatGridTableView, ListView, Main, NotDefined, PopUp, Project,
             ProjectProductImportUserControl, ReportDefinition, SelectCompanyStandardUC, SelectPopUp, SelectSpareIo,
             SelectionListValueUC, Show, SingleEdit, SmallSelect, SubGrid, UserAttributeStatus, Global, READONLY = ReadOnly,
-            Readonly = ReadOnly, List = ListView
+            Readonly = ReadOnly, List = ListView,
+            Deployment, Edit, WorkingArea, EngineeringData, ArticleNaming, None = NotDefined, PopupView = PopUp, MainView = Main
         };
 
         public enum Position

@@ -12,6 +12,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.ToolTip;
+using Fentavex.TypicalManager.Services;
 using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
@@ -31,6 +32,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private ILookUpItemValueToolTipExtender fToolTipExtender;
         private ISelectionListValueContextMenuExtender fContextMenuExtender;
         private ISelectionListValueDisplayFieldsBuilder fDisplayFieldBuilder;
+        private ILanguageService fLanguageService;
 
         #endregion
 
@@ -58,11 +60,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
         #region Language Service
 
         /// <exclude></exclude>
-        protected DevExpressComponent.ILanguageService LanguageService
+        protected ILanguageService LanguageService
         {
             get
             {
-                return this.fLanguageService ?? (this.fLanguageService = ServiceLocator.Resolve<DevExpressComponent.ILanguageService>());
+                return this.fLanguageService ?? (this.fLanguageService = ServiceLocator.Resolve<ILanguageService>());
             }
         }
 

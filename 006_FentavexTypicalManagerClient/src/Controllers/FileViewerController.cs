@@ -4,6 +4,7 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using ResourceHelper = Fentavex.TypicalManager.Client.Properties.Resources;
+using ParameterCheck = Fentavex.TypicalManager.Guard;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

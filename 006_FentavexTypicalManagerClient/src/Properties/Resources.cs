@@ -19,6 +19,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Translate(this string name) => GetString(name);
 
+		internal static string Value(string name) => GetString(name);
+
 		internal static string TranslateMenu(this string name) => GetString(name);
 
 		internal static Bitmap button_48x48_TypMan => new Bitmap(48, 48);

@@ -17,6 +17,8 @@ using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Utils;
 using Fentavex.TypicalManager.Utils.Enums;
 using AttributeLookUpService = Fentavex.TypicalManager.IAttributeLookUpService;
+using ResourceHandler = Fentavex.TypicalManager.Client.Properties.Resources;
+using UserPermissionService = Fentavex.TypicalManager.IUserService;
 
 namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 {
@@ -29,6 +31,8 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
         private LookUpEdit fSelectionListLookUpEdit;
 
         private ISelectionListController fSelectionListController;
+
+        private AttributeLookUpService fAttributeLookUpService;
 
         public event EventHandler SelectionListsUpdated;
 
@@ -105,7 +109,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
             button.Location = new Point(10, 55);
             button.Click += ManageSelectionLists;
             // The permission is read once, when the button is created.
-            button.Enabled = ServiceLocator.Get<UserPermissionService>().GetUserPermission(UserPermission.CanChangeSelectionListValues);
+            button.Enabled = ServiceLocator.Get<UserPermissionService>().HasPermission(UserPermission.CanChangeSelectionListValues);
             return button;
         }
 

@@ -20,5 +20,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataTransferObjects
 	/// </summary>
 	public class AttributeDefinitionSubtypeDto
 	{
+		public AttributeIdentifierType UniqueIdentifier { get; set; }
+
+		public IAttributeLookUpItemList LookUpList { get; set; }
 	}
 }

@@ -11,6 +11,9 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
 
         Default = 3,
         UnKnown = 4,
-        NotSupported = 5
+        NotSupported = 5,
+
+        Unknown = UnKnown,
+        Electrical = CADImage
     }
 }

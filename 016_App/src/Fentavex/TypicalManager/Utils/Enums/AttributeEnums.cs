@@ -20,7 +20,14 @@ namespace Fentavex.TypicalManager.Utils.Enums
 		NumericWithoutUnit,
 		Picture,
 		Select,
+		Alarm,
+		Counter,
+		SoftwareFeature,
+		Link,
+		Block,
+		Label,
 		Takeover = TakeOver,
+		UniqueId = UniqueIdentifier,
 	}
 	/// <summary>
 	/// Where a Count attribute collects its count. None means no count is taken.
