@@ -9,6 +9,9 @@ using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using DevExpress.XtraGrid.Views.Grid;
 using System.ComponentModel;
+using ArticleService = Fentavex.TypicalManager.IArticleService;
+using ArticleSyncService = Fentavex.TypicalManager.IArticleSyncService;
+using Strings = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers;
 /// <summary>
@@ -24,6 +27,10 @@ public sealed class ArticleSettingsController : BaseController, IArticleSettings
     }
 
     private IArticleDisplayFieldsBuilder ArticleDisplayFieldsBuilder { get; }
+
+    private ArticleService ArticleService { get; }
+
+    private ArticleSyncService ArticleSyncService { get; }
 
     /// <summary>
     /// Returns a tabpage for the overview of the article settings
@@ -107,7 +114,7 @@ public sealed class ArticleSettingsController : BaseController, IArticleSettings
 
     private IArticleSetting GetArticleSetting()
     {
-        return BusinessServices.CompanyStandard.ArticleSetting;
+        return BusinessServices.CompanyStandard.ActiveArticleSetting;
     }
 
     /// <summary>

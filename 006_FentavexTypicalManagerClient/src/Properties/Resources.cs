@@ -23,6 +23,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string TranslateMenu(this string name) => GetString(name);
 
+		internal static string TranslateGuiString(this string name) => GetString(name);
+
 		internal static Bitmap button_48x48_TypMan => new Bitmap(48, 48);
 
 		internal static Bitmap SplashImage => new Bitmap(1, 1);
@@ -80,6 +82,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string Button_SubProducts => T();
 
 		internal static string CaptionManufacturers => T();
+
+		internal static string Caption_ArticleSettings => T();
 
 		internal static string CaptionSelectionLists => T();
 

@@ -21,6 +21,7 @@ namespace Fentavex.TypicalManager.Client.Utils
         Library_Maintenance_Languages,
         Library_Maintenance_SelectionLists,
         Library_Maintenance_AttributeGroup,
+        AttributeGroup = Library_Maintenance_AttributeGroup,
         Library_Maintenance_AttributesDefinitions,
         Library_Maintenance_AttributeFilters,
 

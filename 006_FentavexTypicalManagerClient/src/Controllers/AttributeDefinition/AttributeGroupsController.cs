@@ -8,6 +8,9 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
+using Fentavex.TypicalManager.Utils.Extensions;
+using Fentavex.TypicalManager.Client.Properties;
+using AdditionalFunction = Fentavex.TypicalManager.Client.Utils.TmFunctions;
 
 
 namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
@@ -81,7 +84,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
             var attributeGroup = attributeGroupsUC.GetFocusedRecord<IAttributeGroup>();
             if (attributeGroup == null)
                 return false;
-            string message     = attributeGroup.GetValidationResultMessage();
+            string message     = attributeGroup.GetValidationTextOnSave();
             // A null or empty message means the group is valid.
             if (message.IsNullOrEmpty())
                 return false;

@@ -216,6 +216,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public override string ValidateDelete() => InUse ? MessageCatalog.Lookup(App.ResourceKeys.Delete_InUse) : base.ValidateDelete();
 
+        public void Remove()
+        {
+            var message = ValidateDelete();
+            if (!string.IsNullOrEmpty(message)) throw new Utils.Exceptions.FunctionalException(message);
+            Delete();
+        }
+
         public override List<string> ConfigurationProperties => new List<string> { nameof(Name), nameof(Enabled), nameof(ValueSet), nameof(HasActiveValueSet) };
     }
 }

@@ -17,6 +17,14 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         TemplateScada = 7,
         TemplateDocument = 8,
         Product = 9,
-        ModuleIo = 10
+        ModuleIo = 10,
+        DocumentTypeModule = 11,
+
+        ProductModule = Product,
+        IoModule = ModuleIo,
+        DocumentModule = ModuleDocument,
+        Logical = ModuleLogical,
+        Scada = ModuleScada,
+        Electrical = ModuleElectrical
     }
 }

@@ -22,6 +22,7 @@ namespace Fentavex.TypicalManager
 		public static T EnsureArgIsNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T MustNotBeNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T BeNotNull<T>(T value, string name) => ArgumentNotNull(value, name);
+		public static T VerifyInput<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T ThrowIfNull<T>(T value, string name) => ArgumentNotNull(value, name);
 		public static T CheckCast<T>(this object value) => (T)value;
 		public static T AssertConstructorParameter<T>(this T value, string name) => ArgumentNotNull(value, name);
