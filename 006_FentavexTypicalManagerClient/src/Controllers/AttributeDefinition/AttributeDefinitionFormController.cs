@@ -19,6 +19,7 @@ using Fentavex.TypicalManager.Utils;
 using Fentavex.TypicalManager.Utils.Enums;
 using Fentavex.TypicalManager.Utils.Exceptions;
 using Fentavex.TypicalManager.Utils.Extensions;
+using TranslationManager = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 {
@@ -38,6 +39,8 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
     private IAttributeDefinitionInformationController fInformationController;
     private IAttributeDefinitionEditWarningController fEditWarningController;
     private IAttributeDefinitionTypeController fDefinitionTypeController;
+    private IAttributeService fAttributeService;
+    private IAttributeTypeService fAttributeTypeService;
 
     private IAttributeService AttributeService
     {
@@ -440,7 +443,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
       if (fAttributeDefinitionFormDto.AttributeDefinitionTypeDto.Attribute != null &&
           !fAttributeDefinitionFormDto.AttributeDefinitionTypeDto.Attribute.CanSetExpression())
       {
-        throw new FunctionalException(TranslationManager.Instance.Translate("Warning_UnableToModifyExpression"));
+        throw new FunctionalException(TranslationManager.GetString("Warning_UnableToModifyExpression"));
       }
 
       InformationController.ShowExpressionEditor(
@@ -479,7 +482,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
     {
       if (!IsAttributeSubtypeValid())
       {
-        FormDialog.ShowErrorDialog(fAttributeDefinitionForm, TranslationManager.Instance.Translate("Input_RequiredField"));
+        FormDialog.ShowErrorDialog(fAttributeDefinitionForm, TranslationManager.GetString("Input_RequiredField"));
         fAttributeDefinitionForm.SetDialogResult(DialogResult.None);
         return false;
       }
@@ -489,7 +492,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
       if (!string.IsNullOrEmpty(ValidateGroup(group)))
       {
         FormDialog.ShowErrorDialog(fAttributeDefinitionForm,
-          TranslationManager.Instance.Translate("Input_ValueIsInvalid"));
+          TranslationManager.GetString("Input_ValueIsInvalid"));
         fAttributeDefinitionForm.SetDialogResult(DialogResult.None);
         return false;
       }
@@ -507,7 +510,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 
       if (group == null)
       {
-        errorString = TranslationManager.Instance.Translate("Input_RequiredField");
+        errorString = TranslationManager.GetString("Input_RequiredField");
         fAttributeDefinitionForm.SetError(InformationController.GetGroupControl(), errorString, ErrorType.Critical);
       }
 
@@ -525,7 +528,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
       {
         fAttributeDefinitionForm.SetError(
           x.Key,
-          TranslationManager.Instance.Translate("Input_RequiredField"),
+          TranslationManager.GetString("Input_RequiredField"),
           ErrorType.Critical);
       }
 
@@ -537,7 +540,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
     {
       if (!IsAttributeSubtypeValid())
       {
-        FormDialog.ShowErrorDialog(fAttributeDefinitionForm, TranslationManager.Instance.Translate("Input_RequiredField"));
+        FormDialog.ShowErrorDialog(fAttributeDefinitionForm, TranslationManager.GetString("Input_RequiredField"));
         fAttributeDefinitionForm.SetDialogResult(DialogResult.None);
         // The form stays open and nothing is written to the attribute.
         return;

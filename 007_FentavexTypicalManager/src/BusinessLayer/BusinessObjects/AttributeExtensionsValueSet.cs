@@ -17,6 +17,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         #endregion
         
         #region Öffentliche Methoden
+        public static bool CanSetExpression(this IAttributeBase attributeBase) => attributeBase is AttributeBase attribute && attribute.CanDo_SetExpression();
+
         public static bool HasValueSetType(this IAttributeBase attributeBase)
         {
             return attributeBase.ValueSetType == AttributeValueSetType.Fixed;

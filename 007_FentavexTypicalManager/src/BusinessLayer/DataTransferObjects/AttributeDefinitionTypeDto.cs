@@ -23,5 +23,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataTransferObjects
 		public AttributeIdentifierType UniqueIdentifier { get; set; }
 
 		public IAttributeLookUpItemList LookUpList { get; set; }
+
+		public string FilterString { get; set; }
 	}
 }
