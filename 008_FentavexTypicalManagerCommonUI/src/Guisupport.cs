@@ -23,7 +23,7 @@ namespace Fentavex.TypicalManager.Common.UI
             ProjectProductImportUserControl, ReportDefinition, SelectCompanyStandardUC, SelectPopUp, SelectSpareIo,
             SelectionListValueUC, Show, SingleEdit, SmallSelect, SubGrid, UserAttributeStatus, Global, READONLY = ReadOnly,
             Readonly = ReadOnly, List = ListView,
-            Deployment, Edit, WorkingArea, EngineeringData, ArticleNaming, None = NotDefined, PopupView = PopUp, MainView = Main
+            Deployment, Edit, WorkingArea, EngineeringData, ArticleNaming, Normal, None = NotDefined, PopupView = PopUp, MainView = Main
         };
 
         public enum Position

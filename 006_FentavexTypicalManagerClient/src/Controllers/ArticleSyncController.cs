@@ -7,7 +7,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Interfaces;
     using Interface.BusinessLayer.Service.Dto;
     using Interface.Enum;
-    using Utils.Exceptions;
+    using Fentavex.TypicalManager.Utils.Exceptions;
 
     public sealed partial class ArticleSyncController
             : BaseController, IArticleSyncController

@@ -8,6 +8,8 @@ using Fentavex.TypicalManager.Interface.PresentationLayer.Controllers;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Enum;
 using Fentavex.TypicalManager.Client.Utils;
+using ValidateOkButtonClickEvent = Fentavex.TypicalManager.Client.Events.ValidateOkButtonClick;
+using OkButtonClickEventArgs = Fentavex.TypicalManager.Client.Events.ValidateEventArgs;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

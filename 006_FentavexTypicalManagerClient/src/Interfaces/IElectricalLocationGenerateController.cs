@@ -1,4 +1,5 @@
 using System;
+using Fentavex.TypicalManager.Client.Events;
 
 namespace Fentavex.TypicalManager.Client.Interfaces
 {
@@ -7,6 +8,7 @@ namespace Fentavex.TypicalManager.Client.Interfaces
 		event EventHandler OnGenerationApproved;
 		event EventHandler OnButtonUserSettingsClick;
 		event EventHandler OnButtonProjectSettingsClick;
+		event ValidateOkButtonClick OnValidateOkButtonClick;
 
 		void DoGenerate(string manufacturer, string outputPath);
 		/// <summary>

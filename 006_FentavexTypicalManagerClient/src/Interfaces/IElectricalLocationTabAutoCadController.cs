@@ -1,6 +1,9 @@
 namespace Fentavex.TypicalManager.Client.Interfaces
 {
-    internal interface IElectricalLocationTabAutoCadController : IElectricalLocationTabBaseController
+    /// <summary>
+    /// The electrical location tab of one drawing tool.
+    /// </summary>
+    public interface IElectricalLocationTabAutoCadController : IElectricalLocationTabBaseController
     {
     }
 }

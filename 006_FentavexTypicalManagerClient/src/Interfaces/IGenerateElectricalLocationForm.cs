@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Fentavex.TypicalManager.Client.Events;
 
 namespace Fentavex.TypicalManager.Client.Interfaces
 {
@@ -9,6 +10,7 @@ namespace Fentavex.TypicalManager.Client.Interfaces
 		event EventHandler OnButtonUserSettingsClick;
 		event EventHandler OnButtonProjectSettingsClick;
 		event EventHandler Shown;
+		event ValidateOkButtonClick OnValidateOkButtonClick;
 
 		/// <summary>
 		/// The output path is the only value the caller can write back to the form.

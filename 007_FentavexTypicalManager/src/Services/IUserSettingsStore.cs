@@ -13,6 +13,8 @@ public interface IUserSettingsStore
 	{
 	IEnumerable<string> GetCompanyKeys(ICompanyStandard companyStandard);
 	string GetSettingValue(string name);
+	string GetUserSetting(string name);
+	void SetUserSetting(string name, string value);
 	/// <summary>
 	/// A null session makes the store pick its own session; a null data type or mode leaves that
 	/// criterion open.

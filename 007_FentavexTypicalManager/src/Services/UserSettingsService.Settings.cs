@@ -19,6 +19,10 @@ namespace Fentavex.TypicalManager.Services
 
         public string GetSettingValue(string name) => FindSetting(name)?.Data;
 
+        public string GetUserSetting(string name) => GetSettingValue(name);
+
+        public void SetUserSetting(string name, string value) => SetSettingText(name, value);
+
         public IEnumerable<UserSetting> FindSettings(string standardName, Session session = null, string dataTypeExpected = null, string modeExpected = null)
             => new XPCollection<UserSetting>(session ?? SessionUnitOfWork, Criteria(standardName, dataTypeExpected, modeExpected));
 

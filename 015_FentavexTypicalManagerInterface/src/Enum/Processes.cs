@@ -14,5 +14,6 @@ namespace Fentavex.TypicalManager.Interface.Enum
         CalculateProjectView = 5,
         // The name the menu executors use for opening a screen from the menu.
         Application_MenuSelection_Synchronization = OpenForm,
+        GenerateElectricalLocations = GenerateOutput,
     }
 }

@@ -11,5 +11,6 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Service.Enum
         Generate,
         // The name the client's menu uses for the same status.
         Recalculation = CalculateConfiguration,
+        GE_ExecutingGeneration = Generate,
     }
 }
