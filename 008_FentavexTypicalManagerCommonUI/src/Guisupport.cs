@@ -25,7 +25,9 @@ namespace Fentavex.TypicalManager.Common.UI
             MasterDetail, ProjectSettings, LibraryProductPage, ProductStructure,
             All, ChildForm, CurrentProject, EditIoFormatClientView, General, GridEditor, GridView, InstanceView, IoPanel,
             IoPosition, Library, LibraryDetail, Model, OneForm, PannelView, ProductView, Tree,
-            READONLY = ReadOnly, Readonly = ReadOnly, List = ListView, Detail = DetailView, MainForm = Main
+            Deployment, Edit, WorkingArea, EngineeringData, ArticleNaming, Normal,
+            READONLY = ReadOnly, Readonly = ReadOnly, List = ListView, Detail = DetailView, MainForm = Main,
+            None = NotDefined, PopupView = PopUp, MainView = Main
         };
 
         public enum Position

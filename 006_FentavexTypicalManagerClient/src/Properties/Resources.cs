@@ -21,9 +21,12 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Translate(this string name) => GetString(name);
 
+		internal static string Value(string name) => GetString(name);
+
 		internal static string TranslateMenu(this string name) => GetString(name);
 
 		internal static string GetLocalizedString(this string name) => GetString(name);
+		internal static string TranslateGuiString(this string name) => GetString(name);
 
 		internal static Bitmap button_48x48_TypMan => new Bitmap(48, 48);
 
@@ -82,6 +85,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string Button_SubProducts => T();
 
 		internal static string CaptionManufacturers => T();
+
+		internal static string Caption_ArticleSettings => T();
 
 		internal static string CaptionSelectionLists => T();
 

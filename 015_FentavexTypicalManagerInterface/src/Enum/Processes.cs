@@ -12,12 +12,12 @@ namespace Fentavex.TypicalManager.Interface.Enum
         OpenForm = 3,
         ImportExport = 4,
         CalculateProjectView = 5,
+        // Printing a rich-text document; no condition holds it back.
         WaitForDesignerOff = 6,
         // The name the menu executors use for opening a screen from the menu.
         Application_MenuSelection_Synchronization = OpenForm,
-        // Printing a rich-text document; no condition holds it back.
-        WaitForDesignerOff = 6,
         PrintDashBoard = PrintDashboard,
         GenerateOutPut = GenerateOutput,
+        GenerateElectricalLocations = GenerateOutput,
     }
 }

@@ -52,6 +52,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         Import = Importing,
         LoadData = Loading,
         LoadingData = Loading,
-        DividingIo = Divide
+        DividingIo = Divide,
+        Sync = Synchronizing
     }
 }

@@ -20,5 +20,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataTransferObjects
 	/// </summary>
 	public class AttributeDefinitionSubtypeDto
 	{
+		public AttributeIdentifierType UniqueIdentifier { get; set; }
+
+		public IAttributeLookUpItemList LookUpList { get; set; }
+
+		public string FilterString { get; set; }
 	}
 }

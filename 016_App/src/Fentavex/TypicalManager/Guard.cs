@@ -28,6 +28,7 @@ namespace Fentavex.TypicalManager
 		public static T EnsureArg<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T NotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T RequireArgumentNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T VerifyInput<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T CheckCast<T>(this object value) => (T)value;
 		public static bool Cast<T>(this object value, out T result) { result = value is T t ? t : default; return value is T; }
 		/// <summary>
@@ -59,6 +60,7 @@ namespace Fentavex.TypicalManager
 		public static bool IsNullOrEmpty<T>(this IEnumerable<T> items) => IsEmpty(items);
 		public static bool NotEmpty(this string value) => !string.IsNullOrEmpty(value);
 		public static bool NotNullNotEmpty(this string value) => !string.IsNullOrEmpty(value);
+		public static bool NotIsNullOrEmpty(this object value) => !string.IsNullOrEmpty(Convert.ToString(value));
 		public static string ToStr(this object value) => Convert.ToString(value);
 		public static bool EqualsAny(this string value, params string[] others) => others.Contains(value);
 		public static IEnumerable<T> EmptyIfNull<T>(this IEnumerable<T> items) => items ?? Enumerable.Empty<T>();

@@ -9,10 +9,10 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Service.Enum
         CalculateConfiguration,
         Import,
         Generate,
+        // Printing a report or document.
         Report,
         // The name the client's menu uses for the same status.
         Recalculation = CalculateConfiguration,
-        // Printing a report or document.
-        Report = 4,
+        GE_ExecutingGeneration = Generate,
     }
 }
