@@ -10,5 +10,10 @@ namespace Fentavex.TypicalManager.Common.UI
         public static DateTimeProvider Current { get; } = new DateTimeProvider();
 
         public DateTime Now => DateTime.Now;
+
+        /// <summary>
+        /// A date and time as the UI shows it: the user's culture, short form.
+        /// </summary>
+        public string ToDateTimeString(DateTime value) => value.ToString("g");
     }
 }

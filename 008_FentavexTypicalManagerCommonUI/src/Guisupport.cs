@@ -22,7 +22,11 @@ namespace Fentavex.TypicalManager.Common.UI
             GuiDocuments, Import, IoFormatGridTableView, ListView, Main, NotDefined, PopUp, Project,
             ProjectProductImportUserControl, ReportDefinition, SelectCompanyStandardUC, SelectPopUp, SelectSpareIo,
             SelectionListValueUC, Show, SingleEdit, SmallSelect, SubGrid, UserAttributeStatus, Global, READONLY = ReadOnly,
-            Readonly = ReadOnly, List = ListView
+            Readonly = ReadOnly, List = ListView,
+            // The names the client's R–Z controllers use.
+            Active, Attributes, ByTypicalTypeDocument, ChildForm, EditView, EntryLevel, LAU, Library, Model, MultipleFormNonSDI,
+            NoView, ParentForm, ProjectTree, PropertyManager, Quentis, SmallWindow, TypicalConfigurationViewElectrical, Update,
+            ValueSet, View, Zero, Detail = DetailView, Details = DetailView, Read = ReadOnly
         };
 
         public enum Position

@@ -5,6 +5,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Enum;
 using Fentavex.TypicalManager.Interface.PresentationLayer.Controllers;
 using Fentavex.TypicalManager.Utils;
 using Translator = Fentavex.TypicalManager.Client.Properties.Resources;
+using DateTime = Fentavex.TypicalManager.Common.UI.DateTimeProvider;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -19,7 +20,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// </summary>
         public bool IsActivityClaimed()
         {
-            var activity = GuiTeamwork.GetActiveAndValidActivity();
+            var activity = ServiceLocator.Get<IGuiTeamWorkService>().GetActiveAndValidActivity();
             if(activity == null || activity.TeamActivityStatus == TeamActivityStatus.Idle)
             {
                 return false;
@@ -29,7 +30,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         }
         private void ShowActivityClaimedForm(Interface.DataLayer.TeamActivityDto activity)
         {
-            var imageService = GuiObject.ResolveRequired<IImageService>();
+            var imageService = ServiceLocator.Get<IImageService>();
             var userName = activity.ActionByUser;
             // ModifiedOn is shown as the time the user took the activity.
             var userTime = DateTime.Current.ToDateTimeString(activity.ModifiedOn);

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Fentavex.TypicalManager.Client.Controllers.DataSource;
 using Fentavex.TypicalManager.Client.Interfaces;
+using GuiResources = Fentavex.TypicalManager.Client.Properties.Resources;
 using Fentavex.TypicalManager.Common;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;

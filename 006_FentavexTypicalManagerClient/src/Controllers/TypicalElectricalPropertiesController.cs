@@ -1,5 +1,6 @@
 using DevExpress.XtraGrid.Views.Grid;
 using Fentavex.TypicalManager.Client.Interfaces;
+using GuiResources = Fentavex.TypicalManager.Client.Properties.Resources;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;

@@ -4,6 +4,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using System.Collections.Generic;
     using Fentavex.TypicalManager.Client.Interfaces;
     using Fentavex.TypicalManager.Common.UI;
+    using ExceptionHandling = Fentavex.TypicalManager.Common.UI.Argument;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 
     internal abstract partial class TypicalPropertiesController<TTypical, TTemplateType> : PropertiesController<TTypical>, ITypicalPropertiesController<TTypical>

@@ -2,6 +2,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 {
     using Interface.BusinessLayer.BusinessObject;
     using Fentavex.TypicalManager.Client.Interfaces;
+    using ResourceCommon = Fentavex.TypicalManager.Client.Properties.Resources;
 
     /// <summary>
     /// SCADA variant. It supplies only the caption; the columns come from the SCADA display fields

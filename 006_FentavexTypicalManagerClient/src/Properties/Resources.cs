@@ -127,6 +127,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Caption_LibraryDetail => T();
 
+		internal static string Caption_LogicalTypicals => T();
+
 		internal static string Caption_MenuItem_LeftFixed => T();
 
 		internal static string Caption_MenuItem_NotFixed => T();

@@ -7,6 +7,8 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
     {
         None = 0,
         Horizontal = 1,
-        Vertical = 2
+        Vertical = 2,
+        // The name the typical configuration uses for an unset direction.
+        Undefined = None
     }
 }

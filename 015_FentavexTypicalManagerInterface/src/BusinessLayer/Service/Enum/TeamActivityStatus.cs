@@ -11,5 +11,8 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Service.Enum
         Generate,
         // The name the client's menu uses for the same status.
         Recalculation = CalculateConfiguration,
+        // The names the client's controllers use.
+        Idle = None,
+        Generating = Generate,
     }
 }
