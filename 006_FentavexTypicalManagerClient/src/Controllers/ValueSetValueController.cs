@@ -16,6 +16,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Utils;
+using UIResourceManager = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -32,6 +33,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// handlers read it, and it is cleared once the dialog returns.
         /// </summary>
         private IAttributeBase fKeyAttribute;
+
+        private IValueSetService fValueSetService;
 
         #endregion vars
         #region constructors

@@ -19,6 +19,8 @@ using Interfaces;
 using UserControls.ToolTip;
 using Utils;
 using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Client.ClientEntity;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
@@ -97,7 +99,7 @@ internal partial class ValueSetViewerController : BaseController, IValueSetViewe
 
             // Identifies the hovered cell. For example, row handle 3 and field "Range" give
             // "3Range", so the tooltip changes when the mouse moves to another cell.
-            object cellInfo = hitInfo.RowHandle.ToString() + hitInfo.Column.FieldName;
+            string cellInfo = hitInfo.RowHandle.ToString() + hitInfo.Column.FieldName;
             GuiToolTipPresenter guiToolTipPresenter = new GuiToolTipPresenter();
             e.Info = guiToolTipPresenter.GetToolTipControlInfo(cellInfo, attribute);
         }
@@ -124,7 +126,7 @@ internal partial class ValueSetViewerController : BaseController, IValueSetViewe
             fColumnInformationDictionary.TryGetValue(fieldName,
                 out ValueSetAttributeColumnInformation columnInformation))
         {
-            return valueSetAttr.GetAttributeByValueSetAttribute(
+            return valueSetAttr.FindAttributeByManufacturer(
                 columnInformation.ValueSetAttribute.Name,
                 columnInformation.ManufacturerName);
         }

@@ -5,6 +5,8 @@ namespace Fentavex.TypicalManager.Services
 {
     internal partial class CurrentUserContext : IUserService
     {
+        public Interface.BusinessLayer.Enum.ApplicationLevel ApplicationLevel => CurrentApplicationLevel;
+
         public User GetLoginUserByWindowsUserName(string userName) => FindUser(userName);
 
         public User GetLoginUserByUserName(string userName, string password) => FindUserByCredentials(userName, password);

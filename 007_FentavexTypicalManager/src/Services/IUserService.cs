@@ -12,6 +12,8 @@ namespace Fentavex.TypicalManager
     {
         ApplicationLevel CurrentApplicationLevel { get; }
 
+        ApplicationLevel ApplicationLevel { get; }
+
         User GetLoginUserByWindowsUserName(string userName);
 
         User GetLoginUserByUserName(string userName, string password);

@@ -37,5 +37,10 @@ namespace Fentavex.TypicalManager
         void ChangeValueSetAttributeValueFormulaDependable(ValueSetAttribute valueSetAttribute, IAttributeBase keyAttribute);
 
         void UnlinkValueSetValueFromAttribute(IAttributeBase attribute);
+
+        /// <summary>
+        /// The row of the attribute's module's value set that the module's key attributes select.
+        /// </summary>
+        IValueSetAttribute GetValueSetAttributeValue(IAttributeBase attribute);
     }
 }

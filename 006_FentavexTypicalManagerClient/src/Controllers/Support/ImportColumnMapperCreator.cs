@@ -6,6 +6,7 @@ using Fentavex.TypicalManager.Interface.ImportExport;
 using Fentavex.TypicalManager.Interface.Utils;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
 using Fentavex.TypicalManager.Utils;
+using Fentavex.TypicalManager.Utils.Extensions;
 
 namespace Fentavex.TypicalManager.Client.Controllers.Support
 {

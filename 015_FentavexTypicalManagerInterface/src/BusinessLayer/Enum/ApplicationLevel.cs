@@ -12,6 +12,10 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         /// <summary>
         /// The screens that belong to no other level (the general menu items).
         /// </summary>
-        ClientSpecific
+        ClientSpecific,
+        /// <summary>
+        /// The user's level at which the value-set viewer shows every manufacturer's columns.
+        /// </summary>
+        Client
     }
 }

@@ -18,5 +18,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         Selectable,
         ValueAttribute,
         ValueSetKeyAttribute,
+        // The value-set viewer's name for the columns of a manufacturer group.
+        Attribute = ManufacturerGroup,
     }
 }

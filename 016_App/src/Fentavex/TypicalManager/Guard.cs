@@ -22,6 +22,7 @@ namespace Fentavex.TypicalManager
 		public static T EnsureArgIsNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T MustNotBeNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T BeNotNull<T>(T value, string name) => ArgumentNotNull(value, name);
+		public static T NotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T CheckCast<T>(this object value) => (T)value;
 		public static T AssertConstructorParameter<T>(this T value, string name) => ArgumentNotNull(value, name);
 
@@ -34,6 +35,7 @@ namespace Fentavex.TypicalManager
 		public static bool IsEmpty<T>(this IEnumerable<T> items) => items == null || !items.Any();
 		public static bool NotEmpty(this string value) => !string.IsNullOrEmpty(value);
 		public static bool NotNullNotEmpty(this string value) => !string.IsNullOrEmpty(value);
+		public static bool IsBoolean(this string value) => bool.TryParse(value, out _);
 		public static string ToStr(this object value) => Convert.ToString(value);
 		public static string StripHtmlTags(this string value) => value == null ? null : Regex.Replace(value, "<[^>]*>", string.Empty);
 	}
