@@ -81,7 +81,7 @@ internal partial class TypicalVariableAttributeStatusController : BaseController
         {
             if (typical != null)
             {
-                IModuleBase module = typical.GetParentModuleBase();
+                IModuleBase module = typical.GetModule();
 
                 // Select is deferred, so the status and match lookups run when AddRange enumerates
                 // it. The module's attribute list is copied again for each variable.
@@ -193,9 +193,9 @@ internal partial class TypicalVariableAttributeStatusController : BaseController
     {
         e.ColumnSortings = new Dictionary<string, ColumnSortOrder>
         {
-            { FieldName<TypicalVariableDto>.Of<string>(x => x.ModuleName), ColumnSortOrder.Ascending },
-            { FieldName<TypicalVariableDto>.Of<string>(x => x.TypicalName), ColumnSortOrder.Ascending },
-            { FieldName<TypicalVariableDto>.Of<string>(x => x.Name), ColumnSortOrder.Ascending }
+            { Reflection.GetMemberName<TypicalVariableDto, string>(x => x.ModuleName), ColumnSortOrder.Ascending },
+            { Reflection.GetMemberName<TypicalVariableDto, string>(x => x.TypicalName), ColumnSortOrder.Ascending },
+            { Reflection.GetMemberName<TypicalVariableDto, string>(x => x.Name), ColumnSortOrder.Ascending }
         };
     }
 }

@@ -409,7 +409,7 @@ namespace Fentavex.TypicalManager.Client.Utils
 		/// A hidden column is also removed from the customization form and the expression editor,
 		/// so the user cannot bring it back. An unknown field name does nothing.
 		/// </summary>
-		public static void ChangeColumnVisibility(GridView gridView, bool visible, string fieldName)
+		public static void ChangeColumnVisibility(this GridView gridView, bool visible, string fieldName)
 		{
 			gridView.BeginUpdate();
 			GridColumn column = gridView.Columns.ColumnByFieldName(fieldName);
