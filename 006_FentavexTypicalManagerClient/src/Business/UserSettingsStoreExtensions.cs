@@ -18,6 +18,12 @@ namespace Fentavex.TypicalManager.Client.Business
 
         public static void SetSetting(this IUserSettingsStore store, string name, string value) => store.SetSettingText(name, value);
 
+        public static string GetUserSetting(this IUserSettingsStore store, string name) => store.GetSettingValue(name);
+
+        public static void SetUserSetting(this IUserSettingsStore store, string name, string value) => store.SetSettingText(name, value);
+
+        public static void StoreUserSetting(this IUserSettingsStore store, string name, string value) => store.SetSettingText(name, value);
+
         public static IEnumerable<UserSetting> GetSettings(this IUserSettingsStore store, string name, Session session, string control, string form)
             => store.FindSettings(name, session, control, form);
 

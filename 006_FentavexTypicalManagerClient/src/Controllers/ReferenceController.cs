@@ -13,7 +13,6 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Fentavex.TypicalManager.Common.UI;
     using Fentavex.TypicalManager.Common.UI.Events;
     using static Fentavex.TypicalManager.Common.UI.GuiSupport;
-    using Fentavex.TypicalManager.ControlCenter.Client.Controllers;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
     using Fentavex.TypicalManager.Interface.Enum;
 

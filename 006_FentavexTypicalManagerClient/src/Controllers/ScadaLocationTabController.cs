@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using Fentavex.TypicalManager.Client.Business;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI.Enums;
@@ -29,8 +30,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         protected override IEnumerable<string> GetManufacturers()
         {
-            // Manufacturers are the names of the plugin module settings returned by GetByMajor.
-            return BusinessServices.PluginModuleSetting.GetByMajor().Select(pluginModuleSetting => pluginModuleSetting.Name);
+            // Manufacturers are the names of the SCADA software plugin module settings.
+            return BusinessServices.PluginModuleSetting.LoadScadaSoftware().Select(pluginModuleSetting => pluginModuleSetting.Name);
         }
 
         protected override List<KeyValuePair<string, Image>> GetImages() => ImageService.GetImageList(new[]

@@ -11,6 +11,8 @@ using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Services;
 using static Fentavex.TypicalManager.Client.UserControls.TabViewUC;
+using Fentavex.TypicalManager.Utils.Extensions;
+using Localize = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

@@ -16,6 +16,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Utils.Exceptions;
 using Fentavex.TypicalManager.Client.Utils;
+using static Fentavex.TypicalManager.Client.Utils.ApplicationSettingGroups;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

@@ -20,6 +20,7 @@ namespace Fentavex.TypicalManager
 		public static T CannotBeNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T CheckForNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T EnsureArgIsNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T EnsureNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T MustNotBeNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T BeNotNull<T>(T value, string name) => ArgumentNotNull(value, name);
 		public static T NotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
@@ -37,6 +38,7 @@ namespace Fentavex.TypicalManager
 		public static bool NotNullNotEmpty(this string value) => !string.IsNullOrEmpty(value);
 		public static bool IsBoolean(this string value) => bool.TryParse(value, out _);
 		public static string ToStr(this object value) => Convert.ToString(value);
+		public static string AsString(this object value) => ToStr(value);
 		public static string StripHtmlTags(this string value) => value == null ? null : Regex.Replace(value, "<[^>]*>", string.Empty);
 	}
 }
