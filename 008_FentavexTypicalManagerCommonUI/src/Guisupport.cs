@@ -26,8 +26,13 @@ namespace Fentavex.TypicalManager.Common.UI
             All, ChildForm, CurrentProject, EditIoFormatClientView, General, GridEditor, GridView, InstanceView, IoPanel,
             IoPosition, Library, LibraryDetail, Model, OneForm, PannelView, ProductView, Tree,
             Deployment, Edit, WorkingArea, EngineeringData, ArticleNaming, Normal,
+            // The names the client's R–Z controllers use.
+            Active, Attributes, ByTypicalTypeDocument, EditView, EntryLevel, LAU, MultipleFormNonSDI,
+            NoView, ParentForm, ProjectTree, PropertyManager, Quentis, SmallWindow, TypicalConfigurationViewElectrical, Update,
+            ValueSet, View, Zero,
             READONLY = ReadOnly, Readonly = ReadOnly, List = ListView, Detail = DetailView, MainForm = Main,
-            None = NotDefined, PopupView = PopUp, MainView = Main
+            None = NotDefined, PopupView = PopUp, MainView = Main,
+            Details = DetailView, Read = ReadOnly
         };
 
         public enum Position

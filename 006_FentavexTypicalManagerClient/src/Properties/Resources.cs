@@ -143,6 +143,7 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string Caption_LibraryDetail => T();
 
 		internal static string Caption_Logical => T();
+		internal static string Caption_LogicalTypicals => T();
 
 		internal static string Caption_MenuItem_LeftFixed => T();
 

@@ -28,5 +28,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         BranchAttachmentFieldText = ManufacturerGroup,
         // The name the value set configuration form uses for the manufacturer group filter.
         Manufacturer = ManufacturerGroup,
+        // The value-set viewer's name for the columns of a manufacturer group.
+        Attribute = ManufacturerGroup,
     }
 }

@@ -20,6 +20,7 @@ namespace Fentavex.TypicalManager
 		public static T CannotBeNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T CheckForNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T EnsureArgIsNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T EnsureNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T MustNotBeNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T ThrowIfNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T BeNotNull<T>(T value, string name) => ArgumentNotNull(value, name);
@@ -72,6 +73,8 @@ namespace Fentavex.TypicalManager
 			foreach (var item in items)
 				action(item);
 		}
+		public static bool IsBoolean(this string value) => bool.TryParse(value, out _);
+		public static string AsString(this object value) => ToStr(value);
 		public static string StripHtmlTags(this string value) => value == null ? null : Regex.Replace(value, "<[^>]*>", string.Empty);
 	}
 }

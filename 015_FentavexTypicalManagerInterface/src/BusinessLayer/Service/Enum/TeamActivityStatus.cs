@@ -14,5 +14,8 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Service.Enum
         // The name the client's menu uses for the same status.
         Recalculation = CalculateConfiguration,
         GE_ExecutingGeneration = Generate,
+        // The names the client's controllers use.
+        Idle = None,
+        Generating = Generate,
     }
 }
