@@ -44,13 +44,13 @@ namespace TypicalManager.UnitTesting.Client
         {
             using (var form = new TMWaitForm())
             {
-                var states = new List<string>();
+                var states = new List<CancelStatus>();
                 form.ProcessCommand(WaitFormCommand.CancelButtonIsVisible, true);
                 form.ProcessCommand(WaitFormCommand.CancelButtonConfirm, false);
-                form.ProcessCommand(WaitFormCommand.CancelButtonPressedDelegate, (EventHandler)((s, e) => states.Add(((CancelStatusEventArgs)e).Status.ToString())));
+                form.ProcessCommand(WaitFormCommand.CancelButtonPressedDelegate, (EventHandler)((s, e) => states.Add(((CancelStatusEventArgs)e).Status)));
                 var cancel = form.Controls.OfType<SimpleButton>().Single();
                 typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cancel, new object[] { EventArgs.Empty });
-                Assert.Equal(new[] { "Waiting", "Canceled" }, states);
+                Assert.Equal(new[] { CancelStatus.Waiting, CancelStatus.Canceled }, states.ToArray());
             }
         }
     }
