@@ -8,6 +8,9 @@ using Fentavex.TypicalManager.Common.UI.Events;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Services;
+using LangDictionary = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -16,6 +19,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
         public ScadaTemplateTypeController(GuiView view) : base(view)
         {
         }
+
+        private static ITemplateTypeManager<ITemplateTypeScada> TemplateTypeScadaManager => ServiceLocator.Get<ITemplateTypeManager<ITemplateTypeScada>>();
 
         private List<GridField> GetDisplayFieldsScadaTemplateTypes()
         {
@@ -50,7 +55,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         public override void DoAddBase(IFentavexBase fentavexObject)
         {
             // Any object that is not a TemplateTypeScada reaches Add as null.
-            TemplateTypeScadaManager.Add(fentavexObject as TemplateTypeScada);
+            TemplateTypeScadaManager.SaveTemplateType(fentavexObject as TemplateTypeScada);
         }
 
         protected internal override void ReloadData()
