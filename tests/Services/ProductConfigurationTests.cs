@@ -3,12 +3,14 @@ using System.Linq;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
 using Fentavex.TypicalManager;
+using Fentavex.TypicalManager.Api;
 using Fentavex.TypicalManager.BusinessLayer;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Interface.DataLayer;
 using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.Utils.IoC;
 using Ninject;
@@ -42,7 +44,6 @@ namespace TypicalManager.UnitTesting.Services
                 var library = new LibraryProduct(uow) { ProductDefinition = product };
                 standard.LibraryProducts.Add(library);
                 var dataService = ServiceLocator.Resolve<IDataService>();
-                var provider = dataService.RootDerivedProvider;
 
                 using (var configurator = (ProductConfigurator)ServiceLocator.Singleton.Get<IProductConfigurationService>(new ConstructorArgument("session", uow),
                     new ConstructorArgument("companyStandard", standard), new ConstructorArgument("dataService", dataService)))
@@ -68,10 +69,54 @@ namespace TypicalManager.UnitTesting.Services
 
                     configurator.ResetConfiguration(configuration, motor, none);
                     Assert.Empty(configurator.GetSettingTypes(configuration, motor));
-                    Assert.NotSame(provider, dataService.RootDerivedProvider);
                 }
-                Assert.Same(provider, ServiceLocator.Resolve<IDataService>().RootDerivedProvider);
             }
+        }
+
+        [Fact]
+        public void AConfigurationOpenedByOneUserIsShownInUseToAnotherUntilItIsGivenBack()
+        {
+            ApiDependencyContainer.Instance.SetupApiDependencies();
+            var login = new Login();
+            var dataService = ServiceLocator.Resolve<IDataService>();
+            dataService.CreateDatabase(login);
+            dataService.TrySetDatabaseConnection(login);
+            var loggedIn = ApplicationContext.Instance.LoggedIn;
+            using (var uow = dataService.CreateUnitOfWork())
+            {
+                var anna = new User(uow) { UserName = "anna", Enabled = true };
+                var library = new LibraryProduct(uow);
+                uow.CommitChanges();
+                var first = ServiceLocator.Resolve<ILibraryProductManager>();
+                var second = ServiceLocator.Resolve<ILibraryProductManager>();
+                loggedIn.Id = anna.GlobalId;
+                first.Attach(library);
+
+                loggedIn.Id = Guid.NewGuid();
+                Assert.Equal("anna", second.GetProductKey(library));
+                Assert.NotNull(second.Validate(library));
+
+                loggedIn.Id = anna.GlobalId;
+                Assert.Empty(first.GetProductKey(library));
+                first.Refresh();
+                loggedIn.Id = Guid.NewGuid();
+                Assert.Null(second.Validate(library));
+            }
+        }
+
+        private sealed class Login : IDatabaseConnectionLogin
+        {
+            public bool IsAuthenticationModeWindows => true;
+            public string ServerName => "(local)";
+            public string DatabaseName { get; } = "P4dLock" + Guid.NewGuid();
+            public string UserName => "anna";
+            public string SqlUserName => null;
+            public string UserPassword => null;
+            public string SqlUserPassword => null;
+            public bool IsIndirectLogin => false;
+            public string LicenseKey => "KEY-1";
+            public DateTime LoginTime => DateTime.Now;
+            public LoginResult LoginResult => default;
         }
     }
 }

@@ -45,6 +45,8 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IFilteredTemplateProvider>().To<CompanyStandardHost>();
 
             // Product configuration
+            Bind<ILibraryProductService>().To<SelectionCacheProvider>();
+            Bind<ILibraryProductManager>().To<LibraryProductTracker>();
             Bind<IProductConfigurationSettings>().To<ProductConfigurationSettings2>();
             Bind<IProductConfigurationBuilder>().To<GlobalIdResolver>();
             Bind<ILibraryProductConfiguration>().To<LibraryProductConfiguration>();

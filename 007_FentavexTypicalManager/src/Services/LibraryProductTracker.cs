@@ -3,7 +3,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 
 namespace Fentavex.TypicalManager.Services
 {
-    internal sealed class LibraryProductTracker : ILibraryProductManager
+    internal sealed partial class LibraryProductTracker : ILibraryProductManager
     {
         readonly Lazy<ILibraryProductService> m_LibraryProductService;
         ILibraryProduct m_LibraryProduct;

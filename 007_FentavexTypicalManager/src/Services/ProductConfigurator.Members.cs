@@ -15,26 +15,17 @@ namespace Fentavex.TypicalManager.Services
 {
     /// <summary>
     /// The configurator's work in its unit of work: attributes of the company standard, the product
-    /// configurations of its library products, and a cache of derived products that the data
-    /// service uses while the configurator lives.
+    /// configurations of its library products, and a cache of their derived products.
     /// </summary>
     public sealed partial class ProductConfigurator
     {
-        IRootDerivedProvider fPreviousProvider;
-
+        /// <summary>
+        /// Builds the cache of the company standard's derived products for this unit of work.
+        /// </summary>
         void ResetSession(UnitOfWork session)
-        {
-            fPreviousProvider = DataService.RootDerivedProvider;
-            CurrentMigrationRootDerivedProvider = new RootDerivedCache(session, CompanyStandard) { IsCacheEnabled = true };
-            DataService.RootDerivedProvider = CurrentMigrationRootDerivedProvider;
-        }
+            => CurrentMigrationRootDerivedProvider = new RootDerivedCache(session, CompanyStandard) { IsCacheEnabled = true };
 
-        void ResetSession()
-        {
-            if (fPreviousProvider != null && DataService.RootDerivedProvider == CurrentMigrationRootDerivedProvider)
-                DataService.RootDerivedProvider = fPreviousProvider;
-            fPreviousProvider = null;
-        }
+        void ResetSession() => CurrentMigrationRootDerivedProvider?.Clear();
 
         public IAttributeGroup CreateAttributeGroup(ICompanyStandard company, string name)
             => new AttributeGroup(Session) { Name = name, CompanyStandard = (CompanyStandard)company };

@@ -1,6 +1,6 @@
 namespace Fentavex.TypicalManager.Services
 {
-  internal class SelectionCacheProvider : ILibraryProductService
+  internal partial class SelectionCacheProvider : ILibraryProductService
   {
     /// <summary>
     /// Holds the services that this provider resolves.
