@@ -43,6 +43,9 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ITemplateTypeManager<ITemplateTypeScada>>().To<ScadaTemplateTypeLinker>();
             Bind<ITemplateTypeManager<IDocumentType>, IDocumentTypeLocationProvider>().To<DocumentTypeTemplates>();
             Bind<IFilteredTemplateProvider>().To<CompanyStandardHost>();
+            Bind<IProductStructureQuery>().To<ProjectServiceProvider>();
+            Bind<ISessionDataAccess>().To<NonLockingDerivedPolicy>();
+            Bind<ITypicalElectricalService>().To<TypicalSelectionSyncService>();
 
             // Product configuration
             Bind<ILibraryProductService>().To<SelectionCacheProvider>();
