@@ -44,6 +44,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ITemplateTypeManager<IDocumentType>, IDocumentTypeLocationProvider>().To<DocumentTypeTemplates>();
             Bind<IFilteredTemplateProvider>().To<CompanyStandardHost>();
             Bind<IProductStructureQuery>().To<ProjectServiceProvider>();
+            Bind<IProductInterfaceService>().To<SelectionProductService>();
             Bind<ISessionDataAccess>().To<NonLockingDerivedPolicy>();
             Bind<ITypicalElectricalService>().To<TypicalSelectionSyncService>();
 

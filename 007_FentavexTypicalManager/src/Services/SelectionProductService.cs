@@ -3,7 +3,7 @@ namespace Fentavex.TypicalManager.Services
     /// <summary>
     /// Serves IProductInterfaceService; adds nothing beyond TypicalServiceBase.
     /// </summary>
-    internal sealed class SelectionProductService : TypicalServiceBase, IProductInterfaceService
+    internal sealed partial class SelectionProductService : TypicalServiceBase, IProductInterfaceService
     {
         public SelectionProductService()
         {

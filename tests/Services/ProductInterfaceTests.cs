@@ -1,0 +1,43 @@
+using System;
+using DevExpress.Xpo;
+using DevExpress.Xpo.DB;
+using Fentavex.TypicalManager;
+using Fentavex.TypicalManager.BusinessLayer;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Services;
+using Fentavex.TypicalManager.Utils.IoC;
+using Xunit;
+
+namespace TypicalManager.UnitTesting.Services
+{
+    public class ProductInterfaceTests
+    {
+        [Fact]
+        public void ProductsSelectAnInterfaceAndOneSelectionTakesItsValuesFromAnotherButNotInACircle()
+        {
+            DependencyContainer.Instance.SetupDependencies(false, true);
+            DependencyContainer.Instance.LoadSingleModule(new DependencyModuleBusiness());
+            var service = ServiceLocator.Resolve<IProductInterfaceService>();
+            using (var uow = new UnitOfWork(XpoDefault.GetDataLayer(MSSqlConnectionProvider.GetConnectionString("(local)", "P4dPi" + Guid.NewGuid()), AutoCreateOption.DatabaseAndSchema)))
+            {
+                var flange = new ProductInterface(uow) { Name = "Flange" };
+                flange.ProductInterfaceAttributes.Add(new ProductInterfaceAttribute(uow) { Name = "DN" });
+                var pump = new Product(uow) { Id = "PUMP" };
+                var pipe = new Product(uow) { Id = "PIPE" };
+                var onPump = (SelectionProductInterface)service.CreateSelectionInterface(flange);
+                var onPipe = (SelectionProductInterface)service.CreateSelectionInterface(flange);
+                pump.SelectionProductInterfaces.Add(onPump);
+                pipe.SelectionProductInterfaces.Add(onPipe);
+                uow.CommitChanges();
+
+                Assert.Single(onPump.SelectionProductInterfaceAttributes);
+                Assert.Equal(new[] { pump, pipe }, service.GetProducts(flange));
+                service.LinkSelection(onPipe, onPump);
+                Assert.Same(flange, service.GetBaseProductInterface(onPipe));
+                Assert.False(service.CanLinkSelection(onPump, onPipe, out var circle));
+                Assert.NotNull(circle);
+                Assert.False(service.CanLinkSelection(onPump, service.CreateSelectionInterface(new ProductInterface(uow)), out _));
+            }
+        }
+    }
+}
