@@ -64,9 +64,9 @@ namespace TypicalManager.UnitTesting.Services
 
         protected override string TypeLabel => "Card";
 
-        protected override bool CanLink2(LinkRack owner, ILinked link) => !((LinkCard)link).IsFixed;
+        protected override bool CanLink2(LinkRack owner, ILinked link) => false;
 
-        protected override IList<ILinked> FilterLinks(LinkRack owner, IList<LinkCard> links) => links.Where(c => c.Rack != owner).Cast<ILinked>().ToList();
+        protected override IList<ILinked> FilterLinks(LinkRack owner, IList<LinkCard> links) => links.Where(c => !c.IsFixed && c.Rack != owner).Cast<ILinked>().ToList();
 
         protected override XPBaseCollection GetChildCollection(LinkRack owner) => owner.Cards;
 
@@ -139,6 +139,24 @@ namespace TypicalManager.UnitTesting.Services
                 Assert.Same(linked[0], fLinker.UnLink(module, linked[0]));
                 Assert.Null(linked[0].ModuleSoftware);
                 Assert.Same(linked[1], module.SelectionTypicalLogicals.Single());
+            }
+        }
+
+        [Fact]
+        public void AProductsElectricalModuleIsLinkedToItsIoModule()
+        {
+            using (var uow = new UnitOfWork(fLayer))
+            {
+                var product = new Product(uow) { Id = "PUMP" };
+                var io = new ModuleIo(uow);
+                var motor = new ModuleElectrical(uow);
+                product.ModuleIos.Add(io);
+                product.ModuleElectricals.Add(motor);
+
+                Assert.Same(motor, fLinker.Link(io, (ILinked)motor));
+                Assert.Same(io, motor.ModuleIo);
+                Assert.Same(motor, fLinker.UnLink(io, motor));
+                Assert.Null(motor.ModuleIo);
             }
         }
 

@@ -8,12 +8,12 @@ namespace Fentavex.TypicalManager.Services
 {
     internal partial class DocumentProjectRule
     {
-        protected override bool CanLink2(Project owner, ILinked link) => !((Document)link).IsFixed;
+        protected override bool CanLink2(Project owner, ILinked link) => false;
 
         /// <summary>
-        /// Documents already in the project are not linked again.
+        /// Fixed documents and those already in the project are not linked.
         /// </summary>
-        protected override IList<ILinked> FilterLinks(Project owner, IList<Document> links) => links.Where(d => d.Project != owner).Cast<ILinked>().ToList();
+        protected override IList<ILinked> FilterLinks(Project owner, IList<Document> links) => links.Where(d => !d.IsFixed && d.Project != owner).Cast<ILinked>().ToList();
 
         protected override XPBaseCollection GetChildCollection(Project owner) => owner.Documents;
 

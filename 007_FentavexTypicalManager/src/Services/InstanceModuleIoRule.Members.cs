@@ -10,13 +10,13 @@ namespace Fentavex.TypicalManager.Services
 {
     internal partial class InstanceModuleIoRule
     {
-        protected override bool CanLink2(IPanel owner, ILinked link) => !((InstanceModuleIo)link).IsLocked;
+        protected override bool CanLink2(IPanel owner, ILinked link) => false;
 
         /// <summary>
-        /// Module IOs already on the panel are not linked again.
+        /// Locked module IOs and those already on the panel are not linked.
         /// </summary>
         protected override IList<ILinked> FilterLinks(IPanel owner, IList<InstanceModuleIo> links)
-            => links.Where(l => Stored(l).Panel != owner).Cast<ILinked>().ToList();
+            => links.Where(l => !l.IsLocked && Stored(l).Panel != owner).Cast<ILinked>().ToList();
 
         protected override XPBaseCollection GetChildCollection(IPanel owner) => ((Panel)owner).InstanceModuleIos;
 

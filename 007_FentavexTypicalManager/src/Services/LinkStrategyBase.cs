@@ -39,7 +39,10 @@ namespace Fentavex.TypicalManager.Services
             if (SequenceEnabled) (link as FentavexOid)?.SetSequenceNumber(sequence);
         }
 
-        protected virtual bool CanLink2(ILinkedOwner owner, ILinked link) => true;
+        /// <summary>
+        /// True admits a link on its own; otherwise the links that FilterLinks keeps are admitted.
+        /// </summary>
+        protected virtual bool CanLink2(ILinkedOwner owner, ILinked link) => false;
 
         protected virtual void OnLinksChanged(ILinkedOwner owner, IList<ILinked> links, IList<ILinked> results)
         {
@@ -74,7 +77,7 @@ namespace Fentavex.TypicalManager.Services
                 FailureMessage = MessageCatalog.Lookup("Keine Zuordnung möglich, Objekt ungültig!");
                 return false;
             }
-            return linkedList.All(l => CanLink2(owner, l)) && !IsFailure && FilterLinks(owner, linkedList).Count > 0;
+            return linkedList.All(l => CanLink2(owner, l)) || FilterLinks(owner, linkedList).Count > 0 && !IsFailure;
         }
 
         public ILinked Link(ILinkedOwner owner, ILinked linked) => LinkAt(owner, new List<ILinked> { linked }, -1).FirstOrDefault();

@@ -26,9 +26,9 @@ namespace Fentavex.TypicalManager.Services
 
         protected override string TypeLabel => Detail;
 
-        protected override bool CanLink2(TModule owner, ILinked link) => !owner.IsDeleted && link is TypicalSoftware;
+        protected override bool CanLink2(TModule owner, ILinked link) => false;
 
-        protected override IList<ILinked> FilterLinks(TModule owner, IList<TypicalSoftware> links) => links.Cast<ILinked>().ToList();
+        protected override IList<ILinked> FilterLinks(TModule owner, IList<TypicalSoftware> links) => owner.IsDeleted ? new List<ILinked>() : links.Cast<ILinked>().ToList();
 
         protected override XPBaseCollection GetChildCollection(TModule owner) => owner.SelectionTypicalSoftwares;
 
