@@ -44,8 +44,14 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ITemplateTypeManager<ITemplateTypeScada>>().To<ScadaTemplateTypeLinker>();
             Bind<ITemplateTypeManager<IDocumentType>, IDocumentTypeLocationProvider>().To<DocumentTypeTemplates>();
             Bind<IFilteredTemplateProvider>().To<CompanyStandardHost>();
+            Bind<IProductStructureQuery>().To<ProjectServiceProvider>();
+            Bind<IProductInterfaceService>().To<SelectionProductService>();
+            Bind<ISessionDataAccess>().To<NonLockingDerivedPolicy>();
+            Bind<ITypicalElectricalService>().To<TypicalSelectionSyncService>();
 
             // Product configuration
+            Bind<ILibraryProductService>().To<SelectionCacheProvider>();
+            Bind<ILibraryProductManager>().To<LibraryProductTracker>();
             Bind<IProductConfigurationSettings>().To<ProductConfigurationSettings2>();
             Bind<IProductConfigurationBuilder>().To<GlobalIdResolver>();
             Bind<ILibraryProductConfiguration>().To<LibraryProductConfiguration>();
