@@ -79,10 +79,10 @@ namespace Fentavex.TypicalManager.Client.TreeView
 
             // If no unique nestable offers the active interface, the tree gets no roots. If one
             // does, every unique nestable is listed, including those that do not offer it.
-            if (!root.Nestables().NestablesUnique().Any(x =>
+            if (!root.GetAllNodesDown().NestablesUnique().Any(x =>
                     x.ProductDefinition.SelectionProductInterfaces.Any(y => y.ProductInterface == ProductInterface)))
                 return null;
-            return root.Nestables().NestablesUnique().ToList();
+            return root.GetAllNodesDown().NestablesUnique().ToList();
         }
     }
 }
