@@ -18,6 +18,9 @@ namespace Fentavex.TypicalManager.Interface.Enum
 		TemplateElectrical,
 		TemplateLogical,
 		TemplateScada,
-		TemplateDocument
+		TemplateDocument,
+		// The engineering data source's name for a product row of the hardware (logical) side.
+		ProductLogical,
+		ModulIo = ModuleIo
 	}
 }

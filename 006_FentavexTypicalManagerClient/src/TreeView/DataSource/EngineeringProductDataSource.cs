@@ -361,7 +361,7 @@ namespace Fentavex.TypicalManager.Client.TreeView.DataSource
             if (attributes.TryGetValue(attributeName, out var attribute)
                 && attribute is ISelectableInstance instance)
             {
-                if (ConfigBase.WrapperPlugin.AttributesAreConfigurable && 
+                if (TypicalManager.Services.ApplicationContext.Instance.AttributesAreConfigurable && 
                     !TeamItemService.IsReferenced(instance))
                 {
                     return null;

@@ -7,7 +7,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// The instance of an attribute that takes over the value of another attribute (of the project, panel,
     /// location, tag, ...); it keeps the value taken over as its text.
     /// </summary>
-    internal abstract class InstanceAttributeTakeOver : InstanceAttribute, IAttributeTakeOver
+    public abstract class InstanceAttributeTakeOver : InstanceAttribute, IAttributeTakeOver
     {
         protected InstanceAttributeTakeOver(IInstanceAttribute dataEntity) : base(dataEntity.AttributeBase, dataEntity) { }
 

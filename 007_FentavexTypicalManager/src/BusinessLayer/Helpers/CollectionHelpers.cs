@@ -22,7 +22,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		/// <summary>
 		/// Depth first, each item before its children.
 		/// </summary>
-		public static IEnumerable<T> Traverse<T>(IEnumerable<T> items, Func<T, IEnumerable<T>> children)
+		public static IEnumerable<T> Traverse<T>(this IEnumerable<T> items, Func<T, IEnumerable<T>> children)
 		{
 			foreach (var item in items)
 			{

@@ -17,6 +17,12 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         TemplateScada = 7,
         TemplateDocument = 8,
         Product = 9,
-        ModuleIo = 10
+        ModuleIo = 10,
+
+        // The engineering data source's names for the same kinds (software templates are served
+        // by the electrical ones there).
+        Products = Product, ModuleIos = ModuleIo,
+        ModuleLogicals = ModuleLogical, ModuleScadas = ModuleScada, ModuleElectricals = ModuleElectrical, ModuleDocuments = ModuleDocument,
+        TemplateSoftwares = TemplateElectrical, TemplateSoftwareLogicals = TemplateLogical, TemplateSoftwareScadas = TemplateScada, TemplateSoftwareDocuments = TemplateDocument
     }
 }

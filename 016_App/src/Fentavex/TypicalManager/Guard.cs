@@ -19,10 +19,12 @@ namespace Fentavex.TypicalManager
 		public static T ArgNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T CannotBeNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T CheckForNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T CheckForNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T EnsureArgIsNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T MustNotBeNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T BeNotNull<T>(T value, string name) => ArgumentNotNull(value, name);
 		public static T CheckCast<T>(this object value) => (T)value;
+		public static T CheckCast<T>(this object value, bool allowNull) => Cast<T>(value, allowNull);
 		public static bool Cast<T>(this object value, out T result) { result = value is T t ? t : default; return value is T; }
 		/// <summary>
 		/// A value that is not a T gives default when allowNull, else throws InvalidCastException.
