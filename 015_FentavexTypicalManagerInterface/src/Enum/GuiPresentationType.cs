@@ -22,6 +22,9 @@ namespace Fentavex.TypicalManager.Interface.Enum
 		// The I/O panel's rows: an area, an area of an XML list, a device.
 		Area,
 		AreaInXmlList,
-		Device
+		Device,
+		// The engineering data source's name for a product row of the hardware (logical) side.
+		ProductLogical,
+		ModulIo = ModuleIo
 	}
 }

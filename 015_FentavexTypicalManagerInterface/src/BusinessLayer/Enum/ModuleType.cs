@@ -25,6 +25,12 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         DocumentModule = ModuleDocument,
         Logical = ModuleLogical,
         Scada = ModuleScada,
-        Electrical = ModuleElectrical
+        Electrical = ModuleElectrical,
+
+        // The engineering data source's names for the same kinds (software templates are served
+        // by the electrical ones there).
+        Products = Product, ModuleIos = ModuleIo,
+        ModuleLogicals = ModuleLogical, ModuleScadas = ModuleScada, ModuleElectricals = ModuleElectrical, ModuleDocuments = ModuleDocument,
+        TemplateSoftwares = TemplateElectrical, TemplateSoftwareLogicals = TemplateLogical, TemplateSoftwareScadas = TemplateScada, TemplateSoftwareDocuments = TemplateDocument
     }
 }
