@@ -22,7 +22,7 @@ namespace Fentavex.TypicalManager.Common.UI
             GuiDocuments, Import, IoFormatGridTableView, ListView, Main, NotDefined, PopUp, Project,
             ProjectProductImportUserControl, ReportDefinition, SelectCompanyStandardUC, SelectPopUp, SelectSpareIo,
             SelectionListValueUC, Show, SingleEdit, SmallSelect, SubGrid, UserAttributeStatus, Global,
-            MasterDetail, ProjectSettings, LibraryProductPage, ProductStructure, READONLY = ReadOnly,
+            MasterDetail, ProjectSettings, LibraryProductPage, ProductStructure, MainForm, Data, READONLY = ReadOnly,
             Readonly = ReadOnly, List = ListView
         };
 

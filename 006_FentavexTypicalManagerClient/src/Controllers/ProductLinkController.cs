@@ -10,11 +10,16 @@ using Fentavex.TypicalManager.Interface.BusinessLayer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Link;
+using Fentavex.TypicalManager.Services;
+using Fentavex.TypicalManager.Client.Utils;
+using Fentavex.TypicalManager.Common.UI;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
+using Fentavex.TypicalManager.Interface.Enum;
 
 public partial class ProductLinkController : ClientControllerContext, IProductLinkController
 {
     public ProductLinkController(ILinkerService linkService,
-                                 ILinkToProductService linkToProductService,
+                                 IProductLinkService linkToProductService,
                                  IFormBuilder formBuilder,
                                  ICollectionValidateDisplayFieldsBuilder collectionValidateDisplayFieldsBuilder)
     {
@@ -62,7 +67,7 @@ public partial class ProductLinkController : ClientControllerContext, IProductLi
 
         // Create Validation Collection List
         List<ILinkFentavexBaseToProductDto> linkDtos = new List<ILinkFentavexBaseToProductDto>(
-            this.LinkToProductService.LinkFentavexBaseToProduct(linkedSources.OfType<IFentavexBase>(), product));
+            this.LinkToProductService.LinkItemsToProduct(linkedSources.OfType<IFentavexBase>(), product));
 
         // When the service returns no rows, no dialog is shown.
         if (linkDtos.IsNullOrEmpty())

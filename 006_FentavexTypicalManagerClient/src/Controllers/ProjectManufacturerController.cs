@@ -1,3 +1,4 @@
+using DevExpress.Data;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
@@ -60,6 +61,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
             BaseGridUC.GridView.RefreshData();
         }
 
+        private static string GetUIString(string name) => Fentavex.TypicalManager.Client.Properties.Resources.GetString(name);
+
         private System.Collections.Generic.List<GridField> GetDisplayFields()
         {
             string manufacturerGroupColumnName = GetUIString("Gridheader_ManufacturerGroupName");
@@ -121,7 +124,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private IManufacturerGroupLink GetSelectedProjectManufacturer(IManufacturerGroup manufacturerGroup, IProject selectedProject)
         {
-            Manufacturer selectedManufacturer = ProjectService.Value.GetSelectedManufacturer(manufacturerGroup, selectedProject);
+            IProjectManufacturerGroupLink selectedManufacturer = ProjectService.Value.GetSelectedManufacturer(manufacturerGroup, selectedProject);
 
             IManufacturerGroupLink selectedManufacturerGroupLink = selectedManufacturer?.ManufacturerGroupLink;
             

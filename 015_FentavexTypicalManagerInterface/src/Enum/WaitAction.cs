@@ -30,6 +30,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         Validate,
         RetryCriticalLicenseIssues,
         Initialize,
+        Link,
         // The names the client's controls use for the same actions.
         WaitCommit = Saving,
         Delete = Deleting,
