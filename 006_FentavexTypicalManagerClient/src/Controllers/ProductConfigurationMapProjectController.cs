@@ -90,7 +90,7 @@ internal class ProductConfigurationMapProjectController : ProductConfigurationMa
         // Every configuration change refreshes the definition tab too and discards the current map
         // selection. The active configuration is then recalculated on the product that raised the
         // event.
-        fProductConfigurationMapUC.RefreshConfigurationMap(refreshDefinitionTab: true, keepSelection: false);
+        fProductConfigurationMapUC.RefreshConfigurationMap(keepZoom: false, refreshData: true);
         if (sender is IInstanceProduct instanceProduct)
         {
             instanceProduct.Configuration?.CalculateActiveConfiguration();

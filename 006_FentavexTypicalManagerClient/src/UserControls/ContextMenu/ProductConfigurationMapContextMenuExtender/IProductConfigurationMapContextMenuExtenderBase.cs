@@ -12,6 +12,7 @@ public interface IProductConfigurationMapContextMenuExtenderBase : IContextMenuE
     event EventHandler ZoomToFit;
     event EventHandler ExpandAll;
     event EventHandler CollapseAll;
+    event Common.UI.Events.ItemsEventHandler<Common.UI.Interfaces.ClientEntity.IProductConfigurationViewElement> ExpandNode;
         
     void ExtendUC(IContextMenuUC userControl);
 }
