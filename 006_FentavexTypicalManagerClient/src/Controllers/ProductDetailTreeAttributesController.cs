@@ -4,24 +4,29 @@ using Castle.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Fentavex.TypicalManager.Client.Interacter;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Interfaces.TreeView;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
-using Fentavex.TypicalManager.CompanyStandards.Parametrics.Services.ValueSet.V1_0.Interfaces;
 using Fentavex.TypicalManager.Interface.BusinessLayer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
-using Fentavex.TypicalManager.Interfaces.Services.CompanyStandards.Configurator.LibraryProductPartTree.V1_0;
-using Fentavex.TypicalManager.Manager.Models;
+using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
 
 internal class ProductDetailTreeAttributesController: ProductDetailTreeBaseController, IProductDetailTreeAttributesController
 {
+    private readonly IProductDetailDisplayFieldsBuilder fDisplayFieldsBuilder;
+    private readonly IValueSetLookUpDisplayFieldsBuilder fValueSetLookUpDisplayFieldsBuilder;
+    private readonly IValueSetService fValueSetService;
+    private readonly IUserControlBuilder fUserControlBuilder;
+    private DevExpress.XtraEditors.Repository.RepositoryItemGridLookUpEdit fValueSetLookUp;
+
     public event EventHandler? OnValueSetUnlinked;
 
-    public ProductDetailTreeAttributesController(IProductDetailDisplayFieldsBuilder displayFieldsBuilder, IValueSetLookUpDisplayFieldsBuilder valueSetLookUpDisplayFieldsBuilder, ILibraryProductPartTreeCompositionProvider compositionProvider, ITreeViewProductDetailsAttributes treeViewProductDetails, IProductConfigurationDetailContextMenuExtender detailContextMenuExtender, IValueSetService valueSetService, IUserControlBuilder userControlBuilder, IValueSetHelper valueSetHelper, IRowHeightCalculator rowHeightCalculator)
+    private IValueSetHelper ValueSetHelper { get; }
+
+    public ProductDetailTreeAttributesController(IProductDetailDisplayFieldsBuilder displayFieldsBuilder, IValueSetLookUpDisplayFieldsBuilder valueSetLookUpDisplayFieldsBuilder, IProductConfigurationCompositionProvider compositionProvider, ITreeViewProductDetailsAttributes treeViewProductDetails, IProductConfigurationDetailContextMenuExtender detailContextMenuExtender, IValueSetService valueSetService, IUserControlBuilder userControlBuilder, IValueSetHelper valueSetHelper, IRowHeightCalculator rowHeightCalculator)
         : base(displayFieldsBuilder, compositionProvider, treeViewProductDetails, detailContextMenuExtender, rowHeightCalculator)
     {
         fDisplayFieldsBuilder = Check.NotNull<IProductDetailDisplayFieldsBuilder>(displayFieldsBuilder, "IProductDetailDisplayFieldsBuilder");
@@ -126,7 +131,7 @@ internal class ProductDetailTreeAttributesController: ProductDetailTreeBaseContr
         // The selection is refreshed without reloading, and only when the unlink reports success.
         if (ValueSetHelper.UnlinkValueSetFromModule(LibraryProduct.Product))
         {
-            ProductDetailsUC.RefreshSelection(reload: false);
+            ProductDetailsUC.RefreshSelection();
         }
     }
 

@@ -1,0 +1,10 @@
+namespace Fentavex.TypicalManager
+{
+	/// <summary>
+	/// The argument check under the name Check.NotNull that callers use.
+	/// </summary>
+	public static class Check
+	{
+		public static T NotNull<T>(T value, string name) => Guard.ArgumentNotNull(value, name);
+	}
+}
