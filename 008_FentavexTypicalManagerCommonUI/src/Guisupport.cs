@@ -29,7 +29,7 @@ namespace Fentavex.TypicalManager.Common.UI
             // The names the client's R–Z controllers use.
             Active, Attributes, ByTypicalTypeDocument, EditView, EntryLevel, LAU, MultipleFormNonSDI,
             NoView, ParentForm, ProjectTree, PropertyManager, Quentis, SmallWindow, TypicalConfigurationViewElectrical, Update,
-            ValueSet, View, Zero,
+            ValueSet, View, Zero, Data,
             READONLY = ReadOnly, Readonly = ReadOnly, List = ListView, Detail = DetailView, MainForm = Main,
             None = NotDefined, PopupView = PopUp, MainView = Main,
             Details = DetailView, Read = ReadOnly

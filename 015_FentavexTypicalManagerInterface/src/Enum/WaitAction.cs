@@ -44,6 +44,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         SpareIO,
         UpdateView,
         LoadingDataFromServer,
+        Link,
         // The names the client's controls use for the same actions.
         WaitCommit = Saving,
         Delete = Deleting,
