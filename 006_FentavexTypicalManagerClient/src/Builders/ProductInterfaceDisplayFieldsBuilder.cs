@@ -53,8 +53,8 @@ namespace Fentavex.TypicalManager.Client.Builders
                 new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Description), Lang.GetString("Gridheader_Description"), true, DevExpress.Data.ColumnSortOrder.None, GridFieldDisplayFieldType.MultiLine),
                 new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Group), Lang.GetString("Gridheader_Group")),
                 new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.SubGroup), Lang.GetString("Gridheader_SubGroup")),
-                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Function), Lang.GetString("Gridheader_Function"), isReadOnlyView),
-                new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.FunctionMatch), Lang.GetString("Gridheader_FunctionMatch"), false, DevExpress.Data.ColumnSortOrder.None),
+                new GridField(typeof(string), "Function", Lang.GetString("Gridheader_Function"), isReadOnlyView),
+                new GridField(typeof(string), "FunctionMatch", Lang.GetString("Gridheader_FunctionMatch"), false, DevExpress.Data.ColumnSortOrder.None),
                 new GridField(typeof(UnboundColumnType), "Unbound_SOURCE", Lang.GetString("Gridheader_Source"), false, DevExpress.Data.ColumnSortOrder.None, GridFieldDisplayFieldType.Hyperlink, true),
                 new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.SequenceNumber), Lang.GetString("Gridheader_SequenceNumber"), true, DevExpress.Data.ColumnSortOrder.Ascending) { Visible = false }
             };
@@ -62,7 +62,7 @@ namespace Fentavex.TypicalManager.Client.Builders
             // TagId is added, hidden, for every product type except Sub.
             if (type != ProjectProductType.Sub)
             {
-                 gridFields.Add(new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.TagId), Lang.GetString("Gridheader_TagId"), false, DevExpress.Data.ColumnSortOrder.None) { Visible = false });
+                 gridFields.Add(new GridField(typeof(string), "TagId", Lang.GetString("Gridheader_TagId"), false, DevExpress.Data.ColumnSortOrder.None) { Visible = false });
             }
 
             return gridFields;
@@ -78,7 +78,7 @@ namespace Fentavex.TypicalManager.Client.Builders
             {
                 new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Name), Lang.GetString("Gridheader_Name"), true),
                 new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Description), Lang.GetString("Gridheader_Description"), true) { Visible = isDescriptionDefaultShown },
-                new GridField(typeof(bool), nameof(Interface.BusinessLayer.BusinessObject.IProductInterface.Inherit), Lang.GetString("Gridheader_Inherit"), false) { BestFit = true }
+                new GridField(typeof(bool), "Inherit", Lang.GetString("Gridheader_Inherit"), false) { BestFit = true }
             };
 
             // Value and Source are added only in the read-only view. Value takes its field name
@@ -86,7 +86,7 @@ namespace Fentavex.TypicalManager.Client.Builders
             // data. Its editor is left to the caller through HandleEditControlManually.
             if (isReadOnlyView)
             {
-                gridFields.Add(new GridField(typeof(string), nameof(Interface.BusinessLayer.BusinessObject.IConfigurationItem.ValueAsText), Lang.GetString("Gridheader_Value")) { HandleEditControlManually = true });
+                gridFields.Add(new GridField(typeof(string), "ValueAsText", Lang.GetString("Gridheader_Value")) { HandleEditControlManually = true });
                 gridFields.Add(new GridField(typeof(UnboundColumnType), "Unbound_SOURCE", Lang.GetString("Gridheader_Source"), true));
             }
 

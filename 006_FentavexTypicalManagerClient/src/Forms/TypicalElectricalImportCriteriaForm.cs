@@ -18,6 +18,7 @@ using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Components;
 using Fentavex.TypicalManager.DevExpressComponent.Utils;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Utils.Extensions;
 
 namespace Fentavex.TypicalManager.Client.Forms
 {
@@ -174,7 +175,7 @@ namespace Fentavex.TypicalManager.Client.Forms
         private string ValidateRequiredField(object value, Control control, ErrorInfo errorInfo)
         {
             if (value != null && !value.ToString().IsNullOrEmpty()) { return string.Empty; }
-            errorInfo.ErrorText = Localization.Labels["Input_RequiredField"];
+            errorInfo.ErrorText = Properties.Resources.GetString("Input_RequiredField");
             dxErrorProviderBase.SetError(control, errorInfo.ErrorText, ErrorType.Critical);
             return errorInfo.ErrorText;
         }
@@ -185,7 +186,7 @@ namespace Fentavex.TypicalManager.Client.Forms
             // case.
             if (fileNames == null || fileNames.IsNullOrEmpty()) { return string.Empty; }
             if (fileNames.All(fileName => ValidExtension(Path.GetExtension(fileName)))) { return string.Empty; }
-            errorInfo.ErrorText = Localization.Labels["Error_Invalid_FileType"];
+            errorInfo.ErrorText = Properties.Resources.GetString("Error_Invalid_FileType");
             dxErrorProviderBase.SetError(control, errorInfo.ErrorText, ErrorType.Critical);
             return errorInfo.ErrorText;
         }
@@ -232,7 +233,7 @@ namespace Fentavex.TypicalManager.Client.Forms
                 Import?.Invoke(importData);
                 return;
             }
-            ShowError(Localization.Labels["Input_ValueIsInvalid"]);
+            ShowError(Properties.Resources.GetString("Input_ValueIsInvalid"));
         }
 
         protected override void ButtonCancelClick()

@@ -18,6 +18,9 @@ namespace Fentavex.TypicalManager.Interface.Enum
 		TemplateElectrical,
 		TemplateLogical,
 		TemplateScada,
-		TemplateDocument
+		TemplateDocument,
+		// The I/O panel's rows: a main product, a parent product.
+		MainProduct,
+		ParentProduct
 	}
 }

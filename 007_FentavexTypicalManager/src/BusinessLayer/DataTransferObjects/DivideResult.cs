@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Fentavex.TypicalManager.BusinessLayer.DataTransferObjects
 {
 	/// <summary>
@@ -5,5 +7,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataTransferObjects
 	/// </summary>
 	public class DivideResult
 	{
+		public int PanelsSucceed { get; set; }
+
+		public int PanelsNoIoToDivide { get; set; }
+
+		/// <summary>
+		/// The names of the panels whose I/O could not be divided.
+		/// </summary>
+		public List<string> PanelsFailed { get; } = new List<string>();
 	}
 }

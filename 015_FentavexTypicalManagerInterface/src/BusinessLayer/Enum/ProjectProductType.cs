@@ -9,6 +9,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
     {
         None,
         ProjectProduct,
-        HardwareProduct
+        HardwareProduct,
+        Sub
     }
 }

@@ -8,6 +8,10 @@ namespace Fentavex.TypicalManager.Utils.Enums
 		Unknown,
 		Unit,
 		CPU_unit,
-		Utility_unit
+		Utility_unit,
+		// The names the I/O unit screens use.
+		IoUnit = Unit,
+		IoCpuUnit = CPU_unit,
+		IoUtilityUnit = Utility_unit
 	}
 }
