@@ -25,6 +25,9 @@ namespace Fentavex.TypicalManager.Interface.Enum
 		Device,
 		// The engineering data source's name for a product row of the hardware (logical) side.
 		ProductLogical,
+		// The I/O panel's rows: a main product, a parent product.
+		MainProduct,
+		ParentProduct,
 		ModulIo = ModuleIo
 	}
 }
