@@ -35,7 +35,7 @@ namespace Fentavex.TypicalManager.Client.Helpers
     {
         public ProjectConfigurationHelper(ITreeListHelper treeListHelper)
         {
-            treeListHelper.Must().NotBeNull();
+            treeListHelper.ArgumentNotNull(nameof(ITreeListHelper));
             TreeListHelper = treeListHelper;
         }
 

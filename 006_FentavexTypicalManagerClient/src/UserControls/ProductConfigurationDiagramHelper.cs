@@ -39,6 +39,17 @@ namespace Fentavex.TypicalManager.Client.UserControls
         private static readonly System.Drawing.Font fFont = new System.Drawing.Font(GuiSupport.Appearance.FontFamilyName, 10f, System.Drawing.FontStyle.Regular);
 
         /// <summary>
+        /// One id per pair of attribute definition and parent: the hash of both ids.
+        /// </summary>
+        internal static Guid CalculateUniqueIdForContainer(Guid attributeDefinitionId, Guid parentId)
+        {
+            using (var md5 = System.Security.Cryptography.MD5.Create())
+            {
+                return new Guid(md5.ComputeHash(attributeDefinitionId.ToByteArray().Concat(parentId.ToByteArray()).ToArray()));
+            }
+        }
+
+        /// <summary>
         /// Appends another value box under what the container already holds and restyles the
         /// container with a dashed border.
         /// </summary>

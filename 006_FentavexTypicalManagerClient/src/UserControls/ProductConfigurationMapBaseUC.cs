@@ -12,6 +12,8 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Linq;
 using System.Windows.Forms;
+using static MoreLinq.Extensions.ForEachExtension;
+using Fentavex.TypicalManager.Client.ClientEntity;
 using Fentavex.TypicalManager.Client.Components;
 using Fentavex.TypicalManager.Client.DataTransferObjects;
 using Fentavex.TypicalManager.Client.Interfaces;
@@ -109,7 +111,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
 
         private void SetData()
         {
-            diagramDataBindingController.KeyMember = nameof(ProductConfigurationViewElement.Id);
+            diagramDataBindingController.KeyMember = nameof(IProductConfigurationViewElement.Id);
             diagramDataBindingController.ConnectorFromMember = nameof(ProductConfigurationLink.From);
             diagramDataBindingController.ConnectorToMember = nameof(ProductConfigurationLink.To);
             diagramDataBindingController.LayoutKind = DiagramLayoutKind.Tree;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using static MoreLinq.Extensions.ForEachExtension;
 using DevExpress.Diagram.Core;
 using DevExpress.XtraDiagram;
 using Fentavex.TypicalManager.Client.Helpers;

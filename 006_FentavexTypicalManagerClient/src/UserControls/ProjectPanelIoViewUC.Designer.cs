@@ -1,4 +1,5 @@
 using Fentavex.TypicalManager.Utils;
+using Fentavex.TypicalManager.Client.Business;
 
 namespace Fentavex.TypicalManager.Client.UserControls
 {

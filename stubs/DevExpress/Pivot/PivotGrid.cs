@@ -58,7 +58,7 @@ namespace DevExpress.XtraPivotGrid
 		public object Tag { get; set; }
 		public PivotGridFieldFilterValues FilterValues { get; } = new PivotGridFieldFilterValues();
 		public object[] GetUniqueValues() => Owner?.GetFieldValues(this).Distinct().OrderBy(v => v, Comparer<object>.Create(DevExpress.XtraGrid.Views.Base.ColumnView.CompareValues)).ToArray() ?? new object[0];
-		public object[] GetVisibleValues() => GetUniqueValues().Where(FilterValues.Fits).ToArray();
+		public List<object> GetVisibleValues() => GetUniqueValues().Where(FilterValues.Fits).ToList();
 		internal void OnFilterChanged() => Owner?.OnFieldFilterChanged(this as PivotGridField);
 		public override string ToString() => string.IsNullOrEmpty(Caption) ? FieldName : Caption;
 	}
@@ -78,6 +78,7 @@ namespace DevExpress.XtraPivotGrid
 		internal PivotGridFieldCollection(PivotGridControl owner) { fOwner = owner; }
 		public PivotGridField this[string fieldName] => this.FirstOrDefault(f => f.FieldName == fieldName);
 		public PivotGridField GetFieldByName(string name) => this.FirstOrDefault(f => f.Name == name);
+		public PivotGridField Add() { var f = new PivotGridField(); Add(f); return f; }
 		public PivotGridField Add(string fieldName, PivotArea area) { var f = new PivotGridField(fieldName, area); Add(f); return f; }
 		public void AddRange(PivotGridField[] fields) { foreach (var f in fields) Add(f); }
 		protected override void InsertItem(int index, PivotGridField item) { item.Owner = fOwner; base.InsertItem(index, item); fOwner.RefreshView(); }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
+using static MoreLinq.Extensions.DistinctByExtension;
 using Fentavex.TypicalManager.Client.Events;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.UI.Events;
@@ -40,11 +41,11 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 
       base.ExtendUC(userControl);
 
-      ContextMenuHelper.AddContextMenuItem(userControl, LocalizedResourceHelper.GetResourceString("RemoveAttributeValueFromConfiguration"), RemoveAttributeValueFromConfiguration, CanExecuteRemove, x => true, false, 1, new BarShortcut(Keys.Delete));
-      ContextMenuHelper.AddContextMenuItem(userControl, LocalizedResourceHelper.GetResourceString("SelectSelectionListValues"), SelectSelectionListValues, CanSelectSelectionListValues, x => true, false, 2);
+      ContextMenuHelper.AddContextMenuItem(userControl, Properties.Resources.GetResourceString("RemoveAttributeValueFromConfiguration"), RemoveAttributeValueFromConfiguration, CanExecuteRemove, x => true, false, 1, new BarShortcut(Keys.Delete));
+      ContextMenuHelper.AddContextMenuItem(userControl, Properties.Resources.GetResourceString("SelectSelectionListValues"), SelectSelectionListValues, CanSelectSelectionListValues, x => true, false, 2);
 
-      ContextMenuHelper.AddContextMenuItem(userControl, LocalizedResourceHelper.GetResourceString("ConfigruationAddTrueValue"), DoAddTrueValue, CanAddTrueValue, CanAddTrueValue, false, 3);
-      ContextMenuHelper.AddContextMenuItem(userControl, LocalizedResourceHelper.GetResourceString("ConfigruationAddFalseValue"), DoAddFalseValue, CanAddFalseValue, CanAddFalseValue, false, 4);
+      ContextMenuHelper.AddContextMenuItem(userControl, Properties.Resources.GetResourceString("ConfigruationAddTrueValue"), DoAddTrueValue, CanAddTrueValue, CanAddTrueValue, false, 3);
+      ContextMenuHelper.AddContextMenuItem(userControl, Properties.Resources.GetResourceString("ConfigruationAddFalseValue"), DoAddFalseValue, CanAddFalseValue, CanAddFalseValue, false, 4);
     }
 
     private bool CanExecuteRemove(IEnumerable<object> items)
@@ -65,7 +66,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
       // Materialized because the selection is enumerated several times below.
       var l_List = items.ToList();
 
-      if (Validate.IsEmpty(l_List) || IsUserControlReadonly())
+      if (Guard.IsEmpty(l_List) || IsUserControlReadonly())
       {
         return false;
       }

@@ -23,7 +23,13 @@ namespace Fentavex.TypicalManager
 		public static T MustNotBeNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T BeNotNull<T>(T value, string name) => ArgumentNotNull(value, name);
 		public static T ToXLocalValidationNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
-		public static T AssureNotNull<T>(this T value, string name = null) => ArgumentNotNull(value, name);
+		public static T AssureNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+
+		/// <summary>
+		/// The one value, which must not be null, as a list.
+		/// </summary>
+		public static List<T> AssureNotNull<T>(this T value) => new List<T> { ArgumentNotNull(value, nameof(value)) };
+		public static T CheckArgumentNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T EnsureArg<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T NotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T RequireArgumentNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
