@@ -252,7 +252,7 @@ namespace Fentavex.TypicalManager.Client.Helpers
 
             var configurationGridFields = new List<GridField>();
 
-            var configurationHeader = Resources.GetString(ResourceId.Caption_Configuration);
+            var configurationHeader = Resources.Caption_Configuration;
             // Names are 1-based to match the lookup parse. For example, a maximum of 4 with 2
             // shown gives "Configuration::1".."Configuration::4", and only the first two are
             // visible.
@@ -416,13 +416,13 @@ namespace Fentavex.TypicalManager.Client.Helpers
             switch (projectProductConfigurationValidationImageKey)
             {
                 case "Project product base":
-                    return Resources.GetString(ResourceId.Row_Status_Tool_Tip_Text_NoProduct);
+                    return Resources.Row_Status_Tool_Tip_Text_NoProduct;
                 case "Project product baseOrangeOpen":
-                    return Resources.GetString(ResourceId.Row_Status_Tool_Tip_Text_Child_Configuration_Invalid);
+                    return Resources.Row_Status_Tool_Tip_Text_Child_Configuration_Invalid;
                 case "Project product baseGreen":
-                    return Resources.GetString(ResourceId.Row_Status_Tool_Tip_Text_Configuration_Valid);
+                    return Resources.Row_Status_Tool_Tip_Text_Configuration_Valid;
                 case "Project product baseOrange":
-                    return Resources.GetString(ResourceId.Row_Status_Tool_Tip_Text_Configuration_Invalid);
+                    return Resources.Row_Status_Tool_Tip_Text_Configuration_Invalid;
                 default:
                     return string.Empty;
             }
@@ -440,13 +440,13 @@ namespace Fentavex.TypicalManager.Client.Helpers
             switch (image)
             {
                 case "Io":
-                    return Resources.GetString(ResourceId.Row_Status_Tool_Tip_Text_NoProduct);
+                    return Resources.Row_Status_Tool_Tip_Text_NoProduct;
                 case "IOWarningOK":
-                    return Resources.GetString(ResourceId.Row_Status_Tool_Tip_Text_Configuration_Valid);
+                    return Resources.Row_Status_Tool_Tip_Text_Configuration_Valid;
                 case "IOWarningOpen":
-                    return Resources.GetString(ResourceId.Row_Status_Tool_Tip_Text_Child_Configuration_Invalid);
+                    return Resources.Row_Status_Tool_Tip_Text_Child_Configuration_Invalid;
                 case "IOWarningFilled":
-                    return Resources.GetString(ResourceId.Row_Status_Tool_Tip_Text_Configuration_Invalid);
+                    return Resources.Row_Status_Tool_Tip_Text_Configuration_Invalid;
                 default:
                     return string.Empty;
             }
@@ -457,7 +457,7 @@ namespace Fentavex.TypicalManager.Client.Helpers
             // This matches the plain icon that an expanded panel shows.
             if (node.Expanded)
             {
-                return Resources.GetString(ResourceId.Row_Status_Tool_Tip_Text_NoProduct);
+                return Resources.Row_Status_Tool_Tip_Text_NoProduct;
             }
 
             var panelImage = GetPanelImage(panel, node.Expanded);
@@ -469,9 +469,9 @@ namespace Fentavex.TypicalManager.Client.Helpers
             switch (panelImage)
             {
                 case "Panel":
-                    return Resources.GetString(ResourceId.Row_Status_Tool_Tip_Text_NoProduct);
+                    return Resources.Row_Status_Tool_Tip_Text_NoProduct;
                 case "PanelWarningOpen":
-                    return Resources.GetString(ResourceId.Row_Status_Tool_Tip_Text_Child_Configuration_Invalid);
+                    return Resources.Row_Status_Tool_Tip_Text_Child_Configuration_Invalid;
                 default:
                     return string.Empty;
             }

@@ -639,6 +639,34 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Button_Deselect => T();
 
+		internal static string Caption_Configuration => T();
+
+		internal static string Row_Status_Tool_Tip_Text_Child_Configuration_Invalid => T();
+
+		internal static string Row_Status_Tool_Tip_Text_Configuration_Invalid => T();
+
+		internal static string Row_Status_Tool_Tip_Text_Configuration_Valid => T();
+
+		internal static string Row_Status_Tool_Tip_Text_NoProduct => T();
+
+		internal static string Caption_Products => T();
+
+		internal static string Caption_IOModules => T();
+
+		internal static string Caption_DocumentModules => T();
+
+		internal static string Caption_DocumentTemplates => T();
+
+		internal static string Caption_LogicalModules => T();
+
+		internal static string Caption_LogicalTemplates => T();
+
+		internal static string Caption_ScadaModules => T();
+
+		internal static string Caption_ElectricalModules => T();
+
+		internal static string Caption_PageModules => T();
+
 		internal static string Caption_InUseData => T();
 
 		internal static string Select => T();

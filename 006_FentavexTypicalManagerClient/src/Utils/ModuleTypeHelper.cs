@@ -2,11 +2,12 @@ namespace Fentavex.TypicalManager.Client.Utils
 {
 	using System;
 	using Interface.BusinessLayer.Enum;
+	using T = Properties.Resources;
    
     internal static class ModuleTypeHelper
     {
         /// <summary>
-        /// Returns the caption for a module type. ProductModule uses the I/O modules caption. Any
+        /// Returns the caption for a module type. The I/O module type uses the I/O modules caption, the electrical template type the page modules caption. Any
         /// type not listed here, including newly added enum members, throws NotSupportedException.
         /// </summary>
         internal static string GetCaption(this ModuleType moduleType)
@@ -16,31 +17,31 @@ namespace Fentavex.TypicalManager.Client.Utils
                 case ModuleType.Product:
                     return T.Caption_Products;
 
-                case ModuleType.ProductModule:
+                case ModuleType.ModuleIo:
                     return T.Caption_IOModules;
 
-                case ModuleType.DocumentModule:
+                case ModuleType.ModuleDocument:
                     return T.Caption_DocumentModules;
 
-                case ModuleType.DocumentTemplate:
+                case ModuleType.TemplateDocument:
                     return T.Caption_DocumentTemplates;
 
-                case ModuleType.LogicalModule:
+                case ModuleType.ModuleLogical:
                     return T.Caption_LogicalModules;
 
-                case ModuleType.LogicalTemplate:
+                case ModuleType.TemplateLogical:
                     return T.Caption_LogicalTemplates;
 
-                case ModuleType.ScadaModule:
+                case ModuleType.ModuleScada:
                     return T.Caption_ScadaModules;
 
-                case ModuleType.ScadaTemplate:
+                case ModuleType.TemplateScada:
                     return T.Caption_ScadaTemplates;
 
-                case ModuleType.ElectricalModule:
+                case ModuleType.ModuleElectrical:
                     return T.Caption_ElectricalModules;
 
-                case ModuleType.PageModule:
+                case ModuleType.TemplateElectrical:
                     return T.Caption_PageModules;
 
                 default:

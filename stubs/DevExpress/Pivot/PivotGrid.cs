@@ -70,6 +70,16 @@ namespace DevExpress.XtraPivotGrid
 		public PivotGridField() { }
 		public PivotGridField(string fieldName, PivotArea area) { FieldName = fieldName; Area = area; }
 		public PivotGridFieldAppearances Appearance { get; } = new PivotGridFieldAppearances();
+		public PivotGridAllowedAreas AllowedAreas { get; set; } = PivotGridAllowedAreas.All;
+		public PivotGridFieldOptions Options { get; } = new PivotGridFieldOptions();
+		public DevExpress.XtraEditors.Repository.RepositoryItem FieldEdit { get; set; }
+	}
+
+	public class PivotGridFieldOptions
+	{
+		public DefaultBoolean AllowDrag { get; set; }
+		public DefaultBoolean AllowDragInCustomizationForm { get; set; }
+		public bool ReadOnly { get; set; }
 	}
 
 	public class PivotGridFieldCollection : Collection<PivotGridField>
