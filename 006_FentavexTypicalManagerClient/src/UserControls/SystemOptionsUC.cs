@@ -224,15 +224,15 @@ namespace Fentavex.TypicalManager.Client.UserControls
       /// </summary>
       private static bool HasUserPermissionToGroup(ApplicationSettingGroups.SystemOptionMainGroups group)
       {
-         UserAccess access = ServiceLocator.Get<UserAccess>();
+         var access = ServiceLocator.Get<Fentavex.TypicalManager.Services.ICurrentUserContext>();
          switch (group)
          {
             case ApplicationSettingGroups.SystemOptionMainGroups.None: { return false; }
-            case ApplicationSettingGroups.SystemOptionMainGroups.Report: { return access.HasPermission(Interface.Enum.ModulePermission.REPORT); }
-            case ApplicationSettingGroups.SystemOptionMainGroups.Document: { return access.HasPermission(Interface.Enum.ModulePermission.DOCUMENT); }
-            case ApplicationSettingGroups.SystemOptionMainGroups.Logical: { return access.HasPermission(Interface.Enum.ModulePermission.LOGICAL); }
-            case ApplicationSettingGroups.SystemOptionMainGroups.Scada: { return access.HasPermission(Interface.Enum.ModulePermission.SCADA); }
-            case ApplicationSettingGroups.SystemOptionMainGroups.Electrical: { return access.HasPermission(Interface.Enum.ModulePermission.ELECTRICAL); }
+            case ApplicationSettingGroups.SystemOptionMainGroups.Report: { return access.HasModulePermission(Interface.Enum.ModulePermission.REPORT); }
+            case ApplicationSettingGroups.SystemOptionMainGroups.Document: { return access.HasModulePermission(Interface.Enum.ModulePermission.DOCUMENT); }
+            case ApplicationSettingGroups.SystemOptionMainGroups.Logical: { return access.HasModulePermission(Interface.Enum.ModulePermission.LOGICAL); }
+            case ApplicationSettingGroups.SystemOptionMainGroups.Scada: { return access.HasModulePermission(Interface.Enum.ModulePermission.SCADA); }
+            case ApplicationSettingGroups.SystemOptionMainGroups.Electrical: { return access.HasModulePermission(Interface.Enum.ModulePermission.ELECTRICAL); }
             default: { return true; }
          }
       }

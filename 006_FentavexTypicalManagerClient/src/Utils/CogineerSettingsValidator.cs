@@ -19,43 +19,43 @@ namespace Fentavex.TypicalManager.Client.Utils
         string ICogineerSettingsValidator.ValidateEplanInstallationLocation(string eplanInstallationLocation)
         {
             if (string.IsNullOrEmpty(eplanInstallationLocation))
-                return LanguageConversion.GetMessage("Warning_EplanInstallationLocationIsEmpty");
+                return Properties.Resources.GetString("Warning_EplanInstallationLocationIsEmpty");
             if (!eplanInstallationLocation.EndsWith(".exe"))
-                return LanguageConversion.GetMessage("Warning_EplanWrongType");
+                return Properties.Resources.GetString("Warning_EplanWrongType");
             if (!File.Exists(eplanInstallationLocation))
-                return LanguageConversion.GetMessage("Error_File_Not_Found", eplanInstallationLocation);
+                return Properties.Resources.GetString("Error_File_Not_Found", eplanInstallationLocation);
             return string.Empty;
         }
         string ICogineerSettingsValidator.ValidateTargetProjectName(IProject project)
         {
             // The value comes from the project settings. File.Exists also returns false for
             // directories and for paths the process cannot access.
-            string value = project.GetSetValue<string>("TARGET_PROJECT_NAME");
+            string value = project.GetProjectSetting<string>("TARGET_PROJECT_NAME");
             if (string.IsNullOrEmpty(value))
-                return LanguageConversion.GetMessage("Warning_EplanTargetProjectNameIsEmpty");
+                return Properties.Resources.GetString("Warning_EplanTargetProjectNameIsEmpty");
             if (!value.EndsWith(".elk"))
-                return LanguageConversion.GetMessage("Warning_EplanTargetProjectWrongType");
+                return Properties.Resources.GetString("Warning_EplanTargetProjectWrongType");
             if (!File.Exists(value))
-                return LanguageConversion.GetMessage("Error_File_Not_Found", value);
+                return Properties.Resources.GetString("Error_File_Not_Found", value);
             return string.Empty;
         }
         string ICogineerSettingsValidator.ValidateMacroProjectName(IProject project)
         {
-            string value = project.GetSetValue<string>("MACRO_PROJECT_NAME");
+            string value = project.GetProjectSetting<string>("MACRO_PROJECT_NAME");
             if (string.IsNullOrEmpty(value))
-                return LanguageConversion.GetMessage("Warning_EplanMacroProjectNameIsEmpty");
+                return Properties.Resources.GetString("Warning_EplanMacroProjectNameIsEmpty");
             if (!value.EndsWith(".elk"))
-                return LanguageConversion.GetMessage("Warning_EplanMacroProjectWrongType");
+                return Properties.Resources.GetString("Warning_EplanMacroProjectWrongType");
             if (!File.Exists(value))
-                return LanguageConversion.GetMessage("Error_File_Not_Found", value);
+                return Properties.Resources.GetString("Error_File_Not_Found", value);
             return string.Empty;
         }
         string ICogineerSettingsValidator.ValidateConfiguratorName(IProject project)
         {
             // Only presence is checked here, because this name is not a file path.
-            string value = project.GetSetValue<string>("CONFIGURATION_NAME");
+            string value = project.GetProjectSetting<string>("CONFIGURATION_NAME");
             if (string.IsNullOrEmpty(value))
-                return LanguageConversion.GetMessage("Warning_EplanConfiguratorNameIsEmpty");
+                return Properties.Resources.GetString("Warning_EplanConfiguratorNameIsEmpty");
             return string.Empty;
         }
     }

@@ -376,12 +376,20 @@ namespace DevExpress.XtraEditors.Popup
 	}
 
 	// The rows of a LookUpEdit's data source in a list view; a click picks the row's ValueMember value.
+	/// <summary>The button of a popup's footer that closes the popup.</summary>
+	public class CloseButton : Button { }
+
 	public class PopupLookUpEditForm : PopupBaseForm
 	{
 		readonly ListView fView = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, MultiSelect = false, HideSelection = false };
 		IList fRows = new ArrayList();
 		public PopupLookUpEditForm(LookUpEdit ownerEdit) : base(ownerEdit)
 		{
+			// The footer's close button, at the bottom left below the list.
+			Padding = new Padding(1, 1, 1, 28);
+			var closeButton = new CloseButton { Text = "X", Size = new Size(24, 22), Location = new Point(4, ClientSize.Height - 25), Anchor = AnchorStyles.Bottom | AnchorStyles.Left };
+			closeButton.Click += (s, e) => ClosePopup(PopupCloseMode.Cancel);
+			Controls.Add(closeButton);
 			Controls.Add(fView);
 			fView.MouseClick += (s, e) => { if (fView.GetItemAt(e.X, e.Y) != null) ClosePopup(PopupCloseMode.Normal); };
 			fView.MouseMove += (s, e) =>

@@ -214,6 +214,7 @@ namespace DevExpress.XtraTreeList.Columns
 		public TreeListColumn ColumnByFieldName(string fieldName) => this.FirstOrDefault(c => c.FieldName == fieldName);
 		public TreeListColumn ColumnByName(string name) => this.FirstOrDefault(c => c.Name == name);
 		public TreeListColumn Add() { var c = new TreeListColumn(); Add(c); return c; }
+		public new int Add(TreeListColumn column) { base.Add(column); return IndexOf(column); }
 		public TreeListColumn AddField(string fieldName) { var c = new TreeListColumn { FieldName = fieldName }; Add(c); return c; }
 		public TreeListColumn AddVisible(string fieldName) { var c = AddField(fieldName); c.Visible = true; return c; }
 		public void AddRange(TreeListColumn[] columns) { foreach (var c in columns) Add(c); }
