@@ -52,7 +52,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             var displayFieldsHelper = new GridFieldHelper();
             var gridFields = displayFieldsHelper.CreateImportDisplayFields(fImportedValuesTable);
-            using (var excelToApplication = GuiSupport.FormBuilder.CreateFileToApplicationForm(fTmForm))
+            using (var excelToApplication = ServiceLocator.Get<IFormBuilder>().CreateFileToApplicationForm(fTmForm))
             {
                 excelToApplication.CreateGridControl();
 

@@ -13,6 +13,11 @@ namespace Fentavex.TypicalManager.Interface.Enum
         Unknown,
         ObsoleteValue,
         NewValue,
-        UnknownValue = Unknown
+        UnknownValue = Unknown,
+        // A cell the validation has no entry for.
+        None,
+        Wrong = WrongValue,
+        Changed = ChangedValue,
+        Obsolete = ObsoleteValue
     }
 }

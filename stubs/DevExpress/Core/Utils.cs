@@ -320,6 +320,13 @@ namespace DevExpress.Utils.Drawing
 		public Graphics Graphics => Cache?.Graphics;
 	}
 
+	public class DrawElementInfo
+	{
+		public DrawElementInfo(ObjectPainter painter, ObjectInfoArgs info) { ElementPainter = painter; ElementInfo = info; }
+		public ObjectPainter ElementPainter { get; }
+		public ObjectInfoArgs ElementInfo { get; }
+	}
+
 	public class ObjectPainter
 	{
 		public virtual void DrawObject(ObjectInfoArgs e) { }

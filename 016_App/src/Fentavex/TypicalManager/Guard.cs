@@ -26,6 +26,7 @@ namespace Fentavex.TypicalManager
 		public static T CheckArgumentNull<T>(this string name, T value) => ArgumentNotNull(value, name);
 		public static T As<T>(this object value) where T : class => value as T;
 		public static bool IsNullOrEmpty(this string value) => string.IsNullOrEmpty(value);
+		public static bool HasValue(this string value) => !string.IsNullOrEmpty(value);
 		public static T IsNotNull<T>(this object value) => (T)ArgumentNotNull(value, typeof(T).Name);
 		public static T AssertConstructorParameter<T>(this T value, string name) => ArgumentNotNull(value, name);
 
