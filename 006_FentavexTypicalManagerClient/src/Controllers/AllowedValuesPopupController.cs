@@ -7,8 +7,8 @@ using Fentavex.TypicalManager.Client.DataTransferObjects;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
-using Fentavex.TypicalManager.ControlCenter.Client.Controllers;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
 using Fentavex.TypicalManager.Interface.Enum;
@@ -64,14 +64,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
                 try
                 {
-                    ApplicationController.ShowProgressForm(WaitAction.SaveData);
+                    DialogProgress.ShowForm(WaitAction.SaveData);
 
                     UpdateAllowedValues();
                 }
                 finally
                 {
                     // The progress form is closed even if linking throws.
-                    ApplicationController.CloseProgressForm();
+                    DialogProgress.CloseForm();
                 }
             }
         }
@@ -99,14 +99,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
             {
                 // The item is fetched through fSession, so the link is made in the session the
                 // dialog was opened with.
-                BusinessServices.Linker.Link(fAttributeLookUp, fSession.GetEntityInSession(itemToAdd));
+                BusinessServices.Linker.Link((ILinkedOwner)fAttributeLookUp, (ILinked)fSession.GetEntityInSession(itemToAdd));
             }
 
             // The sequence is taken as a list before unlinking, because the query reads
             // fAttributeLookUp.AllowedLookUpValues, which unlinking can change during enumeration.
             foreach (ILookUpListItem itemToRemove in GetValuesToRemove().ToList())
             {
-                BusinessServices.Linker.UnLink(fAttributeLookUp, itemToRemove);
+                BusinessServices.Linker.UnLink((ILinkedOwner)fAttributeLookUp, (ILinked)itemToRemove);
             }
         }
 
@@ -165,7 +165,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             {
                 case IAttributeLookUpItemListText attributeLookUpItemListText:
 
-                    var attributeLookUpItemTextValuesSorted = Services.AttributeLookupListItemText.GetValueSorted(attributeLookUpItemListText);
+                    var attributeLookUpItemTextValuesSorted = ServiceLocator.Get<global::Fentavex.TypicalManager.Services.IAttributeLookUpItemRepository>().GetTextItemValues(attributeLookUpItemListText);
 
                     fSelectableLookupListItems.AddRange(attributeLookUpItemTextValuesSorted
                         .Select(textAttributeLookUpItemValue => 

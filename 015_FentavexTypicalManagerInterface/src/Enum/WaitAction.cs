@@ -33,6 +33,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         WaitCommit = Saving,
         Delete = Deleting,
         Copy = Copying,
-        Sync = Synchronizing
+        Sync = Synchronizing,
+        SaveData = Saving
     }
 }
