@@ -23,6 +23,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Utils.Extensions;
 using Captions = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
@@ -174,7 +175,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             {
                 // A new value is fetched into the config map session before linking, so the link
                 // is made inside that session.
-                BusinessServices.Linker.Link(attributeLookUp, fConfigMapContextSession.GetEntityInSession(newAllowedValue));
+                BusinessServices.Linker.Link((ILinkedOwner)attributeLookUp, (ILinked)fConfigMapContextSession.GetEntityInSession(newAllowedValue));
             }
 
             // ToList is needed because GetValuesToRemove lazily enumerates
@@ -182,7 +183,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // enumerating would alter the collection mid-loop.
             foreach (var newNotAllowedValue in GetValuesToRemove(attributeLookUp, form.DialogResult).ToList())
             {
-                BusinessServices.Linker.UnLink(attributeLookUp, newNotAllowedValue);
+                BusinessServices.Linker.UnLink((ILinkedOwner)attributeLookUp, (ILinked)newNotAllowedValue);
             }
         }
 
@@ -199,7 +200,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // that are not ILookUpListItem.
             return fSelectableLookupListItems.Where(item => dialogResult == DialogResult.OK ? item.IsAllowed : fOriginalAllowedStatus[item])
                                              .Select(allowedItem => allowedItem.AttributeLookUpItemValue)
-                                             .Where(lookUpValue => !attributeLookUp.AllowedLookUpValues.Select(allowedValue => allowedValue.LookUpListItem).Contains(lookUpValue))
+                                             .Where(lookUpValue => !attributeLookUp.AllowedLookUpValues.Select(allowedValue => allowedValue.LookUpListItem).Contains(lookUpValue as ILookUpListItem))
                                              .OfType<ILookUpListItem>();
         }
 
@@ -256,8 +257,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
             switch (fAttributeLookUpItemList)
             {
                 case IAttributeLookUpItemListText textItemList:
-                    var textLookupItemValues = ServiceLocator.Get<ITextGridHelper>()
-                                                           .GetTextAttributeLookUpItemValues(textItemList);
+                    var textLookupItemValues = ServiceLocator.Get<global::Fentavex.TypicalManager.Services.IAttributeLookUpItemRepository>()
+                                                           .GetTextItemValues(textItemList);
                     // Arguments in order: selected if its id is in selectedItems, used as
                     // configuration, and allowed if it is among the current allowed values.
                     fSelectableLookupListItems.AddRange(textLookupItemValues.Select(textAttributeLookUpItemValue =>

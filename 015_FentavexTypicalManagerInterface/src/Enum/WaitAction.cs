@@ -34,6 +34,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         Delete = Deleting,
         Copy = Copying,
         Sync = Synchronizing,
-        SaveData = Saving
+        SaveData = Saving,
+        ChangeEntity = Updating
     }
 }

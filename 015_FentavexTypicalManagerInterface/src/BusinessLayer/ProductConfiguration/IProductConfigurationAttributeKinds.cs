@@ -2,6 +2,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration
 {
     public interface IProductConfigurationAttributeLookUp : IProductConfigurationAttributeBase
     {
+        System.Guid SelectedItemId { get; }
     }
 
     public interface IProductConfigurationAttributeSelect : IProductConfigurationAttributeBase

@@ -33,6 +33,12 @@ namespace Fentavex.TypicalManager.Utils.Extensions
 
         public static IEnumerable<T> OrderBySequenceNumber<T>(this IEnumerable<T> elements) where T : IOrderedElement => elements.OrderBy(e => e.SequenceNumber);
 
+        public static void ForSome<T>(this IEnumerable<T> items, Action<T> action)
+        {
+            foreach (var item in items)
+                action(item);
+        }
+
         public static void AddNotExists<T>(this ICollection<T> collection, T item)
         {
             if (!collection.Contains(item))
