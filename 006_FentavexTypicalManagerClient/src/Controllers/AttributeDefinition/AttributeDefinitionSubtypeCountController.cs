@@ -14,6 +14,8 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Utils;
 using Fentavex.TypicalManager.Utils.Enums;
 using Property = Fentavex.TypicalManager.Client.Interfaces.EnumType;
+using ResourceHandler = Fentavex.TypicalManager.Client.Properties.Resources;
+using CollectionHelper = Fentavex.TypicalManager.Utils.Extensions.Extensions;
 
 namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 {
@@ -29,6 +31,10 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
         private LookUpEdit fSelectionListScopeLookUpEdit;
 
         private LookUpEdit fSelectionListValueLookUpEdit;
+
+        private IAnalyticsManager AnalyticsManager => BusinessServices.AnalyticsManager;
+
+        private ISupportService SupportService => BusinessServices.SupportService;
 
         private IAttributeDefinitionDataSourceHelper DataSourceHelper
         {

@@ -1,5 +1,6 @@
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Utils.Enums;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 
 namespace Fentavex.TypicalManager.BusinessLayer.DataTransferObjects
 {
@@ -25,5 +26,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataTransferObjects
 		public IAttributeLookUpItemList LookUpList { get; set; }
 
 		public string FilterString { get; set; }
+
+		public AttributeCountMainType CountType { get; set; }
+
+		public AttributeCountScope CountScope { get; set; }
+
+		public AttributeCountValueType CountValueType { get; set; }
 	}
 }

@@ -13,6 +13,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         ModuleScada = 5,
         ModuleElectrical = 6,
         IOPosition = 7,
-        IOHardwareStructure = 8
+        IOHardwareStructure = 8,
+        HardwareStructureCount = IOHardwareStructure
     }
 }

@@ -20,5 +20,10 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         IndexOfFirstIOChannel = 8,
         IndexOfLastIOChannel = 9,
         SumOfIOChannels = 10,
+
+        // The names the attribute definition screen uses for the three IO channel counts.
+        BeeFinityIOChannel = IndexOfFirstIOChannel,
+        BeeInstHardwareStructureIOChannel = IndexOfLastIOChannel,
+        CDPiscina1000HardwareStructureIOChannel = SumOfIOChannels,
     }
 }

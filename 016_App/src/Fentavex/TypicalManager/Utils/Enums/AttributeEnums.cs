@@ -42,7 +42,8 @@ namespace Fentavex.TypicalManager.Utils.Enums
 		Panel,
 		Station,
 		Unit,
-		None
+		None,
+		IO
 	}
 	/// <summary>
 	/// The source a take-over attribute copies its value from. Each source has its own sub-type

@@ -5,6 +5,7 @@ namespace Fentavex.TypicalManager.Utils.Enums
 	/// </summary>
 	public enum SolutionArticle
 	{
-		CountAttributes
+		CountAttributes,
+		ACount_attribute = CountAttributes
 	}
 }
