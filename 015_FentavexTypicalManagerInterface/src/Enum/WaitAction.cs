@@ -54,6 +54,8 @@ namespace Fentavex.TypicalManager.Interface.Enum
         LoadData = Loading,
         LoadingData = Loading,
         DividingIo = Divide,
-        Sync = Synchronizing
+        Sync = Synchronizing,
+        SaveData = Saving,
+        ChangeEntity = Updating
     }
 }
