@@ -668,8 +668,6 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Button_Deselect => T();
 
-		internal static string Caption_Configuration => T();
-
 		internal static string Row_Status_Tool_Tip_Text_Child_Configuration_Invalid => T();
 
 		internal static string Row_Status_Tool_Tip_Text_Configuration_Invalid => T();

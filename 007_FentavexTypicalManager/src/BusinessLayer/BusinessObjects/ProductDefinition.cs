@@ -188,11 +188,6 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         }
 
         /// <summary>
-        /// The module that holds the selection typical.
-        /// </summary>
-        public static IModuleBase GetParentModule(this ISelectionTypicalBase e) => (e as SelectionTypicalBase)?.Module;
-
-        /// <summary>
         /// An empty string, not null, stands for a missing typical in the three path getters.
         /// </summary>
         public static string GetTypicalFileName(this ISelectionTypicalBase e)

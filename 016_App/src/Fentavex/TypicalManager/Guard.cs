@@ -44,7 +44,6 @@ namespace Fentavex.TypicalManager
 		/// A value that is not a T gives default when allowNull, else throws InvalidCastException.
 		/// </summary>
 		public static T Cast<T>(this object value, bool allowNull) => value is T t ? t : allowNull ? default : throw new InvalidCastException(typeof(T).Name + " expected");
-		public static T CheckArgumentNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T AssureParameterNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T AssertNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static bool IsNotNullNorEmpty(this string value) => !string.IsNullOrEmpty(value);
