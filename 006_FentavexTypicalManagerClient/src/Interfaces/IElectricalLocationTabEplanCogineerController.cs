@@ -1,9 +1,6 @@
 namespace Fentavex.TypicalManager.Client.Interfaces
 {
-    /// <summary>
-    /// The electrical location tab of one drawing tool.
-    /// </summary>
-    public interface IElectricalLocationTabEplanCogineerController : IElectricalLocationTabBaseController
+    internal interface IElectricalLocationTabEplanCogineerController : IElectricalLocationTabBaseController
     {
     }
 }

@@ -1,9 +1,6 @@
 namespace Fentavex.TypicalManager.Client.Interfaces
 {
-    /// <summary>
-    /// The electrical location tab of one drawing tool.
-    /// </summary>
-    public interface IElectricalLocationTabSeeElectricalController : IElectricalLocationTabBaseController
+    internal interface IElectricalLocationTabSeeElectricalController : IElectricalLocationTabBaseController
     {
     }
 }
