@@ -1,4 +1,5 @@
 using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
+using IoPanel = Fentavex.TypicalManager.Interface.PresentationLayer.IIoPanelProductWrapper;
 namespace Fentavex.TypicalManager.Client.Builders
 {
     using System.Collections.Generic;

@@ -63,5 +63,10 @@ namespace Fentavex.TypicalManager.Client.Business
         {
             return ServiceLocator.Resolve<T>();
         }
+
+        protected static T GetInstance<T>()
+        {
+            return ServiceLocator.GetInstance<T>();
+        }
     }
 }

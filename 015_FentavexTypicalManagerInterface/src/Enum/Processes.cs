@@ -12,6 +12,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         OpenForm = 3,
         ImportExport = 4,
         CalculateProjectView = 5,
+        ExportToExcel = 6,
         // The name the menu executors use for opening a screen from the menu.
         Application_MenuSelection_Synchronization = OpenForm,
     }
