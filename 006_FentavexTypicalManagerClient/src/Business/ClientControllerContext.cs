@@ -67,5 +67,10 @@ namespace Fentavex.TypicalManager.Client.Business
         {
             return ServiceLocator.Resolve<T>();
         }
+
+        protected static T GetInstance<T>()
+        {
+            return ServiceLocator.GetInstance<T>();
+        }
     }
 }

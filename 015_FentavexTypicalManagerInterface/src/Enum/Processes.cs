@@ -14,6 +14,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         CalculateProjectView = 5,
         // Printing a rich-text document; no condition holds it back.
         WaitForDesignerOff = 6,
+        ExportToExcel = 7,
         // The name the menu executors use for opening a screen from the menu.
         Application_MenuSelection_Synchronization = OpenForm,
         PrintDashBoard = PrintDashboard,
