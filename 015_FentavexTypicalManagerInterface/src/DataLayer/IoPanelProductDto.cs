@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Fentavex.TypicalManager.Interface.Enum;
 
 namespace Fentavex.TypicalManager.Interface.DataLayer
@@ -33,5 +34,6 @@ namespace Fentavex.TypicalManager.Interface.DataLayer
         public string IoTypeName { get; set; }
         public string IoSignalTypeName { get; set; }
         public string IoSymbolicName { get; set; }
+        public List<IoPanelProductDto> Children { get; set; }
     }
 }

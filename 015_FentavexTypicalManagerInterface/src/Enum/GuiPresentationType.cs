@@ -21,6 +21,10 @@ namespace Fentavex.TypicalManager.Interface.Enum
 		TemplateDocument,
 		// The engineering data source's name for a product row of the hardware (logical) side.
 		ProductLogical,
-		ModulIo = ModuleIo
+		ModulIo = ModuleIo,
+		// The I/O panel's names for its three row kinds.
+		ProjectProduct = ProductProject, ProductStructureBase = ProductProject, ParentProduct = ProductProject,
+		Hardware = ProductHardware, HardwareProduct = ProductHardware, MainProduct = ProductHardware,
+		IoModule = Module, ProjectModuleIO = Module
 	}
 }
