@@ -60,6 +60,21 @@ namespace TypicalManager.UnitTesting.Services
         }
 
         [Fact]
+        public void ASettingOfTheCogineerScreenIsAddedOnceAndThenChanged()
+        {
+            var project = new Project(fData.UnitOfWork) { Name = "Mill", ProjectId = "M1" };
+            var settings = ServiceLocator.Resolve<Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject.IProjectSettingService>();
+
+            settings.SetSetting(project, "CogineerExport", true);
+            settings.SetSetting(project, "CogineerExport", false);
+            settings.SetSetting(project, "CogineerFolder", @"C:\out");
+
+            Assert.Equal(2, project.ProjectSettings.Count);
+            Assert.False(project.GetProjectSetting<bool>("CogineerExport"));
+            Assert.Equal(@"C:\out", project.GetProjectSetting<string>("CogineerFolder"));
+        }
+
+        [Fact]
         public void NewProjectIdAndNameMustBeGivenAndUnused()
         {
             new Project(fData.UnitOfWork) { Name = "Mill", ProjectId = "M1" };
