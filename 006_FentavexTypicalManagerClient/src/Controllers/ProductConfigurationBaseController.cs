@@ -14,6 +14,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
 using Fentavex.TypicalManager.Client.Controllers.ProductConfiguration;
+using CultureInfoHelper = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

@@ -34,6 +34,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         // The names the client's controls use for the same actions.
         WaitCommit = Saving,
         Delete = Deleting,
-        Copy = Copying
+        Copy = Copying,
+        ComponentCatalog_Save = Saving
     }
 }
