@@ -56,6 +56,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         DividingIo = Divide,
         Sync = Synchronizing,
         SaveData = Saving,
-        ChangeEntity = Updating
+        ChangeEntity = Updating,
+        ComponentCatalog_Save = Saving
     }
 }
