@@ -11,6 +11,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.Utils.IoC;
+using Ninject;
 using Xunit;
 
 namespace TypicalManager.UnitTesting.Services
@@ -87,6 +88,8 @@ namespace TypicalManager.UnitTesting.Services
             DependencyContainer.Instance.SetupDependencies(false, true);
             DependencyContainer.Instance.LoadSingleModule(new DependencyModuleBusiness());
             ServiceLocator.Singleton.Bind<ILinkedEntityStrategy>().To<LinkCardRule>();
+            // The linker is a singleton made from the rules bound when it is first resolved: made anew with this test's rule.
+            ServiceLocator.Singleton.Rebind<ILinkerService>().To<LinkerService>().InSingletonScope();
             fLinker = ServiceLocator.Resolve<ILinkerService>();
         }
 
