@@ -42,6 +42,7 @@ namespace Fentavex.TypicalManager.Client
     using UserControls.ColumnHeaderButton;
     using UserControls.ContextMenu;
     using UserControls.CopyPaste;
+    using UserControls.Dialog;
     using UserControls.ToolTip;
     using Utils;
     using Utils.Menu;

@@ -320,7 +320,7 @@ namespace Fentavex.TypicalManager.Client.Builders
         /// ToList runs the attribute query once per call, unlike the filter path, which stays
         /// deferred.
         /// </summary>
-        private IEnumerable<GridField> GetAllAttributeGridFields() => AttributeService.GetAllAttributes(true).Select(GetGridFieldByAttribute).ToList();
+        private IEnumerable<GridField> GetAllAttributeGridFields() => AttributeService.GetAttributes(true).Cast<AttributeBase>().Select(GetGridFieldByAttribute).ToList();
 
         /// <summary>
         /// The column name is "Unbound_" followed by the attribute name, so two attributes with the

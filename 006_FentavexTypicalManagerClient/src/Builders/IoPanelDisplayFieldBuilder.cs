@@ -6,6 +6,7 @@ namespace Fentavex.TypicalManager.Client.Builders
     using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
     using Fentavex.TypicalManager.Client.Interfaces.Import;
     using Fentavex.TypicalManager.Common.UI;
+    using Fentavex.TypicalManager.Interface.PresentationLayer;
 
     internal class IoPanelDisplayFieldBuilder : IImportableGridFields, IExportableGridFields
     {
@@ -14,23 +15,23 @@ namespace Fentavex.TypicalManager.Client.Builders
         /// lists below never share instances, and changing a column in one list does not affect the
         /// others.
         /// </summary>
-        internal GridField GridFieldStructureId => new GridField(typeof(string), nameof(IoPanel.StructureId), Resources.Gridheader_StructureId);
-        internal GridField GridFieldModuleName => new GridField(typeof(string), nameof(IoPanel.ModuleName), Resources.GridHeader_ModuleName);
-        internal GridField GridFieldModuleFunction => new GridField(typeof(string), nameof(IoPanel.ModuleFunction), Resources.Gridheader_ModuleFunction);
+        internal GridField GridFieldStructureId => new GridField(typeof(string), nameof(IIoPanelProductWrapper.StructureId), Resources.Gridheader_StructureId);
+        internal GridField GridFieldModuleName => new GridField(typeof(string), nameof(IIoPanelProductWrapper.ModuleName), Resources.GridHeader_ModuleName);
+        internal GridField GridFieldModuleFunction => new GridField(typeof(string), nameof(IIoPanelProductWrapper.ModuleFunction), Resources.Gridheader_ModuleFunction);
         /// <summary>
         /// Panel name is editable and is shown as lookup text.
         /// </summary>
         internal GridField GridFieldPanelName => new GridField(
             typeof(string),
-            nameof(IoPanel.PanelName),
+            nameof(IIoPanelProductWrapper.PanelName),
             Resources.Gridheader_PanelName,
             false,
             lookupType: GridFieldDisplayFieldType.LookUpText);
-        internal GridField GridFieldTagId => new GridField(typeof(string), nameof(IoPanel.TagId), Resources.Gridheader_TagId);
+        internal GridField GridFieldTagId => new GridField(typeof(string), nameof(IIoPanelProductWrapper.TagId), Resources.Gridheader_TagId);
         /// <summary>
         /// This one is private, so callers see ProductId only through the lists.
         /// </summary>
-        private GridField GridFieldProductId => new GridField(typeof(string), nameof(IoPanel.ProductId), Resources.Gridheader_ProductId);
+        private GridField GridFieldProductId => new GridField(typeof(string), nameof(IIoPanelProductWrapper.ProductId), Resources.Gridheader_ProductId);
 
         internal List<GridField> Create()
         {
@@ -38,41 +39,41 @@ namespace Fentavex.TypicalManager.Client.Builders
             // grid, they are just not shown.
             return new List<GridField>
             {
-                new GridField(typeof(string), nameof(IoPanel.Name), Resources.Gridheader_Name),
+                new GridField(typeof(string), nameof(IIoPanelProductWrapper.Name), Resources.Gridheader_Name),
                 GridFieldStructureId,
                 GridFieldModuleName,
                 GridFieldModuleFunction,
-                new GridField(typeof(string), nameof(IoPanel.IoSymbolicName), Resources.GridheaderIoSymbolic),
+                new GridField(typeof(string), nameof(IIoPanelProductWrapper.IoSymbolicName), Resources.GridheaderIoSymbolic),
                 GridFieldTagId,
-                new GridField(typeof(string), nameof(IoPanel.Description), Resources.Gridheader_Description),
+                new GridField(typeof(string), nameof(IIoPanelProductWrapper.Description), Resources.Gridheader_Description),
                 GridFieldProductId,
-                new GridField(typeof(string), nameof(IoPanel.ProductNameTranslated), Resources.Gridheader_ProductName),
+                new GridField(typeof(string), nameof(IIoPanelProductWrapper.ProductNameTranslated), Resources.Gridheader_ProductName),
                 GridFieldPanelName,
-                new GridField(typeof(string), nameof(IoPanel.IoTypeName), Resources.Gridheader_IoType),
-                new GridField(typeof(string), nameof(IoPanel.IoSignalTypeName), Resources.Gridheader_IoSignalType),
+                new GridField(typeof(string), nameof(IIoPanelProductWrapper.IoTypeName), Resources.Gridheader_IoType),
+                new GridField(typeof(string), nameof(IIoPanelProductWrapper.IoSignalTypeName), Resources.Gridheader_IoSignalType),
                 new GridField(typeof(string), "Configuration status", " ", true),
                 new GridField(
                     typeof(string),
-                    nameof(IoPanel.TagCodeDescription),
+                    nameof(IIoPanelProductWrapper.TagCodeDescription),
                     Resources.Gridheader_TagCodeDescription)
                  {
                      Visible = false
                  },
                 new GridField(
                     typeof(string),
-                    nameof(IoPanel.TagCodeDescriptionExtra),
+                    nameof(IIoPanelProductWrapper.TagCodeDescriptionExtra),
                     Resources.Gridheader_TagCodeDescriptionExtra)
                 {
                     Visible = false
                 },
                 new GridField(
                     typeof(string),
-                    nameof(IoPanel.ProductNameExtra),
+                    nameof(IIoPanelProductWrapper.ProductNameExtra),
                     Resources.Gridheader_ProductNameExtra)
                  {
                      Visible = false
                  },
-                new GridField(typeof(int), nameof(IoPanel.SequenceNumber), Resources.Gridheader_SequenceNumber, true) { Visible = false }
+                new GridField(typeof(int), nameof(IIoPanelProductWrapper.SequenceNumber), Resources.Gridheader_SequenceNumber, true) { Visible = false }
             };
         }
 

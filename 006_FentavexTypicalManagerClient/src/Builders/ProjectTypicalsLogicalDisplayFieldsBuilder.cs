@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.UI;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using static Fentavex.TypicalManager.Client.Properties.Resources;
 
@@ -50,7 +51,7 @@ namespace Fentavex.TypicalManager.Client.Builders
             // ModuleLogical.Product.ProductStructureBase. The tag values come from its Tag, not
             // from the module.
             displayFields.Add(new GridField(typeof(string),
-                nameof(ISelectionTypicalLogical.ModuleLogical)+"."+nameof(IModuleLogical.Product)+"."+nameof(IProduct.ProductStructureBase)+"."+nameof(IProductStructure.StructureId),
+                nameof(ISelectionTypicalLogical.ModuleLogical)+"."+nameof(IModuleLogical.Product)+"."+nameof(IProduct.ProductStructureBase)+"."+nameof(IProductStructureBase.StructureId),
                 GetResourceText("Gridheader_StructureId")));
             
             displayFields.Add(new GridField(typeof(string),
@@ -58,30 +59,30 @@ namespace Fentavex.TypicalManager.Client.Builders
                 GetResourceText("Gridheader_ProductId")));
             
             displayFields.Add(new GridField(typeof(string),
-                nameof(ISelectionTypicalLogical.ModuleLogical) + "." +nameof(IModuleLogical.Product)+ "." + nameof(IProduct.ProductStructureBase) + "." +nameof(IProductStructure.ProductNameExtra),
+                nameof(ISelectionTypicalLogical.ModuleLogical) + "." +nameof(IModuleLogical.Product)+ "." + nameof(IProduct.ProductStructureBase) + "." +nameof(IProductStructureBase.ProductNameExtra),
                 GetResourceText("Gridheader_ProductNameExtra")));
             
             // The full-path forms of the product name and tag description are in the list but
             // start hidden.
             displayFields.Add(new GridField(typeof(string),
-                nameof(ISelectionTypicalLogical.ModuleLogical) + "." + nameof(IModuleLogical.Product) + "." + nameof(IProduct.ProductStructureBase) + "." + nameof(IProductStructure.ProductFullNameAsPath),
+                nameof(ISelectionTypicalLogical.ModuleLogical) + "." + nameof(IModuleLogical.Product) + "." + nameof(IProduct.ProductStructureBase) + "." + nameof(IProductStructureBase.ProductFullNameAsPath),
                 GetResourceText("Gridheader_ProductFullNameAsPath"))
             { Visible = false });
 
             displayFields.Add(new GridField(typeof(string),
-                nameof(ISelectionTypicalLogical.ModuleLogical) + "." + nameof(IModuleLogical.Product) + "." +nameof(IProduct.ProductStructureBase) + "." + nameof(IProductStructure.Tag)+"."+nameof(ITagStructure.Id),
+                nameof(ISelectionTypicalLogical.ModuleLogical) + "." + nameof(IModuleLogical.Product) + "." +nameof(IProduct.ProductStructureBase) + "." + nameof(IProductStructureBase.Tag)+"."+nameof(ITag.Id),
                 GetResourceText("Gridheader_TagId")));
 
             displayFields.Add(new GridField(typeof(string),
-                nameof(ISelectionTypicalLogical.ModuleLogical) + "." + nameof(IModuleLogical.Product) + "." + nameof(IProduct.ProductStructureBase) + "." + nameof(IProductStructure.Tag)+"."+ nameof(ITagStructure.CodeDescription),
+                nameof(ISelectionTypicalLogical.ModuleLogical) + "." + nameof(IModuleLogical.Product) + "." + nameof(IProduct.ProductStructureBase) + "." + nameof(IProductStructureBase.Tag)+"."+ nameof(ITag.CodeDescription),
                 GetResourceText("Gridheader_TagCodeDescription")));
             
             displayFields.Add(new GridField(typeof(string),
-                nameof(ISelectionTypicalLogical.ModuleLogical) + "." + nameof(IModuleLogical.Product) + "." + nameof(IProduct.ProductStructureBase) + "." + nameof(IProductStructure.Tag) + "." + nameof(ITagStructure.CodeDescriptionExtra),
+                nameof(ISelectionTypicalLogical.ModuleLogical) + "." + nameof(IModuleLogical.Product) + "." + nameof(IProduct.ProductStructureBase) + "." + nameof(IProductStructureBase.Tag) + "." + nameof(ITag.CodeDescriptionExtra),
                 GetResourceText("Gridheader_TagCodeDescriptionExtra")));
 
             displayFields.Add(new GridField(typeof(string),
-                nameof(ISelectionTypicalLogical.ModuleLogical) + "." + nameof(IModuleLogical.Product) + "." + nameof(IProduct.ProductStructureBase) + "." + nameof(IProductStructure.Tag) + "." + nameof(ITagStructure.FullCodeDescriptionAsPath),
+                nameof(ISelectionTypicalLogical.ModuleLogical) + "." + nameof(IModuleLogical.Product) + "." + nameof(IProduct.ProductStructureBase) + "." + nameof(IProductStructureBase.Tag) + "." + nameof(ITag.FullCodeDescriptionAsPath),
                 GetResourceText("Gridheader_FullTagCodeDescriptionAsPath"))
             { Visible = false });
 

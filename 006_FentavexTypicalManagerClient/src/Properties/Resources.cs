@@ -17,6 +17,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string GetResourceString(string name, params object[] args) => GetString(name, args);
 
+		internal static string GetResourceText(string name) => GetString(name);
+
 		internal static string Translate(this string name) => GetString(name);
 
 		internal static string TranslateMenu(this string name) => GetString(name);

@@ -17,6 +17,17 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         TemplateScada = 7,
         TemplateDocument = 8,
         Product = 9,
-        ModuleIo = 10
+        ModuleIo = 10,
+        TNC = 11,
+        // The names the engineering screens use for the same module kinds.
+        Logical = ModuleLogical,
+        Scada = ModuleScada,
+        Electrical = ModuleElectrical,
+        Io = ModuleIo,
+        Document = ModuleDocument,
+        LibraryElectrical = TemplateElectrical,
+        LibraryLogical = TemplateLogical,
+        LibrarySCADA = TemplateScada,
+        LibraryDocument = TemplateDocument
     }
 }

@@ -26,6 +26,7 @@ namespace Fentavex.TypicalManager
 		public static T CheckArgumentNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T AssureParameterNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T AssertNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T CheckArgumentIsNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static bool IsNotNullNorEmpty(this string value) => !string.IsNullOrEmpty(value);
 		/// <summary>
 		/// Throws ArgumentOutOfRangeException when the value is not one of the allowed ones.
@@ -41,6 +42,7 @@ namespace Fentavex.TypicalManager
 			type.IsInstanceOfType(ArgumentNotNull(value, name)) ? value : throw new ArgumentException(type.Name + " expected", name);
 
 		public static bool IsEmpty<T>(this IEnumerable<T> items) => items == null || !items.Any();
+		public static IEnumerable<T> EmptyIfNull<T>(this IEnumerable<T> items) => items ?? Enumerable.Empty<T>();
 		public static bool NotEmpty(this string value) => !string.IsNullOrEmpty(value);
 		public static bool NotNullNotEmpty(this string value) => !string.IsNullOrEmpty(value);
 		public static string ToStr(this object value) => Convert.ToString(value);
