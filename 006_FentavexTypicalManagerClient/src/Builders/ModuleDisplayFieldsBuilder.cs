@@ -62,6 +62,11 @@ namespace Fentavex.TypicalManager.Client.Builders
     /// </summary>
     internal abstract class ModuleDisplayFieldsBuilder
     {
+        /// <summary>
+        /// The dotted property path the expression reads, as a grid field name.
+        /// </summary>
+        protected static string GetPropName<T>(System.Linq.Expressions.Expression<System.Func<T, object>> member) => ExpressionTools.GetProperty(member);
+
         protected List<GridField> GetLibraryDisplayFieldsModules(string nameHeader)
         {
             var result = new List<GridField>();

@@ -26,6 +26,7 @@ using Fentavex.TypicalManager.Utils;
 using Fentavex.TypicalManager.Client.Controllers.Modules;
 using Fentavex.TypicalManager.Client.Controllers.ModulesIO;
 using Fentavex.TypicalManager.Services;
+using TModul = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Builders
 {

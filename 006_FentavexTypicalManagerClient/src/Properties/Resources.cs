@@ -19,6 +19,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string GetResourceText(string name) => GetString(name);
 
+		internal static string GetLabeltext(string name) => GetString(name);
+
 		internal static string Translate(this string name) => GetString(name);
 
 		internal static string TranslateMenu(this string name) => GetString(name);

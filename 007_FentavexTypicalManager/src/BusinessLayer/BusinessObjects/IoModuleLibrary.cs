@@ -73,6 +73,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public HardwareProduct HardwareProduct { get => fHardwareProduct; set => SetPropertyValue(nameof(HardwareProduct), ref fHardwareProduct, value); }
 
         public Guid ProductGuid => Product?.GlobalId ?? Guid.Empty;
+        /// <summary>
+        /// The instance product of the hardware product the unit stands in (project units).
+        /// </summary>
+        public InstanceProduct BusinessInstanceProduct => HardwareProduct?.BusinessInstanceProduct;
         public bool IsDerived => !IsRoot;
         public Guid OwnerDefinitionId => GetOwner()?.DefinitionId ?? Guid.Empty;
         public virtual ILinkedOwner GetOwner() => null;

@@ -12,6 +12,10 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         /// <summary>
         /// The screens that belong to no other level (the general menu items).
         /// </summary>
-        ClientSpecific
+        ClientSpecific,
+        /// <summary>
+        /// The user level that shows the extended fields.
+        /// </summary>
+        Extended
     }
 }
