@@ -50,6 +50,8 @@ namespace Fentavex.TypicalManager.Client.Forms
         {
             DialogResult = DialogResult.OK;
         }
+
+        protected void SetOkButtonCaption(string caption) => simpleButtonOK.Text = caption;
     }
 
     /// <summary>
@@ -76,5 +78,7 @@ namespace Fentavex.TypicalManager.Client.Forms
         {
             DialogResult = DialogResult.Cancel;
         }
+
+        protected void SetCancelButtonCaption(string caption) => simpleButtonCancel.Text = caption;
     }
 }

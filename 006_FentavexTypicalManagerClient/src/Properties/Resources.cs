@@ -21,6 +21,12 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string GetLabeltext(string name) => GetString(name);
 
+		internal static string Input_RequiredField => T();
+
+		internal static string Caption_Close => T();
+
+		internal static string Caption_Generate => T();
+
 		internal static string Translate(this string name) => GetString(name);
 
 		internal static string TranslateMenu(this string name) => GetString(name);

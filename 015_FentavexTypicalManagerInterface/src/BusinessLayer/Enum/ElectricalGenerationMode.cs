@@ -6,6 +6,9 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
 	public enum ElectricalGenerationMode
 	{
         Default = 0,
-        Silent = 1
+        Silent = 1,
+        // The names the generation form uses.
+        GUI = Default,
+        SILENT_GUI = Silent
 	}
 }

@@ -48,6 +48,8 @@ namespace Fentavex.TypicalManager
 		public static string ToStr(this object value) => Convert.ToString(value);
 		public static string GuardedToString(this object value) => ToStr(value);
 		public static bool IsSet(this string value) => !string.IsNullOrEmpty(value);
+		public static bool IsStringValid(this string value) => !string.IsNullOrEmpty(value);
+		public static bool IsStringInvalid(this string value) => string.IsNullOrEmpty(value);
 		public static void Foreach<T>(this IEnumerable<T> items, Action<T> action)
 		{
 			foreach (var item in items)
