@@ -43,6 +43,7 @@ namespace Fentavex.TypicalManager.Client
     using UserControls.ContextMenu;
     using UserControls.CopyPaste;
     using UserControls.ProductConfigurationDetails;
+    using UserControls.Dialog;
     using UserControls.ToolTip;
     using Utils;
     using Utils.Menu;

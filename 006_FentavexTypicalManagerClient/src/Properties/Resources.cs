@@ -19,6 +19,16 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string GetResFromKey(string name) => GetString(name);
 
+		internal static string GetResourceText(string name) => GetString(name);
+
+		internal static string GetLabeltext(string name) => GetString(name);
+
+		internal static string Input_RequiredField => T();
+
+		internal static string Caption_Close => T();
+
+		internal static string Caption_Generate => T();
+
 		internal static string Translate(this string name) => GetString(name);
 
 		internal static string Value(string name) => GetString(name);

@@ -16,6 +16,10 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         /// <summary>
         /// The user's level at which the value-set viewer shows every manufacturer's columns.
         /// </summary>
-        Client
+        Client,
+        /// <summary>
+        /// The user level that shows the extended fields.
+        /// </summary>
+        Extended
     }
 }

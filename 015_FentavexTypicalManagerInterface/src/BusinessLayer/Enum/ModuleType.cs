@@ -19,6 +19,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         Product = 9,
         ModuleIo = 10,
         DocumentTypeModule = 11,
+        TNC = 12,
 
         ProductModule = Product,
         IoModule = ModuleIo,
@@ -31,6 +32,13 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         // by the electrical ones there).
         Products = Product, ModuleIos = ModuleIo,
         ModuleLogicals = ModuleLogical, ModuleScadas = ModuleScada, ModuleElectricals = ModuleElectrical, ModuleDocuments = ModuleDocument,
-        TemplateSoftwares = TemplateElectrical, TemplateSoftwareLogicals = TemplateLogical, TemplateSoftwareScadas = TemplateScada, TemplateSoftwareDocuments = TemplateDocument
+        TemplateSoftwares = TemplateElectrical, TemplateSoftwareLogicals = TemplateLogical, TemplateSoftwareScadas = TemplateScada, TemplateSoftwareDocuments = TemplateDocument,
+        // The names the engineering screens use for the same module kinds.
+        Io = ModuleIo,
+        Document = ModuleDocument,
+        LibraryElectrical = TemplateElectrical,
+        LibraryLogical = TemplateLogical,
+        LibrarySCADA = TemplateScada,
+        LibraryDocument = TemplateDocument
     }
 }

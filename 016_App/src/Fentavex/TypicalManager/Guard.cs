@@ -46,6 +46,7 @@ namespace Fentavex.TypicalManager
 		public static T Cast<T>(this object value, bool allowNull) => value is T t ? t : allowNull ? default : throw new InvalidCastException(typeof(T).Name + " expected");
 		public static T AssureParameterNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T AssertNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T CheckArgumentIsNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static bool IsNotNullNorEmpty(this string value) => !string.IsNullOrEmpty(value);
 		/// <summary>
 		/// Throws ArgumentOutOfRangeException when the value is not one of the allowed ones.
@@ -76,6 +77,8 @@ namespace Fentavex.TypicalManager
 		public static string FormattedDisplayName(this Type type) => type.Name;
 		public static string GuardedToString(this object value) => ToStr(value);
 		public static bool IsSet(this string value) => !string.IsNullOrEmpty(value);
+		public static bool IsStringValid(this string value) => !string.IsNullOrEmpty(value);
+		public static bool IsStringInvalid(this string value) => string.IsNullOrEmpty(value);
 		public static void Foreach<T>(this IEnumerable<T> items, Action<T> action)
 		{
 			foreach (var item in items)
