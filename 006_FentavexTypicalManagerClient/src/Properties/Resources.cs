@@ -667,6 +667,18 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Caption_PageModules => T();
 
+		internal static string Gridheader_AttributeType => T();
+
+		internal static string Menu_Library_SelectionList => T();
+
+		internal static string Caption_FilterString => T();
+
+		internal static string Warning_ValueFromExpressionNotAllowed(string value) => GetString(nameof(Warning_ValueFromExpressionNotAllowed), value);
+
+		internal static string Warning_ValueFromAttributeRelationNotAllowed(string value) => GetString(nameof(Warning_ValueFromAttributeRelationNotAllowed), value);
+
+		internal static string Warning_ValueFromValueSetNotAllowed(string value) => GetString(nameof(Warning_ValueFromValueSetNotAllowed), value);
+
 		internal static string Caption_InUseData => T();
 
 		internal static string Select => T();

@@ -238,6 +238,9 @@ namespace DevExpress.XtraPivotGrid
 		int fLockUpdate;
 		readonly DataGridView fTable;
 		PivotGridViewInfoData fData;
+		ToolTipController fToolTipController;
+
+		public ToolTipController ToolTipController { get => fToolTipController ?? ToolTipController.DefaultController; set { fToolTipController = value; value?.Attach(this); } }
 
 		public PivotGridControl()
 		{

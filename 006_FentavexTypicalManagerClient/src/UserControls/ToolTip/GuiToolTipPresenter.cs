@@ -28,6 +28,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.ToolTip
     using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
     using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
+    using GuiLanguage = Fentavex.TypicalManager.Client.Properties.Resources;
 
     /// <summary>
     /// Builds the HTML tip text for attributes into one shared StringBuilder per instance, so one
@@ -466,14 +467,14 @@ namespace Fentavex.TypicalManager.Client.UserControls.ToolTip
         {
             // Relations of value type never produce this warning. Otherwise it warns when the
             // current value is not in the allowed items.
-            return attribute.HasAttributeRelation()
+            return attribute.HasRelation
                    && !attribute.IsValueRelationType()
                    && !attributeLookUp.AllowedLookUpListItems.Contains(attributeLookUp.ValueAsObject);
         }
         private bool IsNotAllowedValueSetToolTip(IAttributeBase attribute, IAttributeLookUp attributeLookUp)
         {
             return attribute.HasValueSet()
-                   && attribute.IsValueSetType()
+                   && attribute.HasValueSetType()
                    && !attributeLookUp.AllowedLookUpListItems.Contains(attributeLookUp.ValueAsObject);
         }
 

@@ -1,10 +1,11 @@
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 {
     /// <summary>
-    /// Edits of an attribute that the client's editors make.
+    /// Checks and edits of an attribute that the client's editors make.
     /// </summary>
     public static class AttributeEditExtensions
     {
@@ -12,6 +13,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// A user may change the attribute when it is editable and not read-only.
         /// </summary>
         public static bool IsUserEditable(this IAttributeBase attribute) => attribute.IsEditable && !attribute.ReadOnly;
+
+        /// <summary>
+        /// True when the attribute's relation gives it a value; a constraint relation only limits the values allowed.
+        /// </summary>
+        public static bool IsValueRelationType(this IAttributeBase attribute)
+            => attribute.AttributeRelationValue != null && attribute.AttributeRelationValue.Type != AttributeRelationType.Constraint;
 
         /// <summary>
         /// Sets the article of an article attribute; other attributes hold no article and stay unchanged.

@@ -22,6 +22,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             return attributeBase.ValueSetType == AttributeValueSetType.Fixed;
         }
 
+        public static bool HasValueSet(this IAttributeBase attributeBase)
+        {
+            return attributeBase.GetValueSet() != null;
+        }
+
         public static bool IsActiveValueSetOwner(this IAttributeBase attributeBase)
         {
             return attributeBase.GetOwner() is IModuleBase module && module.HasActiveValueSet;
