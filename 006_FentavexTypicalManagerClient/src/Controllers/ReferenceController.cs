@@ -15,6 +15,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using static Fentavex.TypicalManager.Common.UI.GuiSupport;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
     using Fentavex.TypicalManager.Interface.Enum;
+    using BusinessConstants = App.SettingKeys;
 
     /// <summary>
     /// Finds references to an item, shows them in one reusable non-modal dialog, and can switch the
@@ -54,7 +55,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         #region Event Handler
 
-        private static IReadOnlyCollection<Reference> FindAllReferences(IReferable referable)
+        private IReadOnlyCollection<Reference> FindAllReferences(IReferable referable)
         {
             // Materialized once so that Any and the later passes do not query the service again.
             return BusinessServices.ReferenceService.FindAllReferences(referable).ToList();

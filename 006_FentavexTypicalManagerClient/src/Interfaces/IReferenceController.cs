@@ -34,5 +34,10 @@ namespace Fentavex.TypicalManager.Client.Interfaces
         /// </summary>
         /// <param name="isGoToReferenceEnabled">the state of the button</param>
         void SetGoToReferenceEnabledState(bool isGoToReferenceEnabled);
+
+        /// <summary>
+        /// Opens the screen of the found reference, switching the active project first when needed
+        /// </summary>
+        void GoToReference(Reference info, IReferable referable);
     }
 }

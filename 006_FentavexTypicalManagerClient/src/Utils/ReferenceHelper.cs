@@ -42,47 +42,47 @@ namespace Fentavex.TypicalManager.Client.Utils
             // to this table gets UserPermission.Nichts from GetUserPermissionFromType.
             fUserPermissionsDictionary = new Dictionary<EntityType, UserPermission>
             {
-                { EntityType.LibraryAttribute, UserPermission.Attribut },
-                { EntityType.LibraryAttributeFilter, UserPermission.AttributFilter },
-                { EntityType.ProjectDocument, UserPermission.ProjectDocuments },
-                { EntityType.LibraryDocumentationType, UserPermission.Dokumentationsart },
-                { EntityType.ProjectHardwareStructure, UserPermission.LogicalHardwareStruktur },
-                { EntityType.LibraryIoStation, UserPermission.IoBaugruppe },
-                { EntityType.LibraryIoType, UserPermission.IoBauform },
-                { EntityType.LibraryIoUnit, UserPermission.IoGeraet },
-                { EntityType.ProjectElectricalLocation, UserPermission.ElectricalLocation },
-                { EntityType.LibraryLocationFormatDocumentation, UserPermission.LocationDokumentation },
-                { EntityType.LibraryLocationFormatElectrical, UserPermission.LocationElektro },
-                { EntityType.LibraryLocationFormatLogical, UserPermission.LocationLogical },
-                { EntityType.LibraryLocationFormatScada, UserPermission.LocationScada },
-                { EntityType.ProjectLogicalLocation, UserPermission.LogicalLocations },
-                { EntityType.ProjectScadaLocation, UserPermission.ScadaLocations },
-                { EntityType.LibraryDocumentationModule, UserPermission.DokumentationModule },
-                { EntityType.LibraryElectricalModule, UserPermission.ElektroModule },
-                { EntityType.LibraryIoModule, UserPermission.IoModule },
-                { EntityType.LibraryLogicalModule, UserPermission.LogikModule },
-                { EntityType.LibraryScadaModule, UserPermission.ScadaModule },
-                { EntityType.ProjectPanel, UserPermission.Panel },
-                { EntityType.LibraryPanel, UserPermission.Schaltschrank },
-                { EntityType.LibraryProduct, UserPermission.LogicalModules },
-                { EntityType.LibraryProductConfiguration, UserPermission.LogicalModules },
-                { EntityType.LibraryInterface, UserPermission.Schnittstelle },
-                { EntityType.LibraryInterfaceContact, UserPermission.Schnittstelle },
-                { EntityType.ProjectData, UserPermission.Revisionindex },
-                { EntityType.LibraryProject, UserPermission.ProjectTemplate },
-                { EntityType.ProjectProductStructure, UserPermission.LogicalProductStruktur },
-                { EntityType.LibraryDocumentationTemplate, UserPermission.DokumentationTemplate },
-                { EntityType.LibraryElectricalTemplate, UserPermission.ElektroTemplate },
-                { EntityType.LibraryLogicalTemplate, UserPermission.LogikTemplate },
-                { EntityType.LibraryScadaTemplate, UserPermission.ScadaTemplate },
-                { EntityType.LibraryElectricalTemplateType, UserPermission.ElektroTemplateTyp },
-                { EntityType.LibraryLogicalTemplateType, UserPermission.LogikTemplateTyp },
-                { EntityType.LibraryScadaTemplateType, UserPermission.ScadaTemplateTyp },
-                { EntityType.LibraryDocumentationTemplateType, UserPermission.DokumentationTemplateTyp },
-                { EntityType.LibraryElectricalTypicalDetail, UserPermission.ElektroTypical },
-                { EntityType.LibraryLogicalTypicalDetail, UserPermission.LogikTypical },
-                { EntityType.LibraryScadaTypicalDetail, UserPermission.ScadaTypical },
-                { EntityType.Value, UserPermission.Wert }
+                { EntityType.Attribute, UserPermission.Attribut },
+                { EntityType.AttributeFilter, UserPermission.AttributFilter },
+                { EntityType.Document, UserPermission.ProjectDocuments },
+                { EntityType.DocumentType, UserPermission.Dokumentationsart },
+                { EntityType.HardwareProduct, UserPermission.LogicalHardwareStruktur },
+                { EntityType.IoStation, UserPermission.IoBaugruppe },
+                { EntityType.IoType, UserPermission.IoBauform },
+                { EntityType.IoUnit, UserPermission.IoGeraet },
+                { EntityType.LocationElectrical, UserPermission.ElectricalLocation },
+                { EntityType.LocationFormatDocument, UserPermission.LocationDokumentation },
+                { EntityType.LocationFormatElectrical, UserPermission.LocationElektro },
+                { EntityType.LocationFormatLogical, UserPermission.LocationLogical },
+                { EntityType.LocationFormatScada, UserPermission.LocationScada },
+                { EntityType.LocationLogical, UserPermission.LogicalLocations },
+                { EntityType.LocationScada, UserPermission.ScadaLocations },
+                { EntityType.ModuleDocument, UserPermission.DokumentationModule },
+                { EntityType.ModuleElectrical, UserPermission.ElektroModule },
+                { EntityType.ModuleIO, UserPermission.IoModule },
+                { EntityType.ModuleLogical, UserPermission.LogikModule },
+                { EntityType.ModuleScada, UserPermission.ScadaModule },
+                { EntityType.Panel, UserPermission.Panel },
+                { EntityType.PanelDefinition, UserPermission.Schaltschrank },
+                { EntityType.Product, UserPermission.LogicalModules },
+                { EntityType.ProductConfiguration, UserPermission.LogicalModules },
+                { EntityType.ProductInterface, UserPermission.Schnittstelle },
+                { EntityType.ProductInterfaceAttribute, UserPermission.Schnittstelle },
+                { EntityType.Project, UserPermission.Revisionindex },
+                { EntityType.ProjectDefinition, UserPermission.ProjectTemplate },
+                { EntityType.ProjectProduct, UserPermission.LogicalProductStruktur },
+                { EntityType.TemplateDocument, UserPermission.DokumentationTemplate },
+                { EntityType.TemplateElectrical, UserPermission.ElektroTemplate },
+                { EntityType.TemplateLogical, UserPermission.LogikTemplate },
+                { EntityType.TemplateScada, UserPermission.ScadaTemplate },
+                { EntityType.TemplateTypeElectrical, UserPermission.ElektroTemplateTyp },
+                { EntityType.TemplateTypeLogical, UserPermission.LogikTemplateTyp },
+                { EntityType.TemplateTypeScada, UserPermission.ScadaTemplateTyp },
+                { EntityType.TypicalDocument, UserPermission.DokumentationTemplateTyp },
+                { EntityType.TypicalElectrical, UserPermission.ElektroTypical },
+                { EntityType.TypicalLogical, UserPermission.LogikTypical },
+                { EntityType.TypicalScada, UserPermission.ScadaTypical },
+                { EntityType.ValueSet, UserPermission.Wert }
             };
 
             // Each path is concatenated from TranslationDictionary values read at this point. If
@@ -94,116 +94,116 @@ namespace Fentavex.TypicalManager.Client.Utils
             // name alone cannot tell those two apart.
             fDisplayNameDictionary = new Dictionary<EntityType, string>
             {
-                { EntityType.LibraryAttribute,                  TranslationDictionary.Menu_Library
+                { EntityType.Attribute,                  TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Attributes },
-                { EntityType.LibraryAttributeFilter,            TranslationDictionary.Menu_Library
+                { EntityType.AttributeFilter,            TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Attributes
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Attributes_AttributesFilter },
-                { EntityType.ProjectDocument,                   TranslationDictionary.Menu_Project
+                { EntityType.Document,                   TranslationDictionary.Menu_Project
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_ProjectDocuments },
-                { EntityType.LibraryDocumentationType,          TranslationDictionary.Menu_Library
+                { EntityType.DocumentType,          TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Documentation
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Documentation_Type },
-                { EntityType.ProjectHardwareStructure,          TranslationDictionary.Menu_Project
+                { EntityType.HardwareProduct,          TranslationDictionary.Menu_Project
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Project_HardwareStructure },
-                { EntityType.LibraryIoStation,                  TranslationDictionary.Menu_Library
+                { EntityType.IoStation,                  TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_LibraryIO
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_IO_Station },
-                { EntityType.LibraryIoType,                     TranslationDictionary.Menu_Library
+                { EntityType.IoType,                     TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_LibraryIO
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_IO_Type },
-                { EntityType.LibraryIoUnit,                     TranslationDictionary.Menu_Library
+                { EntityType.IoUnit,                     TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_LibraryIO
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_IO_Unit },
-                { EntityType.ProjectElectricalLocation,         TranslationDictionary.Menu_Project 
+                { EntityType.LocationElectrical,         TranslationDictionary.Menu_Project 
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_ProjectElectrical
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_ProjectElectricalLocation },
-                { EntityType.LibraryLocationFormatDocumentation, TranslationDictionary.Menu_Library
+                { EntityType.LocationFormatDocument, TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Documentation
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Documentation_LocationFormat },
-                { EntityType.LibraryLocationFormatElectrical,   TranslationDictionary.Menu_Library
+                { EntityType.LocationFormatElectrical,   TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Electrical 
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Electrical_LocationFormat },
-                { EntityType.LibraryLocationFormatLogical,      TranslationDictionary.Menu_Library 
+                { EntityType.LocationFormatLogical,      TranslationDictionary.Menu_Library 
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Logical 
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Logical_LocationFormat },
-                { EntityType.LibraryLocationFormatScada,        TranslationDictionary.Menu_Library 
+                { EntityType.LocationFormatScada,        TranslationDictionary.Menu_Library 
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Scada 
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Scada_LocationFormat },
-                { EntityType.ProjectLogicalLocation,            TranslationDictionary.Menu_Project 
+                { EntityType.LocationLogical,            TranslationDictionary.Menu_Project 
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Project_LogicalLocation },
-                { EntityType.ProjectScadaLocation,              TranslationDictionary.Menu_Project 
+                { EntityType.LocationScada,              TranslationDictionary.Menu_Project 
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Project_ScadaLocation },
-                { EntityType.LibraryDocumentationModule,        TranslationDictionary.Menu_Library
+                { EntityType.ModuleDocument,        TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Documentation
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Documentation_Module },
-                { EntityType.LibraryElectricalModule,           TranslationDictionary.Menu_Library
+                { EntityType.ModuleElectrical,           TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Electrical
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Electrical_Module },
-                { EntityType.LibraryIoModule,                   TranslationDictionary.Menu_Library
+                { EntityType.ModuleIO,                   TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_LibraryIO
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_IO_Module },
-                { EntityType.LibraryLogicalModule,              TranslationDictionary.Menu_Library
+                { EntityType.ModuleLogical,              TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Logical
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Logical_Module },
-                { EntityType.LibraryScadaModule,                TranslationDictionary.Menu_Library
+                { EntityType.ModuleScada,                TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Scada
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Scada_Module },
-                { EntityType.ProjectPanel,                      TranslationDictionary.Menu_Project
+                { EntityType.Panel,                      TranslationDictionary.Menu_Project
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_ProjectPanel },
-                { EntityType.LibraryPanel,                      TranslationDictionary.Menu_Library
+                { EntityType.PanelDefinition,                      TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Panel },
-                { EntityType.LibraryProduct,                    TranslationDictionary.Menu_Library
+                { EntityType.Product,                    TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Products },
-                { EntityType.LibraryProductConfiguration,       TranslationDictionary.Menu_Library
+                { EntityType.ProductConfiguration,       TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Products
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.ProductConfiguration },
-                { EntityType.LibraryInterface,                  TranslationDictionary.Menu_Library
+                { EntityType.ProductInterface,                  TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Products
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Interfaces },
-                { EntityType.LibraryInterfaceContact,           TranslationDictionary.Menu_Library
+                { EntityType.ProductInterfaceAttribute,           TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Products
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Interfaces },
-                { EntityType.ProjectData,                       TranslationDictionary.Menu_Project
+                { EntityType.Project,                       TranslationDictionary.Menu_Project
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Projects },
-                { EntityType.LibraryProject,                    TranslationDictionary.Menu_Library
+                { EntityType.ProjectDefinition,                    TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Project },
-                { EntityType.ProjectProductStructure,           TranslationDictionary.Menu_Project
+                { EntityType.ProjectProduct,           TranslationDictionary.Menu_Project
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_ProjectProductStructure },
-                { EntityType.LibraryDocumentationTemplate,      TranslationDictionary.Menu_Library
+                { EntityType.TemplateDocument,      TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Documentation
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Documentation_Template },
-                { EntityType.LibraryElectricalTemplate,         TranslationDictionary.Menu_Library
+                { EntityType.TemplateElectrical,         TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Electrical
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Electrical_Template },
-                { EntityType.LibraryLogicalTemplate,            TranslationDictionary.Menu_Library
+                { EntityType.TemplateLogical,            TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Logical
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Logical_Template },
-                { EntityType.LibraryScadaTemplate,              TranslationDictionary.Menu_Library
+                { EntityType.TemplateScada,              TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Scada
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Scada_Template },
-                { EntityType.LibraryElectricalTemplateType,     TranslationDictionary.Menu_Library
+                { EntityType.TemplateTypeElectrical,     TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Electrical
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Electrical_TemplateType },
-                { EntityType.LibraryLogicalTemplateType,        TranslationDictionary.Menu_Library
+                { EntityType.TemplateTypeLogical,        TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Logical
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Logical_TemplateType },
-                { EntityType.LibraryScadaTemplateType,          TranslationDictionary.Menu_Library
+                { EntityType.TemplateTypeScada,          TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Scada
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Scada_TemplateType },
-                { EntityType.LibraryDocumentationTemplateType,  TranslationDictionary.Menu_Library
+                { EntityType.TypicalDocument,  TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Documentation
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Documentation_Typical },
-                { EntityType.LibraryElectricalTypicalDetail,    TranslationDictionary.Menu_Library
+                { EntityType.TypicalElectrical,    TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Electrical
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Electrical_Typical },
-                { EntityType.LibraryLogicalTypicalDetail,       TranslationDictionary.Menu_Library
+                { EntityType.TypicalLogical,       TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Logical
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Logical_Typical },
-                { EntityType.LibraryScadaTypicalDetail,         TranslationDictionary.Menu_Library
+                { EntityType.TypicalScada,         TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Scada
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_Scada_Typical },
-                { EntityType.Value,                             TranslationDictionary.Menu_Library
+                { EntityType.ValueSet,                             TranslationDictionary.Menu_Library
                                                                                        + DISPLAY_NAME_SEPARATOR + TranslationDictionary.Menu_Library_ValueSet }
             };
         }

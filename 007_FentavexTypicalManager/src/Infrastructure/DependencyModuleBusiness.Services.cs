@@ -12,6 +12,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
         partial void LoadServices()
         {
             Bind<IProjectProductService>().To<ProgressService>();
+            Bind<IReferenceService>().To<ReferenceService>();
             Bind<FormatService>().To<ElectricalTemplateLinker>();
             Bind<LocationService>().To<ElectricalTemplateTypeLinker>();
             Bind<IIoPanelService>().To<IoPanelService>();

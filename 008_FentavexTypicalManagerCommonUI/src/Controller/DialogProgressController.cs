@@ -92,6 +92,8 @@ namespace Fentavex.TypicalManager.Common.UI.Controller
             ShowForm(action, fWaitFormType);
         }
 
+        public void ShowForm() => ShowForm(WaitAction.Pleasewait);
+
         /// <summary>
         /// The dialog is owned by the given form instead of the main form.
         /// </summary>

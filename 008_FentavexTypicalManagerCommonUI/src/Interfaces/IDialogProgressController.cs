@@ -51,6 +51,11 @@ namespace Fentavex.TypicalManager.Common.UI.Interfaces
         void ShowForm(WaitAction action);
 
         /// <summary>
+        /// Shows the dialog with the general please-wait text.
+        /// </summary>
+        void ShowForm();
+
+        /// <summary>
         /// Show the progress form with a user control attached
         /// </summary>
         /// <param name="form">The userControl to attach</param>
