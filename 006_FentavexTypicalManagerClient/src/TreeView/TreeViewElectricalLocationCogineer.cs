@@ -91,7 +91,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
         {
             // The rootObject argument is ignored. The roots always come from the service, whatever
             // the tree was created with.
-            return ServiceLocator.Get<IElectricalLocationCogineerService>().GetOnInitTheme();
+            return ServiceLocator.Get<TypicalManager.Services.IConfigurationProvider>().GetCogineerConfigurations();
         }
     }
 }

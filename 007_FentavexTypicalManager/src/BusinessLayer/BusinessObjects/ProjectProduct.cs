@@ -293,6 +293,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public override IProduct Product => BusinessInstanceProduct;
 
+        /// <summary>
+        /// The electrical modules of this product in the project: one per electrical module entry
+        /// of its instance product.
+        /// </summary>
+        public IEnumerable<InstanceModuleElectrical> ProjectElectricalElements =>
+            InstanceProduct?.InstanceModuleElectricals.Select(x => new InstanceModuleElectrical(x.ModuleElectrical, BusinessInstanceProduct))
+            ?? Enumerable.Empty<InstanceModuleElectrical>();
+
         public override string GetValidationTextOnSave()
         {
             PredicateCaches.ValidateNotNull(Resources.ErrorProjectParentProjectIdCantBeNull, Project);

@@ -1,0 +1,22 @@
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+
+namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
+{
+    public partial class Project
+    {
+        /// <summary>
+        /// The project the client has open: the project service's active project, or null.
+        /// </summary>
+        public static Project GetInstance() => ServiceLocator.Get<IProjectService>().ActiveProject as Project;
+
+        /// <summary>
+        /// The project as the client's tree views see it.
+        /// </summary>
+        public Project Client => this;
+
+        /// <summary>
+        /// A project product tree applies this project's rules only to products of this project.
+        /// </summary>
+        public bool IsTreeViewProjectProductUseRule(ProjectProduct projectProduct) => projectProduct.Project == this;
+    }
+}
