@@ -63,6 +63,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     {
         protected InstanceModuleBase(TDefinition definition, InstanceProduct instanceProduct) : base(definition, instanceProduct) { }
 
+        protected InstanceModuleBase(TDefinition definition, IFentavexGuid dataEntity, InstanceProduct instanceProduct) : base(definition, dataEntity, instanceProduct) { }
+
         protected override void EnsureDataEntityExists() { }
     }
 }

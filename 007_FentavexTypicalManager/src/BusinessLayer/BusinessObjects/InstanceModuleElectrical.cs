@@ -10,6 +10,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     public sealed class InstanceModuleElectrical : InstanceModuleBase<ModuleElectrical>, IModuleElectrical
     {
         public InstanceModuleElectrical(ModuleElectrical e, InstanceProduct x) : base(e, x) { }
+        public InstanceModuleElectrical(ModuleElectrical e, IFentavexGuid dataEntity, InstanceProduct x) : base(e, dataEntity, x) { }
 
         public IEnumerable<ISelectionTypicalElectrical> SelectionTypicalElectricals => Definition.SelectionTypicalElectricals;
         public IPanel Panel => Definition.Panel;

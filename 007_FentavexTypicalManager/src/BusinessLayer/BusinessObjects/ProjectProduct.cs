@@ -294,11 +294,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public override IProduct Product => BusinessInstanceProduct;
 
         /// <summary>
-        /// The electrical modules of this product in the project: one per electrical module entry
-        /// of its instance product.
+        /// The electrical modules this product holds in the project: one per electrical module entry
+        /// of its instance product, selected because the entry exists.
         /// </summary>
         public IEnumerable<InstanceModuleElectrical> ProjectElectricalElements =>
-            InstanceProduct?.InstanceModuleElectricals.Select(x => new InstanceModuleElectrical(x.ModuleElectrical, BusinessInstanceProduct))
+            InstanceProduct?.InstanceModuleElectricals.Select(x => new InstanceModuleElectrical(x.ModuleElectrical, x, BusinessInstanceProduct))
             ?? Enumerable.Empty<InstanceModuleElectrical>();
 
         public override string GetValidationTextOnSave()
