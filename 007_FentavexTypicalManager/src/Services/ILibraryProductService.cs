@@ -19,5 +19,6 @@ namespace Fentavex.TypicalManager.Services
         void RemoveProduct(Guid id);
         void RemoveProduct(ILibraryProduct libraryProduct);
         IEnumerable<ILibraryProductInfo> GetProducts(Guid id, IContextSession contextSession);
+        IEnumerable<IProductName> GetProductNames();
     }
 }

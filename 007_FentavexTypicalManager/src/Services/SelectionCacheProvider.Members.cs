@@ -56,6 +56,8 @@ namespace Fentavex.TypicalManager.Services
                 return fProducts.TryGetValue(id, out var infos) ? infos.ToList() : new List<ILibraryProductInfo>();
         }
 
+        public IEnumerable<IProductName> GetProductNames() => serviceContainer.TypicalService.ActiveCompany.ProductNames;
+
         private static void Remove(Predicate<ILibraryProductInfo> match)
         {
             foreach (var infos in fProducts.Values)

@@ -23,6 +23,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 			{ ResourceStrings.GetMessage(93536), false }
 		};
 
+		public static IEnumerable<ITagStructureFormat> GetPossibleTagStructureFormatsForProject(this IProject project) => project.TagStructureFormats;
+
 		public static IEnumerable<IProductStructureBase> GetProductStructures(this IProject project)
 		{
 			return project.ProjectProducts.Cast<IProductStructureBase>().Concat(project.HardwareProducts);
