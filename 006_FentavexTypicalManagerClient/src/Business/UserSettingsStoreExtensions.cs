@@ -22,6 +22,8 @@ namespace Fentavex.TypicalManager.Client.Business
 
         public static void SetUserSetting(this IUserSettingsStore store, string name, string value) => store.SetSettingText(name, value);
 
+        public static void Set(this IUserSettingsStore store, string name, string value) => store.SetSettingText(name, value);
+
         public static void StoreUserSetting(this IUserSettingsStore store, string name, string value) => store.SetSettingText(name, value);
 
         public static IEnumerable<UserSetting> GetSettings(this IUserSettingsStore store, string name, Session session, string control, string form)

@@ -250,6 +250,20 @@ namespace Fentavex.TypicalManager.Client.Controllers
         protected virtual void OnClosing(CancelEventArgs e)
         { }
 
+        protected void AddControl(IBaseUC userControl) => ProductConfigurationForm.AddUserControl(userControl);
+
+        /// <summary>
+        /// The setting under which the structure screens find the product to reopen.
+        /// </summary>
+        protected string GetUserSettingsKey() => typeof(IHardwareProduct).IsAssignableFrom(typeof(TProductStructure))
+            ? App.SettingKeys.SelectedHardwareProductProductConfiguration
+            : App.SettingKeys.SelectedProjectStructureProductConfiguration;
+
+        /// <summary>
+        /// No screen of this program opens a configuration from a build order.
+        /// </summary>
+        protected bool IsProductConfigurationFromBuildOrderActiveFormTag => false;
+
         public void Dispose()
         {
             Dispose(true);

@@ -7,7 +7,9 @@ using Common.UI;
 using Common.UI.Extensions;
 using Common.UI.Interfaces.Forms;
 
+using Business;
 using Interfaces;
+using Fentavex.TypicalManager.Utils.Enums;
 
 using Interface.BusinessLayer.Basic;
 using Interface.BusinessLayer.BusinessObject;
@@ -49,11 +51,11 @@ internal class ProductConfigurationHardwareProductController : ProductConfigurat
 
         switch (this.ProductConfigurationForm.ClosingType)
         {
-            case ClosingType.None:
+            case ClosingType.Save:
                 // A plain close clears the remembered item.
                 BusinessServices.UserSetting.Set(GetUserSettingsKey(), string.Empty);
                 break;
-            case ClosingType.OpenTree:
+            case ClosingType.Forced:
                 // Stores the definition id, or an empty string when no product structure is set.
                 BusinessServices.UserSetting.Set(GetUserSettingsKey(), this.ProductStructure?.DefinitionId.ToString() ?? string.Empty);
                 break;
