@@ -36,5 +36,15 @@ namespace Fentavex.TypicalManager.Common.UI
         {
             CheckNotNull(values, name);
         }
+
+        /// <summary>
+        /// Hands the value on as a T, or throws when it is none.
+        /// </summary>
+        public static void ThrowIfWrongType<T>(this object value, out T result)
+        {
+            if (!(value is T typed))
+                throw new ArgumentException(value?.GetType().Name, typeof(T).Name);
+            result = typed;
+        }
     }
 }

@@ -18,6 +18,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
 using Fentavex.TypicalManager.Services;
+using Strings = Fentavex.TypicalManager.Client.Properties.Strings;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

@@ -13,6 +13,7 @@ using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Strings = Fentavex.TypicalManager.Client.Properties.Strings;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

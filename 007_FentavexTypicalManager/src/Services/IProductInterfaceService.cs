@@ -21,6 +21,8 @@ public interface IProductInterfaceService
 	/// </summary>
 	IEnumerable<ProductInterface> GetProductInterfacesInSession(IContextSession contextSession,bool filterLibrary);
 	IEnumerable<ProductInterface> GetProductInterfacesForCompany(ICompanyStandard companyStandard);
+	IEnumerable<ProductInterface> GetForCompanyStandard(ICompanyStandard companyStandard);
+	void AddNewProductInterface(IProductInterface productInterface,ICompanyStandard companyStandard);
 	IEnumerable<SelectionProductInterface> GetSelectionInterfaces(IProductInterface productInterface);
 	IProductInterface CopyProductInterface(IProductInterface productInterface,ICompanyStandard companyStandard);
 	IEnumerable<Product> GetProducts(IProductInterface productInterface);

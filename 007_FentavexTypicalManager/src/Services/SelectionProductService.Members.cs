@@ -31,6 +31,14 @@ namespace Fentavex.TypicalManager.Services
         public IEnumerable<ProductInterface> GetProductInterfacesForCompany(ICompanyStandard companyStandard)
             => ((CompanyStandard)companyStandard).ProductInterfaces.ToList();
 
+        public IEnumerable<ProductInterface> GetForCompanyStandard(ICompanyStandard companyStandard) => GetProductInterfacesForCompany(companyStandard);
+
+        /// <summary>
+        /// A new interface belongs to the company standard it is added to.
+        /// </summary>
+        public void AddNewProductInterface(IProductInterface productInterface, ICompanyStandard companyStandard)
+            => ((ProductInterface)productInterface).CompanyStandard = (CompanyStandard)companyStandard;
+
         public IEnumerable<SelectionProductInterface> GetSelectionInterfaces(IProductInterface productInterface)
         {
             var source = (ProductInterface)productInterface;
