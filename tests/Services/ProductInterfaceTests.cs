@@ -12,13 +12,18 @@ namespace TypicalManager.UnitTesting.Services
 {
     public class ProductInterfaceTests
     {
-        [Fact]
-        public void ProductsSelectAnInterfaceAndOneSelectionTakesItsValuesFromAnotherButNotInACircle()
+        private static UnitOfWork Open(out IProductInterfaceService service)
         {
             DependencyContainer.Instance.SetupDependencies(false, true);
             DependencyContainer.Instance.LoadSingleModule(new DependencyModuleBusiness());
-            var service = ServiceLocator.Resolve<IProductInterfaceService>();
-            using (var uow = new UnitOfWork(XpoDefault.GetDataLayer(MSSqlConnectionProvider.GetConnectionString("(local)", "P4dPi" + Guid.NewGuid()), AutoCreateOption.DatabaseAndSchema)))
+            service = ServiceLocator.Resolve<IProductInterfaceService>();
+            return new UnitOfWork(XpoDefault.GetDataLayer(MSSqlConnectionProvider.GetConnectionString("(local)", "Pi" + Guid.NewGuid()), AutoCreateOption.DatabaseAndSchema));
+        }
+
+        [Fact]
+        public void ProductsSelectAnInterfaceAndOneSelectionTakesItsValuesFromAnotherButNotInACircle()
+        {
+            using (var uow = Open(out var service))
             {
                 var flange = new ProductInterface(uow) { Name = "Flange" };
                 flange.ProductInterfaceAttributes.Add(new ProductInterfaceAttribute(uow) { Name = "DN" });
@@ -37,6 +42,20 @@ namespace TypicalManager.UnitTesting.Services
                 Assert.False(service.CanLinkSelection(onPump, onPipe, out var circle));
                 Assert.NotNull(circle);
                 Assert.False(service.CanLinkSelection(onPump, service.CreateSelectionInterface(new ProductInterface(uow)), out _));
+            }
+        }
+
+        [Fact]
+        public void AnAddedInterfaceBelongsToItsStandardAndACopyTakesItsValues()
+        {
+            using (var uow = Open(out var service))
+            {
+                var standard = new CompanyStandard(uow);
+                var flange = new ProductInterface(uow) { Name = "Flange", Group = "Pipes" };
+                service.AddNewProductInterface(flange, standard);
+                Assert.Equal(new[] { flange }, service.GetForCompanyStandard(standard));
+                var copy = (ProductInterface)flange.Copy();
+                Assert.Equal(("Flange", "Pipes", standard), (copy.Name, copy.Group, copy.CompanyStandard));
             }
         }
     }
