@@ -34,6 +34,8 @@ namespace Fentavex.TypicalManager.Client.Business
 
         protected IImageService ImageService { get; }
 
+        protected TmLogManager Logger => TmLogManager.Instance;
+
         protected static T IsNotNull<T>(T value, string name) => Guard.IsNotNull(value, name);
 
         protected static T CheckArgumentNull<T>(T value, string name) => Guard.ArgumentNotNull(value, name);

@@ -9,6 +9,7 @@ namespace Fentavex.TypicalManager.Common.UI.Enums
         Canceled,
         Processing,
         AfterAction,
-        CancelActionIsRequested = Canceled
+        CancelActionIsRequested = Canceled,
+        Proceed = Canceled
     }
 }

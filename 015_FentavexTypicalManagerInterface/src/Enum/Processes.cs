@@ -20,5 +20,6 @@ namespace Fentavex.TypicalManager.Interface.Enum
         PrintDashBoard = PrintDashboard,
         GenerateOutPut = GenerateOutput,
         GenerateElectricalLocations = GenerateOutput,
+        ExecuteProjectConfigurationCalculationMain = CalculateProjectView,
     }
 }

@@ -57,6 +57,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         Sync = Synchronizing,
         SaveData = Saving,
         ChangeEntity = Updating,
-        ComponentCatalog_Save = Saving
+        ComponentCatalog_Save = Saving,
+        Calculating = Processing
     }
 }

@@ -17,5 +17,6 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Service.Enum
         // The names the client's controllers use.
         Idle = None,
         Generating = Generate,
+        CalculatingClient = CalculateConfiguration,
     }
 }

@@ -1,0 +1,7 @@
+namespace Fentavex.TypicalManager.Client
+{
+	internal enum TraceActions
+	{
+		Calculate
+	}
+}
