@@ -269,7 +269,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
                 simpleButton_New.DropDownControl = null;
                 simpleButton_New.Click += barButtonItem_New_ItemClick;
             }
-            else if (Settings.NewLevelType == NewLevelTreeSettings.CreateNewLevelType.Multiple)
+            else if (Settings.NewLevelType == NewLevelTreeSettings.CreateNewLevelType.RowSubRow)
             {
                 barButtonItem_NewSubRow.Visibility = BarItemVisibility.Always;
                 simpleButton_New.DropDownControl = buttonPopupMenu;
@@ -282,7 +282,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
         /// </summary>
         internal void SetImportExportButtonCaption(string caption)
         {
-            if (A.SF.StrHasValue(caption))
+            if (caption.HasValue())
             {
                 simpleButton_ImportExport.Text = caption;
             }
@@ -384,7 +384,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
         {
             if (OnCreateNewLevel != null)
             {
-                CreateLevel(false, InsertPosition.Sub);
+                CreateLevel(false, InsertPosition.AsChild);
             }
         }
 
@@ -442,7 +442,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
 
                 // The state is saved before handlers change the data, so LoadState below can
                 // reapply it once the refreshed tree has a node for the new record.
-                fTreeListHelper.SetTreeListHelperSaveStateType(DbTreeList, TreeListSaveStateType.SetAll);
+                fTreeListHelper.SetTreeListHelperSaveStateType(DbTreeList, TreeListSaveStateType.NodeProperties);
                 fTreeListHelper.SaveState();
 
                 if (isCopyAction)
@@ -516,7 +516,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
             {
                 // Edit mode opens on the column the handler named, and falls back to the first
                 // editable column when the name is null or empty.
-                SetEditMode(A.SF.StrHasValue(requiredColumnFieldName) ?
+                SetEditMode(requiredColumnFieldName.HasValue() ?
                     GetColumnByFieldName(requiredColumnFieldName) : GetFirstEditableColumn());
             }
             else
