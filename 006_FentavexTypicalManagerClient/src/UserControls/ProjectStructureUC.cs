@@ -19,6 +19,7 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Common.UI.Events;
+using static Fentavex.TypicalManager.Guard;
 using NewLevelEventArgs = Fentavex.TypicalManager.Common.UI.Events.ItemEventArgs<Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject.IProjectProduct>;
 namespace Fentavex.TypicalManager.Client.UserControls
 {
@@ -26,7 +27,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
     /// Tree of project products with a context menu for adding, copying, deleting, import/export
     /// and tag-id actions, plus a Configure command for the focused product.
     /// </summary>
-    public class ProjectStructureUC : NewLevelTreeUC
+    public class ProjectStructureUC : NewLevelTreeUC, IButtonExtender
     {
         private const string DeleteProductsOnlyText = "Delete products only";
 
@@ -96,9 +97,9 @@ namespace Fentavex.TypicalManager.Client.UserControls
         /// it.
         /// </summary>
         internal event Fentavex.TypicalManager.Common.UI.Events.ItemEventHandler<IProjectProduct> OnConfigure;
-        internal event EventHandler<ItemEventArgs<ProjectProduct>> OnGenerateTagId;
-        internal event EventHandler<ItemEventArgs<ProjectProduct>> OnRestructureByFormat;
-        internal event EventHandler<ItemEventArgs<ProjectProduct>> OnDeleteProductOnly;
+        internal event EventHandler<ItemsEventArgs<ProjectProduct>> OnGenerateTagId;
+        internal event EventHandler<ItemsEventArgs<ProjectProduct>> OnRestructureByFormat;
+        internal event EventHandler<ItemsEventArgs<ProjectProduct>> OnDeleteProductOnly;
         private void InitializeView()
         {
             ManualPopUpMenu = popupMenuFunctionalStructure;
@@ -184,7 +185,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
             // The selection is copied to a list before the event is raised, so handlers get a
             // fixed snapshot. That snapshot can be empty, and nothing is raised when there are no
             // subscribers.
-            OnGenerateTagId?.Invoke(this, new ItemEventArgs<ProjectProduct>(GetSelectedItems<ProjectProduct>().ToList()));
+            OnGenerateTagId?.Invoke(this, new ItemsEventArgs<ProjectProduct>(GetSelectedItems<ProjectProduct>().ToList()));
         }
 
         /// <summary>
@@ -210,12 +211,12 @@ namespace Fentavex.TypicalManager.Client.UserControls
         {
             // Raises the event with the selected products, leaving their nodes in place; the
             // subscriber decides what is removed.
-            OnDeleteProductOnly?.Invoke(this, new ItemEventArgs<ProjectProduct>(GetSelectedItems<ProjectProduct>().ToList()));
+            OnDeleteProductOnly?.Invoke(this, new ItemsEventArgs<ProjectProduct>(GetSelectedItems<ProjectProduct>().ToList()));
         }
 
         private void barButtonItem_RestructureByFormat_ItemClick(object sender, ItemClickEventArgs e)
         {
-            OnRestructureByFormat?.Invoke(this, new ItemEventArgs<ProjectProduct>(GetSelectedItems<ProjectProduct>().ToList()));
+            OnRestructureByFormat?.Invoke(this, new ItemsEventArgs<ProjectProduct>(GetSelectedItems<ProjectProduct>().ToList()));
         }
 
         #region Component Designer generated code
