@@ -16,6 +16,8 @@ namespace Fentavex.TypicalManager.Client.UserControls
     using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;
     using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
     using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+    using App;
+    using Ensure = Fentavex.TypicalManager.Guard;
 
     /// <summary>
     /// Product tree panel. The level of the focused node decides which add, copy, delete and enable
@@ -77,7 +79,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
         {
             // Position passed to the helper when the Configure button is inserted.
             int index = 3;
-            string caption = StringExtensions.Localize(TypicalManager.Resources.Caption_Configure);
+            string caption = LocalizeExtensions.Localize(ResourceKeys.Caption_Configure);
             // Configure is visible whenever a record is focused, but enabled only when exactly one
             // object is selected.
             this.fButtonExtenderHelper.AddCommandButton(
@@ -110,7 +112,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
             BarItemLink newChildButtonItemLink = this.GetItemByString(this.Settings.NewChildNodeCaption);
             BarItemLink newButtonItemLink = this.GetItemByString(this.Settings.NewNodeCaption);
             BarItemLink copyButtonItemLink = this.GetItemByString("Copy");
-            BarItemLink reloadAttributesItemLink = this.GetItemByString(StringExtensions.Localize(TypicalManager.Resources.Menu_Library_Attributes_ShowAttributeRelation));
+            BarItemLink reloadAttributesItemLink = this.GetItemByString(LocalizeExtensions.Localize(ResourceKeys.Menu_Library_Attributes_ShowAttributeRelation));
             BarItemLink deleteButtonItemLink = this.GetItemByString("Delete");
             BarItemLink enableButtonItemLink = this.GetItemByString("Enable");
             BarItemLink disableButtonItemLink = this.GetItemByString("Disable");
