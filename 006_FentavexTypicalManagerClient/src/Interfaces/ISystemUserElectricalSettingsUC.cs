@@ -1,5 +1,7 @@
 #region
 
+using System;
+using Fentavex.TypicalManager.Client.Events;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 
 #endregion
@@ -12,5 +14,7 @@ namespace Fentavex.TypicalManager.Client.Interfaces
     /// The contract sets no rule for a null or empty path.
     /// </summary>
     void SetPath(string path);
+
+    event EventHandler<StringEventArgs> OnSavePath;
   }
 }
