@@ -17,6 +17,7 @@ using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Utils.Exceptions;
 using Fentavex.TypicalManager.Client.Utils;
 using static Fentavex.TypicalManager.Client.Utils.ApplicationSettingGroups;
+using UserSettingConstants = App.SettingKeys;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -51,7 +52,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             return BusinessServices.CompanyStandard == null 
                 ? throw new FunctionalException(Strings.Get("Error_No_Active_CompanyStandard")) 
-                : BusinessServices.CompanyStandard.CompanyStandard;
+                : BusinessServices.CompanyStandard.ActiveCompany;
         }
 
         public void BuildForm()
@@ -272,8 +273,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
             FontSize fontSize = control.SelectedFontSize;
             string skin = control.SelectedSkin;
 
-            BusinessServices.UserSetting.SetByName(UserSettingConstants.ApplicationLetterSize, (int)fontSize);
-            BusinessServices.UserSetting.SetByName(UserSettingConstants.ApplicationSkin, skin);
+            BusinessServices.UserSetting.SetSettingValue(UserSettingConstants.ApplicationLetterSize, (int)fontSize);
+            BusinessServices.UserSetting.SetSettingValue(UserSettingConstants.ApplicationSkin, skin);
             
             fLookAndFeel.SetFont(fontSize);
             
@@ -286,20 +287,20 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // The fallback is the DevExpress default font size cast to int, which truncates it: a
             // size of 8.25 becomes 8.
             int defaultFontSizeInt = (int)DevExpress.Utils.AppearanceObject.DefaultFont.Size;
-            return BusinessServices.UserSetting.GetValueByNameOrDefault(UserSettingConstants.ApplicationLetterSize, defaultFontSizeInt);
+            return BusinessServices.UserSetting.GetSettingOrDefault(UserSettingConstants.ApplicationLetterSize, defaultFontSizeInt);
         }
 
         private ISystemUserElectricalSettingsUC CreateSystemUserElectricalSettingsUC()
         {
             ISystemUserElectricalSettingsUC control = fSystemOptionsUserControlBuilder.GetSystemUserElectricalSettings();
             control.OnSavePath += SystemUserElectricalSettingsUC_OnSavePath;
-            control.SetPath(BusinessServices.UserSetting.GetValueByName(UserSettingConstants.SelectedEplanLocationPath));
+            control.SetPath(BusinessServices.UserSetting.GetSettingValue(UserSettingConstants.SelectedEplanLocationPath));
             return control;
         }
 
         private void SystemUserElectricalSettingsUC_OnSavePath(object sender, StringEventArgs e)
         {
-            BusinessServices.UserSetting.SetByName(UserSettingConstants.SelectedEplanLocationPath, e.Value);
+            BusinessServices.UserSetting.SetSettingValue(UserSettingConstants.SelectedEplanLocationPath, e.Value);
         }
 
         /// <summary>

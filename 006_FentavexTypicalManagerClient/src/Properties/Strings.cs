@@ -5,6 +5,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 	/// </summary>
 	internal static class Strings
 	{
+		internal static string Get(string name) => Resources.GetString(name);
+
 		internal static string Row_Status_Tool_Tip_Text_NoProduct => Resources.GetString(nameof(Row_Status_Tool_Tip_Text_NoProduct));
 
 		internal static string Row_Status_Tool_Tip_Text_Configuration_Valid => Resources.GetString(nameof(Row_Status_Tool_Tip_Text_Configuration_Valid));

@@ -22,5 +22,13 @@ namespace Fentavex.TypicalManager
         void SyncAllArticles();
 
         void SyncOutdatedArticles();
+
+        string GetValidateBeeFinitySettings(string apiKey);
+
+        string GetCompanyName();
+
+        System.Collections.Generic.IEnumerable<string> GetArticleGroupNames();
+
+        void SaveBeeFinitySettings(string apiKey, string apiLanguage);
     }
 }

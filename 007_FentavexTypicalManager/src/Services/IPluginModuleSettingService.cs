@@ -13,5 +13,13 @@ namespace Fentavex.TypicalManager
         IEnumerable<IPluginModuleSetting> LoadLogicalSoftware();
 
         IEnumerable<IPluginModuleSetting> LoadScadaSoftware();
+
+        IEnumerable<IPluginModuleSetting> GetByType(Interface.Enum.ModulePermission permission);
+
+        IPluginModuleSetting CreateNew(Interface.Enum.ModulePermission permission);
+
+        IPluginModuleSetting CopyPlugin(IPluginModuleSetting plugin);
+
+        void Delete(IPluginModuleSetting plugin);
     }
 }

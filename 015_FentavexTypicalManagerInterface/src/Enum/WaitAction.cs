@@ -28,6 +28,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         Synchronizing,
         FinishingUp,
         Validate,
+        ArticleValidateBeeFinity = Validate,
         RetryCriticalLicenseIssues,
         Initialize,
         Pleasewait,
