@@ -19,6 +19,10 @@ namespace Fentavex.TypicalManager.Services
 
         IEnumerable<BusinessLayer.BusinessObjects.Language> GetLanguages();
 
+        IEnumerable<BusinessLayer.BusinessObjects.Language> GetAll();
+
+        ILanguage GetSystemLanguage();
+
         ILanguage GetCurrentLanguage();
 
         ILanguage GetDefaultLanguage();

@@ -21,6 +21,10 @@ internal partial class LanguageContext
 
     public ILanguage GetDefaultLanguage() => DefaultLanguage;
 
+    public ILanguage GetSystemLanguage() => GetDefaultLanguage();
+
+    public IEnumerable<Language> GetAll() => GetLanguages();
+
     /// <summary>
     /// The context's language, else the active project's, else the default one.
     /// </summary>

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using DevExpress.Xpo;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
@@ -57,6 +59,27 @@ namespace Fentavex.TypicalManager.Services
         }
 
         public IEnumerable<IProductName> GetProductNames() => serviceContainer.TypicalService.ActiveCompany.ProductNames;
+
+        public XPCollection<ProductName> GetProductNamesQuery() => ((CompanyStandard)serviceContainer.TypicalService.ActiveCompany).ProductNames;
+
+        public void InitializeNew(ProductName productName)
+        {
+            productName.CompanyStandard = (CompanyStandard)serviceContainer.TypicalService.ActiveCompany;
+            foreach (var language in serviceContainer.Exports.GetLanguages())
+                productName.TextTranslatedValues.Add(new TextTranslatedValue(productName.Session) { Language = language });
+        }
+
+        public int IsUsed(IEnumerable<ProductName> productNames, out Dictionary<string, int> usedValues)
+        {
+            usedValues = new Dictionary<string, int>();
+            foreach (var productName in productNames)
+            {
+                var count = new XPQuery<ProductStructureBase>(productName.Session).Count(p => p.ProductName == productName);
+                if (count > 0)
+                    usedValues[productName.LanguageValue ?? string.Empty] = count;
+            }
+            return usedValues.Count;
+        }
 
         private static void Remove(Predicate<ILibraryProductInfo> match)
         {
