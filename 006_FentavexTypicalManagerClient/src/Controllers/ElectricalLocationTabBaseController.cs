@@ -406,7 +406,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
         }
 
-        protected virtual void OnValidateOkButtonClick(object sender, ValidateOkButtonClickEventArgs e)
+        protected virtual void OnValidateOkButtonClick(object sender, ValidateEventArgs e)
         {
         }
 

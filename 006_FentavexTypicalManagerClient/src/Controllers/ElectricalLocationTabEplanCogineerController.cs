@@ -94,7 +94,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             this.ElectricalLocationGenerateController.Value.DoGenerateCogineer(this.Manufacturer, outputPath, isMultiSelect);
         }
 
-        protected override void OnValidateOkButtonClick(object sender, GenerateElectricalEventArgs e)
+        protected override void OnValidateOkButtonClick(object sender, Client.Events.ValidateEventArgs e)
         {
             var generateForm = (IGenerateElectricalLocationForm)sender.NotNull("IGenerateElectricalLocationForm");
 
@@ -281,7 +281,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             return BusinessServices.UserSetting.GetSettingStringValueDb("SelectedEplanLocationPath");
         }
 
-        private void SetEplanLocationPathSettings(object sender, PathEventArgs e)
+        private void SetEplanLocationPathSettings(object sender, Client.Events.StringEventArgs e)
         {
             BusinessServices.UserSetting.SetSettingValueTenantUserDb("SelectedEplanLocationPath", e.Value);
         }

@@ -4,7 +4,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI.Enums;
-using static Fentavex.TypicalManager.Client.Properties.MultiLanguageStrings;
+using static Fentavex.TypicalManager.Client.Properties.Strings;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 
 namespace Fentavex.TypicalManager.Client.Controllers

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+
+namespace Fentavex.TypicalManager.Client.Interfaces
+{
+	/// <summary>
+	/// Saves the electrical structure of the given entities (all, or the selection) to the chosen path for EPLAN P8 EEC One.
+	/// </summary>
+	public interface IElectricalGeneratorEplanP8EecOne
+	{
+		string SaveElectricalStructureFromMsTreeView(IList<IEntityBase> collection, bool generateSelection, string selectedPath);
+	}
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+
+namespace Fentavex.TypicalManager.Client.Interfaces
+{
+	/// <summary>
+	/// The location levels that the electrical location screen lists in its grid.
+	/// </summary>
+	public interface ILocationServiceClient
+	{
+		IEnumerable<IEntityBase> GetLocationLevelsView();
+	}
+}
