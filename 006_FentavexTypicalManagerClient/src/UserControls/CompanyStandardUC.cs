@@ -1,6 +1,8 @@
 namespace Fentavex.TypicalManager.Client.UserControls
 {
+    using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
     using Fentavex.TypicalManager.Client.UserControls.Base;
+    using Fentavex.TypicalManager.Common.UI.Events;
     using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 
     /// <summary>
@@ -12,5 +14,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
             : base(viewMode)
         {
         }
+
+        internal event Select<CompanyStandard> OnSetSettings;
     }
 }
