@@ -68,7 +68,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// </summary>
         private void Build()
         {
-            var companyStandardCollection = BusinessServices.CompanyStandard.GetCompanyStandards();
+            var companyStandardCollection = BusinessServices.CompanyStandard.GetCompanies();
 
             fCompanyStandardUC = new CompanyStandardUC(GuiView);
 
@@ -82,7 +82,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private void BuildForSelection()
         {
-            var companyStandardCollection = BusinessServices.CompanyStandard.GetCompanyStandards();
+            var companyStandardCollection = BusinessServices.CompanyStandard.GetCompanies();
 
             var companyStandardSelectionUC = new SelectCompanyStandardUC();
 
@@ -121,7 +121,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             };
         }
 
-        private static void ManageCustomUnboundColumnData(object sender, CustomColumnDataEventArgs e)
+        private void ManageCustomUnboundColumnData(object sender, CustomColumnDataEventArgs e)
         {
             if (e.Column.FieldName != Constants.CompanyStandardColumnNames.Active) { return; }
 
@@ -129,7 +129,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             if (!e.IsGetData) { return; }
 
             var companyStandard = e.Row as CompanyStandard;
-            var currentCompanyStandard = BusinessServices.CompanyStandard.ActiveCompanyStandard;
+            var currentCompanyStandard = BusinessServices.CompanyStandard.ActiveCompany;
 
             // With no active standard, or a row that is not a CompanyStandard, no row gets the
             // image.
@@ -156,7 +156,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             if (companyStandards.IsNullOrEmpty()) { return; }
 
             // With several rows selected, only the first becomes active.
-            BusinessServices.CompanyStandard.ActiveCompanyStandard = companyStandards.First();
+            BusinessServices.CompanyStandard.SetActiveCompany(companyStandards.First());
 
             DoSaveAll();
 
@@ -230,7 +230,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             {
                 // Runs in finally so the grid is refreshed even after a failed delete, showing the
                 // rows that were already removed.
-                var companyStandardCollection = BusinessServices.CompanyStandard.GetCompanyStandards();
+                var companyStandardCollection = BusinessServices.CompanyStandard.GetCompanies();
                 fCompanyStandardUC.GridController.Reload(companyStandardCollection);
                 Cursor.Current = currentCursor;
             }
@@ -245,7 +245,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
                 if (validationResult.IsNullOrEmpty())
                 {
-                    BusinessServices.CompanyStandard.DeleteCompanyStandard(companyStandard);
+                    BusinessServices.CompanyStandard.DeleteCompany(companyStandard);
                     continue;
                 }
 
@@ -255,9 +255,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         public override void DoAddBase(CompanyStandard cs)
         {
-            BusinessServices.CompanyStandard.AddCompanyStandard(cs);
+            BusinessServices.CompanyStandard.SaveCompany(cs);
             // A newly added standard becomes the active one at once.
-            BusinessServices.CompanyStandard.ActiveCompanyStandard = cs;
+            BusinessServices.CompanyStandard.SetActiveCompany(cs);
         }
 
         private void DoCopyManual(IFentavexBase source)
@@ -287,7 +287,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             {
                 Cursor.Current = Cursors.WaitCursor;
                 DialogProgress.ShowForm(WaitAction.ShowForm);
-                BusinessServices.CompanyStandard.CopyCompanyStandardManual(companyStandardSource, newName);
+                BusinessServices.CompanyStandard.SaveCompany(BusinessServices.CompanyStandard.CopyCompany(companyStandardSource, newName, true));
                 fCompanyStandardUC.ReloadDataDb();
             }
             catch (Exception e)
@@ -306,7 +306,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             }
         }
 
-        private void OnValidateName(object sender, ValidateTextEventArgs e)
+        private void OnValidateName(object sender, ValidateEventArgs e)
         {
             var service = new CompanyStandardService(BusinessServices.CompanyStandard);
             // Gives the copy dialog the validation message for each name typed, before OK is

@@ -14,6 +14,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IAttributeGroupRepository>().To<AttributeSetBase>();
             Bind<IAttributeLookUpItemListRepository>().To<DataServiceAccessor>();
             Bind<ICompanyStandardRepository>().To<CompanyStandardProvider>();
+            Bind<ILicenseService>().To<LicenseService>();
         }
 
         // Bound in DependencyModuleBusiness.Articles.cs once its exporter is built.

@@ -59,6 +59,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         SaveData = Saving,
         ChangeEntity = Updating,
         ComponentCatalog_Save = Saving,
-        Calculating = Processing
+        Calculating = Processing,
+        ShowForm = Pleasewait
     }
 }

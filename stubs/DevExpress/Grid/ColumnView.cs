@@ -719,6 +719,14 @@ namespace DevExpress.XtraGrid.Views.Base
 			try { foreach (var r in rows) Source.Remove(r); } finally { fLockData--; }
 			RebuildRows();
 		}
+		public void DeleteRow(int rowHandle)
+		{
+			var row = GetRow(rowHandle);
+			if (row == null || Source.IsReadOnly || Source.IsFixedSize) return;
+			fLockData++;
+			try { Source.Remove(row); } finally { fLockData--; }
+			RebuildRows();
+		}
 		public override bool UpdateCurrentRow()
 		{
 			if (!PostEditor()) return false;

@@ -12,7 +12,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// The company standard: the root library with the definitions every project is built from.
     /// </summary>
-    public class CompanyStandard : Library, ICompanyStandard
+    public class CompanyStandard : Library, ICompanyStandard, ICopyable
     {
         private const string TYPE_DISPLAY_STRING = "Company standard";
         internal const string TYPE_ID_STRING = "COMPSTAND";
@@ -47,6 +47,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         private PanelDefinition fPanelDefinition;
 
         public CompanyStandard(Session session) : base(session) { }
+
+        public ICopyable Copy() => Copy(new CompanyStandard(Session));
+        public ICopyable Copy(ICopyable destination)
+        {
+            TransferFields(this, (CompanyStandard)destination, null);
+            return destination;
+        }
 
         public override string TypeDisp => TYPE_DISPLAY_STRING;
 
