@@ -18,10 +18,6 @@ namespace Fentavex.TypicalManager.Client.Business
 
         public static void SetSetting(this IUserSettingsStore store, string name, string value) => store.SetSettingText(name, value);
 
-        public static string GetUserSetting(this IUserSettingsStore store, string name) => store.GetSettingValue(name);
-
-        public static void SetUserSetting(this IUserSettingsStore store, string name, string value) => store.SetSettingText(name, value);
-
         public static void Set(this IUserSettingsStore store, string name, string value) => store.SetSettingText(name, value);
 
         public static void StoreUserSetting(this IUserSettingsStore store, string name, string value) => store.SetSettingText(name, value);

@@ -1,19 +1,17 @@
 namespace Fentavex.TypicalManager.Client.Properties
 {
 	/// <summary>
-	/// The client's status texts by name, as <see cref="Resources"/> gives them.
+	/// The client's status texts by name: those of <see cref="Resources"/>.
 	/// </summary>
 	internal static class Strings
 	{
-		internal static string Get(string name) => Resources.GetString(name);
+		internal static string Row_Status_Tool_Tip_Text_NoProduct => Resources.Row_Status_Tool_Tip_Text_NoProduct;
 
-		internal static string Row_Status_Tool_Tip_Text_NoProduct => Resources.GetString(nameof(Row_Status_Tool_Tip_Text_NoProduct));
+		internal static string Row_Status_Tool_Tip_Text_Configuration_Valid => Resources.Row_Status_Tool_Tip_Text_Configuration_Valid;
 
-		internal static string Row_Status_Tool_Tip_Text_Configuration_Valid => Resources.GetString(nameof(Row_Status_Tool_Tip_Text_Configuration_Valid));
+		internal static string Row_Status_Tool_Tip_Text_Configuration_Invalid => Resources.Row_Status_Tool_Tip_Text_Configuration_Invalid;
 
-		internal static string Row_Status_Tool_Tip_Text_Configuration_Invalid => Resources.GetString(nameof(Row_Status_Tool_Tip_Text_Configuration_Invalid));
-
-		internal static string Row_Status_Tool_Tip_Text_Child_Configuration_Invalid => Resources.GetString(nameof(Row_Status_Tool_Tip_Text_Child_Configuration_Invalid));
+		internal static string Row_Status_Tool_Tip_Text_Child_Configuration_Invalid => Resources.Row_Status_Tool_Tip_Text_Child_Configuration_Invalid;
 
 		internal const string Caption_Attributes = App.ResourceKeys.Caption_Attributes;
 		internal const string Caption_InterfaceAttributes = App.ResourceKeys.Caption_InterfaceAttributes;
