@@ -12,11 +12,11 @@ namespace Fentavex.TypicalManager.Client
 		/// <summary>
 		/// True when the sequence holds an item; false for null.
 		/// </summary>
-		internal static bool AnyOrDefault<T>(this IEnumerable<T> items) => items != null && items.Any();
+		internal static bool AnyOrDefault<T>(this IEnumerable<T> items) => !items.IsEmpty();
 
-		internal static bool IsNotNullOrEmpty(this string value) => !string.IsNullOrEmpty(value);
+		internal static bool IsNotNullOrEmpty(this string value) => value.HasValue();
 
-		internal static bool IsNotNullOrEmpty<T>(this IEnumerable<T> items) => items != null && items.Any();
+		internal static bool IsNotNullOrEmpty<T>(this IEnumerable<T> items) => !items.IsEmpty();
 
 		/// <summary>
 		/// The first item of each key, in the order of the keys.
