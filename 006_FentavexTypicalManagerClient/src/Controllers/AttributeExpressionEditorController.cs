@@ -15,6 +15,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
 	{
 		#region << Fields >>
 
+		private readonly IAttributeService fAttributeService;
+
+		private Lazy<ICompanyStandardService> CompanyStandardService { get; }
 		#endregion
 
 		#region << Constructors >>

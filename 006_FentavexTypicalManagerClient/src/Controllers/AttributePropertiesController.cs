@@ -178,8 +178,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                                     .GetRootTypedPart()
                                     .ProductConfiguration
                                     .ProductConfigurationElements
-                                    .Where(ce => ce.ValueAttribute.Definition.Equals(attributeLookUp))
-                                    .Select(ce => ce.ValueAttribute);
+                                    .Where(ce => ce.ValueAttribute.Definition.Equals(attributeLookUp));
 
       AllowedValuesController.ShowEditProductConfigurationSelectionListAllowedValuesForm(attributeLookUp, rootTypedPartAttributes, fContextSession);
     }

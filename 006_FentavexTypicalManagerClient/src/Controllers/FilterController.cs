@@ -12,6 +12,7 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Client.Events;
+using ParameterCheck = Fentavex.TypicalManager.Guard;
 using ResourceHelper = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
@@ -109,5 +110,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     }
 
     private FilterEditForm fFilterEditForm;
+
+    private IFilterService FilterService { get; }
   }
 }

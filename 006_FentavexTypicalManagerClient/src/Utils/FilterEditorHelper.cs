@@ -4,6 +4,8 @@ using System.Linq;
 using System.Linq.Expressions;
 using Castle.Core.Internal;
 using DevExpress.Data.Filtering;
+using Ensure = Fentavex.TypicalManager.Guard;
+using static MoreLinq.Extensions.DistinctByExtension;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;

@@ -46,6 +46,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         UpdateView,
         LoadingDataFromServer,
         Link,
+        CompileAndSaveDataset,
         // The names the client's controls use for the same actions.
         WaitCommit = Saving,
         Delete = Deleting,
@@ -60,6 +61,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         ChangeEntity = Updating,
         ComponentCatalog_Save = Saving,
         Calculating = Processing,
-        ShowForm = Pleasewait
+        ShowForm = Pleasewait,
+        Data = Loading
     }
 }

@@ -19,6 +19,14 @@ namespace Fentavex.TypicalManager.Client.Components.ExpressionEditor
         private readonly IEnumerable<Interface.BusinessLayer.Attribute.IAttributeBase> fAttributesInContext;
         private readonly Interface.BusinessLayer.Basic.ILinkedOwner fAttributeOwner;
 
+        private const string EXPRESSION_CATEGORY_ATTRIBUTE_FIELDS = "Attribute fields";
+        private const string EXPRESSION_CATEGORY_ATTRIBUTE_VALUES = "Attribute values";
+        private const string EXPRESSION_CATEGORY_PRODUCT_ATTRIBUTE_VALUES = "Product attribute values";
+        private const string EXPRESSION_CATEGORY_SYSTEM_FIELDS = "System fields";
+        private const string EXPRESSION_CATEGORY_ARTICLE_FIELDS = "Article fields";
+
+        private Lazy<ICompanyStandardService> CompanyStandardService { get; }
+
         /// <summary>
         /// Constructor for a expression editor view to edit attributes.
         /// </summary>

@@ -19,6 +19,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 	/// </summary>
 	public sealed class AttributeDefinitionInformationController : AttributeDefinitionBaseController, IAttributeDefinitionInformationController
 	{
+		private readonly IAttributeGroupService fAttributeGroupService;
 		private readonly IAttributeExpressionEditorController fExpressionEditorController;
 		private readonly IAttributeGroupsController fAttributeGroupsController;
 

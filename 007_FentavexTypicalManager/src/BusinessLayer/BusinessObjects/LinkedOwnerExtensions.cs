@@ -44,6 +44,18 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             return e;
         }
 
+        /// <summary>
+        /// The topmost product in the item's owner chain, or null when the chain holds none.
+        /// </summary>
+        public static IProduct GetRootTypedPart([CanBeNull] this ILinked e)
+        {
+            IProduct product = null;
+            var seen = new HashSet<object>();
+            for (var owner = e?.GetOwner(); owner != null && seen.Add(owner); owner = (owner as ILinked)?.GetOwner())
+                product = owner as IProduct ?? product;
+            return product;
+        }
+
         internal static bool TryGetRootDerived([CanBeNull] this ILinkedOwner e, [CanBeNull] out IRootDerived rootDerived)
         {
             var x = e as IRootDerived;

@@ -87,5 +87,19 @@ namespace Fentavex.TypicalManager
 		public static bool IsBoolean(this string value) => bool.TryParse(value, out _);
 		public static string AsString(this object value) => ToStr(value);
 		public static string StripHtmlTags(this string value) => value == null ? null : Regex.Replace(value, "<[^>]*>", string.Empty);
+		public static T ValidateArgument<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static bool IsSpecified(this string value) => !string.IsNullOrEmpty(value);
+		/// <summary>
+		/// The fluent form: That(value).Named(name).IsNotNull().
+		/// </summary>
+		public static Argument<T> That<T>(T value) => new Argument<T>(value, nameof(value));
+		public sealed class Argument<T>
+		{
+			readonly T fValue;
+			readonly string fName;
+			internal Argument(T value, string name) { fValue = value; fName = name; }
+			public Argument<T> Named(string name) => new Argument<T>(fValue, name);
+			public T IsNotNull() => ArgumentNotNull(fValue, fName);
+		}
 	}
 }
