@@ -52,7 +52,8 @@ namespace Fentavex.TypicalManager.Client
 		internal static string ResolvePath(this System.Linq.Expressions.LambdaExpression expression)
 		{
 			var names = new List<string>();
-			for (var member = expression.Body as System.Linq.Expressions.MemberExpression; member != null; member = member.Expression as System.Linq.Expressions.MemberExpression)
+			var body = expression.Body is System.Linq.Expressions.UnaryExpression convert ? convert.Operand : expression.Body;
+			for (var member = body as System.Linq.Expressions.MemberExpression; member != null; member = member.Expression as System.Linq.Expressions.MemberExpression)
 			{
 				names.Insert(0, member.Member.Name);
 			}

@@ -20,6 +20,10 @@ namespace Fentavex.TypicalManager.Client.Business
 
         public static void Set(this IUserSettingsStore store, string name, string value) => store.SetSettingText(name, value);
 
+        public static string GetByKey(this IUserSettingsStore store, string name) => store.GetSettingValue(name);
+
+        public static void Save(this IUserSettingsStore store, string name, string value) => store.SetSettingText(name, value);
+
         public static void StoreUserSetting(this IUserSettingsStore store, string name, string value) => store.SetSettingText(name, value);
 
         public static IEnumerable<UserSetting> GetSettings(this IUserSettingsStore store, string name, Session session, string control, string form)

@@ -7,7 +7,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
+using Fentavex.TypicalManager.Client.Business;
 using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Client.Properties;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Client.UserControls.ToolTip;
 using Fentavex.TypicalManager.Common.UI;
@@ -19,6 +21,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using BusinessObjectHelper = Fentavex.TypicalManager.Client.Utils.BusinessObjectHelper<Fentavex.TypicalManager.BusinessLayer.BusinessObjects.AttributeFilter>;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

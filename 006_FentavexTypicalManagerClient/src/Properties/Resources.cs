@@ -31,6 +31,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Translate(this string name) => GetString(name);
 
+		internal static string GetLanguageString(this string name) => GetString(name);
+
 		internal static string Value(string name) => GetString(name);
 
 		internal static string TranslateMenu(this string name) => GetString(name);

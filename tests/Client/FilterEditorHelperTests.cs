@@ -1,0 +1,25 @@
+using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
+using Fentavex.TypicalManager.Client.Utils;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Services;
+using Xunit;
+
+namespace TypicalManager.UnitTesting.Client
+{
+    public class FilterEditorHelperTests
+    {
+        [Fact]
+        public void TheEditorShowsCaptionsWhereTheStoredFilterHoldsFieldNames()
+        {
+            var values = new IFilterValue[] { new FilterValue("Motor", "M1"), new FilterValue("Pump", "P1"), new FilterValue("Other", "M1") };
+            var items = new IFilterProperty[] { new FilterProperty("Type", "TypeId", values) };
+            var filterable = new AttributeDefinitionCountTypeDto { FilterString = "[TypeId] = 'M1' Or [TypeId] = 'P1' Or [Name] = M1" };
+
+            var shown = FilterEditorHelper.GetFilterStringForEditor(items, filterable);
+
+            Assert.Equal("[TypeId] = 'Motor' Or [TypeId] = 'Pump' Or [Name] = M1", shown);
+            Assert.Equal(filterable.FilterString, FilterEditorHelper.GetFilterStringFilterable(items, shown));
+            Assert.Null(FilterEditorHelper.GetFilterStringFilterable(items, null));
+        }
+    }
+}
