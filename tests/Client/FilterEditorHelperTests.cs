@@ -1,18 +1,17 @@
-using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
-using Fentavex.TypicalManager.Client.Utils;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
-using Fentavex.TypicalManager.Services;
-using Xunit;
-
 namespace TypicalManager.UnitTesting.Client
 {
+    using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
+    using Fentavex.TypicalManager.Client.Utils;
+    using Fentavex.TypicalManager.Services;
+    using Xunit;
+
     public class FilterEditorHelperTests
     {
         [Fact]
         public void TheEditorShowsCaptionsWhereTheStoredFilterHoldsFieldNames()
         {
-            var values = new IFilterValue[] { new FilterValue("Motor", "M1"), new FilterValue("Pump", "P1"), new FilterValue("Other", "M1") };
-            var items = new IFilterProperty[] { new FilterProperty("Type", "TypeId", values) };
+            var values = new[] { new FilterValue("Motor", "M1"), new FilterValue("Pump", "P1"), new FilterValue("Other", "M1") };
+            var items = new[] { new FilterProperty("Type", "TypeId", values) };
             var filterable = new AttributeDefinitionCountTypeDto { FilterString = "[TypeId] = 'M1' Or [TypeId] = 'P1' Or [Name] = M1" };
 
             var shown = FilterEditorHelper.GetFilterStringForEditor(items, filterable);
