@@ -31,6 +31,8 @@ namespace Fentavex.TypicalManager.Common.UI
             NoView, ParentForm, ProjectTree, PropertyManager, Quentis, SmallWindow, TypicalConfigurationViewElectrical, Update,
             ValueSet, View, Zero, Data,
             GeneralEditable, GeneralSelection,
+            // The electrical location screen's names.
+            MultiView, Add, ElectricalLocationView, ElectricalLocationParametersView,
             READONLY = ReadOnly, Readonly = ReadOnly, List = ListView, Detail = DetailView, MainForm = Main,
             None = NotDefined, PopupView = PopUp, MainView = Main,
             Details = DetailView, Read = ReadOnly

@@ -27,7 +27,6 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
-using TypicalSelectionModule = Fentavex.TypicalManager.BusinessLayer.FileSupport.SelectionObjects.TypicalSelectionModule;
 using InterfaceUCTabPage = Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.ITabPage;
 using InterfaceUCTabView = Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.ITabViewUCBase;
 using Language = Fentavex.TypicalManager.Client.Properties.Resources;
@@ -404,12 +403,12 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		private string GetUserSettingSelectedTab()
 		{
-			return BusinessServices.UserSetting.GetKeyValueSetting("SelectedElectricalLocationTab");
+			return BusinessServices.UserSetting.GetUserSetting("SelectedElectricalLocationTab");
 		}
 
 		private void SaveUserSettingSelectedTab(string selectedTab)
 		{
-			BusinessServices.UserSetting.SetKeyValueSetting("SelectedElectricalLocationTab", selectedTab);
+			BusinessServices.UserSetting.SetUserSetting("SelectedElectricalLocationTab", selectedTab);
 		}
 		
 		private BaseUC GetLocationLevelsView()

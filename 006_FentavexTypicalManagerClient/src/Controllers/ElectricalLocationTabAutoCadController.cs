@@ -56,7 +56,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                                                    IElectricalService electricalService,
                                                    Lazy<IElectricalLocationGenerateController> electricalLocationGenerateController,
                                                    Lazy<ITreeViewService> treeViewService,
-                                                   Lazy<IAnalyticsService> analyticsManager,
+                                                   Lazy<IAnalyticsManager> analyticsManager,
                                                    IElectricalGeneratorAutoCad electricalGeneratorAutoCad)
                 : base(TmFunctions.Project_ElectricalLocation_AutoCad, electricalLocationDisplayFieldsBuilder, attributeController, electricalService,
                         electricalLocationGenerateController, treeViewService, analyticsManager)

@@ -27,6 +27,7 @@ using Fentavex.TypicalManager.Utils;
 using Fentavex.TypicalManager.Client.Events;
 
 using TabPage = Fentavex.TypicalManager.Client.UserControls.TabViewUC.TabPage;
+using Localization = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -82,7 +83,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         IEnumerable<Interface.BusinessLayer.BusinessObject.ISelectionTypicalElectrical> IElectricalLocationTabBaseController.GetProjectTypicalsDetailDataSource()
         {
-            return GetProjectTypicalsDetailDataSource().ToBusinessLayerObjects();
+            return GetProjectTypicalsDetailDataSource();
         }
 
         IEnumerable<Interface.BusinessLayer.BusinessObject.ITemplateElectrical> IElectricalLocationTabBaseController.GetLibraryElectricalTemplateDetailDataSource()
@@ -393,8 +394,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private void SaveUserSettings(string outputPath, int selectedSelection, int selectedMode)
         {
             SetGeneratePopupOutputPath(outputPath);
-            UserSetting.SetUserSetting("SelectedGenerateElectricalLocationsGenerateSelection", selectedSelection.ToString());
-            UserSetting.SetUserSetting("SelectedGenerateElectricalLocationsGenerationMode", selectedMode.ToString());
+            BusinessServices.UserSetting.SetUserSetting("SelectedGenerateElectricalLocationsGenerateSelection", selectedSelection.ToString());
+            BusinessServices.UserSetting.SetUserSetting("SelectedGenerateElectricalLocationsGenerationMode", selectedMode.ToString());
             DoSaveAll();
         }
 
@@ -578,7 +579,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// after the existing sublocations, and a null target appends to the project's top-level
         /// locations.
         /// </summary>
-        private Interface.BusinessLayer.BusinessObject.IElectricalLocation LinkElectricalLocation(IFentavexBase source, IFentavexBase target, DragInsertPosition dragInsertDirection)
+        private Interface.BusinessLayer.BusinessObject.IElectricalLocation LinkElectricalLocation(ILinked source, IFentavexBase target, DragInsertPosition dragInsertDirection)
         {
             var sequenceNumber = 0;
             ILinkedOwner owner = null;
@@ -628,7 +629,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private List<ILinked> LinkCollection(IReadOnlyCollection<ILinked> sources, IFentavexBase target, DragInsertPosition dragInsertPosition)
         {
             var result = new List<ILinked>(sources.Count);
-            result.AddRange(sources.Cast<IFentavexBase>().Select(item => LinkElectricalLocation(item, target, dragInsertPosition)));
+            result.AddRange(sources.Select(item => LinkElectricalLocation(item, target, dragInsertPosition)));
 
             DoSaveAll();
             return result;

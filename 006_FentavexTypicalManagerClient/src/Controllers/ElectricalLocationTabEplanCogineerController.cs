@@ -16,6 +16,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Fentavex.TypicalManager.Common.UI.Events;
     using Fentavex.TypicalManager.Common.UI.Extensions;
     using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+    using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects.FentavexCogineer;
     using Fentavex.TypicalManager.Connector.BeeFinity;
     using Fentavex.TypicalManager.Client.Components.Treelist;
     using Fentavex.TypicalManager.Client.Interfaces;
@@ -29,6 +30,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
     using Fentavex.TypicalManager.Interface.Enum;
+
+    using Translations = Fentavex.TypicalManager.Client.Properties.Resources;
 
     internal partial class ElectricalLocationTabEplanCogineerController : ElectricalLocationTabBaseController, IElectricalLocationTabEplanCogineerController
     {
@@ -67,12 +70,12 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         protected override string GetGeneratePopupOutputPath()
         {
-            return BusinessServices.UserSetting.GetSettingStringValueDb("SelectedEplanCogineerGenerateOutputPath");
+            return BusinessServices.UserSetting.GetUserSetting("SelectedEplanCogineerGenerateOutputPath");
         }
 
         protected override void SetGeneratePopupOutputPath(string path)
         {
-            BusinessServices.UserSetting.SetSettingValueTenantUserDb("SelectedEplanCogineerGenerateOutputPath", path);
+            BusinessServices.UserSetting.SetUserSetting("SelectedEplanCogineerGenerateOutputPath", path);
         }
 
         protected override string GenerateElectricalStructure(bool generateSelection, string selectedPath, IList<IEntityBase> collection)
@@ -173,7 +176,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     var generatedFileName = this.GenerateForExport(generateForm.SelectedGenerateOutputPath, selectedTypicals, false);
                     // Export mode publishes the file name so the folder opens with a finished
                     // message.
-                    Common.Utils.Events.EventAggregator<OpenExplorer>().Publish(generatedFileName, Translations.GetString("Info_Finished_Generated_Files"));
+                    FileHelper.OpenExplorer(generatedFileName, Translations.GetString("Info_Finished_Generated_Files"));
                     break;
                 default:
                     // Any new generation mode must get its own case here, or it throws.
@@ -278,12 +281,12 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private string GetEplanLocationPathFromUserSettings()
         {
-            return BusinessServices.UserSetting.GetSettingStringValueDb("SelectedEplanLocationPath");
+            return BusinessServices.UserSetting.GetUserSetting("SelectedEplanLocationPath");
         }
 
         private void SetEplanLocationPathSettings(object sender, Client.Events.StringEventArgs e)
         {
-            BusinessServices.UserSetting.SetSettingValueTenantUserDb("SelectedEplanLocationPath", e.Value);
+            BusinessServices.UserSetting.SetUserSetting("SelectedEplanLocationPath", e.Value);
         }
 
         private void ShowProjectSettingsPopup()
@@ -355,7 +358,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private void GenerateCogineerSilent(string filename)
         {
-            var eplanPath = BusinessServices.UserSetting.GetSettingStringValueDb("SelectedEplanLocationPath");
+            var eplanPath = BusinessServices.UserSetting.GetUserSetting("SelectedEplanLocationPath");
 
             var arguments = new List<string>
             {
@@ -364,25 +367,25 @@ namespace Fentavex.TypicalManager.Client.Controllers
             };
 
             // /Auto is added only when the project asks to close EPLAN after generation.
-            if (this.Project.GetValue<bool>("CLOSE_EPLAN_AFTER_GENERATION"))
+            if (this.Project.GetProjectSetting<bool>("CLOSE_EPLAN_AFTER_GENERATION"))
             {
                 arguments.Add("/Auto");
             }
 
             // The switch is inverted: SHOW_WARNINGS true gives /Quiet:0, and false gives /Quiet:1.
-            arguments.Add(this.Project.GetValue<bool>("SHOW_WARNINGS") ? "/Quiet:0" : "/Quiet:1");
+            arguments.Add(this.Project.GetProjectSetting<bool>("SHOW_WARNINGS") ? "/Quiet:0" : "/Quiet:1");
 
             arguments.Add("ExecuteCogineerProjectBuilderAction");
             // Each value is wrapped in double quotes so names with spaces stay one argument, and
             // embedded quotes are stripped so they cannot end that argument early. A missing
             // setting becomes an empty quoted value.
-            arguments.Add("/macroProjectName: \"" + RemoveQuotes(this.Project.GetValue<string>("MACRO_PROJECT_NAME")) + "\"");
-            arguments.Add("/configuratorName: \"" + RemoveQuotes(this.Project.GetValue<string>("CONFIGURATION_NAME")) + "\"");
-            arguments.Add("/targetProjectName: \"" + RemoveQuotes(this.Project.GetValue<string>("TARGET_PROJECT_NAME")) + "\"");
+            arguments.Add("/macroProjectName: \"" + RemoveQuotes(this.Project.GetProjectSetting<string>("MACRO_PROJECT_NAME")) + "\"");
+            arguments.Add("/configuratorName: \"" + RemoveQuotes(this.Project.GetProjectSetting<string>("CONFIGURATION_NAME")) + "\"");
+            arguments.Add("/targetProjectName: \"" + RemoveQuotes(this.Project.GetProjectSetting<string>("TARGET_PROJECT_NAME")) + "\"");
             arguments.Add("/xmlfile: \"" + filename + "\"");
 
             // CREATE_NEW_MACRO true gives /exportAllMacros:1.
-            arguments.Add(this.Project.GetValue<bool>("CREATE_NEW_MACRO") ? "/exportAllMacros:1" : "/exportAllMacros:0");
+            arguments.Add(this.Project.GetProjectSetting<bool>("CREATE_NEW_MACRO") ? "/exportAllMacros:1" : "/exportAllMacros:0");
 
             // Process.Start takes one command-line string, so the switches are joined with single
             // spaces in the order built above.
@@ -419,7 +422,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// </summary>
         private int GetFrameValue()
         {
-            switch (this.Project.GetValue<string>("WINDOW"))
+            switch (this.Project.GetProjectSetting<string>("WINDOW"))
             {
                 case "Maximized":
                     return 3;
@@ -432,7 +435,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         
         protected override IElectricalLocationUC BuildElectricalLocationUC()
         {
-            return UserControlBuilder.BuildElectricalLocationUC(multiSelect: true);
+            return UserControlBuilder.BuildElectricalLocationUC(true);
         }
     }
 }

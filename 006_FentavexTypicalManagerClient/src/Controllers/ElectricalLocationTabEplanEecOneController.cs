@@ -46,9 +46,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		/// The chosen output folder is stored per user under this key. Get and Set must use the
 		/// identical string, or the last path is not offered again.
 		/// </summary>
-		protected override string GetGeneratePopupOutputPath() => BusinessServices.UserSetting.GetValue("SelectedEplanEecOneGenerateOutputPath");
+		protected override string GetGeneratePopupOutputPath() => BusinessServices.UserSetting.GetUserSetting("SelectedEplanEecOneGenerateOutputPath");
 
-		protected override void SetGeneratePopupOutputPath(string path) => BusinessServices.UserSetting.SetValue("SelectedEplanEecOneGenerateOutputPath", path);
+		protected override void SetGeneratePopupOutputPath(string path) => BusinessServices.UserSetting.SetUserSetting("SelectedEplanEecOneGenerateOutputPath", path);
 
 		/// <summary>
 		/// The generator's return value is passed back to the base unchanged.

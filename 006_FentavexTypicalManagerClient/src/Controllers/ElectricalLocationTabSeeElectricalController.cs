@@ -46,9 +46,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		/// Stored settings are read and written under exactly this key text. Get and Set must keep
 		/// the same spelling, or the remembered output path is lost.
 		/// </summary>
-		protected override string GetGeneratePopupOutputPath() => BusinessServices.UserSetting.GetValue("SelectedSeeElectricalGenerateOutputPaht");
+		protected override string GetGeneratePopupOutputPath() => BusinessServices.UserSetting.GetUserSetting("SelectedSeeElectricalGenerateOutputPaht");
 
-		protected override void SetGeneratePopupOutputPath(string path) => BusinessServices.UserSetting.SetValue("SelectedSeeElectricalGenerateOutputPaht", path);
+		protected override void SetGeneratePopupOutputPath(string path) => BusinessServices.UserSetting.SetUserSetting("SelectedSeeElectricalGenerateOutputPaht", path);
 
 		/// <summary>
 		/// The generator's return value is passed back to the base unchanged.

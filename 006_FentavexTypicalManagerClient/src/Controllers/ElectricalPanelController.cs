@@ -273,7 +273,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             panelsUC.MultiSelectMode = false;
             panelsUC.GridController.Configure(panels, displayFields);
-            panelsUC.Caption = ResourceManagerWrapper.Ins.GetString("Caption_ProjectPanels");
+            panelsUC.Caption = Client.Properties.Resources.GetString("Caption_ProjectPanels");
 
             return panelsUC;
         }
@@ -325,7 +325,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     // children. Groups without one are linked without asking.
                     if (group.Any(x => x is ProjectProduct project && project.HasChildren))
                     {
-                        var result = FormDialog.ShowQuestionYesNoCancelDialog(ResourceManagerWrapper.Ins.GetString("IOPanel_AssignPanelToChildProducts"));
+                        var result = FormDialog.ShowQuestionYesNoCancelDialog(Client.Properties.Resources.GetString("IOPanel_AssignPanelToChildProducts"));
                         var chained = false;
                         switch (result)
                         {

@@ -1,6 +1,6 @@
 namespace Fentavex.TypicalManager.Client.Interfaces
 {
-    public interface IElectricalLocationCogineerDisplayFieldsBuilder
+    public interface IElectricalLocationCogineerDisplayFieldsBuilder : IElectricalLocationDisplayFieldsBuilder
     {
     }
 }

@@ -30,6 +30,13 @@ namespace Fentavex.TypicalManager.Client.Utils
 
         public static void AddIfUnique<T>(this List<T> list, T item) => BusinessLayer.BusinessObjects.CollectionHelper.AddUnique(list, item);
 
+        public static void AddIfNotExists<T>(this List<T> list, T item) => AddIfUnique(list, item);
+
+        /// <summary>
+        /// The items of the given type, in their order, as a list of their own.
+        /// </summary>
+        public static List<T> OfTypeRealizing<T>(this System.Collections.IEnumerable items) => items.OfType<T>().ToList();
+
         /// <summary>
         /// The items that are linked objects, in their order.
         /// </summary>

@@ -60,6 +60,9 @@ namespace Fentavex.TypicalManager.Interface.Enum
         ChangeEntity = Updating,
         ComponentCatalog_Save = Saving,
         Calculating = Processing,
+        DividingTypicals = Divide,
+        CopyingToProject = Copying,
+        ExportCogineerFile = Exporting,
         ShowForm = Pleasewait
     }
 }

@@ -1,3 +1,4 @@
+using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects.FentavexCogineer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 
 namespace Fentavex.TypicalManager.Client.Interfaces.Utils

@@ -1,3 +1,4 @@
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
@@ -10,5 +11,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public LocationLevelElectrical(LocationLevel level) : base(level)
         {
         }
+
+        /// <summary>
+        /// The drawing tool whose tab the level was dragged from.
+        /// </summary>
+        public IPluginModuleSetting PluginModuleSetting { get; set; }
     }
 }

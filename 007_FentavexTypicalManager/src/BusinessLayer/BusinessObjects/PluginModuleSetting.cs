@@ -228,6 +228,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 			private set { SetPropertyValue(nameof(DefinitionId), ref fDefinitionId, value); }
 		}
 
+		/// <summary>
+		/// The setting of the given drawing tool with the given permission, as the current session holds it.
+		/// </summary>
+		public static IPluginModuleSetting GetSessionBased(string name, ModulePermission permission)
+		{
+			return ServiceLocator.Get<IPluginModuleSettingsProvider>().FindModuleSetting(name, permission);
+		}
+
 		public void Remove()
 		{
 			String description = ValidateRemove();

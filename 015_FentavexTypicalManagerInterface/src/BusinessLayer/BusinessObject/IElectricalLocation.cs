@@ -7,7 +7,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject
     /// <summary>
     /// A location in a project; locations nest through SubLocations under a TopLocation.
     /// </summary>
-    public interface IElectricalLocation : ILocationBase
+    public interface IElectricalLocation : ILocationBase, ILinked
     {
         /// <summary>
         /// The level of the location in the hierarchy.

@@ -14,6 +14,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         NotSupported = 5,
 
         Unknown = UnKnown,
-        Electrical = CADImage
+        Electrical = CADImage,
+        Typical = CADImage
     }
 }

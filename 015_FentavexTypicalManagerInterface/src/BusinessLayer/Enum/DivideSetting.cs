@@ -7,6 +7,9 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
     public enum DivideSetting
     {
         SORTING,
-        IOPOSITION
+        IOPOSITION,
+        // The name the electrical location screen uses for dividing in sorting order, where typicals that already
+        // have I/O are asked about.
+        SkipTypicalsWithIos = SORTING
     }
 }

@@ -9,6 +9,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         Silent = 1,
         // The names the generation form uses.
         GUI = Default,
-        SILENT_GUI = Silent
+        SILENT_GUI = Silent,
+        Normal = Default
 	}
 }

@@ -59,6 +59,7 @@ namespace Fentavex.TypicalManager
 		public static bool HasValue(this string value) => !string.IsNullOrEmpty(value);
 		public static T IsNotNull<T>(this object value) => (T)ArgumentNotNull(value, typeof(T).Name);
 		public static T AssertConstructorParameter<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T ThrowIfArgumentNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 
 		/// <summary>
 		/// Also requires the value to be of the given type.
@@ -77,6 +78,11 @@ namespace Fentavex.TypicalManager
 		public static string FormattedDisplayName(this Type type) => type.Name;
 		public static string GuardedToString(this object value) => ToStr(value);
 		public static bool IsSet(this string value) => !string.IsNullOrEmpty(value);
+		public static bool NotNullOrEmpty(this string value) => !string.IsNullOrEmpty(value);
+		public static bool IsPresent(this string value) => !string.IsNullOrEmpty(value);
+		public static bool IsFilled(this string value) => !string.IsNullOrEmpty(value);
+		public static bool IsEqualTo(this string value, string other) => string.Equals(value, other);
+		public static bool EqualsToIgnoreCase(this string value, string other) => string.Equals(value, other, StringComparison.CurrentCultureIgnoreCase);
 		public static bool IsStringValid(this string value) => !string.IsNullOrEmpty(value);
 		public static bool IsStringInvalid(this string value) => string.IsNullOrEmpty(value);
 		public static void Foreach<T>(this IEnumerable<T> items, Action<T> action)
