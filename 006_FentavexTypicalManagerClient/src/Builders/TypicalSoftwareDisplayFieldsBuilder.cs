@@ -61,8 +61,8 @@ namespace Fentavex.TypicalManager.Client.Builders
             list.Add(new GridField(typeof(bool), (ITypicalLogical i) => i.Enabled,
                 Resources.Gridheader_Enable, readOnly: false));
             // This value is not a property of the typical. It comes from the unbound column named
-            // by Unbound.UnboundInUse.
-            list.Add(new GridField(typeof(UnboundColumnType), nameof(Unbound.UnboundInUse),
+            // UnboundInUse.
+            list.Add(new GridField(typeof(UnboundColumnType), "UnboundInUse",
                 Resources.Gridheader_InUse, true));
             return list;
         }
@@ -81,7 +81,7 @@ namespace Fentavex.TypicalManager.Client.Builders
             
             list.Add(new GridField(typeof(string), (ISelectionTypicalSoftware i) => i.TypicalSoftware.Name,
                 GetTypicalTypeColumnHeader()));
-            list.Add(new GridField(typeof(string), (ISelectionTypicalSoftware i) => i.TypicalSoftware.PluginModuleSetting.DisplayName,
+            list.Add(new GridField(typeof(string), (ISelectionTypicalSoftware i) => i.TypicalSoftware.PluginModuleSetting.Name,
                 Resources.Gridheader_TypicalManufacturer));
             list.Add(new GridField(typeof(string), (ISelectionTypicalSoftware i) => i.TypicalSoftware.Group,
                 Resources.Gridheader_Group));
@@ -90,13 +90,13 @@ namespace Fentavex.TypicalManager.Client.Builders
             // This column is hidden but sorts ascending, so rows appear in sequence order without
             // the number being shown.
             list.Add(new GridField(typeof(int), (ISelectionTypicalSoftware i) => i.SequenceNumber,
-                Resources.Gridheader_SequenceNumber, sortOrder: ColumnSortOrder.Ascending, colVisible: false));
+                Resources.Gridheader_SequenceNumber, sortOrder: ColumnSortOrder.Ascending) { Visible = false });
 
             // The lookup offers only the supplied template types and displays and searches by
             // Name. The null value-member argument is passed as given.
             list.Add(new GridField(typeof(string), templateTypeRelationName, Resources.Gridheader_TemplateType, readOnly,
                 displayFieldType: GridFieldDisplayFieldType.Lookup)
-            { Lookup = new GridFieldLookupData(new EntityCollection<TTemplateType>(templateTypes), null, nameof(ITemplateType.Name), new List<string> { nameof(ITemplateType.Name) }) });
+            { Lookup = new GridFieldLookupData(new EntityCollection<TTemplateType>(templateTypes), null, nameof(ITemplateTypeBase.Name), new List<string> { nameof(ITemplateTypeBase.Name) }) });
 
             return list;
 

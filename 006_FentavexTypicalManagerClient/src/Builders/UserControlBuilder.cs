@@ -73,6 +73,8 @@ namespace Fentavex.TypicalManager.Client.Builders
             return new BaseGridUC(gridMode, guidView, dragDropMode, position);
         }
 
+        IBaseGridUC IUserControlBuilder.BuildBaseGrid(BaseGridUC.GridMode gridMode, GuiView viewMode) => new BaseGridUC(gridMode, viewMode);
+
         ITypicalElectricalConfigurationUC IUserControlBuilder.BuildTypicalElectricalConfigurationUC()
         {
             return new TypicalElectricalConfigurationUC();

@@ -27,6 +27,7 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Client.Controllers.Templates.Document;
+using TabPage = Fentavex.TypicalManager.Client.UserControls.TabViewUC.TabPage;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

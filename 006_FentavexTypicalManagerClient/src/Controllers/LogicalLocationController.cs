@@ -37,54 +37,54 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		{
 			// ToList builds a new list, so later changes to the project's locations do not appear
 			// in it.
-			return ProjectService.ActiveProject.LogicalLocations.ToList<SoftwareLocation>();
+			return BusinessServices.ProjectService.ActiveProject.LogicalLocations.ToList<SoftwareLocation>();
 		}
 
 		protected override void SaveSelectedSoftwareGeneratePlugins(GenerateSoftwareLocationForm form)
 		{
-			UserSetting.SaveSetting("SelectedLogicalGeneratePlugin", form.SelectedPlugin.Name);
+			BusinessServices.UserSetting.SetUserSetting("SelectedLogicalGeneratePlugin", form.SelectedPlugin.Name);
 		}
 
 		protected override void SaveSelectedSoftwareGenerateSingleFile(GenerateSoftwareLocationForm form)
 		{
 			// bool.ToString writes "True" or "False", which Convert.ToBoolean reads back in
 			// GetSelectedSoftwareGenerateSingleFile.
-			UserSetting.SaveSetting("SelectedLogicalGenerateSingleFile", form.GenerateSingleFile.ToString());
+			BusinessServices.UserSetting.SetUserSetting("SelectedLogicalGenerateSingleFile", form.GenerateSingleFile.ToString());
 		}
 
 		protected override void SaveSoftwareGenerateFileName(string setting)
 		{
-			UserSetting.SaveSetting("LogicalGenerateFileName", setting);
+			BusinessServices.UserSetting.SetUserSetting("LogicalGenerateFileName", setting);
 		}
 
 		protected override void SaveSelectedSoftwareGenerateGenerateWhat(GenerateSoftwareLocationForm form)
 		{
 			// Each key must match the one its getter reads; renaming only one side loses the saved
 			// choice.
-			UserSetting.SaveSetting("SelectedLogicalGenerateWhat", form.IndexGenerateWhat.ToString());
+			BusinessServices.UserSetting.SetUserSetting("SelectedLogicalGenerateWhat", form.IndexGenerateWhat.ToString());
 		}
 
 		protected override void SaveSelectedSoftwareGenerateGenerateStyle(GenerateSoftwareLocationForm form)
 		{
-			UserSetting.SaveSetting("SelectedLogicalGenerateStyle", form.IndexGenerateStyle.ToString());
+			BusinessServices.UserSetting.SetUserSetting("SelectedLogicalGenerateStyle", form.IndexGenerateStyle.ToString());
 		}
 
 		protected override void SaveSelectedSoftwareGenerateSubFolders(GenerateSoftwareLocationForm form)
 		{
-			UserSetting.SaveSetting("SelectedLogicalGenerateSubFolders", form.GenerateSubFolders.ToString());
+			BusinessServices.UserSetting.SetUserSetting("SelectedLogicalGenerateSubFolders", form.GenerateSubFolders.ToString());
 		}
 
 		protected override void SaveSelectedSoftwareGenerateOutputPath(GenerateSoftwareLocationForm form)
 		{
-			UserSetting.SaveSetting("SelectedLogicalGenerateOutputPath", form.OutputPath);
+			BusinessServices.UserSetting.SetUserSetting("SelectedLogicalGenerateOutputPath", form.OutputPath);
 		}
 
 		protected override void GetSelectedSoftwareGenerateSingleFile(GenerateSoftwareLocationForm form)
 		{
-			string text = UserSetting.GetSetting("SelectedLogicalGenerateSingleFile");
+			string text = BusinessServices.UserSetting.GetUserSetting("SelectedLogicalGenerateSingleFile");
 			// Empty text is skipped so the form keeps its default; non-empty text that is not
 			// "True" or "False" makes Convert.ToBoolean throw.
-			if (StringExtension.IsNotNullOrEmpty(text))
+			if (!string.IsNullOrEmpty(text))
 			{
 				form.GenerateSingleFile = System.Convert.ToBoolean(text);
 			}
@@ -92,10 +92,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		protected override void GetSelectedSoftwareGenerateGenerateWhat(GenerateSoftwareLocationForm form)
 		{
-			string text = UserSetting.GetSetting("SelectedLogicalGenerateWhat");
+			string text = BusinessServices.UserSetting.GetUserSetting("SelectedLogicalGenerateWhat");
 			// Non-numeric stored text makes Convert.ToInt32 throw rather than fall back to the
 			// default.
-			if (StringExtension.IsNotNullOrEmpty(text))
+			if (!string.IsNullOrEmpty(text))
 			{
 				form.IndexGenerateWhat = System.Convert.ToInt32(text);
 			}
@@ -103,8 +103,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		protected override void GetSelectedSoftwareGenerateGenerateStyle(GenerateSoftwareLocationForm form)
 		{
-			string text = UserSetting.GetSetting("SelectedLogicalGenerateStyle");
-			if (StringExtension.IsNotNullOrEmpty(text))
+			string text = BusinessServices.UserSetting.GetUserSetting("SelectedLogicalGenerateStyle");
+			if (!string.IsNullOrEmpty(text))
 			{
 				form.IndexGenerateStyle = System.Convert.ToInt32(text);
 			}
@@ -115,13 +115,13 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		/// </summary>
 		protected override string GetUserSoftwareGenerateFileName()
 		{
-			return UserSetting.GetSetting("LogicalGenerateFileName");
+			return BusinessServices.UserSetting.GetUserSetting("LogicalGenerateFileName");
 		}
 
 		protected override void GetSelectedSoftwareGenerateSubFolders(GenerateSoftwareLocationForm form)
 		{
-			string text = UserSetting.GetSetting("SelectedLogicalGenerateSubFolders");
-			if (StringExtension.IsNotNullOrEmpty(text))
+			string text = BusinessServices.UserSetting.GetUserSetting("SelectedLogicalGenerateSubFolders");
+			if (!string.IsNullOrEmpty(text))
 			{
 				form.GenerateSubFolders = System.Convert.ToBoolean(text);
 			}
@@ -129,7 +129,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		protected override void GetSelectedSoftwareGenerateOutputPath(GenerateSoftwareLocationForm form)
 		{
-			string text = UserSetting.GetSetting("SelectedLogicalGenerateOutputPath");
+			string text = BusinessServices.UserSetting.GetUserSetting("SelectedLogicalGenerateOutputPath");
 			// Unlike the other getters there is no empty check, so whatever is stored, including
 			// an empty or missing value, replaces the form's current output path.
 			form.OutputPath = text;

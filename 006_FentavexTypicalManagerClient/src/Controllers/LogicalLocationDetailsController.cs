@@ -8,6 +8,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using System;
 using Fentavex.TypicalManager.Client.UserControls;
+using static Fentavex.TypicalManager.Client.UserControls.TabViewUC;
 using Fentavex.TypicalManager.Services;
 using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
@@ -19,10 +20,12 @@ namespace Fentavex.TypicalManager.Client.Controllers
   /// </summary>
   public class LogicalLocationDetailsController : SoftwareLocationDetailsController<ISelectionTypicalLogical>, ILogicalLocationDetailsController
   {
+    private IProjectTypicalsLogicalDisplayFieldsBuilder ProjectTypicalsLogicalDisplayFieldsBuilder { get; }
+
     public LogicalLocationDetailsController(IAnalyticsManager analyticsManager, IAttributeController attributeController, ISoftwareLocationDetailsDisplayFieldsBuilder softwareLocationDetailsDisplayFieldsBuilder, IProjectTypicalsLogicalDisplayFieldsBuilder projectTypicalsDisplayFieldsBuilder, ILocationLevelProvider softwareLocationService, ITemplateProvider softwareService, IFilteredTemplateProvider templateService)
       : base(analyticsManager, attributeController, softwareLocationDetailsDisplayFieldsBuilder, softwareLocationService, softwareService, templateService)
     {
-      ProjectTypicalsLogicalDisplayFieldsBuilder = Utils.Check.RequireArgumentNotNull(projectTypicalsDisplayFieldsBuilder, nameof(IProjectTypicalsLogicalDisplayFieldsBuilder));
+      ProjectTypicalsLogicalDisplayFieldsBuilder = Guard.RequireArgumentNotNull(projectTypicalsDisplayFieldsBuilder, nameof(IProjectTypicalsLogicalDisplayFieldsBuilder));
     }
 
     /// <summary>
@@ -79,7 +82,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         // Clears details left from a previously selected template so they do not stay beside the
         // typical.
         SetTemplateDetails(null);
-        TypicalViewerUC.SetData(typical.TypicalTextFile, typical.Name, DataType.Software, string.Empty);
+        TypicalViewerUC.SetData(typical.TypicalTextFile, typical.Name, DataType.Text, string.Empty);
 
         return;
       }
@@ -104,7 +107,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     {
       if (template?.TemplateTypical != null && TypicalViewerUC != null)
       {
-        TypicalViewerUC.SetData(template.TemplateTypical.TypicalSoftware.TypicalTextFile, template.TemplateTypical.Name, DataType.Software, string.Empty);
+        TypicalViewerUC.SetData(template.TemplateTypical.TypicalSoftware.TypicalTextFile, template.TemplateTypical.Name, DataType.Text, string.Empty);
       }
       else
       {
@@ -143,7 +146,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
       };
     }
 
-    protected override IEnumerable<ISelectionTypicalLogical> DivideProjectTypicals(List<ISelectionTypicalLogical> typicals, out string message, ProgressHandler progressHandler)
+    protected override IEnumerable<ISelectionTypicalLogical> DivideProjectTypicals(List<ISelectionTypicalLogical> typicals, out string message, TypicalCountCallback progressHandler)
     {
       // The divide message comes straight from DivideTypicals, and progress is reported through
       // UpdateAutoDivideProgress.

@@ -13,6 +13,7 @@ using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Controllers.MenuControl;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls;
+using static Fentavex.TypicalManager.Client.UserControls.TabViewUC;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;

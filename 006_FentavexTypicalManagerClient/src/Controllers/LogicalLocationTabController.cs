@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Client.Business;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI.Enums;
@@ -31,7 +32,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     protected override IEnumerable<string> GetManufacturers()
     {
       // Names come from every plugin module setting as returned, without removing duplicates.
-      return BusinessServices.PluginModuleSetting.GetAllManufacturers().Select(pluginModuleSetting => pluginModuleSetting.Name);
+      return BusinessServices.PluginModuleSetting.LoadLogicalSoftware().Select(pluginModuleSetting => pluginModuleSetting.Name);
     }
 
     protected override List<KeyValuePair<string, System.Drawing.Image>> GetImages()
@@ -41,7 +42,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     protected override string GetLastOpenedTabFromUserSettings()
     {
       // Must use the same key as StoreOpenTabToUserSettings, or the saved tab is never restored.
-      return BusinessServices.UserSetting.GetValue("SelectedLogicalLocationTab");
+      return BusinessServices.UserSetting.GetUserSetting("SelectedLogicalLocationTab");
     }
     protected override bool HasAnyTypicalsOfManufacturer(string manufacturer)
     {
@@ -50,7 +51,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     }
     protected override void StoreOpenTabToUserSettings(string tab)
     {
-      BusinessServices.UserSetting.Save("SelectedLogicalLocationTab", tab);
+      BusinessServices.UserSetting.StoreUserSetting("SelectedLogicalLocationTab", tab);
     }
   }
 }

@@ -8,8 +8,7 @@ using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.Client.UserControls.TabViewUC;
-using Fentavex.TypicalManager.Client.Interfaces.SoftwareLocationDetails;
+using static Fentavex.TypicalManager.Client.UserControls.TabViewUC;
 using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.Client.UserControls;
 using Res = Fentavex.TypicalManager.Client.Properties.Resources;
@@ -22,12 +21,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
     /// </summary>
     public class ScadaLocationDetailsController : SoftwareLocationDetailsController<ISelectionTypicalScada>, IScadaLocationDetailsController
     {
+        private IProjectTypicalsScadaDisplayFieldsBuilder ProjectTypicalsScadaDisplayFieldsBuilder { get; }
+
         public ScadaLocationDetailsController(IAnalyticsManager analyticsManager, IAttributeController attributeController, ISoftwareLocationDetailsDisplayFieldsBuilder softwareLocationDetailsDisplayFieldsBuilder, IProjectTypicalsScadaDisplayFieldsBuilder projectTypicalsScadaDisplayFieldsBuilder, ILocationLevelProvider softwareLocationService, ITemplateProvider softwareService, IFilteredTemplateProvider templateService) :
             base(analyticsManager, attributeController, softwareLocationDetailsDisplayFieldsBuilder, softwareLocationService, softwareService, templateService)
         {
             // This builder is kept only for GetDisplayFieldsProjectTypicals; the other
             // dependencies go to the base class.
-            ProjectTypicalsScadaDisplayFieldsBuilder = projectTypicalsScadaDisplayFieldsBuilder.CheckNotNullObject(nameof(IProjectTypicalsScadaDisplayFieldsBuilder));
+            ProjectTypicalsScadaDisplayFieldsBuilder = projectTypicalsScadaDisplayFieldsBuilder.EnsureNotNull(nameof(IProjectTypicalsScadaDisplayFieldsBuilder));
         }
         /// <summary>
         /// Null clears both the text viewer and the template details. A SCADA selection typical or
@@ -43,7 +44,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     // Template details are cleared so that those of a previously selected template
                     // do not stay beside a typical's text.
                     SetTemplateDetails(null);
-                    TypicalViewerUC.SetData(typicalScada.TypicalTextFile, typicalScada.Name, DataType.C, string.Empty);
+                    TypicalViewerUC.SetData(typicalScada.TypicalTextFile, typicalScada.Name, DataType.Text, string.Empty);
                 }
                 else if (fentavexObject is ITemplateScada template)
                 {
@@ -67,7 +68,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // rather than showing the previous text.
             if (template?.TemplateTypical != null && TypicalViewerUC != null)
             {
-                TypicalViewerUC.SetData(template.TemplateTypical.TypicalSoftware.TypicalTextFile, template.TemplateTypical.Name, DataType.C, string.Empty);
+                TypicalViewerUC.SetData(template.TemplateTypical.TypicalSoftware.TypicalTextFile, template.TemplateTypical.Name, DataType.Text, string.Empty);
             }
             else
             {
@@ -102,7 +103,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         protected override string NoSelectedTypicalsWarning => Res.Warning_NoSelectedScadaTypicals;
 
         protected override bool IsActiveProjectPresent => BusinessServices.ProjectService.IsActiveProjectScadaLocationFormatPresent();
-        protected override IEnumerable<ISelectionTypicalScada> DivideProjectTypicals(List<ISelectionTypicalScada> typicals, out string message, UpdateProgressDelegate progressHandler)
+        protected override IEnumerable<ISelectionTypicalScada> DivideProjectTypicals(List<ISelectionTypicalScada> typicals, out string message, TypicalCountCallback progressHandler)
         {
             return SoftwareLocationService.FilterScadaTypicals(typicals, out message, UpdateAutoDivideProgress);
         }

@@ -9,6 +9,7 @@ using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using DevExpress.Xpo;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls;
+using static Fentavex.TypicalManager.Client.UserControls.TabViewUC;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;

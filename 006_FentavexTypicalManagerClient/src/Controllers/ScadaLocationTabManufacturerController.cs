@@ -160,7 +160,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     case LocationLevelScada source:
                         // The manufacturer's S88 plugin module setting is assigned to the level
                         // before it is linked.
-                        source.PluginModuleSetting = BusinessServices.PluginModuleSetting.Retrieve(Manufacturer, ModulePermission.S88);
+                        source.PluginModuleSetting = BusinessServices.PluginModuleSetting.Get(Manufacturer, ModulePermission.S88);
                         return LinkLocationLevel(source, targetNode, dragInsertPosition);
                     case var _ when IsLocationLevel(sources[0]):
                         return LinkCollection(sources, targetNode, dragInsertPosition);

@@ -173,7 +173,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
                 // Single throws unless exactly one plugin setting has the current manufacturer's
                 // name.
-                var plugin = BusinessServices.PluginModuleSetting.GetPluginModuleSetting(ModulePermission)
+                var plugin = BusinessServices.PluginModuleSetting.GetByType(ModulePermission)
                     .Single(p => p.Name == SoftwareLocationTabController.Manufacturer);
 
                 using (var form = new GenerateSoftwareLocationForm(TmClientApplication.FormController.MainForm, plugin))
@@ -186,7 +186,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 }
 
                 // Tracked after the dialog closes, whatever the user chose in it.
-                Logging.Analytics.TrackEvent(AnalyticsCategory, "Generate");
+                BusinessServices.AnalyticsManager.TrackEvent(AnalyticsCategory, "Generate");
             }
             finally
             {

@@ -8,6 +8,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
 using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Client.Properties;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Common;
@@ -24,7 +25,7 @@ using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
-    public abstract class SoftwareLocationDetailsController<T> : BaseController, ISoftwareLocationDetailsController
+    public abstract partial class SoftwareLocationDetailsController<T> : BaseController, ISoftwareLocationDetailsController
         where T : ISelectionTypicalSoftware
     {
         protected ISoftwareLocationDetailsDisplayFieldsBuilder SoftwareLocationDetailsDisplayFieldsBuilder { get; }
@@ -157,7 +158,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             // Only the "Image" column of location level rows is filled. The picture is looked up
             // by the level's display string.
-            if (e.Column.FieldName != "Image" || !e.IsGetData || !(e.Row is LocationLevelDto locationLevelDto)) return;
+            if (e.Column.FieldName != "Image" || !e.IsGetData || !(e.Row is LocationLevelBase locationLevelDto)) return;
             var levelName = locationLevelDto.Level;
             var image = ImageService.GetImageByTypeDisplayString(levelName.ToString());
             e.Value = image;
@@ -212,7 +213,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 // and the later First() then read the same materialised results without starting
                 // the split again.
                 var log = DivideProjectTypicals(
-                        selection.Cast<T>(),
+                        selection.Cast<T>().ToList(),
                         out var alert,
                         UpdateAutoDivideProgress)
                     .ToList();

@@ -20,6 +20,7 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList;
 using Fentavex.TypicalManager.Services;
 using static Fentavex.TypicalManager.Client.UserControls.TabViewUC;
+using Localize = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -67,7 +68,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // Digits are joined as text, then parsed. For example, form tag 12 and setting Oid 7
             // give "120007", which is 120007. int.Parse throws if the joined text exceeds the
             // Int32 range. FormTag must be set before SetTags, which copies it onto TabUC.
-            FormTag = int.Parse($"{SoftwareLocationFormTag}000{BusinessServices.PluginModuleSetting.GetSetting(Manufacturer, ModulePermissions).Oid}");
+            FormTag = int.Parse($"{SoftwareLocationFormTag}000{BusinessServices.PluginModuleSetting.Get(Manufacturer, ModulePermissions).Oid}");
             SetTags(TabUC, Position.None, (int)TreeViewType);
             SetEvents();
             // Name is used for tab lookup and Tag for the fallback to the first tab; both must
@@ -81,7 +82,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             var tree = TreeViewService.GetTreeViewCollection(TreeViewType, Project, Manufacturer);
             if (tree != null)
             {
-                TabUC.Reload(tree, TreeListSaveStateType.KeepState);
+                TabUC.Reload(tree, TreeListSaveStateType.NodeProperties);
             }
         }
 
@@ -98,7 +99,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private ISoftwareLocationTreeUC GetSoftwareLocationView(IProject project)
         {
             var displayFields = GetDisplayFields();
-            GridFieldExtensions.DisableSorting(displayFields);
+            displayFields.DisableSorting();
 
             var treeViewCollection = GetTreeViewCollection(project);
 

@@ -37,6 +37,8 @@ namespace Fentavex.TypicalManager.Client.Interfaces
 
     IBaseGridUC BuildBaseGrid(BaseGridUC.GridMode gridMode, GuiView guidView, DragDropMode dragDropMode, Position position);
 
+    IBaseGridUC BuildBaseGrid(BaseGridUC.GridMode gridMode, GuiView viewMode);
+
     ITypicalElectricalConfigurationUC BuildTypicalElectricalConfigurationUC();
 
     /// <summary>

@@ -55,6 +55,8 @@ namespace Fentavex.TypicalManager.Interface.Enum
         LoadData = Loading,
         LoadingData = Loading,
         DividingIo = Divide,
+        Dividing = Divide,
+        Closing = FinishingUp,
         Sync = Synchronizing,
         SaveData = Saving,
         ChangeEntity = Updating,

@@ -1,0 +1,6 @@
+namespace Fentavex.TypicalManager.Client.Interfaces
+{
+    public interface IScadaLocationTabManufacturerController : ISoftwareLocationTabManufacturerController
+    {
+    }
+}
