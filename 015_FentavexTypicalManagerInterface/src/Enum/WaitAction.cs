@@ -46,6 +46,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         UpdateView,
         LoadingDataFromServer,
         Link,
+        CompileAndSaveDataset,
         // The names the client's controls use for the same actions.
         WaitCommit = Saving,
         Delete = Deleting,
@@ -65,6 +66,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         DividingTypicals = Divide,
         CopyingToProject = Copying,
         ExportCogineerFile = Exporting,
-        ShowForm = Pleasewait
+        ShowForm = Pleasewait,
+        Data = Loading
     }
 }
