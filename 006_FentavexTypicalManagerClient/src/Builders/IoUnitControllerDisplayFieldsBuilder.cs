@@ -47,7 +47,7 @@ namespace Fentavex.TypicalManager.Client.Builders
 
             // Formats are fetched again on every call, and the result is used only for the
             // IoFormat lookup.
-            var formatList = DataLayer.GetIoFormats();
+            var formatList = Fentavex.TypicalManager.ServiceLocator.Get<Fentavex.TypicalManager.Services.ICompanyStandardRepository>().ActiveCompany.IOFormats;
             var result = new List<GridField>();
             // Name is the initial sort column and is passed isEnable true and visibility false.
             result.Add(new GridField(typeof(string), nameof(IoUnitUtility.Name), nameHeader, false, ColumnSortOrder.Ascending,
@@ -62,7 +62,7 @@ namespace Fentavex.TypicalManager.Client.Builders
                 // The field name is IoFormat followed by "!", not the bare property name. The
                 // lookup's value member and its only lookup member are both Name, so the format's
                 // name is the value.
-                result.Add(new GridField(typeof(string), nameof(IoUnitUtility.IoFormat) + "!", Resources.Gridheader_IoFormatName,
+                result.Add(new GridField(typeof(string), nameof(IoUnit.IoFormat) + "!", Resources.Gridheader_IoFormatName,
                     false, lookupType: GridFieldDisplayFieldType.LookUp)
                 {
                     Lookup = new GridFieldLookupData(formatList, valueMember: nameof(IoFormat.Name), lookupMembers: new List<string> { nameof(IoFormat.Name) })

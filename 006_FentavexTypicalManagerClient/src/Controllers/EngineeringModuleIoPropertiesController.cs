@@ -154,7 +154,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			// Cancelling returns false and leaves the value as it was.
 			if (e.NewValue == null)
 			{
-				var result = FormDialog.ShowWarningCancelableDialog(Delete_1_Item);
+				var result = FormDialog.ShowWarningCancelableDialog(Client.Properties.Resources.Delete_1_Item);
 
 				if (result != System.Windows.Forms.DialogResult.OK)
 				{
@@ -231,9 +231,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
 				return null;
 			}
 
-			var product = BusinessServices.Project.Products.FirstOrDefault(x => x.GlobalId == wrapper.InstanceProductGlobalId.Value);
+			var product = BusinessServices.ProjectService.ActiveProject.Products.FirstOrDefault(x => x.GlobalId == wrapper.InstanceProductGlobalId.Value);
 
-			return product?.ModuleIos.OfType<InstanceModuleIo>().FirstOrDefault(x => x.DefinitionGlobalId == wrapper.ModuleGlobalId.Value);
+			return product?.ModuleIos.OfType<InstanceModuleIo>().FirstOrDefault(x => x.Definition.GlobalId == wrapper.ModuleGlobalId.Value);
 		}
 
 		public override bool SetModuleIoRowCellStyle(GridSource source, bool isKeyColumn)
@@ -254,7 +254,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 			// Every column whose name starts with IoSymbolic is marked handled, with no color
 			// change.
-			if (source.RowStyle.Column.FieldName.StartsWith(nameof(EngineeringWrapper.IoSymbolic)))
+			if (source.RowStyle.Column.FieldName.StartsWith("IoSymbolic"))
 			{
 				return true;
 			}
