@@ -370,6 +370,10 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Gridheader_PanelName => T();
 
+		internal static string Caption_ProjectPanels => T();
+
+		internal static string IOPanel_AssignPanelToChildProducts => T();
+
 		internal static string Gridheader_Position => T();
 
 		internal static string Gridheader_ProductFullNameAsPath => T();

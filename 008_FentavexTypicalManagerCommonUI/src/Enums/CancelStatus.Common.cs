@@ -10,6 +10,7 @@ namespace Fentavex.TypicalManager.Common.UI.Enums
         Processing,
         AfterAction,
         CancelActionIsRequested = Canceled,
-        Proceed = Canceled
+        Proceed = Canceled,
+        PermitedByStatistic = Canceled
     }
 }

@@ -29,6 +29,8 @@ namespace Fentavex.TypicalManager.Interface.Enum
 		// The I/O panel's names for its three row kinds.
 		ProjectProduct = ProductProject, ProductStructureBase = ProductProject, ParentProduct = ProductProject,
 		Hardware = ProductHardware, HardwareProduct = ProductHardware, MainProduct = ProductHardware,
-		IoModule = Module, ProjectModuleIO = Module
+		IoModule = Module, ProjectModuleIO = Module,
+		// The I/O panel screen's names: a project product, a module's I/O row, a hardware product.
+		ProjectProductBase = ProductProject, IoPanelDetected = Module, IoDetected = ProductHardware
 	}
 }

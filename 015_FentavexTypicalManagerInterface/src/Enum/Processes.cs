@@ -21,5 +21,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         GenerateOutPut = GenerateOutput,
         GenerateElectricalLocations = GenerateOutput,
         ExecuteProjectConfigurationCalculationMain = CalculateProjectView,
+        // The I/O panel's import.
+        InOutConfiguration = ImportExport,
     }
 }

@@ -4,7 +4,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Io;
 internal interface IIoPanelImportController
 {
     /// <summary>
-    /// Options default to null, so the dialog can be shown without extra options.
+    /// The options the import form offers beside the file.
     /// </summary>
-    bool ShowDialogIsOk(UserImportOption[] options = null);
+    bool ShowDialogIsOk(params UserImportOption[] options);
 }
