@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using Castle.Core.Internal;
+using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Common.UI.Interfaces;
 using Fentavex.TypicalManager.Common.UI.Interfaces.ClientEntity;
@@ -19,6 +20,7 @@ using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Client.UserControls.ContextMenu.ProductConfigurationMapContextMenuExtender;
 using Fentavex.TypicalManager.Services;
+using static MoreLinq.Extensions.ForEachExtension;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -151,7 +153,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			if (message.IsNotNullOrWhiteSpace())
 			{
 				FormDialog.ShowWarningDialog(fProductConfigurationMapUC.ParentForm,
-					Textbase.Instance.GetText("ConfigurationInUse", message));
+					Properties.Resources.GetString("ConfigurationInUse", message));
 				return;
 			}
 
@@ -308,8 +310,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			ItemsEventArgs<IProductConfigurationViewElement> e)
 		{
 			var question = IsElementInConfiguration(e)
-				? Textbase.Instance.GetText("RemoveAttributeValueAndCompositionFromConfigurationWarning")
-				: Textbase.Instance.GetText("RemoveAttributeValueFromConfigurationWarning");
+				? Properties.Resources.GetString("RemoveAttributeValueAndCompositionFromConfigurationWarning")
+				: Properties.Resources.GetString("RemoveAttributeValueFromConfigurationWarning");
 			if (FormDialog.ShowWarningYesNoDialog(ProductConfigurationMapUC.ParentForm, question) == DialogResult.Yes)
 			{
 				RemoveProductConfigurationElement(e.Items.Select(i => i.ProductConfigurationElement).ToList());
@@ -324,7 +326,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		}
 		public void RemoveProductItemFromComposition(string configurationValue, IFentavexBase fentavexBase)
 		{
-			configurationValue.ThrowIfNull(Textbase.Instance.GetText("ConfigurationIsNullOrEmptyError"));
+			configurationValue.ThrowIfNull(Properties.Resources.GetString("ConfigurationIsNullOrEmptyError"));
 			fentavexBase.ThrowIfNull(nameof(IFentavexBase));
 			if (IsReadonly)
 			{

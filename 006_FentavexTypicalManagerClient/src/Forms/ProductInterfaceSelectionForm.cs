@@ -47,8 +47,8 @@ public partial class ProductInterfaceSelectionForm : BaseOKCancelForm
     /// </summary>
     public ProductInterfaceSelectionForm(IProductInterfaceService productInterfaceService, IProjectConfigurationHelper projectConfigurationHelper)
     {
-        Asserter.ThrowIfParameterIsNull(productInterfaceService, nameof(IProductInterfaceService));
-        Asserter.ThrowIfParameterIsNull(projectConfigurationHelper, nameof(IProjectConfigurationHelper));
+        Guard.ArgumentNotNull(productInterfaceService, nameof(IProductInterfaceService));
+        Guard.ArgumentNotNull(projectConfigurationHelper, nameof(IProjectConfigurationHelper));
         this.ProductInterfaceService = productInterfaceService;
         this.fProjectConfigurationHelper = projectConfigurationHelper;
         this.InitializeComponent();
@@ -63,8 +63,8 @@ public partial class ProductInterfaceSelectionForm : BaseOKCancelForm
     /// </summary>
     public ProductInterfaceSelectionForm(TmForms tmForm, IProductInterfaceService productInterfaceService, IProjectConfigurationHelper projectConfigurationHelper) : base(tmForm)
     {
-        Asserter.ThrowIfParameterIsNull(productInterfaceService, nameof(IProductInterfaceService));
-        Asserter.ThrowIfParameterIsNull(projectConfigurationHelper, nameof(IProjectConfigurationHelper));
+        Guard.ArgumentNotNull(productInterfaceService, nameof(IProductInterfaceService));
+        Guard.ArgumentNotNull(projectConfigurationHelper, nameof(IProjectConfigurationHelper));
         this.ProductInterfaceService = productInterfaceService;
         this.fProjectConfigurationHelper = projectConfigurationHelper;
         this.InitializeComponent();
@@ -98,7 +98,7 @@ public partial class ProductInterfaceSelectionForm : BaseOKCancelForm
 
     private void OnValidateFocusedItemBeforeOk(ISelectionProductInterface selectionProductInterface, ValidateFocusedItemEventArgs e)
     {
-        if (!this.ProductInterfaceService.ValidateSelection(selectionProductInterface, e.FocusedItem as ISelectionProductInterface, out string message))
+        if (!this.ProductInterfaceService.CanLinkSelection(selectionProductInterface, e.FocusedItem as ISelectionProductInterface, out string message))
         {
             e.Message = message;
         }
@@ -196,17 +196,17 @@ public partial class ProductInterfaceSelectionForm : BaseOKCancelForm
         var sequenceNumber = Resource.Gridheader_SequenceNumber;
         return
         [
-            new GridField(typeof(string), nameof(ILinkFentavexBaseToProductDto.IdOrName), idOrName),
+            new GridField(typeof(string), "IdOrName", idOrName),
             new GridField(typeof(string), nameof(ILinkFentavexBaseToProductDto.Function), function),
-            new GridField(typeof(string), nameof(IFentavexBaseDto.Name), name),
-            new GridField(typeof(string), nameof(IFentavexBaseDto.NameExtra), nameExtra),
-            new GridField(typeof(string), nameof(ILinkFentavexBaseToProductDto.Description), description){ Visible = false },
-            new GridField(typeof(string), nameof(ILinkFentavexBaseToProductDto.TagCode), tagCode){ Visible = false },
+            new GridField(typeof(string), "Name", name),
+            new GridField(typeof(string), "NameExtra", nameExtra),
+            new GridField(typeof(string), "Description", description){ Visible = false },
+            new GridField(typeof(string), "TagCode", tagCode){ Visible = false },
             new GridField(typeof(string), nameof(IProductStructureBase.StructureCode), structureCode){ Visible = false },
             new GridField(typeof(string), nameof(IProductStructureBase.StructureId), structureId),
-            new GridField(typeof(string), nameof(IProductStructureBase.Group), group){ Visible = false },
-            new GridField(typeof(string), nameof(IProductStructureBase.SubGroup), subGroup){ Visible = false },
-            new GridField(typeof(bool), nameof(ILinkFentavexBaseToProductDto.Enabled), enabled){ Visible = false },
+            new GridField(typeof(string), "Group", group){ Visible = false },
+            new GridField(typeof(string), "SubGroup", subGroup){ Visible = false },
+            new GridField(typeof(bool), "Enabled", enabled){ Visible = false },
             new GridField(typeof(int), nameof(IProductStructureBase.SequenceNumber), sequenceNumber, true, ColumnSortOrder.Ascending, false)
         ];
     }
@@ -231,15 +231,15 @@ public partial class ProductInterfaceSelectionForm : BaseOKCancelForm
         var panelName = Resource.Gridheader_PanelName;
         return
         [
-            new GridField(typeof(string), nameof(IProductStructureBase.TagId), tagId),
+            new GridField(typeof(string), "TagId", tagId),
             new GridField(typeof(string), nameof(IProductStructureBase.StructureId), structureId, true, ColumnSortOrder.None, false),
             new GridField(typeof(string), nameof(IProductStructureBase.Product), productId),
-            new GridField(typeof(string), nameof(IProductStructureBase.Name), name),
-            new GridField(typeof(string), nameof(IProductStructureBase.Function), function),
+            new GridField(typeof(string), "Name", name),
+            new GridField(typeof(string), "Function", function),
             new GridField(typeof(string), nameof(IProductStructureBase.ProductName), productName, true, ColumnSortOrder.None, false),
             new GridField(typeof(string), nameof(IProductStructureBase.ProductNameExtra), productNameExtra, true, ColumnSortOrder.None, false),
-            new GridField(typeof(string), nameof(IProductStructureBase.TagCodeDescription), tagCodeDescription, true, ColumnSortOrder.None, false),
-            new GridField(typeof(string), nameof(IProductStructureBase.TagCode), tagCode, true, ColumnSortOrder.None, false),
+            new GridField(typeof(string), "TagCodeDescription", tagCodeDescription, true, ColumnSortOrder.None, false),
+            new GridField(typeof(string), "TagCode", tagCode, true, ColumnSortOrder.None, false),
             new GridField(typeof(int), nameof(IProductStructureBase.SequenceNumber), sequenceNumber, true, ColumnSortOrder.Ascending, false),
             new GridField(typeof(string), nameof(IProductStructureBase.StructureCode), structureCode, true, ColumnSortOrder.None, false),
             new GridField(typeof(string), "Panel", panelName, true, ColumnSortOrder.None, false),

@@ -28,7 +28,7 @@ namespace Fentavex.TypicalManager.Client.Helpers
 
             var isFunctionMatchColumn = e.Column.FieldName == nameof(ISelectionProductInterface.FunctionMatch);
             var isTagIdColumn = e.Column.FieldName == nameof(ISelectionProductInterface.TagId);
-            var isNewTemplateColumn = e.Column.FieldName == nameof(ISelectionProductInterface.NewTemplate);
+            var isNewTemplateColumn = e.Column.FieldName == nameof(ISelectionTypicalElectrical.NewTemplate);
 
             if (e.Column.FieldName == nameof(ISelectionProductInterfaceAttribute.Inherit))
             {

@@ -7,6 +7,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Utils.Exceptions;
 using API = Fentavex.TypicalManager;
+using static MoreLinq.Extensions.ForEachExtension;
 
 namespace Fentavex.TypicalManager.Client.Helpers
 {

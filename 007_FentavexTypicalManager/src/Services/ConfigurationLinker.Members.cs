@@ -64,6 +64,11 @@ namespace Fentavex.TypicalManager.Services
             return items.All(i => tree.Contains(i));
         }
 
+        public bool IsUniqueComposition(IProductConfigurationElement productConfigurationElement, IEnumerable<IProductConfigurationElement> siblings)
+            => siblings.All(s => s == productConfigurationElement
+                                 || s.ValueAttribute.Definition.GetGlobalId() != productConfigurationElement.ValueAttribute.Definition.GetGlobalId()
+                                 || !Equals(s.ValueAttribute.ValueAsObject, productConfigurationElement.ValueAttribute.ValueAsObject));
+
         public IEnumerable<object> GetAttributeValues(IAttributeBase attributeBase) => attributeBase switch
         {
             AttributeSelect _ => new object[] { true, false },

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 
 namespace Fentavex.TypicalManager
 {
@@ -23,6 +24,11 @@ namespace Fentavex.TypicalManager
         /// True when none of the items is used; usedItems counts the uses of each item that is.
         /// </summary>
         bool CanDelete(IEnumerable<ILookUpListItem> items, out Dictionary<string, int> usedItems);
+
+        /// <summary>
+        /// Whether selection list items that products use as unique values may be deleted; usedItems counts the uses.
+        /// </summary>
+        CanDelete GetProductUniqueSelectionListCanDeleteStatus(IEnumerable<ILookUpListItem> items, out Dictionary<string, int> usedItems);
 
         bool LookUpItemsInUse(IEnumerable<ILookUpListItem> items, out Dictionary<string, int> usedItems);
 

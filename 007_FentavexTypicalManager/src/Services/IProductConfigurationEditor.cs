@@ -31,6 +31,10 @@ public interface IProductConfigurationEditor
 	/// <summary>
 	/// Returns true only when every item in the sequence lies within the given element.
 	/// </summary>
+	/// <summary>
+	/// True when none of the other siblings holds the same attribute with the same value as the element.
+	/// </summary>
+	bool IsUniqueComposition(IProductConfigurationElement productConfigurationElement,IEnumerable<IProductConfigurationElement> siblings);
 	bool ContainsAllElements(IProductConfigurationElement productConfigurationElement,IEnumerable<IProductConfigurationElement> items);
 	IEnumerable<object> GetAttributeValues(IAttributeBase attributeBase);
 	}

@@ -33,6 +33,10 @@ public interface IProductInterfaceService
 	bool CanLinkSelection(ISelectionProductInterface selectionProductInterface,ISelectionProductInterface productInterface,out string productInterfaceNoInvalidReason);
 	void LinkSelection(ISelectionProductInterface productInterface,ISelectionProductInterface baseProductInterface);
 	/// <summary>
+	/// Sets the source of a selection interface as the user picked it; null removes the source.
+	/// </summary>
+	void SetSourceSelectionProductInterface(ISelectionProductInterface selectionProductInterface,ISelectionProductInterface source);
+	/// <summary>
 	/// Returns the base interface that a selection interface was linked to through LinkSelection.
 	/// </summary>
 	ProductInterface GetBaseProductInterface(ISelectionProductInterface selectionProductInterface);

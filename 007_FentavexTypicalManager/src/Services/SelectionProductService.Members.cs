@@ -82,6 +82,9 @@ namespace Fentavex.TypicalManager.Services
                 productInterface.SourceSelectionProductInterface = baseProductInterface;
         }
 
+        public void SetSourceSelectionProductInterface(ISelectionProductInterface selectionProductInterface, ISelectionProductInterface source)
+            => selectionProductInterface.SourceSelectionProductInterface = source;
+
         public ProductInterface GetBaseProductInterface(ISelectionProductInterface selectionProductInterface)
             => ((SelectionProductInterface)selectionProductInterface).SourceSelectionProductInterface?.ProductInterface;
 

@@ -65,7 +65,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 
 		private bool IsReplaceByVisible(IEnumerable<object> items)
 		{
-			return fImportType != ImportProjectStructureType.StructureOnly;
+			return fImportType != ImportProjectStructureType.ByRefId;
 		}
 
 		private bool CanExecuteKeep(IEnumerable<object> items)
@@ -92,7 +92,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 			// Order matters: the StructureOnly check short-circuits before
 			// ContainsReplacementForItems, whose switch throws for that type. Single needs exactly
 			// one selected item.
-			return fImportType != ImportProjectStructureType.StructureOnly 
+			return fImportType != ImportProjectStructureType.ByRefId 
 			       && IsValidRow(items.Single()) 
 			       && ContainsReplacementForItems();
 		}
@@ -150,16 +150,16 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 		{
 			switch (fImportType)
 			{
-				case ImportProjectStructureType.ProjectStructureAndProduct:
+				case ImportProjectStructureType.ByTagId:
 					// A candidate is a row whose id for this import type is valid and that has no
 					// project product yet.
-					return GetAllRows().Any(row => row.ImportTagId?.Status == ImportValueStatus.IsValid && row.ProjectProduct == null);
+					return GetAllRows().Any(row => row.ImportTagId?.Status == ImportValueStatus.OK && row.ProjectProduct == null);
 
-				case ImportProjectStructureType.ProjectStructure:
-					return GetAllRows().Any(row => row.ImportStructureId?.Status == ImportValueStatus.IsValid && row.ProjectProduct == null);
+				case ImportProjectStructureType.ByStructureId:
+					return GetAllRows().Any(row => row.ImportStructureId?.Status == ImportValueStatus.OK && row.ProjectProduct == null);
 
-				case ImportProjectStructureType.UpdateData:
-					return GetAllRows().Any(row => row.ImportExternalRefId?.Status == ImportValueStatus.IsValid && row.ProjectProduct == null);
+				case ImportProjectStructureType.ByExternalRefId:
+					return GetAllRows().Any(row => row.ImportExternalRefId?.Status == ImportValueStatus.OK && row.ProjectProduct == null);
 
 				default:
 					throw new NotSupportedException(fImportType.GetType().ToString());

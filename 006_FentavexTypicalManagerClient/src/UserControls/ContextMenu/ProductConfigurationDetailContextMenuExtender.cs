@@ -32,8 +32,8 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
             IProductConfigurationSettings productConfigurationSettingService,
             IContextMenuHelper contextMenuHelper)
         {
-            ArgumentChecker.ThrowIfNull(productConfigurationSettingService, nameof(IProductConfigurationSettings));
-            ArgumentChecker.ThrowIfNull(contextMenuHelper, nameof(IContextMenuHelper));
+            Guard.ThrowIfNull(productConfigurationSettingService, nameof(IProductConfigurationSettings));
+            Guard.ThrowIfNull(contextMenuHelper, nameof(IContextMenuHelper));
 
             fProductConfigurationSettingService = productConfigurationSettingService;
             fContextMenuHelper = contextMenuHelper;
@@ -101,20 +101,20 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 
         private string GetCaption()
         {
-            // Library configurations list interfaces; every other type lists modules.
-            return fProductConfigurationType != ProductConfigurationType.Library
+            // The interfaces page lists interfaces; every other type lists modules.
+            return fProductConfigurationType != ProductConfigurationType.Interfaces
                 ? Resources.ModuleOrModules
                 : Resources.InterfaceOrInterfaces;
         }
 
         /// <summary>
-        /// Ignores the selection; the typicals entry is hidden for Library and Model configurations
+        /// Ignores the selection; the typicals entry is hidden on the interfaces and attributes pages
         /// whatever is selected.
         /// </summary>
         private bool IsTypicalVisible(IEnumerable<object> items)
         {
-            return fProductConfigurationType != ProductConfigurationType.Library
-                && fProductConfigurationType != ProductConfigurationType.Model;
+            return fProductConfigurationType != ProductConfigurationType.Interfaces
+                && fProductConfigurationType != ProductConfigurationType.Attributes;
         }
 
         public void SetProductConfiguration(IProductConfiguration productConfiguration)
@@ -147,10 +147,10 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
                 })
                 || IsVisitorFolder(itemsList, new List<EntityType>
                 {
-                    EntityType.VisitorInterfaceTypical,
-                    EntityType.VisitorModuleTypical,
-                    EntityType.VisitorModuleTypicalObjectType,
-                    EntityType.VisitorModuleTypicalNumberRange
+                    EntityType.TypicalScada,
+                    EntityType.TypicalLogical,
+                    EntityType.TypicalElectrical,
+                    EntityType.TypicalDocument
                 }));
         }
 
@@ -165,7 +165,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
                     typeof(ISelectionProductInterface),
                     typeof(ISelectionProductInterfaceAttribute)
                 })
-                || IsVisitorFolder(itemsList, new List<EntityType>{EntityType.VisitorInterfaceAttribute, EntityType.VisitorModuleAttribute}));
+                || IsVisitorFolder(itemsList, new List<EntityType>{EntityType.SelectionProductInterfaceAttribute, EntityType.ModuleAttribute}));
         }
 
         private bool CanExecuteShowInConfigMap(IEnumerable<object> items)
@@ -190,15 +190,15 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
         /// </summary>
         private bool IsModulesChecked(IEnumerable<object> items)
         {
-            return items.Any(item => item is IFentavexBase fentavexBase && fProductConfigurationSettingService.GetSettingTypes(fProductConfiguration, fentavexBase).Any(x => x is ProductConfigurationSettingType.SelectionProductInterfaceDefaultOff or ProductConfigurationSettingType.ModuleDefaultOff));
+            return items.Any(item => item is IFentavexBase fentavexBase && fProductConfigurationSettingService.GetSettingTypes(fProductConfiguration, fentavexBase).Any(x => x is ProductConfigurationSettingType.SelectionProductInterfaceDefaultOff or ProductConfigurationSettingType.AttributeModulesDefaultOff));
         }
         private bool IsTypicalsChecked(IEnumerable<object> items)
         {
-            return GetSelectedItems(items.ToList()).Any(item => item is IFentavexBase fentavexBase && fProductConfigurationSettingService.GetSettingTypes(fProductConfiguration, fentavexBase).Any(x => x is ProductConfigurationSettingType.TypicalObjectTypeDefaultOff or ProductConfigurationSettingType.TypicalNumberRangeDefaultOff));
+            return GetSelectedItems(items.ToList()).Any(item => item is IFentavexBase fentavexBase && fProductConfigurationSettingService.GetSettingTypes(fProductConfiguration, fentavexBase).Any(x => x is ProductConfigurationSettingType.TypicalModulesDefaultOff or ProductConfigurationSettingType.TypicalsDefaultOff));
         }
         private bool IsAttributesChecked(IEnumerable<object> items)
         {
-            return GetSelectedItems(items.ToList()).Any(item => item is IFentavexBase fentavexBase && fProductConfigurationSettingService.GetSettingTypes(fProductConfiguration, fentavexBase).Any(x => x is ProductConfigurationSettingType.TypicalAttributeDefaultOff or ProductConfigurationSettingType.AttributeDefaultOff or ProductConfigurationSettingType.SelectionProductInterfaceAttributeDefaultOff or ProductConfigurationSettingType.SelectionModuleAttributeDefaultOff));
+            return GetSelectedItems(items.ToList()).Any(item => item is IFentavexBase fentavexBase && fProductConfigurationSettingService.GetSettingTypes(fProductConfiguration, fentavexBase).Any(x => x is ProductConfigurationSettingType.SelectionProductInterfaceDefaultOff or ProductConfigurationSettingType.AttributesDefaultOff or ProductConfigurationSettingType.SelectionProductInterfaceAttributesDefaultOff or ProductConfigurationSettingType.AttributeModulesDefaultOff));
         }
 
         private void ConfigureDefaultOff(IEnumerable<object> items)

@@ -90,13 +90,13 @@ namespace Fentavex.TypicalManager.Client.UserControls.CopyPaste
                   string lMessage;
                   // The service decides whether the pairing is allowed. If not, its message is
                   // shown and the connection is left unchanged.
-                  if (!fProductInterfaceService.PairingOfSelectionProductInterfaceIsPossible(lRow, lSequenceControlIO, out lMessage))
+                  if (!fProductInterfaceService.CanLinkSelection(lRow, lSequenceControlIO, out lMessage))
                   {
                      FormDialog.ShowWarningDialog(lMessage);
                   }
                   else
                   {
-                     fProductInterfaceService.Connect(lRow, lSequenceControlIO);
+                     fProductInterfaceService.LinkSelection(lRow, lSequenceControlIO);
                      // Refresh so the cell shows the newly connected source.
                      lView.RefreshEditor(true);
                   }

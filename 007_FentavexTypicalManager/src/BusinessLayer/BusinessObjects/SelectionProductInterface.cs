@@ -95,6 +95,22 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public ILinkedOwner GetOwner() => Product;
         public IRootDerived Derive(ITransferInfo transferInfo) => new SelectionProductInterface(Session, this, transferInfo) { IsRoot = false };
 
+        /// <summary>
+        /// The text that names the interface to a user (the source column shows it): product id, name and function.
+        /// </summary>
+        public string DisplayNameEnhanced() => $"{Product?.Id} | {Name} | {Function}";
+
+        /// <summary>
+        /// The name that copy puts on the clipboard and FindSourceSelectionProductInterface finds again.
+        /// </summary>
+        public string UniqueName() => DisplayNameEnhanced();
+
+        /// <summary>
+        /// Another selection interface of the store whose unique name is the given one; null when none is.
+        /// </summary>
+        public SelectionProductInterface FindSourceSelectionProductInterface(string uniqueName)
+            => new XPCollection<SelectionProductInterface>(Session, true).FirstOrDefault(s => s != this && s.UniqueName() == uniqueName);
+
         IProduct ISelectionProductInterface.Product => Product;
         IProductInterface ISelectionProductInterface.ProductInterface => ProductInterface;
         IEnumerable<ISelectionProductInterface> ISelectionProductInterface.TargetSelectionProductInterfaces => TargetSelectionProductInterfaces;

@@ -7,6 +7,10 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
     {
         Yes = 0,
         Cascading = 1,
-        No = 2
+        No = 2,
+        // Deletion is allowed once the product configurations that use the items are changed; with locking, when
+        // those configurations are locked.
+        YesWithConfiguration = 3,
+        YesWithConfigurationButLocking = 4
     }
 }

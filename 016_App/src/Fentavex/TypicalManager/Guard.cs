@@ -68,6 +68,7 @@ namespace Fentavex.TypicalManager
 
 		public static bool IsEmpty<T>(this IEnumerable<T> items) => items == null || !items.Any();
 		public static bool IsNullOrEmpty<T>(this IEnumerable<T> items) => IsEmpty(items);
+		public static bool HasItems<T>(this IEnumerable<T> items) => !IsEmpty(items);
 		public static bool NotEmpty(this string value) => !string.IsNullOrEmpty(value);
 		public static bool NotNullNotEmpty(this string value) => !string.IsNullOrEmpty(value);
 		public static bool NotIsNullOrEmpty(this object value) => !string.IsNullOrEmpty(Convert.ToString(value));
