@@ -8,5 +8,7 @@ namespace Fentavex.TypicalManager.Client
 		internal static bool IsNullOrWhiteSpace(this string value) => string.IsNullOrWhiteSpace(value);
 
 		internal static bool IsNotNullOrWhiteSpace(this string value) => !string.IsNullOrWhiteSpace(value);
+
+		internal static string RemoveWhiteSpaces(this string value) => App.StringHelpers.RemoveWhiteSpaces(value);
 	}
 }

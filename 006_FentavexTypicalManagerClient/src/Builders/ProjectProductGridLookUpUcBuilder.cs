@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using DevExpress.Data;
 using DevExpress.XtraGrid.Views.Base;
 using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Client.Properties;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
@@ -22,7 +23,7 @@ namespace Fentavex.TypicalManager.Client.Builders
             // is left unset and the cell stays empty.
             result.GridView.CustomUnboundColumnData += delegate (object sender, CustomColumnDataEventArgs e)
             {
-                e.Row.GetTypedValue(out IProduct product);
+                var product = (IProduct)e.Row;
                 if (product.ProductStructureBase.ProductName != null)
                 {
                     e.Value = product.ProductStructureBase.ProductName.GetTextValue(language);
@@ -45,12 +46,12 @@ namespace Fentavex.TypicalManager.Client.Builders
 
             var displayFields = new List<GridField>
             {
-                new GridField(typeof(string), ((IProduct x) => x.Id).GetPropertyOrFieldName(), projectProdId),
+                new GridField(typeof(string), PropertyHelper<IProduct>.GetPropertyName(x => x.Id), projectProdId),
                 new GridField(typeof(UnboundColumnType), GridConstants.UnboundField("PRODUCTNAME"), projectProdName),
-                new GridField(typeof(string), ((IProduct x) => x.Description).GetPropertyOrFieldName(), projectProdDescriptionName),
-                new GridField(typeof(string), ((IProduct x) => x.Group).GetPropertyOrFieldName(), group),
-                new GridField(typeof(string), ((IProduct x) => x.SubGroup).GetPropertyOrFieldName(), subgroup),
-                new GridField(typeof(int), ((IProduct x) => x.ProductStructureBase.SequenceNumber).GetPropertyOrFieldName(), sequenceNumber, true, ColumnSortOrder.Ascending)
+                new GridField(typeof(string), PropertyHelper<IProduct>.GetPropertyName(x => x.Description), projectProdDescriptionName),
+                new GridField(typeof(string), PropertyHelper<IProduct>.GetPropertyName(x => x.Group), group),
+                new GridField(typeof(string), PropertyHelper<IProduct>.GetPropertyName(x => x.SubGroup), subgroup),
+                new GridField(typeof(int), PropertyHelper<IProduct>.GetPropertyName(x => x.ProductStructureBase.SequenceNumber), sequenceNumber, true, ColumnSortOrder.Ascending)
             };
 
             return displayFields;

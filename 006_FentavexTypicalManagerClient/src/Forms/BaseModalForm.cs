@@ -44,10 +44,23 @@ namespace Fentavex.TypicalManager.Client.Forms
         private void AddOK() => simpleButtonOK = ModalDialog.AddOK(this, clientPanel, panelControlContent, panelControlButtons, ButtonOKClick);
 
         /// <summary>
-        /// Closes the dialog with DialogResult.OK.
+        /// Raised by OK before the dialog closes; a handler that sets a message keeps the dialog open and the message is shown.
+        /// </summary>
+        public event System.EventHandler<App.MessageEventArgs> OkButtonPressed;
+
+        /// <summary>
+        /// Closes the dialog with DialogResult.OK unless an OkButtonPressed handler set a message.
         /// </summary>
         protected virtual void ButtonOKClick()
         {
+            var e = new App.MessageEventArgs();
+            OkButtonPressed?.Invoke(this, e);
+            if (!string.IsNullOrEmpty(e.Message))
+            {
+                FormDialog.ShowErrorDialog(this, e.Message);
+                return;
+            }
+
             DialogResult = DialogResult.OK;
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 namespace App
 {
@@ -25,5 +26,11 @@ namespace App
                 return !char.IsWhiteSpace(character);
             }
         }
+
+        /// <summary>
+        /// The text without any white-space character.
+        /// </summary>
+        public static string RemoveWhiteSpaces(string text)
+            => new string(text.Where(WhitespaceFilter.predicate ?? (WhitespaceFilter.predicate = WhitespaceFilter.instance.IsNotWhitespace)).ToArray());
     }
 }
