@@ -56,11 +56,16 @@ namespace Fentavex.TypicalManager.Interface.Enum
         LoadData = Loading,
         LoadingData = Loading,
         DividingIo = Divide,
+        Dividing = Divide,
+        Closing = FinishingUp,
         Sync = Synchronizing,
         SaveData = Saving,
         ChangeEntity = Updating,
         ComponentCatalog_Save = Saving,
         Calculating = Processing,
+        DividingTypicals = Divide,
+        CopyingToProject = Copying,
+        ExportCogineerFile = Exporting,
         ShowForm = Pleasewait,
         Data = Loading
     }
