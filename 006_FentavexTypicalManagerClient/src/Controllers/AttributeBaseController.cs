@@ -31,6 +31,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Utils;
 using Fentavex.TypicalManager.Utils.Exceptions;
+using StringResources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -42,6 +43,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
     abstract class AttributeBaseController : BaseController, IAttributeBaseController
     {
         private XPCollection<Article> fArticleCollection;
+        private IArticleService ArticleService { get; }
+        private IArticleSyncService ArticleSyncService { get; }
+        private IAnalyticsManager AnalyticsManager { get; }
+        private IValueSetService ValueSetService { get; }
+        private Lazy<IAttributeExpressionHelper> AttributeExpressionHelper { get; }
         protected IValueSetHelper ValueSetHelper { get; }
         private IAttributeExpressionEditorController AttributeExpressionEditorController { get; }
         private IArticleDisplayFieldsBuilder ArticleFieldsBuilder { get; }

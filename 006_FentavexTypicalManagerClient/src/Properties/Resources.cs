@@ -105,6 +105,11 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string CaptionSelectionLists => T();
 
 		internal static string Caption_ActivateValueSet => T();
+		internal static string Caption_EditCountFilterString => T();
+		internal static string Caption_SelectArticle => T();
+		internal static string Remove_AttributeExpression => T();
+		internal static string WarningAttributeInUseInExpressionOfOtherAttributes => T();
+		internal static string Warning_ModuleDoesNotContainsAllKeyAttributesForValueset => T();
 
 		internal static string Caption_AddSubProducts => T();
 

@@ -19,6 +19,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         #region Öffentliche Methoden
         public static bool CanSetExpression(this IAttributeBase attributeBase) => attributeBase is AttributeBase attribute && attribute.CanDo_SetExpression();
 
+        public static bool IsExpressionEditable(this IAttributeBase attributeBase) => attributeBase.CanSetExpression();
+
+        public static bool IsValueEditable(this IAttributeBase attributeBase) => attributeBase is AttributeBase attribute && attribute.CanDo_SetValue();
+
+        public static bool IsDescriptionEditable(this IAttributeBase attributeBase) => attributeBase is AttributeBase attribute && attribute.CanDo_SetDescription();
+
+        public static bool IsReadOnlyEditable(this IAttributeBase attributeBase) => attributeBase is AttributeBase attribute && attribute.CanDo_SetReadonly();
+
         public static bool HasValueSetType(this IAttributeBase attributeBase)
         {
             return attributeBase.ValueSetType == AttributeValueSetType.Fixed;
