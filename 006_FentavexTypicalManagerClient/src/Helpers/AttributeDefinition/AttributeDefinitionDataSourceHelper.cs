@@ -7,6 +7,19 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Utils.Enums;
 using ResourceHelper = Fentavex.TypicalManager.Client.Properties.Resources;
 using EnumAccess = Fentavex.TypicalManager.Client.Interfaces.EnumType;
+using AttributeTakeOverIoProperty = Fentavex.TypicalManager.Utils.Enums.AttributeIoType;
+using AttributeTakeOverIoChannelProperty = Fentavex.TypicalManager.Utils.Enums.AttributeIoType;
+using AttributeTakeOverStationIoProperty = Fentavex.TypicalManager.Utils.Enums.AttributeIoType;
+using AttributeTakeOverUnitIoProperty = Fentavex.TypicalManager.Utils.Enums.AttributeIoType;
+using AttributeTakeOverProductProperty = Fentavex.TypicalManager.Utils.Enums.AttributeProductType;
+using AttributeTakeOverTagProperty = Fentavex.TypicalManager.Utils.Enums.AttributeTagType;
+using AttributeTakeOverProductStructureProperty = Fentavex.TypicalManager.Utils.Enums.AttributeProductStructureType;
+using AttributeTakeOverSoftwareLocationProperty = Fentavex.TypicalManager.Utils.Enums.AttributeSoftwareLocationType;
+using AttributeTakeOverElectricalLocationProperty = Fentavex.TypicalManager.Utils.Enums.AttributeElectricalLocationType;
+using AttributeTakeOverCompanyStandardProperty = Fentavex.TypicalManager.Utils.Enums.AttributeCompanyStandardType;
+using AttributeTakeOverEntityProperty = Fentavex.TypicalManager.Utils.Enums.AttributePanelType;
+using AttributeCountScopeType = Fentavex.TypicalManager.Utils.Enums.AttributeCountScope;
+using AttributeCountSubtype = Fentavex.TypicalManager.Interface.BusinessLayer.Enum.AttributeCountMainType;
 
 namespace Fentavex.TypicalManager.Client.Helpers.AttributeDefinition
 {

@@ -3,6 +3,7 @@ using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Utils.Enums;
+using TmGuard = Fentavex.TypicalManager.Guard;
 using IAttributeTakeOverStationProduct = Fentavex.TypicalManager.Services.IProductAttributeHolder;
 using IAttributeTakeOverUnitProduct = Fentavex.TypicalManager.Services.IProductAttributeCarrier;
 using IAttributeTakeOverIoModule = Fentavex.TypicalManager.Services.IProductChannelAttribute;

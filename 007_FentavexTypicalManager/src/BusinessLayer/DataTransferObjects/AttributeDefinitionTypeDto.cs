@@ -9,6 +9,17 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataTransferObjects
 	/// </summary>
 	public class AttributeDefinitionTypeDto
 	{
+		public AttributeDefinitionTypeDto()
+		{
+		}
+
+		public AttributeDefinitionTypeDto(AttributeMainType attributeMainType, IAttributeBase attribute = null, AttributeDefinitionSubtypeDto subtypeDto = null)
+		{
+			AttributeMainType = attributeMainType;
+			Attribute = attribute;
+			SubtypeDto = subtypeDto ?? new AttributeDefinitionSubtypeDto();
+		}
+
 		public IAttributeBase Attribute { get; set; }
 
 		public AttributeMainType AttributeMainType { get; set; }
@@ -32,5 +43,16 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataTransferObjects
 		public AttributeCountScope CountScope { get; set; }
 
 		public AttributeCountValueType CountValueType { get; set; }
+
+		public AttributeDefinitionTakeOverType TakeOverType { get; set; }
+
+		/// <summary>
+		/// The boxed member of the enum that the take-over source reads (AttributeTagType for a tag, …).
+		/// </summary>
+		public object TakeOverValue { get; set; }
+
+		public IAttributeBase AttributeToTakeOver { get; set; }
+
+		public int? ChannelNumber { get; set; }
 	}
 }

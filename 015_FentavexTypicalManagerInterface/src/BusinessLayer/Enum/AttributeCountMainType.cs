@@ -14,6 +14,12 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         ModuleElectrical = 6,
         IOPosition = 7,
         IOHardwareStructure = 8,
-        HardwareStructureCount = IOHardwareStructure
+        HardwareStructureCount = IOHardwareStructure,
+        // The attribute definition helpers' names for the same counts.
+        CountProjectStructure = ProjectStructure, CountHardwareStructure = IOHardwareStructure, CountIOPosition = IOPosition,
+        CountModuleIo = ModuleIo, CountModuleDocument = ModuleDocument, CountModuleLogical = ModuleLogical,
+        CountModuleScada = ModuleScada, CountModuleElectrical = ModuleElectrical,
+        // Its groups: the IO counts (hardware structure with channel values, IO positions) and the products.
+        CountIO = IOHardwareStructure, CountModule = IOPosition, CountProduct = ProjectStructure
     }
 }

@@ -25,5 +25,9 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         BeeFinityIOChannel = IndexOfFirstIOChannel,
         BeeInstHardwareStructureIOChannel = IndexOfLastIOChannel,
         CDPiscina1000HardwareStructureIOChannel = SumOfIOChannels,
+        // The attribute definition helpers' names for the same values.
+        ValueIndex = Index, ValueSum = Sum, ValueIndexSum = IndexAndSum, ValueIsFirst = IsFirst, ValueIsLast = IsLast,
+        ValueIsEven = IsEven, ValueIsOdd = IsOdd, ValueIOFirst = IndexOfFirstIOChannel, ValueIOLast = IndexOfLastIOChannel,
+        ValueIOSum = SumOfIOChannels,
     }
 }

@@ -28,6 +28,9 @@ namespace Fentavex.TypicalManager.Utils.Enums
 		Label,
 		Takeover = TakeOver,
 		UniqueId = UniqueIdentifier,
+		Identifier = UniqueIdentifier,
+		LookUp = Lookup,
+		WasNotSet = Unknown,
 	}
 	/// <summary>
 	/// Where a Count attribute collects its count. None means no count is taken.
@@ -43,7 +46,18 @@ namespace Fentavex.TypicalManager.Utils.Enums
 		Station,
 		Unit,
 		None,
-		IO
+		IO,
+		Project,
+		// The attribute definition helpers' names for the same scopes.
+		ScopeTotal = Total,
+		ScopeLevel = Level,
+		ScopeChildren = Children,
+		ScopeAllChildren = AllChildren,
+		ScopeSingleProduct = SingleProduct,
+		ScopePanel = Panel,
+		ScopeStation = Station,
+		ScopeUnit = Unit,
+		ScopeProject = Project
 	}
 	/// <summary>
 	/// The source a take-over attribute copies its value from. Each source has its own sub-type
@@ -80,20 +94,40 @@ namespace Fentavex.TypicalManager.Utils.Enums
 		PictureTextArea,
 		Text,
 		TextArea,
+		// The names the attribute definition helpers use for the same sources.
+		Io = IO,
+		IoChannel = IOChannel,
+		SoftwareLogicalLocation = LocationLogical,
+		SoftwareScadaLocation = LocationScada,
+		ElectricalLocation = LocationElectrical,
+		CompanyStandardNumber = CompanyStandard,
+		PanelGrid = Panel,
+		ProjectNewDocument = Project,
+		TagPropertie = Tag,
+		ProductInfo = ProductAttribute,
+		ProductNewDocument = Product,
+		ProductStructureNewDocument = ProductStructure,
+		LogicalLocationInfo = LocationLogical,
+		ScadaLocationInfo = LocationScada,
+		ElectricalLocationInfo = LocationElectrical,
+		FunctionalSchemeProduct = IO,
+		IoModuleBios = IOChannel,
 	}
 	public enum AttributePanelType
 	{
 		None,
 		Attribute,
 		Name,
-		Description
+		Description,
+		Panel = Attribute
 	}
 	public enum AttributeProjectType
 	{
 		None,
 		Attribute,
 		Name,
-		Description
+		Description,
+		ProjectAttribute = Attribute
 	}
 	public enum AttributeProductStructureType
 	{
@@ -102,7 +136,8 @@ namespace Fentavex.TypicalManager.Utils.Enums
 		Id,
 		RefId,
 		ImportDate,
-		ExternalRefId
+		ExternalRefId,
+		ImportDateTime = ImportDate
 	}
 	public enum AttributeTagType
 	{
@@ -132,7 +167,8 @@ namespace Fentavex.TypicalManager.Utils.Enums
 		FullName,
 		FullNameAsPath,
 		Attribute,
-		Configuration
+		Configuration,
+		Device = Attribute
 	}
 	/// <summary>
 	/// The AdditionalValue members match the ten additional value columns in order.
@@ -242,6 +278,18 @@ namespace Fentavex.TypicalManager.Utils.Enums
 		Tag08,
 		Tag09,
 		Tag10,
+		// What a station, unit or IO module take-over reads, and the kinds of IO attributes.
+		Station,
+		Unit,
+		IoModule,
+		CommonIO,
+		UnitIO,
+		StationIOChannel,
+		// The attribute definition helpers' names for the same properties.
+		FulltagCodeDescription = FullTagCodeDescription,
+		FulltagCodeDescriptionAsPath = FullTagCodeDescriptionAsPath,
+		StationAttribute = StationProductAttribute,
+		UnitAttribute = UnitProductAttribute,
 	}
 	public enum AttributeCompanyStandardType
 	{
