@@ -48,6 +48,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		private IElectricalLocationTabAutoCadController fAutoCadController;
 		private IElectricalLocationTabEplanCogineerController fEplanCogineerController;
 		private IElectricalLocationTabBaseController fActiveTabController;
+		private IElectricalServiceClient fElectricalService;
+		private ILocationServiceClient fLocationService;
 
 		private BaseUC fPageModuleDetailsUC;
 		private BaseUC fLocationLevelsUC;
@@ -541,7 +543,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		private void SendAnalyticsEvent(int count)
 		{
-			AnalyticsService.Tracker.SendEvent("Electrical Location", "Divide", count);
+			BusinessServices.AnalyticsManager.SendUsageEvent("Electrical Location", "Divide", count);
 		}
 
 		/// <summary>
@@ -635,7 +637,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			var tabPages = new List<TabViewUC.TabPage>();
 
 			// Without Level2 permission the library tab view has no pages.
-			if (BusinessServices.User.CurrentUserHasPermissionFor(ModulePermission.Level2))
+			if (BusinessServices.UserPermissions.HasModulePermission(ModulePermission.Level2))
 			{
 				var pageModulesTabPage = new TabViewUC.TabPage
 				{
@@ -696,7 +698,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		private List<TabViewUC.TabPage> GetTabPagesPageTemplates()
 		{
 			var tabPages = new List<TabViewUC.TabPage>();
-			if (BusinessServices.User.CurrentUserHasPermissionFor(ModulePermission.Level2))
+			if (BusinessServices.UserPermissions.HasModulePermission(ModulePermission.Level2))
 			{
 				var tabPage = new TabViewUC.TabPage
 				{

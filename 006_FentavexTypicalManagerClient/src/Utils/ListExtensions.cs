@@ -33,6 +33,11 @@ namespace Fentavex.TypicalManager.Client.Utils
         public static void AddIfNotExists<T>(this List<T> list, T item) => AddIfUnique(list, item);
 
         /// <summary>
+        /// The items in their sequence order, the order lists show when the user has chosen none.
+        /// </summary>
+        public static IEnumerable<T> SortByDefaultSorting<T>(this IEnumerable<T> items) where T : ISequenceNumber => items.OrderBy(item => item.SequenceNumber);
+
+        /// <summary>
         /// The items of the given type, in their order, as a list of their own.
         /// </summary>
         public static List<T> OfTypeRealizing<T>(this System.Collections.IEnumerable items) => items.OfType<T>().ToList();

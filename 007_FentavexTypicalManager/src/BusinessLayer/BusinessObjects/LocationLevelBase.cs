@@ -7,11 +7,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// A level of a location structure, offered to be dragged onto a project where it makes a location of that level.
     /// </summary>
-    public abstract class LocationLevelBase : ILinked
+    public abstract class LocationLevelBase : DataTransferObjects.LocationLevelDto, ILinked
     {
         protected LocationLevelBase(LocationLevel level) => Level = level;
 
-        public LocationLevel Level { get; }
+        public override LocationLevel Level { get; }
 
         public Guid OwnerDefinitionId => Guid.Empty;
 

@@ -12,9 +12,12 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         Default = 3,
         UnKnown = 4,
         NotSupported = 5,
+        // A configurator typical, which has no drawing file of its own.
+        Eddm = 6,
 
         Unknown = UnKnown,
         Electrical = CADImage,
-        Typical = CADImage
+        Typical = CADImage,
+        Image = CADImage
     }
 }

@@ -75,6 +75,7 @@ namespace Fentavex.TypicalManager
 		public static string ToStr(this object value) => Convert.ToString(value);
 		public static bool EqualsAny(this string value, params string[] others) => others.Contains(value);
 		public static IEnumerable<T> EmptyIfNull<T>(this IEnumerable<T> items) => items ?? Enumerable.Empty<T>();
+		public static string EmptyIfNull(this string value) => value ?? string.Empty;
 		public static string FormattedDisplayName(this Type type) => type.Name;
 		public static string GuardedToString(this object value) => ToStr(value);
 		public static bool IsSet(this string value) => !string.IsNullOrEmpty(value);
