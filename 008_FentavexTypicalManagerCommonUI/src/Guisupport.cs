@@ -33,6 +33,7 @@ namespace Fentavex.TypicalManager.Common.UI
             GeneralEditable, GeneralSelection,
             // The electrical location screen's names.
             MultiView, Add, ElectricalLocationView, ElectricalLocationParametersView,
+            Default, PropertiesView,
             READONLY = ReadOnly, Readonly = ReadOnly, List = ListView, Detail = DetailView, MainForm = Main,
             None = NotDefined, PopupView = PopUp, MainView = Main,
             Details = DetailView, Read = ReadOnly

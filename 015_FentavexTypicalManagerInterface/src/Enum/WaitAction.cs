@@ -46,6 +46,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         UpdateView,
         LoadingDataFromServer,
         Link,
+        CompileAndSaveDataset,
         // The names the client's controls use for the same actions.
         WaitCommit = Saving,
         Delete = Deleting,
@@ -55,6 +56,8 @@ namespace Fentavex.TypicalManager.Interface.Enum
         LoadData = Loading,
         LoadingData = Loading,
         DividingIo = Divide,
+        Dividing = Divide,
+        Closing = FinishingUp,
         Sync = Synchronizing,
         SaveData = Saving,
         ChangeEntity = Updating,
@@ -63,6 +66,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         DividingTypicals = Divide,
         CopyingToProject = Copying,
         ExportCogineerFile = Exporting,
-        ShowForm = Pleasewait
+        ShowForm = Pleasewait,
+        Data = Loading
     }
 }
