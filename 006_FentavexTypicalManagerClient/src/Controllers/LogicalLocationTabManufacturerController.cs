@@ -83,7 +83,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         protected override bool OnAcceptSources(ILinked target, List<ILinked> sources, DragInsertPosition dragInsertPosition)
         {
-            Val.NotNull(sources, nameof(sources));
+            Check.NotNull(sources, nameof(sources));
             // Only the first source's type decides how the whole drop is checked, so an empty list
             // or a null first item is rejected.
             if (sources.Count == 0 || sources[0] == null)
@@ -153,7 +153,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         protected override IList<ILinked> OnLinkSources(ILinked target, List<ILinked> sources, DragInsertPosition dragInsertPosition)
         {
-            Val.NotNull(sources, "no sources to link");
+            Check.NotNull(sources, "no sources to link");
 
             // The target is kept in a field because DoSetValuesLogicalLocations links extra
             // locations against it later, while the multiply dialog is open.
@@ -249,7 +249,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     result = TemplatesLogicalToLink(isolatedSources, isolatedTarget, dragInsertPosition);
                     var caption = Resources.Gridheader_LogicalTemplate;
                     var fieldCaption = Resources.Gridheader_LogicalTemplateType;
-                    var fields = SoftwareLocationTabManufacturerDisplayFieldsBuilder.GetDisplayFieldCollectionValidation(caption, fieldCaption, isolatedUnitOfWork);
+                    var fields = SoftwareLocationTabManufacturerDisplayFieldsBuilder.GetDisplayFieldCollectionValidation(caption, fieldCaption, new XPCollection<TemplateTypeLogical>(isolatedUnitOfWork, (DevExpress.Data.Filtering.CriteriaOperator)null));
                     using (var validateForm = new CollectionValidateForm(TmForms.LinkTemplateLogicalForm))
                     {
                         validateForm.BaseGridUC.GridController.Configure(result, fields);
@@ -270,7 +270,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             return result;
         }
 
-        private List<ILinked> LinkLocationLevel(IFentavexBase source, IFentavexBase target, DragInsertPosition dragInsertPosition)
+        private List<ILinked> LinkLocationLevel(ILinked source, IFentavexBase target, DragInsertPosition dragInsertPosition)
         {
             // The isolated unit of work is kept in a field so that locations added from the
             // multiply dialog join the same pending changes. They are committed or cancelled
@@ -286,7 +286,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
                 // The source is assumed to be a LocationLevelDto, as LocationLevelLogical sources
                 // are.
-                var locationLevelSoftware = (LocationLevelDto)source;
+                var locationLevelSoftware = (LocationLevelBase)source;
                 // The first location is named after the level, while later copies get an index
                 // suffix.
                 logicalLocation.Name = locationLevelSoftware.Level.ToString();
@@ -307,7 +307,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private List<ILinked> LinkCollection(IEnumerable<ILinked> sources, IFentavexBase target, DragInsertPosition dragInsertPosition)
         {
             // Sources that LinkLogicalLocation cannot place return null and are dropped by OfType.
-            var result = sources.OfType<IFentavexBase>().Select(item => LinkLogicalLocation(item, target, dragInsertPosition)).OfType<ILinked>().ToList();
+            var result = sources.Select(item => LinkLogicalLocation(item, target, dragInsertPosition)).OfType<ILinked>().ToList();
             DoSaveAll();
 
             return result;
@@ -430,7 +430,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// must handle that. With an isolated unit, the project and target are mapped into it
         /// first.
         /// </summary>
-        private ILogicalLocation LinkLogicalLocation(IFentavexBase source, IFentavexBase target, DragInsertPosition dragInsertPosition, NestedUnitOfWork isolatedUnitOfWork = null)
+        private ILogicalLocation LinkLogicalLocation(ILinked source, IFentavexBase target, DragInsertPosition dragInsertPosition, NestedUnitOfWork isolatedUnitOfWork = null)
         {
             var sequenceNumber = 0;
             ILinkedOwner owner = null;
@@ -439,7 +439,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 owner = isolatedUnitOfWork != null ? isolatedUnitOfWork.GetNestedObject(Project) : Project;
                 // With no target, the new location is appended after the project's existing
                 // top-level locations.
-                sequenceNumber = ((Project)owner).LogicalLocations.Count;
+                sequenceNumber = ((Project)owner).GetLogicalLocationForProcessing().Count;
             }
             else
             {
@@ -480,7 +480,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 if (owner == null)
                     owner = isolatedUnitOfWork != null ? isolatedUnitOfWork.GetNestedObject(Project) : Project;
             }
-            return BusinessServices.Linker.Link(owner, source as ILinked, sequenceNumber) as LogicalLocation;
+            return BusinessServices.Linker.Link(owner, source, sequenceNumber) as LogicalLocation;
 
         }
 

@@ -8,6 +8,8 @@ using Fentavex.TypicalManager.Common.UI;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Services;
 using MultiLanguage = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
@@ -22,6 +24,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			: base(view)
 		{
 		}
+
+		private static ITemplateTypeManager<ITemplateTypeLogical> TemplateTypeLogicalManager => ServiceLocator.Get<ITemplateTypeManager<ITemplateTypeLogical>>();
 
 		private List<GridField> GetDisplayFieldsLogicalTemplateTypes()
 		{
@@ -44,7 +48,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		public void BuildForm()
 		{
-			var logicalTemplateTypes = Business.Manager.Instance().GetLogicalTemplateTypes();
+			var logicalTemplateTypes = TemplateTypeLogicalManager.GetTemplateTypes(BusinessServices.Data.CurrentSession);
 			var displayFields = GetDisplayFieldsLogicalTemplateTypes();
 			var logicalTemplateTypeUc = new BaseGridUC(GuiView, DragDropMode.NoDragDrop);
 
@@ -62,7 +66,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		public override void DoAddBase(IFentavexBase fentavexObject)
 		{
-			Business.Manager.Instance().AddLogicalTemplateType(fentavexObject as TemplateTypeLogical);
+			TemplateTypeLogicalManager.SaveTemplateType(fentavexObject as TemplateTypeLogical);
 		}
 
 		/// <summary>

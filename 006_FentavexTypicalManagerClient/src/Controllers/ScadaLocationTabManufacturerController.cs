@@ -12,6 +12,7 @@ using Fentavex.TypicalManager.Client.Events;
 using Fentavex.TypicalManager.Client.Exceptions;
 using Fentavex.TypicalManager.Client.Forms;
 using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Client.Properties;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Enums;
@@ -83,7 +84,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         protected override bool OnAcceptSources(ILinked target, List<ILinked> sources,
             DragInsertPosition dragInsertPosition)
         {
-            Tools.RaiseIfNull(sources, "sources");
+            Check.NotNull(sources, "sources");
             if (sources.Count == 0 || sources[0] == null) {return false;}
             // A null target means a drop at the root. Only location levels or locations are
             // allowed there, checked against the project.
@@ -149,7 +150,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         protected override IList<ILinked> OnLinkSources(ILinked target, List<ILinked> sources,
             DragInsertPosition dragInsertPosition)
         {
-            Tools.RaiseIfNull(sources, "no source to link");
+            Check.NotNull(sources, "no source to link");
             // The target is also kept in fTargetLocationLevel, so copies made from the multiply
             // dialog are linked next to the same target.
             var targetNode = fTargetLocationLevel = target as IFentavexBase;
@@ -212,7 +213,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             DoSaveAll();
             if (templatedScada)
             {
-                AddTypicalToTheAddedTypicalCollection(linkedCollection.ToList<ISelectionTypicalSoftware>());
+                AddTypicalToTheAddedTypicalCollection(linkedCollection.OfType<ISelectionTypicalSoftware>().ToList());
                 DoAfterLinkSources();
             }
 
@@ -234,13 +235,13 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 // The target and sources are taken as nested objects so the changes stay in the
                 // isolated unit until it is committed.
                 var nestedTarget = isolatedUnitOfWork.GetNestedObject(target);
-                var dtos = sources.GetNestedCollectionFromUnitOfWork(isolatedUnitOfWork);
+                var dtos = sources.Select(source => isolatedUnitOfWork.GetNestedObject(source)).ToList();
                 templateCollection = TemplatesScadaToLink(dtos, nestedTarget, dragInsertDirection);
 
                 var templateHeading = "Gridheader_ScadaTemplate".Translate();
                 var tempTypeHeading = "Gridheader_ScadaTemplateType".Translate();
 
-                var displayFields = SoftwareLocationTabManufacturerDisplayFieldsBuilder.GetDisplayFieldCollectionValidation(templateHeading, tempTypeHeading, isolatedUnitOfWork.GetCountOfTemplateSoftwareTypes());
+                var displayFields = SoftwareLocationTabManufacturerDisplayFieldsBuilder.GetDisplayFieldCollectionValidation(templateHeading, tempTypeHeading, new XPCollection<TemplateTypeScada>(isolatedUnitOfWork, (DevExpress.Data.Filtering.CriteriaOperator)null));
 
                 using var validationForm = new CollectionValidateForm(Client.Utils.TmForms.LinkTemplateScadaForm);
                 validationForm.BaseGridUC.GridController.Configure(templateCollection, displayFields);
@@ -282,7 +283,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 // Before or After on a location links to its top location without a sequence
                 // number.
                 case IScadaLocation {TopLocation: not null} softwareLocation:
-                    return BusinessServices.Linker.Link(softwareLocation.TopLocation, sources).ToEntityCollection<TemplateScada>();
+                    return BusinessServices.Linker.Link(softwareLocation.TopLocation, sources).OfType<TemplateScada>().ToEntityCollection();
                 // A location with no top location, or a template with no location, gives null.
                 case IScadaLocation _:
                 case TemplateScada _:
@@ -301,7 +302,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             return new EntityCollection<TemplateScada>();
         }
 
-        private List<ILinked> LinkLocationLevel(IFentavexBase source, IFentavexBase target,
+        private List<ILinked> LinkLocationLevel(ILinked source, IFentavexBase target,
             DragInsertPosition dragInsertPosition)
         {
             // The unit of work is also kept in a field so that DoSetValuesScadaLocations can
@@ -315,7 +316,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 return new List<ILinked>();
             }
 
-            var dto = (LocationLevelDto) source;
+            var dto = (LocationLevelBase) source;
             newLocation.Name = dto.Level.ToString();
             // DoSetValuesScadaLocations reads this field to link further copies of the same
             // dragged level.
@@ -326,7 +327,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             if (MultiplyScadaLocations(newLocation, out var collection, dragInsertPosition))
             {
                 BusinessServices.Data.CommitIsolatedChanges(true);
-                return (collection as List<IScadaLocation>).ToList<ILinked>();
+                return (collection as List<IScadaLocation>).OfType<ILinked>().ToList();
             }
             else
             {
@@ -338,8 +339,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private List<ILinked> LinkCollection(List<ILinked> sources, IFentavexBase target,
             DragInsertPosition dragInsertPosition)
         {
-            var linked = sources.OfType<IFentavexBase>()
-                        .Select(item => LinkScadaLocation(item, target, dragInsertPosition)).ToList<ILinked>();
+            var linked = sources
+                        .Select(item => LinkScadaLocation(item, target, dragInsertPosition)).OfType<ILinked>().ToList();
             DoSaveAll();
             return linked;
         }
@@ -426,7 +427,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             }
         }
 
-        private IScadaLocation LinkScadaLocation(IFentavexBase source, IFentavexBase target,
+        private IScadaLocation LinkScadaLocation(ILinked source, IFentavexBase target,
             DragInsertPosition dragInsertDirection, NestedUnitOfWork isolatedUnitOfWork = null)
         {
             int newLocationIndex = 0;
@@ -444,7 +445,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 }
                 // A root drop appends after the project's existing SCADA locations: with 3 of
                 // them, the index is 3.
-                newLocationIndex = ((Project)owner).GetScadaLocations().Count;
+                newLocationIndex = ((Project)owner).GetScadaLocationForProcessing().Count;
             }
             else
             {

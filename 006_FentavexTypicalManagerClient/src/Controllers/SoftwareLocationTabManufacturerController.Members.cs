@@ -1,7 +1,10 @@
 namespace Fentavex.TypicalManager.Client.Controllers
 {
     using System.Collections.Generic;
+    using DevExpress.Xpo;
     using DevExpress.XtraTreeList;
+    using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+    using Fentavex.TypicalManager.Client.Forms;
     using Fentavex.TypicalManager.Client.Interfaces;
     using Fentavex.TypicalManager.Common.UI;
     using Fentavex.TypicalManager.Common.UI.Enums;
@@ -17,6 +20,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
     /// </summary>
     public abstract partial class SoftwareLocationTabManufacturerController
     {
+        // The state of a drop of a location level, kept while the multiply dialog adds or removes copies of the
+        // new location.
+        protected IFentavexBase fTargetLocationLevel;
+        protected NestedUnitOfWork fIsolatedUnitOfWork;
+        protected LocationLevelBase fDraggedLocationLevelBase;
+        protected DragInsertPosition fDragInsertPosition;
+        protected MultiplyObjectTypeForm fMultiplyObjectTypeForm;
+
         protected string Manufacturer { get; }
 
         /// <summary>

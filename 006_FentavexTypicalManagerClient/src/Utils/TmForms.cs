@@ -110,6 +110,8 @@ namespace Fentavex.TypicalManager.Client.Utils
         SelectSelectionListValuesForm,
         ImportHardwareStructureForm,
         ImportIoPanel,
-        ExportIoPanel
+        ExportIoPanel,
+        LogicalLocationForm,
+        ScadaLocationForm
     }
 }
