@@ -12,6 +12,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using System.Collections.ObjectModel;
     using Fentavex.TypicalManager.Client.Forms;
     using Fentavex.TypicalManager.Client.Interfaces;
+    using Fentavex.TypicalManager.Client.Interfaces.Utils;
+    using Fentavex.TypicalManager.Client.UserControls.Base;
+    using Fentavex.TypicalManager.Services;
     using Fentavex.TypicalManager.Client.UserControls;
     using Fentavex.TypicalManager.Client.Utils;
     using Fentavex.TypicalManager.Common.UI;
@@ -36,6 +39,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private readonly string[] fDocumentFileTypes;
         private IFileViewerUC fTypicalViewer;
         private TypicalDocumentImportCriteriaForm fImportCriteriaForm;
+        private readonly Lazy<IImportDocumentService> fImportDocumentService;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="TypicalDocumentController"/> class.
@@ -53,9 +57,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// <summary>
         /// Initializes a new instance of the <see cref="TypicalDocumentController"/> class.
         /// </summary>
-        public TypicalDocumentController() : base(GuiView.Zero, UnityIocInjector.GetZeroParam<Lazy<IGridColumnRefreshInUseExtender>>())
+        public TypicalDocumentController() : base(GuiView.Zero, ServiceLocator.Get<Lazy<IGridColumnRefreshInUseExtender>>())
         {
-            fImportDocumentService = UnityIocInjector.GetZeroParam<Lazy<IImportDocumentService>>();
+            fImportDocumentService = ServiceLocator.Get<Lazy<IImportDocumentService>>();
         }
 
         #region Base Implementations
@@ -112,7 +116,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private static XPCollection<TypicalDocument> GetAllTypicalsDocument()
         {
-            IDataLastService serviceProvider = UnityIocInjector.GetZeroParam<IDataLastService>();
+            IDataLastService serviceProvider = ServiceLocator.Get<IDataLastService>();
             return serviceProvider.GetTypicalDocuments(false);
         }
 
@@ -217,7 +221,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             if (fentavexObject is TypicalDocument typicalDocument)
             {
-                fTypicalViewer?.SetData(typicalDocument.FileName, typicalDocument.Name, Interface.BusinessLayer.Enum.DataType.FileDocument, typicalDocument.TypicalImagePath);
+                fTypicalViewer?.SetData(typicalDocument.FileName, typicalDocument.Name, Interface.BusinessLayer.Enum.DataType.Document, typicalDocument.TypicalImagePath);
             }
             else if (fentavexObject is TypicalVariable typicalVariable)
             {
@@ -284,7 +288,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private void SaveSelectedImportPath(string importPath)
         {
-            BusinessServices.UserSetting.Write("SelectedDocumentImportTypicalsPath", importPath);
+            BusinessServices.UserSetting.SetUserSetting("SelectedDocumentImportTypicalsPath", importPath);
         }
 
         private void CloseImportCriteriaForm()
@@ -294,7 +298,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private string GetUserTypicalImportPath(string userPluginImportPathSetting)
         {
-            return BusinessServices.UserSetting.Read(userPluginImportPathSetting);
+            return BusinessServices.UserSetting.GetUserSetting(userPluginImportPathSetting);
         }
 
         /// <summary>
@@ -348,7 +352,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             {
                 new GridField(typeof(string), nameof(TypicalVariable.Name), Resources.Gridheader_TypicalVariable, true, ColumnSortOrder.Ascending),
                 new GridField(typeof(string), nameof(TypicalVariable.Default), Resources.Gridheader_TypicalVariableValue, false),
-                new GridField(typeof(string), nameof(TypicalVariable.TypeAsString), Resources.Gridheader_TypicalVariableType, true),
+                new GridField(typeof(string), nameof(TypicalVariable.Type), Resources.Gridheader_TypicalVariableType, true),
             };
         }
 
@@ -365,7 +369,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 new GridField(typeof(string), nameof(TypicalDocument.UserName), Resources.Gridheader_TypicalUser, true),
                 new GridField(typeof(bool), nameof(TypicalDocument.Enabled), Resources.Gridheader_Enable, false),
                 new GridField(typeof(bool), nameof(TypicalDocument.IsTemplate), Resources.Gridheader_IsTemplate, false),
-                new GridField(typeof(UnboundColumnType), nameof(TypicalDocument.UnboundInUse), Resources.Gridheader_InUse, true, ColumnSortOrder.None, GridFieldDisplayFieldType.DefaultAllUsers, true)
+                new GridField(typeof(UnboundColumnType), "UnboundInUse", Resources.Gridheader_InUse, true, ColumnSortOrder.None, GridFieldDisplayFieldType.DefaultAllUsers, true)
             };
 
             return displayFields;
@@ -377,7 +381,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private static IFileViewerUC GetTypicalViewer()
         {
-            IFileViewerService fileViewerService = UnityIocInjector.GetZeroParam<IFileViewerService>();
+            IFileViewerService fileViewerService = ServiceLocator.Get<IFileViewerService>();
             return fileViewerService.GetFileViewerUC();
         }
 
@@ -390,7 +394,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// </summary>
         public IBaseGridUC GetLibraryDataTypicalTemplateDocument()
         {
-            IDataLastService serviceProvider = UnityIocInjector.GetZeroParam<IDataLastService>();
+            IDataLastService serviceProvider = ServiceLocator.Get<IDataLastService>();
             XPCollection<TypicalDocument> typicalCollection = serviceProvider.GetTypicalTemplateDocument(true);
             return ShowLibraryData(typicalCollection);
         }
@@ -400,7 +404,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// </summary>
         public IBaseGridUC GetLibraryDataTypicalsDocument()
         {
-            IDataLastService serviceProvider = UnityIocInjector.GetZeroParam<IDataLastService>();
+            IDataLastService serviceProvider = ServiceLocator.Get<IDataLastService>();
             XPCollection<TypicalDocument> typicalCollection = serviceProvider.GetModuleTypicalsDocuments(true);
             return ShowLibraryData(typicalCollection);
         }       

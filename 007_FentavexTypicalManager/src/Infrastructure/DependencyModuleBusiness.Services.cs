@@ -13,6 +13,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
         {
             Bind<IProjectProductService>().To<ProgressService>();
             Bind<IReferenceService>().To<ReferenceService>();
+            Bind<IDataLastService>().To<TypicalDocumentQueries>();
             Bind<FormatService>().To<ElectricalTemplateLinker>();
             Bind<LocationService>().To<ElectricalTemplateTypeLinker>();
             Bind<IIoPanelService>().To<IoPanelService>();

@@ -86,6 +86,7 @@ namespace Fentavex.TypicalManager
 		}
 		public static bool IsBoolean(this string value) => bool.TryParse(value, out _);
 		public static string AsString(this object value) => ToStr(value);
+		public static string With(this string format, params object[] args) => string.Format(format, args);
 		public static string StripHtmlTags(this string value) => value == null ? null : Regex.Replace(value, "<[^>]*>", string.Empty);
 	}
 }
