@@ -31,6 +31,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Translate(this string name) => GetString(name);
 
+		internal static string GetLanguageString(this string name) => GetString(name);
+
 		internal static string Value(string name) => GetString(name);
 
 		internal static string TranslateMenu(this string name) => GetString(name);
@@ -103,6 +105,11 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string CaptionSelectionLists => T();
 
 		internal static string Caption_ActivateValueSet => T();
+		internal static string Caption_EditCountFilterString => T();
+		internal static string Caption_SelectArticle => T();
+		internal static string Remove_AttributeExpression => T();
+		internal static string WarningAttributeInUseInExpressionOfOtherAttributes => T();
+		internal static string Warning_ModuleDoesNotContainsAllKeyAttributesForValueset => T();
 
 		internal static string Caption_AddSubProducts => T();
 
