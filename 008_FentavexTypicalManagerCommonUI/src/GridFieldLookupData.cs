@@ -40,8 +40,8 @@ namespace Fentavex.TypicalManager.Common.UI
         {
         }
 
-        public GridFieldLookupData(GridView gridView, object dataSource, string valueMember = null, string displayMember = null)
-            : this(dataSource, valueMember, displayMember)
+        public GridFieldLookupData(GridView gridView, object dataSource, string valueMember = null, string displayMember = null, string valueSetter = null)
+            : this(dataSource, valueMember ?? valueSetter, displayMember)
         {
             GridView = gridView;
         }

@@ -7,6 +7,7 @@ namespace Fentavex.TypicalManager.Client.Builders
 
     using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
     using Fentavex.TypicalManager.Client.Interfaces;
+    using Fentavex.TypicalManager.Client.TreeView;
     using Fentavex.TypicalManager.Common.UI;
     using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
     using Fentavex.TypicalManager.Services;
@@ -45,14 +46,14 @@ namespace Fentavex.TypicalManager.Client.Builders
             // library product service each time the method runs.
             GridFieldProductName = new GridField(
                 typeof(string),
-                nameof(HardwareStructure.ProductName),
+                TreeViewHardwareStructure.Field_ProductName,
                 Resources.Gridheader_ProductName,
                 false,
                 ColumnSortOrder.None,
                 GridFieldDisplayFieldType.LookUp)
             {
                 Lookup = fProductDetailDisplayFieldsBuilder.GetProductNameLookUpData(
-                    fLibraryProductService.GetById()),
+                    fLibraryProductService.GetProductNames()),
                 Visible = false
             };
             // The fourth argument is readOnly. StructureId is read-only and is the initial
@@ -61,17 +62,17 @@ namespace Fentavex.TypicalManager.Client.Builders
             {
                 new GridField(
                     typeof(string),
-                    nameof(HardwareStructure.StructureId),
+                    TreeViewHardwareStructure.Field_StructureId,
                     Resources.Gridheader_StructureId,
                     true, ColumnSortOrder.Ascending),
-                new GridField(typeof(string), nameof(HardwareStructure.TagId), Resources.Gridheader_TagId, false)
+                new GridField(typeof(string), TreeViewHardwareStructure.Field_TagId, Resources.Gridheader_TagId, false)
             };
 
             // The grid view and data source are read from the lookup control at call time, so the
             // control must be populated first. The cell takes the Id of the row that was picked.
             result.Add(new GridField(
                 typeof(string),
-                nameof(HardwareStructure.Product),
+                TreeViewHardwareStructure.Field_ProductId,
                 Resources.Gridheader_ProductId,
                 false,
                 ColumnSortOrder.None,
@@ -82,11 +83,11 @@ namespace Fentavex.TypicalManager.Client.Builders
                 productIdGridLookupUC.DataSource,
                 valueSetter: "Id")
             });
-            result.Add(new GridField(typeof(string), nameof(HardwareStructure.Panel), Resources.Gridheader_PanelName));
+            result.Add(new GridField(typeof(string), TreeViewHardwareStructure.Field_Panel, Resources.Gridheader_PanelName));
             result.Add(GridFieldProductName);
-            result.Add(new GridField(typeof(string), nameof(HardwareStructure.ProductNameExtra), Resources.Gridheader_ProductNameExtra, false) { Visible = false });
+            result.Add(new GridField(typeof(string), TreeViewHardwareStructure.Field_ProductNameExtra, Resources.Gridheader_ProductNameExtra, false) { Visible = false });
             // A field name containing a space cannot be a property name, so this column is not
-            // bound to a HardwareStructure property.
+            // one of the tree's named fields.
             result.Add(new GridField(typeof(string), "Configuration status", Resources.GridHeaderConfigurationStatus, true));
             // Config columns always come after the fixed columns. AddRange throws if configColumns
             // is null.

@@ -51,6 +51,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		public IHelpController HelpController => ServiceLocator.Get<IHelpController>();
 
+		public ApplicationTimer Timer { get; } = new ApplicationTimer();
+
+		public IAnalyticsManager EventsTracker => ServiceLocator.Get<IAnalyticsManager>();
+
 		/// <summary>
 		/// Loads the modules into the kernel, then logs in; a cancelled login or an unknown user ends the program,
 		/// otherwise the main form runs until it is closed.

@@ -13,6 +13,9 @@ using IoModuleLibrary = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Io
 using IoStation = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.IoStation;
 using IoUnitBase = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.IoUnitBase;
 using ProductStructureBase = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.ProductStructureBase;
+using IoBaseModule = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.IoModuleBase;
+using ValidationManager = Fentavex.TypicalManager.Guard;
+using LBL = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Helpers
 {

@@ -22,6 +22,8 @@ namespace Fentavex.TypicalManager.Client.Interfaces
     ITMLicenseManager LicenseManager { get; }
     string                TmUserSettingsFile { get; }
     IHelpController       HelpController { get; }
+    ApplicationTimer      Timer { get; }
+    IAnalyticsManager     EventsTracker { get; }
 
     void                  BringToFront();
     void                  InstantUpdateFont();

@@ -145,7 +145,7 @@ namespace Fentavex.TypicalManager.Client.Utils
 		/// <summary>
 		/// The path is used as given, with no dialog. An empty path does nothing.
 		/// </summary>
-		public static void ExportToExcel(GridView gridView, string fileName, bool toTemplate)
+		public static void ExportToExcel(this GridView gridView, string fileName, bool toTemplate)
 		{
 			if (!FileHelper.NotEmptyPath(fileName))
 			{

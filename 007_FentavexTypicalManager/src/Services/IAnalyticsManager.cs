@@ -12,5 +12,7 @@ namespace Fentavex.TypicalManager
         void SendUsageEvent(string category, string action, int value);
 
         void TrackTmPageView(string page, string action);
+
+        void AddEvent(string category, string action, string label);
     }
 }

@@ -13,7 +13,7 @@ namespace Fentavex.TypicalManager.Services
     /// <summary>
     /// Project-structure import: one row a product, cells checked against the active project before anything is written.
     /// </summary>
-    internal sealed class ImportService : IImportService
+    internal sealed partial class ImportService : IImportService
     {
         private static readonly Dictionary<string, Action<ImportRowProjectStructure, ImportElementBase>> KnownColumns =
             new Dictionary<string, Action<ImportRowProjectStructure, ImportElementBase>>(StringComparer.OrdinalIgnoreCase)

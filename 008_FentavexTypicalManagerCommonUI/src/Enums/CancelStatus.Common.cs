@@ -10,6 +10,9 @@ namespace Fentavex.TypicalManager.Common.UI.Enums
         Processing,
         AfterAction,
         CancelActionIsRequested = Canceled,
-        Proceed = Canceled
+        Proceed = Canceled,
+        Cancel = Canceled,
+        Continue = Processing,
+        Default = Waiting
     }
 }

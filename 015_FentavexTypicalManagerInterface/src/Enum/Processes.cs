@@ -21,5 +21,8 @@ namespace Fentavex.TypicalManager.Interface.Enum
         GenerateOutPut = GenerateOutput,
         GenerateElectricalLocations = GenerateOutput,
         ExecuteProjectConfigurationCalculationMain = CalculateProjectView,
+        // The import/export screens' check of the project view's status.
+        View = ImportExport,
+        ImportExportProcess = ImportExport,
     }
 }

@@ -9,6 +9,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
     using DevExpress.XtraEditors;
     using DevExpress.XtraGrid.Views.Base;
     using DevExpress.XtraGrid.Views.Grid;
+    using Fentavex.TypicalManager.BusinessLayer.ImportExport;
     using Fentavex.TypicalManager.Client.Business;
     using Fentavex.TypicalManager.Client.Forms;
     using Fentavex.TypicalManager.Client.Interfaces;
@@ -26,6 +27,8 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
     using Fentavex.TypicalManager.Interface.Utils.Dto;
     using Fentavex.TypicalManager.Utils;
     using Fentavex.TypicalManager.Utils.Exceptions;
+    using Fentavex.TypicalManager.Utils.Extensions;
+    using LabelTranslation = Fentavex.TypicalManager.Client.Properties.Resources;
 
     /// <summary>
     /// Base for screens that show data in ImportExportOldForm, export it to Excel and import Excel
@@ -63,6 +66,8 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
         public event RowCellStyleEventHandler OnGetRowCellStyle;
 
         protected TmForms TmForm { get; }
+
+        protected IImportService ImportService { get; }
 
         protected bool IsCanceled { get; set; }
 
@@ -454,7 +459,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 
         private string GetFileExtension()
         {
-            var templateFile = BusinessServices.CompanyStandard.CurrentCompany.ReportExcelTemplateFile;
+            var templateFile = BusinessServices.CompanyStandard.ActiveCompany.ReportExcelTemplateFile;
             var templateExtension = System.IO.Path.HasExtension(templateFile) ? System.IO.Path.GetExtension(templateFile).ToLower() : string.Empty;
 
             string excelFileExtension;
@@ -478,7 +483,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
             if (!this.AllowImportExport)
             {
                 // Stops an import triggered while DisableImport is in effect.
-                throw new FunctionalException("Import is disabled", null);
+                throw new FunctionalException("Import is disabled", (string)null);
             }
 
             if (this.CancelBeforeImport())

@@ -13,6 +13,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.ImportExport;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
+using ExpressionHelpers = Fentavex.TypicalManager.Client.Utils.Reflection;
 
 namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld;
 
@@ -74,8 +75,7 @@ internal class ImportExportSelectionListNumericValueController : ImportExportCon
     }
 
     /// <summary>
-    /// No key columns are checked for this import. Every field is declared with isKeyColumn false,
-    /// and GetMandatoryRules returns an empty rule set to match.
+    /// No key columns are checked for this import, and GetMandatoryRules returns an empty rule set to match.
     /// </summary>
     protected override ValidationResultDto ValidateMandatoryKeys(DataTable data)
     {
@@ -107,9 +107,9 @@ internal class ImportExportSelectionListNumericValueController : ImportExportCon
     {
         return new List<GridField>
         {
-            new GridField(typeof(double), "Value", fKey_Column_Name, isKeyColumn: false, ColumnSortOrder.None, GridFieldDisplayFieldType.TextEdit, true),
-            new GridField(typeof(string), "Description", "Gridheader_Description".Localize(), isKeyColumn: false, ColumnSortOrder.None, GridFieldDisplayFieldType.TextEdit, true),
-            new GridField(typeof(string), "GlobalId", fIdentifier, isKeyColumn: false, ColumnSortOrder.None, GridFieldDisplayFieldType.TextEdit, true)
+            new GridField(typeof(double), "Value", fKey_Column_Name, false, ColumnSortOrder.None, GridFieldDisplayFieldType.TextEdit, true),
+            new GridField(typeof(string), "Description", "Gridheader_Description".Localize(), false, ColumnSortOrder.None, GridFieldDisplayFieldType.TextEdit, true),
+            new GridField(typeof(string), "GlobalId", fIdentifier, false, ColumnSortOrder.None, GridFieldDisplayFieldType.TextEdit, true)
         };
     }
 

@@ -8,6 +8,7 @@ using DevExpress.Data;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraPrinting.Drawing;
 using DevExpress.XtraPrinting;
+using MoreLinq;
 
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Utils;
@@ -23,6 +24,8 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.ImportExport;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
 using Fentavex.TypicalManager.Services;
+using Fentavex.TypicalManager.Client.Properties;
+using SelectionListAttributeDefault = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.AttributeLookUpItemValueText;
 
 namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 {

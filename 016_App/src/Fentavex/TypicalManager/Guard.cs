@@ -37,6 +37,7 @@ namespace Fentavex.TypicalManager
 		public static T NotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T RequireArgumentNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T VerifyInput<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static void VerifyInput<T>(this object value, out T result) => result = (T)ArgumentNotNull(value, typeof(T).Name);
 		public static T CheckCast<T>(this object value) => (T)value;
 		public static T CheckCast<T>(this object value, bool allowNull) => Cast<T>(value, allowNull);
 		public static bool Cast<T>(this object value, out T result) { result = value is T t ? t : default; return value is T; }
@@ -47,6 +48,7 @@ namespace Fentavex.TypicalManager
 		public static T AssureParameterNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T AssertNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T CheckArgumentIsNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T RejectArgumentNull<T>(T value, string name) => ArgumentNotNull(value, name);
 		public static bool IsNotNullNorEmpty(this string value) => !string.IsNullOrEmpty(value);
 		/// <summary>
 		/// Throws ArgumentOutOfRangeException when the value is not one of the allowed ones.
@@ -74,6 +76,16 @@ namespace Fentavex.TypicalManager
 		public static string ToStr(this object value) => Convert.ToString(value);
 		public static bool EqualsAny(this string value, params string[] others) => others.Contains(value);
 		public static IEnumerable<T> EmptyIfNull<T>(this IEnumerable<T> items) => items ?? Enumerable.Empty<T>();
+		public static int IndexOf<T>(this IEnumerable<T> items, T item)
+		{
+			var index = 0;
+			foreach (var i in items)
+			{
+				if (Equals(i, item)) return index;
+				index++;
+			}
+			return -1;
+		}
 		public static string FormattedDisplayName(this Type type) => type.Name;
 		public static string GuardedToString(this object value) => ToStr(value);
 		public static bool IsSet(this string value) => !string.IsNullOrEmpty(value);
