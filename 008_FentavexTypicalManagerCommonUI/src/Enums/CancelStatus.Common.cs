@@ -11,6 +11,7 @@ namespace Fentavex.TypicalManager.Common.UI.Enums
         AfterAction,
         CancelActionIsRequested = Canceled,
         Proceed = Canceled,
+        PermitedByStatistic = Canceled,
         Cancel = Canceled,
         Continue = Processing,
         Default = Waiting

@@ -46,6 +46,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         UpdateView,
         LoadingDataFromServer,
         Link,
+        CompileAndSaveDataset,
         // The names the client's controls use for the same actions.
         WaitCommit = Saving,
         Delete = Deleting,
@@ -55,11 +56,17 @@ namespace Fentavex.TypicalManager.Interface.Enum
         LoadData = Loading,
         LoadingData = Loading,
         DividingIo = Divide,
+        Dividing = Divide,
+        Closing = FinishingUp,
         Sync = Synchronizing,
         SaveData = Saving,
         ChangeEntity = Updating,
         ComponentCatalog_Save = Saving,
         Calculating = Processing,
-        ShowForm = Pleasewait
+        DividingTypicals = Divide,
+        CopyingToProject = Copying,
+        ExportCogineerFile = Exporting,
+        ShowForm = Pleasewait,
+        Data = Loading
     }
 }

@@ -61,6 +61,7 @@ namespace Fentavex.TypicalManager
 		public static bool HasValue(this string value) => !string.IsNullOrEmpty(value);
 		public static T IsNotNull<T>(this object value) => (T)ArgumentNotNull(value, typeof(T).Name);
 		public static T AssertConstructorParameter<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T ThrowIfArgumentNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 
 		/// <summary>
 		/// Also requires the value to be of the given type.
@@ -70,6 +71,8 @@ namespace Fentavex.TypicalManager
 
 		public static bool IsEmpty<T>(this IEnumerable<T> items) => items == null || !items.Any();
 		public static bool IsNullOrEmpty<T>(this IEnumerable<T> items) => IsEmpty(items);
+		public static bool IsAny<T>(this IEnumerable<T> items) => !IsEmpty(items);
+		public static bool HasItems<T>(this IEnumerable<T> items) => !IsEmpty(items);
 		public static bool NotEmpty(this string value) => !string.IsNullOrEmpty(value);
 		public static bool NotNullNotEmpty(this string value) => !string.IsNullOrEmpty(value);
 		public static bool NotIsNullOrEmpty(this object value) => !string.IsNullOrEmpty(Convert.ToString(value));
@@ -89,6 +92,11 @@ namespace Fentavex.TypicalManager
 		public static string FormattedDisplayName(this Type type) => type.Name;
 		public static string GuardedToString(this object value) => ToStr(value);
 		public static bool IsSet(this string value) => !string.IsNullOrEmpty(value);
+		public static bool NotNullOrEmpty(this string value) => !string.IsNullOrEmpty(value);
+		public static bool IsPresent(this string value) => !string.IsNullOrEmpty(value);
+		public static bool IsFilled(this string value) => !string.IsNullOrEmpty(value);
+		public static bool IsEqualTo(this string value, string other) => string.Equals(value, other);
+		public static bool EqualsToIgnoreCase(this string value, string other) => string.Equals(value, other, StringComparison.CurrentCultureIgnoreCase);
 		public static bool IsStringValid(this string value) => !string.IsNullOrEmpty(value);
 		public static bool IsStringInvalid(this string value) => string.IsNullOrEmpty(value);
 		public static void Foreach<T>(this IEnumerable<T> items, Action<T> action)
@@ -99,5 +107,19 @@ namespace Fentavex.TypicalManager
 		public static bool IsBoolean(this string value) => bool.TryParse(value, out _);
 		public static string AsString(this object value) => ToStr(value);
 		public static string StripHtmlTags(this string value) => value == null ? null : Regex.Replace(value, "<[^>]*>", string.Empty);
+		public static T ValidateArgument<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static bool IsSpecified(this string value) => !string.IsNullOrEmpty(value);
+		/// <summary>
+		/// The fluent form: That(value).Named(name).IsNotNull().
+		/// </summary>
+		public static Argument<T> That<T>(T value) => new Argument<T>(value, nameof(value));
+		public sealed class Argument<T>
+		{
+			readonly T fValue;
+			readonly string fName;
+			internal Argument(T value, string name) { fValue = value; fName = name; }
+			public Argument<T> Named(string name) => new Argument<T>(fValue, name);
+			public T IsNotNull() => ArgumentNotNull(fValue, fName);
+		}
 	}
 }
