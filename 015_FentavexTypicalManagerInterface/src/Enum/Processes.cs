@@ -23,5 +23,8 @@ namespace Fentavex.TypicalManager.Interface.Enum
         ExecuteProjectConfigurationCalculationMain = CalculateProjectView,
         // The I/O panel's import.
         InOutConfiguration = ImportExport,
+        // The import/export screens' check of the project view's status.
+        View = ImportExport,
+        ImportExportProcess = ImportExport,
     }
 }
