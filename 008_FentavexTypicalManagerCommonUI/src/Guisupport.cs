@@ -33,7 +33,8 @@ namespace Fentavex.TypicalManager.Common.UI
             GeneralEditable, GeneralSelection,
             READONLY = ReadOnly, Readonly = ReadOnly, List = ListView, Detail = DetailView, MainForm = Main,
             None = NotDefined, PopupView = PopUp, MainView = Main,
-            Details = DetailView, Read = ReadOnly
+            Details = DetailView, Read = ReadOnly,
+            Engineering = EngineeringData
         };
 
         public enum Position

@@ -22,6 +22,12 @@ namespace Fentavex.TypicalManager.Client.Business
 
         public static void StoreUserSetting(this IUserSettingsStore store, string name, string value) => store.SetSettingText(name, value);
 
+        public static void SetValue(this IUserSettingsStore store, string name, string value) => store.SetSettingText(name, value);
+
+        public static string Get(this IUserSettingsStore store, string name) => store.GetSettingValue(name);
+
+        public static T GetValue<T>(this IUserSettingsStore store, string name, T defaultValue) => store.GetSettingOrDefault(name, defaultValue);
+
         public static IEnumerable<UserSetting> GetSettings(this IUserSettingsStore store, string name, Session session, string control, string form)
             => store.FindSettings(name, session, control, form);
 

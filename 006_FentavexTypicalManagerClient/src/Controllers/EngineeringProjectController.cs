@@ -8,6 +8,7 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+using Fentavex.TypicalManager.Client.Business;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Interfaces.Engineering;
 using Fentavex.TypicalManager.Client.UserControls;
@@ -36,7 +37,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     /// UI controller for the Engineering TabPage. Provides a TabControl,
     ///  an Attribute Filter view, a Settings view and an Information view.
     /// </summary>
-    internal sealed class EngineeringProjectController : BaseController, IEngineeringProjectController
+    internal sealed partial class EngineeringProjectController : BaseController, IEngineeringProjectController
     {
         #region ************************ private fields and properties **********************************************
 

@@ -74,6 +74,7 @@ namespace Fentavex.TypicalManager
 		public static bool NotIsNullOrEmpty(this object value) => !string.IsNullOrEmpty(Convert.ToString(value));
 		public static string ToStr(this object value) => Convert.ToString(value);
 		public static bool EqualsAny(this string value, params string[] others) => others.Contains(value);
+		public static bool EqualIgnoreCase(this string value, string other) => Utils.Extensions.Extensions.EqualsIgnoreCase(value, other);
 		public static IEnumerable<T> EmptyIfNull<T>(this IEnumerable<T> items) => items ?? Enumerable.Empty<T>();
 		public static string FormattedDisplayName(this Type type) => type.Name;
 		public static string GuardedToString(this object value) => ToStr(value);
