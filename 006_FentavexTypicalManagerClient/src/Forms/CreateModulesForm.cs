@@ -51,10 +51,10 @@ namespace Fentavex.TypicalManager.Client.Forms
 
         public CreateModulesForm()
         {
-            ButtonPanelBuilder = Create.New<IButtonPanelBuilder>();
-            UserControlBuilder = Create.New<IUserControlBuilder>();
-            ValueSetLookUpDisplayFieldsBuilder = Create.New<IValueSetLookUpDisplayFieldsBuilder>();
-            DocumentLocationLookUpDisplayFieldsBuilder = Create.New<IDocumentLocationLookUpDisplayFieldsBuilder>();
+            ButtonPanelBuilder = ServiceLocator.Get<IButtonPanelBuilder>();
+            UserControlBuilder = ServiceLocator.Get<IUserControlBuilder>();
+            ValueSetLookUpDisplayFieldsBuilder = ServiceLocator.Get<IValueSetLookUpDisplayFieldsBuilder>();
+            DocumentLocationLookUpDisplayFieldsBuilder = ServiceLocator.Get<IDocumentLocationLookUpDisplayFieldsBuilder>();
         }
 
         public event ItemEventHandler<ModuleBaseDto> ButtonCreateClicked;
@@ -124,7 +124,7 @@ namespace Fentavex.TypicalManager.Client.Forms
 
         private void InitializeTypeLookUpEdit(IEnumerable<ITemplateTypeBase> templateTypes)
         {
-            labelType.Text = ModulePermission == ModulePermission.DOCM ? LanguageHelper.GetText("Gridheader_DocumentType") : LanguageHelper.GetText("Gridheader_TemplateType");
+            labelType.Text = ModulePermission == ModulePermission.DOCM ? Client.Properties.Resources.GetString("Gridheader_DocumentType") : Client.Properties.Resources.GetString("Gridheader_TemplateType");
             lookUpEditTemplateType.Properties.DataSource = templateTypes;
             lookUpEditTemplateType.Properties.DisplayMember = "Name";
             // EditValue holds the selected type object itself. The empty string casts to null in
@@ -179,7 +179,7 @@ namespace Fentavex.TypicalManager.Client.Forms
                     // for the label, the same Y values as the document location controls.
                     newCheckEdit.Location = new Point(newCheckEdit.Location.X, newCheckEdit.Location.Y - 26);
                     newLabel.Visible = true;
-                    newLabel.Text = LanguageHelper.GetText("Gridheader_NewTemplate");
+                    newLabel.Text = Client.Properties.Resources.GetString("Gridheader_NewTemplate");
                     newLabel.Location = new Point(newLabel.Location.X, newLabel.Location.Y - 26);
                     break;
                 case ModulePermission.MAIN:
@@ -191,7 +191,7 @@ namespace Fentavex.TypicalManager.Client.Forms
                 case ModulePermission.DOCM:
                     newCheckEdit.Visible = true;
                     newLabel.Visible = true;
-                    newLabel.Text = LanguageHelper.GetText("Gridheader_NewPage");
+                    newLabel.Text = Client.Properties.Resources.GetString("Gridheader_NewPage");
                     break;
                 default:
                     // A permission value not listed here stops initialization.
@@ -201,7 +201,7 @@ namespace Fentavex.TypicalManager.Client.Forms
 
         private void SetButtons()
         {
-            Controls.Add(ButtonPanelBuilder.WithCustomButton(LanguageHelper.GetText("Caption_Create"), SimpleButtonCreateClicked)
+            Controls.Add(ButtonPanelBuilder.WithCustomButton(Client.Properties.Resources.GetString("Caption_Create"), SimpleButtonCreateClicked)
                 .WithCancelButton(SimpleButtonCancelClicked).Build());
         }
 

@@ -23,6 +23,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string GetLabeltext(string name) => GetString(name);
 
+		internal static string GetTranslation(this string name) => GetString(name);
+
 		internal static string Input_RequiredField => T();
 
 		internal static string Caption_Close => T();

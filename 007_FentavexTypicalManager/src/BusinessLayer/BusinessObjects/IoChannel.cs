@@ -165,6 +165,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public string PossibleIOSignalTypes => string.Join("; ", IoChannelConfigurations.Select(c => c.IoSignalType?.Name).Where(n => n != null).Distinct());
         public string IsSpareAsString => (ModuleIo?.IsSpare ?? false).ToString();
         public IRootDerived Derive(ITransferInfo transferInfo) => new IoChannel(Session, this, transferInfo) { IsRoot = false };
+        /// <summary>
+        /// The I/O types the channel's configurations allow.
+        /// </summary>
+        public IEnumerable<IoType> GetAllowedIoTypes() => IoChannelConfigurations.Select(c => c.IoType).Where(t => t != null).Distinct();
 
         IIoUnit IIoChannel.IoUnit => IoUnit;
         IModuleIo IIoChannel.ModuleIo => ModuleIo;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 
 namespace Fentavex.TypicalManager.BusinessLayer.DataTransferObjects
@@ -8,6 +9,29 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataTransferObjects
 	/// </summary>
 	public class ModuleBaseDto
 	{
+		public ModuleBaseDto()
+		{
+		}
+
+		public ModuleBaseDto(string name, string group, string subgroup, IValueSet valueSet, ITemplateTypeBase templateType, bool hasTypicalOwnModule,
+			IEnumerable<ITypicalBase> typicals, bool isNew, ILocationFormatLevelDocument locationFormatLevelDocument)
+		{
+			Name = name;
+			Group = group;
+			Subgroup = subgroup;
+			ValueSet = valueSet;
+			TemplateType = templateType;
+			HasTypicalOwnModule = hasTypicalOwnModule;
+			Typicals = typicals.ToList();
+			IsNew = isNew;
+			LocationFormatLevelDocument = locationFormatLevelDocument;
+		}
+
+		/// <summary>
+		/// Each typical gets a module of its own, rather than one module for all of them.
+		/// </summary>
+		public bool HasTypicalOwnModule { get; set; }
+
 		public string Name { get; set; }
 
 		public string Group { get; set; }

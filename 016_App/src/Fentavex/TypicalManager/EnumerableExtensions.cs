@@ -15,5 +15,19 @@ namespace Fentavex.TypicalManager
 			if (items == null) return;
 			foreach (var item in items) action(item);
 		}
+
+		/// <summary>
+		/// The position of the item in the sequence, or -1.
+		/// </summary>
+		public static int IndexOf<T>(this IEnumerable<T> items, T item)
+		{
+			var index = 0;
+			foreach (var each in items)
+			{
+				if (Equals(each, item)) return index;
+				index++;
+			}
+			return -1;
+		}
 	}
 }

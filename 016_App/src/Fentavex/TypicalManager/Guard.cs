@@ -73,6 +73,9 @@ namespace Fentavex.TypicalManager
 		public static bool NotNullNotEmpty(this string value) => !string.IsNullOrEmpty(value);
 		public static bool NotIsNullOrEmpty(this object value) => !string.IsNullOrEmpty(Convert.ToString(value));
 		public static string ToStr(this object value) => Convert.ToString(value);
+		public static string ToStringEmpty(this object value) => ToStr(value);
+		public static string To_String_EmptyIfNull(this object value) => ToStr(value);
+		public static bool NotNullOrEmpty(this string value) => !string.IsNullOrEmpty(value);
 		public static bool EqualsAny(this string value, params string[] others) => others.Contains(value);
 		public static bool EqualIgnoreCase(this string value, string other) => Utils.Extensions.Extensions.EqualsIgnoreCase(value, other);
 		public static IEnumerable<T> EmptyIfNull<T>(this IEnumerable<T> items) => items ?? Enumerable.Empty<T>();
