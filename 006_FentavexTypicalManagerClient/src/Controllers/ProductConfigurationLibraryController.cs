@@ -22,6 +22,10 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
 using Fentavex.TypicalManager.Utils.Enums;
 using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
+using Fentavex.TypicalManager.Client.Business;
+using Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
+using static MoreLinq.Extensions.ForEachExtension;
+using TextContent = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -41,19 +45,19 @@ namespace Fentavex.TypicalManager.Client.Controllers
             fLoadedDetails = new List<IBaseUC>();
             fLastSelectedTabView = string.Empty;
 
-            ArgumentValidator.EnsureIsNotNull(dependencies, nameof(IProductConfigurationDependencies));
-            ArgumentValidator.EnsureIsNotNull(productConfigurationMapController,
+            Guard.ArgumentNotNull(dependencies, nameof(IProductConfigurationDependencies));
+            Guard.ArgumentNotNull(productConfigurationMapController,
                 nameof(IProductConfigurationMapLibraryController));
-            ArgumentValidator.EnsureIsNotNull(compositionService, nameof(IProductConfigurationCompositionService));
-            ArgumentValidator.EnsureIsNotNull(productConfigurationSessionHelper,
+            Guard.ArgumentNotNull(compositionService, nameof(IProductConfigurationCompositionService));
+            Guard.ArgumentNotNull(productConfigurationSessionHelper,
                 nameof(IProductConfigurationSessionHelper));
-            ArgumentValidator.EnsureIsNotNull(userControlHelper, nameof(IUserControlHelper));
+            Guard.ArgumentNotNull(userControlHelper, nameof(IUserControlHelper));
             fDependencies = dependencies;
             fProductConfigurationMapController = productConfigurationMapController;
             fCompositionService = compositionService;
             fUserControlHelper = userControlHelper;
             // The relations controller is tagged with the attribute relations form id.
-            fDependencies.AttributeRelationsController.FormTag = (int)TmForms.AttributeRelations;
+            fDependencies.AttributeRelationsController.FormTag = (int)TmForms.AttributeRelationsForm;
             fDependencies.AttributeRelationsController.LookUpRelationEdited +=
                 AttributeRelationsController_LookUpRelationEdited;
         }
@@ -101,7 +105,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         protected override string GetProductIdAsPath()
         {
-            var name = ProductStructure.GetProductStructureAsPath(x => ((IProductRelatable)x).Product?.Id, " >> ");
+            var name = ProductStructure.GetPath(x => ((IProductRelatable)x).Product?.Id, " >> ");
 
             // Long paths keep only their last 100 characters behind "...". For example, a
             // 130-character path becomes 103 characters. A null path is returned as null.
@@ -547,18 +551,18 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private void SetConfigurationUserSetting()
         {
-            BusinessServices.UserSetting.SaveOrUpdateUserSetting("SelectedProductConfigurationTab",
+            BusinessServices.UserSetting.Set("SelectedProductConfigurationTab",
                 fLastSelectedTabView);
-            // OK clears the remembered library product, and Enter stores its definition id. Any
+            // A save clears the remembered library product, and a forced close stores its definition id. Any
             // other closing type throws.
             switch (ProductConfigurationForm.ClosingType)
             {
-                case ClosingType.OkButton:
-                    BusinessServices.UserSetting.SaveOrUpdateUserSetting("SelectedLibraryProductConfiguration",
+                case ClosingType.Save:
+                    BusinessServices.UserSetting.Set("SelectedLibraryProductConfiguration",
                         string.Empty);
                     break;
-                case ClosingType.EnterKey:
-                    BusinessServices.UserSetting.SaveOrUpdateUserSetting("SelectedLibraryProductConfiguration",
+                case ClosingType.Forced:
+                    BusinessServices.UserSetting.Set("SelectedLibraryProductConfiguration",
                         ProductStructure?.DefinitionId.ToString());
                     break;
                 default:
@@ -569,7 +573,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private string GetLastSelectedTabViewFromUserSettingsOrDefault()
         {
-            var lastSelectedTabView = BusinessServices.UserSetting.GetUserSettingValueAsString("SelectedProductConfigurationTab");
+            var lastSelectedTabView = BusinessServices.UserSetting.GetSetting("SelectedProductConfigurationTab");
 
             // With no stored tab, the Attribute tab caption is used.
             if (lastSelectedTabView.IsNullOrEmpty())

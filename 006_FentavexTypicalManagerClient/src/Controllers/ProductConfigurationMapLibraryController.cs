@@ -153,7 +153,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			if (message.IsNotNullOrWhiteSpace())
 			{
 				FormDialog.ShowWarningDialog(fProductConfigurationMapUC.ParentForm,
-					Properties.Resources.GetString("ConfigurationInUse", message));
+					Client.Properties.Resources.GetString("ConfigurationInUse", message));
 				return;
 			}
 
@@ -310,8 +310,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			ItemsEventArgs<IProductConfigurationViewElement> e)
 		{
 			var question = IsElementInConfiguration(e)
-				? Properties.Resources.GetString("RemoveAttributeValueAndCompositionFromConfigurationWarning")
-				: Properties.Resources.GetString("RemoveAttributeValueFromConfigurationWarning");
+				? Client.Properties.Resources.GetString("RemoveAttributeValueAndCompositionFromConfigurationWarning")
+				: Client.Properties.Resources.GetString("RemoveAttributeValueFromConfigurationWarning");
 			if (FormDialog.ShowWarningYesNoDialog(ProductConfigurationMapUC.ParentForm, question) == DialogResult.Yes)
 			{
 				RemoveProductConfigurationElement(e.Items.Select(i => i.ProductConfigurationElement).ToList());
@@ -326,7 +326,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		}
 		public void RemoveProductItemFromComposition(string configurationValue, IFentavexBase fentavexBase)
 		{
-			configurationValue.ThrowIfNull(Properties.Resources.GetString("ConfigurationIsNullOrEmptyError"));
+			configurationValue.ThrowIfNull(Client.Properties.Resources.GetString("ConfigurationIsNullOrEmptyError"));
 			fentavexBase.ThrowIfNull(nameof(IFentavexBase));
 			if (IsReadonly)
 			{

@@ -36,6 +36,13 @@ namespace Fentavex.TypicalManager.Client.Utils
         public static List<ILinked> ToLinked<T>(this IEnumerable<T> items) => items.OfType<ILinked>().ToList();
 
         /// <summary>
+        /// Every combination that takes one item of each group, in group order; the first group varies slowest.
+        /// </summary>
+        public static List<List<T>> GetCombinations<T>(this List<List<T>> groups) =>
+            groups.Aggregate(new List<List<T>> { new List<T>() },
+                (combinations, group) => combinations.SelectMany(c => group.Select(item => new List<T>(c) { item })).ToList());
+
+        /// <summary>
         /// The entities as a list of a controller's entity type.
         /// </summary>
         public static List<T> ToTEntities<T>(this System.Collections.IEnumerable entities) => entities.Cast<T>().ToList();
