@@ -83,8 +83,8 @@ namespace Fentavex.TypicalManager.Client.UserControls
         {
             // The item values are ArticleSource values, so the ArticleSource property can cast
             // EditValue directly.
-            radioGroupArticleSource.Properties.Items.Add(new RadioGroupItem(ArticleSource.Local, Resx.GetResxValue("ArticleSource_Local")));
-            radioGroupArticleSource.Properties.Items.Add(new RadioGroupItem(ArticleSource.BeeFinity, Resx.GetResxValue("ArticleSource_BeeFinity")));
+            radioGroupArticleSource.Properties.Items.Add(new RadioGroupItem(ArticleSource.Local, Client.Properties.Resources.GetString("ArticleSource_Local")));
+            radioGroupArticleSource.Properties.Items.Add(new RadioGroupItem(ArticleSource.BeeFinity, Client.Properties.Resources.GetString("ArticleSource_BeeFinity")));
 
             // Subscribed after the items are added, so adding them does not run the handler.
             radioGroupArticleSource.EditValueChanged += RadioGroupArticleSource_EditValueChanged;
@@ -183,7 +183,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
             if (IsApiKeyValid())
             {
                 // The company label was just filled by the validation.
-                FormDialog.ShowInformationDialog(Resx.GetResxValue("BeeFinity_ApiKeyValid", labelControlCompanyName.Text));
+                FormDialog.ShowInformationDialog(Client.Properties.Resources.GetString("BeeFinity_ApiKeyValid", labelControlCompanyName.Text));
             }
         }
 
@@ -322,7 +322,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
         /// <param name="e">EventArgs</param>
         private void LookUpEditLanguage_EditValueChanged(object sender, EventArgs e)
         {
-            FormDialog.ShowInformationDialog(Resx.GetResxValue("BeeFinity_ChangeApiLanguage"));
+            FormDialog.ShowInformationDialog(Client.Properties.Resources.GetString("BeeFinity_ChangeApiLanguage"));
         }
 
         /// <summary>
@@ -334,7 +334,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
         {
             if (e.Button.Kind == ButtonPredefines.Delete && ((ButtonEdit)sender).EditValue.AsString() != string.Empty)
             {
-                if (FormDialog.ShowWarningYesNoDialog(Resx.GetResxValue("BeeFinity_Question_DeleteApiKey")) == DialogResult.Yes)
+                if (FormDialog.ShowWarningYesNoDialog(Client.Properties.Resources.GetString("BeeFinity_Question_DeleteApiKey")) == DialogResult.Yes)
                 {
                     // If the change handler is attached, this also clears the company and
                     // languages.

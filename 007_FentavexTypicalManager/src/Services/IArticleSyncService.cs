@@ -27,6 +27,11 @@ namespace Fentavex.TypicalManager
 
         string GetCompanyName();
 
+        /// <summary>
+        /// The catalogue company's name and the content languages it offers, in one call.
+        /// </summary>
+        (string companyName, System.Collections.Generic.IEnumerable<string> languages) GetLanguagesAndCompanyName();
+
         System.Collections.Generic.IEnumerable<string> GetArticleGroupNames();
 
         void SaveBeeFinitySettings(string apiKey, string apiLanguage);
