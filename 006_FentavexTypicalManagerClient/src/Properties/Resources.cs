@@ -37,6 +37,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string GetLocalizedString(this string name) => GetString(name);
 		internal static string TranslateGuiString(this string name) => GetString(name);
+		internal static string AsResourceString(this string name, params object[] args) => GetString(name, args);
+		internal static string GetTranslatedValue(this string name) => GetString(name);
 
 		internal static Bitmap button_48x48_TypMan => new Bitmap(48, 48);
 
@@ -369,6 +371,10 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string Gridheader_PanelDescription => T();
 
 		internal static string Gridheader_PanelName => T();
+
+		internal static string Caption_ProjectPanels => T();
+
+		internal static string IOPanel_AssignPanelToChildProducts => T();
 
 		internal static string Gridheader_Position => T();
 
