@@ -45,6 +45,28 @@ namespace TypicalManager.UnitTesting.Services
             }
         }
 
+        /// <summary>
+        /// Pasting a copied source (the source column's copy and paste): the copied name finds its interface again.
+        /// </summary>
+        [Fact]
+        public void APastedSourceNameFindsTheCopiedInterfaceAndAnUnknownNameNone()
+        {
+            using (var uow = Open(out var service))
+            {
+                var flange = new ProductInterface(uow) { Name = "Flange" };
+                var pump = new Product(uow) { Id = "PUMP" };
+                var pipe = new Product(uow) { Id = "PIPE" };
+                var onPump = (SelectionProductInterface)service.CreateSelectionInterface(flange);
+                var onPipe = (SelectionProductInterface)service.CreateSelectionInterface(flange);
+                pump.SelectionProductInterfaces.Add(onPump);
+                pipe.SelectionProductInterfaces.Add(onPipe);
+                uow.CommitChanges();
+
+                Assert.Same(onPump, onPipe.FindSourceSelectionProductInterface(onPump.UniqueName()));
+                Assert.Null(onPipe.FindSourceSelectionProductInterface("PUMP | Valve | "));
+            }
+        }
+
         [Fact]
         public void AnAddedInterfaceBelongsToItsStandardAndACopyTakesItsValues()
         {
