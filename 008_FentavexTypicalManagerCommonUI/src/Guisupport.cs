@@ -30,7 +30,7 @@ namespace Fentavex.TypicalManager.Common.UI
             Active, Attributes, ByTypicalTypeDocument, EditView, EntryLevel, LAU, MultipleFormNonSDI,
             NoView, ParentForm, ProjectTree, PropertyManager, Quentis, SmallWindow, TypicalConfigurationViewElectrical, Update,
             ValueSet, View, Zero, Data,
-            GeneralEditable, GeneralSelection,
+            GeneralEditable, GeneralSelection, ProjectPopup,
             READONLY = ReadOnly, Readonly = ReadOnly, List = ListView, Detail = DetailView, MainForm = Main,
             None = NotDefined, PopupView = PopUp, MainView = Main,
             Details = DetailView, Read = ReadOnly

@@ -56,12 +56,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private IProjectManufacturerController ProjectManufacturerController { get; }
         private IProjectService ProjectService { get; }
 
+        private static string GetUIString(string name) => Client.Properties.Resources.GetString(name);
+
         public void BuildForm()
         {
             fProjectsUC = new ProjectsUC(GuiView.ProjectPopup);
             // Read once here. Attribute deletions later unlink from this definition, not from the
             // focused project.
-            fProjectDefinition = BusinessServices.CompanyStandard.ProjectDefinition;
+            fProjectDefinition = (BusinessServices.CompanyStandard.ActiveCompany as BusinessLayer.BusinessObjects.CompanyStandard)?.ProjectDefinition;
 
             SetTags(fProjectsUC, Position.Left);
 
@@ -136,7 +138,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                         // row keeps no value.
                         if ((project != null) && (selectedProject != null) && (selectedProject.Equals(project)))
                         {
-                            e.Value = DevExpressComponent.GuiSupport.GetSelectSignBitmap();
+                            e.Value = GetSelectSignBitmap();
                         }
                     }
 

@@ -17,6 +17,8 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Translator = Fentavex.TypicalManager.Client.Properties.Resources;
+using ILanguageService = Fentavex.TypicalManager.Services.ILanguageService;
+using InjectionGuard = Fentavex.TypicalManager.Guard;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -141,7 +143,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private ILanguage GetSelectedProjectLanguage()
         {
             ILanguageService languageService = ServiceLocator.GetService<ILanguageService>();
-            ILanguage projectLanguage = languageService.GetSelectedProjectLanguage(fProject);
+            ILanguage projectLanguage = languageService.GetProjectLanguage(fProject);
             return projectLanguage;
         }
 
@@ -161,11 +163,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
             switch (function)
             {
                 case ProjectSettingFunctions.General:
-                case ProjectSettingFunctions.AutoCad:
-                case ProjectSettingFunctions.EPlanP8:
-                case ProjectSettingFunctions.SeeElectricalV7:
-                case ProjectSettingFunctions.TagNumbering:
-                case ProjectSettingFunctions.CogineerPinouts:
+                case ProjectSettingFunctions.Electrical:
+                case ProjectSettingFunctions.Electrical_EplanP8EecOne:
+                case ProjectSettingFunctions.Electrical_AutoCAD:
+                case ProjectSettingFunctions.Electrical_ElectricalDesigner:
+                case ProjectSettingFunctions.Electrical_SeeElectrical:
+                case ProjectSettingFunctions.Electrical_EplanCogineerEBuild:
+                case ProjectSettingFunctions.Logical:
+                case ProjectSettingFunctions.Scada:
                     {
                         fProjectSettingsUC = GetProjectSettingsUC();
                         fProjectSettingsUC.SetFunction(function);
@@ -279,7 +284,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private static void GetProjectLanguages(object sender, ItemsEventArgs<ILanguage> e)
         {
             ILanguageService languageService = ServiceLocator.GetService<ILanguageService>();
-            e.SetItems(languageService.GetAvailableProjectLanguages().ToList());
+            e.SetItems(languageService.GetLanguageList().ToList());
         }
 
         private void GetTagCodeFormats(object sender, ItemsEventArgs<TagCodeFormat> e)
@@ -334,7 +339,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             var tagStructureFormats = BusinessServices.TagStructureFormat.GetAllTagStructureFormats();
             // Materialized once so the Contains check in the loop does not enumerate the project's
             // formats again for every format.
-            IList<ITagStructureFormat> selectedFormats = ((IProject)fProject).TagStructureFormats().ToList();
+            IList<ITagStructureFormat> selectedFormats = ((IProject)fProject).TagStructureFormats.ToList();
 
             IList<TagStructureFormatProject> structureFormatEntities = new List<TagStructureFormatProject>();
 
@@ -355,7 +360,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             if (fProjectSettingsUC.IsLanguageChanged)
             {
-                BusinessServices.Language.SetLanguage(fProject, fProjectSettingsUC.SelectedProjectLanguage);
+                BusinessServices.Language.SetProjectLanguage(fProject, fProjectSettingsUC.SelectedProjectLanguage);
                 if (fProject.Equals(ProjectService.Value.ActiveProject))
                 {
                     LanguageChanged?.Invoke();

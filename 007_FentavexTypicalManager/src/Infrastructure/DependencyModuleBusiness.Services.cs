@@ -13,6 +13,9 @@ namespace Fentavex.TypicalManager.BusinessLayer
         {
             Bind<IProjectProductService>().To<ProgressService>();
             Bind<IReferenceService>().To<ReferenceService>();
+            Bind<ITagCodeFormatService, ITagStructureFormatService>().To<CompanyStandardFormats>();
+            Bind<ILocationFormatService<LocationFormatElectrical>, ILocationFormatService<LocationFormatLogical>,
+                ILocationFormatService<LocationFormatScada>>().To<CompanyStandardFormats>();
             Bind<FormatService>().To<ElectricalTemplateLinker>();
             Bind<LocationService>().To<ElectricalTemplateTypeLinker>();
             Bind<IIoPanelService>().To<IoPanelService>();

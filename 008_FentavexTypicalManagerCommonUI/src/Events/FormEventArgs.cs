@@ -202,10 +202,15 @@ namespace Fentavex.TypicalManager.Common.UI.Events
         /// </summary>
         public ItemsEventArgs(IEnumerable<T> items)
         {
-            Items = items?.ToList();
+            SetItems(items);
         }
 
-        public IEnumerable<T> Items { get; }
+        public IEnumerable<T> Items { get; private set; }
+
+        /// <summary>
+        /// Lets a handler supply the items, copied as the constructor copies them.
+        /// </summary>
+        public void SetItems(IEnumerable<T> items) => Items = items?.ToList();
     }
 
     public class LinkProductItemEventArgs : EventArgs

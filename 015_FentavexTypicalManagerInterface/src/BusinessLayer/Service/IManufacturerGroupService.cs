@@ -23,5 +23,10 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Service
         IEnumerable<IManufacturerGroup> GetUsedByValueSets();
         IEnumerable<IManufacturerGroup> GetGroups();
         ValidationResultDto CanRemoveManufacturers(IList<IManufacturer> manufacturers);
+
+        /// <summary>
+        /// A warning naming the project's manufacturer groups that value sets use; null when there are none.
+        /// </summary>
+        ValidationResultDto ValidateProjectBeforeDeleting(IProject project);
     }
 }

@@ -37,6 +37,7 @@ namespace Fentavex.TypicalManager
 		public static T NotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T RequireArgumentNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T VerifyInput<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T NullGuard<T>(T value, string name) => ArgumentNotNull(value, name);
 		public static T CheckCast<T>(this object value) => (T)value;
 		public static T CheckCast<T>(this object value, bool allowNull) => Cast<T>(value, allowNull);
 		public static bool Cast<T>(this object value, out T result) { result = value is T t ? t : default; return value is T; }

@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using System.Linq;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+
+namespace Fentavex.TypicalManager.Services
+{
+    /// <summary>
+    /// The tag code, tag structure and location formats of the active company standard.
+    /// </summary>
+    internal sealed class CompanyStandardFormats : ITagCodeFormatService, ITagStructureFormatService,
+        ILocationFormatService<LocationFormatElectrical>, ILocationFormatService<LocationFormatLogical>, ILocationFormatService<LocationFormatScada>
+    {
+        private static CompanyStandard CompanyStandard => ApplicationContext.Current.CompanyStandard;
+
+        public IEnumerable<TagCodeFormat> GetActiveTagCodeFormats(bool enabledOnly)
+            => (CompanyStandard?.TagCodeFormats ?? Enumerable.Empty<TagCodeFormat>()).Where(f => f.Enabled || !enabledOnly).ToList();
+
+        public IEnumerable<TagStructureFormat> GetAllTagStructureFormats()
+            => (CompanyStandard?.TagStructureFormats ?? Enumerable.Empty<TagStructureFormat>()).ToList();
+
+        public bool IsTagStructureFormatDefaultForProject(TagStructureFormat tagStructureFormat, Project project) => tagStructureFormat.Default;
+
+        IEnumerable<LocationFormatElectrical> ILocationFormatService<LocationFormatElectrical>.GetAll(bool enabledOnly) => GetLocationFormats<LocationFormatElectrical>(enabledOnly);
+
+        IEnumerable<LocationFormatLogical> ILocationFormatService<LocationFormatLogical>.GetAll(bool enabledOnly) => GetLocationFormats<LocationFormatLogical>(enabledOnly);
+
+        IEnumerable<LocationFormatScada> ILocationFormatService<LocationFormatScada>.GetAll(bool enabledOnly) => GetLocationFormats<LocationFormatScada>(enabledOnly);
+
+        private static List<T> GetLocationFormats<T>(bool enabledOnly) where T : LocationFormatBase
+            => (CompanyStandard?.LocationFormats ?? Enumerable.Empty<LocationFormatBase>()).OfType<T>().Where(f => f.Enabled || !enabledOnly).ToList();
+    }
+}
