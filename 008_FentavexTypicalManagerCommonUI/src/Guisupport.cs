@@ -30,7 +30,7 @@ namespace Fentavex.TypicalManager.Common.UI
             Active, Attributes, ByTypicalTypeDocument, EditView, EntryLevel, LAU, MultipleFormNonSDI,
             NoView, ParentForm, ProjectTree, PropertyManager, Quentis, SmallWindow, TypicalConfigurationViewElectrical, Update,
             ValueSet, View, Zero, Data,
-            GeneralEditable, GeneralSelection,
+            GeneralEditable, GeneralSelection, ProjectPopup,
             // The electrical location screen's names.
             MultiView, Add, ElectricalLocationView, ElectricalLocationParametersView,
             Default, PropertiesView,
