@@ -13,6 +13,17 @@ namespace Fentavex.TypicalManager.Client
     using Common.UI.Interfaces.TreeView;
     using Common.UI.Interfaces.UserControls;
     using Controllers;
+    using Cache;
+    using Controllers.Import;
+    using Controllers.InstanceProductDetails;
+    using Controllers.Io;
+    using Controllers.LibraryDetails;
+    using Controllers.Modules;
+    using Controllers.ModulesIO;
+    using Controllers.ProducConfiguration;
+    using Controllers.ProductConfiguration;
+    using UserControls.ContextMenu.ProductConfigurationContextMenuExtender;
+    using UserControls.ContextMenu.ProductConfigurationMapContextMenuExtender;
     using Controllers.AttributeDefinition;
     using Controllers.ImportExportOld;
     using Controllers.IoPanel;

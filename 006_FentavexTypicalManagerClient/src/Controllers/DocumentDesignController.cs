@@ -37,6 +37,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
 using Document = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Document;
 using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
+using ExportFileTypes = App.WordTemplate.ExportFileTypes;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

@@ -63,6 +63,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			DependencyContainer.Instance.LoadSingleModule(new DependencyModuleBusiness());
 			DependencyContainer.Instance.LoadSingleModule(new DependencyModuleCommonUi());
 			DependencyContainer.Instance.LoadSingleModule(new Connector.BeeFinity.DependencyModuleBeeFinity());
+			DependencyContainer.Instance.LoadSingleModule(new DevExpressComponent.DependencyModuleDevExpressComponent());
 			// The client's own module (DependencyModuleTm) is found by scanning this assembly.
 			ServiceLocator.Singleton.Load(new[] { typeof(TmClientApplicationController).Assembly });
 

@@ -45,6 +45,11 @@ namespace Fentavex.TypicalManager.Services
         /// be reference types.
         /// </summary>
         TR[] GetAllVariables<TD, TR>(string searchValue, TD documentControl) where TD : class where TR : class;
+        /// <summary>
+        /// Writes the document to the file, as the kind of file its extension names.
+        /// </summary>
+        void ExportDocument<T>(T documentControl, App.WordTemplate.ExportFileTypes exportFileType, string filePath,
+            Action<string> updateMessage) where T : class;
     }
 
     /// <summary>

@@ -16,7 +16,8 @@ namespace AppBootstrap
             OpenDocument,
             Mht,
             WordHTML,
-            PDF
+            PDF,
+            WordML
         }
     }
 }

@@ -22,7 +22,8 @@ namespace App
 			odt,
 			mht,
 			pdf,
-			undefined
+			undefined,
+			Invalid = undefined
 		}
 
 		public const string TextTag = "T";

@@ -1220,6 +1220,28 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
             }
         }
 
+        /// <summary>
+        /// The export of a file named by its extension: a Word XML document (xml) is WordML, htm and html are HTML.
+        /// </summary>
+        public void ExportDocument<T>(T documentControl, App.WordTemplate.ExportFileTypes exportFileType, String filePath,
+            Action<String> updateMessage)
+            where T : class
+        {
+            switch (exportFileType)
+            {
+                case App.WordTemplate.ExportFileTypes.docx: ExportDocument(documentControl, ExportFormats.ExportFileTypes.Word2007, filePath, updateMessage); break;
+                case App.WordTemplate.ExportFileTypes.epub: ExportDocument(documentControl, ExportFormats.ExportFileTypes.Epub, filePath, updateMessage); break;
+                case App.WordTemplate.ExportFileTypes.rtf: ExportDocument(documentControl, ExportFormats.ExportFileTypes.Rtf, filePath, updateMessage); break;
+                case App.WordTemplate.ExportFileTypes.txt: ExportDocument(documentControl, ExportFormats.ExportFileTypes.PlainText, filePath, updateMessage); break;
+                case App.WordTemplate.ExportFileTypes.htm:
+                case App.WordTemplate.ExportFileTypes.html: ExportDocument(documentControl, ExportFormats.ExportFileTypes.WordHTML, filePath, updateMessage); break;
+                case App.WordTemplate.ExportFileTypes.xml: ExportDocument(documentControl, ExportFormats.ExportFileTypes.WordML, filePath, updateMessage); break;
+                case App.WordTemplate.ExportFileTypes.odt: ExportDocument(documentControl, ExportFormats.ExportFileTypes.OpenDocument, filePath, updateMessage); break;
+                case App.WordTemplate.ExportFileTypes.mht: ExportDocument(documentControl, ExportFormats.ExportFileTypes.Mht, filePath, updateMessage); break;
+                case App.WordTemplate.ExportFileTypes.pdf: ExportDocument(documentControl, ExportFormats.ExportFileTypes.PDF, filePath, updateMessage); break;
+            }
+        }
+
         private void ReplaceVariablesInSections(Document document)
         {
             DocumentUtilService service = new DocumentUtilService();

@@ -506,6 +506,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
                 case ExportFileTypes.OpenDocument: return DocumentFormat.OpenDocument;
                 case ExportFileTypes.Mht: return DocumentFormat.Mht;
                 case ExportFileTypes.WordHTML: return DocumentFormat.Html;
+                case ExportFileTypes.WordML: return DocumentFormat.WordML;
                 default: return DocumentFormat.Undefined;
             }
         }
