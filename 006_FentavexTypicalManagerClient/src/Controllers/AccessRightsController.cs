@@ -19,13 +19,13 @@ namespace Fentavex.TypicalManager.Client.Controllers
             }
 
         /// <summary>
-        /// Builds a new control on every call. Only the latest stays in fAccessRightsUC, which the
-        /// permission update and Dispose act on.
+        /// Builds a new control on every call, with no rights checked until a profile's permissions come in through
+        /// DoOnPermissionChanged. Only the latest stays in fAccessRightsUC, which the permission update and Dispose
+        /// act on.
         /// </summary>
         public AccessRightsUC GetAccessRightsUC()
             {
-            Id id = ExplorerParamController.GetId(true);
-            fAccessRightsUC = new AccessRightsUC(GuiView,id.Guid);
+            fAccessRightsUC = new AccessRightsUC(GuiView, new List<UserPermission>());
             fAccessRightsUC.SavePermissions += (DoPermissionsSave);
             return fAccessRightsUC;
             }

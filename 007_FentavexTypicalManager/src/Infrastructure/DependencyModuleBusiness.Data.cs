@@ -20,6 +20,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             LoadRepositories();
             Bind<IUserSettingsStore>().To<UserSettingsService>();
             Bind<IUserProfileRepository>().To<AdministratorRoleProvider>();
+            Bind<IUserProfileService>().To<AdministratorRoleProvider>();
             Bind<IPluginModuleSettingsProvider>().To<ModulePermissionProvider>();
             Bind<ITypicalVariableResolver>().To<TypicalSelectionState>();
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
@@ -6,7 +7,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 
 namespace Fentavex.TypicalManager.Services
 {
-    internal class AdministratorRoleProvider : TypicalServiceBase, IUserProfileRepository
+    internal class AdministratorRoleProvider : TypicalServiceBase, IUserProfileRepository, Interface.BusinessLayer.Service.IUserProfileService
     {
         #region fields
 
@@ -38,6 +39,8 @@ namespace Fentavex.TypicalManager.Services
             => SessionUnitOfWork.FindObject<User>(CriteriaOperator.Parse("UserName = ?", login))?.UserProfile;
 
         public XPCollection<UserProfile> GetAllProfiles() => new XPCollection<UserProfile>(SessionUnitOfWork, (CriteriaOperator)null);
+
+        public IEnumerable<IUserProfile> GetAll() => GetAllProfiles();
 
         public bool IsProfileActive(IUserProfile userProfile)
             => userProfile is UserProfile profile && (profile.Name == adminUserName || profile.Users.Any(user => user.Enabled));

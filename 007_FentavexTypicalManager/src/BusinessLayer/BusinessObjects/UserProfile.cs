@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// A set of permissions users are given.
     /// </summary>
-    public class UserProfile : FentavexOid, IUserProfile
+    public class UserProfile : FentavexOid, IUserProfile, ICopyable
     {
         internal const string TYPE_DISPLAY_STRING = "User profile";
         internal const string TYPE_ID_STRING = "USERPROF";
@@ -49,6 +49,15 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public Guid DefinitionId => GlobalId;
         public override string ValidateDelete() => Users.Any() ? MessageCatalog.Lookup(App.ResourceKeys.Delete_InUse) : base.ValidateDelete();
+
+        public ICopyable Copy() => Copy(new UserProfile(Session));
+
+        public ICopyable Copy(ICopyable destination)
+        {
+            using (var info = new TransferSession(ToggleState.Copy, this))
+                TransferFields(this, (UserProfile)destination, info);
+            return destination;
+        }
 
         protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
         {
