@@ -24,13 +24,6 @@ namespace Fentavex.TypicalManager.Client.UserControls
         public event DivideTypicals OnDivideProjectTypicals;
         internal event DivideTypicalsBy OnDivideProjectTypicalsBy;
 
-        /// <summary>
-        /// Typicals dragged from the grid, divided by sorting or by I/O position.
-        /// </summary>
-        public ProjectTypicalsUC(GuiView viewMode) : this(viewMode, DragDropMode.Drag, true, true)
-        {
-        }
-
         public ProjectTypicalsUC(GuiView viewMode, DragDropMode dragDropMode, bool allowDivide, bool divideByProjectSetting)
         {
             InitializeComponent();
