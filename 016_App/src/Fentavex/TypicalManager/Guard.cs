@@ -105,8 +105,8 @@ namespace Fentavex.TypicalManager
 		public static string StripHtmlTags(this string value) => value == null ? null : Regex.Replace(value, "<[^>]*>", string.Empty);
 		public static T ValidateArgument<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static bool IsSpecified(this string value) => !string.IsNullOrEmpty(value);
-		public static string Format(this string format, params object[] args) => string.Format(format, args);
-		public static bool EqualsCaseInsensitive(this string value, string other) => string.Equals(value, other, StringComparison.OrdinalIgnoreCase);
+		public static string Format(this string format, params object[] args) => With(format, args);
+		public static bool EqualsCaseInsensitive(this string value, string other) => Utils.Extensions.Extensions.EqualsIgnoreCase(value, other);
 		/// <summary>
 		/// The fluent form: That(value).Named(name).IsNotNull().
 		/// </summary>
