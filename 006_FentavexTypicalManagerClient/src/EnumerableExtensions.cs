@@ -49,16 +49,7 @@ namespace Fentavex.TypicalManager.Client
 		/// <summary>
 		/// The dotted member path of a lambda such as x => x.Product.SelectedAttributes ("Product.SelectedAttributes").
 		/// </summary>
-		internal static string ResolvePath(this System.Linq.Expressions.LambdaExpression expression)
-		{
-			var names = new List<string>();
-			var body = expression.Body is System.Linq.Expressions.UnaryExpression convert ? convert.Operand : expression.Body;
-			for (var member = body as System.Linq.Expressions.MemberExpression; member != null; member = member.Expression as System.Linq.Expressions.MemberExpression)
-			{
-				names.Insert(0, member.Member.Name);
-			}
-			return string.Join(".", names);
-		}
+		internal static string ResolvePath(this System.Linq.Expressions.LambdaExpression expression) => Common.UI.GridField.GetMemberPath(expression.Body);
 
 		/// <summary>
 		/// The type an expression sees for an attribute's value: a number for numeric and count attributes, a

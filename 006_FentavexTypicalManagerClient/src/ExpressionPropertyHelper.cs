@@ -8,6 +8,6 @@ namespace Fentavex.TypicalManager.Client
 	/// </summary>
 	internal static class ExpressionPropertyHelper
 	{
-		internal static string GetPropertyName<T>(Expression<Func<T, object>> expression) => expression.ResolvePath();
+		internal static string GetPropertyName<T>(Expression<Func<T, object>> expression) => Common.UI.ExpressionTools.GetProperty(expression);
 	}
 }
