@@ -88,6 +88,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		private Lazy<ICogineerTypicalImageHelper> CogineerTypicalImageHelper { get; }
 
+		private IImportElectricalService ImportElectricalService { get; }
+
 		/// <summary>
 		/// The controller is resolved from the kernel on first access and reused afterwards, so
 		/// every call works on the same instance.
@@ -216,7 +218,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		{
 			var tabPageElectricalTypicals = new TabPage
 			{
-				Name = Localization.LanguagePack.Caption_ElectricalTypicals,
+				Name = Resources.Caption_ElectricalTypicals,
 				Tag = 1
 			};
 
@@ -272,38 +274,38 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			// Fields for TypicalElectricalTypical
 			var displayFields = new List<GridField>();
 
-			displayFields.Add(new GridField(typeof(string),Reflector.GetMemberName((TypicalElectrical x) => x.Name), Localization.LanguagePack.Gridheader_ElectricalTypicalName, false, ColumnSortOrder.Ascending){HandleEditControlManually = true});
-			displayFields.Add(new GridField(typeof(string),Reflector.GetMemberName((TypicalElectrical x) => x.Description), Localization.LanguagePack.Gridheader_Description, false));
-			displayFields.Add(new GridField(typeof(string),Reflector.GetMemberName((TypicalElectrical x) => x.Group), Localization.LanguagePack.Gridheader_Group, false));
-			displayFields.Add(new GridField(typeof(string),Reflector.GetMemberName((TypicalElectrical x) => x.SubGroup), Localization.LanguagePack.Gridheader_SubGroup, false));
-			displayFields.Add(new GridField(typeof(string),Reflector.GetMemberName((TypicalElectrical x) => x.PluginModuleSetting.Name), Localization.LanguagePack.Gridheader_TypicalManufacturer, true));
-			displayFields.Add(new GridField(typeof(string),Reflector.GetMemberName((TypicalElectrical x) => x.FileName), Localization.LanguagePack.Gridheader_FileName, false));
-			displayFields.Add(new GridField(typeof(DateTime),Reflector.GetMemberName((TypicalElectrical x) => x.FileDate), Localization.LanguagePack.Gridheader_TypicalImportDate, true,ColumnSortOrder.None,GridFieldDisplayFieldType.DateTimePicker));
-			displayFields.Add(new GridField(typeof(string),Reflector.GetMemberName((TypicalElectrical x) => x.UserName), Localization.LanguagePack.Gridheader_TypicalUser, true));
-			displayFields.Add(new GridField(typeof(bool),Reflector.GetMemberName((TypicalElectrical x) => x.Enabled), Localization.LanguagePack.Gridheader_Enable, false));
-			displayFields.Add(new GridField(typeof(bool),Reflector.GetMemberName((TypicalElectrical x) => x.IsTemplate), Localization.LanguagePack.Gridheader_IsTemplate, false));
+			displayFields.Add(new GridField(typeof(string),ExpressionTools.GetProperty((TypicalElectrical x) => x.Name), Resources.Gridheader_ElectricalTypicalName, false, ColumnSortOrder.Ascending){HandleEditControlManually = true});
+			displayFields.Add(new GridField(typeof(string),ExpressionTools.GetProperty((TypicalElectrical x) => x.Description), Resources.Gridheader_Description, false));
+			displayFields.Add(new GridField(typeof(string),ExpressionTools.GetProperty((TypicalElectrical x) => x.Group), Resources.Gridheader_Group, false));
+			displayFields.Add(new GridField(typeof(string),ExpressionTools.GetProperty((TypicalElectrical x) => x.SubGroup), Resources.Gridheader_SubGroup, false));
+			displayFields.Add(new GridField(typeof(string),ExpressionTools.GetProperty((TypicalElectrical x) => x.PluginModuleSetting.Name), Resources.Gridheader_TypicalManufacturer, true));
+			displayFields.Add(new GridField(typeof(string),ExpressionTools.GetProperty((TypicalElectrical x) => x.FileName), Resources.Gridheader_FileName, false));
+			displayFields.Add(new GridField(typeof(DateTime),ExpressionTools.GetProperty((TypicalElectrical x) => x.FileDate), Resources.Gridheader_TypicalImportDate, true,ColumnSortOrder.None,GridFieldDisplayFieldType.DateTimePicker));
+			displayFields.Add(new GridField(typeof(string),ExpressionTools.GetProperty((TypicalElectrical x) => x.UserName), Resources.Gridheader_TypicalUser, true));
+			displayFields.Add(new GridField(typeof(bool),ExpressionTools.GetProperty((TypicalElectrical x) => x.Enabled), Resources.Gridheader_Enable, false));
+			displayFields.Add(new GridField(typeof(bool),ExpressionTools.GetProperty((TypicalElectrical x) => x.IsTemplate), Resources.Gridheader_IsTemplate, false));
 			// This unbound column has no member on TypicalElectrical. Its value is supplied by the
 			// grid, not read from the object.
-			displayFields.Add(new GridField(typeof(UnboundColumnType), "UnboundInUse", Localization.LanguagePack.Gridheader_InUse, true, ColumnSortOrder.None, GridFieldDisplayFieldType.Boolean, true));
+			displayFields.Add(new GridField(typeof(UnboundColumnType), "UnboundInUse", Resources.Gridheader_InUse, true, ColumnSortOrder.None, GridFieldDisplayFieldType.Boolean, true));
 
 			return displayFields;
 		}
 
 		public List<GridField> GetDetailFields_ElectricalTypicals_ElectricalModules()
 		{
-			var typicalNameText = Localization.LanguagePack.Gridheader_ElectricalTypicalName;
-			var typicalsManufacturerText = Localization.LanguagePack.Gridheader_TypicalManufacturer;
-			var typicalsGroupText = Localization.LanguagePack.Gridheader_Group;
-			var typicalSubGroupText = Localization.LanguagePack.Gridheader_SubGroup;
-			var templateTypeText = Localization.LanguagePack.Gridheader_TemplateType;
-			var newTemplateText = Localization.LanguagePack.Gridheader_NewTemplate;
-			var sequenceNumberText = Localization.LanguagePack.Gridheader_SequenceNumber;
+			var typicalNameText = Resources.Gridheader_ElectricalTypicalName;
+			var typicalsManufacturerText = Resources.Gridheader_TypicalManufacturer;
+			var typicalsGroupText = Resources.Gridheader_Group;
+			var typicalSubGroupText = Resources.Gridheader_SubGroup;
+			var templateTypeText = Resources.Gridheader_TemplateType;
+			var newTemplateText = Resources.Gridheader_NewTemplate;
+			var sequenceNumberText = Resources.Gridheader_SequenceNumber;
 
 			List<GridField> displayFields = new List<GridField>();
-			displayFields.Add(new GridField(typeof(string),Reflector.GetMemberName((SelectionTypicalElectrical x) => x.TypicalElectrical.Name), typicalNameText));
-			displayFields.Add(new GridField(typeof(string),Reflector.GetMemberName((SelectionTypicalElectrical x) => x.TypicalElectrical.PluginModuleSetting.Name),typicalsManufacturerText));
-			displayFields.Add(new GridField(typeof(string),Reflector.GetMemberName((SelectionTypicalElectrical x) => x.TypicalElectrical.Group), typicalsGroupText));
-			displayFields.Add(new GridField(typeof(string),Reflector.GetMemberName((SelectionTypicalElectrical x) => x.TypicalElectrical.SubGroup), typicalSubGroupText));
+			displayFields.Add(new GridField(typeof(string),ExpressionTools.GetProperty((SelectionTypicalElectrical x) => x.TypicalElectrical.Name), typicalNameText));
+			displayFields.Add(new GridField(typeof(string),ExpressionTools.GetProperty((SelectionTypicalElectrical x) => x.TypicalElectrical.PluginModuleSetting.Name),typicalsManufacturerText));
+			displayFields.Add(new GridField(typeof(string),ExpressionTools.GetProperty((SelectionTypicalElectrical x) => x.TypicalElectrical.Group), typicalsGroupText));
+			displayFields.Add(new GridField(typeof(string),ExpressionTools.GetProperty((SelectionTypicalElectrical x) => x.TypicalElectrical.SubGroup), typicalSubGroupText));
 			// This field name is not a member path but the constant
 			// FieldNameTemplateTypeElectrical. Its lookup list comes from the cached
 			// GetTemplateTypes collection.
@@ -311,9 +313,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			{
 				Lookup = new GridFieldLookupData(GetTemplateTypes(), null, "Name", new List<string>(new string[] { "Name" }), true)
 			});
-			displayFields.Add(new GridField(typeof(bool),Reflector.GetMemberName((SelectionTypicalElectrical x) => x.NewTemplate), newTemplateText, false));
+			displayFields.Add(new GridField(typeof(bool),ExpressionTools.GetProperty((SelectionTypicalElectrical x) => x.NewTemplate), newTemplateText, false));
 			// Rows are ordered by SequenceNumber ascending by default.
-			displayFields.Add(new GridField(typeof(int),Reflector.GetMemberName((SelectionTypicalElectrical x) => x.SequenceNumber), sequenceNumberText, true, ColumnSortOrder.Ascending, false));	
+			displayFields.Add(new GridField(typeof(int),ExpressionTools.GetProperty((SelectionTypicalElectrical x) => x.SequenceNumber), sequenceNumberText, true, ColumnSortOrder.Ascending, false));	
 			return displayFields;
 		}
 
@@ -340,7 +342,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			
 			// This produces a single detail level, the TypicalVariables collection of each
 			// typical, with columns from the display fields builder.
-			return new List<DetailType>{new DetailType(Localization.LanguagePack.Caption_TypicalVariables,Reflector.GetMemberName((TypicalElectrical x) => x.TypicalVariables), displayFields)};
+			return new List<DetailType>{new DetailType(Resources.Caption_TypicalVariables,ExpressionTools.GetProperty((TypicalElectrical x) => x.TypicalVariables), displayFields)};
 		}
 
         protected override void SetDelegates(TypicalsUC typicalsUC)
@@ -364,7 +366,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 				var hitColumn = hitInfo.Column;
 
 				// Check if we hover over the right column
-				if (hitInfo.HitTest == GridHitTest.RowCell && hitColumn.FieldName == Localization.LanguagePack.Gridheader_Name)
+				if (hitInfo.HitTest == GridHitTest.RowCell && hitColumn.FieldName == Resources.Gridheader_Name)
 				{
 					// Get the data row
 					var row = gridView.GetRow(hitInfo.RowHandle) as ITypicalElectrical;
@@ -423,7 +425,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 				fImportCriteriaForm.OnSelectManufacturer += DoSelectManufacturer;
 				fImportCriteriaForm.OnValidateFileExtension += DoValidateFileExtension;
 
-				fImportCriteriaForm.Text = Localization.LanguagePack.Caption_Import;
+				fImportCriteriaForm.Text = Resources.Caption_Import;
 
 				fImportCriteriaForm.GetData();
 				fImportCriteriaForm.ShowDialog();
@@ -496,8 +498,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		{
 			// The same two columns are greyed in DoRowCellSetStyleCogineerRow. Keep both lists
 			// identical so read-only cells always look disabled.
-			if(e.Column.FieldName == Reflector.GetMemberName((TypicalElectrical x) => x.IsTemplate) ||
-				e.Column.FieldName == Reflector.GetMemberName((TypicalElectrical x) => x.FileName))
+			if(e.Column.FieldName == ExpressionTools.GetProperty((TypicalElectrical x) => x.IsTemplate) ||
+				e.Column.FieldName == ExpressionTools.GetProperty((TypicalElectrical x) => x.FileName))
 			{
 				e.ReadOnly = true;
 			}
@@ -506,8 +508,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		private void DoRowCellSetStyleCogineerRow(RowCellStyleEventArgs e)
 		{
 			// These must match the columns made read-only in DoBeforeShowingCogineerRow.
-			if(e.Column.FieldName == Reflector.GetMemberName((TypicalElectrical x) => x.IsTemplate) ||
-				e.Column.FieldName == Reflector.GetMemberName((TypicalElectrical x) => x.FileName))
+			if(e.Column.FieldName == ExpressionTools.GetProperty((TypicalElectrical x) => x.IsTemplate) ||
+				e.Column.FieldName == ExpressionTools.GetProperty((TypicalElectrical x) => x.FileName))
 			{
 				e.Appearance.BackColor = GuiSupport.Appearance.ItemDisabledColor;
 			}
@@ -567,12 +569,12 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		private string GetUserElectricalTypicalImportPath(string userPluginImportPathSetting)
 		{
-			return BusinessServices.UserSetting.Get(userPluginImportPathSetting);
+			return BusinessServices.UserSetting.GetUserSetting(userPluginImportPathSetting);
 		}
 
 		private string GetUserElectricalTypicalImportSelectedPluginManufacturer()
         {
-			return BusinessServices.UserSetting.Get("SelectedImportElectricalTypicalsPlugInManufacturer");
+			return BusinessServices.UserSetting.GetUserSetting("SelectedImportElectricalTypicalsPlugInManufacturer");
 		}
 
 		/// <summary>
@@ -584,16 +586,16 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			switch (selectedPlugin.Name)
 			{
 				case "AutoCAD":
-					BusinessServices.UserSetting.Set("SelectedAutoCadElectricalImportTypicalsPath", importPath);
+					BusinessServices.UserSetting.SetUserSetting("SelectedAutoCadElectricalImportTypicalsPath", importPath);
 					break;
 				case "Eplan P8 - EEC-One":
-					BusinessServices.UserSetting.Set("SelectedEplanEecOneImportTypicalsPath", importPath);
+					BusinessServices.UserSetting.SetUserSetting("SelectedEplanEecOneImportTypicalsPath", importPath);
 					break;
 				case "Eplan Cogineer/eBuild":
-					BusinessServices.UserSetting.Set("SelectedEplanCogineerImportTypicalsPath", importPath);
+					BusinessServices.UserSetting.SetUserSetting("SelectedEplanCogineerImportTypicalsPath", importPath);
 					break;
 				case "SEE Electrical":
-					BusinessServices.UserSetting.Set("SelectedSeeElectricalImportTypicalsPath", importPath);
+					BusinessServices.UserSetting.SetUserSetting("SelectedSeeElectricalImportTypicalsPath", importPath);
 					break;
 			}
 		}
@@ -602,7 +604,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		{
 			// This is the same key GetUserElectricalTypicalImportSelectedPluginManufacturer reads
 			// to preselect the tool next time.
-			BusinessServices.UserSetting.Set("SelectedImportElectricalTypicalsPlugInManufacturer", selectedPlugin.Name);
+			BusinessServices.UserSetting.SetUserSetting("SelectedImportElectricalTypicalsPlugInManufacturer", selectedPlugin.Name);
 		}
 
 		private void CreateTypicals(ImportTypicalData importData)
@@ -635,7 +637,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 			// importTypicals is null when Import returned null, so the message receives a null
 			// count rather than zero.
-			text = Localization.LanguagePack.Info_Imported_ElectricalTypicals(importTypicals?.Count);
+			text = Resources.Info_Imported_ElectricalTypicals(importTypicals?.Count);
 			FormDialog.ShowInformationDialog(text);
 		}
 
@@ -687,17 +689,17 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		private List<GridField> GetLibraryDisplayFieldsTypicalsElectrical()
 		{
 			// Captions
-			var typicalNameText = Localization.LanguagePack.Gridheader_ElectricalTypicalName;
-			var typicalsManufacturerText = Localization.LanguagePack.Gridheader_TypicalManufacturer;
-			var typicalsGroupText = Localization.LanguagePack.Gridheader_Group;
-			var typicalSubGroupText = Localization.LanguagePack.Gridheader_SubGroup;
+			var typicalNameText = Resources.Gridheader_ElectricalTypicalName;
+			var typicalsManufacturerText = Resources.Gridheader_TypicalManufacturer;
+			var typicalsGroupText = Resources.Gridheader_Group;
+			var typicalSubGroupText = Resources.Gridheader_SubGroup;
 
 			// Fields DisplayFields
 			var librarayFields = new List<GridField>();
-			librarayFields.Add(new GridField(typeof(string), Reflector.GetMemberName((TypicalElectrical x) => x.Name), typicalNameText, true, ColumnSortOrder.Ascending));
-			librarayFields.Add(new GridField(typeof(string), Reflector.GetMemberName((TypicalElectrical x) => x.PluginModuleSetting.Name), typicalsManufacturerText, true, ColumnSortOrder.None));
-			librarayFields.Add(new GridField(typeof(string), Reflector.GetMemberName((TypicalElectrical x) => x.Group), typicalsGroupText, true, ColumnSortOrder.None));
-			librarayFields.Add(new GridField(typeof(string), Reflector.GetMemberName((TypicalElectrical x) => x.SubGroup), typicalSubGroupText, true, ColumnSortOrder.None));
+			librarayFields.Add(new GridField(typeof(string), ExpressionTools.GetProperty((TypicalElectrical x) => x.Name), typicalNameText, true, ColumnSortOrder.Ascending));
+			librarayFields.Add(new GridField(typeof(string), ExpressionTools.GetProperty((TypicalElectrical x) => x.PluginModuleSetting.Name), typicalsManufacturerText, true, ColumnSortOrder.None));
+			librarayFields.Add(new GridField(typeof(string), ExpressionTools.GetProperty((TypicalElectrical x) => x.Group), typicalsGroupText, true, ColumnSortOrder.None));
+			librarayFields.Add(new GridField(typeof(string), ExpressionTools.GetProperty((TypicalElectrical x) => x.SubGroup), typicalSubGroupText, true, ColumnSortOrder.None));
 
 			return librarayFields;
 		}

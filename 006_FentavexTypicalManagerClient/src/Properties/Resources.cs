@@ -463,6 +463,7 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string Info_NoUserPermissionText => T();
 
 		internal static string Info_RefreshedAt(object time) => GetString(nameof(Info_RefreshedAt), time);
+		internal static string Info_Imported_ElectricalTypicals(object count) => GetString(nameof(Info_Imported_ElectricalTypicals), count);
 
 		internal static string InterfaceOrInterfaces => T();
 

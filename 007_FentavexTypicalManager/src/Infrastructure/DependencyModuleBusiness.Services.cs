@@ -49,6 +49,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IProductInterfaceService>().To<SelectionProductService>();
             Bind<ISessionDataAccess>().To<NonLockingDerivedPolicy>();
             Bind<ITypicalElectricalService>().To<TypicalSelectionSyncService>();
+            Bind<ITypicalElectricalRepository>().To<TypicalElectricalRepository>();
 
             // Product configuration
             Bind<ILibraryProductService>().To<SelectionCacheProvider>();

@@ -11,5 +11,11 @@ namespace Fentavex.TypicalManager
     {
         public static IPluginModuleSetting Get(this IPluginModuleSettingService service, string manufacturer, ModulePermission permission)
             => service.GetByType(permission).FirstOrDefault(setting => setting.Name == manufacturer);
+
+        /// <summary>
+        /// The drawing tools of the permission that import the given kind; each drawing tool imports typicals.
+        /// </summary>
+        public static System.Collections.Generic.IEnumerable<IPluginModuleSetting> GetPluginImporterByCategory(this IPluginModuleSettingService service, ModuleCategory category, ModulePermission permission)
+            => category == ModuleCategory.Typicals ? service.GetByType(permission) : Enumerable.Empty<IPluginModuleSetting>();
     }
 }

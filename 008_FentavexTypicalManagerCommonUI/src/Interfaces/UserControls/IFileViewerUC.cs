@@ -19,7 +19,7 @@ namespace Fentavex.TypicalManager.Common.UI.Interfaces.UserControls
         /// <summary>
         /// Shows data of the given type. itemName and filePath describe where the data came from.
         /// </summary>
-        void SetData(object data, string itemName, DataType dataType, string filePath);
+        void SetData(object data, string itemName, DataType dataType, string filePath = null);
 
         void ClearData();
         /// <summary>

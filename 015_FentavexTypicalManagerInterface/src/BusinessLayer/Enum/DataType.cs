@@ -18,6 +18,9 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         Unknown = UnKnown,
         Electrical = CADImage,
         Typical = CADImage,
-        Image = CADImage
+        Image = CADImage,
+        Dxf = CADImage,
+        // The configurator typical's case: no drawing file to show.
+        Png = Eddm
     }
 }

@@ -60,6 +60,7 @@ namespace Fentavex.TypicalManager
 		public static T IsNotNull<T>(this object value) => (T)ArgumentNotNull(value, typeof(T).Name);
 		public static T AssertConstructorParameter<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T ThrowIfArgumentNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T NullCheck<T>(this T value, string name) => ArgumentNotNull(value, name);
 
 		/// <summary>
 		/// Also requires the value to be of the given type.
