@@ -1,5 +1,4 @@
 using System.Linq;
-using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 
@@ -17,22 +16,19 @@ namespace Fentavex.TypicalManager.Services
 
         public XPCollection<TemplateTypeElectrical> GetTemplateTypeElectrical()
         {
-            var company = sessionHolder.TypicalService.ActiveCompany;
-            var templateTypes = new XPCollection<TemplateTypeElectrical>(SessionUnitOfWork, (CriteriaOperator)null)
-                .Where(templateType => templateType.CompanyStandard == company);
-            return new XPCollection<TemplateTypeElectrical>(SessionUnitOfWork, templateTypes.ToList());
+            var company = (CompanyStandard)sessionHolder.TypicalService.ActiveCompany;
+            return new XPCollection<TemplateTypeElectrical>(company.Session, company.TemplateTypes.OfType<TemplateTypeElectrical>().ToList());
         }
 
         private XPCollection<TypicalElectrical> Get(bool onlyEnabled, bool onlyTemplates)
         {
-            var company = sessionHolder.TypicalService.ActiveCompany;
+            var company = (CompanyStandard)sessionHolder.TypicalService.ActiveCompany;
             var user = sessionHolder.Reports;
-            var typicals = new XPCollection<TypicalElectrical>(SessionUnitOfWork, (CriteriaOperator)null)
-                .Where(typical => typical.CompanyStandard == company
-                    && (!onlyEnabled || typical.Enabled)
+            var typicals = company.TypicalBases.OfType<TypicalElectrical>()
+                .Where(typical => (!onlyEnabled || typical.Enabled)
                     && (!onlyTemplates || typical.IsTemplate)
                     && (typical.PluginModuleSetting == null || user.HasModulePermission(typical.PluginModuleSetting.ModulePermission)));
-            return new XPCollection<TypicalElectrical>(SessionUnitOfWork, typicals.ToList());
+            return new XPCollection<TypicalElectrical>(company.Session, typicals.ToList());
         }
     }
 }
