@@ -30,13 +30,14 @@ namespace Fentavex.TypicalManager.Common.UI
             Active, Attributes, ByTypicalTypeDocument, EditView, EntryLevel, LAU, MultipleFormNonSDI,
             NoView, ParentForm, ProjectTree, PropertyManager, Quentis, SmallWindow, TypicalConfigurationViewElectrical, Update,
             ValueSet, View, Zero, Data,
-            GeneralEditable, GeneralSelection,
+            GeneralEditable, GeneralSelection, ProjectPopup,
             // The electrical location screen's names.
             MultiView, Add, ElectricalLocationView, ElectricalLocationParametersView,
             Default, PropertiesView,
             READONLY = ReadOnly, Readonly = ReadOnly, List = ListView, Detail = DetailView, MainForm = Main,
             None = NotDefined, PopupView = PopUp, MainView = Main,
-            Details = DetailView, Read = ReadOnly
+            Details = DetailView, Read = ReadOnly,
+            Engineering = EngineeringData
         };
 
         public enum Position

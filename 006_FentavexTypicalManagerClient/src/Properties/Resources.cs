@@ -23,6 +23,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string GetLabeltext(string name) => GetString(name);
 
+		internal static string GetTranslation(this string name, params object[] args) => GetString(name, args);
+
 		internal static string Input_RequiredField => T();
 
 		internal static string Caption_Close => T();
@@ -30,6 +32,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string Caption_Generate => T();
 
 		internal static string Translate(this string name) => GetString(name);
+
+		internal static string GetLanguageString(this string name) => GetString(name);
 
 		internal static string Value(string name) => GetString(name);
 
@@ -103,6 +107,11 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string CaptionSelectionLists => T();
 
 		internal static string Caption_ActivateValueSet => T();
+		internal static string Caption_EditCountFilterString => T();
+		internal static string Caption_SelectArticle => T();
+		internal static string Remove_AttributeExpression => T();
+		internal static string WarningAttributeInUseInExpressionOfOtherAttributes => T();
+		internal static string Warning_ModuleDoesNotContainsAllKeyAttributesForValueset => T();
 
 		internal static string Caption_AddSubProducts => T();
 
