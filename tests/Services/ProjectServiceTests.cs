@@ -9,6 +9,7 @@ using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.DataLayerXpo;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.DataLayerXpo;
+using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.Utils.IoC;
 using Xunit;
@@ -16,7 +17,8 @@ using Xunit;
 namespace TypicalManager.UnitTesting.Services
 {
     /// <summary>
-    /// The project service as the kernel binds it, over the data service on the XPO stand-in store.
+    /// The project service as the kernel binds it, over the data service on the XPO stand-in store; and what the
+    /// library screens list through the services bound beside it.
     /// </summary>
     public class ProjectServiceTests
     {
@@ -85,6 +87,37 @@ namespace TypicalManager.UnitTesting.Services
             Assert.Null(fProjects.ValidateNewProjectId("M2"));
             Assert.NotNull(fProjects.ValidateNewProjectName("MILL"));
             Assert.Null(fProjects.ValidateNewProjectName("Kiln"));
+        }
+
+        [Fact]
+        public void DocumentTypicalsListTemplatesAndModuleTypicalsApartAndOnlyEnabledOnesWhenAsked()
+        {
+            var uow = fData.UnitOfWork;
+            new TypicalDocument(uow) { Name = "Cover", IsTemplate = true, Enabled = true };
+            new TypicalDocument(uow) { Name = "Old cover", IsTemplate = true };
+            new TypicalDocument(uow) { Name = "Datasheet", Enabled = true };
+            uow.CommitChanges();
+            var library = ServiceLocator.Resolve<IDataLastService>();
+
+            Assert.Equal("Cover", library.GetTypicalTemplateDocument(true).Single().Name);
+            Assert.Equal(new[] { "Cover", "Old cover" }, library.GetTypicalTemplateDocument(false).Select(t => t.Name).OrderBy(n => n));
+            Assert.Equal("Datasheet", library.GetModuleTypicalsDocuments(true).Single().Name);
+            Assert.Equal(3, library.GetTypicalDocuments(false).Count);
+        }
+
+        [Fact]
+        public void SoftwareLocationScreensFindTheirManufacturersPluginSettings()
+        {
+            var plugins = ServiceLocator.Resolve<IPluginModuleSettingService>();
+            plugins.CreateNew(ModulePermission.Logical_plc_dcs).Name = "Plc";
+            var scada = plugins.CreateNew(ModulePermission.SCADA);
+            scada.Name = "Hmi";
+            fData.UnitOfWork.CommitChanges();
+
+            Assert.Equal("Plc", plugins.LoadLogicalSoftware().Single().Name);
+            Assert.Equal("Hmi", plugins.LoadScadaSoftware().Single().Name);
+            Assert.Same(scada, plugins.Get("Hmi", ModulePermission.S88));
+            Assert.Null(plugins.Get("Hmi", ModulePermission.Logic));
         }
     }
 }

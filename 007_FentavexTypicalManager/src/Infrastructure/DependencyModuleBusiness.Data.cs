@@ -20,7 +20,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             LoadRepositories();
             Bind<IUserSettingsStore>().To<UserSettingsService>();
             Bind<IUserProfileRepository>().To<AdministratorRoleProvider>();
-            Bind<IPluginModuleSettingsProvider>().To<ModulePermissionProvider>();
+            Bind<IPluginModuleSettingsProvider, IPluginModuleSettingService>().To<ModulePermissionProvider>();
             Bind<ITypicalVariableResolver>().To<TypicalSelectionState>();
 
             // Team work
