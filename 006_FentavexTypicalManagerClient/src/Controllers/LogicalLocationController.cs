@@ -37,7 +37,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		{
 			// ToList builds a new list, so later changes to the project's locations do not appear
 			// in it.
-			return BusinessServices.ProjectService.ActiveProject.LogicalLocations.ToList<SoftwareLocation>();
+			return BusinessServices.ProjectService.ActiveProject.GetLogicalLocationForProcessing().Cast<SoftwareLocation>().ToList();
 		}
 
 		protected override void SaveSelectedSoftwareGeneratePlugins(GenerateSoftwareLocationForm form)

@@ -37,7 +37,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         protected override IList<SoftwareLocation> GetAllLocations()
         {
-            return BusinessServices.ProjectService.ActiveProject.AllScadaLocations.ToList();
+            return BusinessServices.ProjectService.ActiveProject.GetScadaLocationForProcessing().Cast<SoftwareLocation>().ToList();
         }
 
         protected override void SaveSelectedSoftwareGeneratePlugins(GenerateSoftwareLocationForm form)

@@ -20,6 +20,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         PrintDashBoard = PrintDashboard,
         GenerateOutPut = GenerateOutput,
         GenerateElectricalLocations = GenerateOutput,
+        ScadaGeneration = GenerateOutput,
         ExecuteProjectConfigurationCalculationMain = CalculateProjectView,
         // The I/O panel's import.
         InOutConfiguration = ImportExport,
