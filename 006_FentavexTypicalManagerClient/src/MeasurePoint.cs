@@ -1,5 +1,3 @@
-using System.Diagnostics;
-
 namespace Fentavex.TypicalManager.Client
 {
 	internal enum MeasurePointCategory
@@ -8,21 +6,16 @@ namespace Fentavex.TypicalManager.Client
 	}
 
 	/// <summary>
-	/// A named point of the client's timing log: each Log writes the point's name and the time since it was made, so
-	/// two calls bracket a step.
+	/// A named point of the client's timing log: each Log writes the time since the point was made, so two calls
+	/// bracket a step.
 	/// </summary>
 	internal sealed class MeasurePoint
 	{
-		private readonly MeasurePointCategory fCategory;
-		private readonly string fName;
-		private readonly Stopwatch fWatch = Stopwatch.StartNew();
+		private readonly OperationLog fLog;
 
 		internal MeasurePoint(MeasurePointCategory category, string name, object context, bool detailed)
-		{
-			fCategory = category;
-			fName = name;
-		}
+			=> fLog = new OperationLog(name, category.ToString(), context, detailed);
 
-		internal void Log(object sender, object state, bool detailed = false) => Trace.WriteLine($"{fCategory} {fName} {fWatch.ElapsedMilliseconds} ms");
+		internal void Log(object sender, object state, bool detailed = false) => fLog.Finish(sender, state);
 	}
 }

@@ -14,13 +14,13 @@ namespace Fentavex.TypicalManager.Client
 	}
 
 	/// <summary>
-	/// Writes when an operation (tag and action code) starts and how long it ran once it is finished.
+	/// Writes when an operation (tag and action code) starts and how long it has run when it is finished.
 	/// </summary>
 	internal sealed class OperationLog
 	{
 		private readonly string fTag;
 		private readonly string fActionCode;
-		private readonly Stopwatch fWatch = new Stopwatch();
+		private readonly Stopwatch fWatch = Stopwatch.StartNew();
 
 		internal OperationLog(string tag, string actionCode, object context, bool detailed)
 		{
@@ -34,10 +34,6 @@ namespace Fentavex.TypicalManager.Client
 			Trace.WriteLine($"{fActionCode} {fTag} started");
 		}
 
-		internal void Finish(object sender, object state)
-		{
-			fWatch.Stop();
-			Trace.WriteLine($"{fActionCode} {fTag} finished in {fWatch.ElapsedMilliseconds} ms");
-		}
+		internal void Finish(object sender, object state) => Trace.WriteLine($"{fActionCode} {fTag} {fWatch.ElapsedMilliseconds} ms");
 	}
 }
