@@ -28,6 +28,12 @@ namespace Fentavex.TypicalManager.Client.Business
         public static IEnumerable<UserSetting> GetUserSetting(this IUserSettingsStore store, string name, Session session, string control, string form)
             => store.FindSettings(name, session, control, form);
 
+        public static IEnumerable<UserSetting> GetByKey(this IUserSettingsStore store, string name, Session session, string control, string form)
+            => store.FindSettings(name, session, control, form);
+
+        public static void SaveSetting<T>(this IUserSettingsStore store, string name, T value, string control, string form)
+            => store.SetSettingValue(name, value, control, form);
+
         public static void UpdateUserSetting(this IUserSettingsStore store, string name, byte[] layout, string control, string form)
             => store.SaveBlobScoped(name, layout, control, form);
 

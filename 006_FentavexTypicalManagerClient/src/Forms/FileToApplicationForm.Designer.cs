@@ -7,6 +7,7 @@ using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraLayout;
 using DevExpress.XtraLayout.Utils;
+using Fentavex.TypicalManager.Client.Business;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Client.UserControls.Import;
@@ -14,7 +15,7 @@ using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Client.UserControls.ContextMenu;
-using Fentavex.TypicalManager.Client.UserControls.ContextMenu.ObsoleteItemContextMenuExtender;
+using static Fentavex.TypicalManager.Client.UserControls.ContextMenu.ObsoleteItemContextMenuExtender;
 
 namespace Fentavex.TypicalManager.Client.Forms
 {

@@ -19,6 +19,7 @@ using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Utils.Exceptions;
 using Fentavex.TypicalManager.Client.Controllers.Import;
+using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Forms
 {
@@ -146,9 +147,9 @@ namespace Fentavex.TypicalManager.Client.Forms
             {
                 case UserImportOption.ImportEmptyValue:
 
-                    checkbox.Properties.Caption = ClientLocalization.Instance.GetString("ToolTip_ImportForm_ImportEmptyValues_Title");
-                    checkbox.ToolTipTitle = ClientLocalization.Instance.GetString("ToolTip_ImportForm_ImportEmptyValues_Title");
-                    checkbox.ToolTip = ClientLocalization.Instance.GetString("ToolTip_ImportForm_ImportEmptyValues_Text");
+                    checkbox.Properties.Caption = Resources.GetString("ToolTip_ImportForm_ImportEmptyValues_Title");
+                    checkbox.ToolTipTitle = Resources.GetString("ToolTip_ImportForm_ImportEmptyValues_Title");
+                    checkbox.ToolTip = Resources.GetString("ToolTip_ImportForm_ImportEmptyValues_Text");
                     checkbox.Size = new System.Drawing.Size(135, 20); 
                     break;
                 case UserImportOption.AssignParentToChild:
@@ -320,7 +321,7 @@ namespace Fentavex.TypicalManager.Client.Forms
             if (!fileExits)
             {
                 FormDialogController.Instance.ShowErrorDialog(
-                    ClientLocalization.Instance.GetString("Error_File_Not_Found", FileName));
+                    Resources.GetString("Error_File_Not_Found", FileName));
             }
 
             return fileExits;
@@ -346,7 +347,7 @@ namespace Fentavex.TypicalManager.Client.Forms
 
         private void ShowFileSelection()
         {
-            using (IOpenFileDialogForm frm = CommonClientConnector.ResolveForm<IOpenFileDialogForm>())
+            using (IOpenFileDialogForm frm = ServiceLocator.Resolve<IOpenFileDialogForm>())
             {
                 frm.Filter = @"All types (*.xlsx;*.xlsm)|*.xlsx;*.xlsm|" +
                              @"Excel (*.xlsx)|*.xlsx;|" +

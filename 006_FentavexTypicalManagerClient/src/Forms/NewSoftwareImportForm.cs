@@ -15,6 +15,7 @@ using Fentavex.TypicalManager.Common;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using System.IO;
 using System.Text;
+using Message = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Forms
 {

@@ -33,6 +33,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Translate(this string name) => GetString(name);
 
+		internal static string Translate(string name, params object[] args) => GetString(name, args);
+
 		internal static string Value(string name) => GetString(name);
 
 		internal static string TranslateMenu(this string name) => GetString(name);

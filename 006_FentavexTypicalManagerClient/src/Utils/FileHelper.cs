@@ -1,5 +1,8 @@
+using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 
 namespace Fentavex.TypicalManager.Client.Utils
 {
@@ -45,5 +48,23 @@ namespace Fentavex.TypicalManager.Client.Utils
             if (File.Exists(path))
                 File.Delete(path);
         }
+
+        /// <summary>
+        /// The extensions of a plugin's list such as "*.ABC;*.XYZ", as ".ABC" and ".XYZ".
+        /// </summary>
+        public static List<string> GetFileExtensionFromString(string extensions)
+            => (extensions ?? string.Empty).Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(e => e.Trim().TrimStart('*').ToUpper()).Where(e => e.Length > 0).ToList();
+
+        /// <summary>
+        /// A file dialog's filter of the extensions, then of all files.
+        /// </summary>
+        public static string GetFileFilter(List<string> extensions)
+        {
+            var patterns = string.Join(";", extensions.Select(e => "*" + e));
+            return $"{patterns}|{patterns}|All files (*.*)|*.*";
+        }
+
+        public static string GetFileFilter(string extensions) => GetFileFilter(GetFileExtensionFromString(extensions));
     }
 }

@@ -16,6 +16,8 @@ namespace Fentavex.TypicalManager.Utils
         public List<string> WorksheetsToImport { get; } = new List<string>();
 
         public static ExcelImportOptions All(bool includeObsoleteValues) => new ExcelImportOptions { IncludeObsoleteValues = includeObsoleteValues };
+
+        public static ExcelImportOptions Create(bool includeObsoleteValues) => All(includeObsoleteValues);
     }
 
     /// <summary>
@@ -29,6 +31,14 @@ namespace Fentavex.TypicalManager.Utils
         {
             fOptions = options;
         }
+
+        public ExcelImporter() : this(ExcelImportOptions.All(false))
+        {
+        }
+
+        public List<string> ExcelWorkbookSheetNames(string fileName, ImportMandatoryRulesDto rules) => GetWorksheetNames(fileName, rules);
+
+        public DataTable ReadData(string fileName, IEnumerable<string> worksheets) => GetImportTable(fileName, worksheets);
 
         /// <summary>
         /// The worksheets that hold every column of at least one mandatory set; all of them when there are no sets.

@@ -183,6 +183,9 @@ namespace DevExpress.XtraBars.Ribbon
 		public string ApplicationCaption { get => fApplicationCaption; set { fApplicationCaption = value ?? ""; var f = FindForm(); if (f != null && fApplicationCaption.Length > 0) f.Text = fApplicationCaption; } }
 		public RibbonControlStyle RibbonStyle { get; set; }
 		public DefaultBoolean ShowApplicationButton { get; set; }
+		public DefaultBoolean ShowDisplayOptionsMenuButton { get; set; }
+		public DefaultBoolean ShowMoreCommandsButton { get; set; }
+		public DefaultBoolean ShowPageHeadersInFormCaption { get; set; }
 		public DefaultBoolean DrawGroupsBorderMode { get; set; }
 		public DefaultBoolean DrawGroupCaptions { get; set; }
 		public bool ShowToolbarCustomizeItem { get; set; }

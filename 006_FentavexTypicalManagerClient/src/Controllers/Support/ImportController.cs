@@ -17,6 +17,8 @@ using Fentavex.TypicalManager.Interface.ImportExport;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
 using Fentavex.TypicalManager.Utils;
 using Fentavex.TypicalManager.Client.Controllers.Import;
+using static Fentavex.TypicalManager.Client.Properties.Resources;
+using ExcelImportSettings = Fentavex.TypicalManager.Utils.ExcelImportOptions;
 
 namespace Fentavex.TypicalManager.Client.Controllers.Support
 {
@@ -210,8 +212,8 @@ namespace Fentavex.TypicalManager.Client.Controllers.Support
             try
             {
                 DialogProgress.ShowForm(WaitAction.Import);
-                AnalyticsService.Instance
-                    .SendAnalyticsEvent(AnalyticsEventCategoryName, "Import", AnalyticsEventLabel);
+                TmClientApplication.EventsTracker
+                    .AddEvent(AnalyticsEventCategoryName, "Import", AnalyticsEventLabel);
             }
             finally
             {

@@ -23,6 +23,9 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Client.UserControls.ContextMenu;
 using CloseUpEventHandler = DevExpress.XtraEditors.Controls.CloseUpEventHandler;
+using Fentavex.TypicalManager.Client.Business;
+using IUserSettingsDA = Fentavex.TypicalManager.Services.IUserSettingsStore;
+using ObjectExtension = Fentavex.TypicalManager.Guard;
 
 namespace Fentavex.TypicalManager.Client.UserControls.Import
 {

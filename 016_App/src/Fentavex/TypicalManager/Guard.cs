@@ -44,12 +44,15 @@ namespace Fentavex.TypicalManager
 		/// <summary>
 		/// A value that is not a T gives default when allowNull, else throws InvalidCastException.
 		/// </summary>
+		public static T SafeCast<T>(this object value, bool allowNull) => Cast<T>(value, allowNull);
 		public static T Cast<T>(this object value, bool allowNull) => value is T t ? t : allowNull ? default : throw new InvalidCastException(typeof(T).Name + " expected");
 		public static T AssureParameterNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T AssertNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T CheckArgumentIsNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T RejectArgumentNull<T>(T value, string name) => ArgumentNotNull(value, name);
 		public static bool IsNotNullNorEmpty(this string value) => !string.IsNullOrEmpty(value);
+		public static bool IsNotNull(string value) => !string.IsNullOrEmpty(value);
+		public static bool IsEmptyOrWhiteSpace(this string value) => string.IsNullOrWhiteSpace(value);
 		/// <summary>
 		/// Throws ArgumentOutOfRangeException when the value is not one of the allowed ones.
 		/// </summary>
@@ -97,6 +100,7 @@ namespace Fentavex.TypicalManager
 		public static bool IsFilled(this string value) => !string.IsNullOrEmpty(value);
 		public static bool IsEqualTo(this string value, string other) => string.Equals(value, other);
 		public static bool EqualsToIgnoreCase(this string value, string other) => string.Equals(value, other, StringComparison.CurrentCultureIgnoreCase);
+		public static bool EqualsIgnoreCase(this string value, string other) => EqualsToIgnoreCase(value, other);
 		public static bool IsStringValid(this string value) => !string.IsNullOrEmpty(value);
 		public static bool IsStringInvalid(this string value) => string.IsNullOrEmpty(value);
 		public static void Foreach<T>(this IEnumerable<T> items, Action<T> action)
