@@ -18,6 +18,10 @@ namespace Fentavex.TypicalManager.Interface.Enum
         None,
         Wrong = WrongValue,
         Changed = ChangedValue,
-        Obsolete = ObsoleteValue
+        Obsolete = ObsoleteValue,
+        UnChanged = UnChangedValue,
+        Keep = UnChangedValue,
+        New = NewValue,
+        Default = None
     }
 }

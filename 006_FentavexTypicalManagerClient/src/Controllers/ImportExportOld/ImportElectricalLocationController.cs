@@ -19,7 +19,7 @@ using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 {
-    internal class ImportElectricalLocationController : ImportExportOldBaseController<ImportCellContainer>
+    internal partial class ImportElectricalLocationController : ImportExportOldBaseController<ImportCellContainer>
     {
         private readonly string fNewPageNumberHeader;
         private readonly string fPageNumberHeader;
@@ -547,7 +547,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
                 if (!values.Columns.Cast<DataColumn>().Any(
                     column => string.Equals(column.Caption, requiredField, StringComparison.CurrentCultureIgnoreCase)))
                 {
-                    return Resources.Error_ImportFile_DoesntHaveColumn.Format(requiredField);
+                    return string.Format(Resources.Error_ImportFile_DoesntHaveColumn, requiredField);
                 }
             }
 

@@ -24,7 +24,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 	using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
 	using Fentavex.TypicalManager.BusinessLayer.Imports.ImportObjects;
 
-	public abstract class ImportExportOldBaseController<TContainer> : ClientControllerContext, IDisposable
+	public abstract partial class ImportExportOldBaseController<TContainer> : ClientControllerContext, IDisposable
 		where TContainer : ImportContainer
 	{
 		private DataTable fData;
@@ -95,7 +95,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 			{
 				Cursor.Current = Cursors.WaitCursor;
 				DialogProgress.ShowForm(WaitAction.Loading);
-				DataTable importedValuesTable = DataTableHelper.FilterTableUsingSubsetColumns(ExcelHelper.LoadExcel(filename), null);
+				DataTable importedValuesTable = new Fentavex.TypicalManager.Utils.ExcelImporter().ReadData(filename, null);
 
 				if (importedValuesTable.Columns.Count == 0)
 				{
@@ -125,7 +125,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 		/// </summary>
 		protected virtual bool ShowStatusOverviewDialog(DataTable mainValuesTable, params DataTable[] detailTables)
 		{
-			using (NestedUnitOfWork uow = BusinessServices.Data.CreateIsolatedUnitOfWork())
+			using (NestedUnitOfWork uow = fIsolatedUnitOfWork = BusinessServices.Data.CreateIsolatedUnitOfWork())
 			{
 				try
 				{
@@ -180,11 +180,11 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 					// From here on, cancelling is turned off so that the commit runs to its end.
 					DialogProgress.AllowCanceling(false);
 
-					BusinessServices.Data.CommitIsolatedChanges();
+					BusinessServices.Data.CommitIsolatedChanges(false);
 
                     // Usage is logged only after a successful commit. When EventLabel is null, the
                     // label is "Import " plus EventName().
-                    Fentavex.TypicalManager.Reporting.UsageLogger.LogImport(EventName(), EventLabel ?? "Import " + EventName());
+                    TmClientApplication.EventsTracker.AddEvent(EventName(), "Import", EventLabel ?? "Import " + EventName());
 
                     return true;
 				}
@@ -348,7 +348,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 
 		private string GetFileExtension()
 		{			
-			string fileName = BusinessServices.CompanyStandard.ActiveCompanyStandard.ReportExcelTemplateFile;
+			string fileName = BusinessServices.CompanyStandard.ActiveCompany.ReportExcelTemplateFile;
 			
 			string fileExtension = Path.HasExtension(fileName) ? Path.GetExtension(fileName).ToLower() : string.Empty;
 
@@ -366,7 +366,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 		{
 			if (!AllowImport)
 			{
-				throw new FunctionalException(@"Import is disabled", null);
+				throw new FunctionalException(@"Import is disabled", (string)null);
 			}
 
 			using (OpenFileDialog ofd = new OpenFileDialog())

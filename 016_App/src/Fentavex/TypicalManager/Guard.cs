@@ -50,6 +50,7 @@ namespace Fentavex.TypicalManager
 		public static T AssertNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T CheckArgumentIsNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T RejectArgumentNull<T>(T value, string name) => ArgumentNotNull(value, name);
+		public static T EnsureNotNullAndIs<T>(this object value, string name) => (T)ArgumentNotNull(value, name);
 		public static bool IsNotNullNorEmpty(this string value) => !string.IsNullOrEmpty(value);
 		public static bool IsNotNull(string value) => !string.IsNullOrEmpty(value);
 		public static bool IsEmptyOrWhiteSpace(this string value) => string.IsNullOrWhiteSpace(value);
