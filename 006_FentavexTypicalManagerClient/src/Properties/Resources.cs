@@ -23,7 +23,7 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string GetLabeltext(string name) => GetString(name);
 
-		internal static string GetTranslation(string name, params object[] args) => GetString(name, args);
+		internal static string GetTranslation(this string name, params object[] args) => GetString(name, args);
 
 		internal static string Input_RequiredField => T();
 
@@ -34,6 +34,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string Translate(this string name) => GetString(name);
 
 		internal static string Translate(string name, params object[] args) => GetString(name, args);
+
+		internal static string GetLanguageString(this string name) => GetString(name);
 
 		internal static string Value(string name) => GetString(name);
 
@@ -107,6 +109,11 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string CaptionSelectionLists => T();
 
 		internal static string Caption_ActivateValueSet => T();
+		internal static string Caption_EditCountFilterString => T();
+		internal static string Caption_SelectArticle => T();
+		internal static string Remove_AttributeExpression => T();
+		internal static string WarningAttributeInUseInExpressionOfOtherAttributes => T();
+		internal static string Warning_ModuleDoesNotContainsAllKeyAttributesForValueset => T();
 
 		internal static string Caption_AddSubProducts => T();
 

@@ -13,6 +13,10 @@ namespace Fentavex.TypicalManager.BusinessLayer
         {
             Bind<IProjectProductService>().To<ProgressService>();
             Bind<IReferenceService>().To<ReferenceService>();
+            Bind<IDataLastService>().To<TypicalDocumentQueries>();
+            Bind<ITagCodeFormatService, ITagStructureFormatService>().To<CompanyStandardFormats>();
+            Bind<ILocationFormatService<LocationFormatElectrical>, ILocationFormatService<LocationFormatLogical>,
+                ILocationFormatService<LocationFormatScada>>().To<CompanyStandardFormats>();
             Bind<FormatService>().To<ElectricalTemplateLinker>();
             Bind<LocationService>().To<ElectricalTemplateTypeLinker>();
             Bind<IIoPanelService>().To<IoPanelService>();
