@@ -17,6 +17,7 @@ namespace Fentavex.TypicalManager.Client.Interfaces
 		IEnumerable<ITemplateElectrical> GetLibraryElectricalTemplatesOfSeeElectricalGenerator();
 		IEnumerable<ISelectionTypicalElectrical> GetProjectTypicals(string manufacturer);
 		IList<ISelectionTypicalElectrical> GetAllSelectionTypicalElectricals(string pluginName);
+		IEnumerable<ITypicalElectrical> GetTypicalsByPluginName(string pluginName);
 		void LockedItems(IList<IFentavexBase> items);
 		void UnLockedItems(IList<IFentavexBase> items);
 	}

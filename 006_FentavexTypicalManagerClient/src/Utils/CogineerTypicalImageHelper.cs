@@ -4,7 +4,7 @@ using System.Linq;
 using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects.FentavexCogineer;
 using Fentavex.TypicalManager.Client.Interfaces.Utils;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Interface.Services.BusinessLayer;
+using Fentavex.TypicalManager.Client.Interfaces;
 
 namespace Fentavex.TypicalManager.Client.Utils
 {
@@ -28,7 +28,7 @@ namespace Fentavex.TypicalManager.Client.Utils
         {
             if (string.IsNullOrWhiteSpace(configuration.Typical))
             {
-                return LanguageConversion.GetMessage("ToolTip_InvalidCogineerTypicalName");
+                return Client.Properties.Resources.GetString("ToolTip_InvalidCogineerTypicalName");
             }
             // All returns true for an empty sequence, so a configuration without instances gets no
             // warning. A null TypicalElectrical counts as not imported.
@@ -37,7 +37,7 @@ namespace Fentavex.TypicalManager.Client.Utils
             {
                 return string.Empty;
             }
-            return LanguageConversion.GetMessage("ToolTip_InstanceTemplateNotPresentInLastImport", GetLastImportFileName(configuration.Typical));
+            return Client.Properties.Resources.GetString("ToolTip_InstanceTemplateNotPresentInLastImport", GetLastImportFileName(configuration.Typical));
         }
         string ICogineerTypicalImageHelper.GetCogineerInstanceTypicalImageToolTipText(ITypicalElectrical typicalElectrical)
         {
@@ -52,15 +52,15 @@ namespace Fentavex.TypicalManager.Client.Utils
             var cogineerTypicalGroup = typicalElectrical.GetCogineerTypcalGroup();
             if (string.IsNullOrWhiteSpace(cogineerTypicalGroup))
             {
-                return LanguageConversion.GetMessage("ToolTip_InvalidCogineerTypicalName");
+                return Client.Properties.Resources.GetString("ToolTip_InvalidCogineerTypicalName");
             }
 
             if (IsTypicalImportedOnLastImport(typicalElectrical)) { return string.Empty; }
             if (!isInstanceTypical)
             {
-                return LanguageConversion.GetMessage("ToolTip_TypicalNotPresentInLastImport", GetLastImportFileName(cogineerTypicalGroup));
+                return Client.Properties.Resources.GetString("ToolTip_TypicalNotPresentInLastImport", GetLastImportFileName(cogineerTypicalGroup));
             }
-            return LanguageConversion.GetMessage("ToolTip_InstanceTypicalNotPresentInLastImport", GetLastImportFileName(cogineerTypicalGroup));
+            return Client.Properties.Resources.GetString("ToolTip_InstanceTypicalNotPresentInLastImport", GetLastImportFileName(cogineerTypicalGroup));
         }
 
         bool ICogineerTypicalImageHelper.IsTypicalImportedOnLastImport(ITypicalElectrical typicalElectrical)
