@@ -16,6 +16,8 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<FormatService>().To<ElectricalTemplateLinker>();
             Bind<LocationService>().To<ElectricalTemplateTypeLinker>();
             Bind<IIoPanelService>().To<IoPanelService>();
+            Bind<Interface.BusinessLayer.Service.IModuleService>().To<ModuleLookupService>();
+            Bind<Interface.BusinessLayer.Service.IInstanceProductService>().To<InstanceProductService>();
             Bind<IIoChannelEditor>().To<IoTypeProjector>();
             Bind<IPanelService>().To<PanelService>();
             Bind<IProjectSettingService>().To<ProjectSettingService>();

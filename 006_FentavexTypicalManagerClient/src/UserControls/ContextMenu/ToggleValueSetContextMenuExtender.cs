@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Fentavex.TypicalManager.Client.Controllers;
 using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer;
@@ -87,7 +88,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
                     // entries than the selection.
                     if (item.InstanceProductGlobalId != null)
                     {
-                        fItems.Add(logic.GetXpoProduct((int)item.InstanceProductGlobalId));
+                        fItems.Add(logic.GetXpoProduct((System.Guid)item.InstanceProductGlobalId));
                     }
                 }
                 return;
@@ -99,7 +100,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
                 {
                     if (item.ModuleGlobalId != null)
                     {
-                        fItems.Add(moduleLogic.GetXpoModule((int)item.ModuleGlobalId));
+                        fItems.Add(moduleLogic.GetXpoModule((System.Guid)item.ModuleGlobalId));
                     }
                 }
             }
@@ -114,21 +115,22 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 
         private bool IsProduct(EngineeringWrapper dto)
         {
-            return dto.GuiPresentationType == GuiPresentationType.CopiedProduct || dto.GuiPresentationType == GuiPresentationType.Product;
+            return dto.GuiPresentationType == GuiPresentationType.ProductProject || dto.GuiPresentationType == GuiPresentationType.Product;
         }
 
         private bool IsModule(object item)
         {
             return item is EngineeringWrapper dto && (dto.GuiPresentationType == GuiPresentationType.Module ||
-                dto.GuiPresentationType == GuiPresentationType.CopiedModule || dto.GuiPresentationType == GuiPresentationType.TemplateModule ||
-                dto.GuiPresentationType == GuiPresentationType.SubModule || dto.GuiPresentationType == GuiPresentationType.CopiedSubModule);
+                dto.GuiPresentationType == GuiPresentationType.ModuleIo || dto.GuiPresentationType == GuiPresentationType.ModuleLogical ||
+                dto.GuiPresentationType == GuiPresentationType.ModuleScada || dto.GuiPresentationType == GuiPresentationType.ModuleElectrical ||
+                dto.GuiPresentationType == GuiPresentationType.ModuleDocument);
         }
 
         private bool IsTemplate(object item)
         {
-            return item is EngineeringWrapper dto && (dto.GuiPresentationType == GuiPresentationType.Folder ||
-                dto.GuiPresentationType == GuiPresentationType.CustomerTemplateModule || dto.GuiPresentationType == GuiPresentationType.TypicalTemplateModule ||
-                dto.GuiPresentationType == GuiPresentationType.CustomerTemplateModuleFolder);
+            return item is EngineeringWrapper dto && (dto.GuiPresentationType == GuiPresentationType.TemplateElectrical ||
+                dto.GuiPresentationType == GuiPresentationType.TemplateLogical || dto.GuiPresentationType == GuiPresentationType.TemplateScada ||
+                dto.GuiPresentationType == GuiPresentationType.TemplateDocument);
         }
 
         private bool CanActivateValueSet(IEnumerable<object> items)
@@ -164,7 +166,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
                     return true;
                 }
                 if (item is IAttributeBase attribute && 
-                    (attribute.ValueSetType == AttributeValueSetType.Valueset || attribute.ValueSetType == AttributeValueSetType.Node))
+                    (attribute.ValueSetType == AttributeValueSetType.Key || attribute.ValueSetType == AttributeValueSetType.Value))
                 {
                     return true;
                 }
@@ -198,7 +200,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
             }
             // The question only names the first selected item. Cancelling returns before any flag
             // is changed.
-            if (FormDialogController.ShowWarningCancelableDialog(CreateValueSetQuestion(fItems.First(), messageKey)) != DialogResult.OK)
+            if (FormDialogController.Instance.ShowWarningCancelableDialog(CreateValueSetQuestion(fItems.First(), messageKey)) != DialogResult.OK)
             {
                 return;
             }
@@ -215,7 +217,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 
             // Commits once, after every module is updated, so a multi-selection is saved as a
             // single commit.
-            ServiceLocator.Get<IUnitOfWorkProvider>().UnitOfWork.CommitAll();
+            ServiceLocator.Get<IDataService>().CommitAll();
         }
 
         private IEnumerable<IModuleBase> GetModuleBasesWithValueSet()
