@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+using Castle.DynamicProxy;
+using DevExpress.Xpo;
+using DevExpress.Xpo.DB;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Client.UserControls.ContextMenu;
+using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;
+using Xunit;
+
+namespace TypicalManager.UnitTesting.Client
+{
+    public class ToggleValueSetContextMenuTests
+    {
+        /// <summary>
+        /// The activate and deactivate entries show for modules with a value set; activate is enabled for a module whose
+        /// value set is off, deactivate for one whose value set is on.
+        /// </summary>
+        [Fact]
+        public void TheEntriesShowForModulesWithAValueSetAndEnableTheOtherState()
+        {
+            using (var uow = new UnitOfWork(XpoDefault.GetDataLayer(MSSqlConnectionProvider.GetConnectionString("(local)", "Tvs" + Guid.NewGuid()), AutoCreateOption.DatabaseAndSchema)))
+            {
+                var valueSet = new ValueSet(uow);
+                var on = new ModuleLogical(uow) { ValueSet = valueSet, HasActiveValueSet = true };
+                var off = new ModuleLogical(uow) { ValueSet = valueSet };
+                var menu = new Entries();
+                IToggleValueSetContextMenuExtender extender = new ToggleValueSetContextMenuExtender(new ProxyGenerator().CreateInterfaceProxyWithoutTarget<IContextMenuHelper>(menu));
+                extender.ExtendUC(null);
+
+                Assert.False(menu.Visible[0](new object[] { new ModuleLogical(uow) }));
+                Assert.True(menu.Visible[0](new object[] { on }));
+                Assert.Equal((false, true), (menu.CanExecute[0](null), menu.CanExecute[1](null)));
+                Assert.True(menu.Visible[1](new object[] { off }));
+                Assert.Equal((true, false), (menu.CanExecute[0](null), menu.CanExecute[1](null)));
+            }
+        }
+
+        /// <summary>
+        /// The menu entries the extender adds: their enable and visibility checks.
+        /// </summary>
+        private sealed class Entries : IInterceptor
+        {
+            public readonly List<Predicate<IEnumerable<object>>> CanExecute = new List<Predicate<IEnumerable<object>>>();
+            public readonly List<Predicate<IEnumerable<object>>> Visible = new List<Predicate<IEnumerable<object>>>();
+
+            public void Intercept(IInvocation invocation)
+            {
+                CanExecute.Add((Predicate<IEnumerable<object>>)invocation.Arguments[3]);
+                Visible.Add((Predicate<IEnumerable<object>>)invocation.Arguments[4]);
+            }
+        }
+    }
+}
