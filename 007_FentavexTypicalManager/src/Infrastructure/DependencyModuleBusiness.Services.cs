@@ -13,6 +13,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
         {
             Bind<IProjectProductService>().To<ProgressService>();
             Bind<IReferenceService>().To<ReferenceService>();
+            Bind<ILicenseService>().To<LicenseService>();
             Bind<ITagCodeFormatService, ITagStructureFormatService>().To<CompanyStandardFormats>();
             Bind<ILocationFormatService<LocationFormatElectrical>, ILocationFormatService<LocationFormatLogical>,
                 ILocationFormatService<LocationFormatScada>>().To<CompanyStandardFormats>();
