@@ -36,7 +36,8 @@ namespace Fentavex.TypicalManager.Common.UI
             Default, PropertiesView,
             READONLY = ReadOnly, Readonly = ReadOnly, List = ListView, Detail = DetailView, MainForm = Main,
             None = NotDefined, PopupView = PopUp, MainView = Main,
-            Details = DetailView, Read = ReadOnly
+            Details = DetailView, Read = ReadOnly,
+            Engineering = EngineeringData
         };
 
         public enum Position

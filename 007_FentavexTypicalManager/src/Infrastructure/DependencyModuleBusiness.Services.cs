@@ -14,6 +14,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IProjectProductService>().To<ProgressService>();
             Bind<IReferenceService>().To<ReferenceService>();
             Bind<ILicenseService>().To<LicenseService>();
+            Bind<IDataLastService>().To<TypicalDocumentQueries>();
             Bind<ITagCodeFormatService, ITagStructureFormatService>().To<CompanyStandardFormats>();
             Bind<ILocationFormatService<LocationFormatElectrical>, ILocationFormatService<LocationFormatLogical>,
                 ILocationFormatService<LocationFormatScada>>().To<CompanyStandardFormats>();

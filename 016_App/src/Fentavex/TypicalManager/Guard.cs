@@ -37,6 +37,7 @@ namespace Fentavex.TypicalManager
 		public static T NotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T RequireArgumentNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T VerifyInput<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static void VerifyInput<T>(this object value, out T result) => result = (T)ArgumentNotNull(value, typeof(T).Name);
 		public static T NullGuard<T>(T value, string name) => ArgumentNotNull(value, name);
 		public static T CheckCast<T>(this object value) => (T)value;
 		public static T CheckCast<T>(this object value, bool allowNull) => Cast<T>(value, allowNull);
@@ -48,6 +49,7 @@ namespace Fentavex.TypicalManager
 		public static T AssureParameterNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T AssertNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T CheckArgumentIsNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T RejectArgumentNull<T>(T value, string name) => ArgumentNotNull(value, name);
 		public static bool IsNotNullNorEmpty(this string value) => !string.IsNullOrEmpty(value);
 		/// <summary>
 		/// Throws ArgumentOutOfRangeException when the value is not one of the allowed ones.
@@ -76,8 +78,12 @@ namespace Fentavex.TypicalManager
 		public static bool NotNullNotEmpty(this string value) => !string.IsNullOrEmpty(value);
 		public static bool NotIsNullOrEmpty(this object value) => !string.IsNullOrEmpty(Convert.ToString(value));
 		public static string ToStr(this object value) => Convert.ToString(value);
+		public static string ToStringEmpty(this object value) => ToStr(value);
+		public static string To_String_EmptyIfNull(this object value) => ToStr(value);
 		public static bool EqualsAny(this string value, params string[] others) => others.Contains(value);
+		public static bool EqualIgnoreCase(this string value, string other) => Utils.Extensions.Extensions.EqualsIgnoreCase(value, other);
 		public static IEnumerable<T> EmptyIfNull<T>(this IEnumerable<T> items) => items ?? Enumerable.Empty<T>();
+		public static string EmptyIfNull(this string value) => value ?? string.Empty;
 		public static string FormattedDisplayName(this Type type) => type.Name;
 		public static string GuardedToString(this object value) => ToStr(value);
 		public static bool IsSet(this string value) => !string.IsNullOrEmpty(value);
@@ -95,9 +101,12 @@ namespace Fentavex.TypicalManager
 		}
 		public static bool IsBoolean(this string value) => bool.TryParse(value, out _);
 		public static string AsString(this object value) => ToStr(value);
+		public static string With(this string format, params object[] args) => string.Format(format, args);
 		public static string StripHtmlTags(this string value) => value == null ? null : Regex.Replace(value, "<[^>]*>", string.Empty);
 		public static T ValidateArgument<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static bool IsSpecified(this string value) => !string.IsNullOrEmpty(value);
+		public static string Format(this string format, params object[] args) => string.Format(format, args);
+		public static bool EqualsCaseInsensitive(this string value, string other) => string.Equals(value, other, StringComparison.OrdinalIgnoreCase);
 		/// <summary>
 		/// The fluent form: That(value).Named(name).IsNotNull().
 		/// </summary>
