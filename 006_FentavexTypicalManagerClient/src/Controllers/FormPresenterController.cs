@@ -373,13 +373,13 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             if (!SavedChangeIsHandled(validate)) return false;
 
-            if (executor.RequiresCompanyStandardData && !BusinessServices.CompanyStandard.HasActiveCompanyStandard)
+            if (executor.RequiresCompanyStandardData && !BusinessServices.CompanyStandard.HasActiveCompany)
             {
                 FormDialog.ShowWarningDialog(Resources.TmClientApplication_GetString("Error_No_Active_CompanyStandard"));
                 return false;
             }
 
-            if (executor.RequiresLanguageData && !BusinessServices.Language.IsValidLanguage(executor.ApplicationLevel))
+            if (executor.RequiresLanguageData && !BusinessServices.Language.IsLanguageAvailable(executor.ApplicationLevel))
             {
                 FormDialog.ShowWarningDialog(Resources.TmClientApplication_GetString("Error_No_Selected_Language"));
                 return false;
@@ -446,8 +446,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private void SetFormTitle()
         {
             var applicationName = ServiceLocator.Resolve<IAssemblyHandlerController>();
-            var companyStandardName = BusinessServices.CompanyStandard.HasActiveCompanyStandard
-                ? BusinessServices.CompanyStandard.ActiveCompanyStandard.Name
+            var companyStandardName = BusinessServices.CompanyStandard.HasActiveCompany
+                ? BusinessServices.CompanyStandard.ActiveCompany.Name
                 : Resources.TmClientApplication_GetString("Error_No_Active_CompanyStandard");
 
             // Example: "<app name> <version> - <standard label>: <standard>", followed by " -
@@ -781,7 +781,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     return false;
                 }
 
-                FormDialogController.ShowWarningDialog(Resources.TmClientApplication_GetString("Error_Concurrency_Error"));
+                FormDialog.ShowWarningDialog(Resources.TmClientApplication_GetString("Error_Concurrency_Error"));
 
                 ClientController.FormController.ReloadActiveData(true);
             }

@@ -68,7 +68,6 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using CustomColumnDisplayTextEventArgs = DevExpress.XtraTreeList.CustomColumnDisplayTextEventArgs;
     using CustomDisplayTextEventArgs = DevExpress.XtraEditors.Controls.CustomDisplayTextEventArgs;
     using RowClickEventArgs = DevExpress.XtraTreeList.RowClickEventArgs;
-    using FentavexComboBoxItem = Fentavex.TypicalManager.Common.UI.Components.ComboBox.FentavexComboBoxItem;
     using FentavexOid = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.FentavexOid;
 
     #endregion

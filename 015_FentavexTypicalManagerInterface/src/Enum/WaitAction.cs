@@ -67,6 +67,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         CopyingToProject = Copying,
         ExportCogineerFile = Exporting,
         ShowForm = Pleasewait,
+        ChangingScreens = Pleasewait,
         Data = Loading
     }
 }
