@@ -55,5 +55,16 @@ namespace Fentavex.TypicalManager.Client.Business
             var bytes = store.FindSetting(name, null, null, form)?.Settings;
             return bytes == null ? null : JsonConvert.DeserializeObject<FormLayoutSettings>(Encoding.UTF8.GetString(bytes));
         }
+
+        public static FormLayoutSettings GetLayoutSetting(this IUserSettingsStore store, string name, string form) => store.GetSetting(name, form);
+
+        public static void SetLayoutSetting(this IUserSettingsStore store, string name, string form, FormLayoutSettings layout)
+            => store.SaveBlobScoped(name, Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(layout)), null, form);
+
+        public static void SetLayoutSetting(this IUserSettingsStore store, string name, byte[] layout, string control)
+            => store.SaveBlobScoped(name, layout, control, null);
+
+        public static IEnumerable<UserSetting> GetUserSettings(this IUserSettingsStore store, string name, Session session, string control, string form)
+            => store.FindSettings(name, session, control, form);
     }
 }
