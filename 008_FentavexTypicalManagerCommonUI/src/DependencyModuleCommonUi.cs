@@ -3,12 +3,13 @@ using Ninject.Modules;
 namespace Fentavex.TypicalManager.Common.UI
 {
     /// <summary>
-    /// The shared UI's services; none of its helpers is built yet, so it binds nothing so far.
+    /// The shared UI's services.
     /// </summary>
     public class DependencyModuleCommonUi : NinjectModule
     {
         public override void Load()
         {
+            Bind<Interfaces.Helpers.IButtonExtenderHelper>().To<Helpers.ButtonExtenderHelper>();
         }
     }
 }

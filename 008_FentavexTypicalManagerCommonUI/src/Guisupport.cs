@@ -31,6 +31,7 @@ namespace Fentavex.TypicalManager.Common.UI
             NoView, ParentForm, ProjectTree, PropertyManager, Quentis, SmallWindow, TypicalConfigurationViewElectrical, Update,
             ValueSet, View, Zero, Data,
             GeneralEditable, GeneralSelection,
+            GeneralTabGridView, Occasional,
             // The electrical location screen's names.
             MultiView, Add, ElectricalLocationView, ElectricalLocationParametersView,
             Default, PropertiesView,

@@ -14,6 +14,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using static Fentavex.TypicalManager.Common.UI.GuiSupport;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
     using Fentavex.TypicalManager.Utils.Exceptions;
+    using ApplicationResources = Fentavex.TypicalManager.Client.Properties.Resources;
 
     /// <summary>
     /// Shows the project's documents in a grid and keeps track of which document is open in the

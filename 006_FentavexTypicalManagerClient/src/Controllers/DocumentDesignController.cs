@@ -113,7 +113,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private bool IsDocumentDirectoryCorrect()
         {
-            if (Directory.Exists(BusinessServices.CompanyStandard.Current.DocumentDirectory))
+            if (Directory.Exists(BusinessServices.CompanyStandard.ActiveCompany.DocumentDirectory))
             {
                 return true;
             }
@@ -997,13 +997,13 @@ namespace Fentavex.TypicalManager.Client.Controllers
             string directory = Path.GetDirectoryName(path);
             fDocumentDesignForm.DocumentSaveDirectory = directory;
             // This setting key must match the one read in GetDocumentOutputPath exactly.
-            BusinessServices.UserSetting.CreateSettingValueUser("SelectedDocumentOutputhPath", directory);
+            BusinessServices.UserSetting.SetUserSetting("SelectedDocumentOutputhPath", directory);
             DoSaveAll();
         }
 
         private string GetDocumentOutputPath()
         {
-            return BusinessServices.UserSetting.GetSettingValueUser("SelectedDocumentOutputhPath");
+            return BusinessServices.UserSetting.GetUserSetting("SelectedDocumentOutputhPath");
         }
 
         private ExportFileTypes GetExportFileType(string fileName)

@@ -260,6 +260,18 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Gridheader_Description => T();
 
+		internal static string Gridheader_DocumentName => T();
+
+		internal static string Gridheader_UserName => T();
+
+		internal static string Gridheader_DateModified => T();
+
+		internal static string Warning_NoDocumentsSelectedToFilter => T();
+
+		internal static string Error_CannotFilterMultipleDocuments => T();
+
+		internal static string Error_CannotDesignMultipleDocuments => T();
+
 		internal static string Gridheader_Document => T();
 
 		internal static string Gridheader_DocumentLocation => T();

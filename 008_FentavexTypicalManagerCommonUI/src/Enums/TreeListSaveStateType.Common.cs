@@ -10,6 +10,7 @@ namespace Fentavex.TypicalManager.Common.UI.Enums
 		ByData,
 		ExtendExpandedState,
 		Reload,
-		NodeProperties = ByData
+		NodeProperties = ByData,
+		ExpandedNodesOnly = ByData
 	}
 }

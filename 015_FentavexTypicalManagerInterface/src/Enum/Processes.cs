@@ -23,5 +23,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         ExecuteProjectConfigurationCalculationMain = CalculateProjectView,
         // The I/O panel's import.
         InOutConfiguration = ImportExport,
+        // The document designer's saving of the document to a file.
+        SettingSaving = WaitForDesignerOff,
     }
 }

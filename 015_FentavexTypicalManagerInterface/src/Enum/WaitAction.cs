@@ -67,6 +67,9 @@ namespace Fentavex.TypicalManager.Interface.Enum
         CopyingToProject = Copying,
         ExportCogineerFile = Exporting,
         ShowForm = Pleasewait,
-        Data = Loading
+        Data = Loading,
+        InitializingData = Initialize,
+        ExportDocument = Exporting,
+        RefreshFields = Updating
     }
 }

@@ -6,6 +6,8 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
     public enum InsertPosition
     {
         Below = 0,
-        AsChild = 1
+        AsChild = 1,
+        // The name the document designer uses.
+        After = Below
     }
 }

@@ -18,5 +18,6 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Service.Enum
         Idle = None,
         Generating = Generate,
         CalculatingClient = CalculateConfiguration,
+        SavingLayout = Report,
     }
 }
