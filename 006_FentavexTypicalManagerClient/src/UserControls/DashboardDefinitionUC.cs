@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.UserControls.Base;
-using Fentavex.TypicalManager.Common.UI.Events;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;
 using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
@@ -15,9 +14,9 @@ namespace Fentavex.TypicalManager.Client.UserControls
     /// </summary>
     public class DashboardDefinitionUC : BaseGridUC
     {
-        public event Select<Dashboard> OnEdit;
+        public event Common.UI.Events.Select<Dashboard> OnEdit;
 
-        public event Select<Dashboard> OnExport;
+        public event Common.UI.Events.Select<Dashboard> OnExport;
 
         public event Action OnImportDashboard;
 
