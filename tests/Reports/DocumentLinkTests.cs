@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using AppBootstrap;
 using DevExpress.Xpo;
 using DevExpress.XtraRichEdit;
 using Fentavex.TypicalManager;
@@ -103,7 +102,9 @@ namespace TypicalManager.UnitTesting.Reports
                 Assert.Equal(ServiceLocator.Resolve<IBookmarkService>().GetBookmarkName(level), bookmark.Name);
                 Assert.Contains("Pump typical", editor.Document.GetText(bookmark.Range));
 
-                ((Fentavex.TypicalManager.DevExpressComponent.Service.DocumentLocationService)links).ExportDocument(editor, ExportFormats.ExportFileTypes.Word2007, exported, null);
+                links.ExportDocument(editor, global::App.WordTemplate.ExportFileTypes.docx, exported, null);
+                links.ExportDocument(editor, global::App.WordTemplate.ExportFileTypes.txt, exported + ".txt", null);
+                Assert.Contains("Pump typical", File.ReadAllText(exported + ".txt"));
                 using (var reread = new RichEditDocumentServer())
                 {
                     reread.LoadDocument(exported, DocumentFormat.OpenXml);
