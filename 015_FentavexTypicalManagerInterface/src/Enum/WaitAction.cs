@@ -68,6 +68,9 @@ namespace Fentavex.TypicalManager.Interface.Enum
         ExportCogineerFile = Exporting,
         ShowForm = Pleasewait,
         ChangingScreens = Pleasewait,
-        Data = Loading
+        Data = Loading,
+        InitializingData = Initialize,
+        ExportDocument = Exporting,
+        RefreshFields = Updating
     }
 }
