@@ -13,6 +13,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
         {
             Bind<IProjectProductService>().To<ProgressService>();
             Bind<IReferenceService>().To<ReferenceService>();
+            Bind<ILicenseService>().To<LicenseService>();
             Bind<IDataLastService>().To<TypicalDocumentQueries>();
             Bind<ITagCodeFormatService, ITagStructureFormatService>().To<CompanyStandardFormats>();
             Bind<ILocationFormatService<LocationFormatElectrical>, ILocationFormatService<LocationFormatLogical>,
@@ -20,6 +21,8 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<FormatService>().To<ElectricalTemplateLinker>();
             Bind<LocationService>().To<ElectricalTemplateTypeLinker>();
             Bind<IIoPanelService>().To<IoPanelService>();
+            Bind<Interface.BusinessLayer.Service.IModuleService>().To<ModuleLookupService>();
+            Bind<Interface.BusinessLayer.Service.IInstanceProductService>().To<InstanceProductService>();
             Bind<IIoChannelEditor>().To<IoTypeProjector>();
             Bind<IPanelService>().To<PanelService>();
             Bind<IProjectSettingService>().To<ProjectSettingService>();
@@ -53,6 +56,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IProductInterfaceService>().To<SelectionProductService>();
             Bind<ISessionDataAccess>().To<NonLockingDerivedPolicy>();
             Bind<ITypicalElectricalService>().To<TypicalSelectionSyncService>();
+            Bind<ITypicalElectricalRepository>().To<TypicalElectricalRepository>();
 
             // Product configuration
             Bind<ILibraryProductService>().To<SelectionCacheProvider>();

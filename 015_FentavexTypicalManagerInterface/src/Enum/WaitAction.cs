@@ -67,6 +67,10 @@ namespace Fentavex.TypicalManager.Interface.Enum
         CopyingToProject = Copying,
         ExportCogineerFile = Exporting,
         ShowForm = Pleasewait,
-        Data = Loading
+        ChangingScreens = Pleasewait,
+        Data = Loading,
+        InitializingData = Initialize,
+        ExportDocument = Exporting,
+        RefreshFields = Updating
     }
 }
