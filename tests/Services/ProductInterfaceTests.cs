@@ -37,33 +37,14 @@ namespace TypicalManager.UnitTesting.Services
 
                 Assert.Single(onPump.SelectionProductInterfaceAttributes);
                 Assert.Equal(new[] { pump, pipe }, service.GetProducts(flange));
+                // Pasting a copied source (the source column's copy and paste) finds the copied interface again.
+                Assert.Same(onPump, onPipe.FindSourceSelectionProductInterface(onPump.UniqueName()));
+                Assert.Null(onPipe.FindSourceSelectionProductInterface("PUMP | Valve | "));
                 service.LinkSelection(onPipe, onPump);
                 Assert.Same(flange, service.GetBaseProductInterface(onPipe));
                 Assert.False(service.CanLinkSelection(onPump, onPipe, out var circle));
                 Assert.NotNull(circle);
                 Assert.False(service.CanLinkSelection(onPump, service.CreateSelectionInterface(new ProductInterface(uow)), out _));
-            }
-        }
-
-        /// <summary>
-        /// Pasting a copied source (the source column's copy and paste): the copied name finds its interface again.
-        /// </summary>
-        [Fact]
-        public void APastedSourceNameFindsTheCopiedInterfaceAndAnUnknownNameNone()
-        {
-            using (var uow = Open(out var service))
-            {
-                var flange = new ProductInterface(uow) { Name = "Flange" };
-                var pump = new Product(uow) { Id = "PUMP" };
-                var pipe = new Product(uow) { Id = "PIPE" };
-                var onPump = (SelectionProductInterface)service.CreateSelectionInterface(flange);
-                var onPipe = (SelectionProductInterface)service.CreateSelectionInterface(flange);
-                pump.SelectionProductInterfaces.Add(onPump);
-                pipe.SelectionProductInterfaces.Add(onPipe);
-                uow.CommitChanges();
-
-                Assert.Same(onPump, onPipe.FindSourceSelectionProductInterface(onPump.UniqueName()));
-                Assert.Null(onPipe.FindSourceSelectionProductInterface("PUMP | Valve | "));
             }
         }
 
