@@ -20,6 +20,7 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Translator = Fentavex.TypicalManager.Client.Properties.Resources;
+using TabPage = Fentavex.TypicalManager.Client.UserControls.TabViewUC.TabPage;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
