@@ -26,6 +26,9 @@ namespace Fentavex.TypicalManager.BusinessLayer
             // Import and Excel
             Bind<IImportService>().To<ImportService>();
 
+            // Usage events
+            Bind<IAnalyticsManager>().To<AnalyticsManager>().InSingletonScope();
+
             LoadDataChain();
             LoadServices();
         }
