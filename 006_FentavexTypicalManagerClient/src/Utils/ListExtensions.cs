@@ -33,6 +33,11 @@ namespace Fentavex.TypicalManager.Client.Utils
         public static void AddIfNotExists<T>(this List<T> list, T item) => AddIfUnique(list, item);
 
         /// <summary>
+        /// The items in their sequence order, the order lists show when the user has chosen none.
+        /// </summary>
+        public static IEnumerable<T> SortByDefaultSorting<T>(this IEnumerable<T> items) where T : ISequenceNumber => items.OrderBy(item => item.SequenceNumber);
+
+        /// <summary>
         /// The items of the given type, in their order, as a list of their own.
         /// </summary>
         public static List<T> OfTypeRealizing<T>(this System.Collections.IEnumerable items) => items.OfType<T>().ToList();
@@ -41,6 +46,13 @@ namespace Fentavex.TypicalManager.Client.Utils
         /// The items that are linked objects, in their order.
         /// </summary>
         public static List<ILinked> ToLinked<T>(this IEnumerable<T> items) => items.OfType<ILinked>().ToList();
+
+        /// <summary>
+        /// Every combination that takes one item of each group, in group order; the first group varies slowest.
+        /// </summary>
+        public static List<List<T>> GetCombinations<T>(this List<List<T>> groups) =>
+            groups.Aggregate(new List<List<T>> { new List<T>() },
+                (combinations, group) => combinations.SelectMany(c => group.Select(item => new List<T>(c) { item })).ToList());
 
         /// <summary>
         /// The entities as a list of a controller's entity type.

@@ -21,7 +21,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IUserSettingsStore>().To<UserSettingsService>();
             Bind<IUserProfileRepository>().To<AdministratorRoleProvider>();
             Bind<IUserProfileService>().To<AdministratorRoleProvider>();
-            Bind<IPluginModuleSettingsProvider>().To<ModulePermissionProvider>();
+            Bind<IPluginModuleSettingsProvider, IPluginModuleSettingService>().To<ModulePermissionProvider>();
             Bind<ITypicalVariableResolver>().To<TypicalSelectionState>();
 
             // Team work

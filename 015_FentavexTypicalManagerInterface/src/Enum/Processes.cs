@@ -20,9 +20,13 @@ namespace Fentavex.TypicalManager.Interface.Enum
         PrintDashBoard = PrintDashboard,
         GenerateOutPut = GenerateOutput,
         GenerateElectricalLocations = GenerateOutput,
+        ScadaGeneration = GenerateOutput,
         ExecuteProjectConfigurationCalculationMain = CalculateProjectView,
         // The I/O panel's import.
         InOutConfiguration = ImportExport,
+        // The import/export screens' check of the project view's status.
+        View = ImportExport,
+        ImportExportProcess = ImportExport,
         // The document designer's saving of the document to a file.
         SettingSaving = WaitForDesignerOff,
     }

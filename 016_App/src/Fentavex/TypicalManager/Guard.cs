@@ -37,17 +37,24 @@ namespace Fentavex.TypicalManager
 		public static T NotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T RequireArgumentNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T VerifyInput<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static void VerifyInput<T>(this object value, out T result) => result = (T)ArgumentNotNull(value, typeof(T).Name);
+		public static T NullGuard<T>(T value, string name) => ArgumentNotNull(value, name);
 		public static T CheckCast<T>(this object value) => (T)value;
 		public static T CheckCast<T>(this object value, bool allowNull) => Cast<T>(value, allowNull);
 		public static bool Cast<T>(this object value, out T result) { result = value is T t ? t : default; return value is T; }
 		/// <summary>
 		/// A value that is not a T gives default when allowNull, else throws InvalidCastException.
 		/// </summary>
+		public static T SafeCast<T>(this object value, bool allowNull) => Cast<T>(value, allowNull);
 		public static T Cast<T>(this object value, bool allowNull) => value is T t ? t : allowNull ? default : throw new InvalidCastException(typeof(T).Name + " expected");
 		public static T AssureParameterNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T AssertNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T CheckArgumentIsNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T RejectArgumentNull<T>(T value, string name) => ArgumentNotNull(value, name);
+		public static T EnsureNotNullAndIs<T>(this object value, string name) => (T)ArgumentNotNull(value, name);
 		public static bool IsNotNullNorEmpty(this string value) => !string.IsNullOrEmpty(value);
+		public static bool IsNotNull(string value) => !string.IsNullOrEmpty(value);
+		public static bool IsEmptyOrWhiteSpace(this string value) => string.IsNullOrWhiteSpace(value);
 		/// <summary>
 		/// Throws ArgumentOutOfRangeException when the value is not one of the allowed ones.
 		/// </summary>
@@ -60,6 +67,7 @@ namespace Fentavex.TypicalManager
 		public static T IsNotNull<T>(this object value) => (T)ArgumentNotNull(value, typeof(T).Name);
 		public static T AssertConstructorParameter<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T ThrowIfArgumentNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T NullCheck<T>(this T value, string name) => ArgumentNotNull(value, name);
 
 		/// <summary>
 		/// Also requires the value to be of the given type.
@@ -75,8 +83,12 @@ namespace Fentavex.TypicalManager
 		public static bool NotNullNotEmpty(this string value) => !string.IsNullOrEmpty(value);
 		public static bool NotIsNullOrEmpty(this object value) => !string.IsNullOrEmpty(Convert.ToString(value));
 		public static string ToStr(this object value) => Convert.ToString(value);
+		public static string ToStringEmpty(this object value) => ToStr(value);
+		public static string To_String_EmptyIfNull(this object value) => ToStr(value);
 		public static bool EqualsAny(this string value, params string[] others) => others.Contains(value);
+		public static bool EqualIgnoreCase(this string value, string other) => Utils.Extensions.Extensions.EqualsIgnoreCase(value, other);
 		public static IEnumerable<T> EmptyIfNull<T>(this IEnumerable<T> items) => items ?? Enumerable.Empty<T>();
+		public static string EmptyIfNull(this string value) => value ?? string.Empty;
 		public static string FormattedDisplayName(this Type type) => type.Name;
 		public static string GuardedToString(this object value) => ToStr(value);
 		public static bool IsSet(this string value) => !string.IsNullOrEmpty(value);
@@ -85,6 +97,7 @@ namespace Fentavex.TypicalManager
 		public static bool IsFilled(this string value) => !string.IsNullOrEmpty(value);
 		public static bool IsEqualTo(this string value, string other) => string.Equals(value, other);
 		public static bool EqualsToIgnoreCase(this string value, string other) => string.Equals(value, other, StringComparison.CurrentCultureIgnoreCase);
+		public static bool EqualsIgnoreCase(this string value, string other) => EqualsToIgnoreCase(value, other);
 		public static bool IsStringValid(this string value) => !string.IsNullOrEmpty(value);
 		public static bool IsStringInvalid(this string value) => string.IsNullOrEmpty(value);
 		public static void Foreach<T>(this IEnumerable<T> items, Action<T> action)
@@ -94,9 +107,12 @@ namespace Fentavex.TypicalManager
 		}
 		public static bool IsBoolean(this string value) => bool.TryParse(value, out _);
 		public static string AsString(this object value) => ToStr(value);
+		public static string With(this string format, params object[] args) => string.Format(format, args);
 		public static string StripHtmlTags(this string value) => value == null ? null : Regex.Replace(value, "<[^>]*>", string.Empty);
 		public static T ValidateArgument<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static bool IsSpecified(this string value) => !string.IsNullOrEmpty(value);
+		public static string Format(this string format, params object[] args) => string.Format(format, args);
+		public static bool EqualsCaseInsensitive(this string value, string other) => string.Equals(value, other, StringComparison.OrdinalIgnoreCase);
 		/// <summary>
 		/// The fluent form: That(value).Named(name).IsNotNull().
 		/// </summary>

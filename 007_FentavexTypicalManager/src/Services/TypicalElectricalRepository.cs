@@ -1,0 +1,34 @@
+using System.Linq;
+using DevExpress.Xpo;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+
+namespace Fentavex.TypicalManager.Services
+{
+    /// <summary>
+    /// A typical counts when it belongs to the active company standard, its drawing tool's module is one the user holds
+    /// (a typical without a drawing tool always counts), and, where asked, it is enabled or a template.
+    /// </summary>
+    internal class TypicalElectricalRepository : TypicalServiceBase, ITypicalElectricalRepository
+    {
+        public XPCollection<TypicalElectrical> GetByUserRight(bool onlyEnabled) => Get(onlyEnabled, false);
+
+        public XPCollection<TypicalElectrical> GetOnlyTemplatesByUserRight(bool onlyEnabled) => Get(onlyEnabled, true);
+
+        public XPCollection<TemplateTypeElectrical> GetTemplateTypeElectrical()
+        {
+            var company = (CompanyStandard)sessionHolder.TypicalService.ActiveCompany;
+            return new XPCollection<TemplateTypeElectrical>(company.Session, company.TemplateTypes.OfType<TemplateTypeElectrical>().ToList());
+        }
+
+        private XPCollection<TypicalElectrical> Get(bool onlyEnabled, bool onlyTemplates)
+        {
+            var company = (CompanyStandard)sessionHolder.TypicalService.ActiveCompany;
+            var user = sessionHolder.Reports;
+            var typicals = company.TypicalBases.OfType<TypicalElectrical>()
+                .Where(typical => (!onlyEnabled || typical.Enabled)
+                    && (!onlyTemplates || typical.IsTemplate)
+                    && (typical.PluginModuleSetting == null || user.HasModulePermission(typical.PluginModuleSetting.ModulePermission)));
+            return new XPCollection<TypicalElectrical>(company.Session, typicals.ToList());
+        }
+    }
+}
