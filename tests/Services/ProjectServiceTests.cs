@@ -25,13 +25,7 @@ namespace TypicalManager.UnitTesting.Services
 
         public ProjectServiceTests()
         {
-            DependencyContainer.Instance.SetupDependencies(false, true);
-            DependencyContainer.Instance.LoadSingleModule(new DependencyModuleDataLaterXpo());
-            DependencyContainer.Instance.LoadSingleModule(new DependencyModuleBusiness());
-            var connector = ServiceLocator.Resolve<IXpoConnectorService>();
-            connector.SetConnectionString(MSSqlConnectionProvider.GetConnectionString("(local)", "P4p" + Guid.NewGuid()));
-            ServiceLocator.Resolve<IDataLayerSession>().UpdateSchema(AutoCreateOption.DatabaseAndSchema);
-            fData = ServiceLocator.Resolve<IDataService>();
+            fData = ServiceStore.Open();
             fProjects = ServiceLocator.Resolve<IProjectService>();
         }
 

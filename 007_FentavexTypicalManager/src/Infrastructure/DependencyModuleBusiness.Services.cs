@@ -44,6 +44,12 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<TemplateDocumentTypeLookup>();
             Bind<IModuleIoProvider>().To<ProgressReportingService>();
             Bind<ITemplateProvider>().To<TypicalProgressService>();
+            Bind<IModuleProvider<IModuleDocument>>().To<ModuleDocumentRepository>();
+            Bind<IModuleProvider<IModuleElectrical>, IModuleElectricalFactory>().To<ModuleElectricalRepository>();
+            Bind<IModuleProvider<IModuleIo>>().To<ModuleIoRepository>();
+            Bind<IModuleProvider<IModuleLogical>>().To<ModuleLogicalRepository>();
+            Bind<IModuleProvider<IModuleScada>>().To<ModuleScadaRepository>();
+            Bind<IModuleProvider<IProduct>>().To<ProductRepository>();
             Bind<ITemplateTypeManager<ITemplateTypeElectrical>>().To<ElectricalTemplateTypeLinker>();
             Bind<ITemplateTypeManager<ITemplateTypeLogical>>().To<LogicalTemplateTypeLinker>();
             Bind<ITemplateTypeManager<ITemplateTypeScada>>().To<ScadaTemplateTypeLinker>();

@@ -1,0 +1,29 @@
+using System;
+using DevExpress.Xpo.DB;
+using Fentavex.TypicalManager;
+using Fentavex.TypicalManager.BusinessLayer;
+using Fentavex.TypicalManager.DataLayerXpo;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Interface.DataLayerXpo;
+using Fentavex.TypicalManager.Services;
+using Fentavex.TypicalManager.Utils.IoC;
+
+namespace TypicalManager.UnitTesting.Services
+{
+    /// <summary>
+    /// The business services as the kernel binds them, over the data service on a new XPO stand-in store.
+    /// </summary>
+    internal static class ServiceStore
+    {
+        public static IDataService Open()
+        {
+            DependencyContainer.Instance.SetupDependencies(false, true);
+            DependencyContainer.Instance.LoadSingleModule(new DependencyModuleDataLaterXpo());
+            DependencyContainer.Instance.LoadSingleModule(new DependencyModuleBusiness());
+            var connector = ServiceLocator.Resolve<IXpoConnectorService>();
+            connector.SetConnectionString(MSSqlConnectionProvider.GetConnectionString("(local)", "P4p" + Guid.NewGuid()));
+            ServiceLocator.Resolve<IDataLayerSession>().UpdateSchema(AutoCreateOption.DatabaseAndSchema);
+            return ServiceLocator.Resolve<IDataService>();
+        }
+    }
+}
