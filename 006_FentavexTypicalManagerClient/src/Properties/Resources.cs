@@ -33,6 +33,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Translate(this string name) => GetString(name);
 
+		internal static string Translate(string name, params object[] args) => GetString(name, args);
+
 		internal static string GetLanguageString(this string name) => GetString(name);
 
 		internal static string Value(string name) => GetString(name);
@@ -269,6 +271,18 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Gridheader_Description => T();
 
+		internal static string Gridheader_DocumentName => T();
+
+		internal static string Gridheader_UserName => T();
+
+		internal static string Gridheader_DateModified => T();
+
+		internal static string Warning_NoDocumentsSelectedToFilter => T();
+
+		internal static string Error_CannotFilterMultipleDocuments => T();
+
+		internal static string Error_CannotDesignMultipleDocuments => T();
+
 		internal static string Gridheader_Document => T();
 
 		internal static string Gridheader_DocumentLocation => T();
@@ -472,6 +486,7 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string Info_NoUserPermissionText => T();
 
 		internal static string Info_RefreshedAt(object time) => GetString(nameof(Info_RefreshedAt), time);
+		internal static string Info_Imported_ElectricalTypicals(object count) => GetString(nameof(Info_Imported_ElectricalTypicals), count);
 
 		internal static string InterfaceOrInterfaces => T();
 

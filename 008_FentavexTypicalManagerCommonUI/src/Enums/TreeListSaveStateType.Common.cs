@@ -11,6 +11,7 @@ namespace Fentavex.TypicalManager.Common.UI.Enums
 		ExtendExpandedState,
 		Reload,
 		NodeProperties = ByData,
-		SelectedNodes = ByNode
+		SelectedNodes = ByNode,
+		ExpandedNodesOnly = ByData
 	}
 }
