@@ -32,6 +32,7 @@ namespace Fentavex.TypicalManager.Common.UI
             ValueSet, View, Zero, Data,
             GeneralEditable, GeneralSelection, ProjectPopup,
             LAU3P,
+            GeneralTabGridView, Occasional,
             // The electrical location screen's names.
             MultiView, Add, ElectricalLocationView, ElectricalLocationParametersView,
             Default, PropertiesView,

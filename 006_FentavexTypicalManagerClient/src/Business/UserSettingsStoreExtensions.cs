@@ -38,6 +38,12 @@ namespace Fentavex.TypicalManager.Client.Business
         public static IEnumerable<UserSetting> GetUserSetting(this IUserSettingsStore store, string name, Session session, string control, string form)
             => store.FindSettings(name, session, control, form);
 
+        public static IEnumerable<UserSetting> GetByKey(this IUserSettingsStore store, string name, Session session, string control, string form)
+            => store.FindSettings(name, session, control, form);
+
+        public static void SaveSetting<T>(this IUserSettingsStore store, string name, T value, string control, string form)
+            => store.SetSettingValue(name, value, control, form);
+
         public static void UpdateUserSetting(this IUserSettingsStore store, string name, byte[] layout, string control, string form)
             => store.SaveBlobScoped(name, layout, control, form);
 
@@ -55,5 +61,16 @@ namespace Fentavex.TypicalManager.Client.Business
             var bytes = store.FindSetting(name, null, null, form)?.Settings;
             return bytes == null ? null : JsonConvert.DeserializeObject<FormLayoutSettings>(Encoding.UTF8.GetString(bytes));
         }
+
+        public static FormLayoutSettings GetLayoutSetting(this IUserSettingsStore store, string name, string form) => store.GetSetting(name, form);
+
+        public static void SetLayoutSetting(this IUserSettingsStore store, string name, string form, FormLayoutSettings layout)
+            => store.SaveBlobScoped(name, Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(layout)), null, form);
+
+        public static void SetLayoutSetting(this IUserSettingsStore store, string name, byte[] layout, string control)
+            => store.SaveBlobScoped(name, layout, control, null);
+
+        public static IEnumerable<UserSetting> GetUserSettings(this IUserSettingsStore store, string name, Session session, string control, string form)
+            => store.FindSettings(name, session, control, form);
     }
 }
