@@ -70,6 +70,8 @@ namespace Fentavex.TypicalManager.Client.Business
             return ServiceLocator.Resolve<T>();
         }
 
+        protected static string Translate(string name, params object[] args) => Properties.Resources.GetString(name, args);
+
         protected static T GetInstance<T>()
         {
             return ServiceLocator.GetInstance<T>();

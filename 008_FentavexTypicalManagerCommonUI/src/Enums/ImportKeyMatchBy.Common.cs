@@ -10,6 +10,9 @@ namespace Fentavex.TypicalManager.Common.UI.Enums
 		TagId,
 		StructureId,
 		RefId,
-		ExternalRefId
+		ExternalRefId,
+
+		// Matching by Tag Id and Structure Id together is the multiple-key match.
+		ByTagIdAndStructureId = Multiple
 	}
 }
