@@ -22,5 +22,19 @@ namespace TypicalManager.UnitTesting.Client
             Assert.Equal(10, helper.CreateCountValueTypeDataSource(AttributeCountMainType.IOHardwareStructure).Count);
             Assert.Equal(7, helper.CreateCountValueTypeDataSource(AttributeCountMainType.IOPosition).Count);
         }
+
+        [Fact]
+        public void AStoredStationProductTakeOverIsReadBackAsItsEntryOfTheIoValueList()
+        {
+            Fentavex.TypicalManager.Client.Interfaces.IAttributeDefinitionDataSourceHelper helper =
+                new AttributeDefinitionDataSourceHelper(new System.Lazy<Fentavex.TypicalManager.IAttributeService>(() => null));
+            Fentavex.TypicalManager.Client.Interfaces.IAttributeDefinitionTypeDtoHelper dtoHelper = new AttributeDefinitionTypeDtoHelper();
+            using (var uow = new DevExpress.Xpo.UnitOfWork(DevExpress.Xpo.XpoDefault.GetDataLayer(DevExpress.Xpo.DB.MSSqlConnectionProvider.GetConnectionString("(local)", "P9" + System.Guid.NewGuid()), DevExpress.Xpo.DB.AutoCreateOption.DatabaseAndSchema)))
+            {
+                var subtype = dtoHelper.GetAttributeTypeDto(new Fentavex.TypicalManager.BusinessLayer.BusinessObjects.AttributeTakeOverStationProduct(uow)).SubtypeDto;
+                var entry = helper.CreateTakeOverValueEnumDataSource(subtype.TakeOverType).Single(x => x.Key == (int)subtype.TakeOverValue);
+                Assert.Equal(subtype.TakeOverValue, dtoHelper.GetTakeOverEnum(subtype.TakeOverType, entry.Key));
+            }
+        }
     }
 }

@@ -110,6 +110,10 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Caption_ActivateValueSet => T();
 		internal static string Caption_EditCountFilterString => T();
+		internal static string Caption_AttributeDefinitionSubtype => T();
+		internal static string Caption_AttributeDefinitionValue => T();
+		internal static string Caption_ChannelNr => T();
+		internal static string Caption_Attribute => T();
 		internal static string Caption_SelectArticle => T();
 		internal static string Remove_AttributeExpression => T();
 		internal static string WarningAttributeInUseInExpressionOfOtherAttributes => T();

@@ -18,12 +18,13 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Utils.Enums;
 using Fentavex.TypicalManager.Utils.Exceptions;
 using EnumListEntry = Fentavex.TypicalManager.Client.Interfaces.EnumType;
+using StringConstants = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 {
     /// <summary>
     /// Layout and validation for a take-over subtype. The value edit is a grid of attributes for
-    /// the Typical, Project and ExpressionDefinition types, and an enum list for other types.
+    /// the PanelAttribute, ProjectAttribute and ProductAttribute types, and an enum list for other types.
     /// </summary>
     public class AttributeDefinitionSubtypeTakeOverController : AttributeDefinitionSubtypeBaseController,
         IAttributeDefinitionSubtypeTakeOverController
@@ -55,8 +56,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
         /// Resolved on first use and then reused.
         /// </summary>
         private IAttributeDefinitionDataSourceHelper DataSourceHelper =>
-            fDataSourceHelper ?? (fDataSourceHelper = ClientObjectFactory.Instance
-                .GetClientInstance<IAttributeDefinitionDataSourceHelper>());
+            fDataSourceHelper ?? (fDataSourceHelper = ServiceLocator.Get<IAttributeDefinitionDataSourceHelper>());
 
         /// <summary>
         ///     Creates lookup edits with subtype and value selection and adds them to the view.
@@ -123,11 +123,11 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
                 CreateEnumLookupEdit(new Point(70, 25), subtypeLookupEditData, ColumnSortOrder.None);
 
             var taskDataSource = (List<EnumListEntry>)fSelectionListSubtypeLookUpEdit.Properties.DataSource;
-            // A stored IO type is not looked up in the list. The first entry is preselected
+            // A stored None type is not looked up in the list. The first entry is preselected
             // instead, and the next step writes that entry's type back over the DTO. Any other
             // stored type must be present in the list, or First throws InvalidOperationException.
             // This includes a type filtered out by DisabledTakeOverTypes.
-            fSelectionListSubtypeLookUpEdit.EditValue = SubtypeDto.TakeOverType == AttributeDefinitionTakeOverType.IO
+            fSelectionListSubtypeLookUpEdit.EditValue = SubtypeDto.TakeOverType == AttributeDefinitionTakeOverType.None
                 ? taskDataSource.First()
                 : taskDataSource.First(value => value.Key == (int)SubtypeDto.TakeOverType);
 
@@ -185,34 +185,34 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
             fIOChannelNumberSpinEdit.Properties.MaxValue = MAX_NUMBER_OF_IO_CHANNELS;
             fIOChannelNumberSpinEdit.Properties.IsFloatValue = false;
             fIOChannelNumberSpinEdit.Properties.Mask.MaskType = MaskType.Numeric;
-            // Only a Utility take-over loads the stored channel number. A null number shows as 0.
-            if (GetTakeOverType() == AttributeDefinitionTakeOverType.Utility)
+            // Only an IoChannel take-over loads the stored channel number. A null number shows as 0.
+            if (GetTakeOverType() == AttributeDefinitionTakeOverType.IoChannel)
                 fIOChannelNumberSpinEdit.EditValue = SubtypeDto.ChannelNumber.GetValueOrDefault();
         }
 
         private void CreateValueDependentLookUpEdit()
         {
             EntityCollection<IAttributeBase> valueDependentDataSource;
-            // IO and Product values draw their dependent attributes from the Product take-over
-            // type. Module draws from Utility. Any other value gets an empty list.
+            // IO and Product values draw their dependent attributes from the Io take-over
+            // type. Module draws from IoChannel. Any other value gets an empty list.
             if (SubtypeDto.TakeOverValue is AttributeIoType attributeIoType)
                 switch (attributeIoType)
                 {
                     case AttributeIoType.IO:
                         valueDependentDataSource =
-                            DataSourceHelper.CreateTakeOverValueDataSource(AttributeDefinitionTakeOverType.Product,
+                            DataSourceHelper.CreateTakeOverValueDataSource(AttributeDefinitionTakeOverType.Io,
                                     AttributeIoType.IO)
                                 .ToEntityCollection();
                         break;
                     case AttributeIoType.Product:
                         valueDependentDataSource =
-                            DataSourceHelper.CreateTakeOverValueDataSource(AttributeDefinitionTakeOverType.Product,
+                            DataSourceHelper.CreateTakeOverValueDataSource(AttributeDefinitionTakeOverType.Io,
                                     AttributeIoType.Product)
                                 .ToEntityCollection();
                         break;
                     case AttributeIoType.Module:
                         valueDependentDataSource =
-                            DataSourceHelper.CreateTakeOverValueDataSource(AttributeDefinitionTakeOverType.Utility,
+                            DataSourceHelper.CreateTakeOverValueDataSource(AttributeDefinitionTakeOverType.IoChannel,
                                     AttributeIoType.Module)
                                 .ToEntityCollection();
                         break;
@@ -265,8 +265,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
             // string rather than an EnumListEntry.
             return !(fSelectionListValueLookUpEdit.EditValue is EnumListEntry entry)
                 ? null
-                : ClientObjectFactory.Instance
-                    .GetClientInstance<IAttributeDefinitionTypeDtoHelper>()
+                : ServiceLocator.Get<IAttributeDefinitionTypeDtoHelper>()
                     .GetTakeOverEnum((AttributeDefinitionTakeOverType)((EnumListEntry)fSelectionListSubtypeLookUpEdit.EditValue).Key, entry.Key);
         }
 
@@ -289,9 +288,9 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
         {
             switch (attributeDefinitionTakeOverType)
             {
-                case AttributeDefinitionTakeOverType.Typical:
-                case AttributeDefinitionTakeOverType.Project:
-                case AttributeDefinitionTakeOverType.ExpressionDefinition:
+                case AttributeDefinitionTakeOverType.PanelAttribute:
+                case AttributeDefinitionTakeOverType.ProjectAttribute:
+                case AttributeDefinitionTakeOverType.ProductAttribute:
                     return true;
                 default:
                     return false;
@@ -344,7 +343,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 
         private void SetIOChannelNumberVisibility()
         {
-            var visible = GetTakeOverType() == AttributeDefinitionTakeOverType.Utility;
+            var visible = GetTakeOverType() == AttributeDefinitionTakeOverType.IoChannel;
             fIOChannelNumberLabel.Visible = visible;
             fIOChannelNumberSpinEdit.Visible = visible;
         }
@@ -356,7 +355,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
             fValueDependentLookUpEdit.Visible = valueDependentEditVisible;
             // Both the dependent edit and the channel edit start at y = 85. When the dependent
             // edit is shown, the channel row moves down to 115 so the two do not overlap, for
-            // example Utility with Module.
+            // example IoChannel with Module.
             fIOChannelNumberLabel.Location = new Point(10, valueDependentEditVisible ? 115 : 85);
             fIOChannelNumberSpinEdit.Location = new Point(70, valueDependentEditVisible ? 115 : 85);
         }
@@ -420,9 +419,9 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
         private void UpdateValueDependentLookUpData()
         {
             var selectedTakeOverType = GetTakeOverType();
-            // Only Product and Utility can lead to a dependent attribute list.
-            if (selectedTakeOverType != AttributeDefinitionTakeOverType.Product &&
-                selectedTakeOverType != AttributeDefinitionTakeOverType.Utility)
+            // Only Io and IoChannel can lead to a dependent attribute list.
+            if (selectedTakeOverType != AttributeDefinitionTakeOverType.Io &&
+                selectedTakeOverType != AttributeDefinitionTakeOverType.IoChannel)
                 return;
 
             var attributeDefinitionValueSelectedAttributeDefinitionTakeOverEnumValue =
@@ -439,19 +438,19 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
                         return;
                     case AttributeIoType.IO:
                         valueDependentDataSource =
-                            DataSourceHelper.CreateTakeOverValueDataSource(AttributeDefinitionTakeOverType.Product,
+                            DataSourceHelper.CreateTakeOverValueDataSource(AttributeDefinitionTakeOverType.Io,
                                     AttributeIoType.IO)
                                 .ToEntityCollection();
                         break;
                     case AttributeIoType.Product:
                         valueDependentDataSource =
-                            DataSourceHelper.CreateTakeOverValueDataSource(AttributeDefinitionTakeOverType.Product,
+                            DataSourceHelper.CreateTakeOverValueDataSource(AttributeDefinitionTakeOverType.Io,
                                     AttributeIoType.Product)
                                 .ToEntityCollection();
                         break;
                     case AttributeIoType.Module:
                         valueDependentDataSource =
-                            DataSourceHelper.CreateTakeOverValueDataSource(AttributeDefinitionTakeOverType.Utility,
+                            DataSourceHelper.CreateTakeOverValueDataSource(AttributeDefinitionTakeOverType.IoChannel,
                                     AttributeIoType.Module)
                                 .ToEntityCollection();
                         break;
@@ -513,8 +512,8 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
                 { fSelectionListValueLookUpEdit, fSelectionListValueLookUpEdit.EditValue != null }
             };
 
-            // The channel number is checked only for Utility, the only type that shows it.
-            if (GetTakeOverType() == AttributeDefinitionTakeOverType.Utility)
+            // The channel number is checked only for IoChannel, the only type that shows it.
+            if (GetTakeOverType() == AttributeDefinitionTakeOverType.IoChannel)
                 validatedValues.Add(fIOChannelNumberSpinEdit, IsChannelNumberSpinEditValueValid());
 
             if (IsIoProductTakeOver() || IsIoModuleTakeOver())

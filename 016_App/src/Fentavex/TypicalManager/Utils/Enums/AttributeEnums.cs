@@ -278,13 +278,19 @@ namespace Fentavex.TypicalManager.Utils.Enums
 		Tag08,
 		Tag09,
 		Tag10,
-		// What a station, unit or IO module take-over reads, and the kinds of IO attributes.
-		Station,
-		Unit,
-		IoModule,
-		CommonIO,
-		UnitIO,
-		StationIOChannel,
+		// What a station, unit or IO module take-over reads, and the kinds of IO attributes: the
+		// product-attribute members their value lists offer, so a value stored under one name is
+		// read back under the other.
+		Station = StationProductAttribute,
+		Unit = UnitProductAttribute,
+		IoModule = IoModuleAttribute,
+		CommonIO = StationProductAttribute,
+		UnitIO = UnitProductAttribute,
+		StationIOChannel = IoModuleAttribute,
+		// The take-over subtype screen's names for the same three.
+		IO = StationProductAttribute,
+		Product = UnitProductAttribute,
+		Module = IoModuleAttribute,
 		// The attribute definition helpers' names for the same properties.
 		FulltagCodeDescription = FullTagCodeDescription,
 		FulltagCodeDescriptionAsPath = FullTagCodeDescriptionAsPath,
