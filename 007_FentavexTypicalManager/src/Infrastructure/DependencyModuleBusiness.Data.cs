@@ -13,10 +13,10 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IDataService>().To<XpoDataService>().InSingletonScope();
             Bind<IVersionedModule>().To<VersionInfo>().InSingletonScope();
             Bind<ICommitChangesRegisterService>().To<CommitChangesRegistrar>().InSingletonScope();
-            Bind<ICurrentUserContext, IUserService>().To<CurrentUserContext>().InSingletonScope();
+            Bind<ICurrentUserContext, IUserService, IAssemblyHandlerController>().To<CurrentUserContext>().InSingletonScope();
             Bind<IProjectService>().To<ProjectService2>();
             Bind<IAttributeLookUpItemRepository>().To<TagCodeTextProvider>();
-            Bind<ILanguageService>().To<LanguageContext>();
+            Bind<ILanguageService, IContextLanguage>().To<LanguageContext>();
             LoadRepositories();
             Bind<IUserSettingsStore>().To<UserSettingsService>();
             Bind<IUserProfileRepository>().To<AdministratorRoleProvider>();

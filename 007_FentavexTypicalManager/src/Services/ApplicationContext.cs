@@ -45,7 +45,7 @@ namespace Fentavex.TypicalManager.Services
         internal ILanguage ContextLanguage
         {
             get;
-            private set;
+            set;
         }
 
         public IProject Project

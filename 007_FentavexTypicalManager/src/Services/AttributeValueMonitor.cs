@@ -27,7 +27,7 @@ namespace Fentavex.TypicalManager.Services
 		public AttributeValueChangedHandler OnRemoveAttributeValueAction { get; set; }
 
 		bool IAttributeValueNotifier.HasMonitorMessages
-			=> !CollectionHelper2.AddRange(monitorMessages);
+			=> CollectionHelper2.AddRange(monitorMessages);
 
 		/// <summary>
 		/// Two entries are equal when they have the same action and the same item global id, even

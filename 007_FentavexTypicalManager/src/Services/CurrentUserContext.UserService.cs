@@ -3,7 +3,7 @@ using Fentavex.TypicalManager.Interface.Enum;
 
 namespace Fentavex.TypicalManager.Services
 {
-    internal partial class CurrentUserContext : IUserService
+    internal partial class CurrentUserContext : IUserService, IAssemblyHandlerController
     {
         public Interface.BusinessLayer.Enum.ApplicationLevel ApplicationLevel => CurrentApplicationLevel;
 
@@ -24,5 +24,9 @@ namespace Fentavex.TypicalManager.Services
         }
 
         public bool UserCanModify(UserPermission permission) => HasUserPermission(permission);
+
+        public void SetDefaultApplicationLevel(Interface.BusinessLayer.Enum.ApplicationLevel applicationLevel, string name) => SetLevel(applicationLevel, name);
+
+        public string Version => ApplicationVersion;
     }
 }

@@ -137,7 +137,7 @@ namespace Fentavex.TypicalManager.Services
         /// <summary>
         /// A profile keeps its permissions as names or numbers separated by semicolons or commas.
         /// </summary>
-        private static IEnumerable<UserPermission> ParsePermissions(string permissions)
+        internal static IEnumerable<UserPermission> ParsePermissions(string permissions)
         {
             foreach (var text in (permissions ?? string.Empty).Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries))
                 if (Enum.TryParse(text.Trim(), out UserPermission permission))

@@ -31,6 +31,11 @@ namespace Fentavex.TypicalManager
         bool HasPermission(UserPermission permission);
 
         /// <summary>
+        /// The level of the screen shown, under the name of its menu.
+        /// </summary>
+        void SetDefaultApplicationLevel(ApplicationLevel applicationLevel, string name);
+
+        /// <summary>
         /// False once the logged-in user is no longer in the store.
         /// </summary>
         bool UserExists();

@@ -9,9 +9,17 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Support;
 
 namespace Fentavex.TypicalManager.Services;
 
-internal partial class LanguageContext : TypicalServiceBase , ILanguageService
+internal partial class LanguageContext : TypicalServiceBase , ILanguageService, IContextLanguage
 {
     public LanguageContext() { }
 
     public ILanguage ContextLanguage => sessionHolder.DataContext.ContextLanguage;
+
+    /// <summary>
+    /// A project screen works in the project's language, any other in the company standard's.
+    /// </summary>
+    public void SetApplicationLevel()
+        => sessionHolder.DataContext.ContextLanguage = sessionHolder.DataContext.ApplicationLevel == Interface.BusinessLayer.Enum.ApplicationLevel.Project
+            ? sessionHolder.DataContext.Project?.SelectedLanguage ?? DefaultLanguage
+            : DefaultLanguage;
 }
