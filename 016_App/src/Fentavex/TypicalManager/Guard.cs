@@ -65,6 +65,7 @@ namespace Fentavex.TypicalManager
 		public static bool IsNullOrEmpty(this string value) => string.IsNullOrEmpty(value);
 		public static bool HasValue(this string value) => !string.IsNullOrEmpty(value);
 		public static T IsNotNull<T>(this object value) => (T)ArgumentNotNull(value, typeof(T).Name);
+		public static T IsNotNull<T>(this object value, string name) => (T)ArgumentNotNull(value, name);
 		public static T AssertConstructorParameter<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T ThrowIfArgumentNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T NullCheck<T>(this T value, string name) => ArgumentNotNull(value, name);
