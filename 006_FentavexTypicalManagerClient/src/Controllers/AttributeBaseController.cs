@@ -263,7 +263,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
                         // The value-set helper is notified before linking, and only for attributes
                         // with no relation or a Value relation.
-                        if (!attribute.HasRelation || attribute.AttributeRelationType == AttributeRelationType.Value)
+                        if (!attribute.HasRelation || attribute.IsValueRelationType())
                         {
                             ValueSetHelper.OnValueSetAttributeValueChanged(articleAttribute);
                         }
@@ -502,7 +502,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             {
                 // A mandatory value-set key value with no relation or a Value relation is
                 // italicized. It still falls through to the editability check below.
-                case "ValueAsObject" when attribute.IsMandatory() && attribute.IsValueSetKeyAttribute && (!attribute.HasRelation || attribute.AttributeRelationType == AttributeRelationType.Value):
+                case "ValueAsObject" when attribute.IsMandatory() && attribute.IsValueSetKeyAttribute && (!attribute.HasRelation || attribute.IsValueRelationType()):
                     e.Appearance.FontStyleDelta = FontStyle.Italic;
                     break;
                 // Returns early so that the disabled colour cannot replace the key colour on the

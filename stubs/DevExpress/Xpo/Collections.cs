@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Linq.Expressions;
 using DevExpress.Data.Filtering;
@@ -30,7 +31,7 @@ namespace DevExpress.Xpo
 		public new void Clear() { base.Clear(); Version++; }
 	}
 
-	public abstract class XPBaseCollection : IList, IDisposable
+	public abstract class XPBaseCollection : IBindingList, IDisposable
 	{
 		readonly PersistentBase fOwner;
 		readonly XPMemberInfo fOwnerMember;
@@ -245,6 +246,23 @@ namespace DevExpress.Xpo
 		void IList.Remove(object value) => BaseRemove(value);
 		void IList.RemoveAt(int index) => BaseRemove(BaseIndexer(index));
 		void ICollection.CopyTo(Array array, int index) => ((ICollection)View).CopyTo(array, index);
+		// Bound as a list: no new rows through the binding, no notification, sorting or search of its own.
+		bool IBindingList.AllowEdit => true;
+		bool IBindingList.AllowNew => false;
+		bool IBindingList.AllowRemove => true;
+		bool IBindingList.SupportsChangeNotification => false;
+		bool IBindingList.SupportsSearching => false;
+		bool IBindingList.SupportsSorting => false;
+		bool IBindingList.IsSorted => false;
+		PropertyDescriptor IBindingList.SortProperty => null;
+		ListSortDirection IBindingList.SortDirection => ListSortDirection.Ascending;
+		event ListChangedEventHandler IBindingList.ListChanged { add { } remove { } }
+		object IBindingList.AddNew() => throw new NotSupportedException();
+		void IBindingList.AddIndex(PropertyDescriptor property) { }
+		void IBindingList.RemoveIndex(PropertyDescriptor property) { }
+		void IBindingList.ApplySort(PropertyDescriptor property, ListSortDirection direction) => throw new NotSupportedException();
+		void IBindingList.RemoveSort() => throw new NotSupportedException();
+		int IBindingList.Find(PropertyDescriptor property, object key) => throw new NotSupportedException();
 	}
 
 	public class XPCollection : XPBaseCollection
