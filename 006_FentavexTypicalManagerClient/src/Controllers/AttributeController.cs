@@ -29,11 +29,13 @@ using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Utils.Enums;
 using Fentavex.TypicalManager.Client.Controllers.LibraryDetails;
 using IAttributeSyncService = Fentavex.TypicalManager.IArticleSyncService;
 using ValidateRowEventArgs = Fentavex.TypicalManager.Common.UI.Events.ValidateRowEventArgs;
+using TextComponent = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -51,6 +53,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		private IAttributeDefinitionFormController fAttributeDefinitionFormController;
         private IAttributeGroupsController fAttributeGroupsController;
         private Lazy<IGridColumnRefreshInUseExtender> fGridHeaderRefreshExtender;
+        private IAttributeService fAttributeService;
+        private IAttributeTypeService fAttributeTypeService;
+        private IAttributeLookUpService fAttributeLookUpService;
 		
         private XPCollection<AttributeBase> fAttributeCollection;
 		private BaseGridUC fAttributeUC;
@@ -63,7 +68,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         internal AttributeController() : this
             (
-                ServiceLocator.Get<IAttributeService>(),
+                ServiceLocator.Get<IArticleService>(),
                 ServiceLocator.Get<IAttributeSyncService>(),
                 ServiceLocator.Get<IValueSetHelper>(),
                 ServiceLocator.Get<IDragDropArticleHelper>(),
@@ -80,7 +85,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
         }
 
-        public AttributeController(IAttributeService articleService, 
+        public AttributeController(IArticleService articleService, 
 									IAttributeSyncService articleSyncService, 
 									IValueSetHelper valueSetHelper, 
 									IDragDropArticleHelper dragDropArticleHelper,
@@ -389,7 +394,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     // Reading returns the group name; writing links or unlinks the attribute via
                     // DoManageLinkAttributeToGroup.
                     if (e.IsGetData) e.Value = attribute.Group;
-                    else DoManageLinkAttributeToGroup(attribute, e.Value.Cast<string>());
+                    else DoManageLinkAttributeToGroup(attribute, e.Value.CheckCast<string>());
                 } break;
                 // This literal must equal the field name of the in-use column in
                 // GetDisplayFieldsAttributes.

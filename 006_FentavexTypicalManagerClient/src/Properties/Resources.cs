@@ -736,6 +736,18 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Gridheader_AttributeType => T();
 
+		internal static string Gridheader_AttributeGroup => T();
+
+		internal static string Gridheader_CADFieldName => T();
+
+		internal static string Gridheader_Expression => T();
+
+		internal static string Gridheader_Groups => T();
+
+		internal static string Gridheader_ReadOnly => T();
+
+		internal static string Warning_ChangeType_AttributeInUse => T();
+
 		internal static string Menu_Library_SelectionList => T();
 
 		internal static string Caption_FilterString => T();

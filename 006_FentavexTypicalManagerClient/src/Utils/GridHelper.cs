@@ -423,7 +423,7 @@ namespace Fentavex.TypicalManager.Client.Utils
 			gridView.EndUpdate();
 		}
 
-		public static void ChangeLookUpColumnDataSource(GridView gridView, string fieldName, object dataSource)
+		public static void ChangeLookUpColumnDataSource(this GridView gridView, string fieldName, object dataSource)
 		{
 			gridView.BeginUpdate();
 			try

@@ -27,6 +27,7 @@ namespace Fentavex.TypicalManager.Utils.Enums
 		Block,
 		Label,
 		Takeover = TakeOver,
+		Countable = Count,
 		UniqueId = UniqueIdentifier,
 		Identifier = UniqueIdentifier,
 		LookUp = Lookup,
@@ -300,7 +301,11 @@ namespace Fentavex.TypicalManager.Utils.Enums
 	{
 		New,
 		Edit,
-		Copy
+		Copy,
+		/// <summary>A change of an attribute that is already in use.</summary>
+		WithinInUse,
+		Standard = New,
+		CopyBaseType = Copy,
 	}
 	public enum AttributeLookUpItemListType
 	{
