@@ -30,6 +30,7 @@ namespace Fentavex.TypicalManager.Utils.Enums
 		Equation,
 		SystemConfiguration,
 		Takeover = TakeOver,
+		Countable = Count,
 		UniqueId = UniqueIdentifier,
 		Identifier = UniqueIdentifier,
 		LookUp = Lookup,
@@ -309,7 +310,11 @@ namespace Fentavex.TypicalManager.Utils.Enums
 	{
 		New,
 		Edit,
-		Copy
+		Copy,
+		/// <summary>A change of an attribute that is already in use.</summary>
+		WithinInUse,
+		Standard = New,
+		CopyBaseType = Copy,
 	}
 	public enum AttributeLookUpItemListType
 	{
