@@ -110,6 +110,10 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Caption_ActivateValueSet => T();
 		internal static string Caption_EditCountFilterString => T();
+		internal static string Caption_AttributeDefinitionSubtype => T();
+		internal static string Caption_AttributeDefinitionValue => T();
+		internal static string Caption_ChannelNr => T();
+		internal static string Caption_Attribute => T();
 		internal static string Caption_SelectArticle => T();
 		internal static string Remove_AttributeExpression => T();
 		internal static string WarningAttributeInUseInExpressionOfOtherAttributes => T();
@@ -735,6 +739,18 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string Caption_PageModules => T();
 
 		internal static string Gridheader_AttributeType => T();
+
+		internal static string Gridheader_AttributeGroup => T();
+
+		internal static string Gridheader_CADFieldName => T();
+
+		internal static string Gridheader_Expression => T();
+
+		internal static string Gridheader_Groups => T();
+
+		internal static string Gridheader_ReadOnly => T();
+
+		internal static string Warning_ChangeType_AttributeInUse => T();
 
 		internal static string Menu_Library_SelectionList => T();
 
