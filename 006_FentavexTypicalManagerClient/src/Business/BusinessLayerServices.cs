@@ -48,6 +48,11 @@ namespace Fentavex.TypicalManager.Client.Business
             get { return this.fCompanyStandard ?? (this.fCompanyStandard = ServiceLocator.Get<ICompanyStandardRepository>()); }
         }
 
+        /// <summary>
+        /// The active company standard, which holds the selection lists.
+        /// </summary>
+        public Interface.BusinessLayer.BusinessObject.ICompanyStandard Configuration => CompanyStandard.ActiveCompany;
+
         public IArticleSyncService ArticleSync
         {
             get { return this.fArticleSync ?? (this.fArticleSync = ServiceLocator.Get<IArticleSyncService>()); }

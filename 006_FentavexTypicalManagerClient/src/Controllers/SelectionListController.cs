@@ -17,6 +17,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Client.Utils;
+using Fentavex.TypicalManager.Utils.Extensions;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -24,7 +25,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     /// Manages selection lists on the left and their values on the right. The right grid switches
     /// its columns between the text and the numeric value layout.
     /// </summary>
-    internal class SelectionListController : SplitViewController, ISelectionListController
+    internal partial class SelectionListController : SplitViewController, ISelectionListController
     {
         public event CanDeleteItemsEventHandler CanDeleteItems;
 

@@ -38,6 +38,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		public string Licensee => LicenseManager.LicenseInfo?.CompanyName;
 
 		public IFormPresenterController FormController { get; private set; }
+		public Business.BusinessLayerServices BusinessServices { get; } = new Business.BusinessLayerServices();
 
 		public IDatabaseConnectionLogin LoginParameter { get; private set; }
 

@@ -18,6 +18,7 @@ namespace Fentavex.TypicalManager.Client.Interfaces
     User                  LoggedInUser { get; }
     string                Licensee { get; }
     IFormPresenterController FormController { get; }
+    Business.BusinessLayerServices BusinessServices { get; }
     IDatabaseConnectionLogin LoginParameter { get; }
     ITMLicenseManager LicenseManager { get; }
     string                TmUserSettingsFile { get; }

@@ -21,9 +21,9 @@ namespace Fentavex.TypicalManager
         void AddValueToAttributeLookUp(IAttributeLookUpItemListNumeric attributeLookUpItemList, INumericAttributeLookUpItemValue value);
 
         /// <summary>
-        /// True when none of the items is used; usedItems counts the uses of each item that is.
+        /// Whether the items may be deleted; usedItems counts the uses of each item that is used.
         /// </summary>
-        bool CanDelete(IEnumerable<ILookUpListItem> items, out Dictionary<string, int> usedItems);
+        CanDelete CanDelete(IEnumerable<ILookUpListItem> items, out Dictionary<string, int> usedItems);
 
         /// <summary>
         /// Whether selection list items that products use as unique values may be deleted; usedItems counts the uses.

@@ -111,6 +111,8 @@ namespace Fentavex.TypicalManager.Services
 
         public bool CancelChangesInProgress => m_CancelChangesInProgress;
 
+        public IAttributeLookUpTextItemValueService AttributeLookUpTextItemValueService { get; } = new AttributeLookUpTextItemValueService();
+
         /// <summary>
         /// A session with no known unit of work counts as having no changes rather than raising an
         /// error.

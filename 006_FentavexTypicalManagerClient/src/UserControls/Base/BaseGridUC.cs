@@ -623,6 +623,10 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 		{
 			GridView.RefreshRow(GridView.FocusedRowHandle);
 		}
+		internal void SetImportExportButtonCaption(string caption)
+		{
+			simpleButtonImportExport.Text = caption;
+		}
 		#endregion
 
 		// Puts special provided layoutControlItems in sequential order within the buttons if needed is (Use case: Print or Reports)

@@ -11,6 +11,8 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         // Deletion is allowed once the product configurations that use the items are changed; with locking, when
         // those configurations are locked.
         YesWithConfiguration = 3,
-        YesWithConfigurationButLocking = 4
+        YesWithConfigurationButLocking = 4,
+        // The items are in use; they may be deleted once the user confirms the listed usages.
+        WithFurtherActionsAllowed = 5
     }
 }

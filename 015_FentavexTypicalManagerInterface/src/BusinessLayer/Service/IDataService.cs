@@ -17,6 +17,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Service
     public interface IDataService
     {
         bool CancelChangesInProgress { get; }
+        IAttributeLookUpTextItemValueService AttributeLookUpTextItemValueService { get; }
         /// <summary>
         /// The main unit of work; ResetUnitOfWork and DisposeMainSession can replace or dispose it,
         /// so callers should not cache the instance.
