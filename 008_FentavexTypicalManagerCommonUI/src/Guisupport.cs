@@ -35,7 +35,7 @@ namespace Fentavex.TypicalManager.Common.UI
             GeneralTabGridView, Occasional,
             // The electrical location screen's names.
             MultiView, Add, ElectricalLocationView, ElectricalLocationParametersView,
-            Default, PropertiesView,
+            Default, PropertiesView, Desktop,
             READONLY = ReadOnly, Readonly = ReadOnly, List = ListView, Detail = DetailView, MainForm = Main,
             None = NotDefined, PopupView = PopUp, MainView = Main,
             Details = DetailView, Read = ReadOnly,

@@ -33,7 +33,6 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Support;
 using Fentavex.TypicalManager.Client.Controllers.MenuControl;
 using Fentavex.TypicalManager.Client.TreeView;
 using Fentavex.TypicalManager.Interface.Enum;
-using static Fentavex.TypicalManager.Client.Utils.DocumentDrillDownHelper;
 using Fentavex.TypicalManager.Client.Properties;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
 using System.Windows.Documents;
@@ -45,6 +44,7 @@ using Fentavex.TypicalManager.Client.Controllers.ProductConfiguration;
 using Fentavex.TypicalManager.Client.UserControls.ContextMenu.ProductConfigurationContextMenuExtender;
 using Fentavex.TypicalManager.Services;
 using Captions = Fentavex.TypicalManager.Client.Properties.Resources;
+using BaseOKCancelForm = Fentavex.TypicalManager.Client.Forms.BaseOKCancelForm;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -63,22 +63,22 @@ namespace Fentavex.TypicalManager.Client.Controllers
     /// </summary>
     public ProductsController(GuiView view)
       : this(view, ServiceLocator.Get<IProductConfigurationContextMenuExtender<ILibraryProduct>>(),
-        ServiceLocator.Get<Lazy<IProductConfigurationLockingService>>(), ServiceLocator.Get<Lazy<ILibraryProductService>>(),
+        ServiceLocator.Get<Lazy<ILibraryProductManager>>(), ServiceLocator.Get<Lazy<ILibraryProductService>>(),
         ServiceLocator.Get<Lazy<IProductDetailDisplayFieldsBuilder>>(), ServiceLocator.Get<IDeleteEntityService>())
     {
     }
 
     public ProductsController(GuiView view, IProductConfigurationContextMenuExtender<ILibraryProduct> productConfigurationContextMenuExtender,
-      Lazy<IProductConfigurationLockingService> lockingService, Lazy<ILibraryProductService> libraryProductService,
+      Lazy<ILibraryProductManager> lockingService, Lazy<ILibraryProductService> libraryProductService,
       Lazy<IProductDetailDisplayFieldsBuilder> productDetailDisplayFieldsBuilder, IDeleteEntityService deleteEntityService)
       : base(view)
     {
-      this.fProductConfigurationContextMenuExtender = Ensure.ArgumentNotNull(productConfigurationContextMenuExtender,
+      this.fProductConfigurationContextMenuExtender = Guard.ArgumentNotNull(productConfigurationContextMenuExtender,
         "IProductConfigurationContextMenuExtender");
-      this.fLockingService = Ensure.ArgumentNotNull(lockingService, "IProductConfigurationLockingService");
-      this.fLibraryProductService = Ensure.ArgumentNotNull(libraryProductService, "ILibraryProductService");
-      this.fProductDetailDisplayFieldsBuilder = Ensure.ArgumentNotNull(productDetailDisplayFieldsBuilder, "IProductDetailDisplayFieldsBuilder");
-      this.fDeleteEntityService = Ensure.ArgumentNotNull(deleteEntityService, "IDeleteEntityService");
+      this.fLockingService = Guard.ArgumentNotNull(lockingService, "ILibraryProductManager");
+      this.fLibraryProductService = Guard.ArgumentNotNull(libraryProductService, "ILibraryProductService");
+      this.fProductDetailDisplayFieldsBuilder = Guard.ArgumentNotNull(productDetailDisplayFieldsBuilder, "IProductDetailDisplayFieldsBuilder");
+      this.fDeleteEntityService = Guard.ArgumentNotNull(deleteEntityService, "IDeleteEntityService");
     }
 
     #endregion
@@ -118,10 +118,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
     public void BuildForm()
     {
-      this.fCompanyStandard = this.BusinessServices.CompanyStandard.CompanyStandard;
+      this.fCompanyStandard = this.BusinessServices.CompanyStandard.ActiveCompany;
       var treeViewCollection = this.GetTreeViewCollection();
 
-      var allProducts = fLibraryProductService.Value.GetAllAvailableLibraryProducts();
+      var allProducts = fLibraryProductService.Value.GetProductNames();
       var definitionDisplayFields = fProductDetailDisplayFieldsBuilder.Value.GetMainProductDisplayFields(allProducts);
 
       var productNewLevelTreeSettings = new NewLevelTreeSettings
@@ -222,7 +222,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         .ForEach(libraryProduct =>
                  {
                    var attributes = libraryProduct.Product.Attributes.OfType<AttributeLookUp>();
-                   attributes.ForEach(attributeLookUp =>
+                   attributes.ToList().ForEach(attributeLookUp =>
                                       {
                                         attributeLookUp.AllowedLookUpValues.Reload();
                                       });
@@ -237,7 +237,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     /// </summary>
     private bool IsConfigurationLocked(ILibraryProduct libraryProduct)
     {
-      var user = this.fLockingService.Value.GetUserWhoLockedProduct(libraryProduct);
+      var user = this.fLockingService.Value.GetProductKey(libraryProduct);
       if (string.IsNullOrWhiteSpace(user))
         return false;
 
@@ -270,7 +270,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     {
       // The editor is reopened only when the user setting holds a non-empty value and a product is
       // focused.
-      if (string.IsNullOrEmpty(this.BusinessServices.UserSetting.GetValue(UserSettings.UniqueKeys.SelectedLibraryProductConfiguration)))
+      if (string.IsNullOrEmpty(this.BusinessServices.UserSetting.GetSettingValue(App.SettingKeys.SelectedLibraryProductConfiguration)))
         return;
 
       var selectedLibraryProduct = this.fProductUC.GetFocusedRecord<ILibraryProduct>();
@@ -357,8 +357,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
       if (!libraryProduct.IsRoot)
         return false;
 
-      var validationDto = fLockingService.Value.GetValidationDataForSelectedProduct(libraryProduct);
-      if (validationDto.IsOk)
+      var validationDto = fLockingService.Value.Validate(libraryProduct);
+      if (validationDto == null)
         return false;
 
       // The warning is queued with BeginInvoke so it appears after the editor-activation event has
@@ -401,13 +401,13 @@ namespace Fentavex.TypicalManager.Client.Controllers
         // highlight them. Dropping onto the company standard appends at the end (index = Count)
         // and leaves this list unchanged.
         this.fAddedLibraryProducts = addedObjects.OfType<LibraryProduct>()
-                                                 .SelectMany(x => x.AllRecursive())
+                                                 .SelectMany(x => x.GetAllNodesDown())
                                                  .OfType<ILinked>()
                                                  .ToList();
         return addedObjects;
       }
 
-      return this.BusinessServices.Linker.Link(this.fCompanyStandard, sources, this.fCompanyStandard.LibraryProducts.Count);
+      return this.BusinessServices.Linker.Link(this.fCompanyStandard, sources, this.fCompanyStandard.LibraryProducts.Count());
     }
 
     private void DoDrawNodeCell(object sender, CustomDrawNodeCellEventArgs e)
@@ -607,7 +607,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                   DialogProgress.ShowForm(WaitAction.Save);
                   addedItems = this.BusinessServices.Linker.Link(libraryProduct, selectedItems, afterIndex);
                   this.fAddedLibraryProducts = addedItems.OfType<LibraryProduct>()
-                                                         .SelectMany(x => x.AllRecursive())
+                                                         .SelectMany(x => x.GetAllNodesDown())
                                                          .OfType<ILinked>()
                                                          .ToList();
                 }
@@ -774,7 +774,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
       if (libraryProduct == null)
         return;
 
-      foreach(var child in libraryProduct.AllRecursive())
+      foreach(var child in libraryProduct.GetAllNodesDown())
       {
         fProductUC.RefreshCell(child,"StructureId");
       }
@@ -788,7 +788,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         // BeginUpdate batches the refresh of the product and all descendants. The finally block
         // always ends the update and closes the wait dialog.
         fProductUC.BeginUpdate();
-        foreach (var child in product.AllRecursive())
+        foreach (var child in product.GetAllNodesDown())
         {
           fProductUC.RefreshCell(child, columnName, false);
         }

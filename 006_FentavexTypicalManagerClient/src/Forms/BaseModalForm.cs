@@ -64,7 +64,7 @@ namespace Fentavex.TypicalManager.Client.Forms
             DialogResult = DialogResult.OK;
         }
 
-        protected void SetOkButtonCaption(string caption) => simpleButtonOK.Text = caption;
+        public void SetOkButtonCaption(string caption) => simpleButtonOK.Text = caption;
     }
 
     /// <summary>

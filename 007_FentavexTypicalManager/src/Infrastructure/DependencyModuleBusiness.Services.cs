@@ -67,6 +67,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             // Product configuration
             Bind<ILibraryProductService>().To<SelectionCacheProvider>();
             Bind<ILibraryProductManager>().To<LibraryProductTracker>();
+            Bind<IDeleteEntityService>().To<DeleteEntityService>();
             Bind<IProductConfigurationSettings>().To<ProductConfigurationSettings2>();
             Bind<IProductConfigurationBuilder>().To<GlobalIdResolver>();
             Bind<ILibraryProductConfiguration>().To<LibraryProductConfiguration>();

@@ -29,6 +29,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         FinishingUp,
         Validate,
         ArticleValidateBeeFinity = Validate,
+        Save = Saving,
         RetryCriticalLicenseIssues,
         Initialize,
         Pleasewait,

@@ -648,7 +648,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
             }
         }
 
-        public void RefreshCell(object nodeObject, string columnFieldName, bool includeChildren)
+        public void RefreshCell(object nodeObject, string columnFieldName, bool includeChildren = false)
         {
             TreeListNode node = FindNode(nodeObject);
             TreeListColumn column = fFentavexTreeList.Columns.ColumnByFieldName(columnFieldName);

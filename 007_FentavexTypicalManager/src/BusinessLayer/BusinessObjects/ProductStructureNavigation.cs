@@ -15,6 +15,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// <summary>The node itself, then all its descendants, depth first.</summary>
         public static List<LibraryProduct> GetAllNodesDown(this LibraryProduct node) => TreeHelpers.Traverse(new[] { node }, e => e.Children).ToList();
 
+        /// <summary>The library product that holds the node's product definition (the others only link it); null without one.</summary>
+        public static LibraryProduct GetOriginalVersion(this LibraryProduct node) => node.ProductDefinition?.ProductStructureBase;
+
         /// <summary>One library product for each product definition, the first in the order given.</summary>
         public static IEnumerable<LibraryProduct> NestablesUnique(this IEnumerable<LibraryProduct> nodes) => nodes.GroupBy(e => e.ProductDefinition).Select(g => g.First());
 

@@ -8,6 +8,8 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         Below = 0,
         AsChild = 1,
         // The name the document designer uses.
-        After = Below
+        After = Below,
+        // The names the product tree uses.
+        Sibling = Below, Child = AsChild
     }
 }

@@ -108,6 +108,7 @@ namespace Fentavex.TypicalManager
 		public static bool IsBoolean(this string value) => bool.TryParse(value, out _);
 		public static string AsString(this object value) => ToStr(value);
 		public static string With(this string format, params object[] args) => string.Format(format, args);
+		public static string FormatToForUser(this string format, params object[] args) => With(format, args);
 		public static string StripHtmlTags(this string value) => value == null ? null : Regex.Replace(value, "<[^>]*>", string.Empty);
 		public static T ValidateArgument<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static bool IsSpecified(this string value) => !string.IsNullOrEmpty(value);
