@@ -7,6 +7,7 @@ using Fentavex.TypicalManager.Api;
 using Fentavex.TypicalManager.BusinessLayer;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
@@ -101,6 +102,32 @@ namespace TypicalManager.UnitTesting.Services
                 first.Refresh();
                 loggedIn.Id = Guid.NewGuid();
                 Assert.Null(second.Validate(library));
+            }
+        }
+
+        [Fact]
+        public void DeletingLibraryProductsKeepsThoseAnotherUserHasLocked()
+        {
+            ApiDependencyContainer.Instance.SetupApiDependencies();
+            var dataService = ServiceLocator.Resolve<IDataService>();
+            var login = new Login();
+            dataService.CreateDatabase(login);
+            dataService.TrySetDatabaseConnection(login);
+            var loggedIn = ApplicationContext.Instance.LoggedIn;
+            using (var uow = dataService.CreateUnitOfWork())
+            {
+                var anna = new User(uow) { UserName = "anna", Enabled = true };
+                var locked = new LibraryProduct(uow);
+                var free = new LibraryProduct(uow);
+                uow.CommitChanges();
+                loggedIn.Id = anna.GlobalId;
+                ServiceLocator.Resolve<ILibraryProductManager>().Attach(locked);
+
+                loggedIn.Id = Guid.NewGuid();
+                var notDeleted = ServiceLocator.Resolve<IDeleteEntityService>().DeleteProductAndProductDefinition(new System.Collections.Generic.List<ILibraryProduct> { locked, free });
+                Assert.Equal(new ILibraryProduct[] { locked }, notDeleted);
+                Assert.True(free.IsDeleted);
+                Assert.False(locked.IsDeleted);
             }
         }
 
