@@ -77,13 +77,8 @@ namespace TypicalManager.UnitTesting.Services
         [Fact]
         public void AConfigurationOpenedByOneUserIsShownInUseToAnotherUntilItIsGivenBack()
         {
-            ApiDependencyContainer.Instance.SetupApiDependencies();
-            var login = new Login();
-            var dataService = ServiceLocator.Resolve<IDataService>();
-            dataService.CreateDatabase(login);
-            dataService.TrySetDatabaseConnection(login);
             var loggedIn = ApplicationContext.Instance.LoggedIn;
-            using (var uow = dataService.CreateUnitOfWork())
+            using (var uow = Connect().CreateUnitOfWork())
             {
                 var anna = new User(uow) { UserName = "anna", Enabled = true };
                 var library = new LibraryProduct(uow);
@@ -108,13 +103,8 @@ namespace TypicalManager.UnitTesting.Services
         [Fact]
         public void DeletingLibraryProductsKeepsThoseAnotherUserHasLocked()
         {
-            ApiDependencyContainer.Instance.SetupApiDependencies();
-            var dataService = ServiceLocator.Resolve<IDataService>();
-            var login = new Login();
-            dataService.CreateDatabase(login);
-            dataService.TrySetDatabaseConnection(login);
             var loggedIn = ApplicationContext.Instance.LoggedIn;
-            using (var uow = dataService.CreateUnitOfWork())
+            using (var uow = Connect().CreateUnitOfWork())
             {
                 var anna = new User(uow) { UserName = "anna", Enabled = true };
                 var locked = new LibraryProduct(uow);
@@ -129,6 +119,16 @@ namespace TypicalManager.UnitTesting.Services
                 Assert.True(free.IsDeleted);
                 Assert.False(locked.IsDeleted);
             }
+        }
+
+        private static IDataService Connect()
+        {
+            ApiDependencyContainer.Instance.SetupApiDependencies();
+            var login = new Login();
+            var dataService = ServiceLocator.Resolve<IDataService>();
+            dataService.CreateDatabase(login);
+            dataService.TrySetDatabaseConnection(login);
+            return dataService;
         }
 
         private sealed class Login : IDatabaseConnectionLogin
