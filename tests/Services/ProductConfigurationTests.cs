@@ -7,6 +7,7 @@ using Fentavex.TypicalManager.Api;
 using Fentavex.TypicalManager.BusinessLayer;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
@@ -76,13 +77,8 @@ namespace TypicalManager.UnitTesting.Services
         [Fact]
         public void AConfigurationOpenedByOneUserIsShownInUseToAnotherUntilItIsGivenBack()
         {
-            ApiDependencyContainer.Instance.SetupApiDependencies();
-            var login = new Login();
-            var dataService = ServiceLocator.Resolve<IDataService>();
-            dataService.CreateDatabase(login);
-            dataService.TrySetDatabaseConnection(login);
             var loggedIn = ApplicationContext.Instance.LoggedIn;
-            using (var uow = dataService.CreateUnitOfWork())
+            using (var uow = Connect().CreateUnitOfWork())
             {
                 var anna = new User(uow) { UserName = "anna", Enabled = true };
                 var library = new LibraryProduct(uow);
@@ -102,6 +98,37 @@ namespace TypicalManager.UnitTesting.Services
                 loggedIn.Id = Guid.NewGuid();
                 Assert.Null(second.Validate(library));
             }
+        }
+
+        [Fact]
+        public void DeletingLibraryProductsKeepsThoseAnotherUserHasLocked()
+        {
+            var loggedIn = ApplicationContext.Instance.LoggedIn;
+            using (var uow = Connect().CreateUnitOfWork())
+            {
+                var anna = new User(uow) { UserName = "anna", Enabled = true };
+                var locked = new LibraryProduct(uow);
+                var free = new LibraryProduct(uow);
+                uow.CommitChanges();
+                loggedIn.Id = anna.GlobalId;
+                ServiceLocator.Resolve<ILibraryProductManager>().Attach(locked);
+
+                loggedIn.Id = Guid.NewGuid();
+                var notDeleted = ServiceLocator.Resolve<IDeleteEntityService>().DeleteProductAndProductDefinition(new System.Collections.Generic.List<ILibraryProduct> { locked, free });
+                Assert.Equal(new ILibraryProduct[] { locked }, notDeleted);
+                Assert.True(free.IsDeleted);
+                Assert.False(locked.IsDeleted);
+            }
+        }
+
+        private static IDataService Connect()
+        {
+            ApiDependencyContainer.Instance.SetupApiDependencies();
+            var login = new Login();
+            var dataService = ServiceLocator.Resolve<IDataService>();
+            dataService.CreateDatabase(login);
+            dataService.TrySetDatabaseConnection(login);
+            return dataService;
         }
 
         private sealed class Login : IDatabaseConnectionLogin
