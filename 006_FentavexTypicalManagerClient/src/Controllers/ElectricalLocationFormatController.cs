@@ -55,7 +55,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 			SetEvents(fContentUC);
 
-			fContentUC.GridController.Configure(fContentUC, BusinessServices.LocationFormatService.GetAllLocationFormatElectrical(false), GetDisplayFieldsMainView(), details);
+			fContentUC.GridController.Configure(fContentUC, BusinessServices.LocationFormatElectrical.GetAll(false), GetDisplayFieldsMainView(), details);
 
 			fFindReferencesContextMenuExtender.ExtendUC(fContentUC);
 
@@ -146,7 +146,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		public BaseUC GetElectricalTemplateLibraryView()
 		{
-			XPCollection<TemplateElectrical> focusedNodeData = BusinessServices.TemplateLibrary.GetAllTemplateElectricalsWithProperties();
+			XPCollection<TemplateElectrical> focusedNodeData = BusinessServices.TypicalElectrical.GetAllTemplateElectricalsWithProperties();
 			List<GridField> libraryGridDisplayFields = GetDisplayFieldsLibraryElectricalTemplates();
 
 			// Single selection and drag only, so a drop carries one template. DoAcceptsObjects and
@@ -320,12 +320,12 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		private bool IsEditable(AttributeBase attribute)
 		{
-			return attribute.IsEditable();
+			return attribute.IsEditable;
 		}
 
 		public override void DoAddBase(IFentavexBase fentavexObject)
 		{
-		    BusinessServices.LocationFormatService.DoAddLocationFormatBase(fentavexObject as LocationFormatElectrical);
+		    BusinessServices.LocationFormatElectrical.Add(fentavexObject as LocationFormatElectrical);
 		}
 
 		public override void DoCopy(IFentavexBase source, IFentavexBase destination)

@@ -26,6 +26,12 @@ namespace Fentavex.TypicalManager.Services
 
         IEnumerable<LocationFormatScada> ILocationFormatService<LocationFormatScada>.GetAll(bool enabledOnly) => GetLocationFormats<LocationFormatScada>(enabledOnly);
 
+        public void Add(LocationFormatElectrical locationFormat) => CompanyStandard.LocationFormats.Add(locationFormat);
+
+        public void Add(LocationFormatLogical locationFormat) => CompanyStandard.LocationFormats.Add(locationFormat);
+
+        public void Add(LocationFormatScada locationFormat) => CompanyStandard.LocationFormats.Add(locationFormat);
+
         private static List<T> GetLocationFormats<T>(bool enabledOnly) where T : LocationFormatBase
             => (CompanyStandard?.LocationFormats ?? Enumerable.Empty<LocationFormatBase>()).OfType<T>().Where(f => f.Enabled || !enabledOnly).ToList();
     }

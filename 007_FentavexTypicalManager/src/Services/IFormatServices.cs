@@ -36,5 +36,10 @@ namespace Fentavex.TypicalManager.Services
         /// With enabledOnly only the formats that are enabled.
         /// </summary>
         IEnumerable<T> GetAll(bool enabledOnly);
+
+        /// <summary>
+        /// Adds a new format to the active company standard.
+        /// </summary>
+        void Add(T locationFormat);
     }
 }

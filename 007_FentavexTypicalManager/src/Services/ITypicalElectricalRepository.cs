@@ -13,5 +13,10 @@ namespace Fentavex.TypicalManager.Services
         XPCollection<TypicalElectrical> GetOnlyTemplatesByUserRight(bool onlyEnabled);
 
         XPCollection<TemplateTypeElectrical> GetTemplateTypeElectrical();
+
+        /// <summary>
+        /// All electrical templates of the active company standard, for the template library.
+        /// </summary>
+        XPCollection<TemplateElectrical> GetAllTemplateElectricalsWithProperties();
     }
 }

@@ -20,6 +20,12 @@ namespace Fentavex.TypicalManager.Services
             return new XPCollection<TemplateTypeElectrical>(company.Session, company.TemplateTypes.OfType<TemplateTypeElectrical>().ToList());
         }
 
+        public XPCollection<TemplateElectrical> GetAllTemplateElectricalsWithProperties()
+        {
+            var company = (CompanyStandard)sessionHolder.TypicalService.ActiveCompany;
+            return new XPCollection<TemplateElectrical>(company.Session, company.Modules.OfType<TemplateElectrical>().ToList());
+        }
+
         private XPCollection<TypicalElectrical> Get(bool onlyEnabled, bool onlyTemplates)
         {
             var company = (CompanyStandard)sessionHolder.TypicalService.ActiveCompany;

@@ -43,6 +43,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         [PersistentAlias("fCompanyStandard")]
         public CompanyStandard CompanyStandard { get => fCompanyStandard; internal set => SetPropertyValue(nameof(CompanyStandard), ref fCompanyStandard, value); }
 
+        /// <summary>Copies the fields of this format into destination, another format.</summary>
+        public ICopyable Copy(ICopyable destination)
+        {
+            using (var info = new TransferSession(ToggleState.Copy, this))
+                TransferFields(this, (LocationFormatBase)destination, info);
+            return destination;
+        }
+
         protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
         {
             base.TransferFields(source, copy, transferInfo);

@@ -16,7 +16,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// A kind of template (page, location) that location formats and typicals refer to.
     /// </summary>
     [MapInheritance(MapInheritanceType.ParentTable)]
-    public abstract class TemplateTypeBase : FentavexOid, ITemplateTypeBase, ILinkedOwner
+    public abstract class TemplateTypeBase : FentavexOid, ITemplateTypeBase, ILinkedOwner, ILinked
     {
         [Persistent("Name")]
         private string fName;
@@ -47,6 +47,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         [Association("TemplateTypeBase-LocationFormatLevelDescription")]
         public XPCollection<LocationFormatLevelDescription> LocationFormatLevelDescriptions => GetCollection<LocationFormatLevelDescription>(nameof(LocationFormatLevelDescriptions));
+
+        /// <summary>The template this type is linked to; the linker's owner of the type.</summary>
+        public abstract ILinkedOwner GetOwner();
+
+        public Guid OwnerDefinitionId => GetOwner()?.DefinitionId ?? Guid.Empty;
 
         public virtual bool InUse => LocationFormatLevelDescriptions.Any();
         public override string ValidateDelete() => InUse ? MessageCatalog.Lookup(App.ResourceKeys.Delete_InUse) : base.ValidateDelete();

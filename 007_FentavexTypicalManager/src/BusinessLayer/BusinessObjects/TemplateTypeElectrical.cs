@@ -55,6 +55,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         ITemplateElectrical ITemplateTypeElectrical.TemplateElectrical => TemplateElectrical;
 
+        public override ILinkedOwner GetOwner() => TemplateElectrical;
+
         protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
         {
             base.TransferFields(source, copy, transferInfo);

@@ -17,13 +17,33 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// </summary>
     public abstract class TemplateTypeSoftware : TemplateTypeBase, ITemplateTypeSoftware
     {
+        [Persistent("TemplateSoftware")]
+        private TemplateSoftware fTemplateSoftware;
+
         protected TemplateTypeSoftware(Session session) : base(session) { }
 
         protected TemplateTypeSoftware(Session session, FentavexBase source, ITransferInfo transferInfo) : base(session, source, transferInfo) { }
+
+        [PersistentAlias("fTemplateSoftware")]
+        public TemplateSoftware TemplateSoftware { get => fTemplateSoftware; set => SetPropertyValue(nameof(TemplateSoftware), ref fTemplateSoftware, value); }
+
+        public override ILinkedOwner GetOwner() => TemplateSoftware;
 
         [Association("TemplateTypeSoftware-SelectionTypicalSoftware")]
         public XPCollection<SelectionTypicalSoftware> SelectionTypicalSoftwares => GetCollection<SelectionTypicalSoftware>(nameof(SelectionTypicalSoftwares));
 
         public override bool InUse => SelectionTypicalSoftwares.Any() || base.InUse;
+
+        protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
+        {
+            base.TransferFields(source, copy, transferInfo);
+            ((TemplateTypeSoftware)copy).fTemplateSoftware = ((TemplateTypeSoftware)source).fTemplateSoftware;
+        }
+
+        protected override void ResolveReferences(IFentavexBase source, ITransferInfo transferInfo)
+        {
+            base.ResolveReferences(source, transferInfo);
+            if (fTemplateSoftware != null) TemplateSoftware = transferInfo.LookUpItem(fTemplateSoftware);
+        }
     }
 }
