@@ -127,15 +127,15 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private void RemoveUnConfiguredDocumentTypicals(IDocument document)
         {
-            var documentLevels = document.GetDocumentLevels();
+            var documentLevels = document.FlattenDocumentLevels();
             if (!documentLevels.Any())
             {
                 return;
             }
 
-            // Every level returned by GetDocumentLevels is unlinked. Unlinking also saves the
+            // Every level returned by FlattenDocumentLevels is unlinked. Unlinking also saves the
             // document and refreshes the typical views.
-            DoUnlinkTreeObjects(documentLevels.GetSelectionsAs<IType>());
+            DoUnlinkTreeObjects(documentLevels.Cast<IType>().ToList());
         }
 
         private void ShowDesignerForm(IDocument document)
@@ -233,13 +233,13 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 new GridField(typeof(string), nameof(NewLevelTree.TemplateTypical), templateTypicalNameField, true),
                 new GridField(typeof(string), nameof(NewLevelTree.DocumentLocation), documentLocationField, true),
 
-                new GridField(typeof(string), $"{nameof(NewLevelTree.ModuleDocument)}.{nameof(Module.Name)}", moduleDocumentField),
-                new GridField(typeof(string), $"{nameof(NewLevelTree.ModuleDocument)}.{nameof(Module.Function)}", moduleFunctionField),
+                new GridField(typeof(string), $"{nameof(NewLevelTree.ModuleDocument)}.{nameof(ModuleDocument.Name)}", moduleDocumentField),
+                new GridField(typeof(string), $"{nameof(NewLevelTree.ModuleDocument)}.{nameof(ModuleDocument.Function)}", moduleFunctionField),
                 new GridField(typeof(string), "ModuleDocument.Product.ProductStructureBase.StructureId", structureIdField),
-                new GridField(typeof(string), $"{nameof(NewLevelTree.ModuleDocument)}.{nameof(Module.Product)}.{nameof(ProductStructureBase.Id)}", productIdField),
-                new GridField(typeof(string), $"{nameof(NewLevelTree.ModuleDocument)}.{nameof(Module.Product)}.{nameof(ProductStructureBase.Name)}", productNameField),
-                new GridField(typeof(string), $"{nameof(NewLevelTree.ModuleDocument)}.{nameof(Module.Product)}.{nameof(ProductStructureBase.NameExtra)}", productNameExtraField),
-                new GridField(typeof(string), $"{nameof(NewLevelTree.ModuleDocument)}.{nameof(Module.Product)}.{nameof(ProductStructureBase.FullNameAsPath)}", productFullNameAsPath) { Visible = false },
+                new GridField(typeof(string), $"{nameof(NewLevelTree.ModuleDocument)}.{nameof(ModuleDocument.Product)}.{nameof(Product.Id)}", productIdField),
+                new GridField(typeof(string), $"{nameof(NewLevelTree.ModuleDocument)}.{nameof(ModuleDocument.Product)}.{nameof(Product.Name)}", productNameField),
+                new GridField(typeof(string), $"{nameof(NewLevelTree.ModuleDocument)}.{nameof(ModuleDocument.Product)}.{nameof(Product.NameExtra)}", productNameExtraField),
+                new GridField(typeof(string), $"{nameof(NewLevelTree.ModuleDocument)}.{nameof(ModuleDocument.Product)}.{nameof(Product.FullNameAsPath)}", productFullNameAsPath) { Visible = false },
                 new GridField(typeof(string), "ModuleDocument.Product.ProductStructureBase.Tag.Id", tagIdField),
                 new GridField(typeof(string), "ModuleDocument.Product.ProductStructureBase.Tag.CodeDescription", tagCodeDescriptionField),
                 new GridField(typeof(string), "ModuleDocument.Product.ProductStructureBase.Tag.CodeDescriptionExtra", tagCodeDescriptionExtraField),
@@ -656,7 +656,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 return;
             }
 
-            Bookmark bookmark = BusinessServices.DocumentUtil.GetBookmarkFromDocumentLevel(fDocumentDesignForm.Document, documentLevel);
+            Bookmark bookmark = BusinessServices.DocumentUtil.GetBookmarkFromDocumentLevel<DevExpress.XtraRichEdit.API.Native.Document, Bookmark>(fDocumentDesignForm.Document, documentLevel);
             fDocumentDesignForm.SelectDocumentTypicalByBookmark(bookmark);
         }
 
@@ -681,14 +681,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private IEnumerable<ISelectionTypicalDocument> GetTypicalDocuments(IDocument document)
         {
             return BusinessServices.Document.GetFilteredProjectUnDividedDocumentTypicals(
-                document, document.FilterString).GetSelections();
+                document, document.FilterString).OrderSelectionDocuments();
         }
 
         private void DoGetDefaultSorting(object sender, SortingEventArgs e)
         {
             var documentTypicals = e.Collection as IEnumerable<ISelectionTypicalDocument>;
-            // The default sort replaces the grid collection with its selection projection.
-            e.Collection = documentTypicals.GetSelections();
+            // The default sort replaces the grid collection with the same typicals in document order.
+            e.Collection = documentTypicals.OrderSelectionDocuments();
         }
 
         private void OnDivide(IList<ILinked> collection)
@@ -818,7 +818,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private static IFileViewerUC GetDocumentViewer()
         {
-            return SingletonProvider<FileViewerService, IFileViewerService>.Instance.GetFileViewerUC();
+            return FileViewerService.Instance.GetFileViewerUC();
         }
 
         public object designForm_OnCalculateDocumentVariable(string variable, bool updateField)
@@ -1048,7 +1048,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             if (fTypicalViewer != null && typical != null)
             {
-                fTypicalViewer.SetData(typical.GetRawData(), typical.Name, DataType.Pdf, typical.GetFileName());
+                fTypicalViewer.SetData(typical.FileName, typical.Name, DataType.Document, typical.TypicalImagePath);
             }
         }
 

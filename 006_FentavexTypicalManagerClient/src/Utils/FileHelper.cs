@@ -22,6 +22,11 @@ namespace Fentavex.TypicalManager.Client.Utils
         public static void OpenExcelFile(string path) => Process.Start(new ProcessStartInfo(path) { UseShellExecute = true });
 
         /// <summary>
+        /// Opens the saved document in the program the system associates with its type.
+        /// </summary>
+        public static void OpenFile(string path) => Process.Start(new ProcessStartInfo(path) { UseShellExecute = true });
+
+        /// <summary>
         /// Tells the user that the file is written and opens it; without a file there is nothing to tell.
         /// </summary>
         public static void OpenExcelFile(string path, string finishedMessage)

@@ -188,6 +188,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         internal string FullName => this.ProductStructureBase?.ProductFullName;
 
         /// <summary>
+        /// Represents the full name of the product as a path.
+        /// </summary>
+        [NonPersistent]
+        public string FullNameAsPath => this.ProductStructureBase?.ProductFullNameAsPath;
+
+        /// <summary>
         /// Represents the Id of the object as a path.
         /// </summary>
         [NonPersistent]
