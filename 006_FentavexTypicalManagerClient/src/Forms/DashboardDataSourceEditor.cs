@@ -10,6 +10,9 @@ using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Components;
 using Fentavex.TypicalManager.Utils;
+// The data-source catalogue: the service's scope keys and their name/group pairs.
+using RepDatasourceOID = Fentavex.TypicalManager.Services.ConfigurationScope;
+using RepDatasource = Fentavex.TypicalManager.Services.DataSourceReference;
 
 namespace Fentavex.TypicalManager.Client.Forms
 {
