@@ -24,6 +24,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.PresentationLayer.Controllers;
 using Fentavex.TypicalManager.Utils.Exceptions;
+using Fentavex.TypicalManager.Services;
 using Dashboard = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Dashboard;
 
 namespace Fentavex.TypicalManager.Client.Controllers
@@ -171,7 +172,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // A save event without a dashboard is ignored.
             if (e.Dashboard == null) return;
 
-            DashboardService.SaveDashboard(e.Dashboard, e.DashboardLayout);
+            DashboardService.RenameDashboard(e.Dashboard, e.DashboardLayout);
         }
 
         private void OnEditDataSources(object sender, EditDashboardDataSourceEventArgs e)
@@ -182,7 +183,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             }
 
             DevExpress.DashboardCommon.Dashboard dashboard = e.DashboardDesignerForm.DashBoard;
-            Dictionary<BusinessServices.CatalogLineTypes, DataSource> allDataSources = DashboardService.GetAvailableDataSources();
+            Dictionary<ConfigurationScope, DataSourceReference> allDataSources = DashboardService.GetConfigurationScopeMap();
 
             // The editor receives the names of the sources already in the dashboard, so it can
             // preselect them.
@@ -218,7 +219,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// Removes sources that are no longer selected, then adds the selected ones that are
         /// missing. Every selected key must exist in allDataSources, or the indexer throws.
         /// </summary>
-        private void UpdateDataSourceInDashboard(DevExpress.DashboardCommon.Dashboard dashBoard, List<BusinessServices.CatalogLineTypes> dataSourceList, Dictionary<BusinessServices.CatalogLineTypes, DataSource> allDataSources)
+        private void UpdateDataSourceInDashboard(DevExpress.DashboardCommon.Dashboard dashBoard, List<ConfigurationScope> dataSourceList, Dictionary<ConfigurationScope, DataSourceReference> allDataSources)
         {
             // ToList takes a snapshot, so removing items does not change the collection being
             // enumerated. A source stays only if its name matches the DataSourceName of a selected
@@ -230,7 +231,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             int count = 0;
 
-            foreach (BusinessServices.CatalogLineTypes dataSource in dataSourceList)
+            foreach (ConfigurationScope dataSource in dataSourceList)
             {
                 count++;
                 // Shows the position and the total, e.g. with three selected sources: 1 of 3, 2 of
@@ -400,7 +401,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         public override void DoAddBase(Dashboard fentavexObject)
         {
-            DashboardService.AddDashboard(fentavexObject);
+            DashboardService.CreateDashboard(null, fentavexObject);
         }
 
         public override void DoCopy(Dashboard source, Dashboard destination)

@@ -30,6 +30,15 @@ namespace Fentavex.TypicalManager.Services
     BusinessObject.Dashboard DeleteDashboard(string pTag, string pName, string pDescription);
 
     void RenameDashboard(BusinessObject.Dashboard pDashboard, string pXmlDashboards);
+
+    BusinessObject.Dashboard AddDashboard(string pName, string pDescription, string pXmlDashboard);
+
+    void CopyDashboard(BusinessObject.Dashboard pSource, BusinessObject.Dashboard pDestination);
+
+    /// <summary>
+    /// The message for an invalid dashboard name; null when the name is valid.
+    /// </summary>
+    string ValidateNameDescription(string pName);
     #endregion
     #region GCP
     string ResolveDashboardTitle(string pResourceName);

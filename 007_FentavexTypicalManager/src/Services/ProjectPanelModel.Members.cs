@@ -55,6 +55,24 @@ namespace Fentavex.TypicalManager.Services
             SaveDashboard(pDashboard);
         }
 
+        /// <summary>
+        /// An imported dashboard joins the current company standard with the given definition.
+        /// </summary>
+        public Dashboard AddDashboard(string pName, string pDescription, string pXmlDashboard)
+        {
+            var dashboard = new Dashboard(UnitOfWork) { Name = pName, Description = pDescription, DashboardDefinition = pXmlDashboard };
+            CreateDashboard(null, dashboard);
+            return dashboard;
+        }
+
+        public void CopyDashboard(Dashboard pSource, Dashboard pDestination)
+        {
+            pSource.Copy(pDestination);
+            SaveDashboard(pDestination);
+        }
+
+        public string ValidateNameDescription(string pName) => string.IsNullOrWhiteSpace(pName) ? MessageCatalog.Lookup("The name of a dashboard cannot be empty") : null;
+
         public string ResolveDashboardTitle(string pResourceName) => MessageCatalog.Lookup(pResourceName);
 
         /// <summary>
