@@ -13,6 +13,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
         {
             Bind<IProjectProductService>().To<ProgressService>();
             Bind<IReferenceService>().To<ReferenceService>();
+            Bind<IDashboardService>().To<ProjectPanelModel>();
             Bind<ILicenseService>().To<LicenseService>();
             Bind<IDataLastService>().To<TypicalDocumentQueries>();
             Bind<ITagCodeFormatService, ITagStructureFormatService>().To<CompanyStandardFormats>();
