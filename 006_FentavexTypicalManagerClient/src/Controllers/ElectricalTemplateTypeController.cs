@@ -9,6 +9,8 @@ using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Services;
+using MultiLanguage = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -25,6 +27,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
         }
 
+        private static ITemplateTypeManager<ITemplateTypeElectrical> TemplateTypeElectricalManager => ServiceLocator.Get<ITemplateTypeManager<ITemplateTypeElectrical>>();
+
         #region Form building
 
         /// <summary>
@@ -36,7 +40,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // The grid shows a single column: the template type name, with its header text taken
             // from the resources.
             var displayFields = new List<GridField>();
-            var name = ResourceManagerWrapper.Ins.GetString("Gridheader_TemplateType");
+            var name = MultiLanguage.GetString("Gridheader_TemplateType");
 
             displayFields.Add(new GridField(typeof(string), nameof(TemplateTypeElectrical.Name), name));
 
@@ -68,9 +72,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// </summary>
         public void BuildForm()
         {
-            // The grid is configured with the service's collection itself, which is the same
-            // collection DoAddBase adds to.
-            var templateTypeElectricalObject = BusinessServices.TemplateTypeElectricalService.TemplateTypeElectricalObject;
+            var templateTypeElectricalObject = TemplateTypeElectricalManager.GetTemplateTypes(BusinessServices.Data.CurrentSession);
             var displayFields = GetDisplayFieldsElectricalTemplateTypes();
             var baseGridUC = new BaseGridUC(GuiView);
 
@@ -95,9 +97,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// <param name="fentavexObject">The electrical template type to add.</param>
         public override void DoAddBase(IFentavexBase fentavexObject)
         {
-            // The as cast yields null for an object that is not a TemplateTypeElectrical, and that
-            // null is then added to the collection.
-            BusinessServices.TemplateTypeElectricalService.TemplateTypeElectricalObject.Add(fentavexObject as TemplateTypeElectrical);
+            // The as cast yields null for an object that is not a TemplateTypeElectrical; saving links
+            // the type to the active company standard.
+            TemplateTypeElectricalManager.SaveTemplateType(fentavexObject as TemplateTypeElectrical);
         }
 
         /// <summary>
