@@ -28,5 +28,30 @@ namespace TypicalManager.UnitTesting.Services
 
             Assert.Equal(new[] { "Drawings" }, modules.Select(m => m.Name));
         }
+
+        /// <summary>
+        /// The I/O type screen: added types join the active standard and are listed for it; a copy takes the values.
+        /// </summary>
+        [Fact]
+        public void AddedIoTypesJoinTheActiveStandardAndACopyTakesTheirValues()
+        {
+            var data = ServiceStore.Open();
+            var standard = new CompanyStandard(data.UnitOfWork) { Name = "CS" };
+            ServiceLocator.Resolve<ICompanyStandardRepository>().SetActiveCompany(standard);
+            var service = ServiceLocator.Resolve<IModuleIoProvider>();
+            var ioType = new IoType(data.UnitOfWork) { Name = "DI", Description = "Digital in", Enabled = true };
+            var signal = new IoSignalType(data.UnitOfWork) { Name = "24V" };
+            new IoType(data.UnitOfWork) { Name = "Other" };
+
+            service.AddIoType(ioType);
+            service.AddIoSignalType(signal);
+            data.UnitOfWork.CommitChanges();
+            var copy = (IoType)ioType.Copy();
+
+            Assert.Equal(new[] { ioType }, service.GetIoTypesForStandard(data.CurrentSession, standard, false));
+            Assert.Equal(new[] { signal }, service.GetSignalTypes(data.CurrentSession, standard));
+            Assert.Equal(("DI", "Digital in", true, standard), (copy.Name, copy.Description, copy.Enabled, copy.CompanyStandard));
+            Assert.Equal("24V", ((IoSignalType)signal.Copy()).Name);
+        }
     }
 }

@@ -9,6 +9,7 @@ namespace Fentavex.TypicalManager.Client.Business
     {
         private IProjectService fProjectService;
         private ILinkerService fLinker;
+        private IModuleIoProvider fIoTypeService;
         private IDataService fData;
 
         public BusinessLayerServices()
@@ -76,6 +77,14 @@ namespace Fentavex.TypicalManager.Client.Business
         public ILinkerService Linker
         {
             get { return this.fLinker ?? (this.fLinker = ServiceLocator.Get<ILinkerService>()); }
+        }
+
+        /// <summary>
+        /// The I/O types and signal types of the company standard.
+        /// </summary>
+        public IModuleIoProvider IoTypeService
+        {
+            get { return this.fIoTypeService ?? (this.fIoTypeService = ServiceLocator.Get<IModuleIoProvider>()); }
         }
 
         public IUserService User

@@ -18,6 +18,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Utils;
 using Fentavex.TypicalManager.Utils.Exceptions;
+using LocalizationService = Fentavex.TypicalManager.Client.Properties.Resources;
 
 
 namespace Fentavex.TypicalManager.Client.Controllers
@@ -44,7 +45,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             fIoTypeUC = new BaseTreeViewUC(GuiView.General, DragDropMode.Move);
             SetTags(fIoTypeUC, Position.TopLeft);
             List<DetailType> details = GetIoTypeDetails();
-            fIoTypeUC.GridController.Configure(fIoTypeUC, BusinessServices.FentavexSession, GetTypeDisplayFields(), details);
+            fIoTypeUC.GridController.Configure(fIoTypeUC, BusinessServices.IoTypeService.GetIoTypesForStandard(BusinessServices.Data.CurrentSession, BusinessServices.Configuration, false), GetTypeDisplayFields(), details);
             fIoTypeUC.GridController.DoCustomUnboundColumnData += ManageCustomUnboundColumnData;
             fIoTypeUC.OnBeforeShowingPopupMenu += DoBeforeShowingPopupMenu;
             fIoTypeUC.ValidateRecord += DoValidateDelete;
@@ -57,7 +58,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             SetTags(fIoSignalTypeUC, Position.BottomLeft);
             // The signal type list is editable, while the same fields shown as details of a type
             // are read-only.
-            fIoSignalTypeUC.GridController.Configure(BusinessServices.FentavexSession, GetSignalTypeDisplayFields(false));
+            fIoSignalTypeUC.GridController.Configure(BusinessServices.IoTypeService.GetSignalTypes(BusinessServices.Data.CurrentSession, BusinessServices.Configuration), GetSignalTypeDisplayFields(false));
             fIoSignalTypeUC.OnFindReferences += ReferenceController.Instance.DoOnFindReferences;
             DoViewChanged(fIoTypeUC, fIoSignalTypeUC);
         }

@@ -132,6 +132,10 @@ namespace Fentavex.TypicalManager.Services
 		public IEnumerable<IoSignalType> GetSignalTypes(IContextSession session, ICompanyStandard companyStandard)
 			=> All<IoSignalType>(session).Where(t => Equals(t.CompanyStandard, companyStandard)).ToList();
 
+		public void AddIoType(IoType ioType) => ioType.CompanyStandard = (CompanyStandard)sessionHolder.TypicalService.ActiveCompany;
+
+		public void AddIoSignalType(IoSignalType ioSignalType) => ioSignalType.CompanyStandard = (CompanyStandard)sessionHolder.TypicalService.ActiveCompany;
+
 		public IEnumerable<IIoSymbolic> GetSymbolicIos() => GetSymbolicIos(null);
 
 		public IEnumerable<IIoSymbolic> GetSymbolicIos(IContextSession session) => All<IoSymbolic>(session);

@@ -48,6 +48,13 @@ namespace Fentavex.TypicalManager.Services
 
         void AssignSignalTypes(IModuleIo moduleIo, IEnumerable<IIoSignalType> signalTypes);
 
+        /// <summary>
+        /// A new I/O type or signal type joins the active company standard.
+        /// </summary>
+        void AddIoType(IoType ioType);
+
+        void AddIoSignalType(IoSignalType ioSignalType);
+
         IReadOnlyCollection<IModuleIo> GetPanelModuleIos(IPanel panel);
 
         /// <summary>

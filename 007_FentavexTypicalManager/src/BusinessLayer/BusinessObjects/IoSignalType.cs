@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// A signal type (e.g. of a digital input) that I/O modules may carry.
     /// </summary>
-    public class IoSignalType : FentavexOid, IIoSignalType
+    public class IoSignalType : FentavexOid, IIoSignalType, ICopyable
     {
         internal const string TYPE_DISPLAY_STRING = "I/O signal type";
         internal const string TYPE_ID_STRING = "IOSIGTYPE";
@@ -62,6 +62,15 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         ICompanyStandard IIoSignalType.CompanyStandard => CompanyStandard;
         IEnumerable<IModuleIoSignalType> IIoSignalType.ModuleIoSignalTypes => ModuleIoSignalTypes;
         IEnumerable<IProjectSpareIoConfiguration> IIoSignalType.ProjectSpareIoConfigurations => ProjectSpareIoConfigurations;
+
+        public ICopyable Copy() => Copy(new IoSignalType(Session));
+
+        public ICopyable Copy(ICopyable destination)
+        {
+            using (var info = new TransferSession(ToggleState.Copy, this))
+                TransferFields(this, (IoSignalType)destination, info);
+            return destination;
+        }
 
         protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
         {
