@@ -149,6 +149,7 @@ namespace Fentavex.TypicalManager.Client
             // between uses. A transient collaborator injected into its constructor is captured
             // once and then lives as long as this singleton does.
             Bind<IFileViewerController>().To<FileViewerController>().InSingletonScope();
+            Bind<IFileViewerService>().ToMethod(_ => FileViewerService.Instance);
             Bind<IProjectViewController>().To<ProjectViewController>();
             Bind<ILibraryDetailAttributesController>().To<LibraryDetailAttributesController>();
             Bind<ILibraryDetailElectricalModuleController>().To<LibraryDetailElectricalModuleController>();
@@ -399,6 +400,7 @@ namespace Fentavex.TypicalManager.Client
             Bind<ITreeListHelper>().To<TreeListHelper>();
             Bind<IUserControlHelper>().To<UserControlHelper>();
             Bind<IAttributeMonitorPresenter>().To<AttributeMonitorPresenter>();
+            Bind<IAttributeMonitor, IAttributeMonitorReader>().To<AttributeMonitor>().InSingletonScope();
             Bind<IImportHardwareConfigurationControllerHelper>().To<ImportHardwareConfigurationControllerHelper>();
             Bind<IInstanceProductDetailsControllerHelper>().To<InstanceProductDetailsControllerHelper>();
             // One cache per kernel. With the default transient scope each consumer would get its
