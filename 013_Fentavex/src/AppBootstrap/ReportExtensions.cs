@@ -11,11 +11,7 @@ namespace AppBootstrap
 {
     internal static class ReportExtensions
     {
-        public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
-        {
-            foreach (T item in items)
-                action(item);
-        }
+        public static void ForEach<T>(this IEnumerable<T> items, Action<T> action) => Guard.Foreach(items, action);
 
         public static bool IsNotNullOrWhiteSpace(this string text)
         {

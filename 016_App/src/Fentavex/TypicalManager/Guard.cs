@@ -52,8 +52,8 @@ namespace Fentavex.TypicalManager
 		public static T CheckArgumentIsNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T RejectArgumentNull<T>(T value, string name) => ArgumentNotNull(value, name);
 		public static T EnsureNotNullAndIs<T>(this object value, string name) => (T)ArgumentNotNull(value, name);
-		public static bool IsNotNullNorEmpty(this string value) => !string.IsNullOrEmpty(value);
-		public static bool IsNotNull(string value) => !string.IsNullOrEmpty(value);
+		public static bool IsNotNullNorEmpty(this string value) => HasValue(value);
+		public static bool IsNotNull(string value) => HasValue(value);
 		public static bool IsEmptyOrWhiteSpace(this string value) => string.IsNullOrWhiteSpace(value);
 		/// <summary>
 		/// Throws ArgumentOutOfRangeException when the value is not one of the allowed ones.
@@ -92,14 +92,14 @@ namespace Fentavex.TypicalManager
 		public static string EmptyIfNull(this string value) => value ?? string.Empty;
 		public static string FormattedDisplayName(this Type type) => type.Name;
 		public static string GuardedToString(this object value) => ToStr(value);
-		public static bool IsSet(this string value) => !string.IsNullOrEmpty(value);
-		public static bool NotNullOrEmpty(this string value) => !string.IsNullOrEmpty(value);
-		public static bool IsPresent(this string value) => !string.IsNullOrEmpty(value);
-		public static bool IsFilled(this string value) => !string.IsNullOrEmpty(value);
+		public static bool IsSet(this string value) => HasValue(value);
+		public static bool NotNullOrEmpty(this string value) => HasValue(value);
+		public static bool IsPresent(this string value) => HasValue(value);
+		public static bool IsFilled(this string value) => HasValue(value);
 		public static bool IsEqualTo(this string value, string other) => string.Equals(value, other);
-		public static bool EqualsToIgnoreCase(this string value, string other) => string.Equals(value, other, StringComparison.CurrentCultureIgnoreCase);
-		public static bool EqualsIgnoreCase(this string value, string other) => EqualsToIgnoreCase(value, other);
-		public static bool IsStringValid(this string value) => !string.IsNullOrEmpty(value);
+		public static bool EqualsToIgnoreCase(this string value, string other) => Utils.Extensions.Extensions.EqualsIgnoreCase(value, other);
+		public static bool EqualsIgnoreCase(this string value, string other) => Utils.Extensions.Extensions.EqualsIgnoreCase(value, other);
+		public static bool IsStringValid(this string value) => HasValue(value);
 		public static bool IsStringInvalid(this string value) => string.IsNullOrEmpty(value);
 		public static void Foreach<T>(this IEnumerable<T> items, Action<T> action)
 		{
@@ -112,7 +112,7 @@ namespace Fentavex.TypicalManager
 		public static string FormatToForUser(this string format, params object[] args) => With(format, args);
 		public static string StripHtmlTags(this string value) => value == null ? null : Regex.Replace(value, "<[^>]*>", string.Empty);
 		public static T ValidateArgument<T>(this T value, string name) => ArgumentNotNull(value, name);
-		public static bool IsSpecified(this string value) => !string.IsNullOrEmpty(value);
+		public static bool IsSpecified(this string value) => HasValue(value);
 		public static string Format(this string format, params object[] args) => With(format, args);
 		public static bool EqualsCaseInsensitive(this string value, string other) => Utils.Extensions.Extensions.EqualsIgnoreCase(value, other);
 		/// <summary>
