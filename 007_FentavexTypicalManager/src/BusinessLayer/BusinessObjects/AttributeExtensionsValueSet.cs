@@ -32,6 +32,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             return attributeBase.ValueSetType == AttributeValueSetType.Fixed;
         }
 
+        /// <summary>
+        /// An attribute whose column is selected in its value set's config must be given to find the value-set row.
+        /// </summary>
+        public static bool IsMandatory(this IAttributeBase attributeBase)
+            => attributeBase.GetValueSet()?.GetSelectedConfigAttributes().Any(e => e.Attribute?.DefinitionId == attributeBase.DefinitionId) == true;
+
         public static bool HasValueSet(this IAttributeBase attributeBase)
         {
             return attributeBase.GetValueSet() != null;
