@@ -40,7 +40,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         public void SetConfiguration(IoFormat format)
         {
-            A.Ensure<IoFormat>(format, "IoFormat");
+            Guard.ArgumentNotNull(format, "IoFormat");
             this.fIoFormat = format;
         }
 
@@ -221,16 +221,16 @@ namespace Fentavex.TypicalManager.Client.Controllers
         }
 
         /// <summary>
-        /// Integer, String and SelectableDescription are the only types with a range; every other
+        /// The numeric types are the only types with a range; every other
         /// type, Separator included, gets a greyed and locked RangeMax.
         /// </summary>
         private bool IOFormatConfigTypeIsScaleType(IoFormatConfigElement configElement)
         {
             switch(configElement.ConfigType)
             {
-                case IoFormatConfigType.Integer:
-                case IoFormatConfigType.String:
-                case IoFormatConfigType.SelectableDescription:
+                case IoFormatConfigType.Octal:
+                case IoFormatConfigType.Decimal:
+                case IoFormatConfigType.Hexadecimal:
                     return true;
                 default:
                     return false;
@@ -325,7 +325,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             // Fetches the format again by DefinitionId from the localized session before
             // rebuilding, so the form is built on a freshly loaded object.
-            this.SetConfiguration(UnitOfWorkSupport.LocalizedSession.GetObjectByKey<IoFormat>(this.fIoFormat.DefinitionId));
+            this.SetConfiguration(BusinessServices.Data.UnitOfWork.GetObjectByKey<IoFormat>(this.fIoFormat.Oid));
             this.BuildForm();
         }
     }

@@ -131,11 +131,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 			return new List<GridField>
 			{
-				new GridField(typeof(string), nameof(IoFormat.Name), headerName, false, sortOrder: ColumnSortOrder.Ascending, readOnly: true),
+				new GridField(typeof(string), nameof(IoFormat.Name), headerName, sortOrder: ColumnSortOrder.Ascending, readOnly: true),
 				new GridField(typeof(string), nameof(IoFormat.Description), headerDescription, false),
 				new GridField(typeof(bool), nameof(IoFormat.Enabled), headerEnabled, false),
-				new GridField(typeof(UnboundColumnType), "Valid", headerValid, true, sortOrder: ColumnSortOrder.None, fieldType: GridFieldDisplayFieldType.Bitmap, readOnly: true),
-				new GridField(typeof(UnboundColumnType), "Used", headerInUse, true, sortOrder: ColumnSortOrder.None, fieldType: GridFieldDisplayFieldType.Bitmap, readOnly: true)
+				new GridField(typeof(UnboundColumnType), "Valid", headerValid, sortOrder: ColumnSortOrder.None, fieldType: GridFieldDisplayFieldType.Bitmap, readOnly: true),
+				new GridField(typeof(UnboundColumnType), "Used", headerInUse, sortOrder: ColumnSortOrder.None, fieldType: GridFieldDisplayFieldType.Bitmap, readOnly: true)
 			};
 		}
 

@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// How I/O addresses are written for each I/O type.
     /// </summary>
-    public class IoFormat : FentavexOid, IIoFormat
+    public class IoFormat : FentavexOid, IIoFormat, ICopyable
     {
         internal const string TYPE_DISPLAY_STRING = "I/O format";
         internal const string TYPE_ID_STRING = "IOFORMAT";
@@ -73,6 +73,23 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public IoFormatDescription GetIoFormatDescription(IoType ioType) => IoFormatDescriptions.FirstOrDefault(d => d.IoType == ioType);
 
         ICompanyStandard IIoFormat.CompanyStandard => CompanyStandard;
+
+        /// <summary>The I/O formats of the active company standard.</summary>
+        public static XPCollection<IoFormat> LoadAll() => ActiveCompany.IOFormats;
+
+        /// <summary>Adds the I/O format to the active company standard.</summary>
+        public static void Add(IoFormat ioFormat) => ioFormat.CompanyStandard = ioFormat.Session.GetObjectByKey<CompanyStandard>(ActiveCompany.Oid);
+
+        private static CompanyStandard ActiveCompany => (CompanyStandard)ServiceLocator.Resolve<ICompanyStandardRepository>().ActiveCompany;
+
+        public ICopyable Copy() => Copy(new IoFormat(Session));
+
+        public ICopyable Copy(ICopyable destination)
+        {
+            using (var info = new TransferSession(ToggleState.Copy, this))
+                TransferFields(this, (IoFormat)destination, info);
+            return destination;
+        }
         IEnumerable<IIoFormatConfig> IIoFormat.IoFormatConfigs => IoFormatConfigs;
         IEnumerable<IIoFormatDescription> IIoFormat.IoFormatDescriptions => IoFormatDescriptions;
 

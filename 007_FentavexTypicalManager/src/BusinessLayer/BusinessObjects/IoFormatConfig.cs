@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// The elements an I/O address of an I/O format is made of.
     /// </summary>
-    public class IoFormatConfig : FentavexOid, IIoFormatConfig
+    public class IoFormatConfig : FentavexOid, IIoFormatConfig, ILinkedOwner, ICopyable
     {
         internal const string TYPE_DISPLAY_STRING = "I/O format configuration";
         internal const string TYPE_ID_STRING = "IOFMTCONF";
@@ -53,6 +53,23 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public XPCollection<IoFormatConfigElement> IoFormatConfigElements => GetCollection<IoFormatConfigElement>(nameof(IoFormatConfigElements));
 
         public Guid OwnerDefinitionId => IoFormat?.GlobalId ?? Guid.Empty;
+
+        public Guid DefinitionId => GlobalId;
+
+        /// <summary>How an address of this configuration looks: the first one, with no I/O type code.</summary>
+        public string AsString => GetAddress(null, 0, 0, out _);
+
+        /// <summary>The configurations of the active company standard's I/O formats, to choose from.</summary>
+        public static List<IoFormatConfig> GetProcessEnties() => IoFormat.LoadAll().SelectMany(f => f.IoFormatConfigs).ToList();
+
+        public ICopyable Copy() => Copy(new IoFormatConfig(Session));
+
+        public ICopyable Copy(ICopyable destination)
+        {
+            using (var info = new TransferSession(ToggleState.Copy, this))
+                TransferFields(this, (IoFormatConfig)destination, info);
+            return destination;
+        }
 
         /// <summary>
         /// The address the elements spell in their order: the code of the description, literal

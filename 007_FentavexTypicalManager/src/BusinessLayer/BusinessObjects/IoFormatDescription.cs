@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// The configuration an I/O format uses for one I/O type.
     /// </summary>
-    public class IoFormatDescription : FentavexOid, IIoFormatDescription
+    public class IoFormatDescription : FentavexOid, IIoFormatDescription, ILinked
     {
         internal const string TYPE_DISPLAY_STRING = "I/O format description";
         internal const string TYPE_ID_STRING = "IOFMTDESC";
@@ -55,6 +55,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public IoFormatConfig IoFormatConfig { get => fIoFormatConfig; set => SetPropertyValue(nameof(IoFormatConfig), ref fIoFormatConfig, value); }
 
         public Guid OwnerDefinitionId => IoFormat?.GlobalId ?? Guid.Empty;
+
+        /// <summary>A description is linked to the configuration it uses.</summary>
+        public ILinkedOwner GetOwner() => IoFormatConfig;
 
         IIoFormat IIoFormatDescription.IoFormat => IoFormat;
         IIoType IIoFormatDescription.IoType => IoType;
