@@ -22,6 +22,10 @@ namespace Fentavex.TypicalManager.Client.Business
 
         public static string GetByKey(this IUserSettingsStore store, string name) => store.GetSettingValue(name);
 
+        public static string GetValueByKey(this IUserSettingsStore store, string name) => store.GetSettingValue(name);
+
+        public static void SetValueForKey(this IUserSettingsStore store, string name, string value) => store.SetSettingText(name, value);
+
         public static void Save(this IUserSettingsStore store, string name, string value) => store.SetSettingText(name, value);
 
         public static void StoreUserSetting(this IUserSettingsStore store, string name, string value) => store.SetSettingText(name, value);

@@ -49,6 +49,9 @@ using Fentavex.TypicalManager.Services;
 
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Panel = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Panel;
+using Messages = Fentavex.TypicalManager.Client.Properties.Resources;
+using Fentavex.TypicalManager.Utils.Extensions;
+using Fentavex.TypicalManager.Client.Business;
 
 
 namespace Fentavex.TypicalManager.Client.Controllers
@@ -74,7 +77,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private RepositoryItem fCashedRepositoryItemIoSymbolic;
         private Panel fSelectedPanel;
 
-        private ModuleIoController fModuleIoController = new ModuleIoController();
+        private IoChannelConfigurationRules fModuleIoController = new IoChannelConfigurationRules();
 
         private Dictionary<int, Tuple<RepositoryItem, bool>> fCachedIoTypeRepositoryItems;
         private Dictionary<int, IoSignalTypRepositoryItem> fCachedIoSignalTypeRepositoryItems;
@@ -139,7 +142,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private void SetEvents()
         {
             this.fIoService.ProgressController.OnUpdate += this.OnProgressUpdate;
-            this.fIoSpareService.GuiProgressController.OnUpdate += this.OnProgressUpdate;
+            this.fIoSpareService.ProgressController.OnUpdate += this.OnProgressUpdate;
         }
 
         protected internal override void ReloadData()
@@ -152,9 +155,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         public void BuildForm()
         {
-            var loader = new UserScreenLoader(TmForms.IoPositionForm, "IO-POS-OPEN", null, false);
+            var loader = new OperationLog(TmForms.IoPositionForm.ToString(), "IO-POS-OPEN", null, false);
 
-            loader.DisplayStartEvent();
+            loader.Start(this, null, false);
             CreateIoPositionUC();
             CreateProjectPanelView();
             CreateProjectPanelIoView();
@@ -169,7 +172,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             this.fIoPositionUC.RefreshData(true);
             this.fIoPositionUC.SetDefaultSorting();
-            loader.DisplayEndEvent();
+            loader.Finish(this, null);
         }
 
         public void RefreshData()
@@ -179,14 +182,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
             this.fProjectPanelIoViewUC.GridController.Configure(null, gridFields);
 
             var gridFieldsSpare = this.GetDisplayFieldsSpareIo();
-            this.fSpareIoUCViewUC.GridController.Configure(this.fIoSpareService.GetProjectSpareIoCollection(), gridFieldsSpare);
+            this.fSpareIoUCViewUC.GridController.Configure(this.fIoSpareService.GetSpareIos((Panel)null), gridFieldsSpare);
 
             var teamWorkService = ServiceLocator.Resolve<IGuiTeamWorkService>();
             var gridFields2 = this.GetDisplayFieldsProjectPanels();
             // The order status provider is passed only when team work has a usable configuration.
             this.fProjectPanelViewUC.GridController.Configure(
                 teamWorkService.HasUsableConfiguration
-                    ? TeamWorkServices.TeamWorkService.GetOrderStatusProvider()
+                    ? this.fPanelService.GetProjectPanels()
                     : null, gridFields2);
         }
 
@@ -400,7 +403,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             // The dialog starts from the unit's current format and start addresses;
             // ValidateIoChannelingData only requires that a format is chosen.
-            using (var ioAddressingForm = new IoAddressingForm(this.fSelectedPanel, ioUnit.IoFormat, ioUnit.Name, GetStartAddresses(ioUnit).ToList(), GetIoStartAddressDisplayFields()))
+            using (var ioAddressingForm = new IoAddressingForm(IoFormat.LoadAll(), ioUnit.IoFormat, ioUnit.Name, GetStartAddresses(ioUnit).ToList(), GetIoStartAddressDisplayFields()))
             {
                 ioAddressingForm.ValidateIoAddressingData += ValidateIoChannelingData;
                 if (ioAddressingForm.ShowDialog() != DialogResult.OK)
@@ -538,7 +541,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
                 // The commit runs only when linking succeeds; the finally block refreshes the
                 // panel IO view on success, failure and the commit path alike.
-                BusinessServices.Data.CommitIsolatedChanges();
+                BusinessServices.Data.CommitIsolatedChanges(true);
                 if (linkedSources != null)
                 {
                     return linkedSources.Cast<ILinked>().ToList();
@@ -564,7 +567,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 // Committing and refreshing happen only when something was actually unlinked.
                 if (linksUnlinked != null && linksUnlinked.Count > 0)
                 {
-                    BusinessServices.Data.CommitIsolatedChanges();
+                    BusinessServices.Data.CommitIsolatedChanges(true);
                     RefreshViewsAfterLinkAndUnlink();
                 }
             }
@@ -607,7 +610,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 case null:
                     return System.Linq.Enumerable.Empty<IoStartAddress>();
                 default:
-                    return BusinessServices.CachedProject.GetIoTypes().Select(ioType => new IoStartAddress(ioType.Name, ioType.Description, 0, ioType));
+                    return BusinessServices.IoTypeService.GetIoTypes().Select(ioType => new IoStartAddress(ioType.Name, ioType.Description, 0, ioType));
             }
         }
 
@@ -633,9 +636,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             try
             {
-                // Changes go to an editable copy, which is applied with SetChangedObject and then
-                // committed. Errors are handled here, so the caller still saves afterwards.
-                var ioUnitEdit = ioUnit.GetEditableObject();
+                // Changes go to the unit, and are then committed. Errors are handled here, so the
+                // caller still saves afterwards.
+                var ioUnitEdit = ioUnit;
                 ioUnitEdit.IoFormat = ioFormat;
 
                 foreach (var ioStartAddress in ioStartAddressCollection)
@@ -643,8 +646,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     ioUnitEdit.SetStartAddressByIoType(ioStartAddress.IoType, ioStartAddress.StartAddress);
                 }
 
-                ioUnit.SetChangedObject(ioUnitEdit);
-                BusinessServices.Data.CommitIsolatedChanges();
+                BusinessServices.Data.CommitIsolatedChanges(true);
             }
             catch (Exception ex)
             {
@@ -1112,22 +1114,22 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             var returnList = new List<GridField>();
 
-            returnList.Add(new GridField(typeof(string), ModuleIoHelper<IModuleIo>.GetPropertyName(x => x.Product.ProductStructureBase.StructureId), stuctureId));
-            returnList.Add(new GridField(typeof(string), ModuleIoHelper<IModuleIo>.GetPropertyName(x => x.Product.ProductStructureBase.Tag.Id), tagId));
-            returnList.Add(new GridField(typeof(string), ModuleIoHelper<IModuleIo>.GetPropertyName(x => x.Product.Id), productId));
-            returnList.Add(new GridField(typeof(string), ModuleIoHelper<IModuleIo>.GetPropertyName(x => x.IoSymbolic.Name), symbolic));
-            returnList.Add(new GridField(typeof(string), ModuleIoHelper<IModuleIo>.GetPropertyName(x => x.IoTextItem.LanguageValue), iotext));
-            returnList.Add(new GridField(typeof(string), ModuleIoHelper<IModuleIo>.GetPropertyName(x => x.IoType.Name), iotype));
-            returnList.Add(new GridField(typeof(string), ModuleIoHelper<IModuleIo>.GetPropertyName(x => x.IoSignalType.Name), iosignaltype));
-            returnList.Add(new GridField(typeof(string), ModuleIoHelper<IModuleIo>.GetPropertyName(x => x.Name), moduleName));
-            returnList.Add(new GridField(typeof(string), ModuleIoHelper<IModuleIo>.GetPropertyName(x => x.Function), ioFunction));
-            returnList.Add(new GridField(typeof(int), ModuleIoHelper<IModuleIo>.GetPropertyName(x => x.IoSymbolic.Priority), priority));
-            returnList.Add(new GridField(typeof(string), ModuleIoHelper<IModuleIo>.GetPropertyName(x => x.Product.Name), productName));
-            returnList.Add(new GridField(typeof(string), ModuleIoHelper<IModuleIo>.GetPropertyName(x => x.Product.ProductStructureBase.ProductNameExtra), productNameExt));
-            returnList.Add(new GridField(typeof(string), ModuleIoHelper<IModuleIo>.GetPropertyName(x => x.Product.ProductStructureBase.ProductFullNameAsPath), productFullName) { Visible = false });
-            returnList.Add(new GridField(typeof(string), ModuleIoHelper<IModuleIo>.GetPropertyName(x => x.Product.ProductStructureBase.Tag.CodeDescription), tagCodeDescr));
-            returnList.Add(new GridField(typeof(string), ModuleIoHelper<IModuleIo>.GetPropertyName(x => x.Product.ProductStructureBase.Tag.CodeDescriptionExtra), tagCodeDescrExt));
-            returnList.Add(new GridField(typeof(string), ModuleIoHelper<IModuleIo>.GetPropertyName(x => x.Product.ProductStructureBase.Tag.FullCodeDescriptionAsPath), tagFullCodeDescr) { Visible = false });
+            returnList.Add(new GridField(typeof(string), PropertyNameHelper<IModuleIo>.GetPropertyName(x => x.Product.ProductStructureBase.StructureId), stuctureId));
+            returnList.Add(new GridField(typeof(string), PropertyNameHelper<IModuleIo>.GetPropertyName(x => x.Product.ProductStructureBase.Tag.Id), tagId));
+            returnList.Add(new GridField(typeof(string), PropertyNameHelper<IModuleIo>.GetPropertyName(x => x.Product.Id), productId));
+            returnList.Add(new GridField(typeof(string), PropertyNameHelper<IModuleIo>.GetPropertyName(x => x.IoSymbolic.Name), symbolic));
+            returnList.Add(new GridField(typeof(string), PropertyNameHelper<IModuleIo>.GetPropertyName(x => x.IoTextItem.LanguageValue), iotext));
+            returnList.Add(new GridField(typeof(string), PropertyNameHelper<IModuleIo>.GetPropertyName(x => x.IoType.Name), iotype));
+            returnList.Add(new GridField(typeof(string), PropertyNameHelper<IModuleIo>.GetPropertyName(x => x.IoSignalType.Name), iosignaltype));
+            returnList.Add(new GridField(typeof(string), PropertyNameHelper<IModuleIo>.GetPropertyName(x => x.Name), moduleName));
+            returnList.Add(new GridField(typeof(string), PropertyNameHelper<IModuleIo>.GetPropertyName(x => x.Function), ioFunction));
+            returnList.Add(new GridField(typeof(int), PropertyNameHelper<IModuleIo>.GetPropertyName(x => x.IoSymbolic.Priority), priority));
+            returnList.Add(new GridField(typeof(string), PropertyNameHelper<IModuleIo>.GetPropertyName(x => x.Product.Name), productName));
+            returnList.Add(new GridField(typeof(string), PropertyNameHelper<IModuleIo>.GetPropertyName(x => x.Product.ProductStructureBase.ProductNameExtra), productNameExt));
+            returnList.Add(new GridField(typeof(string), PropertyNameHelper<IModuleIo>.GetPropertyName(x => x.Product.ProductStructureBase.ProductFullNameAsPath), productFullName) { Visible = false });
+            returnList.Add(new GridField(typeof(string), PropertyNameHelper<IModuleIo>.GetPropertyName(x => x.Product.ProductStructureBase.Tag.CodeDescription), tagCodeDescr));
+            returnList.Add(new GridField(typeof(string), PropertyNameHelper<IModuleIo>.GetPropertyName(x => x.Product.ProductStructureBase.Tag.CodeDescriptionExtra), tagCodeDescrExt));
+            returnList.Add(new GridField(typeof(string), PropertyNameHelper<IModuleIo>.GetPropertyName(x => x.Product.ProductStructureBase.Tag.FullCodeDescriptionAsPath), tagFullCodeDescr) { Visible = false });
 
             return returnList;
         }
@@ -1316,11 +1318,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             List<GridField> returnList = new List<GridField>();
             returnList.Add(new GridField(typeof(string), "Name", Messages.Gridheader_IoModule, true));
-            returnList.Add(new GridField(typeof(string), ModuleIoHelper<IModuleIo>.GetPropertyName(x => x.IoSymbolic.Name), Messages.GridheaderSymbolic, true));
-            returnList.Add(new GridField(typeof(string), ModuleIoHelper<IModuleIo>.GetPropertyName(x => x.IoTextItem.LanguageValue), Messages.GridheaderText, true));
-            returnList.Add(new GridField(typeof(string), ModuleIoHelper<IModuleIo>.GetPropertyName(x => x.IoType.Name), Messages.Gridheader_Type, true));
-            returnList.Add(new GridField(typeof(string), ModuleIoHelper<IModuleIo>.GetPropertyName(x => x.IoSignalType.Name), Messages.Gridheader_SignalType, true));
-            returnList.Add(new GridField(typeof(string), ModuleIoHelper<IModuleIo>.GetPropertyName(x => x.Product.Id), Messages.Gridheader_ProductId, true));
+            returnList.Add(new GridField(typeof(string), PropertyNameHelper<IModuleIo>.GetPropertyName(x => x.IoSymbolic.Name), Messages.GridheaderSymbolic, true));
+            returnList.Add(new GridField(typeof(string), PropertyNameHelper<IModuleIo>.GetPropertyName(x => x.IoTextItem.LanguageValue), Messages.GridheaderText, true));
+            returnList.Add(new GridField(typeof(string), PropertyNameHelper<IModuleIo>.GetPropertyName(x => x.IoType.Name), Messages.Gridheader_Type, true));
+            returnList.Add(new GridField(typeof(string), PropertyNameHelper<IModuleIo>.GetPropertyName(x => x.IoSignalType.Name), Messages.Gridheader_SignalType, true));
+            returnList.Add(new GridField(typeof(string), PropertyNameHelper<IModuleIo>.GetPropertyName(x => x.Product.Id), Messages.Gridheader_ProductId, true));
             return returnList;
         }
 
@@ -1362,8 +1364,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     var ioTypeConfigurationGridUC = new BaseGridUC(GuiView.CurrentProject);
                     var gridFields = new List<GridField>
                                      {
-                                         new GridField(typeof (string), ModuleIoHelper<IIoChannelConfiguration>.GetPropertyName(x => x.IoType.Name), Messages.Gridheader_IoType, true, ColumnSortOrder.Ascending),
-                                         new GridField(typeof (string), ModuleIoHelper<IIoChannelConfiguration>.GetPropertyName(x => x.IoSignalType.Name), Messages.Gridheader_IoSignalType, true, ColumnSortOrder.Ascending),                         
+                                         new GridField(typeof (string), PropertyNameHelper<IIoChannelConfiguration>.GetPropertyName(x => x.IoType.Name), Messages.Gridheader_IoType, true, ColumnSortOrder.Ascending),
+                                         new GridField(typeof (string), PropertyNameHelper<IIoChannelConfiguration>.GetPropertyName(x => x.IoSignalType.Name), Messages.Gridheader_IoSignalType, true, ColumnSortOrder.Ascending),                         
                                          new GridField(typeof(UnboundColumnType), UnboundIsPreference, Messages.Gridheader_IOPreferenceChannel, true, ColumnSortOrder.None, GridFieldDisplayFieldType.Image, true)
                                      };
                     ioTypeConfigurationGridUC.MultiSelectMode = false;
@@ -1371,7 +1373,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     // The choices offered come from the first selected channel only; on OK the
                     // chosen configuration goes to every selected channel.
                     ioTypeConfigurationGridUC.GridController.Configure(this.fModuleIoController.GetConfiguration(selectedChannels[0]), gridFields);
-                    form.AddUserControl(ioTypeConfigurationGridUC, true);
+                    form.AddUserControl(ioTypeConfigurationGridUC);
 
                     form.ShowDialog();
                 }
@@ -1411,7 +1413,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             var collection = new List<IProjectSpareIo>();
 
-            panels.ForEach(panel => collection.AddRange(this.fIoSpareService.GetProjectSpareIoCollectionSoftFiltered(panel).ToList()));
+            panels.ForEach(panel => collection.AddRange(this.fIoSpareService.GetSpareIos(panel).ToList()));
 
             // Spare IO gathered from several panels can repeat. Distinct uses the objects' own
             // equality, and entries with no candidate module IO for their IO type are dropped.
@@ -1442,10 +1444,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
             if (useSelection)
             {
                 var ioPositions = this.fIoPositionUC.GetSelectedItems<IFentavexBase>();
-                return this.fIoSpareService.GetProjectSpareIoCollectionSoftFiltered(ioPositions, this.fSelectedPanel);
+                return this.fIoSpareService.GetSpareIos(ioPositions, this.fSelectedPanel);
             }
 
-            return this.fIoSpareService.GetProjectSpareIoCollectionSoftFiltered(this.fSelectedPanel);
+            return this.fIoSpareService.GetSpareIos(this.fSelectedPanel);
         }
 
         private void CreateSelectSpareIoForm(List<IProjectSpareIo> spareIoCollection, bool selection, List<Panel> panels, EventHandler cancelEventHandler)
@@ -1453,7 +1455,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             using (var loForm = new SelectSpareIoForm(spareIoCollection))
             {
                 loForm.OnSelectItem += this.SelectSpareIO_Product;
-                loForm.OnDeleteItem += this.DeleteSpareIO_UtilityModule;
+                loForm.OnDeleteItem += DeleteSpareIO_UtilityModule;
                 loForm.OnOkClick += (sender, e) =>
                 {
                     // A false result, meaning the user cancelled the confirmation, keeps the spare
@@ -1476,7 +1478,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             distinct.ForEach(projectSpareIo =>
             {
                 // Kept only if at least one module IO candidate exists for its IO type.
-                if (this.fIoSpareService.GetModuleIoCollectionForIoType(projectSpareIo).Any())
+                if (this.fIoSpareService.GetModuleIosForSpare(projectSpareIo).Any())
                     spareIoCollection.Add(projectSpareIo);
             });
 
@@ -1501,11 +1503,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 {
                     // In selection mode the spare IO goes to the selected tree items rather than
                     // to the panels.
-                    this.fIoSpareService.Link(ioSpareCollection, this.fIoPositionUC.GetSelectedItems<IFentavexBase>());
+                    this.fIoSpareService.AssignSparesToItems(ioSpareCollection, this.fIoPositionUC.GetSelectedItems<IFentavexBase>());
                 }
                 else
                 {
-                    this.fIoSpareService.Link(ioSpareCollection, panels);
+                    this.fIoSpareService.AssignSparesToPanels(ioSpareCollection, panels);
                 }
             }
             finally
@@ -1529,11 +1531,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
             var fieldIoSignalType = Messages.Gridheader_IoSignalType;
             var gridFields = new List<GridField>();
 
-            gridFields.Add(new GridField(typeof(string), ModuleIoHelper<IModuleIo>.GetPropertyName(x => x.IoType.Name), fieldIoType, true, ColumnSortOrder.None));
-            gridFields.Add(new GridField(typeof(string), ModuleIoHelper<IModuleIo>.GetPropertyName(x => x.IoSignalType.Name), fieldIoSignalType, true, ColumnSortOrder.None));
-            gridFields.Add(new GridField(typeof(string), ModuleIoHelper<IModuleIo>.GetPropertyName(x => x.IoSymbolic.Name), fieldSymbolic, true, ColumnSortOrder.None));
-            gridFields.Add(new GridField(typeof(string), ModuleIoHelper<IModuleIo>.GetPropertyName(x => x.IoTextItem.LanguageValue), fieldText, true, ColumnSortOrder.None));
-            gridFields.Add(new GridField(typeof(string), ModuleIoHelper<IModuleIo>.GetPropertyName(x => x.Product.Id), fieldProductId, true));
+            gridFields.Add(new GridField(typeof(string), PropertyNameHelper<IModuleIo>.GetPropertyName(x => x.IoType.Name), fieldIoType, true, ColumnSortOrder.None));
+            gridFields.Add(new GridField(typeof(string), PropertyNameHelper<IModuleIo>.GetPropertyName(x => x.IoSignalType.Name), fieldIoSignalType, true, ColumnSortOrder.None));
+            gridFields.Add(new GridField(typeof(string), PropertyNameHelper<IModuleIo>.GetPropertyName(x => x.IoSymbolic.Name), fieldSymbolic, true, ColumnSortOrder.None));
+            gridFields.Add(new GridField(typeof(string), PropertyNameHelper<IModuleIo>.GetPropertyName(x => x.IoTextItem.LanguageValue), fieldText, true, ColumnSortOrder.None));
+            gridFields.Add(new GridField(typeof(string), PropertyNameHelper<IModuleIo>.GetPropertyName(x => x.Product.Id), fieldProductId, true));
 
             return gridFields;
         }
@@ -1558,7 +1560,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             var gridFields = this.GetDisplayFieldsSelectSpareIoProduct();
             using (var loForm = new SelectObjectForm(
-                this.fIoSpareService.GetModuleIoCollectionForIoType(e.Item),
+                this.fIoSpareService.GetModuleIosForSpare(e.Item),
                 null,
                 gridFields))
             {
@@ -1619,18 +1621,17 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         protected void CancelButtonClickedDivideSpareIo(object sender, System.EventArgs e)
         {
-            this.fIoSpareService.CancelAction();
+            this.fIoSpareService.ProgressController.CancelAction();
         }
 
         protected override void Dispose(bool disposing)
         {
-            // The base is disposed first; the owned views and controller are released only when
+            // The base is disposed first; the owned views are released only when
             // disposing.
             base.Dispose(disposing);
             if (!disposing)
                 return;
 
-            this.fModuleIoController?.Dispose();
             this.fModuleIoController = null;
 
             this.fProjectPanelIoViewUC?.Dispose();

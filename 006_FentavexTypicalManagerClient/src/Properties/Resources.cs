@@ -1079,5 +1079,79 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string Gridheader_ProjectName => T();
 
 		internal static string Gridheader_ProjectID => T();
+
+		internal static string Caption_AddAndConfigureIoChannels => T();
+
+		internal static string Caption_ProjectPanelIo => T();
+
+		internal static string Caption_SpareIo_Overview => T();
+
+		internal static string DivideIoByCurrentSorting => T();
+
+		internal static string DivideIoByDefaultSorting => T();
+
+		internal static string Error_NoModuleIos => T();
+
+		internal static string Error_NoPanelsToDivideTo => T();
+
+		internal static string Error_NoPanelsToRemoveFrom => T();
+
+		internal static string Error_NoSpareIo => T();
+
+		internal static string GridheaderText => T();
+
+		internal static string Gridheader_IoModule => T();
+
+		internal static string Gridheader_IoModuleFunction => T();
+
+		internal static string Gridheader_IoModuleName => T();
+
+		internal static string Gridheader_IoSymbolicPriority => T();
+
+		internal static string Gridheader_SignalType => T();
+
+		internal static string IOChannel_Assigned => T();
+
+		internal static string IOChannel_AssignedButSpareIO => T();
+
+		internal static string IOChannel_Unassigned => T();
+
+		internal static string IOStation_AllChannelsAreAssigned => T();
+
+		internal static string IOStation_NotAllChannelsAreAssigned => T();
+
+		internal static string IOUnit_AllChannelsAreAssigned => T();
+
+		internal static string IOUnit_NotAllChannelsAreAssigned => T();
+
+		internal static string Question_DivideAllSelectedSpareIO => T();
+
+		internal static string Question_DivideAllUnAssignedIO => T();
+
+		internal static string Question_DivideIoToAllPanels => T();
+
+		internal static string Question_DivideIoToSelectedPanels => T();
+
+		internal static string Question_DivideSelectionUnAssignedIO => T();
+
+		internal static string Question_RemoveIoFromAllPanels => T();
+
+		internal static string Question_RemoveIoFromSelectedPanels => T();
+
+		internal static string Question_RemoveSpareIoFromAllPanels => T();
+
+		internal static string Question_RemoveSpareIoFromSelectedPanels => T();
+
+		internal static string Warning_ConfirmIoChannelConfigurationCanBeChangeToLinkIo => T();
+
+		internal static string Warning_NoUnitOrCpuSelected => T();
+
+		internal static string Caption_ImportIoPosition => T();
+
+		internal static string Export_IoPosition => T();
+
+		internal static string Gridheader_IoStationPosition => T();
+
+		internal static string Gridheader_IoUnitPosition => T();
 	}
 }

@@ -54,5 +54,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
         /// SequenceNumber; matched and written as the numeric values are.
         /// </summary>
         void CreateAttributeLookUpItemValueTextsFromDataTable(DataTable table, Func<IImportMergeGuiPresentation, bool> afterValidation, AttributeLookUpItemListText list);
+
+        /// <summary>
+        /// Rows as the I/O position export writes them: each row names a channel of the panel by station, unit and
+        /// channel position and sets its I/O type, signal type, address, terminal and additional values; checked and
+        /// written as the values above.
+        /// </summary>
+        void Import(DataTable table, Panel panel, bool importEmptyValues, Func<IImportMergeGuiPresentation, bool> afterValidation);
     }
 }

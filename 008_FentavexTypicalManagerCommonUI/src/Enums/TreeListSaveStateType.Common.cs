@@ -11,6 +11,7 @@ namespace Fentavex.TypicalManager.Common.UI.Enums
 		ExtendExpandedState,
 		Reload,
 		NodeProperties = ByData,
+		Hard = Reload,
 		SelectedNodes = ByNode,
 		ExpandedNodesOnly = ByData
 	}

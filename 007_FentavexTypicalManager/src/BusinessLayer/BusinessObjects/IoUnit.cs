@@ -72,6 +72,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         IIoFormat IIoUnit.IoFormat => IoFormat;
 
+        /// <summary>A unit that is not a CPU keeps no start addresses per I/O type.</summary>
+        public virtual void SetStartAddressByIoType(IIoType ioType, long startAddress) { }
+
        
         
         public override ICopyable Copy() => Copy(new IoUnit(Session));

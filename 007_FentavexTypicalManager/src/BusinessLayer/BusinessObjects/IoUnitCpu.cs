@@ -28,6 +28,15 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         [Association("IoUnitCpu-IoTypeStartAddress")]
         [Aggregated]
         public XPCollection<IoTypeStartAddress> IoTypeStartAddresses => GetCollection<IoTypeStartAddress>("IoTypeStartAddresses");
+
+        /// <summary>Sets the I/O type's start address, adding its entry when the CPU has none yet.</summary>
+        public override void SetStartAddressByIoType(IIoType ioType, long startAddress)
+        {
+            var entry = System.Linq.Enumerable.FirstOrDefault(IoTypeStartAddresses, a => a.IoType == ioType);
+            if (entry == null)
+                IoTypeStartAddresses.Add(entry = new IoTypeStartAddress(Session) { IoType = (IoType)ioType, IoTypeDefinitionId = ((IoType)ioType).DefinitionId });
+            entry.StartAddress = startAddress;
+        }
         
 
         protected override void TransferFields(FentavexBase source, FentavexBase destination, ITransferInfo info)

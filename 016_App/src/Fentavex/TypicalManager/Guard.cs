@@ -97,6 +97,7 @@ namespace Fentavex.TypicalManager
 		public static bool IsPresent(this string value) => HasValue(value);
 		public static bool IsFilled(this string value) => HasValue(value);
 		public static bool IsEqualTo(this string value, string other) => string.Equals(value, other);
+		public static bool IsEqual(this string value, string other) => IsEqualTo(value, other);
 		public static bool EqualsToIgnoreCase(this string value, string other) => Utils.Extensions.Extensions.EqualsIgnoreCase(value, other);
 		public static bool EqualsIgnoreCase(this string value, string other) => Utils.Extensions.Extensions.EqualsIgnoreCase(value, other);
 		public static bool IsStringValid(this string value) => HasValue(value);
