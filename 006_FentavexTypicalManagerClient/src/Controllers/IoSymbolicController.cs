@@ -35,7 +35,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         public IoSymbolicController() : base(GuiView.All)
         {
             // The language service is only resolved when the right view's columns are first built.
-            fLanguageService = new Lazy<ILanguageService>(GetLanguageService);
+            fLanguageService = new Lazy<ILanguageService>(() => BusinessServices.Language);
         }
 
         public void BuildForm()
@@ -119,7 +119,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             var fields = new List<GridField>
             {
-                new GridField(typeof (bool), nameof(IoSymbolic.IsDefault), sDefault, false)
+                new GridField(typeof (bool), nameof(IoTextItem.IsDefault), sDefault, false)
             };
 
             // Languages are read only while the form is built. A language added later gets no
@@ -141,14 +141,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             // A new import controller is made on every import, working on all symbolics and
             // refreshing both grids once it finishes.
-            var controller = new ImportExportIoSymbolicController(BusinessServices.IoSymbolic.GetAll(), Res.Caption_ImportIoSymbolic);
+            var controller = new ImportExportIoSymbolicController(BusinessServices.IoTypeService.GetSymbolicIos().OfType<IoSymbolic>(), Res.Caption_ImportIoSymbolic);
             controller.OnAfterImport += RefreshData;
             controller.ShowImportExportForm();
         }
 
         private void RefreshData()
         {
-            LeftView.GridController.Reload(BusinessServices.IoSymbolic.GetAll());
+            LeftView.GridController.Reload(BusinessServices.IoTypeService.GetSymbolicIos());
             // If no symbolic is focused, the right grid keeps the rows it already had.
             SetRightGridView(LeftView.GetFocusedRecord<IoSymbolic>());
         }
@@ -192,7 +192,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             // Sorts the detail view by the current language's column, which exists only if that
             // language was listed when the form was built.
-            var sourceObjectName = BusinessServices.Language.CurrentLanguage.Name;
+            var sourceObjectName = BusinessServices.Language.GetCurrentLanguage().Name;
             e.ColumnSortings = new Dictionary<string, DevExpress.Data.ColumnSortOrder>() { { sourceObjectName, DevExpress.Data.ColumnSortOrder.Ascending } };
         }
 
@@ -209,7 +209,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             if (ioSymbolic == null)
                 return;
-            RightGridView.GridControl.DataSource = ioSymbolic.GetTextItems();
+            RightGridView.GridControl.DataSource = ioSymbolic.IoTextItems;
         }
 
         public override void DoCopy(IFentavexBase source, IFentavexBase destination)
@@ -236,7 +236,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             var symbolic = fentavexObject as IoSymbolic;
             if (symbolic != null)
             {
-                BusinessServices.IoSymbolic.AddIoSymbolic();
+                BusinessServices.IoTypeService.AddIoSymbolic(symbolic);
                 return;
             }
 
@@ -245,7 +245,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             {
                 // The new translation goes to whichever symbolic is focused on the left, which may
                 // be none.
-                BusinessServices.IoSymbolic.AddIoSymbolicTextTranslation(LeftView.GetFocusedRecord<IoSymbolic>());
+                BusinessServices.IoTypeService.AddIoTextItem(textItem, LeftView.GetFocusedRecord<IoSymbolic>());
             }
         }
 

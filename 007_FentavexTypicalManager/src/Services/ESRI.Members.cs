@@ -136,6 +136,10 @@ namespace Fentavex.TypicalManager.Services
 
 		public void AddIoSignalType(IoSignalType ioSignalType) => ioSignalType.CompanyStandard = (CompanyStandard)sessionHolder.TypicalService.ActiveCompany;
 
+		public void AddIoSymbolic(IoSymbolic ioSymbolic) => ioSymbolic.CompanyStandard = (CompanyStandard)sessionHolder.TypicalService.ActiveCompany;
+
+		public void AddIoTextItem(IoTextItem ioTextItem, IoSymbolic ioSymbolic) => ioTextItem.IoSymbolic = ioSymbolic;
+
 		public IEnumerable<IIoSymbolic> GetSymbolicIos() => GetSymbolicIos(null);
 
 		public IEnumerable<IIoSymbolic> GetSymbolicIos(IContextSession session) => All<IoSymbolic>(session);

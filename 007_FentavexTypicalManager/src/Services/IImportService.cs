@@ -61,5 +61,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
         /// written as the values above.
         /// </summary>
         void Import(DataTable table, Panel panel, bool importEmptyValues, Func<IImportMergeGuiPresentation, bool> afterValidation);
+
+        /// <summary>
+        /// Rows as the I/O symbolic export writes them (Name, Priority, Enabled, IsDefault, then one text a language):
+        /// each row sets the symbolic it names, added when new, and one of its text items; checked and written as above.
+        /// </summary>
+        void Import(DataTable table, Func<IImportMergeGuiPresentation, bool> afterValidation);
     }
 }

@@ -55,6 +55,12 @@ namespace Fentavex.TypicalManager.Services
 
         void AddIoSignalType(IoSignalType ioSignalType);
 
+        /// <summary>The symbolic joins the active company standard.</summary>
+        void AddIoSymbolic(IoSymbolic ioSymbolic);
+
+        /// <summary>The text item joins the symbolic (none when no symbolic is given).</summary>
+        void AddIoTextItem(IoTextItem ioTextItem, IoSymbolic ioSymbolic);
+
         IReadOnlyCollection<IModuleIo> GetPanelModuleIos(IPanel panel);
 
         /// <summary>

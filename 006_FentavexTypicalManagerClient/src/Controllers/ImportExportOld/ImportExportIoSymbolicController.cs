@@ -12,6 +12,8 @@ using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.ImportExport;
 using Fentavex.TypicalManager.Interface.PresentationLayer.Controllers;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
+using Fentavex.TypicalManager.Services;
+using Labels = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 {
@@ -24,6 +26,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
     #region Fields
 
     private readonly IEnumerable<IoSymbolic> fIoSymbolics;
+    private readonly ILanguageService fLanguageService;
     private List<GridField> fGridFields;
 
     /// <summary>

@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// A symbolic name of an I/O point with its texts.
     /// </summary>
-    public class IoSymbolic : FentavexOid, IIoSymbolic
+    public class IoSymbolic : FentavexOid, IIoSymbolic, ICopyable
     {
         internal const string TYPE_DISPLAY_STRING = "I/O symbolic";
         internal const string TYPE_ID_STRING = "IOSYMBOL";
@@ -55,7 +55,19 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         [Association("IoSymbolic-IoTextItem"), Aggregated]
         public XPCollection<IoTextItem> IoTextItems => GetCollection<IoTextItem>(nameof(IoTextItems));
 
+        /// <summary>In use while module I/O takes it, as for deleting.</summary>
+        public bool InUse => ModuleIos.Any();
+
         public override string ValidateDelete() => ModuleIos.Any() ? MessageCatalog.Lookup(App.ResourceKeys.Delete_InUse) : base.ValidateDelete();
+
+        public ICopyable Copy() => Copy(new IoSymbolic(Session));
+
+        public ICopyable Copy(ICopyable destination)
+        {
+            using (var info = new TransferSession(ToggleState.Copy, this))
+                TransferFields(this, (IoSymbolic)destination, info);
+            return destination;
+        }
 
         ICompanyStandard IIoSymbolic.CompanyStandard => CompanyStandard;
         IEnumerable<IModuleIo> IIoSymbolic.ModuleIos => ModuleIos;

@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// A text of an I/O symbolic.
     /// </summary>
-    public class IoTextItem : TextItem, IIoTextItem, ILinked, ILinkedOwner
+    public class IoTextItem : TextItem, IIoTextItem, ILinked, ILinkedOwner, ICopyable
     {
         internal const string TYPE_DISPLAY_STRING = "I/O text";
         internal const string TYPE_ID_STRING = "IOTEXT";
@@ -54,6 +54,15 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public override string ValidateDelete() => InUse ? MessageCatalog.Lookup(App.ResourceKeys.Delete_InUse) : base.ValidateDelete();
 
         IIoSymbolic IIoTextItem.IoSymbolic => IoSymbolic;
+
+        public ICopyable Copy() => Copy(new IoTextItem(Session));
+
+        public ICopyable Copy(ICopyable destination)
+        {
+            using (var info = new TransferSession(ToggleState.Copy, this))
+                TransferFields(this, (IoTextItem)destination, info);
+            return destination;
+        }
 
         protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
         {

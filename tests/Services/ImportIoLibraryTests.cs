@@ -4,13 +4,14 @@ using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.ImportExport;
+using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.BusinessLayer.ImportExport;
 using TypicalManager.UnitTesting.Reports;
 using Xunit;
 
 namespace TypicalManager.UnitTesting.Services
 {
-    public class ImportIoPositionsTests
+    public class ImportIoLibraryTests
     {
         private static object[] Row(int unit, int position, string ioType, string address)
             => new object[] { 2, "", unit, "", position, 0, ioType, ioType == null ? null : "24V", address }.Concat(Enumerable.Repeat<object>("", 13)).ToArray();
@@ -47,6 +48,42 @@ namespace TypicalManager.UnitTesting.Services
                 Assert.Equal(ImportValueStatus.WrongValue, shown.GetCell(2, 6).Status);
                 Assert.Equal("E1.0", channel.Address);
                 Assert.Same(di, channel.SelectedIoType);
+            }
+        }
+
+        [Fact]
+        public void ARowSetsTheSymbolicItNamesAndItsTextItemByTextAddingNewOnesWhileBadRowsAreLeftOut()
+        {
+            ReportKernel.Start();
+            using (var uow = ReportKernel.NewStore())
+            {
+                var company = new CompanyStandard(uow);
+                ServiceLocator.Resolve<ICompanyStandardRepository>().SetActiveCompany(company);
+                var english = new Language(uow) { Name = "English" };
+                var motor = new IoSymbolic(uow) { Name = "MOTOR", Priority = 1 };
+                company.IoSymbolics.Add(motor);
+                var text = new IoTextItem(uow);
+                motor.IoTextItems.Add(text);
+                text.TextTranslatedValues.Add(new TextTranslatedValue(uow) { Language = english, TranslatedValue = "Motor" });
+                uow.CommitChanges();
+                var table = new DataTable();
+                foreach (var column in new[] { "Name", "Priority", "Enabled", "IsDefault", "English" })
+                    table.Columns.Add(column);
+                table.Rows.Add("MOTOR", "5", "", "true", "Motor");
+                table.Rows.Add("PUMP", "", "", "", "Pump");
+                table.Rows.Add("", "", "", "", "None");
+                table.Rows.Add("VALVE", "x", "", "", "");
+                IImportMergeGuiPresentation shown = null;
+
+                ServiceLocator.Resolve<IImportService>().Import(table, c => (shown = c) != null);
+
+                Assert.Equal(ImportValueStatus.WrongValue, shown.GetCell(2, 0).Status);
+                Assert.Equal(ImportValueStatus.WrongValue, shown.GetCell(3, 1).Status);
+                Assert.Equal(5, motor.Priority);
+                Assert.True(text.IsDefault);
+                Assert.Single(motor.IoTextItems);
+                Assert.Equal(new[] { "MOTOR", "PUMP" }, company.IoSymbolics.Select(s => s.Name).OrderBy(n => n));
+                Assert.Equal("Pump", company.IoSymbolics.Single(s => s.Name == "PUMP").IoTextItems.Single().GetTranslatedText(english).TranslatedValue);
             }
         }
     }

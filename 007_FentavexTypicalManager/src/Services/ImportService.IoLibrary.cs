@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using DevExpress.Xpo;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.Imports.ImportObjects;
 using Fentavex.TypicalManager.Interface.Enum;
@@ -10,7 +11,8 @@ using Fentavex.TypicalManager.Interface.ImportExport;
 namespace Fentavex.TypicalManager.Services
 {
     /// <summary>
-    /// The I/O position import: the channel values of one panel, in the columns of the I/O position export.
+    /// The I/O library imports: the channel values of one panel, in the columns of the I/O position export, and the
+    /// active company standard's symbolics with their text items, in the columns of the I/O symbolic export.
     /// </summary>
     internal sealed partial class ImportService
     {
@@ -82,6 +84,74 @@ namespace Fentavex.TypicalManager.Services
                 foreach (var text in r.Texts)
                     IoChannelTextColumns[text.Key](r.Channel, text.Value);
             });
+        }
+
+        private const int SymbolicNameColumn = 0, PriorityColumn = 1, EnabledColumn = 2, IsDefaultColumn = 3, FirstLanguageColumn = 4;
+
+        /// <summary>
+        /// A row names its symbolic (a new name adds one) and gives one of its text items by its texts: the text item
+        /// that has one of the row's texts in that language, else a new one. A row without a name, or with a priority
+        /// or flag that is not one, is marked and left out; an empty cell keeps the stored value.
+        /// </summary>
+        public void Import(DataTable table, Func<IImportMergeGuiPresentation, bool> afterValidation)
+        {
+            var company = (CompanyStandard)ServiceLocator.Resolve<ICompanyStandardRepository>().ActiveCompany;
+            var languages = company.Session.Query<Language>().ToList();
+            var columnLanguages = Enumerable.Range(FirstLanguageColumn, Math.Max(table.Columns.Count - FirstLanguageColumn, 0))
+                .Select(c => (Column: c, Language: languages.FirstOrDefault(l => l.Name == table.Columns[c].ColumnName))).Where(c => c.Language != null).ToList();
+            var container = new ImportContainer(table.Rows.Count, table.Columns.Count);
+            var rows = new List<(string Name, int? Priority, bool? Enabled, bool? IsDefault, Dictionary<Language, string> Texts)>();
+            for (var i = 0; i < table.Rows.Count; i++)
+            {
+                var row = table.Rows[i];
+                var name = CellText(row, SymbolicNameColumn);
+                var symbolic = company.IoSymbolics.FirstOrDefault(s => s.Name == name);
+                var ok = !string.IsNullOrEmpty(name);
+                SetCell(container, i, SymbolicNameColumn, name, ok ? symbolic == null ? ImportValueStatus.NewValue : ImportValueStatus.OK : ImportValueStatus.WrongValue);
+                var priority = ReadCell(container, row, i, PriorityColumn, symbolic?.Priority.ToString(), text => int.TryParse(text, out var v) ? v : (int?)null, ref ok);
+                var enabled = ReadCell(container, row, i, EnabledColumn, symbolic?.Enabled.ToString(), text => bool.TryParse(text, out var v) ? v : (bool?)null, ref ok);
+                var texts = columnLanguages.Where(c => !string.IsNullOrEmpty(CellText(row, c.Column))).ToDictionary(c => c.Language, c => CellText(row, c.Column));
+                var item = FindTextItem(symbolic, texts);
+                var isDefault = ReadCell(container, row, i, IsDefaultColumn, item?.IsDefault.ToString(), text => bool.TryParse(text, out var v) ? v : (bool?)null, ref ok);
+                foreach (var column in columnLanguages)
+                    SetCell(container, i, column.Column, CellText(row, column.Column), Compare(item == null, item?.GetTranslatedText(column.Language)?.TranslatedValue, CellText(row, column.Column)));
+                if (ok)
+                    rows.Add((name, priority, enabled, isDefault, texts));
+            }
+            Write(container, afterValidation, rows, r =>
+            {
+                var symbolic = company.IoSymbolics.FirstOrDefault(s => s.Name == r.Name);
+                if (symbolic == null)
+                    company.IoSymbolics.Add(symbolic = new IoSymbolic(company.Session) { Name = r.Name });
+                symbolic.Priority = r.Priority ?? symbolic.Priority;
+                symbolic.Enabled = r.Enabled ?? symbolic.Enabled;
+                if (r.Texts.Count == 0 && r.IsDefault == null)
+                    return;
+                var item = FindTextItem(symbolic, r.Texts);
+                if (item == null)
+                    symbolic.IoTextItems.Add(item = new IoTextItem(company.Session));
+                item.IsDefault = r.IsDefault ?? item.IsDefault;
+                foreach (var text in r.Texts)
+                    SetTranslation(item, text.Key, text.Value);
+            });
+        }
+
+        private static IoTextItem FindTextItem(IoSymbolic symbolic, Dictionary<Language, string> texts)
+            => symbolic?.IoTextItems.FirstOrDefault(t => texts.Any(text => t.GetTranslatedText(text.Key)?.TranslatedValue == text.Value));
+
+        /// <summary>The cell's value read by parse; an empty cell gives null (kept), one that does not parse fails the row.</summary>
+        private static T? ReadCell<T>(ImportContainer container, DataRow row, int rowIndex, int column, string current, Func<string, T?> parse, ref bool ok) where T : struct
+        {
+            var text = CellText(row, column);
+            var value = parse(text);
+            if (value == null && !string.IsNullOrEmpty(text))
+            {
+                SetCell(container, rowIndex, column, text, ImportValueStatus.WrongValue, MessageCatalog.Lookup(App.ResourceKeys.Error_ImportNotAllowedValue));
+                ok = false;
+                return null;
+            }
+            SetCell(container, rowIndex, column, text, Compare(current == null, current, value?.ToString()));
+            return value;
         }
     }
 }
