@@ -13,6 +13,8 @@ namespace Fentavex.TypicalManager.BusinessLayer
         {
             Bind<IProjectProductService>().To<ProgressService>();
             Bind<IReferenceService>().To<ReferenceService>();
+            Bind<IAttributeLookUpService>().To<AttributeLookUpService>();
+            Bind<IAttributeTypeService>().To<AttributeTypeService>();
             Bind<IDashboardService>().To<ProjectPanelModel>();
             Bind<ILicenseService>().To<LicenseService>();
             Bind<IDataLastService>().To<TypicalDocumentQueries>();

@@ -30,7 +30,7 @@ namespace Fentavex.TypicalManager
         /// </summary>
         CanDelete GetProductUniqueSelectionListCanDeleteStatus(IEnumerable<ILookUpListItem> items, out Dictionary<string, int> usedItems);
 
-        bool LookUpItemsInUse(IEnumerable<ILookUpListItem> items, out Dictionary<string, int> usedItems);
+        CanDelete LookUpItemsInUse(IEnumerable<ILookUpListItem> items, out Dictionary<string, int> usedItems);
 
         bool HasAllowedAttributeLookUp(IEnumerable<IAttributeRelatable> attributes);
     }

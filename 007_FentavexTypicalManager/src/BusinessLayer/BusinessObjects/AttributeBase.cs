@@ -321,6 +321,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         #region derived attribute assignments
 
+        /// <summary>The attribute definitions of the active company standard, in the main unit of work.</summary>
+        public static XPCollection<AttributeBase> GetAll()
+            => new XPCollection<AttributeBase>(ServiceLocator.Get<IDataService>().UnitOfWork, CriteriaOperator.Parse("CompanyStandard.Oid = ?", ApplicationContext.Current.CompanyStandard?.Oid));
+
         public override string TypeDisp => TYPE_DISPLAY_STRING;
         public override string TypeId => TYPE_ID_STRING;
 

@@ -29,6 +29,15 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public AttributeGroup(Session session, FentavexBase source, ITransferInfo transferInfo) : base(session, source, transferInfo) { }
 
+        /// <summary>The attribute groups of the active company standard.</summary>
+        public static XPCollection<AttributeGroup> GetAll() => ServiceLocator.Get<IAttributeGroupRepository>().GetAttributeGroups();
+
+        /// <summary>The group of the active company standard with that name, or null.</summary>
+        public static AttributeGroup GetAttributeGroupByName(string name) => ServiceLocator.Get<IAttributeGroupRepository>().FindAttributeGroup(name);
+
+        /// <summary>The group of the active company standard named as the given one, or null.</summary>
+        public static AttributeGroup GetAttributeGroupByName(AttributeGroup group) => GetAttributeGroupByName(group?.Name);
+
         public override string TypeDisp => TYPE_DISPLAY_STRING;
 
         public override string TypeId => TYPE_ID_STRING;
