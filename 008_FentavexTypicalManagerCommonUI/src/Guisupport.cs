@@ -36,6 +36,7 @@ namespace Fentavex.TypicalManager.Common.UI
             // The electrical location screen's names.
             MultiView, Add, ElectricalLocationView, ElectricalLocationParametersView,
             Default, PropertiesView, Desktop,
+            AttributeRelation,
             READONLY = ReadOnly, Readonly = ReadOnly, List = ListView, Detail = DetailView, MainForm = Main,
             None = NotDefined, PopupView = PopUp, MainView = Main,
             Details = DetailView, Read = ReadOnly,

@@ -76,5 +76,7 @@ namespace Fentavex.TypicalManager.Client.Business
         {
             return ServiceLocator.GetInstance<T>();
         }
+
+        protected static T CreateInstance<T>() => ServiceLocator.GetInstance<T>();
     }
 }

@@ -31,9 +31,11 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Utils.Exceptions;
 using DevExpress.XtraTreeList;
 using PivotGridField = Fentavex.TypicalManager.Client.Utils.PivotGridField;
+using static MoreLinq.Extensions.ForEachExtension;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

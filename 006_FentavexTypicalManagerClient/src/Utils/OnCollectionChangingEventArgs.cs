@@ -15,5 +15,8 @@ namespace Fentavex.TypicalManager.Client.Utils
         }
 
         public IList<T> Collection { get; set; }
+
+        /// <summary>Puts another collection in place of the items.</summary>
+        public void Modify(IList<T> collection) => Collection = collection;
     }
 }

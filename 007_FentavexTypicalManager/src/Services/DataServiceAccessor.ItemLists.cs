@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.Services {
             => new XPCollection<AttributeLookUpItemList>(DataServiceInternal.UnitOfWork, (CriteriaOperator)null);
 
         public CanDelete CheckDeletable(IEnumerable<ILookUpListItem> items, out Dictionary<string, int> usages) {
-            usages = items.Where(i => i.ValidateDelete() != null).GroupBy(i => i.Text).ToDictionary(g => g.Key ?? string.Empty, g => g.Count());
+            usages = items.Where(i => !string.IsNullOrEmpty(i.ValidateDelete())).GroupBy(i => i.Text).ToDictionary(g => g.Key ?? string.Empty, g => g.Count());
             return usages.Count == 0 ? CanDelete.Yes : CanDelete.No;
         }
 

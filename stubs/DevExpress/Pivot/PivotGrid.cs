@@ -249,6 +249,13 @@ namespace DevExpress.XtraPivotGrid
 			fTable = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false, VirtualMode = true, RowHeadersVisible = false };
 			fTable.CellValueNeeded += (s, e) => { var f = ShownFields; if (e.RowIndex < fRows.Count && e.ColumnIndex < f.Count) e.Value = GetCellValue(f[e.ColumnIndex], fRows[e.RowIndex]); };
 			fTable.MouseUp += (s, e) => { OnMouseUp(e); if (e.Button == MouseButtons.Right) ShowMenu(e.Location); };
+			fTable.SelectionChanged += (s, e) =>
+			{
+				Cells.MultiSelection.SelectedCells.Clear();
+				Cells.MultiSelection.SelectedCells.AddRange(fTable.SelectedCells.Cast<DataGridViewCell>().Select(c => new Point(c.ColumnIndex, c.RowIndex)));
+				if (fTable.CurrentCell != null) Cells.FocusedCell = new Point(fTable.CurrentCell.ColumnIndex, fTable.CurrentCell.RowIndex);
+				CellSelectionChanged?.Invoke(this, EventArgs.Empty);
+			};
 			Controls.Add(fTable);
 		}
 
@@ -275,6 +282,7 @@ namespace DevExpress.XtraPivotGrid
 		public event PivotCustomAppearanceEventHandler CustomAppearance;
 		public event PivotCustomDrawFieldValueEventHandler CustomDrawFieldValue;
 		public event PopupMenuShowingEventHandler PopupMenuShowing;
+		public event EventHandler CellSelectionChanged;
 
 		public void BeginInit() { }
 		public void EndInit() => RefreshData();

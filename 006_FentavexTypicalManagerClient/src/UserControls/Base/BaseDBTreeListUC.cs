@@ -538,6 +538,9 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
         /// State is saved only when a data source exists. It is loaded in the finally block, so it
         /// is restored even when rebinding throws.
         /// </summary>
+        /// <summary>Reloads keeping the state by node, as the tree-list helper does by default.</summary>
+        public void Reload(ITreeViewCollection treeCollection) => Reload(treeCollection, TreeListSaveStateType.ByNode);
+
         public void Reload(ITreeViewCollection treeCollection, TreeListSaveStateType treeListSaveType)
         {
             if (IsDisposed)

@@ -284,6 +284,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public bool HasRelation => AttributeRelation != null;
 
+        /// <summary>True when the relation the attribute belongs to, or holds the value of, has a take-over member.</summary>
+        public bool HasTakeOverRelations => (AttributeRelation ?? AttributeRelationValue)?.AttributeBases.Any(a => a is AttributeTakeOver) ?? false;
+
         public IAttributeBase AttributeRelationValueAttribute =>
             HasRelation ? AttributeRelation.ValueAttribute : null;
 

@@ -17,5 +17,6 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         Source,
         TakeOver,
         Variable,
+        ValueSetValue = Value,
     };
 }

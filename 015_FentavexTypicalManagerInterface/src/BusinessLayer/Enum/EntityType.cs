@@ -91,6 +91,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         FolderProductAttribute = Attribute,
         ModuleAttribute = Attribute,
         ModuleBase = Attribute,
+        AttributeBase = Attribute,
         ModuleIo = ModuleIO,
         IO_MODULE = ModuleIO,
         Iomodule = ModuleIO,
