@@ -15,6 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IReferenceService>().To<ReferenceService>();
             Bind<IAttributeLookUpService>().To<AttributeLookUpService>();
             Bind<IAttributeTypeService>().To<AttributeTypeService>();
+            Bind<IAttributeService>().To<AttributeService>();
             Bind<IDashboardService>().To<ProjectPanelModel>();
             Bind<ILicenseService>().To<LicenseService>();
             Bind<IDataLastService>().To<TypicalDocumentQueries>();
