@@ -50,6 +50,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
         void ImportNumericValues(DataTable table, Func<IImportMergeGuiPresentation, bool> afterValidation, AttributeLookUpItemListNumeric list);
 
         /// <summary>
+        /// Sets the terminal, preference and additional values of the I/O channel configurations the rows name.
+        /// </summary>
+        void ImportAdditionalValues(DataTable table, Func<IImportMergeGuiPresentation, bool> afterValidation, bool importEmptyValues);
+
+        /// <summary>
         /// Rows of one text a language (the column named by the language), then Description, GlobalId and
         /// SequenceNumber; matched and written as the numeric values are.
         /// </summary>

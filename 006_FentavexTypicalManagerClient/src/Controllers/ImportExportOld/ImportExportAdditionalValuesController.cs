@@ -158,22 +158,22 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld {
 		private List<GridField> GetDisplayFields() {
 			var result = new List<GridField>();
 			// Only the first four fields pass true, matching MandatoryKeys. Change both together.
-			result.Add(new GridField(typeof(string), ((Expression<Func<IoChannelConfiguration, string>>)(x => x.IoChannel.IoUnit.Name)).Name(), fColumnNameIoUnit, true));
-			result.Add(new GridField(typeof(int), ((Expression<Func<IoChannelConfiguration, int>>)(x => x.IoChannel.Channel)).Name(), fColumnNameIoChannel, true));
-			result.Add(new GridField(typeof(string), ((Expression<Func<IoChannelConfiguration, string>>)(x => x.IoType.Name)).Name(), fColumnNameIoType, true));
-			result.Add(new GridField(typeof(string), ((Expression<Func<IoChannelConfiguration, string>>)(x => x.IoSignalType.Name)).Name(), fColumnNameIoSignalType, true));
-			result.Add(new GridField(typeof(string), ((Expression<Func<IoChannelConfiguration, string>>)(x => x.IoTerminal)).Name(), fColumnNameIoTerminal, false));
-			result.Add(new GridField(typeof(bool), ((Expression<Func<IoChannelConfiguration, bool>>)(x => x.IsPreference)).Name(), fColumnNameIsPreference, false));
-			result.Add(new GridField(typeof(string), ((Expression<Func<IoChannelConfiguration, string>>)(x => x.AdditionalValue01)).Name(), fColumnNameAddValue1, false));
-			result.Add(new GridField(typeof(string), ((Expression<Func<IoChannelConfiguration, string>>)(x => x.AdditionalValue02)).Name(), fColumnNameAddValue2, false));
-			result.Add(new GridField(typeof(string), ((Expression<Func<IoChannelConfiguration, string>>)(x => x.AdditionalValue03)).Name(), fColumnNameAddValue3, false));
-			result.Add(new GridField(typeof(string), ((Expression<Func<IoChannelConfiguration, string>>)(x => x.AdditionalValue04)).Name(), fColumnNameAddValue4, false));
-			result.Add(new GridField(typeof(string), ((Expression<Func<IoChannelConfiguration, string>>)(x => x.AdditionalValue05)).Name(), fColumnNameAddValue5, false));
-			result.Add(new GridField(typeof(string), ((Expression<Func<IoChannelConfiguration, string>>)(x => x.AdditionalValue06)).Name(), fColumnNameAddValue6, false));
-			result.Add(new GridField(typeof(string), ((Expression<Func<IoChannelConfiguration, string>>)(x => x.AdditionalValue07)).Name(), fColumnNameAddValue7, false));
-			result.Add(new GridField(typeof(string), ((Expression<Func<IoChannelConfiguration, string>>)(x => x.AdditionalValue08)).Name(), fColumnNameAddValue8, false));
-			result.Add(new GridField(typeof(string), ((Expression<Func<IoChannelConfiguration, string>>)(x => x.AdditionalValue09)).Name(), fColumnNameAddValue9, false));
-			result.Add(new GridField(typeof(string), ((Expression<Func<IoChannelConfiguration, string>>)(x => x.AdditionalValue10)).Name(), fColumnNameAddValue10, false));
+			result.Add(new GridField(typeof(string), Reflection.GetMemberName((Expression<Func<IoChannelConfiguration, string>>)(x => x.IoChannel.IoUnit.Name)), fColumnNameIoUnit, true));
+			result.Add(new GridField(typeof(int), Reflection.GetMemberName((Expression<Func<IoChannelConfiguration, int>>)(x => x.IoChannel.Channel)), fColumnNameIoChannel, true));
+			result.Add(new GridField(typeof(string), Reflection.GetMemberName((Expression<Func<IoChannelConfiguration, string>>)(x => x.IoType.Name)), fColumnNameIoType, true));
+			result.Add(new GridField(typeof(string), Reflection.GetMemberName((Expression<Func<IoChannelConfiguration, string>>)(x => x.IoSignalType.Name)), fColumnNameIoSignalType, true));
+			result.Add(new GridField(typeof(string), Reflection.GetMemberName((Expression<Func<IoChannelConfiguration, string>>)(x => x.IoTerminal)), fColumnNameIoTerminal, false));
+			result.Add(new GridField(typeof(bool), Reflection.GetMemberName((Expression<Func<IoChannelConfiguration, bool>>)(x => x.IsPreference)), fColumnNameIsPreference, false));
+			result.Add(new GridField(typeof(string), Reflection.GetMemberName((Expression<Func<IoChannelConfiguration, string>>)(x => x.AdditionalValue01)), fColumnNameAddValue1, false));
+			result.Add(new GridField(typeof(string), Reflection.GetMemberName((Expression<Func<IoChannelConfiguration, string>>)(x => x.AdditionalValue02)), fColumnNameAddValue2, false));
+			result.Add(new GridField(typeof(string), Reflection.GetMemberName((Expression<Func<IoChannelConfiguration, string>>)(x => x.AdditionalValue03)), fColumnNameAddValue3, false));
+			result.Add(new GridField(typeof(string), Reflection.GetMemberName((Expression<Func<IoChannelConfiguration, string>>)(x => x.AdditionalValue04)), fColumnNameAddValue4, false));
+			result.Add(new GridField(typeof(string), Reflection.GetMemberName((Expression<Func<IoChannelConfiguration, string>>)(x => x.AdditionalValue05)), fColumnNameAddValue5, false));
+			result.Add(new GridField(typeof(string), Reflection.GetMemberName((Expression<Func<IoChannelConfiguration, string>>)(x => x.AdditionalValue06)), fColumnNameAddValue6, false));
+			result.Add(new GridField(typeof(string), Reflection.GetMemberName((Expression<Func<IoChannelConfiguration, string>>)(x => x.AdditionalValue07)), fColumnNameAddValue7, false));
+			result.Add(new GridField(typeof(string), Reflection.GetMemberName((Expression<Func<IoChannelConfiguration, string>>)(x => x.AdditionalValue08)), fColumnNameAddValue8, false));
+			result.Add(new GridField(typeof(string), Reflection.GetMemberName((Expression<Func<IoChannelConfiguration, string>>)(x => x.AdditionalValue09)), fColumnNameAddValue9, false));
+			result.Add(new GridField(typeof(string), Reflection.GetMemberName((Expression<Func<IoChannelConfiguration, string>>)(x => x.AdditionalValue10)), fColumnNameAddValue10, false));
 			return result;
 		}
 
