@@ -17,5 +17,7 @@ namespace Fentavex.TypicalManager.Client
 		}
 
 		public void Dispose() => Trace.WriteLine($"{fStep} {fWatch.ElapsedMilliseconds} ms");
+
+		internal void StopAndLog() => Dispose();
 	}
 }

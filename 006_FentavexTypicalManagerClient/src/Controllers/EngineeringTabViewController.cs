@@ -47,16 +47,16 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
       fTabPageControllers = new List<IEngineeringTabPageController>
         {
-          CreateTabPageControllerWithDataSource(ModuleType.Material, ModulePermission.None, project),
-          CreateTabPageControllerWithDataSource(ModuleType.Spare, ModulePermission.None, project),
-          CreateTabPageControllerWithDataSource(ModuleType.Instrument, ModulePermission.Read, project),
-          CreateTabPageControllerWithDataSource(ModuleType.Document, ModulePermission.Edit, project),
-          CreateTabPageControllerWithDataSource(ModuleType.ElectricalSchematic, ModulePermission.ReadWrite, project),
-          CreateTabPageControllerWithDataSource(ModuleType.Selection, ModulePermission.View, project),
-          CreateTabPageControllerWithDataSource(ModuleType.Software, ModulePermission.Read, project),
-          CreateTabPageControllerWithDataSource(ModuleType.Standard, ModulePermission.Edit, project),
-          CreateTabPageControllerWithDataSource(ModuleType.Valve, ModulePermission.ReadWrite, project),
-          CreateTabPageControllerWithDataSource(ModuleType.Electrical, ModulePermission.View, project),
+          CreateTabPageControllerWithDataSource(ModuleType.Product, ModulePermission.None, project),
+          CreateTabPageControllerWithDataSource(ModuleType.ModuleIo, ModulePermission.None, project),
+          CreateTabPageControllerWithDataSource(ModuleType.ModuleDocument, ModulePermission.Documentation, project),
+          CreateTabPageControllerWithDataSource(ModuleType.ModuleLogical, ModulePermission.Logical, project),
+          CreateTabPageControllerWithDataSource(ModuleType.ModuleScada, ModulePermission.Scada, project),
+          CreateTabPageControllerWithDataSource(ModuleType.ModuleElectrical, ModulePermission.Electrical, project),
+          CreateTabPageControllerWithDataSource(ModuleType.TemplateDocument, ModulePermission.Documentation, project),
+          CreateTabPageControllerWithDataSource(ModuleType.TemplateLogical, ModulePermission.Logical, project),
+          CreateTabPageControllerWithDataSource(ModuleType.TemplateScada, ModulePermission.Scada, project),
+          CreateTabPageControllerWithDataSource(ModuleType.TemplateElectrical, ModulePermission.Electrical, project),
         };
 
       IEnumerable<ITabPage> tabPages = fTabPageControllers
@@ -131,7 +131,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
     private void SaveSelectedTabInUserSettings()
     {
-      // Material, Spare and unmatched tabs leave the stored tab index unchanged.
+      // Product, I/O module and unmatched tabs leave the stored tab index unchanged.
       if (!IsMonodisciplinaryDataTab())
       {
         return;
@@ -152,9 +152,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
         return false;
       }
 
-      return selectedModuleType != ModuleType.Material &&
-             selectedModuleType != ModuleType.Spare &&
-             selectedModuleType != ModuleType.None;
+      return selectedModuleType != ModuleType.Product &&
+             selectedModuleType != ModuleType.ModuleIo &&
+             selectedModuleType != ModuleType.Unknown;
     }
 
     private IEngineeringTabPageController FindControllerForTabPage(string tabPageName)

@@ -130,10 +130,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             switch (e.Column.FieldName)
             {
-                case nameof(Module.UnboundInUse):
+                case GridConstants.UNBOUND_IN_USE:
                     CustomUnboundInUseData(e);
                     break;
-                case nameof(TypicalElectrical.UnboundDerived):
+                case GridConstants.UNBOUND_DERIVED:
                     CustomUnboundDerivedData(e);
                     break;
             }
@@ -159,8 +159,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 return;
             }
 
-            // If Context is not a ModuleBase, IsImplicit receives null.
-            e.Value = attribute.IsImplicit(attribute.Context as ModuleBase);
+            // If the owner is not a ModuleBase, IsImplicit receives null.
+            e.Value = attribute.IsImplicit(attribute.GetOwner() as ModuleBase);
         }
 
         /// <summary>
@@ -196,7 +196,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         protected virtual string GetToolTipMessage(IFentavexBase rowItem, string columnFieldName)
         {
-            if (columnFieldName == nameof(TypicalAttribute.UnboundDerived))
+            if (columnFieldName == GridConstants.UNBOUND_DERIVED)
             {
                 return Language.GetString("ToolTip_ModuleAttributeIsDerivedFromTypical");
             }

@@ -24,6 +24,11 @@ namespace Fentavex.TypicalManager.Client.Interfaces
     bool IsDetailView { get; }
 
     /// <summary>
+    /// The number of visible rows.
+    /// </summary>
+    int RowCount { get; }
+
+    /// <summary>
     /// Get the level name from the View
     /// </summary>
     string LevelName { get; }

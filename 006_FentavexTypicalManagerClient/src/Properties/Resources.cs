@@ -1070,6 +1070,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Button_Yes => T();
 
+		internal static string Button_No => T();
+
 		internal static string License_Insert_Valid_Key => T();
 
 		internal static string License_Wrong_Key_Detected => T();

@@ -12,6 +12,8 @@ namespace Fentavex.TypicalManager.Client.Utils
     {
         public static bool In<T>(this T value, params T[] values) => values.Contains(value);
 
+        public static IList<T> AsList<T>(this T item) => new List<T> { item };
+
         public static void AddIfNotNull<T>(this ICollection<T> list, T item) where T : class
         {
             if (item != null)

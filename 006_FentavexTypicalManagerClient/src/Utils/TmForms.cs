@@ -112,6 +112,7 @@ namespace Fentavex.TypicalManager.Client.Utils
         ImportIoPanel,
         ExportIoPanel,
         LogicalLocationForm,
-        ScadaLocationForm
+        ScadaLocationForm,
+        Engineering
     }
 }

@@ -13,7 +13,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IDataService>().To<XpoDataService>().InSingletonScope();
             Bind<IVersionedModule>().To<VersionInfo>().InSingletonScope();
             Bind<ICommitChangesRegisterService>().To<CommitChangesRegistrar>().InSingletonScope();
-            Bind<ICurrentUserContext, IUserService, IAssemblyHandlerController>().To<CurrentUserContext>().InSingletonScope();
+            Bind<ICurrentUserContext, IUserService, IAssemblyHandlerController, Interface.BusinessLayer.Service.ISecurityService>().To<CurrentUserContext>().InSingletonScope();
             Bind<IProjectService>().To<ProjectService2>();
             Bind<IAttributeLookUpItemRepository>().To<TagCodeTextProvider>();
             Bind<ILanguageService, IContextLanguage>().To<LanguageContext>();

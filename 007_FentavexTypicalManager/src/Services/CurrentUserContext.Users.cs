@@ -49,6 +49,11 @@ namespace Fentavex.TypicalManager.Services
 
         public bool HasModulePermission(ModulePermission requirement) => ModulePermissions2.Contains(requirement);
 
+        /// <summary>
+        /// None asks for no module; any other module must be among the login's module permissions.
+        /// </summary>
+        public bool HasPermission(ModulePermission permission) => permission == ModulePermission.None || HasModulePermission(permission);
+
         public bool IsLicenseValid()
         {
             var result = ServiceLocator.Get<ITMLicenseManager>().ValidateLicense();

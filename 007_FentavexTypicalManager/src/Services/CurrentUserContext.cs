@@ -8,7 +8,7 @@ namespace Fentavex.TypicalManager.Services
     /// Every property reads the current data context on each call, so values follow a change of
     /// login or project at once.
     /// </summary>
-    internal partial class CurrentUserContext : TypicalServiceBase, ICurrentUserContext
+    internal partial class CurrentUserContext : TypicalServiceBase, ICurrentUserContext, Interface.BusinessLayer.Service.ISecurityService
     {
        
         #region properties

@@ -171,7 +171,7 @@ namespace DevExpress.XtraGrid.Views.Base
 		internal BaseGridController(ColumnView view) { fView = view; }
 		public void BeginUpdate() => fView.BeginDataUpdate();
 		public void EndUpdate() => fView.EndDataUpdate();
-		public object DataSource => fView.DataSource;
+		public object DataSource { get => fView.DataSource; set => fView.SetDataSource(value); }
 	}
 
 	public abstract class BaseView : Component, ISupportInitialize

@@ -54,7 +54,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.ToolTip
         /// </summary>
         internal void ExtendUserControl(
             IBaseUC uc,
-            bool expressionToolTip)
+            bool expressionToolTip = false)
         {
             switch (uc)
             {

@@ -589,6 +589,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public bool IsValueSetKeyAttribute => ValueSetType == AttributeValueSetType.Keyset;
 
+        public bool CanBeValueSetAttribute => ValueSetConfigAttributes.Count > 0;
+
         public AttributeValueSetType ValueSetType
         {
             // The type is computed once on first access, while it is still Unknown, and then

@@ -37,6 +37,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		public bool IsEditable => this.GetAttributeIsEditable();
 		public bool IsRoot => Definition.IsRoot;
 		public bool IsValueSetKeyAttribute => Definition.IsValueSetKeyAttribute;
+		public bool CanBeValueSetAttribute => Definition.CanBeValueSetAttribute;
 		public bool Enabled => Definition.Enabled;
 		public Enum.AttributeValueSetType ValueSetType => Definition.ValueSetType;
 		public Guid RootLibraryId => Definition.RootLibraryId;

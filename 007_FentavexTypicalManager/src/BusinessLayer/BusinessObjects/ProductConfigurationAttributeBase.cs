@@ -80,6 +80,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public bool IsValueSetKeyAttribute => false;
 
+        public bool CanBeValueSetAttribute => false;
+
         public bool Enabled => Definition.Enabled;
 
         /// <summary>

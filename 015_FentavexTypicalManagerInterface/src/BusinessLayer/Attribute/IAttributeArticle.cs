@@ -46,6 +46,10 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Attribute
         bool IsEditable { get; }
         bool IsRoot { get; }
         bool IsValueSetKeyAttribute { get; }
+        /// <summary>
+        /// The attribute's definition is configured in a value set config.
+        /// </summary>
+        bool CanBeValueSetAttribute { get; }
         bool InUse { get; }
         bool Enabled { get; }
         AttributeValueSetType ValueSetType { get; }

@@ -39,6 +39,10 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         LibraryElectrical = TemplateElectrical,
         LibraryLogical = TemplateLogical,
         LibrarySCADA = TemplateScada,
-        LibraryDocument = TemplateDocument
+        LibraryDocument = TemplateDocument,
+        // The engineering tab page's names: its I/O kind, its four template kinds, and a kind without module rows.
+        IO = ModuleIo,
+        CircuitsTemplate = TemplateElectrical, ModulesTemplate = TemplateLogical, PanelTemplate = TemplateScada, StationTemplate = TemplateDocument,
+        Cubicle = TNC
     }
 }

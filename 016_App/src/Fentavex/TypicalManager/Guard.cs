@@ -38,6 +38,15 @@ namespace Fentavex.TypicalManager
 		public static T RequireArgumentNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T VerifyInput<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static void VerifyInput<T>(this object value, out T result) => result = (T)ArgumentNotNull(value, typeof(T).Name);
+		public static void AssertIsAssignableForm<T>(this object value, out T result) => VerifyInput(value, out result);
+
+		/// <summary>
+		/// A value that meets the condition is refused with the message.
+		/// </summary>
+		public static void ThrowIf<T>(this T value, Func<T, bool> condition, string message)
+		{
+			if (condition(value)) throw new ArgumentException(message);
+		}
 		public static T NullGuard<T>(T value, string name) => ArgumentNotNull(value, name);
 		public static T CheckCast<T>(this object value) => (T)value;
 		public static T CheckCast<T>(this object value, bool allowNull) => Cast<T>(value, allowNull);
@@ -110,6 +119,7 @@ namespace Fentavex.TypicalManager
 		public static string AsString(this object value) => ToStr(value);
 		public static string With(this string format, params object[] args) => string.Format(format, args);
 		public static string FormatToForUser(this string format, params object[] args) => With(format, args);
+		public static string FormatResource(this string format, params object[] args) => With(format, args);
 		public static string StripHtmlTags(this string value) => value == null ? null : Regex.Replace(value, "<[^>]*>", string.Empty);
 		public static T ValidateArgument<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static bool IsSpecified(this string value) => HasValue(value);
