@@ -10,5 +10,7 @@ namespace Fentavex.TypicalManager.Client
 		internal static bool IsNotNullOrWhiteSpace(this string value) => !string.IsNullOrWhiteSpace(value);
 
 		internal static string RemoveWhiteSpaces(this string value) => App.StringHelpers.RemoveWhiteSpaces(value);
+
+		internal static string RemoveWhiteSpace(this string value) => RemoveWhiteSpaces(value);
 	}
 }

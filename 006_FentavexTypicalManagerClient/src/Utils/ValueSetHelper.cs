@@ -10,9 +10,11 @@ using Fentavex.TypicalManager.Interface.BusinessLayer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Client.Interfaces.Utils;
 using static Fentavex.TypicalManager.Common.UI.Common.DevExpressSupport.ControlUtils;
 using Localizer = Fentavex.TypicalManager.Client.Properties.Resources;
+using StringResources = App.ResourceKeys;
 
 namespace Fentavex.TypicalManager.Client.Utils
 {
@@ -90,17 +92,11 @@ namespace Fentavex.TypicalManager.Client.Utils
         }
 
         /// <summary>
-        /// True when any many-to-many relation ends at this module or is a result relation.
+        /// True when any attribute relation ends at this module, that is when one of its attributes takes its value
+        /// from a relation.
         /// </summary>
         private static bool CanPersistValuesTakeALongTime(IModuleBase module) =>
-                Services.Logic.AttributeLogic.GetManyToManyAttributeRelationProviders(module)
-                        .Any(mmarp =>
-                        {
-                            var attributeRelation = mmarp.GetAttributeRelation();
-
-                            return (attributeRelation != null) &&
-                                   (attributeRelation.DestinationModule == module || attributeRelation is IMMResultRelation);
-                        });
+                module.Attributes.Any(attribute => attribute.AttributeRelation != null);
 
         private static LinkOptionValueSetModuleBase GetLinkOptionValueSetModuleBase(bool persistValues) => new LinkOptionValueSetModuleBase
         {

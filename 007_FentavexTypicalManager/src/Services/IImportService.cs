@@ -54,5 +54,15 @@ namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
         /// SequenceNumber; matched and written as the numeric values are.
         /// </summary>
         void CreateAttributeLookUpItemValueTextsFromDataTable(DataTable table, Func<IImportMergeGuiPresentation, bool> afterValidation, AttributeLookUpItemListText list);
+
+        /// <summary>
+        /// Rows of the engineering grid, keyed by their first column (the project product's RefId): a cell under an
+        /// attribute's name (of the filter, when one is given) changes that attribute of the product, or of the row's
+        /// module for a module type. Only the shown products (moduleIds) are matched unless allRows; the checked cells
+        /// go to afterValidation and only when it agrees are the values written.
+        /// </summary>
+        void ImportEngineering(DataTable table, bool importEmptyValues, Interface.BusinessLayer.Enum.ModuleType moduleType, AttributeFilter attributeFilter,
+            Project activeProject, IEnumerable<(Guid instanceProductGlobalId, Guid? moduleGlobalId)> moduleIds,
+            Func<IImportMergeGuiPresentation, bool> afterValidation, bool allRows);
     }
 }

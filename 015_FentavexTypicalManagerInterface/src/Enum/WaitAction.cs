@@ -50,6 +50,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         CompileAndSaveDataset,
         // The names the client's controls use for the same actions.
         WaitCommit = Saving,
+        Persisting = Saving,
         Delete = Deleting,
         Copy = Copying,
         PercentageLoading = Loading,

@@ -113,9 +113,9 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
             var tagIdHeader = Language.GetString("Gridheader_TagId");
             var refIdHeader = Language.GetString("Gridheader_RefId");
 
-            // A flag starts true when its header is not required for this module type. For
-            // Electrical, Logical, Scada and Document, none of the three is required, so the check
-            // after the loop always passes.
+            // A flag starts true when its header is not required for this module type. For the
+            // library (template) types none of the three is required, so the check after the loop
+            // always passes.
             var hasTagIdColumn = requiredTagFields.Contains(tagIdHeader) == false;
             var hasStructureIdColumn = requiredTagFields.Contains(structureIdHeader) == false;
             var hasRefIdColumn = requiredTagFields.Contains(refIdHeader) == false;
@@ -147,7 +147,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
             }
 
             // At least one of structure id, tag id or ref id must be present when the module type
-            // requires them. For IO, a file with only a RefId column passes this step.
+            // requires them. For products, a file with only a RefId column passes this step.
             if (!hasStructureIdColumn && !hasTagIdColumn && !hasRefIdColumn)
             {
                 return new ValidationResultDto(Language.GetString("Error_ImportFile_DoesntHaveColumn", structureIdHeader + " or " + tagIdHeader + " or " + refIdHeader));
@@ -182,7 +182,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
             var moduleFunction = Language.GetString("Gridheader_ModuleFunction");
             switch (moduleType)
             {
-                case ModuleType.Electrical:
+                case ModuleType.LibraryElectrical:
                     return new List<string>
                     {
                         Language.GetString("Gridheader_ElectricalLocationLevel1"),
@@ -193,7 +193,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
                         Language.GetString("Gridheader_ElectricalLocationLevel6"),
                         Language.GetString("Gridheader_PageNumber"),
                     };
-                case ModuleType.Logical:
+                case ModuleType.LibraryLogical:
                     return new List<string>
                     {
                         Language.GetString("Gridheader_LogicalLocationLevel1"),
@@ -209,7 +209,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
                         Language.GetString("Gridheader_LogicalTemplate"),
                         Language.GetString("Gridheader_LogicalTemplateType"),
                     };
-                case ModuleType.Scada:
+                case ModuleType.LibrarySCADA:
                     return new List<string>
                     {
                         Language.GetString("Gridheader_ScadaLocationLevel1"),
@@ -225,7 +225,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
                         Language.GetString("Gridheader_ScadaTemplate"),
                         Language.GetString("Gridheader_ScadaTemplateType"),
                     };
-                case ModuleType.Document:
+                case ModuleType.LibraryDocument:
                     return new List<string>
                     {
                         Language.GetString("Gridheader_DocumentName"),
@@ -243,14 +243,14 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
                         Language.GetString("Gridheader_DocumentLocation"),
                         Language.GetString("Gridheader_DocumentTemplate"),
                     };
-                case ModuleType.IO:
+                case ModuleType.Product:
                     return new List<string>
                     {
                         refId,
                         structureId,
                         tagId,
                     };
-                case ModuleType.System:
+                case ModuleType.Logical:
                     return new List<string>
                     {
                         refId,
@@ -259,7 +259,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
                         logicalModule,
                         moduleFunction
                     };
-                case ModuleType.Namur:
+                case ModuleType.Scada:
                     return new List<string>
                     {
                         refId,
@@ -268,7 +268,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
                         scadaModule,
                         moduleFunction
                     };
-                case ModuleType.Panel:
+                case ModuleType.Electrical:
                     return new List<string>
                     {
                         refId,
@@ -277,7 +277,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
                         electricalModule,
                         moduleFunction
                     };
-                case ModuleType.Connection:
+                case ModuleType.Io:
                     return new List<string>
                     {
                         refId,
@@ -286,7 +286,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
                         ioModule,
                         moduleFunction
                     };
-                case ModuleType.Softstarter:
+                case ModuleType.Document:
                     return new List<string>
                     {
                         refId,

@@ -609,6 +609,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             fAttributeValueSetType = AttributeExtensionsValueSet.GetValueSetType(this);
         }
 
+        internal void SetValueSetType(AttributeValueSetType valueSetType)
+        {
+            fAttributeValueSetType = valueSetType;
+        }
+
         [PersistentAttribute]
         public ManufacturerGroup ManufacturerGroup
         {

@@ -55,6 +55,23 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 module.HasActiveValueSet = value;
             }
         }
+
+        /// <summary>
+        /// True when the module's value set gives this attribute a value in the row its key attributes select.
+        /// </summary>
+        public static bool HasValueSetValue(this IAttributeBase attributeBase)
+            => attributeBase.GetValueSetAttributeValue(attributeBase.Module, attributeBase.Module?.ValueSet) != null;
+
+        /// <summary>
+        /// Lets the attribute take its value from the value set (true) or from its value list (false).
+        /// </summary>
+        public static void SetValueSetKey(this IAttributeBase attributeBase, bool useValueSet)
+        {
+            if (attributeBase is AttributeBase attribute)
+            {
+                attribute.SetValueSetType(useValueSet ? AttributeValueSetType.UseValueSet : AttributeValueSetType.UseValueList);
+            }
+        }
         #endregion
 
         #region Interne Methoden

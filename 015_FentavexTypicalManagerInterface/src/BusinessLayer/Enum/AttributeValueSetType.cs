@@ -17,5 +17,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         Source,
         TakeOver,
         Variable,
+        UseValueList,
+        UseValueSet,
     };
 }
