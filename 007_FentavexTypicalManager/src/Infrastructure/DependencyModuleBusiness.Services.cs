@@ -46,6 +46,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<LocationFormatDocumentLookup>();
             Bind<ILinkedEntityStrategy>().To<HardwareProductLookup>();
             Bind<ILinkedEntityStrategy>().To<TemplateDocumentTypeLookup>();
+            Bind<ILinkedEntityStrategy>().To<ValueSetModuleRule>();
             Bind<IModuleIoProvider>().To<ProgressReportingService>();
             Bind<ITemplateProvider>().To<TypicalProgressService>();
             Bind<IModuleProvider<IModuleDocument>>().To<ModuleDocumentRepository>();
