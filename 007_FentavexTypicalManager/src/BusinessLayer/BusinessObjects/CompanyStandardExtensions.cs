@@ -1,3 +1,4 @@
+using System.Linq;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 
@@ -11,6 +12,21 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Only the Catalog source counts as standard; a null standard throws.
         /// </summary>
         public static bool IsStandardArticleSource( this ICompanyStandard e ) => e.ArticleSource == ArticleSource.Catalog;
+
+        /// <summary>
+        /// Adds a new root product with its own product definition at the given position; the root products from there on move one down.
+        /// </summary>
+        public static LibraryProduct AddLibraryProduct(this ICompanyStandard e, int index)
+        {
+            var standard = (CompanyStandard)e;
+            foreach (var root in standard.LibraryProducts.Where(p => p.IsRoot && p.SequenceNumber >= index).ToList())
+                root.SetSequenceNumber(root.SequenceNumber + 1);
+            var libraryProduct = new LibraryProduct(standard.Session);
+            libraryProduct.SetSequenceNumber(index);
+            new Product(standard.Session) { Library = standard }.ProductStructureBase = libraryProduct;
+            standard.LibraryProducts.Add(libraryProduct);
+            return libraryProduct;
+        }
 
         #endregion
     }

@@ -71,6 +71,26 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public LibraryProduct RootProduct => fParent == null ? this : fParent.RootProduct;
 
+        /// <summary>Whether the product definition is enabled.</summary>
+        [NonPersistent]
+        public bool Enabled { get => ProductDefinition.Enabled; set => ProductDefinition.Enabled = value; }
+
+        /// <summary>Raised once the product has been saved.</summary>
+        public new event EventHandler OnSaved;
+
+        protected override void AfterSaved() => OnSaved?.Invoke(this, EventArgs.Empty);
+
+        /// <summary>The root products of the company standard that can be added below this one: all but itself.</summary>
+        public List<LibraryProduct> GetAvailableSubProducts()
+            => CompanyStandard.LibraryProducts.Where(p => p.IsRoot && p != this).ToList();
+
+        /// <summary>Sub-products can be added while the company standard holds another root product to add.</summary>
+        public bool CanLinkSubProducts(out string failMessage)
+        {
+            failMessage = GetAvailableSubProducts().Any() ? null : MessageCatalog.Lookup("There are no other products in the company standard to add.");
+            return failMessage == null;
+        }
+
         public override IProduct Product => ProductDefinition;
 
         public IProductConfiguration ProductConfiguration

@@ -625,6 +625,26 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         }
 
         /// <summary>
+        /// The product's property paths as criteria operands, for grid columns and filters.
+        /// </summary>
+        public static class Fields
+        {
+            public static readonly OperandProperty Id = new OperandProperty(nameof(Product.Id));
+            public static readonly OperandProperty Name = new OperandProperty(nameof(Product.Name));
+            public static readonly OperandProperty Description = new OperandProperty(nameof(Product.Description));
+            public static readonly OperandProperty Group = new OperandProperty(nameof(Product.Group));
+            public static readonly OperandProperty SubGroup = new OperandProperty(nameof(Product.SubGroup));
+
+            /// <summary>
+            /// Paths through the product's library product.
+            /// </summary>
+            public static class ProductStructureBase
+            {
+                public static readonly OperandProperty SequenceNumber = new OperandProperty(nameof(Product.ProductStructureBase) + "." + nameof(FentavexOid.SequenceNumber));
+            }
+        }
+
+        /// <summary>
         /// Gets the class filter for objects.
         /// </summary>
         /// <remarks>

@@ -91,6 +91,15 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             fTag?.Delete();
         }
 
+        /// <summary>Called once the node has been saved.</summary>
+        protected virtual void AfterSaved() { }
+
+        protected override void OnSaved()
+        {
+            base.OnSaved();
+            AfterSaved();
+        }
+
         protected override void OnDeleting()
         {
             DeleteStructure();
