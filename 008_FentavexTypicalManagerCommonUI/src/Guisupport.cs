@@ -36,6 +36,8 @@ namespace Fentavex.TypicalManager.Common.UI
             // The electrical location screen's names.
             MultiView, Add, ElectricalLocationView, ElectricalLocationParametersView,
             Default, PropertiesView, Desktop,
+            // The hardware configuration screen's names.
+            TreeControl, TabUserControl,
             READONLY = ReadOnly, Readonly = ReadOnly, List = ListView, Detail = DetailView, MainForm = Main,
             None = NotDefined, PopupView = PopUp, MainView = Main,
             Details = DetailView, Read = ReadOnly,

@@ -45,6 +45,8 @@ using Cursor = System.Windows.Forms.Cursor;
 using Cursors = System.Windows.Forms.Cursors;
 using DialogResult = System.Windows.Forms.DialogResult;
 using FontStyle = System.Drawing.FontStyle;
+using Fentavex.TypicalManager.Client.Properties;
+using IoModuleDemand = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.IoOverViewRecord;
 
 namespace Fentavex.TypicalManager.Client.Controllers;
 
@@ -631,7 +633,7 @@ internal class HardwareConfigurationController : BaseController, IHardwareConfig
         {
             if (fProductConfigurationController == null)
             {
-                fProductConfigurationController = ControllerFactory.Create<IProductConfigurationBaseController<IHardwareProduct>>();
+                fProductConfigurationController = ServiceLocator.Resolve<IProductConfigurationBaseController<IHardwareProduct>>();
 
                 fProductConfigurationController.Initialize();
                 fProductConfigurationController.Closed += ProductConfigurationControllerOnClosed;
@@ -883,7 +885,7 @@ internal class HardwareConfigurationController : BaseController, IHardwareConfig
     /// </summary>
     private void DoGetDefaultSorting(object sender, SortingEventArgs e)
     {
-        e.ColumnSortings = new Dictionary<string, ColumnSortOrder> {  { nameof(IHardwareProduct.Position), ColumnSortOrder.Ascending } };
+        e.ColumnSortings = new Dictionary<string, ColumnSortOrder> {  { nameof(IIoUnitBase.Position), ColumnSortOrder.Ascending } };
     }
 
     private void DoHwConfigurationImportExport(object sender, EventArgs e)
@@ -1160,7 +1162,7 @@ internal class HardwareConfigurationController : BaseController, IHardwareConfig
                 {
                     case IoStation _:
                         result = BusinessServices.Linker.Link(((IoStation)fIsolatedLinkTarget).Panel, fIsolatedLinkSources,
-                            fIsolatedLinkTarget.SequenceNumber + 1);
+                            ((FentavexOid)fIsolatedLinkTarget).SequenceNumber + 1);
                         break;
                     case IoUnitBase _:
                         result = BusinessServices.Linker.Link(fIsolatedLinkTarget as IoStation, fIsolatedLinkSources);
@@ -1168,7 +1170,7 @@ internal class HardwareConfigurationController : BaseController, IHardwareConfig
                     case Product _:
                     {
                         result = BusinessServices.Linker
-                            .Link((IoStation)fIsolatedLinkTarget, (ILinked)fIsolatedLinkSources[0] as Product).Cast<ILinked>()
+                            .Link((IoStation)fIsolatedLinkTarget, fIsolatedLinkSources.Take(1)).Cast<ILinked>()
                             .ToList();
                         // A product linked to a station or unit refreshes that hardware product's
                         // property values right away.
@@ -1181,14 +1183,14 @@ internal class HardwareConfigurationController : BaseController, IHardwareConfig
             }
             case IoUnitBase _ when sources[0] is IoUnitBase:
                 result = BusinessServices.Linker.Link(((IoUnitBase)fIsolatedLinkTarget).IoStation, fIsolatedLinkSources,
-                    fIsolatedLinkTarget.SequenceNumber + 1);
+                    ((FentavexOid)fIsolatedLinkTarget).SequenceNumber + 1);
                 break;
             case IoUnitBase unitBase:
             {
                 if (sources[0] is Product)
                 {
                     result = BusinessServices.Linker
-                        .Link((IoUnitBase)fIsolatedLinkTarget, (ILinked)fIsolatedLinkSources[0] as Product).Cast<ILinked>()
+                        .Link((IoUnitBase)fIsolatedLinkTarget, fIsolatedLinkSources.Take(1)).Cast<ILinked>()
                         .ToList();
                     unitBase.HardwareProduct?.UpdateTmPropertiesValues();
                 }
@@ -1217,7 +1219,7 @@ internal class HardwareConfigurationController : BaseController, IHardwareConfig
     {
         foreach (FentavexBase ioModuleFentavex in collectionToUnlink)
         {
-            ILinkedOwner owner = ((IoBaseModule)ioModuleFentavex).GetOwner();
+            ILinkedOwner owner = ((IoModuleLibrary)ioModuleFentavex).GetOwner();
             if (owner is Panel or IoStation)
             {
                 BusinessServices.Linker.UnLink(owner, ioModuleFentavex as ILinked);

@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string TmClientApplication_GetString(string name) => GetString(name);
 
-		internal static string GetResourceString(string name, params object[] args) => GetString(name, args);
+		internal static string GetResourceString(this string name, params object[] args) => GetString(name, args);
 
 		internal static string GetResFromKey(string name) => GetString(name);
 

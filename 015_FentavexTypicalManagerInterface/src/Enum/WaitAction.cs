@@ -72,6 +72,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         Data = Loading,
         InitializingData = Initialize,
         ExportDocument = Exporting,
-        RefreshFields = Updating
+        RefreshFields = Updating,
+        ReloadProductClassification = Loading
     }
 }

@@ -15,6 +15,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public static bool IsUserEditable(this IAttributeBase attribute) => attribute.IsEditable && !attribute.ReadOnly;
 
         /// <summary>
+        /// True when the attribute is selected on its owner.
+        /// </summary>
+        public static bool IsSelectable(this IAttributeBase attribute) => attribute.Selected;
+
+        /// <summary>
         /// True when the attribute's relation gives it a value; a constraint relation only limits the values allowed.
         /// </summary>
         public static bool IsValueRelationType(this IAttributeBase attribute)

@@ -119,5 +119,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 				ResetBusinessInstanceProduct();
 		}
 		public void ResetBusinessInstanceProduct() => fBusinessInstanceProduct = null;
+		/// <summary>
+		/// Reads the instance product anew, so the values it takes over follow the station or unit it now stands in.
+		/// </summary>
+		public void UpdateTmPropertiesValues() => ResetBusinessInstanceProduct();
 	}
 }

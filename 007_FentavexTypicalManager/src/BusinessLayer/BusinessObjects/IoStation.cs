@@ -53,6 +53,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public XPCollection<IoUnitBase> IoUnitBases => GetCollection<IoUnitBase>(nameof(IoUnitBases));
 
         public int NumberOfFreeSlots => Math.Max(0, NumberOfSlots - IoUnitBases.Count);
+
+        /// <summary>The active company standard's library stations (those in no panel); only the enabled ones when asked.</summary>
+        public static XPCollection<IoStation> GetAll(bool enabledOnly)
+        {
+            var standard = (CompanyStandard)ServiceLocator.Resolve<ICompanyStandardRepository>().ActiveCompany;
+            return new XPCollection<IoStation>(standard.Session, standard.IoStations.Where(s => s.Panel == null && (!enabledOnly || s.Enabled)).ToList());
+        }
         ILibrary IIoStation.Library => Library;
         IPanel IIoStation.Panel => Panel;
         public override ILinkedOwner GetOwner() => (ILinkedOwner)Panel ?? Library;

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using DevExpress.Xpo;
 using Fentavex.TypicalManager.Services;
@@ -70,6 +71,17 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         }
 
         IIoStation IIoUnitBase.IoStation => IoStation;
+
+        /// <summary>
+        /// The active company standard's library units (those in no station) of one kind: CPUs, other I/O units or
+        /// utilities; only the enabled ones when asked.
+        /// </summary>
+        public static XPCollection<IoUnitBase> GetAll(Utils.Enums.IoUnitType type, bool enabledOnly)
+        {
+            var standard = (CompanyStandard)ServiceLocator.Resolve<ICompanyStandardRepository>().ActiveCompany;
+            var kind = type == Utils.Enums.IoUnitType.CPU ? typeof(IoUnitCpu) : type == Utils.Enums.IoUnitType.Utility ? typeof(IoUnitUtility) : typeof(IoUnit);
+            return new XPCollection<IoUnitBase>(standard.Session, standard.IoUnitBases.Where(u => u.GetType() == kind && u.IoStation == null && (!enabledOnly || u.Enabled)).ToList());
+        }
 
        
 

@@ -49,6 +49,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public XPCollection<InstanceModuleIoDE> InstanceModuleIos => GetCollection<InstanceModuleIoDE>(nameof(InstanceModuleIos));
 
         public IEnumerable<ModuleElectrical> ElectricalModules => ModuleElectricals;
+
+        /// <summary>The units of the panel's stations.</summary>
+        public IEnumerable<IoUnitBase> IoUnitBases => IoStations.SelectMany(s => s.IoUnitBases);
+
+        /// <summary>The panel's I/O overview (see IoOverViewRecord).</summary>
+        public List<IoOverViewRecord> GetPanelIoRecords() => IoOverViewRecord.GetAll(this);
         public IEnumerable<Product> Products => ModuleElectricals.Select(m => m.Product).Where(p => p != null).Distinct();
         IEnumerable<IModuleElectrical> IPanel.ElectricalModules => ElectricalModules;
         IEnumerable<IProduct> IPanel.Products => Products;

@@ -6,5 +6,7 @@ namespace Fentavex.TypicalManager
 	public static class GuardExtensions
 	{
 		public static T Guard<T>(this T value, string name) => TypicalManager.Guard.ArgumentNotNull(value, name);
+
+		public static T CheckIfNull<T>(this T value, string name) => TypicalManager.Guard.ArgumentNotNull(value, name);
 	}
 }

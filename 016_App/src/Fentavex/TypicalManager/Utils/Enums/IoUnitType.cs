@@ -12,6 +12,8 @@ namespace Fentavex.TypicalManager.Utils.Enums
 		// The names the I/O unit screens use.
 		IoUnit = Unit,
 		IoCpuUnit = CPU_unit,
-		IoUtilityUnit = Utility_unit
+		IoUtilityUnit = Utility_unit,
+		CPU = CPU_unit,
+		Utility = Utility_unit
 	}
 }
