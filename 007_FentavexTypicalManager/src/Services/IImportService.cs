@@ -4,7 +4,9 @@ using System.Data;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.Imports.ImportObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Support;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.ImportExport;
+using Fentavex.TypicalManager.Interface.PresentationLayer;
 
 namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
 {
@@ -54,5 +56,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
         /// SequenceNumber; matched and written as the numeric values are.
         /// </summary>
         void CreateAttributeLookUpItemValueTextsFromDataTable(DataTable table, Func<IImportMergeGuiPresentation, bool> afterValidation, AttributeLookUpItemListText list);
+
+        /// <summary>
+        /// Rows of the hardware configuration's export: each station or unit row re-links the station or unit to the
+        /// project's hardware product its TagId names; written as the values above are.
+        /// </summary>
+        void ImportHardwareConfigurationValues(DataTable table, IProject project, IImportColumnsHardwareConfiguration columns, bool importEmptyValues,
+            Func<IImportMergeGuiPresentation, bool> afterValidation);
     }
 }
