@@ -4,7 +4,9 @@ using System.Data;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.Imports.ImportObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Support;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.ImportExport;
+using Fentavex.TypicalManager.Interface.PresentationLayer;
 
 namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
 {
@@ -64,5 +66,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
         void ImportEngineering(DataTable table, bool importEmptyValues, Interface.BusinessLayer.Enum.ModuleType moduleType, AttributeFilter attributeFilter,
             Project activeProject, IEnumerable<(Guid instanceProductGlobalId, Guid? moduleGlobalId)> moduleIds,
             Func<IImportMergeGuiPresentation, bool> afterValidation, bool allRows);
+
+        /// <summary>
+        /// Rows of the hardware configuration's export: each station or unit row re-links the station or unit to the
+        /// project's hardware product its TagId names; written as the values above are.
+        /// </summary>
+        void ImportHardwareConfigurationValues(DataTable table, IProject project, IImportColumnsHardwareConfiguration columns, bool importEmptyValues,
+            Func<IImportMergeGuiPresentation, bool> afterValidation);
     }
 }

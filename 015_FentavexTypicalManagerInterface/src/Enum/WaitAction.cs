@@ -73,6 +73,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         Data = Loading,
         InitializingData = Initialize,
         ExportDocument = Exporting,
-        RefreshFields = Updating
+        RefreshFields = Updating,
+        ReloadProductClassification = Loading
     }
 }
