@@ -272,7 +272,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private IList<string> OnGenerate(IList<SoftwareLocation> softwareLocations, IPluginModuleSetting plugin, string outputRootDirectoryPath, string fileName, Common.UI.Events.ProgressReportDelegate progressReportDelegate, bool outputInSingleFile, bool outputInSubFolders, SelectionMode softwareGenerationType)
         {
-            return PluginGenerateSoftware.Generate(BusinessServices.ProjectService.ActiveProject, softwareLocations, plugin, outputRootDirectoryPath, fileName, progressReportDelegate, outputInSingleFile, outputInSubFolders, softwareGenerationType);
+            return PluginGenerateSoftware.Generate(BusinessServices.ProjectService.ActiveProject, softwareLocations, plugin, outputRootDirectoryPath, fileName, progressReportDelegate == null ? null : new Action<string>(progressReportDelegate), outputInSingleFile, outputInSubFolders, softwareGenerationType);
         }
 
         private void OnLoadUserSettings(GenerateSoftwareLocationForm form)
