@@ -50,6 +50,8 @@ namespace TypicalManager.UnitTesting.Services
             Assert.Empty(plugin.GetPluginImportFunctionResult());
             plugin.SectionStartEndTag = "[[";
             Assert.NotEmpty(plugin.GetPluginImportFunctionResult());
+            fUow.Delete(plugin);
+            fUow.CommitChanges();
         }
     }
 }

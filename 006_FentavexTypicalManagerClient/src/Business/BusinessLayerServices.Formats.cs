@@ -24,6 +24,8 @@ namespace Fentavex.TypicalManager.Client.Business
             get { return this.fTagStructureFormat ?? (this.fTagStructureFormat = ServiceLocator.Get<ITagStructureFormatService>()); }
         }
 
+        public ITagStructureFormatService TagStructureFormatService => TagStructureFormat;
+
         public ILocationFormatService<LocationFormatElectrical> LocationFormatElectrical
         {
             get { return this.fLocationFormatElectrical ?? (this.fLocationFormatElectrical = ServiceLocator.Get<ILocationFormatService<LocationFormatElectrical>>()); }

@@ -1,3 +1,4 @@
+using DevExpress.Data;
 using DevExpress.Utils;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;

@@ -20,6 +20,8 @@ namespace Fentavex.TypicalManager.Services
 
         public bool IsTagStructureFormatDefaultForProject(TagStructureFormat tagStructureFormat, Project project) => tagStructureFormat.Default;
 
+        public void AddTagStructureFormat(TagStructureFormat tagStructureFormat) => CompanyStandard.TagStructureFormats.Add(tagStructureFormat);
+
         IEnumerable<LocationFormatElectrical> ILocationFormatService<LocationFormatElectrical>.GetAll(bool enabledOnly) => GetLocationFormats<LocationFormatElectrical>(enabledOnly);
 
         IEnumerable<LocationFormatLogical> ILocationFormatService<LocationFormatLogical>.GetAll(bool enabledOnly) => GetLocationFormats<LocationFormatLogical>(enabledOnly);

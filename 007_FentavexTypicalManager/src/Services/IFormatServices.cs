@@ -25,6 +25,11 @@ namespace Fentavex.TypicalManager.Services
         /// True for the default format, which a project keeps selected.
         /// </summary>
         bool IsTagStructureFormatDefaultForProject(TagStructureFormat tagStructureFormat, Project project);
+
+        /// <summary>
+        /// Adds a new format to the active company standard.
+        /// </summary>
+        void AddTagStructureFormat(TagStructureFormat tagStructureFormat);
     }
 
     /// <summary>

@@ -68,6 +68,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         [Association("TagStructureFormat_Project")]
         public XPCollection<Project> Projects => GetCollection<Project>(nameof(Projects));
 
+        /// <summary>
+        /// True when the example tag has the structure's separators in its order, or else only separators of the format's list.
+        /// </summary>
+        public bool IsExampleConformFormat => !string.IsNullOrEmpty(ExampleTag) && (string.IsNullOrEmpty(TagStructure)
+            ? SeparatorsOf(ExampleTag).All(c => (Separators ?? string.Empty).IndexOf(c) >= 0) : SeparatorsOf(ExampleTag).SequenceEqual(SeparatorsOf(TagStructure)));
+
+        private static IEnumerable<char> SeparatorsOf(string text) => text.Where(c => !char.IsLetterOrDigit(c));
+
         public override string ValidateDelete() => Projects.Any() ? MessageCatalog.Lookup(App.ResourceKeys.Delete_InUse) : base.ValidateDelete();
 
         ICompanyStandard ITagStructureFormat.CompanyStandard => CompanyStandard;
