@@ -4,12 +4,14 @@ using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Services;
+using TypicalManager.UnitTesting.Reports;
 using Xunit;
 
 namespace TypicalManager.UnitTesting.Services
 {
     /// <summary>
-    /// Generating a logical location's software with a plug-in setting, as the location screens' generate form asks it.
+    /// Reading software typicals in and generating a logical location's software with a plug-in setting, as the
+    /// typical library's import form and the location screens' generate form ask it.
     /// </summary>
     public class SoftwareGenerationTests
     {
@@ -52,6 +54,32 @@ namespace TypicalManager.UnitTesting.Services
             Assert.NotEmpty(plugin.GetPluginImportFunctionResult());
             fUow.Delete(plugin);
             fUow.CommitChanges();
+        }
+
+        [Fact]
+        public void ImportedTextFilesBecomeTypicalsWithAVariablePerCadFieldAndAReImportUpdatesThem()
+        {
+            ReportKernel.Start();
+            using (var uow = ReportKernel.NewStore())
+            {
+                var company = new CompanyStandard(uow);
+                ServiceLocator.Resolve<ICompanyStandardRepository>().SetActiveCompany(company);
+                var plugin = new PluginModuleSetting(uow) { Name = "Hmi", ModulePermission = ModulePermission.SCADA, CadFieldBeginTag = "<%", CadFieldEndTag = "%>" };
+                var file = Path.Combine(Path.GetTempPath(), "valve" + System.Guid.NewGuid() + ".txt");
+                File.WriteAllText(file, "<%TAG%> OPEN <%TAG%> <%DESC%>");
+                var typicals = ServiceLocator.Resolve<ITypicalSoftwareService>();
+
+                var typical = (TypicalScada)typicals.Import(plugin, new[] { file }.ToList(), "G", "S", true).Single();
+                File.WriteAllText(file, "<%TAG%> CLOSE <%POS%>");
+
+                Assert.Equal(new[] { "TAG", "DESC" }, typical.TypicalVariables.Select(v => v.Name));
+                Assert.Equal(new[] { file }, typicals.GetDuplicateFileNames(plugin, new[] { file, "other.txt" }.ToList()));
+                Assert.Same(typical, typicals.Import(plugin, new[] { file }.ToList(), "G", "S", true).Single());
+                Assert.Equal("<%TAG%> CLOSE <%POS%>", typical.TypicalTextFile);
+                Assert.Equal(new[] { "TAG", "DESC", "POS" }, typical.TypicalVariables.Select(v => v.Name));
+                Assert.Same(typical, typicals.GetAllScadaTypicalsNotDeletedOrIsHmi(true, false).Single());
+                Assert.Empty(typicals.GetAllLogicalTypicals(false, false));
+            }
         }
     }
 }

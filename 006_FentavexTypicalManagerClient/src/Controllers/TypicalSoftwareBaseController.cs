@@ -33,6 +33,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Utils.Enums;
 using Fentavex.TypicalManager.Utils.Helpers;
+using Fentavex.TypicalManager.Services;
 using OpenFileDialog = System.Windows.Forms.OpenFileDialog;
 
 #endregion
@@ -64,6 +65,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
         #endregion
 
         #region Properties
+
+        /// <summary>
+        /// The library's logical and SCADA typicals.
+        /// </summary>
+        protected ITypicalSoftwareService typicalManagerGroupInternalServices => BusinessServices.TypicalSoftware;
 
         internal TabViewUC TypicalImportTab
         {
@@ -180,9 +186,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // Variables are sorted by name in ascending order.
             return new List<GridField>
                        {
-                           new GridField(typeof(string), nameof(TypicalVariables.Name), nameText, true, ColumnSortOrder.Ascending),
-                           new GridField(typeof(string), nameof(TypicalVariables.Default), defaultText, false),
-                           new GridField(typeof(string), nameof(TypicalVariables.TypeAsString), typeText, true)
+                           new GridField(typeof(string), nameof(TypicalVariable.Name), nameText, true, ColumnSortOrder.Ascending),
+                           new GridField(typeof(string), nameof(TypicalVariable.Default), defaultText, false),
+                           new GridField(typeof(string), nameof(TypicalVariable.TypeAsString), typeText, true)
                        };
         }
 
@@ -497,6 +503,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// The name argument is only the caption of the Name column. Rows are sorted by name, and
         /// the manufacturer column reads the name of the typical's plugin.
         /// </summary>
+        protected static string GetPropertyName<TSource, TValue>(System.Linq.Expressions.Expression<Func<TSource, TValue>> expression) => PropertyNameHelper<TSource>.GetPropertyName(expression);
+
         public List<GridField> GetDisplayFieldsViewLibrary(string name)
         {
             List<GridField> displayFieldsTypical = new List<GridField>

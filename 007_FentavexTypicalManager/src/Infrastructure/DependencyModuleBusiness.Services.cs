@@ -17,6 +17,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILicenseService>().To<LicenseService>();
             Bind<IDataLastService>().To<TypicalDocumentQueries>();
             Bind<ITagCodeFormatService, ITagStructureFormatService>().To<CompanyStandardFormats>();
+            Bind<ITypicalSoftwareService>().To<TypicalSoftwareService>();
             Bind<ILocationFormatService<LocationFormatElectrical>, ILocationFormatService<LocationFormatLogical>,
                 ILocationFormatService<LocationFormatScada>>().To<CompanyStandardFormats>();
             Bind<FormatService>().To<ElectricalTemplateLinker>();

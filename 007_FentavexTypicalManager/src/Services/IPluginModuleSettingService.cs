@@ -16,6 +16,11 @@ namespace Fentavex.TypicalManager
 
         IEnumerable<IPluginModuleSetting> GetByType(Interface.Enum.ModulePermission permission);
 
+        /// <summary>
+        /// The settings of the permission, when the user's modules hold it.
+        /// </summary>
+        IEnumerable<IPluginModuleSetting> GetActivePlugins(Interface.Enum.ModulePermission permission);
+
         IPluginModuleSetting CreateNew(Interface.Enum.ModulePermission permission);
 
         IPluginModuleSetting CopyPlugin(IPluginModuleSetting plugin);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.Enum;
@@ -17,6 +18,8 @@ internal partial class ModulePermissionProvider : IPluginModuleSettingService
     public IEnumerable<IPluginModuleSetting> LoadScadaSoftware() => GetModuleSettings(ModulePermission.SCADA);
 
     public IEnumerable<IPluginModuleSetting> GetByType(ModulePermission permission) => GetModuleSettings(permission);
+
+    public IEnumerable<IPluginModuleSetting> GetActivePlugins(ModulePermission permission) => GetEnabledModuleSettings().Where(s => s.ModulePermission == permission);
 
     public IPluginModuleSetting CreateNew(ModulePermission permission) => new PluginModuleSetting(SessionUnitOfWork) { ModulePermission = permission };
 

@@ -72,6 +72,7 @@ namespace Fentavex.TypicalManager.Common.UI.Enums
 		RetryCancel = RetryQuit,
 		QuitYesNoCancel = YesYAllNoNAllCancel,
 		RetryCancelTilSuccess = RetryQuit,
-		YesNoCancelText = SaveDiscardCancel
+		YesNoCancelText = SaveDiscardCancel,
+		ChoseOptionsYesYesToAllSkipSkipAllCancel = YesYAllNoNAllCancel
 	}
 }

@@ -73,6 +73,8 @@ namespace Fentavex.TypicalManager.Common.UI.Enums
 		NoAll,
 		// The names the client's message form uses for the same selections.
 		YesToAll = YesAll,
-		NoToAll = NoAll
+		NoToAll = NoAll,
+		Skip = No,
+		SkipAll = NoAll
 	}
 }

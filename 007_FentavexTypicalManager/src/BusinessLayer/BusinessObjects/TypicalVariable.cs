@@ -55,6 +55,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         [PersistentAlias("fType")]
         public VariableTypes Type { get => fType; set => SetPropertyValue(nameof(Type), ref fType, value); }
 
+        /// <summary>
+        /// The variable's type as the grids show it.
+        /// </summary>
+        public string TypeAsString => Type.ToString();
+
         [PersistentAlias("fTypicalFixed")]
         public bool TypicalFixed { get => fTypicalFixed; set => SetPropertyValue(nameof(TypicalFixed), ref fTypicalFixed, value); }
 
