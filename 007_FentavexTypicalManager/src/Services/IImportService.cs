@@ -73,5 +73,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
         /// </summary>
         void ImportHardwareConfigurationValues(DataTable table, IProject project, IImportColumnsHardwareConfiguration columns, bool importEmptyValues,
             Func<IImportMergeGuiPresentation, bool> afterValidation);
+
+        /// <summary>
+        /// Rows as the I/O position export writes them: each row names a channel of the panel by station, unit and
+        /// channel position and sets its I/O type, signal type, address, terminal and additional values; checked and
+        /// written as the values above.
+        /// </summary>
+        void Import(DataTable table, Panel panel, bool importEmptyValues, Func<IImportMergeGuiPresentation, bool> afterValidation);
     }
 }
