@@ -9,6 +9,7 @@ using Fentavex.TypicalManager.BusinessLayer;
 using Fentavex.TypicalManager.BusinessLayer.ImportExport;
 using Fentavex.TypicalManager.BusinessLayer.Imports.ImportObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.ImportExport;
@@ -157,6 +158,32 @@ namespace TypicalManager.UnitTesting.Services
             Assert.Equal(new[] { "TagId", "ProductNameExtra", "StructureCode" }, table.Columns.Cast<System.Data.DataColumn>().Select(c => c.ColumnName));
             Assert.Equal(new object[] { "V-201", "", "=A2" }, table.Rows[1].ItemArray.Select(v => v is DBNull ? "" : v));
             Assert.Equal(3, importer.GetWorksheetNames(fFile, new ImportMandatoryRulesDto()).Count);
+        }
+
+        [Fact]
+        public void RevalidationAndReplacementLinksWorkOnTheShownRows()
+        {
+            WriteSheet("Structure", new[] { "TagId", "StructureCode" }, new[] { "P-101", "=B7" }, new[] { "N-1", "" });
+            var service = ServiceLocator.Resolve<IImportService>();
+            var table = new ExcelImporter(ExcelImportOptions.All(false)).GetImportTable(fFile, null);
+            var rows = service.ImportByTagId(table, false, r =>
+            {
+                fPump["StructureCode"] = "=B7";
+                service.DoValidate();
+                return false;
+            });
+            Assert.Equal(ImportValueStatus.UnChangedValue, rows[0].ImportStructureCode.Status);
+
+            var obsolete = new ImportRowProjectStructure(5) { ImportElementObsolete = new ImportElementObsolete(5) };
+            service.LinkRows(obsolete, rows[1]);
+            Assert.Equal(ActionToObsolete.ReplaceBy, obsolete.ImportElementObsolete.Action);
+            Assert.Same(rows[1], obsolete.ImportElementObsolete.ReplacedBy);
+            Assert.Same(obsolete, rows[1].ImportElementObsolete.ReplacementFor);
+            Assert.Same(rows[1], rows[1].ImportElementObsolete.ImportRow);
+
+            service.UnlinkRows(obsolete);
+            Assert.Null(obsolete.ImportElementObsolete.ReplacedBy);
+            Assert.Null(rows[1].ImportElementObsolete);
         }
 
         private static T Proxy<T>(Dictionary<string, object> values) where T : class =>

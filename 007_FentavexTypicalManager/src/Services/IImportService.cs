@@ -44,6 +44,21 @@ namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
         void ContinueImport();
 
         /// <summary>
+        /// Checks the rows of the running project-structure import again, so their cells' statuses are current.
+        /// </summary>
+        void DoValidate();
+
+        /// <summary>
+        /// Lets the new row replacingRow take the place of the obsolete row's item.
+        /// </summary>
+        void LinkRows(ImportRowProjectStructure obsoleteRow, ImportRowProjectStructure replacingRow);
+
+        /// <summary>
+        /// Drops the obsolete row's link to the row that was to replace it.
+        /// </summary>
+        void UnlinkRows(ImportRowProjectStructure obsoleteRow);
+
+        /// <summary>
         /// Rows of Value, Description and GlobalId: a row whose GlobalId names a value of the list changes it, a row
         /// without one adds a value. The checked cells go to afterValidation; only when it agrees are the rows written.
         /// </summary>

@@ -61,10 +61,8 @@ namespace Fentavex.TypicalManager.Services
                 productsByKey[productKey(product).Trim()] = product;
             }
             var rows = table.Rows.Cast<DataRow>().Select((row, index) => ReadRow(row, index)).ToList();
-            foreach (var row in rows)
-            {
-                Validate(row, rowKey(row), productsByKey, importEmptyValues);
-            }
+            fValidateRows = () => rows.ForEach(row => Validate(row, rowKey(row), productsByKey, importEmptyValues));
+            fValidateRows();
             if (afterValidation == null || afterValidation(rows))
             {
                 foreach (var row in rows.Where(r => rowKey(r)?.Status == ImportValueStatus.OK))

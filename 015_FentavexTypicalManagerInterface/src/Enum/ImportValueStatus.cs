@@ -13,9 +13,12 @@ namespace Fentavex.TypicalManager.Interface.Enum
         Unknown,
         ObsoleteValue,
         NewValue,
-        UnknownValue = Unknown,
         // A cell the validation has no entry for.
         None,
+        // A cell the import leaves as it is.
+        Ignored,
+        UnknownValue = Unknown,
+        Ok = OK,
         Wrong = WrongValue,
         Changed = ChangedValue,
         Obsolete = ObsoleteValue,

@@ -1,4 +1,5 @@
 using System;
+using MoreLinq;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -77,6 +78,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
         private Dictionary<string, string> fSystemFieldDictionary;
         private Dictionary<ImportValueStatus, StatusFilter> fStatusFilter;
         private Dictionary<ImportValueStatus, HashSet<ImportRowProjectStructure>> fHasStatusDictionary;
+        private readonly IImportService fImportService;
 
         #endregion
 
@@ -137,11 +139,11 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
         public void SetProgressUpdate(EventHandler<GuiActionProgress> onProgressUpdate)
         {
             // Removing first means a repeated call with the same handler leaves one subscription.
-            if (fImportService.TrafficController.OnUpdate != null)
+            if (fImportService.OnProgressUpdate.OnUpdate != null)
             {
-                fImportService.TrafficController.OnUpdate -= onProgressUpdate;
+                fImportService.OnProgressUpdate.OnUpdate -= onProgressUpdate;
             }
-            fImportService.TrafficController.OnUpdate += onProgressUpdate;
+            fImportService.OnProgressUpdate.OnUpdate += onProgressUpdate;
         }
 
         public DialogResult ShowFileToApplicationDialog(List<ImportRowProjectStructure> importRows,
@@ -365,21 +367,21 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
             // Headers are matched ignoring case under the current culture. Add throws if two
             // localized headers are equal, so they must stay distinct.
             var fieldDictionary = new Dictionary<string, string>(StringComparer.CurrentCultureIgnoreCase);
-            fieldDictionary.Add(fColumnRefId, ReflectionHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportRefId.Value));
-            fieldDictionary.Add(fColumnExternalRefId, ReflectionHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportExternalRefId.Value));
-            fieldDictionary.Add(fColumnStructureId, ReflectionHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportStructureId.Value));
-            fieldDictionary.Add(fColumnStructureCode, ReflectionHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportStructureCode.Value));
-            fieldDictionary.Add(fColumnTagId, ReflectionHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportTagId.Value));
-            fieldDictionary.Add(fColumnTagCode, ReflectionHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportTagCode.Value));
-            fieldDictionary.Add(fColumnTagCodeDescription, ReflectionHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportTagCodeDescription.Value));
-            fieldDictionary.Add(fColumnTagCodeDescriptionExtra, ReflectionHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportTagCodeDescriptionExtra.Value));
-            fieldDictionary.Add(fColumnTagStructureFormat, ReflectionHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportTagStructureFormat.Value));
-            fieldDictionary.Add(fColumnProductId, ReflectionHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportProduct.Value));
-            fieldDictionary.Add(fColumnProductName, ReflectionHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportProductName.Value));
-            fieldDictionary.Add(fColumnProductNameExtra, ReflectionHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportProductNameExtra.Value));
-            fieldDictionary.Add(fColumnPanel, ReflectionHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportPanel.Value));
-            fieldDictionary.Add(fColumnActionToObsoleteItem, ReflectionHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportElementObsolete.Action));
-            fieldDictionary.Add(fColumnImportDate, ReflectionHelper<ImportRowProjectStructure>.GetPropertyName(x => x.importElementDate.ImportDate));
+            fieldDictionary.Add(fColumnRefId, PropertyHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportRefId.Value));
+            fieldDictionary.Add(fColumnExternalRefId, PropertyHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportExternalRefId.Value));
+            fieldDictionary.Add(fColumnStructureId, PropertyHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportStructureId.Value));
+            fieldDictionary.Add(fColumnStructureCode, PropertyHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportStructureCode.Value));
+            fieldDictionary.Add(fColumnTagId, PropertyHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportTagId.Value));
+            fieldDictionary.Add(fColumnTagCode, PropertyHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportTagCode.Value));
+            fieldDictionary.Add(fColumnTagCodeDescription, PropertyHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportTagCodeDescription.Value));
+            fieldDictionary.Add(fColumnTagCodeDescriptionExtra, PropertyHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportTagCodeDescriptionExtra.Value));
+            fieldDictionary.Add(fColumnTagStructureFormat, PropertyHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportTagStructureFormat.Value));
+            fieldDictionary.Add(fColumnProductId, PropertyHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportProduct.Value));
+            fieldDictionary.Add(fColumnProductName, PropertyHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportProductName.Value));
+            fieldDictionary.Add(fColumnProductNameExtra, PropertyHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportProductNameExtra.Value));
+            fieldDictionary.Add(fColumnPanel, PropertyHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportPanel.Value));
+            fieldDictionary.Add(fColumnActionToObsoleteItem, PropertyHelper<ImportRowProjectStructure>.GetPropertyName(x => x.ImportElementObsolete.Action));
+            fieldDictionary.Add(fColumnImportDate, PropertyHelper<ImportRowProjectStructure>.GetPropertyName(x => x.importElementDate.ImportDate));
 
             return fieldDictionary;
         }

@@ -11,6 +11,8 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
 		/// </summary>
 		[Description("Replace by")]
 		ReplaceBy,
-		ReplacementFor
+		ReplacementFor,
+		// No action chosen yet.
+		Undetermined
 	}
 }

@@ -11,6 +11,10 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         ByTagId,
         ByRefId,
         ByHardwareConfiguration,
-        ByExternalRefId
+        ByExternalRefId,
+        StructureId = ByStructureId,
+        TagId = ByTagId,
+        ProjectProductId = ByRefId,
+        ExternalRefId = ByExternalRefId
     }
 }

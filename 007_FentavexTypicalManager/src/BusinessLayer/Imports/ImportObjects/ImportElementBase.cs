@@ -15,6 +15,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.Imports.ImportObjects
             Status = ImportValueStatus.Unknown;
         }
 
+        /// <summary>
+        /// An element that stands for no cell of the sheet.
+        /// </summary>
+        public ImportElementBase() : this(null, -1, -1)
+        {
+        }
+
         public string Value { get; }
 
         public int ColumnIndex { get; }

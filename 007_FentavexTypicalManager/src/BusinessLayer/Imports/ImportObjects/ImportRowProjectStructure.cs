@@ -19,7 +19,36 @@ namespace Fentavex.TypicalManager.BusinessLayer.Imports.ImportObjects
 
         public ImportElementBase ImportPanel { get; set; }
 
-        public ImportElementObsolete ImportElementObsolete { get; set; }
+        public ImportElementObsolete ImportElementObsolete
+        {
+            get => fImportElementObsolete;
+            set
+            {
+                fImportElementObsolete = value;
+                if (value != null)
+                {
+                    value.ImportRow = this;
+                }
+            }
+        }
+
+        private ImportElementObsolete fImportElementObsolete;
+
+        /// <summary>
+        /// The row's attribute cells, one per attribute column.
+        /// </summary>
+        public List<ImportElementAttribute> ImportAttributeBases { get; } = new List<ImportElementAttribute>();
+
+        /// <summary>
+        /// The date the row's product was last imported.
+        /// </summary>
+        public ImportElementDate importElementDate { get; set; }
+
+        /// <summary>
+        /// The cells of the configuration columns, which the export names "Configuration::…".
+        /// </summary>
+        public IEnumerable<ImportElementBase> GetConfigurationAttributes()
+            => ImportUnknownValues.Where(e => e.ColumnName != null && e.ColumnName.StartsWith("Configuration::"));
 
         public IProjectProduct ProjectProduct
         {
