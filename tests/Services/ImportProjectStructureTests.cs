@@ -15,6 +15,7 @@ using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.ImportExport;
 using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.Utils;
+using Fentavex.TypicalManager.Utils.Events;
 using Fentavex.TypicalManager.Utils.IoC;
 using Ninject;
 using Xunit;
@@ -47,7 +48,8 @@ namespace TypicalManager.UnitTesting.Services
             fValve["Tag"] = Proxy<ITag>(new Dictionary<string, object> { ["Id"] = "V-201" });
             fActiveProject = Proxy<IProject>(new Dictionary<string, object>
             {
-                ["ProjectProducts"] = new[] { Proxy<IProjectProduct>(fPump), Proxy<IProjectProduct>(fValve) }
+                ["ProjectProducts"] = new[] { Proxy<IProjectProduct>(fPump), Proxy<IProjectProduct>(fValve) },
+                ["HardwareLocations"] = new IPanel[0]
             });
         }
 
@@ -184,6 +186,19 @@ namespace TypicalManager.UnitTesting.Services
             service.UnlinkRows(obsolete);
             Assert.Null(obsolete.ImportElementObsolete.ReplacedBy);
             Assert.Null(rows[1].ImportElementObsolete);
+        }
+
+        [Fact]
+        public void PanelsTheProjectLacksAreAskedForAndCancelWritesNothing()
+        {
+            WriteSheet("Structure", new[] { "TagId", "StructureCode", "Panel" }, new[] { "P-101", "=B7", "+P1" }, new[] { "V-201", "=B8", "+p1" }, new[] { "X-9", "", "+P2" });
+            var table = new ExcelImporter(ExcelImportOptions.All(false)).GetImportTable(fFile, null);
+            CreateNotExistingPanelsEventArgs asked = null;
+
+            ServiceLocator.Resolve<IImportService>().ImportByTagId(table, false, null, (sender, e) => (asked = e).DecisionType = DecisionType.Cancel);
+
+            Assert.Equal(new[] { "+P1" }, asked.PanelNames);
+            Assert.Equal("=A1", fPump["StructureCode"]);
         }
 
         private static T Proxy<T>(Dictionary<string, object> values) where T : class =>

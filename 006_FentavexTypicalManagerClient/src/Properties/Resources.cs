@@ -494,7 +494,7 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string InterfaceOrInterfaces => T();
 
-		internal static string IsNotEmpty => T();
+		internal static bool IsNotEmpty(string value) => Fentavex.TypicalManager.Utils.Extensions.Extensions.IsNotEmpty(value);
 
 		internal static string LibraryProductInUse => T();
 

@@ -13,6 +13,8 @@ namespace Fentavex.TypicalManager.Services
 
         public void SendUsageEvent(string category, string action, int value) => fTracker.TrackEventWithValue(category, action, value);
 
+        public void SendUsageEvent(string category, string action, string label, int value) => fTracker.TrackEventWithDetails(category, action, label, value);
+
         public void TrackTmPageView(string page, string action) => fTracker.TrackPage(page);
 
         public void AddEvent(string category, string action, string label) => fTracker.TrackEventWithLabel(category, action, label);

@@ -11,6 +11,8 @@ namespace Fentavex.TypicalManager
 
         void SendUsageEvent(string category, string action, int value);
 
+        void SendUsageEvent(string category, string action, string label, int value);
+
         void TrackTmPageView(string page, string action);
 
         void AddEvent(string category, string action, string label);

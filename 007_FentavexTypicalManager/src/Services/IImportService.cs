@@ -5,6 +5,7 @@ using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.Imports.ImportObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Support;
 using Fentavex.TypicalManager.Interface.ImportExport;
+using Fentavex.TypicalManager.Utils.Events;
 
 namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
 {
@@ -28,6 +29,21 @@ namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
         /// The same, matching by external reference id.
         /// </summary>
         List<ImportRowProjectStructure> ImportProjectStructure(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation);
+
+        /// <summary>
+        /// The imports above, asking createNotExistingPanels once the rows are agreed about the panels that they name and
+        /// the project lacks: Yes creates them, Cancel writes nothing.
+        /// </summary>
+        List<ImportRowProjectStructure> ImportByTagId(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation, PanelCreationHandler createNotExistingPanels);
+
+        List<ImportRowProjectStructure> ImportByStructureId(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation, PanelCreationHandler createNotExistingPanels);
+
+        List<ImportRowProjectStructure> ImportProjectStructure(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation, PanelCreationHandler createNotExistingPanels);
+
+        /// <summary>
+        /// The same, matching by the project product's reference id (RefId).
+        /// </summary>
+        List<ImportRowProjectStructure> ProjectStructureImportOneRate(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation, PanelCreationHandler createNotExistingPanels);
     
         /// <summary>
         /// Reports the running import's steps; its cancel stops the import between rows.

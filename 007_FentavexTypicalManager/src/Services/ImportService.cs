@@ -7,6 +7,7 @@ using Fentavex.TypicalManager.BusinessLayer.Imports.ImportObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Utils.Events;
 
 namespace Fentavex.TypicalManager.Services
 {
@@ -34,10 +35,12 @@ namespace Fentavex.TypicalManager.Services
             };
 
         private readonly IProjectService projectService;
+        private readonly IPanelService panelService;
 
-        public ImportService(IProjectService projectService)
+        public ImportService(IProjectService projectService, IPanelService panelService)
         {
             this.projectService = ArgumentGuard.CastAs(projectService, nameof(projectService));
+            this.panelService = panelService;
         }
 
         public List<ImportRowProjectStructure> ImportByTagId(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation)
@@ -49,11 +52,23 @@ namespace Fentavex.TypicalManager.Services
         public List<ImportRowProjectStructure> ImportProjectStructure(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation)
             => Import(table, importEmptyValues, afterValidation, r => r.ImportExternalRefId, p => p.ExternalRefId);
 
+        public List<ImportRowProjectStructure> ImportByTagId(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation, PanelCreationHandler createNotExistingPanels)
+            => Import(table, importEmptyValues, afterValidation, r => r.ImportTagId, p => p.Tag?.Id, createNotExistingPanels);
+
+        public List<ImportRowProjectStructure> ImportByStructureId(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation, PanelCreationHandler createNotExistingPanels)
+            => Import(table, importEmptyValues, afterValidation, r => r.ImportStructureId, p => p.StructureId, createNotExistingPanels);
+
+        public List<ImportRowProjectStructure> ImportProjectStructure(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation, PanelCreationHandler createNotExistingPanels)
+            => Import(table, importEmptyValues, afterValidation, r => r.ImportExternalRefId, p => p.ExternalRefId, createNotExistingPanels);
+
+        public List<ImportRowProjectStructure> ProjectStructureImportOneRate(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation, PanelCreationHandler createNotExistingPanels)
+            => Import(table, importEmptyValues, afterValidation, r => r.ImportRefId, p => p.RefId.ToString(), createNotExistingPanels);
+
         /// <summary>
         /// The key cell is mandatory and must name a product of the active project; only rows whose key is OK are written.
         /// </summary>
         private List<ImportRowProjectStructure> Import(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation,
-            Func<ImportRowProjectStructure, ImportElementBase> rowKey, Func<IProjectProduct, string> productKey)
+            Func<ImportRowProjectStructure, ImportElementBase> rowKey, Func<IProjectProduct, string> productKey, PanelCreationHandler createNotExistingPanels = null)
         {
             var productsByKey = new Dictionary<string, IProjectProduct>(StringComparer.CurrentCultureIgnoreCase);
             foreach (var product in projectService.ActiveProject.ProjectProducts.Where(p => !string.IsNullOrWhiteSpace(productKey(p))))
@@ -63,7 +78,7 @@ namespace Fentavex.TypicalManager.Services
             var rows = table.Rows.Cast<DataRow>().Select((row, index) => ReadRow(row, index)).ToList();
             fValidateRows = () => rows.ForEach(row => Validate(row, rowKey(row), productsByKey, importEmptyValues));
             fValidateRows();
-            if (afterValidation == null || afterValidation(rows))
+            if ((afterValidation == null || afterValidation(rows)) && CreateNotExistingPanels(rows.Where(r => rowKey(r)?.Status == ImportValueStatus.OK), createNotExistingPanels))
             {
                 foreach (var row in rows.Where(r => rowKey(r)?.Status == ImportValueStatus.OK))
                 {
@@ -78,6 +93,28 @@ namespace Fentavex.TypicalManager.Services
                 }
             }
             return rows;
+        }
+
+        /// <summary>
+        /// Asks about the panel names of the rows that the active project has no panel of (case ignored); false when
+        /// the answer is Cancel.
+        /// </summary>
+        private bool CreateNotExistingPanels(IEnumerable<ImportRowProjectStructure> rows, PanelCreationHandler createNotExistingPanels)
+        {
+            var project = projectService.ActiveProject;
+            var names = rows.Select(r => r.ImportPanel?.Value).Where(n => !string.IsNullOrWhiteSpace(n)).Distinct(StringComparer.CurrentCultureIgnoreCase)
+                .Where(n => !project.HardwareLocations.Any(p => string.Equals(p.Name, n, StringComparison.CurrentCultureIgnoreCase))).ToList();
+            if (createNotExistingPanels == null || names.Count == 0)
+            {
+                return true;
+            }
+            var question = new CreateNotExistingPanelsEventArgs(names);
+            createNotExistingPanels(this, question);
+            if (question.DecisionType == DecisionType.Yes)
+            {
+                names.ForEach(name => panelService.Create(project, name));
+            }
+            return question.DecisionType != DecisionType.Cancel;
         }
 
         private static ImportRowProjectStructure ReadRow(DataRow dataRow, int rowIndex)

@@ -27,6 +27,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         // The import/export screens' check of the project view's status.
         View = ImportExport,
         ImportExportProcess = ImportExport,
+        ProjectProductOverview = ImportExport,
         // The document designer's saving of the document to a file.
         SettingSaving = WaitForDesignerOff,
     }

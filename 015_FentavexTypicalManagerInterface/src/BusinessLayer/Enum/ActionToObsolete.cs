@@ -13,6 +13,9 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
 		ReplaceBy,
 		ReplacementFor,
 		// No action chosen yet.
-		Undetermined
+		Undetermined,
+		KeepObsolete = Keep,
+		DeleteObsolete = Delete,
+		ReplaceObsolete = ReplaceBy
 	}
 }

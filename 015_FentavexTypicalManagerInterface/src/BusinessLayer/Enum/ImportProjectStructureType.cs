@@ -12,9 +12,15 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         ByRefId,
         ByHardwareConfiguration,
         ByExternalRefId,
+        // Matched by structure id, with the tag columns imported too.
+        StructureAndTagImport,
         StructureId = ByStructureId,
         TagId = ByTagId,
         ProjectProductId = ByRefId,
-        ExternalRefId = ByExternalRefId
+        ExternalRefId = ByExternalRefId,
+        Structure = ByStructureId,
+        Tag = ByTagId,
+        One = ByRefId,
+        ImportByExternalRefId = ByExternalRefId
     }
 }

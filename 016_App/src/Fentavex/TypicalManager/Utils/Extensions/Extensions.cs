@@ -17,6 +17,11 @@ namespace Fentavex.TypicalManager.Utils.Extensions
         public static bool IsNotEmpty(this string value) => !string.IsNullOrEmpty(value);
 
         /// <summary>
+        /// One line per item, each behind the bullet.
+        /// </summary>
+        public static string ToBulletList(this IEnumerable<string> items, string bullet) => string.Join(Environment.NewLine, items.Select(item => bullet + item));
+
+        /// <summary>
         /// True for a null collection or one without items.
         /// </summary>
         public static bool IsNullOrEmpty(this System.Collections.IEnumerable values) => values == null || !values.GetEnumerator().MoveNext();
