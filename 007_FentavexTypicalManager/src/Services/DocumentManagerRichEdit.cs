@@ -62,6 +62,11 @@ namespace Fentavex.TypicalManager.Services
     public interface IDocumentRepository
     {
         /// <summary>
+        /// Holds back the sequence sorting of the level collections that the repository hands out, until EndSort.
+        /// </summary>
+        void BeginSort();
+        void EndSort();
+        /// <summary>
         /// IBookmarkService declares a member with the same name.
         /// </summary>
         void RefreshAllDocumentVariable<T>(T richEditDocument) where T : class;

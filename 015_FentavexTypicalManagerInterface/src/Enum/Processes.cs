@@ -18,6 +18,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         // The name the menu executors use for opening a screen from the menu.
         Application_MenuSelection_Synchronization = OpenForm,
         PrintDashBoard = PrintDashboard,
+        DashbordViewer = PrintDashboard,
         GenerateOutPut = GenerateOutput,
         GenerateElectricalLocations = GenerateOutput,
         ScadaGeneration = GenerateOutput,

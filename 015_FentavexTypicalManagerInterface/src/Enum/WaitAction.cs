@@ -28,8 +28,6 @@ namespace Fentavex.TypicalManager.Interface.Enum
         Synchronizing,
         FinishingUp,
         Validate,
-        ArticleValidateBeeFinity = Validate,
-        Save = Saving,
         RetryCriticalLicenseIssues,
         Initialize,
         Pleasewait,
@@ -48,7 +46,11 @@ namespace Fentavex.TypicalManager.Interface.Enum
         LoadingDataFromServer,
         Link,
         CompileAndSaveDataset,
+        // Building a dashboard's data source before it shows.
+        PrepareQuery,
         // The names the client's controls use for the same actions.
+        ArticleValidateBeeFinity = Validate,
+        Save = Saving,
         WaitCommit = Saving,
         Delete = Deleting,
         Copy = Copying,

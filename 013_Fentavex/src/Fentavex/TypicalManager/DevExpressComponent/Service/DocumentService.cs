@@ -21,6 +21,12 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
 {
     public sealed class DocumentService : IDocumentRepository
     {
+        private bool fSortSuspended;
+
+        public void BeginSort() => fSortSuspended = true;
+
+        public void EndSort() => fSortSuspended = false;
+
         #region Document typicals
 
         /// <summary>
@@ -277,7 +283,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         private void GetAllLocationFormatSubLevelDocuments(
             XPCollection<LocationFormatLevelDocument> locationLevels, XPCollection<LocationFormatLevelDocument> allLocationLevels)
         {
-            locationLevels.Sorting = LevelSorting.BySequence;
+            if (!fSortSuspended) locationLevels.Sorting = LevelSorting.BySequence;
             foreach (var locationLevel in locationLevels)
             {
                 allLocationLevels.Add(locationLevel);
