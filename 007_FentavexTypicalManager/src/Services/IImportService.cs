@@ -7,6 +7,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Support;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.ImportExport;
 using Fentavex.TypicalManager.Interface.PresentationLayer;
+using Fentavex.TypicalManager.Utils.Events;
 
 namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
 {
@@ -30,6 +31,21 @@ namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
         /// The same, matching by external reference id.
         /// </summary>
         List<ImportRowProjectStructure> ImportProjectStructure(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation);
+
+        /// <summary>
+        /// The imports above, asking createNotExistingPanels once the rows are agreed about the panels that they name and
+        /// the project lacks: Yes creates them, Cancel writes nothing.
+        /// </summary>
+        List<ImportRowProjectStructure> ImportByTagId(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation, PanelCreationHandler createNotExistingPanels);
+
+        List<ImportRowProjectStructure> ImportByStructureId(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation, PanelCreationHandler createNotExistingPanels);
+
+        List<ImportRowProjectStructure> ImportProjectStructure(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation, PanelCreationHandler createNotExistingPanels);
+
+        /// <summary>
+        /// The same, matching by the project product's reference id (RefId).
+        /// </summary>
+        List<ImportRowProjectStructure> ProjectStructureImportOneRate(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation, PanelCreationHandler createNotExistingPanels);
     
         /// <summary>
         /// Reports the running import's steps; its cancel stops the import between rows.
@@ -44,6 +60,21 @@ namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
         void PauseImport();
 
         void ContinueImport();
+
+        /// <summary>
+        /// Checks the rows of the running project-structure import again, so their cells' statuses are current.
+        /// </summary>
+        void DoValidate();
+
+        /// <summary>
+        /// Lets the new row replacingRow take the place of the obsolete row's item.
+        /// </summary>
+        void LinkRows(ImportRowProjectStructure obsoleteRow, ImportRowProjectStructure replacingRow);
+
+        /// <summary>
+        /// Drops the obsolete row's link to the row that was to replace it.
+        /// </summary>
+        void UnlinkRows(ImportRowProjectStructure obsoleteRow);
 
         /// <summary>
         /// Rows of Value, Description and GlobalId: a row whose GlobalId names a value of the list changes it, a row
