@@ -64,6 +64,11 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ISessionDataAccess>().To<NonLockingDerivedPolicy>();
             Bind<ITypicalElectricalService>().To<TypicalSelectionSyncService>();
             Bind<ITypicalElectricalRepository>().To<TypicalElectricalRepository>();
+            // Attribute counts: AttributeCount resolves its formatter by its main type.
+            Bind<INodeResolver>().To<SessionStoreRegistry>();
+            Bind<IAttributeCountFormatter, IProjectOperations>().To<ProjectService>();
+            Bind<SimpleCountHelper>().To<AttributeCountProvider>();
+            Bind<ScopedCountHelper>().To<ProjectHardwarePresenter>();
 
             // Product configuration
             Bind<ILibraryProductService>().To<SelectionCacheProvider>();

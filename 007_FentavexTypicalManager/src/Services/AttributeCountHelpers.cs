@@ -14,4 +14,9 @@ namespace Fentavex.TypicalManager.Services
     public interface IProjectOperations : IAttributeCountFormatter
     {
     }
+
+    /// <summary>Counts over the active project.</summary>
+    public interface IProjectIoOperations : IAttributeCountFormatter
+    {
+    }
 }
