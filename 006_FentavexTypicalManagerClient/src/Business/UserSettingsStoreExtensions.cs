@@ -30,6 +30,8 @@ namespace Fentavex.TypicalManager.Client.Business
 
         public static string Get(this IUserSettingsStore store, string name) => store.GetSettingValue(name);
 
+        public static string GetValue(this IUserSettingsStore store, string name) => store.GetSettingValue(name);
+
         public static T GetValue<T>(this IUserSettingsStore store, string name, T defaultValue) => store.GetSettingOrDefault(name, defaultValue);
 
         public static IEnumerable<UserSetting> GetSettings(this IUserSettingsStore store, string name, Session session, string control, string form)

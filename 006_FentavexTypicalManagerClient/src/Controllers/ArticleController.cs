@@ -21,6 +21,10 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Utils;
+using Fentavex.TypicalManager.Client.Business;
+using ArticleService = Fentavex.TypicalManager.IArticleService;
+using ArticleSyncService = Fentavex.TypicalManager.IArticleSyncService;
+using Strings = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers;
 
@@ -56,6 +60,10 @@ internal class ArticleController : BaseController, IArticleController, IFormPres
     private IArticleSyncController ArticleSyncController { get; }
 
     private IArticleDisplayFieldsBuilder ArticleDisplayFieldsBuilder { get; }
+
+    private ArticleService ArticleService { get; }
+
+    private ArticleSyncService ArticleSyncService { get; }
 
     /// <summary>
     /// Order matters here: GetTabPageArticles assigns fArticlesUC, and every step after the tab
@@ -255,7 +263,7 @@ internal class ArticleController : BaseController, IArticleController, IFormPres
             gridView.GetRow(e.RowHandle) is IArticle article &&
             IsExternalArticle(article))
         {
-            e.ReadOnly = article.ExternalRefId.HasValue;
+            e.ReadOnly = article.ExternalRefId.HasValue();
         }
     }
 
@@ -271,13 +279,13 @@ internal class ArticleController : BaseController, IArticleController, IFormPres
 
     private bool IsExternalArticle(IArticle article)
     {
-        return article.ExternalRefId.HasValue;
+        return article.ExternalRefId.HasValue();
     }
 
     public override void DoAddBase(IFentavexBase fentavexObject)
     {
         var article = fentavexObject.As<Article>();
-        ArticleService.AddNewArticle(article, BusinessServices.CompanyStandard.Standard);
+        ArticleService.AddNewArticle(article, BusinessServices.CompanyStandard.ActiveCompany);
     }
 
     public override void DoCopy(IFentavexBase source, IFentavexBase destination)

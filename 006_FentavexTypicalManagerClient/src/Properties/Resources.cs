@@ -29,6 +29,18 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Caption_Close => T();
 
+		internal static string Caption_Articles => T();
+
+		internal static string Caption_ImportExport_ByDisplayName => T();
+
+		internal static string Caption_ImportExport_ByAlias => T();
+
+		internal static string Question_DeleteUsedArticle => T();
+
+		internal static string Info_ArticleValueUsedCount => T();
+
+		internal static string Info_CopyToClipboardToSeeAll => T();
+
 		internal static string Caption_Generate => T();
 
 		internal static string Translate(this string name) => GetString(name);

@@ -8,6 +8,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
         partial void LoadArticleRepository()
         {
             Bind<IArticleRepository>().To<BeeFinityArticleExporter>();
+            Bind<IArticleService>().To<ArticleService>();
         }
     }
 }

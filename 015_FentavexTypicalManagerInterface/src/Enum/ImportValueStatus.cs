@@ -13,6 +13,9 @@ namespace Fentavex.TypicalManager.Interface.Enum
         Unknown,
         ObsoleteValue,
         NewValue,
+        // A cell the import leaves as it is; a value (empty or replacing another) the import writes.
+        NotEditable,
+        OkEmpty,
         UnknownValue = Unknown,
         // A cell the validation has no entry for.
         None,
@@ -22,6 +25,10 @@ namespace Fentavex.TypicalManager.Interface.Enum
         UnChanged = UnChangedValue,
         Keep = UnChangedValue,
         New = NewValue,
-        Default = None
+        Default = None,
+        // The article import's names: a value to write, a valid key with nothing to change, a rejected value.
+        Ok = OK,
+        OkNoChange = UnChangedValue,
+        Error = WrongValue
     }
 }

@@ -15,6 +15,7 @@ using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.ImportExport;
 using Fentavex.TypicalManager.Utils;
 using Fentavex.TypicalManager.BusinessLayer.Imports.ImportObjects;
+using MsgResourceManager = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 {
@@ -25,6 +26,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
         private Dictionary<string, string> fExistingColumnNames;
         private readonly CriteriaOperator fFilter;
         private IArticleDisplayFieldsBuilder fArticleDisplayFieldsBuilder;
+        private readonly IArticleService fArticleService;
 
         public ImportArticleController(ArticleImportType importType, CriteriaOperator filter) : base(TmForms.ImportArticleForm)
         {
@@ -70,9 +72,9 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
             // Reset for each import so column visibility reflects only the current table.
             ColumnsNotToHide.Clear();
             var container = new ImportValuesContainer(dataTable.Rows.Count, dataTable.Columns.Count);
-            fCompanyStandard = isolatedUnitOfWork.GetNestedObject<CompanyStandard>(BusinessServices.CompanyStandard.Oid);
+            fCompanyStandard = isolatedUnitOfWork.GetNestedObject((CompanyStandard)BusinessServices.CompanyStandard.ActiveCompany);
             fExistingColumnNames = GetAllExistingColumns(dataTable);
-            var articleNumberDisplayName = GetArticleImportFieldName(ArticleSettingFields.ArticleNumber);
+            var articleNumberDisplayName = GetArticleImportFieldName(ArticleSettingFields.Article_number);
             var articleNumberIdx = GetArticleNumberColumnIdx(dataTable);
             for (int r = 0; r < dataTable.Rows.Count; r++)
             {
@@ -121,7 +123,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 
         private int GetArticleNumberColumnIdx(DataTable importedValuesTable)
         {
-            var articleNumberDisplayName = GetArticleImportFieldName(ArticleSettingFields.ArticleNumber);
+            var articleNumberDisplayName = GetArticleImportFieldName(ArticleSettingFields.Article_number);
             return importedValuesTable.Columns.IndexOf(articleNumberDisplayName);
         }
 
@@ -155,7 +157,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
             // fCompanyStandard.
             if (fCompanyStandard == null)
             {
-                fCompanyStandard = isolatedUnitOfWork.GetNestedObject<CompanyStandard>(BusinessServices.CompanyStandard.Oid);
+                fCompanyStandard = isolatedUnitOfWork.GetNestedObject((CompanyStandard)BusinessServices.CompanyStandard.ActiveCompany);
             }
             var articleNumber = GetArticleNumber(row);
             var article = fArticleService.GetArticle(isolatedUnitOfWork, articleNumber, fCompanyStandard);
@@ -186,7 +188,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
         public override string CheckMainValuesTable(DataTable importedValuesTable)
         {
             var articleNumberDisplayName =
-                GetArticleImportFieldName(ArticleSettingFields.ArticleNumber);
+                GetArticleImportFieldName(ArticleSettingFields.Article_number);
             // An empty string means the table has the article number column. Otherwise the
             // localized missing-column message is returned.
             return importedValuesTable.Columns.IndexOf(articleNumberDisplayName) <= -1
@@ -234,7 +236,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
         private string GetArticleNumber(DataRow row)
         {
             
-            return row[GetArticleImportFieldName(ArticleSettingFields.ArticleNumber)].ToString();
+            return row[GetArticleImportFieldName(ArticleSettingFields.Article_number)].ToString();
         }
 
         private string GetArticleNumber(DataRow row, string articleNumberDisplayName)
@@ -244,7 +246,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 
         private bool ArticleNumberValueAlreadyExistsInImportList(string articleNumber, DataTable importedValuesTable, int rowIdx)
         {
-            var articleNumberDisplayName = GetArticleImportFieldName(ArticleSettingFields.ArticleNumber);
+            var articleNumberDisplayName = GetArticleImportFieldName(ArticleSettingFields.Article_number);
             // An empty article number counts as a duplicate, so none of its cells become Ok.
             if (articleNumber.IsNullOrEmpty())
             {

@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// An article of the company standard's article catalogue.
     /// </summary>
-    public class Article : FentavexOid, IArticle
+    public class Article : FentavexOid, IArticle, ICopyable
     {
         internal const string TYPE_DISPLAY_STRING = "Article";
         internal const string TYPE_ID_STRING = "ARTICLE";
@@ -630,6 +630,16 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         IEnumerable<IAttributeArticle> IArticle.ArticleAttributes => ArticleAttributes;
         /// <summary>Sets the article field of the given name (an article setting's field name).</summary>
         public void SetArticleValue(string fieldName, string value) => SetPropertyValue(fieldName, value);
+
+        public ICopyable Copy() => Copy(new Article(Session));
+
+        /// <summary>Copies the fields of this article into destination, another article.</summary>
+        public ICopyable Copy(ICopyable destination)
+        {
+            using (var info = new TransferSession(ToggleState.Copy, this))
+                TransferFields(this, (Article)destination, info);
+            return destination;
+        }
         public Guid DefinitionId => GlobalId;
         public Guid OwnerDefinitionId => CompanyStandard?.DefinitionId ?? Guid.Empty;
         public ILinkedOwner GetOwner() => CompanyStandard;

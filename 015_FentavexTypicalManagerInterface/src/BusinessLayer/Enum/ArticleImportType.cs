@@ -9,6 +9,8 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
     {
         ByDisplayName,
         ByImportName,
-        TypicalImport
+        TypicalImport,
+        // The article screen's name for the import by import name.
+        ByAlias = ByImportName
     }
 }

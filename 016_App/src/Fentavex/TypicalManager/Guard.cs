@@ -114,6 +114,9 @@ namespace Fentavex.TypicalManager
 		public static T ValidateArgument<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static bool IsSpecified(this string value) => HasValue(value);
 		public static string Format(this string format, params object[] args) => With(format, args);
+		public static string StringFormat(this string format, params object[] args) => With(format, args);
+		/// <summary>True when the text is longer than the 255 characters a field holds.</summary>
+		public static bool IsValueMax255(this string value) => value?.Length > 255;
 		public static bool EqualsCaseInsensitive(this string value, string other) => Utils.Extensions.Extensions.EqualsIgnoreCase(value, other);
 		/// <summary>
 		/// The fluent form: That(value).Named(name).IsNotNull().
