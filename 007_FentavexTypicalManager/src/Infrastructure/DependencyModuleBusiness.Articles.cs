@@ -9,6 +9,9 @@ namespace Fentavex.TypicalManager.BusinessLayer
         {
             Bind<IArticleRepository>().To<BeeFinityArticleExporter>();
             Bind<IArticleService>().To<ArticleService>();
+            Bind<IArticleSyncService>().To<ArticleSyncService>().InSingletonScope();
+            // The catalogue connector reads the active standard's API key and language.
+            Bind<Interface.BeeFinity.IBeeFinityContext>().ToMethod(_ => ApplicationContext.Instance);
         }
     }
 }
