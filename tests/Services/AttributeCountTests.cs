@@ -43,7 +43,7 @@ namespace TypicalManager.UnitTesting.Services
         public void AProjectStructureCountCountsTheActiveProjectsProductsInItsScope()
         {
             var uow = fData.UnitOfWork;
-            var project = new Project(uow, new CompanyStandard(uow) { Name = "CS" }) { Name = "Plant", ProjectId = "001" };
+            var project = new Project(uow, new CompanyStandard(uow) { Name = "CS" }) { Name = "Line", ProjectId = "L-7" };
             var valve = new Product(uow) { Id = "VALVE" };
             ProjectProduct Node(Product product) => new ProjectProduct(uow) { Project = project, InstanceProduct = new InstanceProductDE(uow) { Product = product } };
             var line = Node(new Product(uow) { Id = "LINE" });
