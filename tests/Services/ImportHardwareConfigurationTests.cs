@@ -11,7 +11,7 @@ using Xunit;
 namespace TypicalManager.UnitTesting.Services
 {
     /// <summary>
-    /// The hardware configuration's import: a row's TagId re-links its station or unit to the project's hardware product.
+    /// The hardware screens' imports: the configuration's re-links stations and units, the structure's sets tag ids.
     /// </summary>
     public class ImportHardwareConfigurationTests
     {
@@ -51,6 +51,31 @@ namespace TypicalManager.UnitTesting.Services
                 Assert.Equal(ImportValueStatus.Unknown, shown.GetCell(2, 1).Status);
                 Assert.Equal(ImportValueStatus.WrongValue, shown.GetCell(3, 7).Status);
                 Assert.Same(other, station.HardwareProduct);
+            }
+        }
+
+        [Fact]
+        public void AStructureRowSetsTheTagIdOfItsHardwareProductAndAnUnknownStructureIdIsLeftOut()
+        {
+            ReportKernel.Start();
+            using (var uow = ReportKernel.NewStore())
+            {
+                var project = new Project(uow);
+                var hardware = new HardwareProduct(uow) { StructureCode = "+A1" };
+                hardware.Tag = new Tag(uow, hardware) { Id = "T1" };
+                project.HardwareProducts.Add(hardware);
+                var table = new DataTable();
+                foreach (var column in new[] { "StructureId", "TagId", "ProductId", "ProductName", "ProductNameExtra", "Panel" })
+                    table.Columns.Add(column);
+                table.Rows.Add("+A1", "T7", "", "", "", "");
+                table.Rows.Add("+B9", "T8", "", "", "", "");
+                IImportMergeGuiPresentation shown = null;
+
+                ServiceLocator.Resolve<IImportService>().HardwareStructureImport(table, project, false, c => (shown = c) != null);
+
+                Assert.Equal(ImportValueStatus.ChangedValue, shown.GetCell(0, 1).Status);
+                Assert.Equal(ImportValueStatus.Unknown, shown.GetCell(1, 0).Status);
+                Assert.Equal("T7", hardware.Tag.Id);
             }
         }
     }

@@ -63,5 +63,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
         /// </summary>
         void ImportHardwareConfigurationValues(DataTable table, IProject project, IImportColumnsHardwareConfiguration columns, bool importEmptyValues,
             Func<IImportMergeGuiPresentation, bool> afterValidation);
+
+        /// <summary>
+        /// Rows of the hardware structure's export: each row's StructureId names a hardware product of the project, whose
+        /// TagId and ProductNameExtra the row sets; written as the values above are.
+        /// </summary>
+        void HardwareStructureImport(DataTable table, IProject project, bool importEmptyValues, Func<IImportMergeGuiPresentation, bool> afterValidation);
     }
 }

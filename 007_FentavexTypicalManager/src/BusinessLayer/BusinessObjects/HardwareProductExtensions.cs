@@ -62,6 +62,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             return Enumerable.Empty<IHardwareProduct>();
         }
 
+        /// <summary>
+        /// The hardware products that do not stand for a panel.
+        /// </summary>
+        public static IEnumerable<IHardwareProduct> HardwareWithoutPanels(this IEnumerable<IHardwareProduct> e) => e.Where(h => !(h.IoModuleLibrary is IPanel));
+
         public static IEnumerable<IHardwareProduct> IncludingAllChildren(this IHardwareProduct e)
         {
             return new List<IHardwareProduct> { e }.IncludingAllChildren();
