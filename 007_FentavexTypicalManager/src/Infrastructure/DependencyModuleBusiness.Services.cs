@@ -20,6 +20,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILicenseService>().To<LicenseService>();
             Bind<IDataLastService>().To<TypicalDocumentQueries>();
             Bind<ITagCodeFormatService, ITagStructureFormatService>().To<CompanyStandardFormats>();
+            Bind<ITypicalSoftwareService>().To<TypicalSoftwareService>();
             Bind<ILocationFormatService<LocationFormatElectrical>, ILocationFormatService<LocationFormatLogical>,
                 ILocationFormatService<LocationFormatScada>>().To<CompanyStandardFormats>();
             Bind<FormatService>().To<ElectricalTemplateLinker>();
@@ -49,6 +50,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<LocationFormatDocumentLookup>();
             Bind<ILinkedEntityStrategy>().To<HardwareProductLookup>();
             Bind<ILinkedEntityStrategy>().To<TemplateDocumentTypeLookup>();
+            Bind<ILinkedEntityStrategy>().To<ValueSetModuleRule>();
             Bind<IModuleIoProvider>().To<ProgressReportingService>();
             Bind<ITemplateProvider>().To<TypicalProgressService>();
             Bind<IModuleProvider<IModuleDocument>>().To<ModuleDocumentRepository>();
@@ -67,6 +69,11 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ISessionDataAccess>().To<NonLockingDerivedPolicy>();
             Bind<ITypicalElectricalService>().To<TypicalSelectionSyncService>();
             Bind<ITypicalElectricalRepository>().To<TypicalElectricalRepository>();
+            // Attribute counts: AttributeCount resolves its formatter by its main type.
+            Bind<INodeResolver>().To<SessionStoreRegistry>();
+            Bind<IAttributeCountFormatter, IProjectOperations>().To<ProjectService>();
+            Bind<SimpleCountHelper>().To<AttributeCountProvider>();
+            Bind<ScopedCountHelper>().To<ProjectHardwarePresenter>();
 
             // Product configuration
             Bind<ILibraryProductService>().To<SelectionCacheProvider>();

@@ -596,6 +596,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public bool IsValueSetKeyAttribute => ValueSetType == AttributeValueSetType.Keyset;
 
+        public bool CanBeValueSetAttribute => ValueSetConfigAttributes.Count > 0;
+
         public AttributeValueSetType ValueSetType
         {
             // The type is computed once on first access, while it is still Unknown, and then
@@ -614,6 +616,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         internal void UpdateValueSetType()
         {
             fAttributeValueSetType = AttributeExtensionsValueSet.GetValueSetType(this);
+        }
+
+        internal void SetValueSetType(AttributeValueSetType valueSetType)
+        {
+            fAttributeValueSetType = valueSetType;
         }
 
         [PersistentAttribute]
