@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string TmClientApplication_GetString(string name) => GetString(name);
 
-		internal static string GetResourceString(string name, params object[] args) => GetString(name, args);
+		internal static string GetResourceString(this string name, params object[] args) => GetString(name, args);
 
 		internal static string GetResFromKey(string name) => GetString(name);
 
@@ -28,6 +28,18 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string Input_RequiredField => T();
 
 		internal static string Caption_Close => T();
+
+		internal static string Caption_Articles => T();
+
+		internal static string Caption_ImportExport_ByDisplayName => T();
+
+		internal static string Caption_ImportExport_ByAlias => T();
+
+		internal static string Question_DeleteUsedArticle => T();
+
+		internal static string Info_ArticleValueUsedCount => T();
+
+		internal static string Info_CopyToClipboardToSeeAll => T();
 
 		internal static string Caption_Generate => T();
 
@@ -494,7 +506,7 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string InterfaceOrInterfaces => T();
 
-		internal static string IsNotEmpty => T();
+		internal static bool IsNotEmpty(string value) => Fentavex.TypicalManager.Utils.Extensions.Extensions.IsNotEmpty(value);
 
 		internal static string LibraryProductInUse => T();
 
@@ -1069,6 +1081,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string Button_SaveChanges => T();
 
 		internal static string Button_Yes => T();
+
+		internal static string Button_No => T();
 
 		internal static string License_Insert_Valid_Key => T();
 

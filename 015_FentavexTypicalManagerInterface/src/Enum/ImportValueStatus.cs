@@ -13,15 +13,23 @@ namespace Fentavex.TypicalManager.Interface.Enum
         Unknown,
         ObsoleteValue,
         NewValue,
-        UnknownValue = Unknown,
+        // A cell the import leaves as it is; a value (empty or replacing another) the import writes.
+        NotEditable,
+        OkEmpty,
         // A cell the validation has no entry for.
         None,
+        UnknownValue = Unknown,
+        Ignored = NotEditable,
         Wrong = WrongValue,
         Changed = ChangedValue,
         Obsolete = ObsoleteValue,
         UnChanged = UnChangedValue,
         Keep = UnChangedValue,
         New = NewValue,
-        Default = None
+        Default = None,
+        // The article import's names: a value to write, a valid key with nothing to change, a rejected value.
+        Ok = OK,
+        OkNoChange = UnChangedValue,
+        Error = WrongValue
     }
 }
