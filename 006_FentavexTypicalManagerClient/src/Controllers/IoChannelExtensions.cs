@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 
 namespace Fentavex.TypicalManager.Client.Controllers
@@ -21,6 +22,19 @@ namespace Fentavex.TypicalManager.Client.Controllers
         public static string Required(this IoChannel channel) => string.Join("; ", channel.GetAllowedIoTypes().Select(t => t.Name));
 
         public static string RequiredSignalType(this IoChannel channel) => channel.PossibleIOSignalTypes;
+
+        public static string GetIoSignalTypesAsString(this IoChannel channel) => channel.PossibleIOSignalTypes;
+
+        /// <summary>Whether module I/O on the channel uses one of the configurations: its chosen type and signal type.</summary>
+        public static bool HasIoChannelConfigurationInUse(this IoChannel channel, IEnumerable<IoChannelConfigurationDto> configurations)
+            => channel.ModuleIo != null && configurations.Any(c => c.IoType == channel.SelectedIoType && c.IoSignalType == channel.SelectedIoSignalType);
+
+        /// <summary>Deletes the channel's configurations that match one of the given ones.</summary>
+        public static void RemoveIoChannelConfiguration(this IoChannel channel, IEnumerable<IoChannelConfigurationDto> configurations)
+        {
+            foreach (var configuration in channel.IoChannelConfigurations.Where(c => configurations.Any(d => d.MatchesConfiguration(c))).ToList())
+                configuration.Delete();
+        }
 
         /// <summary>With no type chosen on the channel, the I/O type its module I/O has.</summary>
         public static string UseIoTypeValueFromModuleIo(this IoChannel channel) => channel.ModuleIo?.IoType?.Name;

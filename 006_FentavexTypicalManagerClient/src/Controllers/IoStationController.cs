@@ -166,16 +166,16 @@ namespace Fentavex.TypicalManager.Client.Controllers
         }
 
         /// <summary>
-        /// The passed object is only type-checked. The service then adds a station and then an I/O
-        /// unit, in that order.
+        /// The station joins the active company standard's library, and then gets its first I/O
+        /// unit.
         /// </summary>
         public override void DoAddBase(IFentavexBase fentavexObject)
         {
             var station = fentavexObject as IoStation;
             if (station != null)
             {
-                BusinessServices.IoStation.AddIoStation();
-                BusinessServices.IoStation.AddIoUnit();
+                ((CompanyStandard)BusinessServices.Configuration).IoStations.Add(station);
+                station.AddIoUnit();
             }
         }
 
@@ -217,7 +217,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 {
                     // The linked items go back to the caller through the event args, and the link
                     // is saved at once.
-                    e.LinkedItems = BusinessServices.Linker.Link(target, source).OfType<ILinked>().ToList();
+                    e.LinkedItems = new List<ILinked> { BusinessServices.Linker.Link(target, source) }.OfType<ILinked>().ToList();
                     DoSaveAll();
                 }
             }

@@ -43,6 +43,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
     readonly ProductsController fProductsController;
     readonly IoChannelController fIoChannelController;
     List<IoType> fIoTypes;
+
+    /// <summary>The active company standard, whose library holds the I/O units.</summary>
+    CompanyStandard ActiveCompany => (CompanyStandard)BusinessServices.Configuration;
     /// <summary>
     /// TabViewUC for all IO unit types
     /// </summary>
@@ -90,7 +93,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     public void BuildForm()
     {
       // Reloaded on every build; an empty list blocks adding or configuring channels.
-      fIoTypes = BusinessServices.Linker.Entities<IoType>(true)
+      fIoTypes = BusinessServices.IoTypeService.GetIoTypesForStandard(BusinessServices.Data.CurrentSession, BusinessServices.Configuration, true)
         .OrderBy(x => x.Name)
         .ToList();
 
@@ -171,7 +174,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     //---------------------------------------------------------------------------------
     bool IsDeletingChannelWithLockedModule(IIoChannel channel)
     {
-      return channel.Cast<IIoChannel>().Any(c => c.ModuleIo?.IsLocked ?? false);
+      return new[] { channel }.Any(c => c.ModuleIo?.IsLocked ?? false);
     }
 
     //---------------------------------------------------------------------------------
@@ -301,7 +304,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
       var displayFields = DisplayFieldsBuilder.GetDisplayFieldsIoUnitTypes(ioUnitType);
 
-      unitGrid.GridController.Configure(unitGrid, new XPCollection<T>(BusinessServices.Linker.Entities<T>(ioUnitType)),
+      unitGrid.GridController.Configure(unitGrid, new XPCollection<T>(ActiveCompany.Session, ActiveCompany.IoUnitBases.Where(u => u.GetType() == typeof(T)).ToList()),
         displayFields, GetIoUnitDetails(ioUnitType));
 
       unitGrid.OnMainShownEditor += DoMainShownEditor;
@@ -470,7 +473,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
       }
 
       var ucConfigIoChannels = new ConfigIoChannelUC(fIoTypes, addNewChannels, firstChannel) { Dock = DockStyle.Fill };
-      form.AddUserControl(ucConfigIoChannels, true);
+      form.AddUserControl(ucConfigIoChannels);
 
       return form.ShowDialog() == DialogResult.OK;
     }
@@ -549,7 +552,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
       // For each selected channel, only the channels it yields that have a locked module are
       // checked. The result becomes true when any of them matches a DTO on both IoType and
       // IoSignalType, and the loop stops at the first match.
-      foreach (var channels in ioChannels.Select(c => c.Cast<IoChannel>().Where(dc => dc.ModuleIo?.IsLocked ?? false)))
+      foreach (var channels in ioChannels.Select(c => new[] { c }.Where(dc => dc.ModuleIo?.IsLocked ?? false)))
       {
         result = channels.Any(c => dtos.Any(d => d.IoType == c.SelectedIoType && d.IoSignalType == c.SelectedIoSignalType));
         if (result)
@@ -627,10 +630,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         return false;
 
       // Any value other than an IoFormat, including a cleared lookup, unlinks the current format.
-      if (editValue is IoFormat ioFormat)
-        BusinessServices.Linker.Link(ioFormat, ioUnit);
-      else
-        BusinessServices.Linker.UnLink(ioUnit.IoFormat, ioUnit);
+      ioUnit.IoFormat = editValue as IoFormat;
 
       return true;
     }
@@ -645,7 +645,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
       var signal = (gridView.GetRow(gridView.FocusedRowHandle) as IoUnit)?.IoFormat;
 
-      XPCollection<IoFormat> dataSource = BusinessServices.Linker.Entities<IoFormat>();
+      XPCollection<IoFormat> dataSource = IoFormat.LoadAll();
       // The lookup source is rebuilt each time the editor opens. It passes the current format's
       // Oid and Enabled state, or 0 and true when the unit has no format.
       dataSource.Filter = signal != null
@@ -672,7 +672,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     public override void DoAddBase(IFentavexBase fentavexObject)
     {
       if (fentavexObject is IoUnitBase ioUnitBase)
-        BusinessServices.Linker.Link(ioUnitBase);
+        ActiveCompany.IoUnitBases.Add(ioUnitBase);
     }
 
     //---------------------------------------------------------------------------------
@@ -708,7 +708,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     protected override void OnDoSetLink(object sender, SetLinkEventArgs e)
     {
       if (e.XpoSources.FirstOrDefault() is Product && e.Target is IoModuleLibrary ioModuleLibrary)
-        e.LinkedItems = BusinessServices.Linker.Link(ioModuleLibrary, e.XpoSources.FirstOrDefault() as ILinked).ToList<ILinked>();
+        e.LinkedItems = new List<ILinked> { BusinessServices.Linker.Link(ioModuleLibrary, e.XpoSources.FirstOrDefault() as ILinked) }.OfType<ILinked>().ToList();
       else if (e.Target is IoChannel ioChannel)
         e.LinkedItems = BusinessServices.Linker.Link(ioChannel.IoUnit, e.XpoSources, ioChannel.SequenceNumber + 1);
 

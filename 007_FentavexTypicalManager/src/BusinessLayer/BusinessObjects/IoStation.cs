@@ -52,6 +52,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         [Association("IoStation-IoUnitBase"), Aggregated]
         public XPCollection<IoUnitBase> IoUnitBases => GetCollection<IoUnitBase>(nameof(IoUnitBases));
 
+        /// <summary>Adds an I/O unit at the end of the station.</summary>
+        public IoUnit AddIoUnit()
+        {
+            var unit = new IoUnit(Session);
+            IoUnitBases.Add(unit);
+            return unit;
+        }
+
         public int NumberOfFreeSlots => Math.Max(0, NumberOfSlots - IoUnitBases.Count);
 
         /// <summary>The active company standard's library stations (those in no panel); only the enabled ones when asked.</summary>

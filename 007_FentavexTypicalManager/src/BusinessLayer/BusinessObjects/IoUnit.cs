@@ -78,6 +78,20 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
        
         
         public override ICopyable Copy() => Copy(new IoUnit(Session));
+
+        /// <summary>Adds the number of channels after the last one, each offering the given configurations.</summary>
+        public void AddIoChannels(int amount, IEnumerable<DataTransferObjects.IoChannelConfigurationDto> configurations)
+        {
+            var offered = configurations.ToList();
+            for (var i = 0; i < amount; i++)
+            {
+                var channel = new IoChannel(Session) { Position = IoChannels.Count + 1, Channel = IoChannels.Count };
+                channel.SetSequenceNumber(IoChannels.Count);
+                IoChannels.Add(channel);
+                foreach (var configuration in offered)
+                    channel.IoChannelConfigurations.Add(new IoChannelConfiguration(Session) { IoType = (IoType)configuration.IoType, IoSignalType = (IoSignalType)configuration.IoSignalType });
+            }
+        }
         
         
         protected override void InnerGetCategory(out ILinkedOwner owner, out string category)

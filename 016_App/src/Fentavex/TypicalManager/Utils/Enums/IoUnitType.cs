@@ -14,6 +14,9 @@ namespace Fentavex.TypicalManager.Utils.Enums
 		IoCpuUnit = CPU_unit,
 		IoUtilityUnit = Utility_unit,
 		CPU = CPU_unit,
-		Utility = Utility_unit
+		Utility = Utility_unit,
+		AnalogIo = Unit,
+		FieldBus = CPU_unit,
+		IoUtilities = Utility_unit
 	}
 }
