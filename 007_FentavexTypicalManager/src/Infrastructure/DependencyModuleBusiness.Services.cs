@@ -22,6 +22,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<FormatService>().To<ElectricalTemplateLinker>();
             Bind<LocationService>().To<ElectricalTemplateTypeLinker>();
             Bind<IIoPanelService>().To<IoPanelService>();
+            Bind<IIoPanelConfigStatusService>().To<IoPanelConfigStatusService>();
             Bind<Interface.BusinessLayer.Service.IModuleService>().To<ModuleLookupService>();
             Bind<Interface.BusinessLayer.Service.IInstanceProductService>().To<InstanceProductService>();
             Bind<IIoChannelEditor>().To<IoTypeProjector>();

@@ -29,6 +29,10 @@ namespace Fentavex.TypicalManager.Services
 
         public override string GetLinkDescription(IPanel owner, InstanceModuleIo link) => $"{owner.Name}/{link.Name}";
 
+        /// <summary>The panel holds the stored modules, so those are what is taken off it.</summary>
+        public override IList<ILinked> UnlinkAll(ILinkedOwner owner, IList<ILinked> linkedList)
+            => base.UnlinkAll(owner, linkedList.Select(l => l is InstanceModuleIo module ? Stored(module) : l).ToList());
+
         private static InstanceModuleIoDE Stored(InstanceModuleIo link) => (InstanceModuleIoDE)link.DataEntity;
     }
 }

@@ -3,7 +3,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Support;
 
 namespace Fentavex.TypicalManager.Services
 {
-    internal sealed class IoPanelConfigStatusService : TypicalServiceBase, IIoPanelConfigStatusService
+    internal sealed partial class IoPanelConfigStatusService : TypicalServiceBase, IIoPanelConfigStatusService
     {
         /// <summary>
         /// Created once per service instance; the property below hands out this instance as the
