@@ -13,10 +13,14 @@ namespace Fentavex.TypicalManager.BusinessLayer
         {
             Bind<IProjectProductService>().To<ProgressService>();
             Bind<IReferenceService>().To<ReferenceService>();
+            Bind<IAttributeLookUpService>().To<AttributeLookUpService>();
+            Bind<IAttributeTypeService>().To<AttributeTypeService>();
+            Bind<IAttributeService>().To<AttributeService>();
             Bind<IDashboardService>().To<ProjectPanelModel>();
             Bind<ILicenseService>().To<LicenseService>();
             Bind<IDataLastService>().To<TypicalDocumentQueries>();
             Bind<ITagCodeFormatService, ITagStructureFormatService>().To<CompanyStandardFormats>();
+            Bind<ITypicalSoftwareService>().To<TypicalSoftwareService>();
             Bind<ILocationFormatService<LocationFormatElectrical>, ILocationFormatService<LocationFormatLogical>,
                 ILocationFormatService<LocationFormatScada>>().To<CompanyStandardFormats>();
             Bind<FormatService>().To<ElectricalTemplateLinker>();
@@ -47,6 +51,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<LocationFormatDocumentLookup>();
             Bind<ILinkedEntityStrategy>().To<HardwareProductLookup>();
             Bind<ILinkedEntityStrategy>().To<TemplateDocumentTypeLookup>();
+            Bind<ILinkedEntityStrategy>().To<ValueSetModuleRule>();
             Bind<IModuleIoProvider>().To<ProgressReportingService>();
             Bind<ITemplateProvider>().To<TypicalProgressService>();
             Bind<IModuleProvider<IModuleDocument>>().To<ModuleDocumentRepository>();

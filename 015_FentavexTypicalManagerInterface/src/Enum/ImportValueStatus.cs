@@ -16,9 +16,10 @@ namespace Fentavex.TypicalManager.Interface.Enum
         // A cell the import leaves as it is; a value (empty or replacing another) the import writes.
         NotEditable,
         OkEmpty,
-        UnknownValue = Unknown,
         // A cell the validation has no entry for.
         None,
+        UnknownValue = Unknown,
+        Ignored = NotEditable,
         Wrong = WrongValue,
         Changed = ChangedValue,
         Obsolete = ObsoleteValue,

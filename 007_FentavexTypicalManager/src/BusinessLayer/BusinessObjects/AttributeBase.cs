@@ -284,6 +284,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public bool HasRelation => AttributeRelation != null;
 
+        /// <summary>True when the relation the attribute belongs to, or holds the value of, has a take-over member.</summary>
+        public bool HasTakeOverRelations => (AttributeRelation ?? AttributeRelationValue)?.AttributeBases.Any(a => a is AttributeTakeOver) ?? false;
+
         public IAttributeBase AttributeRelationValueAttribute =>
             HasRelation ? AttributeRelation.ValueAttribute : null;
 
@@ -320,6 +323,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         #endregion
 
         #region derived attribute assignments
+
+        /// <summary>The attribute definitions of the active company standard, in the main unit of work.</summary>
+        public static XPCollection<AttributeBase> GetAll()
+            => new XPCollection<AttributeBase>(ServiceLocator.Get<IDataService>().UnitOfWork, CriteriaOperator.Parse("CompanyStandard.Oid = ?", ApplicationContext.Current.CompanyStandard?.Oid));
 
         public override string TypeDisp => TYPE_DISPLAY_STRING;
         public override string TypeId => TYPE_ID_STRING;
@@ -589,6 +596,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public bool IsValueSetKeyAttribute => ValueSetType == AttributeValueSetType.Keyset;
 
+        public bool CanBeValueSetAttribute => ValueSetConfigAttributes.Count > 0;
+
         public AttributeValueSetType ValueSetType
         {
             // The type is computed once on first access, while it is still Unknown, and then
@@ -607,6 +616,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         internal void UpdateValueSetType()
         {
             fAttributeValueSetType = AttributeExtensionsValueSet.GetValueSetType(this);
+        }
+
+        internal void SetValueSetType(AttributeValueSetType valueSetType)
+        {
+            fAttributeValueSetType = valueSetType;
         }
 
         [PersistentAttribute]
