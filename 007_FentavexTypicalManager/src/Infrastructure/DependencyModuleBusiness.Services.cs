@@ -27,6 +27,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<LocationService>().To<ElectricalTemplateTypeLinker>();
             Bind<IIoPanelService>().To<IoPanelService>();
             Bind<IIoPanelConfigStatusService>().To<IoPanelConfigStatusService>();
+            Bind<IProjectSpareIoService>().To<ProgressTracker>();
             Bind<Interface.BusinessLayer.Service.IModuleService>().To<ModuleLookupService>();
             Bind<Interface.BusinessLayer.Service.IInstanceProductService>().To<InstanceProductService>();
             Bind<IIoChannelEditor>().To<IoTypeProjector>();

@@ -8,7 +8,7 @@ namespace Fentavex.TypicalManager.Services;
 /// <summary>
 /// Owns a single progress controller that is shared with the progress holder.
 /// </summary>
-internal class ProgressTracker : IProjectSpareIoService
+internal partial class ProgressTracker : IProjectSpareIoService
 {
     private readonly ProgressController progressController = new ProgressController();
 
@@ -21,5 +21,5 @@ internal class ProgressTracker : IProjectSpareIoService
         this.progressHolder = new ProgressHolder(progressController);
     }
 
-    public IGuiProgressController ProgressController3 => progressController;
+    public IGuiProgressController ProgressController => progressController;
 }
