@@ -28,6 +28,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IIoPanelService>().To<IoPanelService>();
             Bind<IIoPanelConfigStatusService>().To<IoPanelConfigStatusService>();
             Bind<IProjectSpareIoService>().To<ProgressTracker>();
+            Bind<IProductLinkService, IProductItemLinker>().To<BaseObjectService>();
             Bind<Interface.BusinessLayer.Service.IModuleService>().To<ModuleLookupService>();
             Bind<Interface.BusinessLayer.Service.IInstanceProductService>().To<InstanceProductService>();
             Bind<IIoChannelEditor>().To<IoTypeProjector>();

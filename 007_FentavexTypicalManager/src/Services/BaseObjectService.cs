@@ -3,7 +3,7 @@ namespace Fentavex.TypicalManager.Services
     /// <summary>
     /// One instance backs both IProductLinkService and IProductItemLinker.
     /// </summary>
-    internal sealed class BaseObjectService : IProductLinkService, IProductItemLinker
+    internal sealed partial class BaseObjectService : IProductLinkService, IProductItemLinker
     {
         public BaseObjectService()
         {
