@@ -112,6 +112,11 @@ namespace Fentavex.TypicalManager.Common.UI
         public GridFieldDoubleProperties Double { get; set; }
 
         /// <summary>
+        /// The items a combo-box column offers.
+        /// </summary>
+        public System.Collections.IEnumerable customIEnum { get; set; }
+
+        /// <summary>
         /// Whether the field is one of the displayable properties of the XPO collection the grid shows.
         /// </summary>
         public bool IncludeInDisplayableProperties { get; set; } = true;

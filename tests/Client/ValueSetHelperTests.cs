@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
@@ -6,6 +7,7 @@ using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Interface.BusinessLayer;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using TypicalManager.UnitTesting.Services;
 using Xunit;
@@ -60,6 +62,31 @@ namespace TypicalManager.UnitTesting.Client
                 Assert.Equal((true, false), (ValueSetHelper.Instance.HasValueFromValueSet(power), ValueSetHelper.Instance.HasValueFromValueSet(unmatched)));
                 power.SetValueSetKey(false);
                 Assert.False(ValueSetHelper.Instance.HasValueFromValueSet(power));
+            }
+        }
+
+        /// <summary>
+        /// Library attributes dropped on a value set's configuration become its configuration attributes at the drop
+        /// position; one it holds already is refused. A configuration attribute takes a manufacturer group by link.
+        /// </summary>
+        [Fact]
+        public void DroppedAttributesBecomeConfigurationAttributesOnce()
+        {
+            ServiceStore.Open();
+            var linker = ServiceLocator.Resolve<ILinkerService>();
+            using (var uow = NewStore())
+            {
+                var config = ValueSet(uow).Config;
+                var width = Text(uow, Guid.NewGuid(), null);
+
+                var linked = linker.Link(config, new List<ILinked> { width }, 2);
+                var again = linker.Link(config, new List<ILinked> { Text(uow, Size, null) }, 3);
+                var group = new ManufacturerGroup(uow);
+                linker.Link(group, (ILinked)linked.Single());
+
+                var added = (ValueSetConfigAttribute)linked.Single();
+                Assert.Equal((width, 2, 0, 3), (added.Attribute, added.SequenceNumber, again.Count, config.ValueSetConfigAttributes.Count));
+                Assert.Same(group, added.ManufacturerGroup);
             }
         }
 

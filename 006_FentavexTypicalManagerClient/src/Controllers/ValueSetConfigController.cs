@@ -35,6 +35,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     {
         #region Members
         private readonly ILibraryDetailAttributesController fLibraryDetailAttributesController;
+        private readonly IValueSetService fValueSetService;
         private ValueSet fValueSet;
         private ValueSetConfigUC fValueSetConfigUC;
 

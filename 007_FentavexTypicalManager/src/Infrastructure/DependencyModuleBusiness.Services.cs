@@ -47,6 +47,8 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<HardwareProductLookup>();
             Bind<ILinkedEntityStrategy>().To<TemplateDocumentTypeLookup>();
             Bind<ILinkedEntityStrategy>().To<ValueSetModuleRule>();
+            Bind<ILinkedEntityStrategy>().To<ValueSetConfigAttributeRule>();
+            Bind<ILinkedEntityStrategy>().To<ManufacturerGroupConfigAttributeRule>();
             Bind<IModuleIoProvider>().To<ProgressReportingService>();
             Bind<ITemplateProvider>().To<TypicalProgressService>();
             Bind<IModuleProvider<IModuleDocument>>().To<ModuleDocumentRepository>();

@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// Which attributes of a value set are keys and which take values.
     /// </summary>
-    public class ValueSetConfig : FentavexOid, IValueSetConfig
+    public class ValueSetConfig : FentavexOid, IValueSetConfig, ILinkedOwner
     {
         internal const string TYPE_DISPLAY_STRING = "Value set configuration";
         internal const string TYPE_ID_STRING = "VALSETCONF";

@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// An attribute of a value set configuration: a key or a target.
     /// </summary>
-    public class ValueSetConfigAttribute : FentavexOid, IValueSetConfigAttribute
+    public class ValueSetConfigAttribute : FentavexOid, IValueSetConfigAttribute, ILinked
     {
         internal const string TYPE_DISPLAY_STRING = "Value set configuration attribute";
         internal const string TYPE_ID_STRING = "VALSETCATT";
@@ -58,6 +58,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public bool IsKey => ConfigType == ValueSetConfigType.Key;
         public string AttributeName => Attribute?.Name;
+
+        public ILinkedOwner GetOwner() => ValueSetConfig;
 
         IValueSetConfig IValueSetConfigAttribute.ValueSetConfig => ValueSetConfig;
         IAttributeBase IValueSetConfigAttribute.Attribute => Attribute;

@@ -27,6 +27,7 @@ namespace Fentavex.TypicalManager
 		public static T BeNotNull<T>(T value, string name) => ArgumentNotNull(value, name);
 		public static T ToXLocalValidationNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T AssureNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T ValidateForNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 
 		/// <summary>
 		/// The one value, which must not be null, as a list.
