@@ -112,6 +112,8 @@ namespace Fentavex.TypicalManager.Client.Utils
         ImportIoPanel,
         ExportIoPanel,
         LogicalLocationForm,
-        ScadaLocationForm
+        ScadaLocationForm,
+        Engineering,
+        IoPositionForm
     }
 }

@@ -13,10 +13,14 @@ namespace Fentavex.TypicalManager.BusinessLayer
         {
             Bind<IProjectProductService>().To<ProgressService>();
             Bind<IReferenceService>().To<ReferenceService>();
+            Bind<IAttributeLookUpService>().To<AttributeLookUpService>();
+            Bind<IAttributeTypeService>().To<AttributeTypeService>();
+            Bind<IAttributeService>().To<AttributeService>();
             Bind<IDashboardService>().To<ProjectPanelModel>();
             Bind<ILicenseService>().To<LicenseService>();
             Bind<IDataLastService>().To<TypicalDocumentQueries>();
             Bind<ITagCodeFormatService, ITagStructureFormatService>().To<CompanyStandardFormats>();
+            Bind<ITypicalSoftwareService>().To<TypicalSoftwareService>();
             Bind<ILocationFormatService<LocationFormatElectrical>, ILocationFormatService<LocationFormatLogical>,
                 ILocationFormatService<LocationFormatScada>>().To<CompanyStandardFormats>();
             Bind<FormatService>().To<ElectricalTemplateLinker>();
@@ -67,6 +71,11 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ISessionDataAccess>().To<NonLockingDerivedPolicy>();
             Bind<ITypicalElectricalService>().To<TypicalSelectionSyncService>();
             Bind<ITypicalElectricalRepository>().To<TypicalElectricalRepository>();
+            // Attribute counts: AttributeCount resolves its formatter by its main type.
+            Bind<INodeResolver>().To<SessionStoreRegistry>();
+            Bind<IAttributeCountFormatter, IProjectOperations>().To<ProjectService>();
+            Bind<SimpleCountHelper>().To<AttributeCountProvider>();
+            Bind<ScopedCountHelper>().To<ProjectHardwarePresenter>();
 
             // Product configuration
             Bind<ILibraryProductService>().To<SelectionCacheProvider>();

@@ -4,7 +4,10 @@ using System.Data;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.Imports.ImportObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Support;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.ImportExport;
+using Fentavex.TypicalManager.Interface.PresentationLayer;
+using Fentavex.TypicalManager.Utils.Events;
 
 namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
 {
@@ -28,6 +31,21 @@ namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
         /// The same, matching by external reference id.
         /// </summary>
         List<ImportRowProjectStructure> ImportProjectStructure(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation);
+
+        /// <summary>
+        /// The imports above, asking createNotExistingPanels once the rows are agreed about the panels that they name and
+        /// the project lacks: Yes creates them, Cancel writes nothing.
+        /// </summary>
+        List<ImportRowProjectStructure> ImportByTagId(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation, PanelCreationHandler createNotExistingPanels);
+
+        List<ImportRowProjectStructure> ImportByStructureId(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation, PanelCreationHandler createNotExistingPanels);
+
+        List<ImportRowProjectStructure> ImportProjectStructure(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation, PanelCreationHandler createNotExistingPanels);
+
+        /// <summary>
+        /// The same, matching by the project product's reference id (RefId).
+        /// </summary>
+        List<ImportRowProjectStructure> ProjectStructureImportOneRate(DataTable table, bool importEmptyValues, Func<List<ImportRowProjectStructure>, bool> afterValidation, PanelCreationHandler createNotExistingPanels);
     
         /// <summary>
         /// Reports the running import's steps; its cancel stops the import between rows.
@@ -42,6 +60,21 @@ namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
         void PauseImport();
 
         void ContinueImport();
+
+        /// <summary>
+        /// Checks the rows of the running project-structure import again, so their cells' statuses are current.
+        /// </summary>
+        void DoValidate();
+
+        /// <summary>
+        /// Lets the new row replacingRow take the place of the obsolete row's item.
+        /// </summary>
+        void LinkRows(ImportRowProjectStructure obsoleteRow, ImportRowProjectStructure replacingRow);
+
+        /// <summary>
+        /// Drops the obsolete row's link to the row that was to replace it.
+        /// </summary>
+        void UnlinkRows(ImportRowProjectStructure obsoleteRow);
 
         /// <summary>
         /// Rows of Value, Description and GlobalId: a row whose GlobalId names a value of the list changes it, a row
@@ -64,5 +97,25 @@ namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
         void ImportEngineering(DataTable table, bool importEmptyValues, Interface.BusinessLayer.Enum.ModuleType moduleType, AttributeFilter attributeFilter,
             Project activeProject, IEnumerable<(Guid instanceProductGlobalId, Guid? moduleGlobalId)> moduleIds,
             Func<IImportMergeGuiPresentation, bool> afterValidation, bool allRows);
+
+        /// <summary>
+        /// Rows of the hardware configuration's export: each station or unit row re-links the station or unit to the
+        /// project's hardware product its TagId names; written as the values above are.
+        /// </summary>
+        void ImportHardwareConfigurationValues(DataTable table, IProject project, IImportColumnsHardwareConfiguration columns, bool importEmptyValues,
+            Func<IImportMergeGuiPresentation, bool> afterValidation);
+
+        /// <summary>
+        /// Rows as the I/O position export writes them: each row names a channel of the panel by station, unit and
+        /// channel position and sets its I/O type, signal type, address, terminal and additional values; checked and
+        /// written as the values above.
+        /// </summary>
+        void Import(DataTable table, Panel panel, bool importEmptyValues, Func<IImportMergeGuiPresentation, bool> afterValidation);
+
+        /// <summary>
+        /// Rows of the hardware structure's export: each row's StructureId names a hardware product of the project, whose
+        /// TagId and ProductNameExtra the row sets; written as the values above are.
+        /// </summary>
+        void HardwareStructureImport(DataTable table, IProject project, bool importEmptyValues, Func<IImportMergeGuiPresentation, bool> afterValidation);
     }
 }

@@ -19,5 +19,6 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         Variable,
         UseValueList,
         UseValueSet,
+        ValueSetValue = Value,
     };
 }

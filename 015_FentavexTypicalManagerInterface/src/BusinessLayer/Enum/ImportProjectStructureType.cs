@@ -11,6 +11,16 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         ByTagId,
         ByRefId,
         ByHardwareConfiguration,
-        ByExternalRefId
+        ByExternalRefId,
+        // Matched by structure id, with the tag columns imported too.
+        StructureAndTagImport,
+        StructureId = ByStructureId,
+        TagId = ByTagId,
+        ProjectProductId = ByRefId,
+        ExternalRefId = ByExternalRefId,
+        Structure = ByStructureId,
+        Tag = ByTagId,
+        One = ByRefId,
+        ImportByExternalRefId = ByExternalRefId
     }
 }
