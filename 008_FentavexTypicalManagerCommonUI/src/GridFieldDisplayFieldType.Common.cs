@@ -54,6 +54,6 @@ namespace Fentavex.TypicalManager.Common.UI
 		MemoWithDropDown = MemoExDropDown, MultiLine = Memo, PictureEdit = Image, Popup = PopUpForm,
 		PopupControl = PopUpControl, PopupEdit = PopUpControl, PopupForm = PopUpForm, Radio = RadioButton,
 		RadioEditControl = RadioButton, ShowImage = Image, Text = String, TextEdit = String, Textbox = String,
-		Token = TokenEdit, TreeListImage = Image
+		Token = TokenEdit, TreeListImage = Image, MemoToGridLookupRepository = Memo
 	}
 }

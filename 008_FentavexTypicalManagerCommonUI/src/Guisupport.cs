@@ -30,6 +30,8 @@ namespace Fentavex.TypicalManager.Common.UI
             Active, Attributes, ByTypicalTypeDocument, EditView, EntryLevel, LAU, MultipleFormNonSDI,
             NoView, ParentForm, ProjectTree, PropertyManager, Quentis, SmallWindow, TypicalConfigurationViewElectrical, Update,
             ValueSet, View, Zero, Data,
+            // The module, template and panel screens' views.
+            ModuleElectrical, LibraryIoSide, LibraryView, ProjectPanelsView, AttributePanelLibraryView, WindowsForm, BaseForm, Dimmed, ActiveView,
             GeneralEditable, GeneralSelection, ProjectPopup,
             LAU3P,
             GeneralTabGridView, Occasional,
@@ -49,7 +51,9 @@ namespace Fentavex.TypicalManager.Common.UI
             Lower, Master, Middle, None, NotVisited, One, PARENT, Project, PropertyBottomLeft, Right, RightBottom,
             SameAsParent, Second, Show, Single, Top, TopLeft, Unknown, Upper, Center,
             // The tree view's name for the lower place.
-            Below = Lower
+            Below = Lower,
+            // The module and template screens' names: the central lower place, the upper left and the lower left.
+            CenterLower = CentralLower, Linksoben = LeftTop, LinksungerundOut = BottomLeft
         };
 
         public enum DragDropMode

@@ -352,6 +352,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			ScadaTypical = 21,
 			SelectionTypicalScada = 22,
 			IoModule = 23,
+			// The module and template screens' names for the same kinds.
+			TypicalElectrical = ElectricalTypical,
+			TypicalDocument = DocumentTypical,
 		}
 
 		protected TMObjectType GetTMType(IEnumerable<IFentavexBase> sources)

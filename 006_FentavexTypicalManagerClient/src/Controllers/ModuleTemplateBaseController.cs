@@ -124,6 +124,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         #endregion
 
+        /// <summary>
+        /// The controller or service of that kind the kernel gives.
+        /// </summary>
+        internal static T CreateUsinfController<T>() => ServiceLocator.Get<T>();
+
         protected virtual void GridController_OnLookUpBeforePopup(object sender, EventArgs e) { }
 
         protected void DoCustomUnboundColumnData(object sender, CustomColumnDataEventArgs e)

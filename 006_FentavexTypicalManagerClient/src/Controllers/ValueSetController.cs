@@ -166,12 +166,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     LanguageDependent.TranslationServices.Translate("Gridheader_ValueSetKeyNames"), true),
                 new GridField(typeof(bool), nameof(ValueSet.Enabled), LanguageDependent.TranslationServices.Translate("Gridheader_Enable"),
                     false),
-                new GridField(typeof(UnboundColumnType), nameof(ValueSet.Complete), LanguageDependent.TranslationServices.Translate("Gridheader_IsComplete"),
+                new GridField(typeof(UnboundColumnType), "Complete", LanguageDependent.TranslationServices.Translate("Gridheader_IsComplete"),
                     true, ColumnSortOrder.None,
-                    displayFieldType: GridFieldDisplayFieldType.Bitmap, readOnly: true),
-                new GridField(typeof(UnboundColumnType), nameof(ValueSet.UnboundInUse),
-                    LanguageDependent.TranslationServices.Translate("Gridheader_InUse"), true, ColumnSortOrder.None,
-                    readOnly: true)
+                    displayFieldType: GridFieldDisplayFieldType.Bitmap),
+                new GridField(typeof(UnboundColumnType), GridConstants.UNBOUND_IN_USE,
+                    LanguageDependent.TranslationServices.Translate("Gridheader_InUse"), true, ColumnSortOrder.None)
             };
         }
 
@@ -217,7 +216,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             switch (e.Column.FieldName)
             {
-                case nameof(ValueSet.Complete):
+                case "Complete":
                     var valueSet = e.Row as ValueSet;
                     // Rows that are incomplete or not a ValueSet get null, which leaves the cell
                     // without a bitmap.
@@ -231,7 +230,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     }
 
                     break;
-                case nameof(ValueSet.UnboundInUse):
+                case GridConstants.UNBOUND_IN_USE:
                     fGridColumnHeaderRefreshExtender.Value.UpdateInUseState(e);
                     break;
             }

@@ -11,6 +11,10 @@ namespace Fentavex.TypicalManager.Services {
 
         public CompanyStandard Get => this.sessionHolder.DataContext.CompanyStandard;
 
+        public CompanyStandard CurrentCompanyStandard => Get;
+
+        public CompanyStandard Instance => Get;
+
         public CompanyStandard DefaultCompany => GetCompanies().FirstOrDefault();
 
         public bool HasActiveCompany => this.sessionHolder.DataContext.HasCompanyStandard;

@@ -18,6 +18,8 @@ public interface ICompanyStandardRepository
     /// The active company standard as the entity.
     /// </summary>
     CompanyStandard Get { get; }
+    CompanyStandard CurrentCompanyStandard { get; }
+    CompanyStandard Instance { get; }
     CompanyStandard DefaultCompany { get; }
     bool HasActiveCompany { get; }
     IArticleSetting ActiveArticleSetting { get; }

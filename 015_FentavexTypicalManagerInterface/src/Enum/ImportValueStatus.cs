@@ -22,6 +22,11 @@ namespace Fentavex.TypicalManager.Interface.Enum
         UnChanged = UnChangedValue,
         Keep = UnChangedValue,
         New = NewValue,
-        Default = None
+        Default = None,
+        // The value-set import's names: a cell as in the store, a changed cell, a cell the attribute cannot take, a new row.
+        InFile = UnChangedValue,
+        Dirty = ChangedValue,
+        WrongFormat = WrongValue,
+        NotInDB = NewValue
     }
 }

@@ -29,6 +29,8 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
         #region Fields
 
         private readonly ValueSetController fValueSetController;
+        private readonly IValueSetService fValueSetService;
+        private readonly IArticleService fArticleService;
         private readonly IValueSetDataSourceProvider fValueSetDataSourceProvider;
         private ValueSet fValueSet;
         private IEnumerable<IValueSetAttribute> fValueSetAttributes;
@@ -41,9 +43,9 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
         public ImportValueSetController(ValueSetController valueSetController, ValueSet selectedValueSet)
             : base(TmForms.ImportValueSetForm)
         {
-            fValueSetService = Services.ValueSetService;
+            fValueSetService = ServiceLocator.Get<IValueSetService>();
             fValueSetDataSourceProvider = ServiceLocator.Resolve<IValueSetDataSourceProvider>();
-            fArticleService = Services.ArticleService;
+            fArticleService = ServiceLocator.Get<IArticleService>();
 
             fValueSetController = valueSetController;
             fValueSet = selectedValueSet;
@@ -653,7 +655,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
                 fValueSetAttributes = fValueSetService.GetValueSetAttributesForValueSet(fValueSet);
             }
 
-            var keyAttributeList = fValueSet.KeyAttributes.ToList();
+            var keyAttributeList = fValueSet.KeyAttributes.ToList<IValueSetConfigAttribute>();
 
             if (!AllowRowImport(container, rowPos)) return;
 

@@ -1,4 +1,7 @@
+using System.Globalization;
+using System.Linq;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
@@ -27,6 +30,19 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// <summary>
         /// The attribute is one of the module's and the module was derived from a typical.
         /// </summary>
+        /// <summary>
+        /// Why the text cannot be the attribute's value (a numeric attribute takes only a number); empty when it can.
+        /// </summary>
+        public static string GetReasonInvalidValue(this IAttributeBase attribute, string value)
+            => attribute is IAttributeNumeric && !double.TryParse(value, NumberStyles.Float, CultureInfo.CurrentCulture, out _)
+                ? MessageCatalog.Lookup(App.ResourceKeys.ValueIsNotOfTypeNumeric) : string.Empty;
+
+        /// <summary>
+        /// The row's attribute of that name, of the manufacturer group of that name when one is given.
+        /// </summary>
+        public static IAttributeBase GetAttributeBase(this IValueSetAttribute row, string name, string manufacturerName = null)
+            => row.Attributes.OfType<AttributeBase>().FirstOrDefault(a => a.Name == name && (manufacturerName == null || a.ManufacturerGroup?.Name == manufacturerName));
+
         public static bool IsImplicit(this IAttributeBase attribute, ModuleBase module) => module != null && module.DerivedFromTypical && attribute.Module == module;
     }
 }

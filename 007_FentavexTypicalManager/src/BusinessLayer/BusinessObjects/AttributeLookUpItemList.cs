@@ -41,6 +41,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public abstract ILookUpListItem ListItemByValue(string value);
         public IEnumerable<ILookUpListItem> ListItems => GetListItems();
         public IList<string> ListValues => GetItemTexts();
+
+        public IList<string> GetListValues() => ListValues;
         public bool InUse => GetListItems().Any(i => i.IsInUse());
         public Guid DefinitionId => GlobalId;
         public Guid OwnerDefinitionId => CompanyStandard?.DefinitionId ?? Guid.Empty;

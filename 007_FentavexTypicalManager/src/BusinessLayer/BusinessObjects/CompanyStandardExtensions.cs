@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 
@@ -11,6 +13,26 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Only the Catalog source counts as standard; a null standard throws.
         /// </summary>
         public static bool IsStandardArticleSource( this ICompanyStandard e ) => e.ArticleSource == ArticleSource.Catalog;
+
+        /// <summary>
+        /// The modules of that kind the standard holds.
+        /// </summary>
+        public static List<ModuleBase> GetSandBoxModule( this CompanyStandard e, ModuleType type ) => e.Modules.Where(m => KindOf(m) == type).ToList();
+
+        private static ModuleType KindOf( ModuleBase module ) => module switch
+        {
+            Product _ => ModuleType.Product,
+            ModuleIo _ => ModuleType.ModuleIo,
+            ModuleLogical _ => ModuleType.ModuleLogical,
+            ModuleScada _ => ModuleType.ModuleScada,
+            ModuleElectrical _ => ModuleType.ModuleElectrical,
+            ModuleDocument _ => ModuleType.ModuleDocument,
+            TemplateElectrical _ => ModuleType.TemplateElectrical,
+            TemplateLogical _ => ModuleType.TemplateLogical,
+            TemplateScada _ => ModuleType.TemplateScada,
+            TemplateDocument _ => ModuleType.TemplateDocument,
+            _ => ModuleType.Unknown
+        };
 
         #endregion
     }

@@ -74,6 +74,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         IValueSetConfig IValueSet.Config => Config;
         IEnumerable<IValueSetAttribute> IValueSet.ValueSetAttributes => ValueSetAttributes;
 
+        /// <summary>Copies the fields of this value set into destination, another one.</summary>
+        public ICopyable Copy(ICopyable destination)
+        {
+            using (var info = new TransferSession(ToggleState.Copy, this))
+                TransferFields(this, (ValueSet)destination, info);
+            return destination;
+        }
+
         protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
         {
             base.TransferFields(source, copy, transferInfo);

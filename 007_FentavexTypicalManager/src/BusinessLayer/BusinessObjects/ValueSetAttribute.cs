@@ -46,6 +46,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         IValueSet IValueSetAttribute.ValueSet => ValueSet;
 
+        /// <summary>Copies the fields of this value set row into destination, another one.</summary>
+        public ICopyable Copy(ICopyable destination)
+        {
+            using (var info = new TransferSession(ToggleState.Copy, this))
+                TransferFields(this, (ValueSetAttribute)destination, info);
+            return destination;
+        }
+
         protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
         {
             base.TransferFields(source, copy, transferInfo);

@@ -21,6 +21,12 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         Image = CADImage,
         Dxf = CADImage,
         // The configurator typical's case: no drawing file to show.
-        Png = Eddm
+        Png = Eddm,
+        // The module and template screens' names: a software typical's text file, a document or
+        // electrical typical's image, no typical.
+        ASCII = Text, None = Text, Other = Text,
+        General = Document, LocalFileTypicalImage = Document,
+        NoImage = CADImage,
+        NoData = UnKnown
     }
 }

@@ -30,5 +30,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         Manufacturer = ManufacturerGroup,
         // The value-set viewer's name for the columns of a manufacturer group.
         Attribute = ManufacturerGroup,
+        // The value-set import's name for the columns of a manufacturer group.
+        CompanyAttribute = ManufacturerGroup,
     }
 }

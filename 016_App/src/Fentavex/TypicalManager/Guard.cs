@@ -41,6 +41,11 @@ namespace Fentavex.TypicalManager
 		public static void AssertIsAssignableForm<T>(this object value, out T result) => VerifyInput(value, out result);
 
 		/// <summary>
+		/// The item as a one-element sequence when it is a T; else an empty one.
+		/// </summary>
+		public static IEnumerable<T> CastOrEmpty<T>(this object item) => item is T typed ? new[] { typed } : Enumerable.Empty<T>();
+
+		/// <summary>
 		/// A value that meets the condition is refused with the message.
 		/// </summary>
 		public static void ThrowIf<T>(this T value, Func<T, bool> condition, string message)

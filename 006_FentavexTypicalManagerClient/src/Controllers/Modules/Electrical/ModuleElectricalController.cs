@@ -292,7 +292,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Electrical
 
         public override void DoAddBase(IFentavexBase fentavexObject)
         {
-            ActiveCompanyStandard.ModuleElectricals.Add(fentavexObject as ModuleBase);
+            ActiveCompanyStandard.Modules.Add(fentavexObject as ModuleBase);
         }
 
         public override void DoCopy(IFentavexBase source, IFentavexBase destination)

@@ -64,7 +64,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.IO
             SetDelegates(ModuleBaseUC);
             SubscribeToEvents(ModuleBaseUC);
 
-            ModuleBaseUC.GridController.Configure(ModuleBaseUC, ActiveCompanyStandard.Company.GetModuleIoIec61987Sections(false),
+            ModuleBaseUC.GridController.Configure(ModuleBaseUC, ActiveCompanyStandard.GetSandBoxModule(Interface.BusinessLayer.Enum.ModuleType.ModuleIo),
                 fModuleIoDisplayFieldsBuilder.GetDisplayFieldsIoModuleLibrary(false), GetDetails());
 
             ModuleBaseUC.SetActiveRow(null);
@@ -86,13 +86,13 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.IO
         {
             return new List<DetailType>
             {
-                new DetailType(Language.GetString("Caption_Attributes"), DisplayControl.ATTRIBUTES, AttributesController.GetDisplayFieldsAttributeWithValues())
+                new DetailType(Language.GetString("Caption_Attributes"), "Attributes", AttributesController.GetDisplayFieldsAttributeWithValues(false, true))
             };
         }
         
         public override void DoAddBase(IFentavexBase fentavexObject)
         {
-            ActiveCompanyStandard.Company.Add(fentavexObject as ModuleIo);
+            ActiveCompanyStandard.Modules.Add(fentavexObject as ModuleIo);
         }
         
         public override void DoCopy(IFentavexBase source, IFentavexBase destination)
