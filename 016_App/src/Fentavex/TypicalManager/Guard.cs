@@ -39,6 +39,7 @@ namespace Fentavex.TypicalManager
 		public static T VerifyInput<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static void VerifyInput<T>(this object value, out T result) => result = (T)ArgumentNotNull(value, typeof(T).Name);
 		public static void AssertIsAssignableForm<T>(this object value, out T result) => VerifyInput(value, out result);
+		public static bool AnyNotNull<T>(this IEnumerable<T> items) => items.Any(item => item != null);
 
 		/// <summary>
 		/// The item as a one-element sequence when it is a T; else an empty one.

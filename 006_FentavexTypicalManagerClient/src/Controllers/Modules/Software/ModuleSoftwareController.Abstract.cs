@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Client.UserControls.ContextMenu;
 using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.Enum;
@@ -9,6 +11,12 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
     internal abstract partial class ModuleSoftwareController
     {
         private IModuleProvider<IModuleSoftware> ModuleSoftwareService { get; }
+
+        private IModuleContextMenuExtender ModuleContextMenuExtender { get; }
+
+        private ICreateModulesFormController CreateModulesFormController { get; }
+
+        private IButtonPanelBuilder ButtonPanelBuilder { get; }
 
         /// <summary>
         /// The template types offered when modules are created.

@@ -7,6 +7,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraNavBar;
 
 using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Client.Properties;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 
