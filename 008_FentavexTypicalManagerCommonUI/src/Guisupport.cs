@@ -38,6 +38,9 @@ namespace Fentavex.TypicalManager.Common.UI
             // The electrical location screen's names.
             MultiView, Add, ElectricalLocationView, ElectricalLocationParametersView,
             Default, PropertiesView, Desktop,
+            AttributeRelation,
+            // The hardware configuration screen's names.
+            TreeControl, TabUserControl,
             READONLY = ReadOnly, Readonly = ReadOnly, List = ListView, Detail = DetailView, MainForm = Main,
             None = NotDefined, PopupView = PopUp, MainView = Main,
             Details = DetailView, Read = ReadOnly,

@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string TmClientApplication_GetString(string name) => GetString(name);
 
-		internal static string GetResourceString(string name, params object[] args) => GetString(name, args);
+		internal static string GetResourceString(this string name, params object[] args) => GetString(name, args);
 
 		internal static string GetResFromKey(string name) => GetString(name);
 
@@ -28,6 +28,18 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string Input_RequiredField => T();
 
 		internal static string Caption_Close => T();
+
+		internal static string Caption_Articles => T();
+
+		internal static string Caption_ImportExport_ByDisplayName => T();
+
+		internal static string Caption_ImportExport_ByAlias => T();
+
+		internal static string Question_DeleteUsedArticle => T();
+
+		internal static string Info_ArticleValueUsedCount => T();
+
+		internal static string Info_CopyToClipboardToSeeAll => T();
 
 		internal static string Caption_Generate => T();
 
@@ -494,7 +506,7 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string InterfaceOrInterfaces => T();
 
-		internal static string IsNotEmpty => T();
+		internal static bool IsNotEmpty(string value) => Fentavex.TypicalManager.Utils.Extensions.Extensions.IsNotEmpty(value);
 
 		internal static string LibraryProductInUse => T();
 
@@ -1081,5 +1093,79 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string Gridheader_ProjectName => T();
 
 		internal static string Gridheader_ProjectID => T();
+
+		internal static string Caption_AddAndConfigureIoChannels => T();
+
+		internal static string Caption_ProjectPanelIo => T();
+
+		internal static string Caption_SpareIo_Overview => T();
+
+		internal static string DivideIoByCurrentSorting => T();
+
+		internal static string DivideIoByDefaultSorting => T();
+
+		internal static string Error_NoModuleIos => T();
+
+		internal static string Error_NoPanelsToDivideTo => T();
+
+		internal static string Error_NoPanelsToRemoveFrom => T();
+
+		internal static string Error_NoSpareIo => T();
+
+		internal static string GridheaderText => T();
+
+		internal static string Gridheader_IoModule => T();
+
+		internal static string Gridheader_IoModuleFunction => T();
+
+		internal static string Gridheader_IoModuleName => T();
+
+		internal static string Gridheader_IoSymbolicPriority => T();
+
+		internal static string Gridheader_SignalType => T();
+
+		internal static string IOChannel_Assigned => T();
+
+		internal static string IOChannel_AssignedButSpareIO => T();
+
+		internal static string IOChannel_Unassigned => T();
+
+		internal static string IOStation_AllChannelsAreAssigned => T();
+
+		internal static string IOStation_NotAllChannelsAreAssigned => T();
+
+		internal static string IOUnit_AllChannelsAreAssigned => T();
+
+		internal static string IOUnit_NotAllChannelsAreAssigned => T();
+
+		internal static string Question_DivideAllSelectedSpareIO => T();
+
+		internal static string Question_DivideAllUnAssignedIO => T();
+
+		internal static string Question_DivideIoToAllPanels => T();
+
+		internal static string Question_DivideIoToSelectedPanels => T();
+
+		internal static string Question_DivideSelectionUnAssignedIO => T();
+
+		internal static string Question_RemoveIoFromAllPanels => T();
+
+		internal static string Question_RemoveIoFromSelectedPanels => T();
+
+		internal static string Question_RemoveSpareIoFromAllPanels => T();
+
+		internal static string Question_RemoveSpareIoFromSelectedPanels => T();
+
+		internal static string Warning_ConfirmIoChannelConfigurationCanBeChangeToLinkIo => T();
+
+		internal static string Warning_NoUnitOrCpuSelected => T();
+
+		internal static string Caption_ImportIoPosition => T();
+
+		internal static string Export_IoPosition => T();
+
+		internal static string Gridheader_IoStationPosition => T();
+
+		internal static string Gridheader_IoUnitPosition => T();
 	}
 }

@@ -113,6 +113,7 @@ namespace Fentavex.TypicalManager.Client.Utils
         ExportIoPanel,
         LogicalLocationForm,
         ScadaLocationForm,
-        Engineering
+        Engineering,
+        IoPositionForm
     }
 }

@@ -18,6 +18,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         // The name the menu executors use for opening a screen from the menu.
         Application_MenuSelection_Synchronization = OpenForm,
         PrintDashBoard = PrintDashboard,
+        DashbordViewer = PrintDashboard,
         GenerateOutPut = GenerateOutput,
         GenerateElectricalLocations = GenerateOutput,
         ScadaGeneration = GenerateOutput,
@@ -27,6 +28,8 @@ namespace Fentavex.TypicalManager.Interface.Enum
         // The import/export screens' check of the project view's status.
         View = ImportExport,
         ImportExportProcess = ImportExport,
+        BulkUpdatingSignals = ImportExport,
+        ProjectProductOverview = ImportExport,
         // The document designer's saving of the document to a file.
         SettingSaving = WaitForDesignerOff,
     }

@@ -28,8 +28,6 @@ namespace Fentavex.TypicalManager.Interface.Enum
         Synchronizing,
         FinishingUp,
         Validate,
-        ArticleValidateBeeFinity = Validate,
-        Save = Saving,
         RetryCriticalLicenseIssues,
         Initialize,
         Pleasewait,
@@ -48,8 +46,13 @@ namespace Fentavex.TypicalManager.Interface.Enum
         LoadingDataFromServer,
         Link,
         CompileAndSaveDataset,
+        // Building a dashboard's data source before it shows.
+        PrepareQuery,
         // The names the client's controls use for the same actions.
+        ArticleValidateBeeFinity = Validate,
+        Save = Saving,
         WaitCommit = Saving,
+        Persisting = Saving,
         Delete = Deleting,
         Copy = Copying,
         PercentageLoading = Loading,
@@ -72,6 +75,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         Data = Loading,
         InitializingData = Initialize,
         ExportDocument = Exporting,
-        RefreshFields = Updating
+        RefreshFields = Updating,
+        ReloadProductClassification = Loading
     }
 }
