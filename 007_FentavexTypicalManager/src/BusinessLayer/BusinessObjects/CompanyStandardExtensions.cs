@@ -1,7 +1,4 @@
-<<<<<<< HEAD
 using System.Collections.Generic;
-=======
->>>>>>> main
 using System.Linq;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
@@ -18,7 +15,21 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public static bool IsStandardArticleSource( this ICompanyStandard e ) => e.ArticleSource == ArticleSource.Catalog;
 
         /// <summary>
-<<<<<<< HEAD
+        /// Adds a new root product with its own product definition at the given position; the root products from there on move one down.
+        /// </summary>
+        public static LibraryProduct AddLibraryProduct(this ICompanyStandard e, int index)
+        {
+            var standard = (CompanyStandard)e;
+            foreach (var root in standard.LibraryProducts.Where(p => p.IsRoot && p.SequenceNumber >= index).ToList())
+                root.SetSequenceNumber(root.SequenceNumber + 1);
+            var libraryProduct = new LibraryProduct(standard.Session);
+            libraryProduct.SetSequenceNumber(index);
+            new Product(standard.Session) { Library = standard }.ProductStructureBase = libraryProduct;
+            standard.LibraryProducts.Add(libraryProduct);
+            return libraryProduct;
+        }
+
+        /// <summary>
         /// The modules of that kind the standard holds.
         /// </summary>
         public static List<ModuleBase> GetSandBoxModule( this CompanyStandard e, ModuleType type ) => e.Modules.Where(m => KindOf(m) == type).ToList();
@@ -37,21 +48,6 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             TemplateDocument _ => ModuleType.TemplateDocument,
             _ => ModuleType.Unknown
         };
-=======
-        /// Adds a new root product with its own product definition at the given position; the root products from there on move one down.
-        /// </summary>
-        public static LibraryProduct AddLibraryProduct(this ICompanyStandard e, int index)
-        {
-            var standard = (CompanyStandard)e;
-            foreach (var root in standard.LibraryProducts.Where(p => p.IsRoot && p.SequenceNumber >= index).ToList())
-                root.SetSequenceNumber(root.SequenceNumber + 1);
-            var libraryProduct = new LibraryProduct(standard.Session);
-            libraryProduct.SetSequenceNumber(index);
-            new Product(standard.Session) { Library = standard }.ProductStructureBase = libraryProduct;
-            standard.LibraryProducts.Add(libraryProduct);
-            return libraryProduct;
-        }
->>>>>>> main
 
         #endregion
     }
