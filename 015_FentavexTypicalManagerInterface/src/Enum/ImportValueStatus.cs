@@ -30,6 +30,11 @@ namespace Fentavex.TypicalManager.Interface.Enum
         // The article import's names: a value to write, a valid key with nothing to change, a rejected value.
         Ok = OK,
         OkNoChange = UnChangedValue,
-        Error = WrongValue
+        Error = WrongValue,
+        // The value-set import's names: a cell as in the store, a changed cell, a cell the attribute cannot take, a new row.
+        InFile = UnChangedValue,
+        Dirty = ChangedValue,
+        WrongFormat = WrongValue,
+        NotInDB = NewValue
     }
 }
