@@ -12,6 +12,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Controllers.MenuControl;
 using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Client.Properties;
 using Fentavex.TypicalManager.Client.UserControls;
 using static Fentavex.TypicalManager.Client.UserControls.TabViewUC;
 using Fentavex.TypicalManager.Client.UserControls.Base;

@@ -24,6 +24,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         private string fDescription;
         [Persistent("Enabled")]
         private bool fEnabled;
+        [Persistent("Default")]
+        private bool fDefault;
         [Persistent("CompanyStandard"), Association("CompanyStandard-LocationFormatBase")]
         private CompanyStandard fCompanyStandard;
 
@@ -39,6 +41,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         [PersistentAlias("fEnabled")]
         public bool Enabled { get => fEnabled; set => SetPropertyValue(nameof(Enabled), ref fEnabled, value); }
+
+        /// <summary>
+        /// Marks the format that a new project takes.
+        /// </summary>
+        [PersistentAlias("fDefault")]
+        public bool Default { get => fDefault; set => SetPropertyValue(nameof(Default), ref fDefault, value); }
 
         [PersistentAlias("fCompanyStandard")]
         public CompanyStandard CompanyStandard { get => fCompanyStandard; internal set => SetPropertyValue(nameof(CompanyStandard), ref fCompanyStandard, value); }
@@ -59,6 +67,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             to.fName = from.fName;
             to.fDescription = from.fDescription;
             to.fEnabled = from.fEnabled;
+            to.fDefault = from.fDefault;
             to.fCompanyStandard = from.fCompanyStandard;
         }
 

@@ -24,6 +24,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         private TemplateTypeElectrical fTemplateType;
         [Persistent("LocationFormatLevelDocument")]
         private LocationFormatLevelDocument fLocationFormatLevelDocument;
+        [Persistent("TemplateTypeSoftware"), Association("TemplateTypeSoftware-LocationFormatLevelName")]
+        private TemplateTypeSoftware fTemplateTypeSoftware;
 
         public LocationFormatLevelName(Session session) : base(session) { }
 
@@ -39,8 +41,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         [PersistentAlias("fLocationFormatLevelDocument")]
         public LocationFormatLevelDocument LocationFormatLevelDocument { get => fLocationFormatLevelDocument; set => SetPropertyValue(nameof(LocationFormatLevelDocument), ref fLocationFormatLevelDocument, value); }
 
+        [PersistentAlias("fTemplateTypeSoftware")]
+        public TemplateTypeSoftware TemplateTypeSoftware { get => fTemplateTypeSoftware; set => SetPropertyValue(nameof(TemplateTypeSoftware), ref fTemplateTypeSoftware, value); }
+
         public override ICopyable Copy() => new LocationFormatLevelName(Session);
-        protected override TemplateTypeBase GetTemplateType() => TemplateType;
+        protected override TemplateTypeBase GetTemplateType() => (TemplateTypeBase)TemplateType ?? TemplateTypeSoftware;
         protected override LocationFormatLevelDocument GetLocationFormatLevelDocument() => LocationFormatLevelDocument;
 
         protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)

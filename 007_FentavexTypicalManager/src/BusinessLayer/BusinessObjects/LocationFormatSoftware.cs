@@ -21,6 +21,19 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         protected LocationFormatSoftware(Session session, FentavexBase source, ITransferInfo transferInfo) : base(session, source, transferInfo) { }
 
+        [Association("LocationFormatSoftware-TemplateTypeSoftware")]
+        public XPCollection<TemplateTypeSoftware> TemplateTypeSoftwares => GetCollection<TemplateTypeSoftware>(nameof(TemplateTypeSoftwares));
+
+        /// <summary>
+        /// The level names of the format's template types.
+        /// </summary>
+        public IEnumerable<LocationFormatLevelName> LocationFormatLevelNames => TemplateTypeSoftwares.SelectMany(t => t.LocationFormatLevelNames);
+
+        /// <summary>
+        /// The level descriptions of the format's template types.
+        /// </summary>
+        public IEnumerable<LocationFormatLevelDescription> LocationFormatLevelDescriptions => TemplateTypeSoftwares.SelectMany(t => t.LocationFormatLevelDescriptions);
+
         public bool InUse => Session.Query<Project>().Any(p => p.SelectedLogicalLocationFormat == this || p.SelectedScadaLocationFormat == this);
         public override string ValidateDelete() => InUse ? MessageCatalog.Lookup(App.ResourceKeys.Delete_InUse) : base.ValidateDelete();
     }

@@ -19,6 +19,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     {
         [Persistent("TemplateSoftware")]
         private TemplateSoftware fTemplateSoftware;
+        [Persistent("LocationFormatSoftware"), Association("LocationFormatSoftware-TemplateTypeSoftware")]
+        private LocationFormatSoftware fLocationFormatSoftware;
 
         protected TemplateTypeSoftware(Session session) : base(session) { }
 
@@ -26,6 +28,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         [PersistentAlias("fTemplateSoftware")]
         public TemplateSoftware TemplateSoftware { get => fTemplateSoftware; set => SetPropertyValue(nameof(TemplateSoftware), ref fTemplateSoftware, value); }
+
+        [PersistentAlias("fLocationFormatSoftware")]
+        public LocationFormatSoftware LocationFormatSoftware { get => fLocationFormatSoftware; set => SetPropertyValue(nameof(LocationFormatSoftware), ref fLocationFormatSoftware, value); }
+
+        [Association("TemplateTypeSoftware-LocationFormatLevelName")]
+        public XPCollection<LocationFormatLevelName> LocationFormatLevelNames => GetCollection<LocationFormatLevelName>(nameof(LocationFormatLevelNames));
 
         public override ILinkedOwner GetOwner() => TemplateSoftware;
 

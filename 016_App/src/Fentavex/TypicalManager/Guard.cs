@@ -15,6 +15,7 @@ namespace Fentavex.TypicalManager
 		public static T ArgumentIsNotNull<T>(T value, string name) => ArgumentNotNull(value, name);
 		public static T CheckArgument<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T AgainstNull<T>(T value, string name) => ArgumentNotNull(value, name);
+		public static T CheckIsNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T IsNotNull<T>(T value, string name) => ArgumentNotNull(value, name);
 		public static T ArgNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T CannotBeNull<T>(this T value, string name) => ArgumentNotNull(value, name);
