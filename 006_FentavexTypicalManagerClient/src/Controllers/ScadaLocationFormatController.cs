@@ -8,6 +8,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using DevExpress.Xpo;
 using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Client.Properties;
 using Fentavex.TypicalManager.Client.UserControls;
 using static Fentavex.TypicalManager.Client.UserControls.TabViewUC;
 using Fentavex.TypicalManager.Client.UserControls.Base;
@@ -199,7 +200,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             SetDelegates(baseGridUC);
 
             baseGridUC.GridController.Configure(libraryTemplates, displayFields);
-            baseGridUC.SetActiveRow();
+            baseGridUC.SetActiveRow(null);
 
             return baseGridUC;
         }
@@ -397,10 +398,20 @@ namespace Fentavex.TypicalManager.Client.Controllers
             }
         }
 
+        /// <summary>
+        /// The SCADA location formats of the active company standard.
+        /// </summary>
+        private IEnumerable<LocationFormatScada> GetScadaLocationFormatBusinessObject() => BusinessServices.LocationFormatScada.GetAll(false);
+
+        /// <summary>
+        /// The SCADA templates of the active company standard's library.
+        /// </summary>
+        private IEnumerable<TemplateScada> GetScadaTemplateLibraryBusinessObject() => ((CompanyStandard)BusinessServices.Configuration).Modules.OfType<TemplateScada>().ToList();
+
         private bool IsEditable(AttributeBase attribute)
         {
             // The call goes through the IAttributeBase interface rather than AttributeBase.
-            return ((IAttributeBase)attribute).IsEditable();
+            return ((IAttributeBase)attribute).IsEditable;
         }
         
         #endregion
@@ -410,7 +421,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         public override void DoAddBase(IFentavexBase fentavexObject)
         {
             // New top-level rows are added to the SCADA location format list of the data set.
-            fOpfDataSet.LocationFormatScadas.Add(fentavexObject as LocationFormatScada);
+            BusinessServices.LocationFormatScada.Add(fentavexObject as LocationFormatScada);
         }
 
         public override void DoCopy(IFentavexBase source, IFentavexBase destination)
