@@ -118,6 +118,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
         void Import(DataTable table, Panel panel, bool importEmptyValues, Func<IImportMergeGuiPresentation, bool> afterValidation);
 
         /// <summary>
+        /// Rows as the I/O symbolic export writes them (Name, Priority, Enabled, IsDefault, then one text a language):
+        /// each row sets the symbolic it names, added when new, and one of its text items; checked and written as above.
+        /// </summary>
+        void Import(DataTable table, Func<IImportMergeGuiPresentation, bool> afterValidation);
+
+        /// <summary>
         /// Rows of the hardware structure's export: each row's StructureId names a hardware product of the project, whose
         /// TagId and ProductNameExtra the row sets; written as the values above are.
         /// </summary>
