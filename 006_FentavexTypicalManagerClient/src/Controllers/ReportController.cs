@@ -25,6 +25,11 @@ using Fentavex.TypicalManager.DevExpressComponent.Support;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Utils.Exceptions;
+using Fentavex.TypicalManager.Services;
+using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
+using IExcelService = Fentavex.TypicalManager.Services.IExcelReportService;
+using IRichEditXMLService = Fentavex.TypicalManager.Services.IReportUpgrader;
+using LabelLanguage = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -34,6 +39,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     /// </summary>
     internal class ReportController : BaseController, MenuControl.IFormPresenter
     {
+        private readonly IReportService                          fTmReportService;
         private readonly IAttributeMonitorPresenter              fAttributeMonitorPresenter;
         private readonly IUserControlBuilder                     fUserControlBuilder;
         private          ReportDesignerForm fPrintPreview;
@@ -286,7 +292,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             // The library grid lists every report, including disabled ones, so they can be enabled
             // there.
-            result.GridController.Configure(data: GetReportDefinitions(false), gridFields: GetReportDisplayFields());
+            result.GridController.Configure(data: GetReportDefinitions(false), displayFields: GetReportDisplayFields());
 
             return result;
         }
@@ -325,7 +331,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             var result           = new ReportsUC(GuiView.MultipleFormNonSDI);
             SetTags(result);
             SetDelegates(result);
-            result.GridController.Configure(data: reportCollection, gridFields: fields);
+            result.GridController.Configure(data: reportCollection, displayFields: fields);
 
             return result;
         }
@@ -355,7 +361,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             var result = new ReportsUC(GuiView.MultipleFormNonSDI);
             SetTags(result);
             SetDelegates(result);
-            result.GridController.Configure(data: reportCollection, gridFields: fields);
+            result.GridController.Configure(data: reportCollection, displayFields: fields);
 
             return result;
         }
@@ -505,8 +511,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         public override void DoCopy(IFentavexBase source, IFentavexBase destination)
         {
-            var sourceReport      = source.Cast<Report>();
-            var destinationReport = destination.Cast<Report>();
+            var sourceReport      = source.CheckCast<Report>();
+            var destinationReport = destination.CheckCast<Report>();
 
             fTmReportService.CopyTo(sourceReport, destinationReport);
         }

@@ -8,7 +8,7 @@ namespace Fentavex.TypicalManager.Client.Interfaces
     /// <summary>
     /// The contract for a report definitions user control
     ///</summary>
-    public interface IReportDefinitionsUC : IContextMenuUC, IGridViewUC, ICopyPasteUC
+    public interface IReportDefinitionsUC : IContextMenuUC, IGridViewUC, ICopyPasteUC, IBaseGridUC
     {
         /// <summary>
         /// Raised when a report should be printed

@@ -29,6 +29,17 @@ namespace Fentavex.TypicalManager.Client.Utils
 				Enabled = enabled;
 			}
 
+			/// <summary>
+			/// A report of the given id: the built-in ones are system reports; listed reports are enabled.
+			/// </summary>
+			public ReportInfo(ReportId reportId, string name, string description, string reportLayout, bool isExportEnabled = true)
+				: this(reportId, name, description, reportLayout, reportId != ReportId.UserReport, true)
+			{
+				IsExportEnabled = isExportEnabled;
+			}
+
+			public bool IsExportEnabled { get; }
+
 			public ReportId ReportId { get; }
 			public string Name { get; }
 			public string Description { get; }

@@ -9,6 +9,8 @@ namespace Fentavex.TypicalManager.Services {
     internal sealed partial class CompanyStandardProvider {
         public ICompanyStandard ActiveCompany => this.sessionHolder.DataContext.CompanyStandard;
 
+        public CompanyStandard Company => this.sessionHolder.DataContext.CompanyStandard;
+
         public CompanyStandard DefaultCompany => GetCompanies().FirstOrDefault();
 
         public bool HasActiveCompany => this.sessionHolder.DataContext.HasCompanyStandard;

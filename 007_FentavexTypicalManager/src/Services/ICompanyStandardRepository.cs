@@ -14,6 +14,10 @@ public interface ICompanyStandardRepository
     /// ActiveCompany is read-only; SetActiveCompany changes it.
     /// </summary>
     ICompanyStandard ActiveCompany { get; }
+    /// <summary>
+    /// The active company standard as the business object.
+    /// </summary>
+    CompanyStandard Company { get; }
     CompanyStandard DefaultCompany { get; }
     bool HasActiveCompany { get; }
     IArticleSetting ActiveArticleSetting { get; }

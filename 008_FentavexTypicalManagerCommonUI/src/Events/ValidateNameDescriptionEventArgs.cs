@@ -20,5 +20,10 @@ namespace Fentavex.TypicalManager.Common.UI.Events
         public string Name { get; }
 
         public string Description { get; }
+
+        /// <summary>
+        /// What is wrong with the values; empty when they are valid.
+        /// </summary>
+        public string Message { get; set; }
     }
 }

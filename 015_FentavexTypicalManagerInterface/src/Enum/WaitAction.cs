@@ -48,6 +48,8 @@ namespace Fentavex.TypicalManager.Interface.Enum
         CompileAndSaveDataset,
         // Building a dashboard's data source before it shows.
         PrepareQuery,
+        // Building a report's preview.
+        Reporting,
         // The names the client's controls use for the same actions.
         ArticleValidateBeeFinity = Validate,
         Save = Saving,
