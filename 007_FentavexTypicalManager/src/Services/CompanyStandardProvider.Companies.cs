@@ -9,7 +9,9 @@ namespace Fentavex.TypicalManager.Services {
     internal sealed partial class CompanyStandardProvider {
         public ICompanyStandard ActiveCompany => this.sessionHolder.DataContext.CompanyStandard;
 
-        public CompanyStandard Company => this.sessionHolder.DataContext.CompanyStandard;
+        public CompanyStandard Get => this.sessionHolder.DataContext.CompanyStandard;
+
+        public CompanyStandard Company => Get;
 
         public CompanyStandard DefaultCompany => GetCompanies().FirstOrDefault();
 

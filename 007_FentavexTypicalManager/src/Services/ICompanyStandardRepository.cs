@@ -15,7 +15,11 @@ public interface ICompanyStandardRepository
     /// </summary>
     ICompanyStandard ActiveCompany { get; }
     /// <summary>
-    /// The active company standard as the business object.
+    /// The active company standard as the entity.
+    /// </summary>
+    CompanyStandard Get { get; }
+    /// <summary>
+    /// The same as Get.
     /// </summary>
     CompanyStandard Company { get; }
     CompanyStandard DefaultCompany { get; }

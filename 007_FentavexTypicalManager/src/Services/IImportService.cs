@@ -4,7 +4,9 @@ using System.Data;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.Imports.ImportObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Support;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.ImportExport;
+using Fentavex.TypicalManager.Interface.PresentationLayer;
 using Fentavex.TypicalManager.Utils.Events;
 
 namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
@@ -85,5 +87,35 @@ namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
         /// SequenceNumber; matched and written as the numeric values are.
         /// </summary>
         void CreateAttributeLookUpItemValueTextsFromDataTable(DataTable table, Func<IImportMergeGuiPresentation, bool> afterValidation, AttributeLookUpItemListText list);
+
+        /// <summary>
+        /// Rows of the engineering grid, keyed by their first column (the project product's RefId): a cell under an
+        /// attribute's name (of the filter, when one is given) changes that attribute of the product, or of the row's
+        /// module for a module type. Only the shown products (moduleIds) are matched unless allRows; the checked cells
+        /// go to afterValidation and only when it agrees are the values written.
+        /// </summary>
+        void ImportEngineering(DataTable table, bool importEmptyValues, Interface.BusinessLayer.Enum.ModuleType moduleType, AttributeFilter attributeFilter,
+            Project activeProject, IEnumerable<(Guid instanceProductGlobalId, Guid? moduleGlobalId)> moduleIds,
+            Func<IImportMergeGuiPresentation, bool> afterValidation, bool allRows);
+
+        /// <summary>
+        /// Rows of the hardware configuration's export: each station or unit row re-links the station or unit to the
+        /// project's hardware product its TagId names; written as the values above are.
+        /// </summary>
+        void ImportHardwareConfigurationValues(DataTable table, IProject project, IImportColumnsHardwareConfiguration columns, bool importEmptyValues,
+            Func<IImportMergeGuiPresentation, bool> afterValidation);
+
+        /// <summary>
+        /// Rows as the I/O position export writes them: each row names a channel of the panel by station, unit and
+        /// channel position and sets its I/O type, signal type, address, terminal and additional values; checked and
+        /// written as the values above.
+        /// </summary>
+        void Import(DataTable table, Panel panel, bool importEmptyValues, Func<IImportMergeGuiPresentation, bool> afterValidation);
+
+        /// <summary>
+        /// Rows of the hardware structure's export: each row's StructureId names a hardware product of the project, whose
+        /// TagId and ProductNameExtra the row sets; written as the values above are.
+        /// </summary>
+        void HardwareStructureImport(DataTable table, IProject project, bool importEmptyValues, Func<IImportMergeGuiPresentation, bool> afterValidation);
     }
 }

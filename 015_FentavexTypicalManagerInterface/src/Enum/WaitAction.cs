@@ -54,6 +54,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         ArticleValidateBeeFinity = Validate,
         Save = Saving,
         WaitCommit = Saving,
+        Persisting = Saving,
         Delete = Deleting,
         Copy = Copying,
         PercentageLoading = Loading,
@@ -76,6 +77,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         Data = Loading,
         InitializingData = Initialize,
         ExportDocument = Exporting,
-        RefreshFields = Updating
+        RefreshFields = Updating,
+        ReloadProductClassification = Loading
     }
 }

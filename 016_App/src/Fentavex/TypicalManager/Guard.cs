@@ -38,6 +38,15 @@ namespace Fentavex.TypicalManager
 		public static T RequireArgumentNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T VerifyInput<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static void VerifyInput<T>(this object value, out T result) => result = (T)ArgumentNotNull(value, typeof(T).Name);
+		public static void AssertIsAssignableForm<T>(this object value, out T result) => VerifyInput(value, out result);
+
+		/// <summary>
+		/// A value that meets the condition is refused with the message.
+		/// </summary>
+		public static void ThrowIf<T>(this T value, Func<T, bool> condition, string message)
+		{
+			if (condition(value)) throw new ArgumentException(message);
+		}
 		public static T NullGuard<T>(T value, string name) => ArgumentNotNull(value, name);
 		public static T CheckCast<T>(this object value) => (T)value;
 		public static T CheckCast<T>(this object value, bool allowNull) => Cast<T>(value, allowNull);
@@ -97,6 +106,7 @@ namespace Fentavex.TypicalManager
 		public static bool IsPresent(this string value) => HasValue(value);
 		public static bool IsFilled(this string value) => HasValue(value);
 		public static bool IsEqualTo(this string value, string other) => string.Equals(value, other);
+		public static bool IsEqual(this string value, string other) => IsEqualTo(value, other);
 		public static bool EqualsToIgnoreCase(this string value, string other) => Utils.Extensions.Extensions.EqualsIgnoreCase(value, other);
 		public static bool EqualsIgnoreCase(this string value, string other) => Utils.Extensions.Extensions.EqualsIgnoreCase(value, other);
 		public static bool IsStringValid(this string value) => HasValue(value);
@@ -110,10 +120,14 @@ namespace Fentavex.TypicalManager
 		public static string AsString(this object value) => ToStr(value);
 		public static string With(this string format, params object[] args) => string.Format(format, args);
 		public static string FormatToForUser(this string format, params object[] args) => With(format, args);
+		public static string FormatResource(this string format, params object[] args) => With(format, args);
 		public static string StripHtmlTags(this string value) => value == null ? null : Regex.Replace(value, "<[^>]*>", string.Empty);
 		public static T ValidateArgument<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static bool IsSpecified(this string value) => HasValue(value);
 		public static string Format(this string format, params object[] args) => With(format, args);
+		public static string StringFormat(this string format, params object[] args) => With(format, args);
+		/// <summary>True when the text is longer than the 255 characters a field holds.</summary>
+		public static bool IsValueMax255(this string value) => value?.Length > 255;
 		public static bool EqualsCaseInsensitive(this string value, string other) => Utils.Extensions.Extensions.EqualsIgnoreCase(value, other);
 		/// <summary>
 		/// The fluent form: That(value).Named(name).IsNotNull().
