@@ -20,6 +20,10 @@ public interface ICompanyStandardRepository
     CompanyStandard Get { get; }
     CompanyStandard CurrentCompanyStandard { get; }
     CompanyStandard Instance { get; }
+    /// <summary>
+    /// The same as Get.
+    /// </summary>
+    CompanyStandard Company { get; }
     CompanyStandard DefaultCompany { get; }
     bool HasActiveCompany { get; }
     IArticleSetting ActiveArticleSetting { get; }
