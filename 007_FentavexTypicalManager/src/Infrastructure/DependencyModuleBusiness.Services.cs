@@ -87,6 +87,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IProductConfigurationValueFactory>().To<DerivedCacheProvider>();
             Bind<IProductConfigurationEditor>().To<ConfigurationLinker>();
             Bind<IProductConfigurationService>().To<ProductConfigurator>();
+            Bind<IProductConfigurationCompositionProvider>().To<ProductConfigurationCompositionProvider>();
         }
     }
 }
