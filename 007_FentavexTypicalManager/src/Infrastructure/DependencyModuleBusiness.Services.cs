@@ -54,6 +54,8 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<HardwareProductLookup>();
             Bind<ILinkedEntityStrategy>().To<TemplateDocumentTypeLookup>();
             Bind<ILinkedEntityStrategy>().To<ValueSetModuleRule>();
+            Bind<ILinkedEntityStrategy>().To<ValueSetConfigAttributeRule>();
+            Bind<ILinkedEntityStrategy>().To<ManufacturerGroupConfigAttributeRule>();
             Bind<IModuleIoProvider>().To<ProgressReportingService>();
             Bind<ITemplateProvider>().To<TypicalProgressService>();
             Bind<IModuleProvider<IModuleDocument>>().To<ModuleDocumentRepository>();
@@ -90,6 +92,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IProductConfigurationValueFactory>().To<DerivedCacheProvider>();
             Bind<IProductConfigurationEditor>().To<ConfigurationLinker>();
             Bind<IProductConfigurationService>().To<ProductConfigurator>();
+            Bind<IProductConfigurationCompositionProvider>().To<ProductConfigurationCompositionProvider>();
         }
     }
 }

@@ -83,6 +83,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
         void ImportNumericValues(DataTable table, Func<IImportMergeGuiPresentation, bool> afterValidation, AttributeLookUpItemListNumeric list);
 
         /// <summary>
+        /// Sets the terminal, preference and additional values of the I/O channel configurations the rows name.
+        /// </summary>
+        void ImportAdditionalValues(DataTable table, Func<IImportMergeGuiPresentation, bool> afterValidation, bool importEmptyValues);
+
+        /// <summary>
         /// Rows of one text a language (the column named by the language), then Description, GlobalId and
         /// SequenceNumber; matched and written as the numeric values are.
         /// </summary>
@@ -111,5 +116,17 @@ namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
         /// written as the values above.
         /// </summary>
         void Import(DataTable table, Panel panel, bool importEmptyValues, Func<IImportMergeGuiPresentation, bool> afterValidation);
+
+        /// <summary>
+        /// Rows as the I/O symbolic export writes them (Name, Priority, Enabled, IsDefault, then one text a language):
+        /// each row sets the symbolic it names, added when new, and one of its text items; checked and written as above.
+        /// </summary>
+        void Import(DataTable table, Func<IImportMergeGuiPresentation, bool> afterValidation);
+
+        /// <summary>
+        /// Rows of the hardware structure's export: each row's StructureId names a hardware product of the project, whose
+        /// TagId and ProductNameExtra the row sets; written as the values above are.
+        /// </summary>
+        void HardwareStructureImport(DataTable table, IProject project, bool importEmptyValues, Func<IImportMergeGuiPresentation, bool> afterValidation);
     }
 }
