@@ -1,6 +1,9 @@
+using System.Data;
 using System.Linq;
 using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.BusinessLayer.ImportExport;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Client.Controllers;
 using Fentavex.TypicalManager.Services;
 using TypicalManager.UnitTesting.Reports;
@@ -10,7 +13,7 @@ namespace TypicalManager.UnitTesting.Services
 {
     /// <summary>
     /// The rules the library's format screens show: whether a tag structure format's example tag conforms; the logical
-    /// location formats and templates of the active standard.
+    /// location formats and templates of the active standard; a tag code format's levels and its import.
     /// </summary>
     public class FormatRulesTests
     {
@@ -46,6 +49,37 @@ namespace TypicalManager.UnitTesting.Services
                 Assert.Same(format, FormModel.LocationFormats(false).Single());
                 Assert.Same(enabled, FormModel.LogicalTemplates(true).Single());
                 Assert.Equal(2, FormModel.LogicalTemplates(false).Count());
+            }
+        }
+
+        [Fact]
+        public void TagCodeImportPutsEachRowsCodesOnTheirLevelPathOrBelowTheFixedLevel()
+        {
+            ReportKernel.Start();
+            using (var uow = ReportKernel.NewStore())
+            {
+                ServiceLocator.Resolve<ICompanyStandardRepository>().SetActiveCompany(new CompanyStandard(uow));
+                var table = new DataTable();
+                foreach (var level in Enumerable.Range(1, 10))
+                    table.Columns.Add("Level " + level);
+                table.Rows.Add("A");
+                table.Rows.Add("A", "B");
+                var dynamic = new TagCodeFormat(uow);
+                dynamic.CreateNew(TagCodeFormatType.Dynamic);
+                var fixedByLevel = new TagCodeFormat(uow);
+                fixedByLevel.CreateNew(TagCodeFormatType.FixedByLevel);
+                var import = ServiceLocator.Resolve<IImportService>();
+
+                import.ImportTagCodeFormat(table, dynamic, null, false);
+                table.Rows.Add(null, "P");
+                import.ImportTagCodeFormat(table, fixedByLevel, null, false);
+
+                Assert.Equal("A", dynamic.TagCodeFormatItems.Single().Code);
+                Assert.Equal("B", dynamic.TagCodeFormatItems[0].Children.Single().Code);
+                Assert.Equal(10, fixedByLevel.TagCodeFormatItems.Count(i => i.IsFixed));
+                Assert.Equal(new[] { "A" }, fixedByLevel.TagCodeFormatItems.Single(i => i.IsTagLevel(1)).Children.Select(i => i.Code));
+                Assert.Equal(new[] { "P" }, fixedByLevel.TagCodeFormatItems.Single(i => i.IsTagLevel(2)).Children.Select(i => i.Code));
+                Assert.NotEmpty(fixedByLevel.TagCodeFormatItems[0].ValidateRemove());
             }
         }
     }

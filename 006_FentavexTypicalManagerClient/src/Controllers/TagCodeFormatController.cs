@@ -28,6 +28,7 @@ using Fentavex.TypicalManager.Common.UI.Interfaces.TreeView;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Fentavex.TypicalManager.Services;
 
 
 namespace Fentavex.TypicalManager.Client.Controllers
@@ -49,6 +50,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// </summary>
         private TagCodeFormatType? fAddTagCodeFormatType;
 
+        private readonly Lazy<ILanguageService> fLanguageService;
+
         #endregion
 
         #region CT
@@ -58,7 +61,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
              // Lazy so the language service is only resolved from the kernel when the item columns
              // are first built.
-             fLanguageService = new Lazy<ILanguageService>(Container.Singleton.Kernel.Get<ILanguageService>);
+             fLanguageService = new Lazy<ILanguageService>(ServiceLocator.Get<ILanguageService>);
         }
         #endregion
 

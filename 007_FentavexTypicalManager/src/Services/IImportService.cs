@@ -54,5 +54,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
         /// SequenceNumber; matched and written as the numeric values are.
         /// </summary>
         void CreateAttributeLookUpItemValueTextsFromDataTable(DataTable table, Func<IImportMergeGuiPresentation, bool> afterValidation, AttributeLookUpItemListText list);
+
+        /// <summary>
+        /// Reads a tag code format's items from the rows of a table: the codes of the ten levels, then a text per language.
+        /// </summary>
+        void ImportTagCodeFormat(DataTable table, TagCodeFormat format, Func<IImportMergeGuiPresentation, bool> afterValidation, bool importEmptyValues);
     }
 }

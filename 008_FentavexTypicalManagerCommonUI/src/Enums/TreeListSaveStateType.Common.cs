@@ -12,6 +12,7 @@ namespace Fentavex.TypicalManager.Common.UI.Enums
 		Reload,
 		NodeProperties = ByData,
 		SelectedNodes = ByNode,
-		ExpandedNodesOnly = ByData
+		ExpandedNodesOnly = ByData,
+		FromUser = ByData
 	}
 }

@@ -23,6 +23,8 @@ internal class ImportExportTagCodeFormatController : ImportExportController
 
     private readonly TagCodeFormat fCurrentFormat;
 
+    private readonly TagCode fTagCode;
+
     private List<GridField> fGridFields;
 
     /// <summary>

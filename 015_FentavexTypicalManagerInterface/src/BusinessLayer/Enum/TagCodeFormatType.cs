@@ -7,6 +7,8 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
     {
         None = 0,
         Dynamic = 1,
-        FixedByLevel = 2
+        FixedByLevel = 2,
+        // The name the tag code import and export use for the same type.
+        Fix = FixedByLevel
     }
 }
