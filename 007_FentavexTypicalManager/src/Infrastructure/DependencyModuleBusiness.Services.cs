@@ -13,6 +13,9 @@ namespace Fentavex.TypicalManager.BusinessLayer
         {
             Bind<IProjectProductService>().To<ProgressService>();
             Bind<IReferenceService>().To<ReferenceService>();
+            Bind<IAttributeLookUpService>().To<AttributeLookUpService>();
+            Bind<IAttributeTypeService>().To<AttributeTypeService>();
+            Bind<IAttributeService>().To<AttributeService>();
             Bind<IDashboardService>().To<ProjectPanelModel>();
             Bind<ILicenseService>().To<LicenseService>();
             Bind<IDataLastService>().To<TypicalDocumentQueries>();
@@ -23,6 +26,8 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<FormatService>().To<ElectricalTemplateLinker>();
             Bind<LocationService>().To<ElectricalTemplateTypeLinker>();
             Bind<IIoPanelService>().To<IoPanelService>();
+            Bind<IIoPanelConfigStatusService>().To<IoPanelConfigStatusService>();
+            Bind<IProjectSpareIoService>().To<ProgressTracker>();
             Bind<Interface.BusinessLayer.Service.IModuleService>().To<ModuleLookupService>();
             Bind<Interface.BusinessLayer.Service.IInstanceProductService>().To<InstanceProductService>();
             Bind<IIoChannelEditor>().To<IoTypeProjector>();
@@ -47,6 +52,9 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<LocationFormatDocumentLookup>();
             Bind<ILinkedEntityStrategy>().To<HardwareProductLookup>();
             Bind<ILinkedEntityStrategy>().To<TemplateDocumentTypeLookup>();
+            Bind<ILinkedEntityStrategy>().To<ValueSetModuleRule>();
+            Bind<ILinkedEntityStrategy>().To<ValueSetConfigAttributeRule>();
+            Bind<ILinkedEntityStrategy>().To<ManufacturerGroupConfigAttributeRule>();
             Bind<IModuleIoProvider>().To<ProgressReportingService>();
             Bind<ITemplateProvider>().To<TypicalProgressService>();
             Bind<IModuleProvider<IModuleDocument>>().To<ModuleDocumentRepository>();
@@ -65,6 +73,11 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ISessionDataAccess>().To<NonLockingDerivedPolicy>();
             Bind<ITypicalElectricalService>().To<TypicalSelectionSyncService>();
             Bind<ITypicalElectricalRepository>().To<TypicalElectricalRepository>();
+            // Attribute counts: AttributeCount resolves its formatter by its main type.
+            Bind<INodeResolver>().To<SessionStoreRegistry>();
+            Bind<IAttributeCountFormatter, IProjectOperations>().To<ProjectService>();
+            Bind<SimpleCountHelper>().To<AttributeCountProvider>();
+            Bind<ScopedCountHelper>().To<ProjectHardwarePresenter>();
 
             // Product configuration
             Bind<ILibraryProductService>().To<SelectionCacheProvider>();
@@ -78,6 +91,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IProductConfigurationValueFactory>().To<DerivedCacheProvider>();
             Bind<IProductConfigurationEditor>().To<ConfigurationLinker>();
             Bind<IProductConfigurationService>().To<ProductConfigurator>();
+            Bind<IProductConfigurationCompositionProvider>().To<ProductConfigurationCompositionProvider>();
         }
     }
 }

@@ -9,6 +9,14 @@ namespace Fentavex.TypicalManager.Services {
     internal sealed partial class CompanyStandardProvider {
         public ICompanyStandard ActiveCompany => this.sessionHolder.DataContext.CompanyStandard;
 
+        public CompanyStandard Get => this.sessionHolder.DataContext.CompanyStandard;
+
+        public CompanyStandard CurrentCompanyStandard => Get;
+
+        public CompanyStandard Instance => Get;
+
+        public CompanyStandard Company => Get;
+
         public CompanyStandard DefaultCompany => GetCompanies().FirstOrDefault();
 
         public bool HasActiveCompany => this.sessionHolder.DataContext.HasCompanyStandard;

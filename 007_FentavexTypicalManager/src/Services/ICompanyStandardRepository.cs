@@ -14,6 +14,16 @@ public interface ICompanyStandardRepository
     /// ActiveCompany is read-only; SetActiveCompany changes it.
     /// </summary>
     ICompanyStandard ActiveCompany { get; }
+    /// <summary>
+    /// The active company standard as the entity.
+    /// </summary>
+    CompanyStandard Get { get; }
+    CompanyStandard CurrentCompanyStandard { get; }
+    CompanyStandard Instance { get; }
+    /// <summary>
+    /// The same as Get.
+    /// </summary>
+    CompanyStandard Company { get; }
     CompanyStandard DefaultCompany { get; }
     bool HasActiveCompany { get; }
     IArticleSetting ActiveArticleSetting { get; }

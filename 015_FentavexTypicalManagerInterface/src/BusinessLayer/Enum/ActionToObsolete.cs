@@ -11,6 +11,11 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
 		/// </summary>
 		[Description("Replace by")]
 		ReplaceBy,
-		ReplacementFor
+		ReplacementFor,
+		// No action chosen yet.
+		Undetermined,
+		KeepObsolete = Keep,
+		DeleteObsolete = Delete,
+		ReplaceObsolete = ReplaceBy
 	}
 }

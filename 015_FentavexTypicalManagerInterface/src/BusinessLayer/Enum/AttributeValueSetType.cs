@@ -17,5 +17,8 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         Source,
         TakeOver,
         Variable,
+        UseValueList,
+        UseValueSet,
+        ValueSetValue = Value,
     };
 }
