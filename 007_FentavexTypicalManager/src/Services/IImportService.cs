@@ -94,6 +94,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
         void CreateAttributeLookUpItemValueTextsFromDataTable(DataTable table, Func<IImportMergeGuiPresentation, bool> afterValidation, AttributeLookUpItemListText list);
 
         /// <summary>
+        /// Reads a tag code format's items from the rows of a table: the codes of the ten levels, then a text per language.
+        /// </summary>
+        void ImportTagCodeFormat(DataTable table, TagCodeFormat format, Func<IImportMergeGuiPresentation, bool> afterValidation, bool importEmptyValues);
+
+        /// <summary>
         /// Rows of the engineering grid, keyed by their first column (the project product's RefId): a cell under an
         /// attribute's name (of the filter, when one is given) changes that attribute of the product, or of the row's
         /// module for a module type. Only the shown products (moduleIds) are matched unless allRows; the checked cells
