@@ -6,6 +6,7 @@ using Castle.DynamicProxy;
 using ClosedXML.Excel;
 using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.ImportExport;
 using Fentavex.TypicalManager.BusinessLayer.Imports.ImportObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
@@ -17,41 +18,33 @@ using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.Utils;
 using Fentavex.TypicalManager.Utils.Events;
 using Fentavex.TypicalManager.Utils.IoC;
-using Ninject;
 using Xunit;
 
 namespace TypicalManager.UnitTesting.Services
 {
     /// <summary>
-    /// A project-structure sheet written with ClosedXML, read by ExcelImporter and imported by tag id through the kernel's IImportService.
-    /// The active project is an interface object (the project business objects are not built yet).
+    /// A project-structure sheet written with ClosedXML, read by ExcelImporter and imported by tag id through the kernel's IImportService,
+    /// into a project on the XPO stand-in store or, for the other rules, an interface object set as the project service's active project.
     /// </summary>
     public class ImportProjectStructureTests : IDisposable
     {
-        private static IProject fActiveProject;
+        private readonly IDataService fData = ServiceStore.Open();
         private readonly string fFile = Path.Combine(Path.GetTempPath(), "import" + Guid.NewGuid() + ".xlsx");
         private readonly Dictionary<string, object> fPump = new Dictionary<string, object> { ["StructureCode"] = "=A1", ["ProductNameExtra"] = "old", ["StructureId"] = "1.1", ["ExternalRefId"] = "EXT-7" };
         private readonly Dictionary<string, object> fValve = new Dictionary<string, object> { ["StructureCode"] = "=A2", ["ProductNameExtra"] = "valve" };
-
-        static ImportProjectStructureTests()
-        {
-            DependencyContainer.Instance.SetupDependencies(false, true);
-            DependencyContainer.Instance.LoadSingleModule(new DependencyModuleBusiness());
-            lock (ServiceLocator.Singleton)
-                ServiceLocator.Singleton.Bind<IProjectService>().ToMethod(_ => Proxy<IProjectService>(new Dictionary<string, object> { ["ActiveProject"] = fActiveProject }))
-                    .WhenInjectedInto<ImportService>();
-        }
 
         public ImportProjectStructureTests()
         {
             fPump["Tag"] = Proxy<ITag>(new Dictionary<string, object> { ["Id"] = "P-101" });
             fValve["Tag"] = Proxy<ITag>(new Dictionary<string, object> { ["Id"] = "V-201" });
-            fActiveProject = Proxy<IProject>(new Dictionary<string, object>
+            SetActiveProject(Proxy<IProject>(new Dictionary<string, object>
             {
                 ["ProjectProducts"] = new[] { Proxy<IProjectProduct>(fPump), Proxy<IProjectProduct>(fValve) },
                 ["HardwareLocations"] = new IPanel[0]
-            });
+            }));
         }
+
+        private static void SetActiveProject(IProject project) => ((ProjectService2)ServiceLocator.Resolve<IProjectService>()).ProjectContext.DataContext.SetProject(project);
 
         public void Dispose() => File.Delete(fFile);
 
@@ -76,6 +69,18 @@ namespace TypicalManager.UnitTesting.Services
         [Fact]
         public void GoodRowIsWrittenUnknownTagAndEmptyTagIdAreNot()
         {
+            var uow = fData.UnitOfWork;
+            var project = new Project(uow) { Name = "Plant", ProjectId = "S1" };
+            ProjectProduct Product(string tag, string code)
+            {
+                var product = new ProjectProduct(uow) { Project = project, StructureCode = code, ProductNameExtra = "old" };
+                product.Tag = new Tag(uow, product) { Id = tag };
+                return product;
+            }
+            var pump = Product("P-101", "=A1");
+            var valve = Product("V-201", "=A2");
+            uow.CommitChanges();
+            SetActiveProject(project);
             WriteSheet("Structure",
                 new[] { "TagId", "StructureCode", "ProductNameExtra", "Remark" },
                 new[] { "p-101", "=B7", "new", "first" },
@@ -88,14 +93,14 @@ namespace TypicalManager.UnitTesting.Services
             Assert.Same(rows, shown);
             Assert.Equal(new[] { ImportValueStatus.ChangedValue, ImportValueStatus.Unknown, ImportValueStatus.WrongValue }, rows.Select(r => r.Status).ToArray());
             Assert.Equal(ImportValueStatus.OK, rows[0].ImportTagId.Status);
+            Assert.Same(pump, rows[0].ProjectProduct);
             Assert.Equal(ImportValueStatus.Unknown, rows[1].ImportTagId.Status);
             Assert.Null(rows[1].ProjectProduct);
             Assert.Equal(ImportValueStatus.WrongValue, rows[2].ImportTagId.Status);
             Assert.False(string.IsNullOrEmpty(rows[2].ImportTagId.StatusMessage));
             Assert.Equal("Remark", rows[0].ImportUnknownValues.Single().ColumnName);
-            Assert.Equal("=B7", fPump["StructureCode"]);
-            Assert.Equal("new", fPump["ProductNameExtra"]);
-            Assert.Equal("=A2", fValve["StructureCode"]);
+            Assert.Equal(("=B7", "new"), (pump.StructureCode, pump.ProductNameExtra));
+            Assert.Equal(("=A2", "old"), (valve.StructureCode, valve.ProductNameExtra));
         }
 
         [Fact]
