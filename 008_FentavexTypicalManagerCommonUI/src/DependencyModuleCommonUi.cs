@@ -10,6 +10,7 @@ namespace Fentavex.TypicalManager.Common.UI
         public override void Load()
         {
             Bind<Interfaces.Helpers.IButtonExtenderHelper>().To<Helpers.ButtonExtenderHelper>();
+            Bind<Interfaces.Helpers.IContextMenuHelper>().To<Helpers.ContextMenuHelper>();
         }
     }
 }

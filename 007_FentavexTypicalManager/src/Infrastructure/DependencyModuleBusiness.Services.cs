@@ -34,6 +34,9 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IPanelService>().To<PanelService>();
             Bind<IProjectSettingService>().To<ProjectSettingService>();
             Bind<IManufacturerGroupService>().To<ManufacturerGroupService>();
+            Bind<IManufacturerService>().To<ManufacturerService>();
+            Bind<IEngineeringService>().To<EngineeringService>();
+            Bind<Interface.BusinessLayer.Basic.IFilterService>().To<FilterService>();
             Bind<ILinkedEntityStrategy>().To<DocumentProjectRule>();
             Bind<ILinkedEntityStrategy>().To<InstanceModuleIoRule>();
             Bind<ILinkedEntityStrategy>().To<SelectionProductLinkRule>();
