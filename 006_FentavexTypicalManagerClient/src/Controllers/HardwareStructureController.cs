@@ -85,7 +85,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
       fLibraryProductService = ServiceLocator.Resolve<Lazy<ILibraryProductService>>();
       fConfigurationHelper = ServiceLocator.Resolve<IConfigurationStructureHelper>();
 
-      fProductDetailsController = new InstanceProductDetailsController(ProjectProductType.Hardware);
+      fProductDetailsController = new InstanceProductDetailsController(ProjectProductType.HardwareProduct);
       
       fRepositoryItems = new Dictionary<Guid, RepositoryItem>();
     }
@@ -131,9 +131,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
     private List<GridField> GetHardwareStructureGridFields()
     {
-      fProductIdGridLookupUC = fProjectProductGridLookUpUcBuilder.GetProjectProductsUC<IHardwareProductsWithDetailsRepository, IHardwareProduct>(
-        BusinessServices.Language.LanguageId,
-        fLibraryProductService.Value.GetPrimaryLibraryProductService().GetHardwareProductRepository());
+      fProductIdGridLookupUC = fProjectProductGridLookUpUcBuilder.GetProjectProductsUC(
+        BusinessServices.Language.GetCurrentLanguage(),
+        fProject.CompanyStandard.LibraryProducts.Select(x => x.ProductDefinition));
 
       var configurationGridFields = fProjectConfigurationHelper.GetConfigurationGridFields(fProject.HardwareProducts).ToList();
       fMaxConfigurations = configurationGridFields.Count;
@@ -174,7 +174,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     {
       // The configuration window is reopened only when this user setting holds a non-empty value;
       // a missing or empty setting leaves it closed.
-      if (string.IsNullOrEmpty(BusinessServices.UserSetting.GetStringSetting("SelectedHardwareProductProductConfiguration")))
+      if (string.IsNullOrEmpty(BusinessServices.UserSetting.GetUserSetting("SelectedHardwareProductProductConfiguration")))
       {
         return;
       }
@@ -307,7 +307,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
       // A new product ID can change how many configuration columns exist. The columns are rebuilt
       // only if that count differs.
-      if (e.Column.Caption == ResourcesBase.LIBRARY_STRUCTURE_GRID_FIELD_PRODUCT_ID)
+      if (e.Column.Caption == Client.Properties.Resources.LIBRARY_STRUCTURE_GRID_FIELD_PRODUCT_ID)
       {
         UpdateConfigurationColumns(false);
 
@@ -441,7 +441,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
           // The minus icon means the configuration has not been calculated yet. It is drawn 5 px
           // right of and 1 px below the cell's top-left corner.
-          var image = Properties.Resources.minus_black_16;
+          var image = Client.Properties.Resources.minus_black_16;
           var bounds = e.Bounds;
           e.Cache.Paint.DrawImage(e.Graphics, image, new Rectangle(bounds.X + 5, bounds.Y + 1, image.Width, image.Height));
         }
@@ -486,7 +486,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         if (fConfigurationHelper.IsCalculated)
         {
           var attribute = fProjectConfigurationHelper.GetAttributeByConfigurationColumn(hardwareProduct, e.Column.FieldName);
-          if (attribute != null && attribute.IsReadOnly())
+          if (attribute != null && (attribute.ReadOnly || !attribute.IsEditable))
           {
             e.Appearance.BackColor = Appearance.ItemDisabledColor;
           }
@@ -495,7 +495,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
           if (hardwareProduct.BusinessInstanceProduct != null)
           {
-            var image = Properties.Resources.minus_black_16;
+            var image = Client.Properties.Resources.minus_black_16;
             var bounds = e.Bounds;
             e.Cache.Paint.DrawImage(e.Graphics, image, new Rectangle(bounds.X + 5, bounds.Y + 1, image.Width, image.Height));
           }
@@ -522,7 +522,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
       else if (e.Column.FieldName.StartsWith("Configuration::") && fConfigurationHelper.IsCalculated)
       {
         var attribute = fProjectConfigurationHelper.GetAttributeByConfigurationColumn(hardwareProduct, e.Column.FieldName);
-        e.ReadOnly = attribute.IsReadOnly();
+        e.ReadOnly = attribute.ReadOnly || !attribute.IsEditable;
       }
     }
 

@@ -70,6 +70,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private readonly IModuleIoPropertiesController               fModuleIoPropertiesController;
         private readonly IToggleValueSetContextMenuExtender          fToggleValueSetContextMenuExtender;
         private readonly IRowHeightCalculator                        fRowHeightCalculator;
+        private readonly TypicalManager.Services.IProductInterfaceService           fProductInterfaceService;
+        private readonly IProductConfigurationCompositionProvider    fCompositionProvider;
 
         private readonly IInstanceProductDetailsControllerHelper fInstanceProductDetailsControllerHelper;
 
@@ -104,14 +106,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
             fModuleIoDisplayFieldsBuilder = Resolve<IModuleIoDisplayFieldsBuilder>();
             fModuleIoPropertiesController = Resolve<IModuleIoPropertiesController>();
             fProductInterfaceDisplayFieldsBuilder = Resolve<IProductInterfaceDisplayFieldsBuilder>();
-            fProductInterfaceService = Resolve<IProductInterfaceService>();
+            fProductInterfaceService = Resolve<TypicalManager.Services.IProductInterfaceService>();
             fToggleValueSetContextMenuExtender = Resolve<IToggleValueSetContextMenuExtender>();
-            fCompositionProvider = Resolve<ICompositionProvider>();
+            fCompositionProvider = Resolve<IProductConfigurationCompositionProvider>();
             fRowHeightCalculator = Resolve<IRowHeightCalculator>();
             fInstanceProductDetailsControllerHelper = Resolve<IInstanceProductDetailsControllerHelper>();
             fTreeListHelper = Resolve<ITreeListHelper>();
 
-            FormTag = (int)Forms.InstanceProductDetailsControl;
+            FormTag = (int)TmForms.InstanceProductDetailsControl;
 
             fTreeView = (BaseDBTreeListUC)GetProductDetailTreeView();
             // The expanded and focused state of the tree is saved per project.
@@ -120,7 +122,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             ProductDetailsUC = new ProjectProductDetailsUC(fTreeView)
             {
-                Caption = Translations.Caption_ProductDetails
+                Caption = Resources.Caption_ProductDetails
             };
             SetTags(ProductDetailsUC, Position.Project);
 
@@ -338,7 +340,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     {
                         // The attribute grid allows copying settings to the clipboard and pasting
                         // them from it.
-                        fAttributeController.SetAttributeViewDelegates(value.Value, enableCopySettingsToClipboard: true, enablePastingSettingsFromClipboard: true, useValueAsObjectRepositoryCache: false);
+                        fAttributeController.SetAttributeViewDelegates(value.Value);
                         fProductTreeDetails[value.Key].GridController.OnEditValueChanged += EditValueChanged;
                         fAttributeController.OnAttributeValueChanged += (sender, e) =>
                         {
@@ -427,7 +429,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             // This compares the translated column caption, not the field name. Only the value
             // column passes events on.
-            if (e.Column.Caption != Translations.Gridheader_Value)
+            if (e.Column.Caption != Resources.Gridheader_Value)
                 return;
 
             GridCellValueChanged?.Invoke(this, e);
@@ -496,7 +498,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             // Inherit uses a case-sensitive comparison, while FunctionMatch and TagId below ignore
             // case.
-            if (string.Equals(e.Column.FieldName, nameof(ISelectionTypicalBase.Inherit)))
+            if (string.Equals(e.Column.FieldName, nameof(ISelectionProductInterfaceAttribute.Inherit)))
             {
                 if (view.GetRow(e.RowHandle) is ISelectionProductInterfaceAttribute selectionProductInterfaceAttribute)
                 {
@@ -564,12 +566,12 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 return GetProductView(visitorFolder);
             switch (visitorFolder.Type)
             {
-                case EntityType.ModuleTypicalDocument:              return View.DocumentTypicals;
-                case EntityType.ModuleTypicalLogical:               return View.LogicalTypicals;
-                case EntityType.ModuleTypicalScada:                 return View.ScadaTypicals;
-                case EntityType.ModuleTypicalElectrical:            return View.ElectricalTypicals;
-                case EntityType.AttributeFolder:                    return View.Attributes;
-                case EntityType.ProductInterfaceAttributeFolder:   return View.ProductInterfaceAttributes;
+                case EntityType.DocumentTypical:              return View.DocumentTypicals;
+                case EntityType.LogicalTypical:               return View.LogicalTypicals;
+                case EntityType.TypicalScada:                 return View.ScadaTypicals;
+                case EntityType.ElectricalTypical:            return View.ElectricalTypicals;
+                case EntityType.ProductAttribute:                    return View.Attributes;
+                case EntityType.ProductInterfaceFieldSelection:   return View.ProductInterfaceAttributes;
                 default:                                            return View.None;
             }
         }
@@ -578,14 +580,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             switch (visitorFolder.Type)
             {
-                case EntityType.ProductInterfaceFolder:     return View.ProductInterfaces;
-                case EntityType.AttributeFolder:            return View.Attributes;
-                case EntityType.ValueSetFolder:             return View.ValueSet;
-                case EntityType.IoFolder:                   return View.IO;
-                case EntityType.ElectricalFolder:           return View.Electrical;
-                case EntityType.DocumentFolder:             return View.Document;
-                case EntityType.LogicalFolder:              return View.Logical;
-                case EntityType.ScadaFolder:                return View.Scada;
+                case EntityType.InterfaceSelection:     return View.ProductInterfaces;
+                case EntityType.ProductAttribute:            return View.Attributes;
+                case EntityType.ProductAttributeValueList:             return View.ValueSet;
+                case EntityType.Iomodule:                   return View.IO;
+                case EntityType.ElectricalModule:           return View.Electrical;
+                case EntityType.DocumentModule:             return View.Document;
+                case EntityType.LogicalModule:              return View.Logical;
+                case EntityType.ScadaModule:                return View.Scada;
                 default:                                    return View.None;
             }
         }
@@ -684,19 +686,19 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 // EndUpdate in the finally block.
                 if (view == View.IO && hasSpareIo)
                 {
-                    GridHelper.ChangeColumnVisibility(detailView.GridView, false, columnName: SELECTED);
+                    GridHelper.ChangeColumnVisibility(detailView.GridView, false, fieldName: SELECTED);
                     return;
                 }
 
-                GridHelper.ChangeColumnVisibility(detailView.GridView, viewAllMode, columnName: SELECTED);
-                GridHelper.ChangeColumnVisibility(detailView.GridView, viewAllMode, columnName: UNBOUND_COLUMN_CONFIGURATION);
+                GridHelper.ChangeColumnVisibility(detailView.GridView, viewAllMode, fieldName: SELECTED);
+                GridHelper.ChangeColumnVisibility(detailView.GridView, viewAllMode, fieldName: UNBOUND_COLUMN_CONFIGURATION);
 
                 if (viewAllMode)
                 {
                     // In view-all mode Selected is placed first and the configuration column
                     // second, ahead of the fields from the builder.
-                    GridHelper.ChangeColumnVisibleIndex(detailView.GridView, 0, columnName: SELECTED);
-                    GridHelper.ChangeColumnVisibleIndex(detailView.GridView, 1, columnName: UNBOUND_COLUMN_CONFIGURATION);
+                    GridHelper.ChangeColumnVisibleIndex(detailView.GridView, 0, fieldName: SELECTED);
+                    GridHelper.ChangeColumnVisibleIndex(detailView.GridView, 1, fieldName: UNBOUND_COLUMN_CONFIGURATION);
                 }
             }
             finally
@@ -843,6 +845,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
             return !onlySelected ? (selectedObject as IModuleElectrical)?.SelectionTypicalElectricals : (selectedObject is IModuleElectrical electrical ? electrical.SelectionTypicalElectricals.Where(x => x.Selected) : null);
         }
 
+        /// <summary>The template types of one kind in the current session, for the typical views' template-type columns.</summary>
+        private IEnumerable<T> FormatCollection<T>(TypicalManager.ITemplateTypeService<T> service) where T : ITemplateTypeBase
+            => service.GetAllTemplateTypes(BusinessServices.Data.CurrentSession);
+
         private List<GridField> GetDisplayFields(View view, bool viewAllMode, bool readOnly, TmFunctions function, ProjectProductType type)
         {
             List<GridField> displayFields;
@@ -854,7 +860,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     break;
                 case View.ProductInterfaceAttributes:
                     // This view is always read-only and ignores the readOnly argument.
-                    displayFields = fProductInterfaceDisplayFieldsBuilder.GetDisplayFieldsAttributeProductInterfaceProperties(readOnly: true, enableGridBoundProperties: false);
+                    displayFields = fProductInterfaceDisplayFieldsBuilder.GetDisplayFieldsAttributeProductInterfaceProperties(isReadOnlyView: true, isDescriptionDefaultShown: false);
                     break;
                 case View.IO:
                     displayFields = fModuleIoDisplayFieldsBuilder.GetDisplayFieldsIoModuleProperties(readOnly, function);
@@ -872,16 +878,16 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     displayFields = fModulePropertiesDisplayFieldsBuilder.GetDisplayFieldsElectrical(readOnly);
                     break;
                 case View.DocumentTypicals:
-                    displayFields = fTypicalDocumentPropertiesDisplayFieldsBuilder.GetDisplayFields(readOnly, FormatCollection());
+                    displayFields = fTypicalDocumentPropertiesDisplayFieldsBuilder.GetDisplayFields(readOnly, FormatCollection(Resolve<TypicalManager.ITemplateTypeDocumentService>()));
                     break;
                 case View.LogicalTypicals:
-                    displayFields = fTypicalLogicalPropertiesDisplayFieldsBuilder.GetDisplayFields(readOnly, FormatCollection());
+                    displayFields = fTypicalLogicalPropertiesDisplayFieldsBuilder.GetDisplayFields(readOnly, FormatCollection(Resolve<TypicalManager.ITemplateTypeLogicalService>()));
                     break;
                 case View.ScadaTypicals:
-                    displayFields = fTypicalScadaPropertiesDisplayFieldsBuilder.GetDisplayFields(readOnly, FormatCollection());
+                    displayFields = fTypicalScadaPropertiesDisplayFieldsBuilder.GetDisplayFields(readOnly, FormatCollection(Resolve<TypicalManager.ITemplateTypeScadaService>()));
                     break;
                 case View.ElectricalTypicals:
-                    displayFields = fTypicalElectricalPropertiesDisplayFieldsBuilder.GetDisplayFields(readOnly, FormatCollection());
+                    displayFields = fTypicalElectricalPropertiesDisplayFieldsBuilder.GetDisplayFields(readOnly, FormatCollection(Resolve<TypicalManager.ITemplateTypeElectricalService>()));
                     break;
                 case View.Attributes:
                     displayFields = fAttributeDisplayFieldsBuilder.GetDisplayFieldsAttributeWithValues(false, true, false);
@@ -896,7 +902,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             {
                 // Selected is a bound boolean column. Its visibility is switched by the view-all
                 // mode.
-                displayFields.Add(new GridField(typeof(bool), SELECTED, Translations.Gridheader_Selected, true)
+                displayFields.Add(new GridField(typeof(bool), SELECTED, Resources.Gridheader_Selected, true)
                 {
                     AllowRemove = false
                 });
@@ -905,7 +911,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 // GridView_CustomRowCellEdit supplies its tokens.
                 displayFields.Add(new GridField(typeof(UnboundColumnType),
                                                 UNBOUND_COLUMN_CONFIGURATION,
-                                                Translations.GridHeaderConfigurations,
+                                                Resources.GridHeaderConfigurations,
                                                 true,
                                                 sortOrder: ColumnSortOrder.None,
                                                 displayFieldType: GridFieldDisplayFieldType.TokenEdit));
@@ -977,19 +983,19 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // For Project View:
             switch (visitor.Type)
             {
-                case EntityType.ProductInterfaceFolder: e.ImageKey = "Selection Product Interface"; break;
-                case EntityType.ProductInterfaceAttributeFolder: e.ImageKey = "Selection Product Interface Attribute"; break;
-                case EntityType.AttributeFolder: e.ImageKey = "Attribute"; break;
-                case EntityType.DocumentFolder: e.ImageKey = "Document module"; break;
-                case EntityType.ElectricalFolder: e.ImageKey = "Electrical module"; break;
-                case EntityType.LogicalFolder: e.ImageKey = "Logical module"; break;
-                case EntityType.ScadaFolder: e.ImageKey = "Scada module"; break;
-                case EntityType.IoFolder: e.ImageKey = "Module I/O"; break;
-                case EntityType.ValueSetFolder: e.ImageKey = "Value set"; break;
-                case EntityType.ModuleTypicalElectrical: e.ImageKey = "Selection Typical Electrical"; ; break;
-                case EntityType.ModuleTypicalLogical: e.ImageKey = "Selection Typical Logical"; ; break;
-                case EntityType.ModuleTypicalScada: e.ImageKey = "Selection Typical Scada"; ; break;
-                case EntityType.ModuleTypicalDocument: e.ImageKey = "Selection Typical Document"; ; break;
+                case EntityType.InterfaceSelection: e.ImageKey = "Selection Product Interface"; break;
+                case EntityType.ProductInterfaceFieldSelection: e.ImageKey = "Selection Product Interface Attribute"; break;
+                case EntityType.ProductAttribute: e.ImageKey = "Attribute"; break;
+                case EntityType.DocumentModule: e.ImageKey = "Document module"; break;
+                case EntityType.ElectricalModule: e.ImageKey = "Electrical module"; break;
+                case EntityType.LogicalModule: e.ImageKey = "Logical module"; break;
+                case EntityType.ScadaModule: e.ImageKey = "Scada module"; break;
+                case EntityType.Iomodule: e.ImageKey = "Module I/O"; break;
+                case EntityType.ProductAttributeValueList: e.ImageKey = "Value set"; break;
+                case EntityType.ElectricalTypical: e.ImageKey = "Selection Typical Electrical"; ; break;
+                case EntityType.LogicalTypical: e.ImageKey = "Selection Typical Logical"; ; break;
+                case EntityType.TypicalScada: e.ImageKey = "Selection Typical Scada"; ; break;
+                case EntityType.DocumentTypical: e.ImageKey = "Selection Typical Document"; ; break;
                 default:
                     {
                         e.ImageKey = "VisitorFolder";
@@ -1034,7 +1040,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 return;
             // Only the source button column is handled. Plus opens the source picker, and Delete
             // removes the link by passing null.
-            if (gridView.FocusedColumn.FieldName != nameof(ISelectionProductInterface.Unbound_SOURCE))
+            if (gridView.FocusedColumn.FieldName != "Unbound_SOURCE")
                 return;
 
             ISelectionProductInterface selectionProductInterface = (ISelectionProductInterface)gridView.GetRow(gridView.FocusedRowHandle);
@@ -1046,7 +1052,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     break;
 
                 case ButtonPredefines.Delete:
-                    fProductInterfaceService.CreateLinkToProductInterface(selectionProductInterface, null);
+                    fProductInterfaceService.SetSourceSelectionProductInterface(selectionProductInterface, null);
                     break;
             }
 
@@ -1072,7 +1078,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     form.Shown += delegate { CloseProgressForm(); };
                     if (form.ShowDialog() == DialogResult.OK)
                     {
-                        fProductInterfaceService.CreateLinkToProductInterface(selectionProductInterface, form.SelectedProductInterface);
+                        fProductInterfaceService.SetSourceSelectionProductInterface(selectionProductInterface, form.SelectedProductInterface);
                     }
                 }
             }
@@ -1090,7 +1096,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             switch (e.Column.FieldName)
             {
-                // This literal must match nameof(ISelectionProductInterface.Unbound_SOURCE), which
+                // This literal must match "Unbound_SOURCE", which
                 // the button handler checks.
                 case "Unbound_SOURCE":
                     {

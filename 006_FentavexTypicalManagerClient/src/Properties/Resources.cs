@@ -1167,5 +1167,11 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string Gridheader_IoStationPosition => T();
 
 		internal static string Gridheader_IoUnitPosition => T();
+
+		internal static string Caption_ProductDetails => T();
+
+		internal static string GridHeaderConfigurations => T();
+
+		internal static string LIBRARY_STRUCTURE_GRID_FIELD_PRODUCT_ID => T();
 	}
 }

@@ -114,6 +114,7 @@ namespace Fentavex.TypicalManager.Client.Utils
         LogicalLocationForm,
         ScadaLocationForm,
         Engineering,
-        IoPositionForm
+        IoPositionForm,
+        InstanceProductDetailsControl
     }
 }

@@ -13,6 +13,7 @@ namespace Fentavex.TypicalManager.Common.UI.Enums
 		NodeProperties = ByData,
 		Hard = Reload,
 		SelectedNodes = ByNode,
-		ExpandedNodesOnly = ByData
+		ExpandedNodesOnly = ByData,
+		PerProject = ByData
 	}
 }

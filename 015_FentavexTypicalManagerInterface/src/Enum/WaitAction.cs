@@ -76,6 +76,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         InitializingData = Initialize,
         ExportDocument = Exporting,
         RefreshFields = Updating,
-        ReloadProductClassification = Loading
+        ReloadProductClassification = Loading,
+        ShowHardwareProductConfiguration = Loading
     }
 }
