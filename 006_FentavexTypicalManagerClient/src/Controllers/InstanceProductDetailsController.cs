@@ -846,8 +846,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
         }
 
         /// <summary>The template types of one kind in the current session, for the typical views' template-type columns.</summary>
-        private IEnumerable<T> FormatCollection<T>(TypicalManager.ITemplateTypeService<T> service) where T : ITemplateTypeBase
-            => service.GetAllTemplateTypes(BusinessServices.Data.CurrentSession);
+        private IEnumerable<T> FormatCollection<T>() where T : ITemplateTypeBase
+            => Resolve<TypicalManager.Services.ITemplateTypeManager<T>>().GetTemplateTypes(BusinessServices.Data.CurrentSession);
 
         private List<GridField> GetDisplayFields(View view, bool viewAllMode, bool readOnly, TmFunctions function, ProjectProductType type)
         {
@@ -878,16 +878,16 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     displayFields = fModulePropertiesDisplayFieldsBuilder.GetDisplayFieldsElectrical(readOnly);
                     break;
                 case View.DocumentTypicals:
-                    displayFields = fTypicalDocumentPropertiesDisplayFieldsBuilder.GetDisplayFields(readOnly, FormatCollection(Resolve<TypicalManager.ITemplateTypeDocumentService>()));
+                    displayFields = fTypicalDocumentPropertiesDisplayFieldsBuilder.GetDisplayFields(readOnly, FormatCollection<IDocumentType>());
                     break;
                 case View.LogicalTypicals:
-                    displayFields = fTypicalLogicalPropertiesDisplayFieldsBuilder.GetDisplayFields(readOnly, FormatCollection(Resolve<TypicalManager.ITemplateTypeLogicalService>()));
+                    displayFields = fTypicalLogicalPropertiesDisplayFieldsBuilder.GetDisplayFields(readOnly, FormatCollection<ITemplateTypeLogical>());
                     break;
                 case View.ScadaTypicals:
-                    displayFields = fTypicalScadaPropertiesDisplayFieldsBuilder.GetDisplayFields(readOnly, FormatCollection(Resolve<TypicalManager.ITemplateTypeScadaService>()));
+                    displayFields = fTypicalScadaPropertiesDisplayFieldsBuilder.GetDisplayFields(readOnly, FormatCollection<ITemplateTypeScada>());
                     break;
                 case View.ElectricalTypicals:
-                    displayFields = fTypicalElectricalPropertiesDisplayFieldsBuilder.GetDisplayFields(readOnly, FormatCollection(Resolve<TypicalManager.ITemplateTypeElectricalService>()));
+                    displayFields = fTypicalElectricalPropertiesDisplayFieldsBuilder.GetDisplayFields(readOnly, FormatCollection<ITemplateTypeElectrical>());
                     break;
                 case View.Attributes:
                     displayFields = fAttributeDisplayFieldsBuilder.GetDisplayFieldsAttributeWithValues(false, true, false);
