@@ -338,8 +338,6 @@ namespace Fentavex.TypicalManager.Client.Controllers
             {
                 case View.Attributes:
                     {
-                        // The attribute grid allows copying settings to the clipboard and pasting
-                        // them from it.
                         fAttributeController.SetAttributeViewDelegates(value.Value);
                         fProductTreeDetails[value.Key].GridController.OnEditValueChanged += EditValueChanged;
                         fAttributeController.OnAttributeValueChanged += (sender, e) =>
