@@ -26,6 +26,9 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<FormatService>().To<ElectricalTemplateLinker>();
             Bind<LocationService>().To<ElectricalTemplateTypeLinker>();
             Bind<IIoPanelService>().To<IoPanelService>();
+            Bind<IIoPanelConfigStatusService>().To<IoPanelConfigStatusService>();
+            Bind<IProjectSpareIoService>().To<ProgressTracker>();
+            Bind<IProductLinkService, IProductItemLinker>().To<BaseObjectService>();
             Bind<Interface.BusinessLayer.Service.IModuleService>().To<ModuleLookupService>();
             Bind<Interface.BusinessLayer.Service.IInstanceProductService>().To<InstanceProductService>();
             Bind<IIoChannelEditor>().To<IoTypeProjector>();
@@ -51,6 +54,8 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<HardwareProductLookup>();
             Bind<ILinkedEntityStrategy>().To<TemplateDocumentTypeLookup>();
             Bind<ILinkedEntityStrategy>().To<ValueSetModuleRule>();
+            Bind<ILinkedEntityStrategy>().To<ValueSetConfigAttributeRule>();
+            Bind<ILinkedEntityStrategy>().To<ManufacturerGroupConfigAttributeRule>();
             Bind<IModuleIoProvider>().To<ProgressReportingService>();
             Bind<ITemplateProvider>().To<TypicalProgressService>();
             Bind<IModuleProvider<IModuleDocument>>().To<ModuleDocumentRepository>();

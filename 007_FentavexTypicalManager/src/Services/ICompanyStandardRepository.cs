@@ -18,6 +18,12 @@ public interface ICompanyStandardRepository
     /// The active company standard as the entity.
     /// </summary>
     CompanyStandard Get { get; }
+    CompanyStandard CurrentCompanyStandard { get; }
+    CompanyStandard Instance { get; }
+    /// <summary>
+    /// The same as Get.
+    /// </summary>
+    CompanyStandard Company { get; }
     CompanyStandard DefaultCompany { get; }
     bool HasActiveCompany { get; }
     IArticleSetting ActiveArticleSetting { get; }

@@ -83,10 +83,20 @@ namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
         void ImportNumericValues(DataTable table, Func<IImportMergeGuiPresentation, bool> afterValidation, AttributeLookUpItemListNumeric list);
 
         /// <summary>
+        /// Sets the terminal, preference and additional values of the I/O channel configurations the rows name.
+        /// </summary>
+        void ImportAdditionalValues(DataTable table, Func<IImportMergeGuiPresentation, bool> afterValidation, bool importEmptyValues);
+
+        /// <summary>
         /// Rows of one text a language (the column named by the language), then Description, GlobalId and
         /// SequenceNumber; matched and written as the numeric values are.
         /// </summary>
         void CreateAttributeLookUpItemValueTextsFromDataTable(DataTable table, Func<IImportMergeGuiPresentation, bool> afterValidation, AttributeLookUpItemListText list);
+
+        /// <summary>
+        /// Reads a tag code format's items from the rows of a table: the codes of the ten levels, then a text per language.
+        /// </summary>
+        void ImportTagCodeFormat(DataTable table, TagCodeFormat format, Func<IImportMergeGuiPresentation, bool> afterValidation, bool importEmptyValues);
 
         /// <summary>
         /// Rows of the engineering grid, keyed by their first column (the project product's RefId): a cell under an
@@ -111,6 +121,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
         /// written as the values above.
         /// </summary>
         void Import(DataTable table, Panel panel, bool importEmptyValues, Func<IImportMergeGuiPresentation, bool> afterValidation);
+
+        /// <summary>
+        /// Rows as the I/O symbolic export writes them (Name, Priority, Enabled, IsDefault, then one text a language):
+        /// each row sets the symbolic it names, added when new, and one of its text items; checked and written as above.
+        /// </summary>
+        void Import(DataTable table, Func<IImportMergeGuiPresentation, bool> afterValidation);
 
         /// <summary>
         /// Rows of the hardware structure's export: each row's StructureId names a hardware product of the project, whose

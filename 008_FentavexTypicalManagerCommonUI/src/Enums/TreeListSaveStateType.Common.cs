@@ -14,6 +14,7 @@ namespace Fentavex.TypicalManager.Common.UI.Enums
 		Hard = Reload,
 		SelectedNodes = ByNode,
 		ExpandedNodesOnly = ByData,
+		FromUser = ByData,
 		PerProject = ByData
 	}
 }
