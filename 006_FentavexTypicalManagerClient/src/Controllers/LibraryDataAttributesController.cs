@@ -17,6 +17,7 @@ using DevExpress.Xpo;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Client.Builders;
+using Fentavex.TypicalManager.Client.Business;
 using Fentavex.TypicalManager.Client.Controllers.DataSource;
 using Fentavex.TypicalManager.Client.Controllers.ImportExportOld;
 using Fentavex.TypicalManager.Client.Controllers.MenuControl;
@@ -1244,7 +1245,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // export.
             if (ActiveView.GridView.GetRow(0) is not FentavexBase baseObject)
             {
-                throw new FunctionalException(LanguageManager.GetString("Error_ImportNoData"), null);
+                throw new FunctionalException(LanguageManager.GetString("Error_ImportNoData"), (string)null);
             }
 
             // The collection type follows the first row, so all processed rows are expected to be

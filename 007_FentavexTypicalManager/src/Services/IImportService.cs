@@ -104,6 +104,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.ImportExport
             Func<IImportMergeGuiPresentation, bool> afterValidation, bool allRows);
 
         /// <summary>
+        /// Rows of the library data grid: each row's module is the shown module (moduleIds) whose name stands in a
+        /// non-attribute column; a cell under an attribute's name (of the filter, unless ignoreFilter) changes that
+        /// attribute; written as the values above are.
+        /// </summary>
+        void ImportAttributeValues(DataTable table, bool importEmptyValues, Interface.BusinessLayer.Enum.ModuleType moduleType, AttributeFilter attributeFilter,
+            IEnumerable<Guid> moduleIds, Func<IImportMergeGuiPresentation, bool> afterValidation, bool ignoreFilter);
+
+        /// <summary>
         /// Rows of the hardware configuration's export: each station or unit row re-links the station or unit to the
         /// project's hardware product its TagId names; written as the values above are.
         /// </summary>

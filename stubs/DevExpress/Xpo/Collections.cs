@@ -271,6 +271,7 @@ namespace DevExpress.Xpo
 		public XPCollection(Type objectType) : base(XpoDefault.Session, objectType, null, PersistentCriteriaEvaluationBehavior.BeforeTransaction) { }
 		public XPCollection(PersistentCriteriaEvaluationBehavior behavior, Session session, Type objectType, CriteriaOperator criteria)
 			: base(session, objectType, criteria, behavior) { }
+		public XPCollection(Session session, Type objectType, IEnumerable originalCollection) : base(session, objectType, originalCollection, null) { }
 		internal XPCollection(Session session, PersistentBase owner, XPMemberInfo member) : base(session, member.CollectionElementType ?? typeof(object), owner, member) { }
 	}
 

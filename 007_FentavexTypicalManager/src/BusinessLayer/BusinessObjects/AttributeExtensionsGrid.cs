@@ -44,5 +44,22 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             => row.Attributes.OfType<AttributeBase>().FirstOrDefault(a => a.Name == name && (manufacturerName == null || a.ManufacturerGroup?.Name == manufacturerName));
 
         public static bool IsImplicit(this IAttributeBase attribute, ModuleBase module) => module != null && module.DerivedFromTypical && attribute.Module == module;
+
+        /// <summary>
+        /// The attribute is enabled; a disabled one is shown greyed and locked.
+        /// </summary>
+        public static bool IsDisplayable(this IAttributeBase attribute) => attribute.Enabled;
+
+        /// <summary>
+        /// The attribute has a role in a value set and its module has that value set.
+        /// </summary>
+        public static bool IsValueSetAttributeWithValueSet(this IAttributeBase attribute) => attribute.IsAttributeTypeValueSet() && attribute.HasValueSet();
+
+        public static bool AttributeIsDerived(this IAttributeBase attribute) => attribute is AttributeBase a && a.IsDerived;
+
+        /// <summary>
+        /// A derived attribute whose relation carries its value on to other attributes.
+        /// </summary>
+        public static bool IsDerivedAttributeWithPropagation(this IAttributeBase attribute) => attribute.AttributeIsDerived() && attribute.IsRelationOrigin();
     }
 }

@@ -69,6 +69,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         [PersistentAlias("fProductDefinition")]
         public Product ProductDefinition { get => fProductDefinition; internal set => SetPropertyValue(nameof(ProductDefinition), ref fProductDefinition, value); }
 
+        /// <summary>
+        /// The product's place in the library tree: the zero-padded sequence numbers from the root down.
+        /// </summary>
+        public string PositionId => this.GetPath(p => ((FentavexOid)p).SequenceNumber.ToString("D6"));
+
         public LibraryProduct RootProduct => fParent == null ? this : fParent.RootProduct;
 
         /// <summary>Whether the product definition is enabled.</summary>

@@ -20,5 +20,6 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         UseValueList,
         UseValueSet,
         ValueSetValue = Value,
+        NoValueSet = None,
     };
 }

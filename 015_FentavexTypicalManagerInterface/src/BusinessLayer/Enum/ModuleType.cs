@@ -20,6 +20,8 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         ModuleIo = 10,
         DocumentTypeModule = 11,
         TNC = 12,
+        UserModule = 13,
+        Page = 14,
 
         ProductModule = Product,
         IoModule = ModuleIo,
@@ -43,6 +45,9 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         // The engineering tab page's names: its I/O kind, its four template kinds, and a kind without module rows.
         IO = ModuleIo,
         CircuitsTemplate = TemplateElectrical, ModulesTemplate = TemplateLogical, PanelTemplate = TemplateScada, StationTemplate = TemplateDocument,
-        Cubicle = TNC
+        Cubicle = TNC,
+        // The library data screen's names for the template kinds and for no kind.
+        LogicalTemplate = TemplateLogical, ScadaTemplate = TemplateScada, ElectricalTemplate = TemplateElectrical, DocumentTemplate = TemplateDocument,
+        None = Unknown
     }
 }

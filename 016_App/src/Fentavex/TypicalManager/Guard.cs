@@ -110,6 +110,7 @@ namespace Fentavex.TypicalManager
 		public static string FormattedDisplayName(this Type type) => type.Name;
 		public static string GuardedToString(this object value) => ToStr(value);
 		public static bool IsSet(this string value) => HasValue(value);
+		public static bool IsNotSet(this string value) => !HasValue(value);
 		public static bool NotNullOrEmpty(this string value) => HasValue(value);
 		public static bool IsPresent(this string value) => HasValue(value);
 		public static bool IsFilled(this string value) => HasValue(value);
