@@ -16,6 +16,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IAttributeLookUpService>().To<AttributeLookUpService>();
             Bind<IAttributeTypeService>().To<AttributeTypeService>();
             Bind<IAttributeService>().To<AttributeService>();
+            Bind<IValueSetService>().To<ValueSetService>();
             Bind<IDashboardService>().To<ProjectPanelModel>();
             Bind<ILicenseService>().To<LicenseService>();
             Bind<IDataLastService>().To<TypicalDocumentQueries>();
