@@ -47,6 +47,13 @@ namespace Fentavex.TypicalManager.Common.UI
             Engineering = EngineeringData
         };
 
+        /// <summary>
+        /// Resolved from the kernel by the document module screen when the screen is made.
+        /// </summary>
+        public sealed class PolicyEnforcer
+        {
+        }
+
         public enum Position
         {
             Content, Detail, Image, Information,
@@ -72,7 +79,7 @@ namespace Fentavex.TypicalManager.Common.UI
             MoveFromTreeList, OnlyFromLibrariyOrView, PerDataSource, ReSorting, ReceivedTarget, Source,
             SourceAndDestination, SourceAndTarget, SourceExceptTarget, SourceTarget, Target, BothDragDrop = DragDrop,
             DragAndDrop = DragDrop, DragOnly = Drag, NONE = None, NoDragDrop = None, Both = DragDrop, OnlySource = Drag,
-            OnlyTarget = Drop
+            OnlyTarget = Drop, DragDropBetweenGrids = DragDrop
         }
 
         /// <summary>

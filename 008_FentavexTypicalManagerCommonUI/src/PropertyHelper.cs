@@ -10,4 +10,22 @@ namespace Fentavex.TypicalManager.Common.UI
     {
         public static string GetPropertyName(Expression<Func<T, object>> member) => ExpressionTools.GetProperty(member);
     }
+
+    /// <summary>
+    /// The same member path under the names the template screens use.
+    /// </summary>
+    public static class Members<T>
+    {
+        public static string Name(Expression<Func<T, object>> member) => ExpressionTools.GetProperty(member);
+    }
+
+    public static class ExpressionHelper<T>
+    {
+        public static string GetMemberName(Expression<Func<T, object>> member) => ExpressionTools.GetProperty(member);
+    }
+
+    public static class SafeProperties<T>
+    {
+        public static string GetName(Expression<Func<T, object>> member) => ExpressionTools.GetProperty(member);
+    }
 }

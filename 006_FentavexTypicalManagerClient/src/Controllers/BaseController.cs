@@ -355,6 +355,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			// The module and template screens' names for the same kinds.
 			TypicalElectrical = ElectricalTypical,
 			TypicalDocument = DocumentTypical,
+			// The SCADA module screen's names for the attributes and value sets dropped on it.
+			ParameterScada = Attribute,
+			ValueScada = ValueSet,
 		}
 
 		protected TMObjectType GetTMType(IEnumerable<IFentavexBase> sources)

@@ -1084,6 +1084,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Button_No => T();
 
+		internal static string Gridheader_Scada => T();
+
 		internal static string License_Insert_Valid_Key => T();
 
 		internal static string License_Wrong_Key_Detected => T();

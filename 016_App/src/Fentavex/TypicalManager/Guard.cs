@@ -40,6 +40,8 @@ namespace Fentavex.TypicalManager
 		public static void VerifyInput<T>(this object value, out T result) => result = (T)ArgumentNotNull(value, typeof(T).Name);
 		public static void AssertIsAssignableForm<T>(this object value, out T result) => VerifyInput(value, out result);
 		public static bool AnyNotNull<T>(this IEnumerable<T> items) => items.Any(item => item != null);
+		public static bool AsAnyEnumerable<T>(this IEnumerable<T> items) => items != null && items.Any();
+		public static string LocalizeWithFormat(this string format, params object[] args) => With(format, args);
 
 		/// <summary>
 		/// The item as a one-element sequence when it is a T; else an empty one.

@@ -15,6 +15,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Client.UserControls;
@@ -289,7 +290,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Document
 
             detailUCs.Add(new DetailType(detailCaption, "Attributes", AttributesController.GetDisplayFieldsAttributeWithValues(false, true)));
             // This level name must equal the one tested in IsTypicalDetailViewVisible.
-            detailUCs.Add(new DetailType(documentCaption, "SelectionTypicalDocuments", TypicalDisplayFieldsBuilder.GetDisplayFieldsModules(BusinessServices.Data.GetUnitDictionary())));
+            detailUCs.Add(new DetailType(documentCaption, "SelectionTypicalDocuments", TypicalDisplayFieldsBuilder.GetDisplayFieldsModules(ActiveCompanyStandard.DocumentTypes)));
             return detailUCs;
         }
 
@@ -401,7 +402,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Document
 
         public override void DoAddBase(IFentavexBase fentavexObject)
         {
-            BusinessServices.CompanyStandard.Modules.Add(fentavexObject as ModuleBase);
+            ActiveCompanyStandard.Modules.Add(fentavexObject as ModuleBase);
         }
 
         public override void DoCopy(Fentavex.TypicalManager.Interface.BusinessLayer.Basic.IFentavexBase source, Fentavex.TypicalManager.Interface.BusinessLayer.Basic.IFentavexBase destination)

@@ -28,6 +28,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
     using Fentavex.TypicalManager.Client.UserControls.ContextMenu;
     using Fentavex.TypicalManager.Services;
     using static Fentavex.TypicalManager.Client.UserControls.TabViewUC;
+    using ResourceManager = Fentavex.TypicalManager.Client.Properties.Resources;
 
     internal class ModuleScadaController : ModuleSoftwareController, IFormPresenter
     {
@@ -127,8 +128,8 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
             // two returns SelectionTypicalSoftwares.
             var detailTypes = new List<DetailType>
             {
-                new DetailType(ResourceManager.Caption_Attributes, nameof(ModuleScada.Attributes), AttributesController.GetDisplayFieldsAttributeWithValues(shouldEachTabHaveNewItem: false)),
-                new DetailType(ResourceManager.Caption_ScadaTypicals, nameof(ModuleScada.SelectionTypicalSoftwares), TypicalPropertiesDisplayFieldsBuilder.GetDisplayFieldsForXPCollection(false, ScadaTypicalFieldSelector.Create()))
+                new DetailType(ResourceManager.Caption_Attributes, nameof(ModuleScada.Attributes), AttributesController.GetDisplayFieldsAttributeWithValues(false)),
+                new DetailType(ResourceManager.Caption_ScadaTypicals, nameof(ModuleScada.SelectionTypicalSoftwares), TypicalPropertiesDisplayFieldsBuilder.GetDisplayFieldsForXPCollection(false, TemplateTypeScadaService.Value.GetTemplateTypes(BusinessServices.Data.CurrentSession)))
             };
             return detailTypes;
         }
@@ -136,7 +137,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
         public override void DoAddBase(IFentavexBase fentavexObject)
         {
             // A non-module object casts to null before being handed to the standard.
-            ActiveCompanyStandard.AddModule(fentavexObject as ModuleBase);
+            ActiveCompanyStandard.Modules.Add(fentavexObject as ModuleBase);
         }
 
         /// <summary>

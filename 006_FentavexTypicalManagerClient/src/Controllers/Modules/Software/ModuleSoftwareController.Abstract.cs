@@ -12,7 +12,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
     {
         private IModuleProvider<IModuleSoftware> ModuleSoftwareService { get; }
 
-        private IModuleContextMenuExtender ModuleContextMenuExtender { get; }
+        protected IModuleContextMenuExtender ModuleContextMenuExtender { get; }
 
         private ICreateModulesFormController CreateModulesFormController { get; }
 

@@ -32,7 +32,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Templates.Software
                    new Lazy<ITypicalVariableAttributeStatusController>(),
                    new Lazy<IGridColumnRefreshInUseExtender>())
         {
-            this.fTypicalLogicalController = new TypicalLogicalController(GuiContext.View);
+            this.fTypicalLogicalController = new TypicalLogicalController(GuiView.NoView);
         }
 
         #endregion
@@ -42,16 +42,16 @@ namespace Fentavex.TypicalManager.Client.Controllers.Templates.Software
         public void BuildForm()
         {
             // 1. get data
-            var logicalTemplates = BusinessServices.ControlCenterService.GetLogicalTemplates();
+            var logicalTemplates = ActiveCompanyStandard.GetSandBoxModule(ModuleType.TemplateLogical);
 
             // 2. get display fields
             var displayFields = this.GetDisplayFieldsTemplateLogical();
 
             // 3. build the form
-            this.ModuleBaseUC = new ModuleBaseUC(GuiView.View_W, GuiContext.DragDropMode);
+            this.ModuleBaseUC = new ModuleBaseUC(GuiView.NoView, DragDropMode.BothDragDrop);
             // Tags and delegates are set on the new control before the grid is configured with
             // data.
-            this.SetTags(this.ModuleBaseUC, GuiContext.TreeViewCenterNodePosition);
+            this.SetTags(this.ModuleBaseUC, Position.Top);
             this.SetDelegates(this.ModuleBaseUC);
 
             // 4. build details
@@ -143,7 +143,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Templates.Software
 
         public override void DoAddBase(IFentavexBase fentavexObject)
         {
-            BusinessServices.ControlCenterService.NewTemplateLogical(fentavexObject as TemplateLogical);
+            AddSoftwareTemplate(fentavexObject as TemplateLogical);
         }
 
         public override void DoCopy(IFentavexBase source, IFentavexBase destination)

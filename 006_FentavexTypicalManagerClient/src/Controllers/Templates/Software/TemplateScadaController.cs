@@ -4,6 +4,7 @@ using System.Linq;
 using Castle.Core.Internal;
 using DevExpress.Data;
 using DevExpress.Xpo;
+using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using JetBrains.Annotations;
 using Ninject;
@@ -12,6 +13,8 @@ using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Components.GridControl;
 using Fentavex.TypicalManager.Client.Controllers.MenuControl;
 using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Client.UserControls.Base;
+using Fentavex.TypicalManager.Client.Utils;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
 using static Fentavex.TypicalManager.Common.UI.GuiSupport;
@@ -47,6 +50,12 @@ namespace Fentavex.TypicalManager.Client.Controllers.Templates.Software
         }
 
         #endregion
+
+        /// <summary>
+        /// The SCADA templates of the active standard.
+        /// </summary>
+        private XPCollection<TemplateScada> GetTemplateScadaAllObjects(bool includeAll)
+            => new XPCollection<TemplateScada>(ActiveCompanyStandard.Session, ActiveCompanyStandard.GetSandBoxModule(ModuleType.TemplateScada));
 
         #region IFormPresenter
 
@@ -98,7 +107,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Templates.Software
             });
             displayFields.Add(new GridField(typeof(bool), nameof(TemplateBase.Enabled), Resources.Gridheader_Enable, false));
             // InUse is an unbound column computed at display time.
-            displayFields.Add(new GridField(typeof(UnboundColumnType), nameof(TemplateBase.UnboundInUse), Resources.Gridheader_InUse, true, ColumnSortOrder.None, GridFieldDisplayFieldType.InUseFlag, true));
+            displayFields.Add(new GridField(typeof(UnboundColumnType), GridConstants.UNBOUND_IN_USE, Resources.Gridheader_InUse, true, ColumnSortOrder.None, GridFieldDisplayFieldType.InUseFlag, true));
 
             return displayFields;
         }
@@ -366,7 +375,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Templates.Software
         protected override string GetToolTipMessage(IFentavexBase rowItem, string columnFieldName)
         {
             // Only the UnboundDerived column has a tooltip. All other columns get an empty string.
-            if(columnFieldName == nameof(TemplateBase.UnboundDerived))
+            if(columnFieldName == GridConstants.UNBOUND_DERIVED)
             {
                 return Resources.ToolTip_TemplateAttributeIsDerivedFromTypical;
             }

@@ -46,6 +46,11 @@ namespace Fentavex.TypicalManager.Client.Controllers.Templates.Software
         #region Methods - Event handler - Subscriptions
 
         /// <summary>Forms the plc build form base.</summary>
+        /// <summary>
+        /// A new software template belongs to the active standard.
+        /// </summary>
+        protected void AddSoftwareTemplate(TemplateSoftware template) => ActiveCompanyStandard.Modules.Add(template);
+
         protected void SoftwareBaseInitialization()
         {
             // Subscribes to the main grid first. The bottom panels created after it are each
