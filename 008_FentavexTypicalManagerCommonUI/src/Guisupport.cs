@@ -79,7 +79,7 @@ namespace Fentavex.TypicalManager.Common.UI
             MoveFromTreeList, OnlyFromLibrariyOrView, PerDataSource, ReSorting, ReceivedTarget, Source,
             SourceAndDestination, SourceAndTarget, SourceExceptTarget, SourceTarget, Target, BothDragDrop = DragDrop,
             DragAndDrop = DragDrop, DragOnly = Drag, NONE = None, NoDragDrop = None, Both = DragDrop, OnlySource = Drag,
-            OnlyTarget = Drop, DragDropBetweenGrids = DragDrop
+            OnlyTarget = Drop, DragDropBetweenGrids = DragDrop, Typical = DragDrop
         }
 
         /// <summary>

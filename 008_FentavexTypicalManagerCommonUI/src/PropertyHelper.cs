@@ -24,6 +24,16 @@ namespace Fentavex.TypicalManager.Common.UI
         public static string GetMemberName(Expression<Func<T, object>> member) => ExpressionTools.GetProperty(member);
     }
 
+    public static class ReflectionHelper
+    {
+        public static string GetMemberName<T>(Expression<Func<T, object>> member) => ExpressionTools.GetProperty(member);
+    }
+
+    public static class TypeSupport<T>
+    {
+        public static string PropertyName(Expression<Func<T, object>> member) => ExpressionTools.GetProperty(member);
+    }
+
     public static class SafeProperties<T>
     {
         public static string GetName(Expression<Func<T, object>> member) => ExpressionTools.GetProperty(member);

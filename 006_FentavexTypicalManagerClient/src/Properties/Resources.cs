@@ -1086,6 +1086,16 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Gridheader_Scada => T();
 
+		internal static string Gridheader_PageModule => T();
+
+		internal static string Gridheader_OffsetX => T();
+
+		internal static string Gridheader_OffsetY => T();
+
+		internal static string Gridheader_Width => T();
+
+		internal static string Gridheader_Height => T();
+
 		internal static string License_Insert_Valid_Key => T();
 
 		internal static string License_Wrong_Key_Detected => T();

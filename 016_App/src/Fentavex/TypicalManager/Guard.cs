@@ -41,6 +41,12 @@ namespace Fentavex.TypicalManager
 		public static void AssertIsAssignableForm<T>(this object value, out T result) => VerifyInput(value, out result);
 		public static bool AnyNotNull<T>(this IEnumerable<T> items) => items.Any(item => item != null);
 		public static bool AsAnyEnumerable<T>(this IEnumerable<T> items) => items != null && items.Any();
+		public static T ValueNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+
+		/// <summary>
+		/// The item as a one-element sequence; an empty one for null.
+		/// </summary>
+		public static IEnumerable<T> YieldCollection<T>(this T item) => item == null ? Enumerable.Empty<T>() : new[] { item };
 		public static string LocalizeWithFormat(this string format, params object[] args) => With(format, args);
 
 		/// <summary>

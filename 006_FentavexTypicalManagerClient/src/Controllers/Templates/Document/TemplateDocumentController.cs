@@ -30,6 +30,8 @@ namespace Fentavex.TypicalManager.Client.Controllers.Templates.Document
     /// </summary>
     public class TemplateDocumentController : TemplateBaseController, IFormPresenter
     {
+        private readonly Lazy<IImportDocumentService> fImportDocumentService;
+
         #region [ Constructors ]
 
         public TemplateDocumentController(GuiView view)
@@ -97,9 +99,9 @@ namespace Fentavex.TypicalManager.Client.Controllers.Templates.Document
             SubscribeToEvents(ModuleBaseUC);
 
             ModuleBaseUC.GridController.Configure(ModuleBaseUC,
-                                                  menuFileOpen: false,
-                                                  gridSourceFields: GetDisplayFieldsTemplateDocument(),
-                                                  detailTypes: detailTypeFields);
+                                                  ActiveCompanyStandard.GetSandBoxModule(ModuleType.TemplateDocument),
+                                                  GetDisplayFieldsTemplateDocument(),
+                                                  detailTypeFields);
 
             ValueSetAttributeValuesUC = GetValueSetAttributeValuesView();
             SetTags(ValueSetAttributeValuesUC, Position.Right);
@@ -135,7 +137,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Templates.Document
                     },
                     new GridField(typeof(string), ReflectionHelper.GetMemberName((TemplateDocument x) => x.ValueSet.Name), Resources.Gridheader_ValueSet, false, ColumnSortOrder.None, GridFieldDisplayFieldType.Button),
                     new GridField(typeof(bool), ReflectionHelper.GetMemberName((TemplateDocument x) => x.Enabled), Resources.Gridheader_Enable, false),
-                    new GridField(typeof(UnboundColumnType), "UnboundInUse", Resources.Gridheader_InUse, true, ColumnSortOrder.None, GridFieldDisplayFieldType.Default, readOnly: true),
+                    new GridField(typeof(UnboundColumnType), "UnboundInUse", Resources.Gridheader_InUse, true, ColumnSortOrder.None, GridFieldDisplayFieldType.Default),
                 };
 
             return list;
@@ -207,7 +209,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Templates.Document
 
             SetDelegates(baseGridUC);
 
-            baseGridUC.GridController.Configure(menuFileOpen: true, gridSourceFields: GetFieldsDocumentTemplatesViewLibrary());
+            baseGridUC.GridController.Configure(ActiveCompanyStandard.GetSandBoxModule(ModuleType.TemplateDocument), GetFieldsDocumentTemplatesViewLibrary());
 
             baseGridUC.SetActiveRow(null);
 
@@ -236,7 +238,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Templates.Document
         /// </summary>
         public override void DoAddBase(IFentavexBase fentavexObject)
         {
-            BusinessServices.CompanyStandard.TemplateDocuments.Add(fentavexObject as ModuleBase);
+            ActiveCompanyStandard.Modules.Add(fentavexObject as ModuleBase);
         }
 
         public override void DoCopy(IFentavexBase source, IFentavexBase destination)

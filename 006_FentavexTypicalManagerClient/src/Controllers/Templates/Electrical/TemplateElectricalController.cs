@@ -13,6 +13,8 @@ using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Components;
 using Fentavex.TypicalManager.Common.UI.Events;
+using static Fentavex.TypicalManager.Common.UI.GuiSupport;
+using Labels = Fentavex.TypicalManager.Client.Properties.Resources;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
@@ -42,7 +44,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Templates.Electrical
         /// </summary>
         public void BuildForm()
         {
-            var moduleBaseCollection = ElectricalLocationManager.GetAll(false);
+            var moduleBaseCollection = ActiveCompanyStandard.GetSandBoxModule(ModuleType.TemplateElectrical);
             var typiclaGridFields = GetDisplayFieldsTemplateElectrical();
 
             ModuleBaseUC = new ModuleBaseUC(GuiView, DragDropMode.Typical);
@@ -72,7 +74,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Templates.Electrical
             CreateInformationUC();
             SetTags(InformationUC, Position.LinksungerundOut);
 
-            TypicalVariableAttributeStatusUC = TypicalVariableAttributeStatusController.Value.GetTypicalVariableAttributeStatusView(isUsagePage: true);
+            TypicalVariableAttributeStatusUC = TypicalVariableAttributeStatusController.Value.GetTypicalVariableAttributeStatusView(true);
             SetTags(TypicalVariableAttributeStatusUC.TypicalVariablesView, Position.LinksungerundOut);
 
             GridColumnHeaderRefreshExtender.Value.AddRefreshButton(ModuleBaseUC);
@@ -132,7 +134,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Templates.Electrical
         public override void DoAddBase(IFentavexBase fentavexObject)
         {
             // Anything that is not a TemplateElectrical reaches Add as null.
-            TemplateElectricalManager.Add(fentavexObject as TemplateElectrical);
+            ActiveCompanyStandard.Modules.Add(fentavexObject as TemplateElectrical);
         }
 
         /// <inheritdoc />
@@ -166,7 +168,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Templates.Electrical
                         {
                             // The message names the setting of the first conflicting location
                             // only.
-                            e.ErrorMessages = Labels.Warning_CannotLinkTemplateTypicalWrongManufacturer(alreadyLinkedTemplates.First().ElectricalLocation.PluginModuleSetting.Name);
+                            e.ErrorMessages = Labels.Warning_CannotLinkTemplateTypicalWrongManufacturer.LocalizeWithFormat(alreadyLinkedTemplates.First().ElectricalLocation.PluginModuleSetting.Name);
                             return false;
                         }
 
@@ -330,7 +332,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Templates.Electrical
             // Gives an empty sequence, never null, for non-template modules or when the manager
             // yields null.
             var allSelectedTypicals = moduleBase is TemplateElectrical
-                        ? BusinessServices.SelectionTypicalElectricalManager.GetAllSelectionTypicals(electricalModule.TemplateTypical) : null;
+                        ? electricalModule.TemplateTypical.YieldCollection() : null;
 
             return allSelectedTypicals ?? Enumerable.Empty<ISelectionTypicalBase>();
         }
