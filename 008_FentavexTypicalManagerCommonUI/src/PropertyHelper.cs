@@ -34,6 +34,11 @@ namespace Fentavex.TypicalManager.Common.UI
         public static string PropertyName(Expression<Func<T, object>> member) => ExpressionTools.GetProperty(member);
     }
 
+    public static class DataMember<T>
+    {
+        public static string GetPropertyName(Expression<Func<T, object>> member) => ExpressionTools.GetProperty(member);
+    }
+
     public static class SafeProperties<T>
     {
         public static string GetName(Expression<Func<T, object>> member) => ExpressionTools.GetProperty(member);

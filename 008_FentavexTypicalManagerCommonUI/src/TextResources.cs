@@ -6,6 +6,8 @@ namespace Fentavex.TypicalManager.Common.UI
     /// </summary>
     public static class TextResources
     {
+        public static string Get(string key) => GetMessage(key);
+
         public static string GetMessage(string key)
         {
             return "[" + key + "]";

@@ -358,6 +358,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			// The SCADA module screen's names for the attributes and value sets dropped on it.
 			ParameterScada = Attribute,
 			ValueScada = ValueSet,
+			// The logical module screen's names for the logical typicals dropped on it.
+			Typical = LogicalTypical,
+			TypicalSoftware = LogicalTypical,
 		}
 
 		protected TMObjectType GetTMType(IEnumerable<IFentavexBase> sources)

@@ -324,7 +324,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             }
         }
 
-        internal IList<ILinked> LinkTypicalToModule(ICollection<IFentavexBase> source, ModuleBase module, int sequenceNumber)
+        internal IList<ILinked> LinkTypicalToModule(ICollection<IFentavexBase> source, ModuleBase module, int sequenceNumber = 0)
         {
             return BusinessServices.Linker.Link(module, source, sequenceNumber);
         }

@@ -18,6 +18,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Client.UserControls;
+using Fentavex.TypicalManager.Client.UserControls.ContextMenu;
 using Fentavex.TypicalManager.Services;
 using static Fentavex.TypicalManager.Client.UserControls.TabViewUC;
 
@@ -25,13 +26,13 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
 {
     internal class ModuleLogicalController : ModuleSoftwareController, IFormPresenter
     {
-        private TypicalLogicalController TypicalLogicalController { get; }
+        private ITypicalLogicalController TypicalLogicalController { get; }
         private ITypicalLogicalDisplayFieldsBuilder TypicalLogicalDisplayFieldsBuilder { get; }
         private Lazy<ITemplateTypeManager<ITemplateTypeLogical>> TemplateTypeLogicalService { get; }
 
         public ModuleLogicalController()
             : base(GuiView.ActiveView, ServiceLocator.Get<Lazy<ITypicalVariableAttributeStatusController>>(), ServiceLocator.Get<Lazy<IGridColumnRefreshInUseExtender>>(),
-                  ServiceLocator.Get<IModuleContextMenuExtender>(), ServiceLocator.Get<ICreateModulesFormController>(), ServiceLocator.Get<TMValueTypeInitializer>(), ServiceLocator.Get<IButtonPanelBuilder>())
+                  ServiceLocator.Get<IModuleContextMenuExtender>(), ServiceLocator.Get<ICreateModulesFormController>(), ServiceLocator.Get<IModuleProvider<IModuleLogical>>(), ServiceLocator.Get<IButtonPanelBuilder>())
         {
             this.TypicalLogicalController = new TypicalLogicalController(GuiView.ActiveView);
             TypicalLogicalDisplayFieldsBuilder = ServiceLocator.Get<ITypicalLogicalDisplayFieldsBuilder>();
@@ -60,7 +61,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
 
             // Only logical modules of the active standard are loaded, and the standard must be a
             // Library for this cast.
-            ModuleBaseUC.GridController.Configure(ModuleBaseUC, LibraryModuleHelper.GetModules((Library)ActiveCompanyStandard, ModuleType.Logical), GetDisplayFieldsViewMaintenance(), detailTypes);
+            ModuleBaseUC.GridController.Configure(ModuleBaseUC, ActiveCompanyStandard.GetSandBoxModule(ModuleType.Logical), GetDisplayFieldsViewMaintenance(), detailTypes);
 
             CreateInformationUC();
             SetTags(InformationUC, Position.Right);
@@ -110,7 +111,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
             details.Add(new DetailType(TextResources.Get("Caption_Attributes"), "Attributes", AttributesController.GetDisplayFieldsAttributeWithValues(false, true)));
             // The relation name must match the property returned by GetDataSourceDetailViewTwo.
             details.Add(new DetailType(TextResources.Get("Caption_LogicalTypicals"), "SelectionTypicalSoftwares", TypicalLogicalDisplayFieldsBuilder.GetDisplayFieldsForXPCollection(false,
-                SelectionColumns.GetForLogical())));
+                TemplateTypeLogicalService.Value.GetTemplateTypes(BusinessServices.Data.CurrentSession))));
 
             return details;
         }
@@ -118,7 +119,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
         public override void DoAddBase(IFentavexBase fentavexObject)
         {
             // The active standard must be a Library, and the object is added as a ModuleBase.
-            LibraryModuleHelper.AddModuleLogicalToLibrary((Library)ActiveCompanyStandard, fentavexObject as ModuleBase);
+            ActiveCompanyStandard.Modules.Add(fentavexObject as ModuleBase);
         }
 
         /// <summary>
