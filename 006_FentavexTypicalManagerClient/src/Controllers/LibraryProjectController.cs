@@ -33,6 +33,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private BaseGridUC fLibraryProjectUC;
         private readonly Lazy<ILibraryDetailAttributesController> fLibraryDetailAttributesController;
 
+        /// <summary>
+        /// The project definition of the active company standard.
+        /// </summary>
+        private static ProjectDefinition Standard => CompanyStandard.Standard.ProjectDefinition;
+
         public LibraryProjectController(GuiView view)
             : this(view,
                 ServiceLocator.GetInstance<Lazy<ILibraryDetailAttributesController>>())

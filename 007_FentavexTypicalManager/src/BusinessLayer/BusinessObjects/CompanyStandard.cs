@@ -14,6 +14,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// </summary>
     public class CompanyStandard : Library, ICompanyStandard, ICopyable
     {
+        /// <summary>
+        /// The active company standard.
+        /// </summary>
+        public static CompanyStandard Standard => ServiceLocator.Resolve<Fentavex.TypicalManager.Services.ICompanyStandardRepository>().Get;
+
         private const string TYPE_DISPLAY_STRING = "Company standard";
         internal const string TYPE_ID_STRING = "COMPSTAND";
 

@@ -118,6 +118,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// </summary>
         IEnumerable<IAttributeBase> IAttributeContainer.Attributes => Attributes;
 
+        /// <summary>
+        /// A new collection holding the definition's attributes, apart from the association.
+        /// </summary>
+        public XPCollection<AttributeBase> GetCollectionCopyWithAllAttributes() => new XPCollection<AttributeBase>(Session, Attributes.ToList());
+
         #endregion // PersistentAlias
 
         #region delete, copy, commit,...
