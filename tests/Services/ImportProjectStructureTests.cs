@@ -30,7 +30,7 @@ namespace TypicalManager.UnitTesting.Services
     {
         private static IProject fActiveProject;
         private readonly string fFile = Path.Combine(Path.GetTempPath(), "import" + Guid.NewGuid() + ".xlsx");
-        private readonly Dictionary<string, object> fPump = new Dictionary<string, object> { ["StructureCode"] = "=A1", ["ProductNameExtra"] = "old", ["StructureId"] = "1.1", ["ExternalRefId"] = "EXT-7" };
+        private readonly Dictionary<string, object> fPump = new Dictionary<string, object> { ["StructureCode"] = "=A1", ["ProductNameExtra"] = "old", ["StructureId"] = "1.1", ["ExternalRefId"] = "EXT-7", ["RefId"] = 7 };
         private readonly Dictionary<string, object> fValve = new Dictionary<string, object> { ["StructureCode"] = "=A2", ["ProductNameExtra"] = "valve" };
 
         static ImportProjectStructureTests()
@@ -140,6 +140,10 @@ namespace TypicalManager.UnitTesting.Services
             var byExternalRefId = service.ImportProjectStructure(table, false, null);
             Assert.Equal(new[] { ImportValueStatus.WrongValue, ImportValueStatus.ChangedValue }, byExternalRefId.Select(r => r.Status).ToArray());
             Assert.Equal("=E1", fPump["StructureCode"]);
+
+            WriteSheet("ByRef", new[] { "RefId", "StructureCode" }, new[] { "7", "=R1" });
+            service.ProjectStructureImportOneRate(new ExcelImporter(ExcelImportOptions.All(false)).GetImportTable(fFile, new List<string> { "ByRef" }), false, null, null);
+            Assert.Equal("=R1", fPump["StructureCode"]);
         }
 
         [Fact]
