@@ -26,6 +26,8 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<FormatService>().To<ElectricalTemplateLinker>();
             Bind<LocationService>().To<ElectricalTemplateTypeLinker>();
             Bind<IIoPanelService>().To<IoPanelService>();
+            Bind<IIoPanelConfigStatusService>().To<IoPanelConfigStatusService>();
+            Bind<IProjectSpareIoService>().To<ProgressTracker>();
             Bind<Interface.BusinessLayer.Service.IModuleService>().To<ModuleLookupService>();
             Bind<Interface.BusinessLayer.Service.IInstanceProductService>().To<InstanceProductService>();
             Bind<IIoChannelEditor>().To<IoTypeProjector>();
@@ -51,6 +53,8 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<HardwareProductLookup>();
             Bind<ILinkedEntityStrategy>().To<TemplateDocumentTypeLookup>();
             Bind<ILinkedEntityStrategy>().To<ValueSetModuleRule>();
+            Bind<ILinkedEntityStrategy>().To<ValueSetConfigAttributeRule>();
+            Bind<ILinkedEntityStrategy>().To<ManufacturerGroupConfigAttributeRule>();
             Bind<IModuleIoProvider>().To<ProgressReportingService>();
             Bind<ITemplateProvider>().To<TypicalProgressService>();
             Bind<IModuleProvider<IModuleDocument>>().To<ModuleDocumentRepository>();
@@ -87,6 +91,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IProductConfigurationValueFactory>().To<DerivedCacheProvider>();
             Bind<IProductConfigurationEditor>().To<ConfigurationLinker>();
             Bind<IProductConfigurationService>().To<ProductConfigurator>();
+            Bind<IProductConfigurationCompositionProvider>().To<ProductConfigurationCompositionProvider>();
         }
     }
 }

@@ -18,6 +18,8 @@ public interface ICompanyStandardRepository
     /// The active company standard as the entity.
     /// </summary>
     CompanyStandard Get { get; }
+    CompanyStandard CurrentCompanyStandard { get; }
+    CompanyStandard Instance { get; }
     /// <summary>
     /// The same as Get.
     /// </summary>

@@ -15,6 +15,7 @@ namespace Fentavex.TypicalManager
 		public static T ArgumentIsNotNull<T>(T value, string name) => ArgumentNotNull(value, name);
 		public static T CheckArgument<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T AgainstNull<T>(T value, string name) => ArgumentNotNull(value, name);
+		public static T CheckIsNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T IsNotNull<T>(T value, string name) => ArgumentNotNull(value, name);
 		public static T ArgNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T CannotBeNull<T>(this T value, string name) => ArgumentNotNull(value, name);
@@ -27,6 +28,7 @@ namespace Fentavex.TypicalManager
 		public static T BeNotNull<T>(T value, string name) => ArgumentNotNull(value, name);
 		public static T ToXLocalValidationNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static T AssureNotNull<T>(this T value, string name) => ArgumentNotNull(value, name);
+		public static T ValidateForNull<T>(this T value, string name) => ArgumentNotNull(value, name);
 
 		/// <summary>
 		/// The one value, which must not be null, as a list.
@@ -39,6 +41,12 @@ namespace Fentavex.TypicalManager
 		public static T VerifyInput<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static void VerifyInput<T>(this object value, out T result) => result = (T)ArgumentNotNull(value, typeof(T).Name);
 		public static void AssertIsAssignableForm<T>(this object value, out T result) => VerifyInput(value, out result);
+		public static bool AnyNotNull<T>(this IEnumerable<T> items) => items.Any(item => item != null);
+
+		/// <summary>
+		/// The item as a one-element sequence when it is a T; else an empty one.
+		/// </summary>
+		public static IEnumerable<T> CastOrEmpty<T>(this object item) => item is T typed ? new[] { typed } : Enumerable.Empty<T>();
 
 		/// <summary>
 		/// A value that meets the condition is refused with the message.
@@ -125,6 +133,7 @@ namespace Fentavex.TypicalManager
 		public static T ValidateArgument<T>(this T value, string name) => ArgumentNotNull(value, name);
 		public static bool IsSpecified(this string value) => HasValue(value);
 		public static string Format(this string format, params object[] args) => With(format, args);
+		public static string Fill(this string format, params object[] args) => With(format, args);
 		public static string StringFormat(this string format, params object[] args) => With(format, args);
 		/// <summary>True when the text is longer than the 255 characters a field holds.</summary>
 		public static bool IsValueMax255(this string value) => value?.Length > 255;
