@@ -70,6 +70,24 @@ namespace Fentavex.TypicalManager.Client.Business
 
         public static FormLayoutSettings GetLayoutSetting(this IUserSettingsStore store, string name, string form) => store.GetSetting(name, form);
 
+        /// <summary>
+        /// A form's layout kept as text under its name and form; null when none was saved.
+        /// </summary>
+        public static string GetLayoutString(this IUserSettingsStore store, string name, string form)
+        {
+            var bytes = store.FindSetting(name, null, null, form)?.Settings;
+            return bytes == null ? null : Encoding.UTF8.GetString(bytes);
+        }
+
+        public static void SaveLayoutString(this IUserSettingsStore store, string name, string form, string layout)
+            => store.SaveBlobScoped(name, Encoding.UTF8.GetBytes(layout ?? string.Empty), null, form);
+
+        /// <summary>
+        /// The same object as the data service's unit of work holds it.
+        /// </summary>
+        public static T ReloadFromUnitOfWork<T>(this Fentavex.TypicalManager.Interface.BusinessLayer.Service.IDataService data, T item) where T : FentavexOid
+            => data.GetObjectInSessionByKey<T>(item.Oid, data.UnitOfWork);
+
         public static void SetLayoutSetting(this IUserSettingsStore store, string name, string form, FormLayoutSettings layout)
             => store.SaveBlobScoped(name, Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(layout)), null, form);
 

@@ -26,6 +26,8 @@ using Fentavex.TypicalManager.Interface.PresentationLayer.Controllers;
 using Fentavex.TypicalManager.Utils.Exceptions;
 using Fentavex.TypicalManager.Services;
 using Dashboard = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Dashboard;
+using Fentavex.TypicalManager.Client.Business;
+using BSTranslate = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {

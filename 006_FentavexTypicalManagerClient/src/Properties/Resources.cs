@@ -57,6 +57,7 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string TranslateGuiString(this string name) => GetString(name);
 		internal static string AsResourceString(this string name, params object[] args) => GetString(name, args);
 		internal static string GetTranslatedValue(this string name) => GetString(name);
+		internal static string _w(string name, params object[] args) => GetString(name, args);
 
 		internal static Bitmap button_48x48_TypMan => new Bitmap(48, 48);
 

@@ -17,6 +17,16 @@ namespace Fentavex.TypicalManager.Services
 
     XPCollection<BusinessObject.Dashboard> GetDashboards();
 
+    /// <summary>
+    /// The dashboards a user opens: the same as GetDashboards.
+    /// </summary>
+    XPCollection<BusinessObject.Dashboard> GetUserDashboards();
+
+    /// <summary>
+    /// The rows of the data source that a scope's description names, from the active project only or from every project.
+    /// </summary>
+    object GetDashboardDataSource(string dataSourceName, bool onlyActiveProjectData);
+
     BusinessObject.Dashboard SaveDashboard(BusinessObject.Dashboard pOwnerDashboard);
 
     void CreateDashboard(BusinessObject.Dashboard pOwnerDashboard, BusinessObject.Dashboard pNewDashboard);
