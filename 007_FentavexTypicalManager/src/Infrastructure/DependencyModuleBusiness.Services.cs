@@ -28,12 +28,16 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IIoPanelService>().To<IoPanelService>();
             Bind<IIoPanelConfigStatusService>().To<IoPanelConfigStatusService>();
             Bind<IProjectSpareIoService>().To<ProgressTracker>();
+            Bind<IProductLinkService, IProductItemLinker>().To<BaseObjectService>();
             Bind<Interface.BusinessLayer.Service.IModuleService>().To<ModuleLookupService>();
             Bind<Interface.BusinessLayer.Service.IInstanceProductService>().To<InstanceProductService>();
             Bind<IIoChannelEditor>().To<IoTypeProjector>();
             Bind<IPanelService>().To<PanelService>();
             Bind<IProjectSettingService>().To<ProjectSettingService>();
             Bind<IManufacturerGroupService>().To<ManufacturerGroupService>();
+            Bind<IManufacturerService>().To<ManufacturerService>();
+            Bind<IEngineeringService>().To<EngineeringService>();
+            Bind<Interface.BusinessLayer.Basic.IFilterService>().To<FilterService>();
             Bind<ILinkedEntityStrategy>().To<DocumentProjectRule>();
             Bind<ILinkedEntityStrategy>().To<InstanceModuleIoRule>();
             Bind<ILinkedEntityStrategy>().To<SelectionProductLinkRule>();
