@@ -1,8 +1,14 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Linq;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Client.Business;
+using Fentavex.TypicalManager.Client.ClientEntity;
+using Fentavex.TypicalManager.Client.Controllers;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.Utils.Exceptions;
@@ -72,6 +78,31 @@ namespace TypicalManager.UnitTesting.Services
 
             fFormat.IoFormatDescriptions.Add(new IoFormatDescription(fUow) { IoType = new IoType(fUow) { Name = "DO" } });
             Assert.Throws<FunctionalException>(() => Unit(fDi).AssignAddresses(new IoAddressMap { IoFormat = fFormat }));
+        }
+
+        /// <summary>
+        /// The I/O position screen's addressing dialog confirmed on a CPU: its format and start addresses are set, and the
+        /// CPU's channels, then those of the units above it up to the next CPU, get their addresses.
+        /// </summary>
+        [Fact]
+        public void OkOnACpusStartAddressesAddressesItsChannelsThenTheUnitsAboveIt()
+        {
+            var station = new IoStation(fUow);
+            var above = Unit(fDi, fAi);
+            var cpu = new IoUnitCpu(fUow);
+            cpu.IoChannels.Add(new IoChannel(fUow) { SelectedIoType = fDi });
+            cpu.SetSequenceNumber(1);
+            station.IoUnitBases.Add(above);
+            station.IoUnitBases.Add(cpu);
+            TypicalManager.UnitTesting.Reports.ReportKernel.Start();
+            var controller = FormatterServices.GetUninitializedObject(typeof(IoPositionController));
+            typeof(ClientControllerContext).GetField("BusinessServices", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(controller, new BusinessLayerServices());
+            var starts = new List<IoStartAddress> { new IoStartAddress("DI", "", 4, fDi), new IoStartAddress("AI", "", 10, fAi) };
+
+            typeof(IoPositionController).GetMethod("SetAddresses", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(controller, new object[] { cpu, fFormat, starts });
+
+            Assert.Equal(new[] { "I4.0", "I4.1", "IW10.0" }, cpu.IoChannels.Concat(above.IoChannels).Select(c => c.Address));
+            Assert.Equal(new long[] { 4, 10 }, cpu.IoTypeStartAddresses.Select(a => a.StartAddress));
         }
     }
 }

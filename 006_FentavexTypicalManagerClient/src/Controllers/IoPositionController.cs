@@ -641,10 +641,13 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 var ioUnitEdit = ioUnit;
                 ioUnitEdit.IoFormat = ioFormat;
 
+                var ioAddressMap = new IoAddressMap { IoFormat = ioFormat };
                 foreach (var ioStartAddress in ioStartAddressCollection)
                 {
                     ioUnitEdit.SetStartAddressByIoType(ioStartAddress.IoType, ioStartAddress.StartAddress);
+                    ioAddressMap.SetLast((IoType)ioStartAddress.IoType, ioStartAddress.StartAddress, 0);
                 }
+                ioUnitEdit.AssignAddresses(ioAddressMap);
 
                 BusinessServices.Data.CommitIsolatedChanges(true);
             }
