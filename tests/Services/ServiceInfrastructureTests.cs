@@ -50,6 +50,7 @@ namespace TypicalManager.UnitTesting.Services
             Assert.Same(ServiceLocator.Resolve<IXpoConnectorService>(), global::App.ApplicationHost.Resolver(typeof(IXpoConnectorService)));
             foreach (var service in new[] { typeof(IModuleIoProvider), typeof(ITemplateProvider), typeof(IDocumentTypeLocationProvider),
                 typeof(ITemplateTypeManager<ITemplateTypeLogical>), typeof(ITemplateTypeManager<ITemplateTypeScada>),
+                typeof(ITemplateTypeElectricalService), typeof(ITemplateTypeLogicalService), typeof(ITemplateTypeScadaService), typeof(ITemplateTypeDocumentService),
                 typeof(IIoChannelEditor), typeof(IProductStructureQuery), typeof(ISessionDataAccess), typeof(ITypicalElectricalService) })
                 Assert.IsAssignableFrom(service, ServiceLocator.Singleton.Get(service));
         }

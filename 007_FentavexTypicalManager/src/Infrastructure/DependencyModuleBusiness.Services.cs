@@ -67,10 +67,10 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IModuleProvider<IModuleLogical>>().To<ModuleLogicalRepository>();
             Bind<IModuleProvider<IModuleScada>>().To<ModuleScadaRepository>();
             Bind<IModuleProvider<IProduct>>().To<ProductRepository>();
-            Bind<ITemplateTypeManager<ITemplateTypeElectrical>>().To<ElectricalTemplateTypeLinker>();
-            Bind<ITemplateTypeManager<ITemplateTypeLogical>>().To<LogicalTemplateTypeLinker>();
-            Bind<ITemplateTypeManager<ITemplateTypeScada>>().To<ScadaTemplateTypeLinker>();
-            Bind<ITemplateTypeManager<IDocumentType>, IDocumentTypeLocationProvider>().To<DocumentTypeTemplates>();
+            Bind<ITemplateTypeManager<ITemplateTypeElectrical>, ITemplateTypeElectricalService>().To<ElectricalTemplateTypeLinker>();
+            Bind<ITemplateTypeManager<ITemplateTypeLogical>, ITemplateTypeLogicalService>().To<LogicalTemplateTypeLinker>();
+            Bind<ITemplateTypeManager<ITemplateTypeScada>, ITemplateTypeScadaService>().To<ScadaTemplateTypeLinker>();
+            Bind<ITemplateTypeManager<IDocumentType>, IDocumentTypeLocationProvider, ITemplateTypeDocumentService>().To<DocumentTypeTemplates>();
             Bind<IFilteredTemplateProvider>().To<CompanyStandardHost>();
             Bind<IProductStructureQuery>().To<ProjectServiceProvider>();
             Bind<IProductInterfaceService>().To<SelectionProductService>();

@@ -9,7 +9,7 @@ namespace Fentavex.TypicalManager.Services
     /// <summary>
     /// Document types are linked and listed through TemplateTypeLinkerBase.
     /// </summary>
-    internal sealed class DocumentTypeTemplates : TemplateTypeLinkerBase<IDocumentType>, IDocumentTypeLocationProvider, ITemplateTypeManager<IDocumentType>
+    internal sealed class DocumentTypeTemplates : TemplateTypeLinkerBase<IDocumentType>, IDocumentTypeLocationProvider, ITemplateTypeManager<IDocumentType>, ITemplateTypeDocumentService
     {
         protected override IEnumerable<IDocumentType> GetTemplateTypes(IContextSession session, ICompanyStandard companyStandard)
             => StandardIn(session, companyStandard).DocumentTypes;

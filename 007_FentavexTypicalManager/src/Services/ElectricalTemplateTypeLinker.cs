@@ -9,7 +9,7 @@ namespace Fentavex.TypicalManager.Services
     /// <summary>
     /// Electrical template types, handled by TemplateTypeLinkerBase.
     /// </summary>
-    internal sealed class ElectricalTemplateTypeLinker : TemplateTypeLinkerBase<ITemplateTypeElectrical>, LocationService, ITemplateTypeManager<ITemplateTypeElectrical>
+    internal sealed class ElectricalTemplateTypeLinker : TemplateTypeLinkerBase<ITemplateTypeElectrical>, LocationService, ITemplateTypeManager<ITemplateTypeElectrical>, ITemplateTypeElectricalService
     {
         protected override IEnumerable<ITemplateTypeElectrical> GetTemplateTypes(IContextSession session, ICompanyStandard companyStandard)
             => StandardIn(session, companyStandard).TemplateTypes.OfType<TemplateTypeElectrical>();

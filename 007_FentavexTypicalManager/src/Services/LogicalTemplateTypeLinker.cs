@@ -9,7 +9,7 @@ namespace Fentavex.TypicalManager.Services
     /// <summary>
     /// Logical template types, handled by TemplateTypeLinkerBase.
     /// </summary>
-    internal sealed class LogicalTemplateTypeLinker : TemplateTypeLinkerBase<ITemplateTypeLogical>, ILogicalTemplateTypeService, ITemplateTypeManager<ITemplateTypeLogical>
+    internal sealed class LogicalTemplateTypeLinker : TemplateTypeLinkerBase<ITemplateTypeLogical>, ILogicalTemplateTypeService, ITemplateTypeManager<ITemplateTypeLogical>, ITemplateTypeLogicalService
     {
         protected override IEnumerable<ITemplateTypeLogical> GetTemplateTypes(IContextSession session, ICompanyStandard companyStandard)
             => StandardIn(session, companyStandard).TemplateTypes.OfType<TemplateTypeLogical>();

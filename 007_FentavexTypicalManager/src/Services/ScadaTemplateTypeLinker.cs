@@ -9,7 +9,7 @@ namespace Fentavex.TypicalManager.Services
     /// <summary>
     /// SCADA template types, handled by TemplateTypeLinkerBase.
     /// </summary>
-    internal sealed class ScadaTemplateTypeLinker : TemplateTypeLinkerBase<ITemplateTypeScada>, IScadaTemplateTypeService, ITemplateTypeManager<ITemplateTypeScada>
+    internal sealed class ScadaTemplateTypeLinker : TemplateTypeLinkerBase<ITemplateTypeScada>, IScadaTemplateTypeService, ITemplateTypeManager<ITemplateTypeScada>, ITemplateTypeScadaService
     {
         protected override IEnumerable<ITemplateTypeScada> GetTemplateTypes(IContextSession session, ICompanyStandard companyStandard)
             => StandardIn(session, companyStandard).TemplateTypes.OfType<TemplateTypeScada>();

@@ -29,5 +29,13 @@ namespace Fentavex.TypicalManager.Services
         {
             return GetTemplateTypes(session, companyStandard);
         }
+
+        /// <summary>
+        /// All template types of this kind in the active company standard.
+        /// </summary>
+        public IEnumerable<T> GetAllTemplateTypes(IContextSession contextSession)
+        {
+            return GetTemplateTypes(contextSession, sessionHolder.TypicalService.ActiveCompany);
+        }
     }
 }
