@@ -19,11 +19,6 @@ namespace Fentavex.TypicalManager.Common.UI
         public static string Name(Expression<Func<T, object>> member) => ExpressionTools.GetProperty(member);
     }
 
-    public static class ExpressionHelper<T>
-    {
-        public static string GetMemberName(Expression<Func<T, object>> member) => ExpressionTools.GetProperty(member);
-    }
-
     public static class ReflectionHelper
     {
         public static string GetMemberName<T>(Expression<Func<T, object>> member) => ExpressionTools.GetProperty(member);

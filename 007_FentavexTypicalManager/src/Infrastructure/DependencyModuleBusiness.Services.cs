@@ -26,12 +26,18 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<FormatService>().To<ElectricalTemplateLinker>();
             Bind<LocationService>().To<ElectricalTemplateTypeLinker>();
             Bind<IIoPanelService>().To<IoPanelService>();
+            Bind<IIoPanelConfigStatusService>().To<IoPanelConfigStatusService>();
+            Bind<IProjectSpareIoService>().To<ProgressTracker>();
+            Bind<IProductLinkService, IProductItemLinker>().To<BaseObjectService>();
             Bind<Interface.BusinessLayer.Service.IModuleService>().To<ModuleLookupService>();
             Bind<Interface.BusinessLayer.Service.IInstanceProductService>().To<InstanceProductService>();
             Bind<IIoChannelEditor>().To<IoTypeProjector>();
             Bind<IPanelService>().To<PanelService>();
             Bind<IProjectSettingService>().To<ProjectSettingService>();
             Bind<IManufacturerGroupService>().To<ManufacturerGroupService>();
+            Bind<IManufacturerService>().To<ManufacturerService>();
+            Bind<IEngineeringService>().To<EngineeringService>();
+            Bind<Interface.BusinessLayer.Basic.IFilterService>().To<FilterService>();
             Bind<ILinkedEntityStrategy>().To<DocumentProjectRule>();
             Bind<ILinkedEntityStrategy>().To<InstanceModuleIoRule>();
             Bind<ILinkedEntityStrategy>().To<SelectionProductLinkRule>();
@@ -51,6 +57,8 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<HardwareProductLookup>();
             Bind<ILinkedEntityStrategy>().To<TemplateDocumentTypeLookup>();
             Bind<ILinkedEntityStrategy>().To<ValueSetModuleRule>();
+            Bind<ILinkedEntityStrategy>().To<ValueSetConfigAttributeRule>();
+            Bind<ILinkedEntityStrategy>().To<ManufacturerGroupConfigAttributeRule>();
             Bind<IModuleIoProvider>().To<ProgressReportingService>();
             Bind<ITemplateProvider>().To<TypicalProgressService>();
             Bind<IModuleProvider<IModuleDocument>>().To<ModuleDocumentRepository>();
@@ -87,6 +95,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IProductConfigurationValueFactory>().To<DerivedCacheProvider>();
             Bind<IProductConfigurationEditor>().To<ConfigurationLinker>();
             Bind<IProductConfigurationService>().To<ProductConfigurator>();
+            Bind<IProductConfigurationCompositionProvider>().To<ProductConfigurationCompositionProvider>();
         }
     }
 }

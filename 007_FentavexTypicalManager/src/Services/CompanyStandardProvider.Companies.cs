@@ -15,6 +15,8 @@ namespace Fentavex.TypicalManager.Services {
 
         public CompanyStandard Instance => Get;
 
+        public CompanyStandard Company => Get;
+
         public CompanyStandard DefaultCompany => GetCompanies().FirstOrDefault();
 
         public bool HasActiveCompany => this.sessionHolder.DataContext.HasCompanyStandard;
