@@ -57,6 +57,7 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string TranslateGuiString(this string name) => GetString(name);
 		internal static string AsResourceString(this string name, params object[] args) => GetString(name, args);
 		internal static string GetTranslatedValue(this string name) => GetString(name);
+		internal static string _w(string name, params object[] args) => GetString(name, args);
 
 		internal static Bitmap button_48x48_TypMan => new Bitmap(48, 48);
 
@@ -1179,5 +1180,11 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string Gridheader_IoStationPosition => T();
 
 		internal static string Gridheader_IoUnitPosition => T();
+
+		internal static string Caption_ProductDetails => T();
+
+		internal static string GridHeaderConfigurations => T();
+
+		internal static string LIBRARY_STRUCTURE_GRID_FIELD_PRODUCT_ID => T();
 	}
 }

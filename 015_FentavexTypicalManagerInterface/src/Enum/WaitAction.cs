@@ -78,6 +78,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         InitializingData = Initialize,
         ExportDocument = Exporting,
         RefreshFields = Updating,
-        ReloadProductClassification = Loading
+        ReloadProductClassification = Loading,
+        ShowHardwareProductConfiguration = Loading
     }
 }
