@@ -29,6 +29,8 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IIoPanelConfigStatusService>().To<IoPanelConfigStatusService>();
             Bind<IProjectSpareIoService>().To<ProgressTracker>();
             Bind<IProductLinkService, IProductItemLinker>().To<BaseObjectService>();
+            Bind<ITypicalVariableService>().To<TypicalVariableService>();
+            Bind<IAttributeGroupService>().To<AttributeSetBase>();
             Bind<Interface.BusinessLayer.Service.IModuleService>().To<ModuleLookupService>();
             Bind<Interface.BusinessLayer.Service.IInstanceProductService>().To<InstanceProductService>();
             Bind<IIoChannelEditor>().To<IoTypeProjector>();
