@@ -93,6 +93,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IProductConfigurationBuilder>().To<GlobalIdResolver>();
             Bind<ILibraryProductConfiguration>().To<LibraryProductConfiguration>();
             Bind<IProductConfigurationService2>().To<LibraryConfigurationReader>();
+            Bind<IProductConfigurationCompositionService>().To<LibraryConfigurationReader>();
             Bind<IProductConfigurationElementFactory>().To<RelationCacheProvider>();
             Bind<IProductConfigurationValueFactory>().To<DerivedCacheProvider>();
             Bind<IProductConfigurationEditor>().To<ConfigurationLinker>();
