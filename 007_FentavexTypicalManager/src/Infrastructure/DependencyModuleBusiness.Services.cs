@@ -30,6 +30,8 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IIoPanelConfigStatusService>().To<IoPanelConfigStatusService>();
             Bind<IProjectSpareIoService>().To<ProgressTracker>();
             Bind<IProductLinkService, IProductItemLinker>().To<BaseObjectService>();
+            Bind<ITypicalVariableService>().To<TypicalVariableService>();
+            Bind<IAttributeGroupService>().To<AttributeSetBase>();
             Bind<Interface.BusinessLayer.Service.IModuleService>().To<ModuleLookupService>();
             Bind<Interface.BusinessLayer.Service.IInstanceProductService>().To<InstanceProductService>();
             Bind<IIoChannelEditor>().To<IoTypeProjector>();
@@ -92,6 +94,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IProductConfigurationBuilder>().To<GlobalIdResolver>();
             Bind<ILibraryProductConfiguration>().To<LibraryProductConfiguration>();
             Bind<IProductConfigurationService2>().To<LibraryConfigurationReader>();
+            Bind<IProductConfigurationCompositionService>().To<LibraryConfigurationReader>();
             Bind<IProductConfigurationElementFactory>().To<RelationCacheProvider>();
             Bind<IProductConfigurationValueFactory>().To<DerivedCacheProvider>();
             Bind<IProductConfigurationEditor>().To<ConfigurationLinker>();
