@@ -26,6 +26,8 @@ namespace Fentavex.TypicalManager.Client.Business
 
         public ITagStructureFormatService TagStructureFormatService => TagStructureFormat;
 
+        public ITagCodeFormatService TagCodeFormatService => TagCodeFormat;
+
         public ILocationFormatService<LocationFormatElectrical> LocationFormatElectrical
         {
             get { return this.fLocationFormatElectrical ?? (this.fLocationFormatElectrical = ServiceLocator.Get<ILocationFormatService<LocationFormatElectrical>>()); }

@@ -38,6 +38,10 @@ namespace Fentavex.TypicalManager.Client.Business
 
         public static T GetValue<T>(this IUserSettingsStore store, string name, T defaultValue) => store.GetSettingOrDefault(name, defaultValue);
 
+        public static string GetStringValue(this IUserSettingsStore store, string name) => store.GetSettingValue(name);
+
+        public static void SaveValue<T>(this IUserSettingsStore store, string name, T value) => store.SetSettingValue(name, value);
+
         public static IEnumerable<UserSetting> GetSettings(this IUserSettingsStore store, string name, Session session, string control, string form)
             => store.FindSettings(name, session, control, form);
 

@@ -1,8 +1,9 @@
-using Language = Fentavex.TypicalManager.Client.Properties.Resources;
 using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 namespace Fentavex.TypicalManager.Client.Controllers
 {
     #region Imports
+
+    using Language = Fentavex.TypicalManager.Client.Properties.Resources;
 
     using DevExpress.Data;
     using DevExpress.Diagram.Core;
@@ -31,6 +32,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
     using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
     using Fentavex.TypicalManager.Client;
+    using Fentavex.TypicalManager.Client.Business;
     using Fentavex.TypicalManager.Client.Components.Treelist;
     using Fentavex.TypicalManager.Client.Components.FentavexCheckEdit;
     using Fentavex.TypicalManager.Client.Controllers.ImportExportOld;

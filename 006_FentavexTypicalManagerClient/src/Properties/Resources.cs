@@ -222,7 +222,7 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string ConfigureDefaultOff => T();
 
-		internal static string CurrentLanguageValue => T();
+		internal static string CurrentLanguageValue(string name) => GetString(name);
 
 		internal static string Delete_1_Item => T();
 

@@ -63,7 +63,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
         /// <summary>
         /// Times the child and root lookups.
         /// </summary>
-        private Utils.Timer<string> Timer { get; }
+        internal Utils.Timer<string> Timer { get; }
 
         /// <summary>
         /// Gets the cell value.

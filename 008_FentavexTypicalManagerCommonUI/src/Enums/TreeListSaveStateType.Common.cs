@@ -10,6 +10,7 @@ namespace Fentavex.TypicalManager.Common.UI.Enums
 		ByData,
 		ExtendExpandedState,
 		Reload,
+		NoSave,
 		NodeProperties = ByData,
 		Hard = Reload,
 		SelectedNodes = ByNode,

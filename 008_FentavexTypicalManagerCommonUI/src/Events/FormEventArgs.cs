@@ -207,6 +207,8 @@ namespace Fentavex.TypicalManager.Common.UI.Events
 
         public IEnumerable<T> Items { get; private set; }
 
+        public IEnumerable<T> Collection => Items;
+
         /// <summary>
         /// Lets a handler supply the items, copied as the constructor copies them.
         /// </summary>

@@ -50,6 +50,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         PrepareQuery,
         // Building a report's preview.
         Reporting,
+        LoadProductConfiguration,
         // The names the client's controls use for the same actions.
         ArticleValidateBeeFinity = Validate,
         Save = Saving,

@@ -673,7 +673,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
             }
         }
 
-        public void RefreshNode(object nodeObject, bool includeChildren)
+        public void RefreshNode(object nodeObject, bool includeChildren = false)
         {
             TreeListNode node = FindNode(nodeObject);
             if (node == null)

@@ -10,6 +10,6 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         // The name the document designer uses.
         After = Below,
         // The names the product tree uses.
-        Sibling = Below, Child = AsChild
+        Sibling = Below, Child = AsChild, Within = AsChild
     }
 }
