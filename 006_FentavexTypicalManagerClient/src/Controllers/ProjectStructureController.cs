@@ -44,6 +44,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Fentavex.TypicalManager.Client.Properties;
     using Fentavex.TypicalManager.Client.TreeView;
     using Fentavex.TypicalManager.Client.UserControls;
+    using Fentavex.TypicalManager.Client.UserControls.ContextMenu.ProductConfigurationContextMenuExtender;
     using Fentavex.TypicalManager.Client.Utils;
     using Fentavex.TypicalManager.Common.UI;
     using Fentavex.TypicalManager.Common.UI.Enums;
@@ -412,7 +413,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private List<GridField> GetMainDisplayFields()
         {
             fProductIdGridLookupUC =
-                fProjectProductGridLookUpUcBuilder.GetProjectProductsUC(BusinessServices.Language.LanguageCode,
+                fProjectProductGridLookUpUcBuilder.GetProjectProductsUC(BusinessServices.Language.GetCurrentLanguage(),
                     fLibraryProductService.Value.GetAllProducts());
             var configurationDisplayFields = fProjectConfigurationHelper.GetConfigurationGridFields(fProject.ProjectProducts).ToList();
             fMaxConfigurations = configurationDisplayFields.Count;

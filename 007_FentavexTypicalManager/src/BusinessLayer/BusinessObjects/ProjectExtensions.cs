@@ -25,6 +25,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
 		public static IEnumerable<ITagStructureFormat> GetPossibleTagStructureFormatsForProject(this IProject project) => project.TagStructureFormats;
 
+		/// <summary>
+		/// The session the project is stored in.
+		/// </summary>
+		public static DevExpress.Xpo.Helpers.ISessionProvider GetProvider(this IProject project) => project as DevExpress.Xpo.Helpers.ISessionProvider;
+
 		public static IEnumerable<IProductStructureBase> GetProductStructures(this IProject project)
 		{
 			return project.ProjectProducts.Cast<IProductStructureBase>().Concat(project.HardwareProducts);
