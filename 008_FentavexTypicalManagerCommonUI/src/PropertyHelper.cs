@@ -38,4 +38,10 @@ namespace Fentavex.TypicalManager.Common.UI
     {
         public static string GetName(Expression<Func<T, object>> member) => ExpressionTools.GetProperty(member);
     }
+
+    public static class ReflectionUtils
+    {
+        /// <summary>The dotted member path the expression picks, as grid fields bind it.</summary>
+        public static string GetPropertyPath<T>(Expression<Func<T, object>> member) => ExpressionTools.GetProperty(member);
+    }
 }

@@ -23,6 +23,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
+using StringResources = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
@@ -304,7 +305,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             var Templates = new TabViewUC.TabPage();
 
             Templates.Name = StringResources.Caption_DocumentTemplates;
-            Templates.Control = fDocumentTemplateController.GetDocumentTemplateLibraryView();
+            Templates.Control = fDocumentTemplateController.GetDocumentTemplateLibraryView(GuiView.Library, DragDropMode.Copy, false);
 
             // The library grid shares this controller's delegates, so dragging from it and
             // focusing its rows reach DoOnChanged and the link handlers.

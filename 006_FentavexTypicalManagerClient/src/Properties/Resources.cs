@@ -152,6 +152,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Caption_DocumentTypicals => T();
 
+		internal static string Caption_DocumentTemplateDetails => T();
+
 		internal static string Caption_EditAttributeDefinition => T();
 
 		internal static string Caption_Electrical => T();
@@ -325,6 +327,8 @@ namespace Fentavex.TypicalManager.Client.Properties
 		internal static string Gridheader_ElectricalTypicalName => T();
 
 		internal static string Gridheader_Enable => T();
+
+		internal static string Gridheader_DocumentTypicalFilter => T();
 
 		internal static string Gridheader_FileName => T();
 

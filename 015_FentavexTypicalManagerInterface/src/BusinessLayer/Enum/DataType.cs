@@ -25,7 +25,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         // The module and template screens' names: a software typical's text file, a document or
         // electrical typical's image, no typical.
         ASCII = Text, None = Text, Other = Text,
-        General = Document, LocalFileTypicalImage = Document,
+        General = Document, LocalFileTypicalImage = Document, LocalFile = Document,
         NoImage = CADImage,
         NoData = UnKnown
     }

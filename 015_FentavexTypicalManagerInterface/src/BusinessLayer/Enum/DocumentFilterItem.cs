@@ -31,6 +31,24 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         ModuleName = 8,
         [Description("Module function")]
         ModuleFunction = 9,
+        [Description("Document links")]
+        DocumentLinks = 10,
+        [Description("Planning template year")]
+        PlanningTemplate_Year = 11,
+        [Description("Planning template version")]
+        PlanningTemplate_Version = 12,
+        [Description("Planning template revision")]
+        PlanningTemplate_Revision = 13,
+        [Description("Currency reference")]
+        Currency_Reference = 14,
+        [Description("Currency company code")]
+        Currency_CompanyCode = 15,
+        [Description("Document reference version")]
+        Document_ReferenceVersion = 16,
+        [Description("Document reference revision")]
+        Document_ReferenceRevision = 17,
+        [Description("Document reference name")]
+        Document_ReferenceName = 18,
         // The names the document service uses for the same filter columns.
         Tag = TagId,
         TagDescription = TagCodeDescription,
@@ -39,5 +57,6 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         Group = TypicalGroup,
         SubGroup = TypicalSubGroup,
         Function = ModuleFunction,
+        None = Default,
     }
 }
