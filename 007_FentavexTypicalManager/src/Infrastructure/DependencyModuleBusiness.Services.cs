@@ -97,6 +97,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IProductConfigurationEditor>().To<ConfigurationLinker>();
             Bind<IProductConfigurationService>().To<ProductConfigurator>();
             Bind<IProductConfigurationCompositionProvider>().To<ProductConfigurationCompositionProvider>();
+            Bind<ILocationLevelProvider>().To<SoftwareLocationCache>();
         }
     }
 }
