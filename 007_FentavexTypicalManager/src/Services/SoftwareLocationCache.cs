@@ -54,8 +54,8 @@ namespace Fentavex.TypicalManager.Services
         private static IEnumerable<LocationLevel> Levels() => Enum.GetValues(typeof(LocationLevel)).Cast<LocationLevel>().Where(l => l != LocationLevel.None);
 
         private List<SoftwareLocation> Locations(SelectionKind kind, IProject project)
-            => (kind == SelectionKind.Logical ? SessionUnitOfWork.Query<LogicalLocation>().Cast<SoftwareLocation>() : SessionUnitOfWork.Query<ScadaLocation>())
-                .ToList().Where(l => Equals(l.Project, project) || Equals(l.RootProject, project)).ToList();
+            => ((project as Project)?.SoftwareLocations ?? Enumerable.Empty<SoftwareLocation>())
+                .Where(l => kind == SelectionKind.Logical ? l is LogicalLocation : l is ScadaLocation).ToList();
 
         /// <summary>
         /// Each typical goes onto the page of its template type in the location whose level names equal its template
