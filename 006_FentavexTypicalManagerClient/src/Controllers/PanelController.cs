@@ -75,7 +75,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         }
 
         public PanelController(GuiView view)
-            : this(resolve.Value<IPanelService>(), resolve.Value<Lazy<ILibraryDetailAttributesController>>(), resolve.Value<Lazy<IProjectService>>(), view)
+            : this(ServiceLocator.Get<IPanelService>(), ServiceLocator.Get<Lazy<ILibraryDetailAttributesController>>(), ServiceLocator.Get<Lazy<IProjectService>>(), view)
         { }
 
         public PanelController(IPanelService panelService, Lazy<ILibraryDetailAttributesController> libraryDetailAttributesController, Lazy<IProjectService> projectService, GuiView view)
@@ -115,10 +115,12 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         #region Private methods
 
+        private string GetCaptionString(string key) => Fentavex.TypicalManager.Client.Properties.Resources.GetString(key);
+
         private void BuildCompanyStandardPanelForm()
         {
             // Accept, link and unlink all work against this definition.
-            fActivePanelDefinition = BusinessServices.CompanyStandard.PanelDefinition;
+            fActivePanelDefinition = BusinessServices.CompanyStandard.Get.PanelDefinition;
             // The attribute controller must exist before the display fields are read, because they
             // come from it.
             fAttributeController = new AttributeController();
@@ -230,9 +232,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// <summary>
         /// The attributes linked to the company standard come back already in their sort order.
         /// </summary>
-        private static XPBaseCollection GetCollPanelDefinitionAttributes()
+        private XPBaseCollection GetCollPanelDefinitionAttributes()
         {
-            return BusinessServices.CompanyStandard.LinkedPanelSpecificationBaseModulesWithSortOrder;
+            var attributes = BusinessServices.CompanyStandard.Get.PanelDefinition.Attributes;
+            attributes.Sorting = new SortingCollection { new SortProperty(nameof(AttributeBase.SequenceNumber), DevExpress.Xpo.DB.SortingDirection.Ascending) };
+            return attributes;
         }
 
         private BaseUC CreateLibraryDataViewPanelDefinitions()
@@ -414,7 +418,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             if (fSelectedPanel != panel)
             {
                 fSelectedPanel = panel;
-                RefreshDetailGrid(fSelectedPanel.Attributes());
+                RefreshDetailGrid(fSelectedPanel.Attributes);
             }
         }
 

@@ -68,6 +68,48 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         IEnumerable<IIoStation> IPanel.IoStations => IoStations;
         IEnumerable<IModuleIo> IPanel.ModuleIos => ModuleIos;
 
+        /// <summary>Copies this panel's fields into the given panel.</summary>
+        public Panel Copy(Panel destination)
+        {
+            using (var info = new TransferSession(ToggleState.Copy, this))
+                TransferFields(this, destination, info);
+            return destination;
+        }
+
+        /// <summary>
+        /// Adds to the project a copy of this panel under the given name and description, with copies of its
+        /// attributes, I/O stations, units and their hardware products; the copied hardware products carry no tag.
+        /// </summary>
+        public Panel Copy(string name, string description)
+        {
+            var copy = Copy(new Panel(Session));
+            copy.Name = name;
+            copy.Description = description;
+            using (var info = new TransferSession(ToggleState.Copy, this))
+                foreach (var attribute in Attributes.ToList())
+                    copy.Attributes.Add(AttributeCopier.CopyAttribute(Session, attribute, info));
+            foreach (var station in IoStations.ToList())
+            {
+                var stationCopy = (IoStation)station.Copy();
+                CopyHardwareProduct(station, stationCopy);
+                foreach (var unit in station.IoUnitBases.ToList())
+                {
+                    var unitCopy = (IoUnitBase)unit.Copy();
+                    CopyHardwareProduct(unit, unitCopy);
+                    stationCopy.IoUnitBases.Add(unitCopy);
+                }
+                copy.IoStations.Add(stationCopy);
+            }
+            Project?.Panels.Add(copy);
+            return copy;
+        }
+
+        private void CopyHardwareProduct(IoModuleLibrary source, IoModuleLibrary copy)
+        {
+            if (source.HardwareProduct != null)
+                ((HardwareProduct)source.HardwareProduct.Copy(new HardwareProduct(Session))).IoModuleLibrary = copy;
+        }
+
         protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
         {
             base.TransferFields(source, copy, transferInfo);

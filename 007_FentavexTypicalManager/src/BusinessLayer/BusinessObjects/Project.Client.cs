@@ -18,5 +18,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// A project product tree applies this project's rules only to products of this project.
         /// </summary>
         public bool IsTreeViewProjectProductUseRule(ProjectProduct projectProduct) => projectProduct.Project == this;
+
+        /// <summary>
+        /// Sets a new panel up at the end of this project's panels (see IPanelService.Setup).
+        /// </summary>
+        public void AddPanel(Interface.BusinessLayer.BusinessObject.IPanel panel) => ServiceLocator.Get<IPanelService>().Setup(this, panel, Panels.Count);
     }
 }

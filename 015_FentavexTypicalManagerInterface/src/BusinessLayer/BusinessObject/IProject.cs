@@ -72,6 +72,7 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject
         IEnumerable<IPanel> HardwareLocations { get; }
         IEnumerable<IProduct> Products { get; }
         IEnumerable<IPanel> Panels { get; }
+        void AddPanel(IPanel panel);
         IEnumerable<IProjectManufacturerGroupLink> ProjectManufacturerGroupLinks { get; }
         /// <summary>
         /// Products in a fixed processing order, unlike the unordered ProjectProducts.
