@@ -58,7 +58,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		/// Initializes an instance of the <see cref="AttributeFilterController"/> class.
 		/// </summary>
 		public AttributeFilterController()
-			: base(GuiView.Right)
+			: base(GuiView.WorkingArea)
 		{
 			fAttributeDisplayFieldsBuilder = ServiceLocator.Get<IAttributeDisplayFieldsBuilder>();
 		}
@@ -72,7 +72,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		/// </summary>
 		public void BuildForm()
 		{
-			fAttributeFilterUC = new BaseTreeViewUC(GuiView.Selection, DragDropMode.Create);
+			fAttributeFilterUC = new BaseTreeViewUC(GuiView.Select, DragDropMode.Create);
 			SetTags(fAttributeFilterUC, Position.Left);
 			SetDelegates(fAttributeFilterUC);
 
@@ -85,7 +85,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			var list = new List<DetailType>(1) { attributeFilterLinkDetail };
 			BaseUC libraryDetails = GetLibraryDetails();
 
-			fAttributeFilterUC.GridController.Configure(fAttributeFilterUC, Application.GetNewXPCollection<AttributeFilter>(), 
+			fAttributeFilterUC.GridController.Configure(fAttributeFilterUC, BusinessServices.AttributeFilter.GetAllEngineeringAttributeFilters(), 
 				GetDisplayFieldsMaintenanceView(), list);
 
 			DoViewChanged(fAttributeFilterUC, new[] {libraryDetails});
@@ -93,7 +93,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		}
 
 		/// <summary>
-		/// VisibleRowCount equals the number of module types, so all ten entries show in the
+		/// VisibleRowCount equals the number of module types, so all entries show in the
 		/// dropdown at once.
 		/// </summary>
 		private List<GridField> GetDisplayFieldsMaintenanceView()
@@ -141,11 +141,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
 				// replaced by whatever is currently checked.
 				if (e.IsGetData)
 				{
-					e.Value = attributeFilter.SelectedModuleTypes.ConvertToEnumerable();
+					e.Value = attributeFilter.SelectedModuleTypes;
 				}
 				else
 				{
-					attributeFilter.SelectedModuleTypes = ConvertExtension.ConvertToList<ModuleType>(e.Value);
+					attributeFilter.SelectedModuleTypes = ((System.Collections.IEnumerable)e.Value).Cast<ModuleType>().ToList();
 				}
 			}
 		}
@@ -153,19 +153,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		// Builds the module type lookup dictionary for the applicable module types.
 		private Dictionary<ModuleType, string> GetModuleTypeDataSet()
 		{
-			return new Dictionary<ModuleType, string>
-				   {
-					   { ModuleType.Procedure, ModuleTypeHelper.GetCaption(ModuleType.Procedure) },
-					   { ModuleType.Customer, ModuleTypeHelper.GetCaption(ModuleType.Customer) },
-					   { ModuleType.CustomerPackaging, ModuleTypeHelper.GetCaption(ModuleType.CustomerPackaging) },
-					   { ModuleType.Part, ModuleTypeHelper.GetCaption(ModuleType.Part) },
-					   { ModuleType.Stock, ModuleTypeHelper.GetCaption(ModuleType.Stock) },
-					   { ModuleType.Device, ModuleTypeHelper.GetCaption(ModuleType.Device) },
-					   { ModuleType.Font, ModuleTypeHelper.GetCaption(ModuleType.Font) }, 
-					   { ModuleType.Weld, ModuleTypeHelper.GetCaption(ModuleType.Weld) },
-					   { ModuleType.Material, ModuleTypeHelper.GetCaption(ModuleType.Material) },
-					   { ModuleType.Design, ModuleTypeHelper.GetCaption(ModuleType.Design) }
-				   };
+			return Enum.GetValues(typeof(ModuleType)).Cast<ModuleType>().Where(t => t != ModuleType.Unknown).Distinct()
+				.ToDictionary(t => t, t => ModuleTypeHelper.GetCaption(t));
 		}
 
 		private List<GridField> GetDetailFieldsAttributes()
@@ -175,10 +164,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			var attributeMemberName = Resources.Gridheader_Attribute;
 			var sequenceNumberMemberName = Resources.Gridheader_SequenceNumber;
 
-			fields.Add(new GridField(typeof(string), Property<AttributeFilterLink>.Name(x => x.Attribute.Name), attributeMemberName, true, ColumnSortOrder.None));
+			fields.Add(new GridField(typeof(string), "Attribute.Name", attributeMemberName, true, ColumnSortOrder.None));
 			// Links are shown in ascending sequence order, so this number sets the order of
 			// attributes within a filter.
-			fields.Add(new GridField(typeof(int), Property<AttributeFilterLink>.Name(x => x.SequenceNumber), sequenceNumberMemberName, true, ColumnSortOrder.Ascending, false));
+			fields.Add(new GridField(typeof(int), "SequenceNumber", sequenceNumberMemberName, true, ColumnSortOrder.Ascending, false));
 
 			return fields;
 		}
@@ -211,11 +200,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		private BaseUC GetAttributeDataViewLibrary()
 		{
 			var displayFields = fAttributeDisplayFieldsBuilder.GetDisplayFieldsAttributeLibraryTabs();
-			var controller = new BaseGridUC(GuiView.Right, DragDropMode.None);
+			var controller = new BaseGridUC(GuiView.WorkingArea, DragDropMode.None);
 
 			SetDelegates(controller);
 
-			controller.GridController.Configure(Application.GetNewXPCollection<Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Attribute>(), displayFields);
+			controller.GridController.Configure(AttributeBase.GetAll(), displayFields);
 			// The attribute grid starts with no active row.
 			controller.SetActiveRow(null);
 
@@ -243,7 +232,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		{
 			// A non-AttributeFilter argument becomes null through the as cast and is passed on as
 			// null.
-			Application.CreateObject(fentavexObject as AttributeFilter);
+			BusinessServices.AttributeFilter.GetAllEngineeringAttributeFilters().Add(fentavexObject as AttributeFilter);
 		}
 
 		/// <summary>
@@ -340,9 +329,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			}
 
 			attributeFilterUC.AddCustomButtonsToPopupMenu($"{buttonEnableCaption} {menuLibraryNameCaption}", enableLibrary, true);
-			attributeFilterUC.AddCustomButtonsToPopupMenu($"{buttonDisableCaption} {menuLibraryNameCaption}", disableLibrary);
-			attributeFilterUC.AddCustomButtonsToPopupMenu($"{buttonEnableCaption} {menuProjectNameCaption}", enableProject);
-			attributeFilterUC.AddCustomButtonsToPopupMenu($"{buttonDisableCaption} {menuProjectNameCaption}", disableProject);
+			attributeFilterUC.AddCustomButtonsToPopupMenu($"{buttonDisableCaption} {menuLibraryNameCaption}", disableLibrary, false);
+			attributeFilterUC.AddCustomButtonsToPopupMenu($"{buttonEnableCaption} {menuProjectNameCaption}", enableProject, false);
+			attributeFilterUC.AddCustomButtonsToPopupMenu($"{buttonDisableCaption} {menuProjectNameCaption}", disableProject, false);
 		}
 
 		private void SetLibraryEnabled(bool enabled)
