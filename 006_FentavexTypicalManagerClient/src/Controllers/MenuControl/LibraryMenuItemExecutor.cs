@@ -25,7 +25,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 	internal class LibraryMenuItemExecutor : MenuItemExecutor
 	{
 		#region Override
-		public override ApplicationLevel ApplicationLevel => ApplicationLevel.ContentLibrary;
+		public override ApplicationLevel ApplicationLevel => ApplicationLevel.Library;
 		/// <summary>
 		/// Fills Function, Name and FormControllerCreator for the current Permission and returns
 		/// whether this executor owns it. A case may also set RequiresLanguageData and a
@@ -326,7 +326,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 	    #region FormControllerCreator
 		private IFormPresenter CreateElectricalTemplateType()
 	    {
-	        return new ElectricalTemplateTypeController();
+	        return new ElectricalTemplateTypeController(Common.UI.GuiSupport.GuiView.Library);
 	    }
 
 	    private IFormPresenter CreateElectricalLocationFormat()
@@ -338,23 +338,23 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 	    {
 	        // The grid-column extender is resolved as a Lazy, so the extender itself is only
 	        // created when the controller first reads its Value.
-	        return new TypicalScadaController(displayFieldsBuilder: ServiceLocator.Resolve<ITypicalScadaDisplayFieldsBuilder>(),
-	            gridColumnEventHandlerController: ServiceLocator.Resolve<Lazy<IGridColumnRefreshInUseExtender>>());
+	        return new TypicalScadaController(Common.UI.GuiSupport.GuiView.Library, ServiceLocator.Resolve<ITypicalScadaDisplayFieldsBuilder>(),
+	            ServiceLocator.Resolve<Lazy<IGridColumnRefreshInUseExtender>>());
 	    }
 
 	    private IFormPresenter CreateTemplateType()
 	    {
-	        return new LogicalTemplateTypeController();
+	        return new LogicalTemplateTypeController(Common.UI.GuiSupport.GuiView.Library);
 	    }
 
 	    private IFormPresenter CreateScadaTemplateType()
 	    {
-	        return new ScadaTemplateTypeController();
+	        return new ScadaTemplateTypeController(Common.UI.GuiSupport.GuiView.Library);
 	    }
 
 	    private IFormPresenter CreateLanguage()
 	    {
-	        return new LanguageController();
+	        return new LanguageController(Common.UI.GuiSupport.GuiView.Library);
 	    }
 
 	    /// <summary>
@@ -369,7 +369,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 
 	    private IFormPresenter CreateProject()
 	    {
-	        return new LibraryProjectController();
+	        return new LibraryProjectController(Common.UI.GuiSupport.GuiView.Library);
 	    }
 
 	    private IFormPresenter CreateIoType()
@@ -394,7 +394,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 
 	    private IFormPresenter CreateIoUnit()
 	    {
-	        return new IoUnitController();
+	        return new IoUnitController(Common.UI.GuiSupport.GuiView.Library);
 	    }
 
 	    private IFormPresenter CreateSelectionList()
@@ -421,7 +421,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 
 	    private IFormPresenter CreateLogicalTypical()
 	    {
-	        return new TypicalLogicalController();
+	        return new TypicalLogicalController(Common.UI.GuiSupport.GuiView.Library);
 	    }
 
 	    private IFormPresenter CreateLocationFormat()
@@ -436,9 +436,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 
 	    private IFormPresenter CreateElectricalTypical()
 	    {
-	        return new TypicalElectricalController(displayFieldsBuilder: ServiceLocator.Resolve<ITypicalElectricalDisplayFieldsBuilder>(),
-	            gridColumnEventHandlerController: ServiceLocator.Resolve<Lazy<IGridColumnRefreshInUseExtender>>(),
-	            cogineerImageHelper: ServiceLocator.Resolve<Lazy<ICogineerTypicalImageHelper>>());
+	        return new TypicalElectricalController(Common.UI.GuiSupport.GuiView.Library, ServiceLocator.Resolve<Lazy<IGridColumnRefreshInUseExtender>>());
 	    }
 
 	    private IFormPresenter CreateArticle()
@@ -454,8 +452,8 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 	    /// </summary>
 	    private IFormPresenter CreateScadaModule()
 	    {
-	        return new ModuleScadaController(new TypicalScadaController(displayFieldsBuilder: ServiceLocator.Resolve<ITypicalScadaDisplayFieldsBuilder>(),
-	            gridColumnEventHandlerController: ServiceLocator.Resolve<Lazy<IGridColumnRefreshInUseExtender>>()),
+	        return new ModuleScadaController(new TypicalScadaController(Common.UI.GuiSupport.GuiView.Library, ServiceLocator.Resolve<ITypicalScadaDisplayFieldsBuilder>(),
+	            ServiceLocator.Resolve<Lazy<IGridColumnRefreshInUseExtender>>()),
 	            ServiceLocator.Resolve<ITypicalScadaDisplayFieldsBuilder>(),
 	            ServiceLocator.Resolve<Lazy<IModuleScadaMapper>>(),
 	            ServiceLocator.Resolve<Lazy<ITypicalVariableAttributeStatusController>>(),
@@ -478,7 +476,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 
         private IFormPresenter CreateLibraryData()
 	    {
-	        return new LibraryDataAttributesController();
+	        return new LibraryDataAttributesController(Common.UI.GuiSupport.GuiView.Library);
 	    }
 
 	    private IFormPresenter CreateProducts()
@@ -488,12 +486,12 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 
 	    private IFormPresenter CreateProductNames()
 	    {
-	        return new ProductNameController();
+	        return new ProductNameController(Common.UI.GuiSupport.GuiView.Library);
 	    }
 
 	    private IFormPresenter CreateProductInterfaces()
 	    {
-	        return new ProductInterfaceController();
+	        return new ProductInterfaceController(Common.UI.GuiSupport.GuiView.Library);
 	    }
         private IFormPresenter CreateTemplate()
 	    {
@@ -557,7 +555,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 	    /// </summary>
 	    private IFormPresenter CreateValueSet()
 	    {
-	        var controller = new ValueSetController(gridColumnEventHandlerController: ServiceLocator.Resolve<Lazy<IGridColumnRefreshInUseExtender>>());
+	        var controller = new ValueSetController(Common.UI.GuiSupport.GuiView.Library, ServiceLocator.Resolve<Lazy<IGridColumnRefreshInUseExtender>>());
 	        controller.OnConfigValueSet += InitiateNextForm;
 	        NextForm = typeof(ValueSetConfigController);
 	        return controller;
