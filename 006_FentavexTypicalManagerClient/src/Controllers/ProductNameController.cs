@@ -17,7 +17,7 @@ using Strings = Fentavex.TypicalManager.Client.Properties.Strings;
 
 namespace Fentavex.TypicalManager.Client.Controllers
 {
-	internal class ProductNameController : BaseController
+	internal class ProductNameController : BaseController, MenuControl.IFormPresenter
 	{
         private BaseGridUC fBaseGridUC;
         public ProductNameController(GuiView view) : base(view)

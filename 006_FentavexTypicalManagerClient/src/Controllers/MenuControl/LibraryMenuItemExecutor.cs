@@ -455,12 +455,12 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 	        return new ModuleScadaController(new TypicalScadaController(Common.UI.GuiSupport.GuiView.Library, ServiceLocator.Resolve<ITypicalScadaDisplayFieldsBuilder>(),
 	            ServiceLocator.Resolve<Lazy<IGridColumnRefreshInUseExtender>>()),
 	            ServiceLocator.Resolve<ITypicalScadaDisplayFieldsBuilder>(),
-	            ServiceLocator.Resolve<Lazy<IModuleScadaMapper>>(),
+	            ServiceLocator.Resolve<Lazy<TypicalManager.Services.ITemplateTypeManager<Interface.BusinessLayer.BusinessObject.ITemplateTypeScada>>>(),
 	            ServiceLocator.Resolve<Lazy<ITypicalVariableAttributeStatusController>>(),
 	            ServiceLocator.Resolve<Lazy<IGridColumnRefreshInUseExtender>>(),
-	            ServiceLocator.Resolve<IModuleContextMenuExtender>(),
+	            ServiceLocator.Resolve<UserControls.ContextMenu.IModuleContextMenuExtender>(),
 	            ServiceLocator.Resolve<ICreateModulesFormController>(),
-	            ServiceLocator.Resolve<TypicalRepository>(),
+	            ServiceLocator.Resolve<TypicalManager.Services.IModuleProvider<Interface.BusinessLayer.BusinessObject.IModuleScada>>(),
 	            ServiceLocator.Resolve<IButtonPanelBuilder>());
 	    }
 
@@ -570,7 +570,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 	        ValueSet valueSet = SelectedItem as ValueSet;
 	        if (valueSet != null)
 	        {
-	            valueSet = UnitOfWorkHandler<FentavexDataConnection>.Instance.UnitOfWork.GetObjectByKey<ValueSet>(valueSet.EntityKey);
+	            valueSet = new Business.BusinessLayerServices().Data.UnitOfWork.GetObjectByKey<ValueSet>(valueSet.Oid);
 	        }
 
 	        var controller = new ValueSetConfigController();
@@ -609,7 +609,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 	        IoFormat ioFormat = SelectedItem as IoFormat;
 	        if (ioFormat != null)
 	        {
-	            ioFormat = UnitOfWorkHandler<FentavexDataConnection>.Instance.UnitOfWork.GetObjectByKey<IoFormat>(ioFormat.EntityKey);
+	            ioFormat = new Business.BusinessLayerServices().Data.UnitOfWork.GetObjectByKey<IoFormat>(ioFormat.Oid);
 	        }
 
 	        var controller = new IoConfigFormatController();
@@ -628,12 +628,12 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 	    /// </summary>
 	    private bool HasValidDocumentTypicalPath()
 		{
-			if (!ServiceLocator.Resolve<ConfigHandler>().Configuration.DocumentDirectory.IsNullOrEmpty())
+			if (!new Business.BusinessLayerServices().CompanyStandard.ActiveCompany.DocumentDirectory.IsNullOrEmpty())
 			{
 				return true;
 			}
 
-			FormDialogController.Instance.ShowWarningDialog(TmLanguageHandler.GetText("Warning_NoDocumentDirectoryFound"));
+			FormDialogController.Instance.ShowWarningDialog(Client.Properties.Resources.GetLanguageString("Warning_NoDocumentDirectoryFound"));
 			return false;
 		}
 
@@ -643,12 +643,12 @@ namespace Fentavex.TypicalManager.Client.Controllers.MenuControl
 		/// </summary>
 		private bool HasDocumentTypes()
 		{
-			if (ServiceLocator.Resolve<DocumentRepository>().GetDocumentTypes().Any())
+			if (ServiceLocator.Resolve<TypicalManager.Services.IDocumentRepository>().GetDocumentTypes().Any())
 			{
 				return true;
 			}
 
-			FormDialogController.Instance.ShowWarningDialog(TmLanguageHandler.GetText("Error_NoDocumentType"));
+			FormDialogController.Instance.ShowWarningDialog(Client.Properties.Resources.GetLanguageString("Error_NoDocumentType"));
 			return false;
 		}
 
