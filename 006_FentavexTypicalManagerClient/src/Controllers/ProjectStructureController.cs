@@ -145,6 +145,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private readonly IProjectProductGridLookUpUcBuilder fProjectProductGridLookUpUcBuilder;
         private readonly IConfigurationStructureHelper fConfigurationHelper;
         private readonly Lazy<ITreeListHelper> fTreeListHelper;
+        private readonly Lazy<Service.ProductStructure.IProductLibraryService> fLibraryProductService;
         private readonly Lazy<IAttributeMonitorPresenter> fAttributeMonitorPresenter;
         #endregion
 

@@ -87,7 +87,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ScopedCountHelper>().To<ProjectHardwarePresenter>();
 
             // Product configuration
-            Bind<ILibraryProductService>().To<SelectionCacheProvider>();
+            Bind<ILibraryProductService, Fentavex.TypicalManager.Interface.BusinessLayer.Service.ProductStructure.IProductLibraryService>().To<SelectionCacheProvider>();
             Bind<ILibraryProductManager>().To<LibraryProductTracker>();
             Bind<IDeleteEntityService>().To<DeleteEntityService>();
             Bind<IProductConfigurationSettings>().To<ProductConfigurationSettings2>();

@@ -11,7 +11,7 @@ namespace Fentavex.TypicalManager.Services
     /// Products are assigned and looked up under a Guid in a context session; Initialize prepares
     /// that session first.
     /// </summary>
-    public interface ILibraryProductService
+    public interface ILibraryProductService : Fentavex.TypicalManager.Interface.BusinessLayer.Service.ProductStructure.IProductLibraryService
     {
         void AssignProduct(Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject.ILibraryProduct libraryProduct, Guid id, IContextSession contextSession);
         void Initialize(IContextSession contextSession);

@@ -60,6 +60,8 @@ namespace Fentavex.TypicalManager.Services
 
         public IEnumerable<IProductName> GetProductNames() => serviceContainer.TypicalService.ActiveCompany.ProductNames;
 
+        public IEnumerable<IProduct> GetAllProducts() => serviceContainer.TypicalService.ActiveCompany.LibraryProducts.Select(x => x.ProductDefinition);
+
         public XPCollection<ProductName> GetProductNamesQuery() => ((CompanyStandard)serviceContainer.TypicalService.ActiveCompany).ProductNames;
 
         public void InitializeNew(ProductName productName)
