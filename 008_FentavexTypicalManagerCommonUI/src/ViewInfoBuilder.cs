@@ -46,6 +46,15 @@ namespace Fentavex.TypicalManager.Common.UI
         }
 
         /// <summary>
+        /// A detail that starts a new column docked at the given side.
+        /// </summary>
+        public ViewInfoBuilder AddNewColumn(IBaseUC detail, DockingStyle dockStyle)
+        {
+            fDetails.Add(new DetailViewInfoDto(detail, dockStyle, true));
+            return this;
+        }
+
+        /// <summary>
         /// A detail docked below the one before it.
         /// </summary>
         public ViewInfoBuilder AddBelow(IBaseUC detail)

@@ -14,6 +14,8 @@ using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Client.Events;
 using Fentavex.TypicalManager.Client.Exceptions;
 using Fentavex.TypicalManager.Client.Forms;
+using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Client.Properties;
 using Fentavex.TypicalManager.Client.TreeView;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.Base;
@@ -209,10 +211,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private List<GridField> GetDetailFieldsLocationLevels()
         {
             List<GridField> fields = new List<GridField>();
-            fields.Add(new GridField(typeof(string), LinqHelper.GetMemberName<LocationFormatLevelBase>(x => x.Name), "Gridheader_Name".Translate(), true));
-            fields.Add(new GridField(typeof(string), LinqHelper.GetMemberName<LocationFormatLevelBase>(x => x.Attribute.Name), "Gridheader_Attribute".Translate(), false, ColumnSortOrder.None, GridFieldDisplayFieldType.ReadOnlyTextBox));
-            fields.Add(new GridField(typeof(string), LinqHelper.GetMemberName<LocationFormatLevelBase>(x => x.AttributeValue), "Gridheader_AttributeValue".Translate(), false, ColumnSortOrder.None) { SortMode = DevExpress.XtraGrid.ColumnSortMode.DisplayText, HandleEditControlManually = true });
-            fields.Add(new GridField(typeof(string), LinqHelper.GetMemberName<LocationFormatLevelBase>(x => x.Attribute.TypeAsString), "Gridheader_AttributeType".Translate(), true));
+            fields.Add(new GridField(typeof(string), ExpressionHelper<LocationFormatLevelBase>.GetMemberName(x => x.Name), "Gridheader_Name".Translate(), true));
+            fields.Add(new GridField(typeof(string), ExpressionHelper<LocationFormatLevelBase>.GetMemberName(x => x.Attribute.Name), "Gridheader_Attribute".Translate(), false, ColumnSortOrder.None, GridFieldDisplayFieldType.ReadOnlyTextBox));
+            fields.Add(new GridField(typeof(string), ExpressionHelper<LocationFormatLevelBase>.GetMemberName(x => x.AttributeValue), "Gridheader_AttributeValue".Translate(), false, ColumnSortOrder.None) { SortMode = DevExpress.XtraGrid.ColumnSortMode.DisplayText, HandleEditControlManually = true });
+            fields.Add(new GridField(typeof(string), ExpressionHelper<LocationFormatLevelBase>.GetMemberName(x => x.Attribute.TypeAsString), "Gridheader_AttributeType".Translate(), true));
             return fields;
         }
 
@@ -758,7 +760,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private bool IsEditable(AttributeBase attribute)
         {
-            return attribute.IsEditable();
+            return attribute.IsEditable;
         }
 
 

@@ -45,7 +45,7 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static string Translate(this string name) => GetString(name);
 
-		internal static string Translate(string name, params object[] args) => GetString(name, args);
+		internal static string Translate(this string name, params object[] args) => GetString(name, args);
 
 		internal static string GetLanguageString(this string name) => GetString(name);
 

@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// The levels a document type's documents are divided into.
     /// </summary>
-    public class LocationFormatDocument : FentavexOid, ILocationFormatDocument, ILinked
+    public class LocationFormatDocument : FentavexOid, ILocationFormatDocument, ILinked, ILinkedOwner
     {
         internal const string TYPE_DISPLAY_STRING = "Location format document";
         internal const string TYPE_ID_STRING = "LOCFMTDOC";
@@ -39,6 +39,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         IDocumentType ILocationFormatDocument.DocumentType => DocumentType;
 
+        public Guid DefinitionId => GlobalId;
         Guid ILinked.OwnerDefinitionId => DocumentType?.DefinitionId ?? Guid.Empty;
 
         ILinkedOwner ILinked.GetOwner() => DocumentType;

@@ -75,6 +75,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         [Association("LocationFormatLevelDocument-SelectionTypicalDocument")]
         public XPCollection<SelectionTypicalDocument> SelectionTypicalDocuments => GetCollection<SelectionTypicalDocument>(nameof(SelectionTypicalDocuments));
 
+        /// <summary>
+        /// Zero-based depth: 0 for a level without TopLevel, one more for each TopLevel above it.
+        /// </summary>
+        public int LevelPosition => TopLevel == null ? 0 : TopLevel.LevelPosition + 1;
+
         public Guid DefinitionId => GlobalId;
         public Guid OwnerDefinitionId => GetOwner()?.DefinitionId ?? Guid.Empty;
         public ILinkedOwner GetOwner() => (ILinkedOwner)TopLevel ?? LocationFormatDocument?.DocumentType;
