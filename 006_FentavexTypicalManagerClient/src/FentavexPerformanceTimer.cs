@@ -1,32 +1,14 @@
-using System.Diagnostics;
-
 namespace Fentavex.TypicalManager.Client
 {
     /// <summary>
-    /// Times a step: Start starts it, End writes its duration to the trace under the category and code.
+    /// Times a step under a log category and code: Start starts it, End writes its duration to the trace (as Timer does).
     /// </summary>
-    public class FentavexPerformanceTimer
+    public class FentavexPerformanceTimer : Utils.Timer<string>
     {
-        private readonly LogCategory fCategory;
-        private readonly string fCode;
-        private Stopwatch fWatch;
-
-        public FentavexPerformanceTimer(LogCategory category, string code)
+        public FentavexPerformanceTimer(LogCategory category, string code) : base(category, code)
         {
-            fCategory = category;
-            fCode = code;
         }
 
-        public void Start() => fWatch = Stopwatch.StartNew();
-
-        /// <summary>
-        /// A step that was never started writes nothing.
-        /// </summary>
-        public void End()
-        {
-            if (fWatch == null) return;
-            Trace.WriteLine($"{fCategory} {fCode} {fWatch.ElapsedMilliseconds} ms");
-            fWatch = null;
-        }
+        public void End() => Stop();
     }
 }

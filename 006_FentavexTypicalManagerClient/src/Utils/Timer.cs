@@ -8,13 +8,17 @@ namespace Fentavex.TypicalManager.Client.Utils
     /// </summary>
     public class Timer<T>
     {
-        private readonly LoggerType fLoggerType;
+        private readonly object fCategory;
         private readonly T fText;
         private Stopwatch fWatch;
 
-        public Timer(LoggerType loggerType, T text)
+        public Timer(LoggerType loggerType, T text) : this((object)loggerType, text)
         {
-            fLoggerType = loggerType;
+        }
+
+        protected Timer(object category, T text)
+        {
+            fCategory = category;
             fText = text;
         }
 
@@ -26,7 +30,7 @@ namespace Fentavex.TypicalManager.Client.Utils
         public void Stop()
         {
             if (fWatch == null) return;
-            Trace.WriteLine($"{fLoggerType} {fText} {fWatch.ElapsedMilliseconds} ms");
+            Trace.WriteLine($"{fCategory} {fText} {fWatch.ElapsedMilliseconds} ms");
             fWatch = null;
         }
     }
