@@ -58,6 +58,7 @@ namespace Fentavex.TypicalManager.Client
     using UserControls.ToolTip;
     using Utils;
     using Utils.Menu;
+    using Components.ExpressionEditor;
 
 
     /// <summary>
@@ -333,6 +334,8 @@ namespace Fentavex.TypicalManager.Client
         {
             Bind<IValueSetDataSourceProvider>().To<ValueSetDataSourceProvider>();
             Bind<IFileDialogProvider>().To<FileDialogProvider>();
+            Bind<IResourceService>().To<Services.ResourceService>();
+            Bind<ILibraryProductDataService>().To<Services.LibraryProductDataService>();
         }
 
         private void BindClientEntities()

@@ -147,6 +147,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private readonly Lazy<ITreeListHelper> fTreeListHelper;
         private readonly Lazy<Service.ProductStructure.IProductLibraryService> fLibraryProductService;
         private readonly Lazy<IAttributeMonitorPresenter> fAttributeMonitorPresenter;
+        private readonly Lazy<IProjectProductTagIdGenerator> fProjectProductTagIdGenerator;
         #endregion
 
         #region Constructors

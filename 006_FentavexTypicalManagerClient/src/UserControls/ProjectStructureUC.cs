@@ -93,6 +93,22 @@ namespace Fentavex.TypicalManager.Client.UserControls
         }
 
         /// <summary>
+        /// Reads the data source again and keeps the expansion; forceLoadAllNodes first has the tree create every node,
+        /// so that products added under a collapsed node have theirs.
+        /// </summary>
+        public void RefreshData(bool forceLoadAllNodes, bool saveNodeStates = true)
+        {
+            if (saveNodeStates) SaveTreeListState();
+            DbTreeList.RefreshDataSource();
+            if (forceLoadAllNodes)
+            {
+                DbTreeList.ExpandAll();
+                DbTreeList.CollapseAll();
+            }
+            if (saveNodeStates) LoadTreeListState(null);
+        }
+
+        /// <summary>
         /// Raised with the focused record only when the enable rule in AddConfigureButton allows
         /// it.
         /// </summary>

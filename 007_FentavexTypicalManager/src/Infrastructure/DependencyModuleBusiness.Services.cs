@@ -12,6 +12,8 @@ namespace Fentavex.TypicalManager.BusinessLayer
         partial void LoadServices()
         {
             Bind<IProjectProductService>().To<ProgressService>();
+            Bind<Interface.BusinessLayer.Service.ProductStructure.IProductCatalogService>().To<ProgressService>();
+            Bind<IProjectProductTagIdGenerator>().To<ProjectProductTagIdGenerator>();
             Bind<IReferenceService>().To<ReferenceService>();
             Bind<IAttributeLookUpService>().To<AttributeLookUpService>();
             Bind<IAttributeTypeService>().To<AttributeTypeService>();

@@ -7,7 +7,7 @@ using Fentavex.TypicalManager.Interface.Utils.Dto;
 
 namespace Fentavex.TypicalManager.Services
 {
-    internal partial class ProgressService
+    internal partial class ProgressService : Interface.BusinessLayer.Service.ProductStructure.IProductCatalogService
     {
         public IGuiProgressController ProgressController => m_GuiController;
 
@@ -44,6 +44,23 @@ namespace Fentavex.TypicalManager.Services
         {
             foreach (var product in products.ToList())
                 product.Delete();
+        }
+
+        void Interface.BusinessLayer.Service.ProductStructure.IProductCatalogService.RemoveProducts(IEnumerable<IProjectProduct> products)
+            => RemoveProducts(products.Cast<ProjectProduct>().ToList());
+
+        /// <summary>
+        /// The project products stay in the structure with their tags; only the library product they hold (their
+        /// instance product) is deleted.
+        /// </summary>
+        public void DeleteProductOfProjectProducts(IEnumerable<IProjectProduct> projectProducts)
+        {
+            foreach (ProjectProduct product in projectProducts.ToList())
+            {
+                var instance = product.InstanceProduct;
+                product.InstanceProduct = null;
+                instance?.Delete();
+            }
         }
 
         public void LinkProjectProducts(Project project, IGuiProgressController progressController)

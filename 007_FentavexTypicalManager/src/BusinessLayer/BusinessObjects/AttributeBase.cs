@@ -598,6 +598,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public bool CanBeValueSetAttribute => ValueSetConfigAttributes.Count > 0;
 
+        /// <summary>
+        /// None of this version's attribute classes is a value set attribute (IAttributeValueSet).
+        /// </summary>
+        public AttributeType AttributeType => AttributeType.Single;
+
+        public bool AttributeIsChangeable => !ReadOnly;
+
         public AttributeValueSetType ValueSetType
         {
             // The type is computed once on first access, while it is still Unknown, and then

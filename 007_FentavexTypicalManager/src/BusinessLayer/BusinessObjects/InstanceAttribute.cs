@@ -40,6 +40,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		public bool CanBeValueSetAttribute => Definition.CanBeValueSetAttribute;
 		public bool Enabled => Definition.Enabled;
 		public Enum.AttributeValueSetType ValueSetType => Definition.ValueSetType;
+		public Enum.AttributeType AttributeType => Definition.AttributeType;
+		public bool AttributeIsChangeable => !ReadOnly;
 		public Guid RootLibraryId => Definition.RootLibraryId;
 		public Guid OwnerDefinitionId => Definition.OwnerDefinitionId;
 		public Guid DefinitionId => Definition.DefinitionId;

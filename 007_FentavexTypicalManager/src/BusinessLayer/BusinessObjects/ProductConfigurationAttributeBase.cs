@@ -59,6 +59,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public string CadFieldName => Definition.CadFieldName;
 
+        public AttributeType AttributeType => Definition.AttributeType;
+
+        public bool AttributeIsChangeable => Definition.AttributeIsChangeable;
+
         public string Description => Definition.Description;
 
         public string Group => Definition.Group;

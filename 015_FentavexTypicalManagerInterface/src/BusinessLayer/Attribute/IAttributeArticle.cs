@@ -53,6 +53,11 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Attribute
         bool InUse { get; }
         bool Enabled { get; }
         AttributeValueSetType ValueSetType { get; }
+        AttributeType AttributeType { get; }
+        /// <summary>
+        /// False when the attribute is read-only in the project.
+        /// </summary>
+        bool AttributeIsChangeable { get; }
         string TypeAsString { get; }
         System.Guid RootLibraryId { get; }
         System.Guid DefinitionId { get; }
