@@ -28,6 +28,8 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<LocationService>().To<ElectricalTemplateTypeLinker>();
             Bind<IIoPanelService>().To<IoPanelService>();
             Bind<IIoPanelConfigStatusService>().To<IoPanelConfigStatusService>();
+            Bind<Interface.ImportExport.IImportMergeValidator<Interface.ImportExport.IIoPanelImportValidationContainer>>().To<IoPanelImportValidator>();
+            Bind<Interface.ImportExport.IIoPanelImporter>().To<IoPanelImporter>();
             Bind<IProjectSpareIoService>().To<ProgressTracker>();
             Bind<IProductLinkService, IProductItemLinker>().To<BaseObjectService>();
             Bind<ITypicalVariableService>().To<TypicalVariableService>();

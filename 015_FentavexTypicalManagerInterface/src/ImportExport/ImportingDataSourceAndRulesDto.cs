@@ -1,4 +1,6 @@
+using System;
 using System.Data;
+using Fentavex.TypicalManager.Interface.Enum;
 
 namespace Fentavex.TypicalManager.Interface.ImportExport
 {
@@ -22,5 +24,10 @@ namespace Fentavex.TypicalManager.Interface.ImportExport
     /// </summary>
     public class ImportRowMergeIoPanelDto
     {
+        // The matched I/O module (null when the row's key matched none), the panel name the row
+        // gives and how it compares with the module's panel.
+        public Guid? InstanceModuleGlobalId { get; set; }
+        public string PanelName { get; set; }
+        public ImportValueStatus PanelStatus { get; set; }
     }
 }
