@@ -62,15 +62,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		/// </summary>
 		public void Initialize(string[] args)
 		{
-			DependencyContainer.Instance.SetupDependencies(false, true);
-			DependencyContainer.Instance.LoadSingleModule(new DependencyModuleDataLayer());
-			DependencyContainer.Instance.LoadSingleModule(new DependencyModuleDataLaterXpo());
-			DependencyContainer.Instance.LoadSingleModule(new DependencyModuleBusiness());
-			DependencyContainer.Instance.LoadSingleModule(new DependencyModuleCommonUi());
-			DependencyContainer.Instance.LoadSingleModule(new Connector.BeeFinity.DependencyModuleBeeFinity());
-			DependencyContainer.Instance.LoadSingleModule(new DevExpressComponent.DependencyModuleDevExpressComponent());
-			// The client's own module (DependencyModuleTm) is found by scanning this assembly.
-			ServiceLocator.Singleton.Load(new[] { typeof(TmClientApplicationController).Assembly });
+			LoadModules();
 
 			ShowTmSplashScreen(TmSplashMessageType.Initialize);
 			SetSkin(UserLookAndFeel.Default.SkinName);
@@ -90,6 +82,24 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			FormController.CreateMainForm();
 			CloseTmSplashScreen();
 			Application.Run(FormController.MainForm);
+		}
+
+		/// <summary>
+		/// The one kernel with the data, XPO, business, common UI, catalogue-connector and report modules and the client's
+		/// own; a module already loaded is not loaded again.
+		/// </summary>
+		public void LoadModules()
+		{
+			DependencyContainer.Instance.SetupDependencies(false, true);
+			DependencyContainer.Instance.LoadSingleModule(new DependencyModuleDataLayer());
+			DependencyContainer.Instance.LoadSingleModule(new DependencyModuleDataLaterXpo());
+			DependencyContainer.Instance.LoadSingleModule(new DependencyModuleBusiness());
+			DependencyContainer.Instance.LoadSingleModule(new DependencyModuleCommonUi());
+			DependencyContainer.Instance.LoadSingleModule(new Connector.BeeFinity.DependencyModuleBeeFinity());
+			DependencyContainer.Instance.LoadSingleModule(new DevExpressComponent.DependencyModuleDevExpressComponent());
+			// The client's own module (DependencyModuleTm) is found by scanning this assembly.
+			if (!ServiceLocator.Singleton.HasModule(typeof(DependencyModuleTm).FullName))
+				ServiceLocator.Singleton.Load(new[] { typeof(TmClientApplicationController).Assembly });
 		}
 
 		public void BringToFront() => FormController?.MainForm?.BringToFront();

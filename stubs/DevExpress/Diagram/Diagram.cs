@@ -321,8 +321,10 @@ namespace DevExpress.XtraDiagram
     }
 
     // Items are drawn at their diagram coordinates moved by the scroll position; a click selects the item under it.
-    public class DiagramControl : Control, IDiagramControl
+    public class DiagramControl : Control, IDiagramControl, System.ComponentModel.ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         readonly List<DiagramItem> selection = new List<DiagramItem>();
         public DiagramControl()
         {
@@ -488,8 +490,10 @@ namespace DevExpress.XtraDiagram
     }
 
     // Builds the diagram from the data: one item per data object (GenerateItem, then its bindings), one connector per link.
-    public class DiagramDataBindingController : System.ComponentModel.Component
+    public class DiagramDataBindingController : System.ComponentModel.Component, System.ComponentModel.ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public DiagramDataBindingController() { }
         public DiagramDataBindingController(System.ComponentModel.IContainer container) { container?.Add(this); }
         public DiagramControl Diagram { get; set; }
