@@ -101,6 +101,13 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IProductConfigurationService>().To<ProductConfigurator>();
             Bind<IProductConfigurationCompositionProvider>().To<ProductConfigurationCompositionProvider>();
             Bind<ILocationLevelProvider>().To<SoftwareLocationCache>();
+
+            // Asked for by the client's screens and trees.
+            Bind<IAllowedLookUpService>().To<AttributeLookUpMapper>();
+            Bind<ITeamItemService>().To<TeamWorkAgent>();
+            Bind<IElectricalLocationService>().To<PluginSettingIdCache>();
+            Bind<IConfigurationProvider>().To<CogineerConfigurationProvider>();
+            Bind<Interface.Utils.IConfigurationSettingSystem>().To<App.ConfigurationSettings>();
         }
     }
 }

@@ -8,7 +8,7 @@ namespace Fentavex.TypicalManager
     public interface ITeamItemService
     {
         /// <summary>
-        /// True when another item of the project refers to the instance.
+        /// True when the team's configuration calculation takes the instance.
         /// </summary>
         bool IsReferenced(ISelectableInstance instance);
     }

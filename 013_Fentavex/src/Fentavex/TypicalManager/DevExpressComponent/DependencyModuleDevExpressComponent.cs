@@ -19,6 +19,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent
             Bind<IReportRowClassifier>().To<TableTypeSet>().InSingletonScope();
             Bind<IReportDataProvider>().To<ReportModel>();
             Bind<IDocumentRepository>().To<DocumentService>();
+            Bind<IDocumentService>().To<DocumentService>();
             Bind<IDocumentLinkService>().To<DocumentLocationService>();
             Bind<IBookmarkService>().To<DocumentUtilService>();
             Bind<IPageBreakService>().To<DocumentPageBreakService>();

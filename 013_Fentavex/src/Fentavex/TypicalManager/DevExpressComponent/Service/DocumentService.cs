@@ -19,7 +19,7 @@ using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.DevExpressComponent.Service
 {
-    public sealed class DocumentService : IDocumentRepository
+    public sealed class DocumentService : IDocumentRepository, IDocumentService
     {
         private bool fSortSuspended;
 
@@ -750,6 +750,11 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         {
             return new XPCollection<DocumentLevel>(project.Session, (XPBaseCollection)document.DocumentLevels);
         }
+
+        IEnumerable<TemplateBase> IDocumentService.GetProjectTemplateDocuments() => GetProjectTemplateDocuments().OfType<TemplateBase>();
+
+        IList IDocumentService.GetAllProjectDividedDocumentTypicals(IProject project, Document document) => GetAllProjectDividedDocumentTypicals((Project)project, document);
+
         #region Save
         public void SaveDocument<T>(Document document, T documentControl) where T : class
         {
