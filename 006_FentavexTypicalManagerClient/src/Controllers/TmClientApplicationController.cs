@@ -70,18 +70,26 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 			var loginController = ServiceLocator.Get<ILoginController>();
 			var loginInfo = loginController.ShowLoginForm();
-			if (loginInfo == null)
+			if (loginInfo == null || !OpenMainForm(loginController, loginInfo))
 				return;
+			Application.Run(FormController.MainForm);
+		}
+
+		/// <summary>
+		/// The user of the login and the main form for that user; false when the database knows no such user.
+		/// </summary>
+		public bool OpenMainForm(ILoginController loginController, IDatabaseConnectionLogin loginInfo)
+		{
 			LoginParameter = loginInfo;
 			LoggedInUser = loginController.GetLoggedInUser(loginInfo);
 			if (LoggedInUser == null)
-				return;
+				return false;
 
 			ShowTmSplashScreen(TmSplashMessageType.Load);
 			FormController = ServiceLocator.Get<IFormPresenterController>();
 			FormController.CreateMainForm();
 			CloseTmSplashScreen();
-			Application.Run(FormController.MainForm);
+			return true;
 		}
 
 		/// <summary>
