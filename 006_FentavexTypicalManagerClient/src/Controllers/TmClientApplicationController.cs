@@ -1,3 +1,4 @@
+extern alias Api;
 using System;
 using System.Drawing;
 using System.IO;
@@ -69,6 +70,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			DependencyContainer.Instance.LoadSingleModule(new DependencyModuleCommonUi());
 			DependencyContainer.Instance.LoadSingleModule(new Connector.BeeFinity.DependencyModuleBeeFinity());
 			DependencyContainer.Instance.LoadSingleModule(new DevExpressComponent.DependencyModuleDevExpressComponent());
+			DependencyContainer.Instance.LoadSingleModule(new Api::Fentavex.TypicalManager.Api.DependencyModuleApi());
 			// The client's own module (DependencyModuleTm) is found by scanning this assembly.
 			ServiceLocator.Singleton.Load(new[] { typeof(TmClientApplicationController).Assembly });
 
