@@ -204,6 +204,7 @@ namespace Fentavex.TypicalManager.Client
             // ProjectController directly. It is still transient.
             Bind<ProjectController>().ToSelf();
             Bind<IElectricalLocationController>().To<ElectricalLocationController>();
+            Bind<IElectricalService, IElectricalServiceClient, ILocationServiceClient>().To<Services.ElectricalService>();
             Bind<IIoPositionController>().To<IoPositionController>();
             Bind<IEngineeringProjectController>().To<EngineeringProjectController>();
             Bind<IElectricalPanelController>().To<ElectricalPanelController>();

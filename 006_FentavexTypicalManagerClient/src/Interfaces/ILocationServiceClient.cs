@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
 
 namespace Fentavex.TypicalManager.Client.Interfaces
 {
@@ -8,6 +8,6 @@ namespace Fentavex.TypicalManager.Client.Interfaces
 	/// </summary>
 	public interface ILocationServiceClient
 	{
-		IEnumerable<IEntityBase> GetLocationLevelsView();
+		IEnumerable<LocationLevelDto> GetLocationLevelsView();
 	}
 }

@@ -80,6 +80,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ISessionDataAccess>().To<NonLockingDerivedPolicy>();
             Bind<ITypicalElectricalService>().To<TypicalSelectionSyncService>();
             Bind<ITypicalElectricalRepository>().To<TypicalElectricalRepository>();
+            Bind<IElectricalLocationProvider>().To<PluginSettingIdCache>();
             // Attribute counts: AttributeCount resolves its formatter by its main type.
             Bind<INodeResolver>().To<SessionStoreRegistry>();
             Bind<IAttributeCountFormatter, IProjectOperations>().To<ProjectService>();
