@@ -218,6 +218,7 @@ namespace Fentavex.TypicalManager.Client
             Bind<IElectricalLocationTabEplanEecOneController>().To<ElectricalLocationTabEplanEecOneController>();
             Bind<IElectricalLocationTabSeeElectricalController>().To<ElectricalLocationTabSeeElectricalController>();
             Bind<IElectricalLocationTabAutoCadController>().To<ElectricalLocationTabAutoCadController>();
+            Bind<IElectricalGeneratorAutoCad>().To<Services.ElectricalGeneratorAutoCadClient>();
             Bind<IElectricalLocationTabEplanCogineerController>().To<ElectricalLocationTabEplanCogineerController>();
             Bind<ILogicalLocationController>().To<LogicalLocationController>();
             Bind<ILogicalLocationTabController>().To<LogicalLocationTabController>();
