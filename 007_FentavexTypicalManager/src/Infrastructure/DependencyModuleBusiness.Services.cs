@@ -12,6 +12,8 @@ namespace Fentavex.TypicalManager.BusinessLayer
         partial void LoadServices()
         {
             Bind<IProjectProductService>().To<ProgressService>();
+            Bind<Interface.BusinessLayer.Service.ProductStructure.IProductCatalogService>().To<ProgressService>();
+            Bind<IProjectProductTagIdGenerator>().To<ProjectProductTagIdGenerator>();
             Bind<IReferenceService>().To<ReferenceService>();
             Bind<IAttributeLookUpService>().To<AttributeLookUpService>();
             Bind<IAttributeTypeService>().To<AttributeTypeService>();
@@ -28,6 +30,8 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<LocationService>().To<ElectricalTemplateTypeLinker>();
             Bind<IIoPanelService>().To<IoPanelService>();
             Bind<IIoPanelConfigStatusService>().To<IoPanelConfigStatusService>();
+            Bind<Interface.ImportExport.IImportMergeValidator<Interface.ImportExport.IIoPanelImportValidationContainer>>().To<IoPanelImportValidator>();
+            Bind<Interface.ImportExport.IIoPanelImporter>().To<IoPanelImporter>();
             Bind<IProjectSpareIoService>().To<ProgressTracker>();
             Bind<IProductLinkService, IProductItemLinker>().To<BaseObjectService>();
             Bind<ITypicalVariableService>().To<TypicalVariableService>();
