@@ -205,6 +205,7 @@ namespace Fentavex.TypicalManager.Client
             // ProjectController directly. It is still transient.
             Bind<ProjectController>().ToSelf();
             Bind<IElectricalLocationController>().To<ElectricalLocationController>();
+            Bind<IElectricalService, IElectricalServiceClient, ILocationServiceClient>().To<Services.ElectricalService>();
             Bind<IIoPositionController>().To<IoPositionController>();
             Bind<IEngineeringProjectController>().To<EngineeringProjectController>();
             Bind<IElectricalPanelController>().To<ElectricalPanelController>();
@@ -218,6 +219,7 @@ namespace Fentavex.TypicalManager.Client
             Bind<IElectricalLocationTabEplanEecOneController>().To<ElectricalLocationTabEplanEecOneController>();
             Bind<IElectricalLocationTabSeeElectricalController>().To<ElectricalLocationTabSeeElectricalController>();
             Bind<IElectricalLocationTabAutoCadController>().To<ElectricalLocationTabAutoCadController>();
+            Bind<IElectricalGeneratorAutoCad>().To<Services.ElectricalGeneratorAutoCadClient>();
             Bind<IElectricalLocationTabEplanCogineerController>().To<ElectricalLocationTabEplanCogineerController>();
             Bind<ILogicalLocationController>().To<LogicalLocationController>();
             Bind<ILogicalLocationTabController>().To<LogicalLocationTabController>();
