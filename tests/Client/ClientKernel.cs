@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Castle.DynamicProxy;
-using DevExpress.Xpo;
-using DevExpress.Xpo.DB;
 using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Controllers;
@@ -12,7 +10,8 @@ using Fentavex.TypicalManager.Client;
 using Fentavex.TypicalManager.Client.Interfaces.Logon;
 using Fentavex.TypicalManager.Common.UI.Interfaces;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Licensing;
-using Fentavex.TypicalManager.Interface.DataLayerXpo;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Interface.Enum;
 using Ninject;
 
 namespace TypicalManager.UnitTesting.Client
@@ -32,13 +31,39 @@ namespace TypicalManager.UnitTesting.Client
 
         public static TmClientApplicationController Application => (TmClientApplicationController)TmClientApplicationController.Instance;
 
-        public static void Load()
+        /// <summary>
+        /// Disposing the result gives the licence manager and the dialogs their bindings of the start again.
+        /// </summary>
+        public static IDisposable Load()
         {
             Application.LoadModules();
-            var proxies = new ProxyGenerator();
-            ServiceLocator.Singleton.Rebind<ITMLicenseManager>().ToConstant(proxies.CreateInterfaceProxyWithoutTarget<ITMLicenseManager>(new Recorder()));
-            ServiceLocator.Singleton.Rebind<IFormDialogController>().ToConstant(proxies.CreateInterfaceProxyWithoutTarget<IFormDialogController>(new Recorder()));
             Messages.Clear();
+            return new Replaced(new Recorder(), typeof(ITMLicenseManager), typeof(IFormDialogController));
+        }
+
+        /// <summary>
+        /// The services answered by the interceptor until disposed.
+        /// </summary>
+        internal sealed class Replaced : IDisposable
+        {
+            private readonly Type[] fServices;
+            private readonly List<Ninject.Planning.Bindings.IBinding> fBindings;
+
+            public Replaced(IInterceptor interceptor, params Type[] services)
+            {
+                var kernel = ServiceLocator.Singleton;
+                fServices = services;
+                fBindings = services.SelectMany(service => kernel.GetBindings(service)).ToList();
+                foreach (var service in services)
+                    kernel.Rebind(service).ToConstant(new ProxyGenerator().CreateInterfaceProxyWithoutTarget(service, interceptor));
+            }
+
+            public void Dispose()
+            {
+                foreach (var service in fServices)
+                    ServiceLocator.Singleton.Unbind(service);
+                fBindings.ForEach(ServiceLocator.Singleton.AddBinding);
+            }
         }
 
         /// <summary>
@@ -46,14 +71,12 @@ namespace TypicalManager.UnitTesting.Client
         /// </summary>
         public static LoginInfo NewStore(string userName, string password)
         {
-            var login = new LoginInfo { ServerName = "(local)", DatabaseName = "C" + Guid.NewGuid().ToString("N"), UserName = userName, UserPassword = password, LicenseKey = "test", AuthenticationMode = AuthenticationMode.SqlServer };
-            ServiceLocator.Resolve<IXpoConnectorService>().SetConnectionString(MSSqlConnectionProvider.GetConnectionString(login.ServerName, login.DatabaseName));
-            ServiceLocator.Resolve<IDataLayerSession>().UpdateSchema(AutoCreateOption.DatabaseAndSchema);
-            using (var uow = new UnitOfWork(XpoDefault.DataLayer))
-            {
-                new User(uow) { UserName = userName, Password = password, Enabled = true };
-                uow.CommitChanges();
-            }
+            var login = new LoginInfo { ServerName = "(local)", DatabaseName = "C" + Guid.NewGuid().ToString("N"), UserName = userName, UserPassword = password, LicenseKey = "test", AuthenticationMode = AuthenticationMode.SQL };
+            var data = ServiceLocator.Resolve<IDataService>();
+            data.SetDatabaseConnection(login);
+            data.CreateXpoDatabaseAndSchema();
+            new User(data.UnitOfWork) { UserName = userName, Password = password, Enabled = true };
+            data.CommitAll();
             return login;
         }
 

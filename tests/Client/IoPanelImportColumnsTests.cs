@@ -16,21 +16,10 @@ namespace TypicalManager.UnitTesting.Client
     // An I/O panel sheet needs panel name, module function and module name, and a Tag Id or Structure Id column.
     public class IoPanelImportColumnsTests : IDisposable
     {
-        // Only the services no other test has bound are bound here, and unbound afterwards.
-        private readonly Type[] Services = new[] { typeof(IUserControlBuilder), typeof(IFormBuilder), typeof(ITMLicenseManager), typeof(IImageService), typeof(IDialogProgressController) }
-            .Where(service => !ServiceLocator.Singleton.GetBindings(service).Any()).ToArray();
+        // The services the import asks for are the test's silent ones while it runs.
+        private readonly IDisposable fServices = new ClientKernel.Replaced(new Silent(), typeof(IUserControlBuilder), typeof(IFormBuilder), typeof(ITMLicenseManager), typeof(IImageService), typeof(IDialogProgressController));
 
-        public IoPanelImportColumnsTests()
-        {
-            foreach (var service in Services)
-                ServiceLocator.Singleton.Bind(service).ToConstant(new ProxyGenerator().CreateInterfaceProxyWithoutTarget(service, new Silent()));
-        }
-
-        public void Dispose()
-        {
-            foreach (var service in Services)
-                ServiceLocator.Singleton.Unbind(service);
-        }
+        public void Dispose() => fServices.Dispose();
 
         private static string Refusal(params string[] headers)
         {
