@@ -339,6 +339,7 @@ namespace Fentavex.TypicalManager.Client
             Bind<IValueSetDataSourceProvider>().To<ValueSetDataSourceProvider>();
             Bind<IFileDialogProvider>().To<FileDialogProvider>();
             Bind<IResourceService>().To<Services.ResourceService>();
+            Bind<IPageViewManager>().To<Services.PageViewManager>();
             Bind<ILibraryProductDataService>().To<Services.LibraryProductDataService>();
         }
 

@@ -8,6 +8,9 @@ using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Controllers;
 using Fentavex.TypicalManager.Client;
 using Fentavex.TypicalManager.Client.Interfaces.Logon;
+using Fentavex.TypicalManager.Client.Forms;
+using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Common.UI.Controller;
 using Fentavex.TypicalManager.Common.UI.Interfaces;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Licensing;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
@@ -67,7 +70,8 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// A new store with one user, named by a login that the login controller's path connects to.
+        /// A new store with one user, whose profile has every permission, named by a login that the login controller's
+        /// path connects to.
         /// </summary>
         public static LoginInfo NewStore(string userName, string password)
         {
@@ -75,16 +79,19 @@ namespace TypicalManager.UnitTesting.Client
             var data = ServiceLocator.Resolve<IDataService>();
             data.SetDatabaseConnection(login);
             data.CreateXpoDatabaseAndSchema();
-            new User(data.UnitOfWork) { UserName = userName, Password = password, Enabled = true };
+            var profile = new UserProfile(data.UnitOfWork) { Name = "All", UserPermissions = string.Join(";", Enum.GetValues(typeof(UserPermission)).Cast<int>()) };
+            new User(data.UnitOfWork) { UserName = userName, Password = password, Enabled = true, UserProfile = profile };
             data.CommitAll();
             return login;
         }
 
         /// <summary>
-        /// Logs in as the login form's OK does and opens the main form, as the start does after the login.
+        /// Logs in as the login form's OK does and opens the main form, as the start does after the login; the progress
+        /// dialog belongs to the login form, as showing it sets.
         /// </summary>
         public static bool Login(LoginInfo login)
         {
+            DialogProgressController.Instance.Initialize(ServiceLocator.Get<IFormBuilder>().BuilderLoginForm(new LoginSettings(), string.Empty), typeof(TMWaitForm));
             var loginController = ServiceLocator.Get<ILoginController>();
             return loginController.CanToAssignApplication(login) && Application.OpenMainForm(loginController, login);
         }

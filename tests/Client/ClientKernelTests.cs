@@ -1,4 +1,8 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraBars.Ribbon;
+using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.Client.Controllers;
 using Fentavex.TypicalManager.Client.Controllers.ModulesIO;
@@ -22,6 +26,27 @@ namespace TypicalManager.UnitTesting.Client
                 Assert.IsType<ModuleIoPropertiesController>(ServiceLocator.Get<IModuleIoPropertiesController>());
             }
         }
+
+        [Fact]
+        public void ALoginOpensTheMainWindowWhoseCompanyStandardItemOpensItsScreen()
+        {
+            using (ClientKernel.Load())
+            {
+                Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")), string.Join("; ", ClientKernel.Messages));
+                var main = ClientKernel.Application.FormController.MainForm;
+                main.Show();
+
+                Assert.Equal("anna", ClientKernel.Application.LoggedInUser.UserName);
+                Assert.Equal(new[] { "Manager", "Library", "Project", "System" }, main.Ribbon.Pages.Cast<RibbonPage>().Select(p => p.Text));
+
+                main.Ribbon.Items.First(i => i.Caption == "Company standard").PerformClick();
+                Assert.Empty(ClientKernel.Messages.Skip(1));
+                Assert.Contains(Descendants(main), c => c is CompanyStandardUC);
+                main.Close();
+            }
+        }
+
+        private static IEnumerable<Control> Descendants(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
 
         [Fact]
         public void AWrongPasswordIsRefusedWithTheProgramsMessage()

@@ -77,7 +77,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		}
 
 		/// <summary>
-		/// The user of the login and the main form for that user; false when the database knows no such user.
+		/// The user of the login, whose rights the services then check, and the main form for that user; false when the
+		/// database knows no such user.
 		/// </summary>
 		public bool OpenMainForm(ILoginController loginController, IDatabaseConnectionLogin loginInfo)
 		{
@@ -85,6 +86,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			LoggedInUser = loginController.GetLoggedInUser(loginInfo);
 			if (LoggedInUser == null)
 				return false;
+			BusinessServices.User.SetUser(LoggedInUser);
 
 			ShowTmSplashScreen(TmSplashMessageType.Load);
 			FormController = ServiceLocator.Get<IFormPresenterController>();

@@ -226,8 +226,15 @@ namespace DevExpress.XtraBars.Ribbon
 			ShowCustomizationMenu?.Invoke(this, args);
 			if (args.ShowCustomizationMenu) menu.ShowPopup(screenPoint);
 		}
+		// The items of the page groups' links belong to the ribbon's items, as the ribbon's own designer adds them.
+		void AdoptItems()
+		{
+			foreach (var item in Pages.SelectMany(p => p.Groups).SelectMany(g => g.ItemLinks).Select(l => l.Item).Where(i => i != null && !Items.Contains(i)).ToList()) Items.Add(item);
+		}
+
 		internal void RefreshPages()
 		{
+			AdoptItems();
 			if (fInit > 0) return;
 			var visible = Pages.Where(p => p.Visible).ToList();
 			if (fSelectedPage == null || !visible.Contains(fSelectedPage)) fSelectedPage = visible.FirstOrDefault();
@@ -251,6 +258,7 @@ namespace DevExpress.XtraBars.Ribbon
 		}
 		internal void RefreshPage()
 		{
+			AdoptItems();
 			if (fInit > 0) return;
 			fGroups.SuspendLayout();
 			foreach (ToolStripItem old in fGroups.Items.Cast<ToolStripItem>().ToList()) old.Dispose();
