@@ -15,6 +15,7 @@ using Fentavex.TypicalManager.Common.UI.Interfaces;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Licensing;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Services;
 using Ninject;
 
 namespace TypicalManager.UnitTesting.Client
@@ -83,6 +84,19 @@ namespace TypicalManager.UnitTesting.Client
             new User(data.UnitOfWork) { UserName = userName, Password = password, Enabled = true, UserProfile = profile };
             data.CommitAll();
             return login;
+        }
+
+        /// <summary>
+        /// A company standard of the store with one language, made the active one as selecting it on its screen does.
+        /// </summary>
+        public static CompanyStandard ActivateNewCompanyStandard(string name)
+        {
+            var data = ServiceLocator.Resolve<IDataService>();
+            var company = new CompanyStandard(data.UnitOfWork) { Name = name };
+            new Language(data.UnitOfWork) { Name = "English", CultureKey = "en", CompanyStandard = company };
+            data.CommitAll();
+            ServiceLocator.Resolve<ICompanyStandardRepository>().SetActiveCompany(company);
+            return company;
         }
 
         /// <summary>
