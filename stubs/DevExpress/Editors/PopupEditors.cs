@@ -55,12 +55,6 @@ namespace DevExpress.XtraEditors
 			if (refocus && !IsDisposed && FindForm() != null) Focus();
 		}
 		protected virtual void AcceptPopupValue(object value) => SetEditValue(value, true);
-		// A popup that never took the focus closes when the focus goes elsewhere than to it.
-		protected override void OnLeave(EventArgs e)
-		{
-			base.OnLeave(e);
-			if (IsPopupOpen && IsHandleCreated) BeginInvoke((Action)(() => { if (IsPopupOpen && !fPopupForm.ContainsFocus && !ContainsFocus) ClosePopup(PopupCloseMode.Cancel, false); }));
-		}
 		protected override void OnClickButton(EditorButton button)
 		{
 			if (button.Kind == ButtonPredefines.Combo || (button.Index == 0 && button.Kind != ButtonPredefines.Glyph && !(this is LookUpEditBase)))
@@ -239,14 +233,9 @@ namespace DevExpress.XtraEditors.Popup
 			Location = OwnerEdit.PointToScreen(new Point(0, OwnerEdit.Height));
 			fClosing = false;
 			var owner = OwnerEdit.FindForm();
-			// Opened while the user types in the edit (a filtered list), the popup leaves the keyboard to the edit.
-			fKeepOwnerFocus = OwnerEdit.ContainsFocus;
 			if (owner != null) Show(owner); else Show();
-			if (!fKeepOwnerFocus) Activate();
-			else if (!OwnerEdit.ContainsFocus) { owner?.Activate(); OwnerEdit.Focus(); }
+			Activate();
 		}
-		bool fKeepOwnerFocus;
-		protected override bool ShowWithoutActivation => fKeepOwnerFocus;
 		protected virtual Size DefaultPopupSize => new Size(200, 160);
 		protected override void OnPaint(PaintEventArgs e) { base.OnPaint(e); e.Graphics.DrawRectangle(SystemPens.ControlDark, 0, 0, Width - 1, Height - 1); }
 		protected void ClosePopup(PopupCloseMode mode, bool refocus = true) { if (fClosing) return; fClosing = true; OwnerEdit.ClosePopup(mode, refocus); }
