@@ -53,7 +53,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     #region Constructor
 
     public ProductsController()
-      : base(GuiView.Desktop)
+      : this(GuiView.Desktop)
     {
     }
 

@@ -11,6 +11,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
         // The services of 007/Services that callers resolve by interface.
         partial void LoadServices()
         {
+            Bind<ITypicalElectricalLoader, ITypicalDocumentLoader>().To<TypicalFileLoader>();
             Bind<IProjectProductService>().To<ProgressService>();
             Bind<Interface.BusinessLayer.Service.ProductStructure.IProductCatalogService>().To<ProgressService>();
             Bind<IProjectProductTagIdGenerator>().To<ProjectProductTagIdGenerator>();

@@ -103,9 +103,9 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 		}
 
 		/// <summary>
-		/// Creates no child controls; GridView and GridController stay null.
+		/// A maintenance grid, as the controllers that make it configure it at once.
 		/// </summary>
-		public BaseGridUC() { }
+		public BaseGridUC() : this(GuiView.Maintenance) { }
 
 		public BaseGridUC(GuiView viewMode)
 			: this(viewMode, DragDropMode.None)

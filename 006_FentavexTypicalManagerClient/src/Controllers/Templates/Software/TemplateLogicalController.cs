@@ -29,8 +29,8 @@ namespace Fentavex.TypicalManager.Client.Controllers.Templates.Software
 
         public TemplateLogicalController()
             : base(GuiView.NoView,
-                   new Lazy<ITypicalVariableAttributeStatusController>(),
-                   new Lazy<IGridColumnRefreshInUseExtender>())
+                   ServiceLocator.Get<Lazy<ITypicalVariableAttributeStatusController>>(),
+                   ServiceLocator.Get<Lazy<IGridColumnRefreshInUseExtender>>())
         {
             this.fTypicalLogicalController = new TypicalLogicalController(GuiView.NoView);
         }
