@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Xpo;
+using DevExpress.XtraEditors;
+using Fentavex.TypicalManager.Utils.Exceptions;
 using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.UserControls;
@@ -37,24 +39,46 @@ namespace TypicalManager.UnitTesting.Client
 
         private static void Click(Control uc, string name) => Descendants(uc).OfType<Button>().First(b => b.Name == name && b.CanSelect).PerformClick();
 
+        /// <summary>
+        /// Until disposed, a modal dialog the user controls show themselves (not through the kernel) gets the answer.
+        /// </summary>
+        private static Timer Answering(DialogResult answer)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.DialogResult = answer);
+            timer.Start();
+            return timer;
+        }
+
         private static void Type(BaseGridUC uc, string field, object value) => uc.GridView.SetRowCellValue(uc.GridView.FocusedRowHandle, field, value);
 
         [Fact]
-        public void ALanguageIsAddedToTheActiveStandard()
+        public void ALanguageIsAddedToTheActiveStandardAndTheOtherDeleted()
         {
             var names = OnScreen<LanguageUC, Language>("Language", uc =>
             {
                 Click(uc, "simpleButtonAdd");
                 Type(uc, "Name", "Deutsch");
+                uc.GridView.FocusedRowHandle = uc.GridView.LocateByValue("Name", "English");
+                uc.GridView.SelectRow(uc.GridView.FocusedRowHandle);
+                using (Answering(DialogResult.OK))
+                    Click(uc, "simpleButtonDelete");
             }, l => l.Name + "/" + l.CompanyStandard?.Name);
-            Assert.Equal(new[] { "English/Acme", "Deutsch/Acme" }, names);
+            Assert.Equal(new[] { "Deutsch/Acme" }, names);
         }
 
+        /// <summary>
+        /// The Library data screen shows a grid per module kind; its import/export of an empty grid is refused.
+        /// </summary>
         [Fact]
-        public void TheLibraryDataScreenShowsItsModuleTabs()
+        public void TheLibraryDataScreenRefusesToExportAnEmptyGrid()
         {
-            OnScreen<EngineeringUC, Language>("Library data", uc => Assert.NotEmpty(Descendants(uc).OfType<BaseGridUC>()), l => l.Name);
-            Assert.Empty(ClientKernel.Messages.Skip(1));
+            OnScreen<EngineeringUC, Language>("Library data", uc =>
+            {
+                Assert.NotEmpty(Descendants(uc).OfType<BaseGridUC>());
+                var button = uc.Controls.OfType<PanelControl>().SelectMany(p => p.Controls.OfType<SimpleButton>()).Single();
+                Assert.Equal("[Error_ImportNoData]", Assert.Throws<FunctionalException>(() => button.PerformClick()).Message);
+            }, l => l.Name);
         }
 
         [Fact]

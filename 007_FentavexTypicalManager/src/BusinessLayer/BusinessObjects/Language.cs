@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// A language the company standard translates its texts into.
     /// </summary>
-    public class Language : FentavexOid, ILanguage, ILinked, ILinkedOwner, ICopyable
+    public class Language : FentavexOid, ILanguage, ILinked, ILinkedOwner, ICopyable, IRemovable
     {
         internal const string TYPE_DISPLAY_STRING = "Language";
         internal const string TYPE_ID_STRING = "LANGUAGE";
@@ -56,6 +56,18 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public Guid OwnerDefinitionId => CompanyStandard?.DefinitionId ?? Guid.Empty;
         public ILinkedOwner GetOwner() => CompanyStandard;
         public ICopyable Copy() => Copy(new Language(Session));
+
+        /// <summary>
+        /// Deletes the language, as the language screen's delete does.
+        /// </summary>
+        public void Remove()
+        {
+            var message = ValidateRemove();
+            if (!string.IsNullOrEmpty(message)) throw new Utils.Exceptions.FunctionalException(message);
+            Delete();
+        }
+
+        public string ValidateRemove() => ValidateDelete();
         public ICopyable Copy(ICopyable destination)
         {
             var copy = (Language)destination;
