@@ -41,10 +41,11 @@ internal partial class LanguageContext
     public void AddLanguage(Language language) => AddCompanyLanguage(ActiveCompany, language);
 
     /// <summary>
-    /// In a project the project needs a language; elsewhere the company standard needs one.
+    /// In an active project the project needs a language; elsewhere (also the project list before any project is active)
+    /// the company standard needs one.
     /// </summary>
     public bool IsLanguageAvailable(ApplicationLevel level)
-        => level == ApplicationLevel.Project ? sessionHolder.DataContext.Project?.SelectedLanguage != null : GetLanguages().Any();
+        => level == ApplicationLevel.Project && sessionHolder.DataContext.Project != null ? sessionHolder.DataContext.Project?.SelectedLanguage != null : GetLanguages().Any();
 
     public ILanguage FindLanguage(string code) => FindLanguage(code, ActiveCompany);
 

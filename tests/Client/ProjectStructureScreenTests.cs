@@ -1,0 +1,76 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Fentavex.TypicalManager;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Client.UserControls;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using System.Reflection;
+using Fentavex.TypicalManager.Client.Controllers;
+using Fentavex.TypicalManager.Client.Controllers.MenuControl;
+using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Client.UserControls.Base;
+using DevExpress.XtraEditors;
+using Fentavex.TypicalManager.Client.Forms;
+using Xunit;
+
+namespace TypicalManager.UnitTesting.Client
+{
+    public class ProjectStructureScreenTests
+    {
+        private static IEnumerable<Control> Descendants(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+
+        private static void Login()
+        {
+            Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
+            ClientKernel.ActivateNewCompanyStandard("Acme");
+        }
+
+        private static Form Open(string caption)
+        {
+            var main = ClientKernel.Application.FormController.MainForm;
+            main.Show();
+            main.Ribbon.Items.First(i => i.Caption == caption && i.Enabled).PerformClick();
+            return main;
+        }
+
+        private static void Click(BaseGridUC uc, string item) => uc.GetContextPopupMenu().ItemLinks.First(l => l.Item.Name == item).Item.PerformClick();
+
+        private static BaseController Screen() => (BaseController)((MenuItemExecutor)typeof(FormPresenterController).GetField("fActiveExecutor", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ClientKernel.Application.FormController)).Controller;
+
+        /// <summary>
+        /// Projects: the list shows the store's projects; its menu copies the focused one under the name and id typed into
+        /// the copy form, and makes the selected one active, which reads the team state through 012's T-SQL and so stops
+        /// at the connection (no SQL Server).
+        /// </summary>
+        [Fact]
+        public void ProjectsCopiesAndActivatesAProject()
+        {
+            using (ClientKernel.Load())
+            {
+                Login();
+                ClientKernel.ActivateNewProject("Mill");
+                ClientKernel.ActivateNewProject("Plant");
+                var main = Open("Projects");
+                var uc = Descendants(main).OfType<ProjectsUC>().Single();
+                Assert.Equal(2, uc.GridView.RowCount);
+                uc.GridView.FocusedRowHandle = uc.GridView.LocateByValue("Name", "Mill");
+                uc.GridView.SelectRow(uc.GridView.FocusedRowHandle);
+
+                var copy = new Timer { Interval = 200, Enabled = true };
+                copy.Tick += (s, e) => Application.OpenForms.OfType<CopyProjectForm>().ToList().ForEach(f =>
+                {
+                    Descendants(f).OfType<TextEdit>().ToList().ForEach(t => t.Text = "Mill 2");
+                    Descendants(f).OfType<SimpleButton>().First().PerformClick();
+                });
+                Click(uc, "barButtonItemCopy");
+                copy.Dispose();
+                Assert.Equal("Mill 2", ServiceLocator.Resolve<IProjectService>().GetAllProjects().Single(p => p.Name == "Mill 2").ProjectId);
+
+                var error = Record.Exception(() => Click(uc, "Caption_ActivateProject"));
+                Assert.Contains("SqlConnectionBuilder", error?.StackTrace);
+                main.Close();
+            }
+        }
+    }
+}
