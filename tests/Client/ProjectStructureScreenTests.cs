@@ -2,13 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Fentavex.TypicalManager;
-using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
-using System.Reflection;
-using Fentavex.TypicalManager.Client.Controllers;
-using Fentavex.TypicalManager.Client.Controllers.MenuControl;
-using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using DevExpress.XtraEditors;
 using Fentavex.TypicalManager.Client.Forms;
@@ -35,8 +30,6 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         private static void Click(BaseGridUC uc, string item) => uc.GetContextPopupMenu().ItemLinks.First(l => l.Item.Name == item).Item.PerformClick();
-
-        private static BaseController Screen() => (BaseController)((MenuItemExecutor)typeof(FormPresenterController).GetField("fActiveExecutor", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ClientKernel.Application.FormController)).Controller;
 
         /// <summary>
         /// Projects: the list shows the store's projects; its menu copies the focused one under the name and id typed into
@@ -69,6 +62,23 @@ namespace TypicalManager.UnitTesting.Client
 
                 var error = Record.Exception(() => Click(uc, "Caption_ActivateProject"));
                 Assert.Contains("SqlConnectionBuilder", error?.StackTrace);
+                main.Close();
+            }
+        }
+
+        /// <summary>
+        /// Project structure: the tree screen (a BaseDBTreeListUC) opens on the active project from its ribbon item.
+        /// </summary>
+        [Fact]
+        public void ProjectStructureOpensOnTheActiveProject()
+        {
+            using (ClientKernel.Load())
+            {
+                Login();
+                ClientKernel.ActivateNewProject("Plant");
+                var main = Open("Project structure");
+                Assert.Single(Descendants(main).OfType<ProjectStructureUC>());
+                Assert.Empty(ClientKernel.Messages.Skip(1));
                 main.Close();
             }
         }

@@ -75,8 +75,8 @@ namespace Fentavex.TypicalManager.Client.Components.GridControl
                     // Entity collections and typed lists are matched first, so they are never
                     // wrapped again.
                     Type valueType = value.GetType();
-                    Type typeArgument = valueType.GetGenericArguments().FirstOrDefault();
-                    // A generic enumerable is wrapped using its first type argument, so a
+                    Type typeArgument = valueType.GetInterfaces().FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(System.Collections.Generic.IEnumerable<>))?.GetGenericArguments()[0];
+                    // A generic enumerable is wrapped using its element type, so a
                     // List<Customer> becomes EntityCollection<Customer> with the current depth.
                     // Non-generic enumerables are bound unchanged.
                     if (valueType.IsGenericType && typeArgument != null)

@@ -89,6 +89,17 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
         private bool fShowExportExcelButton;
         private bool fShowPanelButton;
 
+        /// <summary>
+        /// Builds the designer's controls (the tree, the footer buttons, the context menu) that the derived trees use, and
+        /// the controller of the tree.
+        /// </summary>
+        public BaseDBTreeListUC()
+        {
+            fChangedColumnList = new List<TreeListColumn>();
+            InitializeComponent();
+            TreeController = new TreeController(this);
+        }
+
         // Store the column fields of change cell values to give them to validation functions and to remove the error messages from the columns after a successful validation
         private readonly List<TreeListColumn> fChangedColumnList;
         private string fDeleteButtonText;

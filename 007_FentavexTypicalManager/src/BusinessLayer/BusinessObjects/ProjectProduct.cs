@@ -326,6 +326,16 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             return copy;
         }
 
+        /// <summary>
+        /// A copy of the level with its sub levels in the same project, beside the level, made in a transfer as the
+        /// project's copy is.
+        /// </summary>
+        public override ICopyable Copy()
+        {
+            using (var transferInfo = new TransferSession(ToggleState.Copy, Project))
+                return CloneWithChildren(this, transferInfo);
+        }
+
         private static void CopyChildren(ProjectProduct source, ProjectProduct target, ITransferInfo ti)
         {
             // The children are materialized before the loop because adding copies to the project
