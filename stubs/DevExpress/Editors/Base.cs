@@ -151,8 +151,10 @@ namespace DevExpress.XtraEditors
 		}
 		protected virtual void OnEditValueChanged()
 		{
-			Properties.RaiseEditValueChanged(this, EventArgs.Empty);
-			EditValueChanged?.Invoke(this, EventArgs.Empty);
+			// The handlers get the old and the new value, as the program's handlers read them.
+			var e = new ChangingEventArgs(OldEditValue, fEditValue);
+			Properties.RaiseEditValueChanged(this, e);
+			EditValueChanged?.Invoke(this, e);
 			OnTextChanged(EventArgs.Empty);
 		}
 		// Shows the current value in the hosted control.

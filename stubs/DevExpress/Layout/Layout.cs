@@ -201,7 +201,7 @@ namespace DevExpress.XtraLayout
 		readonly List<(string Text, Rectangle Bounds, Font Font, bool Line)> fCaptions = new List<(string, Rectangle, Font, bool)>();
 		public LayoutControl() { SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer | ControlStyles.SupportsTransparentBackColor, true); Root = new LayoutControlGroup { Name = "Root", GroupBordersVisible = false }; }
 		public LayoutControlGroup Root { get => fRoot; set { if (fRoot != null) fRoot.Owner = null; fRoot = value; if (value != null) value.Owner = this; PerformLayout(); } }
-		public BaseItemCollection Items { get { var all = new BaseItemCollection(); Collect(Root, all); return all; } }
+		public BaseItemCollection Items { get { var all = new BaseItemCollection(); if (Root != null) { all.Add(Root); Collect(Root, all); } return all; } }
 		static void Collect(LayoutGroup g, BaseItemCollection all) { foreach (var i in g.Items) { all.Add(i); if (i is LayoutGroup sub) Collect(sub, all); } }
 		public bool AllowCustomization { get; set; } = true;
 		public OptionsPrintControl OptionsPrint { get; } = new OptionsPrintControl();
