@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Ninject;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using Fentavex.TypicalManager;
@@ -12,7 +13,9 @@ using Fentavex.TypicalManager.Client.Forms;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Models;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Licensing;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Services;
 using Xunit;
 
 namespace TypicalManager.UnitTesting.Client
@@ -23,7 +26,7 @@ namespace TypicalManager.UnitTesting.Client
 
         private static T Find<T>() => Application.OpenForms.Cast<Form>().SelectMany(Descendants).OfType<T>().Last();
 
-        private static Form Open(string caption)
+        private static MainForm Open(string caption)
         {
             Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
             ClientKernel.ActivateNewCompanyStandard("Acme");
@@ -31,9 +34,11 @@ namespace TypicalManager.UnitTesting.Client
             main.Show();
             ClientKernel.Messages.Clear();
             if (caption != null)
-                main.Ribbon.Items.First(i => i.Caption == caption).PerformClick();
+                Click(main, caption);
             return main;
         }
+
+        private static void Click(MainForm main, string caption) => main.Ribbon.Items.First(i => i.Caption == caption).PerformClick();
 
         private static IEnumerable<TreeListNode> Nodes(TreeListNodes nodes) => nodes.Cast<TreeListNode>().SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes)));
 
@@ -57,6 +62,48 @@ namespace TypicalManager.UnitTesting.Client
 
                 Assert.DoesNotContain(UserPermission.DefineUserProfiles, new DataAccessRightsService().ParseUsers(profile.UserPermissions));
                 Assert.Contains(UserPermission.UserMaintenance, new DataAccessRightsService().ParseUsers(profile.UserPermissions));
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void SystemOptionsSavesTheUsersFontSizeWhenItIsPicked()
+        {
+            using (ClientKernel.Load())
+            {
+                var main = Open("Options");
+                Find<SystemUserGeneralSettingsUC>().Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c))).OfType<DevExpress.XtraEditors.ComboBoxEdit>().Single().EditValue = Fentavex.TypicalManager.Common.UI.Appearance.FontSize.XLarge;
+
+                Assert.Equal(12, ServiceLocator.Resolve<IUserSettingsStore>().GetSettingOrDefault("ApplicationLetterSize", 0));
+                main.Close();
+            }
+        }
+
+        /// <summary>
+        /// System › License configuration shows what the program's own licence manager, which refuses every key, reports.
+        /// </summary>
+        [Fact]
+        public void LicenceInformationShowsWhatTheRefusingLicenceManagerReports()
+        {
+            ClientKernel.Application.LoadModules();
+            var real = ServiceLocator.Get<ITMLicenseManager>();
+            using (ClientKernel.Load())
+            {
+                var main = Open(null);
+                ServiceLocator.Singleton.Rebind<ITMLicenseManager>().ToConstant(real);
+                var shown = new List<string>();
+                using (var close = new Timer { Interval = 100, Enabled = true })
+                {
+                    close.Tick += (s, e) => Application.OpenForms.OfType<LicenseeInformationForm>().ToList().ForEach(f =>
+                    {
+                        var modules = Descendants(f).OfType<Fentavex.TypicalManager.Client.UserControls.Base.BaseGridUC>().Single().GridView;
+                        shown.AddRange(Descendants(f).Where(c => c.Name == "labelControlCompanyNameValue" || c.Name == "labelControlKeyIdValue").Select(c => c.Text));
+                        shown.Add(modules.RowCount.ToString());
+                        f.Close();
+                    });
+                    Click(main, "License configuration");
+                }
+                Assert.Equal(new[] { "", "", "0" }, shown);
                 main.Close();
             }
         }

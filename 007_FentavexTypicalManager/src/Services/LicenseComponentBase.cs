@@ -48,10 +48,10 @@ namespace Fentavex.TypicalManager.Services
 		public abstract bool CreateOfflineLicenceDeactivationFile(string filePath);
 
 		/// <summary>
-		/// Null without a valid licence.
+		/// Without a valid licence only its key id, as the licence error and the licence information show it.
 		/// </summary>
 		LicenseInfo ITMLicenseManager.LicenseInfo
-			=> ValidateLicense() != null ? null : new LicenseInfo { CompanyName = CompanyName, KeyId = KeyId, ProductName = ProductName, KeyType = KeyType };
+			=> ValidateLicense() != null ? new LicenseInfo { KeyId = KeyId } : new LicenseInfo { CompanyName = CompanyName, KeyId = KeyId, ProductName = ProductName, KeyType = KeyType };
 
 		public bool EmptyExpirationDate => IsExpirationDateEmptyByModulePermission(ModulePermission.Basic);
 
