@@ -100,6 +100,21 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// A project of the active company standard, added as the Projects screen's add and save do, made the active one;
+        /// the switch's team state is T-SQL (SQL Server), so only the project service's active project is set.
+        /// </summary>
+        public static Project ActivateNewProject(string name)
+        {
+            var data = ServiceLocator.Resolve<IDataService>();
+            var projects = (ProjectService2)ServiceLocator.Resolve<IProjectService>();
+            var project = new Project(data.UnitOfWork) { Name = name, ProjectId = name };
+            projects.InitializeCreatedProject(project);
+            data.CommitAll();
+            projects.ProjectContext.DataContext.SetProject(project);
+            return project;
+        }
+
+        /// <summary>
         /// Logs in as the login form's OK does and opens the main form, as the start does after the login; the progress
         /// dialog belongs to the login form, as showing it sets.
         /// </summary>
@@ -117,6 +132,8 @@ namespace TypicalManager.UnitTesting.Client
                 Messages.AddRange(invocation.Arguments.OfType<string>());
                 if (invocation.Method.ReturnType == typeof(DialogResult))
                     invocation.ReturnValue = Answer;
+                else if (invocation.Method.ReturnType.IsEnum)
+                    invocation.ReturnValue = Enum.Parse(invocation.Method.ReturnType, Answer.ToString(), true);
             }
         }
     }

@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Castle.DynamicProxy;
+using Fentavex.TypicalManager;
+using Fentavex.TypicalManager.Client.Forms;
+using Fentavex.TypicalManager.Client.Interfaces;
+using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
+using Fentavex.TypicalManager.Client.Controllers.ModulesIO;
+using DevExpress.Xpo;
+using Panel = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Panel;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Client.UserControls.Base;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Xunit;
+
+namespace TypicalManager.UnitTesting.Client
+{
+    public class ProjectHardwareScreenTests
+    {
+        private static void T(string s) => System.IO.File.AppendAllText("/tmp/r9f_trace.txt", s + "\n");
+        private static IEnumerable<Control> Descendants(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+
+        /// <summary>
+        /// The project view needs the team's calculation (T-SQL): its dialog is answered with the user's Ignore.
+        /// </summary>
+        private static IDisposable IgnoringTheProjectView()
+        {
+            var builder = ServiceLocator.Get<IFormBuilder>();
+            return new ClientKernel.Replaced(new Ignore(builder), typeof(IFormBuilder));
+        }
+
+        private sealed class Ignore : IInterceptor
+        {
+            private readonly IFormBuilder fBuilder;
+            public Ignore(IFormBuilder builder) => fBuilder = builder;
+
+            public void Intercept(IInvocation invocation)
+            {
+                invocation.ReturnValue = invocation.Method.Invoke(fBuilder, invocation.Arguments);
+                if (invocation.ReturnValue is ProjectViewDialogForm form)
+                    form.Shown += (s, e) => Descendants(form).OfType<Button>().First(b => b.Text == Resources.Button_Ignore).PerformClick();
+            }
+        }
+
+        [Fact]
+        public void APanelIsAddedToTheActiveProject()
+        {
+            var names = OnScreen("Panels", main =>
+            {
+                var uc = Descendants(main).OfType<BaseGridUC>().First();
+                ((Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC)uc).AddObject();
+                uc.GridView.SetRowCellValue(uc.GridView.FocusedRowHandle, "Name", "+A1");
+            }, (Panel p) => p.Name + "/" + p.Project?.Name);
+            Assert.Equal(new[] { "+A1/P1" }, names);
+        }
+
+        /// <summary>
+        /// Logs in with an active project, clicks the ribbon item, hands the main window to the user's actions, closes it
+        /// (which saves) and returns the store's objects of type TStored as names.
+        /// </summary>
+        private static List<string> OnScreen<TStored>(string caption, Action<Form> act, Func<TStored, string> name)
+        {
+            using (ClientKernel.Load())
+            using (IgnoringTheProjectView())
+            {
+                Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
+                ClientKernel.ActivateNewCompanyStandard("Acme");
+                ClientKernel.ActivateNewProject("P1");
+                var main = ClientKernel.Application.FormController.MainForm;
+                main.Show();
+                main.Ribbon.Items.First(i => i.Caption == caption && i.Enabled).PerformClick();
+                act(main);
+                main.Close();
+                using (var uow = new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
+                    return uow.Query<TStored>().ToList().Select(name).ToList();
+            }
+        }
+    }
+}
