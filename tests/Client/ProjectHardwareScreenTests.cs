@@ -13,13 +13,13 @@ using Panel = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Panel;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Xunit;
 
 namespace TypicalManager.UnitTesting.Client
 {
     public class ProjectHardwareScreenTests
     {
-        private static void T(string s) => System.IO.File.AppendAllText("/tmp/r9f_trace.txt", s + "\n");
         private static IEnumerable<Control> Descendants(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
 
         /// <summary>
@@ -56,18 +56,50 @@ namespace TypicalManager.UnitTesting.Client
             Assert.Equal(new[] { "+A1/P1" }, names);
         }
 
+        [Fact]
+        public void TheElectricalPanelScreenShowsTheProjectsProductsAndPanels()
+        {
+            OnScreen("Electrical panel", main =>
+            {
+                Assert.Empty(ClientKernel.Messages.Skip(1));
+                var tree = Descendants(main).OfType<BaseDBTreeListUC>().Single();
+                var panels = Descendants(main).OfType<BaseGridUC>().Single();
+                Assert.Equal("=P1", ((ProjectProduct)tree.DbTreeList.GetDataRecordByNode(tree.DbTreeList.Nodes[0])).Tag.Id);
+                Assert.Equal("+A1", ((Panel)panels.GridView.GetRow(0)).Name);
+            }, (Panel p) => p.Name, project =>
+            {
+                new Panel(project.Session) { Name = "+A1", Project = project };
+                new ProjectProduct(project.Session) { Project = project, Tag = new Tag(project.Session) { Id = "=P1" }, InstanceProduct = new InstanceProductDE(project.Session) { Product = new Product(project.Session) { Id = "PUMP" } } };
+            });
+        }
+
+        /// <summary>
+        /// The I/O panel and the I/O positions read the project view, whose calculation the team runs in T-SQL: without
+        /// SQL Server the user is asked to calculate it and the screen stays closed.
+        /// </summary>
+        [Theory]
+        [InlineData("I/O panel")]
+        [InlineData("I/O position")]
+        public void ScreensOfTheProjectViewAskForItsCalculationFirst(string caption)
+        {
+            OnScreen(caption, main => Assert.Empty(Descendants(main).OfType<BaseDBTreeListUC>()), (Panel p) => p.Name);
+            Assert.Equal("[Information_AskConfigurationCalculate]", ClientKernel.Messages.Last());
+        }
+
         /// <summary>
         /// Logs in with an active project, clicks the ribbon item, hands the main window to the user's actions, closes it
         /// (which saves) and returns the store's objects of type TStored as names.
         /// </summary>
-        private static List<string> OnScreen<TStored>(string caption, Action<Form> act, Func<TStored, string> name)
+        private static List<string> OnScreen<TStored>(string caption, Action<Form> act, Func<TStored, string> name, Action<Project> fill = null)
         {
             using (ClientKernel.Load())
             using (IgnoringTheProjectView())
             {
                 Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
                 ClientKernel.ActivateNewCompanyStandard("Acme");
-                ClientKernel.ActivateNewProject("P1");
+                var project = ClientKernel.ActivateNewProject("P1");
+                fill?.Invoke(project);
+                ServiceLocator.Resolve<IDataService>().CommitAll();
                 var main = ClientKernel.Application.FormController.MainForm;
                 main.Show();
                 main.Ribbon.Items.First(i => i.Caption == caption && i.Enabled).PerformClick();
