@@ -132,6 +132,8 @@ namespace TypicalManager.UnitTesting.Client
                 Messages.AddRange(invocation.Arguments.OfType<string>());
                 if (invocation.Method.ReturnType == typeof(DialogResult))
                     invocation.ReturnValue = Answer;
+                else if (invocation.Method.ReturnType.IsEnum)
+                    invocation.ReturnValue = Enum.Parse(invocation.Method.ReturnType, Answer.ToString(), true);
             }
         }
     }
