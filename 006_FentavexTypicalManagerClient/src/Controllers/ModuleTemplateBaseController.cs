@@ -686,7 +686,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         /// <summary>
         /// Page order is attributes, custom detail, value sets. The base custom page is null, so
-        /// derived classes that add none pass null in the middle slot.
+        /// derived classes that add none show only the other two.
         /// </summary>
         private List<TabViewUC.TabPage> GetTabPagesLibrary()
         {
@@ -695,6 +695,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             tabPages.Add(CreateTabPageAttribute());
             tabPages.Add(CreateTabPageCustomDetail());
             tabPages.Add(CreateTabPageValueSets());
+            tabPages.RemoveAll(page => page == null);
 
             return tabPages;
         }

@@ -226,10 +226,11 @@ namespace DevExpress.XtraBars.Ribbon
 			ShowCustomizationMenu?.Invoke(this, args);
 			if (args.ShowCustomizationMenu) menu.ShowPopup(screenPoint);
 		}
-		// The items of the page groups' links belong to the ribbon's items, as the ribbon's own designer adds them.
+		// The items of the page groups' links (and of their drop-downs' links) belong to the ribbon's items, as the ribbon's own designer adds them.
 		void AdoptItems()
 		{
 			foreach (var item in Pages.SelectMany(p => p.Groups).SelectMany(g => g.ItemLinks).Select(l => l.Item).Where(i => i != null && !Items.Contains(i)).ToList()) Items.Add(item);
+			foreach (var item in Items.OfType<BarLinkContainerItem>().ToList().SelectMany(s => s.ItemLinks).Select(l => l.Item).Where(i => i != null && !Items.Contains(i)).ToList()) Items.Add(item);
 		}
 
 		internal void RefreshPages()

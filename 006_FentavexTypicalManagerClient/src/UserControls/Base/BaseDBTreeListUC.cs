@@ -98,6 +98,14 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
         /// belong to the same instance.
         /// </summary>
         private ITreeListHelper TreeListHelper => fTreeListHelper ?? (fTreeListHelper = new TreeListHelper());
+
+        public BaseDBTreeListUC()
+        {
+            fChangedColumnList = new List<TreeListColumn>();
+            InitializeComponent();
+            TreeController = new TreeController(this);
+            SetEvents();
+        }
         #region Events
 
         /// <summary>

@@ -53,6 +53,16 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public CompanyStandard(Session session) : base(session) { }
 
+        /// <summary>
+        /// A new standard holds its project and panel definitions, whose attributes the library screens show.
+        /// </summary>
+        public override void AfterConstruction()
+        {
+            base.AfterConstruction();
+            new ProjectDefinition(Session) { CompanyStandard = this };
+            PanelDefinition = new PanelDefinition(Session) { CompanyStandard = this };
+        }
+
         public ICopyable Copy() => Copy(new CompanyStandard(Session));
         public ICopyable Copy(ICopyable destination)
         {
