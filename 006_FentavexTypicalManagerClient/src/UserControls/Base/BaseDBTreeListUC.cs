@@ -91,13 +91,14 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 
         /// <summary>
         /// Builds the designer's controls (the tree, the footer buttons, the context menu) that the derived trees use, and
-        /// the controller of the tree.
+        /// the controller of the tree, and hooks the tree's events.
         /// </summary>
         public BaseDBTreeListUC()
         {
             fChangedColumnList = new List<TreeListColumn>();
             InitializeComponent();
             TreeController = new TreeController(this);
+            SetEvents();
         }
 
         // Store the column fields of change cell values to give them to validation functions and to remove the error messages from the columns after a successful validation
@@ -110,13 +111,6 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
         /// </summary>
         private ITreeListHelper TreeListHelper => fTreeListHelper ?? (fTreeListHelper = new TreeListHelper());
 
-        public BaseDBTreeListUC()
-        {
-            fChangedColumnList = new List<TreeListColumn>();
-            InitializeComponent();
-            TreeController = new TreeController(this);
-            SetEvents();
-        }
         #region Events
 
         /// <summary>
