@@ -98,6 +98,18 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
         /// belong to the same instance.
         /// </summary>
         private ITreeListHelper TreeListHelper => fTreeListHelper ?? (fTreeListHelper = new TreeListHelper());
+
+        /// <summary>
+        /// Builds the designer's tree and footer, which the subclasses' designer code goes on configuring.
+        /// </summary>
+        public BaseDBTreeListUC()
+        {
+            fChangedColumnList = new List<TreeListColumn>();
+            fDeleteButtonText = ResourceHelper.GetString("Caption_Delete");
+            InitializeComponent();
+            TreeController = new TreeController(this);
+        }
+
         #region Events
 
         /// <summary>

@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using Fentavex.TypicalManager;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Client.Builders.Ribbons;
+using Fentavex.TypicalManager.Client.Forms;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Interface.DataLayer;
+using Fentavex.TypicalManager.Services;
+using Xunit;
+
+namespace TypicalManager.UnitTesting.Client
+{
+    public class LibraryTypicalScreenTests
+    {
+        internal static IEnumerable<Control> Descendants(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+
+        private static IEnumerable<BarItem> Items(BarItem item) => new[] { item }.Concat((item as BarLinkContainerItem)?.ItemLinks.SelectMany(l => Items(l.Item)) ?? Enumerable.Empty<BarItem>());
+
+        /// <summary>
+        /// Logs in to a new store with an active company standard (shaped by <paramref name="prepare"/>), clicks the ribbon
+        /// item of <paramref name="item"/> (also those inside the library's drop-down groups) and hands over the main form.
+        /// </summary>
+        internal static void OnScreen(MenuItemType item, Action<CompanyStandard> prepare, Action<MainForm> check)
+        {
+            using (ClientKernel.Load())
+            using (CloseModals())
+            {
+                Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
+                prepare(ClientKernel.ActivateNewCompanyStandard("Acme"));
+                var main = ClientKernel.Application.FormController.MainForm;
+                main.Show();
+                ClientKernel.Messages.Clear();
+                main.Ribbon.Items.SelectMany(Items).First(i => (i.Tag as MenuItemTag)?.MenuItem == item).PerformClick();
+                check(main);
+                main.Hide();
+            }
+        }
+
+        /// <summary>
+        /// Closes the modal dialogs that FormDialogController.Instance (not the kernel's binding) shows, recording their texts.
+        /// </summary>
+        internal static IDisposable CloseModals()
+        {
+            EventHandler idle = (s, e) =>
+            {
+                foreach (var form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    // The message form shows its text in a layout item (no control).
+                    if (form.GetType().GetField("labelControlMessage", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form) is DevExpress.XtraLayout.BaseLayoutItem message)
+                        ClientKernel.Messages.Add(message.Text);
+                    form.DialogResult = DialogResult.Cancel;
+                }
+            };
+            System.Windows.Forms.Application.Idle += idle;
+            return new Undo(() => System.Windows.Forms.Application.Idle -= idle);
+        }
+
+        private sealed class Undo : IDisposable
+        {
+            private readonly Action fUndo;
+            public Undo(Action undo) { fUndo = undo; }
+            public void Dispose() => fUndo();
+        }
+
+        internal static string[] Screens(MainForm main) => Descendants(main).Select(c => c.GetType().Name).ToArray();
+
+        [Theory]
+        [InlineData(MenuItemType.LibraryDocumentTypicalMaintenance, "TypicalsUC")]
+        [InlineData(MenuItemType.LibraryDocumentModuleMaintenance, "ModuleBaseUC")]
+        [InlineData(MenuItemType.LibraryDocumentTemplateMaintenance, "ModuleBaseUC")]
+        [InlineData(MenuItemType.LibraryDocumentTemplateTypeMaintenance, "FileViewerUC")]
+        [InlineData(MenuItemType.LibraryLogicalTypicalMaintenance, "TypicalsUC")]
+        [InlineData(MenuItemType.LibraryLogicalModuleMaintenance, "ModuleBaseUC")]
+        [InlineData(MenuItemType.LibraryLogicalTemplateMaintenance, "ModuleBaseUC")]
+        [InlineData(MenuItemType.LibraryLogicalTemplateTypeMaintenance, "BaseGridUC")]
+        [InlineData(MenuItemType.LibraryScadaTypicalMaintenance, "TypicalsUC")]
+        [InlineData(MenuItemType.LibraryScadaModuleMaintenance, "ModuleBaseUC")]
+        [InlineData(MenuItemType.LibraryScadaTemplateMaintenance, "ModuleBaseUC")]
+        [InlineData(MenuItemType.LibraryScadaTemplateTypeMaintenance, "BaseGridUC")]
+        [InlineData(MenuItemType.LibraryElectricalTypicalMaintenance, "TypicalElectricalConfigurationUC")]
+        [InlineData(MenuItemType.LibraryElectricalModuleMaintenance, "ModuleBaseUC")]
+        [InlineData(MenuItemType.LibraryTemplateDesignSetMaintenance, "ModuleBaseUC")]
+        [InlineData(MenuItemType.LibraryElectricalTemplateTypeMaintenance, "BaseGridUC")]
+        public void EachTypicalModuleTemplateAndTypeItemOpensItsScreen(MenuItemType item, string screen)
+            => OnScreen(item, company => company.DocumentDirectory = System.IO.Path.GetTempPath(), main =>
+            {
+                Assert.Empty(ClientKernel.Messages);
+                Assert.Contains(screen, Screens(main));
+            });
+
+        [Fact]
+        public void DocumentTypicalsWaitForTheStandardsDocumentDirectory()
+            => OnScreen(MenuItemType.LibraryDocumentTypicalMaintenance, company => { }, main =>
+            {
+                Assert.Contains("[Warning_NoDocumentDirectoryFound]", ClientKernel.Messages);
+                Assert.DoesNotContain("TypicalsUC", Screens(main));
+            });
+
+        [Fact]
+        public void ImportedTypicalFilesBecomeTypicalsOfTheActiveStandardAndAReimportUpdatesThem()
+            => OnScreen(MenuItemType.LibraryElectricalTypicalMaintenance, company => { }, main =>
+            {
+                var data = ServiceLocator.Resolve<IDataService>();
+                var tool = (PluginModuleSetting)Activator.CreateInstance(typeof(PluginModuleSetting), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { data.UnitOfWork }, null);
+                var electrical = ServiceLocator.Get<ITypicalElectricalLoader>();
+                var first = electrical.LoadElectricalTypicals(tool, new List<string> { "/typicals/Motor.dwg", "/typicals/Valve.dwg" }, "Drives", "Small", true);
+                var again = electrical.LoadElectricalTypicals(tool, new List<string> { "/typicals/Motor.dwg" }, "Drives", "Large", false);
+
+                Assert.Equal(new[] { "Motor", "Valve" }, first.Select(t => t.Name));
+                Assert.Same(first[0], again.Single());
+                Assert.Equal(("Large", false, "Acme", tool), (again[0].SubGroup, again[0].Enabled, again[0].CompanyStandard.Name, again[0].PluginModuleSetting));
+
+                var document = ServiceLocator.Get<ITypicalDocumentLoader>().LoadTypicalDocuments(new List<TypicalFile> { new TypicalFile("Cover", "/docs/Cover.docx", "") }, "Docs", "", true).Single();
+                Assert.Equal(("Cover", "/docs/Cover.docx", "Docs"), (document.Name, document.FileName, document.Group));
+            });
+    }
+}
