@@ -1,3 +1,8 @@
+using System.Linq;
+using Fentavex.TypicalManager;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Interface.DataLayer;
 using Xunit;
 using static TypicalManager.UnitTesting.Client.LibraryTypicalScreenTests;
@@ -17,5 +22,15 @@ namespace TypicalManager.UnitTesting.Client
                 Assert.Empty(ClientKernel.Messages);
                 Assert.Contains(screen, Screens(main));
             });
+
+        [Fact]
+        public void TheProductNamesScreenShowsTheActiveStandardsNames()
+            => OnScreen(MenuItemType.LibraryProductName, company =>
+            {
+                company.ProductNames.Add(new ProductName(company.Session) { LanguageValue = "Pump" });
+                company.ProductNames.Add(new ProductName(company.Session) { LanguageValue = "Valve" });
+                new ProductName(company.Session) { LanguageValue = "Elsewhere" };
+                ServiceLocator.Resolve<IDataService>().CommitAll();
+            }, main => Assert.Equal(2, LibraryTypicalScreenTests.Descendants(main).OfType<BaseGridUC>().Single().GridView.RowCount));
     }
 }
