@@ -89,6 +89,18 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
         private bool fShowExportExcelButton;
         private bool fShowPanelButton;
 
+        /// <summary>
+        /// Builds the designer's controls (the tree, the footer buttons, the context menu) that the derived trees use, and
+        /// the controller of the tree, and hooks the tree's events.
+        /// </summary>
+        public BaseDBTreeListUC()
+        {
+            fChangedColumnList = new List<TreeListColumn>();
+            InitializeComponent();
+            TreeController = new TreeController(this);
+            SetEvents();
+        }
+
         // Store the column fields of change cell values to give them to validation functions and to remove the error messages from the columns after a successful validation
         private readonly List<TreeListColumn> fChangedColumnList;
         private string fDeleteButtonText;
@@ -98,17 +110,6 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
         /// belong to the same instance.
         /// </summary>
         private ITreeListHelper TreeListHelper => fTreeListHelper ?? (fTreeListHelper = new TreeListHelper());
-
-        /// <summary>
-        /// Builds the designer's tree and footer, which the subclasses' designer code goes on configuring.
-        /// </summary>
-        public BaseDBTreeListUC()
-        {
-            fChangedColumnList = new List<TreeListColumn>();
-            fDeleteButtonText = ResourceHelper.GetString("Caption_Delete");
-            InitializeComponent();
-            TreeController = new TreeController(this);
-        }
 
         #region Events
 
