@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.Client.Controllers;
 using Fentavex.TypicalManager.Client.Forms;
@@ -15,6 +16,7 @@ namespace TypicalManager.UnitTesting.Client
     public class ProcessControllerTests : IDisposable
     {
         private readonly View fView = new View();
+        private readonly System.Collections.Generic.List<Ninject.Planning.Bindings.IBinding> fBindings = ServiceLocator.Singleton.GetBindings(typeof(IProjectViewController)).Concat(ServiceLocator.Singleton.GetBindings(typeof(ITeamWorkController))).ToList();
 
         public ProcessControllerTests()
         {
@@ -26,6 +28,7 @@ namespace TypicalManager.UnitTesting.Client
         {
             ServiceLocator.Singleton.Unbind<IProjectViewController>();
             ServiceLocator.Singleton.Unbind<ITeamWorkController>();
+            fBindings.ForEach(ServiceLocator.Singleton.AddBinding);
         }
 
         private bool Allowed(HasValidProjectViewResult result, bool claimed, Processes process)
