@@ -82,12 +82,17 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         [Fact]
-        public void ADashboardIsAdded()
+        public void ADashboardIsAddedAndAnotherDeleted()
         {
             var names = OnScreen<DashboardDefinitionUC, Dashboard>("Dashboard", uc =>
             {
                 Click(uc, "simpleButtonAdd");
                 Type(uc, "Name", "Overview");
+                Click(uc, "simpleButtonAdd");
+                Type(uc, "Name", "Spare");
+                uc.GridView.SelectRow(uc.GridView.FocusedRowHandle);
+                using (Answering(DialogResult.OK))
+                    Click(uc, "simpleButtonDelete");
             }, d => d.Name);
             Assert.Equal(new[] { "Overview" }, names);
         }

@@ -17,7 +17,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
    /// Stored dashboard owned by a company standard. A fixed dashboard takes its definition from
    /// built-in content and can only be removed once its company standard is deleted.
    /// </summary>
-   public sealed class Dashboard : FentavexOid, IDashboard, ICopyable
+   public sealed class Dashboard : FentavexOid, IDashboard, ICopyable, IRemovable
    {
       private const string TYPE_DISPLAY_STRING = "Dashboard";
       private const string TYPE_ID_STRING = "Dashboard";
