@@ -98,14 +98,21 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         [Fact]
-        public void AReportDefinitionIsAdded()
+        public void AReportDefinitionIsAddedAndAnotherDeleted()
         {
             var names = OnScreen<ReportDefinitionsUC, Report>("Report", uc =>
             {
-                ((Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC)uc).AddObject();
+                var grid = (Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC)uc;
+                grid.AddObject();
                 Type(uc, "Name", "Pumps");
+                grid.AddObject();
+                Type(uc, "Name", "Valves");
+                uc.GridView.SelectRow(uc.GridView.FocusedRowHandle);
+                using (Answering(DialogResult.OK))
+                    grid.DeleteObjects();
             }, r => r.Name + "/" + r.CompanyStandard?.Name);
             Assert.Contains("Pumps/Acme", names);
+            Assert.DoesNotContain("Valves/Acme", names);
         }
     }
 }

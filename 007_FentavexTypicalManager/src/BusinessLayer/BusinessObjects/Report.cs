@@ -18,7 +18,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// Saved report layout owned by a company standard. While IsFixed, the layout text comes from
     /// the application rather than the stored field.
     /// </summary>
-    public sealed class Report : FentavexOid, IReport, ICopyable
+    public sealed class Report : FentavexOid, IReport, ICopyable, IRemovable
     {
         private const string TYPE_DISPLAY_STRING = "Report";
         private const string TYPE_ID_STRING = "REPORT";
