@@ -114,5 +114,19 @@ namespace TypicalManager.UnitTesting.Client
             Assert.Contains("Pumps/Acme", names);
             Assert.DoesNotContain("Valves/Acme", names);
         }
+
+        [Fact]
+        public void ADashboardOpensInTheDesignerWithTheUsersChoiceOfData()
+        {
+            var data = OnScreen<DashboardDefinitionUC, Dashboard>("Dashboard", uc =>
+            {
+                Click(uc, "simpleButtonAdd");
+                Type(uc, "Name", "Overview");
+                uc.GridView.SelectRow(uc.GridView.FocusedRowHandle);
+                using (Answering(DialogResult.Yes))
+                    Descendants(uc).OfType<Button>().First(b => b.Text == Fentavex.TypicalManager.Client.Properties.Resources.Button_Design).PerformClick();
+            }, d => d.Name + "/" + d.OnlyActiveProjectData);
+            Assert.Equal(new[] { "Overview/True" }, data);
+        }
     }
 }
