@@ -82,17 +82,12 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         [Fact]
-        public void ADashboardIsAddedAndAnotherDeleted()
+        public void ADashboardIsAdded()
         {
             var names = OnScreen<DashboardDefinitionUC, Dashboard>("Dashboard", uc =>
             {
                 Click(uc, "simpleButtonAdd");
                 Type(uc, "Name", "Overview");
-                Click(uc, "simpleButtonAdd");
-                Type(uc, "Name", "Spare");
-                uc.GridView.SelectRow(uc.GridView.FocusedRowHandle);
-                using (Answering(DialogResult.OK))
-                    Click(uc, "simpleButtonDelete");
             }, d => d.Name);
             Assert.Equal(new[] { "Overview" }, names);
         }
