@@ -93,14 +93,35 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         [Fact]
-        public void AReportDefinitionIsAdded()
+        public void AReportDefinitionIsAddedAndAnotherDeleted()
         {
             var names = OnScreen<ReportDefinitionsUC, Report>("Report", uc =>
             {
-                ((Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC)uc).AddObject();
+                var grid = (Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC)uc;
+                grid.AddObject();
                 Type(uc, "Name", "Pumps");
+                grid.AddObject();
+                Type(uc, "Name", "Valves");
+                uc.GridView.SelectRow(uc.GridView.FocusedRowHandle);
+                using (Answering(DialogResult.OK))
+                    grid.DeleteObjects();
             }, r => r.Name + "/" + r.CompanyStandard?.Name);
             Assert.Contains("Pumps/Acme", names);
+            Assert.DoesNotContain("Valves/Acme", names);
+        }
+
+        [Fact]
+        public void ADashboardOpensInTheDesignerWithTheUsersChoiceOfData()
+        {
+            var data = OnScreen<DashboardDefinitionUC, Dashboard>("Dashboard", uc =>
+            {
+                Click(uc, "simpleButtonAdd");
+                Type(uc, "Name", "Overview");
+                uc.GridView.SelectRow(uc.GridView.FocusedRowHandle);
+                using (Answering(DialogResult.Yes))
+                    Descendants(uc).OfType<Button>().First(b => b.Text == Fentavex.TypicalManager.Client.Properties.Resources.Button_Design).PerformClick();
+            }, d => d.Name + "/" + d.OnlyActiveProjectData);
+            Assert.Equal(new[] { "Overview/True" }, data);
         }
     }
 }
