@@ -7,6 +7,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using DevExpress.XtraEditors;
 using Fentavex.TypicalManager.Client.Forms;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Xunit;
 
 namespace TypicalManager.UnitTesting.Client
@@ -67,18 +68,28 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// Project structure: the tree screen (a BaseDBTreeListUC) opens on the active project from its ribbon item.
+        /// Project structure: the tree screen (a BaseDBTreeListUC) opens on the active project from its ribbon item; its
+        /// Row button adds a level to the store; a level copies with its sub levels (ProjectProduct.Copy).
         /// </summary>
         [Fact]
-        public void ProjectStructureOpensOnTheActiveProject()
+        public void ProjectStructureAddsAndCopiesALevel()
         {
             using (ClientKernel.Load())
             {
                 Login();
-                ClientKernel.ActivateNewProject("Plant");
+                var plant = ClientKernel.ActivateNewProject("Plant");
                 var main = Open("Project structure");
-                Assert.Single(Descendants(main).OfType<ProjectStructureUC>());
+                var uc = Descendants(main).OfType<ProjectStructureUC>().Single();
                 Assert.Empty(ClientKernel.Messages.Skip(1));
+
+                uc.DoCreateNewLevel();
+                ServiceLocator.Resolve<IDataService>().CommitAll();
+                Assert.Single(plant.RootProjectProducts);
+                // The level's copy, as the screen's Copy asks for it (OnCopyLevel), with its sub level.
+                BusinessObjectFactory.CreateProjectProduct(plant.Session, plant.RootProjectProducts.Single(), 0);
+                plant.RootProjectProducts.Single().Copy();
+                Assert.Equal(2, plant.RootProjectProducts.Count());
+                Assert.Equal(4, plant.ProjectProducts.Count);
                 main.Close();
             }
         }

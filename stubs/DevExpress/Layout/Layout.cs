@@ -122,7 +122,7 @@ namespace DevExpress.XtraLayout
 		public bool TrimClientAreaToControl { get; set; } = true;
 	}
 
-	public class EmptySpaceItem : BaseLayoutItem { public EmptySpaceItem() { TextVisible = false; } }
+	public class EmptySpaceItem : LayoutControlItem { public EmptySpaceItem() { TextVisible = false; } }
 	public class SimpleLabelItem : BaseLayoutItem { }
 	public class SimpleSeparator : BaseLayoutItem { public SimpleSeparator() { TextVisible = false; } }
 	public class SplitterItem : BaseLayoutItem { public SplitterItem() { TextVisible = false; } }

@@ -218,7 +218,9 @@ namespace DevExpress.XtraTreeList
 		public string DataMember { get; set; } = "";
 		public bool EnableDynamicLoading { get; set; } = true;
 		public TreeListColumn FocusedColumn { get; set; }
-		public BaseEdit ActiveEditor => null;
+		// The editor of the cell being edited: a text edit of its value, from ShownEditor until the edit ends.
+		BaseEdit fActiveEditor;
+		public BaseEdit ActiveEditor => fActiveEditor;
 		public string FindFilterText { get; set; } = "";
 		public CriteriaOperator FindFilterCriteria => null;
 		public TreeListCustomizationForm CustomizationForm { get; private set; }
@@ -640,14 +642,16 @@ namespace DevExpress.XtraTreeList
 			if (edit.RepositoryItem?.ReadOnly == true) return false;
 			var e = new CancelEventArgs();
 			ShowingEditor?.Invoke(this, e);
-			if (!e.Cancel) ShownEditor?.Invoke(this, EventArgs.Empty);
-			return !e.Cancel;
+			if (e.Cancel) return false;
+			fActiveEditor = new DevExpress.XtraEditors.TextEdit { EditValue = GetNodeValue(node, c) };
+			ShownEditor?.Invoke(this, EventArgs.Empty);
+			return true;
 		}
 		public void ShowEditor() { if (fFocusedNode?.ViewNode != null && View.LabelEdit) fFocusedNode.ViewNode.BeginEdit(); }
-		public void HideEditor() => fFocusedNode?.ViewNode?.EndEdit(true);
+		public void HideEditor() { fFocusedNode?.ViewNode?.EndEdit(true); fActiveEditor = null; }
 		public void CloseEditor() => PostEditor();
 		public bool PostEditor() { PostEditor(true); return true; }
-		protected virtual void PostEditor(bool causeValidation) => fFocusedNode?.ViewNode?.EndEdit(false);
+		protected virtual void PostEditor(bool causeValidation) { fFocusedNode?.ViewNode?.EndEdit(false); fActiveEditor = null; }
 		protected void EndCurrentEdit() => PostEditor();
 		protected void RefreshRowsInfo() => View.Invalidate();
 		protected void RaiseValidateNode(ValidateNodeEventArgs e) => ValidateNode?.Invoke(this, e);

@@ -12,8 +12,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 	public static class BusinessObjectFactory
 	{
 		/// <summary>
-		/// A new product of the owner (a project for a root product, else the parent product) at the given sequence
-		/// number; the siblings from that number on move one down.
+		/// A new product of the owner (a project for a root product, else the parent product), with its own tag, at the
+		/// given sequence number; the siblings from that number on move one down.
 		/// </summary>
 		public static ProjectProduct CreateProjectProduct(Session session, ILinkedOwner owner, int sequenceNumber)
 		{
@@ -22,6 +22,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 			foreach (var sibling in (parent?.Children ?? project.RootProjectProducts).Where(x => x.SequenceNumber >= sequenceNumber).ToList())
 				sibling.SetSequenceNumber(sibling.SequenceNumber + 1);
 			var projectProduct = new ProjectProduct(session) { Project = project };
+			projectProduct.Tag = new Tag(session, projectProduct);
 			projectProduct.SetSequenceNumber(sequenceNumber);
 			projectProduct.AttachToParent(parent);
 			return projectProduct;
