@@ -12,6 +12,7 @@ using Fentavex.TypicalManager.Client.Forms;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Common.UI.Controller;
 using Fentavex.TypicalManager.Common.UI.Interfaces;
+using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Licensing;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.Enum;
@@ -132,6 +133,8 @@ namespace TypicalManager.UnitTesting.Client
                 Messages.AddRange(invocation.Arguments.OfType<string>());
                 if (invocation.Method.ReturnType == typeof(DialogResult))
                     invocation.ReturnValue = Answer;
+                else if (invocation.Method.ReturnType == typeof(FormDialogSelection))
+                    invocation.ReturnValue = Answer == DialogResult.Yes ? FormDialogSelection.Yes : FormDialogSelection.No;
             }
         }
     }

@@ -93,5 +93,40 @@ namespace TypicalManager.UnitTesting.Client
                 main.Close();
             }
         }
+
+        /// <summary>
+        /// Hardware structure: its tree opens on the active project from its ribbon item.
+        /// </summary>
+        [Fact]
+        public void HardwareStructureOpensOnTheActiveProject()
+        {
+            using (ClientKernel.Load())
+            {
+                Login();
+                ClientKernel.ActivateNewProject("Plant");
+                var main = Open("Hardware structure");
+                Assert.Single(Descendants(main).OfType<HardwareProductUC>());
+                Assert.Empty(ClientKernel.Messages.Skip(1));
+                main.Close();
+            }
+        }
+
+        /// <summary>
+        /// Engineering needs the project's calculated configuration: it asks to calculate it, and the calculation reads
+        /// the team state through 012's T-SQL, which stops at the connection (no SQL Server), so the screen stays closed.
+        /// </summary>
+        [Fact]
+        public void EngineeringAsksForTheConfigurationCalculation()
+        {
+            using (ClientKernel.Load())
+            {
+                Login();
+                ClientKernel.ActivateNewProject("Plant");
+                var main = Open("Engineering");
+                Assert.Equal(new[] { "[Information_AskConfigurationCalculate]" }, ClientKernel.Messages.Skip(1));
+                Assert.Empty(Descendants(main).OfType<EditableBaseUC>());
+                main.Close();
+            }
+        }
     }
 }
