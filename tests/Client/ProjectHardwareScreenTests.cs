@@ -52,8 +52,9 @@ namespace TypicalManager.UnitTesting.Client
                 var uc = Descendants(main).OfType<BaseGridUC>().First();
                 ((Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC)uc).AddObject();
                 uc.GridView.SetRowCellValue(uc.GridView.FocusedRowHandle, "Name", "+A1");
-            }, (Panel p) => p.Name + "/" + p.Project?.Name);
+            }, (Panel p) => p.Name + "/" + p.Project?.Name, project => project.CompanyStandard.PanelDefinition = new PanelDefinition(project.Session));
             Assert.Equal(new[] { "+A1/P1" }, names);
+            Assert.Empty(ClientKernel.Messages.Skip(1));
         }
 
         [Fact]
