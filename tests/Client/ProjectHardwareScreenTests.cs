@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Castle.DynamicProxy;
 using Fentavex.TypicalManager;
@@ -55,6 +56,33 @@ namespace TypicalManager.UnitTesting.Client
             }, (Panel p) => p.Name + "/" + p.Project?.Name, project => project.CompanyStandard.PanelDefinition = new PanelDefinition(project.Session));
             Assert.Equal(new[] { "+A1/P1" }, names);
             Assert.Empty(ClientKernel.Messages.Skip(1));
+        }
+
+        /// <summary>
+        /// The copy dialog copies the panel under the new name, with the program's warning that tag ids are cleared.
+        /// </summary>
+        [Fact]
+        public void APanelIsCopiedUnderANewName()
+        {
+            var names = OnScreen("Panels", main =>
+            {
+                var uc = Descendants(main).OfType<BaseGridUC>().First();
+                var name = typeof(CopyPanelForm).GetField("textEditPanelName", BindingFlags.NonPublic | BindingFlags.Instance);
+                var ok = typeof(CopyPanelForm).GetMethod("ButtonOKClick", BindingFlags.NonPublic | BindingFlags.Instance);
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    var form = Application.OpenForms.OfType<CopyPanelForm>().FirstOrDefault();
+                    if (form == null || !form.Visible) return;
+                    timer.Dispose();
+                    ((Control)name.GetValue(form)).Text = "+A2";
+                    ok.Invoke(form, null);
+                };
+                timer.Start();
+                uc.CopyObject();
+            }, (Panel p) => p.Name, project => new Panel(project.Session) { Name = "+A1", Project = project });
+            Assert.Equal(new[] { "+A1", "+A2" }, names.OrderBy(n => n));
+            Assert.Contains(ClientKernel.Messages, m => m.StartsWith("Copied Tag Ids are automatically cleared"));
         }
 
         [Fact]
