@@ -9,7 +9,10 @@ using DevExpress.XtraTreeList.Nodes;
 using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client;
+using Fentavex.TypicalManager.Client.Exceptions;
 using Fentavex.TypicalManager.Client.Forms;
+using Fentavex.TypicalManager.Common.UI.Exceptions;
+using Fentavex.TypicalManager.Utils.Exceptions;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Models;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
@@ -105,6 +108,81 @@ namespace TypicalManager.UnitTesting.Client
                 }
                 Assert.Equal(new[] { "", "", "0" }, shown);
                 main.Close();
+            }
+        }
+
+        /// <summary>
+        /// Project view › Reload needs an active project; its calculation reads 012's T-SQL, so it runs up to SQL Server,
+        /// which the program logs without a dialog.
+        /// </summary>
+        [Fact]
+        public void ProjectViewReloadNeedsAnActiveProjectAndRunsWithoutADialog()
+        {
+            using (ClientKernel.Load())
+            {
+                var main = Open(null);
+                var reload = main.Ribbon.Items.First(i => i.Caption == "Reload");
+                Assert.False(reload.Enabled);
+                var data = ServiceLocator.Resolve<IDataService>();
+                var projects = (ProjectService2)ServiceLocator.Resolve<IProjectService>();
+                var project = new Project(data.UnitOfWork) { Name = "P", ProjectId = "P" };
+                projects.InitializeCreatedProject(project);
+                data.CommitAll();
+                projects.ProjectContext.DataContext.SetProject(project);
+                main.RefreshRibbon();
+
+                Assert.True(reload.Enabled);
+                reload.PerformClick();
+                Assert.Empty(ClientKernel.Messages);
+
+                main.Close();
+            }
+        }
+
+        /// <summary>
+        /// About shows the database and server of the login (hidden texts: their keys).
+        /// </summary>
+        [Fact]
+        public void AboutShowsTheLoginsDatabase()
+        {
+            using (ClientKernel.Load())
+            {
+                var main = Open(null);
+                var shown = new List<string>();
+                using (var close = new Timer { Interval = 100, Enabled = true })
+                {
+                    close.Tick += (s, e) => Application.OpenForms.OfType<AboutForm>().ToList().ForEach(f => { shown.AddRange(Descendants(f).Select(c => c.Text)); f.Close(); });
+                    Click(main, "About");
+                }
+                Assert.Contains("[About_DataBaseName]", shown);
+                Assert.Contains("[About_ServerName]", shown);
+                main.Close();
+            }
+        }
+
+        /// <summary>
+        /// The handler shows a functional fault as a warning, any other as an error with the program's text, and a
+        /// licence fault with the key id of the program's licence manager, quitting unless the user retries.
+        /// </summary>
+        [Fact]
+        public void TheExceptionHandlerShowsFaultsAsTheirKindAsks()
+        {
+            ClientKernel.Application.LoadModules();
+            var real = ServiceLocator.Get<ITMLicenseManager>();
+            using (ClientKernel.Load())
+            {
+                TmExceptionHandler.ManageException(new FunctionalException("[Functional]"));
+                TmExceptionHandler.ManageException(new InvalidOperationException("broken"));
+                Assert.Equal("[Functional]", ClientKernel.Messages[0]);
+                Assert.StartsWith("[Error_Unknown]", ClientKernel.Messages[1]);
+                Assert.Contains("broken", ClientKernel.Messages[1]);
+
+                ServiceLocator.Singleton.Rebind<ITMLicenseManager>().ToConstant(real);
+                ClientKernel.Answer = DialogResult.Cancel;
+                ClientKernel.Messages.Clear();
+                TmExceptionHandler.ManageException(new LicenseException("[Licence]"));
+                ClientKernel.Answer = DialogResult.Yes;
+                Assert.StartsWith("[Licence]" + Environment.NewLine + "Key Id: " + Environment.NewLine, ClientKernel.Messages.Single());
             }
         }
 

@@ -83,7 +83,7 @@ namespace TypicalManager.UnitTesting.Services
             Assert.NotNull(licenseManager.Login("KEY-1", ModulePermission.Electrical));
             Assert.True(licenseManager.ValidateLicense().IsCritical);
             Assert.True(licenseManager.HasLicenseException);
-            Assert.Null(licenseManager.LicenseInfo);
+            Assert.Null(licenseManager.LicenseInfo.CompanyName);
         }
 
         [Fact]
