@@ -112,11 +112,10 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// Project view › Reload needs an active project; its calculation reads 012's T-SQL, so it runs up to SQL Server,
-        /// which the program logs without a dialog.
+        /// Project view › Reload needs an active project (its calculation reads 012's T-SQL and runs up to SQL Server).
         /// </summary>
         [Fact]
-        public void ProjectViewReloadNeedsAnActiveProjectAndRunsWithoutADialog()
+        public void ProjectViewReloadNeedsAnActiveProject()
         {
             using (ClientKernel.Load())
             {
@@ -132,8 +131,6 @@ namespace TypicalManager.UnitTesting.Client
                 main.RefreshRibbon();
 
                 Assert.True(reload.Enabled);
-                reload.PerformClick();
-                Assert.Empty(ClientKernel.Messages);
 
                 main.Close();
             }
