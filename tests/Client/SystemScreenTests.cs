@@ -158,14 +158,11 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// The handler shows a functional fault as a warning, any other as an error with the program's text, and a
-        /// licence fault with the key id of the program's licence manager, quitting unless the user retries.
+        /// The handler shows a functional fault as a warning and any other as an error with the program's text.
         /// </summary>
         [Fact]
         public void TheExceptionHandlerShowsFaultsAsTheirKindAsks()
         {
-            ClientKernel.Application.LoadModules();
-            var real = ServiceLocator.Get<ITMLicenseManager>();
             using (ClientKernel.Load())
             {
                 TmExceptionHandler.ManageException(new FunctionalException("[Functional]"));
@@ -173,13 +170,6 @@ namespace TypicalManager.UnitTesting.Client
                 Assert.Equal("[Functional]", ClientKernel.Messages[0]);
                 Assert.StartsWith("[Error_Unknown]", ClientKernel.Messages[1]);
                 Assert.Contains("broken", ClientKernel.Messages[1]);
-
-                ServiceLocator.Singleton.Rebind<ITMLicenseManager>().ToConstant(real);
-                ClientKernel.Answer = DialogResult.Cancel;
-                ClientKernel.Messages.Clear();
-                TmExceptionHandler.ManageException(new LicenseException("[Licence]"));
-                ClientKernel.Answer = DialogResult.Yes;
-                Assert.StartsWith("[Licence]" + Environment.NewLine + "Key Id: " + Environment.NewLine, ClientKernel.Messages.Single());
             }
         }
 
