@@ -755,8 +755,12 @@ namespace DevExpress.XtraGrid.Views.Base
 			FocusedRowHandle = row;
 			var e = new CancelEventArgs();
 			ShowingEditor?.Invoke(this, e);
-			if (!e.Cancel) ShownEditor?.Invoke(this, EventArgs.Empty);
-			return !e.Cancel;
+			if (e.Cancel) return false;
+			// The in-place editor of the cell: the column's repository item's kind, or a text edit.
+			ActiveEditor = shown[column].ColumnEdit?.CreateEditor() ?? new TextEdit();
+			ActiveEditor.EditValue = GetRowCellValue(row, shown[column]);
+			ShownEditor?.Invoke(this, EventArgs.Empty);
+			return true;
 		}
 		internal virtual bool CanEditColumn(GridColumn column) => IsEditable && column.OptionsColumn.AllowEdit && !column.OptionsColumn.ReadOnly && !(column.ColumnEdit?.ReadOnly ?? false);
 		internal void PushCell(int row, int column, object value)
@@ -771,7 +775,7 @@ namespace DevExpress.XtraGrid.Views.Base
 			SetRowCellValue(row, c, e.Value);
 		}
 		public void ShowEditor() { if (GridControl?.MainView == this) GridControl.Table.BeginEdit(true); }
-		public virtual void HideEditor() { if (GridControl?.MainView == this) GridControl.Table.CancelEdit(); HiddenEditor?.Invoke(this, EventArgs.Empty); }
+		public virtual void HideEditor() { if (GridControl?.MainView == this) GridControl.Table.CancelEdit(); ActiveEditor = null; HiddenEditor?.Invoke(this, EventArgs.Empty); }
 		public void CloseEditor() { PostEditor(); HideEditor(); }
 		public override bool PostEditor() { if (GridControl?.MainView == this && GridControl.Table.IsCurrentCellInEditMode) GridControl.Table.EndEdit(); return true; }
 

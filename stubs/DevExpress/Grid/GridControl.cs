@@ -257,7 +257,8 @@ namespace DevExpress.XtraGrid
 				if (view.RowCount > 0 && view.FocusedRowHandle >= 0 && view.FocusedRowHandle < view.RowCount)
 				{
 					int col = Math.Max(0, columns.IndexOf(view.FocusedColumnCore));
-					try { Table.CurrentCell = Table.Rows[view.FocusedRowHandle].Cells[col]; } catch (InvalidOperationException) { }
+					// Mono's table can keep a current row that its row count no longer holds.
+					try { Table.CurrentCell = Table.Rows[view.FocusedRowHandle].Cells[col]; } catch (InvalidOperationException) { } catch (ArgumentOutOfRangeException) { }
 				}
 				Table.ClearSelection();
 				foreach (var h in view.GetSelectedRows()) if (h >= 0 && h < Table.RowCount) Table.Rows[h].Selected = true;

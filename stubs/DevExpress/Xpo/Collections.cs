@@ -31,7 +31,7 @@ namespace DevExpress.Xpo
 		public new void Clear() { base.Clear(); Version++; }
 	}
 
-	public abstract class XPBaseCollection : IBindingList, IDisposable
+	public abstract class XPBaseCollection : IBindingList, ITypedList, IDisposable
 	{
 		readonly PersistentBase fOwner;
 		readonly XPMemberInfo fOwnerMember;
@@ -246,9 +246,9 @@ namespace DevExpress.Xpo
 		void IList.Remove(object value) => BaseRemove(value);
 		void IList.RemoveAt(int index) => BaseRemove(BaseIndexer(index));
 		void ICollection.CopyTo(Array array, int index) => ((ICollection)View).CopyTo(array, index);
-		// Bound as a list: no new rows through the binding, no notification, sorting or search of its own.
+		// Bound as a list: a new row is a new object of the collection's class in its session; no notification, sorting or search of its own.
 		bool IBindingList.AllowEdit => true;
-		bool IBindingList.AllowNew => false;
+		bool IBindingList.AllowNew => !ObjectType.IsAbstract && ObjectType.GetConstructor(new[] { typeof(Session) }) != null;
 		bool IBindingList.AllowRemove => true;
 		bool IBindingList.SupportsChangeNotification => false;
 		bool IBindingList.SupportsSearching => false;
@@ -257,7 +257,10 @@ namespace DevExpress.Xpo
 		PropertyDescriptor IBindingList.SortProperty => null;
 		ListSortDirection IBindingList.SortDirection => ListSortDirection.Ascending;
 		event ListChangedEventHandler IBindingList.ListChanged { add { } remove { } }
-		object IBindingList.AddNew() => throw new NotSupportedException();
+		// Rows are described by the properties of the collection's class.
+		PropertyDescriptorCollection ITypedList.GetItemProperties(PropertyDescriptor[] listAccessors) => TypeDescriptor.GetProperties(ObjectType);
+		string ITypedList.GetListName(PropertyDescriptor[] listAccessors) => ObjectType.Name;
+		object IBindingList.AddNew() { var o = Activator.CreateInstance(ObjectType, Session); BaseAdd(o); return o; }
 		void IBindingList.AddIndex(PropertyDescriptor property) { }
 		void IBindingList.RemoveIndex(PropertyDescriptor property) { }
 		void IBindingList.ApplySort(PropertyDescriptor property, ListSortDirection direction) => throw new NotSupportedException();

@@ -12,7 +12,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// The company standard: the root library with the definitions every project is built from.
     /// </summary>
-    public class CompanyStandard : Library, ICompanyStandard, ICopyable
+    public class CompanyStandard : Library, ICompanyStandard, ICopyable, IRemovable
     {
         /// <summary>
         /// The active company standard.
@@ -218,5 +218,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         ILanguage ICompanyStandard.SelectedLanguage => SelectedLanguage;
 
         public override string ValidateDelete() => Projects.Any() ? MessageCatalog.Lookup(App.ResourceKeys.Delete_InUse) : base.ValidateDelete();
+
+        public void Remove() => PerformDelete();
+
+        public string ValidateRemove() => ValidateDelete();
     }
 }
