@@ -100,6 +100,21 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// A new project of the active company standard, set up by the program's project service and made the active one in
+        /// its data context (the switch's team-work part reads 012's T-SQL, which needs SQL Server).
+        /// </summary>
+        public static Project ActivateNewProject(string name)
+        {
+            var data = ServiceLocator.Resolve<IDataService>();
+            var projects = ServiceLocator.Resolve<IProjectService>();
+            var project = new Project(data.UnitOfWork) { Name = name, ProjectId = name };
+            projects.InitializeCreatedProject(project);
+            data.CommitAll();
+            ((ProjectService2)projects).ProjectContext.DataContext.SetProject(project);
+            return project;
+        }
+
+        /// <summary>
         /// Logs in as the login form's OK does and opens the main form, as the start does after the login; the progress
         /// dialog belongs to the login form, as showing it sets.
         /// </summary>
