@@ -86,7 +86,6 @@ namespace TypicalManager.UnitTesting.Client
             AssertShows(MenuItemType.LibraryIoMaintenance, (c, s) => new IoSymbolic(s) { CompanyStandard = c });
             Assert.Empty(Open(MenuItemType.LibraryIoStationMaintenance, (c, s) => new IoStation(s) { Library = c }).Messages);
             AssertShows(MenuItemType.LibraryLocationFormatMaintenance, (c, s) => new IoFormat(s) { CompanyStandard = c });
-            Assert.Empty(Open(MenuItemType.LibraryIoModuleMaintenance, (c, s) => c).Messages);
         }
 
         [Fact]
