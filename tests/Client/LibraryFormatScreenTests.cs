@@ -66,9 +66,7 @@ namespace TypicalManager.UnitTesting.Client
         [Fact]
         public void TagStructureAndCodeFormatsShowTheStandardsFormats()
         {
-            // The structure formats' grid is configured with the entity type (GridController.Configure(typeof(...))),
-            // which no data source of the grid turns into rows yet.
-            Assert.Empty(Open(MenuItemType.LibraryTagStructureFormatMaintenance, (c, s) => new TagStructureFormat(s) { Name = "Plant", CompanyStandard = c }).Messages);
+            AssertShows(MenuItemType.LibraryTagStructureFormatMaintenance, (c, s) => new TagStructureFormat(s) { Name = "Plant", CompanyStandard = c });
             Assert.Empty(Open(MenuItemType.LibraryTagCodeFormatMaintenance, (c, s) => c).Messages);
         }
 
@@ -84,7 +82,7 @@ namespace TypicalManager.UnitTesting.Client
         {
             AssertShows(MenuItemType.LibraryIoTypeMaintenance, (c, s) => new IoType(s) { Name = "AI", CompanyStandard = c });
             AssertShows(MenuItemType.LibraryIoMaintenance, (c, s) => new IoSymbolic(s) { CompanyStandard = c });
-            Assert.Empty(Open(MenuItemType.LibraryIoStationMaintenance, (c, s) => new IoStation(s) { Library = c }).Messages);
+            AssertShows(MenuItemType.LibraryIoStationMaintenance, (c, s) => new IoStation(s) { Library = c });
             AssertShows(MenuItemType.LibraryLocationFormatMaintenance, (c, s) => new IoFormat(s) { CompanyStandard = c });
             Assert.Empty(Open(MenuItemType.LibraryIoModuleMaintenance, (c, s) => c).Messages);
         }

@@ -177,6 +177,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 }
             }
             if (fGridControl.MainView == null) return;
+            // An entity type stands for the active company standard's collection of that type.
+            if (data is Type type && ServiceLocator.Resolve<TypicalManager.Services.ICompanyStandardRepository>().ActiveCompany is object standard)
+            {
+                data = standard.GetType().GetProperties().First(p => p.PropertyType == typeof(XPCollection<>).MakeGenericType(type)).GetValue(standard);
+            }
             try
             {
                 // The matching EndUpdate is in finally, so an exception during init still ends the

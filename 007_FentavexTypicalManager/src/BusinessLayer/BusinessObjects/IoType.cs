@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// An I/O type with the signal types it allows.
     /// </summary>
-    public class IoType : FentavexOid, IIoType, ICopyable
+    public class IoType : FentavexOid, IIoType, ICopyable, IRemovable
     {
         internal const string TYPE_DISPLAY_STRING = "I/O type";
         internal const string TYPE_ID_STRING = "IOTYPE";
@@ -62,6 +62,15 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public override string ValidateDelete() => IsInUse ? MessageCatalog.Lookup(App.ResourceKeys.Delete_InUse) : base.ValidateDelete();
 
         ICompanyStandard IIoType.CompanyStandard => CompanyStandard;
+
+        public void Remove()
+        {
+            var message = ValidateRemove();
+            if (!string.IsNullOrEmpty(message)) throw new Utils.Exceptions.FunctionalException(message);
+            Delete();
+        }
+
+        public string ValidateRemove() => ValidateDelete();
 
         public ICopyable Copy() => Copy(new IoType(Session));
 
