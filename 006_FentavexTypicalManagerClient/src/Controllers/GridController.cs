@@ -180,7 +180,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // An entity type stands for the active company standard's collection of that type.
             if (data is Type type && ServiceLocator.Resolve<TypicalManager.Services.ICompanyStandardRepository>().ActiveCompany is object standard)
             {
-                data = standard.GetType().GetProperties().First(p => p.PropertyType == typeof(XPCollection<>).MakeGenericType(type)).GetValue(standard);
+                data = standard.GetType().GetProperties().FirstOrDefault(p => p.PropertyType == typeof(XPCollection<>).MakeGenericType(type))?.GetValue(standard) ?? data;
             }
             try
             {
