@@ -121,9 +121,11 @@ namespace TypicalManager.UnitTesting.Client
             {
                 var main = Open(null);
                 var reload = main.Ribbon.Items.First(i => i.Caption == "Reload");
+                var projects = (ProjectService2)ServiceLocator.Resolve<IProjectService>();
+                projects.ProjectContext.DataContext.SetProject(null);
+                main.RefreshRibbon();
                 Assert.False(reload.Enabled);
                 var data = ServiceLocator.Resolve<IDataService>();
-                var projects = (ProjectService2)ServiceLocator.Resolve<IProjectService>();
                 var project = new Project(data.UnitOfWork) { Name = "P", ProjectId = "P" };
                 projects.InitializeCreatedProject(project);
                 data.CommitAll();
