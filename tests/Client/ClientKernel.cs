@@ -125,6 +125,11 @@ namespace TypicalManager.UnitTesting.Client
             return loginController.CanToAssignApplication(login) && Application.OpenMainForm(loginController, login);
         }
 
+        /// <summary>
+        /// The controls on a form or control, at every depth.
+        /// </summary>
+        public static IEnumerable<Control> Descendants(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+
         private sealed class Recorder : IInterceptor
         {
             public void Intercept(IInvocation invocation)

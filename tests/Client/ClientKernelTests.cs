@@ -41,12 +41,10 @@ namespace TypicalManager.UnitTesting.Client
 
                 main.Ribbon.Items.First(i => i.Caption == "Company standard").PerformClick();
                 Assert.Empty(ClientKernel.Messages.Skip(1));
-                Assert.Contains(Descendants(main), c => c is CompanyStandardUC);
+                Assert.Contains(ClientKernel.Descendants(main), c => c is CompanyStandardUC);
                 main.Close();
             }
         }
-
-        private static IEnumerable<Control> Descendants(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
 
         [Fact]
         public void AWrongPasswordIsRefusedWithTheProgramsMessage()

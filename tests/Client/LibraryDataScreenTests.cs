@@ -28,16 +28,14 @@ namespace TypicalManager.UnitTesting.Client
                 var main = ClientKernel.Application.FormController.MainForm;
                 main.Show();
                 main.Ribbon.Items.First(i => i.Caption == caption && i.Enabled).PerformClick();
-                act(Descendants(main).OfType<T>().Single());
+                act(ClientKernel.Descendants(main).OfType<T>().Single());
                 main.Close();
                 using (var uow = new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
                     return uow.Query<TStored>().ToList().Select(name).ToList();
             }
         }
 
-        private static IEnumerable<Control> Descendants(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
-
-        private static void Click(Control uc, string name) => Descendants(uc).OfType<Button>().First(b => b.Name == name && b.CanSelect).PerformClick();
+        private static void Click(Control uc, string name) => ClientKernel.Descendants(uc).OfType<Button>().First(b => b.Name == name && b.CanSelect).PerformClick();
 
         /// <summary>
         /// Until disposed, a modal dialog the user controls show themselves (not through the kernel) gets the answer.
@@ -75,7 +73,7 @@ namespace TypicalManager.UnitTesting.Client
         {
             OnScreen<EngineeringUC, Language>("Library data", uc =>
             {
-                Assert.NotEmpty(Descendants(uc).OfType<BaseGridUC>());
+                Assert.NotEmpty(ClientKernel.Descendants(uc).OfType<BaseGridUC>());
                 var button = uc.Controls.OfType<PanelControl>().SelectMany(p => p.Controls.OfType<SimpleButton>()).Single();
                 Assert.Equal("[Error_ImportNoData]", Assert.Throws<FunctionalException>(() => button.PerformClick()).Message);
             }, l => l.Name);
@@ -119,7 +117,7 @@ namespace TypicalManager.UnitTesting.Client
                 Type(uc, "Name", "Overview");
                 uc.GridView.SelectRow(uc.GridView.FocusedRowHandle);
                 using (Answering(DialogResult.Yes))
-                    Descendants(uc).OfType<Button>().First(b => b.Text == Fentavex.TypicalManager.Client.Properties.Resources.Button_Design).PerformClick();
+                    ClientKernel.Descendants(uc).OfType<Button>().First(b => b.Text == Fentavex.TypicalManager.Client.Properties.Resources.Button_Design).PerformClick();
             }, d => d.Name + "/" + d.OnlyActiveProjectData);
             Assert.Equal(new[] { "Overview/True" }, data);
         }

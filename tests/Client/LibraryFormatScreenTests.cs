@@ -38,7 +38,7 @@ namespace TypicalManager.UnitTesting.Client
                 main.Show();
                 ClientKernel.Messages.Clear();
                 main.Ribbon.Items.First(i => i.Tag is MenuItemTag tag && tag.MenuItem == item && i.Enabled).PerformClick();
-                var controls = Descendants(main).ToList();
+                var controls = ClientKernel.Descendants(main).ToList();
                 var rows = controls.OfType<GridControl>().Select(g => g.DataSource).OfType<IEnumerable>().SelectMany(e => e.Cast<object>())
                     .Concat(controls.OfType<TreeList>().SelectMany(t => t.Nodes.Select(t.GetDataRecordByNode))).ToList();
                 var messages = ClientKernel.Messages.ToList();
@@ -46,8 +46,6 @@ namespace TypicalManager.UnitTesting.Client
                 return (seeded, rows, messages);
             }
         }
-
-        private static IEnumerable<Control> Descendants(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
 
         private static void AssertShows(MenuItemType item, Func<CompanyStandard, Session, FentavexOid> seed)
         {

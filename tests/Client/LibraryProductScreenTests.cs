@@ -31,6 +31,6 @@ namespace TypicalManager.UnitTesting.Client
                 company.ProductNames.Add(new ProductName(company.Session) { LanguageValue = "Valve" });
                 new ProductName(company.Session) { LanguageValue = "Elsewhere" };
                 ServiceLocator.Resolve<IDataService>().CommitAll();
-            }, main => Assert.Equal(2, LibraryTypicalScreenTests.Descendants(main).OfType<BaseGridUC>().Single().GridView.RowCount));
+            }, main => Assert.Equal(2, ClientKernel.Descendants(main).OfType<BaseGridUC>().Single().GridView.RowCount));
     }
 }

@@ -17,8 +17,6 @@ namespace TypicalManager.UnitTesting.Client
 {
     public class LibraryTypicalScreenTests
     {
-        internal static IEnumerable<Control> Descendants(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
-
         private static IEnumerable<BarItem> Items(BarItem item) => new[] { item }.Concat((item as BarLinkContainerItem)?.ItemLinks.SelectMany(l => Items(l.Item)) ?? Enumerable.Empty<BarItem>());
 
         /// <summary>
@@ -67,7 +65,7 @@ namespace TypicalManager.UnitTesting.Client
             public void Dispose() => fUndo();
         }
 
-        internal static string[] Screens(MainForm main) => Descendants(main).Select(c => c.GetType().Name).ToArray();
+        internal static string[] Screens(MainForm main) => ClientKernel.Descendants(main).Select(c => c.GetType().Name).ToArray();
 
         [Theory]
         [InlineData(MenuItemType.LibraryDocumentTypicalMaintenance, "TypicalsUC")]

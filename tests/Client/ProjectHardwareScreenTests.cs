@@ -21,8 +21,6 @@ namespace TypicalManager.UnitTesting.Client
 {
     public class ProjectHardwareScreenTests
     {
-        private static IEnumerable<Control> Descendants(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
-
         /// <summary>
         /// The project view needs the team's calculation (T-SQL): its dialog is answered with the user's Ignore.
         /// </summary>
@@ -41,7 +39,7 @@ namespace TypicalManager.UnitTesting.Client
             {
                 invocation.ReturnValue = invocation.Method.Invoke(fBuilder, invocation.Arguments);
                 if (invocation.ReturnValue is ProjectViewDialogForm form)
-                    form.Shown += (s, e) => Descendants(form).OfType<Button>().First(b => b.Text == Resources.Button_Ignore).PerformClick();
+                    form.Shown += (s, e) => ClientKernel.Descendants(form).OfType<Button>().First(b => b.Text == Resources.Button_Ignore).PerformClick();
             }
         }
 
@@ -50,7 +48,7 @@ namespace TypicalManager.UnitTesting.Client
         {
             var names = OnScreen("Panels", main =>
             {
-                var uc = Descendants(main).OfType<BaseGridUC>().First();
+                var uc = ClientKernel.Descendants(main).OfType<BaseGridUC>().First();
                 ((Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC)uc).AddObject();
                 uc.GridView.SetRowCellValue(uc.GridView.FocusedRowHandle, "Name", "+A1");
             }, (Panel p) => p.Name + "/" + p.Project?.Name, project => project.CompanyStandard.PanelDefinition = new PanelDefinition(project.Session));
@@ -66,7 +64,7 @@ namespace TypicalManager.UnitTesting.Client
         {
             var names = OnScreen("Panels", main =>
             {
-                var uc = Descendants(main).OfType<BaseGridUC>().First();
+                var uc = ClientKernel.Descendants(main).OfType<BaseGridUC>().First();
                 var name = typeof(CopyPanelForm).GetField("textEditPanelName", BindingFlags.NonPublic | BindingFlags.Instance);
                 var ok = typeof(CopyPanelForm).GetMethod("ButtonOKClick", BindingFlags.NonPublic | BindingFlags.Instance);
                 var timer = new Timer { Interval = 50 };
@@ -91,8 +89,8 @@ namespace TypicalManager.UnitTesting.Client
             OnScreen("Electrical panel", main =>
             {
                 Assert.Empty(ClientKernel.Messages.Skip(1));
-                var tree = Descendants(main).OfType<BaseDBTreeListUC>().Single();
-                var panels = Descendants(main).OfType<BaseGridUC>().Single();
+                var tree = ClientKernel.Descendants(main).OfType<BaseDBTreeListUC>().Single();
+                var panels = ClientKernel.Descendants(main).OfType<BaseGridUC>().Single();
                 Assert.Equal("=P1", ((ProjectProduct)tree.DbTreeList.GetDataRecordByNode(tree.DbTreeList.Nodes[0])).Tag.Id);
                 Assert.Equal("+A1", ((Panel)panels.GridView.GetRow(0)).Name);
             }, (Panel p) => p.Name, project =>
@@ -111,7 +109,7 @@ namespace TypicalManager.UnitTesting.Client
         [InlineData("I/O position")]
         public void ScreensOfTheProjectViewAskForItsCalculationFirst(string caption)
         {
-            OnScreen(caption, main => Assert.Empty(Descendants(main).OfType<BaseDBTreeListUC>()), (Panel p) => p.Name);
+            OnScreen(caption, main => Assert.Empty(ClientKernel.Descendants(main).OfType<BaseDBTreeListUC>()), (Panel p) => p.Name);
             Assert.Equal("[Information_AskConfigurationCalculate]", ClientKernel.Messages.Last());
         }
 

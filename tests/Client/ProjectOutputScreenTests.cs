@@ -8,8 +8,6 @@ namespace TypicalManager.UnitTesting.Client
 {
     public class ProjectOutputScreenTests
     {
-        private static IEnumerable<Control> Descendants(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
-
         /// <summary>
         /// Project › Dashboards opens the dashboards of the active project.
         /// </summary>
@@ -26,7 +24,7 @@ namespace TypicalManager.UnitTesting.Client
 
                 main.Ribbon.Items.Last(i => i.Caption == "Dashboards" && i.Enabled).PerformClick();
                 Assert.Empty(ClientKernel.Messages.Skip(1));
-                Assert.Contains(Descendants(main), c => c is DashboardUC);
+                Assert.Contains(ClientKernel.Descendants(main), c => c is DashboardUC);
                 main.Close();
             }
         }

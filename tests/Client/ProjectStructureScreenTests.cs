@@ -14,8 +14,6 @@ namespace TypicalManager.UnitTesting.Client
 {
     public class ProjectStructureScreenTests
     {
-        private static IEnumerable<Control> Descendants(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
-
         private static void Login()
         {
             Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
@@ -46,7 +44,7 @@ namespace TypicalManager.UnitTesting.Client
                 ClientKernel.ActivateNewProject("Mill");
                 ClientKernel.ActivateNewProject("Plant");
                 var main = Open("Projects");
-                var uc = Descendants(main).OfType<ProjectsUC>().Single();
+                var uc = ClientKernel.Descendants(main).OfType<ProjectsUC>().Single();
                 Assert.Equal(2, uc.GridView.RowCount);
                 uc.GridView.FocusedRowHandle = uc.GridView.LocateByValue("Name", "Mill");
                 uc.GridView.SelectRow(uc.GridView.FocusedRowHandle);
@@ -54,8 +52,8 @@ namespace TypicalManager.UnitTesting.Client
                 var copy = new Timer { Interval = 200, Enabled = true };
                 copy.Tick += (s, e) => Application.OpenForms.OfType<CopyProjectForm>().ToList().ForEach(f =>
                 {
-                    Descendants(f).OfType<TextEdit>().ToList().ForEach(t => t.Text = "Mill 2");
-                    Descendants(f).OfType<SimpleButton>().First().PerformClick();
+                    ClientKernel.Descendants(f).OfType<TextEdit>().ToList().ForEach(t => t.Text = "Mill 2");
+                    ClientKernel.Descendants(f).OfType<SimpleButton>().First().PerformClick();
                 });
                 Click(uc, "barButtonItemCopy");
                 copy.Dispose();
@@ -79,7 +77,7 @@ namespace TypicalManager.UnitTesting.Client
                 Login();
                 var plant = ClientKernel.ActivateNewProject("Plant");
                 var main = Open("Project structure");
-                var uc = Descendants(main).OfType<ProjectStructureUC>().Single();
+                var uc = ClientKernel.Descendants(main).OfType<ProjectStructureUC>().Single();
                 Assert.Empty(ClientKernel.Messages.Skip(1));
 
                 uc.DoCreateNewLevel();
@@ -105,7 +103,7 @@ namespace TypicalManager.UnitTesting.Client
                 Login();
                 ClientKernel.ActivateNewProject("Plant");
                 var main = Open("Hardware structure");
-                Assert.Single(Descendants(main).OfType<HardwareProductUC>());
+                Assert.Single(ClientKernel.Descendants(main).OfType<HardwareProductUC>());
                 Assert.Empty(ClientKernel.Messages.Skip(1));
                 main.Close();
             }
@@ -124,7 +122,7 @@ namespace TypicalManager.UnitTesting.Client
                 ClientKernel.ActivateNewProject("Plant");
                 var main = Open("Engineering");
                 Assert.Equal(new[] { "[Information_AskConfigurationCalculate]" }, ClientKernel.Messages.Skip(1));
-                Assert.Empty(Descendants(main).OfType<EditableBaseUC>());
+                Assert.Empty(ClientKernel.Descendants(main).OfType<EditableBaseUC>());
                 main.Close();
             }
         }

@@ -25,9 +25,7 @@ namespace TypicalManager.UnitTesting.Client
 {
     public class SystemScreenTests
     {
-        private static IEnumerable<Control> Descendants(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
-
-        private static T Find<T>() => Application.OpenForms.Cast<Form>().SelectMany(Descendants).OfType<T>().Last();
+        private static T Find<T>() => Application.OpenForms.Cast<Form>().SelectMany(ClientKernel.Descendants).OfType<T>().Last();
 
         private static MainForm Open(string caption)
         {
@@ -75,7 +73,7 @@ namespace TypicalManager.UnitTesting.Client
             using (ClientKernel.Load())
             {
                 var main = Open("Options");
-                Find<SystemUserGeneralSettingsUC>().Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c))).OfType<DevExpress.XtraEditors.ComboBoxEdit>().Single().EditValue = Fentavex.TypicalManager.Common.UI.Appearance.FontSize.XLarge;
+                Find<SystemUserGeneralSettingsUC>().Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(ClientKernel.Descendants(c))).OfType<DevExpress.XtraEditors.ComboBoxEdit>().Single().EditValue = Fentavex.TypicalManager.Common.UI.Appearance.FontSize.XLarge;
 
                 Assert.Equal(12, ServiceLocator.Resolve<IUserSettingsStore>().GetSettingOrDefault("ApplicationLetterSize", 0));
                 main.Close();
@@ -99,8 +97,8 @@ namespace TypicalManager.UnitTesting.Client
                 {
                     close.Tick += (s, e) => Application.OpenForms.OfType<LicenseeInformationForm>().ToList().ForEach(f =>
                     {
-                        var modules = Descendants(f).OfType<Fentavex.TypicalManager.Client.UserControls.Base.BaseGridUC>().Single().GridView;
-                        shown.AddRange(Descendants(f).Where(c => c.Name == "labelControlCompanyNameValue" || c.Name == "labelControlKeyIdValue").Select(c => c.Text));
+                        var modules = ClientKernel.Descendants(f).OfType<Fentavex.TypicalManager.Client.UserControls.Base.BaseGridUC>().Single().GridView;
+                        shown.AddRange(ClientKernel.Descendants(f).Where(c => c.Name == "labelControlCompanyNameValue" || c.Name == "labelControlKeyIdValue").Select(c => c.Text));
                         shown.Add(modules.RowCount.ToString());
                         f.Close();
                     });
@@ -125,11 +123,7 @@ namespace TypicalManager.UnitTesting.Client
                 projects.ProjectContext.DataContext.SetProject(null);
                 main.RefreshRibbon();
                 Assert.False(reload.Enabled);
-                var data = ServiceLocator.Resolve<IDataService>();
-                var project = new Project(data.UnitOfWork) { Name = "P", ProjectId = "P" };
-                projects.InitializeCreatedProject(project);
-                data.CommitAll();
-                projects.ProjectContext.DataContext.SetProject(project);
+                ClientKernel.ActivateNewProject("P");
                 main.RefreshRibbon();
 
                 Assert.True(reload.Enabled);
@@ -150,7 +144,7 @@ namespace TypicalManager.UnitTesting.Client
                 var shown = new List<string>();
                 using (var close = new Timer { Interval = 100, Enabled = true })
                 {
-                    close.Tick += (s, e) => Application.OpenForms.OfType<AboutForm>().ToList().ForEach(f => { shown.AddRange(Descendants(f).Select(c => c.Text)); f.Close(); });
+                    close.Tick += (s, e) => Application.OpenForms.OfType<AboutForm>().ToList().ForEach(f => { shown.AddRange(ClientKernel.Descendants(f).Select(c => c.Text)); f.Close(); });
                     Click(main, "About");
                 }
                 Assert.Contains("[About_DataBaseName]", shown);
