@@ -46,7 +46,7 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// The services answered by the interceptor until disposed.
+        /// The services answered by the interceptor (or the given object) until disposed.
         /// </summary>
         internal sealed class Replaced : IDisposable
         {
@@ -54,12 +54,17 @@ namespace TypicalManager.UnitTesting.Client
             private readonly List<Ninject.Planning.Bindings.IBinding> fBindings;
 
             public Replaced(IInterceptor interceptor, params Type[] services)
+                : this(service => new ProxyGenerator().CreateInterfaceProxyWithoutTarget(service, interceptor), services)
+            {
+            }
+
+            public Replaced(Func<Type, object> answer, params Type[] services)
             {
                 var kernel = ServiceLocator.Singleton;
                 fServices = services;
                 fBindings = services.SelectMany(service => kernel.GetBindings(service)).ToList();
                 foreach (var service in services)
-                    kernel.Rebind(service).ToConstant(new ProxyGenerator().CreateInterfaceProxyWithoutTarget(service, interceptor));
+                    kernel.Rebind(service).ToConstant(answer(service));
             }
 
             public void Dispose()

@@ -16,20 +16,11 @@ namespace TypicalManager.UnitTesting.Client
     public class ProcessControllerTests : IDisposable
     {
         private readonly View fView = new View();
-        private readonly System.Collections.Generic.List<Ninject.Planning.Bindings.IBinding> fBindings = ServiceLocator.Singleton.GetBindings(typeof(IProjectViewController)).Concat(ServiceLocator.Singleton.GetBindings(typeof(ITeamWorkController))).ToList();
+        private readonly IDisposable fBindings;
 
-        public ProcessControllerTests()
-        {
-            ServiceLocator.Singleton.Rebind<IProjectViewController>().ToConstant(fView);
-            ServiceLocator.Singleton.Rebind<ITeamWorkController>().ToConstant(fView);
-        }
+        public ProcessControllerTests() => fBindings = new ClientKernel.Replaced(_ => fView, typeof(IProjectViewController), typeof(ITeamWorkController));
 
-        public void Dispose()
-        {
-            ServiceLocator.Singleton.Unbind<IProjectViewController>();
-            ServiceLocator.Singleton.Unbind<ITeamWorkController>();
-            fBindings.ForEach(ServiceLocator.Singleton.AddBinding);
-        }
+        public void Dispose() => fBindings.Dispose();
 
         private bool Allowed(HasValidProjectViewResult result, bool claimed, Processes process)
         {
