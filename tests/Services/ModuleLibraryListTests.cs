@@ -20,7 +20,7 @@ namespace TypicalManager.UnitTesting.Services
                 company.Modules.Add(new Product(uow));
                 new CompanyStandard(uow).Modules.Add(new ModuleIo(uow));
 
-                Assert.Same(io, company.GetSandBoxModule(ModuleType.ModuleIo).Single());
+                Assert.Same(io, company.GetSandBoxModule(ModuleType.ModuleIo).Cast<object>().Single());
                 Assert.Empty(company.GetSandBoxModule(ModuleType.ModuleLogical));
             }
         }

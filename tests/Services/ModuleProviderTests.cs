@@ -46,10 +46,9 @@ namespace TypicalManager.UnitTesting.Services
             service.AddIoType(ioType);
             service.AddIoSignalType(signal);
             data.UnitOfWork.CommitChanges();
-            var copy = (IoType)ioType.Copy();
-
             Assert.Equal(new[] { ioType }, service.GetIoTypesForStandard(data.CurrentSession, standard, false));
             Assert.Equal(new[] { signal }, service.GetSignalTypes(data.CurrentSession, standard));
+            var copy = (IoType)ioType.Copy();
             Assert.Equal(("DI", "Digital in", true, standard), (copy.Name, copy.Description, copy.Enabled, copy.CompanyStandard));
             Assert.Equal("24V", ((IoSignalType)signal.Copy()).Name);
         }

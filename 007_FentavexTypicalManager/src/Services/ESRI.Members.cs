@@ -124,13 +124,14 @@ namespace Fentavex.TypicalManager.Services
 
 		public IEnumerable<IIoType> GetIoTypes() => All<IoType>(null);
 
+		// The standard's own collections: a row added to them is a new object of the standard (its grid's New).
 		public IEnumerable<IoType> GetIoTypesForStandard(IContextSession session, ICompanyStandard companyStandard, bool reload)
-			=> All<IoType>(session).Where(t => Equals(t.CompanyStandard, companyStandard)).ToList();
+			=> ((CompanyStandard)companyStandard).IOTypes;
 
 		public IEnumerable<IIoSignalType> GetSignalTypes() => All<IoSignalType>(null);
 
 		public IEnumerable<IoSignalType> GetSignalTypes(IContextSession session, ICompanyStandard companyStandard)
-			=> All<IoSignalType>(session).Where(t => Equals(t.CompanyStandard, companyStandard)).ToList();
+			=> ((CompanyStandard)companyStandard).IOSignalTypes;
 
 		public void AddIoType(IoType ioType) => ioType.CompanyStandard = (CompanyStandard)sessionHolder.TypicalService.ActiveCompany;
 
@@ -140,7 +141,7 @@ namespace Fentavex.TypicalManager.Services
 
 		public void AddIoTextItem(IoTextItem ioTextItem, IoSymbolic ioSymbolic) => ioTextItem.IoSymbolic = ioSymbolic;
 
-		public IEnumerable<IIoSymbolic> GetSymbolicIos() => GetSymbolicIos(null);
+		public IEnumerable<IIoSymbolic> GetSymbolicIos() => ((CompanyStandard)sessionHolder.TypicalService.ActiveCompany).IoSymbolics;
 
 		public IEnumerable<IIoSymbolic> GetSymbolicIos(IContextSession session) => All<IoSymbolic>(session);
 

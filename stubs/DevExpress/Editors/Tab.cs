@@ -94,7 +94,8 @@ namespace DevExpress.XtraTab
 		public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
 		public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);
 		public event TabPageChangedEventHandler SelectedPageChanged;
-		public XtraTabPage SelectedTabPage { get => SelectedTab as XtraTabPage; set { if (value != null && value.PageVisible) SelectedTab = value; } }
+		// Mono's TabControl keeps its selected index when SyncPages clears its pages; SelectedTab then throws.
+		public XtraTabPage SelectedTabPage { get => SelectedIndex < base.TabPages.Count ? SelectedTab as XtraTabPage : null; set { if (value != null && value.PageVisible) SelectedTab = value; } }
 		public int SelectedTabPageIndex { get => TabPages.IndexOf(SelectedTabPage); set { if (value >= 0 && value < TabPages.Count) SelectedTabPage = TabPages[value]; } }
 		internal void SyncPages()
 		{

@@ -107,8 +107,9 @@ namespace DevExpress.XtraGrid
 			RegisterAvailableViewsCore(fAvailableViews);
 			Table.CellValueNeeded += (s, e) => { if (MainView is ColumnView v) e.Value = v.GetDisplayCell(e.RowIndex, e.ColumnIndex); };
 			Table.CellValuePushed += (s, e) => (MainView as ColumnView)?.PushCell(e.RowIndex, e.ColumnIndex, e.Value);
-			Table.CurrentCellChanged += (s, e) => { if (fLockUpdate == 0 && MainView is ColumnView v && Table.CurrentCell != null) v.OnTableFocus(Table.CurrentCell.RowIndex, Table.CurrentCell.ColumnIndex); };
-			Table.SelectionChanged += (s, e) => { if (fLockUpdate == 0) (MainView as ColumnView)?.OnTableSelection(Table.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index)); };
+			// The shown table's focus and selection reach the view; not while the grid is disposed (Mono's table clears them then).
+			Table.CurrentCellChanged += (s, e) => { if (fLockUpdate == 0 && !Disposing && MainView is ColumnView v && Table.CurrentCell != null) v.OnTableFocus(Table.CurrentCell.RowIndex, Table.CurrentCell.ColumnIndex); };
+			Table.SelectionChanged += (s, e) => { if (fLockUpdate == 0 && !Disposing) (MainView as ColumnView)?.OnTableSelection(Table.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index)); };
 			Table.CellBeginEdit += (s, e) => { if (MainView is ColumnView v) e.Cancel = !v.CanEditCell(e.RowIndex, e.ColumnIndex); };
 			Table.ColumnHeaderMouseClick += (s, e) =>
 			{

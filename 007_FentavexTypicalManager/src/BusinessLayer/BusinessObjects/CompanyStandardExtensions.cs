@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using DevExpress.Xpo;
 using System.Linq;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
@@ -30,9 +32,26 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         }
 
         /// <summary>
-        /// The modules of that kind the standard holds.
+        /// The modules of that kind the standard holds, as a collection of the kind's class in the standard's session (a
+        /// row a grid adds to it is a new module of that class).
         /// </summary>
-        public static List<ModuleBase> GetSandBoxModule( this CompanyStandard e, ModuleType type ) => e.Modules.Where(m => KindOf(m) == type).ToList();
+        public static XPCollection GetSandBoxModule( this CompanyStandard e, ModuleType type )
+            => new XPCollection(e.Session, ClassOf(type), e.Modules.Where(m => KindOf(m) == type).ToList());
+
+        private static Type ClassOf( ModuleType type ) => type switch
+        {
+            ModuleType.Product => typeof(Product),
+            ModuleType.ModuleIo => typeof(ModuleIo),
+            ModuleType.ModuleLogical => typeof(ModuleLogical),
+            ModuleType.ModuleScada => typeof(ModuleScada),
+            ModuleType.ModuleElectrical => typeof(ModuleElectrical),
+            ModuleType.ModuleDocument => typeof(ModuleDocument),
+            ModuleType.TemplateElectrical => typeof(TemplateElectrical),
+            ModuleType.TemplateLogical => typeof(TemplateLogical),
+            ModuleType.TemplateScada => typeof(TemplateScada),
+            ModuleType.TemplateDocument => typeof(TemplateDocument),
+            _ => typeof(ModuleBase)
+        };
 
         private static ModuleType KindOf( ModuleBase module ) => module switch
         {

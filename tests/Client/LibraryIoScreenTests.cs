@@ -1,0 +1,119 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.Xpo;
+using DevExpress.XtraGrid.Views.Grid;
+using Fentavex.TypicalManager;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Client.Builders.Ribbons;
+using Fentavex.TypicalManager.Client.Forms;
+using Fentavex.TypicalManager.Client.UserControls.Base;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Interface.DataLayer;
+using Xunit;
+using IBaseGridUC = Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC;
+
+namespace TypicalManager.UnitTesting.Client
+{
+    /// <summary>
+    /// Library › I/O: types and signal types, symbolics, modules, stations, units and formats, each from its ribbon item.
+    /// </summary>
+    public class LibraryIoScreenTests
+    {
+        /// <summary>
+        /// Logs in to a new store with an active standard (seeded), clicks the items in turn, hands the main form to the
+        /// user's actions and closes it (which saves).
+        /// </summary>
+        internal static void OnScreen(Action<CompanyStandard, Session> seed, Action<MainForm> act, params MenuItemType[] items)
+        {
+            using (ClientKernel.Load())
+            using (Screens.CloseMessages())
+            {
+                Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
+                var company = ClientKernel.ActivateNewCompanyStandard("Acme");
+                seed(company, company.Session);
+                ServiceLocator.Resolve<IDataService>().CommitAll();
+                var main = ClientKernel.Application.FormController.MainForm;
+                main.Show();
+                ClientKernel.Messages.Clear();
+                foreach (var item in items)
+                    main.Ribbon.Items.First(i => i.Tag is MenuItemTag tag && tag.MenuItem == item && i.Enabled).PerformClick();
+                act(main);
+                main.Close();
+            }
+        }
+
+        internal static T[] Stored<T>() => new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer).Query<T>().ToArray();
+
+        /// <summary>
+        /// The user adds a row on the grid (the tree's or the grid control's New) and names it.
+        /// </summary>
+        internal static void AddNamed(Control uc, string name)
+        {
+            GridView view;
+            if (uc is BaseTreeViewUC tree) { tree.AddObject(); view = tree.GridView; }
+            else { ((IBaseGridUC)uc).AddObject(); view = ((BaseGridUC)uc).GridView; }
+            Screens.Type(view, "Name", name);
+            Assert.True(view.UpdateCurrentRow());
+        }
+
+        private static void Delete(BaseTreeViewUC types, string name)
+        {
+            types.GridView.FocusedRowHandle = types.GridView.LocateByValue("Name", name);
+            types.GridView.SelectRow(types.GridView.FocusedRowHandle);
+            types.DeleteObjects();
+        }
+
+        [Fact]
+        public void IoTypesAndSignalTypesAreAddedRenamedAndDeleted()
+        {
+            OnScreen((c, s) => { }, main =>
+            {
+                var types = Screens.Find<BaseTreeViewUC>(main);
+                AddNamed(types, "AI");
+                AddNamed(types, "DI");
+                Screens.Type(types.GridView, "Name", "DO");
+                Assert.True(types.GridView.UpdateCurrentRow());
+                Delete(types, "AI");
+                AddNamed(Screens.Find<BaseGridUC>(main), "4-20mA");
+            }, MenuItemType.LibraryIoTypeMaintenance);
+            Assert.Equal(new[] { "[Delete_1_Item]" }, ClientKernel.Messages);
+            Assert.Equal(new[] { "DO/Acme" }, Stored<IoType>().Select(t => t.Name + "/" + t.CompanyStandard?.Name));
+            Assert.Equal(new[] { "4-20mA/Acme" }, Stored<IoSignalType>().Select(t => t.Name + "/" + t.CompanyStandard?.Name));
+        }
+
+        [Fact]
+        public void AnIoTypeAModuleUsesIsNotDeleted()
+        {
+            OnScreen((c, s) => c.Modules.Add(new ModuleIo(s) { IoType = new IoType(s) { Name = "AI", CompanyStandard = c } }),
+                main => Delete(Screens.Find<BaseTreeViewUC>(main), "AI"), MenuItemType.LibraryIoTypeMaintenance);
+            Assert.Equal(new[] { "AI" }, Stored<IoType>().Select(t => t.Name));
+            Assert.Contains(MessageCatalog.Lookup(global::App.ResourceKeys.Delete_InUse), string.Join("|", ClientKernel.Messages));
+        }
+
+        /// <summary>
+        /// A row added on each screen's main grid becomes an object of the active standard's library.
+        /// </summary>
+        [Theory]
+        [InlineData(MenuItemType.LibraryIoMaintenance, typeof(IoSymbolic))]
+        [InlineData(MenuItemType.LibraryIoStationMaintenance, typeof(IoStation))]
+        [InlineData(MenuItemType.LibraryIoUnitMaintenance, typeof(IoUnitBase))]
+        [InlineData(MenuItemType.LibraryLocationFormatMaintenance, typeof(IoFormat))]
+        public void EachIoScreenAddsARowToTheStandardsLibrary(MenuItemType item, Type stored)
+        {
+            OnScreen((c, s) => { }, main =>
+            {
+                // The screen's main grid: the first that shows a collection (a symbolic's texts show none yet).
+                AddNamed(ClientKernel.Descendants(main).First(c => ((c as BaseTreeViewUC)?.GridView ?? (c as BaseGridUC)?.GridView)?.GridControl.DataSource != null), "N1");
+            }, item);
+            Assert.Empty(ClientKernel.Messages);
+            var rows = new XPCollection(PersistentCriteriaEvaluationBehavior.BeforeTransaction, new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer), stored, null).Cast<FentavexOid>();
+            Assert.Equal("N1", Assert.Single(rows).GetType().GetProperty("Name").GetValue(Assert.Single(rows)));
+        }
+
+        [Fact]
+        public void TheModuleScreenOpensAfterTheOtherIoScreens()
+            => OnScreen((c, s) => { }, main => Assert.NotNull(Screens.Find<ModuleBaseUC>(main)), MenuItemType.LibraryIoTypeMaintenance, MenuItemType.LibraryIoMaintenance,
+                MenuItemType.LibraryIoStationMaintenance, MenuItemType.LibraryLocationFormatMaintenance, MenuItemType.LibraryIoModuleMaintenance);
+    }
+}
