@@ -22,9 +22,13 @@ namespace Fentavex.TypicalManager.Utils
 
     /// <summary>
     /// Reads import sheets of an xlsx file: the first used row holds the column captions, each later row one record.
+    /// Behind the sheets' columns the table gets the import's own: the flags that the review of an import sets on a row,
+    /// and each row's sheet and index.
     /// </summary>
     public class ExcelImporter
     {
+        public static readonly string[] SystemColumnNames = { "HasWrongCell", "HasUnknownCell", "HasChangedCell", "HasNewCell", "HasObsoleteCell", "SystemSheet", "SystemRowIdx" };
+
         private readonly ExcelImportOptions fOptions;
 
         public ExcelImporter(ExcelImportOptions options)
@@ -60,6 +64,7 @@ namespace Fentavex.TypicalManager.Utils
         {
             var table = new DataTable();
             var names = (worksheets ?? fOptions.WorksheetsToImport).ToList();
+            var sheets = new List<string>();
             using (var workbook = new XLWorkbook(fileName))
             {
                 foreach (var sheet in workbook.Worksheets.Where(s => names.Count == 0 || names.Contains(s.Name)))
@@ -85,8 +90,19 @@ namespace Fentavex.TypicalManager.Utils
                             }
                         }
                         table.Rows.Add(row);
+                        sheets.Add(sheet.Name);
                     }
                 }
+            }
+            foreach (var name in SystemColumnNames)
+            {
+                table.Columns.Add(name, name == "SystemSheet" ? typeof(string) : name == "SystemRowIdx" ? typeof(int) : typeof(bool));
+            }
+            for (var i = 0; i < table.Rows.Count; i++)
+            {
+                SystemColumnNames.Take(5).ToList().ForEach(flag => table.Rows[i][flag] = false);
+                table.Rows[i]["SystemSheet"] = sheets[i];
+                table.Rows[i]["SystemRowIdx"] = i;
             }
             return table;
         }

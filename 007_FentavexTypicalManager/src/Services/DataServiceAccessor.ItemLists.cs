@@ -20,7 +20,10 @@ namespace Fentavex.TypicalManager.Services {
         }
 
         public IEnumerable<INumericAttributeLookUpItemValue> GetNumericValues(IAttributeLookUpItemListNumeric itemList)
-            => ((AttributeLookUpItemListNumeric)itemList).NumericAttributeLookUpItemValues.OrderBy(v => v.SequenceNumber);
+        {
+            var values = ((AttributeLookUpItemListNumeric)itemList).NumericAttributeLookUpItemValues;
+            return new XPCollection<AttributeLookUpItemValueNumeric>(values.Session, values) { Sorting = { new SortProperty(nameof(FentavexOid.SequenceNumber), DevExpress.Xpo.DB.SortingDirection.Ascending) } };
+        }
 
         public AttributeLookUpItemList CreateItemList(string name, string description, AttributeLookUpItemListType type)
             => CreateItemList(name, description, type, DataServiceInternal.UnitOfWork);
@@ -40,7 +43,7 @@ namespace Fentavex.TypicalManager.Services {
         public INumericAttributeLookUpItemValue AddNumericValue(IAttributeLookUpItemListNumeric itemList, INumericAttributeLookUpItemValue value) {
             var list = (AttributeLookUpItemListNumeric)itemList;
             var item = (AttributeLookUpItemValueNumeric)value;
-            item.SetSequenceNumber(list.NumericAttributeLookUpItemValues.Count + 1);
+            item.SetSequenceNumber(list.NumericAttributeLookUpItemValues.Count(v => v != item) + 1);
             list.NumericAttributeLookUpItemValues.Add(item);
             return item;
         }

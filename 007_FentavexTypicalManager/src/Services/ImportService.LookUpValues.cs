@@ -11,6 +11,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Dto;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Support;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Interface.ImportExport;
+using Fentavex.TypicalManager.Utils;
 
 namespace Fentavex.TypicalManager.Services
 {
@@ -76,7 +77,7 @@ namespace Fentavex.TypicalManager.Services
 
         public void CreateAttributeLookUpItemValueTextsFromDataTable(DataTable table, Func<IImportMergeGuiPresentation, bool> afterValidation, AttributeLookUpItemListText list)
         {
-            var descriptionColumn = table.Columns.Count - 3;
+            var descriptionColumn = table.Columns.Cast<DataColumn>().Count(c => !ExcelImporter.SystemColumnNames.Contains(c.ColumnName)) - 3;
             var idColumn = descriptionColumn + 1;
             var sequenceColumn = descriptionColumn + 2;
             var container = new ImportContainer(table.Rows.Count, table.Columns.Count);

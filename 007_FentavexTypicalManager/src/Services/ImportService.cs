@@ -120,7 +120,8 @@ namespace Fentavex.TypicalManager.Services
         private static ImportRowProjectStructure ReadRow(DataRow dataRow, int rowIndex)
         {
             var row = new ImportRowProjectStructure(rowIndex);
-            foreach (DataColumn column in dataRow.Table.Columns)
+            // The import's own columns behind the sheet's are no values of the row.
+            foreach (DataColumn column in dataRow.Table.Columns.Cast<DataColumn>().Where(c => !Utils.ExcelImporter.SystemColumnNames.Contains(c.ColumnName)))
             {
                 var element = new ImportElementBase(Convert.ToString(dataRow[column])?.Trim(), column.Ordinal, rowIndex) { ColumnName = column.Caption };
                 if (KnownColumns.TryGetValue(column.ColumnName, out var assign))

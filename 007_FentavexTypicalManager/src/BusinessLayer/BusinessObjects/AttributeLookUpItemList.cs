@@ -16,7 +16,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// A list of values attributes of the look-up kind choose from.
     /// </summary>
     [MapInheritance(MapInheritanceType.ParentTable)]
-    public abstract class AttributeLookUpItemList : FentavexOid, IAttributeLookUpItemList, ICopyable
+    public abstract class AttributeLookUpItemList : FentavexOid, IAttributeLookUpItemList, ICopyable, IRemovable
     {
         [Persistent("Name")]
         private string fName;
@@ -55,6 +55,17 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             return copy;
         }
         public override string ValidateDelete() => InUse ? MessageCatalog.Lookup(App.ResourceKeys.Delete_InUse) : base.ValidateDelete();
+        public string ValidateRemove() => ValidateDelete();
+
+        /// <summary>
+        /// Deletes the list, as the selection list screen's delete does; a list with a value in use stays.
+        /// </summary>
+        public void Remove()
+        {
+            var message = ValidateRemove();
+            if (!string.IsNullOrEmpty(message)) throw new Utils.Exceptions.FunctionalException(message);
+            Delete();
+        }
 
         ICompanyStandard IAttributeLookUpItemList.CompanyStandard => CompanyStandard;
 

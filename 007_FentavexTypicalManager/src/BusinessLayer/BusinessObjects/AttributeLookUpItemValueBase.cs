@@ -16,7 +16,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// An entry of an attribute look-up list.
     /// </summary>
     [MapInheritance(MapInheritanceType.ParentTable)]
-    public abstract class AttributeLookUpItemValueBase : FentavexOid, IAttributeLookUpItemValue, ILookUpListItem, ILinkedManyToMany
+    public abstract class AttributeLookUpItemValueBase : FentavexOid, IAttributeLookUpItemValue, ILookUpListItem, ILinkedManyToMany, IRemovable
     {
         [Persistent("DefinitionId")]
         private Guid fDefinitionId;
@@ -48,6 +48,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public ILinkedOwner GetOwner() => List;
         public bool IsInUse() => AllowedLookUpValues.Any() || Session.Query<AttributeLookUp>().Any(a => a.SelectedItemId == DefinitionId);
         public override string ValidateDelete() => IsInUse() ? MessageCatalog.Lookup(App.ResourceKeys.Delete_InUse) : base.ValidateDelete();
+        public override void AfterConstruction()
+        {
+            base.AfterConstruction();
+            // A new value's DefinitionId starts out equal to its GlobalId; a copy takes its source's.
+            fDefinitionId = GlobalId;
+        }
+
+        public string ValidateRemove() => ValidateDelete();
         public void Remove()
         {
             var message = ValidateDelete();

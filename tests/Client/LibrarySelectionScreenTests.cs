@@ -1,0 +1,168 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ClosedXML.Excel;
+using DevExpress.Xpo;
+using Fentavex.TypicalManager;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Client.Forms;
+using Fentavex.TypicalManager.Client.UserControls.Base;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Xunit;
+using IBaseGridUC = Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC;
+
+namespace TypicalManager.UnitTesting.Client
+{
+    /// <summary>
+    /// Library › Attributes › Selection list: the lists on the left, the focused list's values on the right.
+    /// </summary>
+    public class LibrarySelectionListScreenTests
+    {
+        private static (Form Main, BaseGridUC Lists, BaseGridUC Values) Open()
+        {
+            var main = Screens.Open("Selection list");
+            var grids = ClientKernel.Descendants(main).OfType<BaseGridUC>().OrderBy(g => g.FunctionTag).ToList();
+            return (main, grids[0], grids[1]);
+        }
+
+        private static void NewList(BaseGridUC lists, string name, string unit = null)
+        {
+            Screens.WhenShown<NewSelectionListForm>(f =>
+            {
+                var edits = ClientKernel.Descendants(f).OfType<DevExpress.XtraEditors.TextEdit>().ToList();
+                edits[0].Text = name;
+                ClientKernel.Descendants(f).OfType<DevExpress.XtraEditors.CheckEdit>().Single().Checked = unit != null;
+                edits[1].Text = unit;
+                using (Screens.CloseMessages()) f.AcceptButton.PerformClick();
+                if (f.Visible) f.Close();
+            });
+            ((IBaseGridUC)lists).AddObject();
+        }
+
+        private static void NewValue(BaseGridUC values, string field, object value)
+        {
+            ((IBaseGridUC)values).AddObject();
+            Screens.Type(values.GridView, field, value);
+            Assert.True(values.GridView.UpdateCurrentRow());
+        }
+
+        private static void Delete(BaseGridUC grid, object row)
+        {
+            grid.SetActiveRow(row);
+            grid.GridView.ClearSelection();
+            grid.GridView.SelectRow(grid.GridView.FocusedRowHandle);
+            using (Screens.CloseMessages()) grid.DeleteObjects();
+        }
+
+        /// <summary>
+        /// Until disposed, a file dialog that opens (the stand-in of the file system's own) takes the path as the user's choice.
+        /// </summary>
+        private static IDisposable Choosing(string path)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm" && f.Visible);
+                if (form == null) return;
+                ClientKernel.Descendants(form).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                ((Button)form.AcceptButton).PerformClick();
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>
+        /// Opens the values' import/export form and clicks its button, the file dialog choosing the file.
+        /// </summary>
+        private static void ImportExport(BaseGridUC values, string button, string file)
+        {
+            Screens.WhenShown<ImportExportOldForm>(f =>
+            {
+                Screens.WhenShown<FileToApplicationForm>(r => r.DialogResult = DialogResult.OK);
+                using (Choosing(file))
+                    try { ClientKernel.Descendants(f).OfType<Button>().First(b => b.Name == button).PerformClick(); }
+                    catch (System.ComponentModel.Win32Exception) { } // no program here opens the exported file
+                if (f.Visible) f.Close();
+            });
+            values.ImportObjects();
+        }
+
+        private static UnitOfWork Store => new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer);
+
+        private static string Texts(AttributeLookUpItemList list)
+            => string.Join("/", ((AttributeLookUpItemListText)list).TextAttributeLookUpItemValues.OrderBy(v => v.SequenceNumber).Select(v => v.AttributeLookUpTextItem.TextTranslatedValues.Single().TranslatedValue));
+
+        [Fact]
+        public void ListsAndTheirValuesAreAddedCopiedAndDeleted()
+        {
+            using (ClientKernel.Load())
+            {
+                var (main, lists, values) = Open();
+                NewList(lists, "Colours");
+                NewValue(values, "English", "Red");
+                NewValue(values, "English", "Blue");
+                NewList(lists, "Lengths", "mm");
+                NewValue(values, "Value", 12.0);
+                var data = ServiceLocator.Resolve<IDataService>().UnitOfWork;
+                var colours = data.Query<AttributeLookUpItemListText>().Single();
+                lists.SetActiveRow(colours);
+                lists.CopyObject();
+                lists.SetActiveRow(colours);
+                Delete(values, colours.TextAttributeLookUpItemValues.Single(v => v.SequenceNumber == 1));
+                Delete(lists, data.Query<AttributeLookUpItemListNumeric>().Single());
+                main.Close();
+
+                var stored = Store.Query<AttributeLookUpItemList>().ToList();
+                Assert.Equal(new[] { "Colours=Red", "Colours (2)=Red/Blue" }, stored.OrderBy(l => l.Name, StringComparer.Ordinal).Select(l => l.Name + "=" + Texts(l)));
+            }
+        }
+
+        [Fact]
+        public void AListsValuesAreExportedToExcelAndImportedBack()
+        {
+            using (ClientKernel.Load())
+            {
+                var (main, lists, values) = Open();
+                NewList(lists, "Lengths", "mm");
+                NewValue(values, "Value", 12.0);
+                var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
+                ImportExport(values, "simpleButtonExport", file);
+                using (var book = new XLWorkbook(file))
+                {
+                    var sheet = book.Worksheet(1);
+                    Assert.Equal("12", sheet.Cell("A2").GetString());
+                    sheet.Cell("A2").Value = 15;
+                    sheet.Cell("A3").Value = 20;
+                    book.Save();
+                }
+                ImportExport(values, "simpleButtonImport", file);
+                main.Close();
+                File.Delete(file);
+                Assert.Equal(new double?[] { 15, 20 }, Store.Query<AttributeLookUpItemValueNumeric>().Select(v => v.Value).OrderBy(v => v));
+            }
+        }
+
+        [Fact]
+        public void ANewListNeedsAFreeNameAndAValueInUseStays()
+        {
+            using (ClientKernel.Load())
+            {
+                var (main, lists, values) = Open();
+                NewList(lists, "Colours");
+                NewValue(values, "English", "Red");
+                NewList(lists, " ");
+                NewList(lists, "Colours");
+                var data = ServiceLocator.Resolve<IDataService>().UnitOfWork;
+                var red = data.Query<AttributeLookUpItemValueText>().Single();
+                new AttributeLookUp(data) { SelectedItemId = red.DefinitionId };
+                data.CommitChanges();
+                lists.SetActiveRow(red.AttributeLookUpItemListText);
+                Delete(values, red);
+                main.Close();
+                Assert.Equal(new[] { "[Input_RequiredField]", "[Validation_NameNotUnique]", "[Delete_InUse]" }, ClientKernel.Messages.Skip(1));
+                Assert.Single(Store.Query<AttributeLookUpItemValueText>());
+            }
+        }
+    }
+}
