@@ -16,10 +16,10 @@ namespace TypicalManager.UnitTesting.Client
     public class LibraryDataScreenTests
     {
         /// <summary>
-        /// Logs in, clicks the ribbon item, hands the screen's control of type T to the user's actions, closes the main
+        /// Logs in, clicks the ribbon item (by caption or menu item type), hands the screen's control of type T to the user's actions, closes the main
         /// window (which saves) and returns the names of the store's objects of type TStored.
         /// </summary>
-        private static List<string> OnScreen<T, TStored>(string caption, System.Action<T> act, System.Func<TStored, string> name) where T : Control
+        internal static List<string> OnScreen<T, TStored>(object item, System.Action<T> act, System.Func<TStored, string> name) where T : Control
         {
             using (ClientKernel.Load())
             {
@@ -27,7 +27,7 @@ namespace TypicalManager.UnitTesting.Client
                 ClientKernel.ActivateNewCompanyStandard("Acme");
                 var main = ClientKernel.Application.FormController.MainForm;
                 main.Show();
-                main.Ribbon.Items.First(i => i.Caption == caption && i.Enabled).PerformClick();
+                main.Ribbon.Items.First(i => (Equals(i.Caption, item) || i.Tag is Fentavex.TypicalManager.Client.Builders.Ribbons.MenuItemTag tag && Equals(tag.MenuItem, item)) && i.Enabled).PerformClick();
                 act(ClientKernel.Descendants(main).OfType<T>().Single());
                 main.Close();
                 using (var uow = new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
@@ -40,7 +40,7 @@ namespace TypicalManager.UnitTesting.Client
         /// <summary>
         /// Until disposed, a modal dialog the user controls show themselves (not through the kernel) gets the answer.
         /// </summary>
-        private static Timer Answering(DialogResult answer)
+        internal static Timer Answering(DialogResult answer)
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.DialogResult = answer);

@@ -67,6 +67,8 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<ValueSetModuleRule>();
             Bind<ILinkedEntityStrategy>().To<ValueSetConfigAttributeRule>();
             Bind<ILinkedEntityStrategy>().To<ManufacturerGroupConfigAttributeRule>();
+            Bind<ILinkedEntityStrategy>().To<CompanyStandardManufacturerGroupRule>();
+            Bind<ILinkedEntityStrategy>().To<CompanyStandardManufacturerRule>();
             Bind<IModuleIoProvider>().To<ProgressReportingService>();
             Bind<ITemplateProvider>().To<TypicalProgressService>();
             Bind<IModuleProvider<IModuleDocument>>().To<ModuleDocumentRepository>();

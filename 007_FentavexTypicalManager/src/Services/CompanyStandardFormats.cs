@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using DevExpress.Xpo;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 
 namespace Fentavex.TypicalManager.Services
@@ -12,8 +13,11 @@ namespace Fentavex.TypicalManager.Services
     {
         private static CompanyStandard CompanyStandard => ApplicationContext.Current.CompanyStandard;
 
+        /// <summary>
+        /// All of them as the standard's own collection, so that a grid on it adds new formats to the standard.
+        /// </summary>
         public IEnumerable<TagCodeFormat> GetActiveTagCodeFormats(bool enabledOnly)
-            => (CompanyStandard?.TagCodeFormats ?? Enumerable.Empty<TagCodeFormat>()).Where(f => f.Enabled || !enabledOnly).ToList();
+            => !enabledOnly && CompanyStandard != null ? CompanyStandard.TagCodeFormats : (CompanyStandard?.TagCodeFormats ?? Enumerable.Empty<TagCodeFormat>()).Where(f => f.Enabled || !enabledOnly).ToList();
 
         public IEnumerable<TagStructureFormat> GetAllTagStructureFormats()
             => (CompanyStandard?.TagStructureFormats ?? Enumerable.Empty<TagStructureFormat>()).ToList();
@@ -34,7 +38,13 @@ namespace Fentavex.TypicalManager.Services
 
         public void Add(LocationFormatScada locationFormat) => CompanyStandard.LocationFormats.Add(locationFormat);
 
-        private static List<T> GetLocationFormats<T>(bool enabledOnly) where T : LocationFormatBase
-            => (CompanyStandard?.LocationFormats ?? Enumerable.Empty<LocationFormatBase>()).OfType<T>().Where(f => f.Enabled || !enabledOnly).ToList();
+        /// <summary>
+        /// A collection of the standard's session, so that a grid on it makes new formats there.
+        /// </summary>
+        private static IEnumerable<T> GetLocationFormats<T>(bool enabledOnly) where T : LocationFormatBase
+        {
+            var formats = (CompanyStandard?.LocationFormats ?? Enumerable.Empty<LocationFormatBase>()).OfType<T>().Where(f => f.Enabled || !enabledOnly).ToList();
+            return CompanyStandard == null ? (IEnumerable<T>)formats : new XPCollection<T>(CompanyStandard.Session, formats);
+        }
     }
 }

@@ -480,7 +480,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
 		public override void RefreshData() { if (fLockData == 0) RebuildRows(); }
 		public void BeginDataUpdate() { fLockData++; BeginUpdate(); }
-		public void EndDataUpdate() { if (fLockData > 0) fLockData--; EndUpdate(); if (fLockData == 0) RebuildRows(); }
+		public void EndDataUpdate() { if (fLockData > 0) fLockData--; if (fLockData == 0) RebuildRows(); EndUpdate(); }
 		public void BeginSort() => BeginDataUpdate();
 		public void EndSort() => EndDataUpdate();
 		public void RefreshRow(int rowHandle) => Invalidate();
@@ -503,7 +503,7 @@ namespace DevExpress.XtraGrid.Views.Base
 		public int GetVisibleRowHandle(int visibleIndex) => IsValidRowHandle(visibleIndex) ? visibleIndex : GridControl.InvalidRowHandle;
 		public int GetNextVisibleRow(int visibleIndex) => visibleIndex + 1 < Rows.Count ? visibleIndex + 1 : GridControl.InvalidRowHandle;
 		public DevExpress.XtraGrid.Views.Grid.RowVisibleState IsRowVisible(int rowHandle) => IsValidRowHandle(rowHandle) ? DevExpress.XtraGrid.Views.Grid.RowVisibleState.Visible : DevExpress.XtraGrid.Views.Grid.RowVisibleState.Hidden;
-		public override object GetRow(int rowHandle) => IsValidRowHandle(rowHandle) ? Source[Rows[rowHandle]] : null;
+		public override object GetRow(int rowHandle) => IsValidRowHandle(rowHandle) && Rows[rowHandle] < Source.Count ? Source[Rows[rowHandle]] : null;
 		public virtual object GetFocusedRow() => GetRow(FocusedRowHandle);
 		public DataRow GetDataRow(int rowHandle) => (GetRow(rowHandle) as DataRowView)?.Row;
 		public int FindRow(object row) { int i = Source.IndexOf(row); return i < 0 ? GridControl.InvalidRowHandle : GetRowHandle(i); }

@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// How the tag of a product is built from the tags of its parents.
     /// </summary>
-    public class TagStructureFormat : FentavexOid, ITagStructureFormat, ILinkedManyToMany
+    public class TagStructureFormat : FentavexOid, ITagStructureFormat, ILinkedManyToMany, IRemovable
     {
         internal const string TYPE_DISPLAY_STRING = "Tag structure format";
         internal const string TYPE_ID_STRING = "TAGSTRUCT";
@@ -77,6 +77,15 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         private static IEnumerable<char> SeparatorsOf(string text) => text.Where(c => !char.IsLetterOrDigit(c));
 
         public override string ValidateDelete() => Projects.Any() ? MessageCatalog.Lookup(App.ResourceKeys.Delete_InUse) : base.ValidateDelete();
+
+        public void Remove()
+        {
+            var message = ValidateRemove();
+            if (!string.IsNullOrEmpty(message)) throw new Utils.Exceptions.FunctionalException(message);
+            Delete();
+        }
+
+        public string ValidateRemove() => ValidateDelete();
 
         ICompanyStandard ITagStructureFormat.CompanyStandard => CompanyStandard;
 

@@ -1,0 +1,98 @@
+using System.Linq;
+using System.Windows.Forms;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Client.UserControls;
+using Fentavex.TypicalManager.Client.UserControls.Base;
+using Fentavex.TypicalManager.Interface.DataLayer;
+using Xunit;
+using IBaseGridUC = Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC;
+using static TypicalManager.UnitTesting.Client.LibraryDataScreenTests;
+
+namespace TypicalManager.UnitTesting.Client
+{
+    /// <summary>
+    /// Library › Tag (structure and code formats), Value set (manufacturer groups, manufacturers) and the location
+    /// formats, each from its ribbon item on a new store.
+    /// </summary>
+    public class TagValueSetLocationScreenTests
+    {
+        private static void Add(System.Action add, DevExpress.XtraGrid.Views.Grid.GridView view, string name)
+        {
+            add();
+            Screens.Type(view, "Name", name);
+            Assert.True(view.UpdateCurrentRow());
+        }
+
+        /// <summary>
+        /// A format that a project uses is not deleted: the program's message shows.
+        /// </summary>
+        [Fact]
+        public void TagStructureFormatsAreAddedToTheStandardAndDeletedUnlessAProjectUsesThem()
+        {
+            var names = OnScreen<BaseTreeViewUC, TagStructureFormat>(MenuItemType.LibraryTagStructureFormatMaintenance, uc =>
+            {
+                Add(uc.AddObject, uc.GridView, "Plant");
+                var plant = (TagStructureFormat)uc.GridView.GetFocusedRow();
+                plant.Projects.Add(new Project(plant.Session) { Name = "P1" });
+                Add(uc.AddObject, uc.GridView, "Site");
+                foreach (var name in new[] { "Site", "Plant" })
+                {
+                    uc.GridView.FocusedRowHandle = uc.GridView.LocateByValue("Name", name);
+                    uc.GridView.SelectRow(uc.GridView.FocusedRowHandle);
+                    using (Screens.CloseMessages())
+                        uc.DeleteObjects();
+                }
+            }, f => f.Name + "/" + f.CompanyStandard?.Name);
+            Assert.Equal(new[] { "Plant/Acme" }, names);
+            Assert.Equal("Delete_InUse", ClientKernel.Messages.Last());
+        }
+
+        /// <summary>
+        /// A new code format takes the type picked in the dialog; cancelling the dialog adds none.
+        /// </summary>
+        [Fact]
+        public void ATagCodeFormatIsAddedWithTheTypeChosenAndNoneWhenTheChoiceIsCancelled()
+        {
+            var names = OnScreen<SplitViewUC, TagCodeFormat>(MenuItemType.LibraryTagCodeFormatMaintenance, screen =>
+            {
+                var uc = ClientKernel.Descendants(screen).OfType<BaseGridUC>().First();
+                using (Answering(DialogResult.OK))
+                    Add(((IBaseGridUC)uc).AddObject, uc.GridView, "Motors");
+                using (Answering(DialogResult.Cancel))
+                    ((IBaseGridUC)uc).AddObject();
+            }, f => f.Name + "/" + f.TagCodeFormatType + "/" + f.CompanyStandard?.Name);
+            Assert.Equal(new[] { "Motors/Dynamic/Acme" }, names);
+        }
+
+        [Fact]
+        public void ManufacturerGroupsAndManufacturersJoinTheStandardAndAGroupIsDeleted()
+        {
+            var names = OnScreen<BaseTreeViewUC, FentavexOid>(MenuItemType.LibraryValueSetManufacturerMaintenance, groups =>
+            {
+                Add(groups.AddObject, groups.GridView, "Drives");
+                Add(groups.AddObject, groups.GridView, "Valves");
+                groups.GridView.SelectRow(groups.GridView.FocusedRowHandle);
+                using (Screens.CloseMessages())
+                    groups.DeleteObjects();
+                var manufacturers = ClientKernel.Descendants(ClientKernel.Application.FormController.MainForm).OfType<BaseGridUC>().Single();
+                Add(((IBaseGridUC)manufacturers).AddObject, manufacturers.GridView, "Siemens");
+            }, o => o is ManufacturerGroup g ? g.Name + "/" + g.CompanyStandard?.Name : o is Manufacturer m ? m.Name + "/" + m.CompanyStandard?.Name : null);
+            Assert.Equal(new[] { "Drives/Acme", "Siemens/Acme" }, names.Where(n => n != null).OrderBy(n => n));
+        }
+
+        /// <summary>
+        /// A new format focuses its row, whose description the panel binds to the member that the hidden text
+        /// "Gridheader_Description" names (InformationDetailViewUC.SetMemoData): the program's error shows.
+        /// </summary>
+        [Fact]
+        public void AddingALocationFormatStopsAtTheDescriptionPanelsHiddenMemberName()
+        {
+            OnScreen<BaseTreeViewUC, LocationFormatLogical>(MenuItemType.LibraryLogicalLocationFormatMaintenance, uc =>
+            {
+                ClientKernel.Messages.Clear();
+                uc.AddObject();
+            }, f => f.Name);
+            Assert.Contains("Cannot bind to property '[Gridheader_Description]' on DataSource.", string.Join("\n", ClientKernel.Messages));
+        }
+    }
+}
