@@ -480,7 +480,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
 		public override void RefreshData() { if (fLockData == 0) RebuildRows(); }
 		public void BeginDataUpdate() { fLockData++; BeginUpdate(); }
-		public void EndDataUpdate() { if (fLockData > 0) fLockData--; EndUpdate(); if (fLockData == 0) RebuildRows(); }
+		public void EndDataUpdate() { if (fLockData > 0) fLockData--; if (fLockData == 0) RebuildRows(); EndUpdate(); }
 		public void BeginSort() => BeginDataUpdate();
 		public void EndSort() => EndDataUpdate();
 		public void RefreshRow(int rowHandle) => Invalidate();
