@@ -1286,7 +1286,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 			// runs, the event is marked handled so the grid does not act on it as well.
 			if (DoubleClickRecord != null)
 			{
-				DoubleClickRecord(sender, new DoubleClickRecordEventArgs(GridView.GetRow(GridView.FocusedRowHandle) as IFentavexBase));
+				DoubleClickRecord(sender, new DoubleClickRecordEventArgs(GridView.GetRow(GridView.FocusedRowHandle)));
 				handled = true;
 			}
 			else if (EditMode == false)

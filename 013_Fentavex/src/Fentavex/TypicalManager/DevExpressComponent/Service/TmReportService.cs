@@ -32,7 +32,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         /// </summary>
         public XPCollection<Report> GetReportDefinitions(bool onlyEnabled)
         {
-            // Fixed reports are ensured before the query runs. The query uses BeforeTransaction,
+            // Fixed reports are ensured before the query runs. The query uses InTransaction,
             // so fixed reports created just now and not yet committed are still returned.
             CompanyStandard companyStandard = AppSettings<LinkingModule>.Current.LoginCache.CompanyStandard;
             CheckAndCreateFixedReports(companyStandard);
@@ -44,7 +44,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
             }
             // The collection is bound to the company standard's session, so it sees the
             // uncommitted objects of that session.
-            return new XPCollection<Report>(PersistentCriteriaEvaluationBehavior.BeforeTransaction, companyStandard.Session, criteria);
+            return new XPCollection<Report>(PersistentCriteriaEvaluationBehavior.InTransaction, companyStandard.Session, criteria);
         }
 
         /// <summary>

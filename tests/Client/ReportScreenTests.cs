@@ -1,0 +1,115 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ClosedXML.Excel;
+using Fentavex.TypicalManager;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Client.UserControls;
+using Fentavex.TypicalManager.Client.UserControls.Base;
+using Fentavex.TypicalManager.Services;
+using Xunit;
+
+namespace TypicalManager.UnitTesting.Client
+{
+    public class ReportScreenTests
+    {
+        private static Form Login(string project)
+        {
+            Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
+            ClientKernel.ActivateNewCompanyStandard("Acme");
+            if (project != null) ClientKernel.ActivateNewProject(project);
+            var main = ClientKernel.Application.FormController.MainForm;
+            main.Show();
+            return main;
+        }
+
+        private static T Click<T>(Form main, string caption) where T : Control
+        {
+            ((Fentavex.TypicalManager.Client.Forms.MainForm)main).Ribbon.Items.Last(i => i.Caption == caption && i.Enabled).PerformClick();
+            return ClientKernel.Descendants(main).OfType<T>().LastOrDefault();
+        }
+
+        /// <summary>
+        /// A user's double click on the grid's row (the pointer kept off the column headers).
+        /// </summary>
+        internal static void DoubleClick(BaseGridUC uc, int row)
+        {
+            uc.GridView.FocusedRowHandle = row;
+            Cursor.Position = Point.Empty;
+            var table = ClientKernel.Descendants(uc).OfType<DataGridView>().First();
+            typeof(DataGridView).GetMethod("OnCellMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(table, new object[] { new DataGridViewCellMouseEventArgs(0, row, 1, 1, new MouseEventArgs(MouseButtons.Left, 2, 1, 1, 0)) });
+        }
+
+        /// <summary>
+        /// Until disposed, a save dialog gets the file name typed and its Save button clicked.
+        /// </summary>
+        private static Timer Saving(string fileName)
+        {
+            var timer = new Timer { Interval = 100, Enabled = true };
+            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Text == "[ReportExcel_PrintTitle]").ToList().ForEach(f =>
+            {
+                ClientKernel.Descendants(f).OfType<ComboBox>().Single(c => c.Text.EndsWith(".xlsm")).Text = fileName;
+                ClientKernel.Descendants(f).OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+            });
+            return timer;
+        }
+
+        /// <summary>
+        /// Library › Report lists the company standard's fixed reports at once (made when the screen asks for them).
+        /// </summary>
+        [Fact]
+        public void TheReportDefinitionsShowTheFixedReportsAtOnce()
+        {
+            using (ClientKernel.Load())
+            {
+                var main = Login(null);
+                var uc = Click<ReportDefinitionsUC>(main, "Report");
+                Assert.Equal(9, uc.GridView.RowCount);
+                Assert.All(Enumerable.Range(0, 9), row => Assert.True(((Report)uc.GridView.GetRow(row)).IsFixed));
+                main.Close();
+            }
+        }
+
+        /// <summary>
+        /// Project › Reports: with the fixed reports disabled on the library screen (their layouts are in the hidden
+        /// resource, which is empty), the Excel export of the project structure is written from the standard's template.
+        /// </summary>
+        [Fact]
+        public void TheProjectStructureIsExportedToExcelFromTheReportsScreen()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "R" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            var template = Path.Combine(folder, "template.xlsx");
+            using (var workbook = new XLWorkbook()) { workbook.Worksheets.Add("Project structure"); workbook.SaveAs(template); }
+            var answer = ClientKernel.Answer;
+            using (ClientKernel.Load())
+            try
+            {
+                ClientKernel.Answer = DialogResult.No;
+                var main = Login("P1");
+                ServiceLocator.Resolve<ICompanyStandardRepository>().Get.ReportExcelTemplateFile = template;
+                var definitions = Click<ReportDefinitionsUC>(main, "Report");
+                for (var row = 0; row < definitions.GridView.RowCount; row++) definitions.GridView.SetRowCellValue(row, "Enabled", false);
+
+                var reports = ClientKernel.Descendants(Click<TabViewUC>(main, "Reports")).OfType<ReportsUC>().ToList();
+                Assert.Equal(0, reports[0].GridView.RowCount);
+                using (Saving(Path.Combine(folder, "out.xlsx")))
+                    DoubleClick(reports[1], reports[1].GridView.LocateByValue("Name", "[ReportExcel_ProjectProductDetails_Name]"));
+
+                using (var workbook = new XLWorkbook(Path.Combine(folder, "out.xlsx")))
+                    Assert.Equal("Structure code", workbook.Worksheet("Project structure").Cell(1, 1).GetString());
+                Assert.Contains("[Excel_OpenGeneratedFileQuestion]", ClientKernel.Messages);
+                main.Close();
+            }
+            finally
+            {
+                ClientKernel.Answer = answer;
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}
