@@ -111,5 +111,41 @@ namespace TypicalManager.UnitTesting.Client
                 Directory.Delete(folder, true);
             }
         }
+    
+        /// <summary>
+        /// Library › Dashboard adds and deletes definitions; Project › Dashboards lists the enabled ones and opens one in
+        /// the viewer.
+        /// </summary>
+        [Fact]
+        public void ADashboardIsAddedAnotherDeletedAndTheUserOpensItInTheViewer()
+        {
+            using (ClientKernel.Load())
+            {
+                var main = Login("P1");
+                var definitions = Click<DashboardDefinitionUC>(main, "Dashboard");
+                foreach (var name in new[] { "Overview", "Old" })
+                {
+                    ((Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC)definitions).AddObject();
+                    Screens.Type(definitions.GridView, "Name", name);
+                }
+                definitions.GridView.SetRowCellValue(definitions.GridView.LocateByValue("Name", "Overview"), "IgnoreProjectView", true);
+                definitions.GridView.SelectRow(definitions.GridView.FocusedRowHandle);
+                using (LibraryDataScreenTests.Answering(DialogResult.OK))
+                    ((Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC)definitions).DeleteObjects();
+                var dashboards = Click<DashboardUC>(main, "Dashboards");
+                Assert.Equal("Overview", dashboards.GridView.GetRowCellValue(0, "Name"));
+                Assert.Equal(1, dashboards.GridView.RowCount);
+                dashboards.GridView.FocusedRowHandle = 0;
+                var shown = new System.Collections.Generic.List<string>();
+                using (var close = new Timer { Interval = 100, Enabled = true })
+                {
+                    close.Tick += (s, e) => Application.OpenForms.OfType<Fentavex.TypicalManager.Client.Forms.ProjectViewDialogForm>().ToList().ForEach(f => ClientKernel.Descendants(f).OfType<Button>().Single(b => b.Text == "[Button_Ignore]").PerformClick());
+                    close.Tick += (s, e) => Application.OpenForms.OfType<Fentavex.TypicalManager.Client.Forms.DashBoardViewerForm>().ToList().ForEach(f => { shown.Add(f.Text); f.Close(); });
+                    ClientKernel.Descendants(dashboards).OfType<Button>().Single(b => b.CanSelect && b.Text == "[Button_Open]").PerformClick();
+                }
+                Assert.Single(shown);
+                main.Close();
+            }
+        }
     }
 }

@@ -8,14 +8,15 @@ using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
 namespace Fentavex.TypicalManager.Client.UserControls
 {
     /// <summary>
-    /// The user's dashboards, read-only; its Open button hands the focused dashboard to OnOpenDashboard.
+    /// The user's dashboards, read-only; its Open button hands the focused dashboard to OnOpenDashboard. The single-edit
+    /// view shows the button panel with none of the grid's own buttons.
     /// </summary>
     public class DashboardUC : BaseGridUC
     {
         public event Action<Dashboard> OnOpenDashboard;
 
         public DashboardUC()
-            : base(GuiView.ReadOnly)
+            : base(GuiView.SingleEdit)
         {
             ServiceLocator.Get<IButtonExtenderHelper>().AddCommandButton<Dashboard>(this, Resources.GetString("Button_Open"),
                 dashboard => OnOpenDashboard?.Invoke(dashboard), dashboard => dashboard != null, dashboard => true,
