@@ -79,9 +79,9 @@ namespace TypicalManager.UnitTesting.Client
         /// A new store with one user, whose profile has every permission, named by a login that the login controller's
         /// path connects to.
         /// </summary>
-        public static LoginInfo NewStore(string userName, string password)
+        public static LoginInfo NewStore(string userName, string password, string server = "(local)")
         {
-            var login = new LoginInfo { ServerName = "(local)", DatabaseName = "C" + Guid.NewGuid().ToString("N"), UserName = userName, UserPassword = password, LicenseKey = "test", AuthenticationMode = AuthenticationMode.SQL };
+            var login = new LoginInfo { ServerName = server, DatabaseName = "C" + Guid.NewGuid().ToString("N"), UserName = userName, UserPassword = password, LicenseKey = "test", AuthenticationMode = AuthenticationMode.SQL };
             var data = ServiceLocator.Resolve<IDataService>();
             data.SetDatabaseConnection(login);
             data.CreateXpoDatabaseAndSchema();

@@ -163,9 +163,11 @@ namespace TypicalManager.UnitTesting.Client
             {
                 TmExceptionHandler.ManageException(new FunctionalException("[Functional]"));
                 TmExceptionHandler.ManageException(new InvalidOperationException("broken"));
+                TmExceptionHandler.ManageException(new TechnicalException("[Technical]"));
                 Assert.Equal("[Functional]", ClientKernel.Messages[0]);
                 Assert.StartsWith("[Error_Unknown]", ClientKernel.Messages[1]);
                 Assert.Contains("broken", ClientKernel.Messages[1]);
+                Assert.Equal("[Technical]", ClientKernel.Messages[2]);
             }
         }
 
@@ -179,6 +181,118 @@ namespace TypicalManager.UnitTesting.Client
             var read = DatabaseConnectionLogin.FromCodedString(new TptTerminationMode(false).MakeCodedString(login));
             Assert.Equal(new[] { "srv", "TM", "anna", "sa", "pw", "k" }, new[] { read.ServerName, read.DatabaseName, read.UserName, read.SqlUserName, read.SqlUserPassword, read.LicenseKey });
             Assert.False(read.IsAuthenticationModeWindows);
+        }
+    
+        /// <summary>
+        /// Project view › Log shows the project's changes (none yet) in the program's own message dialog; Reload runs the
+        /// calculation up to 012's T-SQL, whose connection a server that refuses at once fails (the error is logged).
+        /// </summary>
+        [Fact]
+        public void TheProjectViewLogShowsNoChangesAndReloadStopsAtTheSqlServerConnection()
+        {
+            using (ClientKernel.Load())
+            {
+                var login = ClientKernel.NewStore("anna", "secret", "127.0.0.1,1");
+                login.SqlUserName = "sa";
+                login.SqlUserPassword = "pw";
+                Assert.True(ClientKernel.Login(login));
+                ClientKernel.ActivateNewCompanyStandard("Acme");
+                ClientKernel.ActivateNewProject("P");
+                var main = ClientKernel.Application.FormController.MainForm;
+                main.Show();
+                main.RefreshRibbon();
+                var log = new System.IO.StringWriter();
+                var listener = new System.Diagnostics.TextWriterTraceListener(log);
+                System.Diagnostics.Trace.Listeners.Add(listener);
+                using (Screens.CloseMessages())
+                {
+                    Click(main, "Log");
+                    Click(main, "Reload");
+                }
+                System.Diagnostics.Trace.Listeners.Remove(listener);
+                Assert.Equal("- No changes -", ClientKernel.Messages.Last().Trim());
+                Assert.Contains("Snix_Connect", log.ToString());
+                main.Close();
+            }
+        }
+    
+        /// <summary>
+        /// A licence fault shows the refusing manager's message with Retry: a retry validates again (still refused, so the
+        /// wrong-key message follows), and any other answer quits the program (the test's application controller records
+        /// the quit instead of ending the message loop).
+        /// </summary>
+        [Fact]
+        public void ALicenceFaultAsksToRetryAndQuitsWhenTheUserGivesUp()
+        {
+            ClientKernel.Application.LoadModules();
+            var real = ServiceLocator.Get<ITMLicenseManager>();
+            var script = new Script(DialogResult.Retry, DialogResult.Cancel);
+            using (ClientKernel.Load())
+            {
+                Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
+                using (new ClientKernel.Replaced(_ => real, typeof(ITMLicenseManager)))
+                using (new ClientKernel.Replaced(script, typeof(Fentavex.TypicalManager.Common.UI.Interfaces.IFormDialogController)))
+                using (new ClientKernel.Replaced(_ => new Castle.DynamicProxy.ProxyGenerator().CreateInterfaceProxyWithTarget<Fentavex.TypicalManager.Client.Interfaces.ITmClientApplicationController>(ClientKernel.Application, script), typeof(Fentavex.TypicalManager.Client.Interfaces.ITmClientApplicationController)))
+                    TmExceptionHandler.ManageException(new LicenseException("[Refused]"));
+                Assert.StartsWith("[Refused]" + Environment.NewLine + "Key Id: ", script.Shown[0]);
+                Assert.StartsWith("[License_Wrong_Key_Detected]", script.Shown[1]);
+                Assert.True(script.Quit);
+                ClientKernel.Application.FormController.MainForm.Close();
+            }
+        }
+
+        private sealed class Script : Castle.DynamicProxy.IInterceptor
+        {
+            private readonly Queue<DialogResult> fAnswers;
+            public readonly List<string> Shown = new List<string>();
+            public bool Quit;
+
+            public Script(params DialogResult[] answers) => fAnswers = new Queue<DialogResult>(answers);
+
+            public void Intercept(Castle.DynamicProxy.IInvocation invocation)
+            {
+                if (invocation.Method.Name == "QuitApplication")
+                    Quit = true;
+                else if (invocation.InvocationTarget != null)
+                    invocation.Proceed();
+                else
+                {
+                    Shown.AddRange(invocation.Arguments.OfType<string>());
+                    if (invocation.Method.ReturnType == typeof(DialogResult)) invocation.ReturnValue = fAnswers.Dequeue();
+                }
+            }
+        }
+    
+        /// <summary>
+        /// An attribute's "Find all references" (the grid's context menu) lists what refers to it in the references
+        /// form; one that nothing refers to gives the program's message.
+        /// </summary>
+        [Fact]
+        public void FindAllReferencesListsWhatRefersToAnAttribute()
+        {
+            using (ClientKernel.Load())
+            {
+                var main = Open("Attributes");
+                var uc = Find<Fentavex.TypicalManager.Client.UserControls.Base.BaseGridUC>();
+                var data = ServiceLocator.Resolve<IDataService>();
+                var length = new AttributeText(data.UnitOfWork) { CompanyStandard = CompanyStandard.Standard };
+                var width = new AttributeText(data.UnitOfWork) { CompanyStandard = CompanyStandard.Standard };
+                new AttributeRelation(data.UnitOfWork) { ValueAttribute = length };
+                data.CommitAll();
+                uc.GridController.Reload(AttributeBase.GetAll());
+                var findReferences = uc.GetContextPopupMenu().ItemLinks.Cast<DevExpress.XtraBars.BarItemLink>().Select(l => l.Item).Single(i => i.Name == "barButtonItemFindReferences");
+                foreach (var attribute in new[] { length, width })
+                {
+                    uc.GridView.FocusedRowHandle = uc.GridView.FindRow(attribute);
+                    findReferences.PerformClick();
+                }
+
+                var form = Application.OpenForms.OfType<FindReferencesForm>().Single();
+                Assert.Equal(1, ClientKernel.Descendants(form).OfType<Fentavex.TypicalManager.Client.UserControls.Base.BaseGridUC>().Single().GridView.RowCount);
+                Assert.Equal("[Info_SelectedItemHasNoReferences]", ClientKernel.Messages.Last());
+                form.Close();
+                main.Close();
+            }
         }
     }
 }
