@@ -40,7 +40,7 @@ namespace TypicalManager.UnitTesting.Client
         /// <summary>
         /// Until disposed, a modal dialog the user controls show themselves (not through the kernel) gets the answer.
         /// </summary>
-        private static Timer Answering(DialogResult answer)
+        internal static Timer Answering(DialogResult answer)
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.DialogResult = answer);

@@ -19,7 +19,7 @@ namespace Fentavex.TypicalManager.Services
 
         public string GetSettingValue(string name) => FindSetting(name)?.Data;
 
-        public string GetUserSetting(string name) => GetSettingValue(name);
+        public string GetUserSetting(string name) => GetSettingValue(name) ?? string.Empty;
 
         public void SetUserSetting(string name, string value) => SetSettingText(name, value);
 

@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.Xpo;
+using Fentavex.TypicalManager;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Client.UserControls;
+using Fentavex.TypicalManager.Client.UserControls.Base;
+using Fentavex.TypicalManager.Common.UI;
+using Fentavex.TypicalManager.Common.UI.Events;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Xunit;
+using Panel = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Panel;
+
+namespace TypicalManager.UnitTesting.Client
+{
+    /// <summary>
+    /// The project's engineering, I/O, hardware, location and document screens, each from its ribbon item on a new store.
+    /// </summary>
+    public class ProjectEngineeringScreenTests
+    {
+        /// <summary>
+        /// Engineering (3 items), I/O panel and I/O position need the project view; a user who does not calculate it
+        /// keeps the screen closed.
+        /// </summary>
+        [Theory]
+        [InlineData("Engineering", 0)]
+        [InlineData("Engineering", 1)]
+        [InlineData("Engineering", 2)]
+        [InlineData("I/O panel", 0)]
+        [InlineData("I/O position", 0)]
+        public void ScreensOfTheProjectViewAskForItsCalculation(string caption, int index)
+        {
+            ClientKernel.Answer = DialogResult.No;
+            try
+            {
+                OnScreen(caption, main => Assert.Empty(ClientKernel.Descendants(main).OfType<BaseGridUC>()), index);
+            }
+            finally { ClientKernel.Answer = DialogResult.Yes; }
+            Assert.Equal("[Information_AskConfigurationCalculate]", ClientKernel.Messages.Last());
+        }
+
+        /// <summary>
+        /// Calculating it runs 012's T-SQL: it goes to the login's SQL Server and logs SqlClient's error there.
+        /// </summary>
+        [Fact]
+        public void CalculatingTheProjectViewStopsAtTheSqlServerConnection()
+        {
+            var log = new StringWriter();
+            var listener = new TextWriterTraceListener(log);
+            Trace.Listeners.Add(listener);
+            try
+            {
+                OnScreen("Engineering", main => Assert.Empty(ClientKernel.Descendants(main).OfType<BaseGridUC>()));
+            }
+            finally { Trace.Listeners.Remove(listener); }
+            Assert.Contains("Snix_Connect", log.ToString());
+        }
+
+        /// <summary>
+        /// At the first opening no manufacturer tab was saved for the user: the screens open on the project's tabs.
+        /// </summary>
+        [Theory]
+        [InlineData("Logical")]
+        [InlineData("Scada")]
+        public void TheSoftwareLocationScreensOpenAtTheFirstTime(string caption)
+        {
+            OnScreen(caption, main => { });
+            Assert.Empty(ClientKernel.Messages.Skip(1));
+        }
+
+        /// <summary>
+        /// Hardware configuration shows the project's panels (its attributes watched through the weak event manager) and
+        /// the library's I/O stations; a station dragged onto a panel is refused, since no link rule places a station.
+        /// </summary>
+        [Fact]
+        public void TheHardwareConfigurationShowsThePanelsAndRefusesAStationWithoutALinkRule()
+        {
+            OnScreen("Hardware configuration", main =>
+            {
+                var uc = ClientKernel.Descendants(main).OfType<HardwareConfigurationUC>().Single();
+                var panel = (Panel)uc.GridView.GetRow(0);
+                Assert.Equal("+A1", panel.Name);
+                var station = ClientKernel.Descendants(main).OfType<BaseGridUC>().Select(g => g.GridView.GetRow(0)).OfType<IoStation>().Single();
+                var accept = (Delegate)typeof(BaseTreeViewUC).GetField("AcceptRecords", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(uc);
+                Assert.False((bool)accept.DynamicInvoke(uc, new AcceptObjectsEventArgs(new DragObject(uc, new List<IFentavexBase> { station }), panel)));
+            }, fill: project =>
+            {
+                new Panel(project.Session) { Name = "+A1", Project = project };
+                new IoStation(project.Session) { Name = "ST", Library = project.CompanyStandard, Enabled = true, IsRoot = true };
+            });
+            Assert.Empty(ClientKernel.Messages.Skip(1));
+        }
+
+        /// <summary>
+        /// Logs in (as an SQL user) with an active project, clicks the ribbon item and hands the main window to the user's
+        /// actions; the project view dialog is answered with Ignore.
+        /// </summary>
+        private static void OnScreen(string caption, Action<Form> act, int index = 0, Action<Project> fill = null)
+        {
+            using (ClientKernel.Load())
+            using (ProjectHardwareScreenTests.IgnoringTheProjectView())
+            {
+                var login = ClientKernel.NewStore("anna", "secret");
+                login.SqlUserName = "sa";
+                login.SqlUserPassword = "pw";
+                Assert.True(ClientKernel.Login(login));
+                ClientKernel.ActivateNewCompanyStandard("Acme");
+                var project = ClientKernel.ActivateNewProject("P1");
+                fill?.Invoke(project);
+                ServiceLocator.Resolve<IDataService>().CommitAll();
+                var main = ClientKernel.Application.FormController.MainForm;
+                main.Show();
+                main.Ribbon.Items.Where(i => i.Caption == caption && i.Enabled).ElementAt(index).PerformClick();
+                act(main);
+                main.Close();
+            }
+        }
+    }
+}
