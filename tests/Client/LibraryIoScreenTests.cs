@@ -43,7 +43,10 @@ namespace TypicalManager.UnitTesting.Client
             }
         }
 
-        internal static T[] Stored<T>() => new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer).Query<T>().ToArray();
+        internal static T[] Stored<T>() => Stored(typeof(T)).Cast<T>().ToArray();
+
+        internal static object[] Stored(Type type)
+            => new XPCollection(PersistentCriteriaEvaluationBehavior.BeforeTransaction, new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer), type, null).Cast<object>().ToArray();
 
         /// <summary>
         /// The user adds a row on the grid (the tree's or the grid control's New) and names it.
@@ -107,8 +110,8 @@ namespace TypicalManager.UnitTesting.Client
                 AddNamed(ClientKernel.Descendants(main).First(c => ((c as BaseTreeViewUC)?.GridView ?? (c as BaseGridUC)?.GridView)?.GridControl.DataSource != null), "N1");
             }, item);
             Assert.Empty(ClientKernel.Messages);
-            var rows = new XPCollection(PersistentCriteriaEvaluationBehavior.BeforeTransaction, new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer), stored, null).Cast<FentavexOid>();
-            Assert.Equal("N1", Assert.Single(rows).GetType().GetProperty("Name").GetValue(Assert.Single(rows)));
+            var row = Assert.Single(Stored(stored));
+            Assert.Equal("N1", row.GetType().GetProperty("Name").GetValue(row));
         }
 
         [Fact]

@@ -36,7 +36,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
     /// <seealso cref="Fentavex.TypicalManager.Client.Controllers.MenuControl.IFormPresenter" />
     public class TypicalDocumentController : TypicalController<TypicalDocument>, IFormPresenter
     {
-        private readonly string[] fDocumentFileTypes;
+        // Extensions are matched by exact, case-sensitive string equality. A value passed to
+        // DoValidateFileExtension must therefore be in the same form and casing as these entries.
+        // Both constructors use them (the menu makes the controller with the parameterless one).
+        private readonly string[] fDocumentFileTypes = { "doc", "docx", "rtf", "txt", "html", "htm", "mht", "odt", "xml", "epub" };
         private IFileViewerUC fTypicalViewer;
         private TypicalDocumentImportCriteriaForm fImportCriteriaForm;
         private readonly Lazy<IImportDocumentService> fImportDocumentService;
@@ -47,10 +50,6 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// <param name="importDocumentService">The import document service.</param>
         public TypicalDocumentController(Lazy<IGridColumnRefreshInUseExtender> gridColumnHeaderRefreshExtender, Lazy<IImportDocumentService> importDocumentService) : base(gridColumnHeaderRefreshExtender)
         {
-            // Extensions are matched by exact, case-sensitive string equality. A value passed to
-            // DoValidateFileExtension must therefore be in the same form and casing as these
-            // entries.
-            fDocumentFileTypes = new[] { "doc", "docx", "rtf", "txt", "html", "htm", "mht", "odt", "xml", "epub" };
             fImportDocumentService = importDocumentService.EnsureNotNull(nameof(IImportDocumentService));
         }
 

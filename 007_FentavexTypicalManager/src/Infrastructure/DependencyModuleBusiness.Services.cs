@@ -69,6 +69,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<ManufacturerGroupConfigAttributeRule>();
             Bind<ILinkedEntityStrategy>().To<CompanyStandardManufacturerGroupRule>();
             Bind<ILinkedEntityStrategy>().To<CompanyStandardManufacturerRule>();
+            Bind<ILinkedEntityStrategy>().To<CompanyStandardTemplateTypeRule>();
             Bind<IModuleIoProvider>().To<ProgressReportingService>();
             Bind<ITemplateProvider>().To<TypicalProgressService>();
             Bind<IModuleProvider<IModuleDocument>>().To<ModuleDocumentRepository>();

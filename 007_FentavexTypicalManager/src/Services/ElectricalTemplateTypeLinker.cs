@@ -12,6 +12,6 @@ namespace Fentavex.TypicalManager.Services
     internal sealed class ElectricalTemplateTypeLinker : TemplateTypeLinkerBase<ITemplateTypeElectrical>, LocationService, ITemplateTypeManager<ITemplateTypeElectrical>, ITemplateTypeElectricalService
     {
         protected override IEnumerable<ITemplateTypeElectrical> GetTemplateTypes(IContextSession session, ICompanyStandard companyStandard)
-            => StandardIn(session, companyStandard).TemplateTypes.OfType<TemplateTypeElectrical>();
+            => TypesIn<TemplateTypeElectrical>(session, companyStandard);
     }
 }

@@ -12,6 +12,6 @@ namespace Fentavex.TypicalManager.Services
     internal sealed class LogicalTemplateTypeLinker : TemplateTypeLinkerBase<ITemplateTypeLogical>, ILogicalTemplateTypeService, ITemplateTypeManager<ITemplateTypeLogical>, ITemplateTypeLogicalService
     {
         protected override IEnumerable<ITemplateTypeLogical> GetTemplateTypes(IContextSession session, ICompanyStandard companyStandard)
-            => StandardIn(session, companyStandard).TemplateTypes.OfType<TemplateTypeLogical>();
+            => TypesIn<TemplateTypeLogical>(session, companyStandard);
     }
 }

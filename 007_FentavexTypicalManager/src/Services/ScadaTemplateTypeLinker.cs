@@ -12,6 +12,6 @@ namespace Fentavex.TypicalManager.Services
     internal sealed class ScadaTemplateTypeLinker : TemplateTypeLinkerBase<ITemplateTypeScada>, IScadaTemplateTypeService, ITemplateTypeManager<ITemplateTypeScada>, ITemplateTypeScadaService
     {
         protected override IEnumerable<ITemplateTypeScada> GetTemplateTypes(IContextSession session, ICompanyStandard companyStandard)
-            => StandardIn(session, companyStandard).TemplateTypes.OfType<TemplateTypeScada>();
+            => TypesIn<TemplateTypeScada>(session, companyStandard);
     }
 }

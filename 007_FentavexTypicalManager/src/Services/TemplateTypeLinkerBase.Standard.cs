@@ -11,5 +11,14 @@ namespace Fentavex.TypicalManager.Services
         /// </summary>
         protected CompanyStandard StandardIn(IContextSession session, ICompanyStandard companyStandard)
             => sessionHolder.DataService.GetUnitOfWork(session).GetObjectByKey<CompanyStandard>(((IFentavexOid)companyStandard).Oid);
+
+        /// <summary>
+        /// The standard's template types of the class, as a collection a grid adds new ones of that class to.
+        /// </summary>
+        protected DevExpress.Xpo.XPCollection<TType> TypesIn<TType>(IContextSession session, ICompanyStandard companyStandard) where TType : TemplateTypeBase
+        {
+            var standard = StandardIn(session, companyStandard);
+            return new DevExpress.Xpo.XPCollection<TType>(standard.Session, System.Linq.Enumerable.OfType<TType>(standard.TemplateTypes));
+        }
     }
 }
