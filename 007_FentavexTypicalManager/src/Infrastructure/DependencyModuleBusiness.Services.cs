@@ -19,6 +19,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IAttributeLookUpService>().To<AttributeLookUpService>();
             Bind<IAttributeTypeService>().To<AttributeTypeService>();
             Bind<IAttributeService>().To<AttributeService>();
+            Bind<IAttributeExpressionHelper>().To<AttributeExpressionHelper>();
             Bind<IValueSetService>().To<ValueSetService>();
             Bind<IDashboardService>().To<ProjectPanelModel>();
             Bind<ILicenseService>().To<LicenseService>();

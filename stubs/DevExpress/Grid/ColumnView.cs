@@ -736,7 +736,7 @@ namespace DevExpress.XtraGrid.Views.Base
 			ValidateRow?.Invoke(this, e);
 			if (!e.Valid)
 			{
-				var ie = new InvalidRowExceptionEventArgs(h, e.Row, null, e.ErrorText);
+				var ie = new InvalidRowExceptionEventArgs(h, e.Row, new WarningException(e.ErrorText), e.ErrorText);
 				InvalidRowException?.Invoke(this, ie);
 				return false;
 			}

@@ -742,7 +742,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         /// <summary>
         /// A derived attribute is first unlinked from its owner's root/derived chain, under the
-        /// owner's property name, before its instance values are deleted.
+        /// owner's property name, before it is deleted with its instance values.
         /// </summary>
         public virtual void Remove()
         {
@@ -761,7 +761,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 }
             }
 
-            Check_And_Remove_InstanceAttributeValues_Delete();
+            // Deleting removes the instance values too (OnDeleting).
+            Delete();
         }
 
         /// <summary>

@@ -64,7 +64,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 				: ValidationResultDto.Create(MessageCatalog.Lookup($"The expression {e.Expression} cannot be evaluated"));
 
 		private static IEnumerable<AttributeBase> SameLibraryRoots(AttributeBase e) =>
-			new XPCollection<AttributeBase>(e.Session, (CriteriaOperator)null).Where(x => x != e && x.IsRoot && !x.IsDeleted && x.RootLibraryId == e.RootLibraryId && x.DefinitionId != e.DefinitionId);
+			new XPCollection<AttributeBase>(e.Session, (CriteriaOperator)null).Where(x => x != e && x.IsRoot && !x.IsDeleted && x.RootLibraryId == e.RootLibraryId && Definition(x) != Definition(e));
+
+		/// <summary>
+		/// A root whose definition id is not assigned yet is its own definition (SetIsRoot).
+		/// </summary>
+		private static System.Guid Definition(AttributeBase e) => e.IsRoot && e.DefinitionId == System.Guid.Empty ? e.GlobalId : e.DefinitionId;
 
 		/// <summary>
 		/// A formula attribute takes the value its expression gives.
