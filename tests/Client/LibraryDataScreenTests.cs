@@ -35,7 +35,7 @@ namespace TypicalManager.UnitTesting.Client
             }
         }
 
-        private static void Click(Control uc, string name) => ClientKernel.Descendants(uc).OfType<Button>().First(b => b.Name == name && b.CanSelect).PerformClick();
+        internal static void Click(Control uc, string name) => ClientKernel.Descendants(uc).OfType<Button>().First(b => b.Name == name && b.CanSelect).PerformClick();
 
         /// <summary>
         /// Until disposed, a modal dialog the user controls show themselves (not through the kernel) gets the answer.

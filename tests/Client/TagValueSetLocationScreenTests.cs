@@ -81,6 +81,22 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// A new value set comes with its own configuration, which its Config button opens.
+        /// </summary>
+        [Fact]
+        public void AValueSetIsAddedToTheStandardAndItsConfigurationOpens()
+        {
+            var names = OnScreen<ValueSetMaintenanceUC, ValueSet>(MenuItemType.LibraryValueSetMaintenance, uc =>
+            {
+                Add(() => Click(uc, "simpleButtonAdd"), uc.GridView, "Motor");
+                uc.GridView.SelectRow(uc.GridView.FocusedRowHandle);
+                Click(uc, "simpleButtonConfig");
+                Assert.Single(ClientKernel.Descendants(ClientKernel.Application.FormController.MainForm).OfType<ValueSetConfigUC>());
+            }, v => v.Name + "/" + v.CompanyStandard?.Name + "/" + (v.Config.ValueSet == v));
+            Assert.Equal(new[] { "Motor/Acme/True" }, names);
+        }
+
+        /// <summary>
         /// A new format focuses its row, whose description the panel binds to the member that the hidden text
         /// "Gridheader_Description" names (InformationDetailViewUC.SetMemoData): the program's error shows.
         /// </summary>

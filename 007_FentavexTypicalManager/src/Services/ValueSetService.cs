@@ -22,11 +22,14 @@ namespace Fentavex.TypicalManager
 
         /// <summary>The value sets the company standard holds, as the context session holds them.</summary>
         public IEnumerable<IValueSet> GetValueSets(ICompanyStandard companyStandard, IContextSession contextSession, bool withMaskType)
-            => sessionHolder.DataService.GetUnitOfWork(contextSession).GetObjectByKey<CompanyStandard>(((IFentavexOid)companyStandard).Oid)
-                .ValueSets.Cast<IValueSet>().ToList();
+            => StandardIn(companyStandard, contextSession).ValueSets.Cast<IValueSet>().ToList();
 
+        /// <summary>The company standard's own collection, so that a grid on it adds new value sets there.</summary>
         public IEnumerable<IValueSet> GetFiltered(ICompanyStandard companyStandard, IContextSession contextSession, bool withMaskType)
-            => GetValueSets(companyStandard, contextSession, withMaskType);
+            => StandardIn(companyStandard, contextSession).ValueSets;
+
+        private CompanyStandard StandardIn(ICompanyStandard companyStandard, IContextSession contextSession)
+            => sessionHolder.DataService.GetUnitOfWork(contextSession).GetObjectByKey<CompanyStandard>(((IFentavexOid)companyStandard).Oid);
 
         public IEnumerable<IValueSet> GetAllValueSetWithMaskType(ICompanyStandard companyStandard, IContextSession contextSession, bool withMaskType)
             => GetValueSets(companyStandard, contextSession, withMaskType);

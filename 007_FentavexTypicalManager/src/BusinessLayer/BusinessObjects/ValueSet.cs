@@ -35,6 +35,16 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public ValueSet(Session session, FentavexBase source, ITransferInfo transferInfo) : base(session, source, transferInfo) { }
 
+        /// <summary>
+        /// A new value set has its own configuration from the start: its screens read the configuration's attributes as
+        /// soon as its row takes the focus.
+        /// </summary>
+        public override void AfterConstruction()
+        {
+            base.AfterConstruction();
+            Config = new ValueSetConfig(Session) { ValueSet = this };
+        }
+
         public override string TypeDisp => TYPE_DISPLAY_STRING;
 
         public override string TypeId => TYPE_ID_STRING;
