@@ -59,10 +59,11 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// Library › Report lists the company standard's fixed reports at once (made when the screen asks for them).
+        /// Library › Report lists the company standard's fixed reports at once (made when the screen asks for them); Design
+        /// refuses a fixed report and opens a user's report in the designer.
         /// </summary>
         [Fact]
-        public void TheReportDefinitionsShowTheFixedReportsAtOnce()
+        public void TheReportDefinitionsShowTheFixedReportsAtOnceAndDesignOnlyAUsersReport()
         {
             using (ClientKernel.Load())
             {
@@ -70,13 +71,29 @@ namespace TypicalManager.UnitTesting.Client
                 var uc = Click<ReportDefinitionsUC>(main, "Report");
                 Assert.Equal(9, uc.GridView.RowCount);
                 Assert.All(Enumerable.Range(0, 9), row => Assert.True(((Report)uc.GridView.GetRow(row)).IsFixed));
+                uc.GridView.SelectRow(0);
+                var design = ClientKernel.Descendants(uc).OfType<Button>().First(b => b.Text == "[Button_Design]" && b.CanSelect);
+                design.PerformClick();
+                Assert.Equal("[Warning_CannotEditFixedReport]", ClientKernel.Messages.Last());
+
+                ((Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC)uc).AddObject();
+                Screens.Type(uc.GridView, "Name", "Pumps");
+                uc.GridView.ClearSelection();
+                uc.GridView.SelectRow(uc.GridView.FocusedRowHandle);
+                var shown = new System.Collections.Generic.List<string>();
+                using (var close = new Timer { Interval = 100, Enabled = true })
+                {
+                    close.Tick += (s, e) => Application.OpenForms.OfType<Fentavex.TypicalManager.Client.Forms.ReportDesignerForm>().Where(f => f.Visible).ToList().ForEach(f => { shown.Add(f.Text); f.Close(); });
+                    design.PerformClick();
+                }
+                Assert.Equal(new[] { "Pumps" }, shown);
                 main.Close();
             }
         }
 
         /// <summary>
-        /// Project › Reports: with the fixed reports disabled on the library screen (their layouts are in the hidden
-        /// resource, which is empty), the Excel export of the project structure is written from the standard's template.
+        /// Project › Reports: the fixed reports' layouts are in the hidden resource, which is empty, so the screen stops
+        /// while they are enabled; with them disabled on the library screen, the Excel export of the project structure is written from the standard's template.
         /// </summary>
         [Fact]
         public void TheProjectStructureIsExportedToExcelFromTheReportsScreen()
@@ -92,6 +109,8 @@ namespace TypicalManager.UnitTesting.Client
                 ClientKernel.Answer = DialogResult.No;
                 var main = Login("P1");
                 ServiceLocator.Resolve<ICompanyStandardRepository>().Get.ReportExcelTemplateFile = template;
+                Click<TabViewUC>(main, "Reports");
+                Assert.Contains(ClientKernel.Messages, m => m.Contains("Parameter name: buffer"));
                 var definitions = Click<ReportDefinitionsUC>(main, "Report");
                 for (var row = 0; row < definitions.GridView.RowCount; row++) definitions.GridView.SetRowCellValue(row, "Enabled", false);
 
@@ -145,6 +164,26 @@ namespace TypicalManager.UnitTesting.Client
                 }
                 Assert.Single(shown);
                 main.Close();
+            }
+        }
+    
+        /// <summary>
+        /// Library › Language: a language's name and culture key typed in its row are saved.
+        /// </summary>
+        [Fact]
+        public void ALanguagesNameAndCultureKeyAreEditedOnItsScreen()
+        {
+            using (ClientKernel.Load())
+            {
+                var main = Login(null);
+                var uc = Click<LanguageUC>(main, "Language");
+                uc.GridView.FocusedRowHandle = uc.GridView.LocateByValue("Name", "English");
+                Screens.Type(uc.GridView, "Name", "British English");
+                Screens.Type(uc.GridView, "CultureKey", "en-GB");
+                Assert.True(uc.GridView.UpdateCurrentRow());
+                main.Close();
+                using (var uow = new DevExpress.Xpo.UnitOfWork(ServiceLocator.Resolve<Fentavex.TypicalManager.Interface.BusinessLayer.Service.IDataService>().UnitOfWork.DataLayer))
+                    Assert.Equal(new[] { "British English/en-GB" }, uow.Query<Language>().Select(l => l.Name + "/" + l.CultureKey));
             }
         }
     }
