@@ -45,15 +45,15 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// Until disposed, a save dialog gets the file name typed and its Save button clicked.
+        /// Until disposed, a file dialog gets the file name typed and its Save or Open button clicked.
         /// </summary>
-        private static Timer Saving(string fileName)
+        private static Timer FileDialog(string fileName)
         {
             var timer = new Timer { Interval = 100, Enabled = true };
-            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Text == "[ReportExcel_PrintTitle]").ToList().ForEach(f =>
+            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().FullName.StartsWith("System.Windows.Forms.CommonDialog")).ToList().ForEach(f =>
             {
-                ClientKernel.Descendants(f).OfType<ComboBox>().Single(c => c.Text.EndsWith(".xlsm")).Text = fileName;
-                ClientKernel.Descendants(f).OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+                ClientKernel.Descendants(f).OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = fileName;
+                ClientKernel.Descendants(f).OfType<Button>().Single(b => b.Text == "Save" || b.Text == "Open").PerformClick();
             });
             return timer;
         }
@@ -116,7 +116,7 @@ namespace TypicalManager.UnitTesting.Client
 
                 var reports = ClientKernel.Descendants(Click<TabViewUC>(main, "Reports")).OfType<ReportsUC>().ToList();
                 Assert.Equal(0, reports[0].GridView.RowCount);
-                using (Saving(Path.Combine(folder, "out.xlsx")))
+                using (FileDialog(Path.Combine(folder, "out.xlsx")))
                     DoubleClick(reports[1], reports[1].GridView.LocateByValue("Name", "[ReportExcel_ProjectProductDetails_Name]"));
 
                 using (var workbook = new XLWorkbook(Path.Combine(folder, "out.xlsx")))
@@ -132,8 +132,8 @@ namespace TypicalManager.UnitTesting.Client
         }
     
         /// <summary>
-        /// Library › Dashboard adds and deletes definitions; Project › Dashboards lists the enabled ones and opens one in
-        /// the viewer.
+        /// Library › Dashboard adds and deletes definitions and refuses to export one without a definition; Project ›
+        /// Dashboards lists the enabled ones and opens one in the viewer.
         /// </summary>
         [Fact]
         public void ADashboardIsAddedAnotherDeletedAndTheUserOpensItInTheViewer()
@@ -151,6 +151,9 @@ namespace TypicalManager.UnitTesting.Client
                 definitions.GridView.SelectRow(definitions.GridView.FocusedRowHandle);
                 using (LibraryDataScreenTests.Answering(DialogResult.OK))
                     ((Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC)definitions).DeleteObjects();
+                definitions.GridView.SelectRow(0);
+                var export = ClientKernel.Descendants(definitions).OfType<Button>().Single(b => b.Text == "[Caption_Export]");
+                Assert.Equal("[Error_CanNotExportEmptyDashboard]", Assert.Throws<Fentavex.TypicalManager.Utils.Exceptions.FunctionalException>(() => export.PerformClick()).Message);
                 var dashboards = Click<DashboardUC>(main, "Dashboards");
                 Assert.Equal("Overview", dashboards.GridView.GetRowCellValue(0, "Name"));
                 Assert.Equal(1, dashboards.GridView.RowCount);
@@ -184,6 +187,47 @@ namespace TypicalManager.UnitTesting.Client
                 main.Close();
                 using (var uow = new DevExpress.Xpo.UnitOfWork(ServiceLocator.Resolve<Fentavex.TypicalManager.Interface.BusinessLayer.Service.IDataService>().UnitOfWork.DataLayer))
                     Assert.Equal(new[] { "British English/en-GB" }, uow.Query<Language>().Select(l => l.Name + "/" + l.CultureKey));
+            }
+        }
+    
+        /// <summary>
+        /// A click on the item of the import/export drop-down button's menu.
+        /// </summary>
+        private static void ImportExport(Control uc, string caption)
+        {
+            var menu = (DevExpress.Utils.Menu.DXPopupMenu)ClientKernel.Descendants(uc).OfType<DevExpress.XtraEditors.DropDownButton>().Single(b => b.Text == "[Caption_Import]").DropDownControl;
+            typeof(DevExpress.Utils.Menu.DXMenuItem).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu.Items.Cast<DevExpress.Utils.Menu.DXMenuItem>().Single(i => i.Caption == caption), null);
+        }
+
+        /// <summary>
+        /// A user's report is exported to a layout file and imported back under the file's name.
+        /// </summary>
+        [Fact]
+        public void AReportIsExportedToAFileAndImportedBack()
+        {
+            var file = Path.Combine(Path.GetTempPath(), "Pumps " + Guid.NewGuid().ToString("N") + ".repx");
+            using (ClientKernel.Load())
+            try
+            {
+                var main = Login(null);
+                var uc = Click<ReportDefinitionsUC>(main, "Report");
+                ((Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC)uc).AddObject();
+                Screens.Type(uc.GridView, "Name", "Pumps");
+                uc.GridView.ClearSelection();
+                uc.GridView.SelectRow(uc.GridView.FocusedRowHandle);
+                using (FileDialog(file))
+                    ImportExport(uc, "[Caption_Export]");
+                Assert.True(File.Exists(file));
+
+                Screens.WhenShown<Fentavex.TypicalManager.Client.Forms.ChangeNameForm>(f => f.AcceptButton.PerformClick());
+                using (FileDialog(file))
+                    ImportExport(uc, "[Caption_Import]");
+                Assert.Contains(Path.GetFileNameWithoutExtension(file), ServiceLocator.Resolve<ICompanyStandardRepository>().Get.Reports.Cast<Report>().Select(r => r.Name));
+                main.Close();
+            }
+            finally
+            {
+                File.Delete(file);
             }
         }
     }
