@@ -154,6 +154,26 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// Help and Support open the user and support forums through the help controller.
+        /// </summary>
+        [Fact]
+        public void HelpAndSupportOpenTheirForums()
+        {
+            var script = new Script();
+            using (ClientKernel.Load())
+            {
+                var main = Open(null);
+                using (new ClientKernel.Replaced(script, typeof(Fentavex.TypicalManager.Client.Interfaces.IHelpController)))
+                {
+                    Click(main, "Help");
+                    Click(main, "Support");
+                }
+                Assert.Equal(new[] { "OpenTypicalManagerUserForums", "OpenTypicalManagerSupportForums" }, script.Called);
+                main.Close();
+            }
+        }
+
+        /// <summary>
         /// The handler shows a functional fault as a warning and any other as an error with the program's text.
         /// </summary>
         [Fact]
@@ -244,7 +264,7 @@ namespace TypicalManager.UnitTesting.Client
         private sealed class Script : Castle.DynamicProxy.IInterceptor
         {
             private readonly Queue<DialogResult> fAnswers;
-            public readonly List<string> Shown = new List<string>();
+            public readonly List<string> Shown = new List<string>(), Called = new List<string>();
             public bool Quit;
 
             public Script(params DialogResult[] answers) => fAnswers = new Queue<DialogResult>(answers);
@@ -257,6 +277,7 @@ namespace TypicalManager.UnitTesting.Client
                     invocation.Proceed();
                 else
                 {
+                    Called.Add(invocation.Method.Name);
                     Shown.AddRange(invocation.Arguments.OfType<string>());
                     if (invocation.Method.ReturnType == typeof(DialogResult)) invocation.ReturnValue = fAnswers.Dequeue();
                 }
