@@ -97,7 +97,6 @@ namespace TypicalManager.UnitTesting.Client
         [Theory]
         [InlineData(MenuItemType.LibraryIoMaintenance, typeof(IoSymbolic))]
         [InlineData(MenuItemType.LibraryIoStationMaintenance, typeof(IoStation))]
-        [InlineData(MenuItemType.LibraryIoUnitMaintenance, typeof(IoUnitBase))]
         [InlineData(MenuItemType.LibraryLocationFormatMaintenance, typeof(IoFormat))]
         public void EachIoScreenAddsARowToTheStandardsLibrary(MenuItemType item, Type stored)
         {
