@@ -8,6 +8,7 @@ using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Forms;
 using Fentavex.TypicalManager.Client.UserControls.Base;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Xunit;
 using IBaseGridUC = Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC;
@@ -162,6 +163,66 @@ namespace TypicalManager.UnitTesting.Client
                 main.Close();
                 Assert.Equal(new[] { "[Input_RequiredField]", "[Validation_NameNotUnique]", "[Delete_InUse]" }, ClientKernel.Messages.Skip(1));
                 Assert.Single(Store.Query<AttributeLookUpItemValueText>());
+            }
+        }
+    }
+
+    /// <summary>
+    /// Library › Attributes › Attributes filter: the active standard's filters with the module kinds they apply to.
+    /// </summary>
+    public class LibraryAttributeFilterScreenTests
+    {
+        private static void Enter(BaseTreeViewUC tree, string group, string name)
+        {
+            Screens.Type(tree.GridView, "Group", group);
+            Screens.Type(tree.GridView, "Name", name);
+            tree.GridView.UpdateCurrentRow();
+        }
+
+        [Fact]
+        public void FiltersAreAddedForModuleKindsCopiedAndDeleted()
+        {
+            using (ClientKernel.Load())
+            {
+                var main = Screens.Open("Attributes filter");
+                var tree = Screens.Find<BaseTreeViewUC>(main);
+                using (Screens.CloseMessages())
+                {
+                    tree.AddObject();
+                    tree.GridView.SetRowCellValue(tree.GridView.FocusedRowHandle, "Unbound_ModuleType", new[] { ModuleType.Product, ModuleType.TNC });
+                    Enter(tree, "Process", "Pumps");
+                    tree.CopyObject();
+                    Enter(tree, "Process", "Valves");
+                    tree.SetActiveRow(ServiceLocator.Resolve<IDataService>().UnitOfWork.Query<AttributeFilter>().Single(f => f.Name == "Pumps"));
+                    tree.GridView.ClearSelection();
+                    tree.GridView.SelectRow(tree.GridView.FocusedRowHandle);
+                    tree.DeleteObjects();
+                }
+                main.Close();
+                var stored = new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer).Query<AttributeFilter>().Single();
+                Assert.Equal(("Valves", "Acme"), (stored.Name, stored.CompanyStandard.Name));
+                Assert.Equal(new[] { ModuleType.Product, ModuleType.TNC }, stored.SelectedModuleTypes);
+            }
+        }
+
+        [Fact]
+        public void AFilterNeedsAGroupAndANameFreeInIt()
+        {
+            using (ClientKernel.Load())
+            {
+                var main = Screens.Open("Attributes filter");
+                var tree = Screens.Find<BaseTreeViewUC>(main);
+                using (Screens.CloseMessages())
+                {
+                    tree.AddObject();
+                    Enter(tree, "", "Pumps");
+                    Enter(tree, "Process", "Pumps");
+                    tree.AddObject();
+                    Enter(tree, "Process", "Pumps");
+                    main.Close();
+                }
+                Assert.Equal(new[] { "[Gridheader_Group] - The group of an attribute filter cannot be empty", "[Gridheader_AttributeFilter] - An attribute filter named Pumps exists already in this group" },
+                    ClientKernel.Messages.Skip(1).Select(m => m.Trim()).Distinct());
             }
         }
     }

@@ -44,6 +44,10 @@ namespace Fentavex.TypicalManager.Client.Utils
                 case ModuleType.TemplateElectrical:
                     return T.Caption_PageModules;
 
+                // The engineering pages' cubicle kind, whose caption no file names.
+                case ModuleType.TNC:
+                    return T.GetString("Caption_Cubicles");
+
                 default:
                     throw new NotSupportedException($"Module type '{moduleType}' is unknown");
             }

@@ -12,7 +12,7 @@ using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 {
-    public class AttributeFilter : FentavexOid, IAttributeFilter, ICopyable, ILinked, ILinkedOwner
+    public class AttributeFilter : FentavexOid, IAttributeFilter, ICopyable, ILinked, ILinkedOwner, IRemovable
     {
         #region [Constants]
 

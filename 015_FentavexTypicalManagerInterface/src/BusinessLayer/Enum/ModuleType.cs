@@ -18,10 +18,12 @@ namespace Fentavex.TypicalManager.Interface.BusinessLayer.Enum
         TemplateDocument = 8,
         Product = 9,
         ModuleIo = 10,
-        DocumentTypeModule = 11,
         TNC = 12,
-        UserModule = 13,
-        Page = 14,
+        // The document typicals' templates (the engineering images' name), the page modules (the electrical templates'
+        // caption) and the library data import's root product kind.
+        DocumentTypeModule = TemplateDocument,
+        Page = TemplateElectrical,
+        UserModule = Product,
 
         ProductModule = Product,
         IoModule = ModuleIo,
