@@ -136,7 +136,7 @@ namespace TypicalManager.UnitTesting.Client
                 Directory.Delete(folder, true);
             }
         }
-    
+
         /// <summary>
         /// Library › Dashboard adds and deletes definitions and refuses to export one without a definition; Project ›
         /// Dashboards lists the enabled ones and opens one in the viewer.
@@ -175,7 +175,7 @@ namespace TypicalManager.UnitTesting.Client
                 main.Close();
             }
         }
-    
+
         /// <summary>
         /// Library › Language: a language's name and culture key typed in its row are saved.
         /// </summary>
@@ -195,7 +195,7 @@ namespace TypicalManager.UnitTesting.Client
                     Assert.Equal(new[] { "British English/en-GB" }, uow.Query<Language>().Select(l => l.Name + "/" + l.CultureKey));
             }
         }
-    
+
         /// <summary>
         /// A click on the item of the import/export drop-down button's menu.
         /// </summary>
@@ -206,29 +206,28 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// A user's report is exported to a layout file and imported back under the file's name.
+        /// Logs in, adds a row on the ribbon item's screen (its object made ready by prepare), exports it to a file through
+        /// the save dialog and imports the file back, its name confirmed in the name dialog; check gets the file's name.
         /// </summary>
-        [Fact]
-        public void AReportIsExportedToAFileAndImportedBack()
+        private static void ExportAndImport<T>(string caption, string extension, Action<object> prepare, Action<T, string> click, Action<string> check) where T : BaseGridUC
         {
-            var file = Path.Combine(Path.GetTempPath(), "Pumps " + Guid.NewGuid().ToString("N") + ".repx");
+            var file = Path.Combine(Path.GetTempPath(), "Out " + Guid.NewGuid().ToString("N") + extension);
             using (ClientKernel.Load())
             try
             {
                 var main = Login(null);
-                var uc = Click<ReportDefinitionsUC>(main, "Report");
+                var uc = Click<T>(main, caption);
                 ((Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC)uc).AddObject();
                 Screens.Type(uc.GridView, "Name", "Pumps");
+                prepare(uc.GridView.GetFocusedRow());
                 uc.GridView.ClearSelection();
                 uc.GridView.SelectRow(uc.GridView.FocusedRowHandle);
                 using (FileDialog(file))
-                    ImportExport(uc, "[Caption_Export]");
-                Assert.True(File.Exists(file));
-
+                    click(uc, "[Caption_Export]");
                 Screens.WhenShown<Fentavex.TypicalManager.Client.Forms.ChangeNameForm>(f => f.AcceptButton.PerformClick());
                 using (FileDialog(file))
-                    ImportExport(uc, "[Caption_Import]");
-                Assert.Contains(Path.GetFileNameWithoutExtension(file), ServiceLocator.Resolve<ICompanyStandardRepository>().Get.Reports.Cast<Report>().Select(r => r.Name));
+                    click(uc, "[Caption_Import]");
+                check(Path.GetFileNameWithoutExtension(file));
                 main.Close();
             }
             finally
@@ -236,5 +235,22 @@ namespace TypicalManager.UnitTesting.Client
                 File.Delete(file);
             }
         }
+
+        /// <summary>
+        /// A user's report is exported to a layout file and imported back under the file's name.
+        /// </summary>
+        [Fact]
+        public void AReportIsExportedToAFileAndImportedBack()
+            => ExportAndImport<ReportDefinitionsUC>("Report", ".repx", _ => { }, ImportExport,
+                name => Assert.Contains(name, ServiceLocator.Resolve<ICompanyStandardRepository>().Get.Reports.Cast<Report>().Select(r => r.Name)));
+
+        /// <summary>
+        /// A dashboard's definition is exported to an XML file and imported back as a new dashboard under the file's name.
+        /// </summary>
+        [Fact]
+        public void ADashboardIsExportedToAFileAndImportedBack()
+            => ExportAndImport<DashboardDefinitionUC>("Dashboard", ".xml", d => ((Dashboard)d).DashboardDefinition = "<Dashboard><Title Text=\"Pumps\" /></Dashboard>",
+                (uc, caption) => ClientKernel.Descendants(uc).OfType<Button>().Single(b => b.Text == caption).PerformClick(),
+                name => Assert.Contains("Pumps", ServiceLocator.Resolve<Fentavex.TypicalManager.Interface.BusinessLayer.Service.IDataService>().UnitOfWork.Query<Dashboard>().Single(d => d.Name == name).DashboardDefinition));
     }
 }
