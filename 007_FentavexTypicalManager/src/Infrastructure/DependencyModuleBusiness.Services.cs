@@ -19,6 +19,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IAttributeLookUpService>().To<AttributeLookUpService>();
             Bind<IAttributeTypeService>().To<AttributeTypeService>();
             Bind<IAttributeService>().To<AttributeService>();
+            Bind<IAttributeExpressionHelper>().To<AttributeExpressionHelper>();
             Bind<IValueSetService>().To<ValueSetService>();
             Bind<IDashboardService>().To<ProjectPanelModel>();
             Bind<ILicenseService>().To<LicenseService>();
@@ -67,6 +68,8 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<ValueSetModuleRule>();
             Bind<ILinkedEntityStrategy>().To<ValueSetConfigAttributeRule>();
             Bind<ILinkedEntityStrategy>().To<ManufacturerGroupConfigAttributeRule>();
+            Bind<ILinkedEntityStrategy>().To<CompanyStandardManufacturerGroupRule>();
+            Bind<ILinkedEntityStrategy>().To<CompanyStandardManufacturerRule>();
             Bind<IModuleIoProvider>().To<ProgressReportingService>();
             Bind<ITemplateProvider>().To<TypicalProgressService>();
             Bind<IModuleProvider<IModuleDocument>>().To<ModuleDocumentRepository>();

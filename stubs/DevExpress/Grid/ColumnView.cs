@@ -480,7 +480,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
 		public override void RefreshData() { if (fLockData == 0) RebuildRows(); }
 		public void BeginDataUpdate() { fLockData++; BeginUpdate(); }
-		public void EndDataUpdate() { if (fLockData > 0) fLockData--; EndUpdate(); if (fLockData == 0) RebuildRows(); }
+		public void EndDataUpdate() { if (fLockData > 0) fLockData--; if (fLockData == 0) RebuildRows(); EndUpdate(); }
 		public void BeginSort() => BeginDataUpdate();
 		public void EndSort() => EndDataUpdate();
 		public void RefreshRow(int rowHandle) => Invalidate();
@@ -736,7 +736,7 @@ namespace DevExpress.XtraGrid.Views.Base
 			ValidateRow?.Invoke(this, e);
 			if (!e.Valid)
 			{
-				var ie = new InvalidRowExceptionEventArgs(h, e.Row, null, e.ErrorText);
+				var ie = new InvalidRowExceptionEventArgs(h, e.Row, new WarningException(e.ErrorText), e.ErrorText);
 				InvalidRowException?.Invoke(this, ie);
 				return false;
 			}
