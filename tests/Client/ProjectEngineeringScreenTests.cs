@@ -8,12 +8,15 @@ using System.Windows.Forms;
 using DevExpress.Xpo;
 using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Services;
 using Xunit;
 using Panel = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Panel;
 
@@ -98,13 +101,72 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// With the project view calculated, each Engineering item opens its tabs, settings and attribute filters. The rows
+        /// wait for the team's configuration (T-SQL).
+        /// </summary>
+        [Theory]
+        [InlineData(0)]
+        [InlineData(1)]
+        [InlineData(2)]
+        public void TheEngineeringScreensOpenOnACalculatedProjectView(int index)
+        {
+            OnScreen("Engineering", main =>
+            {
+                Assert.NotEmpty(ClientKernel.Descendants(main).OfType<EngineeringUC>().Single().TabPagesControl.TabPages);
+                Assert.Single(ClientKernel.Descendants(main).OfType<BaseTreeViewUC>());
+                Assert.Single(ClientKernel.Descendants(main).OfType<EngineeringSettingsUC>());
+            }, index, calculated: true);
+            Assert.Empty(ClientKernel.Messages.Skip(1));
+        }
+
+        /// <summary>
+        /// With the project view calculated, the I/O panel reads its rows through 012's T-SQL and shows SqlClient's error;
+        /// the I/O positions open with their panels and spare I/O.
+        /// </summary>
+        [Fact]
+        public void TheIoScreensOnACalculatedProjectView()
+        {
+            OnScreen("I/O panel", main => Assert.Empty(ClientKernel.Descendants(main).OfType<BaseGridUC>()), calculated: true);
+            Assert.StartsWith("Snix_Connect", ClientKernel.Messages.Last());
+            OnScreen("I/O position", main => Assert.Single(ClientKernel.Descendants(main).OfType<SpareIoViewUC>()), calculated: true);
+            Assert.Empty(ClientKernel.Messages.Skip(1));
+        }
+
+        /// <summary>
+        /// Electrical location opens on the drawing tool's tab the user chose last; the AutoCAD tab has its generator.
+        /// The first opening goes to EPLAN EEC-One's tab, whose generator no file holds.
+        /// </summary>
+        [Fact]
+        public void TheElectricalLocationScreenOpensOnTheAutoCadTab()
+        {
+            OnScreen("Electrical location", main => { });
+            Assert.Contains("IElectricalGeneratorEplanP8EecOne", ClientKernel.Messages.Last());
+            OnScreen("Electrical location", main => Assert.Single(ClientKernel.Descendants(main).OfType<ProjectTypicalsUC>()), fill: project =>
+            {
+                new PluginModuleSetting(project.Session) { Name = "AutoCAD", ModulePermission = ModulePermission.Electrical };
+                ServiceLocator.Resolve<IUserSettingsStore>().SetUserSetting("SelectedElectricalLocationTab", "AutoCAD");
+            });
+            Assert.Empty(ClientKernel.Messages.Skip(1));
+        }
+
+        private sealed class Calculated : Castle.DynamicProxy.IInterceptor
+        {
+            public void Intercept(Castle.DynamicProxy.IInvocation invocation)
+            {
+                var type = invocation.Method.ReturnType;
+                invocation.ReturnValue = type == typeof(bool) ? true : type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
+            }
+        }
+
+        /// <summary>
         /// Logs in (as an SQL user) with an active project, clicks the ribbon item and hands the main window to the user's
         /// actions; the project view dialog is answered with Ignore.
         /// </summary>
-        private static void OnScreen(string caption, Action<Form> act, int index = 0, Action<Project> fill = null)
+        private static void OnScreen(string caption, Action<Form> act, int index = 0, Action<Project> fill = null, bool calculated = false)
         {
             using (ClientKernel.Load())
             using (ProjectHardwareScreenTests.IgnoringTheProjectView())
+            using (calculated ? new ClientKernel.Replaced(new Calculated(), typeof(IProjectViewController)) : null)
             {
                 var login = ClientKernel.NewStore("anna", "secret");
                 login.SqlUserName = "sa";

@@ -11,7 +11,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// <summary>
         /// The ribbon item that opened the screen.
         /// </summary>
-        private MenuItemType MenuItem => ServiceLocator.Get<IFormPresenterController>().ActiveMenuItemTag.MenuItem;
+        private MenuItemType MenuItem => ClientController.FormController.ActiveMenuItemTag.MenuItem;
 
         private static string _(string name) => Client.Properties.Resources.GetString(name);
     }
