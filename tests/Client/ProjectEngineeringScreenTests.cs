@@ -17,6 +17,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Services;
+using Fentavex.TypicalManager.Utils.Exceptions;
 using Xunit;
 using Panel = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Panel;
 
@@ -147,6 +148,59 @@ namespace TypicalManager.UnitTesting.Client
                 ServiceLocator.Resolve<IUserSettingsStore>().SetUserSetting("SelectedElectricalLocationTab", "AutoCAD");
             });
             Assert.Empty(ClientKernel.Messages.Skip(1));
+        }
+
+        /// <summary>
+        /// Dividing the selected panel's spare I/O when it has none is refused with the program's message.
+        /// </summary>
+        [Fact]
+        public void DividingSpareIoWithoutSpareIoIsRefused()
+        {
+            OnScreen("I/O position", main =>
+            {
+                var divide = ClientKernel.Descendants(main).OfType<SpareIoViewUC>().Single().Controls.Cast<Control>().SelectMany(ClientKernel.Descendants).OfType<Button>()
+                    .Single(b => b.Text == Fentavex.TypicalManager.Client.Properties.Resources.GetString("DivideAllIo"));
+                Assert.Equal("[Error_NoSpareIo]", Assert.Throws<FunctionalException>(() => divide.PerformClick()).Message);
+            }, calculated: true, fill: project => new Panel(project.Session) { Name = "+A1", Project = project });
+        }
+
+        /// <summary>
+        /// A document added on the Document screen belongs to the active project.
+        /// </summary>
+        [Fact]
+        public void ADocumentIsAddedToTheActiveProject()
+        {
+            OnScreen("Document", main =>
+            {
+                var uc = ClientKernel.Descendants(main).OfType<DocumentUC>().Single();
+                ((Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC)uc).AddObject();
+                uc.GridView.SetRowCellValue(uc.GridView.FocusedRowHandle, "Name", "Manual");
+            }, 1);
+            Assert.Empty(ClientKernel.Messages.Skip(1));
+            using (var uow = new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
+                Assert.Equal(new[] { "Manual/P1" }, uow.Query<Document>().ToList().Select(d => d.Name + "/" + d.Project?.Name));
+        }
+
+        /// <summary>
+        /// Deploying on the Electrical panel screen: a tree item dragged onto a project panel is refused, since no link
+        /// rule places a product, an electrical module or a typical on a panel.
+        /// </summary>
+        [Fact]
+        public void TheElectricalPanelRefusesADropThatNoRuleLinks()
+        {
+            OnScreen("Electrical panel", main =>
+            {
+                var tree = ClientKernel.Descendants(main).OfType<BaseDBTreeListUC>().Single();
+                var panels = ClientKernel.Descendants(main).OfType<BaseGridUC>().Single(g => g.GridView.GetRow(0) is Panel);
+                var product = (IFentavexBase)tree.DbTreeList.GetDataRecordByNode(tree.DbTreeList.Nodes[0]);
+                var drag = new DragObject(tree, new List<IFentavexBase> { product });
+                var accept = (Delegate)typeof(BaseGridUC).GetField("AcceptRecords", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panels);
+                Assert.False((bool)accept.DynamicInvoke(panels, new AcceptObjectsEventArgs(drag, (Panel)panels.GridView.GetRow(0))));
+            }, fill: project =>
+            {
+                new Panel(project.Session) { Name = "+A1", Project = project };
+                new ProjectProduct(project.Session) { Project = project, Tag = new Tag(project.Session) { Id = "=P1" }, InstanceProduct = new Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities.InstanceProductDE(project.Session) { Product = new Product(project.Session) { Id = "PUMP" } } };
+            });
         }
 
         private sealed class Calculated : Castle.DynamicProxy.IInterceptor
