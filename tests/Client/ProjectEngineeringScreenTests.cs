@@ -227,10 +227,10 @@ namespace TypicalManager.UnitTesting.Client
                 login.SqlUserPassword = "pw";
                 Assert.True(ClientKernel.Login(login));
                 ClientKernel.ActivateNewCompanyStandard("Acme");
+                var main = ClientKernel.Application.FormController.MainForm;
                 var project = ClientKernel.ActivateNewProject("P1");
                 fill?.Invoke(project);
                 ServiceLocator.Resolve<IDataService>().CommitAll();
-                var main = ClientKernel.Application.FormController.MainForm;
                 main.Show();
                 main.Ribbon.Items.Where(i => i.Caption == caption && i.Enabled).ElementAt(index).PerformClick();
                 act(main);
