@@ -8,12 +8,16 @@ using System.Windows.Forms;
 using DevExpress.Xpo;
 using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Services;
+using Fentavex.TypicalManager.Utils.Exceptions;
 using Xunit;
 using Panel = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Panel;
 
@@ -98,23 +102,135 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// With the project view calculated, each Engineering item opens its tabs, settings and attribute filters. The rows
+        /// wait for the team's configuration (T-SQL).
+        /// </summary>
+        [Theory]
+        [InlineData(0)]
+        [InlineData(1)]
+        [InlineData(2)]
+        public void TheEngineeringScreensOpenOnACalculatedProjectView(int index)
+        {
+            OnScreen("Engineering", main =>
+            {
+                Assert.NotEmpty(ClientKernel.Descendants(main).OfType<EngineeringUC>().Single().TabPagesControl.TabPages);
+                Assert.Single(ClientKernel.Descendants(main).OfType<BaseTreeViewUC>());
+                Assert.Single(ClientKernel.Descendants(main).OfType<EngineeringSettingsUC>());
+            }, index, calculated: true);
+            Assert.Empty(ClientKernel.Messages.Skip(1));
+        }
+
+        /// <summary>
+        /// With the project view calculated, the I/O panel reads its rows through 012's T-SQL and shows SqlClient's error;
+        /// the I/O positions open with their panels and spare I/O.
+        /// </summary>
+        [Fact]
+        public void TheIoScreensOnACalculatedProjectView()
+        {
+            OnScreen("I/O panel", main => Assert.Empty(ClientKernel.Descendants(main).OfType<BaseGridUC>()), calculated: true);
+            Assert.StartsWith("Snix_Connect", ClientKernel.Messages.Last());
+            OnScreen("I/O position", main => Assert.Single(ClientKernel.Descendants(main).OfType<SpareIoViewUC>()), calculated: true);
+            Assert.Empty(ClientKernel.Messages.Skip(1));
+        }
+
+        /// <summary>
+        /// Electrical location opens on the drawing tool's tab the user chose last; the AutoCAD tab has its generator.
+        /// The first opening goes to EPLAN EEC-One's tab, whose generator no file holds.
+        /// </summary>
+        [Fact]
+        public void TheElectricalLocationScreenOpensOnTheAutoCadTab()
+        {
+            OnScreen("Electrical location", main => { });
+            Assert.Contains("IElectricalGeneratorEplanP8EecOne", ClientKernel.Messages.Last());
+            OnScreen("Electrical location", main => Assert.Single(ClientKernel.Descendants(main).OfType<ProjectTypicalsUC>()), fill: project =>
+            {
+                new PluginModuleSetting(project.Session) { Name = "AutoCAD", ModulePermission = ModulePermission.Electrical };
+                ServiceLocator.Resolve<IUserSettingsStore>().SetUserSetting("SelectedElectricalLocationTab", "AutoCAD");
+            });
+            Assert.Empty(ClientKernel.Messages.Skip(1));
+        }
+
+        /// <summary>
+        /// Dividing the selected panel's spare I/O when it has none is refused with the program's message.
+        /// </summary>
+        [Fact]
+        public void DividingSpareIoWithoutSpareIoIsRefused()
+        {
+            OnScreen("I/O position", main =>
+            {
+                var divide = ClientKernel.Descendants(main).OfType<SpareIoViewUC>().Single().Controls.Cast<Control>().SelectMany(ClientKernel.Descendants).OfType<Button>()
+                    .Single(b => b.Text == Fentavex.TypicalManager.Client.Properties.Resources.GetString("DivideAllIo"));
+                Assert.Equal("[Error_NoSpareIo]", Assert.Throws<FunctionalException>(() => divide.PerformClick()).Message);
+            }, calculated: true, fill: project => new Panel(project.Session) { Name = "+A1", Project = project });
+        }
+
+        /// <summary>
+        /// A document added on the Document screen belongs to the active project.
+        /// </summary>
+        [Fact]
+        public void ADocumentIsAddedToTheActiveProject()
+        {
+            OnScreen("Document", main =>
+            {
+                var uc = ClientKernel.Descendants(main).OfType<DocumentUC>().Single();
+                ((Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC)uc).AddObject();
+                uc.GridView.SetRowCellValue(uc.GridView.FocusedRowHandle, "Name", "Manual");
+            }, 1);
+            Assert.Empty(ClientKernel.Messages.Skip(1));
+            using (var uow = new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
+                Assert.Equal(new[] { "Manual/P1" }, uow.Query<Document>().ToList().Select(d => d.Name + "/" + d.Project?.Name));
+        }
+
+        /// <summary>
+        /// Deploying on the Electrical panel screen: a tree item dragged onto a project panel is refused, since no link
+        /// rule places a product, an electrical module or a typical on a panel.
+        /// </summary>
+        [Fact]
+        public void TheElectricalPanelRefusesADropThatNoRuleLinks()
+        {
+            OnScreen("Electrical panel", main =>
+            {
+                var tree = ClientKernel.Descendants(main).OfType<BaseDBTreeListUC>().Single();
+                var panels = ClientKernel.Descendants(main).OfType<BaseGridUC>().Single(g => g.GridView.GetRow(0) is Panel);
+                var product = (IFentavexBase)tree.DbTreeList.GetDataRecordByNode(tree.DbTreeList.Nodes[0]);
+                var drag = new DragObject(tree, new List<IFentavexBase> { product });
+                var accept = (Delegate)typeof(BaseGridUC).GetField("AcceptRecords", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panels);
+                Assert.False((bool)accept.DynamicInvoke(panels, new AcceptObjectsEventArgs(drag, (Panel)panels.GridView.GetRow(0))));
+            }, fill: project =>
+            {
+                new Panel(project.Session) { Name = "+A1", Project = project };
+                new ProjectProduct(project.Session) { Project = project, Tag = new Tag(project.Session) { Id = "=P1" }, InstanceProduct = new Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities.InstanceProductDE(project.Session) { Product = new Product(project.Session) { Id = "PUMP" } } };
+            });
+        }
+
+        private sealed class Calculated : Castle.DynamicProxy.IInterceptor
+        {
+            public void Intercept(Castle.DynamicProxy.IInvocation invocation)
+            {
+                var type = invocation.Method.ReturnType;
+                invocation.ReturnValue = type == typeof(bool) ? true : type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
+            }
+        }
+
+        /// <summary>
         /// Logs in (as an SQL user) with an active project, clicks the ribbon item and hands the main window to the user's
         /// actions; the project view dialog is answered with Ignore.
         /// </summary>
-        private static void OnScreen(string caption, Action<Form> act, int index = 0, Action<Project> fill = null)
+        private static void OnScreen(string caption, Action<Form> act, int index = 0, Action<Project> fill = null, bool calculated = false)
         {
             using (ClientKernel.Load())
             using (ProjectHardwareScreenTests.IgnoringTheProjectView())
+            using (calculated ? new ClientKernel.Replaced(new Calculated(), typeof(IProjectViewController)) : null)
             {
                 var login = ClientKernel.NewStore("anna", "secret");
                 login.SqlUserName = "sa";
                 login.SqlUserPassword = "pw";
                 Assert.True(ClientKernel.Login(login));
                 ClientKernel.ActivateNewCompanyStandard("Acme");
+                var main = ClientKernel.Application.FormController.MainForm;
                 var project = ClientKernel.ActivateNewProject("P1");
                 fill?.Invoke(project);
                 ServiceLocator.Resolve<IDataService>().CommitAll();
-                var main = ClientKernel.Application.FormController.MainForm;
                 main.Show();
                 main.Ribbon.Items.Where(i => i.Caption == caption && i.Enabled).ElementAt(index).PerformClick();
                 act(main);

@@ -45,24 +45,25 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// Until disposed, a save dialog gets the file name typed and its Save button clicked.
+        /// Until disposed, a file dialog gets the file name typed and its Save or Open button clicked.
         /// </summary>
-        private static Timer Saving(string fileName)
+        private static Timer FileDialog(string fileName)
         {
             var timer = new Timer { Interval = 100, Enabled = true };
-            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Text == "[ReportExcel_PrintTitle]").ToList().ForEach(f =>
+            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().FullName.StartsWith("System.Windows.Forms.CommonDialog")).ToList().ForEach(f =>
             {
-                ClientKernel.Descendants(f).OfType<ComboBox>().Single(c => c.Text.EndsWith(".xlsm")).Text = fileName;
-                ClientKernel.Descendants(f).OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+                ClientKernel.Descendants(f).OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = fileName;
+                ClientKernel.Descendants(f).OfType<Button>().Single(b => b.Text == "Save" || b.Text == "Open").PerformClick();
             });
             return timer;
         }
 
         /// <summary>
-        /// Library › Report lists the company standard's fixed reports at once (made when the screen asks for them).
+        /// Library › Report lists the company standard's fixed reports at once (made when the screen asks for them); Design
+        /// refuses a fixed report and opens a user's report in the designer.
         /// </summary>
         [Fact]
-        public void TheReportDefinitionsShowTheFixedReportsAtOnce()
+        public void TheReportDefinitionsShowTheFixedReportsAtOnceAndDesignOnlyAUsersReport()
         {
             using (ClientKernel.Load())
             {
@@ -70,13 +71,29 @@ namespace TypicalManager.UnitTesting.Client
                 var uc = Click<ReportDefinitionsUC>(main, "Report");
                 Assert.Equal(9, uc.GridView.RowCount);
                 Assert.All(Enumerable.Range(0, 9), row => Assert.True(((Report)uc.GridView.GetRow(row)).IsFixed));
+                uc.GridView.SelectRow(0);
+                var design = ClientKernel.Descendants(uc).OfType<Button>().First(b => b.Text == "[Button_Design]" && b.CanSelect);
+                design.PerformClick();
+                Assert.Equal("[Warning_CannotEditFixedReport]", ClientKernel.Messages.Last());
+
+                ((Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC)uc).AddObject();
+                Screens.Type(uc.GridView, "Name", "Pumps");
+                uc.GridView.ClearSelection();
+                uc.GridView.SelectRow(uc.GridView.FocusedRowHandle);
+                var shown = new System.Collections.Generic.List<string>();
+                using (var close = new Timer { Interval = 100, Enabled = true })
+                {
+                    close.Tick += (s, e) => Application.OpenForms.OfType<Fentavex.TypicalManager.Client.Forms.ReportDesignerForm>().Where(f => f.Visible).ToList().ForEach(f => { shown.Add(f.Text); f.Close(); });
+                    design.PerformClick();
+                }
+                Assert.Equal(new[] { "Pumps" }, shown);
                 main.Close();
             }
         }
 
         /// <summary>
-        /// Project › Reports: with the fixed reports disabled on the library screen (their layouts are in the hidden
-        /// resource, which is empty), the Excel export of the project structure is written from the standard's template.
+        /// Project › Reports: the fixed reports' layouts are in the hidden resource, which is empty, so the screen stops
+        /// while they are enabled; with them disabled on the library screen, a user's report opens in the preview and the Excel export of the project structure is written from the standard's template.
         /// </summary>
         [Fact]
         public void TheProjectStructureIsExportedToExcelFromTheReportsScreen()
@@ -92,12 +109,20 @@ namespace TypicalManager.UnitTesting.Client
                 ClientKernel.Answer = DialogResult.No;
                 var main = Login("P1");
                 ServiceLocator.Resolve<ICompanyStandardRepository>().Get.ReportExcelTemplateFile = template;
+                Click<TabViewUC>(main, "Reports");
+                Assert.Contains(ClientKernel.Messages, m => m.Contains("Parameter name: buffer"));
                 var definitions = Click<ReportDefinitionsUC>(main, "Report");
                 for (var row = 0; row < definitions.GridView.RowCount; row++) definitions.GridView.SetRowCellValue(row, "Enabled", false);
+                ((Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC)definitions).AddObject();
+                Screens.Type(definitions.GridView, "Name", "Pumps");
 
                 var reports = ClientKernel.Descendants(Click<TabViewUC>(main, "Reports")).OfType<ReportsUC>().ToList();
-                Assert.Equal(0, reports[0].GridView.RowCount);
-                using (Saving(Path.Combine(folder, "out.xlsx")))
+                Assert.Equal(1, reports[0].GridView.RowCount);
+                DoubleClick(reports[0], 0);
+                var preview = Application.OpenForms.OfType<Fentavex.TypicalManager.Client.Forms.ReportDesignerForm>().Single(f => f.Visible);
+                Assert.Equal("Pumps", preview.Text);
+                preview.Close();
+                using (FileDialog(Path.Combine(folder, "out.xlsx")))
                     DoubleClick(reports[1], reports[1].GridView.LocateByValue("Name", "[ReportExcel_ProjectProductDetails_Name]"));
 
                 using (var workbook = new XLWorkbook(Path.Combine(folder, "out.xlsx")))
@@ -111,10 +136,10 @@ namespace TypicalManager.UnitTesting.Client
                 Directory.Delete(folder, true);
             }
         }
-    
+
         /// <summary>
-        /// Library › Dashboard adds and deletes definitions; Project › Dashboards lists the enabled ones and opens one in
-        /// the viewer.
+        /// Library › Dashboard adds and deletes definitions and refuses to export one without a definition; Project ›
+        /// Dashboards lists the enabled ones and opens one in the viewer.
         /// </summary>
         [Fact]
         public void ADashboardIsAddedAnotherDeletedAndTheUserOpensItInTheViewer()
@@ -132,6 +157,9 @@ namespace TypicalManager.UnitTesting.Client
                 definitions.GridView.SelectRow(definitions.GridView.FocusedRowHandle);
                 using (LibraryDataScreenTests.Answering(DialogResult.OK))
                     ((Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC)definitions).DeleteObjects();
+                definitions.GridView.SelectRow(0);
+                var export = ClientKernel.Descendants(definitions).OfType<Button>().Single(b => b.Text == "[Caption_Export]");
+                Assert.Equal("[Error_CanNotExportEmptyDashboard]", Assert.Throws<Fentavex.TypicalManager.Utils.Exceptions.FunctionalException>(() => export.PerformClick()).Message);
                 var dashboards = Click<DashboardUC>(main, "Dashboards");
                 Assert.Equal("Overview", dashboards.GridView.GetRowCellValue(0, "Name"));
                 Assert.Equal(1, dashboards.GridView.RowCount);
@@ -147,5 +175,82 @@ namespace TypicalManager.UnitTesting.Client
                 main.Close();
             }
         }
+
+        /// <summary>
+        /// Library › Language: a language's name and culture key typed in its row are saved.
+        /// </summary>
+        [Fact]
+        public void ALanguagesNameAndCultureKeyAreEditedOnItsScreen()
+        {
+            using (ClientKernel.Load())
+            {
+                var main = Login(null);
+                var uc = Click<LanguageUC>(main, "Language");
+                uc.GridView.FocusedRowHandle = uc.GridView.LocateByValue("Name", "English");
+                Screens.Type(uc.GridView, "Name", "British English");
+                Screens.Type(uc.GridView, "CultureKey", "en-GB");
+                Assert.True(uc.GridView.UpdateCurrentRow());
+                main.Close();
+                using (var uow = new DevExpress.Xpo.UnitOfWork(ServiceLocator.Resolve<Fentavex.TypicalManager.Interface.BusinessLayer.Service.IDataService>().UnitOfWork.DataLayer))
+                    Assert.Equal(new[] { "British English/en-GB" }, uow.Query<Language>().Select(l => l.Name + "/" + l.CultureKey));
+            }
+        }
+
+        /// <summary>
+        /// A click on the item of the import/export drop-down button's menu.
+        /// </summary>
+        private static void ImportExport(Control uc, string caption)
+        {
+            var menu = (DevExpress.Utils.Menu.DXPopupMenu)ClientKernel.Descendants(uc).OfType<DevExpress.XtraEditors.DropDownButton>().Single(b => b.Text == "[Caption_Import]").DropDownControl;
+            typeof(DevExpress.Utils.Menu.DXMenuItem).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu.Items.Cast<DevExpress.Utils.Menu.DXMenuItem>().Single(i => i.Caption == caption), null);
+        }
+
+        /// <summary>
+        /// Logs in, adds a row on the ribbon item's screen (its object made ready by prepare), exports it to a file through
+        /// the save dialog and imports the file back, its name confirmed in the name dialog; check gets the file's name.
+        /// </summary>
+        private static void ExportAndImport<T>(string caption, string extension, Action<object> prepare, Action<T, string> click, Action<string> check) where T : BaseGridUC
+        {
+            var file = Path.Combine(Path.GetTempPath(), "Out " + Guid.NewGuid().ToString("N") + extension);
+            using (ClientKernel.Load())
+            try
+            {
+                var main = Login(null);
+                var uc = Click<T>(main, caption);
+                ((Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC)uc).AddObject();
+                Screens.Type(uc.GridView, "Name", "Pumps");
+                prepare(uc.GridView.GetFocusedRow());
+                uc.GridView.ClearSelection();
+                uc.GridView.SelectRow(uc.GridView.FocusedRowHandle);
+                using (FileDialog(file))
+                    click(uc, "[Caption_Export]");
+                Screens.WhenShown<Fentavex.TypicalManager.Client.Forms.ChangeNameForm>(f => f.AcceptButton.PerformClick());
+                using (FileDialog(file))
+                    click(uc, "[Caption_Import]");
+                check(Path.GetFileNameWithoutExtension(file));
+                main.Close();
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>
+        /// A user's report is exported to a layout file and imported back under the file's name.
+        /// </summary>
+        [Fact]
+        public void AReportIsExportedToAFileAndImportedBack()
+            => ExportAndImport<ReportDefinitionsUC>("Report", ".repx", _ => { }, ImportExport,
+                name => Assert.Contains(name, ServiceLocator.Resolve<ICompanyStandardRepository>().Get.Reports.Cast<Report>().Select(r => r.Name)));
+
+        /// <summary>
+        /// A dashboard's definition is exported to an XML file and imported back as a new dashboard under the file's name.
+        /// </summary>
+        [Fact]
+        public void ADashboardIsExportedToAFileAndImportedBack()
+            => ExportAndImport<DashboardDefinitionUC>("Dashboard", ".xml", d => ((Dashboard)d).DashboardDefinition = "<Dashboard><Title Text=\"Pumps\" /></Dashboard>",
+                (uc, caption) => ClientKernel.Descendants(uc).OfType<Button>().Single(b => b.Text == caption).PerformClick(),
+                name => Assert.Contains("Pumps", ServiceLocator.Resolve<Fentavex.TypicalManager.Interface.BusinessLayer.Service.IDataService>().UnitOfWork.Query<Dashboard>().Single(d => d.Name == name).DashboardDefinition));
     }
 }
