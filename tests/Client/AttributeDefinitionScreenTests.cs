@@ -6,9 +6,11 @@ using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Components.ExpressionEditor;
 using Fentavex.TypicalManager.Client.Forms.AttributeDefinition;
+using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls.AttributeDefinition;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Utils.Enums;
 using Fentavex.TypicalManager.Utils.Exceptions;
 using Xunit;
 using IBaseGridUC = Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC;
@@ -125,6 +127,30 @@ namespace TypicalManager.UnitTesting.Client
                 main.Close();
                 Assert.Equal(new[] { "[WarningAttributeInUseInExpressionOfOtherAttributes]", "[WarningAttributeInUseInExpressionOfOtherAttributes]", "[Delete_1_Item]" }, ClientKernel.Messages.Skip(1));
                 Assert.Equal(new[] { "Area" }, Names);
+            }
+        }
+
+        /// <summary>
+        /// The type button of an attribute that is not in use opens the change form (its controller and type helper as
+        /// the attribute controller takes them); the chosen type goes to the attribute service, which makes the new
+        /// attribute in the old one's group and stops at the group's hidden member name. (The type list's items hold
+        /// their type as a tag and no value; the radio group stand-in selects by value, so a choice reads as Text.)
+        /// </summary>
+        [Fact]
+        public void TheTypeChangeFormReturnsTheTypeAndTheChangeStopsAtTheGroupsHiddenMemberName()
+        {
+            using (ClientKernel.Load())
+            {
+                var uc = Open(out var main, "Length");
+                var length = Named("Length");
+                Assert.False(length.InUse);
+                Screens.WhenShown<AttributeDefinitionForm>(f => Click(f, "[ButtonOk]"));
+                var helper = ServiceLocator.Get<IAttributeDefinitionTypeDtoHelper>();
+                var type = ServiceLocator.Get<IAttributeDefinitionFormController>().OpenChangeAttributeNotInUseForm(helper.GetAttributeTypeDto(length));
+                Assert.Equal(AttributeMainType.Text, type.AttributeMainType);
+                var stop = Assert.Throws<KeyNotFoundException>(() => ServiceLocator.Get<IAttributeService>().ChangeAttributeTypeFromAttribute(length, type));
+                Assert.StartsWith("Member '[80130]' not found", stop.Message);
+                main.Close();
             }
         }
     }

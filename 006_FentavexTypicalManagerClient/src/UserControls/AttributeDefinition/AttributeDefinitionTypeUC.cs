@@ -64,7 +64,8 @@ namespace Fentavex.TypicalManager.Client.UserControls.AttributeDefinition
 		{
 			// Maps the item position back to an enum value, so a selection is needed: index -1
 			// makes GetValue throw.
-			return (AttributeMainType)Enum.GetValues(typeof(AttributeMainType)).GetValue(AttributeDefinitionRadioGroup.SelectedIndex);
+			// The enum names some values twice (Countable for Count, ...); each value counts once.
+			return Enum.GetValues(typeof(AttributeMainType)).Cast<AttributeMainType>().Distinct().ElementAt(AttributeDefinitionRadioGroup.SelectedIndex);
 		}
 
 		void RemoveTypeOption(AttributeMainType typeToRemove)

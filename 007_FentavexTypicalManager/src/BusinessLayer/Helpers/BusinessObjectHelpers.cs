@@ -35,9 +35,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		public static bool IsEvaluationIgnored(IAttributeBase e) => e.ValueSetType == AttributeValueSetType.RelationTakeOverIgnoring;
 
 		/// <summary>
-		/// A root that derived attributes copy from counts as in use.
+		/// A root that derived attributes copy from counts as in use: derived attributes of its definition, found as
+		/// ValidateRemove's relation check finds them (the provider's path through a Definition member names none
+		/// that the attribute classes hold).
 		/// </summary>
-		public static bool GetInUseInfo(this AttributeBase e) => e.IsRoot && !e.IsNew && ContextAccessor<ServiceHub>.Instance.DataService.RootDerivedProvider.AreDerivedItemsPresent(e);
+		public static bool GetInUseInfo(this AttributeBase e) => e.IsRoot && !e.IsNew && new XPQuery<AttributeBase>(e.Session, true).Any(a => !a.IsRoot && a.DefinitionId == Definition(e));
 
 		public static ValidationResultDto GetNameValidationResultOnSave(this AttributeBase e)
 		{
