@@ -153,5 +153,28 @@ namespace TypicalManager.UnitTesting.Client
                 main.Close();
             }
         }
+
+        [Fact]
+        public void CopyingAnAttributeOpensItsFormWithItsFieldsAndStopsAtTheGroupsHiddenMemberName()
+        {
+            using (ClientKernel.Load())
+            {
+                var uc = Open(out var main, "Length");
+                string name = null;
+                Screens.WhenShown<AttributeDefinitionForm>(f =>
+                {
+                    var info = ClientKernel.Descendants(f).OfType<AttributeDefinitionInformationUC>().Single();
+                    name = info.Controls.OfType<TextEdit>().First().Text;
+                    info.Controls.OfType<LookUpEdit>().Single().EditValue = AttributeGroup.GetAll().Single();
+                    Click(f, "[ButtonOk]");
+                    Click(f, "[ButtonCancel]");
+                });
+                uc.SetActiveRow(Named("Length"));
+                uc.CopyObject();
+                main.Close();
+                Assert.Equal("Length", name);
+                Assert.Equal(new[] { "Member '[80130]' not found in " + typeof(AttributeText).FullName }, ClientKernel.Messages.Skip(1));
+            }
+        }
     }
 }

@@ -18,7 +18,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 	/// </summary>
 	internal static class AttributeExtensions
 	{
-		public static bool CanDo_SetValue(this AttributeBase e) => !e.ReadOnly && !e.IsFormula();
+		// The stored flag: ReadOnly itself asks IsEditable, which asks this.
+		public static bool CanDo_SetValue(this AttributeBase e) => !e.PersistentReadonly && !e.IsFormula();
 
 		public static bool CanDo_SetReadonly(this AttributeBase e) => !e.IsDeleted;
 
