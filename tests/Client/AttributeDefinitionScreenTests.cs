@@ -47,6 +47,11 @@ namespace TypicalManager.UnitTesting.Client
 
         private static void Click(Control form, string text) => ClientKernel.Descendants(form).OfType<SimpleButton>().First(b => b.Text == text).PerformClick();
 
+        private static void OnForm(System.Action<AttributeDefinitionForm, AttributeDefinitionInformationUC> act)
+            => Screens.WhenShown<AttributeDefinitionForm>(f => act(f, ClientKernel.Descendants(f).OfType<AttributeDefinitionInformationUC>().Single()));
+
+        private static void PickGroup(Control info) => info.Controls.OfType<LookUpEdit>().Single().EditValue = AttributeGroup.GetAll().Single();
+
         [Fact]
         public void TheNewAttributeFormAsksForAGroupTakesAnExpressionAndStopsAtTheGroupsHiddenMemberName()
         {
@@ -54,12 +59,11 @@ namespace TypicalManager.UnitTesting.Client
             {
                 var uc = Open(out var main, "Length");
                 string expression = null;
-                Screens.WhenShown<AttributeDefinitionForm>(f =>
+                OnForm((f, info) =>
                 {
-                    var info = ClientKernel.Descendants(f).OfType<AttributeDefinitionInformationUC>().Single();
                     info.Controls.OfType<TextEdit>().First().Text = "Area";
                     Click(f, "[ButtonOk]");
-                    info.Controls.OfType<LookUpEdit>().Single().EditValue = AttributeGroup.GetAll().Single();
+                    PickGroup(info);
                     Screens.WhenShown<AttributeExpressionEditorView>(e => { e.ExpressionString = "[Length] * 2"; Click(e, "OK"); });
                     var button = info.Controls.OfType<ButtonEdit>().Single(b => !(b is LookUpEdit));
                     button.PerformClick(button.Properties.Buttons[0]);
@@ -161,11 +165,10 @@ namespace TypicalManager.UnitTesting.Client
             {
                 var uc = Open(out var main, "Length");
                 string name = null;
-                Screens.WhenShown<AttributeDefinitionForm>(f =>
+                OnForm((f, info) =>
                 {
-                    var info = ClientKernel.Descendants(f).OfType<AttributeDefinitionInformationUC>().Single();
                     name = info.Controls.OfType<TextEdit>().First().Text;
-                    info.Controls.OfType<LookUpEdit>().Single().EditValue = AttributeGroup.GetAll().Single();
+                    PickGroup(info);
                     Click(f, "[ButtonOk]");
                     Click(f, "[ButtonCancel]");
                 });
