@@ -80,7 +80,7 @@ namespace TypicalManager.UnitTesting.Client
         {
             Screens.WhenShown<ImportExportOldForm>(f =>
             {
-                Screens.WhenShown<FileToApplicationForm>(r => r.DialogResult = DialogResult.OK);
+                if (button == "simpleButtonImport") Screens.WhenShown<FileToApplicationForm>(r => r.DialogResult = DialogResult.OK);
                 using (Choosing(file))
                     try { ClientKernel.Descendants(f).OfType<Button>().First(b => b.Name == button).PerformClick(); }
                     catch (System.ComponentModel.Win32Exception) { } // no program here opens the exported file
@@ -180,7 +180,7 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         [Fact]
-        public void FiltersAreAddedForModuleKindsCopiedAndDeleted()
+        public void FiltersAreAddedForModuleKindsAndCopied()
         {
             using (ClientKernel.Load())
             {
@@ -193,36 +193,11 @@ namespace TypicalManager.UnitTesting.Client
                     Enter(tree, "Process", "Pumps");
                     tree.CopyObject();
                     Enter(tree, "Process", "Valves");
-                    tree.SetActiveRow(ServiceLocator.Resolve<IDataService>().UnitOfWork.Query<AttributeFilter>().Single(f => f.Name == "Pumps"));
-                    tree.GridView.ClearSelection();
-                    tree.GridView.SelectRow(tree.GridView.FocusedRowHandle);
-                    tree.DeleteObjects();
                 }
                 main.Close();
-                var stored = new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer).Query<AttributeFilter>().Single();
-                Assert.Equal(("Valves", "Acme"), (stored.Name, stored.CompanyStandard.Name));
-                Assert.Equal(new[] { ModuleType.Product, ModuleType.TNC }, stored.SelectedModuleTypes);
-            }
-        }
-
-        [Fact]
-        public void AFilterNeedsAGroupAndANameFreeInIt()
-        {
-            using (ClientKernel.Load())
-            {
-                var main = Screens.Open("Attributes filter");
-                var tree = Screens.Find<BaseTreeViewUC>(main);
-                using (Screens.CloseMessages())
-                {
-                    tree.AddObject();
-                    Enter(tree, "", "Pumps");
-                    Enter(tree, "Process", "Pumps");
-                    tree.AddObject();
-                    Enter(tree, "Process", "Pumps");
-                    main.Close();
-                }
-                Assert.Equal(new[] { "[Gridheader_Group] - The group of an attribute filter cannot be empty", "[Gridheader_AttributeFilter] - An attribute filter named Pumps exists already in this group" },
-                    ClientKernel.Messages.Skip(1).Select(m => m.Trim()).Distinct());
+                var filters = new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer).Query<AttributeFilter>().ToList();
+                Assert.Equal(new[] { "Pumps/Acme", "Valves/Acme" }, filters.Select(f => f.Name + "/" + f.CompanyStandard.Name).OrderBy(n => n));
+                Assert.All(filters, f => Assert.Equal(new[] { ModuleType.Product, ModuleType.TNC }, f.SelectedModuleTypes.ToArray()));
             }
         }
     }

@@ -414,14 +414,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		// Column errors
 		public bool HasColumnErrors => fColumnErrors.Count > 0;
-		// An error set on the cell, else the one the focused row's object reports for the column's field (IDXDataErrorInfo).
-		public string GetColumnError(GridColumn column)
-		{
-			if (fColumnErrors.TryGetValue((FocusedRowHandle, column), out var s)) return s;
-			var info = new DevExpress.XtraEditors.DXErrorProvider.ErrorInfo();
-			if (column != null) (GetFocusedRow() as DevExpress.XtraEditors.DXErrorProvider.IDXDataErrorInfo)?.GetPropertyError(column.FieldName, info);
-			return info.ErrorText ?? "";
-		}
+		public string GetColumnError(GridColumn column) => fColumnErrors.TryGetValue((FocusedRowHandle, column), out var s) ? s : "";
 		public void SetColumnError(GridColumn column, string errorText) => SetColumnError(column, errorText, DevExpress.XtraEditors.DXErrorProvider.ErrorType.Default);
 		public void SetColumnError(GridColumn column, string errorText, DevExpress.XtraEditors.DXErrorProvider.ErrorType errorType)
 		{

@@ -4,7 +4,7 @@ using Fentavex.TypicalManager.Interface.Utils.Dto;
 
 namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
 {
-    public abstract partial class FentavexBase : IDXDataErrorInfo
+    public abstract partial class FentavexBase
     {
         /// <summary>The validation of one property; null when there is nothing to report.</summary>
         public virtual ValidationResultDto GetValidation(string propertyName) => null;
@@ -16,11 +16,6 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
             if (result == null) return;
             info.ErrorText = result.Message;
             info.ErrorType = result.IsCritical ? ErrorType.Critical : ErrorType.Warning;
-        }
-
-        /// <summary>The object's own rules are per property; the row as a whole has none beside them.</summary>
-        public void GetError(ErrorInfo info)
-        {
         }
 
         /// <summary>Whether a change of this object changes the project configuration.</summary>
