@@ -76,8 +76,9 @@ namespace Fentavex.TypicalManager.Common.UI
             Create, Cutting, DataSource, DragOnlyMultiple, DragSource, Draggable, DropModule, Enabled, Engineering,
             FromFilter, FromSourceAndFilter, Group, Internal, Item, KeepBaseViewActive,
             LibraryGridSelectionDragDropLibraryPanelSpecification, LibrarySingleDragLibrarySingleCopy, Move,
-            MoveFromTreeList, OnlyFromLibrariyOrView, PerDataSource, ReSorting, ReceivedTarget, Source,
-            SourceAndDestination, SourceAndTarget, SourceExceptTarget, SourceTarget, Target, BothDragDrop = DragDrop,
+            MoveFromTreeList, OnlyFromLibrariyOrView, PerDataSource, ReSorting, ReceivedTarget,
+            SourceExceptTarget, BothDragDrop = DragDrop, Source = Drag, Target = Drop, SourceTarget = DragDrop,
+            SourceAndTarget = DragDrop, SourceAndDestination = DragDrop,
             DragAndDrop = DragDrop, DragOnly = Drag, NONE = None, NoDragDrop = None, Both = DragDrop, OnlySource = Drag,
             OnlyTarget = Drop, DragDropBetweenGrids = DragDrop, Typical = DragDrop
         }

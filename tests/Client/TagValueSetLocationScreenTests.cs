@@ -1,9 +1,16 @@
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.Base;
+using Fentavex.TypicalManager.Common.UI;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.DataLayer;
+using Fentavex.TypicalManager.Services;
 using Xunit;
 using IBaseGridUC = Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC;
 using static TypicalManager.UnitTesting.Client.LibraryDataScreenTests;
@@ -81,19 +88,35 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// A new value set comes with its own configuration, which its Config button opens.
+        /// Drops the rows on the grid as a user's drag from another grid does.
+        /// </summary>
+        private static void Drop(Control grid, params IFentavexBase[] rows)
+        {
+            var at = grid.PointToScreen(Point.Empty);
+            var data = new DataObject(new DragObject(grid, rows.ToList()));
+            typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DragEventArgs(data, 0, at.X, at.Y, DragDropEffects.Copy, DragDropEffects.Copy) });
+        }
+
+        /// <summary>
+        /// A new value set comes with its own configuration, which its Config button opens; a library attribute dropped
+        /// there becomes one of the configuration's attributes.
         /// </summary>
         [Fact]
-        public void AValueSetIsAddedToTheStandardAndItsConfigurationOpens()
+        public void AValueSetIsAddedToTheStandardAndConfiguredWithALibraryAttribute()
         {
-            var names = OnScreen<ValueSetMaintenanceUC, ValueSet>(MenuItemType.LibraryValueSetMaintenance, uc =>
+            var names = OnScreen<ValueSetMaintenanceUC, ValueSetConfigAttribute>(MenuItemType.LibraryValueSetMaintenance, uc =>
             {
+                var data = ServiceLocator.Resolve<IDataService>();
+                ServiceLocator.Resolve<ICompanyStandardRepository>().Get.AttributeDefinitions.Add(new AttributeText(data.UnitOfWork));
+                data.CommitAll();
                 Add(() => Click(uc, "simpleButtonAdd"), uc.GridView, "Motor");
                 uc.GridView.SelectRow(uc.GridView.FocusedRowHandle);
                 Click(uc, "simpleButtonConfig");
-                Assert.Single(ClientKernel.Descendants(ClientKernel.Application.FormController.MainForm).OfType<ValueSetConfigUC>());
-            }, v => v.Name + "/" + v.CompanyStandard?.Name + "/" + (v.Config.ValueSet == v));
-            Assert.Equal(new[] { "Motor/Acme/True" }, names);
+                var screen = ClientKernel.Descendants(ClientKernel.Application.FormController.MainForm).ToList();
+                var library = screen.OfType<TabViewUC>().SelectMany(ClientKernel.Descendants).OfType<BaseGridUC>().First();
+                Drop(screen.OfType<ValueSetConfigUC>().Single().ValueSetConfigView.GridControl, (IFentavexBase)library.GridView.GetRow(0));
+            }, a => a.ValueSetConfig.ValueSet.Name + "/" + a.ValueSetConfig.ValueSet.CompanyStandard?.Name + "/" + a.Attribute?.GetType().Name);
+            Assert.Equal(new[] { "Motor/Acme/AttributeText" }, names);
         }
 
         /// <summary>
