@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Client.Forms;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Common.UI;
@@ -69,6 +70,50 @@ namespace TypicalManager.UnitTesting.Client
                     ((IBaseGridUC)uc).AddObject();
             }, f => f.Name + "/" + f.TagCodeFormatType + "/" + f.CompanyStandard?.Name);
             Assert.Equal(new[] { "Motors/Dynamic/Acme" }, names);
+        }
+
+        /// <summary>
+        /// Until disposed, a file dialog takes the path and its OK button is clicked.
+        /// </summary>
+        private static Timer SavingAs(string path)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Assembly == typeof(Form).Assembly).ToList())
+                {
+                    foreach (var box in ClientKernel.Descendants(form).OfType<ComboBox>().Where(c => c.DropDownStyle == ComboBoxStyle.DropDown))
+                        box.Text = path;
+                    form.AcceptButton.PerformClick();
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>
+        /// The code format's import/export form writes its workbook where the user saves it; opening it afterwards in
+        /// the system's spreadsheet program fails here, where none is installed.
+        /// </summary>
+        [Fact]
+        public void ATagCodeFormatIsExportedToAnExcelFile()
+        {
+            var path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".xlsx");
+            OnScreen<SplitViewUC, TagCodeFormat>(MenuItemType.LibraryTagCodeFormatMaintenance, screen =>
+            {
+                var uc = ClientKernel.Descendants(screen).OfType<BaseGridUC>().First();
+                using (Answering(DialogResult.OK))
+                    Add(((IBaseGridUC)uc).AddObject, uc.GridView, "Motors");
+                Screens.WhenShown<ImportExportOldForm>(form =>
+                {
+                    using (SavingAs(path))
+                        Assert.IsType<System.ComponentModel.Win32Exception>(Record.Exception(() => Click(form, "simpleButtonExport")));
+                    form.Close();
+                });
+                Click(screen, "btnImportExport");
+            }, f => f.Name);
+            using (var book = new ClosedXML.Excel.XLWorkbook(path))
+                Assert.Single(book.Worksheets);
         }
 
         [Fact]
