@@ -178,5 +178,17 @@ namespace TypicalManager.UnitTesting.Client
             }, f => f.Name);
             Assert.Contains("Cannot bind to property '[Gridheader_Description]' on DataSource.", string.Join("\n", ClientKernel.Messages));
         }
+
+        /// <summary>
+        /// The document location formats belong to document types: without one the screen is refused with the program's
+        /// warning.
+        /// </summary>
+        [Fact]
+        public void DocumentLocationFormatsAskForADocumentTypeFirst()
+        {
+            using (Screens.CloseMessages())
+                OnScreen<Fentavex.TypicalManager.Client.Components.FentavexButton, DocumentType>(MenuItemType.LibraryDocumentLocationFormatMaintenance, b => { }, t => t.Name);
+            Assert.Contains("[Error_NoDocumentType]", ClientKernel.Messages);
+        }
     }
 }
