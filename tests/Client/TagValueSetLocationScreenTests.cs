@@ -1,9 +1,17 @@
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Client.Forms;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.Base;
+using Fentavex.TypicalManager.Common.UI;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.DataLayer;
+using Fentavex.TypicalManager.Services;
 using Xunit;
 using IBaseGridUC = Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC;
 using static TypicalManager.UnitTesting.Client.LibraryDataScreenTests;
@@ -64,6 +72,50 @@ namespace TypicalManager.UnitTesting.Client
             Assert.Equal(new[] { "Motors/Dynamic/Acme" }, names);
         }
 
+        /// <summary>
+        /// Until disposed, a file dialog takes the path and its OK button is clicked.
+        /// </summary>
+        private static Timer SavingAs(string path)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Assembly == typeof(Form).Assembly).ToList())
+                {
+                    foreach (var box in ClientKernel.Descendants(form).OfType<ComboBox>().Where(c => c.DropDownStyle == ComboBoxStyle.DropDown))
+                        box.Text = path;
+                    form.AcceptButton.PerformClick();
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>
+        /// The code format's import/export form writes its workbook where the user saves it; opening it afterwards in
+        /// the system's spreadsheet program fails here, where none is installed.
+        /// </summary>
+        [Fact]
+        public void ATagCodeFormatIsExportedToAnExcelFile()
+        {
+            var path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".xlsx");
+            OnScreen<SplitViewUC, TagCodeFormat>(MenuItemType.LibraryTagCodeFormatMaintenance, screen =>
+            {
+                var uc = ClientKernel.Descendants(screen).OfType<BaseGridUC>().First();
+                using (Answering(DialogResult.OK))
+                    Add(((IBaseGridUC)uc).AddObject, uc.GridView, "Motors");
+                Screens.WhenShown<ImportExportOldForm>(form =>
+                {
+                    using (SavingAs(path))
+                        Assert.IsType<System.ComponentModel.Win32Exception>(Record.Exception(() => Click(form, "simpleButtonExport")));
+                    form.Close();
+                });
+                Click(screen, "btnImportExport");
+            }, f => f.Name);
+            using (var book = new ClosedXML.Excel.XLWorkbook(path))
+                Assert.Single(book.Worksheets);
+        }
+
         [Fact]
         public void ManufacturerGroupsAndManufacturersJoinTheStandardAndAGroupIsDeleted()
         {
@@ -81,19 +133,35 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// A new value set comes with its own configuration, which its Config button opens.
+        /// Drops the rows on the grid as a user's drag from another grid does.
+        /// </summary>
+        private static void Drop(Control grid, params IFentavexBase[] rows)
+        {
+            var at = grid.PointToScreen(Point.Empty);
+            var data = new DataObject(new DragObject(grid, rows.ToList()));
+            typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DragEventArgs(data, 0, at.X, at.Y, DragDropEffects.Copy, DragDropEffects.Copy) });
+        }
+
+        /// <summary>
+        /// A new value set comes with its own configuration, which its Config button opens; a library attribute dropped
+        /// there becomes one of the configuration's attributes.
         /// </summary>
         [Fact]
-        public void AValueSetIsAddedToTheStandardAndItsConfigurationOpens()
+        public void AValueSetIsAddedToTheStandardAndConfiguredWithALibraryAttribute()
         {
-            var names = OnScreen<ValueSetMaintenanceUC, ValueSet>(MenuItemType.LibraryValueSetMaintenance, uc =>
+            var names = OnScreen<ValueSetMaintenanceUC, ValueSetConfigAttribute>(MenuItemType.LibraryValueSetMaintenance, uc =>
             {
+                var data = ServiceLocator.Resolve<IDataService>();
+                ServiceLocator.Resolve<ICompanyStandardRepository>().Get.AttributeDefinitions.Add(new AttributeText(data.UnitOfWork));
+                data.CommitAll();
                 Add(() => Click(uc, "simpleButtonAdd"), uc.GridView, "Motor");
                 uc.GridView.SelectRow(uc.GridView.FocusedRowHandle);
                 Click(uc, "simpleButtonConfig");
-                Assert.Single(ClientKernel.Descendants(ClientKernel.Application.FormController.MainForm).OfType<ValueSetConfigUC>());
-            }, v => v.Name + "/" + v.CompanyStandard?.Name + "/" + (v.Config.ValueSet == v));
-            Assert.Equal(new[] { "Motor/Acme/True" }, names);
+                var screen = ClientKernel.Descendants(ClientKernel.Application.FormController.MainForm).ToList();
+                var library = screen.OfType<TabViewUC>().SelectMany(ClientKernel.Descendants).OfType<BaseGridUC>().First();
+                Drop(screen.OfType<ValueSetConfigUC>().Single().ValueSetConfigView.GridControl, (IFentavexBase)library.GridView.GetRow(0));
+            }, a => a.ValueSetConfig.ValueSet.Name + "/" + a.ValueSetConfig.ValueSet.CompanyStandard?.Name + "/" + a.Attribute?.GetType().Name);
+            Assert.Equal(new[] { "Motor/Acme/AttributeText" }, names);
         }
 
         /// <summary>
@@ -109,6 +177,18 @@ namespace TypicalManager.UnitTesting.Client
                 uc.AddObject();
             }, f => f.Name);
             Assert.Contains("Cannot bind to property '[Gridheader_Description]' on DataSource.", string.Join("\n", ClientKernel.Messages));
+        }
+
+        /// <summary>
+        /// The document location formats belong to document types: without one the screen is refused with the program's
+        /// warning.
+        /// </summary>
+        [Fact]
+        public void DocumentLocationFormatsAskForADocumentTypeFirst()
+        {
+            using (Screens.CloseMessages())
+                OnScreen<Fentavex.TypicalManager.Client.Components.FentavexButton, DocumentType>(MenuItemType.LibraryDocumentLocationFormatMaintenance, b => { }, t => t.Name);
+            Assert.Contains("[Error_NoDocumentType]", ClientKernel.Messages);
         }
     }
 }
