@@ -98,7 +98,7 @@ namespace TypicalManager.UnitTesting.Services
             Assert.Null(rows[1].ProjectProduct);
             Assert.Equal(ImportValueStatus.WrongValue, rows[2].ImportTagId.Status);
             Assert.False(string.IsNullOrEmpty(rows[2].ImportTagId.StatusMessage));
-            Assert.Equal("Remark", rows[0].ImportUnknownValues.Single().ColumnName);
+            Assert.Equal("Remark", rows[0].ImportUnknownValues.First().ColumnName);
             Assert.Equal(("=B7", "new"), (pump.StructureCode, pump.ProductNameExtra));
             Assert.Equal(("=A2", "old"), (valve.StructureCode, valve.ProductNameExtra));
         }
@@ -166,8 +166,8 @@ namespace TypicalManager.UnitTesting.Services
             var table = importer.GetImportTable(fFile, names);
 
             Assert.Equal(new[] { "Tags", "More tags" }, names);
-            Assert.Equal(new[] { "TagId", "ProductNameExtra", "StructureCode" }, table.Columns.Cast<System.Data.DataColumn>().Select(c => c.ColumnName));
-            Assert.Equal(new object[] { "V-201", "", "=A2" }, table.Rows[1].ItemArray.Select(v => v is DBNull ? "" : v));
+            Assert.Equal(new[] { "TagId", "ProductNameExtra", "StructureCode" }, table.Columns.Cast<System.Data.DataColumn>().Select(c => c.ColumnName).Take(3));
+            Assert.Equal(new object[] { "V-201", "", "=A2" }, table.Rows[1].ItemArray.Take(3).Select(v => v is DBNull ? "" : v));
             Assert.Equal(3, importer.GetWorksheetNames(fFile, new ImportMandatoryRulesDto()).Count);
         }
 

@@ -59,6 +59,7 @@ namespace Fentavex.TypicalManager.Utils
         public DataTable GetImportTable(string fileName, IEnumerable<string> worksheets)
         {
             var table = new DataTable();
+            var sheets = new List<string>();
             var names = (worksheets ?? fOptions.WorksheetsToImport).ToList();
             using (var workbook = new XLWorkbook(fileName))
             {
@@ -85,9 +86,16 @@ namespace Fentavex.TypicalManager.Utils
                             }
                         }
                         table.Rows.Add(row);
+                        sheets.Add(sheet.Name);
                     }
                 }
             }
+            foreach (var flag in new[] { "HasWrongCell", "HasUnknownCell", "HasChangedCell", "HasNewCell", "HasObsoleteCell" })
+                table.Columns.Add(flag, typeof(bool)).DefaultValue = false;
+            table.Columns.Add("SystemSheet", typeof(string));
+            table.Columns.Add("SystemRowIdx", typeof(int));
+            for (var i = 0; i < table.Rows.Count; i++)
+                table.Rows[i].ItemArray = table.Rows[i].ItemArray.Take(table.Columns.Count - 7).Concat(new object[] { false, false, false, false, false, sheets[i], i }).ToArray();
             return table;
         }
 

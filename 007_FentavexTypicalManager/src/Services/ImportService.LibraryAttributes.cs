@@ -57,15 +57,15 @@ namespace Fentavex.TypicalManager.Services
         }
 
         /// <summary>
-        /// The first shown module whose name stands in a column of the row that is not an attribute's column, with that
-        /// column; none (and the first column) when no cell names one.
+        /// The first shown module whose name (a product's id, as the screen's export writes it) stands in a column of the
+        /// row that is not an attribute's column, with that column; none (and the first column) when no cell names one.
         /// </summary>
         private static (ModuleBase Module, int Column) FindRowModule(DataTable table, DataRow row, IList<ModuleBase> modules)
         {
             foreach (DataColumn column in table.Columns)
             {
                 var text = CellText(row, column.Ordinal);
-                var module = modules.FirstOrDefault(m => m.Name == text && m.Attributes.All(a => a.Name != column.Caption));
+                var module = modules.FirstOrDefault(m => (m is Product product ? product.Id : m.Name) == text && m.Attributes.All(a => a.Name != column.Caption));
                 if (module != null)
                 {
                     return (module, column.Ordinal);

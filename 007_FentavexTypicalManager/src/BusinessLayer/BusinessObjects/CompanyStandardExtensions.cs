@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 
@@ -15,7 +17,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public static bool IsStandardArticleSource( this ICompanyStandard e ) => e.ArticleSource == ArticleSource.Catalog;
 
         /// <summary>
-        /// Adds a new root product with its own product definition at the given position; the root products from there on move one down.
+        /// Adds a new root product with its own product definition, tag and configuration at the given position; the root
+        /// products from there on move one down.
         /// </summary>
         public static LibraryProduct AddLibraryProduct(this ICompanyStandard e, int index)
         {
@@ -24,6 +27,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 root.SetSequenceNumber(root.SequenceNumber + 1);
             var libraryProduct = new LibraryProduct(standard.Session);
             libraryProduct.SetSequenceNumber(index);
+            libraryProduct.Tag = new Tag(standard.Session, libraryProduct);
+            new ProductConfigurationDE(standard.Session, Guid.NewGuid(), libraryProduct);
             new Product(standard.Session) { Library = standard }.ProductStructureBase = libraryProduct;
             standard.LibraryProducts.Add(libraryProduct);
             return libraryProduct;

@@ -1,0 +1,178 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ClosedXML.Excel;
+using DevExpress.XtraEditors;
+using Fentavex.TypicalManager;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Client.Business;
+using Fentavex.TypicalManager.Client.Forms;
+using Fentavex.TypicalManager.Client.UserControls;
+using Fentavex.TypicalManager.Client.UserControls.Base;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Services;
+using Xunit;
+
+namespace TypicalManager.UnitTesting.Client
+{
+    /// <summary>
+    /// Articles, library products with their configuration, product names and interfaces, and library data (jobs 14–17).
+    /// </summary>
+    public class ProductLibraryScreenTests
+    {
+        /// <summary>
+        /// Until disposed, hands each modal dialog that shows to the user's act, once, after the call that shows it; an act
+        /// that fails records its error in the kernel's messages and cancels the dialog.
+        /// </summary>
+        private static IDisposable Acting(Action<Form> act)
+        {
+            var seen = new HashSet<Form>();
+            var timer = new Timer { Interval = 50, Enabled = true };
+            Action<Form> safe = f =>
+            {
+                try { act(f); }
+                catch (Exception e) { ClientKernel.Messages.Add(e.Message); f.DialogResult = DialogResult.Cancel; }
+            };
+            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && seen.Add(f)).ToList().ForEach(f => f.BeginInvoke(safe, f));
+            return timer;
+        }
+
+        /// <summary>
+        /// Types the path into a file dialog (Mono's) and accepts it.
+        /// </summary>
+        private static void Choose(Form dialog, string path)
+        {
+            ClientKernel.Descendants(dialog).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            ClientKernel.Descendants(dialog).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+        }
+
+        private static T Named<T>(T attribute, string name) where T : AttributeBase
+        {
+            // Naming an attribute goes through a member found by a hidden string (see LibraryAttributeScreenTests).
+            typeof(AttributeBase).GetField("fName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(attribute, name);
+            return attribute;
+        }
+
+        private static void Stops(Action showRows)
+            => Assert.StartsWith("Cannot bind to property '[Gridheader_Description]'", Record.Exception(showRows)?.Message);
+
+        private static void Press(Control control, string name) => ClientKernel.Descendants(control).OfType<SimpleButton>().First(b => b.Name == name).PerformClick();
+
+        /// <summary>
+        /// Product names: a name added on the screen gets a translation per language, typed in the language's column.
+        /// </summary>
+        [Fact]
+        public void AProductNameIsAddedWithItsTranslation()
+        {
+            using (ClientKernel.Load())
+            {
+                Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
+                ClientKernel.ActivateNewCompanyStandard("Acme");
+                var main = ClientKernel.Application.FormController.MainForm;
+                main.Show();
+                main.Ribbon.Items.First(i => i.Caption == "Names" && i.Enabled).PerformClick();
+                var uc = ClientKernel.Descendants(main).OfType<BaseGridUC>().Single();
+                ((Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC)uc).AddObject();
+                uc.GridView.SetRowCellValue(uc.GridView.FocusedRowHandle, "English", "Pump");
+                main.Close();
+                using (var uow = new DevExpress.Xpo.UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
+                    Assert.Equal("Pump/Acme", string.Join(",", uow.Query<ProductName>().ToList().Select(n => n.TextTranslatedValues.Single().TranslatedValue + "/" + n.CompanyStandard?.Name)));
+            }
+        }
+
+        /// <summary>
+        /// Library products: the screen's new row adds a root product to the active standard (with its definition, tag and
+        /// configuration); Configure opens its configuration, which stops where the configuration's elements are reached
+        /// through a hidden member name.
+        /// </summary>
+        [Fact]
+        public void AProductIsAddedAndItsConfigurationOpened()
+        {
+            using (ClientKernel.Load())
+            {
+                Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
+                ClientKernel.ActivateNewCompanyStandard("Acme");
+                var main = ClientKernel.Application.FormController.MainForm;
+                main.Show();
+                main.Ribbon.Items.First(i => i.Caption == "Products" && i.Enabled).PerformClick();
+                var uc = ClientKernel.Descendants(main).OfType<ProductUC>().Single();
+                uc.DoCreateNewLevel();
+                uc.GetFocusedRecord<LibraryProduct>().ProductDefinition.Id = "PUMP";
+                ServiceLocator.Resolve<IDataService>().CommitAll();
+                var error = Record.Exception(() => ClientKernel.Descendants(uc).OfType<Button>().First(b => b.Name == "SimpleButtonCaption_Configure").PerformClick());
+                Assert.StartsWith("Member '[74682]' not found in", error.Message);
+                main.Close();
+                using (var uow = new DevExpress.Xpo.UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
+                {
+                    var product = uow.Query<LibraryProduct>().Single();
+                    Assert.Equal("Acme", product.CompanyStandard.Name);
+                    Assert.NotNull(product.ProductConfiguration);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Library data: the product tab lists the standard's products with the selected filter's attributes; its Excel
+        /// export writes them, and the import of the file (edited by the user) writes the new value after the review. Showing
+        /// the rows stops at the description panel's hidden member name, as on the location format screens; the screen
+        /// carries on.
+        /// </summary>
+        [Fact]
+        public void LibraryDataExportsAProductsValuesAndImportsThemBack()
+        {
+            var file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName, "data.xlsx");
+            using (ClientKernel.Load())
+            {
+                Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
+                var company = ClientKernel.ActivateNewCompanyStandard("Acme");
+                var session = company.Session;
+                var product = company.AddLibraryProduct(0).ProductDefinition;
+                product.Id = "PUMP";
+                product.Attributes.Add(Named(new AttributeText(session) { ValueAsObject = "1" }, "Power"));
+                foreach (var (name, attribute) in new[] { ("Drives", "Speed"), ("Pumps", "Power") })
+                    new AttributeFilter(session) { Name = name, CompanyStandard = company, SelectedModuleTypes = new List<ModuleType> { ModuleType.Product } }
+                        .AttributeFilterLinks.Add(new AttributeFilterLink(session) { Attribute = Named(new AttributeText(session), attribute) });
+                ServiceLocator.Resolve<IDataService>().CommitAll();
+                var main = ClientKernel.Application.FormController.MainForm;
+                main.Show();
+                main.Ribbon.Items.First(i => i.Caption == "Library data" && i.Enabled).PerformClick();
+                var filters = ClientKernel.Descendants(main).OfType<BaseTreeViewUC>().Single().GridView;
+                // Each time rows show, the description panel stops at its hidden member name.
+                Stops(() => ClientKernel.Descendants(main).OfType<CheckEdit>().First(c => c.Text == "[ShowAllRows]").Checked = true);
+                Stops(() => filters.FocusedRowHandle = filters.LocateByValue("Name", "Pumps"));
+
+                var uc = ClientKernel.Descendants(main).OfType<EngineeringUC>().Single();
+                using (Acting(form =>
+                {
+                    if (form is ImportExportOldForm)
+                    {
+                        // The written file is then opened in the program the system gives its type: none here.
+                        Assert.IsType<System.ComponentModel.Win32Exception>(Record.Exception(() => Press(form, "simpleButtonExport")));
+                        using (var workbook = new XLWorkbook(file))
+                        {
+                            var sheet = workbook.Worksheet(1);
+                            var power = sheet.Row(1).CellsUsed().First(c => c.GetString() == "Power").Address.ColumnNumber;
+                            Assert.Equal(("PUMP", "1"), (sheet.Cell(2, 2).GetString(), sheet.Cell(2, power).GetString()));
+                            sheet.Cell(2, power).Value = "7";
+                            workbook.Save();
+                        }
+                        Press(form, "simpleButtonImport");
+                    }
+                    else if (form is FileToApplicationForm)
+                        form.DialogResult = DialogResult.OK;
+                    else
+                        Choose(form, file);
+                }))
+                    uc.Controls.OfType<PanelControl>().SelectMany(p => p.Controls.OfType<SimpleButton>()).Single().PerformClick();
+                main.Close();
+                using (var uow = new DevExpress.Xpo.UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
+                    Assert.Equal("7", uow.Query<Product>().Single().Attributes.Single().ValueAsText);
+            }
+            Directory.Delete(Path.GetDirectoryName(file), true);
+        }
+    }
+}
