@@ -60,7 +60,52 @@ namespace TypicalManager.UnitTesting.Client
         private static void Stops(Action showRows)
             => Assert.StartsWith("Cannot bind to property '[Gridheader_Description]'", Record.Exception(showRows)?.Message);
 
+        /// <summary>
+        /// Logs in to a new store with an active standard and clicks the ribbon item.
+        /// </summary>
+        private static Form Open(string caption)
+        {
+            Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
+            ClientKernel.ActivateNewCompanyStandard("Acme");
+            var main = ClientKernel.Application.FormController.MainForm;
+            main.Show();
+            main.Ribbon.Items.First(i => i.Caption == caption && i.Enabled).PerformClick();
+            return main;
+        }
+
         private static void Press(Control control, string name) => ClientKernel.Descendants(control).OfType<SimpleButton>().First(b => b.Name == name).PerformClick();
+
+        /// <summary>
+        /// Articles: the screen's Sync takes over the catalogue's fields for the standard's article of the same number
+        /// (the catalogue stand-in on this machine, as ArticleSyncServiceTests runs it).
+        /// </summary>
+        [Fact]
+        public void TheArticleScreensSyncTakesOverTheCatalogueFields()
+        {
+            var dataFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(dataFile, @"{ 'apiKey': 'key-1', 'company': { 'name': 'Acme', 'contentLanguages': [ 'en' ] }, 'customFields': [],
+  'articles': [ { 'id': 1, 'bfId': '22222222-2222-2222-2222-222222222222', 'articleNumber': 'A-1', 'description': 'Relay' } ] }".Replace('\'', '"'));
+            using (var server = new BeeFinityServer.CatalogueServer(dataFile, BeeFinityServer.CatalogueServer.FreePort()))
+            using (ClientKernel.Load())
+            {
+                server.Start();
+                Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
+                var company = ClientKernel.ActivateNewCompanyStandard("Acme");
+                company.ArticleSource = ArticleSource.BeeFinity;
+                company.ArticleApiKey = "key-1";
+                company.Articles.Add(new Article(company.Session) { Article_number = "A-1", Description1 = "old" });
+                ServiceLocator.Resolve<IDataService>().CommitAll();
+                ((Fentavex.TypicalManager.Connector.BeeFinity.Connector.BeeFinityUrlProvider)ServiceLocator.Resolve<Fentavex.TypicalManager.Connector.BeeFinity.Interfaces.IBeeFinityUrlProvider>()).BaseAddress = server.Url;
+                var main = ClientKernel.Application.FormController.MainForm;
+                main.Show();
+                main.Ribbon.Items.First(i => i.Caption == "Article" && i.Enabled).PerformClick();
+                ClientKernel.Descendants(main).OfType<ArticleUC>().Single().Controls.Cast<Control>().SelectMany(ClientKernel.Descendants).OfType<SimpleButton>().First(b => b.Text == "Sync").PerformClick();
+                main.Close();
+                using (var uow = new DevExpress.Xpo.UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
+                    Assert.Equal("Relay", uow.Query<Article>().Single().Description1);
+            }
+            File.Delete(dataFile);
+        }
 
         /// <summary>
         /// Product names: a name added on the screen gets a translation per language, typed in the language's column.
@@ -70,17 +115,30 @@ namespace TypicalManager.UnitTesting.Client
         {
             using (ClientKernel.Load())
             {
-                Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
-                ClientKernel.ActivateNewCompanyStandard("Acme");
-                var main = ClientKernel.Application.FormController.MainForm;
-                main.Show();
-                main.Ribbon.Items.First(i => i.Caption == "Names" && i.Enabled).PerformClick();
+                var main = Open("Names");
                 var uc = ClientKernel.Descendants(main).OfType<BaseGridUC>().Single();
                 ((Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC)uc).AddObject();
                 uc.GridView.SetRowCellValue(uc.GridView.FocusedRowHandle, "English", "Pump");
                 main.Close();
                 using (var uow = new DevExpress.Xpo.UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
                     Assert.Equal("Pump/Acme", string.Join(",", uow.Query<ProductName>().ToList().Select(n => n.TextTranslatedValues.Single().TranslatedValue + "/" + n.CompanyStandard?.Name)));
+            }
+        }
+
+        /// <summary>
+        /// Product interfaces: the screen's new row is a new interface of the active standard (the grid shows the
+        /// standard's own collection, which makes the row's object).
+        /// </summary>
+        [Fact]
+        public void AProductInterfaceIsAddedToTheActiveStandard()
+        {
+            using (ClientKernel.Load())
+            {
+                var main = Open("Interfaces");
+                ClientKernel.Descendants(main).OfType<BaseTreeViewUC>().Single().AddObject();
+                main.Close();
+                using (var uow = new DevExpress.Xpo.UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
+                    Assert.Equal("Acme", uow.Query<ProductInterface>().Single().CompanyStandard.Name);
             }
         }
 
@@ -94,11 +152,7 @@ namespace TypicalManager.UnitTesting.Client
         {
             using (ClientKernel.Load())
             {
-                Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
-                ClientKernel.ActivateNewCompanyStandard("Acme");
-                var main = ClientKernel.Application.FormController.MainForm;
-                main.Show();
-                main.Ribbon.Items.First(i => i.Caption == "Products" && i.Enabled).PerformClick();
+                var main = Open("Products");
                 var uc = ClientKernel.Descendants(main).OfType<ProductUC>().Single();
                 uc.DoCreateNewLevel();
                 uc.GetFocusedRecord<LibraryProduct>().ProductDefinition.Id = "PUMP";

@@ -8,15 +8,15 @@ namespace Fentavex.TypicalManager.Client.UserControls
     using static Fentavex.TypicalManager.Common.UI.GuiSupport;
 
     /// <summary>
-    /// The grid of articles, with a sync button that ArticleController hides while article sync
-    /// is not active.
+    /// The grid of articles with its maintenance buttons, among them a sync button that
+    /// ArticleController hides while article sync is not active.
     /// </summary>
     public class ArticleUC : BaseGridUC
     {
         private readonly LayoutControlItem fSyncItem;
 
         public ArticleUC()
-            : base(GuiView.Edit)
+            : base(GuiView.Full)
         {
             var syncButton = new SimpleButton { Text = "Sync" };
             syncButton.Click += (sender, e) => OnSync?.Invoke(sender, e);

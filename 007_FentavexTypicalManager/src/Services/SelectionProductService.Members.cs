@@ -28,8 +28,11 @@ namespace Fentavex.TypicalManager.Services
                 .Where(i => !filterLibrary || i.CompanyStandard?.GlobalId == standard).ToList();
         }
 
+        /// <summary>
+        /// The standard's own collection, so that a grid showing it adds a new interface to it (DoAddBase links it).
+        /// </summary>
         public IEnumerable<ProductInterface> GetProductInterfacesForCompany(ICompanyStandard companyStandard)
-            => ((CompanyStandard)companyStandard).ProductInterfaces.ToList();
+            => ((CompanyStandard)companyStandard).ProductInterfaces;
 
         public IEnumerable<ProductInterface> GetForCompanyStandard(ICompanyStandard companyStandard) => GetProductInterfacesForCompany(companyStandard);
 
