@@ -79,26 +79,29 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// Hardware configuration shows the project's panels (its attributes watched through the weak event manager) and
-        /// the library's I/O stations; a station dragged onto a panel is refused, since no link rule places a station.
+        /// Hardware configuration shows the project's panels and the library's I/O stations; a library station dropped on a
+        /// panel (multiplied once) is derived into a station of the panel, a station is refused on the panel's tree row.
         /// </summary>
         [Fact]
-        public void TheHardwareConfigurationShowsThePanelsAndRefusesAStationWithoutALinkRule()
+        public void TheHardwareConfigurationPlacesALibraryStationOnAPanel()
         {
             OnScreen("Hardware configuration", main =>
             {
                 var uc = ClientKernel.Descendants(main).OfType<HardwareConfigurationUC>().Single();
                 var panel = (Panel)uc.GridView.GetRow(0);
-                Assert.Equal("+A1", panel.Name);
                 var station = ClientKernel.Descendants(main).OfType<BaseGridUC>().Select(g => g.GridView.GetRow(0)).OfType<IoStation>().Single();
-                var accept = (Delegate)typeof(BaseTreeViewUC).GetField("AcceptRecords", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(uc);
-                Assert.False((bool)accept.DynamicInvoke(uc, new AcceptObjectsEventArgs(new DragObject(uc, new List<IFentavexBase> { station }), panel)));
+                var drop = new DragObject(uc, new List<IFentavexBase> { station });
+                Assert.True((bool)Raise(uc, typeof(BaseTreeViewUC), "AcceptRecords", new AcceptObjectsEventArgs(drop, panel)));
+                using (LibraryDataScreenTests.Answering(DialogResult.OK))
+                    Raise(uc, typeof(BaseTreeViewUC), "SetRecordLink", new SetLinkEventArgs(drop, panel));
             }, fill: project =>
             {
                 new Panel(project.Session) { Name = "+A1", Project = project };
                 new IoStation(project.Session) { Name = "ST", Library = project.CompanyStandard, Enabled = true, IsRoot = true };
             });
             Assert.Empty(ClientKernel.Messages.Skip(1));
+            using (var uow = new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
+                Assert.Equal(new[] { "ST//True", "ST/+A1/False" }, uow.Query<IoStation>().ToList().Select(s => s.Name + "/" + s.Panel?.Name + "/" + s.IsRoot).OrderBy(n => n.Length));
         }
 
         /// <summary>
@@ -182,26 +185,34 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// Deploying on the Electrical panel screen: a tree item dragged onto a project panel is refused, since no link
-        /// rule places a product, an electrical module or a typical on a panel.
+        /// Deploying on the Electrical panel screen: a project product dropped on a project panel places its instance there;
+        /// one without an instance product is refused.
         /// </summary>
         [Fact]
-        public void TheElectricalPanelRefusesADropThatNoRuleLinks()
+        public void TheElectricalPanelPlacesAProjectProductOnAPanel()
         {
             OnScreen("Electrical panel", main =>
             {
                 var tree = ClientKernel.Descendants(main).OfType<BaseDBTreeListUC>().Single();
                 var panels = ClientKernel.Descendants(main).OfType<BaseGridUC>().Single(g => g.GridView.GetRow(0) is Panel);
                 var product = (IFentavexBase)tree.DbTreeList.GetDataRecordByNode(tree.DbTreeList.Nodes[0]);
-                var drag = new DragObject(tree, new List<IFentavexBase> { product });
-                var accept = (Delegate)typeof(BaseGridUC).GetField("AcceptRecords", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panels);
-                Assert.False((bool)accept.DynamicInvoke(panels, new AcceptObjectsEventArgs(drag, (Panel)panels.GridView.GetRow(0))));
+                var drop = new DragObject(tree, new List<IFentavexBase> { product });
+                Assert.True((bool)Raise(panels, typeof(BaseGridUC), "AcceptRecords", new AcceptObjectsEventArgs(drop, (Panel)panels.GridView.GetRow(0))));
+                Raise(panels, typeof(BaseGridUC), "SetRecordLink", new SetLinkEventArgs(drop, (Panel)panels.GridView.GetRow(0)));
+                using (var uow = new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
+                    Assert.False(ServiceLocator.Resolve<Fentavex.TypicalManager.Interface.BusinessLayer.ILinkerService>().Accepts((Panel)panels.GridView.GetRow(0), new ProjectProduct(uow)));
             }, fill: project =>
             {
                 new Panel(project.Session) { Name = "+A1", Project = project };
                 new ProjectProduct(project.Session) { Project = project, Tag = new Tag(project.Session) { Id = "=P1" }, InstanceProduct = new Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities.InstanceProductDE(project.Session) { Product = new Product(project.Session) { Id = "PUMP" } } };
             });
+            Assert.Empty(ClientKernel.Messages.Skip(1));
+            using (var uow = new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
+                Assert.Equal("+A1", uow.Query<Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities.InstanceProductDE>().Single().Panel?.Name);
         }
+
+        private static object Raise(object uc, Type type, string handler, EventArgs e)
+            => ((Delegate)type.GetField(handler, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(uc)).DynamicInvoke(uc, e);
 
         private sealed class Calculated : Castle.DynamicProxy.IInterceptor
         {

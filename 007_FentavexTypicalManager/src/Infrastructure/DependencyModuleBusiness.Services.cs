@@ -50,6 +50,8 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<DocumentProjectRule>();
             Bind<ILinkedEntityStrategy>().To<InstanceModuleIoRule>();
             Bind<ILinkedEntityStrategy>().To<SelectionProductLinkRule>();
+            Bind<ILinkedEntityStrategy>().To<PanelIoStationRule>();
+            Bind<ILinkedEntityStrategy>().To<PanelProjectProductRule>();
             Bind<ILinkedEntityStrategy>().To<ProjectProductRule>();
             Bind<ILinkedEntityStrategy>().To<LogicalSelectionRule>();
             Bind<ILinkedEntityStrategy>().To<ScadaSelectionRule>();
