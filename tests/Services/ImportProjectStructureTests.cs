@@ -98,7 +98,7 @@ namespace TypicalManager.UnitTesting.Services
             Assert.Null(rows[1].ProjectProduct);
             Assert.Equal(ImportValueStatus.WrongValue, rows[2].ImportTagId.Status);
             Assert.False(string.IsNullOrEmpty(rows[2].ImportTagId.StatusMessage));
-            Assert.Equal("Remark", rows[0].ImportUnknownValues.First().ColumnName);
+            Assert.Equal("Remark", rows[0].ImportUnknownValues.Single().ColumnName);
             Assert.Equal(("=B7", "new"), (pump.StructureCode, pump.ProductNameExtra));
             Assert.Equal(("=A2", "old"), (valve.StructureCode, valve.ProductNameExtra));
         }
