@@ -24,7 +24,7 @@ namespace TypicalManager.UnitTesting.Client
         /// <summary>
         /// The project view needs the team's calculation (T-SQL): its dialog is answered with the user's Ignore.
         /// </summary>
-        private static IDisposable IgnoringTheProjectView()
+        internal static IDisposable IgnoringTheProjectView()
         {
             var builder = ServiceLocator.Get<IFormBuilder>();
             return new ClientKernel.Replaced(new Ignore(builder), typeof(IFormBuilder));

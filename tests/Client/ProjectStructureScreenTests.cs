@@ -1,5 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using System.Windows.Forms;
 using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.Client.UserControls;
@@ -31,16 +34,46 @@ namespace TypicalManager.UnitTesting.Client
         private static void Click(BaseGridUC uc, string item) => uc.GetContextPopupMenu().ItemLinks.First(l => l.Item.Name == item).Item.PerformClick();
 
         /// <summary>
+        /// Clicks a bar item of a control's menus, named as its designer names it.
+        /// </summary>
+        private static void Press(object control, string item)
+            => ((DevExpress.XtraBars.BarItem)control.GetType().GetField(item, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control)).PerformClick();
+
+        /// <summary>
+        /// The stored project products, as a new unit of work reads them, turned into sorted texts.
+        /// </summary>
+        private static List<string> Stored(Func<ProjectProduct, string> text)
+        {
+            using (var uow = new DevExpress.Xpo.UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
+                return uow.Query<ProjectProduct>().ToList().Select(text).OrderBy(t => t).ToList();
+        }
+
+        /// <summary>
+        /// A level with the given tag code, below the parent (or at the top of the project).
+        /// </summary>
+        private static ProjectProduct Level(Project project, ILinkedOwner parent, string code)
+        {
+            var level = BusinessObjectFactory.CreateProjectProduct(project.Session, parent, 0);
+            level.Tag.Code = code;
+            ServiceLocator.Resolve<IDataService>().CommitAll();
+            return level;
+        }
+
+        /// <summary>
         /// Projects: the list shows the store's projects; its menu copies the focused one under the name and id typed into
-        /// the copy form, and makes the selected one active, which reads the team state through 012's T-SQL and so stops
-        /// at the connection (no SQL Server).
+        /// the copy form, and makes the selected one active, whose team state 012's T-SQL reads: without SQL Server the
+        /// login's SQL connection does not open (the login form asks for the SQL user of an SQL login).
         /// </summary>
         [Fact]
         public void ProjectsCopiesAndActivatesAProject()
         {
             using (ClientKernel.Load())
             {
-                Login();
+                var login = ClientKernel.NewStore("anna", "secret");
+                login.SqlUserName = "anna";
+                login.SqlUserPassword = "secret";
+                Assert.True(ClientKernel.Login(login));
+                ClientKernel.ActivateNewCompanyStandard("Acme");
                 ClientKernel.ActivateNewProject("Mill");
                 ClientKernel.ActivateNewProject("Plant");
                 var main = Open("Projects");
@@ -60,34 +93,44 @@ namespace TypicalManager.UnitTesting.Client
                 Assert.Equal("Mill 2", ServiceLocator.Resolve<IProjectService>().GetAllProjects().Single(p => p.Name == "Mill 2").ProjectId);
 
                 var error = Record.Exception(() => Click(uc, "Caption_ActivateProject"));
-                Assert.Contains("SqlConnectionBuilder", error?.StackTrace);
+                Assert.IsType<System.Data.SqlClient.SqlException>(error);
                 main.Close();
             }
         }
 
         /// <summary>
-        /// Project structure: the tree screen (a BaseDBTreeListUC) opens on the active project from its ribbon item; its
-        /// Row button adds a level to the store; a level copies with its sub levels (ProjectProduct.Copy).
+        /// Project structure: the tree screen opens on the active project from its ribbon item; Row adds a level, Copy
+        /// copies the focused level with its sub levels and their tags, Generate tag id (with the children, as the user
+        /// answers) joins the tag codes down the structure, Delete (asked first) takes the level and its sub levels out.
         /// </summary>
         [Fact]
-        public void ProjectStructureAddsAndCopiesALevel()
+        public void ProjectStructureAddsCopiesTagsAndDeletesLevels()
         {
             using (ClientKernel.Load())
             {
                 Login();
                 var plant = ClientKernel.ActivateNewProject("Plant");
+                Level(plant, Level(plant, plant, "P1"), "M1");
                 var main = Open("Project structure");
                 var uc = ClientKernel.Descendants(main).OfType<ProjectStructureUC>().Single();
                 Assert.Empty(ClientKernel.Messages.Skip(1));
 
-                uc.DoCreateNewLevel();
+                uc.DbTreeList.FocusedNode = uc.DbTreeList.Nodes[0];
+                Press(uc, "barButtonItemCopy");
+                Assert.Equal(new[] { "M1", "M1", "P1", "P1" }, Stored(p => p.Tag.Code));
+                Press(uc, "barButtonItem_GenerateTagId");
                 ServiceLocator.Resolve<IDataService>().CommitAll();
-                Assert.Single(plant.RootProjectProducts);
-                // The level's copy, as the screen's Copy asks for it (OnCopyLevel), with its sub level.
-                BusinessObjectFactory.CreateProjectProduct(plant.Session, plant.RootProjectProducts.Single(), 0);
-                plant.RootProjectProducts.Single().Copy();
-                Assert.Equal(2, plant.RootProjectProducts.Count());
-                Assert.Equal(4, plant.ProjectProducts.Count);
+                Assert.Equal(new[] { "", "", "P1", "P1M1" }, Stored(p => p.Tag.Id ?? ""));
+
+                // The copy (no tag id yet) goes.
+                uc.DbTreeList.FocusedNode = uc.DbTreeList.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Single(n => ((ProjectProduct)uc.DbTreeList.GetDataRecordByNode(n)).Tag.Id == null);
+                using (Screens.CloseMessages())
+                    Press(uc, "barButtonItem_Delete");
+                ServiceLocator.Resolve<IDataService>().CommitAll();
+                Assert.Equal(new[] { "P1", "P1M1" }, Stored(p => p.Tag.Id ?? ""));
+                Press(uc, "barButtonItem_NewRow");
+                ServiceLocator.Resolve<IDataService>().CommitAll();
+                Assert.Equal(3, Stored(p => p.Tag.Code).Count);
                 main.Close();
             }
         }

@@ -15,6 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IProjectProductService>().To<ProgressService>();
             Bind<Interface.BusinessLayer.Service.ProductStructure.IProductCatalogService>().To<ProgressService>();
             Bind<IProjectProductTagIdGenerator>().To<ProjectProductTagIdGenerator>();
+            Bind<IProjectProductValidator>().To<ProjectProductValidation>();
             Bind<IReferenceService>().To<ReferenceService>();
             Bind<IAttributeLookUpService>().To<AttributeLookUpService>();
             Bind<IAttributeTypeService>().To<AttributeTypeService>();

@@ -8,9 +8,10 @@ namespace Fentavex.TypicalManager.Common.UI.Enums
 		Unknown,
 		ByNode,
 		ByData,
-		ExtendExpandedState,
-		Reload,
-		NoSave,
+		// The tree list helper saves the state either by node or by data; the other names are those two.
+		ExtendExpandedState = ByData,
+		Reload = ByData,
+		NoSave = ByData,
 		NodeProperties = ByData,
 		Hard = Reload,
 		SelectedNodes = ByNode,

@@ -12,14 +12,17 @@ namespace Fentavex.TypicalManager.Interface.Enum
         UnChangedValue,
         Unknown,
         ObsoleteValue,
-        NewValue,
         // A cell the import leaves as it is; a value (empty or replacing another) the import writes.
         NotEditable,
         OkEmpty,
         // A cell the validation has no entry for.
         None,
+        // The value-set import's new row, which its merge leaves out.
+        NotInDB,
         UnknownValue = Unknown,
-        Ignored = NotEditable,
+        // The first commit's six statuses: a new value is one the import writes, a cell it ignores is unchanged.
+        NewValue = OK,
+        Ignored = UnChangedValue,
         Wrong = WrongValue,
         Changed = ChangedValue,
         Obsolete = ObsoleteValue,
@@ -31,10 +34,9 @@ namespace Fentavex.TypicalManager.Interface.Enum
         Ok = OK,
         OkNoChange = UnChangedValue,
         Error = WrongValue,
-        // The value-set import's names: a cell as in the store, a changed cell, a cell the attribute cannot take, a new row.
+        // The value-set import's names: a cell as in the store, a changed cell, a cell the attribute cannot take.
         InFile = UnChangedValue,
         Dirty = ChangedValue,
-        WrongFormat = WrongValue,
-        NotInDB = NewValue
+        WrongFormat = WrongValue
     }
 }

@@ -85,7 +85,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
         private EmptySpaceItem emptySpaceItem1;
         protected internal PopupMenu fPopupMenuBaseDBTreeList;
         public BarButtonItem barButtonItemFindReferences;
-        private bool fAllowDeleting;
+        private bool fAllowDeleting = true; // the trees that may not delete say so (AllowDeleting = false)
         private bool fShowExportExcelButton;
         private bool fShowPanelButton;
 
@@ -103,7 +103,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 
         // Store the column fields of change cell values to give them to validation functions and to remove the error messages from the columns after a successful validation
         private readonly List<TreeListColumn> fChangedColumnList;
-        private string fDeleteButtonText;
+        private string fDeleteButtonText = ResourceHelper.GetString("Caption_Delete"); // as the grids name their delete
 
         /// <summary>
         /// The helper is created on first use and then shared, so saved state and loaded state

@@ -14,7 +14,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// structure code, product name and tag.
     /// </summary>
     [MapInheritance(MapInheritanceType.ParentTable)]
-    public abstract class ProductStructureBase : FentavexOid, IProductStructureBase, ICopyable
+    public abstract class ProductStructureBase : FentavexOid, IProductStructureBase, ICopyable, IRemovable
     {
         [Persistent("StructureCode")]
         private string fStructureCode;
@@ -105,6 +105,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             DeleteStructure();
             base.OnDeleting();
         }
+
+        /// <summary>A node is removed from its structure as it is deleted, with the nodes below it.</summary>
+        public virtual string ValidateRemove() => ValidateDelete();
+
+        public virtual void Remove() => Delete();
 
         public virtual ICopyable Copy() => throw new NotSupportedException(TypeDisp);
 

@@ -371,6 +371,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             target.fParentProjectProduct = source.fParentProjectProduct;
             target.fStructureId = source.fStructureId;
             target.ExternalRefId = source.ExternalRefId;
+            // The copy gets its own tag, which takes the copy as its product when the references are resolved.
+            if (source.Tag != null)
+                target.Tag = new Tag(target.Session, source.Tag, ti);
         }
 
         protected override void CopyInstanceProduct(ITransferInfo ti, ProductStructureBase e, ProductStructureBase p)

@@ -74,6 +74,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public bool IsExampleConformFormat => !string.IsNullOrEmpty(ExampleTag) && (string.IsNullOrEmpty(TagStructure)
             ? SeparatorsOf(ExampleTag).All(c => (Separators ?? string.Empty).IndexOf(c) >= 0) : SeparatorsOf(ExampleTag).SequenceEqual(SeparatorsOf(TagStructure)));
 
+        /// <summary>
+        /// True when a tag's code or id has no separators but those of the structure or the format's list.
+        /// </summary>
+        internal bool IsConform(string tag) => !string.IsNullOrEmpty(tag) && SeparatorsOf(tag).All(c => (Separators + TagStructure).IndexOf(c) >= 0);
+
         private static IEnumerable<char> SeparatorsOf(string text) => text.Where(c => !char.IsLetterOrDigit(c));
 
         public override string ValidateDelete() => Projects.Any() ? MessageCatalog.Lookup(App.ResourceKeys.Delete_InUse) : base.ValidateDelete();
