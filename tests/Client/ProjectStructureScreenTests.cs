@@ -136,6 +136,69 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// Project structure's Excel exchange: each import/export item exports the levels it has keys for to the file the
+        /// user names (by tag id only those with a tag id); the file imported by tag id is shown in the review dialog.
+        /// </summary>
+        [Fact]
+        public void ProjectStructureExportsAndImportsExcelFiles()
+        {
+            using (ClientKernel.Load())
+            using (ProjectHardwareScreenTests.IgnoringTheProjectView())
+            {
+                Login();
+                var plant = ClientKernel.ActivateNewProject("Plant");
+                Level(plant, plant, "P1").Tag.Id = "=P1";
+                Level(plant, plant, "P2");
+                var main = Open("Project structure");
+                var uc = ClientKernel.Descendants(main).OfType<ProjectStructureUC>().Single();
+                var file = System.IO.Path.GetTempFileName();
+                foreach (var key in new[] { "ByStructureId", "ByRefId", "ByExternalRefId", "ByTagId" })
+                {
+                    System.IO.File.Delete(file += ".xlsx");
+                    Exchange(uc, key, "simpleButtonExport", file);
+                    using (var book = new ClosedXML.Excel.XLWorkbook(file))
+                        Assert.Equal(key == "ByTagId" ? 2 : 3, book.Worksheet(1).RowsUsed().Count());
+                }
+                // Imported again by tag id, the file's rows reach the review dialog, whose OK ends the import.
+                var reviewed = false;
+                Screens.WhenShown<FileToApplicationForm>(f =>
+                {
+                    reviewed = true;
+                    ClientKernel.Descendants(f).OfType<SimpleButton>().Single(b => b.Name == "btnButtonOK").PerformClick();
+                });
+                Exchange(uc, "ByTagId", "simpleButtonImport", file);
+                Assert.True(reviewed);
+                main.Close();
+            }
+        }
+
+        /// <summary>
+        /// Opens the import/export dialog of the key, clicks its import or export button, names the file in the file
+        /// dialog that follows and closes the import/export dialog. An export then opens the file in the shell, which
+        /// this machine cannot.
+        /// </summary>
+        private static void Exchange(ProjectStructureUC uc, string key, string button, string file)
+        {
+            Screens.WhenShown<ImportExportOldForm>(f =>
+            {
+                EventHandler idle = null;
+                idle = (s, e) =>
+                {
+                    var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(d => d.Visible && d.GetType().Name == "DialogForm");
+                    if (dialog == null) return;
+                    Application.Idle -= idle;
+                    ClientKernel.Descendants(dialog).OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                    ClientKernel.Descendants(dialog).OfType<Button>().Single(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+                };
+                Application.Idle += idle;
+                var error = Record.Exception(() => ((Button)typeof(ImportExportOldForm).GetField(button, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).PerformClick());
+                Assert.True(error == null || error is System.ComponentModel.Win32Exception, error?.ToString());
+                if (!f.IsDisposed) f.Close();
+            });
+            Press(uc, "barButtonItemImportExport" + key);
+        }
+
+        /// <summary>
         /// Hardware structure: its tree opens on the active project from its ribbon item.
         /// </summary>
         [Fact]
