@@ -11,6 +11,7 @@ using Fentavex.TypicalManager.Client.UserControls.Base;
 using DevExpress.XtraEditors;
 using Fentavex.TypicalManager.Client.Forms;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Panel = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Panel;
 using Xunit;
 
 namespace TypicalManager.UnitTesting.Client
@@ -196,6 +197,30 @@ namespace TypicalManager.UnitTesting.Client
                 if (!f.IsDisposed) f.Close();
             });
             Press(uc, "barButtonItemImportExport" + key);
+        }
+
+        /// <summary>
+        /// Panels: a panel of the active project is deleted from the grid after the user's confirmation.
+        /// </summary>
+        [Fact]
+        public void PanelsDeletesAPanel()
+        {
+            using (ClientKernel.Load())
+            using (ProjectHardwareScreenTests.IgnoringTheProjectView())
+            {
+                Login();
+                var plant = ClientKernel.ActivateNewProject("Plant");
+                new Panel(plant.Session) { Name = "+A1", Project = plant };
+                ServiceLocator.Resolve<IDataService>().CommitAll();
+                var uc = ClientKernel.Descendants(Open("Panels")).OfType<BaseGridUC>().First();
+                uc.GridView.SelectRow(uc.GridView.FocusedRowHandle = 0);
+                using (Screens.CloseMessages())
+                    uc.DeleteObjects();
+                Assert.Equal(new[] { "test", "[Delete_1_Item]" }, ClientKernel.Messages);
+                ClientKernel.Application.FormController.MainForm.Close();
+                using (var uow = new DevExpress.Xpo.UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
+                    Assert.Empty(uow.Query<Panel>().ToList());
+            }
         }
 
         /// <summary>

@@ -503,7 +503,7 @@ namespace DevExpress.XtraGrid.Views.Base
 		public int GetVisibleRowHandle(int visibleIndex) => IsValidRowHandle(visibleIndex) ? visibleIndex : GridControl.InvalidRowHandle;
 		public int GetNextVisibleRow(int visibleIndex) => visibleIndex + 1 < Rows.Count ? visibleIndex + 1 : GridControl.InvalidRowHandle;
 		public DevExpress.XtraGrid.Views.Grid.RowVisibleState IsRowVisible(int rowHandle) => IsValidRowHandle(rowHandle) ? DevExpress.XtraGrid.Views.Grid.RowVisibleState.Visible : DevExpress.XtraGrid.Views.Grid.RowVisibleState.Hidden;
-		public override object GetRow(int rowHandle) => IsValidRowHandle(rowHandle) ? Source[Rows[rowHandle]] : null;
+		public override object GetRow(int rowHandle) => IsValidRowHandle(rowHandle) && Rows[rowHandle] < Source.Count ? Source[Rows[rowHandle]] : null; // a row taken out of the source has none
 		public virtual object GetFocusedRow() => GetRow(FocusedRowHandle);
 		public DataRow GetDataRow(int rowHandle) => (GetRow(rowHandle) as DataRowView)?.Row;
 		public int FindRow(object row) { int i = Source.IndexOf(row); return i < 0 ? GridControl.InvalidRowHandle : GetRowHandle(i); }

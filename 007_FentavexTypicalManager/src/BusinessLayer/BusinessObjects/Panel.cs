@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// A panel (hardware location) of a project with its I/O stations and electrical modules.
     /// </summary>
-    public class Panel : IoModuleBase, IPanel, ILinkedOwner
+    public class Panel : IoModuleBase, IPanel, ILinkedOwner, IRemovable
     {
         internal const string TYPE_DISPLAY_STRING = "Panel";
         internal const string TYPE_ID_STRING = "PANEL";
@@ -67,6 +67,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         IProject IPanel.Project => Project;
         IEnumerable<IIoStation> IPanel.IoStations => IoStations;
         IEnumerable<IModuleIo> IPanel.ModuleIos => ModuleIos;
+
+        /// <summary>A panel is removed from the project's panels as it is deleted.</summary>
+        public string ValidateRemove() => ValidateDelete();
+
+        public void Remove() => Delete();
 
         /// <summary>Copies this panel's fields into the given panel.</summary>
         public Panel Copy(Panel destination)
