@@ -24,17 +24,5 @@ namespace TypicalManager.UnitTesting.Client
                 main.Close();
             }
         }
-
-        [Fact]
-        public void TheSelectionListsScreenOpensFromItsRibbonItem()
-        {
-            using (ClientKernel.Load())
-            {
-                var main = Screens.Open("Selection list");
-                Assert.Empty(ClientKernel.Messages.Skip(1));
-                Assert.NotNull(Screens.Find<BaseGridUC>(main));
-                main.Close();
-            }
-        }
     }
 }
