@@ -39,12 +39,12 @@ namespace Fentavex.TypicalManager.Common.UI
 		Link, LinkLabelWithButtonEditRepository, LocalizableButtonEdit, LocalizedDateTime, LookUpString, LookUpText,
 		MemoEditWithButton, MemoExRichText, MultiLookup, None, NotEditableTrueMarked, NotEditableWithProductImage,
 		Numeric, Panel, Probe, ReadOnly, ReadOnlyText, ReadOnlyTextBox, RichText, TemplateLookUpEditor, TextItem,
-		TokenEdit, TreeListNodeStateLookUpEdit, UcPopUp, Unbound, UnboundComboboxEdit, Value, ValueSet,
+		TokenEdit, TreeListNodeStateLookUpEdit, Unbound, UnboundComboboxEdit, Value, ValueSet,
 		ValueSetKeyAttribute, WarningDescriptionField,
 		// names callers use for the kinds above
 		Bitmap = Image, Bool = Boolean, BoolEdit = Boolean, BoolEditor = Boolean, CheckBox = Boolean,
 		CheckBoxEdit = Boolean, CheckEdit = Boolean, Checkbox = Boolean, CheckedComboBoxItemList = CheckedComboBoxEdit,
-		CheckedList = CheckedComboBoxEdit, Combo = ComboBox, ComboBoxEdit = ComboBox, Combobox = ComboBox,
+		CheckedList = CheckedComboBoxEdit, Combo = Lookup, ComboBoxEdit = ComboBox, Combobox = ComboBox,
 		DateTimePicker = DateTime, DeleteButton = DeleteButtonEdit, DxCheckBox = Boolean, DxTextEdit = String,
 		EditableEllipsisButton = EllipsisDeleteButtonEditEditable, EllipsisButton = EllipsisDeleteButtonEdit,
 		EllipsisDelete = EllipsisDeleteButtonEdit, Enum = EnumLookup, EnumList = EnumLookup, GridLookUp = GridLookup,
@@ -54,6 +54,6 @@ namespace Fentavex.TypicalManager.Common.UI
 		MemoWithDropDown = MemoExDropDown, MultiLine = Memo, PictureEdit = Image, Popup = PopUpForm,
 		PopupControl = PopUpControl, PopupEdit = PopUpControl, PopupForm = PopUpForm, Radio = RadioButton,
 		RadioEditControl = RadioButton, ShowImage = Image, Text = String, TextEdit = String, Textbox = String,
-		Token = TokenEdit, TreeListImage = Image, MemoToGridLookupRepository = Memo
+		Token = TokenEdit, TreeListImage = Image, UcPopUp = CheckedGridLookup, MemoToGridLookupRepository = Memo
 	}
 }

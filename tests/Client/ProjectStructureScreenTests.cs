@@ -102,7 +102,8 @@ namespace TypicalManager.UnitTesting.Client
         /// <summary>
         /// Project structure: the tree screen opens on the active project from its ribbon item; Row adds a level, Copy
         /// copies the focused level with its sub levels and their tags, Generate tag id (with the children, as the user
-        /// answers) joins the tag codes down the structure, Delete (asked first) takes the level and its sub levels out.
+        /// answers) joins the tag codes down the structure, Delete (asked first) takes the level and its sub levels out and
+        /// reloads the look-up columns without an error.
         /// </summary>
         [Fact]
         public void ProjectStructureAddsCopiesTagsAndDeletesLevels()
@@ -127,6 +128,7 @@ namespace TypicalManager.UnitTesting.Client
                 uc.DbTreeList.FocusedNode = uc.DbTreeList.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Single(n => ((ProjectProduct)uc.DbTreeList.GetDataRecordByNode(n)).Tag.Id == null);
                 using (Screens.CloseMessages())
                     Press(uc, "barButtonItem_Delete");
+                Assert.Equal(new[] { "[Question_GenerateTagIdForChildren]", "[Delete_One_Item]" }, ClientKernel.Messages.Skip(1));
                 ServiceLocator.Resolve<IDataService>().CommitAll();
                 Assert.Equal(new[] { "P1", "P1M1" }, Stored(p => p.Tag.Id ?? ""));
                 Press(uc, "barButtonItem_NewRow");
