@@ -18,10 +18,10 @@ namespace TypicalManager.UnitTesting.Client
 {
     public class ProjectStructureScreenTests
     {
-        private static void Login()
+        private static CompanyStandard Login()
         {
             Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
-            ClientKernel.ActivateNewCompanyStandard("Acme");
+            return ClientKernel.ActivateNewCompanyStandard("Acme");
         }
 
         private static Form Open(string caption)
@@ -134,6 +134,27 @@ namespace TypicalManager.UnitTesting.Client
                 Press(uc, "barButtonItem_NewRow");
                 ServiceLocator.Resolve<IDataService>().CommitAll();
                 Assert.Equal(3, Stored(p => p.Tag.Code).Count);
+                main.Close();
+            }
+        }
+
+        /// <summary>
+        /// Project structure on a level with a library product: the screen counts the products' configuration elements for
+        /// its configuration columns, which it reaches through a hidden member name, so neither the screen nor the product's
+        /// configuration (Configure) opens.
+        /// </summary>
+        [Fact]
+        public void ProjectStructureWithAProductStopsAtItsConfiguration()
+        {
+            using (ClientKernel.Load())
+            {
+                var acme = Login();
+                var plant = ClientKernel.ActivateNewProject("Plant");
+                Level(plant, plant, "P1").InstanceProduct = new Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities.InstanceProductDE(plant.Session) { Product = (Product)acme.AddLibraryProduct(0).ProductDefinition };
+                ServiceLocator.Resolve<IDataService>().CommitAll();
+                var main = Open("Project structure");
+                Assert.StartsWith("Member '[74682]' not found in", ClientKernel.Messages.Last());
+                Assert.Empty(ClientKernel.Descendants(main).OfType<ProjectStructureUC>());
                 main.Close();
             }
         }
