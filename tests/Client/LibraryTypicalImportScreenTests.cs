@@ -107,6 +107,7 @@ namespace TypicalManager.UnitTesting.Client
         [Theory]
         [InlineData(MenuItemType.LibraryLogicalTemplateTypeMaintenance, typeof(TemplateTypeLogical))]
         [InlineData(MenuItemType.LibraryElectricalTemplateTypeMaintenance, typeof(TemplateTypeElectrical))]
+        [InlineData(MenuItemType.LibraryScadaTemplateTypeMaintenance, typeof(TemplateTypeScada))]
         public void TemplateTypesAreAddedToTheStandard(MenuItemType item, Type stored)
         {
             LibraryIoScreenTests.OnScreen((c, s) => c.DocumentDirectory = Path.GetTempPath(),

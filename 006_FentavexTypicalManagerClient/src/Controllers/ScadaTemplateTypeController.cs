@@ -46,7 +46,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             SetScadaTemplateTypeDelegates(baseGridUC);
             SetTags(baseGridUC, Position.PARENT);
             baseGridUC.GridController.Configure(
-                typeof(TemplateTypeScada), GetDisplayFieldsScadaTemplateTypes());
+                TemplateTypeScadaManager.GetTemplateTypes(BusinessServices.Data.CurrentSession), GetDisplayFieldsScadaTemplateTypes());
             baseGridUC.ShowCopyingButton = false;
             baseGridUC.SetActiveRow(null);
             DoViewChanged(baseGridUC);
