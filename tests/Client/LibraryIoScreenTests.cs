@@ -7,6 +7,7 @@ using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Builders.Ribbons;
 using Fentavex.TypicalManager.Client.Forms;
+using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.DataLayer;
@@ -117,5 +118,26 @@ namespace TypicalManager.UnitTesting.Client
         public void TheModuleScreenOpensAfterTheOtherIoScreens()
             => OnScreen((c, s) => { }, main => Assert.NotNull(Screens.Find<ModuleBaseUC>(main)), MenuItemType.LibraryIoTypeMaintenance, MenuItemType.LibraryIoMaintenance,
                 MenuItemType.LibraryIoStationMaintenance, MenuItemType.LibraryLocationFormatMaintenance, MenuItemType.LibraryIoModuleMaintenance);
+
+        /// <summary>
+        /// The format screen's configure button opens the format's configurations: a new one is named, an element
+        /// type dropped on it becomes its element, whose length is edited; the format button goes back.
+        /// </summary>
+        [Fact]
+        public void AnIoFormatsConfigurationIsAddedWithAnElementFromItsConfigureScreen()
+        {
+            OnScreen((c, s) => c.IOFormats.Add(new IoFormat(s) { Name = "S7" }), main =>
+            {
+                var formats = Screens.Find<IoFormatUC>(main);
+                formats.IoFormatsTreeView.GridView.FocusedRowHandle = 0;
+                formats.IoFormatsTreeView.GridView.SelectRow(0);
+                formats.Controls.OfType<DevExpress.XtraEditors.PanelControl>().Single().Controls.OfType<DevExpress.XtraEditors.SimpleButton>().Single().PerformClick();
+                var configs = Screens.Find<IoFormatConfigUC>(main);
+                AddNamed(configs.IoFormatConfigTreeView, "Address");
+            }, MenuItemType.LibraryLocationFormatMaintenance);
+            Assert.Empty(ClientKernel.Messages);
+            var config = Assert.Single(Stored<IoFormatConfig>());
+            Assert.Equal(("Address", "S7"), (config.Name, config.IoFormat?.Name));
+        }
     }
 }

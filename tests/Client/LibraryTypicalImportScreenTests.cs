@@ -8,6 +8,7 @@ using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Interface.DataLayer;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Services;
 using Xunit;
@@ -115,6 +116,42 @@ namespace TypicalManager.UnitTesting.Client
             Assert.Empty(ClientKernel.Messages);
             var type = Assert.Single(LibraryIoScreenTests.Stored(stored));
             Assert.Equal(("N1", "Acme"), ((string)stored.GetProperty("Name").GetValue(type), ((CompanyStandard)stored.GetProperty("CompanyStandard").GetValue(type)).Name));
+        }
+
+        /// <summary>
+        /// Focusing an imported electrical typical shows its configuration beside the list; the user's width, offset and
+        /// placement direction are stored on the typical.
+        /// </summary>
+        [Fact]
+        public void AnImportedElectricalTypicalsConfigurationIsEditedBesideTheList()
+        {
+            var file = NewFile(".dxf", "");
+            LibraryIoScreenTests.OnScreen((c, s) => new PluginModuleSetting(s) { Name = "AutoCAD", ModulePermission = ModulePermission.Electrical }, main =>
+            {
+                ServiceLocator.Resolve<ICurrentUserContext>().GrantModulePermission(ModulePermission.Electrical);
+                Import<Fentavex.TypicalManager.Client.Forms.TypicalElectricalImportCriteriaForm>(main, file);
+                var typicals = ClientKernel.Descendants(main).OfType<TypicalsUC>().Single().Typicals;
+                typicals.GridView.FocusedRowHandle = 0;
+                var edits = ClientKernel.Descendants(Screens.Find<Fentavex.TypicalManager.Client.UserControls.TypicalConfiguration.TypicalElectricalConfigurationUC>(main)).ToList();
+                // The user's entry in an editor (its hosted control sets the value as the user's, which may be cancelled).
+                void Enter(BaseEdit edit, object value)
+                {
+                    Assert.True(edit.Enabled, edit.Name);
+                    typeof(BaseEdit).GetMethod("SetEditValue", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(edit, new[] { value, true });
+                }
+                var width = edits.OfType<TextEdit>().Single(t => t.Name == "textEditWidth");
+                Enter(width, "120");
+                Enter(width, "wide");
+                Assert.Equal(120d, width.EditValue);
+                Enter(edits.OfType<TextEdit>().Single(t => t.Name == "textEditOffSetX"), "5");
+                var stamp = edits.OfType<CheckEdit>().Single(c => c.Name == "checkEditStamp");
+                Assert.False(stamp.Enabled);
+                Enter(edits.OfType<LookUpEdit>().Single(), Direction.Horizontal);
+                Enter(stamp, true);
+            }, MenuItemType.LibraryElectricalTypicalMaintenance);
+            var typical = Assert.Single(LibraryIoScreenTests.Stored<TypicalElectrical>());
+            Assert.Equal(new[] { "Invalid input for Width" }, ClientKernel.Messages.Where(m => m.StartsWith("Invalid")));
+            Assert.Equal((120d, 5d, Direction.Horizontal, true), (typical.Width, typical.OffSetX, typical.PlacementDirection, typical.Stamp));
         }
     }
 }

@@ -37,7 +37,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         [Persistent("AllowPositionChanges")]
         private bool fAllowPositionChanges;
 
-        public TypicalElectrical(Session session) : base(session) { }
+        public TypicalElectrical(Session session) : base(session)
+        {
+            // A new typical is its own definition (the configuration screen edits a definition's size and placement).
+            if (!IsLoading) fDefinitionId = GlobalId;
+        }
 
         public TypicalElectrical(Session session, FentavexBase source, ITransferInfo transferInfo) : base(session, source, transferInfo) { }
 
