@@ -79,15 +79,22 @@ namespace TypicalManager.UnitTesting.Client
             Assert.Equal((Path.GetFileNameWithoutExtension(file), "G", "TAG"), (typical.Name, typical.Group, typical.TypicalVariables.Single().Name));
         }
 
+        /// <summary>
+        /// On the electrical typicals screen (AutoCAD's plug-in set up) the user imports the drawing, then acts.
+        /// </summary>
+        private static void ImportDrawing(string file, Action<Fentavex.TypicalManager.Client.Forms.MainForm> then)
+            => LibraryIoScreenTests.OnScreen((c, s) => new PluginModuleSetting(s) { Name = "AutoCAD", ModulePermission = ModulePermission.Electrical }, main =>
+            {
+                ServiceLocator.Resolve<ICurrentUserContext>().GrantModulePermission(ModulePermission.Electrical);
+                Import<Fentavex.TypicalManager.Client.Forms.TypicalElectricalImportCriteriaForm>(main, file);
+                then(main);
+            }, MenuItemType.LibraryElectricalTypicalMaintenance);
+
         [Fact]
         public void ElectricalTypicalsAreImportedFromDrawings()
         {
             var file = NewFile(".dxf", "");
-            LibraryIoScreenTests.OnScreen((c, s) => new PluginModuleSetting(s) { Name = "AutoCAD", ModulePermission = ModulePermission.Electrical }, main =>
-            {
-                ServiceLocator.Resolve<ICurrentUserContext>().GrantModulePermission(ModulePermission.Electrical);
-                Import<Fentavex.TypicalManager.Client.Forms.TypicalElectricalImportCriteriaForm>(main, file);
-            }, MenuItemType.LibraryElectricalTypicalMaintenance);
+            ImportDrawing(file, main => { });
             var typical = Assert.Single(LibraryIoScreenTests.Stored<TypicalElectrical>());
             Assert.Equal((Path.GetFileNameWithoutExtension(file), "G", "AutoCAD"), (typical.Name, typical.Group, typical.PluginModuleSetting.Name));
         }
@@ -125,11 +132,8 @@ namespace TypicalManager.UnitTesting.Client
         [Fact]
         public void AnImportedElectricalTypicalsConfigurationIsEditedBesideTheList()
         {
-            var file = NewFile(".dxf", "");
-            LibraryIoScreenTests.OnScreen((c, s) => new PluginModuleSetting(s) { Name = "AutoCAD", ModulePermission = ModulePermission.Electrical }, main =>
+            ImportDrawing(NewFile(".dxf", ""), main =>
             {
-                ServiceLocator.Resolve<ICurrentUserContext>().GrantModulePermission(ModulePermission.Electrical);
-                Import<Fentavex.TypicalManager.Client.Forms.TypicalElectricalImportCriteriaForm>(main, file);
                 var typicals = ClientKernel.Descendants(main).OfType<TypicalsUC>().Single().Typicals;
                 typicals.GridView.FocusedRowHandle = 0;
                 var edits = ClientKernel.Descendants(Screens.Find<Fentavex.TypicalManager.Client.UserControls.TypicalConfiguration.TypicalElectricalConfigurationUC>(main)).ToList();
@@ -148,7 +152,7 @@ namespace TypicalManager.UnitTesting.Client
                 Assert.False(stamp.Enabled);
                 Enter(edits.OfType<LookUpEdit>().Single(), Direction.Horizontal);
                 Enter(stamp, true);
-            }, MenuItemType.LibraryElectricalTypicalMaintenance);
+            });
             var typical = Assert.Single(LibraryIoScreenTests.Stored<TypicalElectrical>());
             Assert.Equal(new[] { "Invalid input for Width" }, ClientKernel.Messages.Where(m => m.StartsWith("Invalid")));
             Assert.Equal((120d, 5d, Direction.Horizontal, true), (typical.Width, typical.OffSetX, typical.PlacementDirection, typical.Stamp));
