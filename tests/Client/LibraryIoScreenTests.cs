@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Xpo;
@@ -9,6 +10,9 @@ using Fentavex.TypicalManager.Client.Builders.Ribbons;
 using Fentavex.TypicalManager.Client.Forms;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.Base;
+using Fentavex.TypicalManager.Common.UI;
+using Fentavex.TypicalManager.Common.UI.Events;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.DataLayer;
 using Xunit;
@@ -120,11 +124,11 @@ namespace TypicalManager.UnitTesting.Client
                 MenuItemType.LibraryIoStationMaintenance, MenuItemType.LibraryLocationFormatMaintenance, MenuItemType.LibraryIoModuleMaintenance);
 
         /// <summary>
-        /// The format screen's configure button opens the format's configurations: a new one is named, an element
-        /// type dropped on it becomes its element, whose length is edited; the format button goes back.
+        /// The format screen's configure button opens the format's configurations: a new one is named, element kinds
+        /// dropped on it become its elements (one's length is edited, another deleted); the format button goes back.
         /// </summary>
         [Fact]
-        public void AnIoFormatsConfigurationIsAddedWithAnElementFromItsConfigureScreen()
+        public void AnIoFormatsConfigurationIsAddedWithElementsOnItsConfigureScreen()
         {
             OnScreen((c, s) => c.IOFormats.Add(new IoFormat(s) { Name = "S7" }), main =>
             {
@@ -132,12 +136,33 @@ namespace TypicalManager.UnitTesting.Client
                 formats.IoFormatsTreeView.GridView.FocusedRowHandle = 0;
                 formats.IoFormatsTreeView.GridView.SelectRow(0);
                 formats.Controls.OfType<DevExpress.XtraEditors.PanelControl>().Single().Controls.OfType<DevExpress.XtraEditors.SimpleButton>().Single().PerformClick();
-                var configs = Screens.Find<IoFormatConfigUC>(main);
-                AddNamed(configs.IoFormatConfigTreeView, "Address");
+                var configs = Screens.Find<IoFormatConfigUC>(main).IoFormatConfigTreeView;
+                AddNamed(configs, "Address");
+                var types = ClientKernel.Descendants(Screens.Find<TabViewUC>(main)).OfType<BaseGridUC>().Single().GridView;
+                var config = (IFentavexBase)configs.GridView.GetRow(0);
+                foreach (var kind in new[] { "Code", "Decimal" })
+                {
+                    // The element kind dragged from the detail tab onto the configuration (the tree's drop events).
+                    var drop = new DragObject(types.GridControl, new List<IFentavexBase> { (IFentavexBase)types.GetRow(types.LocateByValue("IoFormatConfigTypeAsString", kind)) });
+                    Assert.True((bool)ProjectEngineeringScreenTests.Raise(configs, typeof(BaseTreeViewUC), "AcceptRecords", new AcceptObjectsEventArgs(drop, config)));
+                    ProjectEngineeringScreenTests.Raise(configs, typeof(BaseTreeViewUC), "SetRecordLink", new SetLinkEventArgs(drop, config));
+                }
+                configs.GridView.ExpandMasterRow(0);
+                var elements = (GridView)configs.GridView.GetDetailView(0, 0);
+                elements.FocusedRowHandle = elements.LocateByValue("ConfigTypeAsString", "Decimal");
+                Screens.Type(elements, "Length", 3);
+                Assert.True(elements.UpdateCurrentRow());
+                configs.GridControl.FocusedView = elements;
+                elements.FocusedRowHandle = elements.LocateByValue("ConfigTypeAsString", "Code");
+                elements.SelectRow(elements.FocusedRowHandle);
+                configs.DeleteObjects();
+                Screens.Find<IoFormatConfigUC>(main).Controls.OfType<DevExpress.XtraEditors.PanelControl>().Single().Controls.OfType<DevExpress.XtraEditors.SimpleButton>().Single().PerformClick();
+                Assert.NotNull(Screens.Find<IoFormatUC>(main));
             }, MenuItemType.LibraryLocationFormatMaintenance);
-            Assert.Empty(ClientKernel.Messages);
+            Assert.Equal(new[] { "[Delete_1_Item]" }, ClientKernel.Messages);
             var config = Assert.Single(Stored<IoFormatConfig>());
             Assert.Equal(("Address", "S7"), (config.Name, config.IoFormat?.Name));
+            Assert.Equal(new[] { "Decimal/1/3" }, config.IoFormatConfigElements.Select(e => e.ConfigType + "/" + e.SequenceNumber + "/" + e.Length));
         }
     }
 }

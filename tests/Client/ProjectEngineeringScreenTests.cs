@@ -211,7 +211,7 @@ namespace TypicalManager.UnitTesting.Client
                 Assert.Equal("+A1", uow.Query<Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities.InstanceProductDE>().Single().Panel?.Name);
         }
 
-        private static object Raise(object uc, Type type, string handler, EventArgs e)
+        internal static object Raise(object uc, Type type, string handler, EventArgs e)
             => ((Delegate)type.GetField(handler, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(uc)).DynamicInvoke(uc, e);
 
         private sealed class Calculated : Castle.DynamicProxy.IInterceptor

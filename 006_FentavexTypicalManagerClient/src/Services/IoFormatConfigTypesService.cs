@@ -12,6 +12,6 @@ namespace Fentavex.TypicalManager.Client.Services
     {
         public static IList GetAllIoFormatConfigTypes() => Enum.GetValues(typeof(IoFormatConfigType)).Cast<IoFormatConfigType>()
             .Where(type => type != IoFormatConfigType.None)
-            .Select(type => new { IoFormatConfigType = type, IoFormatConfigTypeAsString = type.ToString() }).ToList();
+            .Select(type => new BusinessLayer.DataTransferObjects.IoFormatConfigTypeDto(type)).ToList();
     }
 }

@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// The elements an I/O address of an I/O format is made of.
     /// </summary>
-    public class IoFormatConfig : FentavexOid, IIoFormatConfig, ILinkedOwner, ICopyable
+    public class IoFormatConfig : FentavexOid, IIoFormatConfig, ILinkedOwner, ICopyable, IRemovable
     {
         internal const string TYPE_DISPLAY_STRING = "I/O format configuration";
         internal const string TYPE_ID_STRING = "IOFMTCONF";
@@ -55,6 +55,15 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public Guid OwnerDefinitionId => IoFormat?.GlobalId ?? Guid.Empty;
 
         public Guid DefinitionId => GlobalId;
+
+        public void Remove()
+        {
+            var message = ValidateRemove();
+            if (!string.IsNullOrEmpty(message)) throw new Utils.Exceptions.FunctionalException(message);
+            Delete();
+        }
+
+        public string ValidateRemove() => ValidateDelete();
 
         /// <summary>How an address of this configuration looks: the first one, with no I/O type code.</summary>
         public string AsString => GetAddress(null, 0, 0, out _);

@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// One element of an I/O address: a literal, a number range or a length.
     /// </summary>
-    public class IoFormatConfigElement : FentavexOid, IIoFormatConfigElement
+    public class IoFormatConfigElement : FentavexOid, IIoFormatConfigElement, ILinked, IRemovable
     {
         internal const string TYPE_DISPLAY_STRING = "I/O format element";
         internal const string TYPE_ID_STRING = "IOFMTELEM";
@@ -55,6 +55,20 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public IoFormatConfig IoFormatConfig { get => fIoFormatConfig; internal set => SetPropertyValue(nameof(IoFormatConfig), ref fIoFormatConfig, value); }
 
         public Guid OwnerDefinitionId => IoFormatConfig?.GlobalId ?? Guid.Empty;
+
+        /// <summary>The element's kind as the configuration screen shows it.</summary>
+        public string ConfigTypeAsString => ConfigType.ToString();
+
+        public ILinkedOwner GetOwner() => IoFormatConfig;
+
+        public void Remove()
+        {
+            var message = ValidateRemove();
+            if (!string.IsNullOrEmpty(message)) throw new Utils.Exceptions.FunctionalException(message);
+            Delete();
+        }
+
+        public string ValidateRemove() => ValidateDelete();
 
         IIoFormatConfig IIoFormatConfigElement.IoFormatConfig => IoFormatConfig;
 
