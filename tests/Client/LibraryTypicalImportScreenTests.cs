@@ -8,6 +8,7 @@ using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Interface.DataLayer;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Services;
 using Xunit;
@@ -78,15 +79,22 @@ namespace TypicalManager.UnitTesting.Client
             Assert.Equal((Path.GetFileNameWithoutExtension(file), "G", "TAG"), (typical.Name, typical.Group, typical.TypicalVariables.Single().Name));
         }
 
+        /// <summary>
+        /// On the electrical typicals screen (AutoCAD's plug-in set up) the user imports the drawing, then acts.
+        /// </summary>
+        private static void ImportDrawing(string file, Action<Fentavex.TypicalManager.Client.Forms.MainForm> then)
+            => LibraryIoScreenTests.OnScreen((c, s) => new PluginModuleSetting(s) { Name = "AutoCAD", ModulePermission = ModulePermission.Electrical }, main =>
+            {
+                ServiceLocator.Resolve<ICurrentUserContext>().GrantModulePermission(ModulePermission.Electrical);
+                Import<Fentavex.TypicalManager.Client.Forms.TypicalElectricalImportCriteriaForm>(main, file);
+                then(main);
+            }, MenuItemType.LibraryElectricalTypicalMaintenance);
+
         [Fact]
         public void ElectricalTypicalsAreImportedFromDrawings()
         {
             var file = NewFile(".dxf", "");
-            LibraryIoScreenTests.OnScreen((c, s) => new PluginModuleSetting(s) { Name = "AutoCAD", ModulePermission = ModulePermission.Electrical }, main =>
-            {
-                ServiceLocator.Resolve<ICurrentUserContext>().GrantModulePermission(ModulePermission.Electrical);
-                Import<Fentavex.TypicalManager.Client.Forms.TypicalElectricalImportCriteriaForm>(main, file);
-            }, MenuItemType.LibraryElectricalTypicalMaintenance);
+            ImportDrawing(file, main => { });
             var typical = Assert.Single(LibraryIoScreenTests.Stored<TypicalElectrical>());
             Assert.Equal((Path.GetFileNameWithoutExtension(file), "G", "AutoCAD"), (typical.Name, typical.Group, typical.PluginModuleSetting.Name));
         }
@@ -107,6 +115,7 @@ namespace TypicalManager.UnitTesting.Client
         [Theory]
         [InlineData(MenuItemType.LibraryLogicalTemplateTypeMaintenance, typeof(TemplateTypeLogical))]
         [InlineData(MenuItemType.LibraryElectricalTemplateTypeMaintenance, typeof(TemplateTypeElectrical))]
+        [InlineData(MenuItemType.LibraryScadaTemplateTypeMaintenance, typeof(TemplateTypeScada))]
         public void TemplateTypesAreAddedToTheStandard(MenuItemType item, Type stored)
         {
             LibraryIoScreenTests.OnScreen((c, s) => c.DocumentDirectory = Path.GetTempPath(),
@@ -114,6 +123,39 @@ namespace TypicalManager.UnitTesting.Client
             Assert.Empty(ClientKernel.Messages);
             var type = Assert.Single(LibraryIoScreenTests.Stored(stored));
             Assert.Equal(("N1", "Acme"), ((string)stored.GetProperty("Name").GetValue(type), ((CompanyStandard)stored.GetProperty("CompanyStandard").GetValue(type)).Name));
+        }
+
+        /// <summary>
+        /// Focusing an imported electrical typical shows its configuration beside the list; the user's width, offset and
+        /// placement direction are stored on the typical.
+        /// </summary>
+        [Fact]
+        public void AnImportedElectricalTypicalsConfigurationIsEditedBesideTheList()
+        {
+            ImportDrawing(NewFile(".dxf", ""), main =>
+            {
+                var typicals = ClientKernel.Descendants(main).OfType<TypicalsUC>().Single().Typicals;
+                typicals.GridView.FocusedRowHandle = 0;
+                var edits = ClientKernel.Descendants(Screens.Find<Fentavex.TypicalManager.Client.UserControls.TypicalConfiguration.TypicalElectricalConfigurationUC>(main)).ToList();
+                // The user's entry in an editor (its hosted control sets the value as the user's, which may be cancelled).
+                void Enter(BaseEdit edit, object value)
+                {
+                    Assert.True(edit.Enabled, edit.Name);
+                    typeof(BaseEdit).GetMethod("SetEditValue", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(edit, new[] { value, true });
+                }
+                var width = edits.OfType<TextEdit>().Single(t => t.Name == "textEditWidth");
+                Enter(width, "120");
+                Enter(width, "wide");
+                Assert.Equal(120d, width.EditValue);
+                Enter(edits.OfType<TextEdit>().Single(t => t.Name == "textEditOffSetX"), "5");
+                var stamp = edits.OfType<CheckEdit>().Single(c => c.Name == "checkEditStamp");
+                Assert.False(stamp.Enabled);
+                Enter(edits.OfType<LookUpEdit>().Single(), Direction.Horizontal);
+                Enter(stamp, true);
+            });
+            var typical = Assert.Single(LibraryIoScreenTests.Stored<TypicalElectrical>());
+            Assert.Equal(new[] { "Invalid input for Width" }, ClientKernel.Messages.Where(m => m.StartsWith("Invalid")));
+            Assert.Equal((120d, 5d, Direction.Horizontal, true), (typical.Width, typical.OffSetX, typical.PlacementDirection, typical.Stamp));
         }
     }
 }
