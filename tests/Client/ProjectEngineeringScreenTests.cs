@@ -173,15 +173,36 @@ namespace TypicalManager.UnitTesting.Client
         [Fact]
         public void ADocumentIsAddedToTheActiveProject()
         {
-            OnScreen("Document", main =>
-            {
-                var uc = ClientKernel.Descendants(main).OfType<DocumentUC>().Single();
-                ((Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC)uc).AddObject();
-                uc.GridView.SetRowCellValue(uc.GridView.FocusedRowHandle, "Name", "Manual");
-            }, 1);
+            OnScreen("Document", main => AddDocument(main, "Manual"), 1);
             Assert.Empty(ClientKernel.Messages.Skip(1));
             using (var uow = new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
                 Assert.Equal(new[] { "Manual/P1" }, uow.Query<Document>().ToList().Select(d => d.Name + "/" + d.Project?.Name));
+        }
+
+        /// <summary>
+        /// Document › Design opens the document in the designer; a location added there (confirmed in the multiply dialog)
+        /// is in the store with the document's text, which closing the designer saves.
+        /// </summary>
+        [Fact]
+        public void ADocumentLocationIsAddedInTheDocumentDesigner()
+        {
+            OnScreen("Document", main =>
+            {
+                var uc = AddDocument(main, "Manual");
+                Screens.WhenShown<Fentavex.TypicalManager.Client.Forms.DocumentDesignForm>(f =>
+                {
+                    Screens.WhenShown<Fentavex.TypicalManager.Client.Forms.MultiplyObjectTypeForm>(m => m.AcceptButton.PerformClick());
+                    ClientKernel.Descendants(f).OfType<NewLevelTreeUC>().Single().NewRowButton.PerformClick();
+                    f.Close();
+                });
+                ClientKernel.Descendants(uc).OfType<Button>().Single(b => b.Text == "De&sign").PerformClick();
+            }, 1, fill: project => ServiceLocator.Resolve<ICompanyStandardRepository>().Get.DocumentDirectory = Path.GetTempPath());
+            Assert.Empty(ClientKernel.Messages.Skip(1));
+            using (var uow = new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
+            {
+                Assert.Equal(new[] { "Manual/Location" }, uow.Query<DocumentLocation>().ToList().Select(l => l.Document?.Name + "/" + l.Name));
+                Assert.True(uow.Query<Document>().Single().DocumentExists);
+            }
         }
 
         /// <summary>
@@ -209,6 +230,14 @@ namespace TypicalManager.UnitTesting.Client
             Assert.Empty(ClientKernel.Messages.Skip(1));
             using (var uow = new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
                 Assert.Equal("+A1", uow.Query<Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities.InstanceProductDE>().Single().Panel?.Name);
+        }
+
+        private static DocumentUC AddDocument(Form main, string name)
+        {
+            var uc = ClientKernel.Descendants(main).OfType<DocumentUC>().Single();
+            ((Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC)uc).AddObject();
+            uc.GridView.SetRowCellValue(uc.GridView.FocusedRowHandle, "Name", name);
+            return uc;
         }
 
         private static object Raise(object uc, Type type, string handler, EventArgs e)

@@ -177,6 +177,39 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// Library › Dashboard › Design opens a user's dashboard in the designer ; a data source picked in the editor and saved is the dashboard's definition in the store.
+        /// </summary>
+        [Fact]
+        public void ADashboardsDataSourcesAreChosenInTheDesignerAndSaved()
+        {
+            using (ClientKernel.Load())
+            {
+                var main = Login("P1");
+                var uc = Click<DashboardDefinitionUC>(main, "Dashboard");
+                ((Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC)uc).AddObject();
+                Screens.Type(uc.GridView, "Name", "Pumps");
+                uc.GridView.ClearSelection();
+                uc.GridView.SelectRow(uc.GridView.FocusedRowHandle);
+                Screens.WhenShown<Fentavex.TypicalManager.Client.Forms.DashboardDesignerForm>(f =>
+                {
+                    Screens.WhenShown<Fentavex.TypicalManager.Client.Forms.DashboardDataSourceEditor>(e =>
+                    {
+                        ClientKernel.Descendants(e).OfType<DevExpress.XtraEditors.CheckEdit>().Single(c => Equals(c.Tag, ConfigurationScope.ProjectProduct)).Checked = true;
+                        e.AcceptButton.PerformClick();
+                    });
+                    ClientKernel.Descendants(f).OfType<Button>().Single(b => b.Text == "Data Sources").PerformClick();
+                    ClientKernel.Descendants(f).OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+                    f.Close();
+                });
+                ClientKernel.Descendants(uc).OfType<Button>().First(b => b.Text == "[Button_Design]" && b.CanSelect).PerformClick();
+                main.Close();
+                Assert.Empty(ClientKernel.Messages.Skip(1));
+                using (var uow = new DevExpress.Xpo.UnitOfWork(ServiceLocator.Resolve<Fentavex.TypicalManager.Interface.BusinessLayer.Service.IDataService>().UnitOfWork.DataLayer))
+                    Assert.Contains("<ObjectDataSource ComponentName=\"ProjectProduct\" Name=\"Project_ProjectProduct\" />", uow.Query<Dashboard>().Single(d => d.Name == "Pumps").DashboardDefinition);
+            }
+        }
+
+        /// <summary>
         /// Library › Language: a language's name and culture key typed in its row are saved.
         /// </summary>
         [Fact]

@@ -53,6 +53,8 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<SelectionProductLinkRule>();
             Bind<ILinkedEntityStrategy>().To<PanelIoStationRule>();
             Bind<ILinkedEntityStrategy>().To<PanelProjectProductRule>();
+            Bind<ILinkedEntityStrategy>().To<DocumentDocumentLocationRule>();
+            Bind<ILinkedEntityStrategy>().To<DocumentLocationSubLocationRule>();
             Bind<ILinkedEntityStrategy>().To<ProjectProductRule>();
             Bind<ILinkedEntityStrategy>().To<LogicalSelectionRule>();
             Bind<ILinkedEntityStrategy>().To<ScadaSelectionRule>();
