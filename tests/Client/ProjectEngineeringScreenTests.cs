@@ -79,6 +79,47 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// With the project view and the team's configuration taken as usable, Logical shows a tab for the plug-in whose
+        /// typicals the project's locations hold; its Generate writes each location's templates to the folder the user
+        /// chose, which is kept in the user's settings.
+        /// </summary>
+        [Fact]
+        public void TheLogicalLocationsAreGeneratedToTheChosenFolder()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "G" + Guid.NewGuid().ToString("N"));
+            var files = new List<string>();
+            OnScreen("Logical", main =>
+            {
+                Screens.WhenShown<Fentavex.TypicalManager.Client.Forms.GenerateSoftwareLocationForm>(f =>
+                {
+                    f.OutputPath = folder;
+                    ClientKernel.Descendants(f).OfType<Button>().Single(b => b.Text == "Generate").PerformClick();
+                    files.AddRange(ClientKernel.Descendants(f).OfType<ListBox>().Single().Items.Cast<string>());
+                    f.Close();
+                });
+                ClientKernel.Descendants(main).OfType<SoftwareLocationTreeUC>().Single().Controls.Cast<Control>().SelectMany(ClientKernel.Descendants).OfType<Button>().Single(b => b.Text == "&Generate").PerformClick();
+                Assert.Equal(folder, ServiceLocator.Resolve<IUserSettingsStore>().GetUserSetting("SelectedLogicalGenerateOutputPath"));
+            }, 1, project =>
+            {
+                var plc = new PluginModuleSetting(project.Session) { Name = "PLC", ModulePermission = ModulePermission.Logical_plc_dcs };
+                var selection = new SelectionTypicalLogical(project.Session) { Typical = new TypicalLogical(project.Session) { Name = "T1", PluginModuleSetting = plc } };
+                var location = new LogicalLocation(project.Session) { Name = "L1" };
+                location.SetPluginModuleSetting(plc);
+                project.SoftwareLocations.Add(location);
+                var template = new TemplateLogical(project.Session) { Name = "Main" };
+                location.TemplateSoftwares.Add(template);
+                template.SelectionTypicalSoftwares.Add(selection);
+            }, calculated: true, teamConfiguration: true);
+            try
+            {
+                Assert.Empty(ClientKernel.Messages.Skip(1));
+                Assert.Equal(new[] { Path.Combine(folder, "Main") }, files);
+                Assert.True(File.Exists(files[0]));
+            }
+            finally { if (Directory.Exists(folder)) Directory.Delete(folder, true); }
+        }
+
+        /// <summary>
         /// Hardware configuration shows the project's panels and the library's I/O stations; a library station dropped on a
         /// panel (multiplied once) is derived into a station of the panel, a station is refused on the panel's tree row.
         /// </summary>
@@ -252,15 +293,34 @@ namespace TypicalManager.UnitTesting.Client
             }
         }
 
+        private sealed class UsableConfiguration : Castle.DynamicProxy.IInterceptor
+        {
+            public static IDisposable Bind()
+            {
+                var team = ServiceLocator.Resolve<IGuiTeamWorkService>();
+                return new ClientKernel.Replaced(service => new Castle.DynamicProxy.ProxyGenerator().CreateInterfaceProxyWithTarget(service, team, new UsableConfiguration()), typeof(IGuiTeamWorkService));
+            }
+
+            public void Intercept(Castle.DynamicProxy.IInvocation invocation)
+            {
+                if (invocation.Method.Name == "get_" + nameof(IGuiTeamWorkService.HasUsableConfiguration))
+                    invocation.ReturnValue = true;
+                else
+                    invocation.Proceed();
+            }
+        }
+
         /// <summary>
         /// Logs in (as an SQL user) with an active project, clicks the ribbon item and hands the main window to the user's
-        /// actions; the project view dialog is answered with Ignore.
+        /// actions; the project view dialog is answered with Ignore. Calculated takes the project view, team configuration the
+        /// team's configuration as usable.
         /// </summary>
-        private static void OnScreen(string caption, Action<Form> act, int index = 0, Action<Project> fill = null, bool calculated = false)
+        private static void OnScreen(string caption, Action<Form> act, int index = 0, Action<Project> fill = null, bool calculated = false, bool teamConfiguration = false)
         {
             using (ClientKernel.Load())
             using (ProjectHardwareScreenTests.IgnoringTheProjectView())
             using (calculated ? new ClientKernel.Replaced(new Calculated(), typeof(IProjectViewController)) : null)
+            using (teamConfiguration ? UsableConfiguration.Bind() : null)
             {
                 var login = ClientKernel.NewStore("anna", "secret");
                 login.SqlUserName = "sa";

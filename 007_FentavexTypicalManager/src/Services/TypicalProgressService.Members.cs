@@ -1,5 +1,6 @@
 namespace Fentavex.TypicalManager.Services
 {
+    using System;
     using System.Collections.Generic;
     using System.Linq;
     using DevExpress.Data.Filtering;
@@ -13,38 +14,43 @@ namespace Fentavex.TypicalManager.Services
         public IGuiProgressController ProgressController => progressController;
 
         /// <summary>
-        /// The templates placed in the software locations (and their sub-locations) of the projects whose number the
-        /// criteria takes.
+        /// The active project, whose software locations the location screens show.
         /// </summary>
-        private IEnumerable<TemplateSoftware> Templates(string criteria, string projectNo)
+        private Project ActiveProject => sessionHolder.DataContext.Project as Project;
+
+        /// <summary>
+        /// The templates placed in the active project's software locations (and their sub-locations) of the manufacturer
+        /// (the location's plug-in) that the name takes.
+        /// </summary>
+        private IEnumerable<TemplateSoftware> Templates(Func<string, bool> manufacturer)
         {
-            var locations = new XPCollection<Project>(SessionUnitOfWork, CriteriaOperator.Parse(criteria, projectNo)).SelectMany(p => p.SoftwareLocations).ToList();
+            var locations = (ActiveProject?.SoftwareLocations.Where(l => manufacturer(l.PluginModuleSetting?.Name ?? string.Empty)) ?? Enumerable.Empty<SoftwareLocation>()).ToList();
             for (var i = 0; i < locations.Count; i++)
                 locations.AddRange(locations[i].SubLocations.Where(s => !locations.Contains(s)));
             return locations.SelectMany(l => l.TemplateSoftwares).Distinct();
         }
 
-        private IEnumerable<TemplateSoftware> ProjectTemplates(string projectNo) => Templates("ProjectId = ?", projectNo);
+        private static Func<string, bool> Named(string manufacturer) => name => name == manufacturer;
 
-        private IEnumerable<TemplateSoftware> FoundTemplates(string projectNo) => Templates("StartsWith(ProjectId, ?)", projectNo);
+        private static Func<string, bool> Starting(string manufacturer) => name => name.StartsWith(manufacturer ?? string.Empty);
 
-        public IEnumerable<ISelectionTypicalLogical> GetLogicalSelections(string projectNo)
-            => ProjectTemplates(projectNo).SelectMany(t => t.SelectionTypicalSoftwares).OfType<SelectionTypicalLogical>();
+        public IEnumerable<ISelectionTypicalLogical> GetLogicalSelections(string manufacturer)
+            => Templates(Named(manufacturer)).SelectMany(t => t.SelectionTypicalSoftwares).OfType<SelectionTypicalLogical>();
 
-        public IEnumerable<ISelectionTypicalLogical> FindLogicalSelections(string projectNo)
-            => FoundTemplates(projectNo).SelectMany(t => t.SelectionTypicalSoftwares).OfType<SelectionTypicalLogical>();
+        public IEnumerable<ISelectionTypicalLogical> FindLogicalSelections(string manufacturer)
+            => Templates(Starting(manufacturer)).SelectMany(t => t.SelectionTypicalSoftwares).OfType<SelectionTypicalLogical>();
 
-        public IEnumerable<ISelectionTypicalScada> GetScadaSelections(string projectNo)
-            => ProjectTemplates(projectNo).SelectMany(t => t.SelectionTypicalSoftwares).OfType<SelectionTypicalScada>();
+        public IEnumerable<ISelectionTypicalScada> GetScadaSelections(string manufacturer)
+            => Templates(Named(manufacturer)).SelectMany(t => t.SelectionTypicalSoftwares).OfType<SelectionTypicalScada>();
 
-        public IEnumerable<ISelectionTypicalScada> FindScadaSelections(string projectNo)
-            => FoundTemplates(projectNo).SelectMany(t => t.SelectionTypicalSoftwares).OfType<SelectionTypicalScada>();
+        public IEnumerable<ISelectionTypicalScada> FindScadaSelections(string manufacturer)
+            => Templates(Starting(manufacturer)).SelectMany(t => t.SelectionTypicalSoftwares).OfType<SelectionTypicalScada>();
 
-        public IEnumerable<ITemplateLogical> GetLogicalTemplates(string projectNo) => ProjectTemplates(projectNo).OfType<TemplateLogical>();
+        public IEnumerable<ITemplateLogical> GetLogicalTemplates(string manufacturer) => Templates(Named(manufacturer)).OfType<TemplateLogical>();
 
         public IEnumerable<ITemplateLogical> GetAllLogicalTemplates() => new XPCollection<TemplateLogical>(SessionUnitOfWork, (CriteriaOperator)null);
 
-        public IEnumerable<ITemplateScada> GetScadaTemplates(string projectNo) => ProjectTemplates(projectNo).OfType<TemplateScada>();
+        public IEnumerable<ITemplateScada> GetScadaTemplates(string manufacturer) => Templates(Named(manufacturer)).OfType<TemplateScada>();
 
         public IEnumerable<ITemplateScada> GetAllScadaTemplates() => new XPCollection<TemplateScada>(SessionUnitOfWork, (CriteriaOperator)null);
     }
