@@ -22,7 +22,9 @@ namespace TypicalManager.UnitTesting.Client
 {
     /// <summary>
     /// The client's kernel as its start loads it, behind the licence: the test's own licence manager takes every key
-    /// (GUIDE.md "The licence"), and the dialogs record their texts instead of waiting for a click.
+    /// (GUIDE.md "The licence"), and the dialogs record their texts instead of waiting for a click. Other value answers
+    /// are their type's default (the licence has no fault): a member left without one threw where Mono's message loop
+    /// caught it, and Mono then quits the thread's loop, which ended the next test's first dialog unseen.
     /// </summary>
     internal static class ClientKernel
     {
@@ -144,6 +146,8 @@ namespace TypicalManager.UnitTesting.Client
                     invocation.ReturnValue = Answer;
                 else if (invocation.Method.ReturnType.IsEnum)
                     invocation.ReturnValue = Enum.Parse(invocation.Method.ReturnType, Answer.ToString(), true);
+                else if (invocation.Method.ReturnType.IsValueType && invocation.Method.ReturnType != typeof(void))
+                    invocation.ReturnValue = Activator.CreateInstance(invocation.Method.ReturnType);
             }
         }
     }

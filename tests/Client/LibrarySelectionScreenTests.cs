@@ -172,6 +172,16 @@ namespace TypicalManager.UnitTesting.Client
     /// </summary>
     public class LibraryAttributeFilterScreenTests
     {
+        /// <summary>
+        /// Opens the screen and acts on its tree, the message dialogs answered; gives the main form.
+        /// </summary>
+        private static Form OnScreen(Action<Form, BaseTreeViewUC> act)
+        {
+            var main = Screens.Open("Attributes filter");
+            using (Screens.CloseMessages()) act(main, Screens.Find<BaseTreeViewUC>(main));
+            return main;
+        }
+
         private static void Enter(BaseTreeViewUC tree, string group, string name)
         {
             Screens.Type(tree.GridView, "Group", group);
@@ -180,24 +190,50 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         [Fact]
-        public void FiltersAreAddedForModuleKindsAndCopied()
+        public void FiltersAreAddedForModuleKindsCopiedAndDeleted()
         {
             using (ClientKernel.Load())
             {
-                var main = Screens.Open("Attributes filter");
-                var tree = Screens.Find<BaseTreeViewUC>(main);
-                using (Screens.CloseMessages())
+                OnScreen((main, tree) =>
                 {
                     tree.AddObject();
                     tree.GridView.SetRowCellValue(tree.GridView.FocusedRowHandle, "Unbound_ModuleType", new[] { ModuleType.Product, ModuleType.TNC });
                     Enter(tree, "Process", "Pumps");
                     tree.CopyObject();
                     Enter(tree, "Process", "Valves");
-                }
-                main.Close();
-                var filters = new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer).Query<AttributeFilter>().ToList();
-                Assert.Equal(new[] { "Pumps/Acme", "Valves/Acme" }, filters.Select(f => f.Name + "/" + f.CompanyStandard.Name).OrderBy(n => n));
-                Assert.All(filters, f => Assert.Equal(new[] { ModuleType.Product, ModuleType.TNC }, f.SelectedModuleTypes.ToArray()));
+                    tree.SetActiveRow(ServiceLocator.Resolve<IDataService>().UnitOfWork.Query<AttributeFilter>().Single(f => f.Name == "Pumps"));
+                    tree.GridView.ClearSelection();
+                    tree.GridView.SelectRow(tree.GridView.FocusedRowHandle);
+                    tree.DeleteObjects();
+                }).Close();
+                var stored = new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer).Query<AttributeFilter>().Single();
+                Assert.Equal(("Valves", "Acme"), (stored.Name, stored.CompanyStandard.Name));
+                Assert.Equal(new[] { ModuleType.Product, ModuleType.TNC }, stored.SelectedModuleTypes.ToArray());
+            }
+        }
+
+        /// <summary>
+        /// The bad entries stay unsaved, so closing the main form is refused (the licence has no fault); the delete
+        /// question of a test after this one is shown.
+        /// </summary>
+        [Fact]
+        public void AFilterNeedsAGroupAndANameFreeInIt()
+        {
+            using (ClientKernel.Load())
+            {
+                var main = OnScreen((form, tree) =>
+                {
+                    tree.AddObject();
+                    Enter(tree, "", "Pumps");
+                    Enter(tree, "Process", "Pumps");
+                    tree.AddObject();
+                    Enter(tree, "Process", "Pumps");
+                    form.Close();
+                });
+                Assert.True(main.Visible);
+                main.Dispose();
+                Assert.Equal(new[] { "[Gridheader_Group] - The group of an attribute filter cannot be empty", "[Gridheader_AttributeFilter] - An attribute filter named Pumps exists already in this group" },
+                    ClientKernel.Messages.Skip(1).Select(m => m.Trim()).Distinct());
             }
         }
     }
