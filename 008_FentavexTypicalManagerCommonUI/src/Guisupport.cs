@@ -75,10 +75,11 @@ namespace Fentavex.TypicalManager.Common.UI
             AcceptOnly, All, AttributeFilter, BeginAndEndDrag, Copy, CopyAndMove, CopyForFixListAccurate, CopyFromDetail,
             Create, Cutting, DataSource, DragOnlyMultiple, DragSource, Draggable, DropModule, Enabled, Engineering,
             FromFilter, FromSourceAndFilter, Group, Internal, Item, KeepBaseViewActive,
-            LibraryGridSelectionDragDropLibraryPanelSpecification, LibrarySingleDragLibrarySingleCopy, Move,
-            MoveFromTreeList, OnlyFromLibrariyOrView, PerDataSource, ReSorting, ReceivedTarget,
+            LibraryGridSelectionDragDropLibraryPanelSpecification, Move,
+            OnlyFromLibrariyOrView, PerDataSource, ReSorting, ReceivedTarget,
             SourceExceptTarget, BothDragDrop = DragDrop, Source = Drag, Target = Drop, SourceTarget = DragDrop,
-            SourceAndTarget = DragDrop, SourceAndDestination = DragDrop,
+            SourceAndTarget = DragDrop, SourceAndDestination = DragDrop, LibrarySingleDragLibrarySingleCopy = DragDrop,
+            MoveFromTreeList = DragDrop,
             DragAndDrop = DragDrop, DragOnly = Drag, NONE = None, NoDragDrop = None, Both = DragDrop, OnlySource = Drag,
             OnlyTarget = Drop, DragDropBetweenGrids = DragDrop, Typical = DragDrop
         }

@@ -7,7 +7,11 @@ using DevExpress.Xpo;
 using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Forms;
+using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.Base;
+using Fentavex.TypicalManager.Interface.BusinessLayer;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Xunit;
@@ -234,6 +238,49 @@ namespace TypicalManager.UnitTesting.Client
                 main.Dispose();
                 Assert.Equal(new[] { "[Gridheader_Group] - The group of an attribute filter cannot be empty", "[Gridheader_AttributeFilter] - An attribute filter named Pumps exists already in this group" },
                     ClientKernel.Messages.Skip(1).Select(m => m.Trim()).Distinct());
+            }
+        }
+    }
+
+    /// <summary>
+    /// Library › Attributes › Project / Panel attributes: the active standard's project or panel definition, the library
+    /// attributes beside it.
+    /// </summary>
+    public class LibraryDefinitionAttributeScreenTests
+    {
+        /// <summary>
+        /// Drops the library's attribute on the definition's grid of the screen the ribbon item opens; the linker then
+        /// refuses it for the definition, which holds it. Gives the stored definition's attributes, each as whether it is
+        /// derived from the library's attribute.
+        /// </summary>
+        private static bool[] DropLibraryAttribute(string caption, Func<CompanyStandard, IAttributeContainer> definition)
+        {
+            Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
+            var data = ServiceLocator.Resolve<IDataService>();
+            var length = new AttributeText(data.UnitOfWork);
+            var company = ClientKernel.ActivateNewCompanyStandard("Acme");
+            company.AttributeDefinitions.Add(length);
+            data.CommitAll();
+            var main = ClientKernel.Application.FormController.MainForm;
+            main.Show();
+            main.Ribbon.Items.First(i => i.Caption == caption && i.Enabled).PerformClick();
+            var library = ClientKernel.Descendants(Screens.Find<TabViewUC>(main)).OfType<BaseGridUC>().First();
+            var grid = ClientKernel.Descendants(main).OfType<BaseGridUC>().First(g => g != library);
+            TagValueSetLocationScreenTests.Drop(grid.GridControl, (IFentavexBase)library.GridView.GetRow(0));
+            main.Close();
+            Assert.False(ServiceLocator.Resolve<ILinkerService>().Accepts((ILinkedOwner)definition(company), length));
+            var store = new UnitOfWork(data.UnitOfWork.DataLayer);
+            return definition(store.Query<CompanyStandard>().Single()).Attributes.Select(a => !a.IsRoot && a.DefinitionId == length.DefinitionId).ToArray();
+        }
+
+        [Fact]
+        public void ALibraryAttributeIsAddedToTheProjectAndPanelDefinitions()
+        {
+            using (ClientKernel.Load())
+            {
+                Assert.Equal(new[] { true }, DropLibraryAttribute("Project attributes", c => c.ProjectDefinition));
+                Assert.Equal(new[] { true }, DropLibraryAttribute("Panel attributes", c => c.PanelDefinition));
+                Assert.All(ClientKernel.Messages, m => Assert.Equal("test", m));
             }
         }
     }

@@ -135,7 +135,7 @@ namespace TypicalManager.UnitTesting.Client
         /// <summary>
         /// Drops the rows on the grid as a user's drag from another grid does.
         /// </summary>
-        private static void Drop(Control grid, params IFentavexBase[] rows)
+        internal static void Drop(Control grid, params IFentavexBase[] rows)
         {
             var at = grid.PointToScreen(Point.Empty);
             var data = new DataObject(new DragObject(grid, rows.ToList()));

@@ -70,6 +70,8 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<TemplateDocumentTypeLookup>();
             Bind<ILinkedEntityStrategy>().To<ValueSetModuleRule>();
             Bind<ILinkedEntityStrategy>().To<ValueSetConfigAttributeRule>();
+            Bind<ILinkedEntityStrategy>().To<ProjectDefinitionAttributeRule>();
+            Bind<ILinkedEntityStrategy>().To<PanelDefinitionAttributeRule>();
             Bind<ILinkedEntityStrategy>().To<ManufacturerGroupConfigAttributeRule>();
             Bind<ILinkedEntityStrategy>().To<CompanyStandardManufacturerGroupRule>();
             Bind<ILinkedEntityStrategy>().To<CompanyStandardManufacturerRule>();
