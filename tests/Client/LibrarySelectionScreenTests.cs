@@ -7,7 +7,11 @@ using DevExpress.Xpo;
 using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Forms;
+using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.Base;
+using Fentavex.TypicalManager.Interface.BusinessLayer;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Xunit;
@@ -172,6 +176,16 @@ namespace TypicalManager.UnitTesting.Client
     /// </summary>
     public class LibraryAttributeFilterScreenTests
     {
+        /// <summary>
+        /// Opens the screen and acts on its tree, the message dialogs answered; gives the main form.
+        /// </summary>
+        private static Form OnScreen(Action<Form, BaseTreeViewUC> act)
+        {
+            var main = Screens.Open("Attributes filter");
+            using (Screens.CloseMessages()) act(main, Screens.Find<BaseTreeViewUC>(main));
+            return main;
+        }
+
         private static void Enter(BaseTreeViewUC tree, string group, string name)
         {
             Screens.Type(tree.GridView, "Group", group);
@@ -180,24 +194,93 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         [Fact]
-        public void FiltersAreAddedForModuleKindsAndCopied()
+        public void FiltersAreAddedForModuleKindsCopiedAndDeleted()
         {
             using (ClientKernel.Load())
             {
-                var main = Screens.Open("Attributes filter");
-                var tree = Screens.Find<BaseTreeViewUC>(main);
-                using (Screens.CloseMessages())
+                OnScreen((main, tree) =>
                 {
                     tree.AddObject();
                     tree.GridView.SetRowCellValue(tree.GridView.FocusedRowHandle, "Unbound_ModuleType", new[] { ModuleType.Product, ModuleType.TNC });
                     Enter(tree, "Process", "Pumps");
                     tree.CopyObject();
                     Enter(tree, "Process", "Valves");
-                }
-                main.Close();
-                var filters = new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer).Query<AttributeFilter>().ToList();
-                Assert.Equal(new[] { "Pumps/Acme", "Valves/Acme" }, filters.Select(f => f.Name + "/" + f.CompanyStandard.Name).OrderBy(n => n));
-                Assert.All(filters, f => Assert.Equal(new[] { ModuleType.Product, ModuleType.TNC }, f.SelectedModuleTypes.ToArray()));
+                    tree.SetActiveRow(ServiceLocator.Resolve<IDataService>().UnitOfWork.Query<AttributeFilter>().Single(f => f.Name == "Pumps"));
+                    tree.GridView.ClearSelection();
+                    tree.GridView.SelectRow(tree.GridView.FocusedRowHandle);
+                    tree.DeleteObjects();
+                }).Close();
+                var stored = new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer).Query<AttributeFilter>().Single();
+                Assert.Equal(("Valves", "Acme"), (stored.Name, stored.CompanyStandard.Name));
+                Assert.Equal(new[] { ModuleType.Product, ModuleType.TNC }, stored.SelectedModuleTypes.ToArray());
+            }
+        }
+
+        /// <summary>
+        /// The bad entries stay unsaved, so closing the main form is refused (the licence has no fault); the delete
+        /// question of a test after this one is shown.
+        /// </summary>
+        [Fact]
+        public void AFilterNeedsAGroupAndANameFreeInIt()
+        {
+            using (ClientKernel.Load())
+            {
+                var main = OnScreen((form, tree) =>
+                {
+                    tree.AddObject();
+                    Enter(tree, "", "Pumps");
+                    Enter(tree, "Process", "Pumps");
+                    tree.AddObject();
+                    Enter(tree, "Process", "Pumps");
+                    form.Close();
+                });
+                Assert.True(main.Visible);
+                main.Dispose();
+                Assert.Equal(new[] { "[Gridheader_Group] - The group of an attribute filter cannot be empty", "[Gridheader_AttributeFilter] - An attribute filter named Pumps exists already in this group" },
+                    ClientKernel.Messages.Skip(1).Select(m => m.Trim()).Distinct());
+            }
+        }
+    }
+
+    /// <summary>
+    /// Library › Attributes › Project / Panel attributes: the active standard's project or panel definition, the library
+    /// attributes beside it.
+    /// </summary>
+    public class LibraryDefinitionAttributeScreenTests
+    {
+        /// <summary>
+        /// Drops the library's attribute on the definition's grid of the screen the ribbon item opens; the linker then
+        /// refuses it for the definition, which holds it. Gives the stored definition's attributes, each as whether it is
+        /// derived from the library's attribute.
+        /// </summary>
+        private static bool[] DropLibraryAttribute(string caption, Func<CompanyStandard, IAttributeContainer> definition)
+        {
+            Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
+            var data = ServiceLocator.Resolve<IDataService>();
+            var length = new AttributeText(data.UnitOfWork);
+            var company = ClientKernel.ActivateNewCompanyStandard("Acme");
+            company.AttributeDefinitions.Add(length);
+            data.CommitAll();
+            var main = ClientKernel.Application.FormController.MainForm;
+            main.Show();
+            main.Ribbon.Items.First(i => i.Caption == caption && i.Enabled).PerformClick();
+            var library = ClientKernel.Descendants(Screens.Find<TabViewUC>(main)).OfType<BaseGridUC>().First();
+            var grid = ClientKernel.Descendants(main).OfType<BaseGridUC>().First(g => g != library);
+            TagValueSetLocationScreenTests.Drop(grid.GridControl, (IFentavexBase)library.GridView.GetRow(0));
+            main.Close();
+            Assert.False(ServiceLocator.Resolve<ILinkerService>().Accepts((ILinkedOwner)definition(company), length));
+            var store = new UnitOfWork(data.UnitOfWork.DataLayer);
+            return definition(store.Query<CompanyStandard>().Single()).Attributes.Select(a => !a.IsRoot && a.DefinitionId == length.DefinitionId).ToArray();
+        }
+
+        [Fact]
+        public void ALibraryAttributeIsAddedToTheProjectAndPanelDefinitions()
+        {
+            using (ClientKernel.Load())
+            {
+                Assert.Equal(new[] { true }, DropLibraryAttribute("Project attributes", c => c.ProjectDefinition));
+                Assert.Equal(new[] { true }, DropLibraryAttribute("Panel attributes", c => c.PanelDefinition));
+                Assert.All(ClientKernel.Messages, m => Assert.Equal("test", m));
             }
         }
     }
