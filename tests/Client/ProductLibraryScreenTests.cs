@@ -108,6 +108,46 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// Articles: the import/export button imports by the display names (the last chosen way; with no article settings
+        /// a field's display name is its own name): an article of the file's number takes the file's fields, another number
+        /// becomes a new article of the standard.
+        /// </summary>
+        [Fact]
+        public void TheArticleScreenImportsArticlesFromAnExcelFile()
+        {
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
+            using (var book = new XLWorkbook())
+            {
+                book.AddWorksheet("Articles").Cell(1, 1).InsertData(new[] { new[] { "Article_number", "Description1" }, new[] { "A-1", "Relay" }, new[] { "A-2", "Valve" } });
+                book.SaveAs(file);
+            }
+            using (ClientKernel.Load())
+            {
+                Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
+                var company = ClientKernel.ActivateNewCompanyStandard("Acme");
+                company.Articles.Add(new Article(company.Session) { Article_number = "A-1", Description1 = "old" });
+                ServiceLocator.Resolve<IDataService>().CommitAll();
+                var main = ClientKernel.Application.FormController.MainForm;
+                main.Show();
+                main.Ribbon.Items.First(i => i.Caption == "Article" && i.Enabled).PerformClick();
+                using (Acting(form =>
+                {
+                    if (form is ImportExportOldForm)
+                        Press(form, "simpleButtonImport");
+                    else if (form is FileToApplicationForm)
+                        form.DialogResult = DialogResult.OK;
+                    else
+                        Choose(form, file);
+                }))
+                    ClientKernel.Descendants(main).OfType<ArticleUC>().Single().Controls.Cast<Control>().SelectMany(ClientKernel.Descendants).OfType<SimpleButton>().First(b => b.Name == "simpleButtonImportExport").PerformClick();
+                main.Close();
+                using (var uow = new DevExpress.Xpo.UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
+                    Assert.Equal(new[] { "A-1/Relay/Acme", "A-2/Valve/Acme" }, uow.Query<Article>().ToList().Select(a => a.Article_number + "/" + a.Description1 + "/" + a.CompanyStandard?.Name).OrderBy(a => a));
+            }
+            File.Delete(file);
+        }
+
+        /// <summary>
         /// Product names: a name added on the screen gets a translation per language, typed in the language's column.
         /// </summary>
         [Fact]

@@ -10,6 +10,7 @@ using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.DataLayer;
 using Fentavex.TypicalManager.Services;
 using Xunit;
@@ -116,6 +117,67 @@ namespace TypicalManager.UnitTesting.Client
                 Assert.Single(book.Worksheets);
         }
 
+        /// <summary>
+        /// Until disposed, each modal dialog that shows gets the user's act once: the import/export form its Import button,
+        /// a file dialog the path, the review of the file's rows OK.
+        /// </summary>
+        private static Timer Importing(string path)
+        {
+            var seen = new System.Collections.Generic.HashSet<Form>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && seen.Add(f)).ToList())
+                    form.BeginInvoke((System.Action)(() =>
+                    {
+                        if (form.GetType().Assembly == typeof(Form).Assembly)
+                        {
+                            foreach (var box in ClientKernel.Descendants(form).OfType<ComboBox>().Where(c => c.DropDownStyle == ComboBoxStyle.DropDown))
+                                box.Text = path;
+                            form.AcceptButton.PerformClick();
+                        }
+                        else if (form is ImportExportOldForm)
+                            Click(form, "simpleButtonImport");
+                        else
+                            form.DialogResult = DialogResult.OK;
+                    }));
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>
+        /// The code format's import reads a workbook with the export's columns (the ten levels, then a text per
+        /// language): each row's codes name an item's path, made where missing, and the last item takes the texts.
+        /// </summary>
+        [Fact]
+        public void ATagCodeFormatIsImportedFromAnExcelFile()
+        {
+            var path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".xlsx");
+            using (var book = new ClosedXML.Excel.XLWorkbook())
+            {
+                var sheet = book.AddWorksheet("Tag");
+                var header = Enumerable.Range(1, 10).Select(i => "Level " + i).Concat(new[] { "English" }).ToList();
+                for (var c = 0; c < header.Count; c++)
+                    sheet.Cell(1, c + 1).Value = header[c];
+                sheet.Cell(2, 1).Value = "M";
+                sheet.Cell(2, 11).Value = "Motor";
+                sheet.Cell(3, 1).Value = "M";
+                sheet.Cell(3, 2).Value = "P";
+                sheet.Cell(3, 11).Value = "Pump motor";
+                book.SaveAs(path);
+            }
+            var items = OnScreen<SplitViewUC, TagCodeFormatItem>(MenuItemType.LibraryTagCodeFormatMaintenance, screen =>
+            {
+                var uc = ClientKernel.Descendants(screen).OfType<BaseGridUC>().First();
+                using (Answering(DialogResult.OK))
+                    Add(((IBaseGridUC)uc).AddObject, uc.GridView, "Motors");
+                using (Importing(path))
+                    Click(screen, "btnImportExport");
+            }, i => (i.TagCodeFormat ?? i.Parent?.TagCodeFormat)?.Name + ":" + i.Parent?.Code + "/" + i.Code + "=" + string.Join(",", i.TextTranslatedValues.Select(t => t.TranslatedValue)));
+            Assert.Equal(new[] { "Motors:/M=Motor", "Motors:M/P=Pump motor" }, items.OrderBy(i => i));
+        }
+
         [Fact]
         public void ManufacturerGroupsAndManufacturersJoinTheStandardAndAGroupIsDeleted()
         {
@@ -162,6 +224,40 @@ namespace TypicalManager.UnitTesting.Client
                 Drop(screen.OfType<ValueSetConfigUC>().Single().ValueSetConfigView.GridControl, (IFentavexBase)library.GridView.GetRow(0));
             }, a => a.ValueSetConfig.ValueSet.Name + "/" + a.ValueSetConfig.ValueSet.CompanyStandard?.Name + "/" + a.Attribute?.GetType().Name);
             Assert.Equal(new[] { "Motor/Acme/AttributeText" }, names);
+        }
+
+        /// <summary>
+        /// The value set's Import button reads a workbook whose columns are the configured attributes' names: a row whose
+        /// key the value set holds takes the file's values, another becomes a new row with a value of each attribute.
+        /// </summary>
+        [Fact]
+        public void AValueSetsRowsAreImportedFromAnExcelFile()
+        {
+            var path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".xlsx");
+            using (var book = new ClosedXML.Excel.XLWorkbook())
+            {
+                var sheet = book.AddWorksheet("Motor");
+                sheet.Cell(1, 1).InsertData(new[] { new[] { "Type", "Power" }, new[] { "A", "1" }, new[] { "B", "2" } });
+                book.SaveAs(path);
+            }
+            var rows = OnScreen<ValueSetMaintenanceUC, ValueSetAttribute>(MenuItemType.LibraryValueSetMaintenance, uc =>
+            {
+                Add(() => Click(uc, "simpleButtonAdd"), uc.GridView, "Motor");
+                var set = uc.GetFocusedRecord<ValueSet>();
+                foreach (var (name, type) in new[] { ("Type", ValueSetConfigType.Key), ("Power", ValueSetConfigType.None) })
+                {
+                    var attribute = new AttributeText(set.Session);
+                    typeof(AttributeBase).GetField("fName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(attribute, name);
+                    set.Config.ValueSetConfigAttributes.Add(new ValueSetConfigAttribute(set.Session) { ConfigType = type, Attribute = attribute });
+                }
+                var row = ServiceLocator.Resolve<IValueSetService>().AddValueSetAttributeToValueSet(set);
+                row.GetAttributeBase("Type").ValueAsObject = "A";
+                row.GetAttributeBase("Power").ValueAsObject = "0";
+                ServiceLocator.Resolve<IDataService>().CommitAll();
+                using (Importing(path))
+                    Click(ClientKernel.Descendants(ClientKernel.Application.FormController.MainForm).OfType<ValueSetAttributeValuesUC>().Single(), "simpleButtonImportValues");
+            }, r => string.Join(",", r.Attributes.OrderBy(a => a.Name).Select(a => a.Name + "=" + a.ValueAsText)));
+            Assert.Equal(new[] { "Power=1,Type=A", "Power=2,Type=B" }, rows.OrderBy(r => r));
         }
 
         /// <summary>

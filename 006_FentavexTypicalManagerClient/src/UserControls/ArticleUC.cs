@@ -9,7 +9,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
 
     /// <summary>
     /// The grid of articles with its maintenance buttons, among them a sync button that
-    /// ArticleController hides while article sync is not active.
+    /// ArticleController hides while article sync is not active, and the import/export button.
     /// </summary>
     public class ArticleUC : BaseGridUC
     {
@@ -22,6 +22,17 @@ namespace Fentavex.TypicalManager.Client.UserControls
             syncButton.Click += (sender, e) => OnSync?.Invoke(sender, e);
             fSyncItem = new LayoutControlItem { Control = syncButton, TextVisible = false };
             AddLayoutItem(fSyncItem, 0);
+            // The import/export button imports the way its caption names, the one ArticleController set last.
+            ShowImportExportButton = true;
+            OnImport += (sender, e) => (fImportExportCaption == Properties.Resources.Caption_ImportExport_ByAlias ? OnImportByImportName : OnImportByDisplayName)?.Invoke();
+        }
+
+        private string fImportExportCaption;
+
+        internal new void SetImportExportButtonCaption(string caption)
+        {
+            fImportExportCaption = caption;
+            base.SetImportExportButtonCaption(caption);
         }
 
         internal event Action OnImportByDisplayName;

@@ -41,11 +41,13 @@ namespace Fentavex.TypicalManager
         /// <summary>Rows can be added once the value set's configuration holds attributes.</summary>
         public bool IsValueSetConfigured(ValueSet valueSet) => valueSet.Config?.ValueSetConfigAttributes.Count > 0;
 
-        /// <summary>The new row joins the value set at the given position.</summary>
+        /// <summary>The new row joins the value set at the given position, with a value of each configured attribute.</summary>
         public void SetValueSetAttribute(ValueSet valueSet, ValueSetAttribute valueSetAttribute, int sequenceNumber)
         {
             valueSetAttribute.SetSequenceNumber(sequenceNumber);
             valueSet.ValueSetAttributes.Add(valueSetAttribute);
+            foreach (var configAttribute in valueSet.Config.ValueSetConfigAttributes.Where(c => c.Attribute != null))
+                valueSetAttribute.Attributes.Add((AttributeBase)configAttribute.Attribute.Derive(null));
         }
 
         public IList<IValueSetAttribute> GetValueSetAttributesOf(IValueSet valueSet) => valueSet.ValueSetAttributes.ToList();
