@@ -108,9 +108,9 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// Articles: the import/export button imports by the display names (the last chosen way; with no article settings
-        /// a field's display name is its own name): an article of the file's number takes the file's fields, another number
-        /// becomes a new article of the standard.
+        /// Articles: the way chosen in the drop-down (by import name) names the import/export button, which imports the file
+        /// by the fields' display names (with no article settings a field's own name): an article of the file's number
+        /// takes the file's fields, another number becomes a new article of the standard.
         /// </summary>
         [Fact]
         public void TheArticleScreenImportsArticlesFromAnExcelFile()
@@ -130,6 +130,10 @@ namespace TypicalManager.UnitTesting.Client
                 var main = ClientKernel.Application.FormController.MainForm;
                 main.Show();
                 main.Ribbon.Items.First(i => i.Caption == "Article" && i.Enabled).PerformClick();
+                var buttons = ClientKernel.Descendants(main).OfType<ArticleUC>().Single().Controls.Cast<Control>().SelectMany(ClientKernel.Descendants).OfType<SimpleButton>().ToList();
+                var importExport = buttons.First(b => b.Name == "simpleButtonImportExport");
+                ((DevExpress.XtraBars.PopupMenu)buttons.OfType<DropDownButton>().Single().DropDownControl).ItemLinks[1].Item.PerformClick();
+                Assert.Equal("[Caption_ImportExport_ByAlias]", importExport.Text);
                 using (Acting(form =>
                 {
                     if (form is ImportExportOldForm)
@@ -139,7 +143,7 @@ namespace TypicalManager.UnitTesting.Client
                     else
                         Choose(form, file);
                 }))
-                    ClientKernel.Descendants(main).OfType<ArticleUC>().Single().Controls.Cast<Control>().SelectMany(ClientKernel.Descendants).OfType<SimpleButton>().First(b => b.Name == "simpleButtonImportExport").PerformClick();
+                    importExport.PerformClick();
                 main.Close();
                 using (var uow = new DevExpress.Xpo.UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
                     Assert.Equal(new[] { "A-1/Relay/Acme", "A-2/Valve/Acme" }, uow.Query<Article>().ToList().Select(a => a.Article_number + "/" + a.Description1 + "/" + a.CompanyStandard?.Name).OrderBy(a => a));

@@ -118,8 +118,8 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// Until disposed, each modal dialog that shows gets the user's act once: the import/export form its Import button,
-        /// a file dialog the path, the review of the file's rows OK.
+        /// Until disposed, each modal dialog that shows gets the user's act once: the import/export form its Import button
+        /// (and is closed if still open), a file dialog the path, the review of the file's rows OK.
         /// </summary>
         private static Timer Importing(string path)
         {
@@ -137,7 +137,12 @@ namespace TypicalManager.UnitTesting.Client
                             form.AcceptButton.PerformClick();
                         }
                         else if (form is ImportExportOldForm)
-                            Click(form, "simpleButtonImport");
+                        {
+                            // A refused file's error goes to the kernel's messages; the form stays open and the user closes it.
+                            try { Click(form, "simpleButtonImport"); }
+                            catch (System.Exception error) { ClientKernel.Messages.Add(error.Message); }
+                            if (form.Visible) form.Close();
+                        }
                         else
                             form.DialogResult = DialogResult.OK;
                     }));
@@ -227,20 +232,18 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// The value set's Import button reads a workbook whose columns are the configured attributes' names: a row whose
-        /// key the value set holds takes the file's values, another becomes a new row with a value of each attribute.
+        /// Imports the rows into a new value set "Motor" keyed by the attribute Type, with Power a plain attribute and one
+        /// row (A, 0), through its Import button; gives the rows stored.
         /// </summary>
-        [Fact]
-        public void AValueSetsRowsAreImportedFromAnExcelFile()
+        private static System.Collections.Generic.List<string> ImportValueSetRows(params string[][] file)
         {
             var path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".xlsx");
             using (var book = new ClosedXML.Excel.XLWorkbook())
             {
-                var sheet = book.AddWorksheet("Motor");
-                sheet.Cell(1, 1).InsertData(new[] { new[] { "Type", "Power" }, new[] { "A", "1" }, new[] { "B", "2" } });
+                book.AddWorksheet("Motor").Cell(1, 1).InsertData(file);
                 book.SaveAs(path);
             }
-            var rows = OnScreen<ValueSetMaintenanceUC, ValueSetAttribute>(MenuItemType.LibraryValueSetMaintenance, uc =>
+            return OnScreen<ValueSetMaintenanceUC, ValueSetAttribute>(MenuItemType.LibraryValueSetMaintenance, uc =>
             {
                 Add(() => Click(uc, "simpleButtonAdd"), uc.GridView, "Motor");
                 var set = uc.GetFocusedRecord<ValueSet>();
@@ -254,10 +257,31 @@ namespace TypicalManager.UnitTesting.Client
                 row.GetAttributeBase("Type").ValueAsObject = "A";
                 row.GetAttributeBase("Power").ValueAsObject = "0";
                 ServiceLocator.Resolve<IDataService>().CommitAll();
+                ClientKernel.Messages.Clear();
                 using (Importing(path))
                     Click(ClientKernel.Descendants(ClientKernel.Application.FormController.MainForm).OfType<ValueSetAttributeValuesUC>().Single(), "simpleButtonImportValues");
             }, r => string.Join(",", r.Attributes.OrderBy(a => a.Name).Select(a => a.Name + "=" + a.ValueAsText)));
+        }
+
+        /// <summary>
+        /// The value set's Import button reads a workbook whose columns are the configured attributes' names: a row whose
+        /// key the value set holds takes the file's values, another becomes a new row with a value of each attribute.
+        /// </summary>
+        [Fact]
+        public void AValueSetsRowsAreImportedFromAnExcelFile()
+        {
+            var rows = ImportValueSetRows(new[] { "Type", "Power" }, new[] { "A", "1" }, new[] { "B", "2" });
             Assert.Equal(new[] { "Power=1,Type=A", "Power=2,Type=B" }, rows.OrderBy(r => r));
+        }
+
+        /// <summary>
+        /// A file without a column of each key attribute is refused with the program's message; the rows stay.
+        /// </summary>
+        [Fact]
+        public void AValueSetImportWithoutTheKeyColumnIsRefused()
+        {
+            Assert.Equal(new[] { "Power=0,Type=A" }, ImportValueSetRows(new[] { "Power" }, new[] { "1" }));
+            Assert.EndsWith("[Error_ImportFile_HasNoKeyValue]", ClientKernel.Messages.Single());
         }
 
         /// <summary>

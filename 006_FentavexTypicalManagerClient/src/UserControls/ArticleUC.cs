@@ -1,6 +1,7 @@
 namespace Fentavex.TypicalManager.Client.UserControls
 {
     using System;
+    using DevExpress.XtraBars;
     using DevExpress.XtraEditors;
     using DevExpress.XtraLayout;
     using DevExpress.XtraLayout.Utils;
@@ -22,9 +23,18 @@ namespace Fentavex.TypicalManager.Client.UserControls
             syncButton.Click += (sender, e) => OnSync?.Invoke(sender, e);
             fSyncItem = new LayoutControlItem { Control = syncButton, TextVisible = false };
             AddLayoutItem(fSyncItem, 0);
-            // The import/export button imports the way its caption names, the one ArticleController set last.
+            // The import/export button imports the way its caption names, the one ArticleController set last; the
+            // drop-down beside it chooses the way.
             ShowImportExportButton = true;
             OnImport += (sender, e) => (fImportExportCaption == Properties.Resources.Caption_ImportExport_ByAlias ? OnImportByImportName : OnImportByDisplayName)?.Invoke();
+            var ways = new PopupMenu();
+            foreach (var caption in new[] { Properties.Resources.Caption_ImportExport_ByDisplayName, Properties.Resources.Caption_ImportExport_ByAlias })
+            {
+                var way = new BarButtonItem { Caption = caption };
+                way.ItemClick += (sender, e) => OnImportExportBy?.Invoke(e.Item.Caption);
+                ways.AddItem(way);
+            }
+            AddLayoutItem(new LayoutControlItem { Control = new DropDownButton { DropDownControl = ways, ActAsDropDown = true }, TextVisible = false }, 0);
         }
 
         private string fImportExportCaption;
