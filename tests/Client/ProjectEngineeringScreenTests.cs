@@ -195,6 +195,45 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// With the licence's Electrical module (and Level2, which the library detail views need) the AutoCAD tab shows
+        /// its electrical location tree, whose reload of the login keeps the licence's modules. Generate asks for the
+        /// output folder in its form and writes the AutoCAD data there as Excel files (opening them in the shell fails
+        /// here); Import opens the import/export dialog of the tab's locations.
+        /// </summary>
+        [Fact]
+        public void TheAutoCadTabGeneratesAndImportsElectricalLocations()
+        {
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            var imported = false;
+            OnScreen("Electrical location", main =>
+            {
+                var tree = ClientKernel.Descendants(main).OfType<ElectricalLocationUC>().Single();
+                Screens.WhenShown<Fentavex.TypicalManager.Client.Forms.GenerateElectricalLocationForm>(f =>
+                {
+                    ((IGenerateElectricalLocationForm)f).SelectedGenerateOutputPath = folder;
+                    f.AcceptButton.PerformClick();
+                });
+                ClientKernel.Descendants(tree).OfType<Button>().Single(b => b.Text == "&Generate").PerformClick();
+                Screens.WhenShown<Fentavex.TypicalManager.Client.Forms.ImportExportOldForm>(f => { imported = true; f.Close(); });
+                ClientKernel.Descendants(tree).OfType<Button>().Single(b => b.Name == "btnImportExport").PerformClick();
+            }, calculated: true, fill: project =>
+            {
+                var location = new ElectricalLocation(project.Session) { Name = "Hall" };
+                location.SetPluginModuleSetting(new PluginModuleSetting(project.Session) { Name = "AutoCAD", ModulePermission = ModulePermission.Electrical });
+                project.ElectricalLocations.Add(location);
+                location.TemplateElectricals.Add(new TemplateElectrical(project.Session) { PageNumber = "01" });
+                ServiceLocator.Resolve<IUserSettingsStore>().SetUserSetting("SelectedElectricalLocationTab", "AutoCAD");
+                new[] { ModulePermission.Electrical, ModulePermission.Level2 }.ToList().ForEach(ServiceLocator.Resolve<ICurrentUserContext>().GrantModulePermission);
+            });
+            ServiceLocator.Resolve<ICurrentUserContext>().ModulePermissions.Clear();
+            Assert.True(imported);
+            Assert.Equal(new[] { "[Info_Finished_Generated_Files]", "Cannot find the specified file" }, ClientKernel.Messages.Skip(1));
+            Assert.Equal(new[] { "Table1.xlsx" }, Directory.GetFiles(folder).Select(Path.GetFileName));
+            using (var book = new ClosedXML.Excel.XLWorkbook(Path.Combine(folder, "Table1.xlsx")))
+                Assert.Equal("*PAGE*", book.Worksheet(1).Cell(2, 1).GetString());
+        }
+
+        /// <summary>
         /// Dividing the selected panel's spare I/O when it has none is refused with the program's message.
         /// </summary>
         [Fact]

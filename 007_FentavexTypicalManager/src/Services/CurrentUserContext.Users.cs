@@ -127,9 +127,14 @@ namespace Fentavex.TypicalManager.Services
 
         public User GetUser(int userOid) => SessionUnitOfWork.GetObjectByKey<User>(userOid);
 
+        /// <summary>
+        /// The user read afresh; the same user read again keeps the licence's module permissions.
+        /// </summary>
         public void SetLoggedInUserFresh(User user)
         {
+            var modules = new List<ModulePermission>(user != null && user.GlobalId == sessionHolder.DataContext.LoggedIn.Id ? ModulePermissions2 : new List<ModulePermission>());
             ResetUsers();
+            ModulePermissions2.AddRange(modules);
             if (user == null)
                 return;
             var loggedIn = sessionHolder.DataContext.LoggedIn;
