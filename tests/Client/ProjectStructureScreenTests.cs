@@ -280,5 +280,96 @@ namespace TypicalManager.UnitTesting.Client
                 main.Close();
             }
         }
+
+        /// <summary>
+        /// Logs in with an SQL user (whose connection 012's T-SQL opens) and makes a company standard active.
+        /// </summary>
+        private static CompanyStandard SqlLogin()
+        {
+            var login = ClientKernel.NewStore("anna", "secret");
+            login.SqlUserPassword = login.SqlUserName = "secret";
+            Assert.True(ClientKernel.Login(login));
+            return ClientKernel.ActivateNewCompanyStandard("Acme");
+        }
+
+        /// <summary>
+        /// An attribute of the company standard's project definition, stored.
+        /// </summary>
+        private static AttributeBase Specification(CompanyStandard standard)
+        {
+            var voltage = new AttributeText(standard.Session);
+            standard.ProjectDefinition.Attributes.Add(voltage);
+            ServiceLocator.Resolve<IDataService>().CommitAll();
+            return voltage;
+        }
+
+        /// <summary>
+        /// Projects: a row added to the list and named is a new project of the active company standard, with a derived copy
+        /// of each project definition attribute as its specifications; the save goes on to make the project's team-work
+        /// slot with 012's T-SQL and stops at the SQL Server connection, after the project is stored. The list checks no
+        /// name of its own (only the copy form does).
+        /// </summary>
+        [Fact]
+        public void ProjectsCreatesAProjectWithTheDefinitionsSpecifications()
+        {
+            using (ClientKernel.Load())
+            {
+                var voltage = Specification(SqlLogin());
+                var main = Open("Projects");
+                var uc = ClientKernel.Descendants(main).OfType<ProjectsUC>().Single();
+                ((Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC)uc).AddObject();
+                Screens.Type(uc.GridView, "Name", "Mill");
+                Assert.IsType<System.Data.SqlClient.SqlException>(Record.Exception(() => uc.GridView.UpdateCurrentRow()));
+
+                var mill = (Project)ServiceLocator.Resolve<IProjectService>().GetAllProjects().Single();
+                Assert.Equal(new[] { "Mill", "Acme" }, new[] { mill.Name, mill.CompanyStandard.Name });
+                Assert.Equal(voltage.DefinitionId, mill.Attributes.Single().DefinitionId);
+                main.Close();
+            }
+        }
+
+        /// <summary>
+        /// Projects: the focused project's specifications show beside the list and a value typed there is stored on the
+        /// project's attribute.
+        /// </summary>
+        [Fact]
+        public void ProjectsEntersTheProjectsSpecifications()
+        {
+            using (ClientKernel.Load())
+            {
+                var standard = Login();
+                Specification(standard);
+                var mill = ClientKernel.ActivateNewProject("Mill");
+                var main = Open("Projects");
+                var specifications = ClientKernel.Descendants(main).OfType<BaseGridUC>().Where(g => !(g is ProjectsUC)).First();
+                Assert.Equal(1, specifications.GridView.RowCount);
+                specifications.GridView.FocusedRowHandle = 0;
+                Screens.Type(specifications.GridView, "ValueAsObject", "400 V");
+                Assert.True(specifications.GridView.UpdateCurrentRow());
+                using (var uow = new DevExpress.Xpo.UnitOfWork(mill.Session.DataLayer))
+                    Assert.Equal("400 V", uow.GetObjectByKey<Project>(mill.Oid).Attributes.Single().ValueAsObject);
+                main.Close();
+            }
+        }
+
+        /// <summary>
+        /// Projects: the manufacturer grid reads the standard's manufacturer groups with a hidden criteria (`[23625]`), so
+        /// with a group in the standard the screen does not open and the program shows its error.
+        /// </summary>
+        [Fact]
+        public void ProjectsStopsAtTheManufacturerGroups()
+        {
+            using (ClientKernel.Load())
+            {
+                var standard = Login();
+                ClientKernel.ActivateNewProject("Mill");
+                new ManufacturerGroup(standard.Session) { Name = "Motors", CompanyStandard = standard };
+                ServiceLocator.Resolve<IDataService>().CommitAll();
+                var main = Open("Projects");
+                Assert.Empty(ClientKernel.Descendants(main).OfType<ProjectsUC>());
+                Assert.Equal("Exception has been thrown by the target of an invocation.", ClientKernel.Messages.Last());
+                main.Close();
+            }
+        }
     }
 }

@@ -55,13 +55,16 @@ namespace Fentavex.TypicalManager.Services
         public IProject GetByGlobalId(Guid globalId) => Projects.FirstOrDefault(p => p.GlobalId == globalId);
 
         /// <summary>
-        /// A new project belongs to the active company standard and speaks its default language.
+        /// A new project belongs to the active company standard, speaks its default language and takes a derived copy of
+        /// each attribute of the standard's project definition (its specifications).
         /// </summary>
         public void InitializeCreatedProject(IProject project)
         {
             var created = (Project)project;
             if (created.CompanyStandard == null && ProjectContext.DataContext.HasCompanyStandard)
                 created.CompanyStandard = created.Session.GetObjectByKey<CompanyStandard>(ProjectContext.DataContext.CompanyStandard.Oid);
+            foreach (var attribute in created.CompanyStandard?.ProjectDefinition?.Attributes.ToList() ?? new List<AttributeBase>())
+                created.Attributes.Add((AttributeBase)attribute.Derive(null));
             if (created.SelectedLanguage == null)
                 created.SetSelectedLanguage(ProjectContext.Exports.GetDefaultLanguage());
         }
