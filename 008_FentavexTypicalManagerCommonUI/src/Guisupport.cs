@@ -78,7 +78,7 @@ namespace Fentavex.TypicalManager.Common.UI
             LibraryGridSelectionDragDropLibraryPanelSpecification, Move,
             OnlyFromLibrariyOrView, PerDataSource, ReSorting, ReceivedTarget,
             SourceExceptTarget, BothDragDrop = DragDrop, Source = Drag, Target = Drop, SourceTarget = DragDrop,
-            SourceAndTarget = DragDrop, SourceAndDestination = DragDrop, LibrarySingleDragLibrarySingleCopy = DragDrop,
+            SourceAndTarget = CopyFromDetail, SourceAndDestination = DragDrop, LibrarySingleDragLibrarySingleCopy = DragDrop,
             MoveFromTreeList = DragDrop,
             DragAndDrop = DragDrop, DragOnly = Drag, NONE = None, NoDragDrop = None, Both = DragDrop, OnlySource = Drag,
             OnlyTarget = Drop, DragDropBetweenGrids = DragDrop, Typical = DragDrop

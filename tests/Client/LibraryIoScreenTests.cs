@@ -65,6 +65,25 @@ namespace TypicalManager.UnitTesting.Client
             Assert.True(view.UpdateCurrentRow());
         }
 
+        /// <summary>
+        /// Drags the rows from the source grid over the tree's row and, when the drag-over lets it, drops them there.
+        /// </summary>
+        private static bool DropOnRow(BaseTreeViewUC tree, int row, Control source, params IFentavexBase[] rows)
+        {
+            tree.GridControl.FocusedView = tree.GridView; // the grid stand-in's view at any point is its focused one
+            var table = tree.GridControl.Controls.OfType<DataGridView>().Single();
+            var cell = table.GetCellDisplayRectangle(0, row, false);
+            var at = table.PointToScreen(new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
+            var data = new DataObject(new DragObject(source, rows.ToList()));
+            DragEventArgs Args() => new DragEventArgs(data, 0, at.X, at.Y, DragDropEffects.Copy, DragDropEffects.None);
+            var over = Args();
+            var raise = typeof(Control).GetMethod("OnDragOver", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            raise.Invoke(tree.GridControl, new object[] { over });
+            if (over.Effect == DragDropEffects.None) return false;
+            typeof(Control).GetMethod("OnDragDrop", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(tree.GridControl, new object[] { Args() });
+            return true;
+        }
+
         private static void Delete(BaseTreeViewUC types, string name)
         {
             types.GridView.FocusedRowHandle = types.GridView.LocateByValue("Name", name);
@@ -137,15 +156,13 @@ namespace TypicalManager.UnitTesting.Client
                 formats.IoFormatsTreeView.GridView.SelectRow(0);
                 formats.Controls.OfType<DevExpress.XtraEditors.PanelControl>().Single().Controls.OfType<DevExpress.XtraEditors.SimpleButton>().Single().PerformClick();
                 var configs = Screens.Find<IoFormatConfigUC>(main).IoFormatConfigTreeView;
+                configs.Parent.Parent.Size = new System.Drawing.Size(600, 400); // the user widens the left place
                 AddNamed(configs, "Address");
                 var types = ClientKernel.Descendants(Screens.Find<TabViewUC>(main)).OfType<BaseGridUC>().Single().GridView;
-                var config = (IFentavexBase)configs.GridView.GetRow(0);
                 foreach (var kind in new[] { "Code", "Decimal" })
                 {
-                    // The element kind dragged from the detail tab onto the configuration (the tree's drop events).
-                    var drop = new DragObject(types.GridControl, new List<IFentavexBase> { (IFentavexBase)types.GetRow(types.LocateByValue("IoFormatConfigTypeAsString", kind)) });
-                    Assert.True((bool)ProjectEngineeringScreenTests.Raise(configs, typeof(BaseTreeViewUC), "AcceptRecords", new AcceptObjectsEventArgs(drop, config)));
-                    ProjectEngineeringScreenTests.Raise(configs, typeof(BaseTreeViewUC), "SetRecordLink", new SetLinkEventArgs(drop, config));
+                    // The element kind dragged from the detail tab over the configuration's row and dropped there.
+                    Assert.True(DropOnRow(configs, 0, types.GridControl, (IFentavexBase)types.GetRow(types.LocateByValue("IoFormatConfigTypeAsString", kind))));
                 }
                 configs.GridView.ExpandMasterRow(0);
                 var elements = (GridView)configs.GridView.GetDetailView(0, 0);

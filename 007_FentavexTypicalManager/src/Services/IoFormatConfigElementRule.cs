@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using DevExpress.Xpo;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
@@ -29,5 +30,39 @@ namespace Fentavex.TypicalManager.Services
         protected override IoFormatConfig GetOwner22222222(IoFormatConfigTypeDto link) => null;
 
         public override string GetLinkDescription(IoFormatConfig owner, IoFormatConfigTypeDto link) => link.IoFormatConfigTypeAsString;
+    }
+
+    /// <summary>
+    /// A configuration chosen for an I/O type of a format (the format screen's configuration column) is the one its
+    /// description uses; unlinking clears it. The configuration keeps no list of its descriptions.
+    /// </summary>
+    internal sealed class IoFormatDescriptionRule : LinkedOwnerStrategy<IoFormatConfig, IoFormatDescription>
+    {
+        public override bool SequenceEnabled => false;
+
+        protected override string CategoryLabel => IoFormatConfig.TYPE_DISPLAY_STRING;
+
+        protected override string TypeLabel => IoFormatDescription.TYPE_DISPLAY_STRING;
+
+        protected override bool CanLink2(IoFormatConfig owner, ILinked link) => link is IoFormatDescription;
+
+        protected override IList<ILinked> FilterLinks(IoFormatConfig owner, IList<IoFormatDescription> links) => links.Cast<ILinked>().ToList();
+
+        protected override XPBaseCollection GetChildCollection(IoFormatConfig owner) => null;
+
+        protected override ILinked CreateLink(IoFormatConfig owner, IoFormatDescription link)
+        {
+            link.IoFormatConfig = owner;
+            return link;
+        }
+
+        protected override void OnTypedLinksRemoved(IoFormatConfig owner, IList<IoFormatDescription> links)
+        {
+            foreach (var link in links) link.IoFormatConfig = null;
+        }
+
+        protected override IoFormatConfig GetOwner22222222(IoFormatDescription link) => link.IoFormatConfig;
+
+        public override string GetLinkDescription(IoFormatConfig owner, IoFormatDescription link) => $"{owner.Name}/{link.IoType?.Name}";
     }
 }
