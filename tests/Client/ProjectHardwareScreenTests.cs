@@ -12,6 +12,7 @@ using Fentavex.TypicalManager.Client.Controllers.ModulesIO;
 using DevExpress.Xpo;
 using Panel = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Panel;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
@@ -111,6 +112,38 @@ namespace TypicalManager.UnitTesting.Client
         {
             OnScreen(caption, main => Assert.Empty(ClientKernel.Descendants(main).OfType<BaseDBTreeListUC>()), (Panel p) => p.Name);
             Assert.Equal("[Information_AskConfigurationCalculate]", ClientKernel.Messages.Last());
+        }
+
+        /// <summary>
+        /// Hardware structure: the station placed on a panel is the level S1 below the panel; its Import/Export item exports it to Excel,
+        /// and the edited file imported back (by structure id, through the review dialog) sets its tag id and name extra.
+        /// </summary>
+        [Fact]
+        public void HardwareStructureExportsAndImportsItsLevels()
+        {
+            var file = System.IO.Path.GetTempFileName() + ".xlsx";
+            var names = OnScreen("Hardware structure", main =>
+            {
+                var uc = ClientKernel.Descendants(main).OfType<HardwareProductUC>().Single();
+                Assert.Equal("S1", ((HardwareProduct)uc.DbTreeList.GetDataRecordByNode(uc.DbTreeList.Nodes[0].Nodes[0])).StructureId);
+                Action open = () => uc.PopupMenu.ItemLinks.First(l => l.Item.Caption == Resources.GetString("Caption_ImportExport")).Item.PerformClick();
+                ProjectStructureScreenTests.Exchange(open, "simpleButtonExport", file);
+                using (var book = new ClosedXML.Excel.XLWorkbook(file))
+                {
+                    var row = book.Worksheet(1).Row(2);
+                    Assert.Equal("S1", row.Cell(1).GetString());
+                    row.Cell(2).Value = "=S2";
+                    row.Cell(5).Value = "spare";
+                    book.Save();
+                }
+                Screens.WhenShown<FileToApplicationForm>(f => ClientKernel.Descendants(f).OfType<DevExpress.XtraEditors.SimpleButton>().Single(b => b.Name == "btnButtonOK").PerformClick());
+                ProjectStructureScreenTests.Exchange(open, "simpleButtonImport", file);
+            }, (HardwareProduct h) => h.StructureId + "/" + h.Tag.Id + "/" + h.ProductNameExtra, project =>
+            {
+                var station = new IoStation(project.Session) { Name = "ST", Panel = new Panel(project.Session) { Name = "+A1", Project = project } };
+                new HardwareProduct(project.Session) { Project = project, IoModuleLibrary = station, StructureCode = "S1", Tag = new Tag(project.Session) { Id = "=S1" } };
+            });
+            Assert.Equal(new[] { "S1/=S2/spare" }, names);
         }
 
         /// <summary>

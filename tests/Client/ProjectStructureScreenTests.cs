@@ -179,7 +179,7 @@ namespace TypicalManager.UnitTesting.Client
                 foreach (var key in new[] { "ByStructureId", "ByRefId", "ByExternalRefId", "ByTagId" })
                 {
                     System.IO.File.Delete(file += ".xlsx");
-                    Exchange(uc, key, "simpleButtonExport", file);
+                    Exchange(() => Press(uc, "barButtonItemImportExport" + key), "simpleButtonExport", file);
                     using (var book = new ClosedXML.Excel.XLWorkbook(file))
                         Assert.Equal(key == "ByTagId" ? 2 : 3, book.Worksheet(1).RowsUsed().Count());
                 }
@@ -190,18 +190,18 @@ namespace TypicalManager.UnitTesting.Client
                     reviewed = true;
                     ClientKernel.Descendants(f).OfType<SimpleButton>().Single(b => b.Name == "btnButtonOK").PerformClick();
                 });
-                Exchange(uc, "ByTagId", "simpleButtonImport", file);
+                Exchange(() => Press(uc, "barButtonItemImportExportByTagId"), "simpleButtonImport", file);
                 Assert.True(reviewed);
                 main.Close();
             }
         }
 
         /// <summary>
-        /// Opens the import/export dialog of the key, clicks its import or export button, names the file in the file
+        /// Opens the import/export dialog (open), clicks its import or export button, names the file in the file
         /// dialog that follows and closes the import/export dialog. An export then opens the file in the shell, which
         /// this machine cannot.
         /// </summary>
-        private static void Exchange(ProjectStructureUC uc, string key, string button, string file)
+        internal static void Exchange(Action open, string button, string file)
         {
             Screens.WhenShown<ImportExportOldForm>(f =>
             {
@@ -219,7 +219,7 @@ namespace TypicalManager.UnitTesting.Client
                 Assert.True(error == null || error is System.ComponentModel.Win32Exception, error?.ToString());
                 if (!f.IsDisposed) f.Close();
             });
-            Press(uc, "barButtonItemImportExport" + key);
+            open();
         }
 
         /// <summary>
