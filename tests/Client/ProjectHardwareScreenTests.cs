@@ -138,12 +138,32 @@ namespace TypicalManager.UnitTesting.Client
                 }
                 Screens.WhenShown<FileToApplicationForm>(f => ClientKernel.Descendants(f).OfType<DevExpress.XtraEditors.SimpleButton>().Single(b => b.Name == "btnButtonOK").PerformClick());
                 ProjectStructureScreenTests.Exchange(open, "simpleButtonImport", file);
-            }, (HardwareProduct h) => h.StructureId + "/" + h.Tag.Id + "/" + h.ProductNameExtra, project =>
-            {
-                var station = new IoStation(project.Session) { Name = "ST", Panel = new Panel(project.Session) { Name = "+A1", Project = project } };
-                new HardwareProduct(project.Session) { Project = project, IoModuleLibrary = station, StructureCode = "S1", Tag = new Tag(project.Session) { Id = "=S1" } };
-            });
+            }, (HardwareProduct h) => h.StructureId + "/" + h.Tag.Id + "/" + h.ProductNameExtra, Station);
             Assert.Equal(new[] { "S1/=S2/spare" }, names);
+        }
+
+        /// <summary>
+        /// Hardware structure: a level's tag id is edited in its cell.
+        /// </summary>
+        [Fact]
+        public void HardwareStructureEditsALevelsTagId()
+        {
+            var tags = OnScreen("Hardware structure", main =>
+            {
+                var uc = ClientKernel.Descendants(main).OfType<HardwareProductUC>().Single();
+                uc.DbTreeList.Nodes[0].Nodes[0].SetValue(uc.DbTreeList.Columns["TagId"], "=S2");
+            }, (HardwareProduct h) => h.Tag.Id, Station);
+            Assert.Equal(new[] { "=S2" }, tags);
+            Assert.Empty(ClientKernel.Messages.Skip(1));
+        }
+
+        /// <summary>
+        /// A station on the panel +A1 with its hardware level S1 (tag id =S1).
+        /// </summary>
+        private static void Station(Project project)
+        {
+            var station = new IoStation(project.Session) { Name = "ST", Panel = new Panel(project.Session) { Name = "+A1", Project = project } };
+            new HardwareProduct(project.Session) { Project = project, IoModuleLibrary = station, StructureCode = "S1", Tag = new Tag(project.Session) { Id = "=S1" } };
         }
 
         /// <summary>
