@@ -158,11 +158,41 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// Hardware configuration's Import/Export exports the panels with their stations to Excel; the file with another
+        /// level's tag id in the station's row, imported back through the review dialog, links the station to that level.
+        /// </summary>
+        [Fact]
+        public void HardwareConfigurationExportsAndImportsItsStations()
+        {
+            var file = System.IO.Path.GetTempFileName() + ".xlsx";
+            var names = OnScreen("Hardware configuration", main =>
+            {
+                var uc = ClientKernel.Descendants(main).OfType<HardwareConfigurationUC>().Single();
+                Action open = () => ClientKernel.Descendants(uc).OfType<DevExpress.XtraEditors.SimpleButton>().Single(b => b.Text == Resources.GetString("ImportExport")).PerformClick();
+                ProjectStructureScreenTests.Exchange(open, "simpleButtonExport", file);
+                using (var book = new ClosedXML.Excel.XLWorkbook(file))
+                {
+                    var row = book.Worksheet(1).Row(3);
+                    Assert.Equal("+A1/ST/=S1", row.Cell(1).GetString() + "/" + row.Cell(3).GetString() + "/" + row.Cell(8).GetString());
+                    row.Cell(8).Value = "=S2";
+                    book.Save();
+                }
+                Screens.WhenShown<FileToApplicationForm>(f => ClientKernel.Descendants(f).OfType<DevExpress.XtraEditors.SimpleButton>().Single(b => b.Name == "btnButtonOK").PerformClick());
+                ProjectStructureScreenTests.Exchange(open, "simpleButtonImport", file);
+            }, (IoStation s) => s.Name + "/" + s.HardwareProduct?.Tag.Id, project =>
+            {
+                Station(project);
+                new HardwareProduct(project.Session) { Project = project, StructureCode = "S2", Tag = new Tag(project.Session) { Id = "=S2" } };
+            });
+            Assert.Equal(new[] { "ST/=S2" }, names);
+        }
+
+        /// <summary>
         /// A station on the panel +A1 with its hardware level S1 (tag id =S1).
         /// </summary>
         private static void Station(Project project)
         {
-            var station = new IoStation(project.Session) { Name = "ST", Panel = new Panel(project.Session) { Name = "+A1", Project = project } };
+            var station = new IoStation(project.Session) { Name = "ST", Position = 1, Panel = new Panel(project.Session) { Name = "+A1", Project = project } };
             new HardwareProduct(project.Session) { Project = project, IoModuleLibrary = station, StructureCode = "S1", Tag = new Tag(project.Session) { Id = "=S1" } };
         }
 
