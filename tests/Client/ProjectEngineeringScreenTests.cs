@@ -315,7 +315,7 @@ namespace TypicalManager.UnitTesting.Client
         /// actions; the project view dialog is answered with Ignore. Calculated takes the project view, team configuration the
         /// team's configuration as usable.
         /// </summary>
-        private static void OnScreen(string caption, Action<Form> act, int index = 0, Action<Project> fill = null, bool calculated = false, bool teamConfiguration = false)
+        internal static void OnScreen(string caption, Action<Form> act, int index = 0, Action<Project> fill = null, bool calculated = false, bool teamConfiguration = false)
         {
             using (ClientKernel.Load())
             using (ProjectHardwareScreenTests.IgnoringTheProjectView())

@@ -16,6 +16,7 @@ using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Xunit;
 
 namespace TypicalManager.UnitTesting.Client
@@ -185,6 +186,48 @@ namespace TypicalManager.UnitTesting.Client
                 new HardwareProduct(project.Session) { Project = project, StructureCode = "S2", Tag = new Tag(project.Session) { Id = "=S2" } };
             });
             Assert.Equal(new[] { "ST/=S2" }, names);
+        }
+
+        /// <summary>
+        /// I/O position on a project view taken as calculated: the panel chosen in its grid shows its station and unit; the
+        /// unit's Address opens the addressing dialog, whose OK with the chosen format addresses the unit's channel.
+        /// </summary>
+        [Fact]
+        public void IoPositionAddressesAUnitsChannels()
+        {
+            ProjectEngineeringScreenTests.OnScreen("I/O position", main =>
+            {
+                ClientKernel.Descendants(main).OfType<BaseGridUC>().First(g => g.GridView.GetRow(0) is Panel).GridView.FocusedRowHandle = 0;
+                var uc = ClientKernel.Descendants(main).OfType<IoPositionUC>().Single();
+                uc.DbTreeList.FocusedNode = uc.DbTreeList.Nodes[0].Nodes[0];
+                Screens.WhenShown<IoAddressingForm>(f =>
+                {
+                    var format = (DevExpress.XtraEditors.LookUpEdit)typeof(IoAddressingForm).GetField("lookUpEditIoFormat", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                    format.EditValue = ((XPCollection<IoFormat>)format.Properties.DataSource).Single();
+                    ((DevExpress.XtraEditors.SimpleButton)typeof(BaseOKForm).GetField("simpleButtonOK", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).PerformClick();
+                });
+                ClientKernel.Descendants(uc).OfType<DevExpress.XtraEditors.SimpleButton>().Single(b => b.Name == "simpleButtonAddress").PerformClick();
+            }, fill: project =>
+            {
+                Station(project);
+                var di = new IoType(project.Session) { Name = "DI", CompanyStandard = project.CompanyStandard };
+                var unit = new IoUnit(project.Session) { Name = "U1" };
+                unit.IoChannels.Add(new IoChannel(project.Session) { SelectedIoType = di });
+                project.Panels[0].IoStations[0].IoUnitBases.Add(unit);
+                var format = new IoFormat(project.Session) { Name = "F", CompanyStandard = project.CompanyStandard };
+                var config = new IoFormatConfig(project.Session);
+                format.IoFormatConfigs.Add(config);
+                foreach (var type in new[] { IoFormatConfigType.Code, IoFormatConfigType.Decimal })
+                {
+                    var element = new IoFormatConfigElement(project.Session) { ConfigType = type, Length = 1 };
+                    element.SetSequenceNumber(config.IoFormatConfigElements.Count);
+                    config.IoFormatConfigElements.Add(element);
+                }
+                format.IoFormatDescriptions.Add(new IoFormatDescription(project.Session) { IoType = di, Code = "I", IoDataType = IoDataType.Byte, IoFormatConfig = config });
+            }, calculated: true, teamConfiguration: true);
+            Assert.Empty(ClientKernel.Messages.Skip(1));
+            using (var uow = new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
+                Assert.Equal(new[] { "U1/F/I0" }, uow.Query<IoChannel>().ToList().Select(c => c.IoUnit.Name + "/" + c.IoUnit.IoFormat?.Name + "/" + c.Address));
         }
 
         /// <summary>
