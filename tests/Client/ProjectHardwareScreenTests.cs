@@ -207,27 +207,32 @@ namespace TypicalManager.UnitTesting.Client
                     ((DevExpress.XtraEditors.SimpleButton)typeof(BaseOKForm).GetField("simpleButtonOK", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).PerformClick();
                 });
                 ClientKernel.Descendants(uc).OfType<DevExpress.XtraEditors.SimpleButton>().Single(b => b.Name == "simpleButtonAddress").PerformClick();
-            }, fill: project =>
-            {
-                Station(project);
-                var di = new IoType(project.Session) { Name = "DI", CompanyStandard = project.CompanyStandard };
-                var unit = new IoUnit(project.Session) { Name = "U1" };
-                unit.IoChannels.Add(new IoChannel(project.Session) { SelectedIoType = di });
-                project.Panels[0].IoStations[0].IoUnitBases.Add(unit);
-                var format = new IoFormat(project.Session) { Name = "F", CompanyStandard = project.CompanyStandard };
-                var config = new IoFormatConfig(project.Session);
-                format.IoFormatConfigs.Add(config);
-                foreach (var type in new[] { IoFormatConfigType.Code, IoFormatConfigType.Decimal })
-                {
-                    var element = new IoFormatConfigElement(project.Session) { ConfigType = type, Length = 1 };
-                    element.SetSequenceNumber(config.IoFormatConfigElements.Count);
-                    config.IoFormatConfigElements.Add(element);
-                }
-                format.IoFormatDescriptions.Add(new IoFormatDescription(project.Session) { IoType = di, Code = "I", IoDataType = IoDataType.Byte, IoFormatConfig = config });
-            }, calculated: true, teamConfiguration: true);
+            }, fill: AddressableUnit, calculated: true, teamConfiguration: true);
             Assert.Empty(ClientKernel.Messages.Skip(1));
             using (var uow = new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
                 Assert.Equal(new[] { "U1/F/I0" }, uow.Query<IoChannel>().ToList().Select(c => c.IoUnit.Name + "/" + c.IoUnit.IoFormat?.Name + "/" + c.Address));
+        }
+
+        /// <summary>
+        /// The station's unit U1 with a DI channel, and the standard's format F that writes DI as I and a byte number.
+        /// </summary>
+        private static void AddressableUnit(Project project)
+        {
+            Station(project);
+            var di = new IoType(project.Session) { Name = "DI", CompanyStandard = project.CompanyStandard };
+            var unit = new IoUnit(project.Session) { Name = "U1" };
+            unit.IoChannels.Add(new IoChannel(project.Session) { SelectedIoType = di });
+            project.Panels[0].IoStations[0].IoUnitBases.Add(unit);
+            var format = new IoFormat(project.Session) { Name = "F", CompanyStandard = project.CompanyStandard };
+            var config = new IoFormatConfig(project.Session);
+            format.IoFormatConfigs.Add(config);
+            foreach (var type in new[] { IoFormatConfigType.Code, IoFormatConfigType.Decimal })
+            {
+                var element = new IoFormatConfigElement(project.Session) { ConfigType = type, Length = 1 };
+                element.SetSequenceNumber(config.IoFormatConfigElements.Count);
+                config.IoFormatConfigElements.Add(element);
+            }
+            format.IoFormatDescriptions.Add(new IoFormatDescription(project.Session) { IoType = di, Code = "I", IoDataType = IoDataType.Byte, IoFormatConfig = config });
         }
 
         /// <summary>
