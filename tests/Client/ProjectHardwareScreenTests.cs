@@ -12,9 +12,11 @@ using Fentavex.TypicalManager.Client.Controllers.ModulesIO;
 using DevExpress.Xpo;
 using Panel = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Panel;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Xunit;
 
 namespace TypicalManager.UnitTesting.Client
@@ -111,6 +113,135 @@ namespace TypicalManager.UnitTesting.Client
         {
             OnScreen(caption, main => Assert.Empty(ClientKernel.Descendants(main).OfType<BaseDBTreeListUC>()), (Panel p) => p.Name);
             Assert.Equal("[Information_AskConfigurationCalculate]", ClientKernel.Messages.Last());
+        }
+
+        /// <summary>
+        /// Hardware structure: the station placed on a panel is the level S1 below the panel; its Import/Export item exports it to Excel,
+        /// and the edited file imported back (by structure id, through the review dialog) sets its tag id and name extra.
+        /// </summary>
+        [Fact]
+        public void HardwareStructureExportsAndImportsItsLevels()
+        {
+            var file = System.IO.Path.GetTempFileName() + ".xlsx";
+            var names = OnScreen("Hardware structure", main =>
+            {
+                var uc = ClientKernel.Descendants(main).OfType<HardwareProductUC>().Single();
+                Assert.Equal("S1", ((HardwareProduct)uc.DbTreeList.GetDataRecordByNode(uc.DbTreeList.Nodes[0].Nodes[0])).StructureId);
+                Action open = () => uc.PopupMenu.ItemLinks.First(l => l.Item.Caption == Resources.GetString("Caption_ImportExport")).Item.PerformClick();
+                ProjectStructureScreenTests.Exchange(open, "simpleButtonExport", file);
+                using (var book = new ClosedXML.Excel.XLWorkbook(file))
+                {
+                    var row = book.Worksheet(1).Row(2);
+                    Assert.Equal("S1", row.Cell(1).GetString());
+                    row.Cell(2).Value = "=S2";
+                    row.Cell(5).Value = "spare";
+                    book.Save();
+                }
+                Screens.WhenShown<FileToApplicationForm>(f => ClientKernel.Descendants(f).OfType<DevExpress.XtraEditors.SimpleButton>().Single(b => b.Name == "btnButtonOK").PerformClick());
+                ProjectStructureScreenTests.Exchange(open, "simpleButtonImport", file);
+            }, (HardwareProduct h) => h.StructureId + "/" + h.Tag.Id + "/" + h.ProductNameExtra, Station);
+            Assert.Equal(new[] { "S1/=S2/spare" }, names);
+        }
+
+        /// <summary>
+        /// Hardware structure: a level's tag id is edited in its cell.
+        /// </summary>
+        [Fact]
+        public void HardwareStructureEditsALevelsTagId()
+        {
+            var tags = OnScreen("Hardware structure", main =>
+            {
+                var uc = ClientKernel.Descendants(main).OfType<HardwareProductUC>().Single();
+                uc.DbTreeList.Nodes[0].Nodes[0].SetValue(uc.DbTreeList.Columns["TagId"], "=S2");
+            }, (HardwareProduct h) => h.Tag.Id, Station);
+            Assert.Equal(new[] { "=S2" }, tags);
+            Assert.Empty(ClientKernel.Messages.Skip(1));
+        }
+
+        /// <summary>
+        /// Hardware configuration's Import/Export exports the panels with their stations to Excel; the file with another
+        /// level's tag id in the station's row, imported back through the review dialog, links the station to that level.
+        /// </summary>
+        [Fact]
+        public void HardwareConfigurationExportsAndImportsItsStations()
+        {
+            var file = System.IO.Path.GetTempFileName() + ".xlsx";
+            var names = OnScreen("Hardware configuration", main =>
+            {
+                var uc = ClientKernel.Descendants(main).OfType<HardwareConfigurationUC>().Single();
+                Action open = () => ClientKernel.Descendants(uc).OfType<DevExpress.XtraEditors.SimpleButton>().Single(b => b.Text == Resources.GetString("ImportExport")).PerformClick();
+                ProjectStructureScreenTests.Exchange(open, "simpleButtonExport", file);
+                using (var book = new ClosedXML.Excel.XLWorkbook(file))
+                {
+                    var row = book.Worksheet(1).Row(3);
+                    Assert.Equal("+A1/ST/=S1", row.Cell(1).GetString() + "/" + row.Cell(3).GetString() + "/" + row.Cell(8).GetString());
+                    row.Cell(8).Value = "=S2";
+                    book.Save();
+                }
+                Screens.WhenShown<FileToApplicationForm>(f => ClientKernel.Descendants(f).OfType<DevExpress.XtraEditors.SimpleButton>().Single(b => b.Name == "btnButtonOK").PerformClick());
+                ProjectStructureScreenTests.Exchange(open, "simpleButtonImport", file);
+            }, (IoStation s) => s.Name + "/" + s.HardwareProduct?.Tag.Id, project =>
+            {
+                Station(project);
+                new HardwareProduct(project.Session) { Project = project, StructureCode = "S2", Tag = new Tag(project.Session) { Id = "=S2" } };
+            });
+            Assert.Equal(new[] { "ST/=S2" }, names);
+        }
+
+        /// <summary>
+        /// I/O position on a project view taken as calculated: the panel chosen in its grid shows its station and unit; the
+        /// unit's Address opens the addressing dialog, whose OK with the chosen format addresses the unit's channel.
+        /// </summary>
+        [Fact]
+        public void IoPositionAddressesAUnitsChannels()
+        {
+            ProjectEngineeringScreenTests.OnScreen("I/O position", main =>
+            {
+                ClientKernel.Descendants(main).OfType<BaseGridUC>().First(g => g.GridView.GetRow(0) is Panel).GridView.FocusedRowHandle = 0;
+                var uc = ClientKernel.Descendants(main).OfType<IoPositionUC>().Single();
+                uc.DbTreeList.FocusedNode = uc.DbTreeList.Nodes[0].Nodes[0];
+                Screens.WhenShown<IoAddressingForm>(f =>
+                {
+                    var format = (DevExpress.XtraEditors.LookUpEdit)typeof(IoAddressingForm).GetField("lookUpEditIoFormat", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                    format.EditValue = ((XPCollection<IoFormat>)format.Properties.DataSource).Single();
+                    ((DevExpress.XtraEditors.SimpleButton)typeof(BaseOKForm).GetField("simpleButtonOK", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).PerformClick();
+                });
+                ClientKernel.Descendants(uc).OfType<DevExpress.XtraEditors.SimpleButton>().Single(b => b.Name == "simpleButtonAddress").PerformClick();
+            }, fill: AddressableUnit, calculated: true, teamConfiguration: true);
+            Assert.Empty(ClientKernel.Messages.Skip(1));
+            using (var uow = new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
+                Assert.Equal(new[] { "U1/F/I0" }, uow.Query<IoChannel>().ToList().Select(c => c.IoUnit.Name + "/" + c.IoUnit.IoFormat?.Name + "/" + c.Address));
+        }
+
+        /// <summary>
+        /// The station's unit U1 with a DI channel, and the standard's format F that writes DI as I and a byte number.
+        /// </summary>
+        private static void AddressableUnit(Project project)
+        {
+            Station(project);
+            var di = new IoType(project.Session) { Name = "DI", CompanyStandard = project.CompanyStandard };
+            var unit = new IoUnit(project.Session) { Name = "U1" };
+            unit.IoChannels.Add(new IoChannel(project.Session) { SelectedIoType = di });
+            project.Panels[0].IoStations[0].IoUnitBases.Add(unit);
+            var format = new IoFormat(project.Session) { Name = "F", CompanyStandard = project.CompanyStandard };
+            var config = new IoFormatConfig(project.Session);
+            format.IoFormatConfigs.Add(config);
+            foreach (var type in new[] { IoFormatConfigType.Code, IoFormatConfigType.Decimal })
+            {
+                var element = new IoFormatConfigElement(project.Session) { ConfigType = type, Length = 1 };
+                element.SetSequenceNumber(config.IoFormatConfigElements.Count);
+                config.IoFormatConfigElements.Add(element);
+            }
+            format.IoFormatDescriptions.Add(new IoFormatDescription(project.Session) { IoType = di, Code = "I", IoDataType = IoDataType.Byte, IoFormatConfig = config });
+        }
+
+        /// <summary>
+        /// A station on the panel +A1 with its hardware level S1 (tag id =S1).
+        /// </summary>
+        private static void Station(Project project)
+        {
+            var station = new IoStation(project.Session) { Name = "ST", Position = 1, Panel = new Panel(project.Session) { Name = "+A1", Project = project } };
+            new HardwareProduct(project.Session) { Project = project, IoModuleLibrary = station, StructureCode = "S1", Tag = new Tag(project.Session) { Id = "=S1" } };
         }
 
         /// <summary>
