@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.Xpo;
 using DevExpress.XtraGrid.Views.Grid;
@@ -180,6 +181,35 @@ namespace TypicalManager.UnitTesting.Client
             var config = Assert.Single(Stored<IoFormatConfig>());
             Assert.Equal(("Address", "S7"), (config.Name, config.IoFormat?.Name));
             Assert.Equal(new[] { "Decimal/1/3" }, config.IoFormatConfigElements.Select(e => e.ConfigType + "/" + e.SequenceNumber + "/" + e.Length));
+        }
+
+        /// <summary>
+        /// On the formats screen an I/O type's configuration is picked in its look-up (the grid's look-up change, which the
+        /// stand-in grid opens no in-place editor for on a detail level) and taken back by picking none; each pick is saved.
+        /// </summary>
+        [Fact]
+        public void AnIoTypesConfigurationIsPickedAndTakenBackOnTheFormatScreen()
+        {
+            var picked = new List<string>();
+            OnScreen((c, s) =>
+            {
+                var format = new IoFormat(s) { Name = "S7" };
+                c.IOFormats.Add(format);
+                format.IoFormatConfigs.Add(new IoFormatConfig(s) { Name = "Address" });
+                format.IoFormatDescriptions.Add(new IoFormatDescription(s) { IoType = new IoType(s) { Name = "DI" } });
+            }, main =>
+            {
+                var formats = Screens.Find<IoFormatUC>(main);
+                var grid = formats.IoFormatsTreeView.GridController;
+                var changing = (Delegate)grid.GetType().GetField("OnLookupValueXpoChanging", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(grid);
+                var format = (IoFormat)formats.IoFormatsTreeView.GridView.GetRow(0);
+                foreach (var config in new[] { format.IoFormatConfigs.Single(), null })
+                {
+                    Assert.True((bool)changing.DynamicInvoke(format.IoFormatDescriptions.Single(), config, EventArgs.Empty, null));
+                    picked.Add(Stored<IoFormatDescription>().Single().IoFormatConfig?.Name);
+                }
+            }, MenuItemType.LibraryLocationFormatMaintenance);
+            Assert.Equal(new[] { "Address", null }, picked);
         }
     }
 }
