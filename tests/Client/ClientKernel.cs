@@ -43,6 +43,7 @@ namespace TypicalManager.UnitTesting.Client
         public static IDisposable Load()
         {
             Application.LoadModules();
+            ServiceLocator.Resolve<ICurrentUserContext>().ModulePermissions.Clear(); // the licence's modules of a new start: none
             Messages.Clear();
             return new Replaced(new Recorder(), typeof(ITMLicenseManager), typeof(IFormDialogController));
         }

@@ -23,6 +23,7 @@ namespace TypicalManager.UnitTesting.Services
             var connector = ServiceLocator.Resolve<IXpoConnectorService>();
             connector.SetConnectionString(MSSqlConnectionProvider.GetConnectionString("(local)", "P4p" + Guid.NewGuid()));
             ServiceLocator.Resolve<IDataLayerSession>().UpdateSchema(AutoCreateOption.DatabaseAndSchema);
+            ServiceLocator.Resolve<ICurrentUserContext>().ModulePermissions.Clear(); // the licence's modules of a new start: none
             return ServiceLocator.Resolve<IDataService>();
         }
     }
