@@ -17,7 +17,7 @@ namespace Fentavex.TypicalManager.Services
         /// All of them as the standard's own collection, so that a grid on it adds new formats to the standard.
         /// </summary>
         public IEnumerable<TagCodeFormat> GetActiveTagCodeFormats(bool enabledOnly)
-            => !enabledOnly && CompanyStandard != null ? CompanyStandard.TagCodeFormats : (CompanyStandard?.TagCodeFormats ?? Enumerable.Empty<TagCodeFormat>()).Where(f => f.Enabled || !enabledOnly).ToList();
+            => !enabledOnly && CompanyStandard != null ? CompanyStandard.TagCodeFormats : (CompanyStandard?.TagCodeFormats ?? Enumerable.Empty<TagCodeFormat>()).Where(f => f.Enabled).ToList();
 
         public IEnumerable<TagStructureFormat> GetAllTagStructureFormats()
             => (CompanyStandard?.TagStructureFormats ?? Enumerable.Empty<TagStructureFormat>()).ToList();

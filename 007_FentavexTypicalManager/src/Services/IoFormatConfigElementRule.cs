@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using DevExpress.Xpo;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
@@ -36,17 +35,11 @@ namespace Fentavex.TypicalManager.Services
     /// A configuration chosen for an I/O type of a format (the format screen's configuration column) is the one its
     /// description uses; unlinking clears it. The configuration keeps no list of its descriptions.
     /// </summary>
-    internal sealed class IoFormatDescriptionRule : LinkedOwnerStrategy<IoFormatConfig, IoFormatDescription>
+    internal sealed class IoFormatDescriptionRule : OwnedLinkRule<IoFormatConfig, IoFormatDescription>
     {
-        public override bool SequenceEnabled => false;
-
         protected override string CategoryLabel => IoFormatConfig.TYPE_DISPLAY_STRING;
 
         protected override string TypeLabel => IoFormatDescription.TYPE_DISPLAY_STRING;
-
-        protected override bool CanLink2(IoFormatConfig owner, ILinked link) => link is IoFormatDescription;
-
-        protected override IList<ILinked> FilterLinks(IoFormatConfig owner, IList<IoFormatDescription> links) => links.Cast<ILinked>().ToList();
 
         protected override XPBaseCollection GetChildCollection(IoFormatConfig owner) => null;
 

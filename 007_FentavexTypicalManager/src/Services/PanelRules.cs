@@ -10,17 +10,9 @@ namespace Fentavex.TypicalManager.Services
     /// A station dropped on a panel (Hardware configuration) joins the panel's stations (their association, in order): a
     /// library station is derived into a panel copy, a station of a panel moves.
     /// </summary>
-    internal sealed class PanelIoStationRule : LinkedOwnerStrategy<Panel, IoStation>
+    internal sealed class PanelIoStationRule : OwnedLinkRule<Panel, IoStation>
     {
         public override bool SequenceEnabled => true;
-
-        protected override string CategoryLabel => nameof(Panel);
-
-        protected override string TypeLabel => nameof(IoStation);
-
-        protected override bool CanLink2(Panel owner, ILinked link) => link is IoStation;
-
-        protected override IList<ILinked> FilterLinks(Panel owner, IList<IoStation> links) => links.Cast<ILinked>().ToList();
 
         protected override XPBaseCollection GetChildCollection(Panel owner) => owner.IoStations;
 
