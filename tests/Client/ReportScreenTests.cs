@@ -92,8 +92,8 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// Project › Reports: the fixed reports' layouts are in the hidden resource, which is empty, so the screen stops
-        /// while they are enabled; with them disabled on the library screen, a user's report opens in the preview and the Excel export of the project structure is written from the standard's template.
+        /// Project › Reports lists the fixed reports (their layouts the blank placeholder) beside a user's report; a fixed
+        /// report opens, empty, in the preview, and the Excel export of the project structure is written from the standard's template.
         /// </summary>
         [Fact]
         public void TheProjectStructureIsExportedToExcelFromTheReportsScreen()
@@ -109,18 +109,16 @@ namespace TypicalManager.UnitTesting.Client
                 ClientKernel.Answer = DialogResult.No;
                 var main = Login("P1");
                 ServiceLocator.Resolve<ICompanyStandardRepository>().Get.ReportExcelTemplateFile = template;
-                Click<TabViewUC>(main, "Reports");
-                Assert.Contains(ClientKernel.Messages, m => m.Contains("Parameter name: buffer"));
                 var definitions = Click<ReportDefinitionsUC>(main, "Report");
-                for (var row = 0; row < definitions.GridView.RowCount; row++) definitions.GridView.SetRowCellValue(row, "Enabled", false);
                 ((Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC)definitions).AddObject();
                 Screens.Type(definitions.GridView, "Name", "Pumps");
 
                 var reports = ClientKernel.Descendants(Click<TabViewUC>(main, "Reports")).OfType<ReportsUC>().ToList();
-                Assert.Equal(1, reports[0].GridView.RowCount);
-                DoubleClick(reports[0], 0);
+                Assert.Equal(10, reports[0].GridView.RowCount);
+                Assert.NotEqual(-1, reports[0].GridView.LocateByValue("Name", "Pumps"));
+                DoubleClick(reports[0], reports[0].GridView.LocateByValue("Name", "Report_IOPosition_Name"));
                 var preview = Application.OpenForms.OfType<Fentavex.TypicalManager.Client.Forms.ReportDesignerForm>().Single(f => f.Visible);
-                Assert.Equal("Pumps", preview.Text);
+                Assert.Equal("Report_IOPosition_Name", preview.Text);
                 preview.Close();
                 using (FileDialog(Path.Combine(folder, "out.xlsx")))
                     DoubleClick(reports[1], reports[1].GridView.LocateByValue("Name", "[ReportExcel_ProjectProductDetails_Name]"));
