@@ -113,11 +113,20 @@ namespace DevExpress.XtraBars
 			view.Enabled = Enabled;
 			view.Available = IsShown && (link?.Visible ?? true);
 			view.Image = large ? ImageOptions.LargeImage : ImageOptions.Image ?? ImageOptions.LargeImage;
+			// On a bar, an item whose image is blank (no pixel drawn) shows its caption alone.
+			if (link?.Links?.Owner is Bar && view.Text.Length > 0 && view.Image is Bitmap bitmap && IsBlank(bitmap)) view.Image = null;
 			view.ImageScaling = large ? ToolStripItemImageScaling.None : ToolStripItemImageScaling.SizeToFit;
 			if (large) { view.TextImageRelation = TextImageRelation.ImageAboveText; view.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText; }
 			else if (RibbonStyle == RibbonItemStyles.SmallWithoutText && view.Image != null) view.DisplayStyle = ToolStripItemDisplayStyle.Image;
 			view.ToolTipText = SuperTip?.ToString() ?? "";
 			if (view is ToolStripMenuItem mi && ItemShortcut.IsExist && ShowItemShortcut != DefaultBoolean.False) mi.ShortcutKeyDisplayString = new KeysConverter().ConvertToString(ItemShortcut.Key);
+		}
+		static bool IsBlank(Bitmap bitmap)
+		{
+			for (int x = 0; x < bitmap.Width; x++)
+				for (int y = 0; y < bitmap.Height; y++)
+					if (bitmap.GetPixel(x, y).A != 0) return false;
+			return true;
 		}
 		// Brings every view up to the item's current settings.
 		internal void Update() { foreach (var v in fViews.ToArray()) UpdateView(v); }
@@ -333,7 +342,8 @@ namespace DevExpress.XtraBars
 		public bool DisableCustomization { get; set; }
 	}
 
-	// A toolbar or the main menu of a BarManager: a ToolStrip (MenuStrip for the main menu) on a dock control of the form.
+	// A toolbar or the main menu of a BarManager: a ToolStrip on a dock control of the form, its items wrapping onto
+	// further rows where the width is too small for them all.
 	public class Bar
 	{
 		ToolStrip fStrip;
@@ -356,7 +366,7 @@ namespace DevExpress.XtraBars
 		internal ToolStrip Strip => fStrip ?? (fStrip = CreateStrip());
 		ToolStrip CreateStrip()
 		{
-			var strip = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden };
+			var strip = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, LayoutStyle = ToolStripLayoutStyle.Flow };
 			strip.Dock = DockStyle == BarDockStyle.Left ? System.Windows.Forms.DockStyle.Left : DockStyle == BarDockStyle.Right ? System.Windows.Forms.DockStyle.Right : DockStyle == BarDockStyle.Bottom ? System.Windows.Forms.DockStyle.Bottom : System.Windows.Forms.DockStyle.Top;
 			strip.Text = Text;
 			ItemLinks.Fill(strip.Items, false);

@@ -278,7 +278,7 @@ namespace DevExpress.XtraLayout
 		int Natural(BaseLayoutItem item, int width)
 		{
 			if (item is LayoutGroup g)
-				return (HasHeader(g) ? HeaderHeight : 0) + g.Padding.Height + Rows(g).Sum(row => Widths(row.ToList(), width - g.Padding.Width).Zip(row, (w, i) => Natural(i, w)).DefaultIfEmpty(0).Max());
+				return (HasHeader(g) ? HeaderHeight : 0) + g.Padding.Height + Heights(g, Rows(g).Select(row => (row.ToList(), Widths(row.ToList(), width - g.Padding.Width))).ToList()).Sum();
 			int h = item.Height > 0 ? item.Height : item is LayoutControlItem ci && ci.Control != null ? Own(ci.Control).Height + item.Padding.Height + (LabelOnTop(item) ? 16 : 0) : item is EmptySpaceItem ? 0 : 24;
 			if (item.SizeConstraintsType == SizeConstraintsType.Custom) { if (item.MinSize.Height > 0) h = Math.Max(h, item.MinSize.Height); if (item.MaxSize.Height > 0) h = Math.Min(h, item.MaxSize.Height); }
 			return h;
@@ -332,15 +332,27 @@ namespace DevExpress.XtraLayout
 			r = new Rectangle(r.X + g.Padding.Left, y + g.Padding.Top, Math.Max(0, r.Width - g.Padding.Width), Math.Max(0, r.Bottom - y - g.Padding.Height));
 			y = r.Y;
 			var rows = Rows(g).Select(row => row.ToList()).Select(row => (Items: row, Widths: Widths(row, r.Width))).ToList();
-			var heights = rows.Select(row => row.Items.Zip(row.Widths, (i, w) => Natural(i, w)).DefaultIfEmpty(0).Max()).ToList();
+			var heights = Heights(g, rows);
 			var stretch = rows.Select(row => row.Items.Any(Stretches)).ToList();
 			int extra = r.Bottom - y - heights.Sum(), count = stretch.Count(s => s);
+			heights = heights.Select((h, k) => h + (extra > 0 && stretch[k] ? extra / count : 0)).ToList();
 			for (int k = 0; k < rows.Count; k++)
 			{
-				int h = heights[k] + (extra > 0 && stretch[k] ? extra / count : 0), x = r.X;
-				for (int n = 0; n < rows[k].Items.Count; n++) { Arrange(rows[k].Items[n], new Rectangle(x, y, rows[k].Widths[n], h)); x += rows[k].Widths[n]; }
-				y += h;
+				int x = r.X;
+				for (int n = 0; n < rows[k].Items.Count; n++) { Arrange(rows[k].Items[n], new Rectangle(x, y, rows[k].Widths[n], heights.Skip(k).Take(Below(g, rows, k, rows[k].Items[n]) - k + 1).Sum())); x += rows[k].Widths[n]; }
+				y += heights[k];
 			}
+		}
+		// The rows' heights: an item that reaches below the top of the next row spans the rows down to its bottom and sets
+		// no row's height.
+		List<int> Heights(LayoutGroup g, List<(List<BaseLayoutItem> Items, int[] Widths)> rows) =>
+			rows.Select((row, k) => row.Items.Zip(row.Widths, (i, w) => Below(g, rows, k, i) > k ? 0 : Natural(i, w)).DefaultIfEmpty(0).Max()).ToList();
+		// The last row that an item of row k reaches into.
+		static int Below(LayoutGroup g, List<(List<BaseLayoutItem> Items, int[] Widths)> rows, int k, BaseLayoutItem item)
+		{
+			int last = k;
+			while (!g.IsFlow && item.Height > 0 && last + 1 < rows.Count && rows[last + 1].Items[0].Y < item.Y + item.Height) last++;
+			return last;
 		}
 		// Hides the controls of a hidden item; they show again when it does.
 		void Hide(BaseLayoutItem item)
