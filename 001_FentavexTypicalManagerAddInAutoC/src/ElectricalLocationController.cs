@@ -262,7 +262,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
         private void Settings_OnSaving(object sender, AutoCADFileEventArgs e)
         {
             // Set values
-            TmApiService.SelectedProject.Set(fConnectionService, e.ProjectFile, e.TemplateFile, e.TypicalDirectory);
+            TmApiService.SelectedProject.Set(ConnectionService, e.ProjectFile, e.TemplateFile, e.TypicalDirectory);
         }
 
         /// <summary>

@@ -4,6 +4,8 @@ using Fentavex.TypicalManager.BusinessLayer.Interfaces.Services;
 using Fentavex.TypicalManager.BusinessLayer.Services;
 using Fentavex.TypicalManager.BusinessLayer.Services.ImportService;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Utils.Controller;
+using Fentavex.TypicalManager.Utils.Interfaces;
 using Ninject.Modules;
 
 namespace Fentavex.TypicalManager.Api
@@ -23,6 +25,8 @@ namespace Fentavex.TypicalManager.Api
             Bind<IGeneralApplicationService>().To<GeneralApplicationService>();
             Bind<ICompanyStandardService>().To<CompanyStandardService>();
             Bind<IUserSettingService>().To<UserSettingService>();
+            Bind<IHelpController>().To<HelpController>().InSingletonScope();
+            Bind<ISupportService>().To<HelpController>().InSingletonScope();
         }
     }
 }

@@ -233,7 +233,6 @@ namespace Fentavex.TypicalManager.Client
             Bind<IDialogProgressController>().ToMethod(_ => Common.UI.Controller.DialogProgressController.Instance).InSingletonScope();
             Bind<IFormDialogController>().ToMethod(_ => FormDialogController.Instance).InSingletonScope();
             Bind<IHelpController>().To<HelpController>().InSingletonScope();
-            Bind<ISupportService>().To<HelpController>().InSingletonScope();
             Bind<IProductController>().To<ProductController>();
             Bind<ILoginOfflineController>().To<LoginOfflineController>();
             Bind<ICreateModulesFormController>().To<CreateModulesFormController>();

@@ -13,11 +13,8 @@ using Fentavex.TypicalManager.BusinessLayer.Generators;
 using CompanyStandard = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.CompanyStandard;
 using Project = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Project;
 using ElectricalLocation = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.ElectricalLocation;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.Enum;
-using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.Utils.Exceptions;
-using Ninject;
 using Xunit;
 
 namespace TypicalManager.UnitTesting.AddIn
@@ -33,24 +30,20 @@ namespace TypicalManager.UnitTesting.AddIn
         }
 
         [Fact]
-        public void SettingsOfTheSelectedProjectAreSavedToTheDatabase()
+        public void HelpAndSupportResolveInTheAddInsKernel()
         {
-            var service = SelectProjectOfANewStandard();
-            TmApiService.SelectedProject.Set(service, @"C:\Plant\Plant.wdp", @"C:\Plant\A3.dwt", @"C:\Typicals");
-            TmApiService.SelectedProject.Reload();
-
-            Assert.Equal(@"C:\Plant\Plant.wdp", TmApiService.SelectedProject.ProjectFile);
-            Assert.Equal(@"C:\Typicals", TmApiService.SelectedProject.TypicalDirectory);
+            ApiDependencyContainer.Instance.SetupApiDependencies();
+            var service = new ApiConnectionService();
+            service.ShowAutocadHelp(null);
+            service.ShowSupport();
         }
 
         /// <summary>
-        /// Connects the API to a new store (the data chain bound here while 007 lists its module) and selects a project the way the connect dialog does.
+        /// Connects the API to a new store and selects a project the way the connect dialog does.
         /// </summary>
         internal static ApiConnectionService SelectProjectOfANewStandard()
         {
             ApiDependencyContainer.Instance.SetupApiDependencies();
-            BindWhileTheDataChainModuleIsListed<IDataService, XpoDataService>();
-            BindWhileTheDataChainModuleIsListed<ICommitChangesRegisterService, CommitChangesRegistrar>();
             var service = new ApiConnectionService();
             service.DataService.SetUnitTestDatabaseConnection("data source=localhost;initial catalog=AddIn" + Guid.NewGuid());
             var standard = new CompanyStandard(service.DataService.UnitOfWork) { Name = "Standard" };
@@ -83,12 +76,6 @@ namespace TypicalManager.UnitTesting.AddIn
             Assert.Equal(new object[] { "*PAGE*", page.GlobalId.ToString() }, new[] { table.Rows[0]["TYPICAL"], table.Rows[0]["GUID"] });
             Assert.Equal(new object[] { "MOTOR", "40", "80", placed.GlobalId.ToString(), "<%TAG%>", "M1", "01" },
                          new[] { "TYPICAL", "X", "Y", "GUID", "VARIABLES", "<%TAG%>", "Page name" }.Select(c => table.Rows[1][c]));
-        }
-
-        private static void BindWhileTheDataChainModuleIsListed<TService, TImplementation>() where TImplementation : TService
-        {
-            if (!ServiceLocator.Singleton.GetBindings(typeof(TService)).Any())
-                ServiceLocator.Singleton.Bind<TService>().To<TImplementation>().InSingletonScope();
         }
 
         [Fact]

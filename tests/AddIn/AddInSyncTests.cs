@@ -111,6 +111,24 @@ namespace TypicalManager.UnitTesting.AddIn
             ((DevExpress.XtraBars.BarItem)typeof(ElectricalLocationUC).GetField(button, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(palette)).PerformClick();
         }
 
+        [Fact]
+        public void SettingsAreSavedOnTheFirstOk()
+        {
+            MakeProject();
+            using (var confirm = new System.Windows.Forms.Timer { Interval = 100, Enabled = true })
+            {
+                confirm.Tick += (s, e) => System.Windows.Forms.Application.OpenForms.OfType<AutoCADSettingsForm>().ToList().ForEach(f =>
+                {
+                    Client.ClientKernel.Descendants(f).OfType<DevExpress.XtraEditors.TextEdit>().First().Text = @"C:\Typicals";
+                    f.DialogResult = System.Windows.Forms.DialogResult.OK;
+                });
+                Click("button_Settings");
+            }
+
+            TmApiService.SelectedProject.Reload();
+            Assert.Equal(@"C:\Typicals", TmApiService.SelectedProject.TypicalDirectory);
+        }
+
         private string[] Drawing(string name) => File.ReadAllLines(Path.Combine(fDirectory, name));
 
         [Fact]
