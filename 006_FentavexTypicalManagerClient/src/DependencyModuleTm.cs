@@ -220,6 +220,8 @@ namespace Fentavex.TypicalManager.Client
             Bind<IElectricalLocationTabSeeElectricalController>().To<ElectricalLocationTabSeeElectricalController>();
             Bind<IElectricalLocationTabAutoCadController>().To<ElectricalLocationTabAutoCadController>();
             Bind<IElectricalGeneratorAutoCad>().To<Services.ElectricalGeneratorAutoCadClient>();
+            Bind<IElectricalGeneratorEplanP8EecOne, IElectricalGeneratorSeeElectrical>().To<Services.ElectricalGeneratorStructureClient>();
+            Bind<IElectricalGeneratorEplanCogineer>().To<Services.ElectricalGeneratorEplanCogineerClient>();
             Bind<IElectricalLocationTabEplanCogineerController>().To<ElectricalLocationTabEplanCogineerController>();
             Bind<ILogicalLocationController>().To<LogicalLocationController>();
             Bind<ILogicalLocationTabController>().To<LogicalLocationTabController>();

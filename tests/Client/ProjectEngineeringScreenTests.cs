@@ -178,59 +178,121 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// Electrical location opens on the drawing tool's tab the user chose last; the AutoCAD tab has its generator.
-        /// The first opening goes to EPLAN EEC-One's tab, whose generator no file holds.
+        /// Electrical location opens on the drawing tool's tab the user chose last, each tab with its generator.
         /// </summary>
-        [Fact]
-        public void TheElectricalLocationScreenOpensOnTheAutoCadTab()
+        [Theory]
+        [InlineData("SEE Electrical")]
+        [InlineData("AutoCAD")]
+        [InlineData("Eplan P8 - EEC-One")]
+        [InlineData("Eplan Cogineer/eBuild")]
+        public void TheElectricalLocationScreenOpensOnTheSavedTab(string tool)
         {
-            OnScreen("Electrical location", main => { });
-            Assert.Contains("IElectricalGeneratorEplanP8EecOne", ClientKernel.Messages.Last());
-            OnScreen("Electrical location", main => Assert.Single(ClientKernel.Descendants(main).OfType<ProjectTypicalsUC>()), fill: project =>
-            {
-                new PluginModuleSetting(project.Session) { Name = "AutoCAD", ModulePermission = ModulePermission.Electrical };
-                ServiceLocator.Resolve<IUserSettingsStore>().SetUserSetting("SelectedElectricalLocationTab", "AutoCAD");
-            });
+            OnElectricalTab(tool, tree => { });
             Assert.Empty(ClientKernel.Messages.Skip(1));
         }
 
         /// <summary>
-        /// With the licence's Electrical module (and Level2, which the library detail views need) the AutoCAD tab shows
-        /// its electrical location tree, whose reload of the login keeps the licence's modules. Generate asks for the
-        /// output folder in its form and writes the AutoCAD data there as Excel files (opening them in the shell fails
-        /// here); Import opens the import/export dialog of the tab's locations.
+        /// The AutoCAD tab's Generate asks for the output folder in its form and writes the AutoCAD data there as Excel
+        /// files (opening them in the shell fails here); Import opens the import/export dialog of the tab's locations.
         /// </summary>
         [Fact]
         public void TheAutoCadTabGeneratesAndImportsElectricalLocations()
         {
             var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
             var imported = false;
-            OnScreen("Electrical location", main =>
+            OnElectricalTab("AutoCAD", tree =>
             {
-                var tree = ClientKernel.Descendants(main).OfType<ElectricalLocationUC>().Single();
-                Screens.WhenShown<Fentavex.TypicalManager.Client.Forms.GenerateElectricalLocationForm>(f =>
-                {
-                    ((IGenerateElectricalLocationForm)f).SelectedGenerateOutputPath = folder;
-                    f.AcceptButton.PerformClick();
-                });
-                ClientKernel.Descendants(tree).OfType<Button>().Single(b => b.Text == "&Generate").PerformClick();
+                Generate(tree, f => ((IGenerateElectricalLocationForm)f).SelectedGenerateOutputPath = folder);
                 Screens.WhenShown<Fentavex.TypicalManager.Client.Forms.ImportExportOldForm>(f => { imported = true; f.Close(); });
                 ClientKernel.Descendants(tree).OfType<Button>().Single(b => b.Name == "btnImportExport").PerformClick();
-            }, calculated: true, fill: project =>
-            {
-                var location = new ElectricalLocation(project.Session) { Name = "Hall" };
-                location.SetPluginModuleSetting(new PluginModuleSetting(project.Session) { Name = "AutoCAD", ModulePermission = ModulePermission.Electrical });
-                project.ElectricalLocations.Add(location);
-                location.TemplateElectricals.Add(new TemplateElectrical(project.Session) { PageNumber = "01" });
-                ServiceLocator.Resolve<IUserSettingsStore>().SetUserSetting("SelectedElectricalLocationTab", "AutoCAD");
-                new[] { ModulePermission.Electrical, ModulePermission.Level2 }.ToList().ForEach(ServiceLocator.Resolve<ICurrentUserContext>().GrantModulePermission);
-            });
-            ServiceLocator.Resolve<ICurrentUserContext>().ModulePermissions.Clear();
+            }, location => location.TemplateElectricals.Add(new TemplateElectrical(location.Session) { PageNumber = "01" }));
             Assert.True(imported);
             Assert.Equal(new[] { "[Info_Finished_Generated_Files]", "Cannot find the specified file" }, ClientKernel.Messages.Skip(1));
             Assert.Equal(new[] { "Table1.xlsx" }, Directory.GetFiles(folder).Select(Path.GetFileName));
             using (var book = new ClosedXML.Excel.XLWorkbook(Path.Combine(folder, "Table1.xlsx")))
                 Assert.Equal("*PAGE*", book.Worksheet(1).Cell(2, 1).GetString());
+        }
+
+        /// <summary>
+        /// The EEC-One and SEE Electrical tabs' Generate refuses an empty output folder with the form's message, then
+        /// writes the tool's locations into one workbook there: a row per placed typical with its page and variables.
+        /// </summary>
+        [Theory]
+        [InlineData("Eplan P8 - EEC-One")]
+        [InlineData("SEE Electrical")]
+        public void TheStructureTabsGenerateAWorkbook(string tool)
+        {
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            OnElectricalTab(tool, tree => Generate(tree, f =>
+            {
+                f.AcceptButton.PerformClick();
+                ((IGenerateElectricalLocationForm)f).SelectedGenerateOutputPath = folder;
+            }), location => PlaceMotor(location, null));
+            Assert.Equal(new[] { "[Input_RequiredField]", "[Info_Finished_Generated_Files]", "Access denied" }, ClientKernel.Messages.Skip(1));
+            using (var book = new ClosedXML.Excel.XLWorkbook(Path.Combine(folder, "P1 - " + tool + ".xlsx")))
+                Assert.Equal(new[] { "01", "MOTOR", "M1" }, new[] { 7, 9, 12 }.Select(c => book.Worksheet(1).Cell(3, c).GetString()));
+        }
+
+        /// <summary>
+        /// The Cogineer tab's silent generation checks the user's EPLAN settings first (none here: the validator's
+        /// message); the xml file mode writes the configurator's file of the typical group into the folder.
+        /// </summary>
+        [Fact]
+        public void TheCogineerTabGeneratesTheConfiguratorsFile()
+        {
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            OnElectricalTab("Eplan Cogineer/eBuild", tree => Generate(tree, f =>
+            {
+                var mode = ClientKernel.Descendants(f).OfType<DevExpress.XtraEditors.RadioGroup>().ElementAt(1);
+                mode.SelectedIndex = 0;
+                f.AcceptButton.PerformClick();
+                mode.SelectedIndex = 1;
+                ((IGenerateElectricalLocationForm)f).SelectedGenerateOutputPath = folder;
+            }), location => PlaceMotor(location, "Conveyor"));
+            Assert.Equal(new[] { "[Warning_EplanInstallationLocationIsEmpty]", "[Info_Finished_Generated_Files]", "Cannot find the specified file" }, ClientKernel.Messages.Skip(1));
+            var configuration = System.Xml.Linq.XElement.Load(Path.Combine(folder, "Conveyor.xml"));
+            Assert.Equal("Conveyor", (string)configuration.Attribute("typical"));
+            Assert.Equal("M1", configuration.Descendants("ConfigurationVariable").Single(v => (string)v.Attribute("name") == "TAG").Value);
+        }
+
+        /// <summary>
+        /// Opens Electrical location on the tool's tab, saved as the user's last, with the licence's Electrical module (and
+        /// Level2, which the library detail views need) and the tool's location "Hall" in the project.
+        /// </summary>
+        private static void OnElectricalTab(string tool, Action<ElectricalLocationUC> act, Action<ElectricalLocation> fill = null)
+        {
+            OnScreen("Electrical location", main => act(ClientKernel.Descendants(main).OfType<ElectricalLocationUC>().Single()), calculated: true, fill: project =>
+            {
+                var location = new ElectricalLocation(project.Session) { Name = "Hall" };
+                location.SetPluginModuleSetting(new PluginModuleSetting(project.Session) { Name = tool, ModulePermission = ModulePermission.Electrical });
+                project.ElectricalLocations.Add(location);
+                fill?.Invoke(location);
+                ServiceLocator.Resolve<IUserSettingsStore>().SetUserSetting("SelectedElectricalLocationTab", tool);
+                new[] { ModulePermission.Electrical, ModulePermission.Level2 }.ToList().ForEach(ServiceLocator.Resolve<ICurrentUserContext>().GrantModulePermission);
+            });
+        }
+
+        /// <summary>
+        /// Generate on the tab; its form is filled by the action, then accepted (the form's own messages answered).
+        /// </summary>
+        private static void Generate(ElectricalLocationUC tree, Action<Form> fill)
+        {
+            Screens.WhenShown<Fentavex.TypicalManager.Client.Forms.GenerateElectricalLocationForm>(f => { fill(f); f.AcceptButton.PerformClick(); });
+            using (Screens.CloseMessages())
+                ClientKernel.Descendants(tree).OfType<Button>().Single(b => b.Text == "&Generate").PerformClick();
+        }
+
+        /// <summary>
+        /// Page 01 of the location, with a template typical of the group and typical MOTOR (variable TAG, default M1).
+        /// </summary>
+        private static void PlaceMotor(ElectricalLocation location, string group)
+        {
+            var page = new TemplateElectrical(location.Session) { PageNumber = "01" };
+            location.TemplateElectricals.Add(page);
+            page.SelectionTypicalElectricals.Add(new SelectionTypicalElectrical(location.Session) { IsTemplateTypical = true, Typical = new TypicalElectrical(location.Session) { Group = group } });
+            var motor = new TypicalElectrical(location.Session) { Name = "MOTOR" };
+            motor.TypicalVariables.Add(new TypicalVariable(location.Session) { Name = "TAG", Default = "M1" });
+            page.SelectionTypicalElectricals.Add(new SelectionTypicalElectrical(location.Session) { Typical = motor });
         }
 
         /// <summary>

@@ -1,8 +1,10 @@
-using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Xml.Serialization;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects.FentavexCogineer;
+using Fentavex.TypicalManager.BusinessLayer.Imports.ImportObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 
@@ -36,9 +38,31 @@ namespace Fentavex.TypicalManager.Services
         };
 
         /// <summary>
-        /// No caller asks for the configuration text.
+        /// The configurator's file of the configurations of the given typical group: each typical with its instances among
+        /// the selections (all of them when <paramref name="includeAll"/>), each instance with its variables' values.
         /// </summary>
         public string BuildConfigurationText(string configurationName, IList<ISelectionTypicalElectrical> selectionElectricals, bool includeAll)
-            => throw new NotSupportedException();
+        {
+            var configuration = new EplanCogineer.Configuration
+            {
+                Typical = configurationName,
+                TypicalInstance = GetCogineerConfigurations().Where(c => c.Typical == configurationName).SelectMany(c => c.ConfigurationTypicals)
+                    .Select(t => new EplanCogineer.ConfigurationTypicalInstance
+                    {
+                        Name = t.Name,
+                        Instance = t.TypicalInstances.Where(i => includeAll || selectionElectricals.Contains(i.TypicalElectrical))
+                            .Select(i => new EplanCogineer.ConfigurationTypicalInstanceInstance
+                            {
+                                ConfigurationVariables = i.ConfigurationVariables
+                                    .Select(v => new EplanCogineer.ConfigurationTypicalInstanceInstanceConfigurationVariable { Name = v.Name, Value = v.Value }).ToArray()
+                            }).ToArray()
+                    }).Where(t => t.Instance.Length > 0).ToArray()
+            };
+            using (var writer = new StringWriter())
+            {
+                new XmlSerializer(typeof(EplanCogineer.Configuration)).Serialize(writer, configuration);
+                return writer.ToString();
+            }
+        }
     }
 }
