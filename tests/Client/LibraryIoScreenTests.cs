@@ -69,7 +69,7 @@ namespace TypicalManager.UnitTesting.Client
         /// <summary>
         /// Drags the rows from the source grid over the tree's row and, when the drag-over lets it, drops them there.
         /// </summary>
-        private static bool DropOnRow(BaseTreeViewUC tree, int row, Control source, params IFentavexBase[] rows)
+        internal static bool DropOnRow(BaseTreeViewUC tree, int row, Control source, params IFentavexBase[] rows)
         {
             tree.GridControl.FocusedView = tree.GridView; // the grid stand-in's view at any point is its focused one
             var table = tree.GridControl.Controls.OfType<DataGridView>().Single();

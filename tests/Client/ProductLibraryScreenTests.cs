@@ -187,6 +187,36 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// Product interfaces: two library attributes dropped on an interface's row become its attributes, in order; dropped
+        /// again, the drag-over refuses them (the interface holds them).
+        /// </summary>
+        [Fact]
+        public void LibraryAttributesDroppedOnAnInterfaceBecomeItsAttributes()
+        {
+            LibraryIoScreenTests.OnScreen((company, session) =>
+            {
+                foreach (var name in new[] { "DN", "PN" })
+                {
+                    var attribute = Named(new AttributeText(session), name);
+                    attribute.SetDefinitionId(attribute.GlobalId); // a new root attribute's own definition (issue 32, item 4)
+                    company.AttributeDefinitions.Add(attribute);
+                }
+            }, main =>
+            {
+                var tree = ClientKernel.Descendants(main).OfType<BaseTreeViewUC>().Single();
+                LibraryIoScreenTests.AddNamed(tree, "Flange");
+                var library = ClientKernel.Descendants(main).OfType<TabViewUC>().SelectMany(ClientKernel.Descendants).OfType<BaseGridUC>().First();
+                var attributes = new[] { 0, 1 }.Select(i => (Fentavex.TypicalManager.Interface.BusinessLayer.Basic.IFentavexBase)library.GridView.GetRow(i)).ToArray();
+                tree.Dock = DockStyle.None; // the screen draws its tree two rows high: a row would sit in the scrolling edge
+                tree.Height = 300;
+                Assert.True(LibraryIoScreenTests.DropOnRow(tree, 0, library.GridControl, attributes));
+                Assert.False(LibraryIoScreenTests.DropOnRow(tree, 0, library.GridControl, attributes));
+            }, Fentavex.TypicalManager.Interface.DataLayer.MenuItemType.LibraryProductInterface);
+            Assert.Equal(new[] { "Flange: DN, PN" }, LibraryIoScreenTests.Stored<ProductInterface>()
+                .Select(i => i.Name + ": " + string.Join(", ", i.ProductInterfaceAttributes.OrderBy(a => a.SequenceNumber).Select(a => a.Name))));
+        }
+
+        /// <summary>
         /// Library products: the screen's new row adds a root product to the active standard (with its definition, tag and
         /// configuration); Configure opens its configuration, which stops where the configuration's elements are reached
         /// through a hidden member name.

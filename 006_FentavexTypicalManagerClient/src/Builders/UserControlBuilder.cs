@@ -28,9 +28,13 @@ namespace Fentavex.TypicalManager.Client.Builders
             return new BaseDBTreeListUC();
         }
 
+        /// <summary>
+        /// The product interface screen's tree: its controller takes library attributes dropped on an interface or on
+        /// one of its attribute rows.
+        /// </summary>
         IBaseTreeViewUC IUserControlBuilder.BuildBaseTreeViewUC(GuiView guiView)
         {
-            return new BaseTreeViewUC(guiView);
+            return new BaseTreeViewUC(guiView, DragDropMode.Copy);
         }
 
         ISingleContentTabViewUC IUserControlBuilder.BuildSingleContentTabView()

@@ -80,6 +80,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<CompanyStandardManufacturerGroupRule>();
             Bind<ILinkedEntityStrategy>().To<CompanyStandardManufacturerRule>();
             Bind<ILinkedEntityStrategy>().To<CompanyStandardTemplateTypeRule>();
+            Bind<ILinkedEntityStrategy>().To<ProductInterfaceRule>();
             Bind<IModuleIoProvider>().To<ProgressReportingService>();
             Bind<ITemplateProvider>().To<TypicalProgressService>();
             Bind<IModuleProvider<IModuleDocument>>().To<ModuleDocumentRepository>();
