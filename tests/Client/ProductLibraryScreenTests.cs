@@ -217,6 +217,41 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// A product interface dropped on a library product is accepted; the product link dialog shows its row, whose function
+        /// the user types, and OK makes the interface's selection in the product, with its attribute. The configuration screen
+        /// stops before its views show (see below), so the dialog is opened through its controller as that screen's drop does.
+        /// </summary>
+        [Fact]
+        public void AProductInterfaceIsLinkedToAProductThroughTheProductLinkDialog()
+        {
+            using (ClientKernel.Load())
+            {
+                Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
+                var company = ClientKernel.ActivateNewCompanyStandard("Acme");
+                var product = company.AddLibraryProduct(0).ProductDefinition;
+                product.Id = "PUMP";
+                var flange = new ProductInterface(company.Session) { Name = "Flange" };
+                company.ProductInterfaces.Add(flange);
+                flange.ProductInterfaceAttributes.Add(new ProductInterfaceAttribute(company.Session) { Name = "DN" });
+                ServiceLocator.Resolve<IDataService>().CommitAll();
+                var sources = new List<Fentavex.TypicalManager.Interface.BusinessLayer.Basic.ILinked> { flange };
+                Assert.True(ServiceLocator.Resolve<Fentavex.TypicalManager.Interface.BusinessLayer.ILinkerService>().Accepts(product, sources));
+                using (Acting(form =>
+                {
+                    ((BaseGridUC)((ICollectionValidateForm)form).BaseGridUC).GridView.SetRowCellValue(0, "Function", "Inlet");
+                    form.AcceptButton.PerformClick();
+                }))
+                    ServiceLocator.Resolve<Fentavex.TypicalManager.Client.Interfaces.IProductLinkController>().LinkNewSourcesToProduct(product, product, sources, 0);
+                ServiceLocator.Resolve<IDataService>().CommitAll();
+                using (var uow = new DevExpress.Xpo.UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
+                {
+                    var selection = uow.Query<SelectionProductInterface>().Single();
+                    Assert.Equal(("PUMP", "Flange", "Inlet", 1), (selection.Product.Id, selection.Name, selection.Function, selection.SelectionProductInterfaceAttributes.Count));
+                }
+            }
+        }
+
+        /// <summary>
         /// Library products: the screen's new row adds a root product to the active standard (with its definition, tag and
         /// configuration); Configure opens its configuration, which stops where the configuration's elements are reached
         /// through a hidden member name.

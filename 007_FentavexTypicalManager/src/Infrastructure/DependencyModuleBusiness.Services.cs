@@ -80,7 +80,9 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<CompanyStandardManufacturerGroupRule>();
             Bind<ILinkedEntityStrategy>().To<CompanyStandardManufacturerRule>();
             Bind<ILinkedEntityStrategy>().To<CompanyStandardTemplateTypeRule>();
+            // A product interface's attributes, and a product's interfaces (the product link dialog's rows).
             Bind<ILinkedEntityStrategy>().To<ProductInterfaceRule>();
+            Bind<ILinkedEntityStrategy>().To<LinkToProductRule>();
             Bind<IModuleIoProvider>().To<ProgressReportingService>();
             Bind<ITemplateProvider>().To<TypicalProgressService>();
             Bind<IModuleProvider<IModuleDocument>>().To<ModuleDocumentRepository>();

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Fentavex.TypicalManager.Interface.BusinessLayer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Link;
 
 namespace Fentavex.TypicalManager.Services
 {
@@ -130,8 +131,8 @@ namespace Fentavex.TypicalManager.Services
 
         /// <summary>
         /// A strategy fits when the pair has the owner type of its typed base and its link type, or
-        /// the type of the links it makes (so that what it made can be unlinked through it); a many-to-many strategy fits
-        /// its pair either way round, a nesting strategy every link of its type.
+        /// the type of the links it makes (so that what it made can be unlinked through it), or of the items its dialog
+        /// rows are made of; a many-to-many strategy fits its pair either way round, a nesting strategy every link of its type.
         /// </summary>
         private static bool Fits(Type strategyType, ILinkedOwner owner, ILinked source)
         {
@@ -145,10 +146,17 @@ namespace Fentavex.TypicalManager.Services
                 if (definition == typeof(ManyToManyLinker<,>))
                     return arguments[0].IsInstanceOfType(owner) && arguments[1].IsInstanceOfType(source) || arguments[1].IsInstanceOfType(owner) && arguments[0].IsInstanceOfType(source);
                 if (definition != typeof(TypedLinkStrategy<,,>) && definition != typeof(TypedLinkBase<,>)) continue;
-                return arguments[0].IsInstanceOfType(owner) && arguments.Skip(1).Any(a => a.IsInstanceOfType(source));
+                return arguments[0].IsInstanceOfType(owner) && arguments.Skip(1).Any(a => a.IsInstanceOfType(source) || IsRowOf(a, source));
             }
             return false;
         }
+
+        /// <summary>
+        /// The product link dialog makes its rows from the items dropped on a product: a strategy of rows of a kind fits
+        /// such an item too.
+        /// </summary>
+        private static bool IsRowOf(Type linkType, ILinked source)
+            => linkType.IsGenericType && linkType.GetGenericTypeDefinition() == typeof(ILinkFentavexBaseToProductDto<>) && linkType.GetGenericArguments()[0].IsInstanceOfType(source);
 
         private static void Register(ILinkStrategy strategy, ILinkOption linkOption)
         {
