@@ -286,6 +286,65 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// Document › Design: a document typical of the project's product dropped on the document (the designer's own drop) is
+        /// linked under its bookmark with its file's text; the level tree's Delete takes it out again, bookmark and text
+        /// with it. The designer's typical list stays empty here (a module's selection comes from the product configuration,
+        /// which stops at a hidden member name), so the drop carries the typical as a drag from that list does.
+        /// </summary>
+        [Fact]
+        public void ATypicalIsLinkedIntoADocumentInTheDesignerAndUnlinkedAgain()
+        {
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".docx");
+            using (var server = new DevExpress.XtraRichEdit.RichEditDocumentServer())
+            {
+                server.Document.InsertText(server.Document.Range.Start, "Pump typical");
+                server.SaveDocument(file, DevExpress.XtraRichEdit.DocumentFormat.OpenXml);
+            }
+            SelectionTypicalDocument typical = null;
+            var seen = new List<string>();
+            OnScreen("Document", main =>
+            {
+                var uc = AddDocument(main, "Manual");
+                var dropped = uc.GetFocusedRecord<Document>().Session.GetObjectByKey<SelectionTypicalDocument>(typical.Oid);
+                Screens.WhenShown<Fentavex.TypicalManager.Client.Forms.DocumentDesignForm>(f =>
+                {
+                    try
+                    {
+                        var editor = ClientKernel.Descendants(f).OfType<DevExpress.XtraRichEdit.RichEditControl>().Single();
+                        var list = ClientKernel.Descendants(f).OfType<DocumentDesignTypicalDocumentUC>().Single();
+                        var data = new DataObject(new DragObject(list.GridControl, new List<IFentavexBase> { dropped }));
+                        var over = new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None);
+                        foreach (var (handler, e) in new[] { ("OnDragEnter", over), ("OnDragDrop", new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy)) })
+                            typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { e });
+                        seen.Add(over.Effect.ToString());
+                        seen.AddRange(f.Document.Bookmarks.Cast<DevExpress.XtraRichEdit.API.Native.Bookmark>().Select(b => f.Document.GetText(b.Range)));
+                        var tree = ClientKernel.Descendants(f).OfType<NewLevelTreeUC>().Single();
+                        tree.DbTreeList.FocusedNode = tree.DbTreeList.Nodes[0];
+                        using (Screens.CloseMessages())
+                            ClientKernel.Descendants(tree).OfType<Button>().Single(b => b.Name == "simpleButton_Delete").PerformClick();
+                        seen.Add(f.Document.Bookmarks.Count + "/" + f.Document.Text);
+                    }
+                    catch (Exception e) { seen.Add(e.ToString()); }
+                    finally { f.Close(); }
+                });
+                ClientKernel.Descendants(uc).OfType<Button>().Single(b => b.Text == "De&sign").PerformClick();
+            }, 1, fill: project =>
+            {
+                var standard = ServiceLocator.Resolve<ICompanyStandardRepository>().Get;
+                standard.DocumentDirectory = Path.GetTempPath();
+                var pump = standard.AddLibraryProduct(0).ProductDefinition;
+                var module = new ModuleDocument(project.Session);
+                pump.ModuleDocuments.Add(module);
+                typical = new SelectionTypicalDocument(project.Session) { Typical = new TypicalDocument(project.Session) { FileName = file }, ModuleDocument = module };
+                project.ProjectProducts.Add(new ProjectProduct(project.Session) { Tag = new Tag(project.Session) { Id = "=P1" }, InstanceProduct = new Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities.InstanceProductDE(project.Session) { Product = pump } });
+            });
+            File.Delete(file);
+            Assert.Equal(new[] { "Copy", "Pump typical", "0/" }, seen);
+            using (var uow = new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
+                Assert.Empty(uow.Query<Document>().Single().DocumentLevels);
+        }
+
+        /// <summary>
         /// Deploying on the Electrical panel screen: a project product dropped on a project panel places its instance there;
         /// one without an instance product is refused.
         /// </summary>

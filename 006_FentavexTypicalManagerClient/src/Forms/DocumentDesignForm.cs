@@ -80,9 +80,12 @@ namespace Fentavex.TypicalManager.Client.Forms
             parent.Controls.Add(control);
         }
 
+        /// <summary>
+        /// The rows dragged from a grid of the designer (its typicals).
+        /// </summary>
         private static List<ILinked> GetLinked(DragEventArgs e)
         {
-            return e.Data.GetData(typeof(List<ILinked>)) as List<ILinked>;
+            return (e.Data.GetData(typeof(Common.UI.DragObject)) as Common.UI.DragObject)?.XpoDataSource.OfType<ILinked>().ToList();
         }
 
         private void richEditControl_CalculateDocumentVariable(object sender, CalculateDocumentVariableEventArgs e)

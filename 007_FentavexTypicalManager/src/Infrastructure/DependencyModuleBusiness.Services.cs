@@ -80,9 +80,11 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<CompanyStandardManufacturerGroupRule>();
             Bind<ILinkedEntityStrategy>().To<CompanyStandardManufacturerRule>();
             Bind<ILinkedEntityStrategy>().To<CompanyStandardTemplateTypeRule>();
-            // A product interface's attributes, and a product's interfaces (the product link dialog's rows).
+            // A product interface's attributes, a product's interfaces (the product link dialog's rows), a document's typicals.
             Bind<ILinkedEntityStrategy>().To<ProductInterfaceRule>();
             Bind<ILinkedEntityStrategy>().To<LinkToProductRule>();
+            Bind<ILinkedEntityStrategy>().To<DocumentDocumentTypicalRule>();
+            Bind<ILinkedEntityStrategy>().To<DocumentLocationDocumentTypicalRule>();
             Bind<IModuleIoProvider>().To<ProgressReportingService>();
             Bind<ITemplateProvider>().To<TypicalProgressService>();
             Bind<IModuleProvider<IModuleDocument>>().To<ModuleDocumentRepository>();

@@ -12,7 +12,7 @@ using Fentavex.TypicalManager.Utils.Exceptions;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 {
-    public abstract class DocumentLevel : FentavexOid, IDocumentLevel
+    public abstract class DocumentLevel : FentavexOid, IDocumentLevel, IRemovable
     {
         private const string TYPE_DISPLAY_STRING = "DocumentLevel";
         internal const string TYPE_ID_STRING = "DOCUMTLVL";
