@@ -566,7 +566,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             if (MultiplyElectricalLocations(newElectricalLocation, ref collection, dragInsertDirection))
             {
                 Data.CommitAll();
-                return (collection as List<ElectricalLocation>).OfTypeRealizing<ILinked>();
+                return (collection as List<Interface.BusinessLayer.BusinessObject.IElectricalLocation>).OfTypeRealizing<ILinked>();
             }
 
             Data.CancelAll();

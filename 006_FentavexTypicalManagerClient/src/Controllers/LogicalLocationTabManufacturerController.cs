@@ -316,7 +316,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private bool MultiplyLogicalLocations(ILogicalLocation softwareLocation, out object collection, DragInsertPosition dragInsertPosition)
         {
             fDragInsertPosition = dragInsertPosition;
-            List<ILogicalLocation> logicalLocationList = new List<ILogicalLocation>() { softwareLocation };
+            List<LogicalLocation> logicalLocationList = new List<LogicalLocation>() { (LogicalLocation)softwareLocation };
             var fields = SoftwareLocationTabManufacturerDisplayFieldsBuilder.GetDisplayFieldsSoftwareLocationsToLink();
             try
             {
@@ -410,7 +410,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                         // LinkLocationLevel and are created in the same isolated unit of work.
                         var retvalAdd = LinkLogicalLocation(fDraggedLocationLevelBase, fTargetLocationLevel, fDragInsertPosition, fIsolatedUnitOfWork);
                         retvalAdd.Name = $"{fDraggedLocationLevelBase.Level} ({i})";
-                        ((List<ILogicalLocation>)e.OriginalCollection).Add(retvalAdd);
+                        ((List<LogicalLocation>)e.OriginalCollection).Add((LogicalLocation)retvalAdd);
                     }
                 }
 

@@ -80,6 +80,17 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<CompanyStandardManufacturerGroupRule>();
             Bind<ILinkedEntityStrategy>().To<CompanyStandardManufacturerRule>();
             Bind<ILinkedEntityStrategy>().To<CompanyStandardTemplateTypeRule>();
+            // A project's locations: levels dropped on the location trees make locations, locations move under others.
+            Bind<ILinkedEntityStrategy>().To<LocationLevelElectricalRule>();
+            Bind<ILinkedEntityStrategy>().To<ElectricalLocationRule>();
+            Bind<ILinkedEntityStrategy>().To<ElectricalLocationDtoLinker>();
+            Bind<ILinkedEntityStrategy>().To<ElectricalLocationLinker>();
+            Bind<ILinkedEntityStrategy>().To<LocationLevelLogicalRule>();
+            Bind<ILinkedEntityStrategy>().To<LogicalLocationRule>();
+            Bind<ILinkedEntityStrategy>().To<LocationLevelScadaRule>();
+            Bind<ILinkedEntityStrategy>().To<ScadaLocationRule>();
+            Bind<ILinkedEntityStrategy>().To<ScadaLevelLinkRule>();
+            Bind<ILinkedEntityStrategy>().To<ScadaLocationLinkRule>();
             Bind<IModuleIoProvider>().To<ProgressReportingService>();
             Bind<ITemplateProvider>().To<TypicalProgressService>();
             Bind<IModuleProvider<IModuleDocument>>().To<ModuleDocumentRepository>();

@@ -109,7 +109,7 @@ namespace Fentavex.TypicalManager.Services
 		public IEnumerable<ElectricalLocation> GetAllElectricalLocations(IProject project) => Locations(project);
 
 		public IEnumerable<LocationLevelElectrical> GetElectricalLocationLevels()
-			=> Enum.GetValues(typeof(LocationLevel)).Cast<LocationLevel>().Where(l => l != LocationLevel.None).Select(l => new LocationLevelElectrical(l)).ToList();
+			=> Enum.GetValues(typeof(LocationLevel)).Cast<LocationLevel>().Where(l => l != LocationLevel.None).Distinct().Select(l => new LocationLevelElectrical(l)).ToList();
 	}
 
 	internal sealed partial class ProgressReportingService

@@ -107,6 +107,35 @@ namespace Fentavex.TypicalManager.Services
 		}
 
 		#endregion
+
+		#region Creation Methods
+
+		/// <summary>
+		/// A level makes a new logical or scada location of that level and plug-in in the parent's
+		/// session; a location is linked as it is.
+		/// </summary>
+		protected override ILinked CreateLink(TParent entity, TChild child)
+		{
+			if (!(child is SoftwareLocationLevel level))
+				return child;
+			var session = ((PersistentBase)(object)entity).Session;
+			SoftwareLocation location = level is LocationLevelScada ? new ScadaLocation(session) : (SoftwareLocation)new LogicalLocation(session);
+			location.SetLocationLevel(level.Level);
+			location.SetPluginModuleSetting(level.PluginModuleSetting);
+			return location;
+		}
+
+		protected override XPBaseCollection GetChildCollection(TParent entity)
+		{
+			return ((SoftwareLocation)(object)entity).SubLocations;
+		}
+
+		protected override TParent GetOwner22222222(TChild child)
+		{
+			return child.GetOwner() is TParent owner ? owner : default;
+		}
+
+		#endregion
 	}
 
 	/// <summary>
@@ -274,5 +303,138 @@ namespace Fentavex.TypicalManager.Services
 		}
 
 		#endregion
+	}
+
+	/// <summary>
+	/// Base for linking locations into a hierarchy. A child may only go under a parent of a
+	/// strictly higher level, or directly under a Project.
+	/// </summary>
+	abstract class LocationLinkerBase<TOwner, TLinked> : LinkedOwnerStrategy<TOwner, TLinked> where TOwner : ILinkedOwner where TLinked : ILinked
+	{
+		protected LocationLinkerBase()
+		{
+		}
+
+		public override bool SequenceEnabled => true;
+
+		protected override bool CanLink2(TOwner parent, ILinked child) => true;
+
+		/// <summary>
+		/// Only ElectricalLocation and LocationLevelElectrical carry a level. Any other child type
+		/// throws NotSupportedException rather than being quietly accepted or rejected.
+		/// </summary>
+		private static LocationLevel GetChildLevel(TLinked child)
+		{
+			if (child is ElectricalLocation location)
+				return location.Level;
+			if (child is LocationLevelElectrical levelElectrical)
+				return levelElectrical.Level;
+			throw new NotSupportedException(ResourceStrings.GetMessage(33973));
+		}
+
+		/// <summary>
+		/// Reached only when the parent is not a Project. A parent that is neither a Project nor an
+		/// ElectricalLocation throws.
+		/// </summary>
+		private static LocationLevel GetParentLevel(TOwner parent)
+		{
+			if (parent is ElectricalLocation location)
+				return location.Level;
+			throw new NotSupportedException(ResourceStrings.GetMessage(4746));
+		}
+
+		/// <summary>
+		/// A Project parent accepts any child level. Otherwise the parent's level must compare
+		/// strictly less than the child's, so a child at the same level as its parent is rejected.
+		/// </summary>
+		private static bool IsHigherLevel(TOwner parent, TLinked child)
+		{
+			if (parent is Project)
+				return true;
+			LocationLevel childLevel = GetChildLevel(child);
+			return GetParentLevel(parent) < childLevel;
+		}
+
+		/// <summary>
+		/// All or nothing. The first child that fails any check sets FailureMessage and empties the
+		/// whole batch, so no partial link happens.
+		/// </summary>
+		protected override IList<ILinked> FilterLinks(TOwner parent, IList<TLinked> children)
+		{
+			IList<ILinked> result = new List<ILinked>();
+			foreach (var item in children)
+			{
+				// The typed-link check comes before the level check, so GetChildLevel is reached
+				// only for items that pass it.
+				if (!TypedLinkStrategy<TOwner, TLinked, TLinked>.IsTypedLink(item))
+				{
+					FailureMessage = MessageCatalog.Lookup(ResourceStrings.GetMessage(31442));
+					return new List<ILinked>(0);
+				}
+				if (!IsHigherLevel(parent, item))
+				{
+					FailureMessage = MessageCatalog.Lookup(ResourceStrings.GetMessage(31442));
+					return new List<ILinked>(0);
+				}
+				// The organization rule is checked last and has its own message, so a caller can
+				// tell it apart from a type or level failure.
+				if (!LinkAccessRules.CanLink(parent, item))
+				{
+					FailureMessage = MessageCatalog.Lookup(ResourceStrings.GetMessage(33510));
+					return new List<ILinked>(0);
+				}
+
+				result.Add(item);
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// A level makes a new location of that level and drawing tool in the parent's session; a
+		/// location is linked as it is.
+		/// </summary>
+		protected override ILinked CreateLink(TOwner parent, TLinked child)
+		{
+			if (!(child is LocationLevelElectrical level))
+				return child;
+			var location = new ElectricalLocation(((PersistentBase)(object)parent).Session);
+			location.SetLevel(level.Level);
+			location.SetPluginModuleSetting(level.PluginModuleSetting);
+			return location;
+		}
+
+		protected override XPBaseCollection GetChildCollection(TOwner parent) => ((ElectricalLocation)(object)parent).SubLocations;
+
+		protected override TOwner GetOwner22222222(TLinked child) => child.GetOwner() is TOwner owner ? owner : default;
+
+		public override string GetLinkDescription(TOwner parent, TLinked child) => (child as ElectricalLocation)?.ValidateRemove();
+	}
+
+	sealed class ElectricalLocationLinker : LocationLinkerBase<ElectricalLocation, ElectricalLocation>
+	{
+		public ElectricalLocationLinker()
+		{
+		}
+
+		protected override string CategoryLabel => ResourceStrings.GetMessage(33986);
+		/// <summary>
+		/// Shares its category label with ElectricalLocationDtoLinker, so both appear under one
+		/// category.
+		/// </summary>
+		protected override string TypeLabel => ResourceStrings.GetMessage(34011);
+	}
+
+	sealed class ElectricalLocationDtoLinker : LocationLinkerBase<ElectricalLocation, LocationLevelElectrical>
+	{
+		public ElectricalLocationDtoLinker()
+		{
+		}
+
+		protected override string CategoryLabel => ResourceStrings.GetMessage(33986);
+
+		/// <summary>
+		/// Links to the level objects carry no type label; only the category is shown.
+		/// </summary>
+		protected override string TypeLabel => string.Empty;
 	}
 }

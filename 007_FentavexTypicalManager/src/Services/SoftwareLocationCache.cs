@@ -51,7 +51,7 @@ namespace Fentavex.TypicalManager.Services
                 template.IsLocked = locked;
         }
 
-        private static IEnumerable<LocationLevel> Levels() => Enum.GetValues(typeof(LocationLevel)).Cast<LocationLevel>().Where(l => l != LocationLevel.None);
+        private static IEnumerable<LocationLevel> Levels() => Enum.GetValues(typeof(LocationLevel)).Cast<LocationLevel>().Where(l => l != LocationLevel.None).Distinct();
 
         private List<SoftwareLocation> Locations(SelectionKind kind, IProject project)
             => ((project as Project)?.SoftwareLocations ?? Enumerable.Empty<SoftwareLocation>())

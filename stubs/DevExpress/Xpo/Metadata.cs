@@ -149,7 +149,7 @@ namespace DevExpress.Xpo.Metadata
 			if (fAssociated == null && AssociationName != null)
 			{
 				var other = XPClassInfo.Get(IsAssociationList ? CollectionElementType : MemberType);
-				fAssociated = other.Members.FirstOrDefault(m => m.AssociationName == AssociationName && m != this && (m.IsAssociation || m.IsAssociationList));
+				fAssociated = other.Members.FirstOrDefault(m => m.AssociationName == AssociationName && m.Name != Name && (m.IsAssociation || m.IsAssociationList));
 			}
 			return fAssociated;
 		}

@@ -339,9 +339,10 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
             }
         }
         /// <summary>
-        /// The drag drop mode
+        /// The drag drop mode; a tree takes drops (Both) unless told otherwise, as the trees that handle
+        /// OnAcceptSources and OnLinkSources set no mode.
         /// </summary>
-        public DragDropMode DragDropMode { get; set; }
+        public DragDropMode DragDropMode { get; set; } = DragDropMode.Both;
         /// <summary>
         /// Only top nodes are dragable
         /// </summary>

@@ -11,7 +11,7 @@ using System;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 {
-    public abstract class SoftwareLocation : LocationBase, ISoftwareLocation
+    public abstract class SoftwareLocation : LocationBase, ISoftwareLocation, ILinked
     {
         public const string TYPE_DISPLAY_STRING = "Software Location";
         internal const string TYPE_ID_STRING = "SFTWRLOC";

@@ -353,6 +353,16 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		/// True for an owner; a linked item must also record that owner as its owner.
 		/// </summary>
 		public static bool IsOwnerOf(ILinkedOwner owner, object item) => owner != null && (!(item is ILinked linked) || linked.OwnerDefinitionId == owner.DefinitionId);
+
+		/// <summary>
+		/// A location may go under any parent but itself and the locations below it.
+		/// </summary>
+		public static bool CanLink(ILinkedOwner parent, ILinked child)
+		{
+			for (var owner = parent; owner != null; owner = (owner as ILinked)?.GetOwner())
+				if (ReferenceEquals(owner, child)) return false;
+			return true;
+		}
 	}
 
 	internal static class LinkedHelpers

@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Nodes;
+using Fentavex.TypicalManager;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
+using Fentavex.TypicalManager.Client.Builders.Ribbons;
+using Fentavex.TypicalManager.Client.Forms;
+using Fentavex.TypicalManager.Client.UserControls;
+using Fentavex.TypicalManager.Client.UserControls.Base;
+using Fentavex.TypicalManager.Common.UI;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Interface.DataLayer;
+using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Services;
+using Xunit;
+
+namespace TypicalManager.UnitTesting.Client
+{
+    /// <summary>
+    /// The link rules the screens' drops need (issue G1): a level dragged from a location screen's level list onto its
+    /// tree makes locations of the project through the multiply dialog; Create modules makes a module of the standard
+    /// with its typical.
+    /// </summary>
+    public class LocationAndModuleLinkTests
+    {
+        [Fact]
+        public void LevelsDroppedOnTheElectricalTreeAddLocationsAndSubLocations()
+        {
+            ProjectEngineeringScreenTests.OnScreen("Electrical location", main =>
+            {
+                var tree = ClientKernel.Descendants(main).OfType<ElectricalLocationUC>().Single().DbTreeList;
+                Multiply(2);
+                Assert.True(Drop(main, tree, 0, null));
+                Multiply(1);
+                Assert.True(Drop(main, tree, 1, tree.Nodes[0]));
+            }, fill: project =>
+            {
+                new PluginModuleSetting(project.Session) { Name = "AutoCAD", ModulePermission = ModulePermission.Electrical };
+                ServiceLocator.Resolve<IUserSettingsStore>().SetUserSetting("SelectedElectricalLocationTab", "AutoCAD");
+                new[] { ModulePermission.Electrical, ModulePermission.Level2 }.ToList().ForEach(ServiceLocator.Resolve<ICurrentUserContext>().GrantModulePermission);
+            });
+            Assert.Empty(ClientKernel.Messages.Skip(1));
+            var locations = LibraryIoScreenTests.Stored<ElectricalLocation>().OrderBy(l => l.Level).ThenBy(l => l.SequenceNumber).ToList();
+            Assert.Equal(new[] { (LocationLevel.Level_1, "P1", 0, "AutoCAD"), (LocationLevel.Level_1, "P1", 1, "AutoCAD"), (LocationLevel.Level_2, "P1", 0, "AutoCAD") },
+                locations.Select(l => (l.Level, l.Project.Name, l.SequenceNumber, l.PluginModuleSetting.Name)));
+            Assert.Equal(new[] { null, null, locations[0].Name }, locations.Select(l => l.TopLocation?.Name));
+            Assert.EndsWith("(1)", locations[1].Name);
+        }
+
+        /// <summary>
+        /// The manufacturer's tab shows with the team's configuration taken as usable and a typical of the manufacturer in
+        /// the project (here in its location L1).
+        /// </summary>
+        [Theory]
+        [InlineData("Logical")]
+        [InlineData("Scada")]
+        public void ALevelDroppedOnASoftwareTreeAddsLocationsOfTheProject(string caption)
+        {
+            ProjectEngineeringScreenTests.OnScreen(caption, main =>
+            {
+                Multiply(2);
+                Assert.True(Drop(main, ClientKernel.Descendants(main).OfType<SoftwareLocationTreeUC>().Single().DbTreeList, 0, null));
+            }, 1, project =>
+            {
+                var scada = caption == "Scada";
+                var plugin = new PluginModuleSetting(project.Session) { Name = "PLC", ModulePermission = scada ? ModulePermission.SCADA : ModulePermission.Logical_plc_dcs };
+                var location = scada ? (SoftwareLocation)new ScadaLocation(project.Session) { Name = "L1" } : new LogicalLocation(project.Session) { Name = "L1" };
+                location.SetPluginModuleSetting(plugin);
+                project.SoftwareLocations.Add(location);
+                var template = scada ? (TemplateSoftware)new TemplateScada(project.Session) : new TemplateLogical(project.Session);
+                location.TemplateSoftwares.Add(template);
+                template.SelectionTypicalSoftwares.Add(scada ? (SelectionTypicalSoftware)new SelectionTypicalScada(project.Session) { Typical = new TypicalScada(project.Session) { PluginModuleSetting = plugin } }
+                    : new SelectionTypicalLogical(project.Session) { Typical = new TypicalLogical(project.Session) { PluginModuleSetting = plugin } });
+            }, calculated: true, teamConfiguration: true);
+            Assert.Empty(ClientKernel.Messages.Skip(1));
+            var added = LibraryIoScreenTests.Stored<SoftwareLocation>().Where(l => l.Name != "L1").OrderBy(l => l.SequenceNumber).ToList();
+            Assert.Equal(new[] { (caption + "Location", 1, LocationLevel.Level_1, "P1", "PLC"), (caption + "Location", 2, LocationLevel.Level_1, "P1", "PLC") },
+                added.Select(l => (l.GetType().Name, l.SequenceNumber, l.Level, l.RootProject.Name, l.PluginModuleSetting.Name)));
+        }
+
+        /// <summary>
+        /// Answers the next multiply dialog: the amount typed in, its Set values, then OK.
+        /// </summary>
+        private static void Multiply(int amount)
+            => Screens.WhenShown<MultiplyObjectTypeForm>(f =>
+            {
+                ((DevExpress.XtraEditors.SpinEdit)Field(f, "spinEditCounter")).Value = amount;
+                ((Button)Field(f, "simpleButtonSetValues")).PerformClick();
+                f.AcceptButton.PerformClick();
+            });
+
+        private static object Field(Form form, string name) => form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+
+        /// <summary>
+        /// Drags the level row of the screen's level list over the tree (onto the node's middle, or below its rows) and, when
+        /// the tree's drag-over lets it, drops it there.
+        /// </summary>
+        private static bool Drop(Form main, TreeList tree, int levelRow, TreeListNode node)
+        {
+            var levels = ClientKernel.Descendants(main).OfType<BaseGridUC>().First(g => g.GridView.GetRow(0) is LocationLevelDto);
+            var data = new DataObject(new DragObject(levels.GridControl, new List<IFentavexBase> { (IFentavexBase)levels.GridView.GetRow(levelRow) }));
+            var bounds = node?.ViewNode.Bounds;
+            var below = tree.View.Nodes.Cast<TreeNode>().Select(n => n.Bounds.Bottom).DefaultIfEmpty(0).Max() + 4;
+            var at = tree.View.PointToScreen(node == null ? new System.Drawing.Point(2, below) : new System.Drawing.Point(bounds.Value.X + bounds.Value.Width / 2, bounds.Value.Y + bounds.Value.Height / 2));
+            DragEventArgs Args() => new DragEventArgs(data, 0, at.X, at.Y, DragDropEffects.Copy, DragDropEffects.Copy);
+            var over = Args();
+            over.Effect = DragDropEffects.None;
+            typeof(Control).GetMethod("OnDragOver", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { over });
+            if (over.Effect == DragDropEffects.None) return false;
+            typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { Args() });
+            return true;
+        }
+    }
+}
