@@ -17,7 +17,7 @@ namespace TypicalManager.UnitTesting.Client
 {
     public class LibraryTypicalScreenTests
     {
-        private static IEnumerable<BarItem> Items(BarItem item) => new[] { item }.Concat((item as BarLinkContainerItem)?.ItemLinks.SelectMany(l => Items(l.Item)) ?? Enumerable.Empty<BarItem>());
+        internal static IEnumerable<BarItem> Items(BarItem item) => new[] { item }.Concat((item as BarLinkContainerItem)?.ItemLinks.SelectMany(l => Items(l.Item)) ?? Enumerable.Empty<BarItem>());
 
         /// <summary>
         /// Logs in to a new store with an active company standard (shaped by <paramref name="prepare"/>), clicks the ribbon

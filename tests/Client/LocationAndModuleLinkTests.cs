@@ -86,6 +86,44 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// The typicals tab's Create modules: the form's module joins the active standard with a selection of the typical
+        /// and the module grid reloads with it; focusing it then stops at the description panel's hidden member name.
+        /// </summary>
+        [Fact]
+        public void CreateModulesMakesAModuleOfTheStandardWithItsTypical()
+        {
+            using (ClientKernel.Load())
+            {
+                Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
+                var company = ClientKernel.ActivateNewCompanyStandard("Acme");
+                company.TypicalBases.Add(new TypicalElectrical(company.Session) { Name = "DOL", Enabled = true, PluginModuleSetting = new PluginModuleSetting(company.Session) { Name = "AutoCAD", ModulePermission = ModulePermission.Electrical } });
+                new[] { ModulePermission.Electrical, ModulePermission.Level2 }.ToList().ForEach(ServiceLocator.Resolve<ICurrentUserContext>().GrantModulePermission);
+                ServiceLocator.Resolve<IDataService>().CommitAll();
+                var main = ClientKernel.Application.FormController.MainForm;
+                main.Show();
+                main.Ribbon.Items.SelectMany(LibraryTypicalScreenTests.Items).First(i => (i.Tag as MenuItemTag)?.MenuItem == MenuItemType.LibraryElectricalModuleMaintenance).PerformClick();
+                var typicals = ClientKernel.Descendants(main).OfType<BaseGridUC>().First(g => g.GridView.GetRow(0) is TypicalElectrical);
+                var tabs = ClientKernel.Descendants(main).OfType<TabViewUC>().First(t => t.TabPages.Any(p => p.Control == (object)typicals));
+                tabs.SelectedPageIndex = tabs.TabPages.IndexOf(tabs.TabPages.First(p => p.Control == (object)typicals));
+                typicals.GridView.SelectRow(0);
+                Exception stop = null;
+                Screens.WhenShown<CreateModulesForm>(f =>
+                {
+                    foreach (var (field, value) in new[] { ("textEditModuleName", "MS1"), ("textEditGroup", "Drives"), ("textEditSubgroup", "DOL") })
+                        ((DevExpress.XtraEditors.BaseEdit)typeof(CreateModulesForm).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).EditValue = value;
+                    stop = Record.Exception(() => ClientKernel.Descendants(f).OfType<Button>().Single(b => b.Text == Fentavex.TypicalManager.Client.Properties.Resources.GetString("Caption_Create")).PerformClick());
+                });
+                ClientKernel.Descendants(typicals).OfType<Button>().Single(b => b.Text == Fentavex.TypicalManager.Client.Properties.Resources.Caption_CreateModules).PerformClick();
+                Assert.StartsWith("Cannot bind to property '[Gridheader_Description]'", stop?.Message);
+                var row = (ModuleElectrical)ClientKernel.Descendants(main).OfType<ModuleBaseUC>().Single().GridView.GetRow(0);
+                Assert.Equal(("MS1", "Drives", "DOL", "DOL"), (row.Name, row.Group, row.SubGroup, row.SelectionTypicalElectricals.Single().Typical.Name));
+                main.Close();
+            }
+            var module = LibraryIoScreenTests.Stored<ModuleElectrical>().Single();
+            Assert.Equal(("MS1", "Acme", "DOL"), (module.Name, ((CompanyStandard)module.Library).Name, module.SelectionTypicalElectricals.Single().Typical.Name));
+        }
+
+        /// <summary>
         /// Answers the next multiply dialog: the amount typed in, its Set values, then OK.
         /// </summary>
         private static void Multiply(int amount)

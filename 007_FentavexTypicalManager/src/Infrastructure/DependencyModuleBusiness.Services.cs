@@ -91,6 +91,9 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<ScadaLocationRule>();
             Bind<ILinkedEntityStrategy>().To<ScadaLevelLinkRule>();
             Bind<ILinkedEntityStrategy>().To<ScadaLocationLinkRule>();
+            // A standard's modules made through its module lists, with their typicals.
+            Bind<ILinkedEntityStrategy>().To<CompanyStandardModuleRule>();
+            Bind<ILinkedEntityStrategy>().To<ElectricalSelectionRule>();
             Bind<IModuleIoProvider>().To<ProgressReportingService>();
             Bind<ITemplateProvider>().To<TypicalProgressService>();
             Bind<IModuleProvider<IModuleDocument>>().To<ModuleDocumentRepository>();

@@ -45,4 +45,12 @@ namespace Fentavex.TypicalManager.Services
     {
         protected override XPBaseCollection GetChildCollection(CompanyStandard owner) => owner.Manufacturers;
     }
+
+    /// <summary>
+    /// A module made through a standard's module list (ModuleBuilder) joins the standard's modules.
+    /// </summary>
+    internal sealed class CompanyStandardModuleRule : CompanyStandardRule<ModuleBase>
+    {
+        protected override XPBaseCollection GetChildCollection(CompanyStandard owner) => owner.Modules;
+    }
 }
