@@ -85,6 +85,20 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<LinkToProductRule>();
             Bind<ILinkedEntityStrategy>().To<DocumentDocumentTypicalRule>();
             Bind<ILinkedEntityStrategy>().To<DocumentLocationDocumentTypicalRule>();
+            // A project's locations: levels dropped on the location trees make locations, locations move under others.
+            Bind<ILinkedEntityStrategy>().To<LocationLevelElectricalRule>();
+            Bind<ILinkedEntityStrategy>().To<ElectricalLocationRule>();
+            Bind<ILinkedEntityStrategy>().To<ElectricalLocationDtoLinker>();
+            Bind<ILinkedEntityStrategy>().To<ElectricalLocationLinker>();
+            Bind<ILinkedEntityStrategy>().To<LocationLevelLogicalRule>();
+            Bind<ILinkedEntityStrategy>().To<LogicalLocationRule>();
+            Bind<ILinkedEntityStrategy>().To<LocationLevelScadaRule>();
+            Bind<ILinkedEntityStrategy>().To<ScadaLocationRule>();
+            Bind<ILinkedEntityStrategy>().To<ScadaLevelLinkRule>();
+            Bind<ILinkedEntityStrategy>().To<ScadaLocationLinkRule>();
+            // A standard's modules made through its module lists, with their typicals.
+            Bind<ILinkedEntityStrategy>().To<CompanyStandardModuleRule>();
+            Bind<ILinkedEntityStrategy>().To<ElectricalSelectionRule>();
             Bind<IModuleIoProvider>().To<ProgressReportingService>();
             Bind<ITemplateProvider>().To<TypicalProgressService>();
             Bind<IModuleProvider<IModuleDocument>>().To<ModuleDocumentRepository>();
