@@ -248,6 +248,47 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// Divide I/O to all panels (default sorting): +A1's module I/Os go onto its unit's free channels of their I/O
+        /// type, the symbolic of lower priority first; +A2 has no I/O, +A3's I/O finds no channel. The result form counts them.
+        /// </summary>
+        [Fact]
+        public void DividingTheIoOfAllPanelsPlacesItOnFreeChannelsOfItsTypeAndCountsThePanels()
+        {
+            var counts = "";
+            OnScreen("I/O position", main =>
+            {
+                Screens.WhenShown<Fentavex.TypicalManager.Client.Forms.DivideResultsForm>(f =>
+                {
+                    counts = string.Join("/", new[] { "NumberOfTotalPanelsLabel", "NumberOfPanelsSucceedLabel", "NumberOfPanelsWithoutIo", "NumberOfPanelsFailedLabel" }.Select(n => f.Controls.Find(n, true).Single().Text));
+                    f.Close();
+                });
+                var panels = ClientKernel.Descendants(main).OfType<ProjectPanelIoViewUC>().Single(v => v.GridView.GetRow(0) is Panel);
+                ((DevExpress.XtraBars.BarItem)typeof(ProjectPanelIoViewUC).GetField("barButtonItemDivideToAllDefault", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panels)).PerformClick();
+            }, calculated: true, teamConfiguration: true, fill: project =>
+            {
+                var s = project.Session;
+                var di = new IoType(s) { Name = "DI" };
+                var ai = new IoType(s) { Name = "AI" };
+                var a1 = new Panel(s) { Name = "+A1", Project = project };
+                new Panel(s) { Name = "+A2", Project = project };
+                var a3 = new Panel(s) { Name = "+A3", Project = project };
+                var unit = new IoUnit(s);
+                a1.IoStations.Add(new IoStation(s));
+                a1.IoStations[0].IoUnitBases.Add(unit);
+                foreach (var type in new[] { di, ai, di, di })
+                    unit.AddIoChannels(1, new[] { new Fentavex.TypicalManager.BusinessLayer.DataTransferObjects.IoChannelConfigurationDto(type) });
+                var product = new Product(s) { Id = "M1", ProductStructureBase = new LibraryProduct(s) { Tag = new Tag(s) { Id = "=M1" }, IsFixed = true } };
+                product.ModuleIos.Add(new ModuleIo(s) { Name = "Run", IoType = di, Panel = a1, IoSymbolic = new IoSymbolic(s) { Priority = 2 } });
+                product.ModuleIos.Add(new ModuleIo(s) { Name = "Speed", IoType = ai, Panel = a1 });
+                product.ModuleIos.Add(new ModuleIo(s) { Name = "Fault", IoType = di, Panel = a1, IoSymbolic = new IoSymbolic(s) { Priority = 1 } });
+                product.ModuleIos.Add(new ModuleIo(s) { Name = "Level", IoType = ai, Panel = a3 });
+            });
+            Assert.Equal("3/1/1/1", counts);
+            using (var uow = new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
+                Assert.Equal(new[] { "1:Fault", "2:Speed", "3:Run", "4:" }, uow.Query<IoChannel>().ToList().OrderBy(c => c.Position).Select(c => c.Position + ":" + c.ModuleIo?.Name));
+        }
+
+        /// <summary>
         /// A document added on the Document screen belongs to the active project.
         /// </summary>
         [Fact]

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using DevExpress.Data.Filtering;
+using DevExpress.Data.Filtering.Helpers;
 using DevExpress.Xpo;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
@@ -165,12 +167,58 @@ namespace Fentavex.TypicalManager.Services
 		public IReadOnlyCollection<IModuleIo> GetPanelModuleIos(IPanel panel) => (panel as Panel)?.ModuleIos.Cast<IModuleIo>().ToList() ?? new List<IModuleIo>();
 
 		/// <summary>
-		/// Each panel keeps its module ios; the ones with a channel are linked to it again.
+		/// Each panel's module ios without a channel go, in the sort order, onto the free channels of the panel's units
+		/// that allow their io type and signal type. A panel without such module ios has no io to divide; one whose
+		/// module ios did not all find a channel failed.
 		/// </summary>
 		public DivideResult DividePanels(List<Panel> panels, List<(string, MoreLinq.OrderByDirection)> sortOrder)
 		{
-			LinkChannels(panels.SelectMany(p => p.ModuleIos).Where(m => m.IoChannel != null).Select(m => m.IoChannel).ToList());
-			return new DivideResult();
+			var result = new DivideResult();
+			foreach (var panel in panels)
+			{
+				var ios = Sort(panel.ModuleIos.Where(m => m.IoChannel == null).ToList(), sortOrder ?? new List<(string, MoreLinq.OrderByDirection)>());
+				if (!ios.Any())
+				{
+					result.PanelsNoIoToDivide++;
+					continue;
+				}
+
+				var channels = panel.IoUnitBases.OfType<IoUnit>().SelectMany(u => u.IoChannels.OrderBy(c => c.Position)).Where(c => c.ModuleIo == null).ToList();
+				var failed = false;
+				foreach (var io in ios)
+				{
+					var channel = channels.FirstOrDefault(c => c.IoChannelConfigurations.Any(k => k.IoType == io.IoType && (io.IoSignalType == null || k.IoSignalType == io.IoSignalType)));
+					failed |= channel == null;
+					if (channel == null) continue;
+					DividePanels(new[] { io }, panel, channel);
+					channels.Remove(channel);
+				}
+
+				if (failed) result.PanelsFailed.Add(panel.Name);
+				else result.PanelsSucceed++;
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// By the fields of the sort order, each in its direction; without one, the module ios of fixed products first in
+		/// their default order (SortModuleIos), the others after them as they are.
+		/// </summary>
+		private static List<ModuleIo> Sort(List<ModuleIo> ios, List<(string, MoreLinq.OrderByDirection)> sortOrder)
+		{
+			if (!sortOrder.Any())
+			{
+				var ofFixed = ios.Where(m => m.Product?.ProductStructureBase?.IsFixed ?? false).ToList();
+				return ((IReadOnlyCollection<IModuleIo>)ofFixed).SortModuleIos().Cast<ModuleIo>().Concat(ios.Except(ofFixed)).ToList();
+			}
+
+			IOrderedEnumerable<ModuleIo> sorted = null;
+			foreach (var (field, direction) in sortOrder)
+			{
+				var evaluator = new ExpressionEvaluator(new EvaluatorContextDescriptorDefault(typeof(ModuleIo)), new OperandProperty(field));
+				sorted = sorted == null ? MoreLinq.MoreEnumerable.OrderBy(ios, evaluator.Evaluate, direction) : MoreLinq.MoreEnumerable.ThenBy(sorted, evaluator.Evaluate, direction);
+			}
+			return sorted.ToList();
 		}
 
 		public void DividePanels(IEnumerable<IModuleIo> moduleIos, Panel panel, IoChannel channel) => DividePanels(moduleIos, panel, channel, false);
@@ -193,15 +241,6 @@ namespace Fentavex.TypicalManager.Services
 
 		public void DividePanels(IEnumerable<IIoChannel> channels, Panel panel, IoChannel channel, bool reload)
 			=> DividePanels(channels.OfType<IoChannel>().Where(c => c.ModuleIo != null).Select(c => c.ModuleIo).ToList(), panel, channel, reload);
-
-		/// <summary>
-		/// Makes each channel's module io point back at the channel.
-		/// </summary>
-		private static void LinkChannels(IEnumerable<IoChannel> channels)
-		{
-			foreach (var channel in channels.Where(c => c.ModuleIo != null && c.ModuleIo.IoChannel != c))
-				channel.ModuleIo.IoChannel = channel;
-		}
 
 		/// <summary>
 		/// Unlinks each channel from its module io; the module ios unlinked are returned.
