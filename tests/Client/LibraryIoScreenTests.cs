@@ -211,5 +211,38 @@ namespace TypicalManager.UnitTesting.Client
             }, MenuItemType.LibraryLocationFormatMaintenance);
             Assert.Equal(new[] { "Address", null }, picked);
         }
+
+        /// <summary>
+        /// A unit's New channels: the I/O type checked in the channel form shows in its final configuration, and OK gives the
+        /// unit the chosen number of channels that offer it.
+        /// </summary>
+        [Fact]
+        public void NewChannelsGiveTheUnitChannelsOfTheCheckedIoType()
+        {
+            var rows = 0;
+            OnScreen((c, s) =>
+            {
+                new IoType(s) { Name = "DI", CompanyStandard = c };
+                c.IoUnitBases.Add(new IoUnit(s) { Name = "U16", Group = "Digital", SubGroup = "In" });
+            }, main =>
+            {
+                var units = ClientKernel.Descendants(main).OfType<BaseTreeViewUC>().First(g => g.Visible);
+                units.GridView.FocusedRowHandle = 0;
+                Screens.WhenShown<BaseOKCancelForm>(f =>
+                {
+                    var uc = Screens.Find<ConfigIoChannelUC>(f);
+                    ((DevExpress.XtraEditors.SpinEdit)uc.Controls.Find("spinEdit1", true).Single()).EditValue = 2;
+                    Cursor.Position = System.Drawing.Point.Empty; // a check that the user's click makes away from the list
+                    ((DevExpress.XtraEditors.CheckedListBoxControl)uc.Controls.Find("IoTypesControl", true).Single()).SetItemChecked(0, true);
+                    Application.DoEvents();
+                    rows = ((GridView)((DevExpress.XtraGrid.GridControl)uc.Controls.Find("FinalConfigurationControl", true).Single()).MainView).RowCount;
+                    f.AcceptButton.PerformClick();
+                });
+                var popup = (DevExpress.XtraBars.PopupMenu)typeof(BaseTreeViewUC).GetField("popupMenuBaseTreeview", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(units);
+                popup.LinksPersistInfo.Cast<DevExpress.XtraBars.LinkPersistInfo>().Single(l => l.Item.Caption == "[Caption_NewChannels]").Item.PerformClick();
+            }, MenuItemType.LibraryIoUnitMaintenance);
+            Assert.Equal(1, rows);
+            Assert.Equal(new[] { "U16/1/DI", "U16/2/DI" }, Stored<IoChannel>().Select(ch => ch.IoUnit.Name + "/" + ch.Position + "/" + ch.IoChannelConfigurations.Single().IoType.Name).OrderBy(n => n));
+        }
     }
 }

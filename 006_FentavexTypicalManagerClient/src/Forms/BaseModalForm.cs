@@ -43,6 +43,8 @@ namespace Fentavex.TypicalManager.Client.Forms
 
         private void AddOK() => simpleButtonOK = ModalDialog.AddOK(this, clientPanel, panelControlContent, panelControlButtons, ButtonOKClick);
 
+        public override PanelControl ContentPanel => panelControlContent;
+
         /// <summary>
         /// Raised by OK before the dialog closes; a handler that sets a message keeps the dialog open and the message is shown.
         /// </summary>
