@@ -244,5 +244,29 @@ namespace TypicalManager.UnitTesting.Client
             Assert.Equal(1, rows);
             Assert.Equal(new[] { "U16/1/DI", "U16/2/DI" }, Stored<IoChannel>().Select(ch => ch.IoUnit.Name + "/" + ch.Position + "/" + ch.IoChannelConfigurations.Single().IoType.Name).OrderBy(n => n));
         }
+
+        /// <summary>
+        /// The symbolics exported to Excel, a priority changed and a row added in the file, imported back: the symbolic takes
+        /// the new priority (its enabled and default cells are the sheet's true/false cells) and the new row is added.
+        /// </summary>
+        [Fact]
+        public void AnImportedFileChangesASymbolicsPriority()
+        {
+            var file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
+            OnScreen((c, s) => c.IoSymbolics.Add(new IoSymbolic(s) { Name = "Stopped", Enabled = true }), main =>
+            {
+                var symbolics = Screens.Find<BaseGridUC>(main);
+                LibrarySelectionListScreenTests.ImportExport(symbolics, "simpleButtonExport", file);
+                using (var book = new ClosedXML.Excel.XLWorkbook(file))
+                {
+                    var sheet = book.Worksheet(1);
+                    sheet.Cell("B2").Value = 5;
+                    sheet.Cell("A3").Value = "Faulted";
+                    book.Save();
+                }
+                LibrarySelectionListScreenTests.ImportExport(symbolics, "simpleButtonImport", file);
+            }, MenuItemType.LibraryIoMaintenance);
+            Assert.Equal(new[] { "Faulted/0", "Stopped/5" }, Stored<IoSymbolic>().Select(x => x.Name + "/" + x.Priority).OrderBy(n => n));
+        }
     }
 }

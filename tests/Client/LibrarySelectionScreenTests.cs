@@ -80,7 +80,7 @@ namespace TypicalManager.UnitTesting.Client
         /// <summary>
         /// Opens the values' import/export form and clicks its button, the file dialog choosing the file.
         /// </summary>
-        private static void ImportExport(BaseGridUC values, string button, string file)
+        internal static void ImportExport(BaseGridUC values, string button, string file)
         {
             Screens.WhenShown<ImportExportOldForm>(f =>
             {

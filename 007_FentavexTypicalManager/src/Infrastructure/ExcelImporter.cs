@@ -86,7 +86,7 @@ namespace Fentavex.TypicalManager.Utils
                         {
                             if (captions[i].Length > 0)
                             {
-                                row[captions[i]] = sheetRow.Cell(i + 1).GetFormattedString().Trim();
+                                row[captions[i]] = CellText(sheetRow.Cell(i + 1));
                             }
                         }
                         table.Rows.Add(row);
@@ -106,6 +106,9 @@ namespace Fentavex.TypicalManager.Utils
             }
             return table;
         }
+
+        /// <summary>A cell as the sheet shows it; a true/false cell as True or False (its formatted text is 1 or 0).</summary>
+        private static string CellText(IXLCell cell) => (cell.DataType == XLDataType.Boolean ? cell.GetBoolean().ToString() : cell.GetFormattedString()).Trim();
 
         private static List<string> GetCaptions(IXLWorksheet sheet)
         {
