@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
 using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.Api;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Services;
 using Xunit;
@@ -11,7 +14,8 @@ using Xunit;
 namespace TypicalManager.UnitTesting.Services
 {
     /// <summary>
-    /// The I/O position screen's unlink and "remove assigned I/O from panels" go through LinkChannelsToPanels.
+    /// The I/O position screen's unlink and "remove assigned I/O from panels" go through LinkChannelsToPanels, its divide
+    /// by the grid's current sorting through DividePanels.
     /// </summary>
     public class IoPanelUnlinkTests
     {
@@ -60,6 +64,23 @@ namespace TypicalManager.UnitTesting.Services
             service.LinkChannelsToPanels(new[] { fPanel }, false);
             Assert.Empty(fPanel.ModuleIos);
             Assert.Null(used.IoChannel);
+        }
+
+        [Fact]
+        public void DividingByTheGridsSortingPlacesTheIoInItsOrder()
+        {
+            var di = new IoType(fUow);
+            var unit = new IoUnit(fUow);
+            fPanel.IoStations.Add(new IoStation(fUow));
+            fPanel.IoStations[0].IoUnitBases.Add(unit);
+            unit.AddIoChannels(2, new[] { new IoChannelConfigurationDto(di) });
+            new ModuleIo(fUow) { Name = "Low", Panel = fPanel, IoType = di, IoSymbolic = new IoSymbolic(fUow) { Priority = 1 } };
+            new ModuleIo(fUow) { Name = "High", Panel = fPanel, IoType = di, IoSymbolic = new IoSymbolic(fUow) { Priority = 2 } };
+
+            var result = ServiceLocator.Resolve<IModuleIoProvider>().DividePanels(new List<Panel> { fPanel }, new List<(string, MoreLinq.OrderByDirection)> { ("IoSymbolic.Priority", MoreLinq.OrderByDirection.Descending) });
+
+            Assert.Equal(1, result.PanelsSucceed);
+            Assert.Equal(new[] { "High", "Low" }, unit.IoChannels.OrderBy(c => c.Position).Select(c => c.ModuleIo.Name));
         }
     }
 }
