@@ -63,14 +63,19 @@ namespace Fentavex.TypicalManager.Services
             }
         }
 
+        /// <summary>
+        /// Deletes the project, as its one caller (ProjectService2.Delete) asks: its products one by one while the
+        /// controller is not cancelled, then the project itself.
+        /// </summary>
         public void LinkProjectProducts(Project project, IGuiProgressController progressController)
         {
             foreach (var product in project.ProjectProducts.ToList())
             {
                 if ((progressController as ProgressController)?.IsCancelled == true)
                     return;
-                project.ProjectStructure.RegisterSubscriber(product, product.Parent);
+                product.Delete();
             }
+            project.Delete();
         }
 
         public ValidationResultDto ValidateProject(IProject project) => ValidationResultDto.Create(project.GetValidationTextOnSave());

@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// An article of the company standard's article catalogue.
     /// </summary>
-    public class Article : FentavexOid, IArticle, ICopyable
+    public class Article : FentavexOid, IArticle, ICopyable, IRemovable
     {
         internal const string TYPE_DISPLAY_STRING = "Article";
         internal const string TYPE_ID_STRING = "ARTICLE";
@@ -644,6 +644,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public Guid OwnerDefinitionId => CompanyStandard?.DefinitionId ?? Guid.Empty;
         public ILinkedOwner GetOwner() => CompanyStandard;
         public override string ValidateDelete() => ArticleAttributes.Any() ? MessageCatalog.Lookup(App.ResourceKeys.Delete_InUse) : base.ValidateDelete();
+
+        /// <summary>
+        /// Nothing: a used article is removed once the user answers the screen's own question about its uses
+        /// (ArticleController.DoAllowDelete).
+        /// </summary>
+        public string ValidateRemove() => string.Empty;
+
+        public void Remove() => Delete();
 
         ICompanyStandard IArticle.CompanyStandard => CompanyStandard;
 

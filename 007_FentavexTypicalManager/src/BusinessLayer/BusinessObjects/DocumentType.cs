@@ -22,7 +22,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     ///<summary>
     ///Document type.
     ///</summary>
-    public sealed class DocumentType : FentavexOid, IDocumentType, ICopyable, IReferable, IRootDerived
+    public sealed class DocumentType : FentavexOid, IDocumentType, ICopyable, IReferable, IRootDerived, IRemovable
     {
         #region Constructors for Persistent class
         /// <summary>

@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// How I/O addresses are written for each I/O type.
     /// </summary>
-    public class IoFormat : FentavexOid, IIoFormat, ICopyable
+    public class IoFormat : FentavexOid, IIoFormat, ICopyable, IRemovable
     {
         internal const string TYPE_DISPLAY_STRING = "I/O format";
         internal const string TYPE_ID_STRING = "IOFORMAT";
@@ -62,6 +62,15 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public Guid OwnerDefinitionId => CompanyStandard?.DefinitionId ?? Guid.Empty;
         public bool InUse => IoFormatDescriptions.Any(d => d.IoFormatConfig != null);
+
+        public string ValidateRemove() => ValidateDelete();
+
+        public void Remove()
+        {
+            var message = ValidateRemove();
+            if (!string.IsNullOrEmpty(message)) throw new Utils.Exceptions.FunctionalException(message);
+            Delete();
+        }
 
         public Guid DefinitionId => GlobalId;
 

@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// An I/O station of a panel with slots for I/O units.
     /// </summary>
-    public class IoStation : IoModuleLibrary, IIoStation
+    public class IoStation : IoModuleLibrary, IIoStation, IRemovable
     {
         internal const string TYPE_DISPLAY_STRING = "I/O station";
         internal const string TYPE_ID_STRING = "IOSTATION";
@@ -71,6 +71,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         ILibrary IIoStation.Library => Library;
         IPanel IIoStation.Panel => Panel;
         public override ILinkedOwner GetOwner() => (ILinkedOwner)Panel ?? Library;
+
+        public void Remove()
+        {
+            var message = ValidateRemove();
+            if (!string.IsNullOrEmpty(message)) throw new Utils.Exceptions.FunctionalException(message);
+            Delete();
+        }
         /// <summary>The unit in the slot above the given one, or null for the first slot.</summary>
         internal T GetUpperUnit<T>(IoUnitBase unit) where T : IoUnitBase => IoUnitBases.OfType<T>().Where(u => u.Position < unit.Position).OrderByDescending(u => u.Position).FirstOrDefault();
         public override ICopyable Copy() => Copy(new IoStation(Session) { Library = Library });

@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// A symbolic name of an I/O point with its texts.
     /// </summary>
-    public class IoSymbolic : FentavexOid, IIoSymbolic, ICopyable
+    public class IoSymbolic : FentavexOid, IIoSymbolic, ICopyable, IRemovable
     {
         internal const string TYPE_DISPLAY_STRING = "I/O symbolic";
         internal const string TYPE_ID_STRING = "IOSYMBOL";
@@ -59,6 +59,15 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public bool InUse => ModuleIos.Any();
 
         public override string ValidateDelete() => ModuleIos.Any() ? MessageCatalog.Lookup(App.ResourceKeys.Delete_InUse) : base.ValidateDelete();
+
+        public string ValidateRemove() => ValidateDelete();
+
+        public void Remove()
+        {
+            var message = ValidateRemove();
+            if (!string.IsNullOrEmpty(message)) throw new Utils.Exceptions.FunctionalException(message);
+            Delete();
+        }
 
         public ICopyable Copy() => Copy(new IoSymbolic(Session));
 

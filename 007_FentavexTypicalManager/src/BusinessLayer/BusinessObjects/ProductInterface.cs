@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// An interface products offer to each other, with its attributes.
     /// </summary>
-    public class ProductInterface : FentavexOid, IProductInterface, ICopyable
+    public class ProductInterface : FentavexOid, IProductInterface, ICopyable, IRemovable
     {
         internal const string TYPE_DISPLAY_STRING = "Product interface";
         internal const string TYPE_ID_STRING = "PRODINTF";
@@ -66,6 +66,15 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public Guid OwnerDefinitionId => CompanyStandard?.DefinitionId ?? Guid.Empty;
         public ILinkedOwner GetOwner() => CompanyStandard;
         public override string ValidateDelete() => Session.Query<SelectionProductInterface>().Any(s => s.ProductInterface == this) ? MessageCatalog.Lookup(App.ResourceKeys.Delete_InUse) : base.ValidateDelete();
+
+        public string ValidateRemove() => ValidateDelete();
+
+        public void Remove()
+        {
+            var message = ValidateRemove();
+            if (!string.IsNullOrEmpty(message)) throw new Utils.Exceptions.FunctionalException(message);
+            Delete();
+        }
 
         public ICopyable Copy() => Copy(new ProductInterface(Session));
 

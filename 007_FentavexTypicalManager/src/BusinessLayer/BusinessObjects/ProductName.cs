@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// A product name that library products choose from.
     /// </summary>
-    public class ProductName : TextItem, IProductName
+    public class ProductName : TextItem, IProductName, IRemovable
     {
         internal const string TYPE_DISPLAY_STRING = "Product name";
         internal const string TYPE_ID_STRING = "PRODNAME";
@@ -33,6 +33,15 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         [PersistentAlias("fCompanyStandard")]
         public CompanyStandard CompanyStandard { get => fCompanyStandard; internal set => SetPropertyValue(nameof(CompanyStandard), ref fCompanyStandard, value); }
+
+        public string ValidateRemove() => ValidateDelete();
+
+        public void Remove()
+        {
+            var message = ValidateRemove();
+            if (!string.IsNullOrEmpty(message)) throw new Utils.Exceptions.FunctionalException(message);
+            Delete();
+        }
 
         protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
         {

@@ -10,7 +10,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// A project of a company standard: its product structure, locations, documents and CAD settings.
     /// </summary>
-    public partial class Project : Library, IProject
+    public partial class Project : Library, IProject, IRemovable
     {
         private const string TYPE_DISPLAY_STRING = "Project";
         internal const string TYPE_ID_STRING = "PROJECT";
@@ -271,5 +271,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         ILocationFormatLogical IProject.SelectedLogicalLocationFormat => SelectedLogicalLocationFormat;
 
         public override string ValidateDelete() => IsProjectInUsedByUser ? MessageCatalog.Lookup(App.ResourceKeys.Delete_InUse) : base.ValidateDelete();
+
+        public string ValidateRemove() => ValidateDelete();
+
+        public void Remove()
+        {
+            var message = ValidateRemove();
+            if (!string.IsNullOrEmpty(message)) throw new Utils.Exceptions.FunctionalException(message);
+            Delete();
+        }
     }
 }

@@ -16,7 +16,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// A kind of template (page, location) that location formats and typicals refer to.
     /// </summary>
     [MapInheritance(MapInheritanceType.ParentTable)]
-    public abstract class TemplateTypeBase : FentavexOid, ITemplateTypeBase, ILinkedOwner, ILinked
+    public abstract class TemplateTypeBase : FentavexOid, ITemplateTypeBase, ILinkedOwner, ILinked, IRemovable
     {
         [Persistent("Name")]
         private string fName;
@@ -55,6 +55,15 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public virtual bool InUse => LocationFormatLevelDescriptions.Any();
         public override string ValidateDelete() => InUse ? MessageCatalog.Lookup(App.ResourceKeys.Delete_InUse) : base.ValidateDelete();
+
+        public string ValidateRemove() => ValidateDelete();
+
+        public void Remove()
+        {
+            var message = ValidateRemove();
+            if (!string.IsNullOrEmpty(message)) throw new Utils.Exceptions.FunctionalException(message);
+            Delete();
+        }
 
         protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
         {

@@ -16,7 +16,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// A typical of the company standard: a drawing, document or software file modules select.
     /// </summary>
     [MapInheritance(MapInheritanceType.ParentTable)]
-    public abstract class TypicalBase : FentavexOid, ITypicalBase, ILinked, IReferableOid
+    public abstract class TypicalBase : FentavexOid, ITypicalBase, ILinked, IReferableOid, IRemovable
     {
         [Persistent("IsTemplate")]
         private bool fIsTemplate;
@@ -88,6 +88,15 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public Guid OwnerDefinitionId => CompanyStandard?.DefinitionId ?? Guid.Empty;
         public ILinkedOwner GetOwner() => CompanyStandard;
         public override string ValidateDelete() => InUse ? MessageCatalog.Lookup(App.ResourceKeys.Delete_InUse) : base.ValidateDelete();
+
+        public string ValidateRemove() => ValidateDelete();
+
+        public void Remove()
+        {
+            var message = ValidateRemove();
+            if (!string.IsNullOrEmpty(message)) throw new Utils.Exceptions.FunctionalException(message);
+            Delete();
+        }
 
         ICompanyStandard ITypicalBase.CompanyStandard => CompanyStandard;
         IEnumerable<ITypicalVariable> ITypicalBase.TypicalVariables => TypicalVariables;

@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// A set of permissions users are given.
     /// </summary>
-    public class UserProfile : FentavexOid, IUserProfile, ICopyable
+    public class UserProfile : FentavexOid, IUserProfile, ICopyable, IRemovable
     {
         internal const string TYPE_DISPLAY_STRING = "User profile";
         internal const string TYPE_ID_STRING = "USERPROF";
@@ -49,6 +49,15 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public Guid DefinitionId => GlobalId;
         public override string ValidateDelete() => Users.Any() ? MessageCatalog.Lookup(App.ResourceKeys.Delete_InUse) : base.ValidateDelete();
+
+        public string ValidateRemove() => ValidateDelete();
+
+        public void Remove()
+        {
+            var message = ValidateRemove();
+            if (!string.IsNullOrEmpty(message)) throw new Utils.Exceptions.FunctionalException(message);
+            Delete();
+        }
 
         public ICopyable Copy() => Copy(new UserProfile(Session));
 

@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// A table of attribute values: key attributes pick a row, the other attributes take its values.
     /// </summary>
-    public class ValueSet : FentavexOid, IValueSet
+    public class ValueSet : FentavexOid, IValueSet, ICopyable, IRemovable
     {
         internal const string TYPE_DISPLAY_STRING = "Value set";
         internal const string TYPE_ID_STRING = "VALUESET";
@@ -80,9 +80,20 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public bool InUse => Session.Query<ModuleBase>().Any(m => m.ValueSet == this);
         public override string ValidateDelete() => InUse ? MessageCatalog.Lookup(App.ResourceKeys.Delete_InUse) : base.ValidateDelete();
 
+        public string ValidateRemove() => ValidateDelete();
+
+        public void Remove()
+        {
+            var message = ValidateRemove();
+            if (!string.IsNullOrEmpty(message)) throw new Utils.Exceptions.FunctionalException(message);
+            Delete();
+        }
+
         ICompanyStandard IValueSet.CompanyStandard => CompanyStandard;
         IValueSetConfig IValueSet.Config => Config;
         IEnumerable<IValueSetAttribute> IValueSet.ValueSetAttributes => ValueSetAttributes;
+
+        public ICopyable Copy() => Copy(new ValueSet(Session));
 
         /// <summary>Copies the fields of this value set into destination, another one.</summary>
         public ICopyable Copy(ICopyable destination)

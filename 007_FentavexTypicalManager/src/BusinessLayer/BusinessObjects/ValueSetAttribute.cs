@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// A row of a value set: the attribute values of one key.
     /// </summary>
-    public class ValueSetAttribute : FentavexOid, IValueSetAttribute, ILinkedOwner
+    public class ValueSetAttribute : FentavexOid, IValueSetAttribute, ILinkedOwner, ICopyable
     {
         internal const string TYPE_DISPLAY_STRING = "Value set row";
         internal const string TYPE_ID_STRING = "VALSETATTR";
@@ -45,6 +45,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         IEnumerable<IValueSetAttributeValue> IValueSetAttribute.Attributes => Attributes.OfType<IValueSetAttributeValue>();
 
         IValueSet IValueSetAttribute.ValueSet => ValueSet;
+
+        public ICopyable Copy() => Copy(new ValueSetAttribute(Session));
 
         /// <summary>Copies the fields of this value set row into destination, another one.</summary>
         public ICopyable Copy(ICopyable destination)
