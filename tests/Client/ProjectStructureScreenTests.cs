@@ -61,8 +61,8 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// Projects: the list shows the store's projects; its menu copies the focused one under the name and id typed into
-        /// the copy form, and makes the selected one active, whose team state 012's T-SQL reads: without SQL Server the
+        /// Projects: the list shows the store's projects; its menu copies the focused one (with its specification values)
+        /// under the name and id typed into the copy form, and makes the selected one active, whose team state 012's T-SQL reads: without SQL Server the
         /// login's SQL connection does not open (the login form asks for the SQL user of an SQL login).
         /// </summary>
         [Fact]
@@ -74,8 +74,8 @@ namespace TypicalManager.UnitTesting.Client
                 login.SqlUserName = "anna";
                 login.SqlUserPassword = "secret";
                 Assert.True(ClientKernel.Login(login));
-                ClientKernel.ActivateNewCompanyStandard("Acme");
-                ClientKernel.ActivateNewProject("Mill");
+                Specification(ClientKernel.ActivateNewCompanyStandard("Acme"));
+                ClientKernel.ActivateNewProject("Mill").Attributes.Single().ValueAsObject = "400 V";
                 ClientKernel.ActivateNewProject("Plant");
                 var main = Open("Projects");
                 var uc = ClientKernel.Descendants(main).OfType<ProjectsUC>().Single();
@@ -91,7 +91,8 @@ namespace TypicalManager.UnitTesting.Client
                 });
                 Click(uc, "barButtonItemCopy");
                 copy.Dispose();
-                Assert.Equal("Mill 2", ServiceLocator.Resolve<IProjectService>().GetAllProjects().Single(p => p.Name == "Mill 2").ProjectId);
+                var copied = (Project)ServiceLocator.Resolve<IProjectService>().GetAllProjects().Single(p => p.Name == "Mill 2");
+                Assert.Equal(("Mill 2", "400 V"), (copied.ProjectId, copied.Attributes.Single().ValueAsText));
 
                 var error = Record.Exception(() => Click(uc, "Caption_ActivateProject"));
                 Assert.IsType<System.Data.SqlClient.SqlException>(error);

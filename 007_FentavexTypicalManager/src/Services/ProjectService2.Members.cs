@@ -16,8 +16,8 @@ namespace Fentavex.TypicalManager.Services
         private Project Active => ActiveProject as Project;
 
         /// <summary>
-        /// The copy takes the source's settings and its product structure (with the instances), under the new name and id,
-        /// and is committed.
+        /// The copy takes the source's settings, its specifications with their values and its product structure (with the
+        /// instances), under the new name and id, and is committed.
         /// </summary>
         public IProject CopyProject(IProject sourceProject, string newName, string newProjectId)
         {
@@ -27,6 +27,8 @@ namespace Fentavex.TypicalManager.Services
                 member.SetValue(copy, member.GetValue(source));
             copy.Name = newName;
             copy.ProjectId = newProjectId;
+            foreach (var specification in source.Attributes.ToList())
+                copy.Attributes.Add((AttributeBase)specification.Derive(null));
             using (var transferInfo = new TransferSession(ToggleState.Copy, copy))
             {
                 transferInfo.Register(source, copy);
