@@ -249,17 +249,19 @@ namespace TypicalManager.UnitTesting.Client
     public class LibraryDefinitionAttributeScreenTests
     {
         /// <summary>
-        /// Drops the library's attribute on the definition's grid of the screen the ribbon item opens; the linker then
-        /// refuses it for the definition, which holds it. Gives the stored definition's attributes, each as whether it is
-        /// derived from the library's attribute.
+        /// Drops the library's two attributes in turn on the definition's grid of the screen the ribbon item opens; the
+        /// linker then refuses the first for the definition, which holds it. Gives the stored definition's attributes, each
+        /// as whether it is derived from one of the library's attributes.
         /// </summary>
         private static bool[] DropLibraryAttribute(string caption, Func<CompanyStandard, IAttributeContainer> definition)
         {
             Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
             var data = ServiceLocator.Resolve<IDataService>();
             var length = new AttributeText(data.UnitOfWork);
+            var width = new AttributeText(data.UnitOfWork);
             var company = ClientKernel.ActivateNewCompanyStandard("Acme");
             company.AttributeDefinitions.Add(length);
+            company.AttributeDefinitions.Add(width);
             data.CommitAll();
             var main = ClientKernel.Application.FormController.MainForm;
             main.Show();
@@ -267,19 +269,20 @@ namespace TypicalManager.UnitTesting.Client
             var library = ClientKernel.Descendants(Screens.Find<TabViewUC>(main)).OfType<BaseGridUC>().First();
             var grid = ClientKernel.Descendants(main).OfType<BaseGridUC>().First(g => g != library);
             TagValueSetLocationScreenTests.Drop(grid.GridControl, (IFentavexBase)library.GridView.GetRow(0));
+            TagValueSetLocationScreenTests.Drop(grid.GridControl, (IFentavexBase)library.GridView.GetRow(1));
             main.Close();
             Assert.False(ServiceLocator.Resolve<ILinkerService>().Accepts((ILinkedOwner)definition(company), length));
             var store = new UnitOfWork(data.UnitOfWork.DataLayer);
-            return definition(store.Query<CompanyStandard>().Single()).Attributes.Select(a => !a.IsRoot && a.DefinitionId == length.DefinitionId).ToArray();
+            return definition(store.Query<CompanyStandard>().Single()).Attributes.Select(a => !a.IsRoot && (a.DefinitionId == length.DefinitionId || a.DefinitionId == width.DefinitionId)).ToArray();
         }
 
         [Fact]
-        public void ALibraryAttributeIsAddedToTheProjectAndPanelDefinitions()
+        public void LibraryAttributesAreAddedToTheProjectAndPanelDefinitions()
         {
             using (ClientKernel.Load())
             {
-                Assert.Equal(new[] { true }, DropLibraryAttribute("Project attributes", c => c.ProjectDefinition));
-                Assert.Equal(new[] { true }, DropLibraryAttribute("Panel attributes", c => c.PanelDefinition));
+                Assert.Equal(new[] { true, true }, DropLibraryAttribute("Project attributes", c => c.ProjectDefinition));
+                Assert.Equal(new[] { true, true }, DropLibraryAttribute("Panel attributes", c => c.PanelDefinition));
                 Assert.All(ClientKernel.Messages, m => Assert.Equal("test", m));
             }
         }

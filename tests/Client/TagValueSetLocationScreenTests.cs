@@ -200,26 +200,30 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// Drops the rows on the grid as a user's drag from another grid does.
+        /// Drags the rows over the grid and, when the grid lets them, drops them there, as a user's drag from another grid does.
         /// </summary>
         internal static void Drop(Control grid, params IFentavexBase[] rows)
         {
             var at = grid.PointToScreen(Point.Empty);
             var data = new DataObject(new DragObject(grid, rows.ToList()));
-            typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DragEventArgs(data, 0, at.X, at.Y, DragDropEffects.Copy, DragDropEffects.Copy) });
+            var over = new DragEventArgs(data, 0, at.X, at.Y, DragDropEffects.Copy, DragDropEffects.None);
+            typeof(Control).GetMethod("OnDragOver", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { over });
+            if (over.Effect != DragDropEffects.None)
+                typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DragEventArgs(data, 0, at.X, at.Y, DragDropEffects.Copy, DragDropEffects.Copy) });
         }
 
         /// <summary>
-        /// A new value set comes with its own configuration, which its Config button opens; a library attribute dropped
-        /// there becomes one of the configuration's attributes.
+        /// A new value set comes with its own configuration, which its Config button opens; each library attribute dropped
+        /// there in turn becomes one of the configuration's attributes.
         /// </summary>
         [Fact]
-        public void AValueSetIsAddedToTheStandardAndConfiguredWithALibraryAttribute()
+        public void AValueSetIsAddedToTheStandardAndConfiguredWithLibraryAttributes()
         {
             var names = OnScreen<ValueSetMaintenanceUC, ValueSetConfigAttribute>(MenuItemType.LibraryValueSetMaintenance, uc =>
             {
                 var data = ServiceLocator.Resolve<IDataService>();
                 ServiceLocator.Resolve<ICompanyStandardRepository>().Get.AttributeDefinitions.Add(new AttributeText(data.UnitOfWork));
+                ServiceLocator.Resolve<ICompanyStandardRepository>().Get.AttributeDefinitions.Add(new AttributeNumeric(data.UnitOfWork));
                 data.CommitAll();
                 Add(() => Click(uc, "simpleButtonAdd"), uc.GridView, "Motor");
                 uc.GridView.SelectRow(uc.GridView.FocusedRowHandle);
@@ -227,8 +231,9 @@ namespace TypicalManager.UnitTesting.Client
                 var screen = ClientKernel.Descendants(ClientKernel.Application.FormController.MainForm).ToList();
                 var library = screen.OfType<TabViewUC>().SelectMany(ClientKernel.Descendants).OfType<BaseGridUC>().First();
                 Drop(screen.OfType<ValueSetConfigUC>().Single().ValueSetConfigView.GridControl, (IFentavexBase)library.GridView.GetRow(0));
+                Drop(screen.OfType<ValueSetConfigUC>().Single().ValueSetConfigView.GridControl, (IFentavexBase)library.GridView.GetRow(1));
             }, a => a.ValueSetConfig.ValueSet.Name + "/" + a.ValueSetConfig.ValueSet.CompanyStandard?.Name + "/" + a.Attribute?.GetType().Name);
-            Assert.Equal(new[] { "Motor/Acme/AttributeText" }, names);
+            Assert.Equal(new[] { "Motor/Acme/AttributeNumeric", "Motor/Acme/AttributeText" }, names.OrderBy(n => n));
         }
 
         /// <summary>

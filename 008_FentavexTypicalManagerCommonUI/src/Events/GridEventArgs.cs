@@ -57,7 +57,7 @@ namespace Fentavex.TypicalManager.Common.UI.Events
         public IReadOnlyCollection<IFentavexBase> XpoSources => DragObject?.XpoDataSource ?? new List<IFentavexBase>();
         public IReadOnlyCollection<IDtoDataSource> DtoSources => DragObject?.DtoDataSource ?? new List<IDtoDataSource>();
         public string DraggedString => DragObject?.DraggedText ?? string.Empty;
-        public string ErrorMessages { get; set; }
+        public string ErrorMessages { get; set; } = string.Empty;
     }
 
     public class SingleTabPageChangedEventArgs : EventArgs

@@ -113,6 +113,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         protected AttributeBase(Session e) : base(e)
         {
+            // A new attribute is a root, its own definition.
+            if (!IsLoading) fDefinitionId = GlobalId;
         }
 
         protected AttributeBase(Session e, FentavexBase x, ITransferInfo y) : base(e, x, y)
