@@ -77,10 +77,13 @@ namespace TypicalManager.UnitTesting.Client
 
         /// <summary>
         /// Articles: the screen's Sync takes over the catalogue's fields for the standard's article of the same number
-        /// (the catalogue stand-in on this machine, as ArticleSyncServiceTests runs it).
+        /// (the catalogue stand-in on this machine, as ArticleSyncServiceTests runs it); with a key the catalogue refuses,
+        /// the screen opens without the catalogue's fields and the article keeps its own.
         /// </summary>
-        [Fact]
-        public void TheArticleScreensSyncTakesOverTheCatalogueFields()
+        [Theory]
+        [InlineData("key-1", "Relay")]
+        [InlineData("wrong", "old")]
+        public void TheArticleScreensSyncTakesOverTheCatalogueFields(string apiKey, string description)
         {
             var dataFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".json");
             File.WriteAllText(dataFile, @"{ 'apiKey': 'key-1', 'company': { 'name': 'Acme', 'contentLanguages': [ 'en' ] }, 'customFields': [],
@@ -92,7 +95,7 @@ namespace TypicalManager.UnitTesting.Client
                 Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
                 var company = ClientKernel.ActivateNewCompanyStandard("Acme");
                 company.ArticleSource = ArticleSource.BeeFinity;
-                company.ArticleApiKey = "key-1";
+                company.ArticleApiKey = apiKey;
                 company.Articles.Add(new Article(company.Session) { Article_number = "A-1", Description1 = "old" });
                 ServiceLocator.Resolve<IDataService>().CommitAll();
                 ((Fentavex.TypicalManager.Connector.BeeFinity.Connector.BeeFinityUrlProvider)ServiceLocator.Resolve<Fentavex.TypicalManager.Connector.BeeFinity.Interfaces.IBeeFinityUrlProvider>()).BaseAddress = server.Url;
@@ -102,7 +105,7 @@ namespace TypicalManager.UnitTesting.Client
                 ClientKernel.Descendants(main).OfType<ArticleUC>().Single().Controls.Cast<Control>().SelectMany(ClientKernel.Descendants).OfType<SimpleButton>().First(b => b.Text == "Sync").PerformClick();
                 main.Close();
                 using (var uow = new DevExpress.Xpo.UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
-                    Assert.Equal("Relay", uow.Query<Article>().Single().Description1);
+                    Assert.Equal(description, uow.Query<Article>().Single().Description1);
             }
             File.Delete(dataFile);
         }

@@ -44,10 +44,11 @@ namespace Fentavex.TypicalManager
 
         public IGuiProgressController GuiAutoUpdateProgress => fProgress;
 
-        /// <summary>The catalogue's article properties and its custom fields, by name.</summary>
+        /// <summary>The catalogue's article properties and its custom fields, by name (none when the catalogue gives none, as
+        /// for a key it refuses).</summary>
         public IList BeeFinityArticlePropertyDisplayValues()
             => typeof(IArticleDto).GetProperties().Where(p => p.PropertyType == typeof(string)).Select(p => new ArticleExternalField { PropertyName = p.Name })
-                .Concat(BeeFinityConnector.GetCustomFields().Select(f => new ArticleExternalField { PropertyName = f.Name, BeeFinityCustomFieldId = f.RefId }))
+                .Concat((BeeFinityConnector.GetCustomFields() ?? new ICustomFieldDto[0]).Select(f => new ArticleExternalField { PropertyName = f.Name, BeeFinityCustomFieldId = f.RefId }))
                 .ToList();
 
         /// <summary>Every article of the standard, from the catalogue article of its number.</summary>
