@@ -121,7 +121,9 @@ namespace TypicalManager.UnitTesting.Client
 
         /// <summary>
         /// Hardware configuration shows the project's panels and the library's I/O stations; a library station dropped on a
-        /// panel (multiplied once) is derived into a station of the panel, a station is refused on the panel's tree row.
+        /// panel (multiplied once) is derived into a station of the panel, a station is refused on the panel's tree row. The
+        /// placed station, with its own level of the hardware structure, is exported from Hardware configuration and shown
+        /// below the panel in Hardware structure, which exports it too.
         /// </summary>
         [Fact]
         public void TheHardwareConfigurationPlacesALibraryStationOnAPanel()
@@ -135,6 +137,16 @@ namespace TypicalManager.UnitTesting.Client
                 Assert.True((bool)Raise(uc, typeof(BaseTreeViewUC), "AcceptRecords", new AcceptObjectsEventArgs(drop, panel)));
                 using (LibraryDataScreenTests.Answering(DialogResult.OK))
                     Raise(uc, typeof(BaseTreeViewUC), "SetRecordLink", new SetLinkEventArgs(drop, panel));
+                var file = Path.GetTempFileName() + ".xlsx";
+                ProjectStructureScreenTests.Exchange(() => ClientKernel.Descendants(uc).OfType<DevExpress.XtraEditors.SimpleButton>().Single(b => b.Text == Fentavex.TypicalManager.Client.Properties.Resources.GetString("ImportExport")).PerformClick(), "simpleButtonExport", file);
+                using (var book = new ClosedXML.Excel.XLWorkbook(file))
+                    Assert.Equal("+A1/ST", book.Worksheet(1).Row(3).Cell(1).GetString() + "/" + book.Worksheet(1).Row(3).Cell(3).GetString());
+                ((Fentavex.TypicalManager.Client.Forms.MainForm)main).Ribbon.Items.First(i => i.Caption == "Hardware structure" && i.Enabled).PerformClick();
+                var tree = ClientKernel.Descendants(main).OfType<HardwareProductUC>().Single();
+                ProjectStructureScreenTests.Exchange(() => tree.PopupMenu.ItemLinks.First(l => l.Item.Caption == Fentavex.TypicalManager.Client.Properties.Resources.GetString("Caption_ImportExport")).Item.PerformClick(), "simpleButtonExport", file += ".xlsx");
+                using (var book = new ClosedXML.Excel.XLWorkbook(file))
+                    Assert.Equal("ST", book.Worksheet(1).Row(2).Cell(1).GetString());
+                Assert.Equal("ST", ((HardwareProduct)tree.DbTreeList.GetDataRecordByNode(tree.DbTreeList.Nodes[0].Nodes[0])).StructureId);
             }, fill: project =>
             {
                 new Panel(project.Session) { Name = "+A1", Project = project };

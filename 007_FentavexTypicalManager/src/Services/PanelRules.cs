@@ -8,7 +8,8 @@ namespace Fentavex.TypicalManager.Services
 {
     /// <summary>
     /// A station dropped on a panel (Hardware configuration) joins the panel's stations (their association, in order): a
-    /// library station is derived into a panel copy, a station of a panel moves.
+    /// library station is derived into a panel copy with its own level of the project's hardware structure (below the
+    /// panel's, with its tag), a station of a panel moves with its level.
     /// </summary>
     internal sealed class PanelIoStationRule : OwnedLinkRule<Panel, IoStation>
     {
@@ -16,7 +17,15 @@ namespace Fentavex.TypicalManager.Services
 
         protected override XPBaseCollection GetChildCollection(Panel owner) => owner.IoStations;
 
-        protected override ILinked CreateLink(Panel owner, IoStation link) => link.IsRoot ? (ILinked)link.Derive(null) : link;
+        protected override ILinked CreateLink(Panel owner, IoStation link) => link.IsRoot ? Place(owner, (IoStation)link.Derive(null)) : link;
+
+        private static IoStation Place(Panel owner, IoStation station)
+        {
+            var level = new HardwareProduct(station.Session) { Project = owner.Project, IoModuleLibrary = station };
+            level.Tag = new Tag(station.Session, level);
+            station.UpdateStructureCodes();
+            return station;
+        }
 
         protected override Panel GetOwner22222222(IoStation link) => link.Panel;
 
