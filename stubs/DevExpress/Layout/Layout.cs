@@ -299,7 +299,8 @@ namespace DevExpress.XtraLayout
 			if (item is LayoutGroup g) { ArrangeGroup(g, r); return; }
 			if (item is SimpleLabelItem) { fCaptions.Add((item.Text, r, CaptionFont(item), false)); return; }
 			if (item is SimpleSeparator) { fCaptions.Add(("", r, Font, true)); return; }
-			if (!(item is LayoutControlItem ci) || ci.Control == null) return;
+			if (!(item is LayoutControlItem ci)) return;
+			if (ci.Control == null) { if (item.TextVisible && item.Text.Length > 0) fCaptions.Add((item.Text, r, CaptionFont(item), false)); return; }
 			var c = ci.Control;
 			var own = Own(c);
 			if (c.Parent != this) Controls.Add(c);

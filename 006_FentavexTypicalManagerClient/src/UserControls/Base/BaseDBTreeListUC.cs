@@ -3058,8 +3058,8 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
             // 
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
-            this.Controls.Add(this.layoutControl_Header);
             this.Controls.Add(this.fFentavexTreeList);
+            this.Controls.Add(this.layoutControl_Header);
             this.Controls.Add(this.fLayoutControl_Footer);
             this.Controls.Add(this.barDockControlLeft);
             this.Controls.Add(this.barDockControlRight);
