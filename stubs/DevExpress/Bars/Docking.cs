@@ -1,4 +1,5 @@
-// Stand-in for DevExpress docking (DevExpress.XtraBars.Docking): dock panels as captioned WinForms panels docked on the form.
+// Stand-in for DevExpress docking (DevExpress.XtraBars.Docking): dock panels as captioned WinForms panels docked on the form;
+// panels docked to one another share one place.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -37,20 +38,71 @@ namespace DevExpress.XtraBars.Docking
 		public new DockingStyle Dock { get => fDock; set { fDock = value; Apply(); } }
 		public DockVisibility Visibility { get => fVisibility; set { fVisibility = value; Apply(); } }
 		public void DockTo(DockingStyle style) => DockTo(style, -1);
-		public void DockTo(DockingStyle style, int index) { Dock = style; Parent?.Controls.SetChildIndex(this, Parent.Controls.Count - 1); }
-		// Docks beside the other panel on the same edge.
+		public void DockTo(DockingStyle style, int index) { Leave(); Dock = style; Parent?.Controls.SetChildIndex(this, Parent.Controls.Count - 1); }
+		// Docks beside the other panel in its place: the two share it, side by side (Left, Right) or one above the other.
 		public void DockTo(DockPanel panel, DockingStyle style)
 		{
-			if (panel == null) { DockTo(style); return; }
-			Dock = panel.Dock == DockingStyle.Float ? style : panel.Dock;
-			if (Parent != null && Parent == panel.Parent) Parent.Controls.SetChildIndex(this, Parent.Controls.GetChildIndex(panel));
+			if (panel == null || panel.Dock == DockingStyle.Float || panel.Parent == null) { DockTo(style); return; }
+			var group = panel.fGroup ?? DockGroup.Around(panel);
+			Leave();
+			fGroup = group;
+			fInner = style;
+			fDock = panel.Dock;
+			group.Controls.Add(this);
+			Apply();
 		}
-		void Apply()
+		internal bool Shown => fVisibility != DockVisibility.Hidden && fDock != DockingStyle.Float;
+		DockGroup fGroup;
+		DockingStyle fInner;
+		// Takes the panel out of its group; an empty group goes.
+		internal void Leave()
 		{
-			base.Dock = fDock == DockingStyle.Top ? System.Windows.Forms.DockStyle.Top : fDock == DockingStyle.Bottom ? System.Windows.Forms.DockStyle.Bottom
-				: fDock == DockingStyle.Left ? System.Windows.Forms.DockStyle.Left : fDock == DockingStyle.Right ? System.Windows.Forms.DockStyle.Right
-				: fDock == DockingStyle.Fill ? System.Windows.Forms.DockStyle.Fill : System.Windows.Forms.DockStyle.None;
-			Visible = fVisibility != DockVisibility.Hidden && fDock != DockingStyle.Float;
+			var group = fGroup;
+			if (group == null) return;
+			fGroup = null;
+			group.Parent?.Controls.Add(this);
+			if (group.Controls.Count == 0) { group.Parent?.Controls.Remove(group); group.Dispose(); }
+			else group.Refresh(true);
+		}
+		static System.Windows.Forms.DockStyle Edge(DockingStyle d) => d == DockingStyle.Top ? System.Windows.Forms.DockStyle.Top : d == DockingStyle.Bottom ? System.Windows.Forms.DockStyle.Bottom
+			: d == DockingStyle.Left ? System.Windows.Forms.DockStyle.Left : d == DockingStyle.Right ? System.Windows.Forms.DockStyle.Right
+			: d == DockingStyle.Fill ? System.Windows.Forms.DockStyle.Fill : System.Windows.Forms.DockStyle.None;
+		internal void Apply()
+		{
+			base.Dock = fGroup == null ? Edge(fDock) : fGroup.Controls.GetChildIndex(this) == 0 ? System.Windows.Forms.DockStyle.Fill : Edge(fInner);
+			Visible = Shown;
+			fGroup?.Refresh(false);
+		}
+
+		// The place that panels docked to one another share; each shown panel gets an equal part of it.
+		[ToolboxItem(false)]
+		sealed class DockGroup : Panel
+		{
+			internal static DockGroup Around(DockPanel panel)
+			{
+				var group = new DockGroup { Dock = Edge(panel.fDock), Size = panel.Size };
+				var parent = panel.Parent;
+				int index = parent.Controls.GetChildIndex(panel);
+				parent.Controls.Add(group);
+				parent.Controls.SetChildIndex(group, index);
+				panel.fGroup = group;
+				group.Controls.Add(panel);
+				panel.Apply();
+				return group;
+			}
+			internal void Refresh(bool docks)
+			{
+				if (docks) foreach (DockPanel p in Controls) p.Apply();
+				Visible = Controls.Cast<DockPanel>().Any(p => p.Shown);
+			}
+			protected override void OnLayout(LayoutEventArgs e)
+			{
+				int n = Math.Max(1, Controls.Cast<DockPanel>().Count(p => p.Shown));
+				foreach (Control c in Controls)
+					if (c.Dock == System.Windows.Forms.DockStyle.Top || c.Dock == System.Windows.Forms.DockStyle.Bottom) c.Height = ClientSize.Height / n;
+					else if (c.Dock != System.Windows.Forms.DockStyle.Fill) c.Width = ClientSize.Width / n;
+				base.OnLayout(e);
+			}
 		}
 	}
 
@@ -88,7 +140,7 @@ namespace DevExpress.XtraBars.Docking
 		public DockManager() { Panels.fOwner = this; }
 		public DockManager(IContainer container) : this() { container?.Add(this); }
 		public DockPanelCollection Panels { get; } = new DockPanelCollection();
-		public ContainerControl Form { get => fForm; set { fForm = value; foreach (var p in Panels) Place(p); } }
+				public ContainerControl Form { get => fForm; set { fForm = value; foreach (var p in Panels) Place(p); } }
 		public BarAndDockingController Controller { get; set; }
 		public DockingOptions DockingOptions { get; } = new DockingOptions();
 		public StringCollection TopZIndexControls { get; } = new StringCollection();
@@ -117,7 +169,7 @@ namespace DevExpress.XtraBars.Docking
 			panel.SendToBack();
 		}
 		// Removes the panels; the controls they held are let go, not disposed.
-		public void Clear() { foreach (var p in Panels.ToList()) { Panels.fList.Remove(p); p.Parent?.Controls.Remove(p); p.ControlContainer.Controls.Clear(); p.Dispose(); } }
+		public void Clear() { foreach (var p in Panels.ToList()) { Panels.fList.Remove(p); p.Leave(); p.Parent?.Controls.Remove(p); p.ControlContainer.Controls.Clear(); p.Dispose(); } }
 		public void BeginUpdate() => fForm?.SuspendLayout();
 		public void EndUpdate() => fForm?.ResumeLayout(true);
 		public void BeginInit() { }
