@@ -36,7 +36,8 @@ namespace DevExpress.XtraEditors
 		protected abstract PopupBaseForm CreatePopupForm();
 		public virtual void ShowPopup()
 		{
-			if (IsPopupOpen || !Enabled || ReadOnly || !Properties.RaiseQueryPopUp(this)) return;
+			if (IsPopupOpen) { fPopupForm.RefreshPopup(); return; }
+			if (!Enabled || ReadOnly || !Properties.RaiseQueryPopUp(this)) return;
 			if (fPopupForm == null || fPopupForm.IsDisposed) fPopupForm = CreatePopupForm();
 			fPopupForm.ShowPopupForm();
 			Properties.RaisePopup(this);
@@ -64,8 +65,12 @@ namespace DevExpress.XtraEditors
 		{
 			base.OnKeyDown(e);
 			if (e.Handled) return;
-			if (e.KeyCode == Keys.F4 || (e.Alt && e.KeyCode == Keys.Down)) { ShowPopup(); e.Handled = true; }
+			if (IsPopupOpen && fPopupForm.ProcessEditorKey(e.KeyCode)) e.Handled = e.SuppressKeyPress = true;
+			else if (e.KeyCode == Keys.F4 || (e.Alt && e.KeyCode == Keys.Down)) { ShowPopup(); e.Handled = true; }
 		}
+		// Enter and Escape reach an open list that leaves the focus here before the form's accept and cancel buttons.
+		protected override bool ProcessDialogKey(Keys keyData) => IsPopupOpen && fPopupForm.ProcessEditorKey(keyData) || base.ProcessDialogKey(keyData);
+		protected override void OnLeave(EventArgs e) { base.OnLeave(e); if (IsPopupOpen && fPopupForm.KeepsEditorFocus) ClosePopup(PopupCloseMode.Cancel, false); }
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
 			base.OnMouseUp(e);
@@ -234,14 +239,19 @@ namespace DevExpress.XtraEditors.Popup
 			fClosing = false;
 			var owner = OwnerEdit.FindForm();
 			if (owner != null) Show(owner); else Show();
-			Activate();
+			if (KeepsEditorFocus) OwnerEdit.Focus(); else Activate();
 		}
+		// A list that leaves the keyboard focus in its editor while the user types; the editor hands it Up, Down, Enter and Escape.
+		protected internal virtual bool KeepsEditorFocus => false;
+		protected override bool ShowWithoutActivation => KeepsEditorFocus;
+		protected internal virtual bool ProcessEditorKey(Keys key) => false;
+		protected internal virtual void RefreshPopup() { }
 		protected virtual Size DefaultPopupSize => new Size(200, 160);
 		protected override void OnPaint(PaintEventArgs e) { base.OnPaint(e); e.Graphics.DrawRectangle(SystemPens.ControlDark, 0, 0, Width - 1, Height - 1); }
 		protected void ClosePopup(PopupCloseMode mode, bool refocus = true) { if (fClosing) return; fClosing = true; OwnerEdit.ClosePopup(mode, refocus); }
 		// Closing by a click elsewhere keeps the value, except where the popup holds edits (checks, a container).
 		protected virtual PopupCloseMode LostFocusCloseMode => PopupCloseMode.Cancel;
-		protected override void OnDeactivate(EventArgs e) { base.OnDeactivate(e); if (Visible && OwnerEdit.Properties.CloseOnLostFocus) ClosePopup(LostFocusCloseMode, false); }
+		protected override void OnDeactivate(EventArgs e) { base.OnDeactivate(e); if (Visible && OwnerEdit.Properties.CloseOnLostFocus && !(KeepsEditorFocus && OwnerEdit.ContainsFocus)) ClosePopup(LostFocusCloseMode, false); }
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
 			base.OnKeyDown(e);
@@ -263,13 +273,28 @@ namespace DevExpress.XtraEditors.Popup
 		public override object ResultValue => fList.SelectedItem ?? OwnerEdit.EditValue;
 		public override void ShowPopupForm()
 		{
+			RefreshPopup();
+			base.ShowPopupForm();
+		}
+		protected internal override void RefreshPopup()
+		{
 			var p = ((ComboBoxEdit)OwnerEdit).Properties;
 			fList.Items.Clear();
 			foreach (var i in p.Items) fList.Items.Add(i);
 			fList.Sorted = p.Sorted;
 			fList.SelectedItem = OwnerEdit.EditValue;
-			base.ShowPopupForm();
-			fList.Focus();
+		}
+		protected internal override bool KeepsEditorFocus => true;
+		protected internal override bool ProcessEditorKey(Keys key)
+		{
+			if (key == Keys.Up || key == Keys.Down)
+			{
+				int i = fList.SelectedIndex + (key == Keys.Down ? 1 : -1);
+				if (i >= 0 && i < fList.Items.Count) fList.SelectedIndex = i;
+				return true;
+			}
+			if (key == Keys.Enter || key == Keys.Escape) { ClosePopup(key == Keys.Enter ? PopupCloseMode.Normal : PopupCloseMode.Cancel); return true; }
+			return false;
 		}
 		protected override Size DefaultPopupSize => new Size(150, Math.Max(1, Math.Min(((ComboBoxEdit)OwnerEdit).Properties.DropDownRows, fList.Items.Count)) * fList.ItemHeight + 8);
 	}
