@@ -160,9 +160,14 @@ namespace DevExpress.XtraLayout
 			Items.Add(item);
 			return item;
 		}
+		// An item put left or right of another one takes its place in the row; the items after it move aside.
 		public BaseLayoutItem AddItem(BaseLayoutItem item, BaseLayoutItem baseItem, InsertType type)
 		{
-			if (baseItem != null) item.PlaceBeside(baseItem, type);
+			bool beside = baseItem != null && (type == InsertType.Left || type == InsertType.Right);
+			if (beside && item.Width == 0 && item is LayoutControlItem ci && ci.Control != null) item.Size = new Size(ci.Control.Width + item.Padding.Width, baseItem.Height);
+			if (beside) item.Location = new Point(type == InsertType.Left ? baseItem.X : baseItem.X + baseItem.Width, baseItem.Y);
+			else if (baseItem != null) item.PlaceBeside(baseItem, type);
+			if (beside) foreach (var other in Items) if (other.Y == item.Y && other.X >= item.X) other.Location = new Point(other.X + Math.Max(1, item.Width), other.Y);
 			Items.Add(item);
 			return item;
 		}
@@ -283,7 +288,7 @@ namespace DevExpress.XtraLayout
 			if (item.SizeConstraintsType == SizeConstraintsType.Custom) { if (item.MinSize.Height > 0) h = Math.Max(h, item.MinSize.Height); if (item.MaxSize.Height > 0) h = Math.Min(h, item.MaxSize.Height); }
 			return h;
 		}
-		static int[] Widths(List<BaseLayoutItem> row, int width)
+		int[] Widths(List<BaseLayoutItem> row, int width)
 		{
 			int total = row.Sum(i => Math.Max(1, i.Width)), used = 0;
 			var widths = new int[row.Count];
@@ -291,6 +296,14 @@ namespace DevExpress.XtraLayout
 			{
 				widths[k] = k == row.Count - 1 ? width - used : width * Math.Max(1, row[k].Width) / total;
 				used += widths[k];
+			}
+			// A text without a control (a message) takes the width it needs from the empty space beside it.
+			for (int k = 0; k < row.Count; k++)
+			{
+				if (!(row[k] is SimpleLabelItem || row[k] is LayoutControlItem ci && ci.Control == null && !(ci is EmptySpaceItem) && ci.TextVisible)) continue;
+				int need = TextRenderer.MeasureText(row[k].Text, CaptionFont(row[k])).Width + row[k].Padding.Width - widths[k];
+				for (int j = 0; j < row.Count && need > 0; j++)
+					if (row[j] is EmptySpaceItem) { int take = Math.Min(need, widths[j]); widths[j] -= take; widths[k] += take; need -= take; }
 			}
 			return widths;
 		}
