@@ -1,3 +1,6 @@
+using System.Linq;
+using System.Windows.Forms;
+using Fentavex.TypicalManager.Client.Forms;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Common.UI;
 using Xunit;
@@ -14,6 +17,30 @@ namespace TypicalManager.UnitTesting.Client
         {
             using (var uc = new BaseGridUC(GuiSupport.GuiView.BaseGridUC))
                 Assert.Equal(GuiSupport.Appearance.ItemSelectedColor.ToArgb(), uc.GridView.Appearance.FocusedRow.BackColor.ToArgb());
+        }
+
+        /// <summary>
+        /// A screen's grid fills the main window's content panel, and the information panel sits below the ribbon's page
+        /// tabs: the layout that the designer code of the grid, the content panel and the main window reads from their resources.
+        /// </summary>
+        [Fact]
+        public void AGridScreenFillsTheMainWindowBelowTheRibbon()
+        {
+            using (ClientKernel.Load())
+            {
+                var main = (MainForm)Screens.Open("Company standard");
+                main.WindowState = FormWindowState.Normal;
+                main.SetBounds(0, 0, 1400, 900);
+                Application.DoEvents();
+                var content = main.ContentPart.Parent;
+                var gridControl = Screens.Find<BaseGridUC>(main).GridControl;
+                var grid = content.RectangleToClient(gridControl.RectangleToScreen(gridControl.ClientRectangle));
+                Assert.True(grid.Width >= content.ClientSize.Width - 4 && grid.Height >= content.ClientSize.Height - 4, grid + " in " + content.ClientSize);
+                var information = main.Controls.Find("panelControlApplicationInformation", false).Single();
+                var client = main.Controls.Find("clientPanel", false).Single();
+                Assert.True(information.Visible && information.Top >= main.Ribbon.Bottom && information.Bottom <= client.Top, information.Bounds + " " + client.Bounds);
+                main.Close();
+            }
         }
     }
 }
