@@ -19,11 +19,11 @@ namespace Fentavex.TypicalManager.Common.UI
         }
 
         /// <summary>
-        /// The default layout: the details dock below the content, the first one starting the group.
+        /// The default layout: the details dock below the content, side by side in the group that the first one starts.
         /// </summary>
         public ViewInfoBuilder AddAsDefaultLayout(IEnumerable<IBaseUC> details)
         {
-            fDetails.AddRange(details.Select((detail, i) => new DetailViewInfoDto(detail, DockingStyle.Bottom, i == 0)));
+            fDetails.AddRange(details.Select((detail, i) => new DetailViewInfoDto(detail, i == 0 ? DockingStyle.Bottom : DockingStyle.Right, i == 0)));
             return this;
         }
 
