@@ -213,16 +213,17 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// A unit's New channels: the I/O type checked in the channel form shows in its final configuration, and OK gives the
-        /// unit the chosen number of channels that offer it.
+        /// A unit's New channels: the I/O type picked in the channel form offers the signal types linked to it in the store
+        /// (the unit screen reads them in a new unit of work), the one checked shows in the final configuration with its
+        /// I/O type, and OK gives the unit the chosen number of channels that offer them.
         /// </summary>
         [Fact]
-        public void NewChannelsGiveTheUnitChannelsOfTheCheckedIoType()
+        public void NewChannelsGiveTheUnitChannelsOfTheCheckedSignalType()
         {
             var rows = 0;
             OnScreen((c, s) =>
             {
-                new IoType(s) { Name = "DI", CompanyStandard = c };
+                new IoType(s) { Name = "DI", CompanyStandard = c }.IoSignalTypes.Add(new IoSignalType(s) { Name = "24V", CompanyStandard = c });
                 c.IoUnitBases.Add(new IoUnit(s) { Name = "U16", Group = "Digital", SubGroup = "In" });
             }, main =>
             {
@@ -233,7 +234,10 @@ namespace TypicalManager.UnitTesting.Client
                     var uc = Screens.Find<ConfigIoChannelUC>(f);
                     ((DevExpress.XtraEditors.SpinEdit)uc.Controls.Find("spinEdit1", true).Single()).EditValue = 2;
                     Cursor.Position = System.Drawing.Point.Empty; // a check that the user's click makes away from the list
-                    ((DevExpress.XtraEditors.CheckedListBoxControl)uc.Controls.Find("IoTypesControl", true).Single()).SetItemChecked(0, true);
+                    var types = (DevExpress.XtraEditors.CheckedListBoxControl)uc.Controls.Find("IoTypesControl", true).Single();
+                    types.SelectedIndex = 0;
+                    types.SetItemChecked(0, true);
+                    ((DevExpress.XtraEditors.CheckedListBoxControl)uc.Controls.Find("IoSignalTypesControl", true).Single()).SetItemChecked(0, true);
                     Application.DoEvents();
                     rows = ((GridView)((DevExpress.XtraGrid.GridControl)uc.Controls.Find("FinalConfigurationControl", true).Single()).MainView).RowCount;
                     f.AcceptButton.PerformClick();
@@ -242,7 +246,8 @@ namespace TypicalManager.UnitTesting.Client
                 popup.LinksPersistInfo.Cast<DevExpress.XtraBars.LinkPersistInfo>().Single(l => l.Item.Caption == "[Caption_NewChannels]").Item.PerformClick();
             }, MenuItemType.LibraryIoUnitMaintenance);
             Assert.Equal(1, rows);
-            Assert.Equal(new[] { "U16/1/DI", "U16/2/DI" }, Stored<IoChannel>().Select(ch => ch.IoUnit.Name + "/" + ch.Position + "/" + ch.IoChannelConfigurations.Single().IoType.Name).OrderBy(n => n));
+            Assert.Equal(new[] { "U16/1/DI/24V", "U16/2/DI/24V" }, Stored<IoChannel>().Select(ch => ch.IoUnit.Name + "/" + ch.Position + "/" + ch.IoChannelConfigurations.Single().IoType.Name
+                + "/" + ch.IoChannelConfigurations.Single().IoSignalType?.Name).OrderBy(n => n));
         }
 
         /// <summary>

@@ -114,6 +114,7 @@ namespace DevExpress.Xpo
 			if (fOwner != null)
 			{
 				var back = BackReference;
+				if (fOwnerMember.IsManyToMany) return Session.LinkedObjects(fOwner, fOwnerMember);
 				if (back == null || !back.IsAssociation) return Enumerable.Empty<object>();
 				return Session.VisibleObjects(ObjectType).Where(o => PersistentBase.SameObject(back.GetValue(o), fOwner));
 			}
@@ -187,6 +188,23 @@ namespace DevExpress.Xpo
 			if (fItems != null && fItems.Remove(obj)) Changed();
 		}
 
+		internal void SetLoaded(IEnumerable<object> objects)
+		{
+			fItems = objects.ToList();
+			Changed();
+		}
+
+		/// <summary>Adds the owner to, or takes it out of, the item's end of a many-to-many association; both objects are changed.</summary>
+		void Relink(object item, bool add)
+		{
+			var other = (XPBaseCollection)BackReference.GetValue(item);
+			other.Items.Remove(fOwner);
+			if (add) other.Items.Add(fOwner);
+			other.Changed();
+			Session.MarkChanged(fOwner);
+			Session.MarkChanged((PersistentBase)item);
+		}
+
 		public void Reload() => Unload();
 		public void EnsureLoaded() => _ = Items;
 		public void SuspendChangedEvents() { }
@@ -207,6 +225,7 @@ namespace DevExpress.Xpo
 				Session.SyncAssociation((PersistentBase)newObject, back, old, fOwner);
 				Session.MarkChanged((PersistentBase)newObject);
 			}
+			if (fOwnerMember?.IsManyToMany == true && !Items.Contains(newObject)) Relink(newObject, true);
 			if (!Items.Contains(newObject)) Items.Add(newObject);
 			Changed();
 			return View.IndexOf(newObject);
@@ -220,6 +239,7 @@ namespace DevExpress.Xpo
 				back.SetValue(theObject, null);
 				Session.MarkChanged((PersistentBase)theObject);
 			}
+			if (fOwnerMember?.IsManyToMany == true && Items.Contains(theObject)) Relink(theObject, false);
 			bool removed = Items.Remove(theObject);
 			Changed();
 			return removed;

@@ -142,6 +142,8 @@ namespace DevExpress.Xpo.Metadata
 		public string AliasExpression { get; }
 		internal string AssociationName { get; set; }
 		public Type CollectionElementType { get; }
+		/// <summary>One end of a many-to-many association: both ends are collections (kept as each object's list of links).</summary>
+		internal bool IsManyToMany => IsAssociationList && GetAssociatedMember()?.IsAssociationList == true;
 
 		/// <summary>The member on the other end of this member's association.</summary>
 		public XPMemberInfo GetAssociatedMember()

@@ -130,6 +130,8 @@ namespace DevExpress.Xpo
 				var v = member.GetValue(obj);
 				values[member.MappingField] = v is PersistentBase p ? new Ref(p.GetType(), p.Key) : v is byte[] bytes ? bytes.Clone() : v;
 			}
+			foreach (var list in obj.ClassInfo.AssociationLists.Where(l => l.IsManyToMany))
+				values[list.Name] = ((IEnumerable)list.GetValue(obj)).Cast<PersistentBase>().Select(p => new Ref(p.GetType(), p.Key)).ToArray();
 			return new Row { Type = obj.GetType(), Values = values, Version = obj.fLoadedVersion };
 		}
 
@@ -169,6 +171,14 @@ namespace DevExpress.Xpo
 			foreach (var obj in fNew.ToList())
 				if (obj.fIsNew && !obj.IsDeleted && type.IsInstanceOfType(obj) && seen.Add(obj)) result.Add(obj);
 			return result;
+		}
+
+		/// <summary>The objects that an object's many-to-many end links to, as its committed (or parent's) state keeps them.</summary>
+		internal IEnumerable<object> LinkedObjects(PersistentBase owner, XPMemberInfo list)
+		{
+			var row = owner.fIsNew ? null : SourceRow(owner.IdentityKey);
+			if (row == null || !row.Values.TryGetValue(list.Name, out var links)) return Enumerable.Empty<object>();
+			return ((Ref[])links).Select(r => GetObjectByKey(r.Type, r.Key)).Where(o => o != null);
 		}
 
 		internal List<PersistentBase> GetObjects(Type type, CriteriaOperator criteria, PersistentCriteriaEvaluationBehavior behavior)
@@ -413,6 +423,9 @@ namespace DevExpress.Xpo
 					member.SetValue(target, v);
 					if (member.IsAssociation) SyncAssociation(target, member, old, v);
 				}
+				foreach (var list in o.ClassInfo.AssociationLists.Where(l => l.IsManyToMany))
+					if (o.LoadedCollection(list.Name) is XPBaseCollection links)
+						((XPBaseCollection)list.GetValue(target)).SetLoaded(links.View.Select(x => GetObject(((PersistentBase)x).IdentityKey)).Where(x => x != null));
 				MarkChanged(target);
 			}
 			if (!TrackChanges) Write(objects.Select(o => GetObject(o.IdentityKey)).Where(o => o != null).ToList());
