@@ -20,11 +20,11 @@ namespace TypicalManager.UnitTesting.Services
             DependencyContainer.Instance.SetupDependencies(false, true);
             DependencyContainer.Instance.LoadSingleModule(new DependencyModuleDataLaterXpo());
             DependencyContainer.Instance.LoadSingleModule(new DependencyModuleBusiness());
-            var connector = ServiceLocator.Resolve<IXpoConnectorService>();
-            connector.SetConnectionString(MSSqlConnectionProvider.GetConnectionString("(local)", "P4p" + Guid.NewGuid()));
+            var data = ServiceLocator.Resolve<IDataService>();
+            data.SetUnitTestDatabaseConnection(MSSqlConnectionProvider.GetConnectionString("(local)", "P4p" + Guid.NewGuid())); // a main session of an earlier store closes
             ServiceLocator.Resolve<IDataLayerSession>().UpdateSchema(AutoCreateOption.DatabaseAndSchema);
             ServiceLocator.Resolve<ICurrentUserContext>().ModulePermissions.Clear(); // the licence's modules of a new start: none
-            return ServiceLocator.Resolve<IDataService>();
+            return data;
         }
     }
 }

@@ -10,7 +10,10 @@ namespace Fentavex.TypicalManager
         private static readonly object fLock = new object();
         private static IKernel fKernel;
 
-        public static IKernel Singleton => fKernel ?? Setup(new NinjectSettings { LoadExtensions = false });
+        /// <summary>
+        /// The kernel; one reached before any setup takes the settings that every setup of the program gives.
+        /// </summary>
+        public static IKernel Singleton => fKernel ?? Setup(new NinjectSettings { LoadExtensions = false, UseReflectionBasedInjection = true });
 
         /// <summary>
         /// Builds the kernel with the given settings unless one exists; the application host resolves through it.
