@@ -219,9 +219,12 @@ namespace DevExpress.XtraEditors
 	// Two panels with a splitter; Horizontal (the default) lays them side by side.
 	public class SplitContainerControl : Control, ISupportInitialize
 	{
-		readonly SplitContainer fSplit = new SplitContainer { Dock = DockStyle.Fill };
+		readonly SplitContainer fSplit = new SplitContainer { Dock = DockStyle.Fill, FixedPanel = FixedPanel.Panel1 };
+		// A position set while the split is still too small for it (designer code sets it before the control is sized).
+		int fPending = -1;
 		public SplitContainerControl()
 		{
+			fSplit.SizeChanged += (s, e) => { if (fPending >= 0) SplitterPosition = fPending; };
 			fSplit.Panel1.Controls.Add(Panel1);
 			fSplit.Panel2.Controls.Add(Panel2);
 			Panel1.Dock = Panel2.Dock = DockStyle.Fill;
@@ -234,7 +237,12 @@ namespace DevExpress.XtraEditors
 		public int SplitterPosition
 		{
 			get => fSplit.SplitterDistance;
-			set { try { fSplit.SplitterDistance = Math.Max(0, value); } catch (InvalidOperationException) { } catch (ArgumentException) { } }
+			set
+			{
+				fPending = Math.Max(0, value);
+				try { fSplit.SplitterDistance = fPending; } catch (InvalidOperationException) { } catch (ArgumentException) { }
+				if (fSplit.SplitterDistance == fPending) fPending = -1;
+			}
 		}
 		public void BeginInit() { }
 		public void EndInit() { }
