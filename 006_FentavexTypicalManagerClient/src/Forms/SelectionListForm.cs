@@ -202,7 +202,6 @@ namespace Fentavex.TypicalManager.Client.Forms
       this.AutoSize = true;
       this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
       this.ClientSize = new System.Drawing.Size(217, 170);
-      this.MinimumSize = new System.Drawing.Size(233, 209);
       this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
       this.Name = "SelectionListForm";
       ((System.ComponentModel.ISupportInitialize)(this.panelControlContent)).EndInit();

@@ -32,6 +32,13 @@ namespace Fentavex.TypicalManager.Common.UI.Forms
         {
             clientPanel.Controls.Add(content);
             clientPanel.Controls.Add(buttons);
+            // A dialog that puts its own controls straight into the client panel gets them in front of the content
+            // panel and above the buttons: the two panels stay last in the docking order.
+            clientPanel.ControlAdded += (sender, e) =>
+            {
+                content.SendToBack();
+                buttons.SendToBack();
+            };
             var button = AddButton(buttons, "simpleButtonOK", "&OK", click);
             form.AcceptButton = button;
             return button;

@@ -39,7 +39,11 @@ namespace DevExpress.XtraEditors
 
 	public class XtraForm : Form, ISupportInitialize
 	{
+		System.Windows.Forms.AutoSizeMode fAutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowOnly;
 		public XtraForm() { IconOptions = new IconOptions(this); }
+		// Mono leaves docked controls out of a form's preferred size, so a form that grows and shrinks to its content
+		// would shrink to its borders: an auto-sized form grows from its designed size but does not shrink.
+		public new System.Windows.Forms.AutoSizeMode AutoSizeMode { get => fAutoSizeMode; set => fAutoSizeMode = value; }
 		public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel(null);
 		public IconOptions IconOptions { get; }
 		public FormBorderEffect FormBorderEffect { get; set; }

@@ -219,7 +219,7 @@ namespace DevExpress.XtraEditors
 	// Two panels with a splitter; Horizontal (the default) lays them side by side.
 	public class SplitContainerControl : Control, ISupportInitialize
 	{
-		readonly SplitContainer fSplit = new SplitContainer { Dock = DockStyle.Fill, FixedPanel = FixedPanel.Panel1 };
+		readonly SplitContainer fSplit = new SplitContainer { Dock = DockStyle.Fill };
 		// A position set while the split is still too small for it (designer code sets it before the control is sized).
 		int fPending = -1;
 		public SplitContainerControl()

@@ -52,7 +52,9 @@ namespace DevExpress.XtraEditors.DXErrorProvider
 			foreach (var control in AllControls(fContainer))
 				foreach (Binding b in control.DataBindings)
 				{
-					var current = b.BindingManagerBase?.Current as IDXDataErrorInfo;
+					var manager = b.BindingManagerBase;
+					// An empty list has no current object (CurrencyManager.Current throws there).
+					var current = manager == null || manager.Position < 0 || manager.Count == 0 ? null : manager.Current as IDXDataErrorInfo;
 					if (current == null) continue;
 					var info = new ErrorInfo();
 					current.GetPropertyError(b.BindingMemberInfo.BindingField, info);
