@@ -309,7 +309,10 @@ namespace TypicalManager.UnitTesting.Client
                 }
 
                 var form = Application.OpenForms.OfType<FindReferencesForm>().Single();
-                Assert.Equal(1, ClientKernel.Descendants(form).OfType<Fentavex.TypicalManager.Client.UserControls.Base.BaseGridUC>().Single().GridView.RowCount);
+                var references = ClientKernel.Descendants(form).OfType<Fentavex.TypicalManager.Client.UserControls.Base.BaseGridUC>().Single();
+                Assert.Equal(1, references.GridView.RowCount);
+                // The list the form puts into its client panel lies in front of the dialog's (empty) content panel.
+                Assert.Same(references, references.Parent.GetChildAtPoint(new System.Drawing.Point(references.Left + references.Width / 2, references.Top + references.Height / 2)));
                 Assert.Equal("[Info_SelectedItemHasNoReferences]", ClientKernel.Messages.Last());
                 form.Close();
                 main.Close();

@@ -57,20 +57,28 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// A new code format takes the type picked in the dialog; cancelling the dialog adds none.
+        /// A new code format takes the type picked in the dialog, whose choice shows inside it; cancelling the dialog adds none.
         /// </summary>
         [Fact]
         public void ATagCodeFormatIsAddedWithTheTypeChosenAndNoneWhenTheChoiceIsCancelled()
         {
+            var choice = Rectangle.Empty;
+            var dialog = Rectangle.Empty;
             var names = OnScreen<SplitViewUC, TagCodeFormat>(MenuItemType.LibraryTagCodeFormatMaintenance, screen =>
             {
                 var uc = ClientKernel.Descendants(screen).OfType<BaseGridUC>().First();
-                using (Answering(DialogResult.OK))
-                    Add(((IBaseGridUC)uc).AddObject, uc.GridView, "Motors");
+                Screens.WhenShown<SelectionListForm>(f =>
+                {
+                    var edit = ClientKernel.Descendants(f).OfType<DevExpress.XtraEditors.LookUpEdit>().Single();
+                    (choice, dialog) = (f.RectangleToClient(edit.RectangleToScreen(edit.ClientRectangle)), f.ClientRectangle);
+                    f.DialogResult = DialogResult.OK;
+                });
+                Add(((IBaseGridUC)uc).AddObject, uc.GridView, "Motors");
                 using (Answering(DialogResult.Cancel))
                     ((IBaseGridUC)uc).AddObject();
             }, f => f.Name + "/" + f.TagCodeFormatType + "/" + f.CompanyStandard?.Name);
             Assert.Equal(new[] { "Motors/Dynamic/Acme" }, names);
+            Assert.True(dialog.Contains(choice.Left + choice.Width / 2, choice.Top + choice.Height / 2), choice + " in " + dialog);
         }
 
         /// <summary>
