@@ -92,9 +92,14 @@ namespace TypicalManager.UnitTesting.Client
             types.DeleteObjects();
         }
 
+        /// <summary>
+        /// Types and signal types are added, renamed and deleted; a signal type dragged over a type's row and dropped there
+        /// (the tree's own drag-over and drop) is linked to it, once; deleted from under the type it is unlinked and stays.
+        /// </summary>
         [Fact]
         public void IoTypesAndSignalTypesAreAddedRenamedAndDeleted()
         {
+            var linked = new List<string>();
             OnScreen((c, s) => { }, main =>
             {
                 var types = Screens.Find<BaseTreeViewUC>(main);
@@ -103,10 +108,24 @@ namespace TypicalManager.UnitTesting.Client
                 Screens.Type(types.GridView, "Name", "DO");
                 Assert.True(types.GridView.UpdateCurrentRow());
                 Delete(types, "AI");
-                AddNamed(Screens.Find<BaseGridUC>(main), "4-20mA");
+                var signals = Screens.Find<BaseGridUC>(main);
+                AddNamed(signals, "4-20mA");
+                var signal = (IFentavexBase)signals.GridView.GetRow(0);
+                Assert.True(DropOnRow(types, 0, signals.GridControl, signal));
+                Assert.False(DropOnRow(types, 0, signals.GridControl, signal));
+                var type = (IoType)types.GridView.GetRow(0);
+                linked.AddRange(type.IoSignalTypes.Select(t => t.Name));
+                types.GridView.ExpandMasterRow(0);
+                var detail = (GridView)types.GridView.GetDetailView(0, 0);
+                types.GridControl.FocusedView = detail;
+                detail.FocusedRowHandle = 0;
+                detail.SelectRow(0);
+                types.DeleteObjects();
+                linked.Add(type.IoSignalTypes.Count.ToString());
             }, MenuItemType.LibraryIoTypeMaintenance);
-            Assert.Equal(new[] { "[Delete_1_Item]" }, ClientKernel.Messages);
-            Assert.Equal(new[] { "DO/Acme" }, Stored<IoType>().Select(t => t.Name + "/" + t.CompanyStandard?.Name));
+            Assert.Equal(new[] { "4-20mA", "0" }, linked);
+            Assert.Equal(new[] { "[Delete_1_Item]", "[Delete_1_Item]" }, ClientKernel.Messages);
+            Assert.Equal(new[] { "DO/Acme/0" }, Stored<IoType>().Select(t => t.Name + "/" + t.CompanyStandard?.Name + "/" + t.IoSignalTypes.Count));
             Assert.Equal(new[] { "4-20mA/Acme" }, Stored<IoSignalType>().Select(t => t.Name + "/" + t.CompanyStandard?.Name));
         }
 

@@ -42,7 +42,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         public void BuildForm()
         {
-            fIoTypeUC = new BaseTreeViewUC(GuiView.General, DragDropMode.Move);
+            fIoTypeUC = new BaseTreeViewUC(GuiView.General, DragDropMode.CopyFromDetail);
             SetTags(fIoTypeUC, Position.TopLeft);
             List<DetailType> details = GetIoTypeDetails();
             fIoTypeUC.GridController.Configure(fIoTypeUC, BusinessServices.IoTypeService.GetIoTypesForStandard(BusinessServices.Data.CurrentSession, BusinessServices.Configuration, false), GetTypeDisplayFields(), details);
@@ -52,7 +52,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             fIoTypeUC.OnFindReferences += ReferenceController.Instance.DoOnFindReferences;
             SetDelegates(fIoTypeUC);
 
-            fIoSignalTypeUC = new BaseGridUC(GuiView.General, DragDropMode.Copy);
+            fIoSignalTypeUC = new BaseGridUC(GuiView.General, DragDropMode.Drag);
             SetDelegates(fIoSignalTypeUC);
             fIoSignalTypeUC.Caption = LocalizationService.GetString("Caption_IoSignalTypes");
             SetTags(fIoSignalTypeUC, Position.BottomLeft);

@@ -74,6 +74,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<ValueSetConfigAttributeRule>();
             Bind<ILinkedEntityStrategy>().To<IoFormatConfigElementRule>();
             Bind<ILinkedEntityStrategy>().To<IoFormatDescriptionRule>();
+            Bind<ILinkedEntityStrategy>().To<IoTypeSignalTypeRule>();
             Bind<ILinkedEntityStrategy>().To<ProjectDefinitionAttributeRule>();
             Bind<ILinkedEntityStrategy>().To<PanelDefinitionAttributeRule>();
             Bind<ILinkedEntityStrategy>().To<ManufacturerGroupConfigAttributeRule>();

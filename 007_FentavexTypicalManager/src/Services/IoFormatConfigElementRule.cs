@@ -3,6 +3,7 @@ using DevExpress.Xpo;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Link;
 
 namespace Fentavex.TypicalManager.Services
 {
@@ -57,5 +58,23 @@ namespace Fentavex.TypicalManager.Services
         protected override IoFormatConfig GetOwner22222222(IoFormatDescription link) => link.IoFormatConfig;
 
         public override string GetLinkDescription(IoFormatConfig owner, IoFormatDescription link) => $"{owner.Name}/{link.IoType?.Name}";
+    }
+
+    /// <summary>
+    /// The signal types an I/O type allows (Library › I/O, Type &amp; Signal type): both sides hold each other; an
+    /// unlinked signal type stays in the company standard.
+    /// </summary>
+    internal sealed class IoTypeSignalTypeRule : ManyToManyLinker<IoType, IoSignalType>
+    {
+        protected override string GetLinkDescription(IoType first, IoSignalType second) => string.Empty;
+
+        protected override XPBaseCollection GetLinkCollection(ILinkedManyToMany sender)
+            => sender is IoType ioType ? ioType.IoSignalTypes : ((IoSignalType)sender).IoTypes;
+
+        protected override ILinked GetLinkedItem(ILinkedManyToMany sender, ILinkedManyToMany newItem) => newItem;
+
+        protected internal override ILinked GetReverseLinkedItem(ILinkedManyToMany sender, ILinked newItem) => sender;
+
+        protected override bool CanBeUnlinked(ILinkedOwner sender, ILinked item) => false;
     }
 }

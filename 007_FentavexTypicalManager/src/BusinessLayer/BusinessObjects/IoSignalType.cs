@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// A signal type (e.g. of a digital input) that I/O modules may carry.
     /// </summary>
-    public class IoSignalType : FentavexOid, IIoSignalType, ICopyable
+    public class IoSignalType : FentavexOid, IIoSignalType, ILinkedManyToMany, ICopyable
     {
         internal const string TYPE_DISPLAY_STRING = "I/O signal type";
         internal const string TYPE_ID_STRING = "IOSIGTYPE";
@@ -57,6 +57,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public bool InUse => ModuleIoSignalTypes.Any() || ProjectSpareIoConfigurations.Any();
         public Guid DefinitionId => GlobalId;
         public Guid OwnerDefinitionId => CompanyStandard?.DefinitionId ?? Guid.Empty;
+        public ILinkedOwner GetOwner() => CompanyStandard;
         public override string ValidateDelete() => InUse ? MessageCatalog.Lookup(App.ResourceKeys.Delete_InUse) : base.ValidateDelete();
 
         ICompanyStandard IIoSignalType.CompanyStandard => CompanyStandard;

@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// An I/O type with the signal types it allows.
     /// </summary>
-    public class IoType : FentavexOid, IIoType, ICopyable, IRemovable
+    public class IoType : FentavexOid, IIoType, ILinkedManyToMany, ICopyable, IRemovable
     {
         internal const string TYPE_DISPLAY_STRING = "I/O type";
         internal const string TYPE_ID_STRING = "IOTYPE";
@@ -59,6 +59,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public bool IsInUse => ModuleIos.Any();
         public Guid DefinitionId => GlobalId;
         public Guid OwnerDefinitionId => CompanyStandard?.DefinitionId ?? Guid.Empty;
+        public ILinkedOwner GetOwner() => CompanyStandard;
         public override string ValidateDelete() => IsInUse ? MessageCatalog.Lookup(App.ResourceKeys.Delete_InUse) : base.ValidateDelete();
 
         ICompanyStandard IIoType.CompanyStandard => CompanyStandard;
