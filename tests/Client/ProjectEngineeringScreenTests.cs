@@ -120,9 +120,9 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// Hardware configuration shows the project's panels and the library's I/O stations; a library station dropped on a
-        /// panel (multiplied once) is derived into a station of the panel, a station is refused on the panel's tree row. The
-        /// placed station, with its own level of the hardware structure, is exported from Hardware configuration and shown
+        /// Hardware configuration shows the project's panels and the library's I/O stations; a library station dragged over a
+        /// panel's row and dropped there (the tree's own drag-over and drop, multiplied once) is derived into a station of the
+        /// panel. The placed station, with its own level of the hardware structure, is exported from Hardware configuration and shown
         /// below the panel in Hardware structure, which exports it too.
         /// </summary>
         [Fact]
@@ -131,12 +131,9 @@ namespace TypicalManager.UnitTesting.Client
             OnScreen("Hardware configuration", main =>
             {
                 var uc = ClientKernel.Descendants(main).OfType<HardwareConfigurationUC>().Single();
-                var panel = (Panel)uc.GridView.GetRow(0);
-                var station = ClientKernel.Descendants(main).OfType<BaseGridUC>().Select(g => g.GridView.GetRow(0)).OfType<IoStation>().Single();
-                var drop = new DragObject(uc, new List<IFentavexBase> { station });
-                Assert.True((bool)Raise(uc, typeof(BaseTreeViewUC), "AcceptRecords", new AcceptObjectsEventArgs(drop, panel)));
+                var stations = ClientKernel.Descendants(main).OfType<BaseGridUC>().Single(g => g.GridView.GetRow(0) is IoStation);
                 using (LibraryDataScreenTests.Answering(DialogResult.OK))
-                    Raise(uc, typeof(BaseTreeViewUC), "SetRecordLink", new SetLinkEventArgs(drop, panel));
+                    Assert.True(LibraryIoScreenTests.DropOnRow(uc, 0, stations.GridControl, (IoStation)stations.GridView.GetRow(0)));
                 var file = Path.GetTempFileName() + ".xlsx";
                 ProjectStructureScreenTests.Exchange(() => ClientKernel.Descendants(uc).OfType<DevExpress.XtraEditors.SimpleButton>().Single(b => b.Text == Fentavex.TypicalManager.Client.Properties.Resources.GetString("ImportExport")).PerformClick(), "simpleButtonExport", file);
                 using (var book = new ClosedXML.Excel.XLWorkbook(file))

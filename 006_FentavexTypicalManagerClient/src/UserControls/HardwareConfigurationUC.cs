@@ -18,7 +18,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
         private readonly SimpleButton fConfigureButton;
 
         public HardwareConfigurationUC()
-            : base(GuiView.Project, DragDropMode.Drop, Position.Top)
+            : base(GuiView.Project, DragDropMode.CopyFromDetail, Position.Top)
         {
             var buttons = new PanelControl { Dock = DockStyle.Top, Height = 32 };
             var importExport = new SimpleButton { Text = Resources.GetString("ImportExport"), Dock = DockStyle.Left, Width = 160 };

@@ -103,9 +103,10 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 		}
 
 		/// <summary>
-		/// A maintenance grid, as the controllers that make it configure it at once.
+		/// A maintenance grid, as the controllers that make it configure it at once; its rows can be dragged (the library
+		/// lists beside a screen's tree, e.g. Hardware configuration's stations and units).
 		/// </summary>
-		public BaseGridUC() : this(GuiView.Maintenance) { }
+		public BaseGridUC() : this(GuiView.Maintenance, DragDropMode.Drag) { }
 
 		public BaseGridUC(GuiView viewMode)
 			: this(viewMode, DragDropMode.None)
