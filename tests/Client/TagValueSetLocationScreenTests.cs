@@ -111,7 +111,7 @@ namespace TypicalManager.UnitTesting.Client
                         Assert.IsType<System.ComponentModel.Win32Exception>(Record.Exception(() => Click(form, "simpleButtonExport")));
                     form.Close();
                 });
-                Click(screen, "btnImportExport");
+                Click(screen, "simpleButton_ImportExport");
             }, f => f.Name);
             using (var book = new ClosedXML.Excel.XLWorkbook(path))
                 Assert.Single(book.Worksheets);
@@ -178,7 +178,7 @@ namespace TypicalManager.UnitTesting.Client
                 using (Answering(DialogResult.OK))
                     Add(((IBaseGridUC)uc).AddObject, uc.GridView, "Motors");
                 using (Importing(path))
-                    Click(screen, "btnImportExport");
+                    Click(screen, "simpleButton_ImportExport");
             }, i => (i.TagCodeFormat ?? i.Parent?.TagCodeFormat)?.Name + ":" + i.Parent?.Code + "/" + i.Code + "=" + string.Join(",", i.TextTranslatedValues.Select(t => t.TranslatedValue)));
             Assert.Equal(new[] { "Motors:/M=Motor", "Motors:M/P=Pump motor" }, items.OrderBy(i => i));
         }

@@ -147,7 +147,7 @@ namespace DevExpress.XtraEditors
 		bool ArrowShown => DropDownArrowStyle != DropDownArrowStyle.Hide;
 		protected override void OnMouseUp(MouseEventArgs mevent)
 		{
-			if (ArrowShown && mevent.Button == MouseButtons.Left && (ActAsDropDown || DropDownArrowStyle == DropDownArrowStyle.Show || fArrow.Contains(mevent.Location)))
+			if (ArrowShown && mevent.Button == MouseButtons.Left && (ActAsDropDown || fArrow.Contains(mevent.Location)))
 			{
 				base.OnMouseUp(new MouseEventArgs(MouseButtons.None, 0, mevent.X, mevent.Y, 0));
 				ArrowButtonClick?.Invoke(this, EventArgs.Empty);
@@ -159,7 +159,7 @@ namespace DevExpress.XtraEditors
 		protected override void OnClick(EventArgs e)
 		{
 			var p = PointToClient(Cursor.Position);
-			if (ArrowShown && (ActAsDropDown || DropDownArrowStyle == DropDownArrowStyle.Show || fArrow.Contains(p))) return;
+			if (ArrowShown && (ActAsDropDown || fArrow.Contains(p))) return;
 			base.OnClick(e);
 		}
 		protected override void OnPaint(PaintEventArgs pevent)

@@ -87,7 +87,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
         public BarButtonItem barButtonItemFindReferences;
         private bool fAllowDeleting = true; // the trees that may not delete say so (AllowDeleting = false)
         private bool fShowExportExcelButton;
-        private bool fShowPanelButton;
+        private bool fShowPanelButton = true; // the footer shows until a tree hides it (ShowPanelButton = false)
 
         /// <summary>
         /// Builds the designer's controls (the tree, the footer buttons, the context menu) that the derived trees use, and
