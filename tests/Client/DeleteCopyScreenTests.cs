@@ -5,6 +5,7 @@ using DevExpress.Xpo;
 using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.UserControls.Base;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.DataLayer;
 using Fentavex.TypicalManager.Interface.Enum;
 using Xunit;
@@ -74,18 +75,26 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// The value set's Copy adds a value set of the same name to the standard.
+        /// The value set's Copy adds a value set of the same name to the standard, with its own configuration that holds
+        /// the source's attributes.
         /// </summary>
         [Fact]
         public void AValueSetIsCopiedOnItsScreen()
         {
-            LibraryIoScreenTests.OnScreen((c, s) => new ValueSet(s) { Name = "Motor", CompanyStandard = c }, main =>
+            LibraryIoScreenTests.OnScreen((c, s) =>
+            {
+                var power = new AttributeText(s);
+                power.ClassInfo.GetMember("fName").SetValue(power, "Power");
+                new ValueSet(s) { Name = "Motor", CompanyStandard = c }.Config.ValueSetConfigAttributes.Add(new ValueSetConfigAttribute(s) { ConfigType = ValueSetConfigType.Key, Attribute = power });
+            }, main =>
             {
                 var grid = ClientKernel.Descendants(main).OfType<BaseGridUC>().First(g => g.GridView.RowCount == 1);
                 grid.GridView.FocusedRowHandle = 0;
                 grid.CopyObject();
             }, MenuItemType.LibraryValueSetMaintenance);
-            Assert.Equal(new[] { "Motor/Acme", "Motor/Acme" }, LibraryIoScreenTests.Stored<ValueSet>().Select(v => v.Name + "/" + v.CompanyStandard?.Name));
+            var sets = LibraryIoScreenTests.Stored<ValueSet>();
+            Assert.Equal(new[] { "Motor/Acme/Power", "Motor/Acme/Power" }, sets.Select(v => v.Name + "/" + v.CompanyStandard?.Name + "/" + v.KeyNames));
+            Assert.All(sets, v => Assert.Same(v, v.Config.ValueSet));
             Assert.Empty(ClientKernel.Messages);
         }
     }

@@ -112,7 +112,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             to.fDescription = from.fDescription;
             to.fEnabled = from.fEnabled;
             to.fCompanyStandard = from.fCompanyStandard;
-            to.fConfig = from.fConfig;
+            // The copy keeps the configuration it was made with and takes a copy of each of the source's attributes.
+            foreach (var attribute in from.fConfig?.ValueSetConfigAttributes.ToList() ?? new List<ValueSetConfigAttribute>())
+                to.fConfig.ValueSetConfigAttributes.Add(new ValueSetConfigAttribute(to.Session, attribute, transferInfo));
         }
 
         protected override void ResolveReferences(IFentavexBase source, ITransferInfo transferInfo)
