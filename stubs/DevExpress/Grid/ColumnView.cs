@@ -810,7 +810,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
 		// Shown table
 		internal virtual IList<GridColumn> GetShownColumns() => VisibleColumnsCore;
-		// A handler that throws while a cell is shown leaves the cell empty rather than break the painting.
+		// A handler that throws while a cell is shown leaves the cell empty rather than break the painting; a picture
+		// stays a picture (the grid paints it).
 		internal object GetDisplayCell(int row, int column)
 		{
 			var shown = GetShownColumns();
@@ -818,7 +819,7 @@ namespace DevExpress.XtraGrid.Views.Base
 			try
 			{
 				var value = GetRowCellValue(row, shown[column]);
-				return shown[column].ColumnType == typeof(bool) && shown[column].ColumnEdit == null ? value : GetDisplayText(shown[column], GetDataSourceRowIndex(row), value);
+				return value is Image || shown[column].ColumnType == typeof(bool) && shown[column].ColumnEdit == null ? value : GetDisplayText(shown[column], GetDataSourceRowIndex(row), value);
 			}
 			catch (Exception) { return null; }
 		}

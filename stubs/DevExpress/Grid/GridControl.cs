@@ -116,6 +116,16 @@ namespace DevExpress.XtraGrid
 				if (e.Button != MouseButtons.Right) (MainView as ColumnView)?.OnHeaderClick(e.ColumnIndex);
 				else if (MainView is GridView g) g.ShowMenu(g.CalcHitInfo(Table.PointToClient(Control.MousePosition)));
 			};
+			// A cell whose value is a picture (a picture edit's column) shows the picture.
+			Table.CellPainting += (s, e) =>
+			{
+				if (!(e.Value is Image image)) return;
+				var r = e.CellBounds;
+				int top = Math.Max(0, (r.Height - image.Height) / 2);
+				e.Paint(e.ClipBounds, DataGridViewPaintParts.All & ~DataGridViewPaintParts.ContentForeground);
+				e.Graphics.DrawImageUnscaledAndClipped(image, new Rectangle(r.X + 2, r.Y + top, r.Width - 4, r.Height - top));
+				e.Handled = true;
+			};
 			Table.CellFormatting += (s, e) => { if (MainView is ColumnView v && e.RowIndex >= 0) v.FormatCell(e.RowIndex, e.ColumnIndex, e.CellStyle); };
 			Table.MouseDown += (s, e) => MainView?.RaiseMouse(0, e);
 			Table.MouseUp += (s, e) => MainView?.RaiseMouse(1, e);
