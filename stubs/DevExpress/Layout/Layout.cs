@@ -271,8 +271,10 @@ namespace DevExpress.XtraLayout
 		{
 			if (item is LayoutGroup g) return g.Padding.Width + Rows(g).Select(row => row.Sum(MinWidth)).DefaultIfEmpty(0).Max();
 			if (item.SizeConstraintsType == SizeConstraintsType.Custom && item.MinSize.Width > 0 || !(item is LayoutControlItem ci) || ci.Control == null) return item.MinSize.Width;
-			return Own(ci.Control).Width + item.Padding.Width + (LabelOnTop(item) ? 0 : LabelWidth(item));
+			return Math.Max(Own(ci.Control).Width, ButtonWidth(ci.Control)) + item.Padding.Width + (LabelOnTop(item) ? 0 : LabelWidth(item));
 		}
+		// A button asks for the width that shows its text (and image) in one line, as the real layout's buttons do.
+		static int ButtonWidth(Control c) => c is Button b ? Math.Max(b.MinimumSize.Width, TextRenderer.MeasureText(b.Text, b.Font).Width + (b.Image?.Width ?? 0) + b.Padding.Horizontal + 12) : 0;
 		static IEnumerable<IGrouping<int, BaseLayoutItem>> Rows(LayoutGroup g) => g.Items.Where(i => i.Visible).OrderBy(i => i.Y).ThenBy(i => i.X).GroupBy(i => g.IsFlow ? 0 : i.Y);
 		bool HasHeader(LayoutGroup g) => g != Root && g.GroupBordersVisible && g.TextVisible && g.Text.Length > 0;
 		Font CaptionFont(BaseLayoutItem i) => i.AppearanceItemCaption.Options.UseFont ? i.AppearanceItemCaption.Font : Font;
@@ -297,13 +299,16 @@ namespace DevExpress.XtraLayout
 				widths[k] = k == row.Count - 1 ? width - used : width * Math.Max(1, row[k].Width) / total;
 				used += widths[k];
 			}
-			// A text without a control (a message) takes the width it needs from the empty space beside it.
+			// A text without a control (a message) or a button takes the width it needs from the empty space beside it, then
+			// from the items wider than they need; a button still short of it widens the row (what follows is clipped).
 			for (int k = 0; k < row.Count; k++)
 			{
-				if (!(row[k] is SimpleLabelItem || row[k] is LayoutControlItem ci && ci.Control == null && !(ci is EmptySpaceItem) && ci.TextVisible)) continue;
-				int need = TextRenderer.MeasureText(row[k].Text, CaptionFont(row[k])).Width + row[k].Padding.Width - widths[k];
-				for (int j = 0; j < row.Count && need > 0; j++)
-					if (row[j] is EmptySpaceItem) { int take = Math.Min(need, widths[j]); widths[j] -= take; widths[k] += take; need -= take; }
+				bool text = row[k] is SimpleLabelItem || row[k] is LayoutControlItem ci && ci.Control == null && !(ci is EmptySpaceItem) && ci.TextVisible;
+				if (!text && !(row[k] is LayoutControlItem bi && bi.Control is Button && bi.SizeConstraintsType != SizeConstraintsType.Custom)) continue;
+				int need = (text ? TextRenderer.MeasureText(row[k].Text, CaptionFont(row[k])).Width + row[k].Padding.Width : MinWidth(row[k])) - widths[k];
+				foreach (int j in Enumerable.Range(0, row.Count).OrderBy(j => row[j] is EmptySpaceItem ? 0 : 1))
+					if (j != k && need > 0) { int take = Math.Max(0, Math.Min(need, widths[j] - (row[j] is EmptySpaceItem ? 0 : MinWidth(row[j])))); widths[j] -= take; widths[k] += take; need -= take; }
+				if (!text && need > 0) widths[k] += need;
 			}
 			return widths;
 		}
@@ -333,7 +338,7 @@ namespace DevExpress.XtraLayout
 			}
 			int w = inner.Width, h = Stretches(item) ? inner.Height : Math.Min(inner.Height, own.Height), a = (int)ci.ControlAlignment;
 			if (item.SizeConstraintsType == SizeConstraintsType.Custom && item.MaxSize.Width > 0) w = Math.Min(w, item.MaxSize.Width);
-			if (a != 0 || c is BaseControl bc && bc.AutoSizeInLayoutControl) { w = Math.Min(w, own.Width); h = Math.Min(inner.Height, own.Height); }
+			if (a != 0 || c is BaseControl bc && bc.AutoSizeInLayoutControl) { w = Math.Min(w, Math.Max(own.Width, ButtonWidth(c))); h = Math.Min(inner.Height, own.Height); }
 			int dx = inner.Width - w, dy = inner.Height - h;
 			c.SetBounds(inner.X + ((a & 0x222) != 0 ? dx / 2 : (a & 0x444) != 0 ? dx : 0), inner.Y + ((a & 0x70) != 0 ? dy / 2 : (a & 0x700) != 0 ? dy : 0), Math.Max(w, 0), Math.Max(h, 1));
 			if (fHidden.Remove(c)) c.Visible = true;
