@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
@@ -91,8 +92,15 @@ namespace DevExpress.XtraEditors
 		protected override bool IsTextReadOnly => Properties.TextEditStyle != TextEditStyles.Standard;
 		protected override void OnPropertiesChanged() { base.OnPropertiesChanged(); UpdateButtons(); }
 		protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); UpdateButtons(); }
+		List<object> fShown;
+		// Rebuilds the buttons only when what they show changes: a button rebuilt under the pointer while the user types (a
+		// list the editor refills on each key) loses the keys.
 		void UpdateButtons()
 		{
+			var shown = new List<object> { Height };
+			foreach (EditorButton b in Properties.Buttons) if (b.Visible) shown.Add((b, b.DisplayCaption, b.ImageOptions.Image, b.Width, b.Enabled && Enabled, b.ToolTip));
+			if (fShown != null && shown.SequenceEqual(fShown)) return;
+			fShown = shown;
 			fButtons.SuspendLayout();
 			foreach (Control c in fButtons.Controls) c.Dispose();
 			fButtons.Controls.Clear();
