@@ -145,6 +145,15 @@ namespace DevExpress.XtraEditors.Repository
 	{
 		public RepositoryItemButtonEdit() { Buttons.Add(new EditorButton()); Buttons.CollectionChanged += (s, e) => OnPropertiesChanged(); }
 		public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
+		// The designer lists all of an editor's buttons, its default one included: buttons it adds replace the defaults.
+		List<EditorButton> fDefaultButtons;
+		public override void BeginInit() { base.BeginInit(); fDefaultButtons = new List<EditorButton>(Buttons.Cast()); }
+		public override void EndInit()
+		{
+			if (fDefaultButtons != null && Buttons.Count > fDefaultButtons.Count) fDefaultButtons.ForEach(Buttons.Remove);
+			fDefaultButtons = null;
+			base.EndInit();
+		}
 		TextEditStyles fTextEditStyle;
 		public TextEditStyles TextEditStyle { get => fTextEditStyle; set { fTextEditStyle = value; OnPropertiesChanged(); } }
 		public event ButtonPressedEventHandler ButtonClick;
