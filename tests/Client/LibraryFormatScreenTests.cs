@@ -85,14 +85,11 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         [Fact]
-        public void LocationFormatScreensStopAtTheDescriptionPanelsHiddenMemberName()
+        public void LocationFormatScreensShowTheStandardsFormats()
         {
-            // The description panel binds to the member that the hidden text "Gridheader_Description" names
-            // (InformationDetailViewUC.SetMemoData); its placeholder names none.
-            const string Unbound = "Cannot bind to property '[Gridheader_Description]' on DataSource.\nParameter name: dataMember";
-            Assert.Equal(new[] { Unbound }, Open(MenuItemType.LibraryLogicalLocationFormatMaintenance, (c, s) => new LocationFormatLogical(s) { Name = "L", CompanyStandard = c }).Messages);
-            Assert.Equal(new[] { Unbound }, Open(MenuItemType.LibraryScadaLocationFormatMaintenance, (c, s) => new LocationFormatScada(s) { Name = "S", CompanyStandard = c }).Messages);
-            Assert.Equal(new[] { Unbound }, Open(MenuItemType.LibraryElectricalLocationFormatMaintenance, (c, s) => new LocationFormatElectrical(s) { Name = "E", CompanyStandard = c }).Messages);
+            AssertShows(MenuItemType.LibraryLogicalLocationFormatMaintenance, (c, s) => new LocationFormatLogical(s) { Name = "L", CompanyStandard = c });
+            AssertShows(MenuItemType.LibraryScadaLocationFormatMaintenance, (c, s) => new LocationFormatScada(s) { Name = "S", CompanyStandard = c });
+            AssertShows(MenuItemType.LibraryElectricalLocationFormatMaintenance, (c, s) => new LocationFormatElectrical(s) { Name = "E", CompanyStandard = c });
         }
     }
 }

@@ -87,7 +87,7 @@ namespace TypicalManager.UnitTesting.Client
 
         /// <summary>
         /// The typicals tab's Create modules: the form's module joins the active standard with a selection of the typical
-        /// and the module grid reloads with it; focusing it then stops at the description panel's hidden member name.
+        /// and the module grid reloads with it, focused.
         /// </summary>
         [Fact]
         public void CreateModulesMakesAModuleOfTheStandardWithItsTypical()
@@ -114,7 +114,7 @@ namespace TypicalManager.UnitTesting.Client
                     stop = Record.Exception(() => ClientKernel.Descendants(f).OfType<Button>().Single(b => b.Text == Fentavex.TypicalManager.Client.Properties.Resources.GetString("Caption_Create")).PerformClick());
                 });
                 ClientKernel.Descendants(typicals).OfType<Button>().Single(b => b.Text == Fentavex.TypicalManager.Client.Properties.Resources.Caption_CreateModules).PerformClick();
-                Assert.StartsWith("Cannot bind to property '[Gridheader_Description]'", stop?.Message);
+                Assert.Null(stop);
                 var row = (ModuleElectrical)ClientKernel.Descendants(main).OfType<ModuleBaseUC>().Single().GridView.GetRow(0);
                 Assert.Equal(("MS1", "Drives", "DOL", "DOL"), (row.Name, row.Group, row.SubGroup, row.SelectionTypicalElectricals.Single().Typical.Name));
                 main.Close();

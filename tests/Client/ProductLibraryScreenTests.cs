@@ -57,9 +57,6 @@ namespace TypicalManager.UnitTesting.Client
             return attribute;
         }
 
-        private static void Stops(Action showRows)
-            => Assert.StartsWith("Cannot bind to property '[Gridheader_Description]'", Record.Exception(showRows)?.Message);
-
         /// <summary>
         /// Logs in to a new store with an active standard and clicks the ribbon item.
         /// </summary>
@@ -279,9 +276,7 @@ namespace TypicalManager.UnitTesting.Client
 
         /// <summary>
         /// Library data: the product tab lists the standard's products with the selected filter's attributes; its Excel
-        /// export writes them, and the import of the file (edited by the user) writes the new value after the review. Showing
-        /// the rows stops at the description panel's hidden member name, as on the location format screens; the screen
-        /// carries on.
+        /// export writes them, and the import of the file (edited by the user) writes the new value after the review.
         /// </summary>
         [Fact]
         public void LibraryDataExportsAProductsValuesAndImportsThemBack()
@@ -303,9 +298,8 @@ namespace TypicalManager.UnitTesting.Client
                 main.Show();
                 main.Ribbon.Items.First(i => i.Caption == "Library data" && i.Enabled).PerformClick();
                 var filters = ClientKernel.Descendants(main).OfType<BaseTreeViewUC>().Single().GridView;
-                // Each time rows show, the description panel stops at its hidden member name.
-                Stops(() => ClientKernel.Descendants(main).OfType<CheckEdit>().First(c => c.Text == "[ShowAllRows]").Checked = true);
-                Stops(() => filters.FocusedRowHandle = filters.LocateByValue("Name", "Pumps"));
+                ClientKernel.Descendants(main).OfType<CheckEdit>().First(c => c.Text == "[ShowAllRows]").Checked = true;
+                filters.FocusedRowHandle = filters.LocateByValue("Name", "Pumps");
 
                 var uc = ClientKernel.Descendants(main).OfType<EngineeringUC>().Single();
                 using (Acting(form =>

@@ -298,18 +298,17 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// A new format focuses its row, whose description the panel binds to the member that the hidden text
-        /// "Gridheader_Description" names (InformationDetailViewUC.SetMemoData): the program's error shows.
+        /// A new format focuses its row; the description typed in the description panel beside it is the format's.
         /// </summary>
         [Fact]
-        public void AddingALocationFormatStopsAtTheDescriptionPanelsHiddenMemberName()
+        public void ALocationFormatIsAddedWithTheDescriptionTypedInItsPanel()
         {
-            OnScreen<BaseTreeViewUC, LocationFormatLogical>(MenuItemType.LibraryLogicalLocationFormatMaintenance, uc =>
+            var names = OnScreen<BaseTreeViewUC, LocationFormatLogical>(MenuItemType.LibraryLogicalLocationFormatMaintenance, uc =>
             {
-                ClientKernel.Messages.Clear();
-                uc.AddObject();
-            }, f => f.Name);
-            Assert.Contains("Cannot bind to property '[Gridheader_Description]' on DataSource.", string.Join("\n", ClientKernel.Messages));
+                Add(uc.AddObject, uc.GridView, "Hall");
+                ClientKernel.Descendants(ClientKernel.Descendants(uc.FindForm()).OfType<InformationDetailViewUC>().Single()).OfType<TextBox>().Single().Text = "Main hall";
+            }, f => f.Name + "/" + f.Description);
+            Assert.Equal(new[] { "Hall/Main hall" }, names);
         }
 
         /// <summary>

@@ -52,8 +52,8 @@ namespace Fentavex.TypicalManager.Client.UserControls
             }
 
             this.memo.Properties.ReadOnly = fReadOnly;   
-            // The bound member name comes from the localizer, not from a literal property name.
-            this.memo.DataBindings.Add("EditValue", data, Localizer.GetString("Gridheader_Description"));
+            // The memo edits the record's Description (the column that Gridheader_Description only captions).
+            this.memo.DataBindings.Add("EditValue", data, "Description");
             this.memo.DataBindings.DefaultDataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
             // Unsubscribe before subscribing so repeated loads leave exactly one focus handler.
             this.memo.LostFocus -= this.DoOnLostFocus;

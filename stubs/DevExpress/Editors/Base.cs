@@ -133,7 +133,9 @@ namespace DevExpress.XtraEditors
 		// Sets the value; a user's change (fromUser) may be cancelled by EditValueChanging. Returns false when cancelled.
 		protected internal bool SetEditValue(object value, bool fromUser)
 		{
-			if (Equals(value, fEditValue)) return true;
+			// Mono's binding hands a null member to the editor as DBNull and (unlike .NET's) writes the editor's value
+			// straight back on its change: DBNull in an empty editor is no change.
+			if (Equals(value, fEditValue) || value is DBNull && string.IsNullOrEmpty(fEditValue as string)) return true;
 			if (fromUser)
 			{
 				var args = new ChangingEventArgs(fEditValue, value);
