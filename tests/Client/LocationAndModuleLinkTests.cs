@@ -56,23 +56,27 @@ namespace TypicalManager.UnitTesting.Client
 
         /// <summary>
         /// The manufacturer's tab shows with the team's configuration taken as usable and a typical of the manufacturer in
-        /// the project (here in its location L1).
+        /// the project (here in its location L1); a deeper level dropped on L1 makes its sub-location.
         /// </summary>
         [Theory]
         [InlineData("Logical")]
         [InlineData("Scada")]
-        public void ALevelDroppedOnASoftwareTreeAddsLocationsOfTheProject(string caption)
+        public void LevelsDroppedOnASoftwareTreeAddLocationsAndSubLocations(string caption)
         {
             ProjectEngineeringScreenTests.OnScreen(caption, main =>
             {
+                var tree = ClientKernel.Descendants(main).OfType<SoftwareLocationTreeUC>().Single().DbTreeList;
                 Multiply(2);
-                Assert.True(Drop(main, ClientKernel.Descendants(main).OfType<SoftwareLocationTreeUC>().Single().DbTreeList, 0, null));
+                Assert.True(Drop(main, tree, 0, null));
+                Multiply(1);
+                Assert.True(Drop(main, tree, 1, tree.Nodes.Cast<TreeListNode>().First(n => (tree.GetDataRecordByNode(n) as SoftwareLocation)?.Name == "L1")));
             }, 1, project =>
             {
                 var scada = caption == "Scada";
                 var plugin = new PluginModuleSetting(project.Session) { Name = "PLC", ModulePermission = scada ? ModulePermission.SCADA : ModulePermission.Logical_plc_dcs };
                 var location = scada ? (SoftwareLocation)new ScadaLocation(project.Session) { Name = "L1" } : new LogicalLocation(project.Session) { Name = "L1" };
                 location.SetPluginModuleSetting(plugin);
+                location.SetLocationLevel(LocationLevel.Level_1);
                 project.SoftwareLocations.Add(location);
                 var template = scada ? (TemplateSoftware)new TemplateScada(project.Session) : new TemplateLogical(project.Session);
                 location.TemplateSoftwares.Add(template);
@@ -80,9 +84,9 @@ namespace TypicalManager.UnitTesting.Client
                     : new SelectionTypicalLogical(project.Session) { Typical = new TypicalLogical(project.Session) { PluginModuleSetting = plugin } });
             }, calculated: true, teamConfiguration: true);
             Assert.Empty(ClientKernel.Messages.Skip(1));
-            var added = LibraryIoScreenTests.Stored<SoftwareLocation>().Where(l => l.Name != "L1").OrderBy(l => l.SequenceNumber).ToList();
-            Assert.Equal(new[] { (caption + "Location", 1, LocationLevel.Level_1, "P1", "PLC"), (caption + "Location", 2, LocationLevel.Level_1, "P1", "PLC") },
-                added.Select(l => (l.GetType().Name, l.SequenceNumber, l.Level, l.RootProject.Name, l.PluginModuleSetting.Name)));
+            var added = LibraryIoScreenTests.Stored<SoftwareLocation>().Where(l => l.Name != "L1").OrderBy(l => l.Level).ThenBy(l => l.SequenceNumber).ToList();
+            Assert.Equal(new[] { (caption + "Location", 1, LocationLevel.Level_1, "P1", "PLC"), (caption + "Location", 2, LocationLevel.Level_1, "P1", "PLC"), (caption + "Location", 0, LocationLevel.Level_2, "L1", "PLC") },
+                added.Select(l => (l.GetType().Name, l.SequenceNumber, l.Level, l.RootProject?.Name ?? l.TopLocation.Name, l.PluginModuleSetting.Name)));
         }
 
         /// <summary>

@@ -97,6 +97,8 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILinkedEntityStrategy>().To<ScadaLocationRule>();
             Bind<ILinkedEntityStrategy>().To<ScadaLevelLinkRule>();
             Bind<ILinkedEntityStrategy>().To<ScadaLocationLinkRule>();
+            Bind<ILinkedEntityStrategy>().To<LogicalLevelLinkRule>();
+            Bind<ILinkedEntityStrategy>().To<LogicalLocationLinkRule>();
             // A standard's modules made through its module lists, with their typicals.
             Bind<ILinkedEntityStrategy>().To<CompanyStandardModuleRule>();
             Bind<ILinkedEntityStrategy>().To<ElectricalSelectionRule>();

@@ -306,6 +306,23 @@ namespace Fentavex.TypicalManager.Services
 	}
 
 	/// <summary>
+	/// The logical twins of the scada rules: a level or a location dropped on a logical location.
+	/// </summary>
+	internal sealed class LogicalLevelLinkRule : LinkRuleBase2<LogicalLocation, LocationLevelLogical>
+	{
+		protected override string CategoryLabel => ResourceStrings.GetMessage(33986);
+
+		protected override string TypeLabel => ResourceStrings.GetMessage(34011);
+	}
+
+	internal sealed class LogicalLocationLinkRule : LinkRuleBase2<LogicalLocation, LogicalLocation>
+	{
+		protected override string CategoryLabel => ResourceStrings.GetMessage(33986);
+
+		protected override string TypeLabel => ResourceStrings.GetMessage(34011);
+	}
+
+	/// <summary>
 	/// Base for linking locations into a hierarchy. A child may only go under a parent of a
 	/// strictly higher level, or directly under a Project.
 	/// </summary>
