@@ -399,7 +399,7 @@ namespace TypicalManager.UnitTesting.Client
 
         /// <summary>
         /// Document › Design: a document typical of the project's product dropped on the document (the designer's own drop) is
-        /// linked under its bookmark with its file's text; the level tree's Delete takes it out again, bookmark and text
+        /// linked under its bookmark with its file's text; the level tree's Delete deletes it again, bookmark and text
         /// with it. The designer's typical list stays empty here (a module's selection comes from the product configuration,
         /// which stops at a hidden member name), so the drop carries the typical as a drag from that list does.
         /// </summary>
@@ -453,7 +453,7 @@ namespace TypicalManager.UnitTesting.Client
             File.Delete(file);
             Assert.Equal(new[] { "Copy", "Pump typical", "0/" }, seen);
             using (var uow = new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
-                Assert.Empty(uow.Query<Document>().Single().DocumentLevels);
+                Assert.Equal((0, 0), (uow.Query<Document>().Single().DocumentLevels.Count, uow.Query<DocumentTypical>().Count()));
         }
 
         /// <summary>

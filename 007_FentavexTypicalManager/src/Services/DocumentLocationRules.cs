@@ -62,6 +62,18 @@ namespace Fentavex.TypicalManager.Services
 
         protected override TOwner GetOwner22222222(SelectionTypicalDocument link) => null;
 
+        /// <summary>
+        /// A document typical taken out of its document (the designer's delete, which has taken it out of the text) is
+        /// deleted: it is an aggregated part of its owner.
+        /// </summary>
+        public override IList<ILinked> UnlinkAll(ILinkedOwner owner, IList<ILinked> linkedList)
+        {
+            var removed = base.UnlinkAll(owner, linkedList);
+            foreach (var level in removed.OfType<DocumentTypical>())
+                level.Delete();
+            return removed;
+        }
+
         public override string GetLinkDescription(TOwner owner, SelectionTypicalDocument link) => link.Name;
     }
 
