@@ -58,6 +58,9 @@ namespace DevExpress.XtraBars
 		internal readonly List<BarItemLink> fLinks = new List<BarItemLink>();
 		readonly List<ToolStripItem> fViews = new List<ToolStripItem>();
 		readonly HashSet<ToolStripItem> fMenuViews = new HashSet<ToolStripItem>();
+		// Mono's tool strip item without a font of its own (and without a shown strip) makes a new font at each layout;
+		// the finalizer thread deleting them while the UI thread draws text crashes libgdiplus, so the views share one.
+		internal static readonly Font ViewFont = SystemFonts.MessageBoxFont;
 		public BarItem() { ImageOptions = new BarItemImageOptions(this); }
 		protected BarItem(BarManager manager, string caption) : this() { Manager = manager; Caption = caption; manager?.Items.Add(this); }
 		public string Caption { get => fCaption; set { fCaption = value ?? ""; Update(); } }
@@ -92,6 +95,7 @@ namespace DevExpress.XtraBars
 		internal ToolStripItem CreateView(BarItemLink link, bool inMenu)
 		{
 			var view = CreateToolStripItem(link, inMenu);
+			view.Font = ViewFont;
 			view.Tag = link;
 			fViews.Add(view);
 			if (inMenu) fMenuViews.Add(view);
@@ -171,7 +175,7 @@ namespace DevExpress.XtraBars
 			foreach (var link in this)
 			{
 				if (link.Item == null) continue;
-				if (link.BeginGroup && views.Count > 0) views.Add(new ToolStripSeparator());
+				if (link.BeginGroup && views.Count > 0) views.Add(new ToolStripSeparator { Font = BarItem.ViewFont });
 				var view = link.Item.CreateView(link, inMenu);
 				if (!inMenu && link.Alignment == BarItemLinkAlignment.Right) view.Alignment = ToolStripItemAlignment.Right;
 				views.Add(view);

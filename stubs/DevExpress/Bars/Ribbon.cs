@@ -266,8 +266,8 @@ namespace DevExpress.XtraBars.Ribbon
 			fGroups.Items.Clear();
 			foreach (var group in fSelectedPage?.Groups.Where(g => g.Visible) ?? Enumerable.Empty<RibbonPageGroup>())
 			{
-				if (fGroups.Items.Count > 0) fGroups.Items.Add(new ToolStripSeparator());
-				if (group.Text.Length > 0) fGroups.Items.Add(new ToolStripLabel(group.Text) { ForeColor = SystemColors.GrayText });
+				if (fGroups.Items.Count > 0) fGroups.Items.Add(new ToolStripSeparator { Font = BarItem.ViewFont });
+				if (group.Text.Length > 0) fGroups.Items.Add(new ToolStripLabel(group.Text) { ForeColor = SystemColors.GrayText, Font = BarItem.ViewFont });
 				fGroups.Items.AddRange(group.ItemLinks.CreateViews(false).ToArray());
 			}
 			fGroups.ResumeLayout(true);

@@ -194,6 +194,7 @@ namespace DevExpress.XtraEditors
 	{
 		const int CaptionHeight = 22;
 		bool fShowCaption = true;
+		Font fBold;
 		public GroupControl() { SetStyle(ControlStyles.ResizeRedraw, true); Padding = new Padding(2, CaptionHeight, 2, 2); }
 		public bool ShowCaption { get => fShowCaption; set { fShowCaption = value; Padding = new Padding(2, value ? CaptionHeight : 2, 2, 2); Invalidate(); } }
 		public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
@@ -204,7 +205,7 @@ namespace DevExpress.XtraEditors
 			if (!fShowCaption) return;
 			var r = new Rectangle(0, 0, Width, CaptionHeight);
 			e.Graphics.FillRectangle(SystemBrushes.ControlLight, r);
-			TextRenderer.DrawText(e.Graphics, Text, AppearanceCaption.Options.UseFont ? AppearanceCaption.Font : new Font(Font, FontStyle.Bold), new Rectangle(6, 0, Width - 8, CaptionHeight), AppearanceCaption.Options.UseForeColor ? AppearanceCaption.ForeColor : ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix | TextFormatFlags.EndEllipsis);
+			TextRenderer.DrawText(e.Graphics, Text, AppearanceCaption.Options.UseFont ? AppearanceCaption.Font : fBold?.Name == Font.Name && fBold.Size == Font.Size ? fBold : (fBold = new Font(Font, FontStyle.Bold)), new Rectangle(6, 0, Width - 8, CaptionHeight), AppearanceCaption.Options.UseForeColor ? AppearanceCaption.ForeColor : ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix | TextFormatFlags.EndEllipsis);
 		}
 		[Browsable(true), EditorBrowsable(EditorBrowsableState.Always)]
 		public override string Text { get => base.Text; set => base.Text = value; }
