@@ -44,6 +44,7 @@ namespace TypicalManager.UnitTesting.Client
         {
             Application.LoadModules();
             ServiceLocator.Resolve<ICurrentUserContext>().ModulePermissions.Clear(); // the licence's modules of a new start: none
+            ServiceLocator.Resolve<ProjectService2>().ProjectContext.DataContext.SetProject(null); // its active project: none
             Messages.Clear();
             return new Replaced(new Recorder(), typeof(ITMLicenseManager), typeof(IFormDialogController));
         }
