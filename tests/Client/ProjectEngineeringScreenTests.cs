@@ -50,6 +50,26 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// Engineering (Monodisciplinary data) with a licence of Electrical alone opens on the third shown tab, the electrical
+        /// modules, and loads its grid; switching to the electrical pages' tab loads that tab's grid.
+        /// </summary>
+        [Fact]
+        public void EngineeringWithSomeModulesLoadsTheShownTab()
+        {
+            var loaded = new List<string>();
+            OnScreen("Engineering", main =>
+            {
+                var tabs = ClientKernel.Descendants(main).OfType<TabViewUC>().Single();
+                string Loaded() => string.Join(",", tabs.TabPages.Where(p => ((BaseGridUC)p.Control).GridControl.DataSource != null).Select(p => p.Tag));
+                loaded.Add(Loaded());
+                tabs.SelectedPageIndex = 3;
+                loaded.Add(Loaded());
+            }, 2, project => ServiceLocator.Resolve<ICurrentUserContext>().GrantModulePermission(ModulePermission.Electrical), calculated: true);
+            Assert.Empty(ClientKernel.Messages.Skip(1));
+            Assert.Equal(new[] { "ModuleElectricals", "ModuleElectricals,ElectricalTemplate" }, loaded);
+        }
+
+        /// <summary>
         /// Calculating it runs 012's T-SQL: it goes to the login's SQL Server and logs SqlClient's error there.
         /// </summary>
         [Fact]

@@ -59,18 +59,18 @@ namespace Fentavex.TypicalManager.Client.Controllers
           CreateTabPageControllerWithDataSource(ModuleType.TemplateElectrical, ModulePermission.Electrical, project),
         };
 
-      IEnumerable<ITabPage> tabPages = fTabPageControllers
+      List<IEngineeringTabPageController> shownControllers = fTabPageControllers
           .Where(x => x.TabPage != null)
-          .Select(x => x.TabPage);
+          .ToList();
 
-      fTabView = UserControlBuilder.BuildTabViewUC(tabPages);
+      fTabView = UserControlBuilder.BuildTabViewUC(shownControllers.Select(x => x.TabPage));
 
       // An out-of-range stored index keeps the view's default page and makes the first controller
-      // active.
+      // active. The index counts the shown pages only, so it names the controller of the page shown.
       if (fTabView.TabPages.Count > selectedPageIndex)
       {
         fTabView.SelectedPageIndex = selectedPageIndex;
-        ActiveTabPageController = fTabPageControllers[selectedPageIndex];
+        ActiveTabPageController = shownControllers[selectedPageIndex];
       }
       else
       {
