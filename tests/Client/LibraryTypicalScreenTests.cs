@@ -99,6 +99,26 @@ namespace TypicalManager.UnitTesting.Client
                 Assert.DoesNotContain("TypicalsUC", Screens(main));
             });
 
+        /// <summary>
+        /// Library › Electrical › Module lists the standard's stored modules, again after another screen was opened.
+        /// </summary>
+        [Fact]
+        public void TheElectricalModuleScreenListsTheStandardsModulesEachTimeItOpens()
+            => OnScreen(MenuItemType.LibraryElectricalModuleMaintenance, company =>
+            {
+                company.Modules.Add(new ModuleElectrical(company.Session) { Name = "MS1", Group = "Drives", SubGroup = "DOL" });
+                ServiceLocator.Resolve<IDataService>().CommitAll();
+            }, main =>
+            {
+                string Listed() => (ClientKernel.Descendants(main).OfType<Fentavex.TypicalManager.Client.UserControls.Base.ModuleBaseUC>().Single().GridView.GetRow(0) as ModuleElectrical)?.Name;
+                var listed = new List<string> { Listed() };
+                foreach (var item in new[] { MenuItemType.LibraryElectricalTypicalMaintenance, MenuItemType.LibraryElectricalModuleMaintenance })
+                    main.Ribbon.Items.SelectMany(Items).First(i => (i.Tag as MenuItemTag)?.MenuItem == item).PerformClick();
+                listed.Add(Listed());
+                Assert.Equal(new[] { "MS1", "MS1" }, listed);
+                Assert.Empty(ClientKernel.Messages);
+            });
+
         [Fact]
         public void ImportedTypicalFilesBecomeTypicalsOfTheActiveStandardAndAReimportUpdatesThem()
             => OnScreen(MenuItemType.LibraryElectricalTypicalMaintenance, company => { }, main =>

@@ -85,7 +85,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Electrical
 
             SubscribeToEvents(ModuleBaseUC);
 
-            ModuleBaseUC.GridController.Configure(ModuleBaseUC, false, fDisplayFieldBuilder.GetDisplayFieldsModules(), detailFields);
+            ModuleBaseUC.GridController.Configure(ModuleBaseUC, ModuleElectricalService.GetModules(BusinessServices.Data.CurrentSession, false), fDisplayFieldBuilder.GetDisplayFieldsModules(), detailFields);
             CreateInformationUC();
             SetTags(InformationUC, Position.Detail);
             ValueSetAttributeValuesUC = GetValueSetAttributeValuesView();
