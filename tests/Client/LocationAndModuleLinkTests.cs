@@ -96,6 +96,43 @@ namespace TypicalManager.UnitTesting.Client
         [Fact]
         public void CreateModulesMakesAModuleOfTheStandardWithItsTypical()
         {
+            Exception stop = null;
+            OnCreateModules(f => stop = Create(f, "MS1", "Drives", "DOL"), main =>
+            {
+                Assert.Null(stop);
+                var row = (ModuleElectrical)ClientKernel.Descendants(main).OfType<ModuleBaseUC>().Single().GridView.GetRow(0);
+                Assert.Equal(("MS1", "Drives", "DOL", "DOL"), (row.Name, row.Group, row.SubGroup, row.SelectionTypicalElectricals.Single().Typical.Name));
+            });
+            var module = LibraryIoScreenTests.Stored<ModuleElectrical>().Single();
+            Assert.Equal(("MS1", "Acme", "DOL"), (module.Name, ((CompanyStandard)module.Library).Name, module.SelectionTypicalElectricals.Single().Typical.Name));
+        }
+
+        /// <summary>
+        /// Create modules with the name, group and subgroup left empty: the form stays open with the required-field message
+        /// on each, and no module is made.
+        /// </summary>
+        [Fact]
+        public void CreateModulesRefusesAModuleWithoutNameGroupOrSubgroup()
+        {
+            var errors = new List<string>();
+            OnCreateModules(f =>
+            {
+                Assert.Null(Create(f, "", "", ""));
+                var provider = (DevExpress.XtraEditors.DXErrorProvider.DXErrorProvider)Field(f, "dxErrorProviderBase");
+                errors.AddRange(new[] { "textEditModuleName", "textEditGroup", "textEditSubgroup" }.Select(n => provider.GetError((Control)Field(f, n))));
+                errors.Add(f.Visible.ToString());
+                f.Close();
+            }, main => { });
+            Assert.Equal(new[] { global::App.ResourceKeys.Input_RequiredField, global::App.ResourceKeys.Input_RequiredField, global::App.ResourceKeys.Input_RequiredField, "True" }, errors);
+            Assert.Empty(LibraryIoScreenTests.Stored<ModuleElectrical>());
+        }
+
+        /// <summary>
+        /// Selects the standard's typical DOL on the typicals tab of the electrical module screen and clicks Create modules;
+        /// the form shown goes to <paramref name="onForm"/>, the main form then to <paramref name="check"/>.
+        /// </summary>
+        private static void OnCreateModules(Action<CreateModulesForm> onForm, Action<Form> check)
+        {
             using (ClientKernel.Load())
             {
                 Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
@@ -110,21 +147,21 @@ namespace TypicalManager.UnitTesting.Client
                 var tabs = ClientKernel.Descendants(main).OfType<TabViewUC>().First(t => t.TabPages.Any(p => p.Control == (object)typicals));
                 tabs.SelectedPageIndex = tabs.TabPages.IndexOf(tabs.TabPages.First(p => p.Control == (object)typicals));
                 typicals.GridView.SelectRow(0);
-                Exception stop = null;
-                Screens.WhenShown<CreateModulesForm>(f =>
-                {
-                    foreach (var (field, value) in new[] { ("textEditModuleName", "MS1"), ("textEditGroup", "Drives"), ("textEditSubgroup", "DOL") })
-                        ((DevExpress.XtraEditors.BaseEdit)typeof(CreateModulesForm).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).EditValue = value;
-                    stop = Record.Exception(() => ClientKernel.Descendants(f).OfType<Button>().Single(b => b.Text == Fentavex.TypicalManager.Client.Properties.Resources.GetString("Caption_Create")).PerformClick());
-                });
+                Screens.WhenShown(onForm);
                 ClientKernel.Descendants(typicals).OfType<Button>().Single(b => b.Text == Fentavex.TypicalManager.Client.Properties.Resources.Caption_CreateModules).PerformClick();
-                Assert.Null(stop);
-                var row = (ModuleElectrical)ClientKernel.Descendants(main).OfType<ModuleBaseUC>().Single().GridView.GetRow(0);
-                Assert.Equal(("MS1", "Drives", "DOL", "DOL"), (row.Name, row.Group, row.SubGroup, row.SelectionTypicalElectricals.Single().Typical.Name));
+                check(main);
                 main.Close();
             }
-            var module = LibraryIoScreenTests.Stored<ModuleElectrical>().Single();
-            Assert.Equal(("MS1", "Acme", "DOL"), (module.Name, ((CompanyStandard)module.Library).Name, module.SelectionTypicalElectricals.Single().Typical.Name));
+        }
+
+        /// <summary>
+        /// Types the name, group and subgroup into the form and clicks its Create; what that throws is returned.
+        /// </summary>
+        private static Exception Create(CreateModulesForm f, string name, string group, string subgroup)
+        {
+            foreach (var (field, value) in new[] { ("textEditModuleName", name), ("textEditGroup", group), ("textEditSubgroup", subgroup) })
+                ((DevExpress.XtraEditors.BaseEdit)Field(f, field)).EditValue = value;
+            return Record.Exception(() => ClientKernel.Descendants(f).OfType<Button>().Single(b => b.Text == Fentavex.TypicalManager.Client.Properties.Resources.GetString("Caption_Create")).PerformClick());
         }
 
         /// <summary>

@@ -7,6 +7,7 @@ using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Interface.Utils.Dto;
 using Fentavex.TypicalManager.Services;
 
 namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
@@ -213,6 +214,25 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             base.ResolveReferences(source, transferInfo);
             if (fLibrary != null) Library = transferInfo.LookUpItem(fLibrary);
         }
+
+        /// <summary>Name, group and subgroup must be given, as Create modules asks.</summary>
+        public override ValidationResultDto GetValidation(string propertyName)
+        {
+            switch (propertyName)
+            {
+                case nameof(Name):
+                    return ValidateRequired(Name);
+                case nameof(Group):
+                    return ValidateRequired(Group);
+                case nameof(SubGroup):
+                    return ValidateRequired(SubGroup);
+                default:
+                    return base.GetValidation(propertyName);
+            }
+        }
+
+        private static ValidationResultDto ValidateRequired(string value)
+            => ValidationResultDto.Create(string.IsNullOrWhiteSpace(value) ? MessageCatalog.Lookup(App.ResourceKeys.Input_RequiredField) : null);
 
         public override string ValidateDelete() => InUse ? MessageCatalog.Lookup(App.ResourceKeys.Delete_InUse) : base.ValidateDelete();
 
