@@ -107,8 +107,8 @@ namespace DevExpress.XtraEditors
 			foreach (EditorButton b in Properties.Buttons)
 			{
 				if (!b.Visible) continue;
-				var button = new Button { Text = b.DisplayCaption, Image = b.ImageOptions.Image, Enabled = b.Enabled && Enabled, Tag = b, Margin = Padding.Empty, Padding = Padding.Empty, TabStop = false };
-				button.Size = new Size(b.Width > 0 ? b.Width : Math.Max(22, TextRenderer.MeasureText(button.Text, button.Font).Width + 10), Math.Max(20, Height));
+				var button = new CaptionButton { Image = b.ImageOptions.Image, Enabled = b.Enabled && Enabled, Tag = b, Margin = Padding.Empty, Padding = Padding.Empty, TabStop = false };
+				button.Size = new Size(b.Width > 0 ? b.Width : Math.Max(22, TextRenderer.MeasureText(b.DisplayCaption, button.Font).Width + 10), Math.Max(20, Height));
 				if (!string.IsNullOrEmpty(b.ToolTip)) ToolTipController.DefaultController.SetToolTip(button, b.ToolTip);
 				button.Click += (s, e) => PerformClick(b);
 				fButtons.Controls.Add(button);
@@ -124,6 +124,17 @@ namespace DevExpress.XtraEditors
 			OnClickButton(button);
 		}
 		protected virtual void OnClickButton(EditorButton button) { }
+		// Mono's Button lays its text out 4 px inside its border and leaves out a line that does not fit whole, so an
+		// editor's button (less than 22 px high) showed no caption: the button draws its caption (the kind's glyph) itself.
+		sealed class CaptionButton : Button
+		{
+			protected override void OnPaint(PaintEventArgs e)
+			{
+				base.OnPaint(e);
+				var flags = TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.NoPadding;
+				TextRenderer.DrawText(e.Graphics, ((EditorButton)Tag).DisplayCaption, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText, flags);
+			}
+		}
 	}
 
 	public class MemoEdit : TextEdit
