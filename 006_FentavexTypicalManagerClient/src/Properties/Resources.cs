@@ -5,7 +5,7 @@ namespace Fentavex.TypicalManager.Client.Properties
 {
 	/// <summary>
 	/// The client's texts and images. The resource files are not part of the sources: a text is its name in brackets,
-	/// an image an empty bitmap of its size.
+	/// an image an empty bitmap of its size (the splash image a plain dark one).
 	/// </summary>
 	internal static class Resources
 	{
@@ -61,7 +61,9 @@ namespace Fentavex.TypicalManager.Client.Properties
 
 		internal static Bitmap button_48x48_TypMan => new Bitmap(48, 48);
 
-		internal static Bitmap SplashImage => new Bitmap(1, 1);
+		// The login form draws white labels on the splash image (stretched over its 440x306 panel): its placeholder is of a
+		// plain dark colour.
+		internal static Bitmap SplashImage { get { var image = new Bitmap(440, 306); using (var g = Graphics.FromImage(image)) g.Clear(Color.DimGray); return image; } }
 
 		internal static Bitmap Info_32 => new Bitmap(32, 32);
 
