@@ -210,12 +210,12 @@ namespace Fentavex.TypicalManager.Client.Forms
             this.panelControlContent.Controls.Add(this.labelProjectName);
             this.panelControlContent.Controls.Add(this.textEditProjectName);
             this.panelControlContent.Controls.Add(this.textEditProjectId);
-            this.panelControlContent.Size = new System.Drawing.Size(336, 81);
+            this.panelControlContent.Size = new System.Drawing.Size(424, 81);
             // 
             // panelControlButtons
             // 
             this.panelControlButtons.Location = new System.Drawing.Point(0, 81);
-            this.panelControlButtons.Size = new System.Drawing.Size(336, 41);
+            this.panelControlButtons.Size = new System.Drawing.Size(424, 41);
             // 
             // simpleButtonOK
             // 
@@ -228,7 +228,7 @@ namespace Fentavex.TypicalManager.Client.Forms
             // ribbon
             // 
             this.ribbon.ExpandCollapseItem.Id = 0;
-            this.ribbon.Size = new System.Drawing.Size(336, 27);
+            this.ribbon.Size = new System.Drawing.Size(424, 27);
             // 
             // clientPanel
             // 
@@ -238,18 +238,18 @@ namespace Fentavex.TypicalManager.Client.Forms
             this.clientPanel.Appearance.Options.UseBackColor = true;
             this.clientPanel.Location = new System.Drawing.Point(0, 27);
             this.clientPanel.LookAndFeel.SkinName = "Black";
-            this.clientPanel.Size = new System.Drawing.Size(336, 122);
+            this.clientPanel.Size = new System.Drawing.Size(424, 122);
             // 
             // ribbonStatusBar
             // 
             this.ribbonStatusBar.Location = new System.Drawing.Point(0, 149);
-            this.ribbonStatusBar.Size = new System.Drawing.Size(336, 31);
+            this.ribbonStatusBar.Size = new System.Drawing.Size(424, 31);
             // 
             // textEditProjectName
             // 
             this.textEditProjectName.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.textEditProjectName.Location = new System.Drawing.Point(97, 9);
+            this.textEditProjectName.Location = new System.Drawing.Point(185, 9);
             this.textEditProjectName.MenuManager = this.ribbon;
             this.textEditProjectName.Name = "textEditProjectName";
             this.textEditProjectName.Size = new System.Drawing.Size(209, 20);
@@ -259,7 +259,7 @@ namespace Fentavex.TypicalManager.Client.Forms
             // 
             this.textEditProjectId.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.textEditProjectId.Location = new System.Drawing.Point(97, 40);
+            this.textEditProjectId.Location = new System.Drawing.Point(185, 40);
             this.textEditProjectId.MenuManager = this.ribbon;
             this.textEditProjectId.Name = "textEditProjectId";
             this.textEditProjectId.Size = new System.Drawing.Size(209, 20);
@@ -286,7 +286,7 @@ namespace Fentavex.TypicalManager.Client.Forms
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
             this.AutoSize = true;
-            this.ClientSize = new System.Drawing.Size(336, 180);
+            this.ClientSize = new System.Drawing.Size(424, 180);
             this.MinimumSize = new System.Drawing.Size(0, 0);
             this.Name = "CopyProjectForm";
             this.Text = "Change name";
