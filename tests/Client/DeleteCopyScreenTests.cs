@@ -75,6 +75,28 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// A value set "Motor" of the standard, configured with the key Type and the attribute Power, with a row of each
+        /// of the values (Type, Power) given.
+        /// </summary>
+        internal static ValueSet Motor(CompanyStandard c, Session s, params string[][] rows)
+        {
+            var set = new ValueSet(s) { Name = "Motor", CompanyStandard = c };
+            foreach (var name in new[] { "Type", "Power" })
+            {
+                var attribute = new AttributeText(s);
+                attribute.ClassInfo.GetMember("fName").SetValue(attribute, name);
+                set.Config.ValueSetConfigAttributes.Add(new ValueSetConfigAttribute(s) { ConfigType = name == "Type" ? ValueSetConfigType.Key : ValueSetConfigType.None, Attribute = attribute });
+            }
+            foreach (var values in rows)
+            {
+                var row = ServiceLocator.Resolve<IValueSetService>().AddValueSetAttributeToValueSet(set);
+                row.GetAttributeBase("Type").ValueAsObject = values[0];
+                row.GetAttributeBase("Power").ValueAsObject = values[1];
+            }
+            return set;
+        }
+
+        /// <summary>
         /// The value set's Copy adds a value set of the same name to the standard, with its own configuration that holds
         /// the source's attributes.
         /// </summary>
@@ -96,6 +118,28 @@ namespace TypicalManager.UnitTesting.Client
             Assert.Equal(new[] { "Motor/Acme/Power", "Motor/Acme/Power" }, sets.Select(v => v.Name + "/" + v.CompanyStandard?.Name + "/" + v.KeyNames));
             Assert.All(sets, v => Assert.Same(v, v.Config.ValueSet));
             Assert.Empty(ClientKernel.Messages);
+        }
+
+        /// <summary>
+        /// On the value set's configuration (its Configure button), the focused attribute Power is deleted; Type stays.
+        /// </summary>
+        [Fact]
+        public void AValueSetsConfigurationAttributeIsDeleted()
+        {
+            LibraryIoScreenTests.OnScreen((c, s) => Motor(c, s), main =>
+            {
+                var sets = ClientKernel.Descendants(main).OfType<BaseGridUC>().First(g => g.GridView.RowCount == 1);
+                sets.GridView.FocusedRowHandle = 0;
+                sets.GridView.SelectRow(0);
+                LibraryDataScreenTests.Click(sets, "simpleButtonConfig");
+                var config = ClientKernel.Descendants(main).OfType<Fentavex.TypicalManager.Client.UserControls.ValueSetConfigUC>().Single().ValueSetConfigView;
+                config.GridView.FocusedRowHandle = config.GridView.LocateByValue("AttributeName", "Power");
+                config.GridView.ClearSelection();
+                config.GridView.SelectRow(config.GridView.FocusedRowHandle);
+                config.DeleteObjects();
+            }, MenuItemType.LibraryValueSetMaintenance);
+            Assert.Equal(new[] { "Motor/Type" }, LibraryIoScreenTests.Stored<ValueSetConfigAttribute>().Select(a => a.ValueSetConfig.ValueSet.Name + "/" + a.AttributeName));
+            Assert.DoesNotContain(ClientKernel.Messages, m => m.StartsWith("[Error"));
         }
     }
 }

@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     /// <summary>
     /// An attribute of a value set configuration: a key or a target.
     /// </summary>
-    public class ValueSetConfigAttribute : FentavexOid, IValueSetConfigAttribute, ILinked
+    public class ValueSetConfigAttribute : FentavexOid, IValueSetConfigAttribute, ILinked, IRemovable
     {
         internal const string TYPE_DISPLAY_STRING = "Value set configuration attribute";
         internal const string TYPE_ID_STRING = "VALSETCATT";
@@ -38,6 +38,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public override string TypeDisp => TYPE_DISPLAY_STRING;
 
         public override string TypeId => TYPE_ID_STRING;
+
+        public string ValidateRemove() => ValidateDelete();
 
         public void Remove() => Delete();
 
