@@ -98,25 +98,22 @@ namespace TypicalManager.UnitTesting.Client
 
         /// <summary>
         /// The value set's Copy adds a value set of the same name to the standard, with its own configuration that holds
-        /// the source's attributes.
+        /// the source's attributes, and a copy of each of the source's rows with their values.
         /// </summary>
         [Fact]
         public void AValueSetIsCopiedOnItsScreen()
         {
-            LibraryIoScreenTests.OnScreen((c, s) =>
-            {
-                var power = new AttributeText(s);
-                power.ClassInfo.GetMember("fName").SetValue(power, "Power");
-                new ValueSet(s) { Name = "Motor", CompanyStandard = c }.Config.ValueSetConfigAttributes.Add(new ValueSetConfigAttribute(s) { ConfigType = ValueSetConfigType.Key, Attribute = power });
-            }, main =>
+            LibraryIoScreenTests.OnScreen((c, s) => Motor(c, s, new[] { "A", "1" }, new[] { "B", "2" }), main =>
             {
                 var grid = ClientKernel.Descendants(main).OfType<BaseGridUC>().First(g => g.GridView.RowCount == 1);
                 grid.GridView.FocusedRowHandle = 0;
                 grid.CopyObject();
             }, MenuItemType.LibraryValueSetMaintenance);
             var sets = LibraryIoScreenTests.Stored<ValueSet>();
-            Assert.Equal(new[] { "Motor/Acme/Power", "Motor/Acme/Power" }, sets.Select(v => v.Name + "/" + v.CompanyStandard?.Name + "/" + v.KeyNames));
+            Assert.Equal(new[] { "Motor/Acme/Type: A,1 B,2", "Motor/Acme/Type: A,1 B,2" }, sets.Select(v => v.Name + "/" + v.CompanyStandard?.Name + "/" + v.KeyNames + ":"
+                + string.Concat(v.ValueSetAttributes.OrderBy(r => r.SequenceNumber).Select(r => " " + r.GetAttributeBase("Type").ValueAsText + "," + r.GetAttributeBase("Power").ValueAsText))));
             Assert.All(sets, v => Assert.Same(v, v.Config.ValueSet));
+            Assert.Equal(4, LibraryIoScreenTests.Stored<ValueSetAttribute>().Length);
             Assert.Empty(ClientKernel.Messages);
         }
 

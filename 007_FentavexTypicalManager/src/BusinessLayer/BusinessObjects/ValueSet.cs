@@ -112,9 +112,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             to.fDescription = from.fDescription;
             to.fEnabled = from.fEnabled;
             to.fCompanyStandard = from.fCompanyStandard;
-            // The copy keeps the configuration it was made with and takes a copy of each of the source's attributes.
+            // The copy keeps the configuration it was made with and takes a copy of each of the source's attributes and rows.
             foreach (var attribute in from.fConfig?.ValueSetConfigAttributes.ToList() ?? new List<ValueSetConfigAttribute>())
                 to.fConfig.ValueSetConfigAttributes.Add(new ValueSetConfigAttribute(to.Session, attribute, transferInfo));
+            foreach (var row in from.ValueSetAttributes.ToList())
+                to.ValueSetAttributes.Add(new ValueSetAttribute(to.Session, row, transferInfo));
         }
 
         protected override void ResolveReferences(IFentavexBase source, ITransferInfo transferInfo)

@@ -63,6 +63,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             var to = (ValueSetAttribute)copy;
             to.fDefinitionId = from.fDefinitionId;
             to.fValueSet = from.fValueSet;
+            foreach (var attribute in from.Attributes.ToList())
+                to.Attributes.Add(AttributeCopier.Copy(to.Session, attribute, transferInfo));
         }
 
         protected override void ResolveReferences(IFentavexBase source, ITransferInfo transferInfo)
