@@ -245,6 +245,28 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// Each Add on the value set's values grid makes a row of the value set; the values typed into its cells are stored.
+        /// </summary>
+        [Fact]
+        public void TwoRowsTypedIntoAValueSetAreStored()
+        {
+            LibraryIoScreenTests.OnScreen((c, s) => DeleteCopyScreenTests.Motor(c, s), main =>
+            {
+                var values = ClientKernel.Descendants(main).OfType<ValueSetAttributeValuesUC>().Single();
+                foreach (var row in new[] { new[] { "A", "1" }, new[] { "B", "2" } })
+                {
+                    Click(values, "simpleButtonAdd");
+                    Screens.Type(values.GridView, "Type", row[0]);
+                    Screens.Type(values.GridView, "Power", row[1]);
+                    Assert.True(values.GridView.UpdateCurrentRow());
+                }
+            }, MenuItemType.LibraryValueSetMaintenance);
+            Assert.Equal(new[] { "Motor 0: A,1", "Motor 1: B,2" }, LibraryIoScreenTests.Stored<ValueSetAttribute>().OrderBy(r => r.SequenceNumber)
+                .Select(r => r.ValueSet.Name + " " + r.SequenceNumber + ": " + r.GetAttributeBase("Type").ValueAsText + "," + r.GetAttributeBase("Power").ValueAsText));
+            Assert.Empty(ClientKernel.Messages);
+        }
+
+        /// <summary>
         /// Imports the rows into a new value set "Motor" keyed by the attribute Type, with Power a plain attribute and one
         /// row (A, 0), through its Import button; gives the rows stored.
         /// </summary>

@@ -26,7 +26,7 @@ namespace Fentavex.TypicalManager
 
         void SetValueSetAttribute(ValueSet valueSet, ValueSetAttribute valueSetAttribute, int sequenceNumber);
 
-        IList<IValueSetAttribute> GetValueSetAttributesOf(IValueSet valueSet);
+        IEnumerable<IValueSetAttribute> GetValueSetAttributesOf(IValueSet valueSet);
 
         IEnumerable<IValueSetAttribute> GetValueSetAttributesForValueSet(ValueSet valueSet);
 

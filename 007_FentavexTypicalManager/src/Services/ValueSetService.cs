@@ -50,7 +50,8 @@ namespace Fentavex.TypicalManager
                 valueSetAttribute.Attributes.Add((AttributeBase)configAttribute.Attribute.Derive(null));
         }
 
-        public IList<IValueSetAttribute> GetValueSetAttributesOf(IValueSet valueSet) => valueSet.ValueSetAttributes.ToList();
+        /// <summary>The value set's own rows, so that a grid on them makes its new rows as rows of the value set's session.</summary>
+        public IEnumerable<IValueSetAttribute> GetValueSetAttributesOf(IValueSet valueSet) => ((ValueSet)valueSet).ValueSetAttributes;
 
         public IEnumerable<IValueSetAttribute> GetValueSetAttributesForValueSet(ValueSet valueSet) => valueSet.ValueSetAttributes;
 
