@@ -1,8 +1,10 @@
 using System.Linq;
 using System.Windows.Forms;
+using Fentavex.TypicalManager.Client.Builders.Ribbons;
 using Fentavex.TypicalManager.Client.Forms;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Common.UI;
+using Fentavex.TypicalManager.Interface.DataLayer;
 using Xunit;
 
 namespace TypicalManager.UnitTesting.Client
@@ -21,7 +23,8 @@ namespace TypicalManager.UnitTesting.Client
 
         /// <summary>
         /// A screen's grid fills the main window's content panel, and the information panel sits below the ribbon's page
-        /// tabs: the layout that the designer code of the grid, the content panel and the main window reads from their resources.
+        /// tabs: the layout that the designer code of the grid, the content panel and the main window reads from their resources;
+        /// a screen opened again keeps the layout of its panels.
         /// </summary>
         [Fact]
         public void AGridScreenFillsTheMainWindowBelowTheRibbon()
@@ -39,6 +42,14 @@ namespace TypicalManager.UnitTesting.Client
                 var information = main.Controls.Find("panelControlApplicationInformation", false).Single();
                 var client = main.Controls.Find("clientPanel", false).Single();
                 Assert.True(information.Visible && information.Top >= main.Ribbon.Bottom && information.Bottom <= client.Top, information.Bounds + " " + client.Bounds);
+
+                // A screen with detail panels beside its list, opened again after another, gets its saved layout back.
+                var modules = main.Ribbon.Items.First(i => (i.Tag as MenuItemTag)?.MenuItem == MenuItemType.LibraryElectricalModule);
+                modules.PerformClick();
+                var list = Screens.Find<ModuleBaseUC>(main).Parent.Bounds;
+                main.Ribbon.Items.First(i => i.Caption == "Company standard").PerformClick();
+                modules.PerformClick();
+                Assert.Equal(list, Screens.Find<ModuleBaseUC>(main).Parent.Bounds);
                 main.Close();
             }
         }

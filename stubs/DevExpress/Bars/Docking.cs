@@ -54,6 +54,10 @@ namespace DevExpress.XtraBars.Docking
 		internal bool Shown => fVisibility != DockVisibility.Hidden && fDock != DockingStyle.Float;
 		DockGroup fGroup;
 		DockingStyle fInner;
+		// What a saved layout keeps: the place the panel holds (its group, if any), the panel it is docked beside and on which side.
+		internal Control Place => (Control)fGroup ?? this;
+		internal DockPanel Beside => fGroup == null || fGroup.Controls[0] == this ? null : (DockPanel)fGroup.Controls[0];
+		internal DockingStyle Inner => fInner;
 		// Takes the panel out of its group; an empty group goes.
 		internal void Leave()
 		{
@@ -175,11 +179,14 @@ namespace DevExpress.XtraBars.Docking
 		public void BeginInit() { }
 		public void EndInit() { }
 		public void ForceInitialize() { }
-		// The layout as lines of panel id, visibility, dock, width and height.
+		// The layout as lines of panel id, visibility, dock, width and height of its place, and the panel it is docked beside
+		// with the side; inner places first and each group's panels in their order, so that docking them again in turn
+		// gives the same layout.
 		public void SaveLayoutToStream(Stream stream)
 		{
 			var w = new StreamWriter(stream);
-			foreach (var p in Panels) w.WriteLine(string.Join("\t", p.ID, p.Visibility, p.Dock, p.Width, p.Height));
+			foreach (var p in Panels.OrderBy(x => x.Place.Parent?.Controls.GetChildIndex(x.Place) ?? 0).ThenBy(x => x.Place == x ? 0 : x.Place.Controls.GetChildIndex(x)))
+				w.WriteLine(string.Join("\t", p.ID, p.Visibility, p.Dock, p.Place.Width, p.Place.Height, p.Beside?.ID, p.Inner));
 			w.Flush();
 		}
 		public void RestoreLayoutFromStream(Stream stream)
@@ -192,9 +199,14 @@ namespace DevExpress.XtraBars.Docking
 				if (f.Length < 5 || !Guid.TryParse(f[0], out var id)) continue;
 				var p = Panels.FirstOrDefault(x => x.ID == id);
 				if (p == null) continue;
-				if (Enum.TryParse(f[2], out DockingStyle dock)) p.Dock = dock;
-				if (int.TryParse(f[3], out var width)) p.Width = width;
-				if (int.TryParse(f[4], out var height)) p.Height = height;
+				var beside = f.Length > 6 && Guid.TryParse(f[5], out var besideId) ? Panels.FirstOrDefault(x => x.ID == besideId) : null;
+				if (beside != null && Enum.TryParse(f[6], out DockingStyle inner)) p.DockTo(beside, inner);
+				else if (Enum.TryParse(f[2], out DockingStyle dock))
+				{
+					p.DockTo(dock);
+					if (int.TryParse(f[3], out var width)) p.Width = width;
+					if (int.TryParse(f[4], out var height)) p.Height = height;
+				}
 				if (Enum.TryParse(f[1], out DockVisibility visibility)) p.Visibility = visibility;
 			}
 		}
