@@ -81,6 +81,40 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// System › Options: New on the Logical and on the Scada node adds a plug-in setting, named in its panel; leaving it
+        /// puts the name on its node, and the screen opened again lists each plug-in under its own node.
+        /// </summary>
+        [Fact]
+        public void SystemOptionsAddsNamedLogicalAndScadaPluginsUnderTheirNodes()
+        {
+            using (ClientKernel.Load())
+            {
+                var main = Open(null);
+                new[] { ModulePermission.Logical, ModulePermission.Scada }.ToList().ForEach(ServiceLocator.Resolve<ICurrentUserContext>().GrantModulePermission);
+                Click(main, "Options");
+                TreeList Tree() => Field<TreeList>(Find<SystemOptionsUC>(), "treeViewUserSettings");
+                IEnumerable<string> Plugins(string group) => Tree().Nodes.Cast<TreeListNode>().Single(n => (string)n.GetValue("Name") == group).Nodes.Cast<TreeListNode>().Select(n => (string)n.GetValue("Name"));
+                foreach (var (group, name) in new[] { ("Logical", "TIA Portal"), ("Scada", "WinCC") })
+                {
+                    Tree().FocusedNode = Tree().Nodes.Cast<TreeListNode>().Single(n => (string)n.GetValue("Name") == group);
+                    Field<Button>(Find<SystemOptionsUC>(), "simpleButton_New").PerformClick();
+                    Tree().FocusedNode = Tree().FocusedNode.Nodes.Cast<TreeListNode>().Last();
+                    Field<Control>(Find<SystemOptionsLogicalUC>(), "textEditName").Text = name;
+                    Tree().FocusedNode = Tree().Nodes[0];
+                    Assert.Equal(new[] { name }, Plugins(group));
+                }
+                Click(main, "Company standard");
+                Click(main, "Options");
+
+                Assert.Equal(new[] { "TIA Portal" }, Plugins("Logical"));
+                Assert.Equal(new[] { "WinCC" }, Plugins("Scada"));
+                main.Close();
+            }
+        }
+
+        private static T Field<T>(object control, string name) => (T)control.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control);
+
+        /// <summary>
         /// System › License configuration shows what the program's own licence manager, which refuses every key, reports.
         /// </summary>
         [Fact]

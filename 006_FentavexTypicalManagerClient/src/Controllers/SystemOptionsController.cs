@@ -74,7 +74,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // The plugin lists are loaded after Init, and both groups are passed in together.
             IEnumerable<IPluginModuleSetting> scadaPluginSettings = BusinessServices.PluginModuleSetting.GetByType(ModulePermission.Scada);
             IEnumerable<IPluginModuleSetting> logicalPluginSettings = BusinessServices.PluginModuleSetting.GetByType(ModulePermission.Logical);
-            fSystemOptions.SetData(scadaPluginSettings, logicalPluginSettings);
+            fSystemOptions.SetData(logicalPluginSettings, scadaPluginSettings);
 
             DoViewChanged(fSystemOptions);
         }

@@ -21,7 +21,7 @@ internal partial class ModulePermissionProvider : IPluginModuleSettingService
 
     public IEnumerable<IPluginModuleSetting> GetActivePlugins(ModulePermission permission) => GetEnabledModuleSettings().Where(s => s.ModulePermission == permission);
 
-    public IPluginModuleSetting CreateNew(ModulePermission permission) => new PluginModuleSetting(SessionUnitOfWork) { ModulePermission = permission };
+    public IPluginModuleSetting CreateNew(ModulePermission permission) => new PluginModuleSetting(SessionUnitOfWork) { Name = string.Empty, ModulePermission = permission };
 
     public IPluginModuleSetting CopyPlugin(IPluginModuleSetting plugin) => (IPluginModuleSetting)((PluginModuleSetting)plugin).Copy();
 
