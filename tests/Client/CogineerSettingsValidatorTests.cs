@@ -15,7 +15,7 @@ namespace TypicalManager.UnitTesting.Client
 
             Assert.Equal("[Warning_EplanInstallationLocationIsEmpty]", validator.ValidateEplanInstallationLocation(""));
             Assert.Equal("[Warning_EplanWrongType]", validator.ValidateEplanInstallationLocation("eplan.txt"));
-            Assert.Equal("[Error_File_Not_Found]", validator.ValidateEplanInstallationLocation(exe));
+            Assert.Equal("[Error_File_Not_Found] " + exe, validator.ValidateEplanInstallationLocation(exe));
             File.WriteAllText(exe, "");
             Assert.Equal("", validator.ValidateEplanInstallationLocation(exe));
             File.Delete(exe);

@@ -42,7 +42,7 @@ namespace TypicalManager.UnitTesting.Client
                 Assert.False(helper.IsTypicalImportedOnLastImport(old));
                 Assert.True(helper.IsTypicalImportedOnLastImport(other));
                 Assert.Equal("", helper.GetCogineerTypicalImageToolTipText(newest));
-                Assert.Equal("[ToolTip_TypicalNotPresentInLastImport]", helper.GetCogineerTypicalImageToolTipText(old));
+                Assert.Equal("[ToolTip_TypicalNotPresentInLastImport] pumps.xml", helper.GetCogineerTypicalImageToolTipText(old));
             }
         }
 

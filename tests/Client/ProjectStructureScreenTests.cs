@@ -129,7 +129,7 @@ namespace TypicalManager.UnitTesting.Client
                 uc.DbTreeList.FocusedNode = uc.DbTreeList.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Single(n => ((ProjectProduct)uc.DbTreeList.GetDataRecordByNode(n)).Tag.Id == null);
                 using (Screens.CloseMessages())
                     Press(uc, "barButtonItem_Delete");
-                Assert.Equal(new[] { "[Question_GenerateTagIdForChildren]", "[Delete_One_Item]" }, ClientKernel.Messages.Skip(1));
+                Assert.Equal(new[] { "[Question_GenerateTagIdForChildren]", "[Delete_One_Item] [Caption_Delete]" }, ClientKernel.Messages.Skip(1));
                 ServiceLocator.Resolve<IDataService>().CommitAll();
                 Assert.Equal(new[] { "P1", "P1M1" }, Stored(p => p.Tag.Id ?? ""));
                 Press(uc, "barButtonItem_NewRow");

@@ -167,10 +167,11 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// About shows the database and server of the login (hidden texts: their keys).
+        /// About shows the program's version and the server and database of the login, each after its text's key (hidden
+        /// texts: their keys).
         /// </summary>
         [Fact]
-        public void AboutShowsTheLoginsDatabase()
+        public void AboutShowsTheVersionAndTheLoginsDatabase()
         {
             using (ClientKernel.Load())
             {
@@ -181,8 +182,9 @@ namespace TypicalManager.UnitTesting.Client
                     close.Tick += (s, e) => Application.OpenForms.OfType<AboutForm>().ToList().ForEach(f => { shown.AddRange(ClientKernel.Descendants(f).Select(c => c.Text)); f.Close(); });
                     Click(main, "About");
                 }
-                Assert.Contains("[About_DataBaseName]", shown);
-                Assert.Contains("[About_ServerName]", shown);
+                Assert.Contains(shown, t => System.Text.RegularExpressions.Regex.IsMatch(t, @"^\[About_ApplicationVersion\] \d+\.\d+"));
+                Assert.Contains("[About_DataBaseName] " + ClientKernel.Application.LoginParameter.DatabaseName, shown);
+                Assert.Contains("[About_ServerName] (local)", shown);
                 main.Close();
             }
         }

@@ -1,15 +1,16 @@
 using System.Drawing;
+using System.Linq;
 using System.Runtime.CompilerServices;
 
 namespace Fentavex.TypicalManager.Client.Properties
 {
 	/// <summary>
 	/// The client's texts and images. The resource files are not part of the sources: a text is its name in brackets,
-	/// an image an empty bitmap of its size.
+	/// followed by its arguments, an image an empty bitmap of its size.
 	/// </summary>
 	internal static class Resources
 	{
-		internal static string GetString(string name, params object[] args) => $"[{name}]";
+		internal static string GetString(string name, params object[] args) => string.Join(" ", new[] { $"[{name}]" }.Concat(args.Select(a => a?.ToString())));
 
 		static string T([CallerMemberName] string name = null) => GetString(name);
 
