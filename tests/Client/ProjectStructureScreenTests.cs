@@ -62,7 +62,7 @@ namespace TypicalManager.UnitTesting.Client
 
         /// <summary>
         /// Projects: the list shows the store's projects; its menu copies the focused one (with its specification values)
-        /// under the name and id typed into the copy form, and makes the selected one active, whose team state 012's T-SQL reads: without SQL Server the
+        /// under the name and id typed into the copy form, listed at once, and makes the selected one active, whose team state 012's T-SQL reads: without SQL Server the
         /// login's SQL connection does not open (the login form asks for the SQL user of an SQL login).
         /// </summary>
         [Fact]
@@ -91,6 +91,10 @@ namespace TypicalManager.UnitTesting.Client
                 });
                 Click(uc, "barButtonItemCopy");
                 copy.Dispose();
+                uc = ClientKernel.Descendants(main).OfType<ProjectsUC>().Single();
+                Assert.Equal(new[] { "Mill", "Mill 2", "Plant" }, Enumerable.Range(0, uc.GridView.RowCount).Select(r => ((Project)uc.GridView.GetRow(r)).Name).OrderBy(n => n));
+                uc.GridView.ClearSelection();
+                uc.GridView.SelectRow(uc.GridView.LocateByValue("Name", "Mill 2"));
                 var copied = (Project)ServiceLocator.Resolve<IProjectService>().GetAllProjects().Single(p => p.Name == "Mill 2");
                 Assert.Equal(("Mill 2", "400 V"), (copied.ProjectId, copied.Attributes.Single().ValueAsText));
 
