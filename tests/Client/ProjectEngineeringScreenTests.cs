@@ -320,17 +320,23 @@ namespace TypicalManager.UnitTesting.Client
 
         /// <summary>
         /// Divide I/O to all panels (default sorting): +A1's module I/Os go onto its unit's free channels of their I/O
-        /// type, the symbolic of lower priority first; +A2 has no I/O, +A3's I/O finds no channel. The result form counts them.
+        /// type, the symbolic of lower priority first; +A2 has no I/O, +A3's I/O finds no channel. The result form counts them,
+        /// its counts and the failed panels' list shown in it, clear of its OK button.
         /// </summary>
         [Fact]
         public void DividingTheIoOfAllPanelsPlacesItOnFreeChannelsOfItsTypeAndCountsThePanels()
         {
             var counts = "";
+            var hidden = new List<string>();
             OnScreen("I/O position", main =>
             {
                 Screens.WhenShown<Fentavex.TypicalManager.Client.Forms.DivideResultsForm>(f =>
                 {
-                    counts = string.Join("/", new[] { "NumberOfTotalPanelsLabel", "NumberOfPanelsSucceedLabel", "NumberOfPanelsWithoutIo", "NumberOfPanelsFailedLabel" }.Select(n => f.Controls.Find(n, true).Single().Text));
+                    var names = new[] { "NumberOfTotalPanelsLabel", "NumberOfPanelsSucceedLabel", "NumberOfPanelsWithoutIo", "NumberOfPanelsFailedLabel", "PanelsFailedListBox" };
+                    counts = string.Join("/", names.Take(4).Select(n => f.Controls.Find(n, true).Single().Text));
+                    var client = f.Controls.Find("clientPanel", false).Single();
+                    System.Drawing.Rectangle Place(Control c) => client.RectangleToClient(c.RectangleToScreen(c.ClientRectangle));
+                    hidden.AddRange(names.Where(n => !client.ClientRectangle.Contains(Place(f.Controls.Find(n, true).Single())) || Place(f.Controls.Find(n, true).Single()).IntersectsWith(Place((Control)f.AcceptButton))));
                     f.Close();
                 });
                 var panels = ClientKernel.Descendants(main).OfType<ProjectPanelIoViewUC>().Single(v => v.GridView.GetRow(0) is Panel);
@@ -355,6 +361,7 @@ namespace TypicalManager.UnitTesting.Client
                 product.ModuleIos.Add(new ModuleIo(s) { Name = "Level", IoType = ai, Panel = a3 });
             });
             Assert.Equal("3/1/1/1", counts);
+            Assert.Empty(hidden);
             using (var uow = new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
                 Assert.Equal(new[] { "1:Fault", "2:Speed", "3:Run", "4:" }, uow.Query<IoChannel>().ToList().OrderBy(c => c.Position).Select(c => c.Position + ":" + c.ModuleIo?.Name));
         }

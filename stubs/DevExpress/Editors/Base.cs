@@ -42,8 +42,12 @@ namespace DevExpress.XtraEditors
 		System.Windows.Forms.AutoSizeMode fAutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowOnly;
 		public XtraForm() { IconOptions = new IconOptions(this); }
 		// Mono leaves docked controls out of a form's preferred size, so a form that grows and shrinks to its content
-		// would shrink to its borders: an auto-sized form grows from its designed size but does not shrink.
+		// would shrink to its borders, and it docks no control to fill an auto-sized form: an auto-sized form keeps its
+		// designed size, widened by an auto-sized layout control that needs more (LayoutControl).
 		public new System.Windows.Forms.AutoSizeMode AutoSizeMode { get => fAutoSizeMode; set => fAutoSizeMode = value; }
+		public new bool AutoSize { get; set; }
+		// A form larger than a new maximum size shrinks to it, which Mono leaves out.
+		public override Size MaximumSize { get => base.MaximumSize; set { base.MaximumSize = value; Size = new Size(value.Width > 0 ? Math.Min(Width, value.Width) : Width, value.Height > 0 ? Math.Min(Height, value.Height) : Height); } }
 		public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel(null);
 		public IconOptions IconOptions { get; }
 		public FormBorderEffect FormBorderEffect { get; set; }
