@@ -57,13 +57,15 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// A new code format takes the type picked in the dialog, whose choice shows inside it; cancelling the dialog adds none.
+        /// A new code format takes the type picked from the dialog's list, which opens with the types shown inside the
+        /// dialog; cancelling the dialog adds none.
         /// </summary>
         [Fact]
         public void ATagCodeFormatIsAddedWithTheTypeChosenAndNoneWhenTheChoiceIsCancelled()
         {
             var choice = Rectangle.Empty;
             var dialog = Rectangle.Empty;
+            var shown = new bool[0];
             var names = OnScreen<SplitViewUC, TagCodeFormat>(MenuItemType.LibraryTagCodeFormatMaintenance, screen =>
             {
                 var uc = ClientKernel.Descendants(screen).OfType<BaseGridUC>().First();
@@ -71,14 +73,20 @@ namespace TypicalManager.UnitTesting.Client
                 {
                     var edit = ClientKernel.Descendants(f).OfType<DevExpress.XtraEditors.LookUpEdit>().Single();
                     (choice, dialog) = (f.RectangleToClient(edit.RectangleToScreen(edit.ClientRectangle)), f.ClientRectangle);
+                    edit.ShowPopup();
+                    var list = ClientKernel.Descendants(edit.PopupForm).OfType<ListView>().Single();
+                    shown = list.Items.Cast<ListViewItem>().Select(i => list.ClientRectangle.Contains(i.Bounds) && i.Bounds.Width >= TextRenderer.MeasureText(i.Text, list.Font).Width).ToArray();
+                    list.Items[1].Selected = true;
+                    edit.ClosePopup();
                     f.DialogResult = DialogResult.OK;
                 });
                 Add(((IBaseGridUC)uc).AddObject, uc.GridView, "Motors");
                 using (Answering(DialogResult.Cancel))
                     ((IBaseGridUC)uc).AddObject();
             }, f => f.Name + "/" + f.TagCodeFormatType + "/" + f.CompanyStandard?.Name);
-            Assert.Equal(new[] { "Motors/Dynamic/Acme" }, names);
-            Assert.True(dialog.Contains(choice.Left + choice.Width / 2, choice.Top + choice.Height / 2), choice + " in " + dialog);
+            Assert.Equal(new[] { "Motors/FixedByLevel/Acme" }, names);
+            Assert.True(dialog.Contains(choice), choice + " in " + dialog);
+            Assert.Equal(new[] { true, true }, shown);
         }
 
         /// <summary>

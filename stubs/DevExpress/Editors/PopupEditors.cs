@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Popup;
@@ -457,11 +458,14 @@ namespace DevExpress.XtraEditors.Popup
 				fView.Items.Add(item);
 				if (r == current) item.Selected = true;
 			}
+			// Best fit widens each column to its widest text (and the popup to its columns, DefaultPopupSize).
+			if (p.BestFitMode == BestFitMode.BestFitResizePopup)
+				foreach (ColumnHeader c in fView.Columns) c.Width = Math.Max(c.Width, fView.Items.Cast<ListViewItem>().Select(i => TextRenderer.MeasureText(i.SubItems[c.Index].Text, fView.Font).Width + 12).DefaultIfEmpty(0).Max());
 			fView.EndUpdate();
 			base.ShowPopupForm();
 			fView.Focus();
 			if (current >= 0) fView.EnsureVisible(current);
 		}
-		protected override Size DefaultPopupSize => new Size(Math.Max(200, fView.Columns.Count * 120), Math.Min(Math.Max(fRows.Count, 1), Properties.DropDownRows) * 18 + (Properties.ShowHeader ? 30 : 10));
+		protected override Size DefaultPopupSize => new Size(Math.Max(200, Math.Max(fView.Columns.Count * 120, fView.Columns.Cast<ColumnHeader>().Sum(c => c.Width) + 24)), Math.Min(Math.Max(fRows.Count, 1), Properties.DropDownRows) * 18 + (Properties.ShowHeader ? 30 : 10) + Padding.Vertical);
 	}
 }

@@ -254,6 +254,10 @@ namespace DevExpress.XtraLayout
 			if (fUpdate > 0 || Root == null) return;
 			fCaptions.Clear();
 			var client = ClientRectangle;
+			// An auto-sized layout widens its auto-sized form to the width its items need (see XtraForm.AutoSize).
+			var form = FindForm() as XtraForm;
+			int need = AutoSize && form != null && form.AutoSize ? MinWidth(Root) - client.Width : 0;
+			if (need > 0) { form.Width += need; return; }
 			int natural = Natural(Root, client.Width);
 			AutoScrollMinSize = natural > client.Height && AutoScroll ? new Size(0, natural) : Size.Empty;
 			Arrange(Root, new Rectangle(AutoScrollPosition.X, AutoScrollPosition.Y, client.Width, Math.Max(client.Height, natural)));
@@ -332,7 +336,8 @@ namespace DevExpress.XtraLayout
 			}
 			else if (label > 0)
 			{
-				label = Math.Min(label, inner.Width / 2);
+				// A caption takes its width where the control keeps its own beside it, else at most half.
+				if (inner.Width < label + own.Width) label = Math.Min(label, inner.Width / 2);
 				fCaptions.Add((item.Text, new Rectangle(inner.X, inner.Y, label, Math.Min(inner.Height, Math.Max(own.Height, Font.Height + 4))), CaptionFont(item), false));
 				inner = new Rectangle(inner.X + label, inner.Y, inner.Width - label, inner.Height);
 			}
