@@ -234,12 +234,14 @@ namespace TypicalManager.UnitTesting.Client
         /// <summary>
         /// A unit's New channels: the I/O type picked in the channel form offers the signal types linked to it in the store
         /// (the unit screen reads them in a new unit of work), the one checked shows in the final configuration with its
-        /// I/O type, and OK gives the unit the chosen number of channels that offer them.
+        /// I/O type, and OK gives the unit the chosen number of channels that offer them. The form's lists are wide enough for
+        /// the names of the types.
         /// </summary>
         [Fact]
         public void NewChannelsGiveTheUnitChannelsOfTheCheckedSignalType()
         {
             var rows = 0;
+            var cut = new List<string>();
             OnScreen((c, s) =>
             {
                 new IoType(s) { Name = "DI", CompanyStandard = c }.IoSignalTypes.Add(new IoSignalType(s) { Name = "24V", CompanyStandard = c });
@@ -258,6 +260,9 @@ namespace TypicalManager.UnitTesting.Client
                     types.SetItemChecked(0, true);
                     ((DevExpress.XtraEditors.CheckedListBoxControl)uc.Controls.Find("IoSignalTypesControl", true).Single()).SetItemChecked(0, true);
                     Application.DoEvents();
+                    foreach (var (list, name) in new[] { (types, "DI"), ((DevExpress.XtraEditors.CheckedListBoxControl)uc.Controls.Find("IoSignalTypesControl", true).Single(), "24V") })
+                        if (list.Width < TextRenderer.MeasureText(name, list.Font).Width + 20 || !f.ClientRectangle.Contains(f.RectangleToClient(list.RectangleToScreen(new System.Drawing.Rectangle(0, 0, list.Width, 1)))))
+                            cut.Add(name);
                     rows = ((GridView)((DevExpress.XtraGrid.GridControl)uc.Controls.Find("FinalConfigurationControl", true).Single()).MainView).RowCount;
                     f.AcceptButton.PerformClick();
                 });
@@ -265,6 +270,7 @@ namespace TypicalManager.UnitTesting.Client
                 popup.LinksPersistInfo.Cast<DevExpress.XtraBars.LinkPersistInfo>().Single(l => l.Item.Caption == "[Caption_NewChannels]").Item.PerformClick();
             }, MenuItemType.LibraryIoUnitMaintenance);
             Assert.Equal(1, rows);
+            Assert.Empty(cut);
             Assert.Equal(new[] { "U16/1/DI/24V", "U16/2/DI/24V" }, Stored<IoChannel>().Select(ch => ch.IoUnit.Name + "/" + ch.Position + "/" + ch.IoChannelConfigurations.Single().IoType.Name
                 + "/" + ch.IoChannelConfigurations.Single().IoSignalType?.Name).OrderBy(n => n));
         }

@@ -303,16 +303,19 @@ namespace DevExpress.XtraLayout
 				widths[k] = k == row.Count - 1 ? width - used : width * Math.Max(1, row[k].Width) / total;
 				used += widths[k];
 			}
-			// A text without a control (a message) or a button takes the width it needs from the empty space beside it, then
-			// from the items wider than they need; a button still short of it widens the row (what follows is clipped).
+			// A text without a control (a message), a button or an item with a minimum size of its own takes the width it needs
+			// from the empty space beside it, then from the items wider than they need; a button still short of it widens the
+			// row (what follows is clipped).
+			bool Custom(BaseLayoutItem i) => i.SizeConstraintsType == SizeConstraintsType.Custom && i.MinSize.Width > 0;
 			for (int k = 0; k < row.Count; k++)
 			{
 				bool text = row[k] is SimpleLabelItem || row[k] is LayoutControlItem ci && ci.Control == null && !(ci is EmptySpaceItem) && ci.TextVisible;
-				if (!text && !(row[k] is LayoutControlItem bi && bi.Control is Button && bi.SizeConstraintsType != SizeConstraintsType.Custom)) continue;
+				bool button = row[k] is LayoutControlItem bi && bi.Control is Button && bi.SizeConstraintsType != SizeConstraintsType.Custom;
+				if (!text && !button && !Custom(row[k])) continue;
 				int need = (text ? TextRenderer.MeasureText(row[k].Text, CaptionFont(row[k])).Width + row[k].Padding.Width : MinWidth(row[k])) - widths[k];
 				foreach (int j in Enumerable.Range(0, row.Count).OrderBy(j => row[j] is EmptySpaceItem ? 0 : 1))
-					if (j != k && need > 0) { int take = Math.Max(0, Math.Min(need, widths[j] - (row[j] is EmptySpaceItem ? 0 : MinWidth(row[j])))); widths[j] -= take; widths[k] += take; need -= take; }
-				if (!text && need > 0) widths[k] += need;
+					if (j != k && need > 0) { int take = Math.Max(0, Math.Min(need, widths[j] - (row[j] is EmptySpaceItem && !Custom(row[j]) ? 0 : MinWidth(row[j])))); widths[j] -= take; widths[k] += take; need -= take; }
+				if (button && need > 0) widths[k] += need;
 			}
 			return widths;
 		}
