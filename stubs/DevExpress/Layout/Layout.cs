@@ -254,6 +254,10 @@ namespace DevExpress.XtraLayout
 			if (fUpdate > 0 || Root == null) return;
 			fCaptions.Clear();
 			var client = ClientRectangle;
+			// An auto-sized layout widens its auto-sized form to the width its items need (see XtraForm.AutoSize).
+			var form = FindForm() as XtraForm;
+			int need = AutoSize && form != null && form.AutoSize ? MinWidth(Root) - client.Width : 0;
+			if (need > 0) { form.Width += need; return; }
 			int natural = Natural(Root, client.Width);
 			AutoScrollMinSize = natural > client.Height && AutoScroll ? new Size(0, natural) : Size.Empty;
 			Arrange(Root, new Rectangle(AutoScrollPosition.X, AutoScrollPosition.Y, client.Width, Math.Max(client.Height, natural)));
@@ -299,16 +303,19 @@ namespace DevExpress.XtraLayout
 				widths[k] = k == row.Count - 1 ? width - used : width * Math.Max(1, row[k].Width) / total;
 				used += widths[k];
 			}
-			// A text without a control (a message) or a button takes the width it needs from the empty space beside it, then
-			// from the items wider than they need; a button still short of it widens the row (what follows is clipped).
+			// A text without a control (a message), a button or an item with a minimum size of its own takes the width it needs
+			// from the empty space beside it, then from the items wider than they need; a button still short of it widens the
+			// row (what follows is clipped).
+			bool Custom(BaseLayoutItem i) => i.SizeConstraintsType == SizeConstraintsType.Custom && i.MinSize.Width > 0;
 			for (int k = 0; k < row.Count; k++)
 			{
 				bool text = row[k] is SimpleLabelItem || row[k] is LayoutControlItem ci && ci.Control == null && !(ci is EmptySpaceItem) && ci.TextVisible;
-				if (!text && !(row[k] is LayoutControlItem bi && bi.Control is Button && bi.SizeConstraintsType != SizeConstraintsType.Custom)) continue;
+				bool button = row[k] is LayoutControlItem bi && bi.Control is Button && bi.SizeConstraintsType != SizeConstraintsType.Custom;
+				if (!text && !button && !Custom(row[k])) continue;
 				int need = (text ? TextRenderer.MeasureText(row[k].Text, CaptionFont(row[k])).Width + row[k].Padding.Width : MinWidth(row[k])) - widths[k];
 				foreach (int j in Enumerable.Range(0, row.Count).OrderBy(j => row[j] is EmptySpaceItem ? 0 : 1))
-					if (j != k && need > 0) { int take = Math.Max(0, Math.Min(need, widths[j] - (row[j] is EmptySpaceItem ? 0 : MinWidth(row[j])))); widths[j] -= take; widths[k] += take; need -= take; }
-				if (!text && need > 0) widths[k] += need;
+					if (j != k && need > 0) { int take = Math.Max(0, Math.Min(need, widths[j] - (row[j] is EmptySpaceItem && !Custom(row[j]) ? 0 : MinWidth(row[j])))); widths[j] -= take; widths[k] += take; need -= take; }
+				if (button && need > 0) widths[k] += need;
 			}
 			return widths;
 		}
@@ -332,7 +339,8 @@ namespace DevExpress.XtraLayout
 			}
 			else if (label > 0)
 			{
-				label = Math.Min(label, inner.Width / 2);
+				// A caption takes its width where the control keeps its own beside it, else at most half.
+				if (inner.Width < label + own.Width) label = Math.Min(label, inner.Width / 2);
 				fCaptions.Add((item.Text, new Rectangle(inner.X, inner.Y, label, Math.Min(inner.Height, Math.Max(own.Height, Font.Height + 4))), CaptionFont(item), false));
 				inner = new Rectangle(inner.X + label, inner.Y, inner.Width - label, inner.Height);
 			}
