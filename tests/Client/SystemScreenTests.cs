@@ -16,6 +16,9 @@ using Fentavex.TypicalManager.Utils.Exceptions;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Models;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Interface.BusinessLayer;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Licensing;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Services;
@@ -286,7 +289,9 @@ namespace TypicalManager.UnitTesting.Client
     
         /// <summary>
         /// An attribute's "Find all references" (the grid's context menu) lists what refers to it in the references
-        /// form; one that nothing refers to gives the program's message.
+        /// form; one that nothing refers to gives the program's message. One on a value set's configuration and taken on
+        /// the project definition (a derived copy) is listed under both owners with their kinds; Go to on the value set
+        /// opens the Value set screen.
         /// </summary>
         [Fact]
         public void FindAllReferencesListsWhatRefersToAnAttribute()
@@ -299,6 +304,12 @@ namespace TypicalManager.UnitTesting.Client
                 var length = new AttributeText(data.UnitOfWork) { CompanyStandard = CompanyStandard.Standard };
                 var width = new AttributeText(data.UnitOfWork) { CompanyStandard = CompanyStandard.Standard };
                 new AttributeRelation(data.UnitOfWork) { ValueAttribute = length };
+                var power = new AttributeText(data.UnitOfWork) { CompanyStandard = CompanyStandard.Standard };
+                typeof(AttributeBase).GetField("fName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(power, "Power");
+                var motor = new ValueSet(data.UnitOfWork) { Name = "Motor", CompanyStandard = CompanyStandard.Standard };
+                var linker = ServiceLocator.Resolve<ILinkerService>();
+                linker.Link(motor.Config, new List<ILinked> { power }, 0);
+                linker.Link(CompanyStandard.Standard.ProjectDefinition, new List<ILinked> { power }, 0);
                 data.CommitAll();
                 uc.GridController.Reload(AttributeBase.GetAll());
                 var findReferences = uc.GetContextPopupMenu().ItemLinks.Cast<DevExpress.XtraBars.BarItemLink>().Select(l => l.Item).Single(i => i.Name == "barButtonItemFindReferences");
@@ -314,6 +325,17 @@ namespace TypicalManager.UnitTesting.Client
                 // The list the form puts into its client panel lies in front of the dialog's (empty) content panel.
                 Assert.Same(references, references.Parent.GetChildAtPoint(new System.Drawing.Point(references.Left + references.Width / 2, references.Top + references.Height / 2)));
                 Assert.Equal("[Info_SelectedItemHasNoReferences]", ClientKernel.Messages.Last());
+
+                uc.GridView.FocusedRowHandle = uc.GridView.FindRow(power);
+                findReferences.PerformClick();
+                form = Application.OpenForms.OfType<FindReferencesForm>().Single();
+                var view = form.FindReferencesUC.GridView;
+                var rows = Enumerable.Range(0, view.RowCount).Select(i => (Reference)((System.Data.DataRowView)view.GetRow(i))["EntityColumn"]).ToList();
+                Assert.Equal(new[] { (EntityType.ValueSet, "Motor"), (EntityType.ProjectDefinition, "ProjectDefinition") }, rows.Select(r => (r.EntityType, (string)r.IdentifyingProperties[ResourceGridHeaders.Gridheader_Name])).OrderBy(r => r.EntityType));
+                view.FocusedRowHandle = rows.FindIndex(r => r.EntityType == EntityType.ValueSet);
+                ClientKernel.Descendants(form).OfType<DevExpress.XtraEditors.SimpleButton>().Single(b => b.Text == "[Caption_GoToReferencedView]").PerformClick();
+                Assert.NotNull(Screens.Find<ValueSetMaintenanceUC>(main));
+                Assert.Single(ClientKernel.Messages);
                 form.Close();
                 main.Close();
             }
