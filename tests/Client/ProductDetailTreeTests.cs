@@ -16,7 +16,7 @@ namespace TypicalManager.UnitTesting.Client
                 var io = new ModuleIo(uow);
                 product.ModuleIos.Add(io);
                 Fentavex.TypicalManager.ServiceLocator.Resolve<Fentavex.TypicalManager.Services.ICurrentUserContext>()
-                    .GrantModulePermission(Fentavex.TypicalManager.Interface.Enum.ModulePermission.Document);
+                    .GrantModulePermission(Fentavex.TypicalManager.Interface.Enum.ModulePermission.Documentation);
                 var tree = (Fentavex.TypicalManager.Common.UI.Interfaces.TreeView.ITreeViewCollection)System.Activator.CreateInstance(
                     typeof(Fentavex.TypicalManager.Client.TreeView.TreeViewProductDetailsLibrary), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic,
                     null, new object[] { Fentavex.TypicalManager.Common.UI.Enums.TreeViewTypes.ProductDetailsLibrary, product }, null);

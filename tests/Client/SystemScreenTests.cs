@@ -18,6 +18,7 @@ using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Models;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.BusinessLayer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Dto;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Licensing;
 using Fentavex.TypicalManager.Interface.Enum;
@@ -110,6 +111,50 @@ namespace TypicalManager.UnitTesting.Client
                 Assert.Equal(new[] { "", "", "0" }, shown);
                 main.Close();
             }
+        }
+
+        /// <summary>
+        /// License configuration lists the modules of the licensee's licence under the modules' own names.
+        /// </summary>
+        [Fact]
+        public void LicenceInformationListsTheLicencesModulesUnderTheirNames()
+        {
+            using (ClientKernel.Load())
+            {
+                var main = Open(null);
+                var licensee = new LicenseInfo { CompanyName = "Acme", KeyId = "K1" };
+                ServiceLocator.Singleton.Rebind<ITMLicenseManager>().ToConstant(new Castle.DynamicProxy.ProxyGenerator().CreateInterfaceProxyWithoutTarget<ITMLicenseManager>(new Licence(licensee)));
+                foreach (var module in new[] { ModulePermission.Basic, ModulePermission.Electrical, ModulePermission.Logical_plc_dcs, ModulePermission.DashBoard })
+                    ServiceLocator.Resolve<ICurrentUserContext>().GrantModulePermission(module);
+                var shown = new List<string>();
+                using (var close = new Timer { Interval = 100, Enabled = true })
+                {
+                    close.Tick += (s, e) => Application.OpenForms.OfType<LicenseeInformationForm>().ToList().ForEach(f =>
+                    {
+                        var modules = ClientKernel.Descendants(f).OfType<Fentavex.TypicalManager.Client.UserControls.Base.BaseGridUC>().Single().GridView;
+                        shown.AddRange(ClientKernel.Descendants(f).Where(c => c.Name == "labelControlCompanyNameValue").Select(c => c.Text));
+                        shown.AddRange(Enumerable.Range(0, modules.RowCount).Select(i => (string)modules.GetRowCellValue(i, "Module")));
+                        f.Close();
+                    });
+                    Click(main, "License configuration");
+                }
+                Assert.Equal(new[] { "Acme", "Basic", "Electrical", "Logical plc dcs", "DashBoard" }, shown);
+                main.Close();
+            }
+        }
+
+        /// <summary>
+        /// A licence manager whose licence is the given licensee's; other answers are their type's default.
+        /// </summary>
+        private sealed class Licence : Castle.DynamicProxy.IInterceptor
+        {
+            private readonly LicenseInfo fLicensee;
+
+            public Licence(LicenseInfo licensee) => fLicensee = licensee;
+
+            public void Intercept(Castle.DynamicProxy.IInvocation invocation)
+                => invocation.ReturnValue = invocation.Method.ReturnType == typeof(LicenseInfo) ? fLicensee
+                    : invocation.Method.ReturnType.IsValueType && invocation.Method.ReturnType != typeof(void) ? Activator.CreateInstance(invocation.Method.ReturnType) : null;
         }
 
         /// <summary>

@@ -110,8 +110,8 @@ namespace TypicalManager.UnitTesting.Services
 
             Assert.Equal("Plc", plugins.LoadLogicalSoftware().Single().Name);
             Assert.Equal("Hmi", plugins.LoadScadaSoftware().Single().Name);
-            Assert.Same(scada, plugins.Get("Hmi", ModulePermission.S88));
-            Assert.Null(plugins.Get("Hmi", ModulePermission.Logic));
+            Assert.Same(scada, plugins.Get("Hmi", ModulePermission.SCADA));
+            Assert.Null(plugins.Get("Hmi", ModulePermission.Logical_plc_dcs));
         }
     }
 }

@@ -15,10 +15,10 @@ namespace TypicalManager.UnitTesting.Services
             ReportKernel.Start();
             var security = ServiceLocator.Resolve<ISecurityService>();
 
-            Assert.True(security.HasPermission(ModulePermission.None));
-            Assert.False(security.HasPermission(ModulePermission.Scada));
-            ServiceLocator.Resolve<ICurrentUserContext>().GrantModulePermission(ModulePermission.Scada);
-            Assert.True(security.HasPermission(ModulePermission.Scada));
+            Assert.True(security.HasPermission(ModulePermission.Unknown));
+            Assert.False(security.HasPermission(ModulePermission.SCADA));
+            ServiceLocator.Resolve<ICurrentUserContext>().GrantModulePermission(ModulePermission.SCADA);
+            Assert.True(security.HasPermission(ModulePermission.SCADA));
         }
     }
 }

@@ -207,7 +207,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private void OnImport(object sender, EventArgs e)
         {
             var importController = new ImportExportOld.ImportElectricalLocationController(Project,
-                PluginModuleSetting.GetSessionBased(Manufacturer, Interface.Enum.ModulePermission.Read));
+                PluginModuleSetting.GetSessionBased(Manufacturer, Interface.Enum.ModulePermission.Electrical));
 
             importController.OnAfterImport += AfterImport;
             importController.Import();
@@ -518,7 +518,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 {
                     if (sources[0] is LocationLevelElectrical source)
                     {
-                        source.PluginModuleSetting = PluginModuleSetting.GetSessionBased(Manufacturer, Interface.Enum.ModulePermission.Read);
+                        source.PluginModuleSetting = PluginModuleSetting.GetSessionBased(Manufacturer, Interface.Enum.ModulePermission.Electrical);
                         return LinkLocationLevel(source, fentavexTarget, dragInsertPosition);
                     }
                     return LinkCollection(sources, fentavexTarget, dragInsertPosition);

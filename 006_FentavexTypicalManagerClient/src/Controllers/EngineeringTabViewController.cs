@@ -47,15 +47,15 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
       fTabPageControllers = new List<IEngineeringTabPageController>
         {
-          CreateTabPageControllerWithDataSource(ModuleType.Product, ModulePermission.None, project),
-          CreateTabPageControllerWithDataSource(ModuleType.ModuleIo, ModulePermission.None, project),
+          CreateTabPageControllerWithDataSource(ModuleType.Product, ModulePermission.Unknown, project),
+          CreateTabPageControllerWithDataSource(ModuleType.ModuleIo, ModulePermission.Unknown, project),
           CreateTabPageControllerWithDataSource(ModuleType.ModuleDocument, ModulePermission.Documentation, project),
-          CreateTabPageControllerWithDataSource(ModuleType.ModuleLogical, ModulePermission.Logical, project),
-          CreateTabPageControllerWithDataSource(ModuleType.ModuleScada, ModulePermission.Scada, project),
+          CreateTabPageControllerWithDataSource(ModuleType.ModuleLogical, ModulePermission.Logical_plc_dcs, project),
+          CreateTabPageControllerWithDataSource(ModuleType.ModuleScada, ModulePermission.SCADA, project),
           CreateTabPageControllerWithDataSource(ModuleType.ModuleElectrical, ModulePermission.Electrical, project),
           CreateTabPageControllerWithDataSource(ModuleType.TemplateDocument, ModulePermission.Documentation, project),
-          CreateTabPageControllerWithDataSource(ModuleType.TemplateLogical, ModulePermission.Logical, project),
-          CreateTabPageControllerWithDataSource(ModuleType.TemplateScada, ModulePermission.Scada, project),
+          CreateTabPageControllerWithDataSource(ModuleType.TemplateLogical, ModulePermission.Logical_plc_dcs, project),
+          CreateTabPageControllerWithDataSource(ModuleType.TemplateScada, ModulePermission.SCADA, project),
           CreateTabPageControllerWithDataSource(ModuleType.TemplateElectrical, ModulePermission.Electrical, project),
         };
 

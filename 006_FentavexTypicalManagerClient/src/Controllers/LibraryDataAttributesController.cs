@@ -445,42 +445,42 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // fixes the tab positions stored in the user settings.
             var tabPages = new List<TabViewUC.TabPage> { CreateTabPages(ModuleType.Product), CreateTabPages(ModuleType.ModuleIo) };
 
-            if (BusinessServices.UserPermissions.HasModulePermission(ModulePermission.Layout))
+            if (BusinessServices.UserPermissions.HasModulePermission(ModulePermission.Documentation))
             {
                 tabPages.Add(CreateTabPages(ModuleType.Document));
             }
 
-            if (BusinessServices.UserPermissions.HasModulePermission(ModulePermission.Logic))
+            if (BusinessServices.UserPermissions.HasModulePermission(ModulePermission.Logical_plc_dcs))
             {
                 tabPages.Add(CreateTabPages(ModuleType.Logical));
             }
 
-            if (BusinessServices.UserPermissions.HasModulePermission(ModulePermission.Scada))
+            if (BusinessServices.UserPermissions.HasModulePermission(ModulePermission.SCADA))
             {
                 tabPages.Add(CreateTabPages(ModuleType.Scada));
             }
 
-            if (BusinessServices.UserPermissions.HasModulePermission(ModulePermission.ElectricalSchematics))
+            if (BusinessServices.UserPermissions.HasModulePermission(ModulePermission.Electrical))
             {
                 tabPages.Add(CreateTabPages(ModuleType.Electrical));
             }
 
-            if (BusinessServices.UserPermissions.HasModulePermission(ModulePermission.Layout))
+            if (BusinessServices.UserPermissions.HasModulePermission(ModulePermission.Documentation))
             {
                 tabPages.Add(CreateTabPages(ModuleType.DocumentTemplate));
             }
 
-            if (BusinessServices.UserPermissions.HasModulePermission(ModulePermission.Logic))
+            if (BusinessServices.UserPermissions.HasModulePermission(ModulePermission.Logical_plc_dcs))
             {
                 tabPages.Add(CreateTabPages(ModuleType.LogicalTemplate));
             }
 
-            if (BusinessServices.UserPermissions.HasModulePermission(ModulePermission.Scada))
+            if (BusinessServices.UserPermissions.HasModulePermission(ModulePermission.SCADA))
             {
                 tabPages.Add(CreateTabPages(ModuleType.ScadaTemplate));
             }
 
-            if (BusinessServices.UserPermissions.HasModulePermission(ModulePermission.ElectricalSchematics))
+            if (BusinessServices.UserPermissions.HasModulePermission(ModulePermission.Electrical))
             {
                 tabPages.Add(CreateTabPages(ModuleType.ElectricalTemplate));
             }

@@ -29,7 +29,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		{
 			get
 			{
-				return ModulePermission.LogicalLocation;
+				return ModulePermission.Logical_plc_dcs;
 			}
 		}
 

@@ -41,7 +41,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         protected override ModulePermission ModulePermissions
         {
-            get { return ModulePermission.Logic; }
+            get { return ModulePermission.Logical_plc_dcs; }
         }
 
         protected override Interface.Enum.UserPermission UserPermission
@@ -167,7 +167,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     {
                         // The plugin module setting must be set on the dragged level before it is
                         // linked.
-                        locationLevelLogical.PluginModuleSetting = BusinessServices.PluginModuleSetting.Get(Manufacturer, ModulePermission.Logic);
+                        locationLevelLogical.PluginModuleSetting = BusinessServices.PluginModuleSetting.Get(Manufacturer, ModulePermission.Logical_plc_dcs);
                         return LinkLocationLevel(locationLevelLogical, targetLocationLevel, dragInsertPosition);
                     }
 

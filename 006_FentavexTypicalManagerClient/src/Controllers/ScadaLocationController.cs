@@ -33,7 +33,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// Chooses which plugin module settings TryGenerateSoftware searches for the current
         /// manufacturer.
         /// </summary>
-        protected override ModulePermission ModulePermission => ModulePermission.LAU3P;
+        protected override ModulePermission ModulePermission => ModulePermission.SCADA;
 
         protected override IList<SoftwareLocation> GetAllLocations()
         {

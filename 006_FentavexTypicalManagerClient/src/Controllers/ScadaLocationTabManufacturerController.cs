@@ -41,7 +41,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         #region Properties
 
-        protected override ModulePermission ModulePermissions => ModulePermission.S88;
+        protected override ModulePermission ModulePermissions => ModulePermission.SCADA;
 
         protected override UserPermission UserPermission => UserPermission.EditingScadaLocation;
 
@@ -161,7 +161,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     case LocationLevelScada source:
                         // The manufacturer's S88 plugin module setting is assigned to the level
                         // before it is linked.
-                        source.PluginModuleSetting = BusinessServices.PluginModuleSetting.Get(Manufacturer, ModulePermission.S88);
+                        source.PluginModuleSetting = BusinessServices.PluginModuleSetting.Get(Manufacturer, ModulePermission.SCADA);
                         return LinkLocationLevel(source, targetNode, dragInsertPosition);
                     case var _ when IsLocationLevel(sources[0]):
                         return LinkCollection(sources, targetNode, dragInsertPosition);

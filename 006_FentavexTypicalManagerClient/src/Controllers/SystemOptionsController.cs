@@ -72,8 +72,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
             fSystemOptions.Init();
 
             // The plugin lists are loaded after Init, and both groups are passed in together.
-            IEnumerable<IPluginModuleSetting> scadaPluginSettings = BusinessServices.PluginModuleSetting.GetByType(ModulePermission.Scada);
-            IEnumerable<IPluginModuleSetting> logicalPluginSettings = BusinessServices.PluginModuleSetting.GetByType(ModulePermission.Logical);
+            IEnumerable<IPluginModuleSetting> scadaPluginSettings = BusinessServices.PluginModuleSetting.GetByType(ModulePermission.SCADA);
+            IEnumerable<IPluginModuleSetting> logicalPluginSettings = BusinessServices.PluginModuleSetting.GetByType(ModulePermission.Logical_plc_dcs);
             fSystemOptions.SetData(scadaPluginSettings, logicalPluginSettings);
 
             DoViewChanged(fSystemOptions);
@@ -215,10 +215,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
             {
                 case OptionSettingUserAction.New:
                     // Items outside the Scada and Logical groups create a plugin with
-                    // ModulePermission.None.
-                    ModulePermission modulePermission = action.Item.Group == SystemOptionMainGroups.Scada ? ModulePermission.Scada
-                                                      : action.Item.Group == SystemOptionMainGroups.Logical ? ModulePermission.Logical
-                                                      : ModulePermission.None;
+                    // ModulePermission.Unknown.
+                    ModulePermission modulePermission = action.Item.Group == SystemOptionMainGroups.Scada ? ModulePermission.SCADA
+                                                      : action.Item.Group == SystemOptionMainGroups.Logical ? ModulePermission.Logical_plc_dcs
+                                                      : ModulePermission.Unknown;
                     IPluginModuleSetting pluginNew = BusinessServices.PluginModuleSetting.CreateNew(modulePermission);
                     fSystemOptions.UpdatePlugin(true, action.Item, pluginNew);
                     break;

@@ -242,7 +242,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			
 			// DoOnImportTypicals passes this value to the plugin query. It is only assigned here,
 			// so the import dialog depends on GetElectricalTypicalsUC having run first.
-			fModulePermissions = ModulePermission.Read;
+			fModulePermissions = ModulePermission.Electrical;
 
 			var electricalCollection = new TypicalsUC();
 

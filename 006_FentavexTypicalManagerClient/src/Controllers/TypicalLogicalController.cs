@@ -157,7 +157,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             var gridfields = fTypicalLogicalDisplayFieldsBuilder.GetMainDisplayFields();
 
             // Delegates and tags go on the inner Typicals grid, not on the returned user control.
-            var view = GetTypicalsUC(ModulePermission.TypicalLogicalPermission, gridfields);
+            var view = GetTypicalsUC(ModulePermission.Logical_plc_dcs, gridfields);
             SetTags(view.Typicals, Position.Default);
             SetDelegates(view.Typicals);
 

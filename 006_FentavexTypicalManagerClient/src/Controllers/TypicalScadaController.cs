@@ -171,7 +171,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                                              
             // Tags and delegates are applied to the inner Typicals grid, not to the tab's user
             // control.
-            var view = GetTypicalsUC(ModulePermission.TypicalScadaPermission, gridfields);
+            var view = GetTypicalsUC(ModulePermission.SCADA, gridfields);
             SetTags(view.Typicals, Position.Default);
             SetDelegates(view.Typicals);
                           

@@ -124,7 +124,7 @@ namespace Fentavex.TypicalManager.Client.Forms
 
         private void InitializeTypeLookUpEdit(IEnumerable<ITemplateTypeBase> templateTypes)
         {
-            labelType.Text = ModulePermission == ModulePermission.DOCM ? Client.Properties.Resources.GetString("Gridheader_DocumentType") : Client.Properties.Resources.GetString("Gridheader_TemplateType");
+            labelType.Text = ModulePermission == ModulePermission.Documentation ? Client.Properties.Resources.GetString("Gridheader_DocumentType") : Client.Properties.Resources.GetString("Gridheader_TemplateType");
             lookUpEditTemplateType.Properties.DataSource = templateTypes;
             lookUpEditTemplateType.Properties.DisplayMember = "Name";
             // EditValue holds the selected type object itself. The empty string casts to null in
@@ -140,7 +140,7 @@ namespace Fentavex.TypicalManager.Client.Forms
         private void InitializeDocumentLocationLookUpEdit()
         {
             // Outside DOCM the editor stays hidden and disabled, as set in InitializeComponent.
-            if (ModulePermission != ModulePermission.DOCM)
+            if (ModulePermission != ModulePermission.Documentation)
             { 
                 return;
             }
@@ -172,7 +172,7 @@ namespace Fentavex.TypicalManager.Client.Forms
         {
             switch (ModulePermission)
             {
-                case ModulePermission.READ_ONLY:
+                case ModulePermission.Electrical:
                     newCheckEdit.Visible = true;
                     // Moves the check box and its label up 26 px into the row the hidden document
                     // location uses. For example, 237 - 26 = 211 for the editor and 240 - 26 = 214
@@ -182,13 +182,13 @@ namespace Fentavex.TypicalManager.Client.Forms
                     newLabel.Text = Client.Properties.Resources.GetString("Gridheader_NewTemplate");
                     newLabel.Location = new Point(newLabel.Location.X, newLabel.Location.Y - 26);
                     break;
-                case ModulePermission.MAIN:
-                case ModulePermission.FIRM:
+                case ModulePermission.Logical_plc_dcs:
+                case ModulePermission.SCADA:
                     newCheckEdit.Visible = false;
                     newLabel.Visible = false;
                     newLabel.Text = string.Empty;
                     break;
-                case ModulePermission.DOCM:
+                case ModulePermission.Documentation:
                     newCheckEdit.Visible = true;
                     newLabel.Visible = true;
                     newLabel.Text = Client.Properties.Resources.GetString("Gridheader_NewPage");
@@ -283,7 +283,7 @@ namespace Fentavex.TypicalManager.Client.Forms
 
         private void OnEditValueChanged(object sender, EventArgs e)
         {
-            if (ModulePermission != ModulePermission.DOCM)
+            if (ModulePermission != ModulePermission.Documentation)
             {
                 return;
             }

@@ -141,26 +141,26 @@ namespace Fentavex.TypicalManager.Client.TreeView
             // the next time the root is loaded.
             var licenseManager = ServiceLocator.Resolve<TypicalManager.Services.ICurrentUserContext>();
 
-            if (licenseManager.HasModulePermission(Interface.Enum.ModulePermission.Elects))
+            if (licenseManager.HasModulePermission(Interface.Enum.ModulePermission.Electrical))
             {
                 bool documentShow = ShowFolder(EntityType.DOCUMENT_MODULE, product);
                 nodes.Add(new VisitorFolder("Document", EntityType.DOCUMENT_MODULE, product, documentShow));
             }
 
-            if (licenseManager.HasModulePermission(Interface.Enum.ModulePermission.Logic))
+            if (licenseManager.HasModulePermission(Interface.Enum.ModulePermission.Logical_plc_dcs))
             {
                 bool logicalShow = ShowFolder(EntityType.LOGICAL_MODULE, product);
                 nodes.Add(new VisitorFolder("Logical", EntityType.LOGICAL_MODULE, product, logicalShow));
             }
 
-            if (licenseManager.HasModulePermission(Interface.Enum.ModulePermission.Scada))
+            if (licenseManager.HasModulePermission(Interface.Enum.ModulePermission.SCADA))
             {
                 bool scadaShow = ShowFolder(EntityType.SCADA_MODULE, product);
                 nodes.Add(new VisitorFolder("Scada", EntityType.SCADA_MODULE, product, scadaShow));
             }
 
             // Electrical is gated by the BASIC permission, not by a permission of its own.
-            if (licenseManager.HasModulePermission(Interface.Enum.ModulePermission.BASIC))
+            if (licenseManager.HasModulePermission(Interface.Enum.ModulePermission.Basic))
             {
                 bool electricalShow = ShowFolder(EntityType.ELECTRICAL_MODULE, product);
                 nodes.Add(new VisitorFolder("Electrical", EntityType.ELECTRICAL_MODULE, product, electricalShow));

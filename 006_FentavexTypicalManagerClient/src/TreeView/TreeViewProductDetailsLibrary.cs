@@ -256,7 +256,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
 
                         // Each module folder is added only when its module is permitted. With none
                         // permitted, a product has just the four fixed folders.
-                        if (session.HasModulePermission(ModulePermission.Document))
+                        if (session.HasModulePermission(ModulePermission.Documentation))
                         {
                             result.Add(new VisitorFolder(
                                 "Document",
@@ -264,7 +264,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
                                 target));
                         }
 
-                        if (session.HasModulePermission(ModulePermission.Logical))
+                        if (session.HasModulePermission(ModulePermission.Logical_plc_dcs))
                         {
                             result.Add(new VisitorFolder(
                                 "Logical",
@@ -272,7 +272,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
                                 target));
                         }
 
-                        if (session.HasModulePermission(ModulePermission.Scada))
+                        if (session.HasModulePermission(ModulePermission.SCADA))
                         {
                             result.Add(new VisitorFolder(
                                 "Scada",

@@ -133,12 +133,12 @@ namespace Fentavex.TypicalManager.Client.TreeView
                 // Module rights are read each time the folders are built. A folder the user has no
                 // right to is left out entirely, not just hidden.
                 var membership = ServiceLocator.Resolve<TypicalManager.Services.ICurrentUserContext>();
-                if (membership.HasModulePermission(Fentavex.TypicalManager.Interface.Enum.ModulePermission.Document))
+                if (membership.HasModulePermission(Fentavex.TypicalManager.Interface.Enum.ModulePermission.Documentation))
                 {
                     show = ShowFolder(EntityType.DocumentModule, target);
                     result.Add(new VisitorFolder("Document", EntityType.DocumentModule, target, show));
                 }
-                if (membership.HasModulePermission(Fentavex.TypicalManager.Interface.Enum.ModulePermission.Logical))
+                if (membership.HasModulePermission(Fentavex.TypicalManager.Interface.Enum.ModulePermission.Logical_plc_dcs))
                 {
                     show = ShowFolder(EntityType.LogicalModule, target);
                     result.Add(new VisitorFolder("Logical", EntityType.LogicalModule, target, show));

@@ -57,7 +57,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
             var userRuleElement = ServiceLocator.Resolve<TypicalManager.Services.ICurrentUserContext>();
             List<IType> children = new List<IType>();
 
-            if (userRuleElement.HasModulePermission(ModulePermission.CPS))
+            if (userRuleElement.HasModulePermission(ModulePermission.Electrical))
             {
                 string electricalCaption = Properties.Resources.GetString("Settings_Electrical");
                 // The caption is localized text. The Tag holds the group value that identifies the
@@ -65,7 +65,7 @@ namespace Fentavex.TypicalManager.Client.TreeView
                 children.Add(new VisitorFolder(electricalCaption, EntityType.Unknown, null) { Tag = ApplicationSettingGroups.SystemOptionMainGroups.Electrical });
             }
 
-            if (userRuleElement.HasModulePermission(ModulePermission.Document))
+            if (userRuleElement.HasModulePermission(ModulePermission.Documentation))
             {
                 string documentCaption = Properties.Resources.GetString("Caption_Document");
                 children.Add(new VisitorFolder(documentCaption, EntityType.Unknown, null) { Tag = ApplicationSettingGroups.SystemOptionMainGroups.Document });

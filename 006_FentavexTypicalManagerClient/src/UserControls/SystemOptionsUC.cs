@@ -228,11 +228,11 @@ namespace Fentavex.TypicalManager.Client.UserControls
          switch (group)
          {
             case ApplicationSettingGroups.SystemOptionMainGroups.None: { return false; }
-            case ApplicationSettingGroups.SystemOptionMainGroups.Report: { return access.HasModulePermission(Interface.Enum.ModulePermission.REPORT); }
-            case ApplicationSettingGroups.SystemOptionMainGroups.Document: { return access.HasModulePermission(Interface.Enum.ModulePermission.DOCUMENT); }
-            case ApplicationSettingGroups.SystemOptionMainGroups.Logical: { return access.HasModulePermission(Interface.Enum.ModulePermission.LOGICAL); }
+            case ApplicationSettingGroups.SystemOptionMainGroups.Report: { return access.HasModulePermission(Interface.Enum.ModulePermission.Report); }
+            case ApplicationSettingGroups.SystemOptionMainGroups.Document: { return access.HasModulePermission(Interface.Enum.ModulePermission.Documentation); }
+            case ApplicationSettingGroups.SystemOptionMainGroups.Logical: { return access.HasModulePermission(Interface.Enum.ModulePermission.Logical_plc_dcs); }
             case ApplicationSettingGroups.SystemOptionMainGroups.Scada: { return access.HasModulePermission(Interface.Enum.ModulePermission.SCADA); }
-            case ApplicationSettingGroups.SystemOptionMainGroups.Electrical: { return access.HasModulePermission(Interface.Enum.ModulePermission.ELECTRICAL); }
+            case ApplicationSettingGroups.SystemOptionMainGroups.Electrical: { return access.HasModulePermission(Interface.Enum.ModulePermission.Electrical); }
             default: { return true; }
          }
       }

@@ -50,9 +50,9 @@ namespace Fentavex.TypicalManager.Services
         public bool HasModulePermission(ModulePermission requirement) => ModulePermissions2.Contains(requirement);
 
         /// <summary>
-        /// None asks for no module; any other module must be among the login's module permissions.
+        /// Unknown asks for no module; any other module must be among the login's module permissions.
         /// </summary>
-        public bool HasPermission(ModulePermission permission) => permission == ModulePermission.None || HasModulePermission(permission);
+        public bool HasPermission(ModulePermission permission) => permission == ModulePermission.Unknown || HasModulePermission(permission);
 
         public bool IsLicenseValid()
         {

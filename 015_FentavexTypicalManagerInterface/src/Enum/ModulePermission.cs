@@ -30,18 +30,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
 		ConfigurationAssistant = 18,
 		PlmIntegration = 19,
 		ElectricalPlant = 20,
-		NeverForbidden = 21,
-
-		/// <summary>
-		/// Other names that callers use for the modules above.
-		/// </summary>
-		BASIC = Basic,
-		ELECTRICAL = Electrical, ElectricalSchematics = Electrical, Elects = Electrical, CPS = Electrical, Read = Electrical, READ_ONLY = Electrical, FullCreateAccess = Electrical,
-		DOCM = Documentation, DOCUMENT = Documentation, Document = Documentation, Layout = Documentation, Create = Documentation,
-		LOGICAL = Logical_plc_dcs, Logic = Logical_plc_dcs, Logical = Logical_plc_dcs, LogicalLocation = Logical_plc_dcs, TypicalLogicalPermission = Logical_plc_dcs, ReadWriteAppend = Logical_plc_dcs, MAIN = Logical_plc_dcs,
-		Scada = SCADA, S88 = SCADA, LAU3P = SCADA, TypicalScadaPermission = SCADA, FIRM = SCADA,
-		REPORT = Report,
-		None = Unknown
+		NeverForbidden = 21
 
 		//#close#, DO NOT REMOVE #close# !!!!
 	}

@@ -358,7 +358,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Document
                 availableLocationsDictionary.Add(documentType, locationFormatLevelDocuments);
             }
 
-            CreateModulesFormController.ShowForm(TemplateTypeDocumentService.GetTemplateTypes(BusinessServices.Data.CurrentSession), typicals, ModulePermission.Create, availableLocationsDictionary);
+            CreateModulesFormController.ShowForm(TemplateTypeDocumentService.GetTemplateTypes(BusinessServices.Data.CurrentSession), typicals, ModulePermission.Documentation, availableLocationsDictionary);
         }
 
         private void OnCreateModule(object sender, ItemEventArgs<ModuleBaseDto> e)

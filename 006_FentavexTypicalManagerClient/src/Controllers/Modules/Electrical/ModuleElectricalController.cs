@@ -248,7 +248,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Electrical
                 return;
             }
 
-            CreateModulesFormController.ShowForm(TemplateTypeElectricalService.GetTemplateTypes(BusinessServices.Data.CurrentSession), typicals, ModulePermission.FullCreateAccess, null);
+            CreateModulesFormController.ShowForm(TemplateTypeElectricalService.GetTemplateTypes(BusinessServices.Data.CurrentSession), typicals, ModulePermission.Electrical, null);
         }
 
         private void OnCreateModule(object sender, ItemEventArgs<ModuleBaseDto> e)

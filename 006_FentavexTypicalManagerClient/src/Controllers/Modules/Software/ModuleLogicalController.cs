@@ -231,7 +231,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
 
         protected override ModulePermission ModulePermission
         {
-            get { return ModulePermission.ReadWriteAppend; }
+            get { return ModulePermission.Logical_plc_dcs; }
         }
 
         protected override TabPage CreateTabPageCustomDetail()

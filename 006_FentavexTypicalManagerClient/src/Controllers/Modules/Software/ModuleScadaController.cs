@@ -239,7 +239,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
             }
         }
 
-        protected override ModulePermission ModulePermission => ModulePermission.Scada;
+        protected override ModulePermission ModulePermission => ModulePermission.SCADA;
 
         /// <summary>
         /// The Scada typicals tab gets the create-modules button and the module context menu before
