@@ -16,6 +16,10 @@ using Fentavex.TypicalManager.Utils.Exceptions;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Models;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Interface.BusinessLayer;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Dto;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Licensing;
 using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Services;
@@ -90,7 +94,7 @@ namespace TypicalManager.UnitTesting.Client
             using (ClientKernel.Load())
             {
                 var main = Open(null);
-                new[] { ModulePermission.Logical, ModulePermission.Scada }.ToList().ForEach(ServiceLocator.Resolve<ICurrentUserContext>().GrantModulePermission);
+                new[] { ModulePermission.Logical_plc_dcs, ModulePermission.SCADA }.ToList().ForEach(ServiceLocator.Resolve<ICurrentUserContext>().GrantModulePermission);
                 Click(main, "Options");
                 TreeList Tree() => Field<TreeList>(Find<SystemOptionsUC>(), "treeViewUserSettings");
                 IEnumerable<string> Plugins(string group) => Tree().Nodes.Cast<TreeListNode>().Single(n => (string)n.GetValue("Name") == group).Nodes.Cast<TreeListNode>().Select(n => (string)n.GetValue("Name"));
@@ -141,6 +145,50 @@ namespace TypicalManager.UnitTesting.Client
                 Assert.Equal(new[] { "", "", "0" }, shown);
                 main.Close();
             }
+        }
+
+        /// <summary>
+        /// License configuration lists the modules of the licensee's licence under the modules' own names.
+        /// </summary>
+        [Fact]
+        public void LicenceInformationListsTheLicencesModulesUnderTheirNames()
+        {
+            using (ClientKernel.Load())
+            {
+                var main = Open(null);
+                var licensee = new LicenseInfo { CompanyName = "Acme", KeyId = "K1" };
+                ServiceLocator.Singleton.Rebind<ITMLicenseManager>().ToConstant(new Castle.DynamicProxy.ProxyGenerator().CreateInterfaceProxyWithoutTarget<ITMLicenseManager>(new Licence(licensee)));
+                foreach (var module in new[] { ModulePermission.Basic, ModulePermission.Electrical, ModulePermission.Logical_plc_dcs, ModulePermission.DashBoard })
+                    ServiceLocator.Resolve<ICurrentUserContext>().GrantModulePermission(module);
+                var shown = new List<string>();
+                using (var close = new Timer { Interval = 100, Enabled = true })
+                {
+                    close.Tick += (s, e) => Application.OpenForms.OfType<LicenseeInformationForm>().ToList().ForEach(f =>
+                    {
+                        var modules = ClientKernel.Descendants(f).OfType<Fentavex.TypicalManager.Client.UserControls.Base.BaseGridUC>().Single().GridView;
+                        shown.AddRange(ClientKernel.Descendants(f).Where(c => c.Name == "labelControlCompanyNameValue").Select(c => c.Text));
+                        shown.AddRange(Enumerable.Range(0, modules.RowCount).Select(i => (string)modules.GetRowCellValue(i, "Module")));
+                        f.Close();
+                    });
+                    Click(main, "License configuration");
+                }
+                Assert.Equal(new[] { "Acme", "Basic", "Electrical", "Logical plc dcs", "DashBoard" }, shown);
+                main.Close();
+            }
+        }
+
+        /// <summary>
+        /// A licence manager whose licence is the given licensee's; other answers are their type's default.
+        /// </summary>
+        private sealed class Licence : Castle.DynamicProxy.IInterceptor
+        {
+            private readonly LicenseInfo fLicensee;
+
+            public Licence(LicenseInfo licensee) => fLicensee = licensee;
+
+            public void Intercept(Castle.DynamicProxy.IInvocation invocation)
+                => invocation.ReturnValue = invocation.Method.ReturnType == typeof(LicenseInfo) ? fLicensee
+                    : invocation.Method.ReturnType.IsValueType && invocation.Method.ReturnType != typeof(void) ? Activator.CreateInstance(invocation.Method.ReturnType) : null;
         }
 
         /// <summary>
@@ -322,7 +370,9 @@ namespace TypicalManager.UnitTesting.Client
     
         /// <summary>
         /// An attribute's "Find all references" (the grid's context menu) lists what refers to it in the references
-        /// form; one that nothing refers to gives the program's message.
+        /// form; one that nothing refers to gives the program's message. One on a value set's configuration and taken on
+        /// the project definition (a derived copy) is listed under both owners with their kinds; Go to on the value set
+        /// opens the Value set screen.
         /// </summary>
         [Fact]
         public void FindAllReferencesListsWhatRefersToAnAttribute()
@@ -335,6 +385,12 @@ namespace TypicalManager.UnitTesting.Client
                 var length = new AttributeText(data.UnitOfWork) { CompanyStandard = CompanyStandard.Standard };
                 var width = new AttributeText(data.UnitOfWork) { CompanyStandard = CompanyStandard.Standard };
                 new AttributeRelation(data.UnitOfWork) { ValueAttribute = length };
+                var power = new AttributeText(data.UnitOfWork) { CompanyStandard = CompanyStandard.Standard };
+                typeof(AttributeBase).GetField("fName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(power, "Power");
+                var motor = new ValueSet(data.UnitOfWork) { Name = "Motor", CompanyStandard = CompanyStandard.Standard };
+                var linker = ServiceLocator.Resolve<ILinkerService>();
+                linker.Link(motor.Config, new List<ILinked> { power }, 0);
+                linker.Link(CompanyStandard.Standard.ProjectDefinition, new List<ILinked> { power }, 0);
                 data.CommitAll();
                 uc.GridController.Reload(AttributeBase.GetAll());
                 var findReferences = uc.GetContextPopupMenu().ItemLinks.Cast<DevExpress.XtraBars.BarItemLink>().Select(l => l.Item).Single(i => i.Name == "barButtonItemFindReferences");
@@ -350,6 +406,17 @@ namespace TypicalManager.UnitTesting.Client
                 // The list the form puts into its client panel lies in front of the dialog's (empty) content panel.
                 Assert.Same(references, references.Parent.GetChildAtPoint(new System.Drawing.Point(references.Left + references.Width / 2, references.Top + references.Height / 2)));
                 Assert.Equal("[Info_SelectedItemHasNoReferences]", ClientKernel.Messages.Last());
+
+                uc.GridView.FocusedRowHandle = uc.GridView.FindRow(power);
+                findReferences.PerformClick();
+                form = Application.OpenForms.OfType<FindReferencesForm>().Single();
+                var view = form.FindReferencesUC.GridView;
+                var rows = Enumerable.Range(0, view.RowCount).Select(i => (Reference)((System.Data.DataRowView)view.GetRow(i))["EntityColumn"]).ToList();
+                Assert.Equal(new[] { (EntityType.ValueSet, "Motor"), (EntityType.ProjectDefinition, "ProjectDefinition") }, rows.Select(r => (r.EntityType, (string)r.IdentifyingProperties[ResourceGridHeaders.Gridheader_Name])).OrderBy(r => r.EntityType));
+                view.FocusedRowHandle = rows.FindIndex(r => r.EntityType == EntityType.ValueSet);
+                ClientKernel.Descendants(form).OfType<DevExpress.XtraEditors.SimpleButton>().Single(b => b.Text == "[Caption_GoToReferencedView]").PerformClick();
+                Assert.NotNull(Screens.Find<ValueSetMaintenanceUC>(main));
+                Assert.Single(ClientKernel.Messages);
                 form.Close();
                 main.Close();
             }
