@@ -245,7 +245,8 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// Each Add on the value set's values grid makes a row of the value set; the values typed into its cells are stored.
+        /// Each Add on the value set's values grid makes a row of the value set; the values typed into its cells are stored
+        /// when the user leaves the row (the next Add, or a click on the first row), while the screen is open.
         /// </summary>
         [Fact]
         public void TwoRowsTypedIntoAValueSetAreStored()
@@ -253,16 +254,22 @@ namespace TypicalManager.UnitTesting.Client
             LibraryIoScreenTests.OnScreen((c, s) => DeleteCopyScreenTests.Motor(c, s), main =>
             {
                 var values = ClientKernel.Descendants(main).OfType<ValueSetAttributeValuesUC>().Single();
+                var table = values.GridView.GridControl.Controls.OfType<DataGridView>().Single();
                 foreach (var row in new[] { new[] { "A", "1" }, new[] { "B", "2" } })
                 {
                     Click(values, "simpleButtonAdd");
-                    Screens.Type(values.GridView, "Type", row[0]);
-                    Screens.Type(values.GridView, "Power", row[1]);
-                    Assert.True(values.GridView.UpdateCurrentRow());
+                    for (int i = 0; i < 2; i++)
+                    {
+                        table.CurrentCell = table[table.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == (i == 0 ? "Type" : "Power")).Index, values.GridView.FocusedRowHandle];
+                        table.BeginEdit(false);
+                        table.EditingControl.Text = row[i];
+                        table.EndEdit();
+                    }
                 }
+                table.CurrentCell = table[1, 0];
+                Assert.Equal(new[] { "Motor 0: A,1", "Motor 1: B,2" }, LibraryIoScreenTests.Stored<ValueSetAttribute>().OrderBy(r => r.SequenceNumber)
+                    .Select(r => r.ValueSet.Name + " " + r.SequenceNumber + ": " + r.GetAttributeBase("Type").ValueAsText + "," + r.GetAttributeBase("Power").ValueAsText));
             }, MenuItemType.LibraryValueSetMaintenance);
-            Assert.Equal(new[] { "Motor 0: A,1", "Motor 1: B,2" }, LibraryIoScreenTests.Stored<ValueSetAttribute>().OrderBy(r => r.SequenceNumber)
-                .Select(r => r.ValueSet.Name + " " + r.SequenceNumber + ": " + r.GetAttributeBase("Type").ValueAsText + "," + r.GetAttributeBase("Power").ValueAsText));
             Assert.Empty(ClientKernel.Messages);
         }
 

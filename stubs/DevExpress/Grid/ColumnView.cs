@@ -276,6 +276,7 @@ namespace DevExpress.XtraGrid.Views.Base
 		int fFocusedRowHandle = GridControl.InvalidRowHandle, fLockData, fLockSelection;
 		bool fSelectionChanged;
 		GridColumn fFocusedColumn;
+		object fEditedRow;
 		CriteriaOperator fFilter;
 		bool fFilterEnabled = true;
 
@@ -317,6 +318,7 @@ namespace DevExpress.XtraGrid.Views.Base
 			fProperties = Source is ITypedList typed ? typed.GetItemProperties(null) : null;
 			if (Source is IBindingList list) list.ListChanged += OnListChanged;
 			fUnbound.Clear();
+			fEditedRow = null;
 			if (Columns.Count == 0 && AutoPopulate) PopulateColumns();
 			fSelected.Clear();
 			fFocusedRowHandle = GridControl.InvalidRowHandle;
@@ -530,7 +532,7 @@ namespace DevExpress.XtraGrid.Views.Base
 				if (value == fFocusedRowHandle) return;
 				var leave = new RowAllowEventArgs(fFocusedRowHandle, true);
 				BeforeLeaveRow?.Invoke(this, leave);
-				if (!leave.Allow) return;
+				if (!leave.Allow || !LeaveRow()) return;
 				int old = fFocusedRowHandle;
 				fFocusedRowHandle = value;
 				if (!IsMultiSelect || fSelected.Count <= 1) { fSelected.Clear(); if (IsValidRowHandle(value)) fSelected.Add(value); }
@@ -733,9 +735,12 @@ namespace DevExpress.XtraGrid.Views.Base
 			int h = FocusedRowHandle;
 			if (!IsValidRowHandle(h)) return true;
 			var e = new ValidateRowEventArgs(h, GetRow(h));
+			var edited = fEditedRow;
+			fEditedRow = null;
 			ValidateRow?.Invoke(this, e);
 			if (!e.Valid)
 			{
+				fEditedRow = edited;
 				var ie = new InvalidRowExceptionEventArgs(h, e.Row, new WarningException(e.ErrorText), e.ErrorText);
 				InvalidRowException?.Invoke(this, ie);
 				return false;
@@ -744,7 +749,15 @@ namespace DevExpress.XtraGrid.Views.Base
 			RowUpdated?.Invoke(this, new RowObjectEventArgs(h, e.Row));
 			return true;
 		}
-		public void CancelUpdateCurrentRow() { (GetFocusedRow() as IEditableObject)?.CancelEdit(); HideEditor(); }
+		public void CancelUpdateCurrentRow() { fEditedRow = null; (GetFocusedRow() as IEditableObject)?.CancelEdit(); HideEditor(); }
+		// A user who leaves a row that they edited in the shown table (another row focused, or the grid left) posts the
+		// editor and updates the row; a row that fails validation keeps the focus. Rows that nobody edited are left alone.
+		internal bool LeaveRow()
+		{
+			PostEditor();
+			if (!Equals(fEditedRow, GetRow(fFocusedRowHandle))) fEditedRow = null;
+			return fEditedRow == null || UpdateCurrentRow();
+		}
 
 		// Editors: the shown table edits cells itself; these keep the events' order.
 		internal bool CanEditCell(int row, int column)
@@ -768,11 +781,14 @@ namespace DevExpress.XtraGrid.Views.Base
 			var shown = GetShownColumns();
 			if (column < 0 || column >= shown.Count) return;
 			var c = shown[column];
+			// Mono's table pushes a cell that the user left unchanged too: only a changed value edits the row.
+			bool changed = !Equals(value ?? "", GetDisplayCell(row, column) ?? "");
 			if (c.ColumnEdit is RepositoryItemLookUpEditBase lookUp && value is string text) { int i = lookUp.GetDataSourceRowIndex(lookUp.DisplayMember, text); if (i >= 0) value = RepositoryItemLookUpEditBase.GetMemberValue(lookUp.GetRows()[i], lookUp.ValueMember); }
 			var e = new BaseContainerValidateEditorEventArgs(value);
 			ValidatingEditor?.Invoke(this, e);
 			if (!e.Valid) { InvalidValueException?.Invoke(this, new InvalidValueExceptionEventArgs(e.ErrorText, e.Value)); return; }
 			SetRowCellValue(row, c, e.Value);
+			if (changed) fEditedRow = GetRow(row);
 		}
 		public void ShowEditor() { if (GridControl?.MainView == this) GridControl.Table.BeginEdit(true); }
 		public virtual void HideEditor() { if (GridControl?.MainView == this) GridControl.Table.CancelEdit(); ActiveEditor = null; HiddenEditor?.Invoke(this, EventArgs.Empty); }

@@ -110,6 +110,9 @@ namespace DevExpress.XtraGrid
 			// The shown table's focus and selection reach the view; not while the grid is disposed (Mono's table clears them then).
 			Table.CurrentCellChanged += (s, e) => { if (fLockUpdate == 0 && !Disposing && MainView is ColumnView v && Table.CurrentCell != null) v.OnTableFocus(Table.CurrentCell.RowIndex, Table.CurrentCell.ColumnIndex); };
 			Table.SelectionChanged += (s, e) => { if (fLockUpdate == 0 && !Disposing) (MainView as ColumnView)?.OnTableSelection(Table.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index)); };
+			// Leaving the grid leaves its row.
+			Table.Leave += (s, e) => { if (fLockUpdate == 0 && !Disposing) (MainView as ColumnView)?.LeaveRow(); };
+			Table.EditingControlShowing += (s, e) => { e.Control.KeyPress -= OnEditorKeyPress; e.Control.KeyPress += OnEditorKeyPress; };
 			Table.CellBeginEdit += (s, e) => { if (MainView is ColumnView v) e.Cancel = !v.CanEditCell(e.RowIndex, e.ColumnIndex); };
 			Table.ColumnHeaderMouseClick += (s, e) =>
 			{
@@ -141,6 +144,14 @@ namespace DevExpress.XtraGrid
 			Table.DragDrop += (s, e) => OnDragDrop(e);
 			Table.DragEnter += (s, e) => OnDragEnter(e);
 			Table.MouseClick += (s, e) => OnMouseClick(e);
+		}
+
+		// Typing in a cell modifies the view's editor (the program asks it before it leaves a screen); Enter posts the value
+		// (Mono's table keeps the last row's cell in edit).
+		void OnEditorKeyPress(object sender, KeyPressEventArgs e)
+		{
+			if (!(MainView is ColumnView v)) return;
+			if (e.KeyChar == '\r') v.PostEditor(); else if (v.ActiveEditor != null) v.ActiveEditor.IsModified = true;
 		}
 
 		public GridLevelTree LevelTree { get; } = new GridLevelTree();
