@@ -146,6 +146,7 @@ namespace Fentavex.TypicalManager.Client.Forms
             this.splitContainerLeft.Dock = DockStyle.Fill;
             this.splitContainerLeft.Name = "splitContainerLeft";
             this.splitContainerLeft.Panel2.Controls.Add(this.splitContainerRight);
+            this.splitContainerLeft.Size = new System.Drawing.Size(1200, 770);
             this.splitContainerLeft.SplitterDistance = 250;
             // 
             // splitContainerRight
@@ -154,6 +155,7 @@ namespace Fentavex.TypicalManager.Client.Forms
             this.splitContainerRight.Name = "splitContainerRight";
             this.splitContainerRight.Panel1.Controls.Add(this.richEditControl);
             this.splitContainerRight.Panel2.Controls.Add(this.splitContainerDocuments);
+            this.splitContainerRight.Size = new System.Drawing.Size(946, 770);
             this.splitContainerRight.SplitterDistance = 500;
             // 
             // splitContainerDocuments
