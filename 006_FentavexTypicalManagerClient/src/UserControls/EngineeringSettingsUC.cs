@@ -16,6 +16,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
 
         public EngineeringSettingsUC()
         {
+            Caption = Resources.GetString(App.ResourceKeys.Caption_EngineeringSettings);
             fShowAllRows.CheckedChanged += (sender, e) => OnValueChanged?.Invoke(this, EventArgs.Empty);
             fShowAllColumns.CheckedChanged += (sender, e) => OnValueChanged?.Invoke(this, EventArgs.Empty);
             Controls.Add(fShowAllColumns);
