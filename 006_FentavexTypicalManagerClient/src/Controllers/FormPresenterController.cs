@@ -564,6 +564,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		        // The new view is built into the hidden pane and only then swapped in, so a
 		        // half-built screen is never shown.
+		        // The hidden pane is not laid out while the window is resized: it takes the visible
+		        // pane's bounds, so that the details' sizes are parts of the screen's.
+		        ((Control)GetBackGroundApplicationContent()).Bounds = ((Control)GetVisibleApplicationContent()).Bounds;
 		        GetBackGroundApplicationContent().ShowContentInToContentPart(viewInfoDto.ContentUC.UserSettingFormName, viewInfoDto.ContentUC); // Set the GridUC in the contentpart of the formbase
 		        GetBackGroundApplicationContent().ShowDetailsInToDock(viewInfoDto, saveRestoreUserSettings);
 
