@@ -28,6 +28,7 @@ namespace Fentavex.TypicalManager.Client.Forms
         private SplitContainer splitContainerLeft;
         private SplitContainer splitContainerRight;
         private SplitContainer splitContainerDocuments;
+        private SplitContainer splitContainerViewer;
         private RichEditControl richEditControl;
         private PanelControl panelControlButtons;
         private SimpleButton simpleButtonSave;
@@ -47,7 +48,7 @@ namespace Fentavex.TypicalManager.Client.Forms
             AddDocked(splitContainerLeft.Panel1, documentLocationsUC);
             AddDocked(splitContainerDocuments.Panel1, templateDocumentsUC);
             AddDocked(splitContainerDocuments.Panel2, typicalDocumentsUC);
-            AddDocked(splitContainerRight.Panel2, (Control)typicalViewerUC);
+            AddDocked(splitContainerViewer.Panel2, (Control)typicalViewerUC);
         }
 
         public Document Document => richEditControl.Document;
@@ -134,6 +135,7 @@ namespace Fentavex.TypicalManager.Client.Forms
             this.splitContainerLeft = new SplitContainer();
             this.splitContainerRight = new SplitContainer();
             this.splitContainerDocuments = new SplitContainer();
+            this.splitContainerViewer = new SplitContainer();
             this.richEditControl = new RichEditControl();
             this.panelControlButtons = new PanelControl();
             this.simpleButtonSave = new SimpleButton();
@@ -154,9 +156,17 @@ namespace Fentavex.TypicalManager.Client.Forms
             this.splitContainerRight.Dock = DockStyle.Fill;
             this.splitContainerRight.Name = "splitContainerRight";
             this.splitContainerRight.Panel1.Controls.Add(this.richEditControl);
-            this.splitContainerRight.Panel2.Controls.Add(this.splitContainerDocuments);
+            this.splitContainerRight.Panel2.Controls.Add(this.splitContainerViewer);
             this.splitContainerRight.Size = new System.Drawing.Size(946, 770);
             this.splitContainerRight.SplitterDistance = 500;
+            // 
+            // splitContainerViewer
+            // 
+            this.splitContainerViewer.Dock = DockStyle.Fill;
+            this.splitContainerViewer.Name = "splitContainerViewer";
+            this.splitContainerViewer.Panel1.Controls.Add(this.splitContainerDocuments);
+            this.splitContainerViewer.Size = new System.Drawing.Size(442, 770);
+            this.splitContainerViewer.SplitterDistance = 221;
             // 
             // splitContainerDocuments
             // 
