@@ -214,17 +214,17 @@ namespace Fentavex.TypicalManager.Client.Forms
             this.panelControlContent.Controls.Add(this.labelPanelName);
             this.panelControlContent.Controls.Add(this.textEditPanelName);
             this.panelControlContent.Controls.Add(this.textEditPanelDesc);
-            this.panelControlContent.Size = new System.Drawing.Size(428, 63);
+            this.panelControlContent.Size = new System.Drawing.Size(548, 63);
             // 
             // panelControlButtons
             // 
             this.panelControlButtons.Location = new System.Drawing.Point(0, 63);
-            this.panelControlButtons.Size = new System.Drawing.Size(428, 41);
+            this.panelControlButtons.Size = new System.Drawing.Size(548, 41);
             // 
             // ribbon
             // 
             this.ribbon.ExpandCollapseItem.Id = 0;
-            this.ribbon.Size = new System.Drawing.Size(428, 27);
+            this.ribbon.Size = new System.Drawing.Size(548, 27);
             // 
             // clientPanel
             // 
@@ -234,18 +234,18 @@ namespace Fentavex.TypicalManager.Client.Forms
             this.clientPanel.Appearance.Options.UseBackColor = true;
             this.clientPanel.Location = new System.Drawing.Point(0, 27);
             this.clientPanel.LookAndFeel.SkinName = "Black";
-            this.clientPanel.Size = new System.Drawing.Size(428, 104);
+            this.clientPanel.Size = new System.Drawing.Size(548, 104);
             // 
             // ribbonStatusBar
             // 
             this.ribbonStatusBar.Location = new System.Drawing.Point(0, 131);
-            this.ribbonStatusBar.Size = new System.Drawing.Size(428, 31);
+            this.ribbonStatusBar.Size = new System.Drawing.Size(548, 31);
             // 
             // textEditPanelName
             // 
             this.textEditPanelName.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.textEditPanelName.Location = new System.Drawing.Point(97, 9);
+            this.textEditPanelName.Location = new System.Drawing.Point(217, 9);
             this.textEditPanelName.MenuManager = this.ribbon;
             this.textEditPanelName.Name = "textEditPanelName";
             this.textEditPanelName.Size = new System.Drawing.Size(301, 20);
@@ -273,7 +273,7 @@ namespace Fentavex.TypicalManager.Client.Forms
             // 
             this.textEditPanelDesc.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.textEditPanelDesc.Location = new System.Drawing.Point(97, 40);
+            this.textEditPanelDesc.Location = new System.Drawing.Point(217, 40);
             this.textEditPanelDesc.MenuManager = this.ribbon;
             this.textEditPanelDesc.Name = "textEditPanelDesc";
             this.textEditPanelDesc.Size = new System.Drawing.Size(301, 20);
@@ -283,7 +283,7 @@ namespace Fentavex.TypicalManager.Client.Forms
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
-            this.ClientSize = new System.Drawing.Size(428, 162);
+            this.ClientSize = new System.Drawing.Size(548, 162);
             this.MaximumSize = new System.Drawing.Size(1080, 163);
             this.MinimumSize = new System.Drawing.Size(229, 163);
             this.Name = "CopyPanelForm";
