@@ -19,11 +19,14 @@ namespace Fentavex.TypicalManager.Common.UI
         }
 
         /// <summary>
-        /// The default layout: the details dock below the content, side by side in the group that the first one starts.
+        /// The default layout: the details dock below the content, side by side in the group that the first one starts;
+        /// a lone detail that asks for the right (its Position) docks at the right of the content.
         /// </summary>
         public ViewInfoBuilder AddAsDefaultLayout(IEnumerable<IBaseUC> details)
         {
-            fDetails.AddRange(details.Select((detail, i) => new DetailViewInfoDto(detail, i == 0 ? DockingStyle.Bottom : DockingStyle.Right, i == 0)));
+            var list = details.ToList();
+            var first = list.Count == 1 && list[0]?.Position == GuiSupport.Position.Right ? DockingStyle.Right : DockingStyle.Bottom;
+            fDetails.AddRange(list.Select((detail, i) => new DetailViewInfoDto(detail, i == 0 ? first : DockingStyle.Right, i == 0)));
             return this;
         }
 

@@ -2,6 +2,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Fentavex.TypicalManager.Client.Builders.Ribbons;
 using Fentavex.TypicalManager.Client.Forms;
+using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Interface.DataLayer;
@@ -24,7 +25,7 @@ namespace TypicalManager.UnitTesting.Client
         /// <summary>
         /// A screen's grid fills the main window's content panel, and the information panel sits below the ribbon's page
         /// tabs: the layout that the designer code of the grid, the content panel and the main window reads from their resources;
-        /// a screen opened again keeps the layout of its panels.
+        /// a screen opened again keeps the layout of its panels, and a lone detail asking for the right sits there.
         /// </summary>
         [Fact]
         public void AGridScreenFillsTheMainWindowBelowTheRibbon()
@@ -50,6 +51,14 @@ namespace TypicalManager.UnitTesting.Client
                 main.Ribbon.Items.First(i => i.Caption == "Company standard").PerformClick();
                 modules.PerformClick();
                 Assert.Equal(list, Screens.Find<ModuleBaseUC>(main).Parent.Bounds);
+
+                // A lone detail that asks for the right (System › Users' rights, Position.Right) sits right of the list, full height.
+                main.Ribbon.Items.First(i => i.Caption == "Users").PerformClick();
+                var users = Screens.Find<SystemUsersUC>(main);
+                var rights = Screens.Find<AccessRightsUC>(main);
+                var profiles = users.RectangleToScreen(users.ClientRectangle);
+                var detail = rights.RectangleToScreen(rights.ClientRectangle);
+                Assert.True(detail.Left >= profiles.Right && detail.Bottom > profiles.Top + profiles.Height / 2, profiles + " " + detail);
                 main.Close();
             }
         }
