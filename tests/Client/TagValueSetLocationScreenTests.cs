@@ -89,6 +89,24 @@ namespace TypicalManager.UnitTesting.Client
             Assert.Equal(new[] { true, true }, shown);
         }
 
+        [Fact]
+        public void TheCodeFormatsGridShowsEachFormatsType()
+        {
+            var shown = new string[0];
+            OnScreen<SplitViewUC, TagCodeFormat>(MenuItemType.LibraryTagCodeFormatMaintenance, screen =>
+            {
+                var uc = ClientKernel.Descendants(screen).OfType<BaseGridUC>().First();
+                foreach (var (name, type) in new[] { ("Motors", TagCodeFormatType.Dynamic), ("Pumps", TagCodeFormatType.FixedByLevel) })
+                {
+                    using (Answering(DialogResult.OK))
+                        Add(((IBaseGridUC)uc).AddObject, uc.GridView, name);
+                    ((TagCodeFormat)uc.GridView.GetFocusedRow()).TagCodeFormatType = type;
+                }
+                shown = Enumerable.Range(0, uc.GridView.RowCount).Select(r => uc.GridView.GetRowCellValue(r, "Name") + "/" + uc.GridView.GetRowCellDisplayText(r, "FormatTypeAsString")).ToArray();
+            }, f => f.Name);
+            Assert.Equal(new[] { "Motors/Dynamic", "Pumps/FixedByLevel" }, shown.OrderBy(t => t));
+        }
+
         /// <summary>
         /// Until disposed, a file dialog takes the path and its OK button is clicked.
         /// </summary>

@@ -43,7 +43,7 @@ namespace DevExpress.XtraEditors
 		public XtraForm() { IconOptions = new IconOptions(this); }
 		// Mono leaves docked controls out of a form's preferred size, so a form that grows and shrinks to its content
 		// would shrink to its borders, and it docks no control to fill an auto-sized form: an auto-sized form keeps its
-		// designed size, widened by an auto-sized layout control that needs more (LayoutControl).
+		// designed size, widened by an auto-sized layout control or panel that needs more (LayoutControl, PanelControl).
 		public new System.Windows.Forms.AutoSizeMode AutoSizeMode { get => fAutoSizeMode; set => fAutoSizeMode = value; }
 		public new bool AutoSize { get; set; }
 		// A form larger than a new maximum size shrinks to it, which Mono leaves out.

@@ -52,8 +52,10 @@ namespace DevExpress.XtraEditors
 			TabStop = false;
 			ImageOptions.Changed = Invalidate;
 			Appearance.Changed += (s, e) => { FitSize(); Invalidate(); };
+			AutoSize = true;
 		}
-		public LabelAutoSizeMode AutoSizeMode { get => fAutoSizeMode; set { fAutoSizeMode = value; FitSize(); } }
+		// A label that sizes its width to its text is auto-sized to the layouts (a table sizes its cell to the text).
+		public LabelAutoSizeMode AutoSizeMode { get => fAutoSizeMode; set { fAutoSizeMode = value; AutoSize = value == LabelAutoSizeMode.Default || value == LabelAutoSizeMode.Horizontal; FitSize(); } }
 		public LabelImageOptions ImageOptions { get; } = new LabelImageOptions();
 		public AppearanceObject AppearanceHovered { get; } = new AppearanceObject();
 		public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
@@ -74,15 +76,22 @@ namespace DevExpress.XtraEditors
 		{
 			if (fAutoSizeMode == LabelAutoSizeMode.None || (fAutoSizeMode == LabelAutoSizeMode.Default && Dock != DockStyle.None)) return;
 			var image = ImageOptions.Image;
-			var extra = image == null ? Size.Empty : new Size(image.Width + 2, 0);
 			if (fAutoSizeMode == LabelAutoSizeMode.Vertical)
 				Height = Math.Max(TextRenderer.MeasureText(PlainText, Font, new Size(Math.Max(1, Width), int.MaxValue), Flags).Height, image?.Height ?? 0) + Padding.Vertical;
 			else
+				Size = TextSize;
+		}
+		Size TextSize
+		{
+			get
 			{
+				var image = ImageOptions.Image;
 				var s = TextRenderer.MeasureText(PlainText.Length == 0 ? " " : PlainText, Font, Size.Empty, TextFormatFlags.NoPrefix);
-				Size = new Size(s.Width + extra.Width + Padding.Horizontal, Math.Max(s.Height, image?.Height ?? 0) + Padding.Vertical);
+				return new Size(s.Width + (image == null ? 0 : image.Width + 2) + Padding.Horizontal, Math.Max(s.Height, image?.Height ?? 0) + Padding.Vertical);
 			}
 		}
+		// A layout asks an auto-sized label (docked or not) for its text's size.
+		public override Size GetPreferredSize(Size proposedSize) => AutoSize ? TextSize : base.GetPreferredSize(proposedSize);
 		protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); FitSize(); Invalidate(); }
 		protected override void OnFontChanged(EventArgs e) { base.OnFontChanged(e); FitSize(); }
 		protected override void OnPaint(PaintEventArgs e)
@@ -187,6 +196,15 @@ namespace DevExpress.XtraEditors
 		public bool AutoSizeInLayoutControl { get; set; }
 		public virtual void BeginInit() { }
 		public virtual void EndInit() { }
+		protected override void OnLayout(LayoutEventArgs e)
+		{
+			base.OnLayout(e);
+			// An auto-sized panel widens its auto-sized form to the width its content needs, up to the form's maximum
+			// width, which Mono does not hold a form to (see XtraForm.AutoSize).
+			var form = FindForm() as XtraForm;
+			int need = AutoSize && form != null && form.AutoSize ? GetPreferredSize(Size.Empty).Width - Width : 0;
+			if (need > 0) form.Width = form.MaximumSize.Width > 0 ? Math.Min(form.Width + need, form.MaximumSize.Width) : form.Width + need;
+		}
 	}
 
 	// A panel with a caption bar painted at the top; children lie below it.

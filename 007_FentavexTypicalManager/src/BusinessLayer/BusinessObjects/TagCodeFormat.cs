@@ -48,6 +48,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         [PersistentAlias("fTagCodeFormatType")]
         public TagCodeFormatType TagCodeFormatType { get => fTagCodeFormatType; set => SetPropertyValue(nameof(TagCodeFormatType), ref fTagCodeFormatType, value); }
 
+        /// <summary>The format's type as the code format screen shows it.</summary>
+        public string FormatTypeAsString => TagCodeFormatType.ToString();
+
         [PersistentAlias("fEnabled")]
         public bool Enabled { get => fEnabled; set => SetPropertyValue(nameof(Enabled), ref fEnabled, value); }
 
