@@ -282,6 +282,34 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// Tab in a cell's editor posts the cell and moves to the next: "A", Tab, "1" typed into a new row of the value set
+        /// stores A / 1 when the user leaves the row.
+        /// </summary>
+        [Fact]
+        public void ATabTypedIntoAValueSetsRowMovesToTheNextCell()
+        {
+            LibraryIoScreenTests.OnScreen((c, s) => DeleteCopyScreenTests.Motor(c, s, new[] { "B", "2" }), main =>
+            {
+                var values = ClientKernel.Descendants(main).OfType<ValueSetAttributeValuesUC>().Single();
+                var table = values.GridView.GridControl.Controls.OfType<DataGridView>().Single();
+                Click(values, "simpleButtonAdd");
+                table.CurrentCell = table[table.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == "Type").Index, values.GridView.FocusedRowHandle];
+                table.BeginEdit(false);
+                table.EditingControl.Text = "A";
+                // The key as the message loop hands it to the focused editor.
+                var tab = Message.Create(table.EditingControl.Handle, 0x100, (System.IntPtr)Keys.Tab, System.IntPtr.Zero);
+                if (table.EditingControl.PreProcessControlMessage(ref tab) != PreProcessControlState.MessageProcessed)
+                    typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table.EditingControl, new object[] { tab });
+                table.BeginEdit(false);
+                table.EditingControl.Text = "1";
+                table.EndEdit();
+                table.CurrentCell = table[1, 0];
+            }, MenuItemType.LibraryValueSetMaintenance);
+            Assert.Equal(new[] { "B,2", "A,1" }, LibraryIoScreenTests.Stored<ValueSetAttribute>().OrderBy(r => r.SequenceNumber)
+                .Select(r => r.GetAttributeBase("Type").ValueAsText + "," + r.GetAttributeBase("Power").ValueAsText));
+        }
+
+        /// <summary>
         /// Imports the rows into a new value set "Motor" keyed by the attribute Type, with Power a plain attribute and one
         /// row (A, 0), through its Import button; gives the rows stored.
         /// </summary>
