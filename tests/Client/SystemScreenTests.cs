@@ -71,6 +71,32 @@ namespace TypicalManager.UnitTesting.Client
             }
         }
 
+        /// <summary>
+        /// System › Users: a click on a right's tick box (its state image, before its text) takes the right off, greys its
+        /// group, whose other right stays ticked, and is saved on the profile.
+        /// </summary>
+        [Fact]
+        public void SystemUsersTogglesARightWhoseTickBoxIsClicked()
+        {
+            using (ClientKernel.Load())
+            {
+                var main = Open("Users");
+                var profile = ServiceLocator.Resolve<IDataService>().UnitOfWork.Query<UserProfile>().Single();
+                Find<SystemUsersUC>().GridView.FocusedRowHandle = 0;
+                var tree = Find<TreeList>();
+                var node = Nodes(tree.Nodes).First(n => (int)n.Tag == (int)UserPermission.AdjustCompanyStandard);
+                node.ParentNode.Expanded = true;
+                var bounds = node.ViewNode.Bounds;
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree.View, new object[] { new MouseEventArgs(MouseButtons.Left, 1, bounds.Left - 10, bounds.Top + bounds.Height / 2, 0) });
+                Find<AccessRightsUC>().SaveModifications();
+
+                Assert.Equal((0, 2), (node.StateImageIndex, node.ParentNode.StateImageIndex));
+                Assert.DoesNotContain(UserPermission.AdjustCompanyStandard, new DataAccessRightsService().ParseUsers(profile.UserPermissions));
+                Assert.Contains(UserPermission.SelectCompanyStandard, new DataAccessRightsService().ParseUsers(profile.UserPermissions));
+                main.Close();
+            }
+        }
+
         [Fact]
         public void SystemOptionsSavesTheUsersFontSizeWhenItIsPicked()
         {

@@ -19,6 +19,7 @@ namespace DevExpress.XtraTreeList.Nodes
 		readonly Dictionary<TreeListColumn, object> fValues = new Dictionary<TreeListColumn, object>();
 		TreeListNodes fNodes;
 		bool fExpanded, fVisible = true;
+		int fStateImageIndex = -1;
 		CheckState fCheckState;
 		internal bool ChildrenLoaded = true;
 
@@ -35,7 +36,7 @@ namespace DevExpress.XtraTreeList.Nodes
 		public bool HasChildren => Nodes.Count > 0;
 		public bool HasAsParent(TreeListNode node) { for (var p = ParentNode; p != null; p = p.ParentNode) if (p == node) return true; return false; }
 		public object Tag { get; set; }
-		public int StateImageIndex { get; set; } = -1;
+		public int StateImageIndex { get => fStateImageIndex; set { fStateImageIndex = value; TreeList?.RefreshNode(this); } }
 		public bool Focused => TreeList?.FocusedNode == this;
 		public bool Selected { get => TreeList?.Selection.Contains(this) ?? false; set { if (value) TreeList?.Selection.Add(this); else TreeList?.Selection.Remove(this); } }
 		public bool Visible { get => fVisible; set { if (fVisible == value) return; fVisible = value; TreeList?.OnNodeChanged(this, true); } }

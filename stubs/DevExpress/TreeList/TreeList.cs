@@ -795,6 +795,7 @@ namespace DevExpress.XtraTreeList
 			{
 				View.CheckBoxes = OptionsView.ShowCheckBoxes;
 				View.LabelEdit = OptionsBehavior.Editable && !OptionsBehavior.ReadOnly;
+				View.StateImageList = StateImageList as ImageList;
 				View.Nodes.Clear();
 				Fill(View.Nodes, Nodes);
 			}
@@ -807,7 +808,7 @@ namespace DevExpress.XtraTreeList
 			{
 				n.ViewNode = null;
 				if (!n.Visible) continue;
-				var tn = new TreeNode(GetNodeText(n)) { Tag = n, Checked = n.Checked };
+				var tn = new TreeNode(GetNodeText(n)) { Tag = n, Checked = n.Checked, StateImageIndex = GetStateImageIndex(n) };
 				n.ViewNode = tn;
 				target.Add(tn);
 				if (n.Expanded || n.ChildrenLoaded) Fill(tn.Nodes, n.Nodes);
@@ -819,8 +820,15 @@ namespace DevExpress.XtraTreeList
 		{
 			if (node?.ViewNode == null) return;
 			fLockSync++;
-			try { node.ViewNode.Text = GetNodeText(node); node.ViewNode.Checked = node.Checked; }
+			try { node.ViewNode.Text = GetNodeText(node); node.ViewNode.Checked = node.Checked; node.ViewNode.StateImageIndex = GetStateImageIndex(node); }
 			finally { fLockSync--; }
+		}
+		// The node's state image (drawn before its text, hit as HitInfoType.StateImage): the index GetStateImage gives, from the node's own.
+		int GetStateImageIndex(TreeListNode node)
+		{
+			var e = new GetStateImageEventArgs(node, node.StateImageIndex);
+			GetStateImage?.Invoke(this, e);
+			return e.NodeImageIndex < ((StateImageList as ImageList)?.Images.Count ?? 0) ? e.NodeImageIndex : -1;
 		}
 		void SyncFocus()
 		{
