@@ -25,7 +25,7 @@ namespace TypicalManager.UnitTesting.Client
         /// <summary>
         /// A screen's grid fills the main window's content panel, and the information panel sits below the ribbon's page
         /// tabs: the layout that the designer code of the grid, the content panel and the main window reads from their resources;
-        /// a screen opened again keeps the layout of its panels, and a lone detail asking for the right sits there.
+        /// a screen opened again keeps the layout of its panels and grid columns, and a lone detail asking for the right sits there.
         /// </summary>
         [Fact]
         public void AGridScreenFillsTheMainWindowBelowTheRibbon()
@@ -44,13 +44,18 @@ namespace TypicalManager.UnitTesting.Client
                 var client = main.Controls.Find("clientPanel", false).Single();
                 Assert.True(information.Visible && information.Top >= main.Ribbon.Bottom && information.Bottom <= client.Top, information.Bounds + " " + client.Bounds);
 
-                // A screen with detail panels beside its list, opened again after another, gets its saved layout back.
+                // A screen with detail panels beside its list, opened again after another, gets its saved layout back:
+                // its panels, and its grids' columns in their order and widths.
                 var modules = main.Ribbon.Items.First(i => (i.Tag as MenuItemTag)?.MenuItem == MenuItemType.LibraryElectricalModule);
+                string Columns() => string.Join(" | ", ClientKernel.Descendants(main).OfType<DataGridView>().Where(t => t.Visible)
+                    .Select(t => string.Join(", ", t.Columns.Cast<DataGridViewColumn>().OrderBy(c => c.DisplayIndex).Select(c => c.HeaderText + "/" + c.Width))));
                 modules.PerformClick();
                 var list = Screens.Find<ModuleBaseUC>(main).Parent.Bounds;
+                var columns = Columns();
                 main.Ribbon.Items.First(i => i.Caption == "Company standard").PerformClick();
                 modules.PerformClick();
                 Assert.Equal(list, Screens.Find<ModuleBaseUC>(main).Parent.Bounds);
+                Assert.Equal(columns, Columns());
 
                 // A lone detail that asks for the right (System › Users' rights, Position.Right) sits right of the list, full height.
                 main.Ribbon.Items.First(i => i.Caption == "Users").PerformClick();
