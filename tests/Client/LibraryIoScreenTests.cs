@@ -235,7 +235,7 @@ namespace TypicalManager.UnitTesting.Client
         /// A unit's New channels: the I/O type picked in the channel form offers the signal types linked to it in the store
         /// (the unit screen reads them in a new unit of work), the one checked shows in the final configuration with its
         /// I/O type, and OK gives the unit the chosen number of channels that offer them. The form's lists are wide enough for
-        /// the names of the types.
+        /// the names of the types and lie whole above its buttons (they shrink to the dialog and scroll).
         /// </summary>
         [Fact]
         public void NewChannelsGiveTheUnitChannelsOfTheCheckedSignalType()
@@ -260,8 +260,10 @@ namespace TypicalManager.UnitTesting.Client
                     types.SetItemChecked(0, true);
                     ((DevExpress.XtraEditors.CheckedListBoxControl)uc.Controls.Find("IoSignalTypesControl", true).Single()).SetItemChecked(0, true);
                     Application.DoEvents();
+                    var ok = (Control)f.AcceptButton;
+                    var above = new System.Drawing.Rectangle(0, 0, f.ClientSize.Width, f.PointToClient(ok.PointToScreen(System.Drawing.Point.Empty)).Y);
                     foreach (var (list, name) in new[] { (types, "DI"), ((DevExpress.XtraEditors.CheckedListBoxControl)uc.Controls.Find("IoSignalTypesControl", true).Single(), "24V") })
-                        if (list.Width < TextRenderer.MeasureText(name, list.Font).Width + 20 || !f.ClientRectangle.Contains(f.RectangleToClient(list.RectangleToScreen(new System.Drawing.Rectangle(0, 0, list.Width, 1)))))
+                        if (list.Width < TextRenderer.MeasureText(name, list.Font).Width + 20 || !above.Contains(f.RectangleToClient(list.RectangleToScreen(new System.Drawing.Rectangle(0, 0, list.Width, list.Height)))))
                             cut.Add(name);
                     rows = ((GridView)((DevExpress.XtraGrid.GridControl)uc.Controls.Find("FinalConfigurationControl", true).Single()).MainView).RowCount;
                     f.AcceptButton.PerformClick();

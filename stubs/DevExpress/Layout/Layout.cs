@@ -258,7 +258,7 @@ namespace DevExpress.XtraLayout
 			var form = FindForm() as XtraForm;
 			int need = AutoSize && form != null && form.AutoSize ? MinWidth(Root) - client.Width : 0;
 			if (need > 0) { form.Width += need; return; }
-			int natural = Natural(Root, client.Width);
+			int natural = Natural(Root, client.Width, true);
 			AutoScrollMinSize = natural > client.Height && AutoScroll ? new Size(0, natural) : Size.Empty;
 			Arrange(Root, new Rectangle(AutoScrollPosition.X, AutoScrollPosition.Y, client.Width, Math.Max(client.Height, natural)));
 			Invalidate();
@@ -285,11 +285,12 @@ namespace DevExpress.XtraLayout
 		int LabelWidth(BaseLayoutItem i) => !i.TextVisible || i.Text.Length == 0 ? 0 : Math.Max(i.TextSize.Width, TextRenderer.MeasureText(i.Text, CaptionFont(i)).Width) + i.TextToControlDistance;
 		static bool LabelOnTop(BaseLayoutItem i) => i.TextLocation == Locations.Top || i.TextLocation == Locations.Bottom;
 		bool Stretches(BaseLayoutItem i) => i is LayoutGroup g ? g.Items.Any(c => c.Visible && Stretches(c)) : i is LayoutControlItem ci && ci.Control != null && Math.Max(i.Height, Own(ci.Control).Height) > Stretchy && !(i.SizeConstraintsType == SizeConstraintsType.Custom && i.MaxSize.Height > 0);
-		// The height an item needs at the given width.
-		int Natural(BaseLayoutItem item, int width)
+		// The height an item needs at the given width; at the least, a row of tall controls takes its items' own minimum heights.
+		int Natural(BaseLayoutItem item, int width, bool least = false)
 		{
 			if (item is LayoutGroup g)
-				return (HasHeader(g) ? HeaderHeight : 0) + g.Padding.Height + Heights(g, Rows(g).Select(row => (row.ToList(), Widths(row.ToList(), width - g.Padding.Width))).ToList()).Sum();
+				return (HasHeader(g) ? HeaderHeight : 0) + g.Padding.Height + Heights(g, Rows(g).Select(row => (row.ToList(), Widths(row.ToList(), width - g.Padding.Width))).ToList(), least).Sum();
+			if (least && item.SizeConstraintsType == SizeConstraintsType.Custom && item.MinSize.Height > 0) return item.MinSize.Height;
 			int h = item.Height > 0 ? item.Height : item is LayoutControlItem ci && ci.Control != null ? Own(ci.Control).Height + item.Padding.Height + (LabelOnTop(item) ? 16 : 0) : item is EmptySpaceItem ? 0 : 24;
 			if (item.SizeConstraintsType == SizeConstraintsType.Custom) { if (item.MinSize.Height > 0) h = Math.Max(h, item.MinSize.Height); if (item.MaxSize.Height > 0) h = Math.Min(h, item.MaxSize.Height); }
 			return h;
@@ -362,6 +363,8 @@ namespace DevExpress.XtraLayout
 			var heights = Heights(g, rows);
 			var stretch = rows.Select(row => row.Items.Any(Stretches)).ToList();
 			int extra = r.Bottom - y - heights.Sum(), count = stretch.Count(s => s);
+			// Short of room, the rows of tall controls shrink towards their least heights and share what is left.
+			if (extra < 0) { heights = Heights(g, rows, true); extra = r.Bottom - y - heights.Sum(); }
 			heights = heights.Select((h, k) => h + (extra > 0 && stretch[k] ? extra / count : 0)).ToList();
 			for (int k = 0; k < rows.Count; k++)
 			{
@@ -371,9 +374,9 @@ namespace DevExpress.XtraLayout
 			}
 		}
 		// The rows' heights: an item that reaches below the top of the next row spans the rows down to its bottom and sets
-		// no row's height.
-		List<int> Heights(LayoutGroup g, List<(List<BaseLayoutItem> Items, int[] Widths)> rows) =>
-			rows.Select((row, k) => row.Items.Zip(row.Widths, (i, w) => Below(g, rows, k, i) > k ? 0 : Natural(i, w)).DefaultIfEmpty(0).Max()).ToList();
+		// no row's height; at the least, only the rows of tall controls shrink.
+		List<int> Heights(LayoutGroup g, List<(List<BaseLayoutItem> Items, int[] Widths)> rows, bool least = false) =>
+			rows.Select((row, k) => row.Items.Zip(row.Widths, (i, w) => Below(g, rows, k, i) > k ? 0 : Natural(i, w, least && row.Items.Any(Stretches))).DefaultIfEmpty(0).Max()).ToList();
 		// The last row that an item of row k reaches into.
 		static int Below(LayoutGroup g, List<(List<BaseLayoutItem> Items, int[] Widths)> rows, int k, BaseLayoutItem item)
 		{
