@@ -25,7 +25,7 @@ namespace TypicalManager.UnitTesting.Client
         /// <summary>
         /// A screen's grid fills the main window's content panel, and the information panel sits below the ribbon's page
         /// tabs: the layout that the designer code of the grid, the content panel and the main window reads from their resources;
-        /// a screen opened again keeps the layout of its panels, and a lone detail asking for the right sits there.
+        /// a screen opened again keeps the layout of its panels, and a lone detail asking for the right sits there, as wide as its buttons need.
         /// </summary>
         [Fact]
         public void AGridScreenFillsTheMainWindowBelowTheRibbon()
@@ -59,6 +59,12 @@ namespace TypicalManager.UnitTesting.Client
                 var profiles = users.RectangleToScreen(users.ClientRectangle);
                 var detail = rights.RectangleToScreen(rights.ClientRectangle);
                 Assert.True(detail.Left >= profiles.Right && detail.Bottom > profiles.Top + profiles.Height / 2, profiles + " " + detail);
+
+                // A detail at the right is as wide as its button bar needs (Manager › Panel attributes' library attributes).
+                main.Ribbon.Items.First(i => i.Caption == "Panel attributes").PerformClick();
+                var library = Screens.Find<TabViewUC>(main);
+                var area = library.RectangleToScreen(library.ClientRectangle);
+                Assert.All(ClientKernel.Descendants(library).OfType<Button>().Where(b => b.Visible), b => Assert.True(area.Contains(b.RectangleToScreen(b.ClientRectangle)), b.Text + " " + area));
                 main.Close();
             }
         }

@@ -77,6 +77,17 @@ namespace DevExpress.XtraBars.Docking
 			Visible = Shown;
 			fGroup?.Refresh(false);
 		}
+		// The only panel, docked at a side, is as wide as its content needs (its button bars, its grids' columns), up to half
+		// of the place.
+		protected override void OnLayout(LayoutEventArgs e)
+		{
+			base.OnLayout(e);
+			if ((fDock == DockingStyle.Left || fDock == DockingStyle.Right) && Parent != null && DockManager?.Panels.Count == 1)
+				Width = Math.Max(Width, Math.Min(Need(this), Parent.ClientSize.Width / 2));
+		}
+		static int Need(Control c) => Math.Max(c is XtraLayout.LayoutControl l && l.AutoSize ? l.Root.MinSize.Width
+			: c is DataGridView g ? g.Columns.Cast<DataGridViewColumn>().Where(x => x.Visible).Sum(x => x.Width) + (g.RowHeadersVisible ? g.RowHeadersWidth : 0) + 2 : 0,
+			c.Width + c.Controls.Cast<Control>().Select(k => Need(k) - k.Width).DefaultIfEmpty(0).Max());
 
 		// The place that panels docked to one another share; each shown panel gets an equal part of it.
 		[ToolboxItem(false)]
