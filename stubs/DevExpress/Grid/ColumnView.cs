@@ -846,11 +846,9 @@ namespace DevExpress.XtraGrid.Views.Base
 		{
 			var e = base.SaveLayout();
 			e.Add(new XAttribute("Filter", ActiveFilterString), new XAttribute("FilterEnabled", ActiveFilterEnabled));
-			// the width a column shows: the table's own, which best fit and the user's dragging set
-			var shown = GridControl?.MainView == this ? GridControl.Table.Columns.Cast<DataGridViewColumn>().ToList() : new List<DataGridViewColumn>();
 			foreach (var c in Columns)
 				e.Add(new XElement("Column", new XAttribute("Name", c.Name ?? ""), new XAttribute("FieldName", c.FieldName ?? ""), new XAttribute("VisibleIndex", c.VisibleIndex),
-					new XAttribute("Width", shown.FirstOrDefault(t => t.Tag == c)?.Width ?? c.Width), new XAttribute("SortOrder", c.SortOrder), new XAttribute("SortIndex", c.SortIndex), new XAttribute("Caption", c.Caption ?? "")));
+					new XAttribute("Width", c.Width), new XAttribute("SortOrder", c.SortOrder), new XAttribute("SortIndex", c.SortIndex), new XAttribute("Caption", c.Caption ?? "")));
 			return e;
 		}
 		protected internal override void RestoreLayout(XElement e)
@@ -873,8 +871,6 @@ namespace DevExpress.XtraGrid.Views.Base
 				ActiveFilterEnabled = (bool?)e.Attribute("FilterEnabled") ?? true;
 			}
 			finally { EndDataUpdate(); }
-			// a table already built keeps its widths; it shows the restored ones
-			if (GridControl?.MainView == this) foreach (DataGridViewColumn t in GridControl.Table.Columns) t.Width = ((GridColumn)t.Tag).Width;
 		}
 	}
 

@@ -112,6 +112,8 @@ namespace DevExpress.XtraGrid
 			Table.SelectionChanged += (s, e) => { if (fLockUpdate == 0 && !Disposing) (MainView as ColumnView)?.OnTableSelection(Table.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index)); };
 			// Leaving the grid leaves its row.
 			Table.Leave += (s, e) => { if (fLockUpdate == 0 && !Disposing) (MainView as ColumnView)?.LeaveRow(); };
+			// The width that the table gives a column (best fit, the user's dragging) is the column's own.
+			Table.ColumnWidthChanged += (s, e) => { if (fLockUpdate == 0 && e.Column.Tag is Columns.GridColumn c) c.Width = e.Column.Width; };
 			Table.EditingControlShowing += (s, e) => { e.Control.KeyPress -= OnEditorKeyPress; e.Control.KeyPress += OnEditorKeyPress; };
 			Table.CellBeginEdit += (s, e) => { if (MainView is ColumnView v) e.Cancel = !v.CanEditCell(e.RowIndex, e.ColumnIndex); };
 			Table.ColumnHeaderMouseClick += (s, e) =>
@@ -268,6 +270,7 @@ namespace DevExpress.XtraGrid
 				for (int i = 0; i < columns.Count; i++)
 				{
 					Table.Columns[i].HeaderText = columns[i].GetCaption();
+					Table.Columns[i].Width = columns[i].Width;
 					if (!Table.ReadOnly) Table.Columns[i].ReadOnly = !view.CanEditColumn(columns[i]);
 					Table.Columns[i].HeaderCell.SortGlyphDirection = columns[i].SortOrder == DevExpress.Data.ColumnSortOrder.Ascending ? SortOrder.Ascending
 						: columns[i].SortOrder == DevExpress.Data.ColumnSortOrder.Descending ? SortOrder.Descending : SortOrder.None;
