@@ -73,7 +73,8 @@ namespace TypicalManager.UnitTesting.Client
 
         /// <summary>
         /// System › Users: a click on a right's tick box (its state image, before its text) takes the right off, greys its
-        /// group, whose other right stays ticked, and is saved on the profile.
+        /// group, whose other right stays ticked, and is saved on the profile; a right at the bottom of the scrolled tree,
+        /// clicked three times, stays in view and focused, and the profile holds each state.
         /// </summary>
         [Fact]
         public void SystemUsersTogglesARightWhoseTickBoxIsClicked()
@@ -86,13 +87,30 @@ namespace TypicalManager.UnitTesting.Client
                 var tree = Find<TreeList>();
                 var node = Nodes(tree.Nodes).First(n => (int)n.Tag == (int)UserPermission.AdjustCompanyStandard);
                 node.ParentNode.Expanded = true;
-                var bounds = node.ViewNode.Bounds;
-                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree.View, new object[] { new MouseEventArgs(MouseButtons.Left, 1, bounds.Left - 10, bounds.Top + bounds.Height / 2, 0) });
-                Find<AccessRightsUC>().SaveModifications();
+                void ClickTickBox(TreeListNode n)
+                {
+                    var bounds = n.ViewNode.Bounds;
+                    typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree.View, new object[] { new MouseEventArgs(MouseButtons.Left, 1, bounds.Left - 10, bounds.Top + bounds.Height / 2, 0) });
+                    Find<AccessRightsUC>().SaveModifications();
+                }
+                ClickTickBox(node);
 
                 Assert.Equal((0, 2), (node.StateImageIndex, node.ParentNode.StateImageIndex));
                 Assert.DoesNotContain(UserPermission.AdjustCompanyStandard, new DataAccessRightsService().ParseUsers(profile.UserPermissions));
                 Assert.Contains(UserPermission.SelectCompanyStandard, new DataAccessRightsService().ParseUsers(profile.UserPermissions));
+
+                // A right at the bottom of the scrolled tree stays in view and focused through each toggle.
+                tree.FocusedNode = tree.Nodes.FirstNode;
+                tree.ExpandAll();
+                tree.TopVisibleNodeIndex = tree.VisibleNodesCount - 1;
+                var low = Nodes(tree.Nodes).First(n => (int)n.Tag == (int)UserPermission.SystemSettings);
+                foreach (var ticked in new[] { false, true, false })
+                {
+                    ClickTickBox(low);
+                    Assert.True(tree.View.ClientRectangle.Contains(low.ViewNode.Bounds.Location));
+                    Assert.Same(low, tree.FocusedNode);
+                    Assert.Equal(ticked, new DataAccessRightsService().ParseUsers(profile.UserPermissions).Contains(UserPermission.SystemSettings));
+                }
                 main.Close();
             }
         }

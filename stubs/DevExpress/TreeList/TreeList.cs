@@ -177,7 +177,7 @@ namespace DevExpress.XtraTreeList
 			View.AfterLabelEdit += (s, e) => { if (e.Label != null && e.Node.Tag is TreeListNode n && VisibleColumns.FirstOrDefault() is TreeListColumn c) { SetNodeValue(n, c, e.Label); e.CancelEdit = true; SyncNode(n); } };
 			View.ItemDrag += (s, e) => OnItemDrag(e);
 			View.NodeMouseClick += (s, e) => { if (e.Button == MouseButtons.Right && e.Node.Tag is TreeListNode n) { View.SelectedNode = e.Node; ShowMenu(e.Location); } };
-			View.MouseDown += (s, e) => OnMouseDown(e);
+			View.MouseDown += (s, e) => { OnMouseDown(e); if (e.Button == MouseButtons.Left && CalcHitInfo(e.Location) is var h && h.Node != null && h.HitInfoType != HitInfoType.Button) SetFocusedNode(h.Node); };
 			View.MouseUp += (s, e) => OnMouseUp(e);
 			View.MouseClick += (s, e) => { OnMouseClick(e); if (CalcHitInfo(e.Location).Node is TreeListNode n) RowClick?.Invoke(this, new RowClickEventArgs(new DXMouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta), n)); };
 			View.MouseDoubleClick += (s, e) => OnDoubleClick(e);
@@ -789,6 +789,7 @@ namespace DevExpress.XtraTreeList
 		void SyncView()
 		{
 			if (fLockUpdate != 0) return;
+			var top = View.TopNode?.Tag as TreeListNode;
 			fLockSync++;
 			View.BeginUpdate();
 			try
@@ -801,6 +802,7 @@ namespace DevExpress.XtraTreeList
 			}
 			finally { View.EndUpdate(); fLockSync--; }
 			SyncFocus();
+			if (top?.ViewNode != null) View.TopNode = top.ViewNode;
 		}
 		void Fill(TreeNodeCollection target, TreeListNodes nodes)
 		{
