@@ -50,6 +50,68 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// The program's own licence manager over a licence service and device that take every key and hold just the given
+        /// features, until disposed.
+        /// </summary>
+        public static IDisposable Licence(params string[] features)
+        {
+            var held = new Held(features);
+            return new Replaced(service => service == typeof(ILicenseGateway) ? new Gateway(held) : service == typeof(ITMLicenseManager) ? new TmLicenseManager() : held.Part(service),
+                                typeof(ILicenseGateway), typeof(ILicenseManager2), typeof(ITMLicenseManager));
+        }
+
+        /// <summary>
+        /// The licence service: each licence part that it hands out is the held licence's.
+        /// </summary>
+        private sealed class Gateway : ILicenseGateway
+        {
+            private readonly Held fHeld;
+
+            public Gateway(Held held) => fHeld = held;
+
+            public LicenseSpring.ILicenseManager LicenseManager => (LicenseSpring.ILicenseManager)fHeld.Part(typeof(LicenseSpring.ILicenseManager));
+            public LicenseSpring.ILicense License => (LicenseSpring.ILicense)fHeld.Part(typeof(LicenseSpring.ILicense));
+            public LicenseSpring.ILicenseManager InitializeLicenseManager(LicenseSpring.ExtendedOptions options) => LicenseManager;
+            public string GetLicenseKey() => null;
+            public string GetDeviceId() => null;
+            public LicenseSpring.ILicenseFeature GetLicenseFeature(LicenseSpring.ILicense license, string featureCode) => null;
+            public string GetActivationToken() => null;
+            public LicenseSpring.ILicenseID GetLicenseId(string licenseKey) => LicenseSpring.LicenseID.FromKey(licenseKey);
+            public bool IsTrialLicense() => false;
+            public void SetOfflineMode(bool offline) { }
+            public void Deactivate() { }
+            public void ResetLicense() { }
+            public void RefreshLicenseState() { }
+            public void SaveLicense() { }
+        }
+
+        /// <summary>
+        /// A licence that is valid and holds the features; its owner and product are blank, other answers their type's
+        /// default or a licence part of the same kind.
+        /// </summary>
+        private sealed class Held : IInterceptor
+        {
+            private readonly string[] fFeatures;
+
+            public Held(string[] features) => fFeatures = features;
+
+            public object Part(Type type) => new ProxyGenerator().CreateInterfaceProxyWithoutTarget(type, this);
+
+            public void Intercept(IInvocation invocation)
+            {
+                var type = invocation.Method.ReturnType;
+                if (invocation.Method.Name == nameof(ILicenseManager2.HasFeature))
+                    invocation.ReturnValue = fFeatures.Contains((string)invocation.Arguments[1]);
+                else if (invocation.Method.Name == nameof(ILicenseManager2.IsLicenseValidAt))
+                    invocation.ReturnValue = true;
+                else if (type.IsInterface)
+                    invocation.ReturnValue = Part(type);
+                else if (type != typeof(void) && type != typeof(string))
+                    invocation.ReturnValue = Activator.CreateInstance(type);
+            }
+        }
+
+        /// <summary>
         /// The services answered by the interceptor (or the given object) until disposed.
         /// </summary>
         internal sealed class Replaced : IDisposable

@@ -7,6 +7,8 @@ using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.Client.Controllers;
 using Fentavex.TypicalManager.Client.Controllers.ModulesIO;
 using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Services;
 using Xunit;
 
 namespace TypicalManager.UnitTesting.Client
@@ -43,6 +45,22 @@ namespace TypicalManager.UnitTesting.Client
                 Assert.Empty(ClientKernel.Messages.Skip(1));
                 Assert.Contains(ClientKernel.Descendants(main), c => c is CompanyStandardUC);
                 main.Close();
+            }
+        }
+
+        /// <summary>
+        /// The login under a licence that holds one feature gives its user that feature's module and the basic one alone.
+        /// </summary>
+        [Fact]
+        public void ALoginGivesItsUserTheModulesOfItsLicence()
+        {
+            using (ClientKernel.Load())
+            using (ClientKernel.Licence("TM_ELECTRICAL"))
+            {
+                Assert.True(ClientKernel.Login(ClientKernel.NewStore("carl", "secret")), string.Join("; ", ClientKernel.Messages));
+
+                Assert.Equal(new List<ModulePermission> { ModulePermission.Basic, ModulePermission.Electrical }, ServiceLocator.Resolve<ICurrentUserContext>().ModulePermissions);
+                ClientKernel.Application.FormController.MainForm.Close();
             }
         }
 

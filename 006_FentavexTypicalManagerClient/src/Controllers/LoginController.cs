@@ -12,6 +12,7 @@ using Fentavex.TypicalManager.Client.Interfaces.Logon;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Controller;
 using Fentavex.TypicalManager.Common.UI.Interfaces;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Licensing;
 using Fentavex.TypicalManager.Interface.DataLayer;
 using Fentavex.TypicalManager.Interface.Utils;
 using Fentavex.TypicalManager.Interface.Utils.Dto;
@@ -223,6 +224,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
 				TmClientApplication.LicenseManager.Logout();
 				return result;
 			}
+
+			// The user of the login holds the modules its licence grants.
+			(TmClientApplication.LicenseManager as ITmLicense)?.InitializeModulePermissionRights();
 
 			// Only successful logins are added to the list of known connections.
 			AppendLoginSetting(loginInfo);

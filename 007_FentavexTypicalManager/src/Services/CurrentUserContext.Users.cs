@@ -128,11 +128,11 @@ namespace Fentavex.TypicalManager.Services
         public User GetUser(int userOid) => SessionUnitOfWork.GetObjectByKey<User>(userOid);
 
         /// <summary>
-        /// The user read afresh; the same user read again keeps the licence's module permissions.
+        /// The user read afresh; the licence's module permissions stay, from the licence's login to the session's end.
         /// </summary>
         public void SetLoggedInUserFresh(User user)
         {
-            var modules = new List<ModulePermission>(user != null && user.GlobalId == sessionHolder.DataContext.LoggedIn.Id ? ModulePermissions2 : new List<ModulePermission>());
+            var modules = new List<ModulePermission>(ModulePermissions2);
             ResetUsers();
             ModulePermissions2.AddRange(modules);
             if (user == null)

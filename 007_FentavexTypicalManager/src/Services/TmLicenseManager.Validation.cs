@@ -80,16 +80,30 @@ namespace Fentavex.TypicalManager.Services
 
 		public bool EmptyExpirationDateBasic => IsExpirationDateEmptyByModulePermission(ModulePermission.Basic);
 
-		public IValidationResult InitializeModulePermissionRights() => ValidateLicense();
+		/// <summary>
+		/// The basic module and each module with a feature key, as far as the licence holds them.
+		/// </summary>
+		public IValidationResult InitializeModulePermissionRights()
+		{
+			var result = InitializeModulePermissionRights(ModulePermission.Basic);
+			foreach (var modulePermission in fFeatureKeys.Keys)
+				InitializeModulePermissionRights(modulePermission);
+			return result;
+		}
 
 		/// <summary>
-		/// The module needs a valid licence and, beyond the basic module, its feature unexpired.
+		/// The module needs a valid licence and, beyond the basic module, its feature unexpired; the current user is
+		/// granted the basic module and each module with a feature key that the licence holds.
 		/// </summary>
 		public override IValidationResult InitializeModulePermissionRights(ModulePermission modulePermission)
 		{
 			var result = ValidateLicense();
 			if (result != null || !fFeatureKeys.TryGetValue(modulePermission, out var featureKey) || _device.HasFeature(LicenseInfo, featureKey))
+			{
+				if (result == null && (modulePermission == ModulePermission.Basic || fFeatureKeys.ContainsKey(modulePermission)))
+					ServiceLocator.Resolve<ICurrentUserContext>().GrantModulePermission(modulePermission);
 				return result;
+			}
 			return new ValidationResultDto($"{featureKey}: no valid licence.");
 		}
 
