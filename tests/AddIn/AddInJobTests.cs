@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Fentavex.TypicalManager;
@@ -14,6 +15,8 @@ using CompanyStandard = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Co
 using Project = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Project;
 using ElectricalLocation = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.ElectricalLocation;
 using Fentavex.TypicalManager.Interface.Enum;
+using Fentavex.TypicalManager.Interface.Utils;
+using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.Utils.Exceptions;
 using Xunit;
 
@@ -39,13 +42,41 @@ namespace TypicalManager.UnitTesting.AddIn
         }
 
         /// <summary>
-        /// Connects the API to a new store and selects a project the way the connect dialog does.
+        /// The connect's licence gives its user the Electrical module that the connect asks for, and only while it holds the
+        /// feature: else the connect is refused with the licence's message.
+        /// </summary>
+        [Fact]
+        public void ConnectGivesTheElectricalModuleOfItsLicence()
+        {
+            ApiDependencyContainer.Instance.SetupApiDependencies();
+            Assert.Equal("TM_ELECTRICAL: no valid licence.", Assert.Throws<FunctionalException>(() => Connect(new ApiConnectionService(), "TM_SOFTWARE")).Message);
+            Assert.Empty(ServiceLocator.Resolve<ICurrentUserContext>().ModulePermissions);
+
+            Assert.Null(Connect(new ApiConnectionService(), "TM_ELECTRICAL"));
+            Assert.Equal(new List<ModulePermission> { ModulePermission.Electrical }, ServiceLocator.Resolve<ICurrentUserContext>().ModulePermissions);
+        }
+
+        /// <summary>
+        /// The add-in's connect to a new store with one user, under a licence that holds the features; a new start holds
+        /// no module.
+        /// </summary>
+        private static IValidationResult Connect(ApiConnectionService service, params string[] features)
+        {
+            var login = Client.ClientKernel.NewStore("anna", "secret");
+            ServiceLocator.Resolve<ICurrentUserContext>().ModulePermissions.Clear();
+            using (Client.ClientKernel.Licence(features))
+                return service.ConnectToDatabase(AuthenticationMode.SQL, login.UserName, login.UserPassword, null, null, login.ServerName, login.DatabaseName, ApiFeature.Electrical);
+        }
+
+        /// <summary>
+        /// Connects the API to a new store under a licence holding Electrical and selects a project the way the connect
+        /// dialog does.
         /// </summary>
         internal static ApiConnectionService SelectProjectOfANewStandard()
         {
             ApiDependencyContainer.Instance.SetupApiDependencies();
             var service = new ApiConnectionService();
-            service.DataService.SetUnitTestDatabaseConnection("data source=localhost;initial catalog=AddIn" + Guid.NewGuid());
+            Assert.Null(Connect(service, "TM_ELECTRICAL"));
             var standard = new CompanyStandard(service.DataService.UnitOfWork) { Name = "Standard" };
             standard.Projects.Add(new Project(service.DataService.UnitOfWork) { Name = "Plant" });
             service.DataService.CommitAll();

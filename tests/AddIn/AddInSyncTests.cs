@@ -11,7 +11,6 @@ using Fentavex.TypicalManager.AddIn.AutoCAD.Core.Utils;
 using Fentavex.TypicalManager.Api.ApplicationService;
 using Fentavex.TypicalManager.Api.Electrical;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
-using Fentavex.TypicalManager.Interface.Enum;
 using Fentavex.TypicalManager.Services;
 using Castle.DynamicProxy;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
@@ -47,7 +46,6 @@ namespace TypicalManager.UnitTesting.AddIn
         private void MakeProject()
         {
             fService = AddInJobTests.SelectProjectOfANewStandard();
-            ServiceLocator.Resolve<ICurrentUserContext>().GrantModulePermission(ModulePermission.Electrical);
             AnswerTheActiveProject();
             var project = TmApiService.SelectedProject.GetTypicalManagerProject();
             var location = new ElectricalLocation(project.Session) { Name = "Hall" };
