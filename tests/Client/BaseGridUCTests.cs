@@ -74,5 +74,22 @@ namespace TypicalManager.UnitTesting.Client
                 main.Close();
             }
         }
+
+        /// <summary>
+        /// The program best-fits a grid on its first show, here while its data is reloaded inside BeginUpdate … EndUpdate:
+        /// Library › Attributes › Selection list's lists show each header whole.
+        /// </summary>
+        [Fact]
+        public void AGridFittedOnItsFirstShowInsideAnUpdateKeepsTheFit()
+        {
+            using (ClientKernel.Load())
+            {
+                var main = Screens.Open("Selection list");
+                var lists = ClientKernel.Descendants(main).OfType<BaseGridUC>().OrderBy(g => g.FunctionTag).First();
+                var table = ClientKernel.Descendants(lists).OfType<DataGridView>().Single();
+                Assert.All(table.Columns.Cast<DataGridViewColumn>(), c => Assert.True(c.Width >= TextRenderer.MeasureText(c.HeaderText, table.Font).Width, c.HeaderText + "/" + c.Width));
+                main.Close();
+            }
+        }
     }
 }

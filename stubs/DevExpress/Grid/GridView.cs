@@ -387,7 +387,13 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		public DevExpress.XtraGrid.Views.Base.ViewInfo.BaseViewInfo GetViewInfo() => new GridViewInfo(this);
 
-		public void BestFitColumns() { if (GridControl?.MainView == this) GridControl.Table.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.DisplayedCells); }
+		// The fitted widths are the columns' own, also in a locked grid, whose table hands none on (taken first: a width set updates an unlocked table).
+		public void BestFitColumns()
+		{
+			if (GridControl?.MainView != this) return;
+			GridControl.Table.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.DisplayedCells);
+			foreach (var f in GridControl.Table.Columns.Cast<DataGridViewColumn>().Select(t => (Column: t.Tag as GridColumn, t.Width)).ToList()) if (f.Column != null) f.Column.Width = f.Width;
+		}
 		public void BestFitColumns(bool useRowsLimit) => BestFitColumns();
 		public void MakeColumnVisible(GridColumn column) { }
 
