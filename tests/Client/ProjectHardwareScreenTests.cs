@@ -189,6 +189,21 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// The program best-fits a tree view's list once the grid is first shown, after its screen has loaded: Hardware
+        /// configuration's panel list shows each header whole.
+        /// </summary>
+        [Fact]
+        public void HardwareConfigurationsPanelListIsFittedWhenFirstShown()
+        {
+            OnScreen("Hardware configuration", main =>
+            {
+                Application.DoEvents();
+                var table = ClientKernel.Descendants(ClientKernel.Descendants(main).OfType<HardwareConfigurationUC>().Single()).OfType<DataGridView>().Single();
+                Assert.All(table.Columns.Cast<DataGridViewColumn>(), c => Assert.True(c.Width >= TextRenderer.MeasureText(c.HeaderText, table.Font).Width, c.HeaderText + "/" + c.Width));
+            }, (Panel p) => p.Name, project => new[] { "+A1", "+A2" }.ToList().ForEach(n => new Panel(project.Session) { Name = n, Project = project }));
+        }
+
+        /// <summary>
         /// I/O position on a project view taken as calculated: the panel chosen in its grid shows its station and unit; the
         /// unit's Address opens the addressing dialog, whose OK with the chosen format addresses the unit's channel.
         /// </summary>

@@ -240,7 +240,8 @@ namespace DevExpress.XtraGrid
 		{
 			base.OnCreateControl();
 			ForceInitialize();
-			Load?.Invoke(this, EventArgs.Empty);
+			// Load: the grid is displayed for the first time, after the form's or user control's own Load that created it.
+			BeginInvoke((Action)(() => { if (!IsDisposed) Load?.Invoke(this, EventArgs.Empty); }));
 		}
 
 		public event KeyEventHandler ProcessGridKey;
