@@ -2,8 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraLayout;
 using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.AddIn.AutoCAD;
+using Fentavex.TypicalManager.AddIn.AutoCAD.Core.Controllers;
+using Fentavex.TypicalManager.AddIn.AutoCAD.Core.Forms;
 using Fentavex.TypicalManager.AddIn.AutoCAD.Core.Service;
 using Fentavex.TypicalManager.Api;
 using Fentavex.TypicalManager.Api.ApplicationService;
@@ -55,6 +60,54 @@ namespace TypicalManager.UnitTesting.AddIn
             Assert.Null(Connect(new ApiConnectionService(), "TM_ELECTRICAL"));
             Assert.Equal(new List<ModulePermission> { ModulePermission.Electrical }, ServiceLocator.Resolve<ICurrentUserContext>().ModulePermissions);
         }
+
+        /// <summary>
+        /// The connect dialog refuses a wrong password with its message form: the picture stands below all the message's
+        /// lines, and the OK button shows.
+        /// </summary>
+        [Fact]
+        public void WrongPasswordIsRefusedWithTheWholeMessageAndItsOkButton()
+        {
+            ApiDependencyContainer.Instance.SetupApiDependencies();
+            var login = Client.ClientKernel.NewStore("anna", "secret");
+            new ApiConnectionService().DisconnectFromSql();
+            string caption = null;
+            bool whole = false;
+            using (Client.ClientKernel.Licence("TM_ELECTRICAL"))
+            using (var timer = new Timer { Interval = 100, Enabled = true })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var connect = Application.OpenForms.OfType<ConnectToTypicalManagerProjectForm>().Single();
+                    var message = Application.OpenForms.OfType<MessagesForm>().SingleOrDefault();
+                    if (caption != null) connect.Close();
+                    else if (message != null)
+                    {
+                        var layout = Field<LayoutControl>(message, "layoutControl1");
+                        var ok = Field<Control>(message, "simpleButton3");
+                        caption = Field<LayoutControlItem>(message, "control_Image").Text;
+                        whole = Field<Control>(message, "pictureBox1").Top >= TextRenderer.MeasureText(caption, layout.Font).Height && ok.Visible && ok.Bottom <= layout.ClientSize.Height;
+                        message.Close();
+                    }
+                    else if (Field<RadioGroup>(connect, "radio_Authentication").SelectedIndex != 1)
+                    {
+                        Field<RadioGroup>(connect, "radio_Authentication").SelectedIndex = 1;
+                        Field<ComboBoxEdit>(connect, "comboBoxEdit_Servers").EditValue = login.ServerName;
+                        Field<ComboBoxEdit>(connect, "comboBoxEdit_Databases").EditValue = login.DatabaseName;
+                        Field<Control>(connect, "edit_Username").Text = "anna";
+                        Field<Control>(connect, "edit_Password").Text = "wrong";
+                        connect.BeginInvoke(new Action(Field<Button>(connect, "simpleButton_Connect").PerformClick));
+                    }
+                };
+                new ConnectionController().ConnectToTypicalManagerProject();
+            }
+            Fentavex.TypicalManager.AddIn.AutoCAD.Core.Properties.Settings.Default.Reset(); // the connect saves the password under this run's key, which a later run can't read
+
+            Assert.Equal("STRING_SYS_CORE_WRNG_LOGIN_SQL_USER_NAME_OR_PWD_NOT_VALID", caption.Trim());
+            Assert.True(whole);
+        }
+
+        private static T Field<T>(object form, string name) => (T)form.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
 
         /// <summary>
         /// The add-in's connect to a new store with one user, under a licence that holds the features; a new start holds

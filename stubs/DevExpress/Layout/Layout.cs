@@ -334,7 +334,8 @@ namespace DevExpress.XtraLayout
 			int label = LabelWidth(item);
 			if (label > 0 && LabelOnTop(item))
 			{
-				int lh = Math.Max(item.TextSize.Height, Font.Height) + 2;
+				// An auto-sized caption takes the height of all its lines.
+				int lh = Math.Max(item.TextAlignMode == TextAlignModeItem.AutoSize ? TextRenderer.MeasureText(item.Text, CaptionFont(item)).Height : item.TextSize.Height, Font.Height) + 2;
 				fCaptions.Add((item.Text, new Rectangle(inner.X, inner.Y, inner.Width, lh), CaptionFont(item), false));
 				inner = new Rectangle(inner.X, inner.Y + lh, inner.Width, Math.Max(0, inner.Height - lh));
 			}
