@@ -24,6 +24,7 @@ using Fentavex.TypicalManager.Interface.Utils;
 using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.Utils.Exceptions;
 using Xunit;
+using static TypicalManager.UnitTesting.Client.SystemScreenTests;
 
 namespace TypicalManager.UnitTesting.AddIn
 {
@@ -106,8 +107,6 @@ namespace TypicalManager.UnitTesting.AddIn
             Assert.Equal("STRING_SYS_CORE_WRNG_LOGIN_SQL_USER_NAME_OR_PWD_NOT_VALID", caption.Trim());
             Assert.True(whole);
         }
-
-        private static T Field<T>(object form, string name) => (T)form.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
 
         /// <summary>
         /// The add-in's connect to a new store with one user, under a licence that holds the features; a new start holds

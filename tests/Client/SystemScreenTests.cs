@@ -160,7 +160,7 @@ namespace TypicalManager.UnitTesting.Client
             }
         }
 
-        private static T Field<T>(object control, string name) => (T)control.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control);
+        internal static T Field<T>(object control, string name) => (T)control.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control);
 
         /// <summary>
         /// System › License configuration shows what the program's own licence manager, which refuses every key, reports.
