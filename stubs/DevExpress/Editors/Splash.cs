@@ -1,7 +1,9 @@
-// Stand-in for DevExpress splash and wait forms (DevExpress.XtraSplashScreen, DevExpress.XtraWaitForm): a plain form shown without blocking.
+// Stand-in for DevExpress splash and wait forms (DevExpress.XtraSplashScreen, DevExpress.XtraWaitForm): a plain form without a title bar,
+// shown and run on a thread of its own, so it answers clicks while the caller's thread works; callers reach it through the manager.
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Threading;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
@@ -14,7 +16,8 @@ namespace DevExpress.XtraSplashScreen
 	{
 		readonly Form fParent;
 		readonly Type fFormType;
-		Form fForm;
+		volatile Form fForm;
+		Thread fThread;
 		public SplashScreenManager() { }
 		public SplashScreenManager(Form parentForm, Type splashFormType, bool useFadeIn, bool useFadeOut) { fParent = parentForm; fFormType = splashFormType; }
 		public SplashScreenManager(Form parentForm, Type splashFormType, bool useFadeIn, bool useFadeOut, bool allowGlowEffect) : this(parentForm, splashFormType, useFadeIn, useFadeOut) { }
@@ -47,31 +50,49 @@ namespace DevExpress.XtraSplashScreen
 		public void ShowWaitForm()
 		{
 			if (IsSplashFormVisible || fFormType == null) return;
-			fForm = (Form)Activator.CreateInstance(fFormType);
-			fForm.ShowInTaskbar = false;
-			if (fParent != null && !fParent.IsDisposed)
+			var parent = fParent != null && !fParent.IsDisposed ? fParent.Bounds : (Rectangle?)null;
+			var shown = new ManualResetEventSlim();
+			fThread = new Thread(() =>
 			{
-				fForm.StartPosition = FormStartPosition.Manual;
-				fForm.Location = new Point(fParent.Left + (fParent.Width - fForm.Width) / 2, fParent.Top + (fParent.Height - fForm.Height) / 2);
-				fForm.Show(fParent);
-			}
-			else
-			{
-				fForm.StartPosition = FormStartPosition.CenterScreen;
-				fForm.Show();
-			}
-			fForm.Refresh();
+				var form = (Form)Activator.CreateInstance(fFormType);
+				form.ShowInTaskbar = false;
+				form.StartPosition = parent == null ? FormStartPosition.CenterScreen : FormStartPosition.Manual;
+				if (parent is Rectangle p) form.Location = new Point(p.Left + (p.Width - form.Width) / 2, p.Top + (p.Height - form.Height) / 2);
+				form.Shown += (s, e) => { Settle(form); shown.Set(); };
+				fForm = form;
+				Application.Run(form);
+				form.Dispose();
+				shown.Set();
+			}) { IsBackground = true, Name = "Wait form" };
+			fThread.SetApartmentState(ApartmentState.STA);
+			fThread.Start();
+			shown.Wait();
 		}
 		public void CloseWaitForm()
 		{
 			var form = fForm;
+			var thread = fThread;
 			fForm = null;
 			if (form == null || form.IsDisposed) return;
-			form.Close();
-			form.Dispose();
+			if (Thread.CurrentThread == thread) { form.Close(); return; }
+			try { form.Invoke(new Action(form.Close)); } catch (InvalidOperationException) { }
+			thread.Join();
 		}
-		public void SetWaitFormDescription(string description) { if (fForm is WaitForm w) { w.SetDescription(description); w.Refresh(); } }
-		public void SendCommand(Enum cmd, object arg) { if (fForm is WaitForm w) w.ProcessCommand(cmd, arg); }
+		// Mono's drawing library is not safe for two threads drawing at once: the form paints while its caller waits, on its first show
+		// and after each command, and draws nothing on its own in between.
+		static void Settle(Form form)
+		{
+			for (int i = 0; i < 3; i++) { form.Refresh(); Application.DoEvents(); Thread.Sleep(15); }
+		}
+		// Runs on the form's own thread and waits for it, as the form's controls belong to that thread.
+		void OnForm(Action<WaitForm> action)
+		{
+			if (!(fForm is WaitForm w)) return;
+			Action<WaitForm> paint = x => { action(x); x.Refresh(); };
+			try { if (w.InvokeRequired) w.Invoke(paint, w); else paint(w); } catch (InvalidOperationException) { }
+		}
+		public void SetWaitFormDescription(string description) => OnForm(w => w.SetDescription(description));
+		public void SendCommand(Enum cmd, object arg) => OnForm(w => w.ProcessCommand(cmd, arg));
 		protected override void Dispose(bool disposing) { if (disposing) CloseWaitForm(); base.Dispose(disposing); }
 	}
 
@@ -88,7 +109,7 @@ namespace DevExpress.XtraWaitForm
 {
 	public class WaitForm : XtraForm
 	{
-		public WaitForm() { FormBorderStyle = FormBorderStyle.FixedSingle; ControlBox = false; ShowInTaskbar = false; StartPosition = FormStartPosition.CenterScreen; }
+		public WaitForm() { FormBorderStyle = FormBorderStyle.None; ControlBox = false; ShowInTaskbar = false; StartPosition = FormStartPosition.CenterScreen; }
 		public virtual void SetCaption(string caption) { }
 		public virtual void SetDescription(string description) { }
 		public virtual void ProcessCommand(Enum cmd, object arg) { }
@@ -99,7 +120,7 @@ namespace DevExpress.XtraWaitForm
 	{
 		readonly Label fCaption = new Label { Dock = DockStyle.Top, AutoSize = false, Height = 20, Font = new Font(Control.DefaultFont.FontFamily, 10f) };
 		readonly Label fDescription = new Label { Dock = DockStyle.Top, AutoSize = false, Height = 18 };
-		readonly ProgressBar fBar = new ProgressBar { Dock = DockStyle.Left, Width = 32, Style = ProgressBarStyle.Marquee };
+		readonly ProgressBar fBar = new ProgressBar { Dock = DockStyle.Left, Width = 32 };
 		public ProgressPanel()
 		{
 			var texts = new Panel { Dock = DockStyle.Fill, Padding = new Padding(6, 4, 4, 4) };
@@ -113,7 +134,7 @@ namespace DevExpress.XtraWaitForm
 			Size = new Size(246, 66);
 		}
 		public string Caption { get => fCaption.Text; set => fCaption.Text = value; }
-		public string Description { get => fDescription.Text; set => fDescription.Text = value; }
+		public string Description { get => fDescription.Text; set { fDescription.Text = value; fBar.Value = (fBar.Value + 10) % 110; } }
 		public bool AutoHeight { get; set; }
 		public bool AutoWidth { get; set; }
 		public int ImageHorzOffset { get; set; }
