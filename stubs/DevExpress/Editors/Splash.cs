@@ -18,6 +18,8 @@ namespace DevExpress.XtraSplashScreen
 		readonly Type fFormType;
 		volatile Form fForm;
 		Thread fThread;
+		int fCalls;
+		readonly ManualResetEventSlim fWake = new ManualResetEventSlim();
 		public SplashScreenManager() { }
 		public SplashScreenManager(Form parentForm, Type splashFormType, bool useFadeIn, bool useFadeOut) { fParent = parentForm; fFormType = splashFormType; }
 		public SplashScreenManager(Form parentForm, Type splashFormType, bool useFadeIn, bool useFadeOut, bool allowGlowEffect) : this(parentForm, splashFormType, useFadeIn, useFadeOut) { }
@@ -58,11 +60,20 @@ namespace DevExpress.XtraSplashScreen
 				form.ShowInTaskbar = false;
 				form.StartPosition = parent == null ? FormStartPosition.CenterScreen : FormStartPosition.Manual;
 				if (parent is Rectangle p) form.Location = new Point(p.Left + (p.Width - form.Width) / 2, p.Top + (p.Height - form.Height) / 2);
-				form.Shown += (s, e) => { Settle(form); shown.Set(); };
 				fForm = form;
-				Application.Run(form);
-				form.Dispose();
+				// Shown and pumped here rather than by Application.Run, whose activation would take over timers of the caller's thread.
+				form.Show();
+				Paint(form);
 				shown.Set();
+				// Mono's window and drawing code is not safe for two threads at once: the form handles its messages while its caller
+				// waits on it, or while the pointer is over it (a click on Cancel while the caller works).
+				while (!form.IsDisposed && form.Visible)
+				{
+					if (fCalls > 0 || form.Bounds.Contains(Control.MousePosition)) Application.DoEvents();
+					fWake.Wait(20);
+					fWake.Reset();
+				}
+				form.Dispose();
 			}) { IsBackground = true, Name = "Wait form" };
 			fThread.SetApartmentState(ApartmentState.STA);
 			fThread.Start();
@@ -74,23 +85,29 @@ namespace DevExpress.XtraSplashScreen
 			var thread = fThread;
 			fForm = null;
 			if (form == null || form.IsDisposed) return;
-			if (Thread.CurrentThread == thread) { form.Close(); return; }
-			try { form.Invoke(new Action(form.Close)); } catch (InvalidOperationException) { }
-			thread.Join();
+			Call(form, () => { form.Close(); form.Dispose(); });
+			if (Thread.CurrentThread != thread) thread.Join();
 		}
-		// Mono's drawing library is not safe for two threads drawing at once: the form paints while its caller waits, on its first show
-		// and after each command, and draws nothing on its own in between.
-		static void Settle(Form form)
+		static void Paint(Form form)
 		{
-			for (int i = 0; i < 3; i++) { form.Refresh(); Application.DoEvents(); Thread.Sleep(15); }
+			form.Refresh();
+			Application.DoEvents();
 		}
-		// Runs on the form's own thread and waits for it, as the form's controls belong to that thread.
-		void OnForm(Action<WaitForm> action)
+		// Runs the action on the form's thread and waits for it.
+		void Call(Form form, Action action)
 		{
-			if (!(fForm is WaitForm w)) return;
-			Action<WaitForm> paint = x => { action(x); x.Refresh(); };
-			try { if (w.InvokeRequired) w.Invoke(paint, w); else paint(w); } catch (InvalidOperationException) { }
+			if (!form.InvokeRequired) { action(); return; }
+			Interlocked.Increment(ref fCalls);
+			try
+			{
+				var result = form.BeginInvoke(action);
+				fWake.Set();
+				form.EndInvoke(result);
+			}
+			catch (InvalidOperationException) { }
+			finally { Interlocked.Decrement(ref fCalls); }
 		}
+		void OnForm(Action<WaitForm> action) { if (fForm is WaitForm w) Call(w, () => { action(w); Paint(w); }); }
 		public void SetWaitFormDescription(string description) => OnForm(w => w.SetDescription(description));
 		public void SendCommand(Enum cmd, object arg) => OnForm(w => w.ProcessCommand(cmd, arg));
 		protected override void Dispose(bool disposing) { if (disposing) CloseWaitForm(); base.Dispose(disposing); }
