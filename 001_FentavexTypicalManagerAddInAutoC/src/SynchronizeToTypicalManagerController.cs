@@ -173,12 +173,21 @@ internal class SynchronizeToTypicalManagerController : IDisposable
 
     private void SynchronizeVariableToTypicalManager(DataTable table)
     {
-        fSyncService.SynchronizeToTypicalManager(table, false, ShowStatusOverviewAfterValidation, HandleProgress,
-                                                 TmApiService.SelectedProject!);
-
-        // This runs only after the sync call returns, whether it finished or was cancelled at the
-        // overview.
-        TMWaitForm.CloseWaitForm();
+        try
+        {
+            fSyncService.SynchronizeToTypicalManager(table, false, ShowStatusOverviewAfterValidation, HandleProgress,
+                                                     TmApiService.SelectedProject!);
+        }
+        catch (OperationCanceledException)
+        {
+            // Cancel was confirmed on the wait form: the import stopped and stored nothing.
+        }
+        finally
+        {
+            // Runs whether the sync finished, was cancelled at the overview or on the wait form, or
+            // failed, so the wait form never stays open.
+            TMWaitForm.CloseWaitForm();
+        }
     }
 
     private DialogResult ShowSynchronizeToTypicalManagerForm(DataTable table, StatusObject[,] statusObjects)

@@ -178,19 +178,36 @@ namespace TypicalManager.UnitTesting.AddIn
             Assert.Contains("E\tTEXT\t40\t80\t0\tM2", Drawing("01.dwg"));
         }
 
+        /// <summary>
+        /// The TAG attribute (M1) of the products of the placed typical and of more placements of its typical on page 01,
+        /// synchronized into the page's drawing, where they are then changed to M9.
+        /// </summary>
+        private List<AttributeText> TagsChangedInTheDrawing(int placements)
+        {
+            var tags = new List<AttributeText>();
+            for (var i = 0; i < placements; i++)
+            {
+                var placed = i == 0 ? fPlaced : new SelectionTypicalElectrical(fPage.Session) { Typical = fPlaced.Typical };
+                fPage.SelectionTypicalElectricals.Add(placed);
+                var product = new Product(fPage.Session) { Id = "M" };
+                placed.ModuleElectrical = new ModuleElectrical(fPage.Session) { Product = product };
+                var tag = new AttributeText(fPage.Session);
+                tag.ClassInfo.GetMember("fName").SetValue(tag, "TAG");
+                product.Attributes.Add(tag);
+                tag.ValueAsObject = "M1";
+                tags.Add(tag);
+            }
+            fService.DataService.CommitAll();
+            Click("barButtonItem_SyncAll");
+            File.WriteAllLines(Path.Combine(fDirectory, "01.dwg"), Drawing("01.dwg").Select(l => l.Replace("\tM1", "\tM9")));
+            return tags;
+        }
+
         [Fact]
         public void VariableValuesChangedInTheDrawingAreWrittenBackToTheTypicalsAttributes()
         {
             MakeProject();
-            var product = new Product(fPage.Session) { Id = "M" };
-            fPlaced.ModuleElectrical = new ModuleElectrical(fPage.Session) { Product = product };
-            var tag = new AttributeText(fPage.Session);
-            tag.ClassInfo.GetMember("fName").SetValue(tag, "TAG");
-            product.Attributes.Add(tag);
-            tag.ValueAsObject = "M1";
-            fService.DataService.CommitAll();
-            Click("barButtonItem_SyncAll");
-            File.WriteAllLines(Path.Combine(fDirectory, "01.dwg"), Drawing("01.dwg").Select(l => l.Replace("\tM1", "\tM9")));
+            var tag = TagsChangedInTheDrawing(1).Single();
 
             using (var confirm = new System.Windows.Forms.Timer { Interval = 100, Enabled = true })
             {
@@ -200,6 +217,52 @@ namespace TypicalManager.UnitTesting.AddIn
 
             tag.Reload();
             Assert.Equal("M9", tag.ValueAsText);
+        }
+
+        /// <summary>
+        /// Cancel clicked on the wait form while the import writes the changed values (in the write of the second one) and
+        /// answered Yes: the store keeps the old values and the wait form is closed.
+        /// </summary>
+        [Fact]
+        public void CancelAnsweredYesWhileTheImportWritesKeepsTheStoredValues()
+        {
+            MakeProject();
+            var tags = TagsChangedInTheDrawing(4);
+
+            using (var confirm = new System.Windows.Forms.Timer { Interval = 100, Enabled = true })
+            {
+                confirm.Tick += (s, e) => System.Windows.Forms.Application.OpenForms.OfType<SynchronizeToTypicalManagerForm>().ToList().ForEach(f =>
+                {
+                    var session = ((DevExpress.Xpo.PersistentBase)ServiceLocator.Resolve<ProjectService2>().ProjectContext.DataContext.Project).Session;
+                    var written = session.GetObjectByKey<AttributeText>(tags[1].Oid); // the import's unit of work, whose values it writes
+                    written.Changed -= CancelAndAnswerYes;
+                    written.Changed += CancelAndAnswerYes;
+                    f.DialogResult = System.Windows.Forms.DialogResult.OK;
+                });
+                Click("button_SyncAllVariableToTypicalManager");
+            }
+
+            tags.ForEach(t => t.Reload());
+            Assert.All(tags, t => Assert.Equal("M1", t.ValueAsText));
+            Assert.Empty(System.Windows.Forms.Application.OpenForms.OfType<TMWaitForm>());
+        }
+
+        /// <summary>
+        /// Clicks the wait form's Cancel on the wait form's thread and answers its question Yes there once it is open; the
+        /// write that calls this goes on after the question has opened.
+        /// </summary>
+        private static void CancelAndAnswerYes(object sender, DevExpress.Xpo.ObjectChangeEventArgs e)
+        {
+            ((AttributeText)sender).Changed -= CancelAndAnswerYes;
+            var wait = System.Windows.Forms.Application.OpenForms.OfType<TMWaitForm>().Single();
+            var asked = new System.Threading.ManualResetEventSlim();
+            wait.BeginInvoke(new Action(Client.SystemScreenTests.Field<DevExpress.XtraEditors.SimpleButton>(wait, "cancelButton").PerformClick));
+            wait.BeginInvoke(new Action(() => System.Windows.Forms.Application.OpenForms.OfType<MessagesForm>().ToList().ForEach(f =>
+            {
+                f.DialogResult = System.Windows.Forms.DialogResult.OK;
+                asked.Set();
+            })));
+            Assert.True(asked.Wait(10000));
         }
     }
 }

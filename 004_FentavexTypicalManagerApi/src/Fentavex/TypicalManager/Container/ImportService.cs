@@ -59,6 +59,10 @@ namespace Fentavex.TypicalManager.Container
                 if (attributes[i] != null && attributes[i].ValueAsText != rows[i]["VariableValue"].ToString())
                     attributes[i].ValueAsObject = rows[i]["VariableValue"].ToString();
             }
+
+            // A cancelled import ends with an exception, so its caller commits none of the values written before the cancel.
+            if (fGuiProgressController.Cancelled)
+                throw new OperationCanceledException();
         }
 
         /// <summary>
