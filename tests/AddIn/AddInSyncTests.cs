@@ -248,7 +248,7 @@ namespace TypicalManager.UnitTesting.AddIn
         }
 
         /// <summary>
-        /// Clicks the wait form's Cancel on the wait form's thread and answers its question Yes there once it is open; the
+        /// With the pointer over the wait form, as a person's would be, clicks its Cancel on the wait form's thread and answers its question Yes there once it is open; the
         /// write that calls this goes on after the question has opened.
         /// </summary>
         private static void CancelAndAnswerYes(object sender, DevExpress.Xpo.ObjectChangeEventArgs e)
@@ -256,6 +256,8 @@ namespace TypicalManager.UnitTesting.AddIn
             ((AttributeText)sender).Changed -= CancelAndAnswerYes;
             var wait = System.Windows.Forms.Application.OpenForms.OfType<TMWaitForm>().Single();
             var asked = new System.Threading.ManualResetEventSlim();
+            var pointer = System.Windows.Forms.Cursor.Position;
+            System.Windows.Forms.Cursor.Position = new System.Drawing.Point(wait.Left + wait.Width / 2, wait.Top + wait.Height / 2);
             wait.BeginInvoke(new Action(Client.SystemScreenTests.Field<DevExpress.XtraEditors.SimpleButton>(wait, "cancelButton").PerformClick));
             wait.BeginInvoke(new Action(() => System.Windows.Forms.Application.OpenForms.OfType<MessagesForm>().ToList().ForEach(f =>
             {
@@ -263,6 +265,7 @@ namespace TypicalManager.UnitTesting.AddIn
                 asked.Set();
             })));
             Assert.True(asked.Wait(10000));
+            System.Windows.Forms.Cursor.Position = pointer;
         }
     }
 }
