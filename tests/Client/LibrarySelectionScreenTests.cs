@@ -14,6 +14,8 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Support;
+using Fentavex.TypicalManager.BusinessLayer.ImportExport;
 using Xunit;
 using IBaseGridUC = Fentavex.TypicalManager.Common.UI.Interfaces.UserControls.IBaseGridUC;
 
@@ -146,6 +148,64 @@ namespace TypicalManager.UnitTesting.Client
                 File.Delete(file);
                 Assert.Equal(new double?[] { 15, 20 }, Store.Query<AttributeLookUpItemValueNumeric>().Select(v => v.Value).OrderBy(v => v));
             }
+        }
+
+        /// <summary>
+        /// Cancel clicked on the wait form while the import writes its second of four rows, the question answered Yes on
+        /// the wait form's own thread: the import stops there, the rows written before it kept.
+        /// </summary>
+        [Fact]
+        public void CancelAnsweredYesWhileTheImportWritesStopsIt()
+        {
+            using (ClientKernel.Load())
+            {
+                var service = ServiceLocator.Resolve<IImportService>();
+                var asked = false;
+                service.OnProgressUpdate.OnUpdate += (s, e) => asked |= e.RunningActionTitle == "Importing row 2 of 4" && CancelAnsweredYes(service.OnProgressUpdate);
+                using (new ClientKernel.Replaced(s => service, typeof(IImportService)))
+                {
+                    var (main, lists, values) = Open();
+                    NewList(lists, "Lengths", "mm");
+                    var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
+                    ImportExport(values, "simpleButtonExport", file);
+                    using (var book = new XLWorkbook(file))
+                    {
+                        for (var row = 2; row <= 5; row++)
+                            book.Worksheet(1).Cell(row, 1).Value = row * 10;
+                        book.Save();
+                    }
+                    ImportExport(values, "simpleButtonImport", file);
+                    main.Close();
+                    File.Delete(file);
+                }
+                Assert.True(asked);
+                Assert.Equal(new double?[] { 20, 30 }, Store.Query<AttributeLookUpItemValueNumeric>().Select(v => v.Value).OrderBy(v => v));
+            }
+        }
+
+        /// <summary>
+        /// Clicks the wait form's Cancel on its own thread, where a timer answers Yes to the question the wait form owns;
+        /// true when asked and the handler has cancelled, each wait with a timeout.
+        /// </summary>
+        private static bool CancelAnsweredYes(IGuiProgressController progress)
+        {
+            var wait = Application.OpenForms.OfType<TMWaitForm>().Single();
+            var asked = false;
+            wait.Invoke(new Action(() =>
+            {
+                var timer = new Timer { Interval = 20 };
+                timer.Tick += (s, e) =>
+                {
+                    var question = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Owner == wait && f.Visible);
+                    if (question == null) return;
+                    timer.Dispose();
+                    asked = true;
+                    question.DialogResult = DialogResult.Yes;
+                };
+                timer.Start();
+            }));
+            wait.BeginInvoke(new Action(wait.Controls.OfType<DevExpress.XtraEditors.SimpleButton>().Single().PerformClick));
+            return System.Threading.SpinWait.SpinUntil(() => ((Fentavex.TypicalManager.Services.ProgressController)progress).IsCancelled, 10000) && asked;
         }
 
         [Fact]

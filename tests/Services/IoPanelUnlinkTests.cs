@@ -82,5 +82,36 @@ namespace TypicalManager.UnitTesting.Services
             Assert.Equal(1, result.PanelsSucceed);
             Assert.Equal(new[] { "High", "Low" }, unit.IoChannels.OrderBy(c => c.Position).Select(c => c.ModuleIo.Name));
         }
+
+        /// <summary>
+        /// Each panel is reported as it is divided; a cancel stops the divide before the next panel, and the next divide
+        /// starts afresh.
+        /// </summary>
+        [Fact]
+        public void ACancelWhileDividingStopsBeforeTheNextPanel()
+        {
+            var di = new IoType(fUow);
+            fPanel.Name = "+A1";
+            var panels = new List<Panel> { fPanel, new Panel(fUow) { Name = "+A2" } };
+            foreach (var panel in panels)
+            {
+                panel.IoStations.Add(new IoStation(fUow));
+                panel.IoStations[0].IoUnitBases.Add(new IoUnit(fUow));
+                ((IoUnit)panel.IoStations[0].IoUnitBases[0]).AddIoChannels(1, new[] { new IoChannelConfigurationDto(di) });
+                new ModuleIo(fUow) { Panel = panel, IoType = di };
+            }
+            var service = ServiceLocator.Resolve<IModuleIoProvider>();
+            var titles = new List<string>();
+            service.ProgressController.OnUpdate += (s, e) =>
+            {
+                titles.Add(e.RunningActionTitle);
+                if (titles.Count == 1) service.ProgressController.CancelAction();
+            };
+
+            Assert.Equal(1, service.DividePanels(panels, null).PanelsSucceed);
+            Assert.Null(panels[1].ModuleIos.Single().IoChannel);
+            Assert.Equal(1, service.DividePanels(panels, null).PanelsSucceed);
+            Assert.Equal(new[] { "+A1 (1 of 2)", "+A1 (1 of 2)", "+A2 (2 of 2)" }, titles.Select(t => t.Replace("Dividing the I/O of ", "")));
+        }
     }
 }

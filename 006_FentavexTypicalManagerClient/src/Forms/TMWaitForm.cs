@@ -6,7 +6,6 @@ using DevExpress.XtraWaitForm;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Common.UI.Enums;
 using Fentavex.TypicalManager.Common.UI.Events;
-using Fentavex.TypicalManager.Common.UI.Interfaces;
 using Fentavex.TypicalManager.Interface.Enum;
 
 namespace Fentavex.TypicalManager.Client.Forms
@@ -20,6 +19,8 @@ namespace Fentavex.TypicalManager.Client.Forms
         private SimpleButton cancelButton;
         private bool fConfirmCancel;
         private EventHandler fCancelHandler;
+        private bool fAsking;
+        private bool fCloseAsked;
 
         public TMWaitForm()
         {
@@ -56,14 +57,46 @@ namespace Fentavex.TypicalManager.Client.Forms
         }
 
         /// <summary>
-        /// Waiting is reported while the confirmation is open; then Canceled, or Processing when the user goes on.
+        /// Mono leaves undone a close of a form whose question is open, so the work's end would wait on the answer: a
+        /// close while asking closes the question, and the wait form once the question has gone.
+        /// </summary>
+        protected override void WndProc(ref Message m)
+        {
+            const int WM_CLOSE = 0x0010;
+            if (m.Msg == WM_CLOSE && fAsking)
+            {
+                fCloseAsked = true;
+                foreach (var form in OwnedForms)
+                {
+                    form.DialogResult = DialogResult.No;
+                }
+                return;
+            }
+            base.WndProc(ref m);
+        }
+
+        /// <summary>
+        /// With confirmation the question comes first: Yes reports Canceled once, No reports nothing, as several handlers
+        /// cancel on any call. Without confirmation Canceled is reported at once.
         /// </summary>
         private void cancelButton_Click(object sender, EventArgs e)
         {
-            fCancelHandler?.Invoke(sender, new CancelStatusEventArgs(CancelStatus.Waiting));
-            bool canceled = !fConfirmCancel ||
-                ServiceLocator.Resolve<IFormDialogController>().ShowQuestionDialog(TextResources.GetMessage("Question_CancelAction")) == DialogResult.Yes;
-            fCancelHandler?.Invoke(sender, new CancelStatusEventArgs(canceled ? CancelStatus.Canceled : CancelStatus.Processing));
+            // The wait form runs on a thread of its own, so the question is a plain MessageBox asked on that thread and
+            // owned by the wait form, which stays open behind it; the program's message form closes the wait form and
+            // belongs to the main form's thread.
+            fAsking = fConfirmCancel;
+            bool canceled = !fConfirmCancel || MessageBox.Show(this, TextResources.GetMessage("Question_CancelAction"), string.Empty,
+                MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
+            fAsking = false;
+            if (fCloseAsked)
+            {
+                // The work ended while the question was open: nothing is left to cancel.
+                Close();
+            }
+            else if (canceled)
+            {
+                fCancelHandler?.Invoke(sender, new CancelStatusEventArgs(CancelStatus.Canceled));
+            }
         }
 
         private void InitializeComponent()

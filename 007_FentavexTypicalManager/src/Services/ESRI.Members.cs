@@ -10,6 +10,8 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Support;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service.Dto;
+using Fentavex.TypicalManager.Interface.Enum;
 
 namespace Fentavex.TypicalManager.Services
 {
@@ -169,13 +171,18 @@ namespace Fentavex.TypicalManager.Services
 		/// <summary>
 		/// Each panel's module ios without a channel go, in the sort order, onto the free channels of the panel's units
 		/// that allow their io type and signal type. A panel without such module ios has no io to divide; one whose
-		/// module ios did not all find a channel failed.
+		/// module ios did not all find a channel failed. Each panel is reported to the progress controller; a cancel of
+		/// it stops the divide before the next panel, the panels done keeping their channels.
 		/// </summary>
 		public DivideResult DividePanels(List<Panel> panels, List<(string, MoreLinq.OrderByDirection)> sortOrder)
 		{
 			var result = new DivideResult();
+			var done = 0;
+			progressController.Restart();
 			foreach (var panel in panels)
 			{
+				if (progressController.IsCancelled) break;
+				progressController.OnUpdate?.Invoke(this, new GuiActionProgress { WaitAction = WaitAction.DividingIo, RunningActionTitle = $"Dividing the I/O of {panel.Name} ({++done} of {panels.Count})" });
 				var ios = Sort(panel.ModuleIos.Where(m => m.IoChannel == null).ToList(), sortOrder ?? new List<(string, MoreLinq.OrderByDirection)>());
 				if (!ios.Any())
 				{

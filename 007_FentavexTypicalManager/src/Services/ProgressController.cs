@@ -18,6 +18,11 @@ namespace Fentavex.TypicalManager.Services
             IsCancelled = true;
         }
 
+        /// <summary>
+        /// A service whose controller lasts over several runs takes back an earlier run's cancel as a run starts.
+        /// </summary>
+        internal void Restart() => IsCancelled = false;
+
         public void ClearEvents()
         {
             OnUpdate = null;
