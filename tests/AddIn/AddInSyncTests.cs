@@ -256,8 +256,7 @@ namespace TypicalManager.UnitTesting.AddIn
             ((AttributeText)sender).Changed -= CancelAndAnswerYes;
             var wait = System.Windows.Forms.Application.OpenForms.OfType<TMWaitForm>().Single();
             var asked = new System.Threading.ManualResetEventSlim();
-            var pointer = System.Windows.Forms.Cursor.Position;
-            System.Windows.Forms.Cursor.Position = new System.Drawing.Point(wait.Left + wait.Width / 2, wait.Top + wait.Height / 2);
+            using var pointer = Client.ClientKernel.PointerOver(wait);
             wait.BeginInvoke(new Action(Client.SystemScreenTests.Field<DevExpress.XtraEditors.SimpleButton>(wait, "cancelButton").PerformClick));
             wait.BeginInvoke(new Action(() => System.Windows.Forms.Application.OpenForms.OfType<MessagesForm>().ToList().ForEach(f =>
             {
@@ -265,7 +264,6 @@ namespace TypicalManager.UnitTesting.AddIn
                 asked.Set();
             })));
             Assert.True(asked.Wait(10000));
-            System.Windows.Forms.Cursor.Position = pointer;
         }
     }
 }

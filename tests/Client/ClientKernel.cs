@@ -112,6 +112,24 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// The pointer over the form, as a person's is before a click on it (a wait form handles its input only then), until
+        /// disposed.
+        /// </summary>
+        public static IDisposable PointerOver(Form form)
+        {
+            var back = new PointerBack();
+            Cursor.Position = new System.Drawing.Point(form.Left + form.Width / 2, form.Top + form.Height / 2);
+            return back;
+        }
+
+        private sealed class PointerBack : IDisposable
+        {
+            private readonly System.Drawing.Point fPointer = Cursor.Position;
+
+            public void Dispose() => Cursor.Position = fPointer;
+        }
+
+        /// <summary>
         /// The services answered by the interceptor (or the given object) until disposed.
         /// </summary>
         internal sealed class Replaced : IDisposable

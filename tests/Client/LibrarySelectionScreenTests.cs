@@ -184,13 +184,14 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// Clicks the wait form's Cancel on its own thread, where a timer answers Yes to the question the wait form owns;
+        /// With the pointer over the wait form, clicks its Cancel on its own thread, where a timer answers Yes to the question the wait form owns;
         /// true when asked and the handler has cancelled, each wait with a timeout.
         /// </summary>
         private static bool CancelAnsweredYes(IGuiProgressController progress)
         {
             var wait = Application.OpenForms.OfType<TMWaitForm>().Single();
             var asked = false;
+            using var pointer = ClientKernel.PointerOver(wait);
             wait.Invoke(new Action(() =>
             {
                 var timer = new Timer { Interval = 20 };

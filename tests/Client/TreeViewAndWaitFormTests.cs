@@ -74,6 +74,7 @@ namespace TypicalManager.UnitTesting.Client
                 var states = new List<CancelStatus>();
                 progress.ShowFormWithCancel(WaitAction.Saving, (s, e) => states.Add(((CancelStatusEventArgs)e).Status));
                 var wait = Application.OpenForms.OfType<TMWaitForm>().Single();
+                using var pointer = ClientKernel.PointerOver(wait);
                 wait.BeginInvoke(new Action(wait.Controls.OfType<SimpleButton>().Single().PerformClick));
                 Assert.True(SpinWait.SpinUntil(() => (bool)wait.Invoke(new Func<bool>(() => wait.OwnedForms.Any(f => f.Visible))), 10000));
 
