@@ -126,7 +126,9 @@ namespace DevExpress.XtraWaitForm
 {
 	public class WaitForm : XtraForm
 	{
-		public WaitForm() { FormBorderStyle = FormBorderStyle.None; ControlBox = false; ShowInTaskbar = false; StartPosition = FormStartPosition.CenterScreen; }
+		public WaitForm() { FormBorderStyle = FormBorderStyle.None; Padding = new Padding(1); ControlBox = false; ShowInTaskbar = false; StartPosition = FormStartPosition.CenterScreen; }
+		// A thin frame in place of the title bar's.
+		protected override void OnPaint(PaintEventArgs e) { base.OnPaint(e); ControlPaint.DrawBorder(e.Graphics, ClientRectangle, SystemColors.ControlDark, ButtonBorderStyle.Solid); }
 		public virtual void SetCaption(string caption) { }
 		public virtual void SetDescription(string description) { }
 		public virtual void ProcessCommand(Enum cmd, object arg) { }
