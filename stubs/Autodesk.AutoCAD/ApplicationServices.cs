@@ -53,6 +53,8 @@ namespace Autodesk.AutoCAD.ApplicationServices
 		}
 
 		public event CommandEventHandler CommandEnded;
+		public event CommandEventHandler CommandCancelled;
+		public event CommandEventHandler CommandFailed;
 
 		public string Name { get; }
 		public Database Database { get; }
@@ -74,6 +76,8 @@ namespace Autodesk.AutoCAD.ApplicationServices
 		}
 
 		internal void EndCommand() => CommandEnded?.Invoke(this, new CommandEventArgs());
+
+		internal void FailCommand() => CommandFailed?.Invoke(this, new CommandEventArgs());
 	}
 
 	public sealed class DocumentCollection : IEnumerable

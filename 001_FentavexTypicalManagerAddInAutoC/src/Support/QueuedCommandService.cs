@@ -8,7 +8,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD.Support
 {
     /// <summary>
     /// Sends queued command strings to AutoCAD one at a time, starting the next only after
-    /// CommandEnded fires for the previous one.
+    /// the previous one has ended, been cancelled or failed.
     /// </summary>
     internal class QueuedCommandService
     {
@@ -56,8 +56,13 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD.Support
         private Document GetActiveDocument()
         {
             var document = Application.DocumentManager.MdiActiveDocument;
-            // Each call adds another handler to the document it returns.
+            // Each handler is removed before it is added, so a document returned again gets it once.
+            document.CommandEnded -= CommandEnded;
             document.CommandEnded += CommandEnded;
+            document.CommandCancelled -= CommandEnded;
+            document.CommandCancelled += CommandEnded;
+            document.CommandFailed -= CommandEnded;
+            document.CommandFailed += CommandEnded;
             return document;
         }
     }
