@@ -191,8 +191,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
 
         /// <summary>
         /// Processes each page in order and returns the file name from the last New page. The ref
-        /// argument receives the add-to-project command built for the most recent newly created
-        /// drawing.
+        /// argument collects the add-to-project commands built for every newly created drawing.
         /// </summary>
         private string ProcessElectricalPages(
             List<ElectricalPageHelper> electricalPages,
@@ -265,9 +264,9 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
             if (CreateNewDrawing(dto))
             {
                 string section = GetPath(page);
-                // Only the last command is kept in lastCommand. Commands for earlier new pages in
-                // the same run are not carried here.
-                lastCommand = AutoCadCliCommand.AddPageToProject(
+                // Each new page appends its command to lastCommand, so all new pages in the
+                // same run are added to the project.
+                lastCommand += AutoCadCliCommand.AddPageToProject(
                         dto.PageFileName,
                         page.Section,
                         page.SubSection,
