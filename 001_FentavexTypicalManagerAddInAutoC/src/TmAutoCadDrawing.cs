@@ -66,9 +66,9 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
                 _MyDatabase = _MyDocument.Database;
                 _FileName = fileName;
 
-                // The lock is taken on the document active before the switch; the summary info is
+                // The lock is taken on the new document; the summary info is
                 // written before the new document becomes active.
-                using (_DocumentCollection.MdiActiveDocument.LockDocument())
+                using (_MyDocument.LockDocument())
                 {
                     SetIsGenerated();
                     _DocumentCollection.MdiActiveDocument = _MyDocument;
@@ -76,6 +76,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
             }
             catch (System.Exception)
             {
+                throw;
             }
         }
 
@@ -262,13 +263,13 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
                     return false;
                 }
                 // Saved in the AC1032 format with the document's own security parameters.
-                _MyDatabase.SaveAs(_FileName, true, DwgVersion.AC1032, _MyDocument.Database.SecurityParameters);
+                _MyDatabase.SaveAs(_FileName, true, DwgVersion.AC1032, _MyDatabase.SecurityParameters);
 
                 // A document that was already open before this instance found it stays open after
                 // saving.
                 if (!_DocumentWasOpened)
                 {
-                    _MyDocument.CloseAndDiscard();
+                    _MyDocument?.CloseAndDiscard();
                 }
 
                 Dispose();
@@ -276,8 +277,9 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
             }
             catch (System.Exception)
             {
+                return false;
             }
-            // Returns true even when saving threw, since exceptions are swallowed above.
+            // Reached only when saving completed without an exception.
             return true;
         }
 
@@ -1080,13 +1082,16 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
         }
 
         /// <summary>
-        /// Disposes both the document wrapper and the database and clears the captured ids; the
-        /// instance cannot be used afterwards.
+        /// Disposes the document wrapper, and the database only when no document owns it, and
+        /// clears the captured ids; the instance cannot be used afterwards.
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
             _MyDocument?.Dispose();
-            _MyDatabase?.Dispose();
+            if (_MyDocument == null)
+            {
+                _MyDatabase?.Dispose();
+            }
 
             _MyDocument = null;
             _MyDatabase = null;
