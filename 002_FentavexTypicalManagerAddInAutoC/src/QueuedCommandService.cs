@@ -75,8 +75,21 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD.Controllers.Support
         {
             var newDocument = AcApp.DocumentManager.MdiActiveDocument;
 
-            newDocument.CommandEnded +=
-                new CommandEventHandler(CommandEnded);
+            if (newDocument != null)
+            {
+                newDocument.CommandEnded -=
+                    new CommandEventHandler(CommandEnded);
+                newDocument.CommandEnded +=
+                    new CommandEventHandler(CommandEnded);
+                newDocument.CommandCancelled -=
+                    new CommandEventHandler(CommandEnded);
+                newDocument.CommandCancelled +=
+                    new CommandEventHandler(CommandEnded);
+                newDocument.CommandFailed -=
+                    new CommandEventHandler(CommandEnded);
+                newDocument.CommandFailed +=
+                    new CommandEventHandler(CommandEnded);
+            }
 
             return newDocument;
         }
