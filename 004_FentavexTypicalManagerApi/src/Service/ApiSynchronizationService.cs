@@ -112,9 +112,8 @@ public class ApiSynchronizationService : ApplicationService.ApiBusinessServiceBa
     public bool GetUserSettingHideEmptyColumnsChecked()
     {
         UserSetting userSetting = fSettingService.GetUserSetting("ImportFormHideEmptyColumnsSetting", null, null, FormName);
-        // Parses the setting object itself, not its Data as GetUserSettingFilter does; any
-        // unparsable text gives false.
-        if (userSetting != null && bool.TryParse(userSetting.ToStringNullSafe(), out bool hideEmptyColumnsChecked))
+        // Parses the setting's Data, as GetUserSettingFilter does; any unparsable text gives false.
+        if (userSetting != null && bool.TryParse(userSetting.Data.ToStringNullSafe(), out bool hideEmptyColumnsChecked))
         {
             return hideEmptyColumnsChecked;
         }
