@@ -118,6 +118,7 @@ public class MessagesForm : BaseTMForm
     private string FormatMessage(string message)
     {
         int num = 50;
+        int lineStart = 0;
         var stringBuilder = new System.Text.StringBuilder();
         // Splits on single spaces only, so a null message throws, and double spaces give empty
         // words that still add a trailing space.
@@ -125,17 +126,16 @@ public class MessagesForm : BaseTMForm
         int i = 0;
         while (i < array.Length)
         {
-            if (array[i].Length + stringBuilder.Length <= num)
+            if (array[i].Length + stringBuilder.Length - lineStart <= num || stringBuilder.Length == lineStart)
             {
                 stringBuilder.Append(array[i++] + " ");
                 continue;
             }
 
             stringBuilder.Append('\n');
-            // The limit is checked against the whole text so far, newlines included, so it doubles
-            // at each break: 50, 100, 200. A first word of 60 characters adds a leading newline,
-            // then fits under 100.
-            num += num;
+            // The limit is checked against the current line only. A word longer than the limit
+            // is placed alone on its own line.
+            lineStart = stringBuilder.Length;
         }
 
         return stringBuilder.ToString();
