@@ -85,7 +85,7 @@ namespace Fentavex.TypicalManager.Client.Builders.Tooltips
 
             // The footer is always preceded by a separator, even when it is the first item.
             fToolTip.Items.AddSeparator();
-            fToolTip.Items.Add($"<i>{footer}</i>");
+            fToolTip.Items.Add(new ToolTipItem { Text = $"<i>{footer}</i>", AllowHtmlText = DefaultBoolean.True });
 
             return this;
         }
