@@ -134,7 +134,7 @@ namespace Fentavex.TypicalManager.Client.Components.ExpressionEditor
             columnInfoBases.Add(new ColumnInfo(EXPRESSION_CATEGORY_ATTRIBUTE_FIELDS) { Name = "ValueAsText", Type = typeof(string), Description = "[ValueAsText]" });
             columnInfoBases.Add(new ColumnInfo(EXPRESSION_CATEGORY_ATTRIBUTE_FIELDS) { Name = "ValueAsNumeric", Type = typeof(double), Description = "[ValueAsNumeric]" });
             columnInfoBases.Add(new ColumnInfo(EXPRESSION_CATEGORY_ATTRIBUTE_FIELDS) { Name = "Description", Type = typeof(string), Description = "[Description]" });
-            columnInfoBases.Add(new ColumnInfo(EXPRESSION_CATEGORY_ATTRIBUTE_FIELDS) { Name = "Name", Type = typeof(double), Description = "[Name]" });
+            columnInfoBases.Add(new ColumnInfo(EXPRESSION_CATEGORY_ATTRIBUTE_FIELDS) { Name = "Name", Type = typeof(string), Description = "[Name]" });
             columnInfoBases.Add(new ColumnInfo(EXPRESSION_CATEGORY_ATTRIBUTE_FIELDS) { Name = "SelectionListValueDescription", Type = typeof(string), Description = "[SelectionListValueDescription] the description of the selection list value that is selected" });
 
             return columnInfoBases.OrderBy(x => x.Name);
