@@ -116,9 +116,24 @@ namespace Fentavex.TypicalManager.Client.Components
             // controller adds no second handler.
             if (OwnerEdit.ToolTipController != null && OwnerEdit.ToolTipController != fToolTipController)
             {
+                if (fToolTipController != null)
+                {
+                    fToolTipController.BeforeShow -= ToolTipControllerBeforeShow;
+                }
+
                 fToolTipController = OwnerEdit.ToolTipController;
                 fToolTipController.BeforeShow += ToolTipControllerBeforeShow;
             }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && fToolTipController != null)
+            {
+                fToolTipController.BeforeShow -= ToolTipControllerBeforeShow;
+            }
+
+            base.Dispose(disposing);
         }
     }
 
