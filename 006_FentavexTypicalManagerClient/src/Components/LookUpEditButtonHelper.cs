@@ -68,7 +68,7 @@ namespace Fentavex.TypicalManager.Client.Components
             form.Disposed -= Window_Disposed;
             form.Disposed += Window_Disposed;
 
-            // SizeChanged is hooked only on the first popup window this helper sees.
+            // SizeChanged is hooked once per popup window this helper sees.
             if (fNeedInitialize)
             {
                 form.SizeChanged += FormOnSizeChanged;
@@ -84,6 +84,7 @@ namespace Fentavex.TypicalManager.Client.Components
             var form = (Control)sender;
             form.Disposed -= Window_Disposed;
             form.SizeChanged -= FormOnSizeChanged;
+            fNeedInitialize = true;
         }
 
         private void RepositoryItem_Disposed(object sender, EventArgs e)
