@@ -400,13 +400,15 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             try
             {
-                // Toggle. If every item is already selected, all are deselected except those used
-                // as configuration; otherwise all are selected. Example: 3 items, 2 selected,
+                // Toggle. Items used elsewhere in the tree are left untouched. If every other item
+                // is already selected, those are deselected except those used as configuration;
+                // otherwise they are all selected. Example: 3 items, 2 selected,
                 // gives all 3 selected; 3 selected with one used as configuration leaves only that
                 // one selected.
-                var allUsed = selectableItems.All(item => item.IsSelected);
+                var notUsedItems = selectableItems.Where(item => !IsValueUsedInTree(item)).ToList();
+                var allUsed = notUsedItems.All(item => item.IsSelected);
 
-                foreach (var selectableItem in selectableItems)
+                foreach (var selectableItem in notUsedItems)
                 {
                     selectableItem.IsSelected = selectableItem.IsUsedAsConfiguration || !allUsed; // Gets unbound from the UC. Transfer to Dto.
                 }
