@@ -572,7 +572,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		public override void DoAddBase(IFentavexBase fentavexObject)
 		{
-			AttributeGroup.GetAttributeGroupByName((AttributeGroup)fentavexObject);
+			fAttributeCollection.Add((AttributeBase)fentavexObject);
 		}
 
         /// <summary>
