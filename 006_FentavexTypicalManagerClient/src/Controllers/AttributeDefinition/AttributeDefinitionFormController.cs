@@ -696,7 +696,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
       }
       catch (Exception ex)
       {
-        ShowError(ex.Message, fAttributeDefinitionFormDto.AttributeDefinitionTypeDto.Attribute);
+        ShowError(ex.Message, null);
       }
       finally
       {
