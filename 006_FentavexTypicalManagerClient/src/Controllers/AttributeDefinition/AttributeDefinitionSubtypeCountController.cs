@@ -81,9 +81,9 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
         private void CreateSubtypeLookupEdit(AttributeCountMainType countType)
         {
             fSelectionListSubtypeLookUpEdit = CreateEnumLookupEdit(new Point(70, 25), DataSourceHelper.CreateCountSubtypeDataSource(), ColumnSortOrder.None);
-            // HardwareStructureCount selects the first entry. Any other type must have a matching
+            // None selects the first entry. Any other type must have a matching
             // Key in the data source, or First throws InvalidOperationException.
-            fSelectionListSubtypeLookUpEdit.EditValue = countType == AttributeCountMainType.HardwareStructureCount ? ((List<Property>)fSelectionListSubtypeLookUpEdit.Properties.DataSource).First() : ((List<Property>)fSelectionListSubtypeLookUpEdit.Properties.DataSource).First(value => value.Key == (int)countType);
+            fSelectionListSubtypeLookUpEdit.EditValue = countType == AttributeCountMainType.None ? ((List<Property>)fSelectionListSubtypeLookUpEdit.Properties.DataSource).First() : ((List<Property>)fSelectionListSubtypeLookUpEdit.Properties.DataSource).First(value => value.Key == (int)countType);
             // Stores the type actually selected, so the DTO and the edit agree from the start.
             SubtypeDto.CountType = GetCountType();
         }
