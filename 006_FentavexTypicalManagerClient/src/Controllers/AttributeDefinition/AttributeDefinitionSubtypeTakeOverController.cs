@@ -154,15 +154,16 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
                 : CreateEnumLookupEdit(new Point(70, 55), DataSourceHelper.CreateTakeOverValueEnumDataSource(takeOverType),
                     ColumnSortOrder.None);
 
-            // Needs at least one attribute in the data source, because First throws on an empty
-            // list. A stored attribute is matched by DefinitionId, not by reference.
-            if (IsGridLookupEdit(GetTakeOverType()))
+            // An empty attribute list keeps the empty value CreateGridLookupEdit set. A stored
+            // attribute is matched by DefinitionId, not by reference.
+            if (IsGridLookupEdit(GetTakeOverType()) &&
+                ((IEnumerable<IAttributeBase>)fSelectionListValueLookUpEdit.Properties.DataSource).Any())
                 fSelectionListValueLookUpEdit.EditValue =
                     SubtypeDto.AttributeToTakeOver == null
                         ? ((IEnumerable<IAttributeBase>)fSelectionListValueLookUpEdit.Properties.DataSource).First()
                         : ((IEnumerable<IAttributeBase>)fSelectionListValueLookUpEdit.Properties.DataSource)
                         .First(a => a.DefinitionId == SubtypeDto.AttributeToTakeOver?.DefinitionId);
-            else
+            else if (!IsGridLookupEdit(GetTakeOverType()))
                 fSelectionListValueLookUpEdit.EditValue =
                     SubtypeDto.TakeOverValue == null
                         ? ((List<EnumListEntry>)fSelectionListValueLookUpEdit.Properties.DataSource).First()
@@ -279,6 +280,8 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
                     return int.TryParse(value, out var channelNr) && channelNr > MAX_NUMBER_OF_IO_CHANNELS;
                 case decimal newEditValue:
                     return newEditValue > MAX_NUMBER_OF_IO_CHANNELS;
+                case null:
+                    return false;
                 default:
                     throw new TechnicalException($"Input value is of wrong type: {newValue.GetType()}");
             }
@@ -480,10 +483,15 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
             var takeOverValue = GetTakeOverValue();
 
             // Attributes go to AttributeToTakeOver and enum values go to TakeOverValue. A null
-            // value clears TakeOverValue only.
+            // value clears TakeOverValue only; a grid edit without an attribute clears both.
             if (takeOverValue is IAttributeBase attr)
             {
                 SubtypeDto.AttributeToTakeOver = attr;
+            }
+            else if (IsGridLookupEdit(GetTakeOverType()))
+            {
+                SubtypeDto.AttributeToTakeOver = null;
+                SubtypeDto.TakeOverValue = null;
             }
             else
             {
