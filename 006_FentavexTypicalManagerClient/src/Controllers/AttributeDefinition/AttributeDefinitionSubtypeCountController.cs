@@ -156,6 +156,10 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
         /// </summary>
         private void SubtypeChanged(Object sender, EventArgs e)
         {
+            if (!(fSelectionListSubtypeLookUpEdit.EditValue is Property))
+            {
+                return;
+            }
             var dataSource = DataSourceHelper.CreateCountScopeTypeDataSource(GetCountType());
             fSelectionListScopeLookUpEdit.Properties.DataSource = dataSource;
             // Sized to the item count so the whole list shows without scrolling.
@@ -203,6 +207,10 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
         /// </summary>
         private void ScopeChanged(Object sender, EventArgs e)
         {
+            if (!(fSelectionListScopeLookUpEdit.EditValue is Property))
+            {
+                return;
+            }
             if (!IsAttributeCountTypeWithSelectableValueType())
             {
                 fSelectionListValueLookUpEdit.EditValue = new Property(((int)AttributeCountValueType.Sum), ResourceHandler.Value("AttributeCountValue_Sum"));
@@ -217,6 +225,10 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 
         private void ValueTypedChanged(Object sender, EventArgs e)
         {
+            if (!(fSelectionListValueLookUpEdit.EditValue is Property))
+            {
+                return;
+            }
             SubtypeDto.CountValueType = GetValueType();
         }
 
@@ -243,7 +255,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
         /// </summary>
         private bool ValidateValueComboBoxValue()
         {
-            return !IsAttributeCountTypeWithSelectableValueType() || fSelectionListValueLookUpEdit.EditValue!=null;
+            return fSelectionListScopeLookUpEdit.EditValue == null || !IsAttributeCountTypeWithSelectableValueType() || fSelectionListValueLookUpEdit.EditValue!=null;
         }
 
         private bool IsAttributeCountTypeWithSelectableValueType()

@@ -336,6 +336,10 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 
         private void TakeOverTypeChanged(object sender, EventArgs e)
         {
+            if (!(fSelectionListSubtypeLookUpEdit.EditValue is EnumListEntry))
+            {
+                return;
+            }
             SubtypeDto.TakeOverType = GetTakeOverType();
             // Refreshing the value list sets a new EditValue, which raises TakeOverValueChanged.
             // That handler reads the subtype from the edit, so the DTO's type is updated first to
@@ -473,6 +477,10 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 
         private void TakeOverValueChanged(object sender, EventArgs e)
         {
+            if (!(fSelectionListSubtypeLookUpEdit.EditValue is EnumListEntry))
+            {
+                return;
+            }
             UpdateValueDependentLookUpData();
             SetValueDependentEditVisibility();
             SetDtoTakeOverValue();
@@ -519,6 +527,10 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
                 { fSelectionListSubtypeLookUpEdit, fSelectionListSubtypeLookUpEdit.EditValue != null },
                 { fSelectionListValueLookUpEdit, fSelectionListValueLookUpEdit.EditValue != null }
             };
+
+            // A cleared type is flagged above; the checks below read the type.
+            if (fSelectionListSubtypeLookUpEdit.EditValue == null)
+                return validatedValues;
 
             // The channel number is checked only for IoChannel, the only type that shows it.
             if (GetTakeOverType() == AttributeDefinitionTakeOverType.IoChannel)

@@ -42,6 +42,10 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 
         private void SelectionListLookUpEditEditValueChanged(object sender, System.EventArgs e)
         {
+            if (!(fSelectionListLookUpEdit.EditValue is ApplicationDtoEnum))
+            {
+                return;
+            }
             SubtypeDto.UniqueIdentifier = GetSelectedAttributeDefinitionSelectionListEnumValue();
         }
 
