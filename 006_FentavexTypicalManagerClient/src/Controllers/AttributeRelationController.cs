@@ -736,7 +736,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private void PivotGrid_CreateAttributeRelation(object sender, OnCollectionChangingEventArgs<IAttributeRelatable> onCollectionChanging)
         {
             var attributes = onCollectionChanging.Collection.ToList();
-            var beforeRelationForAttributesIds = attributes.Select(attribute => attribute.AttributeRelation?.GlobalId).OfType<Guid>().Distinct();
+            var beforeRelationForAttributesIds = attributes.Select(attribute => attribute.AttributeRelation?.GlobalId).OfType<Guid>().Distinct().ToList();
 
             try
             {
@@ -790,11 +790,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         /// <summary>
         /// Returns true when every id in the first set still occurs in the second; an empty first
-        /// set also gives true.
+        /// set, a new relation, gives false.
         /// </summary>
         private bool IsAttributeAddedToExistingRelation(IEnumerable<Guid> existingAttributeRelationIds, IEnumerable<Guid> attributeRelationsAfterCreationIds)
         {
-            return !existingAttributeRelationIds.Except(attributeRelationsAfterCreationIds).Any();
+            return existingAttributeRelationIds.Any() && !existingAttributeRelationIds.Except(attributeRelationsAfterCreationIds).Any();
         }
 
         private void OnChangeAttributeRelationType(object sender, OnCollectionChangedEventArgs<IAttributeRelatable> e)
