@@ -70,9 +70,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 throw new FunctionalException(ApplicationResources.Warning_NoDocumentsSelectedToFilter);
             }
 
-            // Only the first selected item is used. A null first entry is rejected.
+            // Only a single selected item is accepted. Several items or a null entry are rejected.
             var firstSelected = selectedDocuments.FirstOrDefault();
-            if (firstSelected == null)
+            if (selectedDocuments.Count > 1 || firstSelected == null)
             {
                 throw new FunctionalException(ApplicationResources.Error_CannotFilterMultipleDocuments);
             }
