@@ -162,7 +162,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 			RefreshData();
 
+			((TabViewUC)fMainTabView).OnSelectedPageChanged -= OnSelectedPageChanged;
 			((TabViewUC)fMainTabView).OnSelectedPageChanged += OnSelectedPageChanged;
+			TmClientApplication.FormController.BeforeSaveLayoutSettings -= DoBeforeSaveLayoutSettings;
 			TmClientApplication.FormController.BeforeSaveLayoutSettings += DoBeforeSaveLayoutSettings;
 			ShowElectricalLocationTab();
 			logTrace.LogActionSuccessful();
