@@ -276,6 +276,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             var tabIndex = MenuItem == MenuItemType.LoggedIn ? 0 : MenuItem == MenuItemType.Projects ? 1 : (UserSettingTabPageIndex < 2 ? 2 : UserSettingTabPageIndex);
             var tabView = fEngineeringTabViewController.CreateTabView(tabIndex);
 
+            fEngineeringTabViewController.OnSelectedPageChanged -= EngineeringTabViewController_OnSelectedPageChanged;
             fEngineeringTabViewController.OnSelectedPageChanged += EngineeringTabViewController_OnSelectedPageChanged;
 
             return tabView;
