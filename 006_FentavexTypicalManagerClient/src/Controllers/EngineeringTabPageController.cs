@@ -726,7 +726,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             var attribute = GetAttribute(source.GetWrapper<Interfaces.EngineeringWrapper>(), attributeName);
             // A cell is read-only when the attribute lacks read access, matching the disabled
             // colour from GetBackColor.
-            e.ReadOnly = !attribute.HasReadAccess();
+            e.ReadOnly = attribute == null || !attribute.HasReadAccess();
         }
 
         private void GetXpoModuleIo(GridSource source)
