@@ -45,7 +45,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Export
                 column.Visible = true;
                 column.AllowRemove = false;
                 gridFields.Remove(column);
-                gridFields.Insert(0, mandatoryField);
+                gridFields.Insert(0, column);
                 return;
             }
             // A visible column keeps its position and is only locked against removal.
