@@ -505,8 +505,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 gridView.CustomColumnSort += (sender, args) =>
                 {
                     // Handled must be true for the grid to use Result instead of its own
-                    // comparison. Values are compared as strings, so numbers and dates are ordered
-                    // by text length first.
+                    // comparison. Values are compared as strings, and text that parses as a number
+                    // is ordered by numeric value.
                     args.Handled = true;
                     args.Result =
                         CustomNullCompare(args.Value1?.ToString(), args.Value2?.ToString(), true);
@@ -522,9 +522,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         /// <summary>
         /// With the flag set, nulls sort after everything else, and two nulls compare equal.
-        /// Non-null values are ordered by length first, then by invariant-culture text. For
-        /// example, "9" comes before "10" (length 1 vs 2), and "abc" vs "abd" falls through to
-        /// String.Compare.
+        /// Non-null values that parse as numbers are ordered by value and come before the others,
+        /// which are ordered by invariant-culture text. For example, "9" comes before "10", and
+        /// "abc" vs "abd" goes to String.Compare.
         /// </summary>
         static int CustomNullCompare(string value1, string value2, bool nullValuesAtTheBottom)
         {
@@ -540,13 +540,12 @@ namespace Fentavex.TypicalManager.Client.Controllers
             {
                 return nullValuesAtTheBottom ? -1 : 1;
             }
-            if (value1.Length > value2.Length)
+            bool isNumber1 = decimal.TryParse(value1, out decimal number1), isNumber2 = decimal.TryParse(value2, out decimal number2);
+            if (isNumber1 || isNumber2)
             {
-                return 1;
+                return isNumber1 && isNumber2 ? number1.CompareTo(number2) : isNumber1 ? -1 : 1;
             }
-            return value1.Length == value2.Length ?
-                String.Compare(value1, value2, StringComparison.InvariantCulture) :
-                (-1);
+            return String.Compare(value1, value2, StringComparison.InvariantCulture);
         }
 
         /// <summary>
