@@ -1010,11 +1010,12 @@ internal class HardwareConfigurationController : BaseController, IHardwareConfig
                 fMultiplyObjectTypeForm.MinimumAmount = 1;
                 fMultiplyObjectTypeForm.MaximumAmount = GetMaximumAmount(ioModule, target, defaultAmount);
                 fMultiplyObjectTypeForm.OnSetValues += ManageSetValues;
-                var newCollection1 = fMultiplyObjectTypeForm.Collection as List<IoModuleLibrary>;
-                collection = newCollection1.Cast<ILinked>().ToList();
                 // Closes the progress form before the modal dialog so the two do not overlap.
                 DialogProgress.CloseForm();
-                return fMultiplyObjectTypeForm.ShowDialog() == DialogResult.OK;
+                bool confirmed = fMultiplyObjectTypeForm.ShowDialog() == DialogResult.OK;
+                var newCollection1 = fMultiplyObjectTypeForm.Collection as List<IoModuleLibrary>;
+                collection = newCollection1.Cast<ILinked>().ToList();
+                return confirmed;
             }
         }
         finally
@@ -1174,7 +1175,7 @@ internal class HardwareConfigurationController : BaseController, IHardwareConfig
                             .ToList();
                         // A product linked to a station or unit refreshes that hardware product's
                         // property values right away.
-                        station.HardwareProduct?.UpdateTmPropertiesValues();
+                        ((IoStation)fIsolatedLinkTarget).HardwareProduct?.UpdateTmPropertiesValues();
                         break;
                     }
                 }
@@ -1192,7 +1193,7 @@ internal class HardwareConfigurationController : BaseController, IHardwareConfig
                     result = BusinessServices.Linker
                         .Link((IoUnitBase)fIsolatedLinkTarget, fIsolatedLinkSources.Take(1)).Cast<ILinked>()
                         .ToList();
-                    unitBase.HardwareProduct?.UpdateTmPropertiesValues();
+                    ((IoUnitBase)fIsolatedLinkTarget).HardwareProduct?.UpdateTmPropertiesValues();
                 }
 
                 break;
