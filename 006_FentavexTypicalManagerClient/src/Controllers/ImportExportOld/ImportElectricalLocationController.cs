@@ -468,9 +468,12 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
                 if (IsCorrectPageNumber(mergedPageNumbers[key],
                     out message))
                 {
-                    // Whichever key is enumerated first keeps a value. Any later key with the same
-                    // value is flagged as a duplicate.
-                    if (correctValues.Contains(mergedPageNumbers[key]))
+                    // Whichever key is enumerated first keeps a value, but stored templates absent
+                    // from the file always keep theirs. Any other key with the same value is
+                    // flagged as a duplicate.
+                    if (correctValues.Contains(mergedPageNumbers[key]) ||
+                        (key >= 0 && GetKeysWrongValue(mergedPageNumbers[key], mergedPageNumbers)
+                            .Any(otherKey => otherKey < 0)))
                     {
                         cellResult.Status = ImportValueStatus.New;
                         cellResult.StatusMessage = "Duplicate: "
