@@ -129,6 +129,8 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 			{
 				try
 				{
+					IsCanceled = false;
+					IsProcessing = true;
 					var container = CreateImportContainer(uow, fForm.ImportEmptyValues, mainValuesTable);
 
 					// The loading dialog from ImportExcelFile is closed here so the merge preview
@@ -169,11 +171,12 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
 						SetRowValue(uow, mainRow, i, container);
 					}
 
-					// A cancel that arrives after the last row was processed ends here and returns
-					// true without committing.
+					// A cancel that arrives after the last row was processed ends here, discards the
+					// changes and returns false without committing.
 					if (IsCanceled)
 					{
-						return true;
+						BusinessServices.Data.CancelIsolatedChanges();
+						return false;
 					}
 
 					DialogProgress.SetText(WaitAction.Saving);
