@@ -75,20 +75,16 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
             foreach (var att in fTextAttributeLookUpItemValueList)
             {
                 var row = dataTable.NewRow();
-                // This assumes each item has one translation per language, in the language
-                // service's order. If an item has more translations than there are language
-                // columns, the ItemArray assignment throws.
-                var languageCount = att.AttributeLookUpTextItem.TextTranslatedValues.ToList().Count;
+                var languageCount = dataTable.Columns.Count - 3;
                 var rowArray = new object[languageCount + 3];
 
-                // Each translation goes to the slot given by its position in the list, which is
-                // its language column.
+                // Each translation goes to the column named after its language. A translation
+                // whose language has no column is left out.
                 att.AttributeLookUpTextItem.TextTranslatedValues.ForEach(translation =>
-                                                                            rowArray[att.AttributeLookUpTextItem
-                                                                                .TextTranslatedValues
-                                                                                .IndexOf(translation)] =
-                                                                                translation
-                                                                                   .TranslatedValue);
+                {
+                    var column = dataTable.Columns.IndexOf(translation.Language?.Name);
+                    if (column >= 0 && column < languageCount) rowArray[column] = translation.TranslatedValue;
+                });
                 rowArray[languageCount]     = att.Description;
                 rowArray[languageCount + 1] = att.GlobalId;
                 rowArray[languageCount + 2] = att.SequenceNumber;
