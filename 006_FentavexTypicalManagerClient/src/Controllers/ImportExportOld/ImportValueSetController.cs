@@ -409,6 +409,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
                     if (column.ColumnName == "SequenceNumber")
                     {
                         thisRow.Add(item.SequenceNumber);
+                        continue;
                     }
 
                     var valueSetAttributeColumnInfo = column.ExtendedProperties[column.ColumnName] as ValueSetAttributeColumnInformation;
@@ -417,8 +418,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
                         ? item.GetAttributeBase(valueSetAttributeColumnInfo.ValueSetAttribute.Name, valueSetAttributeColumnInfo.ManufacturerName)
                         : item.GetAttributeBase(column.ColumnName);
 
-                    if (attribute == null) continue;
-                    thisRow.Add(attribute.ValueOriginal);
+                    thisRow.Add(attribute?.ValueOriginal);
                 }
 
                 dataTable.Rows.Add(thisRow.ToArray());

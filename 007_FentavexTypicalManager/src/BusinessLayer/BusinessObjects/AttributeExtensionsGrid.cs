@@ -41,7 +41,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// The row's attribute of that name, of the manufacturer group of that name when one is given.
         /// </summary>
         public static IAttributeBase GetAttributeBase(this IValueSetAttribute row, string name, string manufacturerName = null)
-            => row.Attributes.OfType<AttributeBase>().FirstOrDefault(a => a.Name == name && (manufacturerName == null || a.ManufacturerGroup?.Name == manufacturerName));
+            => row.Attributes.OfType<AttributeBase>().FirstOrDefault(a => a.Name == name && (string.IsNullOrEmpty(manufacturerName) || a.ManufacturerGroup?.Name == manufacturerName));
 
         public static bool IsImplicit(this IAttributeBase attribute, ModuleBase module) => module != null && module.DerivedFromTypical && attribute.Module == module;
 
