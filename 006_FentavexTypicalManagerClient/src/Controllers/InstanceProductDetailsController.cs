@@ -1254,6 +1254,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 // controller is disposed.
                 ClearCache();
 
+                RemoveEvents(ActiveProduct);
+
                 fAttributeController?.Dispose();
                 fAttributeController = null;
 
