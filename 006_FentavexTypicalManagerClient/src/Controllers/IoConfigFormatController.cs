@@ -150,7 +150,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private void CustomColumnDisplayText(object sender, CustomColumnDisplayTextEventArgs e)
         {
-            if (e.Column.FieldName == "RangeMax")
+            if (e.Column.FieldName == "RangeMax" && e.ListSourceRowIndex >= 0)
             {
                 // ListSourceRowIndex indexes the underlying data source rather than the view, so
                 // the element is read from the collection, not through a row handle.
