@@ -70,6 +70,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     {
       fProductsController = new ProductsController(view);
       fIoChannelController = new IoChannelController();
+      SetIoChannelDelegates();
     }
 
     //---------------------------------------------------------------------------------
@@ -111,7 +112,6 @@ namespace Fentavex.TypicalManager.Client.Controllers
       var libraryUC = GetLibraryUC();
       SetTags(libraryUC, Position.Right);
       SetTags(fIoChannelController.BaseGridUC, Position.Right);
-      SetIoChannelDelegates();
 
       DoViewChanged(fIoUnits, libraryUC, fIoChannelController.BaseGridUC);
       // Raising the event once at build time applies the panel visibility and the channel
