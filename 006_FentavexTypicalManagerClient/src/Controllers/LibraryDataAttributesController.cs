@@ -289,6 +289,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private void SetAttributeFilterEvents()
         {
+            AttributeFilterController.OnSelectedFilterChanged -= SelectedFilterChanged;
+            AttributeFilterController.OnSelectedFilterLinkChanged -= SelectedFilterLinkChanged;
             AttributeFilterController.OnSelectedFilterChanged += SelectedFilterChanged;
             AttributeFilterController.OnSelectedFilterLinkChanged += SelectedFilterLinkChanged;
         }
@@ -1348,8 +1350,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
             if (fActiveViewType == ViewType.DataView)
             {
                 IAttributeBase attributeBase = GetAttributeFromModule(module, e.Column.FieldName);
-                // In the data view only attributes that are not displayable are locked.
-                e.ReadOnly = !attributeBase.IsDisplayable();
+                // In the data view missing attributes and attributes that are not displayable are locked.
+                e.ReadOnly = attributeBase == null || !attributeBase.IsDisplayable();
             }
             else if (fActiveViewType == ViewType.RelationView)
             {
