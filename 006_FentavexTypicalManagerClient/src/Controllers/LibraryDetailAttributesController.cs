@@ -241,9 +241,13 @@ namespace Fentavex.TypicalManager.Client.Controllers
     private void SetButtons()
     {
       ButtonExtender.ExtendUC(fAttributeGridUC);
+      ButtonExtender.DoAddNewAttribute -= DoAddNewAttribute;
       ButtonExtender.DoAddNewAttribute += DoAddNewAttribute;
+      ButtonExtender.DoEditAttribute -= DoEditAttribute;
       ButtonExtender.DoEditAttribute += DoEditAttribute;
+      ButtonExtender.DoDeleteAttribute -= DoDeleteAttribute;
       ButtonExtender.DoDeleteAttribute += DoDeleteAttribute;
+      ButtonExtender.DoCopyAttribute -= DoCopyAttribute;
       ButtonExtender.DoCopyAttribute += DoCopyAttribute;
 
       // The buttons start enabled but hidden, and stay hidden until ShowButtons(true) is called.
@@ -254,10 +258,15 @@ namespace Fentavex.TypicalManager.Client.Controllers
     private void CreateContextMenu()
     {
       ContextMenuExtender.ExtendUC(fAttributeGridUC);
+      ContextMenuExtender.DoAddNewAttribute -= DoAddNewAttribute;
       ContextMenuExtender.DoAddNewAttribute += DoAddNewAttribute;
+      ContextMenuExtender.DoEditAttribute -= DoEditAttribute;
       ContextMenuExtender.DoEditAttribute += DoEditAttribute;
+      ContextMenuExtender.DoCopyAttribute -= DoCopyAttribute;
       ContextMenuExtender.DoCopyAttribute += DoCopyAttribute;
+      ContextMenuExtender.DoDeleteAttribute -= DoDeleteAttribute;
       ContextMenuExtender.DoDeleteAttribute += DoDeleteAttribute;
+      ContextMenuExtender.DoFindReferences -= DoFindReferences;
       ContextMenuExtender.DoFindReferences += DoFindReferences;
       ContextMenuExtender.SetButtonsEnabled(true);
       ContextMenuExtender.ShowButtons(false);
