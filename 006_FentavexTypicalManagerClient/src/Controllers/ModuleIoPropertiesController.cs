@@ -82,14 +82,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
         #region Column ReadOnly und RepositoryItems
         /// <summary>
         /// The checks do not exclude each other, and each one assigns ReadOnly outright. A column
-        /// that matches a later rule therefore gets that rule's value, even after the root
-        /// key-column rule has set it to true.
+        /// that matches a later rule therefore gets that rule's value, except after the root
+        /// key-column rule, which sets it to true and returns.
         /// </summary>
         public override void SetColumnReadOnly(GridSource source, bool isKeyColumn)
         {
             if (source?.ModuleIo == null) { return; }
 
-            if (isKeyColumn && source.ModuleIo.IsRoot) { source.GridEditor.ReadOnly = true; }
+            if (isKeyColumn && source.ModuleIo.IsRoot) { source.GridEditor.ReadOnly = true; return; }
 
             if (source.GridEditor.Column.FieldName.StartsWith("IoType")) { source.GridEditor.ReadOnly = IsIoTypeReadOnly(source.ModuleIo); }
 
