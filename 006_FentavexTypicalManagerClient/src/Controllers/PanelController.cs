@@ -163,7 +163,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // messages are pending. Otherwise the result depends only on whether errors exist.
             if (DragDropArticleHelper.Instance.AcceptsArticle(e) || e.ErrorMessages.Any())
             {
-                return e.ErrorMessages.Any();
+                return !e.ErrorMessages.Any();
             }
 
             return BusinessServices.Linker.Accepts(fActivePanelDefinition, e.XpoSources);
