@@ -757,8 +757,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// <summary>
         /// For a same-kind target, the sources are placed at the target's position, one later for
         /// After. Example: target sequence 4 gives 5 for After and 4 for Before or None. Otherwise
-        /// they are appended: existing sequences 1, 3 and 7 give 8. Max throws if GetProperties()
-        /// yields no ILinked items.
+        /// they are appended: existing sequences 1, 3 and 7 give 8. If GetProperties() yields no
+        /// ILinked items, they are placed at 1.
         /// </summary>
         private int GetCorrectSequenceNumberForLink(ILinked target, List<ILinked> sources, DragInsertPosition dragInsertPosition)
         {
@@ -769,7 +769,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             }
 
             var properties = this.GetProperties().OfType<ILinked>();
-            return properties.Max(x => x.SequenceNumber + 1);
+            return properties.Select(x => x.SequenceNumber + 1).DefaultIfEmpty(1).Max();
         }
 
         /// <summary>
