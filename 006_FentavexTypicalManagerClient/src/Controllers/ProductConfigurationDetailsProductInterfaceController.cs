@@ -89,6 +89,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // IBaseGridUC, the result is null.
             IBaseGridUC attributeProperties = GetProductInterfaceAttributeProperties_Tab_BaseGrid();
             ISelectionProductInterface siSelected = GetSelectionProductInterface(nodeItem);
+            if (siSelected == null) return;
             attributeProperties.GridController.Reload(siSelected.SelectionProductInterfaceAttributes);
         }
 
