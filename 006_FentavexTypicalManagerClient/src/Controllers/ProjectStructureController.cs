@@ -98,6 +98,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private InstanceProductDetailsController fInstanceProductDetails;
         private ITreeViewCollection fProjectStructure;
         private IProductConfigurationBaseController<IProjectProduct> fProductConfigurationController;
+        private IProjectProduct fConfiguredProjectProduct;
         private IProject fProject;
         private IList<ProjectProduct> fAddedProjectProducts;
         private ImportExportType fLastChosenImportExportType = ImportExportType.ByTagId;
@@ -592,7 +593,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     fProductConfigurationController.Initialize();
                     fProductConfigurationController.Closed += ProductConfigurationControllerOnClosed;
                     fProductConfigurationController.Shown += ProductConfigurationControllerOnShown;
-                    fProductConfigurationController.ConfigurationSaved += (s, args) => RefreshConfigurationViews(projectProduct);
+                    fProductConfigurationController.ConfigurationSaved += (s, args) => RefreshConfigurationViews(fConfiguredProjectProduct);
+                    fConfiguredProjectProduct = projectProduct;
                     fProductConfigurationController.SetProduct(projectProduct);
                     fProductConfigurationController.Show();
                 }
@@ -603,6 +605,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     if (projectProduct?.Product == null || !fProductConfigurationController.IsEqualToCurrentProduct(projectProduct))
                     {
                         fProductConfigurationController.SetProduct(projectProduct);
+                        // Set after SetProduct, whose save of the previous product redraws that
+                        // one. An empty window keeps the last product.
+                        fConfiguredProjectProduct = projectProduct ?? fConfiguredProjectProduct;
                     }
 
                     DialogProgress.CloseForm();
@@ -1552,7 +1557,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 return;
             }
 
-            if (projectProduct.Product == null)
+            if (projectProduct?.Product == null)
             {
                 view.MoveFirst();
                 return;
