@@ -269,7 +269,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             }
             else if (attributeLookUpItemListNumeric != null && e.IsSetData)
             {
-                attributeLookUpItemListNumeric.Unit = e.Value.ToString();
+                attributeLookUpItemListNumeric.Unit = e.Value?.ToString() ?? string.Empty;
                 // A new unit changes how every value of the list is displayed, so the right grid's
                 // display formats are rebuilt at once.
                 RightGridView.GridController.UpdateDisplayFields(RightGridView.GridView, SetDisplayText(DisplayFieldsBuilder.GetNumericDisplayFields()));
