@@ -122,6 +122,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // RefreshData creates fMainTabView, so the page-change handler can only be attached
             // after this call.
             RefreshData();
+            fMainTabView.OnSelectedPageChanged -= OnSelectedPageChanged;
             fMainTabView.OnSelectedPageChanged += OnSelectedPageChanged;
 
             measurePoint.Log(null, null);
