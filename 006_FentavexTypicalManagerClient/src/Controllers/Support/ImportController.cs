@@ -96,6 +96,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Support
             finally
             {
                 importForm?.Dispose();
+                fAreControlEventsSet = false;
             }
         }
 
@@ -189,7 +190,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.Support
         }
 
         /// <summary>
-        /// Runs at most once per controller instance. The flag prevents the validation events from
+        /// Runs at most once per form. The flag prevents the validation events from
         /// being attached repeatedly.
         /// </summary>
         private void EnsureEventsAreSet()
