@@ -52,21 +52,33 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// </summary>
         protected override List<GridField> GetDisplayFields(IContextSession contextSession) { return TypicalDocumentDisplayFieldsBuilder.GetDisplayFieldsForConfiguration(ReadOnly, GetTemplateTypes(contextSession)); }
 
-        public event GetXpoCellValueType        OnGetCellValueType;
+        private Common.UI.Interfaces.UserControls.IBaseGridUC wiredUserControl;
+        private GetXpoCellValueType             onGetCellValueType;
+        private LookupValueXpoChanging          onLookupValueChanging;
+
+        public event GetXpoCellValueType        OnGetCellValueType
+        {
+            add    { onGetCellValueType += value; if (wiredUserControl != null) wiredUserControl.GridController.OnGetXpoCellValueType += value; }
+            remove { onGetCellValueType -= value; if (wiredUserControl != null) wiredUserControl.GridController.OnGetXpoCellValueType -= value; }
+        }
         public event CustomDisplayTextEventHandler OnCustomDisplayTextEvent;
         public event EventHandler               OnMainShownEditor;
-        public event LookupValueXpoChanging     OnLookupValueChanging;
+        public event LookupValueXpoChanging     OnLookupValueChanging
+        {
+            add    { onLookupValueChanging += value; if (wiredUserControl != null) wiredUserControl.GridController.OnLookupValueXpoChanging += value; }
+            remove { onLookupValueChanging -= value; if (wiredUserControl != null) wiredUserControl.GridController.OnLookupValueXpoChanging -= value; }
+        }
 
         protected override void SetEvents(Common.UI.Interfaces.UserControls.IBaseGridUC userControl, IContextSession contextSession)
         {
             base.SetEvents(userControl, contextSession);
-            // Using += with an event field passes the handlers attached at this moment. Handlers
-            // added to these events after SetEvents never reach the grid, and an event with none
-            // adds nothing.
-            userControl.GridController.OnGetXpoCellValueType    += OnGetCellValueType;
-            userControl.GridController.OnCustomDisplayTextEvent += OnCustomDisplayTextEvent;
-            userControl.OnMainShownEditor                       += OnMainShownEditor;
-            userControl.GridController.OnLookupValueXpoChanging += OnLookupValueChanging;
+            // Handlers are forwarded so that those added to these events after SetEvents also
+            // reach the grid.
+            wiredUserControl = userControl;
+            userControl.GridController.OnGetXpoCellValueType    += onGetCellValueType;
+            userControl.GridController.OnCustomDisplayTextEvent += (s, e) => OnCustomDisplayTextEvent?.Invoke(s, e);
+            userControl.OnMainShownEditor                       += (s, e) => OnMainShownEditor?.Invoke(s, e);
+            userControl.GridController.OnLookupValueXpoChanging += onLookupValueChanging;
         }
     }
 
