@@ -54,7 +54,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             SetDelegates(view);
 
             view.GridController.Configure(
-                                          typicalManagerGroupInternalServices.GetAllLogicalTypicalsNotDeleted(true),
+                                          typicalManagerGroupInternalServices.GetAllScadaTypicalsNotDeletedOrIsHmi(true, false),
                                           GetLibraryDisplayFieldsTypicalScada());
 
             view.InitDisplay();
