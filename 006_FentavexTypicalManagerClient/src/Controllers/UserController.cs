@@ -156,6 +156,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             fUserRightsContextMenuExtender.ExtendUC(systemUsersUC, fHasDefineUserProfileRights);
             // The context menu entry and the grid's own control centre event share the same
             // handler.
+            fUserRightsContextMenuExtender.OnOpenControlCenter -= StartTmCc;
             fUserRightsContextMenuExtender.OnOpenControlCenter += StartTmCc;
         }
 
@@ -163,6 +164,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             // Before a row is added, the rights panel is refreshed with the permissions of the
             // current profile.
+            if (fCurrentUserProfile == null) { return; }
             OnUserProfileChanged?.Invoke(fCurrentUserProfile.UserPermissions);
         }
         
