@@ -362,7 +362,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // inserts at position 4.
             var position = valueSetAttribute.SequenceNumber + 1;
 
-            var valueSet = valueSetAttribute.ValueSet;
+            var valueSet = valueSetAttribute.ValueSet ?? GetSelectedValueSet();
 
             e.LinkedItems = BusinessServices.Linker.Link(valueSet, e.XpoSources, position);
         }
