@@ -68,10 +68,10 @@ namespace Fentavex.TypicalManager.Client.Forms
                 radioGroupImprovementProgram.Properties.Items.Add(radioGroupItemYes);
                 radioGroupImprovementProgram.Properties.Items.Add(radioGroupItemNo);
 
-                // The radio value is the inverse of AllowSendLog, and the handler is attached only
+                // The radio value equals AllowSendLog, and the handler is attached only
                 // after it is set, so filling in the initial value never writes back to
                 // GlobalData.
-                radioGroupImprovementProgram.EditValue = !TmDataAccessHelper.Cache.GlobalData.AllowSendLog;
+                radioGroupImprovementProgram.EditValue = TmDataAccessHelper.Cache.GlobalData.AllowSendLog;
                 radioGroupImprovementProgram.EditValueChanged += RadioGroupImprovementProgram_EditValueChanged;
             }
             else
@@ -88,9 +88,9 @@ namespace Fentavex.TypicalManager.Client.Forms
             // Ignores a null or non-bool EditValue rather than changing the flag.
             if (edit is bool editValue)
             {
-                // This mirrors the inversion in InitializeImprovementProgram; change both together
+                // This mirrors the mapping in InitializeImprovementProgram; change both together
                 // or the shown choice and the stored flag disagree.
-                TmDataAccessHelper.Cache.GlobalData.AllowSendLog = !editValue;                
+                TmDataAccessHelper.Cache.GlobalData.AllowSendLog = editValue;                
             }
         }
 
