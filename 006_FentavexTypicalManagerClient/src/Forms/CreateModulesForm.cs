@@ -299,6 +299,7 @@ namespace Fentavex.TypicalManager.Client.Forms
             }
 
             gridLookUpEditDocumentLocation.Enabled = true;
+            gridLookUpEditDocumentLocation.EditValue = null;
             gridLookUpEditDocumentLocation.Properties.DataSource = GetLocationFormatLevelDocuments();
         }
 
