@@ -617,7 +617,7 @@ namespace Fentavex.TypicalManager.Client.Forms
 
         private void ComboBoxEditServer_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (((ComboBoxEdit)sender).SelectedItem.ToString() != fServerBrowseForMore)
+            if (((ComboBoxEdit)sender).SelectedItem.IfNullThenDefault() != fServerBrowseForMore)
             {
                 return;
             }
@@ -640,8 +640,9 @@ namespace Fentavex.TypicalManager.Client.Forms
             comboBox.Properties.Items.AddRange(eventargs.Collection);
             comboBox.Properties.Items.Add(fServerBrowseForMore);
             // Index 0 is the first browsed server. Selecting it fires this handler again, which
-            // returns early because that item is not the browse entry.
-            comboBox.SelectedIndex = 0;
+            // returns early because that item is not the browse entry. With no servers found,
+            // nothing is selected.
+            comboBox.SelectedIndex = eventargs.Collection.Count > 0 ? 0 : -1;
             
             // Reset cursor
             Cursor.Current = Cursors.Default;
