@@ -53,6 +53,7 @@ namespace Fentavex.TypicalManager.Client.Forms
             InitializeComponent();
             SetMessage(message);
             DisplayButtons(buttons);
+            SetButtonVisibility(layoutControlItemCopyToClipboard, false);
             SetImage(image);
             this.StartPosition = FormStartPosition.CenterScreen;
             DialogProgressController.Instance.CloseForm();
