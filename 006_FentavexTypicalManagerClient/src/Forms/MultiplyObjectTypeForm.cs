@@ -72,7 +72,7 @@ namespace Fentavex.TypicalManager.Client.Forms
             set
             {
                 fMaxValue = value;
-                spinEditCounter.Properties.MaxValue = 100;
+                spinEditCounter.Properties.MaxValue = value;
             }
         }
 
