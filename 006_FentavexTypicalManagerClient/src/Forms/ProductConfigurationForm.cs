@@ -296,6 +296,10 @@ namespace Fentavex.TypicalManager.Client.Forms
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && TmClientApplication.FormController.MainForm != null)
+            {
+                TmClientApplication.FormController.MainForm.LocationChanged -= OnLocationChanged;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
