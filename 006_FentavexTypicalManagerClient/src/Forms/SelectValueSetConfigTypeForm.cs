@@ -81,7 +81,7 @@ namespace Fentavex.TypicalManager.Client.Forms
         private void SetDisplayLookupEdit(LookUpEdit lookupEdit)
         {
             lookupEdit.Properties.SearchMode = SearchMode.AutoComplete;
-            lookupEdit.Properties.AutoSearchColumnIndex = 1;
+            lookupEdit.Properties.AutoSearchColumnIndex = 0;
             lookupEdit.Properties.ShowHeader = false;
             lookupEdit.Properties.ShowFooter = false;
             lookupEdit.Properties.NullText = string.Empty;
