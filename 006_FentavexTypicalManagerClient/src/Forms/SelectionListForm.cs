@@ -37,8 +37,8 @@ namespace Fentavex.TypicalManager.Client.Forms
       ComponentCreator.CreateLookUp(new GridFieldLookupData(dataSource, valueMember, displayMember, gridFields, false),
                                     lookUpEdit.Properties);
 
-      // Hiding the text box means the user can only pick from the list, not type.
-      lookUpEdit.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.HideTextEditor;
+      // Disabling the text box means the user can only pick from the list, not type.
+      lookUpEdit.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
       lookUpEdit.EditValue = defaultValue;
     }
 
