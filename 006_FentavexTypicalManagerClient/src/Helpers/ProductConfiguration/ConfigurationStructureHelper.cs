@@ -33,6 +33,11 @@ namespace Fentavex.TypicalManager.Client.Helpers.ProductConfiguration
         /// added here and never removed.
         /// </summary>
         private readonly Dictionary<Guid, RepositoryItem> fRepositoryItems = new Dictionary<Guid, RepositoryItem>();
+
+        /// <summary>
+        /// Holds the attribute change handlers so the weak subscriptions stay alive with this helper.
+        /// </summary>
+        private readonly List<EventHandler<PropertyChangedEventArgs>> fAttributeHandlers = new List<EventHandler<PropertyChangedEventArgs>>();
         private IProjectConfigurationHelper fHelper;
         private IProjectService fProjectService;
 
@@ -252,10 +257,12 @@ namespace Fentavex.TypicalManager.Client.Helpers.ProductConfiguration
                 // A weak subscription, so the attribute does not keep this helper or the control
                 // alive. It is added once per attribute because it runs only on a cache miss. The
                 // refresh targets the focused node, not the node that owns the attribute.
-                WeakEventManager<INotifyPropertyChanged, PropertyChangedEventArgs>.AddHandler(attribute, nameof(INotifyPropertyChanged.PropertyChanged), (s, arg) =>
+                EventHandler<PropertyChangedEventArgs> handler = (s, arg) =>
                 {
                     Attribute_PropertyChanged(baseDbTreeListUC);
-                });
+                };
+                fAttributeHandlers.Add(handler);
+                WeakEventManager<INotifyPropertyChanged, PropertyChangedEventArgs>.AddHandler(attribute, nameof(INotifyPropertyChanged.PropertyChanged), handler);
             }
         }
 
