@@ -382,7 +382,7 @@ namespace Fentavex.TypicalManager.Client.TreeView.DataSource
             return instanceProduct == null 
                 ? new() 
                 : GetAttributes(instanceProduct, moduleGlobalId)
-                    .ToDictionary(x => x.Name);
+                    ?.ToDictionary(x => x.Name) ?? new Dictionary<string, IAttributeBase>();
         }
 
         private IInstanceProduct GetInstanceProduct(Guid instanceProductGlobalId)
