@@ -187,10 +187,10 @@ namespace Fentavex.TypicalManager.Client.TreeView
                 case ModuleBase item:
                     fModuleBaseVisitor.SetCellValue(TreeViewType, dataFieldName, item, value);
                     break;
-                case ProductInterface item:
+                case SelectionProductInterface item:
                     fSelectionProductInterfaceVisitor.SetCellValue(TreeViewType, dataFieldName, item, value);
                     break;
-                case ProductInterfaceAttribute item:
+                case SelectionProductInterfaceAttribute item:
                     fSelectionProductInterfaceAttributeVisitor.SetCellValue(TreeViewType, dataFieldName, item, value);
                     break;
                 case AttributeBase item:
