@@ -53,7 +53,7 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
                 case "IoText": return (linkedIo as ILinkedIO)?.ModuleIo?.IoTextItem?.LanguageValue.StripHtmlTags();
                 case "ModuleElectricalName": return linkedIo  == null ? (string) null : linkedIo.Name;
                 case "ModuleElectricalFunction": return linkedIo == null ? (string) null : linkedIo.Function;
-                case "ModuleIoPanelName": return ((ILinkedIO)linkedIo)?.ModuleIo?.Panel?.Name ?? string.Empty;
+                case "ModuleIoPanelName": return (linkedIo as ILinkedIO)?.ModuleIo?.Panel?.Name ?? string.Empty;
                 case "HwPanelName": return linkedIo?.Product?.Panel?.Name ?? string.Empty;
                 case "IoStationCoding": return (linkedIo as ILinkedIO)?.ModuleIo?.IoChannel?.IoUnit?.IoStation?.Coding ?? string.Empty;
                 case "IoUnitCoding": return (linkedIo as ILinkedIO)?.ModuleIo?.IoChannel?.IoUnit?.Coding ?? string.Empty;
