@@ -191,11 +191,17 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
                     IoChannelPropertySetter.ApplyConfiguration(target, value as IoChannelConfiguration);
                     return;
                 case ("IoSymbolic"):
-                    // This case and the next write to the module IO, so the channel must have one.
-                    target.ModuleIo.IoSymbolic = value as IoSymbolic;
+                    // This case and the next write to the module IO; without one the edit is dropped.
+                    if (target.ModuleIo != null)
+                    {
+                        target.ModuleIo.IoSymbolic = value as IoSymbolic;
+                    }
                     return;
                 case ("IoTextItem"):
-                    target.ModuleIo.IoTextItem = value as IoTextItem;
+                    if (target.ModuleIo != null)
+                    {
+                        target.ModuleIo.IoTextItem = value as IoTextItem;
+                    }
                     return;
                 case ("Lock"):
                     // Without a module IO the lock edit is dropped.
