@@ -52,27 +52,27 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
                 case "StructureId":
                     // With no module software, StructureId shows an empty string while the other
                     // product and tag columns show null.
-                    if (tModuleSoftware == null)
+                    if (tProduct == null)
                     {
                         return string.Empty;
                     }
                     return tProduct.ProductStructureBase.StructureId;
                 case "Product.Id":
-                    return tModuleSoftware == null ? null : (object)tProduct.Id;
+                    return tProduct == null ? null : (object)tProduct.Id;
                 case "Product.Name":
-                    return tModuleSoftware == null ? null : (object)tProduct.Name;
+                    return tProduct == null ? null : (object)tProduct.Name;
                 case "Product.NameExtra":
-                    return tModuleSoftware == null ? null : (object)tProduct.ProductStructureBase.ProductNameExtra;
+                    return tProduct == null ? null : (object)tProduct.ProductStructureBase.ProductNameExtra;
                 case "Product.FullNameAsPath":
-                    return tModuleSoftware == null ? null : (object)tProduct.ProductStructureBase.ProductFullNameAsPath;
+                    return tProduct == null ? null : (object)tProduct.ProductStructureBase.ProductFullNameAsPath;
                 case "Tag":
-                    return tModuleSoftware == null ? null : (object)tProduct.ProductStructureBase.Tag.Id;
+                    return tProduct == null ? null : (object)tProduct.ProductStructureBase.Tag.Id;
                 case "TagCodeDescription":
-                    return tModuleSoftware == null ? null : (object)tProduct.ProductStructureBase.Tag.CodeDescription;
+                    return tProduct == null ? null : (object)tProduct.ProductStructureBase.Tag.CodeDescription;
                 case "TagCodeDescriptionExtra":
-                    return tModuleSoftware == null ? null : (object)tProduct.ProductStructureBase.Tag.CodeDescriptionExtra;
+                    return tProduct == null ? null : (object)tProduct.ProductStructureBase.Tag.CodeDescriptionExtra;
                 case "FullTagCodeDescriptionAsPath":
-                    return tModuleSoftware == null ? null : (object)tProduct.ProductStructureBase.Tag.FullCodeDescriptionAsPath;
+                    return tProduct == null ? null : (object)tProduct.ProductStructureBase.Tag.FullCodeDescriptionAsPath;
                 case "IoText":
                     // Display-text columns such as IoText and the panel and coding names fall back
                     // to an empty string when any link in the chain is missing. Address-like
