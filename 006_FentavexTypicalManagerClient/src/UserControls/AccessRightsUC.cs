@@ -30,8 +30,8 @@ namespace Fentavex.TypicalManager.Client.UserControls
         private List<UserPermission> UserPermissions { get; } = new List<UserPermission>();
 
         /// <summary>
-        /// The initial rights are copied into the control's own list, and the tree is built with
-        /// every node Unchecked.
+        /// The initial rights are copied into the control's own list, the tree is built with
+        /// every node Unchecked, and then the granted leaves are checked.
         /// </summary>
         public AccessRightsUC(GuiView viewMode, IEnumerable<UserPermission> userPermissions)
         {
@@ -39,6 +39,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
             this.fViewMode = viewMode;
             this.UserPermissions.AddRange(userPermissions);
             this.InitDisplaySettings();
+            this.SetUserPermissions(treeListUserRights.Nodes);
         }
 
         internal delegate void OnPermissionsSave(List<UserPermission> permissions);
