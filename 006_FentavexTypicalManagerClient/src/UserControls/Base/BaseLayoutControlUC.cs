@@ -113,7 +113,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 
         protected override bool GetIsModified()
         {
-            return GetIsModified(LayoutControl);
+            return LayoutControl != null && GetIsModified(LayoutControl);
         }
 
         /// <summary>
@@ -137,7 +137,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
         }
         protected override bool DoSaveModifications()
         {
-            return DoSaveModifications(LayoutControl);
+            return LayoutControl != null && DoSaveModifications(LayoutControl);
         }
 
         /// <summary>
