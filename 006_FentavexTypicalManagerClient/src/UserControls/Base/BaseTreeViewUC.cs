@@ -1458,6 +1458,8 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 			}
 			finally
 			{
+				fMainGridView.FocusedRowChanged -= GridView_FocusedRowChanged;
+				fDetailGridView.FocusedRowChanged -= GridView_FocusedRowChanged;
 				fMainGridView.FocusedRowChanged += GridView_FocusedRowChanged;
 				fDetailGridView.FocusedRowChanged += GridView_FocusedRowChanged;
 				DialogProgress.CloseForm();
