@@ -177,6 +177,9 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
                         StoreFormLayoutSetting(setting.SettingName, setting.Layout);
                     }
                 }
+
+                // Only a stored layout counts as set, so a grid without one is still best-fitted.
+                HasSetLayoutSettings = settings.Count > 0;
             }
             else
             {
