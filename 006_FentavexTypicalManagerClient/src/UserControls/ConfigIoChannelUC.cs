@@ -137,6 +137,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
                 // selected above.
                 var ioSignalTypes = IoSignalTypesControl.DataSource as IEnumerable<IoSignalType>;
                 
+                IoSignalTypesControl.ItemCheck -= IoSignalTypesControl_ItemCheck;
                 foreach (var ioChannelConfiguration in ioChannelConfigurations)
                 {
                     if (ioChannelConfiguration.IoSignalType != null)
@@ -145,6 +146,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
                         IoSignalTypesControl.SetItemChecked(signalTypesIndex, true);
                     }
                 }
+                IoSignalTypesControl.ItemCheck += IoSignalTypesControl_ItemCheck;
             }
         }
         /// <summary>
