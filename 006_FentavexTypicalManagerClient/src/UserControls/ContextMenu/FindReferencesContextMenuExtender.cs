@@ -46,7 +46,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 
       private void FindReferences(IEnumerable<object> items)
       {
-         this.FindReferences(items.FirstOrDefault() as IReferableOid);
+         this.FindReferences(items.OfType<IReferableOid>().FirstOrDefault());
       }
 
       private void FindReferences(IReferableOid referableOid)
