@@ -172,7 +172,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 
       // A sibling with the same definition that already holds this value blocks the entry, so one
       // parent never gets the value twice.
-      if (item.Parent.Children.Any(x => (x.ProductConfigurationElement.ValueAttribute.DefinitionId == l_valueAttribute.DefinitionId) && (x.ProductConfigurationElement.ValueAttribute.ValueAsObject as bool? == valueToAdd)))
+      if (item.Parent.Children.Any(x => (x.ProductConfigurationElement?.ValueAttribute?.DefinitionId == l_valueAttribute.DefinitionId) && (x.ProductConfigurationElement?.ValueAttribute?.ValueAsObject as bool? == valueToAdd)))
       {
         return false;
       }
