@@ -207,7 +207,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Import
                     return;
 
                 // Clauses are chained as "A Or B", so a row shows if it has any checked status.
-                if (ObjectExtension.IsNotNull(activeFilter))
+                if (!string.IsNullOrEmpty(activeFilter))
                     filter = " Or " + filter;
                 var gridView = ValidateGridUC.GridView;
                 gridView.ActiveFilterString += filter;
