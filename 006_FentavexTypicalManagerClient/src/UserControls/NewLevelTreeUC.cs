@@ -481,6 +481,8 @@ namespace Fentavex.TypicalManager.Client.UserControls
             // released.
             if (newLevel == null)
             {
+                Cursor.Current = Cursors.Default;
+                DialogProgress.CloseForm();
                 fTreeListHelper.ClearTreeListLocks();
                 return;
             }
