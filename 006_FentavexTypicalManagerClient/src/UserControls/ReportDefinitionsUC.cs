@@ -358,6 +358,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
             this.barButtonItemNew,
             this.barButtonItemDelete,
             this.barButtonItemCopy,
+            this.barButtonItemPrint,
             this.barButtonItemExportReport,
             this.barButtonItemImportReport,
             this.barButtonItemEditReport});
