@@ -62,7 +62,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
             {
                 AppendNode(Resources.Settings_General, null, PARENT_TAG);
             }
-            else if (fSettingTypes.Contains(SettingType.Electrical))
+            if (fSettingTypes.Contains(SettingType.Electrical))
             {
                 TreeListNode parentNodeElectrical = AppendNode(Resources.Settings_Electrical, null, PARENT_TAG);
                 AppendNode(Resources.Settings_Electrical_Eplan, parentNodeElectrical, "Eplan P8 - EEC-One");
