@@ -152,6 +152,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
 		{
 			// Takes the shared content off the page being left before it is added to the new one.
 			e.PrevPage?.Controls.Clear();
+			if (e.Page == null) { return; }
 			e.Page.Controls.Add(fContentUC);
 
 			// Pages whose Tag is not an ISingleContentTabPage switch the content but raise no
