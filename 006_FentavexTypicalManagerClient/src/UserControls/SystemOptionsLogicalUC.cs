@@ -149,6 +149,7 @@ namespace Fentavex.TypicalManager.Client.UserControls {
         }
 
         private void simpleButtonFileExpressionLogical_Click(object sender, EventArgs e) {
+            if (fPluginModuleSetting == null) return;
             // The field is read-only, so this button is the only way to change the expression; the
             // binding carries the text into TemplateFileExpression.
             textEditFileExpression.Text = ShowExpressionEditor();
