@@ -117,7 +117,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
          PluginModuleSetting pluginModule = item.ContentData as PluginModuleSetting;
          // Written only when the name differs. ContentData that is not a PluginModuleSetting gives
          // a null name.
-         if (node.GetValue(COLUMN_NAME).ToString() != pluginModule?.Name) { node.SetValue(COLUMN_NAME, pluginModule?.Name); }
+         if (node.GetValue(COLUMN_NAME)?.ToString() != pluginModule?.Name) { node.SetValue(COLUMN_NAME, pluginModule?.Name); }
       }
 
       private TreeListNode GetPluginParent(ApplicationSettingGroups.SystemOptionMainGroups group)
