@@ -183,12 +183,10 @@ namespace Fentavex.TypicalManager.Client.UserControls
 
 		private void SkinTypeChanged(object sender, EventArgs e)
 		{
-			var args = (ChangingEventArgs)e;
+			// Loading the current skin during InitData happens before isModified is set, so it does not save.
+			if (!isModified) return;
 
-			if (args?.OldValue == null) return;
-
-			if (args.NewValue?.ToString() != args.OldValue.ToString())
-				OnSaveAll?.Invoke(this);
+			OnSaveAll?.Invoke(this);
 		}
 
 		protected override void Dispose(bool disposing)
