@@ -177,7 +177,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
 
 			// The selection moves off the page before the page is hidden.
 			if (!visible && fTabControl.SelectedTabPage == tabPage)
-				fTabControl.SelectedTabPage = fTabControl.TabPages.FirstOrDefault(x => x.PageVisible);
+				fTabControl.SelectedTabPage = fTabControl.TabPages.FirstOrDefault(x => x.PageVisible && x != tabPage);
 
 			tabPage.PageVisible = visible;
 		}
@@ -218,7 +218,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
 		private void SetTopText(string text)
 		{
 			fTopText = text;
-			panelControlText.Visible = text.IsEmpty();
+			panelControlText.Visible = !text.IsEmpty();
 			labelControlText.Text = text;
 		}
 
