@@ -225,8 +225,8 @@ namespace Fentavex.TypicalManager.Client.UserControls.ToolTip
                     return;
                 }
 
-                // The node is concatenated with the field name to form the identifier.
-                var toolTipIdentifier = info.Node + info.Column.FieldName;
+                // The node id is concatenated with the field name to form the identifier.
+                var toolTipIdentifier = info.Node.Id + info.Column.FieldName;
                 var toolTipControlInfo = this.GetToolTipControlInfo(toolTipIdentifier, attribute);
                 if (toolTipControlInfo != null)
                 {
