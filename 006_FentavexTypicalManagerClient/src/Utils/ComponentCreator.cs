@@ -149,7 +149,7 @@ namespace Fentavex.TypicalManager.Client.Utils
             // Any of the culture separator, ',' or '.' may start the fraction. With decimals 2
             // this accepts "7", "-12,5" and "3.14" but not "3.145". With decimals 0 a separator
             // may be typed but no digits after it.
-            var doubleMask = @"-?\d+(" + System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator + @"\d{0," + decimals + @"}|[,]\d{0," + decimals + @"}|[.]\d{0," + decimals + "})?";
+            var doubleMask = @"-?\d+(" + System.Text.RegularExpressions.Regex.Escape(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator) + @"\d{0," + decimals + @"}|[,]\d{0," + decimals + @"}|[.]\d{0," + decimals + "})?";
             doubleControl.Mask.EditMask = doubleMask;
             // The handler is attached per repository item, so every editor created here shares it.
             doubleControl.KeyPress += DoubleTextEdit_KeyPress;
