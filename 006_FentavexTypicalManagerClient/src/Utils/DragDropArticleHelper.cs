@@ -110,7 +110,7 @@ namespace Fentavex.TypicalManager.Client.Utils
                 return false;
             }
 
-            var article = GetArticleByString(draggedString, session);
+            var article = GetArticleByString(draggedString?.Trim(), session);
             // When no article is found, or the attribute is not user-editable, the attribute is
             // left unchanged and false is returned.
             if (article == null)
