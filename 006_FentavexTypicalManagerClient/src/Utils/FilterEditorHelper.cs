@@ -139,7 +139,8 @@ namespace Fentavex.TypicalManager.Client.Utils
 
         /// <summary>
         /// Writes the aggregate back to the same place it was read from: the whole criteria, or
-        /// operand 0 of the top group. Any other criteria type is left as it is.
+        /// operand 0 of the innermost first group, where it was read from nested groups. Any other
+        /// criteria type is left as it is.
         /// </summary>
         private static void UpdateFirstFunctionOperatorOperator(DevExpress.XtraEditors.FilterControl filterControl, AggregateOperand updatedAggregateOperand)
         {
@@ -149,7 +150,9 @@ namespace Fentavex.TypicalManager.Client.Utils
                     filterControl.FilterCriteria = updatedAggregateOperand;
                     break;
                 case GroupOperator groupOperator:
-                    groupOperator.Operands[0] = updatedAggregateOperand;
+                    var firstGroup = groupOperator;
+                    while (firstGroup.Operands[0] is GroupOperator innerGroup) firstGroup = innerGroup;
+                    if (firstGroup.Operands[0] is AggregateOperand) firstGroup.Operands[0] = updatedAggregateOperand;
                     filterControl.FilterCriteria = groupOperator;
                     break;
             }
