@@ -364,7 +364,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
       {
         // Rows that are not attributes are skipped. The index must still advance here, or the loop
         // never ends.
-        if (!(grid.GetRow(visibleRow) is IAttributeBase attribute))
+        if (!(grid.GetRow(grid.GetVisibleRowHandle(visibleRow)) is IAttributeBase attribute))
         {
           visibleRow = grid.GetNextVisibleRow(visibleRow);
           continue;

@@ -227,7 +227,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             var rowHandle = fModuleUC.GridView.GetNextVisibleRow(-1);
             while (rowHandle != Int32.MinValue)
             {
-                if (fModuleUC.GridView.GetRow(rowHandle) is Interfaces.EngineeringWrapper row)
+                if (fModuleUC.GridView.GetRow(fModuleUC.GridView.GetVisibleRowHandle(rowHandle)) is Interfaces.EngineeringWrapper row)
                 {
                     engineeringWrapperList.Add(row);
                 }

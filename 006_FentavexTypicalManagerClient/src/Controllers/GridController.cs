@@ -307,12 +307,13 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             // The loop stops when the view returns InvalidRowHandle, so an empty view refreshes
             // nothing.
-            var visibleHandle = gridView.GetVisibleRowHandle(0);
+            var visibleIndex = 0;
+            var visibleHandle = gridView.GetVisibleRowHandle(visibleIndex);
 
             while (visibleHandle != GridControl.InvalidRowHandle)
             {
                 gridView.RefreshRow(visibleHandle);
-                visibleHandle = gridView.GetNextVisibleRow(visibleHandle);
+                visibleHandle = gridView.GetVisibleRowHandle(++visibleIndex);
             }
         }
 

@@ -28,11 +28,11 @@ namespace Fentavex.TypicalManager.Client.Utils
                 return;
             }
 
-            // Starting from -1 returns the first visible row handle; int.MinValue marks that no
+            // Starting from -1 returns the first visible row index; int.MinValue marks that no
             // visible rows are left.
             for (int i = gridView.GetNextVisibleRow(-1); i != int.MinValue; i = gridView.GetNextVisibleRow(i))
             {
-                gridView.RefreshRowCell(i, column);
+                gridView.RefreshRowCell(gridView.GetVisibleRowHandle(i), column);
             }
         }
 
