@@ -360,8 +360,11 @@ namespace Fentavex.TypicalManager.Client.Utils
 			}
 
 			// Определяем порядок сортировки
-			var columnSortOrder = gridController.DisplayFields.Where(field => field.SortOrder != ColumnSortOrder.None)
-				.ToDictionary(field => field.Name, field => field.SortOrder);
+			var columnSortOrder = gridView.IsDetailView
+				? gridController.DetailDisplayFields[gridView].Where(field => field.SortOrder != ColumnSortOrder.None)
+					.ToDictionary(field => field.Name, field => field.SortOrder)
+				: gridController.DisplayFields.Where(field => field.SortOrder != ColumnSortOrder.None)
+					.ToDictionary(field => field.Name, field => field.SortOrder);
 			gridView.SetGridViewSortOrder(columnSortOrder);
 		}
 
