@@ -51,6 +51,8 @@ namespace Fentavex.TypicalManager.Client.Utils
 
         internal void SaveViewInfo(GridView view)
         {
+            ExpandedGroupList.Clear();
+            SelectedRowList.Clear();
             if (Options.ExpandedGroups)
             {
                 SaveExpandedGroupColumns(view);
@@ -311,7 +313,7 @@ namespace Fentavex.TypicalManager.Client.Utils
                 tmpRowHandle--;
             }
 
-            if (view.GetVisibleIndex(tmpRowHandle) == NoVisibleRows)
+            if ((rowHandle >= 0 && tmpRowHandle < 0) || view.GetVisibleIndex(tmpRowHandle) == NoVisibleRows)
             {
                 rowHandle = view.GetParentRowHandle(rowHandle);
             }
