@@ -230,10 +230,9 @@ namespace Fentavex.TypicalManager.Client.Utils.Menu
                 CreateRibbonPageSystem(),
             };
 
-            RibbonPageGroup[] rightGroups = CreateRightPageGroups();
             foreach (RibbonPage page in pages)
             {
-                page.Groups.AddRange(rightGroups);
+                page.Groups.AddRange(CreateRightPageGroups());
             }
 
             fRibbon.Pages.AddRange(pages);
@@ -305,7 +304,7 @@ namespace Fentavex.TypicalManager.Client.Utils.Menu
 
         private RibbonPageGroup CreateRibbonPageActiveUsers()
         {
-            fUserActivity = fRibbonButtonBuilder.Default()
+            fUserActivity = fUserActivity ?? fRibbonButtonBuilder.Default()
                                                 .WithCaption("Library:(0) Project:(0)")
                                                 .WithImages(Resources.Users_16, Resources.Users_32)
                                                 .WithTag(MenuGroupItemType.Activity, MenuItemType.UserActivity, UserPermission.Administrator)
@@ -322,14 +321,14 @@ namespace Fentavex.TypicalManager.Client.Utils.Menu
         private RibbonPageGroup CreateProjectView()
         {
             const MenuGroupItemType type = MenuGroupItemType.ProjectView;
-            fProjectView = fRibbonButtonBuilder.Default()
+            fProjectView = fProjectView ?? fRibbonButtonBuilder.Default()
                                                .WithCaption("Reload")
                                                .WithImages(Resources.ProjectView_32, Resources.ProjectView_32)
                                                .WithClickEvent(OnCalculateConfiguration_ItemClick)
                                                .WithTag(type, MenuItemType.CalculateConfiguration, UserPermission.Administrator)
                                                .Build();
 
-            fProjectChange = fRibbonButtonBuilder.Default()
+            fProjectChange = fProjectChange ?? fRibbonButtonBuilder.Default()
                                                  .WithCaption("Log")
                                                  .WithToolTip(fTooltipBuilder.Default().WithContent("Project view log").Build())
                                                  .WithImages(Resources.selectionlist_16, Resources.selectionlist_32)
@@ -1396,7 +1395,7 @@ namespace Fentavex.TypicalManager.Client.Utils.Menu
         {
             ShowOverlayHourglass = activity?.TeamActivityStatus == TeamActivityStatus.Recalculation;
 
-            if (activity != null && activity.TeamActivityStatus == TeamActivityStatus.Recalculation)
+            if (activity != null && activity.TeamActivityStatus == TeamActivityStatus.Recalculation && fProjectView != null)
             {
                 fProjectView.SuperTip = CreateMemberActiveToolTip(activity);
             }
