@@ -132,7 +132,7 @@ namespace Fentavex.TypicalManager.Client.Utils
 
         void ITreeListSaveNodeState.LoadSelected(FentavexTreeList treeList)
         {
-            if (ExpandedNodeKeys.Count > 0)
+            if (SelectedNodeKeys.Count == 0)
             {
                 return;
             }
