@@ -19,11 +19,12 @@ namespace Fentavex.TypicalManager.Client.Utils
         private int fTopIndex;
 
         /// <summary>
-        /// Entries are appended and never cleared in this class, so paths from earlier calls stay
-        /// and are expanded again on load.
+        /// Entries from earlier calls are cleared first, so only the current expanded paths are
+        /// expanded again on load.
         /// </summary>
         public void SaveExpanded(FentavexTreeList treeList)
         {
+            fExpandedNodes.Clear();
             treeList.NodesIterator.DoOperation(node =>
             {
                 // Only nodes with children are recorded, because a leaf's expanded flag has no
