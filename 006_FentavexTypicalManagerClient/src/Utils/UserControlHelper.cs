@@ -53,7 +53,7 @@ namespace Fentavex.TypicalManager.Client.Utils
             }
             else
             {
-                foreach (System.Windows.Forms.Control subControl in control.Controls)
+                foreach (System.Windows.Forms.Control subControl in control.Controls.Cast<System.Windows.Forms.Control>().ToList())
                 {
                     RemovePersistentControlFromParent(subControl);
                 }
@@ -78,7 +78,7 @@ namespace Fentavex.TypicalManager.Client.Utils
                 return;
             }
 
-            foreach (System.Windows.Forms.Control control in controls)
+            foreach (System.Windows.Forms.Control control in controls.Cast<System.Windows.Forms.Control>().ToList())
             {
                 RemovePersistentControlFromParent(control);
             }
