@@ -226,7 +226,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 }
 
                 var prevLocationFormat = fLocationLevelFormatBase;
-                fLocationLevelFormatBase = value;
+                SetPropertyValue(nameof(LocationFormatLevelBase), ref fLocationLevelFormatBase, value);
 
                 if (prevLocationFormat != null)
                 {
@@ -240,8 +240,6 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 {
                     fLocationLevelFormatBase.Attribute = this;
                 }
-
-                SetPropertyValue(nameof(LocationFormatLevelBase), ref fLocationLevelFormatBase, value);
             }
         }
 
