@@ -231,8 +231,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         {
             var validation = base.GetValidationTextOnSave();
 
-            // When the base check returns non-blank text, that text is replaced by the
-            // count-specific validation text. When it returns blank text, that is returned
+            // When the base check returns blank text, the count-specific validation text is
+            // returned. When it returns non-blank text, that is returned
             // unchanged.
             if (!StringChecks.IsBlank(validation))
             {
