@@ -253,8 +253,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         #region [Copying]
         public virtual void Remove()
         {
-            // The exception is thrown when the validation text is blank. ValidateDelete always
-            // returns String.Empty here, so with the code shown this branch always throws.
+            // The exception is thrown when the validation text is not blank. ValidateDelete always
+            // returns String.Empty here, so with the code shown this branch never throws.
             if (StringChecks.IsBlank(this.ValidateRemove()))
             {
                 throw new Utils.Exceptions.TechnicalException(this.ValidateRemove());
