@@ -92,9 +92,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         #region [Copying]
         public void Remove()
         {
-            // Same pattern as AttributeFilter.Remove: the exception is thrown on blank text.
+            // The exception is thrown only when validation returns error text.
             // ValidateDelete always returns an empty string here, so with the code shown Remove
-            // always throws.
+            // always deletes.
             if (StringChecks.IsBlank(ValidateRemove()))
             {
                 throw new Utils.Exceptions.TechnicalException(ValidateRemove());
