@@ -84,7 +84,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public override ICopyable Copy() {
             FentavexBaseHelper.AssertArgument(!IsRoot, "CanÂ´t copy attribute take over ioconfiguration as root!");
-            return Copy(new AttributeTakeOverProduct(Session));
+            return Copy(new AttributeTakeOverIo(Session));
         }
 
         protected override object GetOriginalTakeOverValue(IAttributeContainer owner) => this.GetTakeOverIoValue(owner);
