@@ -59,7 +59,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         }
 
         /// <summary>
-        /// A blank base result is returned as is; a non-blank one passes when ReferenceType is a
+        /// A non-blank base result is returned as is; a blank one passes when ReferenceType is a
         /// defined AttributeProductType and becomes an internal logic error otherwise.
         /// </summary>
         public override string GetValidationTextOnSave()
