@@ -236,7 +236,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
       public void Remove()
       {
          var validationTextOnRemove = ValidateRemove();
-         // The guard throws when the validation text is blank, that is, when removal is allowed.
+         // The guard throws when the validation text is not blank, that is, when removal is blocked.
          if (StringChecks.IsBlank(validationTextOnRemove))
             throw new TechnicalException($"{nameof(Remove)}() should not been called if ValidateRemove() is <> empty{validationTextOnRemove}");
 
