@@ -328,7 +328,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
       public void Remove()
       {
          var validationTextOnRemove = ValidateRemove();
-         // The guard throws when the validation text is blank, that is, when removal is allowed.
+         // The guard throws when the validation text is not blank, that is, when removal is blocked.
          if (StringChecks.IsBlank(validationTextOnRemove))
             throw new TechnicalException($"{nameof(Remove)}() should not been called if ValidateRemove() is <> empty{validationTextOnRemove}");
 
@@ -463,6 +463,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
       {
          // Remove the bookmarks of the deleted typicals
          ServiceLocator.Resolve<IDocumentLinkService>().RemoveBookmarksByOid(this, fDeletedTypicals);
+         fDeletedTypicals.Clear();
       }
 
       #endregion Methods
