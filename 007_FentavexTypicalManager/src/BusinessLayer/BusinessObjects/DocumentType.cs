@@ -467,7 +467,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public void Remove()
         {
             string validation = ValidateRemove();
-            // Removal throws only when the validation text is blank; when it holds a message,
+            // Removal throws when the validation text holds a message; when it is blank,
             // Delete runs.
             if (StringChecks.IsBlank(validation))
                 throw new FunctionalException(validation, (string)null);
