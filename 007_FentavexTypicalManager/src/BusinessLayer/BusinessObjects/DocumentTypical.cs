@@ -69,6 +69,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             set
             {
                 fSelectionTypicalDocumentDe = value;
+                fTypicalDocument = null;
                 // A null value is stored as Guid.Empty. Clearing the cache fields in OnDeleting
                 // makes a later read resolve again.
                 SetPropertyValue(nameof(fSelectionTypicalDocumentId), ref fSelectionTypicalDocumentId, value == null ? Guid.Empty : value.GlobalId);
