@@ -175,7 +175,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public override string ValidateRemove()
         {
             var result = base.ValidateRemove();
-            // A blank result from the base check goes straight back; otherwise the delete check
+            // A non-blank result from the base check goes straight back; otherwise the delete check
             // decides.
             if (StringChecks.IsBlank(result))
                 return result;
