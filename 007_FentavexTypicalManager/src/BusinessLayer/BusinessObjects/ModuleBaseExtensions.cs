@@ -69,7 +69,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             {
                 if (t.HasRelation && AttributeExtensions.IsEvaluationIgnored(t) == false)
                 {
-                    return;
+                    continue;
                 }
                 var sourceValue = AttributeExtensionsValueSet.GetValueSetAttributeValue(t, e, valueSet);
                 // A missing source value sets the value to null rather than keeping the old one.
