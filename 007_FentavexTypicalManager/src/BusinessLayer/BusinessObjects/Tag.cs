@@ -125,10 +125,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         }
 
         /// <summary>
-        /// Reading this throws when the tag has no node, because ProductStructureBase is
-        /// dereferenced without a null check.
+        /// Reading this gives false when the tag has no node or the node has no root project.
         /// </summary>
-        private bool AutomaticallyGenerateTagId => ProductStructureBase.RootProject?.AutomaticallyGenerateTagId ?? false;
+        private bool AutomaticallyGenerateTagId => ProductStructureBase?.RootProject?.AutomaticallyGenerateTagId ?? false;
 
         public override string TypeDisp => TYPE_DISPLAY;
 
@@ -428,9 +427,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
 
         /// <summary>
-        /// Child nodes without a tag give null entries in the list, and the recursive refresh above
-        /// would fail on them.
+        /// Child nodes without a tag are skipped, so the list holds no null entries.
         /// </summary>
-        private IList<Tag> GetChildTags() => ProductStructureBase?.GetChildStructures()?.Select(x => x.Tag).ToList() ?? new List<Tag>();
+        private IList<Tag> GetChildTags() => ProductStructureBase?.GetChildStructures()?.Select(x => x.Tag).Where(x => x != null).ToList() ?? new List<Tag>();
     }
 }
