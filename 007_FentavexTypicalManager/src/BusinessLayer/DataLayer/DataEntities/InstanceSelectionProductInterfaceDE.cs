@@ -195,9 +195,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
             dataEntity.fSelectionProductInterface = sourcedataEntity.fSelectionProductInterface;
             dataEntity.fFunctionMatch = sourcedataEntity.fFunctionMatch;
             dataEntity.fTagId = sourcedataEntity.TagId;
-            // The dictionary instance is shared, not copied, so later SetAttributeInherit calls on
-            // either entity affect both until one reassigns AttributeInherit.
-            dataEntity.fAttributeInherit = sourcedataEntity.fAttributeInherit;
+            // The dictionary is copied, so later SetAttributeInherit calls on either entity affect
+            // only that entity.
+            dataEntity.fAttributeInherit = new Dictionary<Guid, bool>(sourcedataEntity.fAttributeInherit);
         }
 
         protected override void AfterTransfer(IFentavexBase e, ITransferInfo x)
