@@ -109,7 +109,7 @@ internal class ProductConfigurationDE : FentavexGuid<ProductConfigurationDE>, II
     internal XPCollection<ProductConfigurationValueDE> ProductConfigurationValues => GetCollection<ProductConfigurationValueDE>(ResourceStrings.GetMessage(74739));
 
     /// <summary>
-    /// Elements and values are copied with the source's session. Their references are relinked
+    /// Elements and values are copied with the target's session. Their references are relinked
     /// later in ResolveReferences, after transferInfo knows every copy.
     /// </summary>
     protected override void TransferFields(ProductConfigurationDE source, ProductConfigurationDE target, ITransferInfo transferInfo)
@@ -117,13 +117,13 @@ internal class ProductConfigurationDE : FentavexGuid<ProductConfigurationDE>, II
         base.TransferFields(source, target, transferInfo);
         foreach (ProductConfigurationElementDE element in source.ProductConfigurationElements)
         {
-            ProductConfigurationElementDE elementCopy = new ProductConfigurationElementDE(source.Session, element, transferInfo);
+            ProductConfigurationElementDE elementCopy = new ProductConfigurationElementDE(target.Session, element, transferInfo);
             target.ProductConfigurationElements.Add(elementCopy);
         }
 
         foreach (ProductConfigurationValueDE item in source.ProductConfigurationValues)
         {
-            ProductConfigurationValueDE item2 = new ProductConfigurationValueDE(source.Session, item, transferInfo);
+            ProductConfigurationValueDE item2 = new ProductConfigurationValueDE(target.Session, item, transferInfo);
             target.ProductConfigurationValues.Add(item2);
         }
     }
