@@ -67,8 +67,8 @@ namespace Fentavex.TypicalManager.Services
         }
 
         /// <summary>
-        /// Returns the result of StringChecks.IsBlank on the key, so it is true when the key is
-        /// blank. Without a company standard it returns false.
+        /// Returns the result of StringChecks.IsBlank on the key, so it is true when the key
+        /// is not blank. Without a company standard it returns false.
         /// </summary>
         bool IBeeFinityContext.HasApiKey
         {
