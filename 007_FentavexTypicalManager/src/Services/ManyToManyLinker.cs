@@ -71,7 +71,7 @@ namespace Fentavex.TypicalManager.Services
         return new List<ILinkedManyToMany>();
       }
 
-      if (toLink.Any(x => !IsLinked(x) && x.GetType() != sender.GetType()))
+      if (toLink.Any(x => !IsLinked(x) || (sender is T ? !(x is TRelated) : !(x is T))))
       {
         FailureMessage = ApplicationMessagesRepository.LogObjectIsInvalid;
         return new List<ILinkedManyToMany>();
