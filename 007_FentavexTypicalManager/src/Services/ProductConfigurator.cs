@@ -44,7 +44,6 @@ namespace Fentavex.TypicalManager.Services
                 throw new ArgumentNullException(nameof(companyStandard));
             
             Session = session;
-            Session = companyStandard.Session as UnitOfWork;
             
             DataService = dataService;
             CompanyStandard = companyStandard;
