@@ -40,10 +40,18 @@ namespace Fentavex.TypicalManager.Services
       // Matches entities of the root's type that share its definition id, the root included.
       CriteriaOperator criteria = CriteriaOperator.Parse($"{nameof(ModuleGeneralInformation.Definition)}.{nameof(IEntityDefinitionBase.DefinitionId)} = ?", root.DefinitionId);
 
-      var found = 
-        ContextAccessor<ServiceHub>.Current.DataService.Find(((ISessionProvider)root).Session, root.GetType(), criteria);
-      // True whenever Find returns any match, which can be the root itself.
-      return found != null;
+      IList found = 
+        ContextAccessor<ServiceHub>.Current.DataService.FindAll(((ISessionProvider)root).Session, root.GetType(), criteria);
+      // True only when a match other than the root itself exists.
+      foreach (object item in found)
+      {
+        if (!ReferenceEquals(item, root))
+        {
+          return true;
+        }
+      }
+
+      return false;
     }
 
     public IList GetAllDerived(object root)
