@@ -87,15 +87,15 @@ namespace Fentavex.TypicalManager.Services
 
         public void StopTransfer(IFentavexBase unresolvedCopy)
         {
+            // Calls for any other object are ignored, so only the object that started the
+            // session can end it.
+            if (((IEntityBase) unresolvedCopy).GetGlobalId() != _unresolvedCopyGlobalId)
+            {
+                return;
+            }
+
             try
             {
-                // Calls for any other object are ignored, so only the object that started the
-                // session can end it.
-                if (((IEntityBase) unresolvedCopy).GetGlobalId() != _unresolvedCopyGlobalId)
-                {
-                    return;
-                }
-
                 ResolveTransferredItems(unresolvedCopy);
                 if (UnitOfWork != null)
                 {
@@ -137,6 +137,7 @@ namespace Fentavex.TypicalManager.Services
                              (((source as ISessionProvider)?.Session) as UnitOfWork);
             try
             {
+                UnitOfWork = unitOfWork;
                 _resolveTransferredItemsIsRunning = true;
                 _unresolvedCopies = new List<IFentavexBase>();
                 // Iterates a snapshot because resolving may add entries to the original map.
