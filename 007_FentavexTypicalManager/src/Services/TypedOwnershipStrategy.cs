@@ -108,8 +108,8 @@ namespace Fentavex.TypicalManager.Services
                 return null;
             }
 
-            // Throws when the description is blank; with the base GetLinkDescription it is always
-            // empty, so subclasses must override it.
+            // Throws when the description is not blank; the base GetLinkDescription returns an
+            // empty one, so it passes unless a subclass overrides it.
             ValidateLink(e, x);
 
             var valueForRight = ResolveLink(RemoveLink(e, x));
