@@ -578,7 +578,10 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
 
             // For a detail view, SourceRowHandle is its master row. Focusing it lets the actions
             // started from this menu resolve the database that owns the clicked users.
-            fDatabaseUC.GridView.FocusedRowHandle = view.SourceRowHandle;
+            if (view != fDatabaseUC.GridView)
+            {
+                fDatabaseUC.GridView.FocusedRowHandle = view.SourceRowHandle;
+            }
         }
 
         private void OnCustomUnboundColumnData(object sender, CustomColumnDataEventArgs e)
@@ -1132,7 +1135,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
 
             List<DatabaseUser> rows = detail.GetSelectedRows().Select(row => (DatabaseUser)detail.GetRow(row)).ToList();
             // Fixed and system accounts are refused before any confirmation is asked.
-            if (user.IsFixed || user.SystemAccount)
+            if (user.IsFixed || user.SystemAccount || rows.Any(r => r.IsFixed || r.SystemAccount))
             {
                 // When trying to delete these users
                 FormDialog.ShowErrorDialog(Localizer.Active.GetString("Is_System_Account"));
@@ -2089,7 +2092,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
                     {
                         accessWarningMessage = newUserDto.AccessValidationMessage;
                     }
-                });
+                }).GetAwaiter().GetResult();
 
                 counter++;
             }
