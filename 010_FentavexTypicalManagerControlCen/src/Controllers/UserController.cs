@@ -611,7 +611,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
             {
                 if (e.Databases.All(x => x.DatabaseName != database.Name))
                 {
-                    UserService.RemoveUser(UserService.GetUserData(e.UserName, database.Name), database);
+                    UserService.RemoveUser(UserService.GetUserData(e.OldUserName, database.Name), database);
                     count++;
                 }
             }
