@@ -148,7 +148,8 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Forms
                 this.Dialog.ShowErrorDialog(this.fUsernameTextBox.ErrorText);
                 return false;
             }
-            if (UserService.CheckIfUserExists(this.UserName, this.fDatabase.Name))
+            var targetDatabase = this.fViewMode == ViewMode.Copy ? this.DBCombobox.SelectedItem as IDatabaseInformation : null;
+            if (UserService.CheckIfUserExists(this.UserName, (targetDatabase ?? this.fDatabase).Name))
             {
                 // A name that already exists passes only when it equals the loaded User's own
                 // name, so an edited user can keep its name.
