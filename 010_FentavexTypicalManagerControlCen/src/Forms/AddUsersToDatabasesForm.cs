@@ -425,6 +425,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Forms
             //
             PasswordTextBox.Location = new Point(102, 101);
             PasswordTextBox.Name = "PasswordTextBox";
+            PasswordTextBox.Properties.UseSystemPasswordChar = true;
             PasswordTextBox.Size = new Size(100, 20);
             PasswordTextBox.TabIndex = 80020;
             //
