@@ -168,7 +168,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
 			var lf = new TmLookAndFeelHelper();
 			lf.HideSkins(galleryDropDown);
 
-			if (sender is Control button) galleryDropDown.ShowPopup(button.PointToScreen(Location));
+			if (sender is Control button) galleryDropDown.ShowPopup(button.PointToScreen(new Point(0, button.Height)));
 		}
 
 		private void GalleryItemClick(object sender, GalleryItemClickEventArgs e)

@@ -146,7 +146,7 @@ public partial class EditLookAndFeelForm : BaseOKCancelForm
         galleryDropDown1.Manager = barManager1;
         fLookAndFeel.HideSkins(galleryDropDown1, fDatabase.Version);
         var control = (Control)sender!;
-        galleryDropDown1.ShowPopup(control.PointToScreen(Location));
+        galleryDropDown1.ShowPopup(control.PointToScreen(new Point(0, control.Height)));
     }
 
     private void GalleryDropDown1_GalleryItemClick(object? sender, GalleryItemClickEventArgs e)
