@@ -93,6 +93,18 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Forms
                 // Shows only how many settings each user carries. The column is read-only.
                 e.Value = ((UserExportDto)e.Row).UserSettings.Count;
             }
+            else if (e.Column.Name == "Profile")
+            {
+                UserExportDto user = (UserExportDto)e.Row;
+                if (e.IsGetData)
+                {
+                    e.Value = user.Profile;
+                }
+                else if (e.IsSetData)
+                {
+                    user.Profile = e.Value as string;
+                }
+            }
         }
 
         private void gridView1_CustomRowCellEditForEditing(object sender, CustomRowCellEditEventArgs e)
