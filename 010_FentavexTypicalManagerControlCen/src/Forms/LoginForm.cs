@@ -383,7 +383,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Forms
         /// </summary>
         private string ValidateServerName()
         {
-            var eventArgs = new ValidateTextTextEditEventArgs(comboBoxEditServer.EditValue.IsNotNullOrEmpty());
+            var eventArgs = new ValidateTextTextEditEventArgs(comboBoxEditServer.Text);
             // An empty server name fails without raising OnValidateServerName. A non-empty name
             // passes when nobody subscribes.
             if (comboBoxEditServer.EditValue.IsNullOrEmpty())
@@ -458,7 +458,8 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Forms
             comboBoxEditServer.Properties.Items.AddRange(servers.Collection);
             comboBoxEditServer.Properties.Items.Add(fServer_Browse_For_More);
             // Index 0 is the first browsed server when the browse returned any.
-            comboBoxEditServer.SelectedIndex = 0;
+            if (servers.Collection.Count > 0)
+                comboBoxEditServer.SelectedIndex = 0;
 
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
         }
