@@ -151,7 +151,9 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.BusinessObjects
 
         public void ValidateMembers()
         {
-            GetValidationTextOnSave();
+            var validationText = GetValidationTextOnSave();
+            if (!string.IsNullOrEmpty(validationText))
+                throw new InvalidOperationException(validationText);
         }
 
         public virtual string GetValidationTextOnSave()
