@@ -49,8 +49,8 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.BusinessObjects
 		private void Initialize(IWindowsUser entity)
 		{
 			fUserId = entity.UserId;
-			// The group id is not copied here, so WindowsGroup resolves id 0 unless a group is
-			// assigned.
+			// The group id is copied here, so WindowsGroup resolves the stored group.
+			fWindowsGroupId = entity.WindowsGroupId;
 			Sid = entity.Sid;
 		}
 	}
