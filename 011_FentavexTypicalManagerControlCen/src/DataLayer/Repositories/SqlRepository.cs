@@ -124,7 +124,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Reposito
           int newFileSize = Convert.ToInt32(Math.Round(dataFile.UsedSpace * 1.1));
           if (newFileSize < dataFile.Size)
           {
-            dataFile.Shrink(newFileSize, ShrinkMethod.Default);
+            dataFile.Shrink((newFileSize + 1023) / 1024, ShrinkMethod.Default);
           }
         }
       }
@@ -135,7 +135,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Reposito
 
         if (newFileSize < logFile.Size)
         {
-          logFile.Shrink(newFileSize, ShrinkMethod.Default);
+          logFile.Shrink((newFileSize + 1023) / 1024, ShrinkMethod.Default);
         }
       }
 
@@ -193,6 +193,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Reposito
             // The timeout is in seconds, about 2.8 hours, so long update scripts can finish.
             sqlCommand.CommandTimeout = 10000;
             sqlCommand.ExecuteNonQuery();
+            sqlCommand.Parameters.Clear();
           }
         }
 
@@ -286,9 +287,9 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Reposito
 
     public bool IsLoginUserSysAdmin()
     {
-      // This is an equality test against the flag value, so it is true only when the connection's
-      // roles compare equal to SysAdmin alone.
-      return SqlServer.ConnectionContext.FixedServerRoles == ServerSysAdminRole;
+      // This tests the SysAdmin flag, so it is true whenever the connection's roles include
+      // SysAdmin.
+      return (SqlServer.ConnectionContext.FixedServerRoles & ServerSysAdminRole) == ServerSysAdminRole;
     }
 
     public List<string> GetServerLoginNames()

@@ -54,7 +54,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Reposito
                 // to grow.
                 if (sizeToShrink < fileItem.Size)
                 {
-                    fileItem.Shrink(sizeToShrink, ShrinkMethod.Default);
+                    fileItem.Shrink((sizeToShrink + 1023) / 1024, ShrinkMethod.Default);
                 }
             }
         }
@@ -70,14 +70,14 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Reposito
                     var sizeToShrink = ConvertUseSpaceToMB(fileItem.UsedSpace);
                     if (sizeToShrink < fileItem.Size)
                     {
-                        fileItem.Shrink(sizeToShrink, ShrinkMethod.Default);
+                        fileItem.Shrink((sizeToShrink + 1023) / 1024, ShrinkMethod.Default);
                     }
                 }
             }
         }
 
         /// <summary>
-        /// Adds 10% headroom to the used space and rounds to whole MB, e.g. 455.0 becomes 500.5 and
+        /// Adds 10% headroom to the used space and rounds to whole KB, e.g. 455.0 becomes 500.5 and
         /// rounds to 500 (banker's rounding to even).
         /// </summary>
         private int ConvertUseSpaceToMB(double usedSpace)
