@@ -151,6 +151,24 @@ namespace TypicalManager.UnitTesting.AddIn
             Assert.Equal(new[] { "*[1]Plant" }, Drawing("Plant.wdp"));
         }
 
+        /// <summary>
+        /// A typical whose file is no drawing fails its insert command; the typical queued after it is still inserted.
+        /// </summary>
+        [Fact]
+        public void ATypicalThatFailsToInsertDoesNotStopTheNextOne()
+        {
+            MakeProject();
+            File.WriteAllLines(Path.Combine(fDirectory, "BROKEN.dwg"), new[] { "not a drawing" });
+            fPage.SelectionTypicalElectricals.Remove(fPlaced);
+            fPage.SelectionTypicalElectricals.Add(new SelectionTypicalElectrical(fPage.Session) { Typical = new TypicalElectrical(fPage.Session) { Name = "BROKEN" } });
+            fPage.SelectionTypicalElectricals.Add(fPlaced);
+            fService.DataService.CommitAll();
+
+            Click("barButtonItem_SyncAll");
+
+            Assert.Contains("E\tTEXT\t40\t80\t0\tM1", Drawing("01.dwg"));
+        }
+
         [Fact]
         public void SynchronizeSelectionCreatesOnlyTheSelectedPage()
         {
