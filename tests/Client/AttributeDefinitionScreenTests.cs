@@ -4,11 +4,13 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.BusinessLayer.DataTransferObjects;
 using Fentavex.TypicalManager.Client.Components.ExpressionEditor;
 using Fentavex.TypicalManager.Client.Forms.AttributeDefinition;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls.AttributeDefinition;
 using Fentavex.TypicalManager.Client.UserControls.Base;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Utils.Enums;
 using Fentavex.TypicalManager.Utils.Exceptions;
@@ -154,6 +156,31 @@ namespace TypicalManager.UnitTesting.Client
                 Assert.Equal(AttributeMainType.Text, type.AttributeMainType);
                 var stop = Assert.Throws<KeyNotFoundException>(() => ServiceLocator.Get<IAttributeService>().ChangeAttributeTypeFromAttribute(length, type));
                 Assert.StartsWith("Member '[80130]' not found", stop.Message);
+                main.Close();
+            }
+        }
+
+        /// <summary>
+        /// The count form of a new count attribute (kind None) starts on the first kind of count; that of a stored
+        /// hardware-structure count keeps its kind.
+        /// </summary>
+        [Fact]
+        public void TheCountFormStartsANewCountOnTheFirstKindAndKeepsAStoredHardwareStructureCount()
+        {
+            using (ClientKernel.Load())
+            {
+                Open(out var main);
+                var forms = ServiceLocator.Get<IAttributeDefinitionFormController>();
+                AttributeCountMainType KindAfterOk(AttributeCountMainType kind, AttributeCountScope scope)
+                {
+                    var type = new AttributeDefinitionTypeDto { AttributeMainType = AttributeMainType.Count };
+                    type.SubtypeDto.CountType = kind;
+                    type.SubtypeDto.CountScope = scope;
+                    Screens.WhenShown<AttributeDefinitionForm>(f => Click(f, "[ButtonOk]"));
+                    return forms.OpenChangeAttributeInUseForm(type).SubtypeDto.CountType;
+                }
+                Assert.Equal(AttributeCountMainType.ProjectStructure, KindAfterOk(AttributeCountMainType.None, default));
+                Assert.Equal(AttributeCountMainType.IOHardwareStructure, KindAfterOk(AttributeCountMainType.IOHardwareStructure, AttributeCountScope.Project));
                 main.Close();
             }
         }
