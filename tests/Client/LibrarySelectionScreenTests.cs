@@ -151,6 +151,35 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// A text value whose only translation is in the second of two languages: the export puts it under that language
+        /// and the description under its own header.
+        /// </summary>
+        [Fact]
+        public void ATextListsValuesAreExportedUnderTheirLanguages()
+        {
+            using (ClientKernel.Load())
+            {
+                var (main, lists, values) = Open();
+                NewList(lists, "Colours");
+                NewValue(values, "English", "Red");
+                var data = ServiceLocator.Resolve<IDataService>().UnitOfWork;
+                var value = data.Query<AttributeLookUpItemValueText>().Single();
+                value.Description = "Warm";
+                value.AttributeLookUpTextItem.TextTranslatedValues.Single().Language = new Language(data) { Name = "German", CultureKey = "de", CompanyStandard = data.Query<CompanyStandard>().Single() };
+                ServiceLocator.Resolve<IDataService>().CommitAll();
+                var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
+                ImportExport(values, "simpleButtonExport", file);
+                main.Close();
+                using (var book = new XLWorkbook(file))
+                {
+                    var sheet = book.Worksheet(1);
+                    Assert.Equal(new[] { "English=", "German=Red", "Warm" }, new[] { sheet.Cell("A1").GetString() + "=" + sheet.Cell("A2").GetString(), sheet.Cell("B1").GetString() + "=" + sheet.Cell("B2").GetString(), sheet.Cell("C2").GetString() });
+                }
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>
         /// Cancel clicked on the wait form while the import writes its second of four rows, the question answered Yes on
         /// the wait form's own thread: the import stops there, the rows written before it kept.
         /// </summary>
