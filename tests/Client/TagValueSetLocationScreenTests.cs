@@ -371,6 +371,40 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// A value set row that lacks one of the configured attributes (Power): the import/export form shows its other
+        /// values and its sequence number each in their own column, Power empty.
+        /// </summary>
+        [Fact]
+        public void AValueSetRowWithoutAnAttributeKeepsItsValuesInTheirColumns()
+        {
+            var shown = new System.Collections.Generic.List<string>();
+            OnScreen<ValueSetMaintenanceUC, ValueSetAttribute>(MenuItemType.LibraryValueSetMaintenance, uc =>
+            {
+                Add(() => Click(uc, "simpleButtonAdd"), uc.GridView, "Motor");
+                var set = uc.GetFocusedRecord<ValueSet>();
+                foreach (var (name, type) in new[] { ("Type", ValueSetConfigType.Key), ("Power", ValueSetConfigType.None), ("Voltage", ValueSetConfigType.None) })
+                {
+                    var attribute = new AttributeText(set.Session);
+                    typeof(AttributeBase).GetField("fName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(attribute, name);
+                    set.Config.ValueSetConfigAttributes.Add(new ValueSetConfigAttribute(set.Session) { ConfigType = type, Attribute = attribute });
+                }
+                var row = ServiceLocator.Resolve<IValueSetService>().AddValueSetAttributeToValueSet(set);
+                row.GetAttributeBase("Type").ValueAsObject = "A";
+                ((AttributeBase)row.GetAttributeBase("Power")).Delete();
+                row.GetAttributeBase("Voltage").ValueAsObject = "400";
+                ServiceLocator.Resolve<IDataService>().CommitAll();
+                Screens.WhenShown<ImportExportOldForm>(f =>
+                {
+                    var table = (System.Data.DataTable)ClientKernel.Descendants(f).OfType<BaseGridUC>().First().GridControl.DataSource;
+                    shown.AddRange(table.Columns.Cast<System.Data.DataColumn>().Select(c => c.ColumnName + "=" + table.Rows[0][c]));
+                    f.Close();
+                });
+                Click(ClientKernel.Descendants(ClientKernel.Application.FormController.MainForm).OfType<ValueSetAttributeValuesUC>().Single(), "simpleButtonImportValues");
+            }, r => r.SequenceNumber.ToString());
+            Assert.Equal(new[] { "Power=", "SequenceNumber=0", "Type=A", "Voltage=400" }, shown.OrderBy(c => c));
+        }
+
+        /// <summary>
         /// A file without a column of each key attribute is refused with the program's message; the rows stay.
         /// </summary>
         [Fact]
