@@ -20,6 +20,7 @@ using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.Utils.Exceptions;
 using Xunit;
 using Panel = Fentavex.TypicalManager.BusinessLayer.BusinessObjects.Panel;
+using R = Fentavex.TypicalManager.Client.Properties.Resources;
 
 namespace TypicalManager.UnitTesting.Client
 {
@@ -299,6 +300,72 @@ namespace TypicalManager.UnitTesting.Client
                 ServiceLocator.Resolve<IUserSettingsStore>().SetUserSetting("SelectedElectricalLocationTab", tool);
                 new[] { ModulePermission.Electrical, ModulePermission.Level2 }.ToList().ForEach(ServiceLocator.Resolve<ICurrentUserContext>().GrantModulePermission);
             });
+        }
+
+        /// <summary>
+        /// The import's file moves page 01 of the location to 02, which page 02 of the same location (not in the file)
+        /// keeps: the review of the file's rows leaves its OK off, the user cancels, and the two pages keep their numbers
+        /// (with OK on, the import would give both pages 02).
+        /// </summary>
+        [Fact]
+        public void AnImportedPageNumberThatAnotherPageOfTheLocationKeepsIsRefused()
+        {
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
+            var okEnabled = new List<bool>();
+            var pages = new List<string>();
+            OnElectricalTab("AutoCAD", tree =>
+            {
+                var location = ServiceLocator.Resolve<IDataService>().UnitOfWork.Query<ElectricalLocation>().Single();
+                using (var book = new ClosedXML.Excel.XLWorkbook())
+                {
+                    var sheet = book.AddWorksheet("Pages");
+                    sheet.Cell(1, 1).InsertData(new[]
+                    {
+                        new[] { R.Gridheader_ElectricalLocationLevel1, R.Gridheader_ElectricalLocationLevel2, R.Gridheader_ElectricalLocationLevel3, R.Gridheader_ElectricalLocationLevel4,
+                            R.Gridheader_ElectricalLocationLevel5, R.Gridheader_ElectricalLocationLevel6, R.Gridheader_PageNumber, R.Gridheader_TemplateType, R.Gridheader_NewPageNumber },
+                        new[] { location.Level1, location.Level2, location.Level3, location.Level4, location.Level5, location.Level6, "01", "", "02" },
+                    });
+                    book.SaveAs(file);
+                }
+                var timer = new Timer { Interval = 50 };
+                var seen = new HashSet<Form>();
+                timer.Tick += (s, e) =>
+                {
+                    foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && seen.Add(f)).ToList())
+                        form.BeginInvoke((Action)(() =>
+                        {
+                            if (form.GetType().Assembly == typeof(Form).Assembly)
+                            {
+                                foreach (var box in ClientKernel.Descendants(form).OfType<ComboBox>().Where(c => c.DropDownStyle == ComboBoxStyle.DropDown))
+                                    box.Text = file;
+                                form.AcceptButton.PerformClick();
+                            }
+                            else if (form is Fentavex.TypicalManager.Client.Forms.ImportExportOldForm)
+                            {
+                                ClientKernel.Descendants(form).OfType<Button>().First(b => b.Name == "simpleButtonImport").PerformClick();
+                                if (form.Visible) form.Close();
+                            }
+                            else if (form is Fentavex.TypicalManager.Client.Forms.FileToApplicationForm review)
+                            {
+                                okEnabled.Add(review.OkButtonEnabled);
+                                review.DialogResult = review.OkButtonEnabled ? DialogResult.OK : DialogResult.Cancel;
+                            }
+                        }));
+                };
+                using (timer)
+                {
+                    timer.Start();
+                    ClientKernel.Descendants(tree).OfType<Button>().Single(b => b.Name == "btnImportExport").PerformClick();
+                }
+                pages.AddRange(location.TemplateElectricals.Select(t => t.PageNumber).OrderBy(n => n));
+            }, location =>
+            {
+                location.TemplateElectricals.Add(new TemplateElectrical(location.Session) { PageNumber = "01" });
+                location.TemplateElectricals.Add(new TemplateElectrical(location.Session) { PageNumber = "02" });
+            });
+            File.Delete(file);
+            Assert.Equal(new[] { "01", "02" }, pages);
+            Assert.Equal(new[] { false }, okEnabled);
         }
 
         /// <summary>
