@@ -125,6 +125,25 @@ namespace TypicalManager.UnitTesting.Client
             }
         }
 
+        /// <summary>
+        /// A numeric list's unit cleared in the lists grid, which writes null, is stored empty.
+        /// </summary>
+        [Fact]
+        public void AClearedUnitOfANumericListIsStoredEmpty()
+        {
+            using (ClientKernel.Load())
+            {
+                var (main, lists, _) = Open();
+                NewList(lists, "Lengths", "mm");
+                lists.SetActiveRow(ServiceLocator.Resolve<IDataService>().UnitOfWork.Query<AttributeLookUpItemListNumeric>().Single());
+                Screens.Type(lists.GridView, "UnboundUnit", null);
+                Assert.True(lists.GridView.UpdateCurrentRow());
+                main.Close();
+
+                Assert.Equal("", Store.Query<AttributeLookUpItemListNumeric>().Single().Unit);
+            }
+        }
+
         [Fact]
         public void AListsValuesAreExportedToExcelAndImportedBack()
         {
