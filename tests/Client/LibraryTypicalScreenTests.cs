@@ -119,6 +119,23 @@ namespace TypicalManager.UnitTesting.Client
                 Assert.Empty(ClientKernel.Messages);
             });
 
+        /// <summary>
+        /// Library › Scada › Template lists the standard's Scada typicals to drag onto a template, not its logical ones.
+        /// </summary>
+        [Fact]
+        public void TheScadaTemplateScreenListsTheScadaTypicals()
+            => OnScreen(MenuItemType.LibraryScadaTemplateMaintenance, company =>
+            {
+                new TypicalScada(company.Session) { Name = "S1", Enabled = true, CompanyStandard = company };
+                new TypicalLogical(company.Session) { Name = "L1", Enabled = true, CompanyStandard = company };
+                ServiceLocator.Resolve<IDataService>().CommitAll();
+            }, main =>
+            {
+                var typicals = ClientKernel.Descendants(main).OfType<Fentavex.TypicalManager.Client.UserControls.Base.BaseGridUC>()
+                    .SelectMany(g => Enumerable.Range(0, g.GridView.RowCount).Select(g.GridView.GetRow)).OfType<TypicalSoftware>();
+                Assert.Equal(new[] { "S1" }, typicals.Select(t => t.Name));
+            });
+
         [Fact]
         public void ImportedTypicalFilesBecomeTypicalsOfTheActiveStandardAndAReimportUpdatesThem()
             => OnScreen(MenuItemType.LibraryElectricalTypicalMaintenance, company => { }, main =>
