@@ -14,6 +14,7 @@ using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Common.UI;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.DataLayer;
@@ -125,6 +126,36 @@ namespace TypicalManager.UnitTesting.Client
             }, main => { });
             Assert.Equal(new[] { global::App.ResourceKeys.Input_RequiredField, global::App.ResourceKeys.Input_RequiredField, global::App.ResourceKeys.Input_RequiredField, "True" }, errors);
             Assert.Empty(LibraryIoScreenTests.Stored<ModuleElectrical>());
+        }
+
+        /// <summary>
+        /// Create modules of a document typical: the location picked for one document type is let go when another type is
+        /// picked, so the module is not made with the first type's location.
+        /// </summary>
+        [Fact]
+        public void CreateModulesLetsGoOfTheLocationPickedForAnotherDocumentType()
+        {
+            using (ClientKernel.Load())
+            {
+                Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
+                var session = ServiceLocator.Resolve<IDataService>().UnitOfWork;
+                var (first, second) = (new DocumentType(session) { Name = "A" }, new DocumentType(session) { Name = "B" });
+                var location = new LocationFormatLevelDocument(session);
+                ModuleBaseDto created = null;
+                using (var form = new CreateModulesForm())
+                {
+                    form.Initialize(new IValueSet[0], new ITemplateTypeBase[] { first, second }, new[] { new TypicalDocument(session) { Name = "T1" } }, ModulePermission.Documentation,
+                        new Dictionary<IDocumentType, IEnumerable<ILocationFormatLevelDocument>> { [first] = new[] { location }, [second] = new ILocationFormatLevelDocument[0] });
+                    form.ButtonCreateClicked += (s, e) => created = e.Item;
+                    form.Show();
+                    var type = (DevExpress.XtraEditors.BaseEdit)Field(form, "lookUpEditTemplateType");
+                    type.EditValue = first;
+                    ((DevExpress.XtraEditors.BaseEdit)Field(form, "gridLookUpEditDocumentLocation")).EditValue = location;
+                    type.EditValue = second;
+                    ClientKernel.Descendants(form).OfType<Button>().Single(b => b.Text == Fentavex.TypicalManager.Client.Properties.Resources.GetString("Caption_Create")).PerformClick();
+                }
+                Assert.Equal(("T1", second, null), (created.Name, created.TemplateType, created.LocationFormatLevelDocument));
+            }
         }
 
         /// <summary>
