@@ -275,6 +275,38 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// Library products: Copy on a sub product, which only a root product allows, copies nothing and closes the wait
+        /// form it opened.
+        /// </summary>
+        [Fact]
+        public void CopyingASubProductCopiesNothingAndClosesTheWaitForm()
+        {
+            using (ClientKernel.Load())
+            {
+                Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
+                var company = ClientKernel.ActivateNewCompanyStandard("Acme");
+                var root = company.AddLibraryProduct(0);
+                var seal = new ProductName(company.Session) { LanguageValue = "Seal" };
+                company.ProductNames.Add(seal);
+                var sub = new LibraryProduct(company.Session) { Parent = root, IsRoot = false, ProductName = seal };
+                sub.Tag = new Tag(company.Session, sub);
+                new Product(company.Session) { Library = company, Id = "SEAL" }.ProductStructureBase = sub;
+                ServiceLocator.Resolve<IDataService>().CommitAll();
+                var main = ClientKernel.Application.FormController.MainForm;
+                main.Show();
+                main.Ribbon.Items.First(i => i.Caption == "Products" && i.Enabled).PerformClick();
+                var uc = ClientKernel.Descendants(main).OfType<ProductUC>().Single();
+                uc.DbTreeList.FocusedNode = uc.DbTreeList.Nodes[0].Nodes[0];
+                Assert.False(uc.GetFocusedRecord<LibraryProduct>().IsRoot);
+                uc.DoCopy();
+                Assert.False(ServiceLocator.Resolve<Fentavex.TypicalManager.Common.UI.Interfaces.IDialogProgressController>().IsVisible());
+                main.Close();
+                using (var uow = new DevExpress.Xpo.UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
+                    Assert.Equal(2, uow.Query<LibraryProduct>().Count());
+            }
+        }
+
+        /// <summary>
         /// Library data: the product tab lists the standard's products with the selected filter's attributes; its Excel
         /// export writes them, and the import of the file (edited by the user) writes the new value after the review.
         /// </summary>
