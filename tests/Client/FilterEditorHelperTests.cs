@@ -20,5 +20,17 @@ namespace TypicalManager.UnitTesting.Client
             Assert.Equal(filterable.FilterString, FilterEditorHelper.GetFilterStringFilterable(items, shown));
             Assert.Null(FilterEditorHelper.GetFilterStringFilterable(items, null));
         }
+
+        [Fact]
+        public void AValueFilterInANestedGroupGetsTheNameFilterAndTheGroupKeepsItsOtherConditions()
+        {
+            var filter = new DevExpress.XtraEditors.FilterControl { FilterString = "([Product.SelectedAttributes][StartsWith([ValueAsText], 'M')] Or [Tag] = 'A') And [Kind] = 'B'" };
+
+            FilterEditorHelper.ArrangeValueFilter(filter);
+
+            Assert.Contains("[Tag] = 'A'", filter.FilterString);
+            Assert.Contains("[Kind] = 'B'", filter.FilterString);
+            Assert.Contains("StartsWith([Name]", filter.FilterString);
+        }
     }
 }
