@@ -89,5 +89,26 @@ namespace TypicalManager.UnitTesting.BusinessLayer
                 Assert.NotEqual(source.Oid, copy.Oid);
             }
         }
+
+        [Fact]
+        public void AFormatLevelGivenToASavedAttributeIsSaved()
+        {
+            int attributeOid, levelOid;
+            using (var uow = new UnitOfWork(fLayer))
+            {
+                var attribute = new AttributeText(uow);
+                var level = new LocationFormatLevelName(uow);
+                uow.CommitChanges();
+                attributeOid = attribute.Oid;
+                levelOid = level.Oid;
+            }
+            using (var uow = new UnitOfWork(fLayer))
+            {
+                uow.GetObjectByKey<AttributeText>(attributeOid).LocationFormatLevelBase = uow.GetObjectByKey<LocationFormatLevelName>(levelOid);
+                uow.CommitChanges();
+            }
+            using (var uow = new UnitOfWork(fLayer))
+                Assert.Equal(levelOid, uow.GetObjectByKey<AttributeText>(attributeOid).LocationFormatLevelBase?.Oid);
+        }
     }
 }
