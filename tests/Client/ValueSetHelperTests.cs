@@ -45,6 +45,28 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// A configured attribute that has a relation keeps its own value; the attributes after it still take the values
+        /// of the row when a value set is unlinked with its values kept.
+        /// </summary>
+        [Fact]
+        public void AnAttributeWithARelationDoesNotStopTheOthersTakingTheRowsValues()
+        {
+            ServiceStore.Open();
+            var linker = ServiceLocator.Resolve<ILinkerService>();
+            using (var uow = NewStore())
+            {
+                var valueSet = ValueSet(uow);
+                var module = Module(uow, "M");
+                ((AttributeText)module.Attributes.Single(a => a.DefinitionId == Size)).AttributeRelation = new AttributeRelation(uow);
+                linker.Link(valueSet, module);
+
+                linker.UnLink(valueSet, module, new LinkOptionValueSetModuleBase { PersistValuesInValueAttributes = true });
+
+                Assert.Equal("7", PowerOf(module));
+            }
+        }
+
+        /// <summary>
         /// An attribute has its value from the value set when the row its keys select gives it one and it was set to
         /// use the value set rather than its value list.
         /// </summary>
