@@ -125,6 +125,25 @@ namespace TypicalManager.UnitTesting.Client
             }
         }
 
+        /// <summary>
+        /// A numeric list's unit cleared in the lists grid, which writes null, is stored empty.
+        /// </summary>
+        [Fact]
+        public void AClearedUnitOfANumericListIsStoredEmpty()
+        {
+            using (ClientKernel.Load())
+            {
+                var (main, lists, _) = Open();
+                NewList(lists, "Lengths", "mm");
+                lists.SetActiveRow(ServiceLocator.Resolve<IDataService>().UnitOfWork.Query<AttributeLookUpItemListNumeric>().Single());
+                Screens.Type(lists.GridView, "UnboundUnit", null);
+                Assert.True(lists.GridView.UpdateCurrentRow());
+                main.Close();
+
+                Assert.Equal("", Store.Query<AttributeLookUpItemListNumeric>().Single().Unit);
+            }
+        }
+
         [Fact]
         public void AListsValuesAreExportedToExcelAndImportedBack()
         {
@@ -147,6 +166,35 @@ namespace TypicalManager.UnitTesting.Client
                 main.Close();
                 File.Delete(file);
                 Assert.Equal(new double?[] { 15, 20 }, Store.Query<AttributeLookUpItemValueNumeric>().Select(v => v.Value).OrderBy(v => v));
+            }
+        }
+
+        /// <summary>
+        /// A text value whose only translation is in the second of two languages: the export puts it under that language
+        /// and the description under its own header.
+        /// </summary>
+        [Fact]
+        public void ATextListsValuesAreExportedUnderTheirLanguages()
+        {
+            using (ClientKernel.Load())
+            {
+                var (main, lists, values) = Open();
+                NewList(lists, "Colours");
+                NewValue(values, "English", "Red");
+                var data = ServiceLocator.Resolve<IDataService>().UnitOfWork;
+                var value = data.Query<AttributeLookUpItemValueText>().Single();
+                value.Description = "Warm";
+                value.AttributeLookUpTextItem.TextTranslatedValues.Single().Language = new Language(data) { Name = "German", CultureKey = "de", CompanyStandard = data.Query<CompanyStandard>().Single() };
+                ServiceLocator.Resolve<IDataService>().CommitAll();
+                var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
+                ImportExport(values, "simpleButtonExport", file);
+                main.Close();
+                using (var book = new XLWorkbook(file))
+                {
+                    var sheet = book.Worksheet(1);
+                    Assert.Equal(new[] { "English=", "German=Red", "Warm" }, new[] { sheet.Cell("A1").GetString() + "=" + sheet.Cell("A2").GetString(), sheet.Cell("B1").GetString() + "=" + sheet.Cell("B2").GetString(), sheet.Cell("C2").GetString() });
+                }
+                File.Delete(file);
             }
         }
 

@@ -168,7 +168,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
 			var lf = new TmLookAndFeelHelper();
 			lf.HideSkins(galleryDropDown);
 
-			if (sender is Control button) galleryDropDown.ShowPopup(button.PointToScreen(Location));
+			if (sender is Control button) galleryDropDown.ShowPopup(button.PointToScreen(new Point(0, button.Height)));
 		}
 
 		private void GalleryItemClick(object sender, GalleryItemClickEventArgs e)
@@ -183,12 +183,10 @@ namespace Fentavex.TypicalManager.Client.UserControls
 
 		private void SkinTypeChanged(object sender, EventArgs e)
 		{
-			var args = (ChangingEventArgs)e;
+			// Loading the current skin during InitData happens before isModified is set, so it does not save.
+			if (!isModified) return;
 
-			if (args?.OldValue == null) return;
-
-			if (args.NewValue?.ToString() != args.OldValue.ToString())
-				OnSaveAll?.Invoke(this);
+			OnSaveAll?.Invoke(this);
 		}
 
 		protected override void Dispose(bool disposing)

@@ -81,9 +81,9 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
         private void CreateSubtypeLookupEdit(AttributeCountMainType countType)
         {
             fSelectionListSubtypeLookUpEdit = CreateEnumLookupEdit(new Point(70, 25), DataSourceHelper.CreateCountSubtypeDataSource(), ColumnSortOrder.None);
-            // HardwareStructureCount selects the first entry. Any other type must have a matching
+            // None selects the first entry. Any other type must have a matching
             // Key in the data source, or First throws InvalidOperationException.
-            fSelectionListSubtypeLookUpEdit.EditValue = countType == AttributeCountMainType.HardwareStructureCount ? ((List<Property>)fSelectionListSubtypeLookUpEdit.Properties.DataSource).First() : ((List<Property>)fSelectionListSubtypeLookUpEdit.Properties.DataSource).First(value => value.Key == (int)countType);
+            fSelectionListSubtypeLookUpEdit.EditValue = countType == AttributeCountMainType.None ? ((List<Property>)fSelectionListSubtypeLookUpEdit.Properties.DataSource).First() : ((List<Property>)fSelectionListSubtypeLookUpEdit.Properties.DataSource).First(value => value.Key == (int)countType);
             // Stores the type actually selected, so the DTO and the edit agree from the start.
             SubtypeDto.CountType = GetCountType();
         }
@@ -156,6 +156,10 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
         /// </summary>
         private void SubtypeChanged(Object sender, EventArgs e)
         {
+            if (!(fSelectionListSubtypeLookUpEdit.EditValue is Property))
+            {
+                return;
+            }
             var dataSource = DataSourceHelper.CreateCountScopeTypeDataSource(GetCountType());
             fSelectionListScopeLookUpEdit.Properties.DataSource = dataSource;
             // Sized to the item count so the whole list shows without scrolling.
@@ -203,6 +207,10 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
         /// </summary>
         private void ScopeChanged(Object sender, EventArgs e)
         {
+            if (!(fSelectionListScopeLookUpEdit.EditValue is Property))
+            {
+                return;
+            }
             if (!IsAttributeCountTypeWithSelectableValueType())
             {
                 fSelectionListValueLookUpEdit.EditValue = new Property(((int)AttributeCountValueType.Sum), ResourceHandler.Value("AttributeCountValue_Sum"));
@@ -217,6 +225,10 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 
         private void ValueTypedChanged(Object sender, EventArgs e)
         {
+            if (!(fSelectionListValueLookUpEdit.EditValue is Property))
+            {
+                return;
+            }
             SubtypeDto.CountValueType = GetValueType();
         }
 
@@ -243,7 +255,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
         /// </summary>
         private bool ValidateValueComboBoxValue()
         {
-            return !IsAttributeCountTypeWithSelectableValueType() || fSelectionListValueLookUpEdit.EditValue!=null;
+            return fSelectionListScopeLookUpEdit.EditValue == null || !IsAttributeCountTypeWithSelectableValueType() || fSelectionListValueLookUpEdit.EditValue!=null;
         }
 
         private bool IsAttributeCountTypeWithSelectableValueType()
