@@ -360,11 +360,9 @@ namespace Fentavex.TypicalManager.Client.Utils
 			}
 
 			// Определяем порядок сортировки
-			var columnSortOrder = gridView.IsDetailView
-				? gridController.DetailDisplayFields[gridView].Where(field => field.SortOrder != ColumnSortOrder.None)
-					.ToDictionary(field => field.Name, field => field.SortOrder)
-				: gridController.DisplayFields.Where(field => field.SortOrder != ColumnSortOrder.None)
-					.ToDictionary(field => field.Name, field => field.SortOrder);
+			var columnSortOrder = (gridView.IsDetailView ? gridController.DetailDisplayFields[gridView] : gridController.DisplayFields)
+				.Where(field => field.SortOrder != ColumnSortOrder.None)
+				.ToDictionary(field => field.Name, field => field.SortOrder);
 			gridView.SetGridViewSortOrder(columnSortOrder);
 		}
 
