@@ -30,6 +30,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters
             var relationParents = GetRelationAttributes(productModules);
 
             CreateAllowedValues(modules);
+            CreateAllowedValues(productModules.OfType<IAttributeLookUp>());
             CreateAllowedValues(relationParents);
         }
 
