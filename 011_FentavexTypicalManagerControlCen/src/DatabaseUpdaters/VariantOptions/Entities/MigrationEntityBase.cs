@@ -52,10 +52,9 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters.V
         private bool IsEqual(object other) => other is MigrationEntityBase entity && entity.GlobalId == GlobalId && entity.GetType() == GetType();
 
         /// <summary>
-        /// The hash also mixes in Oid while equality ignores it, so two entities counted as equal
-        /// must share the same Oid to land in the same bucket.
+        /// The hash uses GlobalId and the runtime type, the same parts that equality compares.
         /// </summary>
-        public int GetHashCode(MigrationEntityBase obj) => (obj.Oid, obj.GlobalId).GetHashCode();
+        public int GetHashCode(MigrationEntityBase obj) => (obj.GetType(), obj.GlobalId).GetHashCode();
 
         public override int GetHashCode() => GetHashCode(this);
     }
