@@ -148,7 +148,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Providers
                 return result;
             // Uses the domain of the current Windows session rather than DomainName.
             using (PrincipalContext ctx = new PrincipalContext(ContextType.Domain, System.Environment.UserDomainName))
-            using (PrincipalSearchResult<Principal> results = Principal.FindByIdentity(ctx, IdentityType.Sid, sid).GetGroups(ctx))
+            using (PrincipalSearchResult<Principal> results = Principal.FindByIdentity(ctx, IdentityType.Sid, sid)?.GetGroups(ctx))
                 GetGroups(results).DistinctBy(x => x.Guid).ForEach(sr => result.Add(System.Environment.UserDomainName + "\\" + sr.SamAccountName));
             return result;
         }
@@ -162,7 +162,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Providers
             {
                 // With true the member search follows nested groups, so only users remain after
                 // the type filter.
-                return principalGroup.GetMembers(true).OfType<UserPrincipal>().ToList();
+                return principalGroup?.GetMembers(true).OfType<UserPrincipal>().ToList() ?? new List<UserPrincipal>();
             }
         }
 
