@@ -326,8 +326,8 @@ namespace Fentavex.TypicalManager.DataLayer.Services.QueryBuilder
                     INNER JOIN FilterAttributes FAT ON FAT.DefinitionAttributeGlobalId = ATB.DefinitionId
                     LEFT JOIN {TableNames.DocumentLocation} DLO ON DLO.Oid = TED.DocumentLocation
                     LEFT JOIN {TableNames.Document} DOC ON DOC.TemplateDocument = TED.Oid
-                WHERE TED.Document IS NOT NULL OR 
-                      TED.DocumentLocation IS NOT NULL AND
+                WHERE (TED.Document IS NOT NULL OR 
+                      TED.DocumentLocation IS NOT NULL) AND
                         CASE WHEN DLO.Project IS NOT NULL THEN DLO.Project ELSE DOC.Project END = @ProjectId";
         }
 
@@ -344,8 +344,8 @@ namespace Fentavex.TypicalManager.DataLayer.Services.QueryBuilder
                     INNER JOIN {TableNames.TemplateDocument} TED ON TED.Oid = MOB.Oid
                     LEFT JOIN {TableNames.DocumentLocation} DLO ON DLO.Oid = TED.DocumentLocation
                     LEFT JOIN {TableNames.Document} DOC ON DOC.TemplateDocument = TED.Oid
-                WHERE TED.Document IS NOT NULL OR 
-                      TED.DocumentLocation IS NOT NULL AND 
+                WHERE (TED.Document IS NOT NULL OR 
+                      TED.DocumentLocation IS NOT NULL) AND 
                       CASE WHEN DLO.Project IS NOT NULL THEN DLO.Project ELSE DOC.Project END = @ProjectId";
         }
 
