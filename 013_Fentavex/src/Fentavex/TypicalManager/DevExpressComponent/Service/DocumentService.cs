@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using AppBootstrap;
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
@@ -1003,8 +1004,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
             return mapper;
         }
         /// <summary>
-        /// Filter column names are replaced by property paths with plain text replacement, so a
-        /// name contained inside another name or inside a value is also replaced.
+        /// Filter column names are replaced by property paths in a single pass matching whole
+        /// words only; quoted values are matched as a whole and kept as they are.
         /// </summary>
         private string FilterStringMapper(string filter, Dictionary<string, string> mapper)
         {
@@ -1012,10 +1013,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
             {
                 return filter;
             }
-            foreach (var map in mapper)
-            {
-                filter = filter.Replace(map.Key, map.Value);
-            }
+            var pattern = @"'(?:[^']|'')*'|\b(?:" + string.Join("|", mapper.Keys.OrderByDescending(k => k.Length).Select(Regex.Escape)) + @")\b";
+            filter = Regex.Replace(filter, pattern, m => m.Value.StartsWith("'") ? m.Value : mapper[m.Value]);
             return filter;
         }
 
