@@ -251,11 +251,16 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
             if (documentLocation.DocumentLevels.FirstOrDefault() != null)
             {
                 IEnumerable<DocumentLevel> childrenFiltered;
-                // When the target lives directly in this location, only children that come before
-                // it count, so the result is never at or after the target.
-                if (target != null && target.GetOwner() == documentLocation)
+                DocumentLocation ancestor = target;
+                while (ancestor != null && ancestor.GetOwner() != documentLocation)
                 {
-                    childrenFiltered = documentLocation.DocumentLevels.Where(x => x.SequenceNumber < target.SequenceNumber && !sources.Any(y => y == x));
+                    ancestor = ancestor.DocumentLocation;
+                }
+                // When the target, or a location containing it, lives directly in this location, only
+                // children that come before it count, so the result is never at or after the target.
+                if (ancestor != null)
+                {
+                    childrenFiltered = documentLocation.DocumentLevels.Where(x => x.SequenceNumber < ancestor.SequenceNumber && !sources.Any(y => y == x));
                 }
                 else
                 {
@@ -388,7 +393,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         {
             // At least two characters are needed because the check below reads a two-character
             // window.
-            if (document.Length < 2)
+            if (document.Length < 2 || currentRange.Start.ToInt() + 2 > document.Range.End.ToInt())
             {
                 return false;
             }
