@@ -85,8 +85,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
         }
 
         /// <summary>
-        /// Defaults for the designer properties. They only apply where the properties are set from
-        /// these values, because auto-properties start as null here.
+        /// Defaults for the designer properties, which start at these values.
         /// </summary>
         private const string DEFAULT_ATTRIBUTE_NOT_FOUND_TEXT = "-";
         private const string DEFAULT_ATTRIBUTE_EMPTY_TEXT = "";
@@ -111,31 +110,31 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
         [DefaultValue(AttributeReportValueType.Value)]
         [TypeConverter(typeof(AttributeValueTypeConverter))]
         [Bindable(false)]
-        public AttributeReportValueType ValueType { get; set; }
+        public AttributeReportValueType ValueType { get; set; } = AttributeReportValueType.Value;
         [DefaultValue(DEFAULT_ATTRIBUTE_NOT_FOUND_TEXT)]
         [SRCategory((ReportStringId)167)]
         [Description("Text to set in the Attribute Field if the attribute can not be found.")]
         [DisplayName("Attribute Not Found Text")]
         [Bindable(false)]
-        public string AttributeNotFoundText { get; set; }
+        public string AttributeNotFoundText { get; set; } = DEFAULT_ATTRIBUTE_NOT_FOUND_TEXT;
         [SRCategory((ReportStringId)167)]
         [Bindable(false)]
         [DefaultValue(typeof(Color), "Gray")]
         [DisplayName("Attribute Not Found Color")]
         [Description("Color to set as the background color of the Attribute Field, if the attribute can not be found.")]
-        public Color AttributeNotFoundColor { get; set; }
+        public Color AttributeNotFoundColor { get; set; } = Color.Gray;
         [Description("Text to set in the Attribute Field if the attribute is empty.")]
         [SRCategory((ReportStringId)167)]
         [Bindable(false)]
         [DefaultValue(DEFAULT_ATTRIBUTE_EMPTY_TEXT)]
         [DisplayName("Attribute Empty Text")]
-        public string AttributeEmptyText { get; set; }
+        public string AttributeEmptyText { get; set; } = DEFAULT_ATTRIBUTE_EMPTY_TEXT;
         [Description("Color to set as the background color of the Attribute Field, if the attribute is empty.")]
         [SRCategory((ReportStringId)167)]
         [Bindable(false)]
         [DefaultValue(typeof(Color), "Transparent")]
         [DisplayName("Attribute Empty Color")]
-        public Color AttributeEmptyColor { get; set; }
+        public Color AttributeEmptyColor { get; set; } = Color.Transparent;
         [Description("Changes how the attribute should behave when the attribute is not selected.")]
         [DisplayName("Attribute Visibility")]
         [SRCategory((ReportStringId)167)]
