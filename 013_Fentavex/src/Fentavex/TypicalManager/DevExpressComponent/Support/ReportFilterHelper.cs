@@ -110,10 +110,10 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
             foreach (KeyValuePair<string, string> filter in filterDictionary)
             {
                 string replacedFilter = filter.Value;
-                foreach (Parameter parameter in parametersCollection)
+                foreach (Parameter parameter in parametersCollection.Cast<Parameter>().OrderByDescending(p => p.Name?.Length ?? 0))
                 {
-                    // Plain text replacement: "?Name" also matches the start of "?NameX", so a
-                    // parameter whose name prefixes another can replace part of it.
+                    // Plain text replacement: "?Name" also matches the start of "?NameX", so
+                    // longer names are replaced first.
                     string parameterName = $"?{parameter.Name}";
                     if (filter.Value.Contains(parameterName))
                     {
