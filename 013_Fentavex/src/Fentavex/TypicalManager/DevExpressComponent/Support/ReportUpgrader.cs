@@ -446,7 +446,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
             // unmatched definitions keep their old ids in the reports.
             foreach (var att in original.AttributeDefinitions)
             {
-                var newAtt = copy.AttributeDefinitions.FirstOrDefault(x => att.Name.ReplaceWithDictionary(x.Name));
+                var newAtt = copy.AttributeDefinitions.FirstOrDefault(x => x.Name == att.Name);
                 if (newAtt != null)
                     oldNewMap.Add(att.DefinitionId.ToString(), newAtt.DefinitionId.ToString());
             }

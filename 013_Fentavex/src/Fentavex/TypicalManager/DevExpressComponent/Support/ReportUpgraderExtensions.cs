@@ -33,14 +33,6 @@ namespace Fentavex.TypicalManager.BusinessLayer.ApplicationHelpers
             return text;
         }
 
-        /// <summary>
-        /// Whether both names are the same text.
-        /// </summary>
-        public static bool ReplaceWithDictionary(this string text, string other)
-        {
-            return string.Equals(text, other, StringComparison.Ordinal);
-        }
-
         public static bool IsNullOrWhiteSpace(this string text)
         {
             return string.IsNullOrWhiteSpace(text);
