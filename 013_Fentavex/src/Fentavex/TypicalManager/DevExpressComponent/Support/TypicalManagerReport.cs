@@ -102,7 +102,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
 
         /// <summary>
         /// Loads the tables used by dynamic-list parameters and swaps each such parameter's editor
-        /// for a lookup holding distinct display values.
+        /// for a lookup holding one row per distinct display value.
         /// </summary>
         private void TypicalManagerReport_ParametersRequestBeforeShow(object sender, ParametersRequestEventArgs e)
         {
@@ -110,10 +110,10 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
                 e.ParametersInformation.Select(pi => pi.Parameter.LookUpSettings).OfType<DynamicListLookUpSettings>();
             var dataMembers = dynamicListLookUpSettings.Select(ds => ds.DataMember);
             InitializeTableNames(dataMembers, true);
-            // Dictionary.Add throws when two parameters share the last data-member segment and
-            // both carry a filter string.
+            // When two parameters share the last data-member segment and both carry a filter
+            // string, the later filter is kept.
             dynamicListLookUpSettings.Where(ds => !string.IsNullOrEmpty(ds.FilterString)).ForEach(ds =>
-                fFilterDictionary.Add(ds.DataMember.Split('.').Last(), ds.FilterString));
+                fFilterDictionary[ds.DataMember.Split('.').Last()] = ds.FilterString);
             // Tables must be rendered before LoadReportData reads rows from the same dataset.
             fReportParameterDataHelper.RenderReport(TableNames, fDataSetReports, AttributeDefinitions,
                 fFilterDictionary);
@@ -124,8 +124,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
                 {
                     LookUpEdit lookUp = new LookUpEdit();
                     var dataMemberList = settings.DataMember.Split('.').ToList();
-                    // The lookup source is built from plain display values, so DisplayMember and
-                    // ValueMember apply to those values rather than to the row objects.
+                    // The lookup source holds one row object per distinct display value, so
+                    // DisplayMember and ValueMember apply to those row objects.
                     lookUp.Properties.DataSource = FilterDataSourceDuplicates(
                         fReportParameterDataHelper.LoadReportData(dataMemberList, fDataSetReports, AttributeDefinitions, fFilterDictionary).ToList(), settings.DisplayMember);
                     lookUp.Properties.DisplayMember = settings.DisplayMember;
@@ -138,8 +138,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
                 }
             }
 
-            // Cleared so that filters from this request are not added again, which would throw on
-            // the next request.
+            // Cleared so that filters from this request do not carry over to the next request.
             fFilterDictionary.Clear();
             return;
         }
@@ -165,14 +164,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
 
 
         /// <summary>
-        /// Returns the distinct values of propName, not the objects themselves. An object with no
-        /// such property yields null. Any failure returns the full, unfiltered source.
+        /// Returns the first object for each distinct value of propName. An object with no such
+        /// property counts as a null value. Any failure returns the full, unfiltered source.
         /// </summary>
         private IEnumerable<object> FilterDataSourceDuplicates(IReadOnlyCollection<object> dataSource, string propName)
         {
             try
             {
-                return dataSource.Select(d => d.GetType().GetProperty(propName)?.GetValue(d, null)).Distinct();
+                return dataSource.GroupBy(d => d.GetType().GetProperty(propName)?.GetValue(d, null)).Select(g => g.First()).ToList();
             }
             catch (Exception)
             {
