@@ -166,11 +166,7 @@ namespace DevExpress.XtraReports.UI
         public void SaveLayoutToXml(string fileName) => ReportLayout.Save(this).Save(fileName);
         public void SaveLayout(Stream stream) => SaveLayoutToXml(stream);
         public void SaveLayout(string fileName) => SaveLayoutToXml(fileName);
-        public void LoadLayoutFromXml(Stream stream)
-        {
-            if (stream.CanSeek && stream.Position == stream.Length) stream.Position = 0;
-            ReportLayout.Load(this, XDocument.Load(stream));
-        }
+        public void LoadLayoutFromXml(Stream stream) => ReportLayout.Load(this, XDocument.Load(stream));
         public void LoadLayoutFromXml(string fileName) => ReportLayout.Load(this, XDocument.Load(fileName));
         public void LoadLayout(Stream stream) => LoadLayoutFromXml(stream);
         public void LoadLayout(string fileName) => LoadLayoutFromXml(fileName);

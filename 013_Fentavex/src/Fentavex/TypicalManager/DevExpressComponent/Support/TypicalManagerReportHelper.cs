@@ -54,8 +54,9 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
                 {
                     sw.Write(reportDefinition);
                     sw.Flush();
-                    // The stream is not rewound after writing, so its position is at the end when
-                    // LoadLayout reads it. The report is constructed while the stream is still
+                    memoryStream.Position = 0;
+                    // The stream is rewound after writing, so LoadLayout reads it from the
+                    // beginning. The report is constructed while the stream is still
                     // open.
                     return new TypicalManagerReport(true, memoryStream);
                 }
