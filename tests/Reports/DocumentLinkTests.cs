@@ -73,5 +73,49 @@ namespace TypicalManager.UnitTesting.Reports
             }
             Directory.Delete(folder, true);
         }
+
+        /// <summary>
+        /// A typical added into an empty location (T in P in G, with nothing before T or P) goes before the typical of a
+        /// later level of G, not after it: the search for the level before T climbs to G and must not take G's last child.
+        /// </summary>
+        [Fact]
+        public void ATypicalInAnEmptyNestedLocationGoesBeforeALaterLevelOfTheOuterLocation()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "P5" + Guid.NewGuid());
+            Directory.CreateDirectory(folder);
+            using (var uow = ReportKernel.NewStore())
+            {
+                var project = new Project(uow) { Name = "P1" };
+                new CompanyStandard(uow).Projects.Add(project);
+                ReportKernel.ActiveProject = project;
+                var pump = new Product(uow) { Id = "PUMP" };
+                var module = new ModuleDocument(uow);
+                pump.ModuleDocuments.Add(module);
+                project.ProjectProducts.Add(new ProjectProduct(uow) { InstanceProduct = new InstanceProductDE(uow) { Product = pump } });
+                SelectionTypicalDocument Typical(string text)
+                {
+                    string file = Path.Combine(folder, text + ".docx");
+                    using (var server = new RichEditDocumentServer())
+                    {
+                        server.Document.InsertText(server.Document.Range.Start, text);
+                        server.SaveDocument(file, DocumentFormat.OpenXml);
+                    }
+                    return new SelectionTypicalDocument(uow) { Typical = new TypicalDocument(uow) { FileName = file }, ModuleDocument = module };
+                }
+                var links = ServiceLocator.Resolve<IDocumentLinkService>();
+                var document = ServiceLocator.Resolve<IDocumentRepository>().AssignDocumentToProject(new Document(uow) { Name = "D1" }, project);
+                var editor = new RichEditDocumentServer();
+                editor.LoadDocument(new MemoryStream(links.CreateNewDocument(document).ToArray()), DocumentFormat.OpenXml);
+                var g = links.CreateDocumentLocation(uow, document, 0);
+                var p = links.CreateDocumentLocation(uow, g, 0);
+                var t = links.CreateDocumentLocation(uow, p, 0);
+                links.LinkToDocument(editor, g, new List<ILinked> { Typical("Later") }, 1, null);
+
+                links.LinkToDocument(editor, t, new List<ILinked> { Typical("Pump") }, 0, null);
+
+                Assert.Matches("(?s)Pump.*Later", editor.Document.Text);
+            }
+            Directory.Delete(folder, true);
+        }
     }
 }
