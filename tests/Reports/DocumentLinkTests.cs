@@ -117,5 +117,36 @@ namespace TypicalManager.UnitTesting.Reports
             }
             Directory.Delete(folder, true);
         }
+
+        /// <summary>
+        /// The document's filter on the tag code description column, whose name and value hold the tag column's name,
+        /// keeps the project typicals of that description for the designer's list.
+        /// </summary>
+        [Fact]
+        public void ADocumentsFilterOnTheTagCodeDescriptionKeepsTheTypicalsOfThatDescription()
+        {
+            using (var uow = ReportKernel.NewStore())
+            {
+                var project = new Project(uow) { Name = "P1" };
+                new CompanyStandard(uow).Projects.Add(project);
+                ReportKernel.ActiveProject = project;
+                var type = new DocumentType(uow);
+                foreach (var (tag, description) in new[] { ("=P1", "Tag reader"), ("=P2", "Drain pump") })
+                {
+                    var product = new Product(uow) { ProductStructureBase = new LibraryProduct(uow) { Tag = new Tag(uow) { Id = tag, CodeDescription = description } } };
+                    var module = new ModuleDocument(uow) { Selected = true };
+                    product.ModuleDocuments.Add(module);
+                    new SelectionTypicalDocument(uow) { Typical = new TypicalDocument(uow) { Name = tag }, ModuleDocument = module, DocumentType = type }.SetSelected(true);
+                    project.ProjectProducts.Add(new ProjectProduct(uow) { InstanceProduct = new InstanceProductDE(uow) { Product = product } });
+                }
+                var repository = ServiceLocator.Resolve<IDocumentRepository>();
+                var document = repository.AssignDocumentToProject(new Document(uow) { Name = "D1", DocumentType = type }, project);
+                Assert.Equal(new[] { "Drain pump", "Tag reader" }, repository.GetTypicalFilterItems(document)["Tag code description"]);
+
+                document.FilterString = "[Tag code description] = 'Tag reader'";
+
+                Assert.Equal("=P1", repository.GetFilteredProjectUnDividedDocumentTypicals(document, document.FilterString).Single().Name);
+            }
+        }
     }
 }
