@@ -1,15 +1,19 @@
 using System;
+using System.Linq;
 using Fentavex.TypicalManager;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Factory;
+using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Updater;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.Utils;
 using Fentavex.TypicalManager.Utils.IoC;
+using TypicalManager.UnitTesting.Services;
 using Xunit;
 
 namespace TypicalManager.UnitTesting.ControlCenter
 {
     /// <summary>
-    /// The version check before an update: which database versions the upgrade chain takes.
+    /// The version check before an update: which database versions the upgrade chain takes, and the code steps of the chain.
     /// </summary>
     public class DatabaseVersionTests
     {
@@ -31,6 +35,26 @@ namespace TypicalManager.UnitTesting.ControlCenter
         public void TheChainStartsAtTheOldestSupportedVersion()
         {
             Assert.Equal(new Version(3, 6, 0, 8), new DatabaseService().GetLowestUpdateableVersion());
+        }
+
+        [Fact]
+        public void TheStepTo420GivesAProductsLookUpAttributeWithoutAllowedValuesTheItemsOfItsList()
+        {
+            var uow = ServiceStore.Open().UnitOfWork;
+            DependencyContainer.Instance.LoadSingleModule(new DependencyModuleControlCenterBusiness());
+            var standard = new CompanyStandard(uow) { Name = "Plant standard" };
+            var list = new AttributeLookUpItemListText(uow);
+            list.TextAttributeLookUpItemValues.Add(new AttributeLookUpItemValueText(uow));
+            list.TextAttributeLookUpItemValues.Add(new AttributeLookUpItemValueText(uow));
+            var product = new Product(uow) { Id = "PUMP" };
+            var size = new AttributeLookUp(uow) { LookUpList = list };
+            product.Attributes.Add(size);
+            standard.LibraryProducts.Add(new LibraryProduct(uow) { ProductDefinition = product });
+
+            var step = new DatabaseUpdater().AvailableTmUpdates.Single(u => u.ToVersion == new Version(4, 2, 0, 0));
+            step.UpdateCompanyStandardMethods.Single()(standard);
+
+            Assert.Equal(list.ListItems, size.AllowedLookUpValues.Select(a => a.LookUpListItem));
         }
     }
 }
