@@ -1,6 +1,7 @@
 // Stand-in for DevExpress XtraReports (DevExpress.XtraReports, .UI, .Parameters, .Localization): a report is a tree of
 // bands and controls with data source, bindings, parameters, calculated fields and rules; its layout is saved and
-// loaded as XML (types and simple public properties of every control); nothing is rendered or printed.
+// loaded as XML (types and simple public properties of every control, except a value equal to its [DefaultValue]); nothing
+// is rendered or printed.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -187,7 +188,9 @@ namespace DevExpress.XtraReports.UI
             foreach (var p in Props(o))
             {
                 var v = p.GetValue(o, null);
-                if (v != null) e.SetAttributeValue(p.Name, TypeDescriptor.GetConverter(p.PropertyType).ConvertToInvariantString(v));
+                // As the real serializer does, a value equal to the property's [DefaultValue] is left out.
+                var d = p.GetCustomAttributes(typeof(DefaultValueAttribute), true).OfType<DefaultValueAttribute>().FirstOrDefault();
+                if (v != null && !(d != null && Equals(d.Value, v))) e.SetAttributeValue(p.Name, TypeDescriptor.GetConverter(p.PropertyType).ConvertToInvariantString(v));
             }
             if (o is XRControl c) e.SetAttributeValue("BoundsF", string.Join(";", new[] { c.LocationF.X, c.LocationF.Y, c.SizeF.Width, c.SizeF.Height }.Select(f => f.ToString(System.Globalization.CultureInfo.InvariantCulture))));
             return e;
