@@ -48,5 +48,41 @@ namespace TypicalManager.UnitTesting.Reports
                 Assert.Same(report.DataSetReport.Tables["CompanyStandard"].Rows[0], projectRow.GetParentRow("Projects"));
             }
         }
+
+        [Fact]
+        public void AnAttributeFieldSetToShowTheValueStillShowsTheProjectSpecificationsValueWhenTheReportIsMadeFromItsSavedDefinition()
+        {
+            ReportKernel.Start();
+            using (var uow = ReportKernel.NewStore())
+            {
+                var companyStandard = new CompanyStandard(uow);
+                var project = new Project(uow) { Name = "P1" };
+                companyStandard.Projects.Add(project);
+                var motor = new AttributeSelect(uow) { Value = true };
+                // The name setter writes through a hidden member name; the stored field is set directly.
+                motor.ClassInfo.GetMember("fName").SetValue(motor, "Motor");
+                project.Attributes.Add(motor);
+                ReportKernel.ActiveProject = project;
+                ServiceLocator.Resolve<ICompanyStandardRepository>().SetActiveCompany(companyStandard);
+                var service = ServiceLocator.Resolve<IReportService>();
+
+                var layout = service.CreateDefault<TypicalManagerReport>();
+                var field = new ReportAttributeField { ValueType = ReportAttributeField.AttributeReportValueType.Value };
+                field.DataBindings.Add(new XRBinding("Text", null, "CompanyStandard.Projects.Project specifications.Project specifications Attribute definitions." + motor.DefinitionId, ""));
+                var projects = new DetailReportBand { DataMember = "CompanyStandard.Projects" };
+                projects.Controls.Add(field);
+                layout.Bands.Add(projects);
+                var report = service.Create<TypicalManagerReport>(new TypicalManagerReportHelper().SaveReportToDefinitionString(layout));
+                report.CreateDocument();
+
+                // The field reads the project's id from the first column of its band's current row.
+                var projectRow = new DataTable();
+                projectRow.Columns.Add("Id", typeof(System.Guid));
+                projectRow.Rows.Add(project.GlobalId);
+                var printed = report.AllControls<ReportAttributeField>().Single();
+                printed.SetAttributeValueInAttributeField(motor.DefinitionId.ToString(), projectRow.DefaultView[0], ReportAttributeField.DataRowType.ProjectAttribute);
+                Assert.Equal("True", printed.Text);
+            }
+        }
     }
 }
