@@ -1,5 +1,6 @@
 using System.Data;
 using System.Linq;
+using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
 using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
@@ -82,6 +83,33 @@ namespace TypicalManager.UnitTesting.Reports
                 var printed = report.AllControls<ReportAttributeField>().Single();
                 printed.SetAttributeValueInAttributeField(motor.DefinitionId.ToString(), projectRow.DefaultView[0], ReportAttributeField.DataRowType.ProjectAttribute);
                 Assert.Equal("True", printed.Text);
+            }
+        }
+
+        [Fact]
+        public void AProjectFilterOnAParameterWhoseNameStartsWithAnotherParametersNameTakesTheLongerNamesValue()
+        {
+            ReportKernel.Start();
+            using (var uow = ReportKernel.NewStore())
+            {
+                var companyStandard = new CompanyStandard(uow);
+                var project = new Project(uow) { Name = "P1" };
+                companyStandard.Projects.Add(project);
+                companyStandard.Projects.Add(new Project(uow) { Name = "P2" });
+                ReportKernel.ActiveProject = project;
+                ServiceLocator.Resolve<ICompanyStandardRepository>().SetActiveCompany(companyStandard);
+
+                var report = ServiceLocator.Resolve<IReportService>().CreateDefault<TypicalManagerReport>();
+                report.Parameters.Add(new Parameter { Name = "Project", Value = "P2" });
+                report.Parameters.Add(new Parameter { Name = "ProjectName", Value = "P1" });
+                var label = new XRLabel();
+                label.DataBindings.Add(new XRBinding("Text", null, "CompanyStandard.Projects.Name", ""));
+                var projects = new DetailReportBand { DataMember = "CompanyStandard.Projects", FilterString = "[Name] = ?ProjectName" };
+                projects.Controls.Add(label);
+                report.Bands.Add(projects);
+                report.CreateDocument();
+
+                Assert.Equal(project.GlobalId, report.DataSetReport.Tables["Project"].Rows.Cast<DataRow>().Single()["Id"]);
             }
         }
     }
