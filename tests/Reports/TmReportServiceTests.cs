@@ -1,5 +1,6 @@
 using System.Data;
 using System.Linq;
+using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
 using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
@@ -46,6 +47,69 @@ namespace TypicalManager.UnitTesting.Reports
                 var projectRow = report.DataSetReport.Tables["Project"].Rows.Cast<DataRow>().Single();
                 Assert.Same(voltage, projectRow.GetChildRows("Project specifications").Single());
                 Assert.Same(report.DataSetReport.Tables["CompanyStandard"].Rows[0], projectRow.GetParentRow("Projects"));
+            }
+        }
+
+        [Fact]
+        public void AnAttributeFieldSetToShowTheValueStillShowsTheProjectSpecificationsValueWhenTheReportIsMadeFromItsSavedDefinition()
+        {
+            ReportKernel.Start();
+            using (var uow = ReportKernel.NewStore())
+            {
+                var companyStandard = new CompanyStandard(uow);
+                var project = new Project(uow) { Name = "P1" };
+                companyStandard.Projects.Add(project);
+                var motor = new AttributeSelect(uow) { Value = true };
+                // The name setter writes through a hidden member name; the stored field is set directly.
+                motor.ClassInfo.GetMember("fName").SetValue(motor, "Motor");
+                project.Attributes.Add(motor);
+                ReportKernel.ActiveProject = project;
+                ServiceLocator.Resolve<ICompanyStandardRepository>().SetActiveCompany(companyStandard);
+                var service = ServiceLocator.Resolve<IReportService>();
+
+                var layout = service.CreateDefault<TypicalManagerReport>();
+                var field = new ReportAttributeField { ValueType = ReportAttributeField.AttributeReportValueType.Value };
+                field.DataBindings.Add(new XRBinding("Text", null, "CompanyStandard.Projects.Project specifications.Project specifications Attribute definitions." + motor.DefinitionId, ""));
+                var projects = new DetailReportBand { DataMember = "CompanyStandard.Projects" };
+                projects.Controls.Add(field);
+                layout.Bands.Add(projects);
+                var report = service.Create<TypicalManagerReport>(new TypicalManagerReportHelper().SaveReportToDefinitionString(layout));
+                report.CreateDocument();
+
+                // The field reads the project's id from the first column of its band's current row.
+                var projectRow = new DataTable();
+                projectRow.Columns.Add("Id", typeof(System.Guid));
+                projectRow.Rows.Add(project.GlobalId);
+                var printed = report.AllControls<ReportAttributeField>().Single();
+                printed.SetAttributeValueInAttributeField(motor.DefinitionId.ToString(), projectRow.DefaultView[0], ReportAttributeField.DataRowType.ProjectAttribute);
+                Assert.Equal("True", printed.Text);
+            }
+        }
+
+        [Fact]
+        public void AProjectFilterOnAParameterWhoseNameStartsWithAnotherParametersNameTakesTheLongerNamesValue()
+        {
+            ReportKernel.Start();
+            using (var uow = ReportKernel.NewStore())
+            {
+                var companyStandard = new CompanyStandard(uow);
+                var project = new Project(uow) { Name = "P1" };
+                companyStandard.Projects.Add(project);
+                companyStandard.Projects.Add(new Project(uow) { Name = "P2" });
+                ReportKernel.ActiveProject = project;
+                ServiceLocator.Resolve<ICompanyStandardRepository>().SetActiveCompany(companyStandard);
+
+                var report = ServiceLocator.Resolve<IReportService>().CreateDefault<TypicalManagerReport>();
+                report.Parameters.Add(new Parameter { Name = "Project", Value = "P2" });
+                report.Parameters.Add(new Parameter { Name = "ProjectName", Value = "P1" });
+                var label = new XRLabel();
+                label.DataBindings.Add(new XRBinding("Text", null, "CompanyStandard.Projects.Name", ""));
+                var projects = new DetailReportBand { DataMember = "CompanyStandard.Projects", FilterString = "[Name] = ?ProjectName" };
+                projects.Controls.Add(label);
+                report.Bands.Add(projects);
+                report.CreateDocument();
+
+                Assert.Equal(project.GlobalId, report.DataSetReport.Tables["Project"].Rows.Cast<DataRow>().Single()["Id"]);
             }
         }
     }
