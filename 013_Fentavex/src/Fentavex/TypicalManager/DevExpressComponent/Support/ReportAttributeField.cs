@@ -99,10 +99,9 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
         private DetailReportBand fParentDetailBand;
         private ReportDataSet fReportDataSet;
         /// <summary>
-        /// Classifies each printed row. It must be assigned before printing, because OnBeforePrint
-        /// reads Value without a null check.
+        /// Classifies each printed row; resolved on the first print.
         /// </summary>
-        internal Lazy<IReportRowClassifier> ReportAttributeFieldHelper;
+        internal Lazy<IReportRowClassifier> ReportAttributeFieldHelper = new Lazy<IReportRowClassifier>(() => ServiceLocator.Resolve<IReportRowClassifier>());
 
         [SRCategory((ReportStringId)167)]
         [DisplayName("Attribute Value Type")]
