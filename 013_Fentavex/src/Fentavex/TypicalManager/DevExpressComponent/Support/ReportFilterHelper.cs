@@ -107,13 +107,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
         private Dictionary<string, string> PlaceParameterValuesInFilterStrings(Dictionary<string, string> filterDictionary, ParameterCollection parametersCollection)
         {
             Dictionary<string, string> replacedDictionary = new Dictionary<string, string>();
+            // Plain text replacement: "?Name" also matches the start of "?NameX", so longer names
+            // are replaced first.
+            var parametersLongestNameFirst = parametersCollection.Cast<Parameter>().OrderByDescending(p => p.Name?.Length ?? 0).ToList();
             foreach (KeyValuePair<string, string> filter in filterDictionary)
             {
                 string replacedFilter = filter.Value;
-                foreach (Parameter parameter in parametersCollection.Cast<Parameter>().OrderByDescending(p => p.Name?.Length ?? 0))
+                foreach (Parameter parameter in parametersLongestNameFirst)
                 {
-                    // Plain text replacement: "?Name" also matches the start of "?NameX", so
-                    // longer names are replaced first.
                     string parameterName = $"?{parameter.Name}";
                     if (filter.Value.Contains(parameterName))
                     {
