@@ -1,6 +1,7 @@
 using System.Data.SqlClient;
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo;
+using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.DataEntities;
 using Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Interfaces;
 
 namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer
@@ -48,7 +49,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer
 				if (optimizeEntity.NeedsOptimizeRecoveryModel)
 				{
 					// 3 selects SIMPLE in SetRecoveryModel; any other value gives FULL.
-					SetRecoveryModel(connection, databaseName, 3);
+					SetRecoveryModel(connection, databaseName, DatabaseConfigurationEntity.RequiredRecoveryModel);
 				}
 
 				if (optimizeEntity.NeedsOptimizeCompatibilityLevel)
@@ -104,7 +105,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer
 		{
 			using (SqlCommand command =
 				new SqlCommand(
-					$"ALTER DATABASE [{EscapeIdentifier(databaseName)}] MODIFY FILE (NAME = N'{EscapeLiteral(file.FileName)}', FILEGROWTH = {10}%)",
+					$"ALTER DATABASE [{EscapeIdentifier(databaseName)}] MODIFY FILE (NAME = N'{EscapeLiteral(file.FileName)}', FILEGROWTH = {DatabaseFileConfigurationEntity.RequiredGrowthPercentage}%)",
 					connection))
 			{
 				command.ExecuteNonQuery();
