@@ -117,8 +117,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Providers
                 return null;
             using (var ctx = new PrincipalContext(ContextType.Domain, DomainName))
             {
-                var result = UserPrincipal.FindByIdentity(ctx, IdentityType.SamAccountName, userName);
-                return result;
+                return UserPrincipal.FindByIdentity(ctx, IdentityType.SamAccountName, userName);
             }
         }
 
@@ -136,8 +135,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Providers
                 return null;
             using (var ctx = new PrincipalContext(ContextType.Domain, DomainName))
             {
-                var result = UserPrincipal.FindByIdentity(ctx, IdentityType.Sid, sid);
-                return result;
+                return UserPrincipal.FindByIdentity(ctx, IdentityType.Sid, sid);
             }
         }
 

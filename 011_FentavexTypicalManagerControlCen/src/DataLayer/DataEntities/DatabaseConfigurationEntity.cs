@@ -51,8 +51,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.DataEnti
         {
             get
             {
-                IDatabaseFileConfigurationEntity[] FileConfiguration = fFiles;
-                return FileConfiguration;
+                return fFiles;
             }
         }
 
