@@ -1056,8 +1056,8 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
         private static void ComboBoxDatabaseSelectedIndexChangedCopyUser(object sender, EventArgs e)
         {
             ComboBox comboBoxControl = (ComboBox)sender;
-            Form contr = comboBoxControl.FindForm();
-            if (!(contr is AddUserForm form))
+            Form parentForm = comboBoxControl.FindForm();
+            if (!(parentForm is AddUserForm form))
             {
                 return;
             }
@@ -1497,10 +1497,10 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
                     return;
                 }
 
-                string parth = openFileDialog.FileName;
+                string path = openFileDialog.FileName;
                 try
                 {
-                    UserSettingsDto userSettings = XmlSerializerHelper.DeserializeFromXmlFile<UserSettingsDto>(parth);
+                    UserSettingsDto userSettings = XmlSerializerHelper.DeserializeFromXmlFile<UserSettingsDto>(path);
 
                     // A settings file with no entries is treated as a request to clear. After
                     // confirmation, the settings of every selected user are cleared.
@@ -1609,8 +1609,8 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
         private void ComboBoxDatabaseSelectedIndexChangedCopyUserSettings(object sender, EventArgs e)
         {
             ComboBox comboBoxControl = (ComboBox)sender;
-            Form contr = comboBoxControl.FindForm();
-            if (!(contr is CopyUserSettingsForm form))
+            Form parentForm = comboBoxControl.FindForm();
+            if (!(parentForm is CopyUserSettingsForm form))
             {
                 return;
             }

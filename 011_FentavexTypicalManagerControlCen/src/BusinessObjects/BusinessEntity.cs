@@ -183,9 +183,9 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.BusinessObjects
             if (obj == null)
                 return false;
 
-            var boe = obj as BusinessEntity;
+            var other = obj as BusinessEntity;
 
-            return boe != null && Equals(boe);
+            return other != null && Equals(other);
         }
 
         public override int GetHashCode()

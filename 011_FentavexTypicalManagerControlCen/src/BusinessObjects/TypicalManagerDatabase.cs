@@ -93,10 +93,10 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.BusinessObjects
 						return AppResources.Get("Database_VersionStatus_UpdateAvailable");
 
 					case DatabaseVersionStatus.Update_To_Version:
-						var tmv = ServiceLocator.Resolve<ITypicalManagerVersion>();
+						var typicalManagerVersion = ServiceLocator.Resolve<ITypicalManagerVersion>();
 						// The lowest updateable version is shown with its display name, for
 						// example "5.1 (name)".
-						return AppResources.Get("Database_VersionStatus_UpdateToVersion", $"{fService.GetLowestUpdateableVersion()} ({tmv.Get(fService.GetLowestUpdateableVersion())})");
+						return AppResources.Get("Database_VersionStatus_UpdateToVersion", $"{fService.GetLowestUpdateableVersion()} ({typicalManagerVersion.Get(fService.GetLowestUpdateableVersion())})");
 
 					default:
 						return string.Empty;

@@ -83,7 +83,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Factory
             // shown for all databases that share the name.
             foreach (var user in users.DistinctBy(user => user.UserName.ToUpper()))
             {
-                var o = new UserDatabasesDto
+                var userDatabases = new UserDatabasesDto
                 {
                     User = user as IDatabaseUser
                 };
@@ -99,8 +99,8 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Factory
                         databaseList.Add(DatabaseDataFactory.GetTypicalManagerDatabases().First(y => y.Name == x.ToString()));
                     });
 
-                o.Databases = databaseList;
-                list.Add(o);
+                userDatabases.Databases = databaseList;
+                list.Add(userDatabases);
             }
 
             return list;
@@ -217,8 +217,8 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Factory
             // removed together.
             GetUserRepository(database.Name).Delete(user);
             //Code to delete windowsuser
-            var wuser = GetWindowsUserRepository(database.Name).Get(x => x.UserId == user.Oid);
-            if (wuser != null) { GetWindowsUserRepository(database.Name).Delete(wuser); }
+            var windowsUser = GetWindowsUserRepository(database.Name).Get(x => x.UserId == user.Oid);
+            if (windowsUser != null) { GetWindowsUserRepository(database.Name).Delete(windowsUser); }
             GetDataUnitOfWork(database.Name).CommitChanges();
             database.Users?.Remove(user);
         }
@@ -319,7 +319,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Factory
             // Only Windows users get a link record. The Oid check below skips users that were
             // never persisted.
             if (user == null || !user.IsWindowsUser) return;
-            var wUser = new WindowsUser
+            var windowsUser = new WindowsUser
             {
                 User = (DatabaseUser)user,
                 Sid = user.Sid
@@ -327,17 +327,17 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Factory
             if (group.IsNotNullOrWhiteSpace())
             {
                 // The group argument is passed to SaveWindowsGroup, which looks it up as a SID.
-                wUser.WindowsGroup = SaveWindowsGroup(group, database);
+                windowsUser.WindowsGroup = SaveWindowsGroup(group, database);
             }          
-            if (wUser.User.Oid != -1)
+            if (windowsUser.User.Oid != -1)
             {
                 // Looks up through the factory directly instead of GetDataUnitOfWork, so an
                 // assigned DataUnitOfWork override is bypassed for this check. The link is added
                 // only if none exists, so repeated saves do not duplicate it.
-                var suser = DatabaseDataFactory.GetDataUnitOfWork(database).WindowsUserDataRepository.Get(x => x.UserId == wUser.User.Oid);
-                if (suser == null)
+                var storedWindowsUser = DatabaseDataFactory.GetDataUnitOfWork(database).WindowsUserDataRepository.Get(x => x.UserId == windowsUser.User.Oid);
+                if (storedWindowsUser == null)
                 {
-                    GetDataUnitOfWork(database).WindowsUserDataRepository.Add(wUser);
+                    GetDataUnitOfWork(database).WindowsUserDataRepository.Add(windowsUser);
                     GetDataUnitOfWork(database).CommitChanges();
                 }
             }           
@@ -413,7 +413,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Factory
         private static WindowsGroup SaveWindowsGroup(string sid, string databaseName)
         {
             var group = DomainProvider.Instance.FindGroupBySid(sid);
-            var gUser = new WindowsGroup
+            var windowsGroup = new WindowsGroup
             {
                 Group = group.Name,
                 Sid = group.Sid.Value
@@ -422,12 +422,12 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Factory
             // record, not the new object, is returned.
             if (GetWindowsGroupUserRepository(databaseName).Get(x => x.Group == group.Name) == null)
             {
-                GetDataUnitOfWork(databaseName).WindowsGroupDataRepository.Add(gUser);
+                GetDataUnitOfWork(databaseName).WindowsGroupDataRepository.Add(windowsGroup);
                 GetDataUnitOfWork(databaseName).CommitChanges();
             }
-            gUser = WindowsGroupMapper.ToBusinessEntity(
+            windowsGroup = WindowsGroupMapper.ToBusinessEntity(
                    GetWindowsGroupUserRepository(databaseName).Get(x => x.Group == group.Name), databaseName);
-            return gUser;
+            return windowsGroup;
         }
 
         internal static bool IsWindowsUser(IDatabaseUser user)

@@ -111,10 +111,10 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Reposito
     /// </summary>
     public System.Collections.Generic.IEnumerable<TExternal> Find(Expression<Func<TExternal, bool>> predicate)
     {
-      var res = DataAccessFactoryDatabases.CreateXpQuery<TDataEntity>(Session);
+      var query = DataAccessFactoryDatabases.CreateXpQuery<TDataEntity>(Session);
 
-      if (predicate == null) return res.ToList();
-      return ((IQueryable<TExternal>)res).Where(predicate).ToList();
+      if (predicate == null) return query.ToList();
+      return ((IQueryable<TExternal>)query).Where(predicate).ToList();
     }
 
     public TExternal Update(TExternal entity)

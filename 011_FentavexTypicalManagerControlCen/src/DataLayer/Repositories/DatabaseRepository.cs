@@ -307,13 +307,13 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Reposito
         {
             IUserProfile userProfileSysAdmin = DatabaseDataFactory.GetDataUnitOfWork(fDatabase.Name).UserProfileDataRepository.GetSysAdminUserProfile();
 
-            var dapsrvc = new DatabaseService();
+            var databaseService = new DatabaseService();
 
             var newSysUser = new DataTransferObjects.NewSysUserDto()
             {
                 DisplayName = null,
                 UserName = AdminUserName,
-                Database = dapsrvc.GetTmDatabases().First(x => x.Name == fDatabase.Name),
+                Database = databaseService.GetTmDatabases().First(x => x.Name == fDatabase.Name),
                 Group = null,
                 UserProfile = userProfileSysAdmin
             };
