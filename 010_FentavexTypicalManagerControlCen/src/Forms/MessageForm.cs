@@ -40,19 +40,19 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Forms
 		private void DisplayCopyToClipboard(string clipboardMessage)
 		{
 			fClipboardMessage = clipboardMessage;
-			SetButonVisibility(layoutControlItemCopyToClipboard, clipboardMessage.IsNotNullOrEmpty());
+			SetButtonVisibility(layoutControlItemCopyToClipboard, clipboardMessage.IsNotNullOrEmpty());
 		}
 
 		private void DisplayButtons(FormDialogButton buttons)
 		{
 			// start by hiding all but OK
-			SetButonVisibility(layoutControlItemOK, true);
-			SetButonVisibility(layoutControlItemCancel, false);
-			SetButonVisibility(layoutControlItemNo, false);
-			SetButonVisibility(layoutControlItemYellAll, false);
-			SetButonVisibility(layoutControlItemNoAll, false);
-			SetButonVisibility(layoutControlItemRetry, false);
-			SetButonVisibility(layoutControlItemQuit, false);
+			SetButtonVisibility(layoutControlItemOK, true);
+			SetButtonVisibility(layoutControlItemCancel, false);
+			SetButtonVisibility(layoutControlItemNo, false);
+			SetButtonVisibility(layoutControlItemYellAll, false);
+			SetButtonVisibility(layoutControlItemNoAll, false);
+			SetButtonVisibility(layoutControlItemRetry, false);
+			SetButtonVisibility(layoutControlItemQuit, false);
 			// Escape maps to OK unless a case below points it at another button.
 			CancelButton = simpleButtonOK;
 
@@ -60,38 +60,38 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Forms
 			switch (buttons)
 			{
 				case FormDialogButton.OKCancel:
-					SetButonVisibility(layoutControlItemCancel, true);
+					SetButtonVisibility(layoutControlItemCancel, true);
 					CancelButton = simpleButtonCancel;
 					break;
 				case FormDialogButton.YesNo:
-					SetButonVisibility(layoutControlItemNo, true);
+					SetButtonVisibility(layoutControlItemNo, true);
 					CancelButton = simpleButtonNo;
 					// The OK button doubles as Yes: it is relabelled and its result becomes Yes.
 					simpleButtonOK.DialogResult = DialogResult.Yes;
 					simpleButtonOK.Text = "Button_Yes".PhraseTypical();
 					break;
 				case FormDialogButton.YesNoCancel:
-					SetButonVisibility(layoutControlItemNo, true);
-					SetButonVisibility(layoutControlItemCancel, true);
+					SetButtonVisibility(layoutControlItemNo, true);
+					SetButtonVisibility(layoutControlItemCancel, true);
 					CancelButton = simpleButtonCancel;
 					simpleButtonOK.DialogResult = DialogResult.Yes;
 					simpleButtonOK.Text = "Button_Yes".PhraseTypical();
 					break;
 				case FormDialogButton.YesYAllNoNAllCancel:
-					SetButonVisibility(layoutControlItemNo, true);
-					SetButonVisibility(layoutControlItemCancel, true);
+					SetButtonVisibility(layoutControlItemNo, true);
+					SetButtonVisibility(layoutControlItemCancel, true);
 					CancelButton = simpleButtonCancel;
 					simpleButtonOK.DialogResult = DialogResult.Yes;
 					simpleButtonOK.Text = "Button_Yes".PhraseTypical();
-					SetButonVisibility(layoutControlItemYellAll, true);
-					SetButonVisibility(layoutControlItemNoAll, true);
+					SetButtonVisibility(layoutControlItemYellAll, true);
+					SetButtonVisibility(layoutControlItemNoAll, true);
 					break;
 				case FormDialogButton.AbortRetryIgnore:
 					// OK is hidden here; Quit keeps the OK result set in the designer.
-					SetButonVisibility(layoutControlItemOK, false);
+					SetButtonVisibility(layoutControlItemOK, false);
 					simpleButtonRetry.DialogResult = DialogResult.Retry;
-					SetButonVisibility(layoutControlItemRetry, true);
-					SetButonVisibility(layoutControlItemQuit, true);
+					SetButtonVisibility(layoutControlItemRetry, true);
+					SetButtonVisibility(layoutControlItemQuit, true);
 					break;
 			}
 
@@ -104,7 +104,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Forms
 			(layoutControlGroup3.Items.FirstOrDefault(x => x.Visible) as LayoutControlItem)?.Control.Select();
 		}
 
-		private void SetButonVisibility(LayoutControlItem layoutItem, bool visible)
+		private void SetButtonVisibility(LayoutControlItem layoutItem, bool visible)
 		{
 			layoutItem.Visibility = visible ? DevExpress.XtraLayout.Utils.LayoutVisibility.Always : DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
 		}
