@@ -514,9 +514,9 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
                 // User-specific items are enabled only when the menu belongs to a user detail
                 // view. The master grid's menu has the same name as fDatabaseUC.GridView.
                 disableUser.Enabled = enableUser.Enabled = editUser.Enabled = userSettingImport.Enabled = userSettingExport.Enabled = copyUser.Enabled = deleteUser.Enabled = exportItem.Enabled = importItem.Enabled = e.Menu.Name != fDatabaseUC.GridView.Name;
-                DevExpress.Utils.Menu.DXMenuItem exportSettingsItem = new DevExpress.Utils.Menu.DXMenuItem(Localizer.Active.GetString("RibbonCopyUserSetting"), OnCopyUserSettingsForm);
+                DevExpress.Utils.Menu.DXMenuItem copySettingsItem = new DevExpress.Utils.Menu.DXMenuItem(Localizer.Active.GetString("RibbonCopyUserSetting"), OnCopyUserSettingsForm);
                 DevExpress.Utils.Menu.DXMenuItem clearUserSettings = new DevExpress.Utils.Menu.DXMenuItem(Localizer.Active.GetString("RibbonClearUserSettings"), OnClearUserSettingsForm);
-                DevExpress.Utils.Menu.DXMenuItem groupSyncItem = new DevExpress.Utils.Menu.DXMenuItem(Localizer.Active.GetString("RibbonAddGroup"), OnAddGroupForm);
+                DevExpress.Utils.Menu.DXMenuItem addGroupItem = new DevExpress.Utils.Menu.DXMenuItem(Localizer.Active.GetString("RibbonAddGroup"), OnAddGroupForm);
                 DevExpress.Utils.Menu.DXMenuItem databaseSsmsItem = new DevExpress.Utils.Menu.DXMenuItem(Localizer.Active.GetString("RibbonOpenSSMS"), OnOpenSqlServerManagementStudio);
                 DevExpress.Utils.Menu.DXMenuItem lookAndFeelItem = new DevExpress.Utils.Menu.DXMenuItem(Localizer.Active.GetString("RibbonEditLookAndFeel"), OnEditLookAndFeelItem);
                 DevExpress.Utils.Menu.DXMenuItem syncActiveDirectory = new DevExpress.Utils.Menu.DXMenuItem(Localizer.Active.GetString("RibbonSyncAD"), OnSyncActiveDirectory);
@@ -535,7 +535,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
                 importExportItems.Items.Add(userSettingImport);
                 importExportItems.Items.Add(userSettingExport);
                 DevExpress.Utils.Menu.DXSubMenuItem userSettingItems = new DevExpress.Utils.Menu.DXSubMenuItem("User setting options");
-                userSettingItems.Items.Add(exportSettingsItem);
+                userSettingItems.Items.Add(copySettingsItem);
                 userSettingItems.Items.Add(clearUserSettings);
                 userSettingItems.Items.Add(lookAndFeelItem);
                 IUser selectedUser = null;
@@ -571,7 +571,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Controllers
                 e.Menu.Items.Add(importExportItems);
                 e.Menu.Items.Add(userSettingItems);
                 e.Menu.Items.Add(databaseOptions);
-                e.Menu.Items.Add(groupSyncItem);
+                e.Menu.Items.Add(addGroupItem);
                 e.Menu.Items.Add(databaseSsmsItem);
                 e.Menu.Items.Add(syncActiveDirectory);
             }

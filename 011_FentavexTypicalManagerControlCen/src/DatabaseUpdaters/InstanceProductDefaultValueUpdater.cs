@@ -21,26 +21,26 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DatabaseUpdaters
             // value.
             Dictionary<Guid, Guid> dictionaryOldMemberNameToNew = companyStandard.AttributeLookUpItemLists.OfType<AttributeLookUpItemListText>().SelectMany(x => x.TextAttributeLookUpItemValues).ToDictionary(x => x.AttributeLookUpTextItem.GlobalId, x => x.GlobalId);
 
-            List<InstanceProductDE> allIPs = companyStandard.Projects.OfType<Project>().SelectMany(x => x.InstanceProducts).ToList();
+            List<InstanceProductDE> instanceProducts = companyStandard.Projects.OfType<Project>().SelectMany(x => x.InstanceProducts).ToList();
 
             foreach (var keyValuePair in dictionaryOldMemberNameToNew)
             {
                 string oldGlobalId = keyValuePair.Key.ToString();
                 string newGlobalId = keyValuePair.Value.ToString();
 
-                foreach (InstanceProductDE ip in allIPs)
+                foreach (InstanceProductDE instanceProduct in instanceProducts)
                 {
-                    if(!string.IsNullOrEmpty(ip.DefaultValuesString))
+                    if(!string.IsNullOrEmpty(instanceProduct.DefaultValuesString))
                     {
                         // The Guid string is used as a regex pattern; its hex digits and hyphens
                         // carry no special meaning, so this is a literal, case-insensitive replace
                         // of every occurrence.
-                        string test =  Regex.Replace(ip.DefaultValuesString,oldGlobalId, newGlobalId, RegexOptions.IgnoreCase);
+                        string replacedDefaultValues =  Regex.Replace(instanceProduct.DefaultValuesString,oldGlobalId, newGlobalId, RegexOptions.IgnoreCase);
                         // Assigns only on a real change, so unchanged instances are not marked
                         // dirty.
-                        if(!test.Equals(ip.DefaultValuesString))
+                        if(!replacedDefaultValues.Equals(instanceProduct.DefaultValuesString))
                         {
-                            ip.DefaultValuesString = test;
+                            instanceProduct.DefaultValuesString = replacedDefaultValues;
                         }
                     }
                 }

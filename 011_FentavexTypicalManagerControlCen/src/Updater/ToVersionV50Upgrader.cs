@@ -48,16 +48,16 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Updater
         /// </summary>
         private static void EnsureDefaultConfigurations(TypicalManagerDatabase database)
         {
-            var amountOfProjectsQuery = DatabaseDataFactory.SqlRepository.ExecuteQueryWithResult(database, "SELECT [OID] AS projectId FROM [Project]");
-            var calculationAmount = DatabaseDataFactory.SqlRepository.ExecuteQueryWithResult(database, "SELECT DISTINCT projectId FROM [ProjectConfigurationCalculation]");
+            var projectTable = DatabaseDataFactory.SqlRepository.ExecuteQueryWithResult(database, "SELECT [OID] AS projectId FROM [Project]");
+            var calculationTable = DatabaseDataFactory.SqlRepository.ExecuteQueryWithResult(database, "SELECT DISTINCT projectId FROM [ProjectConfigurationCalculation]");
 
             // With no projects there is nothing to create, and the configuration service is never
             // resolved.
-            if (amountOfProjectsQuery.Rows.IsEmpty())
+            if (projectTable.Rows.IsEmpty())
                 return;
 
-            var projectIdList = amountOfProjectsQuery.AsEnumerable().Select(x => x.Field<int>("projectId")).ToList();
-            var calculationProjectIdList = calculationAmount.AsEnumerable().Select(x => x.Field<int>("projectId")).ToList();
+            var projectIdList = projectTable.AsEnumerable().Select(x => x.Field<int>("projectId")).ToList();
+            var calculationProjectIdList = calculationTable.AsEnumerable().Select(x => x.Field<int>("projectId")).ToList();
 
             var datService = ServiceLocator.Resolve<IDatProjectConfigurationService>();
             // With projects 1, 2 and 3 and calculations for project 2, configurations are created

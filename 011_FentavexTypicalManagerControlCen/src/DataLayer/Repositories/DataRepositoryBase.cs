@@ -60,9 +60,9 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Reposito
     public virtual void Delete(TExternal entity)
     {
       // A missing or non-positive oid yields null, so deleting an unknown entity does nothing.
-      var dateEntity = GetDataEntityByOid(entity.Oid);
+      var dataEntity = GetDataEntityByOid(entity.Oid);
 
-      dateEntity?.Delete();
+      dataEntity?.Delete();
     }
 
     /// <summary>

@@ -85,12 +85,12 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Reposito
       // Disable all connections to the database so that renaming can be done
       SqlServer.KillAllProcesses(databaseName);
 
-      var deleteDatabase = new Database { Name = databaseName, Parent = SqlServer };
+      var database = new Database { Name = databaseName, Parent = SqlServer };
 
       // Refresh loads the server state into this locally built object before Rename or Drop.
-      deleteDatabase.Refresh();
+      database.Refresh();
 
-      deleteDatabase.Rename(newName);
+      database.Rename(newName);
     }
 
     public void DeleteTMDatabase(string databaseName)
@@ -478,9 +478,9 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Reposito
 
     public bool WindowsGroupExist(string sid)
     {
-      var domainUser = DomainProvider.Instance.FindGroupBySid(sid);
+      var domainGroup = DomainProvider.Instance.FindGroupBySid(sid);
 
-      return WindowsPrincipleExist(domainUser);
+      return WindowsPrincipleExist(domainGroup);
     }
 
     private bool WindowsPrincipleExist(System.DirectoryServices.AccountManagement.Principal principal)
@@ -491,7 +491,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Reposito
 
     public List<DatabaseEntity> GetDatabases()
     {
-      var panelList = new List<DatabaseEntity>();
+      var databaseEntities = new List<DatabaseEntity>();
       SqlServer.Databases.Refresh();
 
       //When use has no rights to see all server data bases only active database can be returned
@@ -503,10 +503,10 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Reposito
       foreach (Database database in queriedDatabases)
       {
         // AddIfUnique drops duplicate entities.
-        panelList.AddIfUnique(databaseReader.CreateDatabaseEntity(database));
+        databaseEntities.AddIfUnique(databaseReader.CreateDatabaseEntity(database));
       }
 
-      return panelList;
+      return databaseEntities;
     }
 
     public DatabaseEntity GetDatabaseEntityByName(string name)
