@@ -473,17 +473,17 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Reposito
     {
       var domainUser = DomainProvider.Instance.FindUserBySid(sid);
 
-      return WindowsPrincipleExist(domainUser);
+      return WindowsPrincipalExist(domainUser);
     }
 
     public bool WindowsGroupExist(string sid)
     {
       var domainGroup = DomainProvider.Instance.FindGroupBySid(sid);
 
-      return WindowsPrincipleExist(domainGroup);
+      return WindowsPrincipalExist(domainGroup);
     }
 
-    private bool WindowsPrincipleExist(System.DirectoryServices.AccountManagement.Principal principal)
+    private bool WindowsPrincipalExist(System.DirectoryServices.AccountManagement.Principal principal)
     {
       // Built the same way as in CreateWindowsServerLogin, so it finds logins created there.
       return principal != null && SqlServer.Logins.Contains(Environment.UserDomainName + "\\" + principal.SamAccountName);
