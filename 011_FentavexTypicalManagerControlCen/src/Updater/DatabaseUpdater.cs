@@ -235,7 +235,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Updater
         {
             if (DatabaseHasIncorrectAttributeRelationDefinitionIds(database)
                || DatabaseHasRelationWithDifferentAttributeCountThanItsRoot(database)
-               || DataBaseHasInCorrectAttributeCounts(database)
+               || DatabaseHasIncorrectAttributeCounts(database)
                )
             {
                 throw new TechnicalException(Resources.Error_FoundInDataBase.FormatWith(database.Name));
@@ -647,7 +647,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.Updater
         /// </summary>
         /// <param name="database">The database.</param>
         /// <returns></returns>
-        private bool DataBaseHasInCorrectAttributeCounts(TypicalManagerDatabase database)
+        private bool DatabaseHasIncorrectAttributeCounts(TypicalManagerDatabase database)
         {
             // Counts only ATTR_CNT attributes on root modules whose RootLibraryId differs from
             // their module's RootLibraryId.

@@ -49,7 +49,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Reposito
         {
             foreach (LogFile fileItem in database.SmoDatabase.LogFiles)
             {
-                var sizeToShrink = ConvertUseSpaceToMB(fileItem.UsedSpace);
+                var sizeToShrink = UsedSpaceWithHeadroomInKB(fileItem.UsedSpace);
                 // Shrinks only when the target is below the current size, so a file is never asked
                 // to grow.
                 if (sizeToShrink < fileItem.Size)
@@ -67,7 +67,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Reposito
                 {
                     // Same 10% headroom rule as for log files, applied to every data file in every
                     // file group.
-                    var sizeToShrink = ConvertUseSpaceToMB(fileItem.UsedSpace);
+                    var sizeToShrink = UsedSpaceWithHeadroomInKB(fileItem.UsedSpace);
                     if (sizeToShrink < fileItem.Size)
                     {
                         fileItem.Shrink((sizeToShrink + 1023) / 1024, ShrinkMethod.Default);
@@ -80,7 +80,7 @@ namespace Fentavex.TypicalManager.ControlCenter.BusinessLayer.DataLayer.Reposito
         /// Adds 10% headroom to the used space and rounds to whole KB, e.g. 455.0 becomes 500.5 and
         /// rounds to 500 (banker's rounding to even).
         /// </summary>
-        private int ConvertUseSpaceToMB(double usedSpace)
+        private int UsedSpaceWithHeadroomInKB(double usedSpace)
         {
             return System.Convert.ToInt32(Math.Round(usedSpace * PercentageFactor));
         }
