@@ -16,7 +16,7 @@ namespace App
 
         /// <summary>
         /// Builds the initializer delegate once, caches it in a static field, then hands it to
-        /// cd.cbu.
+        /// StartupStep.Run.
         /// </summary>
         public AnalyticsTracking()
         {
@@ -26,13 +26,13 @@ namespace App
                 AnalyticsInitializer.initializer = initialize;
             }
 
-            cd.cbu(initialize);
+            StartupStep.Run(initialize);
         }
 
         public static IAnalyticsTracker AnalyticsService
         {
             get {
-                return ApplicationHost.bvj<IAnalyticsTracker>();
+                return ApplicationHost.Resolve<IAnalyticsTracker>();
             }
         }
 

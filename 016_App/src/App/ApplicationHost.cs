@@ -10,7 +10,7 @@ namespace App
     {
         public static Func<Type, object> Resolver { get; set; }
 
-        internal static T bvj<T>() where T : class
+        internal static T Resolve<T>() where T : class
         {
             return Resolver?.Invoke(typeof(T)) as T;
         }
@@ -19,9 +19,9 @@ namespace App
     /// <summary>
     /// Runs a start-up step.
     /// </summary>
-    internal static class cd
+    internal static class StartupStep
     {
-        internal static void cbu(Action action)
+        internal static void Run(Action action)
         {
             action();
         }
@@ -30,9 +30,9 @@ namespace App
     /// <summary>
     /// Argument check: a null argument throws ArgumentNullException naming it.
     /// </summary>
-    internal static class ba
+    internal static class ArgumentCheck
     {
-        internal static void byb<T>(T argument, string name) where T : class
+        internal static void NotNull<T>(T argument, string name) where T : class
         {
             if (argument == null)
             {

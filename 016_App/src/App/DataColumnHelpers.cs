@@ -11,8 +11,8 @@ namespace App
             public static readonly ColumnCaptionSelector instance = new ColumnCaptionSelector();
             public static Func<DataColumn, string> selector;
             internal string GetCaption(DataColumn column) {
-                // Passes the column caption through StringSplitter.cbm.
-                return StringSplitter.cbm(column.Caption);
+                // Passes the column caption through StringSplitter.CutSearchText.
+                return StringSplitter.CutSearchText(column.Caption);
             }
         }
     }

@@ -7,7 +7,7 @@ namespace App
         /// <summary>
         /// Adds the pair unless the key is already there; the first value of a key is kept.
         /// </summary>
-        private static void cav<T0, T1>(IDictionary<T0, T1> dictionary, T0 key, T1 value)
+        private static void AddIfAbsent<T0, T1>(IDictionary<T0, T1> dictionary, T0 key, T1 value)
         {
             if (!dictionary.ContainsKey(key))
             {

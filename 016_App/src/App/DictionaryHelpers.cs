@@ -8,10 +8,10 @@ namespace App
         {
             public IDictionary<T0, T1> target;
             /// <summary>
-            /// Adds each pair through cav, not the dictionary indexer.
+            /// Adds each pair through AddIfAbsent, not the dictionary indexer.
             /// </summary>
             internal void Add(KeyValuePair<T0, T1> entry) {
-                cav<T0, T1>(target, entry.Key, entry.Value);
+                AddIfAbsent<T0, T1>(target, entry.Key, entry.Value);
             }
         }
     }

@@ -19,12 +19,12 @@ namespace App
             }
         }
         /// <summary>
-        /// Delegates the emptiness test to StringSplitter.cbn on Message.
+        /// Delegates the emptiness test to StringSplitter.IsNullOrEmptyText on Message.
         /// </summary>
         public bool HasMessage
         {
             get {
-                return StringSplitter.cbn(Message);
+                return StringSplitter.IsNullOrEmptyText(Message);
             }
         }
     }

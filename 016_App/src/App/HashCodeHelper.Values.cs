@@ -5,7 +5,7 @@ namespace App
         /// <summary>
         /// The hash code of a value; null gives 0.
         /// </summary>
-        private static int byg(object value)
+        private static int HashOf(object value)
         {
             return value?.GetHashCode() ?? 0;
         }

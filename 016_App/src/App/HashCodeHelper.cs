@@ -16,11 +16,11 @@ namespace App
             public static readonly GenericHashCombiner<T> instance = new GenericHashCombiner<T>();
             public static Func<int, T, int> combiner;
             /// <summary>
-            /// Mixes one value in: hash*31 + byg(value); seed 7 with a value hashing to 5 gives
+            /// Mixes one value in: hash*31 + HashOf(value); seed 7 with a value hashing to 5 gives
             /// 222.
             /// </summary>
             internal int Combine(int hash, T value) {
-                return 31 * hash + byg((object)value);
+                return 31 * hash + HashOf((object)value);
             }
         }
 
@@ -30,7 +30,7 @@ namespace App
             public static readonly ObjectHashCombiner instance = new ObjectHashCombiner();
             public static Func<int, object, int> combiner;
             internal int Combine(int hash, object value) {
-                return 31 * hash + byg(value);
+                return 31 * hash + HashOf(value);
             }
         }
     }

@@ -21,7 +21,7 @@ namespace App
         /// </summary>
         protected SettingsSourceBase(System.Collections.Specialized.NameValueCollection settings)
         {
-            cdy(settings);
+            SetSettingsOverride(settings);
         }
 
         private System.Collections.Specialized.NameValueCollection Settings

@@ -8,7 +8,7 @@ namespace App
         /// True for a simple value type: primitives, enums, string, decimal, date, Guid and their
         /// nullable forms.
         /// </summary>
-        private static bool cou(Type type)
+        private static bool IsSimpleType(Type type)
         {
             type = Nullable.GetUnderlyingType(type) ?? type;
             return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal)

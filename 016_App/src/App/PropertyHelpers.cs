@@ -10,10 +10,10 @@ namespace App
             public static readonly PropertyTypeFilter instance = new PropertyTypeFilter();
             public static System.Func<PropertyInfo, bool> predicate;
             /// <summary>
-            /// Keeps properties whose type passes cou.
+            /// Keeps properties whose type passes IsSimpleType.
             /// </summary>
             internal bool Matches(PropertyInfo property) {
-                return cou(property.PropertyType);
+                return IsSimpleType(property.PropertyType);
             }
         }
     }

@@ -4,7 +4,7 @@ namespace App
 {
     public abstract partial class SettingsSourceBase
     {
-        private void cdy(NameValueCollection settings)
+        private void SetSettingsOverride(NameValueCollection settings)
         {
             settingsOverride = settings;
         }

@@ -5,7 +5,7 @@ namespace App
 		/// <summary>
 		/// True for a null or empty text.
 		/// </summary>
-		internal static bool cbn(string text)
+		internal static bool IsNullOrEmptyText(string text)
 		{
 			return string.IsNullOrEmpty(text);
 		}
@@ -13,7 +13,7 @@ namespace App
 		/// <summary>
 		/// Cuts a text longer than the search length to its first SearchTextCutLength characters.
 		/// </summary>
-		internal static string cbm(string text)
+		internal static string CutSearchText(string text)
 		{
 			return text != null && text.Length > MaxSearchTextLength ? text.Substring(0, SearchTextCutLength) : text;
 		}

@@ -26,9 +26,9 @@ namespace App
 		/// </summary>
 		public static IEnumerable<string> SplitInChunks(this string text, int chunkLength)
 		{
-			if (cbn(text))
+			if (IsNullOrEmptyText(text))
 			{
-				// Text the cbn check rejects still yields one empty chunk, so callers always get
+				// Text the IsNullOrEmptyText check rejects still yields one empty chunk, so callers always get
 				// at least one item.
 				yield return string.Empty;
 				yield break;
@@ -47,7 +47,7 @@ namespace App
 		/// </summary>
 		public static IEnumerable<int> IndexesOf(this string text, string delimiter)
 		{
-			if (cbn(text))
+			if (IsNullOrEmptyText(text))
 			{
 				yield break;
 			}

@@ -26,11 +26,11 @@ namespace App
             System.Lazy<IStreamOpener> streamOpener,
             System.Lazy<IStreamProcessor> streamProcessor)
         {
-            // Each wrapper is passed to ba.byb with a resource string before it is stored.
-            ba.byb<System.Lazy<IPathProvider>>(pathProvider, ResourceDecoder.btu(80354));
-            ba.byb<System.Lazy<ILogWriter>>(logWriter, ResourceDecoder.btu(80379));
-            ba.byb<System.Lazy<IStreamOpener>>(streamOpener, ResourceDecoder.btu(80408));
-            ba.byb<System.Lazy<IStreamProcessor>>(streamProcessor, ResourceDecoder.btu(80441));
+            // Each wrapper is passed to ArgumentCheck.NotNull with a resource string before it is stored.
+            ArgumentCheck.NotNull<System.Lazy<IPathProvider>>(pathProvider, ResourceDecoder.btu(80354));
+            ArgumentCheck.NotNull<System.Lazy<ILogWriter>>(logWriter, ResourceDecoder.btu(80379));
+            ArgumentCheck.NotNull<System.Lazy<IStreamOpener>>(streamOpener, ResourceDecoder.btu(80408));
+            ArgumentCheck.NotNull<System.Lazy<IStreamProcessor>>(streamProcessor, ResourceDecoder.btu(80441));
             this.pathProvider = pathProvider;
             this.logWriter = logWriter;
             this.streamOpener = streamOpener;
