@@ -21,16 +21,16 @@ namespace Fentavex.TypicalManager.Common.UI
 
         public static SuperToolTip GetToolTip(string title, string content)
         {
-            var superToolTip1 = new SuperToolTip();
+            var superToolTip = new SuperToolTip();
             // Long content wraps at 500 pixels. Each call builds a new tooltip.
-            superToolTip1.MaxWidth = 500;
+            superToolTip.MaxWidth = 500;
 
-            var toolTipTitleItem1 = new SuperToolTipSetupArgs();
-            toolTipTitleItem1.Title.Text = title;
-            toolTipTitleItem1.Contents.Text = content;
-            superToolTip1.Setup(toolTipTitleItem1);
+            var setupArgs = new SuperToolTipSetupArgs();
+            setupArgs.Title.Text = title;
+            setupArgs.Contents.Text = content;
+            superToolTip.Setup(setupArgs);
 
-            return superToolTip1;
+            return superToolTip;
 
         }
 

@@ -77,12 +77,12 @@ namespace Fentavex.TypicalManager.Common.UI.Appearance
 			{
 				foreach(GalleryItem item in group.Items)
 				{
-					ISkin s = skins.SingleOrDefault(s2 =>
-														s2.Name.Equals(item.Caption,
+					ISkin skin = skins.SingleOrDefault(candidate =>
+														candidate.Name.Equals(item.Caption,
 																	   StringComparison.CurrentCultureIgnoreCase));
-					if(s != null)
+					if(skin != null)
 					{
-						item.Caption = s.DisplayName;
+						item.Caption = skin.DisplayName;
 					}
 					else
 					{
@@ -117,11 +117,11 @@ namespace Fentavex.TypicalManager.Common.UI.Appearance
 			List<string> supportedSkinNames = GetSupportedSkinNames();
 			// Only skins both registered with the skin manager and listed as supported are
 			// returned, sorted by display name.
-			foreach(SkinContainer cnt in SkinManager.Default.Skins)
+			foreach(SkinContainer container in SkinManager.Default.Skins)
 			{
-				if(supportedSkinNames.Any(skin => skin.Equals(cnt.SkinName, StringComparison.CurrentCultureIgnoreCase)))
+				if(supportedSkinNames.Any(skin => skin.Equals(container.SkinName, StringComparison.CurrentCultureIgnoreCase)))
 				{
-					skins.Add(new SkinDto(cnt.SkinName, GetDisplayName(cnt.SkinName)));
+					skins.Add(new SkinDto(container.SkinName, GetDisplayName(container.SkinName)));
 				}
 			}
 
@@ -178,10 +178,10 @@ namespace Fentavex.TypicalManager.Common.UI.Appearance
 		/// 23. Because the date is built in the current year, the range does not wrap across a year
 		/// end.
 		/// </summary>
-		private bool IsInCurrentDateRange(DateTime date2)
+		private bool IsInCurrentDateRange(DateTime date)
 		{
-			DateTime date1 = DateTimeProvider.Current.Now.Date;
-			int difference = date1.Date.Subtract(date2.Date).Days;
+			DateTime today = DateTimeProvider.Current.Now.Date;
+			int difference = today.Date.Subtract(date.Date).Days;
 			//allow 5 days before and 2 days after the given date
 			return difference >= -5 && difference <= 2;
 		}

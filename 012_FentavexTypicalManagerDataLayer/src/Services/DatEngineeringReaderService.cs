@@ -235,20 +235,20 @@ namespace Fentavex.TypicalManager.DataLayer.Services
         var attributeByProductInstances = attributeConfigResults.GroupBy(x => x.InstanceProductId)
                                                                 .ToDictionary(x => x.Key, y => y);
 
-        foreach (var x in products)
+        foreach (var product in products)
         {
           // Products without an instance product id never receive attributes, because attributes
           // are grouped only by a non-null instance id.
-          if (!x.InstanceProductGlobalId.HasValue)
+          if (!product.InstanceProductGlobalId.HasValue)
           {
             continue;
           }
 
-          if (attributeByProductInstances.TryGetValue(x.InstanceProductGlobalId.Value, out var attributeByProductInstance))
+          if (attributeByProductInstances.TryGetValue(product.InstanceProductGlobalId.Value, out var attributeByProductInstance))
           {
             // AddRange appends to SelectedAttributes. It does not replace the contents, so any
             // attributes already on the dto are kept.
-            x.SelectedAttributes.AddRange(attributeByProductInstance);
+            product.SelectedAttributes.AddRange(attributeByProductInstance);
           }
         }
       }
