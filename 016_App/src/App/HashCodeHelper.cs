@@ -5,7 +5,7 @@ namespace App
     public static partial class HashCodeHelper
     {
         /// <summary>
-        /// Seed and multiplier of the hash mix; the combiners use the literal 31.
+        /// Seed and multiplier of the hash mix.
         /// </summary>
         private const int HashSeed = 7;
         private const int HashMultiplier = 31;
@@ -20,7 +20,7 @@ namespace App
             /// 222.
             /// </summary>
             internal int Combine(int hash, T value) {
-                return 31 * hash + HashOf((object)value);
+                return HashMultiplier * hash + HashOf(value);
             }
         }
 
@@ -30,7 +30,7 @@ namespace App
             public static readonly ObjectHashCombiner instance = new ObjectHashCombiner();
             public static Func<int, object, int> combiner;
             internal int Combine(int hash, object value) {
-                return 31 * hash + HashOf(value);
+                return HashMultiplier * hash + HashOf(value);
             }
         }
     }
