@@ -86,7 +86,7 @@ namespace App
         internal const string ShowIoPanelDetailsKey = "ShowIoPanelDetails";
         internal const string SystemAnalysisKey = "SystemAnalysis";
         /// <summary>
-        /// Same as the literal 90 passed in DaysBeforeUnusedLoginDataIsRemoved; keep both in step.
+        /// The default of DaysBeforeUnusedLoginDataIsRemoved.
         /// </summary>
         internal const int DefaultDaysToKeepUnusedLogin = 90;
 
@@ -102,7 +102,7 @@ namespace App
         {
             get {
                 // Falls back to 90 days when the setting is absent.
-                return cdy(ResourceDecoder.btu(80906), 90);
+                return cdy(ResourceDecoder.btu(80906), DefaultDaysToKeepUnusedLogin);
             }
         }
 
