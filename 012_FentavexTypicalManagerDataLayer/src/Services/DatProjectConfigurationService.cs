@@ -95,13 +95,11 @@ namespace Fentavex.TypicalManager.DataLayer.Services
         private static bool MoveCalculationLogs(SqlConnection connection, SqlTransaction transaction, Guid newConfiguration, Guid previousConfiguration)
         {
             var adjustQuery = ProjectConfigurationQueryBuilder.MoveCalculationLogs();
-            var moved = connection.Execute(adjustQuery, new
+            return connection.Execute(adjustQuery, new
             {
                 newConfigurationCalculationId = newConfiguration,
                 previousConfigurationCalculationId = previousConfiguration
             }, transaction) > 0;
-
-            return moved;
         }
 
         /// <summary>
