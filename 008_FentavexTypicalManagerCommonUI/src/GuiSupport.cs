@@ -206,7 +206,7 @@ namespace Fentavex.TypicalManager.Common.UI
                     ItemEditModeColor = GetWhiteColor(),
                     ItemNewColor = GetGreenColor(),
 
-                    ItemNotExistsColor = GetLightGrayColor(),
+                    ItemNotExistsColor = GetLightGreenColor(),
                     ItemValueSetKeyColor = GetLightBlueSetColor(),
                     ItemRelatedColor = GetLightOrangeColor(),
                     ItemHighlightColor = GetHighlightColor(),
@@ -358,7 +358,7 @@ namespace Fentavex.TypicalManager.Common.UI
             return Color.FromArgb(230, 230, 230);
         }
 
-        private static Color GetLightGrayColor()
+        private static Color GetLightGreenColor()
         {
             return Color.FromArgb(226, 239, 218);
         }
