@@ -266,11 +266,11 @@ namespace Fentavex.TypicalManager.DataLayer.Services
         }
 
         var logger = new WatchLogger.Logger(InfraWatcherLayer.DLBE.Component);
-        const String TextInfo1 = "DatEngineeringReaderService-AddProjectProductsAsPaths";
+        const String TextInfoSelectPaths = "DatEngineeringReaderService-AddProjectProductsAsPaths";
 
-        logger.LogStart(TextInfo1);
+        logger.LogStart(TextInfoSelectPaths);
         var paths = this.GetProjectProductsAsPath(connection, projectId);
-        logger.LogEnd(TextInfo1);
+        logger.LogEnd(TextInfoSelectPaths);
 
         // When the project has no paths, the method returns before AddProjectProductsAsPaths. The
         // fallback names are then not set for any dto.
@@ -282,10 +282,10 @@ namespace Fentavex.TypicalManager.DataLayer.Services
           return;
         }
 
-        const String TextInfo2 = "DatEngineeringReaderService-AddProjectProductsAsPaths";
-        logger.LogStart(TextInfo2);
+        const String TextInfoAddPaths = "DatEngineeringReaderService-AddProjectProductsAsPaths";
+        logger.LogStart(TextInfoAddPaths);
         this.AddProjectProductsAsPaths(dtos, paths);
-        logger.LogEnd(TextInfo2);
+        logger.LogEnd(TextInfoAddPaths);
       }
 
       /// <summary>
