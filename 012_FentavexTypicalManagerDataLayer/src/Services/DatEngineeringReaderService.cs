@@ -235,20 +235,20 @@ namespace Fentavex.TypicalManager.DataLayer.Services
         var attributeByProductInstances = attributeConfigResults.GroupBy(x => x.InstanceProductId)
                                                                 .ToDictionary(x => x.Key, y => y);
 
-        foreach (var x in products)
+        foreach (var product in products)
         {
           // Products without an instance product id never receive attributes, because attributes
           // are grouped only by a non-null instance id.
-          if (!x.InstanceProductGlobalId.HasValue)
+          if (!product.InstanceProductGlobalId.HasValue)
           {
             continue;
           }
 
-          if (attributeByProductInstances.TryGetValue(x.InstanceProductGlobalId.Value, out var attributeByProductInstance))
+          if (attributeByProductInstances.TryGetValue(product.InstanceProductGlobalId.Value, out var attributeByProductInstance))
           {
             // AddRange appends to SelectedAttributes. It does not replace the contents, so any
             // attributes already on the dto are kept.
-            x.SelectedAttributes.AddRange(attributeByProductInstance);
+            product.SelectedAttributes.AddRange(attributeByProductInstance);
           }
         }
       }
@@ -266,11 +266,11 @@ namespace Fentavex.TypicalManager.DataLayer.Services
         }
 
         var logger = new WatchLogger.Logger(InfraWatcherLayer.DLBE.Component);
-        const String TextInfo1 = "DatEngineeringReaderService-AddProjectProductsAsPaths";
+        const String TextInfoSelectPaths = "DatEngineeringReaderService-AddProjectProductsAsPaths";
 
-        logger.LogStart(TextInfo1);
+        logger.LogStart(TextInfoSelectPaths);
         var paths = this.GetProjectProductsAsPath(connection, projectId);
-        logger.LogEnd(TextInfo1);
+        logger.LogEnd(TextInfoSelectPaths);
 
         // When the project has no paths, the method returns before AddProjectProductsAsPaths. The
         // fallback names are then not set for any dto.
@@ -282,10 +282,10 @@ namespace Fentavex.TypicalManager.DataLayer.Services
           return;
         }
 
-        const String TextInfo2 = "DatEngineeringReaderService-AddProjectProductsAsPaths";
-        logger.LogStart(TextInfo2);
+        const String TextInfoAddPaths = "DatEngineeringReaderService-AddProjectProductsAsPaths";
+        logger.LogStart(TextInfoAddPaths);
         this.AddProjectProductsAsPaths(dtos, paths);
-        logger.LogEnd(TextInfo2);
+        logger.LogEnd(TextInfoAddPaths);
       }
 
       /// <summary>
