@@ -25,7 +25,7 @@ using Xunit;
 namespace TypicalManager.UnitTesting.Client
 {
     /// <summary>
-    /// The link rules the screens' drops need (issue G1): a level dragged from a location screen's level list onto its
+    /// The link rules the screens' drops need: a level dragged from a location screen's level list onto its
     /// tree makes locations of the project through the multiply dialog; Create modules makes a module of the standard
     /// with its typical.
     /// </summary>
