@@ -175,8 +175,8 @@ namespace TypicalManager.UnitTesting.Client
                 main.Show();
                 main.Ribbon.Items.SelectMany(LibraryTypicalScreenTests.Items).First(i => (i.Tag as MenuItemTag)?.MenuItem == MenuItemType.LibraryElectricalModuleMaintenance).PerformClick();
                 var typicals = ClientKernel.Descendants(main).OfType<BaseGridUC>().First(g => g.GridView.GetRow(0) is TypicalElectrical);
-                var tabs = ClientKernel.Descendants(main).OfType<TabViewUC>().First(t => t.TabPages.Any(p => p.Control == (object)typicals));
-                tabs.SelectedPageIndex = tabs.TabPages.IndexOf(tabs.TabPages.First(p => p.Control == (object)typicals));
+                var tabs = ClientKernel.Descendants(main).OfType<TabViewUC>().First(t => t.TabPages.Any(p => p.Control == typicals));
+                tabs.SelectedPageIndex = tabs.TabPages.IndexOf(tabs.TabPages.First(p => p.Control == typicals));
                 typicals.GridView.SelectRow(0);
                 Screens.WhenShown(onForm);
                 ClientKernel.Descendants(typicals).OfType<Button>().Single(b => b.Text == Fentavex.TypicalManager.Client.Properties.Resources.Caption_CreateModules).PerformClick();
