@@ -102,7 +102,7 @@ namespace DevExpress.XtraRichEdit
             readonly Dictionary<string, (string, int)> marks = new Dictionary<string, (string, int)>();
             readonly Stack<int[]> fields = new Stack<int[]>();
             internal DocxReader(SubDocument doc) { d = doc; }
-            int Pos => d.T.Length;
+            int Pos => d.Chars.Length;
 
             internal void Blocks(IEnumerable<XElement> els)
             {
@@ -136,10 +136,10 @@ namespace DevExpress.XtraRichEdit
                         Blocks(tc.Elements());
                         row.Cells.Add(d.Track(Pos, Pos));
                     }
-                    row.A.E = Pos;
+                    row.A.End = Pos;
                     t.rows.Add(row);
                 }
-                t.A.E = Pos;
+                t.A.End = Pos;
                 d.Tbls.Add(t);
             }
 
@@ -259,21 +259,21 @@ namespace DevExpress.XtraRichEdit
 
             void Events(int i)
             {
-                if (!done.Add(i) || !d.Bms.Any(b => b.A.S == i || b.A.E == i) && !d.Flds.Any(f => f.Code.S == i || f.Code.E == i || f.Res.E == i)) return;
+                if (!done.Add(i) || !d.Bms.Any(b => b.A.Start == i || b.A.End == i) && !d.Flds.Any(f => f.Code.Start == i || f.Code.End == i || f.Res.End == i)) return;
                 Flush();
                 var o2 = Out;
-                foreach (var b in d.Bms.Where(b => b.A.E == i && b.A.S < i && ids.ContainsKey(b))) o2.Append($"<w:bookmarkEnd w:id=\"{ids[b]}\"/>");
-                foreach (var f in d.Flds.OrderByDescending(f => f.Code.S))
+                foreach (var b in d.Bms.Where(b => b.A.End == i && b.A.Start < i && ids.ContainsKey(b))) o2.Append($"<w:bookmarkEnd w:id=\"{ids[b]}\"/>");
+                foreach (var f in d.Flds.OrderByDescending(f => f.Code.Start))
                 {
-                    if (f.Code.E == i) o2.Append("<w:r><w:fldChar w:fldCharType=\"separate\"/></w:r>");
-                    if (f.Res.E == i) o2.Append("<w:r><w:fldChar w:fldCharType=\"end\"/></w:r>");
+                    if (f.Code.End == i) o2.Append("<w:r><w:fldChar w:fldCharType=\"separate\"/></w:r>");
+                    if (f.Res.End == i) o2.Append("<w:r><w:fldChar w:fldCharType=\"end\"/></w:r>");
                 }
-                foreach (var f in d.Flds.Where(f => f.Code.S == i)) o2.Append("<w:r><w:fldChar w:fldCharType=\"begin\"/></w:r>");
-                foreach (var b in d.Bms.Where(b => b.A.S == i))
+                foreach (var f in d.Flds.Where(f => f.Code.Start == i)) o2.Append("<w:r><w:fldChar w:fldCharType=\"begin\"/></w:r>");
+                foreach (var b in d.Bms.Where(b => b.A.Start == i))
                 {
                     ids[b] = next++;
                     o2.Append($"<w:bookmarkStart w:id=\"{ids[b]}\" w:name=\"{SecurityElement.Escape(b.Name)}\"/>");
-                    if (b.A.E == i) o2.Append($"<w:bookmarkEnd w:id=\"{ids[b]}\"/>");
+                    if (b.A.End == i) o2.Append($"<w:bookmarkEnd w:id=\"{ids[b]}\"/>");
                 }
             }
 
@@ -282,14 +282,14 @@ namespace DevExpress.XtraRichEdit
                 for (int i = from; i < to; i++)
                 {
                     Events(i);
-                    var t = d.Tbls.FirstOrDefault(x => x.A.S == i && x.A.E <= to && x.A.E > i && x.rows.Count > 0 && !written.Contains(x));
-                    if (t != null) { ClosePara(null, false); o.Append(pend); pend.Clear(); Table(t); i = t.A.E - 1; continue; }
+                    var t = d.Tbls.FirstOrDefault(x => x.A.Start == i && x.A.End <= to && x.A.End > i && x.rows.Count > 0 && !written.Contains(x));
+                    if (t != null) { ClosePara(null, false); o.Append(pend); pend.Clear(); Table(t); i = t.A.End - 1; continue; }
                     if (p == null) { p = new StringBuilder().Append(pend); pend.Clear(); }
-                    char c = d.T[i];
-                    if (c == '\n') { ClosePara(d.F[i], true); continue; }
-                    bool code = d.Flds.Any(f => i >= f.Code.S && i < f.Code.E);
-                    if (d.F[i] != runF || code != runCode || c == '\t' || c == '\f' || c == '\v') Flush();
-                    runF = d.F[i]; runCode = code;
+                    char c = d.Chars[i];
+                    if (c == '\n') { ClosePara(d.Formats[i], true); continue; }
+                    bool code = d.Flds.Any(f => i >= f.Code.Start && i < f.Code.End);
+                    if (d.Formats[i] != runF || code != runCode || c == '\t' || c == '\f' || c == '\v') Flush();
+                    runF = d.Formats[i]; runCode = code;
                     if (c == '\t' || c == '\f' || c == '\v')
                         p.Append("<w:r>").Append(runF).Append(c == '\t' ? "<w:tab/>" : c == '\f' ? "<w:br w:type=\"page\"/>" : "<w:br/>").Append("</w:r>");
                     else if (c >= ' ' || c == '\u0009') run.Append(SecurityElement.Escape(c.ToString()));
@@ -313,14 +313,14 @@ namespace DevExpress.XtraRichEdit
                 o.Append("<w:tbl>").Append(t.Props ?? "<w:tblPr><w:tblW w:w=\"0\" w:type=\"auto\"/><w:tblBorders>" +
                     string.Concat(new[] { "top", "left", "bottom", "right", "insideH", "insideV" }.Select(b => $"<w:{b} w:val=\"single\" w:sz=\"4\" w:space=\"0\" w:color=\"auto\"/>")) +
                     "</w:tblBorders></w:tblPr><w:tblGrid>" + string.Concat(Enumerable.Repeat($"<w:gridCol w:w=\"{9000 / cols}\"/>", cols)) + "</w:tblGrid>");
-                foreach (var r in t.rows.OrderBy(r => r.A.S))
+                foreach (var r in t.rows.OrderBy(r => r.A.Start))
                 {
                     o.Append("<w:tr>");
-                    int cs = r.A.S;
+                    int cs = r.A.Start;
                     for (int k = 0; k < r.Cells.Count; k++)
                     {
                         o.Append("<w:tc>").Append(r.CellProps.ElementAtOrDefault(k) ?? "<w:tcPr><w:tcW w:w=\"0\" w:type=\"auto\"/></w:tcPr>");
-                        int len = o.Length, ce = Math.Max(cs, r.Cells[k].E);
+                        int len = o.Length, ce = Math.Max(cs, r.Cells[k].End);
                         Blocks(cs, ce);
                         if (!o.ToString(len, o.Length - len).Contains("<w:p>")) o.Append("<w:p/>");
                         o.Append("</w:tc>");
@@ -337,24 +337,24 @@ namespace DevExpress.XtraRichEdit
         internal static string Rtf(SubDocument d, int s, int e)
         {
             var b = new StringBuilder("{\\rtf1\\ansi\\ansicpg1252\\deff0{\\fonttbl{\\f0 Calibri;}}\\f0\\fs22 ");
-            var fl = d.Flds.Where(f => f.Code.S >= s && f.Res.E <= e).ToList();
-            var bm = d.Bms.Where(x => x.A.S >= s && x.A.E <= e).ToList();
+            var fl = d.Flds.Where(f => f.Code.Start >= s && f.Res.End <= e).ToList();
+            var bm = d.Bms.Where(x => x.A.Start >= s && x.A.End <= e).ToList();
             for (int i = s; i <= e && i <= d.Length; i++)
             {
-                foreach (var x in bm.Where(x => x.A.E == i && x.A.S < i)) b.Append("{\\*\\bkmkend ").Append(x.Name).Append('}');
-                foreach (var f in fl.OrderByDescending(f => f.Code.S))
+                foreach (var x in bm.Where(x => x.A.End == i && x.A.Start < i)) b.Append("{\\*\\bkmkend ").Append(x.Name).Append('}');
+                foreach (var f in fl.OrderByDescending(f => f.Code.Start))
                 {
-                    if (f.Code.E == i) b.Append("}{\\fldrslt ");
-                    if (f.Res.E == i) b.Append("}}");
+                    if (f.Code.End == i) b.Append("}{\\fldrslt ");
+                    if (f.Res.End == i) b.Append("}}");
                 }
-                foreach (var f in fl.Where(f => f.Code.S == i)) b.Append("{\\field{\\*\\fldinst ");
-                foreach (var x in bm.Where(x => x.A.S == i))
+                foreach (var f in fl.Where(f => f.Code.Start == i)) b.Append("{\\field{\\*\\fldinst ");
+                foreach (var x in bm.Where(x => x.A.Start == i))
                 {
                     b.Append("{\\*\\bkmkstart ").Append(x.Name).Append('}');
-                    if (x.A.E == i) b.Append("{\\*\\bkmkend ").Append(x.Name).Append('}');
+                    if (x.A.End == i) b.Append("{\\*\\bkmkend ").Append(x.Name).Append('}');
                 }
                 if (i >= e || i >= d.Length) break;
-                char c = d.T[i];
+                char c = d.Chars[i];
                 if (c == '\n') b.Append("\\par\r\n");
                 else if (c == '\t') b.Append("\\tab ");
                 else if (c == '\f') b.Append("\\page ");
@@ -382,13 +382,13 @@ namespace DevExpress.XtraRichEdit
                 if (c == '{') { st.Push(cur); cur.dest = ""; continue; }
                 if (c == '}')
                 {
-                    if (cur.dest == "bkmkstart") bms[name.ToString().Trim()] = d.T.Length;
-                    else if (cur.dest == "bkmkend" && bms.TryGetValue(name.ToString().Trim(), out var bs)) d.Bms.Add(new Bookmark(d, d.Track(bs, d.T.Length, true), name.ToString().Trim()));
-                    else if (cur.dest == "fldinst" && fields.Count > 0) fields.Peek()[1] = d.T.Length;
+                    if (cur.dest == "bkmkstart") bms[name.ToString().Trim()] = d.Chars.Length;
+                    else if (cur.dest == "bkmkend" && bms.TryGetValue(name.ToString().Trim(), out var bs)) d.Bms.Add(new Bookmark(d, d.Track(bs, d.Chars.Length, true), name.ToString().Trim()));
+                    else if (cur.dest == "fldinst" && fields.Count > 0) fields.Peek()[1] = d.Chars.Length;
                     else if (cur.dest == "field" && fields.Count > 0)
                     {
-                        var f = fields.Pop(); int ce = f[1] < 0 ? d.T.Length : f[1];
-                        d.Flds.Add(new Field(d, d.Track(f[0], ce), d.Track(ce, d.T.Length)));
+                        var f = fields.Pop(); int ce = f[1] < 0 ? d.Chars.Length : f[1];
+                        d.Flds.Add(new Field(d, d.Track(f[0], ce), d.Track(ce, d.Chars.Length)));
                     }
                     if (cur.dest.StartsWith("bkmk")) name.Clear();
                     cur = st.Count > 0 ? st.Pop() : cur;
@@ -415,7 +415,7 @@ namespace DevExpress.XtraRichEdit
                     case "uc": cur.uc = arg; break;
                     case "u": Put(((char)(arg < 0 ? arg + 65536 : arg)).ToString()); skipChars = cur.uc; break;
                     case "bkmkstart": case "bkmkend": cur.dest = word; cur.skip = true; break;
-                    case "field": cur.dest = word; fields.Push(new[] { d.T.Length, -1 }); break;
+                    case "field": cur.dest = word; fields.Push(new[] { d.Chars.Length, -1 }); break;
                     case "fldinst": cur.dest = word; cur.skip = false; break;
                     case "fldrslt": cur.dest = word; break;
                     case "fonttbl": case "colortbl": case "stylesheet": case "info": case "pict": case "header": case "footer":

@@ -14,7 +14,7 @@ namespace DevExpress.XtraRichEdit.API.Native
     [Flags] public enum SearchOptions { None = 0, CaseSensitive = 1, WholeWord = 2 }
 
     // Start and end of a tracked span; a bookmark (Mark) does not grow at its start.
-    internal class Anchor { internal int S, E; internal bool Mark; }
+    internal class Anchor { internal int Start, End; internal bool Mark; }
 
     internal interface IDocVarHost { object DocVar(string name); }
 
@@ -38,18 +38,18 @@ namespace DevExpress.XtraRichEdit.API.Native
     {
         internal readonly SubDocument Doc; internal readonly Anchor A;
         internal DocumentRange(SubDocument d, Anchor a) { Doc = d; A = a; }
-        public DocumentPosition Start => new DocumentPosition(A.S);
-        public DocumentPosition End => new DocumentPosition(A.E);
-        public int Length => A.E - A.S;
-        public bool Contains(DocumentPosition p) => p is object && p.Pos >= A.S && p.Pos < A.E;
+        public DocumentPosition Start => new DocumentPosition(A.Start);
+        public DocumentPosition End => new DocumentPosition(A.End);
+        public int Length => A.End - A.Start;
+        public bool Contains(DocumentPosition p) => p is object && p.Pos >= A.Start && p.Pos < A.End;
         public SubDocument BeginUpdateDocument() => Doc;
         public void EndUpdateDocument(SubDocument document) { }
     }
 
     public class SubDocument
     {
-        internal readonly StringBuilder T = new StringBuilder("\n");
-        internal readonly List<string> F = new List<string> { null };
+        internal readonly StringBuilder Chars = new StringBuilder("\n");
+        internal readonly List<string> Formats = new List<string> { null };
         readonly List<WeakReference> anchors = new List<WeakReference>();
         internal readonly List<Bookmark> Bms = new List<Bookmark>();
         internal readonly List<Field> Flds = new List<Field>();
@@ -57,8 +57,8 @@ namespace DevExpress.XtraRichEdit.API.Native
         internal IDocVarHost Host;
         internal event Action Changed;
 
-        public int Length => T.Length;
-        public DocumentRange Range => Rng(0, T.Length);
+        public int Length => Chars.Length;
+        public DocumentRange Range => Rng(0, Chars.Length);
         public BookmarkCollection Bookmarks => new BookmarkCollection(this);
         public FieldCollection Fields => new FieldCollection(this);
         public TableCollection Tables => new TableCollection(this);
@@ -66,13 +66,13 @@ namespace DevExpress.XtraRichEdit.API.Native
 
         internal Anchor Track(int s, int e, bool mark = false)
         {
-            var a = new Anchor { S = s, E = e, Mark = mark };
+            var a = new Anchor { Start = s, End = e, Mark = mark };
             if (anchors.Count > 64 && anchors.Count % 64 == 0) anchors.RemoveAll(w => !w.IsAlive);
             anchors.Add(new WeakReference(a));
             return a;
         }
         internal DocumentRange Rng(int s, int e) => new DocumentRange(this, Track(s, e));
-        int Clamp(int p) => Math.Max(0, Math.Min(p, T.Length));
+        int Clamp(int p) => Math.Max(0, Math.Min(p, Chars.Length));
         IEnumerable<Anchor> Live() => anchors.Select(w => w.Target as Anchor).Where(a => a != null).ToList();
 
         public DocumentPosition CreatePosition(int start) => new DocumentPosition(Clamp(start));
@@ -83,14 +83,14 @@ namespace DevExpress.XtraRichEdit.API.Native
 
         internal void Clear()
         {
-            T.Clear(); F.Clear(); Bms.Clear(); Flds.Clear(); Tbls.Clear();
-            foreach (var a in Live()) a.S = a.E = 0;
+            Chars.Clear(); Formats.Clear(); Bms.Clear(); Flds.Clear(); Tbls.Clear();
+            foreach (var a in Live()) a.Start = a.End = 0;
         }
         // Appends while loading, without moving any range.
-        internal void App(string s, string f) { T.Append(s); F.AddRange(Enumerable.Repeat(f, s.Length)); }
+        internal void App(string s, string f) { Chars.Append(s); Formats.AddRange(Enumerable.Repeat(f, s.Length)); }
         internal bool Finish()
         {
-            bool add = T.Length == 0 || T[T.Length - 1] != '\n';
+            bool add = Chars.Length == 0 || Chars[Chars.Length - 1] != '\n';
             if (add) App("\n", null);
             Changed?.Invoke();
             return add;
@@ -100,34 +100,34 @@ namespace DevExpress.XtraRichEdit.API.Native
         {
             if (fmt == null) s = s.Replace("\r\n", "\n").Replace('\r', '\n');
             int n = s.Length;
-            p = Math.Max(0, Math.Min(p, T.Length - 1));
+            p = Math.Max(0, Math.Min(p, Chars.Length - 1));
             if (n == 0) return 0;
             int q = p;
-            string run = q > 0 && T[q - 1] != '\n' ? F[q - 1] : T[q] != '\n' ? F[q] : null;
-            while (q < T.Length - 1 && T[q] != '\n') q++;
-            string par = F[q];
+            string run = q > 0 && Chars[q - 1] != '\n' ? Formats[q - 1] : Chars[q] != '\n' ? Formats[q] : null;
+            while (q < Chars.Length - 1 && Chars[q] != '\n') q++;
+            string par = Formats[q];
             var f = fmt ?? s.Select(c => c == '\n' ? par : run).ToList();
-            T.Insert(p, s); F.InsertRange(p, f);
+            Chars.Insert(p, s); Formats.InsertRange(p, f);
             foreach (var a in Live())
             {
-                bool sh = a.S > p || a.S == p && !a.Mark && a.S < a.E;
-                if (a.E > p) a.E += n;
-                if (sh) a.S += n;
+                bool sh = a.Start > p || a.Start == p && !a.Mark && a.Start < a.End;
+                if (a.End > p) a.End += n;
+                if (sh) a.Start += n;
             }
             return n;
         }
 
         internal void Del(int p, int q)
         {
-            p = Clamp(p); q = Math.Min(q, T.Length - 1);
+            p = Clamp(p); q = Math.Min(q, Chars.Length - 1);
             if (q <= p) return;
             int n = q - p;
-            Bms.RemoveAll(b => b.A.S >= p && b.A.E <= q);
-            Flds.RemoveAll(f => f.Code.S >= p && f.Res.E <= q);
-            Tbls.RemoveAll(t => t.A.S >= p && t.A.E <= q);
-            foreach (var t in Tbls) t.rows.RemoveAll(r => r.A.S >= p && r.A.E <= q);
-            T.Remove(p, n); F.RemoveRange(p, n);
-            foreach (var a in Live()) { a.S = a.S >= q ? a.S - n : Math.Min(a.S, p); a.E = a.E >= q ? a.E - n : Math.Min(a.E, p); }
+            Bms.RemoveAll(b => b.A.Start >= p && b.A.End <= q);
+            Flds.RemoveAll(f => f.Code.Start >= p && f.Res.End <= q);
+            Tbls.RemoveAll(t => t.A.Start >= p && t.A.End <= q);
+            foreach (var t in Tbls) t.rows.RemoveAll(r => r.A.Start >= p && r.A.End <= q);
+            Chars.Remove(p, n); Formats.RemoveRange(p, n);
+            foreach (var a in Live()) { a.Start = a.Start >= q ? a.Start - n : Math.Min(a.Start, p); a.End = a.End >= q ? a.End - n : Math.Min(a.End, p); }
         }
 
         public DocumentRange InsertText(DocumentPosition position, string text)
@@ -136,19 +136,19 @@ namespace DevExpress.XtraRichEdit.API.Native
             return Rng(p, p + n);
         }
 
-        public void Delete(DocumentRange range) => Del(range.A.S, range.A.E);
+        public void Delete(DocumentRange range) => Del(range.A.Start, range.A.End);
 
-        bool Hidden(int i) => Flds.Any(f => f.ShowCodes ? i >= f.Res.S && i < f.Res.E : i >= f.Code.S && i < f.Code.E);
+        bool Hidden(int i) => Flds.Any(f => f.ShowCodes ? i >= f.Res.Start && i < f.Res.End : i >= f.Code.Start && i < f.Code.End);
         internal string Txt(int s, int e)
         {
             var b = new StringBuilder();
             for (int i = Clamp(s); i < Clamp(e); i++)
-                if (!Hidden(i)) { if (T[i] == '\n') b.Append("\r\n"); else b.Append(T[i]); }
+                if (!Hidden(i)) { if (Chars[i] == '\n') b.Append("\r\n"); else b.Append(Chars[i]); }
             return b.ToString();
         }
-        public string GetText(DocumentRange range) => Txt(range.A.S, range.A.E);
-        public string GetText(DocumentRange range, PlainTextDocumentExporterOptions options) => Txt(range.A.S, range.A.E);
-        public string GetRtfText(DocumentRange range) => DocIO.Rtf(this, range.A.S, range.A.E);
+        public string GetText(DocumentRange range) => Txt(range.A.Start, range.A.End);
+        public string GetText(DocumentRange range, PlainTextDocumentExporterOptions options) => Txt(range.A.Start, range.A.End);
+        public string GetRtfText(DocumentRange range) => DocIO.Rtf(this, range.A.Start, range.A.End);
 
         public DocumentRange InsertRtfText(DocumentPosition position, string rtfText)
         {
@@ -161,13 +161,13 @@ namespace DevExpress.XtraRichEdit.API.Native
         // Copies text, formatting, and the bookmarks, fields and tables that lie wholly in the source range.
         public DocumentRange InsertDocumentContent(DocumentPosition position, DocumentRange sourceRange)
         {
-            var sd = sourceRange.Doc; int s = sourceRange.A.S, e = Math.Min(sourceRange.A.E, sd.T.Length);
+            var sd = sourceRange.Doc; int s = sourceRange.A.Start, e = Math.Min(sourceRange.A.End, sd.Chars.Length);
             if (e <= s) return Rng(position.Pos, position.Pos);
-            bool In(Anchor a) => a.S >= s && a.E <= e;
-            var bms = sd.Bms.Where(b => In(b.A)).Select(b => (b.Name, b.A.S - s, b.A.E - s)).ToList();
-            var fls = sd.Flds.Where(f => f.Code.S >= s && f.Res.E <= e).Select(f => (f.Code.S - s, f.Code.E - s, f.Res.E - s, f.ShowCodes)).ToList();
+            bool In(Anchor a) => a.Start >= s && a.End <= e;
+            var bms = sd.Bms.Where(b => In(b.A)).Select(b => (b.Name, b.A.Start - s, b.A.End - s)).ToList();
+            var fls = sd.Flds.Where(f => f.Code.Start >= s && f.Res.End <= e).Select(f => (f.Code.Start - s, f.Code.End - s, f.Res.End - s, f.ShowCodes)).ToList();
             var tbs = sd.Tbls.Where(t => In(t.A)).Select(t => t.Copy(-s)).ToList();
-            int p = position.Pos, n = Ins(ref p, sd.T.ToString(s, e - s), sd.F.GetRange(s, e - s));
+            int p = position.Pos, n = Ins(ref p, sd.Chars.ToString(s, e - s), sd.Formats.GetRange(s, e - s));
             foreach (var b in bms.Where(b => !Bms.Any(x => x.Name == b.Item1)))
                 Bms.Add(new Bookmark(this, Track(p + b.Item2, p + b.Item3, true), b.Item1));
             foreach (var f in fls)
@@ -182,8 +182,8 @@ namespace DevExpress.XtraRichEdit.API.Native
             tmp.LoadDocument(fileName, format);
             return InsertDocumentContent(position, tmp.CreateRange(0, tmp.Length - 1));
         }
-        public DocumentRange AppendDocumentContent(DocumentRange sourceRange) => InsertDocumentContent(CreatePosition(T.Length - 1), sourceRange);
-        public DocumentRange AppendDocumentContent(string fileName, DocumentFormat format) => InsertDocumentContent(CreatePosition(T.Length - 1), fileName, format);
+        public DocumentRange AppendDocumentContent(DocumentRange sourceRange) => InsertDocumentContent(CreatePosition(Chars.Length - 1), sourceRange);
+        public DocumentRange AppendDocumentContent(string fileName, DocumentFormat format) => InsertDocumentContent(CreatePosition(Chars.Length - 1), fileName, format);
 
         public DocumentRange[] FindAll(string text, SearchOptions options)
         {
@@ -191,7 +191,7 @@ namespace DevExpress.XtraRichEdit.API.Native
             text = (text ?? "").Replace("\r\n", "\n");
             if (text.Length == 0) return res.ToArray();
             var cmp = options.HasFlag(SearchOptions.CaseSensitive) ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
-            string all = T.ToString();
+            string all = Chars.ToString();
             for (int i = all.IndexOf(text, cmp); i >= 0; i = all.IndexOf(text, i + text.Length, cmp))
             {
                 int j = i + text.Length;
@@ -210,8 +210,8 @@ namespace DevExpress.XtraRichEdit.API.Native
 
         public void Replace(DocumentRange range, string text)
         {
-            int p = range.A.S;
-            Del(p, range.A.E);
+            int p = range.A.Start;
+            Del(p, range.A.End);
             Ins(ref p, text ?? "");
         }
     }
@@ -222,7 +222,7 @@ namespace DevExpress.XtraRichEdit.API.Native
         internal string Styles, Numbering, SectPr;
         public Document() { Secs.Add(new Section(this)); }
         public SectionCollection Sections => new SectionCollection(Secs);
-        public string Text => Txt(0, T.Length - 1);
+        public string Text => Txt(0, Chars.Length - 1);
         public DocumentPosition CaretPosition => CreatePosition(0);
 
         internal void Reset()
@@ -253,14 +253,14 @@ namespace DevExpress.XtraRichEdit.API.Native
     public class BookmarkCollection : IEnumerable<Bookmark>
     {
         readonly SubDocument d; readonly List<Bookmark> items;
-        internal BookmarkCollection(SubDocument doc) { d = doc; items = doc.Bms.OrderBy(b => b.A.S).ThenBy(b => b.A.E).ToList(); }
+        internal BookmarkCollection(SubDocument doc) { d = doc; items = doc.Bms.OrderBy(b => b.A.Start).ThenBy(b => b.A.End).ToList(); }
         public int Count => items.Count;
         public Bookmark this[int index] => items[index];
         public Bookmark this[string name] => items.FirstOrDefault(b => b.Name == name);
         public Bookmark Create(DocumentRange range, string name)
         {
             d.Bms.RemoveAll(b => b.Name == name);
-            var bm = new Bookmark(d, d.Track(range.A.S, range.A.E, true), name);
+            var bm = new Bookmark(d, d.Track(range.A.Start, range.A.End, true), name);
             d.Bms.Add(bm);
             return bm;
         }
@@ -275,30 +275,30 @@ namespace DevExpress.XtraRichEdit.API.Native
         internal readonly SubDocument Doc; internal readonly Anchor Code, Res;
         internal Field(SubDocument d, Anchor code, Anchor res) { Doc = d; Code = code; Res = res; }
         public bool ShowCodes { get; set; }
-        public DocumentRange Range => Doc.Rng(Code.S, Res.E);
+        public DocumentRange Range => Doc.Rng(Code.Start, Res.End);
         public DocumentRange CodeRange => new DocumentRange(Doc, Code);
         public DocumentRange ResultRange => new DocumentRange(Doc, Res);
 
         // A DOCVARIABLE field takes the value that the host's CalculateDocumentVariable handler gives.
         public void Update()
         {
-            var code = Doc.T.ToString(Code.S, Code.E - Code.S).Trim();
+            var code = Doc.Chars.ToString(Code.Start, Code.End - Code.Start).Trim();
             if (!code.StartsWith("DOCVARIABLE", StringComparison.OrdinalIgnoreCase) || Doc.Host == null) return;
             var name = code.Substring(11).Trim();
             name = name.StartsWith("\"") ? name.Substring(1).Split('"')[0] : name.Split(' ')[0];
             var value = Doc.Host.DocVar(name);
             if (value == null) return;
-            int p = Res.S;
-            Doc.Del(p, Res.E);
+            int p = Res.Start;
+            Doc.Del(p, Res.End);
             int n = Doc.Ins(ref p, value.ToString());
-            Res.S = p; Res.E = p + n;
+            Res.Start = p; Res.End = p + n;
         }
     }
 
     public class FieldCollection : IEnumerable<Field>
     {
         readonly SubDocument d; readonly List<Field> items;
-        internal FieldCollection(SubDocument doc) { d = doc; items = doc.Flds.OrderBy(f => f.Code.S).ToList(); }
+        internal FieldCollection(SubDocument doc) { d = doc; items = doc.Flds.OrderBy(f => f.Code.Start).ToList(); }
         public int Count => items.Count;
         public Field this[int index] => items[index];
         public Field Create(DocumentPosition start, string code)
@@ -325,7 +325,7 @@ namespace DevExpress.XtraRichEdit.API.Native
         // A detached copy moved by `shift`; with a document, the copy is tracked there.
         internal Table Copy(int shift, SubDocument into = null)
         {
-            Anchor N(Anchor a) => into == null ? new Anchor { S = a.S + shift, E = a.E + shift } : into.Track(a.S + shift, a.E + shift);
+            Anchor N(Anchor a) => into == null ? new Anchor { Start = a.Start + shift, End = a.End + shift } : into.Track(a.Start + shift, a.End + shift);
             var t = new Table(into, N(A)) { Props = Props };
             foreach (var r in rows)
             {
@@ -347,7 +347,7 @@ namespace DevExpress.XtraRichEdit.API.Native
         public void Delete()
         {
             Table.rows.Remove(this);
-            Table.Doc.Del(A.S, A.E);
+            Table.Doc.Del(A.Start, A.End);
             if (Table.rows.Count == 0) Table.Doc.Tbls.Remove(Table);
         }
     }
@@ -365,13 +365,13 @@ namespace DevExpress.XtraRichEdit.API.Native
     public class TableCollection : IEnumerable<Table>
     {
         readonly SubDocument d; readonly List<Table> items;
-        internal TableCollection(SubDocument doc) { d = doc; items = doc.Tbls.OrderBy(t => t.A.S).ToList(); }
+        internal TableCollection(SubDocument doc) { d = doc; items = doc.Tbls.OrderBy(t => t.A.Start).ToList(); }
         public int Count => items.Count;
         public Table this[int index] => items[index];
         public void Remove(Table table)
         {
             d.Tbls.Remove(table);
-            d.Del(table.A.S, table.A.E);
+            d.Del(table.A.Start, table.A.End);
         }
         public IEnumerator<Table> GetEnumerator() => items.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
