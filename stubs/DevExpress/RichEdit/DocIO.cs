@@ -136,10 +136,10 @@ namespace DevExpress.XtraRichEdit
                         Blocks(tc.Elements());
                         row.Cells.Add(d.Track(Pos, Pos));
                     }
-                    row.A.End = Pos;
+                    row.Span.End = Pos;
                     t.rows.Add(row);
                 }
-                t.A.End = Pos;
+                t.Span.End = Pos;
                 d.Tbls.Add(t);
             }
 
@@ -259,21 +259,21 @@ namespace DevExpress.XtraRichEdit
 
             void Events(int i)
             {
-                if (!done.Add(i) || !d.Bms.Any(b => b.A.Start == i || b.A.End == i) && !d.Flds.Any(f => f.Code.Start == i || f.Code.End == i || f.Res.End == i)) return;
+                if (!done.Add(i) || !d.Bms.Any(b => b.Span.Start == i || b.Span.End == i) && !d.Flds.Any(f => f.Code.Start == i || f.Code.End == i || f.Res.End == i)) return;
                 Flush();
-                var o2 = Out;
-                foreach (var b in d.Bms.Where(b => b.A.End == i && b.A.Start < i && ids.ContainsKey(b))) o2.Append($"<w:bookmarkEnd w:id=\"{ids[b]}\"/>");
+                var output = Out;
+                foreach (var b in d.Bms.Where(b => b.Span.End == i && b.Span.Start < i && ids.ContainsKey(b))) output.Append($"<w:bookmarkEnd w:id=\"{ids[b]}\"/>");
                 foreach (var f in d.Flds.OrderByDescending(f => f.Code.Start))
                 {
-                    if (f.Code.End == i) o2.Append("<w:r><w:fldChar w:fldCharType=\"separate\"/></w:r>");
-                    if (f.Res.End == i) o2.Append("<w:r><w:fldChar w:fldCharType=\"end\"/></w:r>");
+                    if (f.Code.End == i) output.Append("<w:r><w:fldChar w:fldCharType=\"separate\"/></w:r>");
+                    if (f.Res.End == i) output.Append("<w:r><w:fldChar w:fldCharType=\"end\"/></w:r>");
                 }
-                foreach (var f in d.Flds.Where(f => f.Code.Start == i)) o2.Append("<w:r><w:fldChar w:fldCharType=\"begin\"/></w:r>");
-                foreach (var b in d.Bms.Where(b => b.A.Start == i))
+                foreach (var f in d.Flds.Where(f => f.Code.Start == i)) output.Append("<w:r><w:fldChar w:fldCharType=\"begin\"/></w:r>");
+                foreach (var b in d.Bms.Where(b => b.Span.Start == i))
                 {
                     ids[b] = next++;
-                    o2.Append($"<w:bookmarkStart w:id=\"{ids[b]}\" w:name=\"{SecurityElement.Escape(b.Name)}\"/>");
-                    if (b.A.End == i) o2.Append($"<w:bookmarkEnd w:id=\"{ids[b]}\"/>");
+                    output.Append($"<w:bookmarkStart w:id=\"{ids[b]}\" w:name=\"{SecurityElement.Escape(b.Name)}\"/>");
+                    if (b.Span.End == i) output.Append($"<w:bookmarkEnd w:id=\"{ids[b]}\"/>");
                 }
             }
 
@@ -282,8 +282,8 @@ namespace DevExpress.XtraRichEdit
                 for (int i = from; i < to; i++)
                 {
                     Events(i);
-                    var t = d.Tbls.FirstOrDefault(x => x.A.Start == i && x.A.End <= to && x.A.End > i && x.rows.Count > 0 && !written.Contains(x));
-                    if (t != null) { ClosePara(null, false); o.Append(pend); pend.Clear(); Table(t); i = t.A.End - 1; continue; }
+                    var t = d.Tbls.FirstOrDefault(x => x.Span.Start == i && x.Span.End <= to && x.Span.End > i && x.rows.Count > 0 && !written.Contains(x));
+                    if (t != null) { ClosePara(null, false); o.Append(pend); pend.Clear(); Table(t); i = t.Span.End - 1; continue; }
                     if (p == null) { p = new StringBuilder().Append(pend); pend.Clear(); }
                     char c = d.Chars[i];
                     if (c == '\n') { ClosePara(d.Formats[i], true); continue; }
@@ -313,10 +313,10 @@ namespace DevExpress.XtraRichEdit
                 o.Append("<w:tbl>").Append(t.Props ?? "<w:tblPr><w:tblW w:w=\"0\" w:type=\"auto\"/><w:tblBorders>" +
                     string.Concat(new[] { "top", "left", "bottom", "right", "insideH", "insideV" }.Select(b => $"<w:{b} w:val=\"single\" w:sz=\"4\" w:space=\"0\" w:color=\"auto\"/>")) +
                     "</w:tblBorders></w:tblPr><w:tblGrid>" + string.Concat(Enumerable.Repeat($"<w:gridCol w:w=\"{9000 / cols}\"/>", cols)) + "</w:tblGrid>");
-                foreach (var r in t.rows.OrderBy(r => r.A.Start))
+                foreach (var r in t.rows.OrderBy(r => r.Span.Start))
                 {
                     o.Append("<w:tr>");
-                    int cs = r.A.Start;
+                    int cs = r.Span.Start;
                     for (int k = 0; k < r.Cells.Count; k++)
                     {
                         o.Append("<w:tc>").Append(r.CellProps.ElementAtOrDefault(k) ?? "<w:tcPr><w:tcW w:w=\"0\" w:type=\"auto\"/></w:tcPr>");
@@ -338,20 +338,20 @@ namespace DevExpress.XtraRichEdit
         {
             var b = new StringBuilder("{\\rtf1\\ansi\\ansicpg1252\\deff0{\\fonttbl{\\f0 Calibri;}}\\f0\\fs22 ");
             var fl = d.Flds.Where(f => f.Code.Start >= s && f.Res.End <= e).ToList();
-            var bm = d.Bms.Where(x => x.A.Start >= s && x.A.End <= e).ToList();
+            var bm = d.Bms.Where(x => x.Span.Start >= s && x.Span.End <= e).ToList();
             for (int i = s; i <= e && i <= d.Length; i++)
             {
-                foreach (var x in bm.Where(x => x.A.End == i && x.A.Start < i)) b.Append("{\\*\\bkmkend ").Append(x.Name).Append('}');
+                foreach (var x in bm.Where(x => x.Span.End == i && x.Span.Start < i)) b.Append("{\\*\\bkmkend ").Append(x.Name).Append('}');
                 foreach (var f in fl.OrderByDescending(f => f.Code.Start))
                 {
                     if (f.Code.End == i) b.Append("}{\\fldrslt ");
                     if (f.Res.End == i) b.Append("}}");
                 }
                 foreach (var f in fl.Where(f => f.Code.Start == i)) b.Append("{\\field{\\*\\fldinst ");
-                foreach (var x in bm.Where(x => x.A.Start == i))
+                foreach (var x in bm.Where(x => x.Span.Start == i))
                 {
                     b.Append("{\\*\\bkmkstart ").Append(x.Name).Append('}');
-                    if (x.A.End == i) b.Append("{\\*\\bkmkend ").Append(x.Name).Append('}');
+                    if (x.Span.End == i) b.Append("{\\*\\bkmkend ").Append(x.Name).Append('}');
                 }
                 if (i >= e || i >= d.Length) break;
                 char c = d.Chars[i];

@@ -36,12 +36,12 @@ namespace DevExpress.XtraRichEdit.API.Native
 
     public class DocumentRange
     {
-        internal readonly SubDocument Doc; internal readonly Anchor A;
-        internal DocumentRange(SubDocument d, Anchor a) { Doc = d; A = a; }
-        public DocumentPosition Start => new DocumentPosition(A.Start);
-        public DocumentPosition End => new DocumentPosition(A.End);
-        public int Length => A.End - A.Start;
-        public bool Contains(DocumentPosition p) => p is object && p.Pos >= A.Start && p.Pos < A.End;
+        internal readonly SubDocument Doc; internal readonly Anchor Span;
+        internal DocumentRange(SubDocument d, Anchor a) { Doc = d; Span = a; }
+        public DocumentPosition Start => new DocumentPosition(Span.Start);
+        public DocumentPosition End => new DocumentPosition(Span.End);
+        public int Length => Span.End - Span.Start;
+        public bool Contains(DocumentPosition p) => p is object && p.Pos >= Span.Start && p.Pos < Span.End;
         public SubDocument BeginUpdateDocument() => Doc;
         public void EndUpdateDocument(SubDocument document) { }
     }
@@ -122,10 +122,10 @@ namespace DevExpress.XtraRichEdit.API.Native
             p = Clamp(p); q = Math.Min(q, Chars.Length - 1);
             if (q <= p) return;
             int n = q - p;
-            Bms.RemoveAll(b => b.A.Start >= p && b.A.End <= q);
+            Bms.RemoveAll(b => b.Span.Start >= p && b.Span.End <= q);
             Flds.RemoveAll(f => f.Code.Start >= p && f.Res.End <= q);
-            Tbls.RemoveAll(t => t.A.Start >= p && t.A.End <= q);
-            foreach (var t in Tbls) t.rows.RemoveAll(r => r.A.Start >= p && r.A.End <= q);
+            Tbls.RemoveAll(t => t.Span.Start >= p && t.Span.End <= q);
+            foreach (var t in Tbls) t.rows.RemoveAll(r => r.Span.Start >= p && r.Span.End <= q);
             Chars.Remove(p, n); Formats.RemoveRange(p, n);
             foreach (var a in Live()) { a.Start = a.Start >= q ? a.Start - n : Math.Min(a.Start, p); a.End = a.End >= q ? a.End - n : Math.Min(a.End, p); }
         }
@@ -136,7 +136,7 @@ namespace DevExpress.XtraRichEdit.API.Native
             return Rng(p, p + n);
         }
 
-        public void Delete(DocumentRange range) => Del(range.A.Start, range.A.End);
+        public void Delete(DocumentRange range) => Del(range.Span.Start, range.Span.End);
 
         bool Hidden(int i) => Flds.Any(f => f.ShowCodes ? i >= f.Res.Start && i < f.Res.End : i >= f.Code.Start && i < f.Code.End);
         internal string Txt(int s, int e)
@@ -146,9 +146,9 @@ namespace DevExpress.XtraRichEdit.API.Native
                 if (!Hidden(i)) { if (Chars[i] == '\n') b.Append("\r\n"); else b.Append(Chars[i]); }
             return b.ToString();
         }
-        public string GetText(DocumentRange range) => Txt(range.A.Start, range.A.End);
-        public string GetText(DocumentRange range, PlainTextDocumentExporterOptions options) => Txt(range.A.Start, range.A.End);
-        public string GetRtfText(DocumentRange range) => DocIO.Rtf(this, range.A.Start, range.A.End);
+        public string GetText(DocumentRange range) => Txt(range.Span.Start, range.Span.End);
+        public string GetText(DocumentRange range, PlainTextDocumentExporterOptions options) => Txt(range.Span.Start, range.Span.End);
+        public string GetRtfText(DocumentRange range) => DocIO.Rtf(this, range.Span.Start, range.Span.End);
 
         public DocumentRange InsertRtfText(DocumentPosition position, string rtfText)
         {
@@ -161,12 +161,12 @@ namespace DevExpress.XtraRichEdit.API.Native
         // Copies text, formatting, and the bookmarks, fields and tables that lie wholly in the source range.
         public DocumentRange InsertDocumentContent(DocumentPosition position, DocumentRange sourceRange)
         {
-            var sd = sourceRange.Doc; int s = sourceRange.A.Start, e = Math.Min(sourceRange.A.End, sd.Chars.Length);
+            var sd = sourceRange.Doc; int s = sourceRange.Span.Start, e = Math.Min(sourceRange.Span.End, sd.Chars.Length);
             if (e <= s) return Rng(position.Pos, position.Pos);
             bool In(Anchor a) => a.Start >= s && a.End <= e;
-            var bms = sd.Bms.Where(b => In(b.A)).Select(b => (b.Name, b.A.Start - s, b.A.End - s)).ToList();
+            var bms = sd.Bms.Where(b => In(b.Span)).Select(b => (b.Name, b.Span.Start - s, b.Span.End - s)).ToList();
             var fls = sd.Flds.Where(f => f.Code.Start >= s && f.Res.End <= e).Select(f => (f.Code.Start - s, f.Code.End - s, f.Res.End - s, f.ShowCodes)).ToList();
-            var tbs = sd.Tbls.Where(t => In(t.A)).Select(t => t.Copy(-s)).ToList();
+            var tbs = sd.Tbls.Where(t => In(t.Span)).Select(t => t.Copy(-s)).ToList();
             int p = position.Pos, n = Ins(ref p, sd.Chars.ToString(s, e - s), sd.Formats.GetRange(s, e - s));
             foreach (var b in bms.Where(b => !Bms.Any(x => x.Name == b.Item1)))
                 Bms.Add(new Bookmark(this, Track(p + b.Item2, p + b.Item3, true), b.Item1));
@@ -210,8 +210,8 @@ namespace DevExpress.XtraRichEdit.API.Native
 
         public void Replace(DocumentRange range, string text)
         {
-            int p = range.A.Start;
-            Del(p, range.A.End);
+            int p = range.Span.Start;
+            Del(p, range.Span.End);
             Ins(ref p, text ?? "");
         }
     }
@@ -244,23 +244,23 @@ namespace DevExpress.XtraRichEdit.API.Native
 
     public class Bookmark
     {
-        internal readonly SubDocument Doc; internal readonly Anchor A;
-        internal Bookmark(SubDocument d, Anchor a, string name) { Doc = d; A = a; Name = name; }
+        internal readonly SubDocument Doc; internal readonly Anchor Span;
+        internal Bookmark(SubDocument d, Anchor a, string name) { Doc = d; Span = a; Name = name; }
         public string Name { get; }
-        public DocumentRange Range => new DocumentRange(Doc, A);
+        public DocumentRange Range => new DocumentRange(Doc, Span);
     }
 
     public class BookmarkCollection : IEnumerable<Bookmark>
     {
         readonly SubDocument d; readonly List<Bookmark> items;
-        internal BookmarkCollection(SubDocument doc) { d = doc; items = doc.Bms.OrderBy(b => b.A.Start).ThenBy(b => b.A.End).ToList(); }
+        internal BookmarkCollection(SubDocument doc) { d = doc; items = doc.Bms.OrderBy(b => b.Span.Start).ThenBy(b => b.Span.End).ToList(); }
         public int Count => items.Count;
         public Bookmark this[int index] => items[index];
         public Bookmark this[string name] => items.FirstOrDefault(b => b.Name == name);
         public Bookmark Create(DocumentRange range, string name)
         {
             d.Bms.RemoveAll(b => b.Name == name);
-            var bm = new Bookmark(d, d.Track(range.A.Start, range.A.End, true), name);
+            var bm = new Bookmark(d, d.Track(range.Span.Start, range.Span.End, true), name);
             d.Bms.Add(bm);
             return bm;
         }
@@ -316,20 +316,20 @@ namespace DevExpress.XtraRichEdit.API.Native
 
     public class Table
     {
-        internal readonly SubDocument Doc; internal readonly Anchor A; internal string Props;
+        internal readonly SubDocument Doc; internal readonly Anchor Span; internal string Props;
         internal readonly List<TableRow> rows = new List<TableRow>();
-        internal Table(SubDocument d, Anchor a) { Doc = d; A = a; }
-        public DocumentRange Range => new DocumentRange(Doc, A);
+        internal Table(SubDocument d, Anchor a) { Doc = d; Span = a; }
+        public DocumentRange Range => new DocumentRange(Doc, Span);
         public TableRowCollection Rows => new TableRowCollection(rows);
 
         // A detached copy moved by `shift`; with a document, the copy is tracked there.
         internal Table Copy(int shift, SubDocument into = null)
         {
             Anchor N(Anchor a) => into == null ? new Anchor { Start = a.Start + shift, End = a.End + shift } : into.Track(a.Start + shift, a.End + shift);
-            var t = new Table(into, N(A)) { Props = Props };
+            var t = new Table(into, N(Span)) { Props = Props };
             foreach (var r in rows)
             {
-                var nr = new TableRow(t, N(r.A)); nr.CellProps.AddRange(r.CellProps);
+                var nr = new TableRow(t, N(r.Span)); nr.CellProps.AddRange(r.CellProps);
                 nr.Cells.AddRange(r.Cells.Select(N));
                 t.rows.Add(nr);
             }
@@ -339,15 +339,15 @@ namespace DevExpress.XtraRichEdit.API.Native
 
     public class TableRow
     {
-        internal readonly Table Table; internal readonly Anchor A;
+        internal readonly Table Table; internal readonly Anchor Span;
         internal readonly List<Anchor> Cells = new List<Anchor>();
         internal readonly List<string> CellProps = new List<string>();
-        internal TableRow(Table t, Anchor a) { Table = t; A = a; }
-        public DocumentRange Range => new DocumentRange(Table.Doc, A);
+        internal TableRow(Table t, Anchor a) { Table = t; Span = a; }
+        public DocumentRange Range => new DocumentRange(Table.Doc, Span);
         public void Delete()
         {
             Table.rows.Remove(this);
-            Table.Doc.Del(A.Start, A.End);
+            Table.Doc.Del(Span.Start, Span.End);
             if (Table.rows.Count == 0) Table.Doc.Tbls.Remove(Table);
         }
     }
@@ -365,13 +365,13 @@ namespace DevExpress.XtraRichEdit.API.Native
     public class TableCollection : IEnumerable<Table>
     {
         readonly SubDocument d; readonly List<Table> items;
-        internal TableCollection(SubDocument doc) { d = doc; items = doc.Tbls.OrderBy(t => t.A.Start).ToList(); }
+        internal TableCollection(SubDocument doc) { d = doc; items = doc.Tbls.OrderBy(t => t.Span.Start).ToList(); }
         public int Count => items.Count;
         public Table this[int index] => items[index];
         public void Remove(Table table)
         {
             d.Tbls.Remove(table);
-            d.Del(table.A.Start, table.A.End);
+            d.Del(table.Span.Start, table.Span.End);
         }
         public IEnumerator<Table> GetEnumerator() => items.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
