@@ -233,22 +233,22 @@ namespace DevExpress.XtraRichEdit
 
         class DocxWriter
         {
-            readonly SubDocument d; readonly StringBuilder o = new StringBuilder(), pend = new StringBuilder(), run = new StringBuilder();
+            readonly SubDocument d; readonly StringBuilder body = new StringBuilder(), pend = new StringBuilder(), run = new StringBuilder();
             readonly HashSet<int> done = new HashSet<int>(); readonly HashSet<Table> written = new HashSet<Table>();
             readonly Dictionary<Bookmark, int> ids = new Dictionary<Bookmark, int>();
-            StringBuilder p; string runF; bool runCode; int next;
+            StringBuilder paragraph; string runF; bool runCode; int next;
             internal DocxWriter(SubDocument doc, int firstId) { d = doc; next = firstId; }
 
             internal string Run(ref int lastId)
             {
                 Blocks(0, d.Length);
                 Events(d.Length);
-                o.Append(pend);
+                body.Append(pend);
                 lastId = next;
-                return o.ToString();
+                return body.ToString();
             }
 
-            StringBuilder Out => p ?? pend;
+            StringBuilder Out => paragraph ?? pend;
             void Flush()
             {
                 if (run.Length == 0) return;
@@ -283,15 +283,15 @@ namespace DevExpress.XtraRichEdit
                 {
                     Events(i);
                     var t = d.Tbls.FirstOrDefault(x => x.Span.Start == i && x.Span.End <= to && x.Span.End > i && x.rows.Count > 0 && !written.Contains(x));
-                    if (t != null) { ClosePara(null, false); o.Append(pend); pend.Clear(); Table(t); i = t.Span.End - 1; continue; }
-                    if (p == null) { p = new StringBuilder().Append(pend); pend.Clear(); }
+                    if (t != null) { ClosePara(null, false); body.Append(pend); pend.Clear(); Table(t); i = t.Span.End - 1; continue; }
+                    if (paragraph == null) { paragraph = new StringBuilder().Append(pend); pend.Clear(); }
                     char c = d.Chars[i];
                     if (c == '\n') { ClosePara(d.Formats[i], true); continue; }
                     bool code = d.Flds.Any(f => i >= f.Code.Start && i < f.Code.End);
                     if (d.Formats[i] != runF || code != runCode || c == '\t' || c == '\f' || c == '\v') Flush();
                     runF = d.Formats[i]; runCode = code;
                     if (c == '\t' || c == '\f' || c == '\v')
-                        p.Append("<w:r>").Append(runF).Append(c == '\t' ? "<w:tab/>" : c == '\f' ? "<w:br w:type=\"page\"/>" : "<w:br/>").Append("</w:r>");
+                        paragraph.Append("<w:r>").Append(runF).Append(c == '\t' ? "<w:tab/>" : c == '\f' ? "<w:br w:type=\"page\"/>" : "<w:br/>").Append("</w:r>");
                     else if (c >= ' ' || c == '\u0009') run.Append(SecurityElement.Escape(c.ToString()));
                 }
                 ClosePara(null, false);
@@ -299,36 +299,36 @@ namespace DevExpress.XtraRichEdit
 
             void ClosePara(string ppr, bool mark)
             {
-                if (p == null) return;
+                if (paragraph == null) return;
                 Flush();
-                if (!mark && p.Length == 0) { p = null; return; }
-                o.Append("<w:p>").Append(ppr).Append(p).Append("</w:p>");
-                p = null;
+                if (!mark && paragraph.Length == 0) { paragraph = null; return; }
+                body.Append("<w:p>").Append(ppr).Append(paragraph).Append("</w:p>");
+                paragraph = null;
             }
 
             void Table(Table t)
             {
                 written.Add(t);
                 int cols = Math.Max(1, t.rows.Max(r => r.Cells.Count));
-                o.Append("<w:tbl>").Append(t.Props ?? "<w:tblPr><w:tblW w:w=\"0\" w:type=\"auto\"/><w:tblBorders>" +
+                body.Append("<w:tbl>").Append(t.Props ?? "<w:tblPr><w:tblW w:w=\"0\" w:type=\"auto\"/><w:tblBorders>" +
                     string.Concat(new[] { "top", "left", "bottom", "right", "insideH", "insideV" }.Select(b => $"<w:{b} w:val=\"single\" w:sz=\"4\" w:space=\"0\" w:color=\"auto\"/>")) +
                     "</w:tblBorders></w:tblPr><w:tblGrid>" + string.Concat(Enumerable.Repeat($"<w:gridCol w:w=\"{9000 / cols}\"/>", cols)) + "</w:tblGrid>");
                 foreach (var r in t.rows.OrderBy(r => r.Span.Start))
                 {
-                    o.Append("<w:tr>");
+                    body.Append("<w:tr>");
                     int cs = r.Span.Start;
                     for (int k = 0; k < r.Cells.Count; k++)
                     {
-                        o.Append("<w:tc>").Append(r.CellProps.ElementAtOrDefault(k) ?? "<w:tcPr><w:tcW w:w=\"0\" w:type=\"auto\"/></w:tcPr>");
-                        int len = o.Length, ce = Math.Max(cs, r.Cells[k].End);
+                        body.Append("<w:tc>").Append(r.CellProps.ElementAtOrDefault(k) ?? "<w:tcPr><w:tcW w:w=\"0\" w:type=\"auto\"/></w:tcPr>");
+                        int len = body.Length, ce = Math.Max(cs, r.Cells[k].End);
                         Blocks(cs, ce);
-                        if (!o.ToString(len, o.Length - len).Contains("<w:p>")) o.Append("<w:p/>");
-                        o.Append("</w:tc>");
+                        if (!body.ToString(len, body.Length - len).Contains("<w:p>")) body.Append("<w:p/>");
+                        body.Append("</w:tc>");
                         cs = ce;
                     }
-                    o.Append("</w:tr>");
+                    body.Append("</w:tr>");
                 }
-                o.Append("</w:tbl>");
+                body.Append("</w:tbl>");
             }
         }
         #endregion
