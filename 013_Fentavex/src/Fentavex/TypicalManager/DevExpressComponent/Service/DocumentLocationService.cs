@@ -461,25 +461,25 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
             Bookmark bookmark = null;
             Int32 position = -1;
 
-            DocumentUtilService until = new DocumentUtilService();
+            DocumentUtilService util = new DocumentUtilService();
 
             if (target != null && target.Typical == null)
             {
-                target = until.GetTargetBookmarkPositionForTemplates(target as DocumentLocation);
+                target = util.GetTargetBookmarkPositionForTemplates(target as DocumentLocation);
             }
 
             // With no target at sequence 0, new content goes before the first bookmark whose name
             // passes validation, so it comes first in the document.
-            if (target == null && startAtStartPosition == false && sequenceNumber == 0 && document.Bookmarks.Any(bm => until.ValidateBookmarkName(bm.Name)))
+            if (target == null && startAtStartPosition == false && sequenceNumber == 0 && document.Bookmarks.Any(bm => util.ValidateBookmarkName(bm.Name)))
             {
-                bookmark = document.Bookmarks.First(bm => until.ValidateBookmarkName(bm.Name));
+                bookmark = document.Bookmarks.First(bm => util.ValidateBookmarkName(bm.Name));
                 position = bookmark.Range.Start.ToInt();
             }
 
             if (target != null)
             {
-                Bookmark from = until.GetBookmarkFromDocumentLevel<Document, Bookmark>(document, target);
-                bookmark = until.GetNextBookmark<Document, Bookmark>(document, from);
+                Bookmark from = util.GetBookmarkFromDocumentLevel<Document, Bookmark>(document, target);
+                bookmark = util.GetNextBookmark<Document, Bookmark>(document, from);
                 // Set to -1 to add at end of document if there are no bookmarks
                 position = from != null ? from.Range.End.ToInt() : -1;
             }
@@ -498,8 +498,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
                 return restriction;
             }
 
-            DocumentUtilService until = new DocumentUtilService();
-            Bookmark firstValidBookmark = until.GetFirstValidBookmarkOfDocument(document);
+            DocumentUtilService util = new DocumentUtilService();
+            Bookmark firstValidBookmark = util.GetFirstValidBookmarkOfDocument(document);
             if (firstValidBookmark == null)
             {
                 return null;
@@ -942,14 +942,14 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
             out bool startTypicalAtStartPosition)
         {
             XPCollection<DocumentLevel> documentLevels = document.DocumentLevels;
-            bool foundLocks = false;
+            bool levelMissing = false;
             ILinkedOwner owner = null;
             startTypicalAtStartPosition = false;
             bool movedToFirstLocation = false;
             DocumentLocation location = null;
             foreach (DocumentLocationLevelKey key in documentLocationKey.DocumentLocationLevelKeys)
             {
-                if (!foundLocks)
+                if (!levelMissing)
                 {
                     DocumentLocation loc = FindLocation(key, documentLevels);
                     if (loc != null)
@@ -961,7 +961,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
                     // Once one level of the key is missing, every deeper level has to be created
                     // new, because existing children can only be looked up under a location that
                     // was found.
-                    foundLocks = true; // if one location below the given location in the hierarchy was not found, 
+                    levelMissing = true; // if one location below the given location in the hierarchy was not found, 
                     // we have to create everything afterwords (everything given in the following locationkeys) new
                 }
                 DocumentLevel target = GetTargetPosition(ref owner, document, location, key, out var sequenceNumber, out var startAtStartPosition);

@@ -38,8 +38,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
                 return;
             }
 
-            DocumentUtilService du = new DocumentUtilService();
-            Bookmark previousBookmark = du.GetPreviousBookmark(document, bookmark);
+            DocumentUtilService util = new DocumentUtilService();
+            Bookmark previousBookmark = util.GetPreviousBookmark(document, bookmark);
             // The previous bookmark is only changed when it ends exactly where this one starts.
             if (previousBookmark.Range.End != bookmark.Range.Start)
             {
@@ -56,41 +56,41 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
 
             // When the previous bookmark ends at the start of a table, the break goes before its
             // last line break instead of at its end.
-            if (du.IsBookMarkEndInStartOfTable(document, previousBookmark))
+            if (util.IsBookMarkEndInStartOfTable(document, previousBookmark))
             {
                 // The name and extent are read before inserting, because the insert changes the
                 // previous bookmark's range. Recreating it from these values keeps its original
                 // start and length.
                 string name = previousBookmark.Name;
                 int length = previousBookmark.Range.Length;
-                int p = previousBookmark.Range.Start.ToInt();
+                int start = previousBookmark.Range.Start.ToInt();
 
                 DocumentPosition position = GetDocumentPositionBeforeLastLineBreakInBookmark(document, previousBookmark);
                 // Both inserts use the same position, so the page break inserted second lands
                 // before the new line.
                 document.InsertText(position, Environment.NewLine);
-                document.InsertText(position, du.DocumentPageBreak);
+                document.InsertText(position, util.DocumentPageBreak);
 
                 document.Bookmarks.Remove(previousBookmark);
-                document.Bookmarks.Create(document.CreatePosition(p), length, name);
+                document.Bookmarks.Create(document.CreatePosition(start), length, name);
                 return;
             }
 
-            string n = previousBookmark.Name;
-            int len = previousBookmark.Range.Length;
-            int pos = previousBookmark.Range.Start.ToInt();
+            string bookmarkName = previousBookmark.Name;
+            int bookmarkLength = previousBookmark.Range.Length;
+            int bookmarkStart = previousBookmark.Range.Start.ToInt();
 
-            document.InsertText(previousBookmark.Range.End, du.DocumentPageBreak);
+            document.InsertText(previousBookmark.Range.End, util.DocumentPageBreak);
             document.Bookmarks.Remove(previousBookmark);
-            document.Bookmarks.Create(document.CreatePosition(pos), len, n);
+            document.Bookmarks.Create(document.CreatePosition(bookmarkStart), bookmarkLength, bookmarkName);
         }
 
         private void MoveBookmarkWithTableByModifyingPreviousText(Document document, Bookmark bookmark)
         {
             DocumentPosition position = GetDocumentPositionBeforeBookmark(document, bookmark);
-            DocumentUtilService du = new DocumentUtilService();
+            DocumentUtilService util = new DocumentUtilService();
 
-            document.InsertText(position, du.DocumentPageBreak);
+            document.InsertText(position, util.DocumentPageBreak);
         }
 
         private void MoveBookmarkWithTableBySplittingTheTable(Document document, Bookmark bookmark, Table table)
@@ -102,8 +102,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
 
             document.InsertRtfText(paraToInsertTable.Range.End, document.GetRtfText(contentToMove));
 
-            DocumentUtilService du = new DocumentUtilService();
-            du.RemoveRange(document, contentToMove);
+            DocumentUtilService util = new DocumentUtilService();
+            util.RemoveRange(document, contentToMove);
         }
 
         private void MoveBookmarkWithTableByMovingToOtherDocument(Document document, Bookmark bookmark)
@@ -111,12 +111,12 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
             DocumentPosition position = bookmark.Range.Start;
 
             DocumentLocationService docLocationService = new DocumentLocationService();
-            DocumentUtilService du = new DocumentUtilService();
+            DocumentUtilService util = new DocumentUtilService();
 
             docLocationService.DocumentServer.CreateNewDocument(false);
             Document newDocument = docLocationService.DocumentServer.Document;
 
-            newDocument.InsertText(newDocument.Range.End, du.DocumentPageBreak);
+            newDocument.InsertText(newDocument.Range.End, util.DocumentPageBreak);
             // This is the distance from the bookmark start to the document end, and it includes
             // the final paragraph mark.
             int length = document.Range.End.ToInt() - position.ToInt();
@@ -127,7 +127,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
 
             // The removal starts at the document start, so everything from there is cut. The
             // content is then rebuilt from the new document, which now begins with the page break.
-            du.RemoveRange(document, document.CreateRange(position, length));
+            util.RemoveRange(document, document.CreateRange(position, length));
 
             // Length - 1 again skips the new document's own final paragraph mark.
             document.InsertDocumentContent(document.Range.End, newDocument.CreateRange(newDocument.Range.Start, newDocument.Length - 1));
@@ -135,9 +135,9 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
 
         private void MoveBookMarkByPageBreakAtStartOfBookmark(Document document, Bookmark bookmark)
         {
-            DocumentUtilService du = new DocumentUtilService();
+            DocumentUtilService util = new DocumentUtilService();
 
-            document.InsertText(bookmark.Range.Start, du.DocumentPageBreak);
+            document.InsertText(bookmark.Range.Start, util.DocumentPageBreak);
 
             // An empty bookmark is left where it is, since there is no span to shift past the
             // break.
@@ -151,11 +151,11 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
             // The code assumes the insertion widened the bookmark by the break, so this subtracts
             // it back out. For example, start 10 and length 5 with a 1-character break becomes
             // start 11 and length 5, leaving the break just outside the bookmark.
-            int length = bookmark.Range.Length - du.DocumentPageBreak.Length;
-            int p = bookmark.Range.Start.ToInt() + du.DocumentPageBreak.Length;
+            int length = bookmark.Range.Length - util.DocumentPageBreak.Length;
+            int start = bookmark.Range.Start.ToInt() + util.DocumentPageBreak.Length;
 
             document.Bookmarks.Remove(bookmark);
-            document.Bookmarks.Create(document.CreatePosition(p), length, name);
+            document.Bookmarks.Create(document.CreatePosition(start), length, name);
         }
 
         private DocumentPosition GetDocumentPositionBeforeLastLineBreakInBookmark(Document document, Bookmark bookmark)
@@ -177,13 +177,13 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
             // Characters that export as empty text are skipped.
             for (int i = start; i >= toPosition; i--)
             {
-                DocumentPosition p = document.CreatePosition(i);
-                DocumentRange r = document.CreateRange(p, 1);
-                string character = document.GetText(r, textOptions);
+                DocumentPosition position = document.CreatePosition(i);
+                DocumentRange range = document.CreateRange(position, 1);
+                string character = document.GetText(range, textOptions);
                 // A line break ends the search on the break itself, so the insert goes before it.
                 if (character == Environment.NewLine)
                 {
-                    return p;
+                    return position;
                 }
                 else if (!string.IsNullOrEmpty(character))
                 {
@@ -199,11 +199,11 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
 
         private bool IsBookmarkStartInTable(Document document, Bookmark bookmark)
         {
-            foreach (Table t in document.Tables)
+            foreach (Table table in document.Tables)
             {
                 // A table's end is exclusive, so a bookmark starting right at the end counts as
                 // outside it.
-                if (bookmark.Range.Start >= t.Range.Start && bookmark.Range.Start < t.Range.End)
+                if (bookmark.Range.Start >= table.Range.Start && bookmark.Range.Start < table.Range.End)
                 {
                     return true;
                 }
@@ -214,13 +214,13 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
 
         private bool AreBookmarksStartAndEndInSameTable(Document document, Bookmark bookmark1, Bookmark bookmark2, out Table tableFound)
         {
-            foreach (Table t in document.Tables)
+            foreach (Table table in document.Tables)
             {
                 // The bounds are strict, so a boundary that falls exactly on the table start or
                 // end does not count as inside.
-                if (bookmark1.Range.End > t.Range.Start && bookmark1.Range.End < t.Range.End && bookmark2.Range.Start > t.Range.Start && bookmark2.Range.Start < t.Range.End)
+                if (bookmark1.Range.End > table.Range.Start && bookmark1.Range.End < table.Range.End && bookmark2.Range.Start > table.Range.Start && bookmark2.Range.Start < table.Range.End)
                 {
-                    tableFound = t;
+                    tableFound = table;
                     return true;
                 }
             }

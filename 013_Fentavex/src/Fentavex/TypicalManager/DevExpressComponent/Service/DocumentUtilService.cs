@@ -482,17 +482,17 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
 
         #region EXPORT METHODS
 
-        public void CopyTo(Document documentA, Document documentB)
+        public void CopyTo(Document source, Document target)
         {
             using (MemoryStream stream = new MemoryStream())
             {
-                documentA.SaveDocument(stream, DocumentFormat.OpenXml);
+                source.SaveDocument(stream, DocumentFormat.OpenXml);
 
                 // The stream has to be rewound after saving, or loading would start reading at its
                 // end.
                 stream.Position = 0;
 
-                documentB.LoadDocument(stream, DocumentFormat.OpenXml);
+                target.LoadDocument(stream, DocumentFormat.OpenXml);
             }
         }
 

@@ -688,10 +688,10 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         {
             var reportFile = fInternalService.Option.ActiveProject?.CompanyStandard?.ReportExcelTemplateFile;
             CheckReportFile(reportFile);
-            using (var library = new ExcelWriter())
+            using (var writer = new ExcelWriter())
             {
-                library.WriteToExcel(fReportDataSet, reportFile);
-                library.SaveToFile(fileName);
+                writer.WriteToExcel(fReportDataSet, reportFile);
+                writer.SaveToFile(fileName);
             }
         }
 

@@ -237,13 +237,13 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
             if (fieldAccessors.Length >= 4 && fieldAccessors[fieldAccessors.Length - 2].ToUpper().Contains("ARTICLE ATTRIBUTES"))
             {
                 string upperFieldName = fieldAccessors[fieldAccessors.Length - 1];
-                ArticleSettingFields andsSetting;
-                if (!Enum.TryParse(ReplaceCharacters(upperFieldName, " ", "_"), ignoreCase: true, out andsSetting))
+                ArticleSettingFields articleSettingField;
+                if (!Enum.TryParse(ReplaceCharacters(upperFieldName, " ", "_"), ignoreCase: true, out articleSettingField))
                 {
                     // A name with no matching enum value is shown unchanged rather than hidden.
                     return upperFieldName;
                 }
-                return new TypicalManagerReportHelper().GetDisplayName(andsSetting);
+                return new TypicalManagerReportHelper().GetDisplayName(articleSettingField);
             }
             else if (fieldAccessors.Length > 2 && fieldAccessors[fieldAccessors.Length - 2].ToUpper().EndsWith("ATTRIBUTE DEFINITIONS"))
             {

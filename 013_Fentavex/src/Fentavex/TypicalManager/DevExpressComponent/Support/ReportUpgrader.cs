@@ -362,18 +362,18 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
             {
                 // The bindings are copied to a list first because the loop removes and adds
                 // bindings on the live collection.
-                var binedLabels = label.DataBindings.ToList();
-                foreach (var bindedLabel in binedLabels)
+                var bindings = label.DataBindings.ToList();
+                foreach (var binding in bindings)
                 {
-                    string before = bindedLabel.DataMember;
-                    string after = bindedLabel.DataMember.ReplaceWithDictionary(updateDto.DataMemberReplace);
+                    string before = binding.DataMember;
+                    string after = binding.DataMember.ReplaceWithDictionary(updateDto.DataMemberReplace);
                     if (before != after)
                     {
                         // The binding is replaced with a new one carrying the new data member and
                         // keeping its property, source and format string.
-                        label.DataBindings.Remove(bindedLabel);
-                        label.DataBindings.Add(new XRBinding(bindedLabel.PropertyName, bindedLabel.DataSource, after,
-                            bindedLabel.FormatString));
+                        label.DataBindings.Remove(binding);
+                        label.DataBindings.Add(new XRBinding(binding.PropertyName, binding.DataSource, after,
+                            binding.FormatString));
                     }
                 }
             });
@@ -479,18 +479,18 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
 
             Parallel.ForEach(report.AllControls<ReportAttributeField>().ToList(), label =>
             {
-                var binedLabels = label.DataBindings.ToList();
-                foreach (var bindedLabel in binedLabels)
+                var bindings = label.DataBindings.ToList();
+                foreach (var binding in bindings)
                 {
-                    string before = bindedLabel.DataMember;
+                    string before = binding.DataMember;
                     // Only attribute fields are remapped; ordinary label bindings keep their data
                     // members.
-                    string after = bindedLabel.DataMember.ReplaceWithDictionary(replaceMapper);
+                    string after = binding.DataMember.ReplaceWithDictionary(replaceMapper);
                     if (before != after)
                     {
-                        label.DataBindings.Remove(bindedLabel);
-                        label.DataBindings.Add(new XRBinding(bindedLabel.PropertyName, bindedLabel.DataSource, after,
-                            bindedLabel.FormatString));
+                        label.DataBindings.Remove(binding);
+                        label.DataBindings.Add(new XRBinding(binding.PropertyName, binding.DataSource, after,
+                            binding.FormatString));
                     }
                 }
             });
