@@ -1168,7 +1168,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
             return product.SelectionProductInterfaces;
         }
 
-        internal IEnumerable<ISelectionProductInterface> GetAllSelectionProductInterfacesByFilerString(string filterString, IProduct product)
+        internal IEnumerable<ISelectionProductInterface> GetAllSelectionProductInterfacesByFilterString(string filterString, IProduct product)
         {
             return product.SelectionProductInterfaces.Where(filterString);
         }
@@ -1180,7 +1180,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
             return productInterface.SelectionProductInterfaceAttributes;
         }
 
-        internal IEnumerable<ISelectionProductInterfaceAttribute> GetAllSelectionProductInterfaceAttributesByFilerString(string filterString, ISelectionProductInterface productInterface)
+        internal IEnumerable<ISelectionProductInterfaceAttribute> GetAllSelectionProductInterfaceAttributesByFilterString(string filterString, ISelectionProductInterface productInterface)
         {
             switch (productInterface)
             {

@@ -254,15 +254,15 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         {
             return new List<TmDefaultFixedReport>
             {
-                new TmDefaultFixedReport { Name = ResourceMessageProvider.GetString("Report_TagSpecification_Name"), Description = ResourceMessageProvider.GetString("Report_TagSpecification_Description"), File = Resources2.Product_specifications },
-                new TmDefaultFixedReport { Name = ResourceMessageProvider.GetString("Report_IOSymbolic_Name"), Description = ResourceMessageProvider.GetString("Report_IOSymbolic__Description"), File = Resources2.IO_Symbolic },
-                new TmDefaultFixedReport { Name = ResourceMessageProvider.GetString("Report_IOOverview_Name"), Description = ResourceMessageProvider.GetString("Report_IOOverview_Description"), File = Resources2.IO_overview },
-                new TmDefaultFixedReport { Name = ResourceMessageProvider.GetString("Report_IOPosition_Name"), Description = ResourceMessageProvider.GetString("Report_IOPosition_Description"), File = Resources2.IO_Position },
-                new TmDefaultFixedReport { Name = ResourceMessageProvider.GetString("Report_ArticleOverview_Name"), Description = ResourceMessageProvider.GetString("Report_ArticleOverview_Description"), File = Resources2.Article_overview },
-                new TmDefaultFixedReport { Name = ResourceMessageProvider.GetString("Report_ArticlePanelOverview_Name"), Description = ResourceMessageProvider.GetString("Report_ArticlePanelOverview_Description"), File = Resources2.Article_Panel_overview },
-                new TmDefaultFixedReport { Name = ResourceMessageProvider.GetString("Report_ArticleDetails_Name"), Description = ResourceMessageProvider.GetString("Report_ArticleDetails_Description"), File = Resources2.Article_details },
-                new TmDefaultFixedReport { Name = ResourceMessageProvider.GetString("ReportUnusedItemsOverviewName"), Description = ResourceMessageProvider.GetString("ReportUnusedItemsOverviewDescription"), File = Resources2.Unused_items },
-                new TmDefaultFixedReport { Name = ResourceMessageProvider.GetString("ReportAttributeVariableMatchName"), Description = ResourceMessageProvider.GetString("ReportAttributeVariableMatchDescription"), File = Resources2.Attribute_variable_match }
+                new TmDefaultFixedReport { Name = ResourceMessageProvider.GetString("Report_TagSpecification_Name"), Description = ResourceMessageProvider.GetString("Report_TagSpecification_Description"), File = Resources.Product_specifications },
+                new TmDefaultFixedReport { Name = ResourceMessageProvider.GetString("Report_IOSymbolic_Name"), Description = ResourceMessageProvider.GetString("Report_IOSymbolic__Description"), File = Resources.IO_Symbolic },
+                new TmDefaultFixedReport { Name = ResourceMessageProvider.GetString("Report_IOOverview_Name"), Description = ResourceMessageProvider.GetString("Report_IOOverview_Description"), File = Resources.IO_overview },
+                new TmDefaultFixedReport { Name = ResourceMessageProvider.GetString("Report_IOPosition_Name"), Description = ResourceMessageProvider.GetString("Report_IOPosition_Description"), File = Resources.IO_Position },
+                new TmDefaultFixedReport { Name = ResourceMessageProvider.GetString("Report_ArticleOverview_Name"), Description = ResourceMessageProvider.GetString("Report_ArticleOverview_Description"), File = Resources.Article_overview },
+                new TmDefaultFixedReport { Name = ResourceMessageProvider.GetString("Report_ArticlePanelOverview_Name"), Description = ResourceMessageProvider.GetString("Report_ArticlePanelOverview_Description"), File = Resources.Article_Panel_overview },
+                new TmDefaultFixedReport { Name = ResourceMessageProvider.GetString("Report_ArticleDetails_Name"), Description = ResourceMessageProvider.GetString("Report_ArticleDetails_Description"), File = Resources.Article_details },
+                new TmDefaultFixedReport { Name = ResourceMessageProvider.GetString("ReportUnusedItemsOverviewName"), Description = ResourceMessageProvider.GetString("ReportUnusedItemsOverviewDescription"), File = Resources.Unused_items },
+                new TmDefaultFixedReport { Name = ResourceMessageProvider.GetString("ReportAttributeVariableMatchName"), Description = ResourceMessageProvider.GetString("ReportAttributeVariableMatchDescription"), File = Resources.Attribute_variable_match }
             };
         }
 

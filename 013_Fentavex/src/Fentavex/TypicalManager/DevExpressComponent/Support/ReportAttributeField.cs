@@ -101,7 +101,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
         /// <summary>
         /// Classifies each printed row; resolved on the first print.
         /// </summary>
-        internal Lazy<IReportRowClassifier> ReportAttributeFieldHelper = new Lazy<IReportRowClassifier>(() => ServiceLocator.Resolve<IReportRowClassifier>());
+        internal Lazy<IReportRowClassifier> RowClassifier = new Lazy<IReportRowClassifier>(() => ServiceLocator.Resolve<IReportRowClassifier>());
 
         [SRCategory((ReportStringId)167)]
         [DisplayName("Attribute Value Type")]
@@ -208,7 +208,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
 
             // Each printed row is classified against the table bound at BeforeReportPrint. UnKnown
             // means the row belongs to no attribute table, so the not-found text is shown.
-            DataRowType dataRowType = ReportAttributeFieldHelper.Value.ClassifyRow(dataRow, fParentTableName);
+            DataRowType dataRowType = RowClassifier.Value.ClassifyRow(dataRow, fParentTableName);
 
             if (dataRowType != DataRowType.UnKnown)
             {
