@@ -284,9 +284,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
                 return actualTarget;
             }
 
-            actualTarget = GetActualTarget(location, sources, actualTarget);
-
-            return actualTarget;
+            return GetActualTarget(location, sources, actualTarget);
         }
 
         private DocumentLevel GetActualTarget(DocumentLocation documentLocation, IList<ILinked> sources, DocumentLevel actualTarget)

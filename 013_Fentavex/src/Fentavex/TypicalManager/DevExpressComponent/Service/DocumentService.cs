@@ -161,8 +161,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
             if (onlyEnabled)
                 typicalCriteria = CriteriaOperator.And(typicalCriteria, XPQuery<DocumentType>.TransformExpression(session, x => x.Enabled)); ;
 
-            var dataCollection = new XPCollection<DocumentType>(PersistentCriteriaEvaluationBehavior.BeforeTransaction, session, typicalCriteria);
-            return dataCollection;
+            return new XPCollection<DocumentType>(PersistentCriteriaEvaluationBehavior.BeforeTransaction, session, typicalCriteria);
         }
 
         /// <summary>
@@ -952,7 +951,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
                 ModuleFunction.Add(s.ModuleDocument.Function);
 
             }
-            var filterItems = new Dictionary<string, List<string>>
+            return new Dictionary<string, List<string>>
             {
                 {EnumNameHelper.GetName(DocumentFilterItem.Panel), GetUniqueValueCollection(Panels)},
                 {EnumNameHelper.GetName(DocumentFilterItem.Tag), GetUniqueValueCollection(Tag)},
@@ -964,7 +963,6 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
                 {EnumNameHelper.GetName(DocumentFilterItem.ModuleName), GetUniqueValueCollection(ModuleName)},
                 {EnumNameHelper.GetName(DocumentFilterItem.Function), GetUniqueValueCollection(ModuleFunction)}
             };
-            return filterItems;
         }
 
         private List<string> GetUniqueValueCollection(List<string> items)
@@ -1014,8 +1012,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
                 return filter;
             }
             var pattern = @"'(?:[^']|'')*'|\b(?:" + string.Join("|", mapper.Keys.OrderByDescending(k => k.Length).Select(Regex.Escape)) + @")\b";
-            filter = Regex.Replace(filter, pattern, m => m.Value.StartsWith("'") ? m.Value : mapper[m.Value]);
-            return filter;
+            return Regex.Replace(filter, pattern, m => m.Value.StartsWith("'") ? m.Value : mapper[m.Value]);
         }
 
         /// <summary>

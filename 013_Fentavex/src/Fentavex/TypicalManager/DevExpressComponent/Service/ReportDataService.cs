@@ -363,7 +363,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         {
             // A null attribute or a missing relation yields an empty sequence before the type
             // switch, so the default branch never sees null.
-            if (((IAttributeBase)iAttributeBase)?.AttributeRelation == null)
+            if (iAttributeBase?.AttributeRelation == null)
             {
                 return Enumerable.Empty<IAttributeBase>();
             }
@@ -636,8 +636,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
                 return Enumerable.Empty<ISelectionTypicalElectrical>();
             }
 
-            var objects = new List<ISelectionTypicalElectrical>() { typical };
-            return objects;
+            return new List<ISelectionTypicalElectrical>() { typical };
         }
 
         internal IEnumerable<ISelectionTypicalElectrical> GetElectricalTemplateTypicalByFilterString(string filterString, ITemplateElectrical template)
@@ -794,8 +793,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
                 return Enumerable.Empty<ISelectionTypicalLogical>();
             }
 
-            var objects = new List<ISelectionTypicalLogical>() { typical };
-            return objects;
+            return new List<ISelectionTypicalLogical>() { typical };
         }
 
         internal IEnumerable<ISelectionTypicalLogical> GetLogicalTemplateTypicalByFilterString(string filterString, ITemplateSoftware template)
@@ -888,8 +886,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
     #region "TypicalScada"
     internal IEnumerable<ITypicalScada> GetTypicalScadas(ICompanyStandard companyStandard)
         {
-            var result = companyStandard.GetScadaTypicalSoftwares().OfType<ITypicalScada>();
-            return result;
+            return companyStandard.GetScadaTypicalSoftwares().OfType<ITypicalScada>();
         }
 
         internal IEnumerable<ITypicalScada> GetTypicalScadasByFilterString(string filterString, ICompanyStandard companyStandard)
@@ -928,8 +925,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
                 return Enumerable.Empty<ISelectionTypicalScada>();
             }
 
-            var objects = new List<ISelectionTypicalScada>() { typical };
-            return objects;
+            return new List<ISelectionTypicalScada>() { typical };
         }
 
         internal IEnumerable<ISelectionTypicalScada> GetScadaTemplateTypicalByFilterString(string filterString, ITemplateSoftware template)
@@ -949,8 +945,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         internal IEnumerable<IDocumentType> GetAllDocumentTypes(ICompanyStandard companyStandard)
         {
             // A new DocumentService is created on every call; the service is not injected.
-            DocumentService documentService = new DocumentService();
-            return documentService.GetDocumentTypes(companyStandard);
+            return new DocumentService().GetDocumentTypes(companyStandard);
         }
 
         internal IEnumerable<IDocumentType> GetAllDocumentTypesByFilterString(string filterString, ICompanyStandard companyStandard)
@@ -1010,8 +1005,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
         #region "TypicalDocument"
         internal IEnumerable<ITypicalDocument> GetTypicalDocuments(ICompanyStandard companyStandard)
         {
-            DocumentService documentService = new DocumentService();
-            return documentService.GetTypicalDocuments(companyStandard);
+            return new DocumentService().GetTypicalDocuments(companyStandard);
         }
 
         internal IEnumerable<ITypicalDocument> GetTypicalDocumentsByFilterString(string filterString, ICompanyStandard companyStandard)
@@ -1086,8 +1080,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
                 return Enumerable.Empty<ISelectionTypicalDocument>();
             }
 
-            var objects = new List<ISelectionTypicalDocument>() { typicalDocument };
-            return objects;
+            return new List<ISelectionTypicalDocument>() { typicalDocument };
         }
 
         internal IEnumerable<ISelectionTypicalDocument> GetDocumentTemplateTypicalByFilterString(string filterString, ITemplateDocument templateDocument)

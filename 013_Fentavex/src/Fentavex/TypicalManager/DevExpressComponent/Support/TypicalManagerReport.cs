@@ -464,7 +464,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
             // units.
             SyncDpi(rAttributeField, base.RootReport.Dpi);
             PointF location = EvalBandPoint(e, control.Band);
-            location = (PointF)base.BandViewSvc.SnapBandPoint(location, control.Band, (XRControl)rAttributeField, new XRControl[1]
+            location = base.BandViewSvc.SnapBandPoint(location, control.Band, rAttributeField, new XRControl[1]
             {rAttributeField});
             PointF pointF = base.BandViewSvc.ControlViewToScreen(location, control.Band);
             RectangleF bounds = new RectangleF(pointF, rAttributeField.BoundsF.Size);
