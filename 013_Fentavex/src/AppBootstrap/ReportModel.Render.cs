@@ -20,8 +20,6 @@ namespace AppBootstrap
         private readonly InternalService _moduleDataService;
         private readonly ReportDataService _reportDataService;
 
-        public ICompanyStandard CompanyStandard => CompanyStandard2;
-
         /// <summary>
         /// The objects of the last data member, for a parameter's lookup.
         /// </summary>

@@ -13,7 +13,7 @@ namespace AppBootstrap
         // ReSharper disable once NotNullMemberIsNotInitialized
         public ReportModel()
         {
-            // Both services are created here, so CompanyStandard2 can be read as soon as the model
+            // Both services are created here, so CompanyStandard can be read as soon as the model
             // exists.
             _moduleDataService = new InternalService();
             _reportDataService = new ReportDataService();
@@ -32,6 +32,6 @@ namespace AppBootstrap
         /// company standard that context holds at the time of the call rather than a value captured
         /// at construction.
         /// </summary>
-        public ICompanyStandard CompanyStandard2 => _moduleDataService.Context.CompanyStandard;
+        public ICompanyStandard CompanyStandard => _moduleDataService.Context.CompanyStandard;
     }
 }
