@@ -99,11 +99,6 @@ namespace AppBootstrap
         public static string GetLinkNotSupportedMessage(Type linkedType) => ResourceMessageProvider.GetMessage("Error_Link_Not_Supported", linkedType.Name);
     }
 
-    internal static class ArraySlicer
-    {
-        public static void AddItems<T>(List<T> target, IEnumerable<T> items) => target.AddRange(items);
-    }
-
     internal static class EnumNameHelper
     {
         /// <summary>

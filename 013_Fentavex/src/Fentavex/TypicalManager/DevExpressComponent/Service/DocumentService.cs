@@ -81,8 +81,8 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Service
                     .Where(tmp => tmp != null)
                 ;
 
-            ArraySlicer.AddItems<ITemplateBase>(documents, pdocs);
-            ArraySlicer.AddItems<ITemplateBase>(documents, docs);
+            documents.AddRange(pdocs);
+            documents.AddRange(docs);
 
             return documents;
         }
