@@ -475,9 +475,9 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
         {
             // Unlike the other row kinds, the company standard id is read from the third column,
             // not the first.
-            Guid csId = (Guid)dataRow.Row.ItemArray[2];
+            Guid companyStandardId = (Guid)dataRow.Row.ItemArray[2];
 
-            if (AttributeFieldHelper.DataType == DataRowType.DefinitionAttribute && AttributeFieldHelper.CompanyStandardId == csId)
+            if (AttributeFieldHelper.DataType == DataRowType.DefinitionAttribute && AttributeFieldHelper.CompanyStandardId == companyStandardId)
             {
                 if (AttributeFieldHelper.AttributeValues.ContainsKey(attributeDefinitionId))
                 {
@@ -487,10 +487,10 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
                 return null;
             }
 
-            AttributeFieldHelper.CompanyStandardId = csId;
+            AttributeFieldHelper.CompanyStandardId = companyStandardId;
             AttributeFieldHelper.DataType = DataRowType.DefinitionAttribute;
             return GetAttributeFromNewDictionary(attributeDefinitionId,
-                ReportDataSet.Attribute.Where(att => att.CompanyStandardId == csId));
+                ReportDataSet.Attribute.Where(att => att.CompanyStandardId == companyStandardId));
         }
 
         private string GetValueFromProjectModuleAttribute(string attributeDefinitionId, DataRowView dataRow, out bool attributeFound, out bool attributeSelected)

@@ -90,18 +90,18 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
             return concatenatedFilterDictionary;
         }
 
-        private string ConcatFilterStrings(List<string> filterStings)
+        private string ConcatFilterStrings(List<string> filterStrings)
         {
             // If any band on the same data member has no filter, that member is unfiltered
             // overall, so an empty string is returned. The entry is then dropped by the caller.
-            if (!filterStings.Any() || filterStings.Any(x => string.IsNullOrEmpty(x)))
+            if (!filterStrings.Any() || filterStrings.Any(x => string.IsNullOrEmpty(x)))
             {
                 return string.Empty;
             }
 
             // Several bands sharing one member combine with OR, e.g. "[A] = 1" and "[B] = 2" give
             // "[A] = 1 OR [B] = 2".
-            return string.Join(" OR ", filterStings.Where(x => !string.IsNullOrEmpty(x)));
+            return string.Join(" OR ", filterStrings.Where(x => !string.IsNullOrEmpty(x)));
         }
 
         private Dictionary<string, string> PlaceParameterValuesInFilterStrings(Dictionary<string, string> filterDictionary, ParameterCollection parametersCollection)
