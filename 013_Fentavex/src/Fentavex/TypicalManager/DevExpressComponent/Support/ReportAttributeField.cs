@@ -101,7 +101,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
         /// <summary>
         /// Classifies each printed row; resolved on the first print.
         /// </summary>
-        internal Lazy<IReportRowClassifier> ReportAttributeFieldHelper = new Lazy<IReportRowClassifier>(() => ServiceLocator.Resolve<IReportRowClassifier>());
+        internal Lazy<IReportRowClassifier> RowClassifier = new Lazy<IReportRowClassifier>(() => ServiceLocator.Resolve<IReportRowClassifier>());
 
         [SRCategory((ReportStringId)167)]
         [DisplayName("Attribute Value Type")]
@@ -208,7 +208,7 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
 
             // Each printed row is classified against the table bound at BeforeReportPrint. UnKnown
             // means the row belongs to no attribute table, so the not-found text is shown.
-            DataRowType dataRowType = ReportAttributeFieldHelper.Value.ClassifyRow(dataRow, fParentTableName);
+            DataRowType dataRowType = RowClassifier.Value.ClassifyRow(dataRow, fParentTableName);
 
             if (dataRowType != DataRowType.UnKnown)
             {
@@ -475,9 +475,9 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
         {
             // Unlike the other row kinds, the company standard id is read from the third column,
             // not the first.
-            Guid csId = (Guid)dataRow.Row.ItemArray[2];
+            Guid companyStandardId = (Guid)dataRow.Row.ItemArray[2];
 
-            if (AttributeFieldHelper.DataType == DataRowType.DefinitionAttribute && AttributeFieldHelper.CompanyStandardId == csId)
+            if (AttributeFieldHelper.DataType == DataRowType.DefinitionAttribute && AttributeFieldHelper.CompanyStandardId == companyStandardId)
             {
                 if (AttributeFieldHelper.AttributeValues.ContainsKey(attributeDefinitionId))
                 {
@@ -487,10 +487,10 @@ namespace Fentavex.TypicalManager.DevExpressComponent.Support
                 return null;
             }
 
-            AttributeFieldHelper.CompanyStandardId = csId;
+            AttributeFieldHelper.CompanyStandardId = companyStandardId;
             AttributeFieldHelper.DataType = DataRowType.DefinitionAttribute;
             return GetAttributeFromNewDictionary(attributeDefinitionId,
-                ReportDataSet.Attribute.Where(att => att.CompanyStandardId == csId));
+                ReportDataSet.Attribute.Where(att => att.CompanyStandardId == companyStandardId));
         }
 
         private string GetValueFromProjectModuleAttribute(string attributeDefinitionId, DataRowView dataRow, out bool attributeFound, out bool attributeSelected)
