@@ -1,4 +1,4 @@
-namespace A;
+namespace Fentavex.TypicalManager.Api;
 
 using System;
 
