@@ -94,13 +94,13 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
                 return;
             }
 
-            GenerationOptions decision = GetGenerationOptions(action, TmApiService.SelectedProject);
+            GenerationOptions options = GetGenerationOptions(action, TmApiService.SelectedProject);
 
             try
             {
                 // The field is assigned inside the using so the TM_ commands can reach the running
                 // controller while ProcessProject runs on it.
-                using (fSynchronizationController = new SynchronizationController(decision))
+                using (fSynchronizationController = new SynchronizationController(options))
                 {
                     fSynchronizationController.ProcessProject(e);
                 }

@@ -82,17 +82,17 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
             // SDI 0 means several drawings may be open at once. The sync opens and closes many
             // documents, so it forces that mode and records whether it has to restore it
             // afterwards.
-            var areaModeEnabled =
+            var multiDocumentModeEnabled =
                 ((short)Application.GetSystemVariable(SystemVariableSdi)) == 0;
 
             // The object snap mode is saved and set to 0 for the run, and the finally block puts
             // the saved value back.
-            var currentLineEditingMode =
+            var savedObjectSnapMode =
                 (short)Application.GetSystemVariable(SystemVariableOsMode);
 
             try
             {
-                if (!areaModeEnabled)
+                if (!multiDocumentModeEnabled)
                 {
                     Application.SetSystemVariable(SystemVariableSdi, 0);
                 }
@@ -106,7 +106,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
                     GetAutoCadElectricalDrawings(e, allProjectDrawings);
 
                 List<string> processedProjectDrawing = new List<string>();
-                List<string> newCreatedDrawings = new List<string>();
+                List<string> userOpenDrawings = new List<string>();
                 string addToProjectCommands = string.Empty;
 
                 // Pages are classified (New, Rename, UpdateGuid, AcadGuidIssue) before validation,
@@ -129,7 +129,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
                 // ClearDocumentEditor closes and saves all of them next.
                 foreach (Document doc in Application.DocumentManager)
                 {
-                    newCreatedDrawings.Add(doc.Name);
+                    userOpenDrawings.Add(doc.Name);
                 }
 
                 ClearDocumentEditor();
@@ -171,7 +171,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
 
                 // Only drawings that still exist are reopened. A user drawing deleted during the
                 // sync, for example a generated page that was removed, is skipped.
-                foreach (string drawingPath in newCreatedDrawings.Where(File.Exists))
+                foreach (string drawingPath in userOpenDrawings.Where(File.Exists))
                 {
                     Application.DocumentManager.Open(drawingPath);
                 }
@@ -180,12 +180,12 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
             {
                 // SDI is restored only when this method changed it. The saved OSMODE is always
                 // restored.
-                if (!areaModeEnabled)
+                if (!multiDocumentModeEnabled)
                 {
                     Application.SetSystemVariable(SystemVariableSdi, 1);
                 }
 
-                Application.SetSystemVariable(SystemVariableOsMode, currentLineEditingMode);
+                Application.SetSystemVariable(SystemVariableOsMode, savedObjectSnapMode);
             }
         }
 
@@ -197,7 +197,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
             List<ElectricalPageHelper> electricalPages,
             List<string> projectDrawings,
             List<string> processedProjectDrawing,
-            ref string lastCommand)
+            ref string addToProjectCommands)
         {
             string lastAddToProjectCommand = string.Empty;
 
@@ -228,7 +228,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
 
                 if (electricalPageHelper.Action == PageSynchronizationAction.NewDrawing)
                 {
-                    lastAddToProjectCommand = GenerateNewDrawing(projectDrawings, ref lastCommand, newDrawingPath, newPageFileName, dto, page);
+                    lastAddToProjectCommand = GenerateNewDrawing(projectDrawings, ref addToProjectCommands, newDrawingPath, newPageFileName, dto, page);
                 }
                 else
                 {
@@ -252,7 +252,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
         /// drawing to reopen. A drawing that already exists and is in the project, or disabled
         /// creation, skips generation.
         /// </summary>
-        private string GenerateNewDrawing(List<string> projectDrawings, ref string lastCommand, string newDrawingPath, string newPageFileName, GenerationDto dto, ElectricalPage page)
+        private string GenerateNewDrawing(List<string> projectDrawings, ref string addToProjectCommands, string newDrawingPath, string newPageFileName, GenerationDto dto, ElectricalPage page)
         {
             // The && binds tighter than ||. When CreateNewDrawing is off, nothing is generated
             // whether or not the file exists.
@@ -264,9 +264,9 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
             if (CreateNewDrawing(dto))
             {
                 string section = GetPath(page);
-                // Each new page appends its command to lastCommand, so all new pages in the
+                // Each new page appends its command to addToProjectCommands, so all new pages in the
                 // same run are added to the project.
-                lastCommand += AutoCadCliCommand.AddPageToProject(
+                addToProjectCommands += AutoCadCliCommand.AddPageToProject(
                         dto.PageFileName,
                         page.Section,
                         page.SubSection,

@@ -55,15 +55,15 @@ namespace Fentavex.TypicalManager.Api
         /// The module name is used only in the error text, so a failing module can be told apart
         /// from the others.
         /// </summary>
-        private void LoadSingleModule(object obj, string modelName)
+        private void LoadSingleModule(object module, string moduleName)
         {
             try
             {
-                DependencyContainer.Instance.LoadSingleModule(obj);
+                DependencyContainer.Instance.LoadSingleModule(module);
             }
             catch (Exception e)
             {
-                throw new Exception($"Failed {nameof(LoadSingleModule)} - {modelName} Message:{e.Message} StackTrace:{e.StackTrace} InnerException:{e.InnerException}");
+                throw new Exception($"Failed {nameof(LoadSingleModule)} - {moduleName} Message:{e.Message} StackTrace:{e.StackTrace} InnerException:{e.InnerException}");
             }
         }
     }

@@ -15,11 +15,11 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD.Core.Controllers
 {
     public class ConnectionController
     {
-        private readonly ApiConnectionService fApiBusinessService;
+        private readonly ApiConnectionService fConnectionService;
 
         public ConnectionController()
         {
-            this.fApiBusinessService = new ApiConnectionService();
+            this.fConnectionService = new ApiConnectionService();
         }
 
         /// <summary>
@@ -30,13 +30,13 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD.Core.Controllers
         {
             using (ConnectToTypicalManagerProjectForm connectionForm = new ConnectToTypicalManagerProjectForm(new ConnectionInfoDto(Settings.Default, GetWindowsIdentityName())))
             {
-                if (fApiBusinessService.IsConnectionOpen())
+                if (fConnectionService.IsConnectionOpen())
                 {
                     // Without a selection an empty name is used, so the project list is loaded for
                     // an empty standard name.
                     string selectedCompanyStandardName = TmApiService.SelectedCompanyStandard == null ? string.Empty : TmApiService.SelectedCompanyStandard.Name;
                     string selectedProjectName = TmApiService.SelectedProject == null ? string.Empty : TmApiService.SelectedProject.Name;
-                    List<string> companyStandards = TmApiService.GetCompanyStandards(fApiBusinessService);
+                    List<string> companyStandards = TmApiService.GetCompanyStandards(fConnectionService);
                     List<string> projects = TmApiService.GetProjects(selectedCompanyStandardName);
                     connectionForm.SetCurrentDbConnectionData(companyStandards, projects, selectedCompanyStandardName, selectedProjectName);
                 }
@@ -53,11 +53,11 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD.Core.Controllers
 
         private List<string> GetServers()
         {
-            return fApiBusinessService.GetServers();
+            return fConnectionService.GetServers();
         }
         private List<string> GetDatabases(string server)
         {
-            return fApiBusinessService.GetDatabasesFromServer(server);
+            return fConnectionService.GetDatabasesFromServer(server);
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD.Core.Controllers
             {
                 // Windows mode sends empty credential strings; the identity comes from the current
                 // Windows login.
-                connectionCheck = fApiBusinessService.ConnectToDatabase(AuthenticationMode.Windows,
+                connectionCheck = fConnectionService.ConnectToDatabase(AuthenticationMode.Windows,
                                                                         GetWindowsIdentityName(),
                                                                         "",
                                                                         "",
@@ -82,7 +82,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD.Core.Controllers
             }
             else
             {
-                connectionCheck = fApiBusinessService.ConnectToDatabase(AuthenticationMode.SQL,
+                connectionCheck = fConnectionService.ConnectToDatabase(AuthenticationMode.SQL,
                                                                         data.Username,
                                                                         data.Password,
                                                                         data.SqlUsername,
@@ -116,7 +116,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD.Core.Controllers
 
         private void Disconnect()
         {
-            TmApiService.Disconnect(fApiBusinessService);
+            TmApiService.Disconnect(fConnectionService);
         }
 
         private string GetWindowsIdentityName()
@@ -128,7 +128,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD.Core.Controllers
 
         private List<string> GetCompanyStandards()
         {
-            return TmApiService.GetCompanyStandards(fApiBusinessService);
+            return TmApiService.GetCompanyStandards(fConnectionService);
         }
 
         private List<string> GetProjects(string companyStandardName)

@@ -117,18 +117,18 @@ public class MessagesForm : BaseTMForm
 
     private string FormatMessage(string message)
     {
-        int num = 50;
+        int maxLineLength = 50;
         int lineStart = 0;
         var stringBuilder = new System.Text.StringBuilder();
         // Splits on single spaces only, so a null message throws, and double spaces give empty
         // words that still add a trailing space.
-        string[] array = message.Split(' ');
+        string[] words = message.Split(' ');
         int i = 0;
-        while (i < array.Length)
+        while (i < words.Length)
         {
-            if (array[i].Length + stringBuilder.Length - lineStart <= num || stringBuilder.Length == lineStart)
+            if (words[i].Length + stringBuilder.Length - lineStart <= maxLineLength || stringBuilder.Length == lineStart)
             {
-                stringBuilder.Append(array[i++] + " ");
+                stringBuilder.Append(words[i++] + " ");
                 continue;
             }
 

@@ -18,9 +18,9 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD.Core.Utils
         public static List<ElectricalPage> GetElectricalPages(IList collection)
         {
             var electricalPages = new List<ElectricalPage>();
-            foreach (var projectPackage in collection)
+            foreach (var item in collection)
             {
-                var page = projectPackage as ElectricalPage;
+                var page = item as ElectricalPage;
                 if (page != null)
                 {
                     if (!electricalPages.Contains(page))
@@ -28,14 +28,14 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD.Core.Utils
                     continue;
                 }
 
-                var location = projectPackage as ElectricalLocation;
+                var location = item as ElectricalLocation;
                 if (location != null)
                 {
                     electricalPages.AddRange(GetElectricalPages(location.SubLocations));
                     electricalPages.AddRange(GetElectricalPages(location.ElectricalPages));
                 }
                 else
-                    throw new NotSupportedException($"Type: {projectPackage.GetType()} is not supported");
+                    throw new NotSupportedException($"Type: {item.GetType()} is not supported");
             }
 
             return electricalPages;

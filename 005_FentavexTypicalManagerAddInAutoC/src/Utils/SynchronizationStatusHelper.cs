@@ -20,15 +20,15 @@ public static class SynchronizationStatusHelper
         {
             // A row counts once however many of its cells match, so three matching cells in one
             // row give "3 cell(s) in 1 row(s)".
-            var flag = false;
+            var rowHasStatus = false;
             for (var columnIndex = 0; columnIndex < statusOverview.GetLength(1); columnIndex++)
                 if (statusOverview[rowIndex, columnIndex] != null && statusOverview[rowIndex, columnIndex].Status == status)
                 {
-                    flag = true;
+                    rowHasStatus = true;
                     countCells++;
                 }
 
-            if (flag)
+            if (rowHasStatus)
             {
                 countRows++;
                 SetColumnInDataSet(table, rowIndex, status);
