@@ -302,7 +302,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
             using (SynchronizeToTypicalManagerController controller = new SynchronizeToTypicalManagerController())
             {
                 // Get the pages
-                System.Collections.Generic.List<ElectricalPage> pages = AutoCadDrawingHelper.GetElectricalPages((System.Collections.Generic.List<object>)e.Collection);
+                System.Collections.Generic.List<ElectricalPage> pages = AutoCadDrawingHelper.GetElectricalPages(e.Collection);
                 // Do it
                 controller.DoImport(pages);
             }

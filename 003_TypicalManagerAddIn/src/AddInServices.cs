@@ -45,9 +45,7 @@ internal sealed partial class AddInServices
         get
         {
             Fentavex.TypicalManager.Api.Service.ApiElectricalService result = electricalService;
-            // The cast to object forces a reference comparison, bypassing any overloaded == on the
-            // service type.
-            if ((object)result == null)
+            if (result == null)
             {
                 result = (electricalService = new Fentavex.TypicalManager.Api.Service.ApiElectricalService());
             }
@@ -61,7 +59,7 @@ internal sealed partial class AddInServices
         get
         {
             Fentavex.TypicalManager.Api.ApplicationService.ApiConnectionService result = connectionService;
-            if ((object)result == null)
+            if (result == null)
             {
                 result = (connectionService = new Fentavex.TypicalManager.Api.ApplicationService.ApiConnectionService());
             }

@@ -124,7 +124,7 @@ public class ApiConnectionService : ApiBusinessServiceBase
 
     public void ShowAutocadHelp(Control control)
     {
-        ServiceLocator.Get<IHelpController>().ShowHelp(2001, control);
+        ServiceLocator.Get<IHelpController>().ShowHelp((int)ApiUtils.ApiFunctions.AutoCadHelp, control);
     }
     
     public void ShowSupport()
