@@ -855,32 +855,32 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
         {
             if (!File.Exists(settings.ProjectFile))
             {
-                Messages.ShowError($"{"Project file"}: {settings.ProjectFile} not found");
+                Messages.ShowError($"Project file: {settings.ProjectFile} not found");
                 return false;
             }
 
             // The file extension is compared case-insensitively, so ".WDP" is accepted.
             if (!string.Equals(Path.GetExtension(settings.ProjectFile), ".wdp", StringComparison.CurrentCultureIgnoreCase))
             {
-                Messages.ShowError($"{"Project file"} has a wrong extension!\nCurrent file: {settings.ProjectFile}");
+                Messages.ShowError($"Project file has a wrong extension!\nCurrent file: {settings.ProjectFile}");
                 return false;
             }
 
             if (!File.Exists(settings.AutocadTemplateFile))
             {
-                Messages.ShowError($"{"Template file"}: {settings.AutocadTemplateFile} not found");
+                Messages.ShowError($"Template file: {settings.AutocadTemplateFile} not found");
                 return false;
             }
 
             if (!string.Equals(Path.GetExtension(settings.AutocadTemplateFile), ".dwt", StringComparison.CurrentCultureIgnoreCase))
             {
-                Messages.ShowError($"{"Template file"} has a wrong extension!\nCurrent file: {settings.AutocadTemplateFile}");
+                Messages.ShowError($"Template file has a wrong extension!\nCurrent file: {settings.AutocadTemplateFile}");
                 return false;
             }
 
             if (!Directory.Exists(settings.TypicalDirectory))
             {
-                Messages.ShowError($"{"Typical directory"}: {settings.TypicalDirectory} not found");
+                Messages.ShowError($"Typical directory: {settings.TypicalDirectory} not found");
                 return false;
             }
 
