@@ -5,9 +5,9 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD.Core.Utils
 {
     public class AutoCadFileHelper
     {
-        public const string WdpExtenstion = ".wdp";
-        public const string DwtExtenstion = ".dwt";
-        public const string DwgExtenstion = ".dwg";
+        public const string WdpExtension = ".wdp";
+        public const string DwtExtension = ".dwt";
+        public const string DwgExtension = ".dwg";
 
         /// <summary>
         /// True only for an existing file whose extension matches in any case. The extension must

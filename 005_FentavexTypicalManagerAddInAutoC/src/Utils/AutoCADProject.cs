@@ -62,7 +62,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD.Core.Utils
 
         internal static AutoCadProject ReadContent(string wdpFile)
         {
-            if (!AutoCadFileHelper.IsValidFile(wdpFile, AutoCadFileHelper.WdpExtenstion))
+            if (!AutoCadFileHelper.IsValidFile(wdpFile, AutoCadFileHelper.WdpExtension))
                 return null;
 
             // FileShare.ReadWrite allows reading while another process has the file open for
@@ -102,7 +102,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD.Core.Utils
                     newDrawing = new AutoCadProjectDrawing { Path = line.Substring(PathPreFix.Length) };
                     result.fDrawings.AddFirst(newDrawing);
                 }
-                else if (!line.StartsWithIgnoreCase(SectionPrefix) && line.EndsWithIgnoreCase(AutoCadFileHelper.DwgExtenstion))
+                else if (!line.StartsWithIgnoreCase(SectionPrefix) && line.EndsWithIgnoreCase(AutoCadFileHelper.DwgExtension))
                 {
                     newDrawing = new AutoCadProjectDrawing { DrawingName = line };
                     result.fDrawings.AddFirst(newDrawing);

@@ -21,7 +21,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD.Core.Utils
         {
             var result = new List<string>();
 
-            if (AutoCadFileHelper.IsValidFile(filePath, AutoCadFileHelper.WdpExtenstion))
+            if (AutoCadFileHelper.IsValidFile(filePath, AutoCadFileHelper.WdpExtension))
             {
                 using (StreamReader reader = new StreamReader(filePath))
                 {
@@ -49,7 +49,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD.Core.Utils
             if (line.StartsWith(AutoCadProject.DescriptionPrefix))
                 return false;
 
-            if (line.EndsWithIgnoreCase(AutoCadFileHelper.DwgExtenstion))
+            if (line.EndsWithIgnoreCase(AutoCadFileHelper.DwgExtension))
                 return true;
 
             return false;
@@ -60,7 +60,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD.Core.Utils
             // The held project is cleared first, so an invalid path leaves nothing loaded and
             // later updates do nothing.
             fAutoCADProject = null;
-            if (AutoCadFileHelper.IsValidFile(filePath, AutoCadFileHelper.WdpExtenstion))
+            if (AutoCadFileHelper.IsValidFile(filePath, AutoCadFileHelper.WdpExtension))
             {
                 fAutoCADProject = AutoCadProject.ReadContent(filePath);
             }
