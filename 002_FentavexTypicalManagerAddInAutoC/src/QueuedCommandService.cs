@@ -52,7 +52,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD.Controllers.Support
             }
 
             if ((AplApp.AcadApplication as AcadApplication)
-                is not { } docMs)
+                is not { } acadApplication)
             {
                 // Without the COM application the command stays queued and is retried on the next
                 // AddCommand or CommandEnded.
@@ -65,8 +65,8 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD.Controllers.Support
             fWaitForEnd = true;
             // A command without a trailing space or carriage return gets a space appended so the
             // command line executes it.
-            docMs?.ActiveDocument.SendCommand(nextCmd.EndsWith(" ") 
-                                              || nextCmd.EndsWith("\r")
+            acadApplication?.ActiveDocument.SendCommand(nextCmd.EndsWith(" ") 
+                                                        || nextCmd.EndsWith("\r")
                 ? nextCmd
                 : $"{nextCmd} ");
         }
