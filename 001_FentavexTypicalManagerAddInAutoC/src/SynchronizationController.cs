@@ -621,7 +621,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
             }
             // The project is reloaded first so the queued add commands work on the project file
             // written by WriteWdpFile and not on stale data.
-            SendCommand("(c:ace_wdp_reread) "); //Reload the electrical project
+            SendCommand(AutoCadCliCommand.ReReadProject); //Reload the electrical project
             SendCommand(addToProjectCommands); // Add newly created 
         }
 
@@ -738,7 +738,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
 
             // Queued like the other commands, so zoom extents runs in the command order, not at
             // once.
-            SendCommand("'_.zoom _e ");
+            SendCommand(AutoCadCliCommand.ZoomDrawing);
             this.fCurrentContext.Drawing.SaveAndClose();
             return true;
         }
@@ -955,19 +955,19 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
             this.fCurrentContext.ElectricalTypical = typical;
             // The trailing space ends the command input. The command later calls InsertTypical,
             // which uses the typical stored just above.
-            SendCommand("TM_INSERTYPICAL ");
+            SendCommand(AutoCadCliCommand.InsertTypical);
         }
 
         private void DoExecuteRemoveTypical(string guid)
         {
             _GuidToDelete = guid;
-            SendCommand("TM_REMOVETYPICAL ");
+            SendCommand(AutoCadCliCommand.RemoveTypical);
         }
 
         private void DoExecuteUpdateTypicalVariables(ElectricalTypical typical)
         {
             this.fCurrentContext.ElectricalTypical = typical;
-            SendCommand("TM_UPDATETYPICALVARIABLE ");
+            SendCommand(AutoCadCliCommand.UpdateTypicalVariables);
         }
 
         internal void InsertTypical()

@@ -53,7 +53,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD.Core.Forms
         /// <summary>
         /// The flag columns that mark rows holding new, changed, wrong or unknown cells; they are not shown.
         /// </summary>
-        public List<string> SystemColumns { get; } = new List<string> { "HasNewCell", "HasChangedCell", "HasWrongCell", "HasUnknownCell" };
+        public List<string> SystemColumns { get; } = new List<string> { SynchronizationHelper.HAS_NEW_CELL, SynchronizationHelper.HAS_CHANGED_CELL, SynchronizationHelper.HAS_WRONG_CELL, SynchronizationHelper.HAS_UNKNOWN_CELL };
 
         public void InitializeView()
         {

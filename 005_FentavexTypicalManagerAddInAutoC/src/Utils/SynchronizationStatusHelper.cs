@@ -48,16 +48,16 @@ public static class SynchronizationStatusHelper
         switch (status)
         {
             case Status.OK:
-                table.Rows[rowIndex]["HasNewCell"] = true;
+                table.Rows[rowIndex][SynchronizationHelper.HAS_NEW_CELL] = true;
                 break;
             case Status.ChangedValue:
-                table.Rows[rowIndex]["HasChangedCell"] = true;
+                table.Rows[rowIndex][SynchronizationHelper.HAS_CHANGED_CELL] = true;
                 break;
             case Status.WrongValue:
-                table.Rows[rowIndex]["HasWrongCell"] = true;
+                table.Rows[rowIndex][SynchronizationHelper.HAS_WRONG_CELL] = true;
                 break;
             case Status.Unknown:
-                table.Rows[rowIndex]["HasUnknownCell"] = true;
+                table.Rows[rowIndex][SynchronizationHelper.HAS_UNKNOWN_CELL] = true;
                 break;
         }
     }
