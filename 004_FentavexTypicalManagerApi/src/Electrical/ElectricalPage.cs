@@ -90,27 +90,27 @@ public sealed class ElectricalPage : ElectricalBase
     /// </summary>
     private void SetEmptyLevelNames()
     {
-        if (IsLevelNameEmptyAnNextLevelsAreNot(LevelName1, LevelName2, LevelName3, LevelName4, LevelName5, LevelName6))
+        if (IsLevelNameEmptyAndNextLevelsAreNot(LevelName1, LevelName2, LevelName3, LevelName4, LevelName5, LevelName6))
         {
             LevelName1 = "_";
         }
 
-        if (IsLevelNameEmptyAnNextLevelsAreNot(LevelName2, LevelName3, LevelName4, LevelName5, LevelName6))
+        if (IsLevelNameEmptyAndNextLevelsAreNot(LevelName2, LevelName3, LevelName4, LevelName5, LevelName6))
         {
             LevelName2 = "_";
         }
 
-        if (IsLevelNameEmptyAnNextLevelsAreNot(LevelName3, LevelName4, LevelName5, LevelName6))
+        if (IsLevelNameEmptyAndNextLevelsAreNot(LevelName3, LevelName4, LevelName5, LevelName6))
         {
             LevelName3 = "_";
         }
 
-        if (IsLevelNameEmptyAnNextLevelsAreNot(LevelName4, LevelName5, LevelName6))
+        if (IsLevelNameEmptyAndNextLevelsAreNot(LevelName4, LevelName5, LevelName6))
         {
             LevelName4 = "_";
         }
 
-        if (IsLevelNameEmptyAnNextLevelsAreNot(LevelName5, LevelName6))
+        if (IsLevelNameEmptyAndNextLevelsAreNot(LevelName5, LevelName6))
         {
             LevelName5 = "_";
         }
@@ -119,7 +119,7 @@ public sealed class ElectricalPage : ElectricalBase
     /// <summary>
     /// True only when the current level is null or empty and at least one later level has text.
     /// </summary>
-    private static bool IsLevelNameEmptyAnNextLevelsAreNot(string currentLevel, params string[] nextLevels)
+    private static bool IsLevelNameEmptyAndNextLevelsAreNot(string currentLevel, params string[] nextLevels)
     {
         return currentLevel.IsNullOrEmpty() && nextLevels.IsAnyNotNullOrEmpty();
     }

@@ -271,11 +271,11 @@ public class ApiElectricalService : ApiBusinessServiceBase
         if (Guid.TryParse(currentRow[GUID].ToString(), out Guid guid))
             electricalTypical.Guid = guid;
         
-        var availabledVariables = currentRow[VARIABLES].ToString();
+        var availableVariables = currentRow[VARIABLES].ToString();
         foreach (var columnIndex in variableColumnIndexes)
         {
             var value = currentRow[columnIndex.Value].ToString();
-            if (availabledVariables.Contains(columnIndex.Key))
+            if (availableVariables.Contains(columnIndex.Key))
             {
                 electricalTypical.VariableValues.Add(columnIndex.Key, value);   
             }
