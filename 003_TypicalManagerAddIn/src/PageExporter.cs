@@ -22,7 +22,7 @@ internal partial class PageExporter : IDisposable
     private string currentFileName;
 
     /// <summary>
-    /// Keeps its own ExportSettings built from the argument, so later changes by the caller do not
+    /// Keeps its own GenerationOptions built from the argument, so later changes by the caller do not
     /// reach this exporter.
     /// </summary>
     internal PageExporter(GenerationOptions exportSettings)
