@@ -8,7 +8,7 @@ internal static class AppRelease
     private const string UPGRADES = "0";
 
     /// <summary>
-    /// Yields "5.1.24070": year and sprint are joined without a separator.
+    /// Yields "5.1.2407.0": year and sprint are joined without a separator.
     /// </summary>
     internal const string Version = RELEASE_VERSION + "." + DEV_YEAR + SPRINT + "." + UPGRADES;
 }

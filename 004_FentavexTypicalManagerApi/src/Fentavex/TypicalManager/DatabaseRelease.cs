@@ -8,7 +8,7 @@ internal static class DatabaseRelease
     private const string UPGRADES = "1";
 
     /// <summary>
-    /// Yields "5.1.24021", kept apart from the application version.
+    /// Yields "5.1.2402.1", kept apart from the application version.
     /// </summary>
     internal const string Version = RELEASE_VERSION + "." + DEV_YEAR + SPRINT + "." + UPGRADES;
 }
