@@ -33,7 +33,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
         /// </summary>
         private const string XData_VARIABLE_GUID = "TypicalManagerVariableGUID";
 
-        private const string SYSTEMVARIABLE_PREFIX = "<%";
+        private const string VARIABLE_PLACEHOLDER_PREFIX = "<%";
 
         private const string VIA_WD_PREFIX = "VIA_WD_";
 
@@ -505,7 +505,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
         {
             // The original text with its placeholders is stored in the variable XData, so later
             // updates can recompute from the template rather than from already-substituted text.
-            if (mText.Text.Contains(SYSTEMVARIABLE_PREFIX))
+            if (mText.Text.Contains(VARIABLE_PLACEHOLDER_PREFIX))
             {
                 string currentAttributeValue = mText.Text;
                 // Read from Text but written to Contents, so formatting codes in the contents are
@@ -519,7 +519,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
 
         private static void ProcessVariable(ElectricalTypical electricalTypical, DBText dbText, ResultBuffer XData)
         {
-            if (dbText.TextString.Contains(SYSTEMVARIABLE_PREFIX))
+            if (dbText.TextString.Contains(VARIABLE_PLACEHOLDER_PREFIX))
             {
                 string currentAttributeValue = dbText.TextString;
                 dbText.TextString = AttributeUpdateVariable(currentAttributeValue, electricalTypical.VariableValues);
@@ -531,7 +531,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
 
         private static void ProcessVariable(ElectricalTypical electricalTypical, Dimension dimension, ResultBuffer XData)
         {
-            if (dimension.DimensionText.Contains(SYSTEMVARIABLE_PREFIX))
+            if (dimension.DimensionText.Contains(VARIABLE_PLACEHOLDER_PREFIX))
             {
                 string currentAttributeValue = dimension.DimensionText;
                 dimension.DimensionText = AttributeUpdateVariable(currentAttributeValue, electricalTypical.VariableValues);
@@ -600,7 +600,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
                 // Only VIA_WD_ keys listed in VIA_WD_ForAttributeList whose value still holds a
                 // placeholder become real attributes, so the variable can later be filled through
                 // the attribute.
-                if (isVIA_WD && value != null && value.Contains(SYSTEMVARIABLE_PREFIX))
+                if (isVIA_WD && value != null && value.Contains(VARIABLE_PLACEHOLDER_PREFIX))
                 {
                     // The attribute tag is the key without its prefix, for example VIA_WD_MFG
                     // gives the tag MFG.
@@ -724,9 +724,9 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
             switch (entity)
             {
                 case MText mText:
-                    XDataString = EntityGetVariableGuid(mText);
+                    XDataString = EntityGetVariablePlaceholder(mText);
 
-                    if (XDataString.Contains(SYSTEMVARIABLE_PREFIX))
+                    if (XDataString.Contains(VARIABLE_PLACEHOLDER_PREFIX))
                     {
                         mText.UpgradeOpen();
                         mText.Contents = AttributeUpdateVariable(XDataString, electricalTypical.VariableValues);
@@ -734,9 +734,9 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
                     return;
 
                 case DBText dbText:
-                    XDataString = EntityGetVariableGuid(dbText);
+                    XDataString = EntityGetVariablePlaceholder(dbText);
 
-                    if (XDataString.Contains(SYSTEMVARIABLE_PREFIX))
+                    if (XDataString.Contains(VARIABLE_PLACEHOLDER_PREFIX))
                     {
                         dbText.UpgradeOpen();
                         dbText.TextString = AttributeUpdateVariable(XDataString, electricalTypical.VariableValues);
@@ -744,9 +744,9 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
                     return;
 
                 case Dimension dimension:
-                    XDataString = EntityGetVariableGuid(dimension);
+                    XDataString = EntityGetVariablePlaceholder(dimension);
 
-                    if (XDataString.Contains(SYSTEMVARIABLE_PREFIX))
+                    if (XDataString.Contains(VARIABLE_PLACEHOLDER_PREFIX))
                     {
                         dimension.UpgradeOpen();
                         dimension.DimensionText = AttributeUpdateVariable(XDataString, electricalTypical.VariableValues);
@@ -759,9 +759,9 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
                     foreach (ObjectId attributeId in block.AttributeCollection)
                     {
                         var attributeReference = transaction.GetObject(attributeId, OpenMode.ForRead) as AttributeReference;
-                        XDataString = EntityGetVariableGuid(attributeReference);
+                        XDataString = EntityGetVariablePlaceholder(attributeReference);
 
-                        if (XDataString.Contains(SYSTEMVARIABLE_PREFIX))
+                        if (XDataString.Contains(VARIABLE_PLACEHOLDER_PREFIX))
                         {
                             attributeReference.UpgradeOpen();
                             attributeReference.TextString = AttributeUpdateVariable(XDataString, electricalTypical.VariableValues);
@@ -786,7 +786,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
         /// Returns the first string stored under the variable app, which is the original
         /// placeholder text, or empty when the entity is null or has none.
         /// </summary>
-        private string EntityGetVariableGuid(Entity autoCadEntity)
+        private string EntityGetVariablePlaceholder(Entity autoCadEntity)
         {
             if (autoCadEntity == null)
             {
@@ -987,8 +987,8 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
                 return null;
             }
 
-            string variableGuid = EntityGetVariableGuid(entity);
-            if (variableGuid.IsNullOrEmpty())
+            string variablePlaceholder = EntityGetVariablePlaceholder(entity);
+            if (variablePlaceholder.IsNullOrEmpty())
             {
                 return null;
             }
@@ -1008,7 +1008,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
                     break;
             }
 
-            return new Tuple<Guid, string, string>(typicalGuid, variableGuid, value);
+            return new Tuple<Guid, string, string>(typicalGuid, variablePlaceholder, value);
         }
 
         private List<ObjectId> GetTypicalObjectByGuid(string guid)
