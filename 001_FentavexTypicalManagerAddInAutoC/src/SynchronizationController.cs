@@ -860,7 +860,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
             }
 
             // The file extension is compared case-insensitively, so ".WDP" is accepted.
-            if (!string.Equals(Path.GetExtension(settings.ProjectFile), ".wdp", StringComparison.CurrentCultureIgnoreCase))
+            if (!string.Equals(Path.GetExtension(settings.ProjectFile), AutoCadFileHelper.WdpExtension, StringComparison.CurrentCultureIgnoreCase))
             {
                 Messages.ShowError($"Project file has a wrong extension!\nCurrent file: {settings.ProjectFile}");
                 return false;
@@ -872,7 +872,7 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD
                 return false;
             }
 
-            if (!string.Equals(Path.GetExtension(settings.AutocadTemplateFile), ".dwt", StringComparison.CurrentCultureIgnoreCase))
+            if (!string.Equals(Path.GetExtension(settings.AutocadTemplateFile), AutoCadFileHelper.DwtExtension, StringComparison.CurrentCultureIgnoreCase))
             {
                 Messages.ShowError($"Template file has a wrong extension!\nCurrent file: {settings.AutocadTemplateFile}");
                 return false;
