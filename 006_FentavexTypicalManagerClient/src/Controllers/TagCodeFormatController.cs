@@ -117,13 +117,13 @@ namespace Fentavex.TypicalManager.Client.Controllers
             return new List<GridField>
             {
                 new GridField(typeof(string), "Name", 
-                    TL.Ts("Gridheader_Name"), false, ColumnSortOrder.Ascending),
+                    Methods.GetLanguageText("Gridheader_Name"), false, ColumnSortOrder.Ascending),
                 new GridField(typeof(string), "Description", 
-                    TL.Ts("Gridheader_Description"), false, sortingType: ColumnSortOrder.None, displayFieldType: GridFieldDisplayFieldType.Memo, showInSearchFilter: true),
+                    Methods.GetLanguageText("Gridheader_Description"), false, sortingType: ColumnSortOrder.None, displayFieldType: GridFieldDisplayFieldType.Memo, showInSearchFilter: true),
                 new GridField(typeof(string), "FormatTypeAsString", 
-                    TL.Ts("Gridheader_Type"), true),
+                    Methods.GetLanguageText("Gridheader_Type"), true),
                 new GridField(typeof(bool), "Enabled", 
-                    TL.Ts("Gridheader_Enable"), false),
+                    Methods.GetLanguageText("Gridheader_Enable"), false),
             };
         }
 
@@ -163,14 +163,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
             {
                 var dictionary = new Dictionary<TagCodeFormatType, string>
                 {
-                    {TagCodeFormatType.Dynamic, TL.Ts("Caption_TagCodeFormatType_Dynamic")},
-                    {TagCodeFormatType.FixedByLevel, TL.Ts("Caption_TagCodeFormatType_FixedByLevel")}
+                    {TagCodeFormatType.Dynamic, Methods.GetLanguageText("Caption_TagCodeFormatType_Dynamic")},
+                    {TagCodeFormatType.FixedByLevel, Methods.GetLanguageText("Caption_TagCodeFormatType_FixedByLevel")}
                 };
                 
                 selectionListForm.InitializeLookUp(dictionary, "Value", "Key", TagCodeFormatType.Dynamic);
-                selectionListForm.Caption = TL.Ts("SelectTagCodeFormatType_Caption");
-                selectionListForm.ContentText = TL.Ts("SelectTagCodeFormatType_Text");
-                selectionListForm.SelectionListCaption = TL.Ts("SelectTagCodeFormatType_TypeCaption");
+                selectionListForm.Caption = Methods.GetLanguageText("SelectTagCodeFormatType_Caption");
+                selectionListForm.ContentText = Methods.GetLanguageText("SelectTagCodeFormatType_Text");
+                selectionListForm.SelectionListCaption = Methods.GetLanguageText("SelectTagCodeFormatType_TypeCaption");
                 if (selectionListForm.ShowDialog() == DialogResult.OK)
                 {
                     fAddTagCodeFormatType = (TagCodeFormatType) selectionListForm.SelectedItem;
@@ -201,9 +201,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
             var result = new List<GridField>
             {
                 new GridField(typeof(int), "SequenceNumber",
-                    TL.Ts("Gridheader_SequenceNumber"), true, ColumnSortOrder.Ascending, false),
+                    Methods.GetLanguageText("Gridheader_SequenceNumber"), true, ColumnSortOrder.Ascending, false),
                 new GridField(typeof(string), "Code",
-                    TL.Ts("Gridheader_TagCode"), false),
+                    Methods.GetLanguageText("Gridheader_TagCode"), false),
             };
 
             // One column per language, bound to "DescriptionPrefix_" plus the language name and

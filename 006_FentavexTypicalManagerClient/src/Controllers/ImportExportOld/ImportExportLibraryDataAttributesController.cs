@@ -27,7 +27,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
             fData = data;
             fAttributeFilter = attributeFilter;
             fIgnoreFilter = ignoreFilter;
-            FormTitle = L.Lng("Caption_ImportLibraryDataAttribute");
+            FormTitle = Data.Language.GetLanguageText("Caption_ImportLibraryDataAttribute");
         }
 
         protected override List<GridField> GridFields { get; }
@@ -40,13 +40,13 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
             // A file with fewer columns than required names cannot hold them all, so it is
             // rejected before any name is looked up.
             if (data.Columns.Count < requiredColumnField.Count)
-                return new ValidationResultDto(L.Lng("Error_ImportFileHasNoColumns"));
+                return new ValidationResultDto(Data.Language.GetLanguageText("Error_ImportFileHasNoColumns"));
 
             // Columns are matched by caption, ignoring case under the current culture. Extra
             // columns are allowed, and the first missing name stops the check.
             foreach (var columnField in requiredColumnField)
                 if (!data.Columns.Cast<DataColumn>().Any(column => string.Equals(column.Caption, columnField, StringComparison.CurrentCultureIgnoreCase)))
-                    return new ValidationResultDto(L.Lng("Error_ImportFile_DoesntHaveColumn", columnField));
+                    return new ValidationResultDto(Data.Language.GetLanguageText("Error_ImportFile_DoesntHaveColumn", columnField));
 
             // Null means the file passed. A module type with no required columns always passes.
             return null;
@@ -64,9 +64,9 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
         private List<String> GetRequiredColumnFields(ModuleType moduleType)
         {
             string moduleColumn = GetModuleColumnDisplayText(moduleType);
-            string rootProduct = L.Lng("Gridheader_RootProductId");
-            string psid = L.Lng("Gridheader_ProductStructureId");
-            string function = L.Lng("Gridheader_ModuleFunction");
+            string rootProduct = Data.Language.GetLanguageText("Gridheader_RootProductId");
+            string psid = Data.Language.GetLanguageText("Gridheader_ProductStructureId");
+            string function = Data.Language.GetLanguageText("Gridheader_ModuleFunction");
 
             List<string> requiredColumnNames = new List<string>();
 
@@ -100,15 +100,15 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
         {
             switch (activeType)
             {
-                case ModuleType.Scada: return L.Lng("Gridheader_ScadaModule");
-                case ModuleType.ScadaTemplate: return L.Lng("Gridheader_ScadaTemplate");
-                case ModuleType.Logical: return L.Lng("Gridheader_LogicalModule");
-                case ModuleType.UserModule: return L.Lng("Gridheader_RootProductId");
-                case ModuleType.Electrical: return L.Lng("Gridheader_ElectricalModule");
-                case ModuleType.Document: return L.Lng("Gridheader_DocumentModule");
-                case ModuleType.DocumentTemplate: return L.Lng("Gridheader_DocumentTemplate");
-                case ModuleType.Page: return L.Lng("Gridheader_PageModule");
-                case ModuleType.LogicalTemplate: return L.Lng("Gridheader_LogicalTemplate");
+                case ModuleType.Scada: return Data.Language.GetLanguageText("Gridheader_ScadaModule");
+                case ModuleType.ScadaTemplate: return Data.Language.GetLanguageText("Gridheader_ScadaTemplate");
+                case ModuleType.Logical: return Data.Language.GetLanguageText("Gridheader_LogicalModule");
+                case ModuleType.UserModule: return Data.Language.GetLanguageText("Gridheader_RootProductId");
+                case ModuleType.Electrical: return Data.Language.GetLanguageText("Gridheader_ElectricalModule");
+                case ModuleType.Document: return Data.Language.GetLanguageText("Gridheader_DocumentModule");
+                case ModuleType.DocumentTemplate: return Data.Language.GetLanguageText("Gridheader_DocumentTemplate");
+                case ModuleType.Page: return Data.Language.GetLanguageText("Gridheader_PageModule");
+                case ModuleType.LogicalTemplate: return Data.Language.GetLanguageText("Gridheader_LogicalTemplate");
             }
             // Module types not listed get an empty header name.
             return String.Empty;
@@ -123,7 +123,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
         {
             // The file is named from the localized library data caption and the filter name, as
             // "<caption> - <filter name>".
-            return L.Lng("Menu_Library_LibraryData") + " - " + fAttributeFilter.Name;
+            return Data.Language.GetLanguageText("Menu_Library_LibraryData") + " - " + fAttributeFilter.Name;
         }
 
         protected override void DoImport(DataTable table, bool importEmptyValues)
