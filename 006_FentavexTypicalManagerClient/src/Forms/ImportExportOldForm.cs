@@ -81,7 +81,7 @@ namespace Fentavex.TypicalManager.Client.Forms
             simpleButtonImport.Enabled = false;
         }
 
-        internal BaseGridUC ImportGird => fImportDataGridUC;
+        internal BaseGridUC ImportGrid => fImportDataGridUC;
 
         /// <summary>Initializes Gui elements.</summary>
         private void InitializeView(object data, List<GridField> gridFields, TmForms tmForm, bool customSortModePlaceNullValuesAtBottom)

@@ -39,7 +39,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
       /// <summary>
       /// Uses the selection, not the focused node, and is null when nothing is selected.
       /// </summary>
-      private TreeListNode SelectedNote => treeViewUserSettings.Selection.Count > 0 ? treeViewUserSettings.Selection[0] : null;
+      private TreeListNode SelectedNode => treeViewUserSettings.Selection.Count > 0 ? treeViewUserSettings.Selection[0] : null;
 
       /// <summary>
       /// Tab visibility also decides which tabs AreTabsValid checks.
@@ -390,22 +390,22 @@ namespace Fentavex.TypicalManager.Client.UserControls
       // User action (Copy) 
       private void simpleButton_Copy_Click(object sender, EventArgs e)
       {
-         if (SelectedNote == null) { return; }
+         if (SelectedNode == null) { return; }
          ItemAction(new OptionSettingItemHandleAction()
          {
             Action = OptionSettingUserAction.Copy,
-            Item = SelectedNote.Tag as OptionSettingTreeItem
+            Item = SelectedNode.Tag as OptionSettingTreeItem
          });
       }
 
       // User action (delete) 
       private void simpleButton_Delete_Click(object sender, EventArgs e)
       {
-         if (SelectedNote == null) { return; }
+         if (SelectedNode == null) { return; }
          ItemAction(new OptionSettingItemHandleAction()
          {
             Action = OptionSettingUserAction.Delete,
-            Item = SelectedNote.Tag as OptionSettingTreeItem
+            Item = SelectedNode.Tag as OptionSettingTreeItem
          });
       }
 

@@ -221,7 +221,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
             importForm.OnDoCustomUnboundColumnData += this.ManageCustomUnBoundColumnData;
             importForm.OnGetDtoCellValueType += this.ImportForm_OnGetDtoCellValueType;
             importForm.OnDoManageRowCellSetStyleEvent += this.ManageRowCellSetStyleEvent;
-            importForm.ImportGird.OnGetDefaultSorting += this.ImportGird_OnGetDefaultSorting;
+            importForm.ImportGrid.OnGetDefaultSorting += this.ImportGird_OnGetDefaultSorting;
         }
 
         internal virtual void ImportGird_OnGetDefaultSorting(object sender, SortingEventArgs e)
@@ -262,11 +262,11 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
                     // Runs after the saved user layout has been restored, so the configured sort
                     // order and the column order from SetColumnOrder are applied on top of it
                     // rather than replaced by it.
-                    this.ImportForm.ImportGird.AfterRestoreLayoutSettings += (sender, e) =>
+                    this.ImportForm.ImportGrid.AfterRestoreLayoutSettings += (sender, e) =>
                     {
                         if (this.fColumnSortDictionary != null && this.fColumnSortDictionary.Any())
                         {
-                            this.ImportForm.ImportGird.GridView.SetGridViewSortOrder(this.fColumnSortDictionary);
+                            this.ImportForm.ImportGrid.GridView.SetGridViewSortOrder(this.fColumnSortDictionary);
                         }
 
                         this.SetColumnOrder();

@@ -173,7 +173,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
          {
             // Columns are matched by caption, and configuration columns absent from the grid are
             // skipped.
-            var column = ImportForm.ImportGird.GridView.Columns.FirstOrDefault(gridColumn => gridColumn.Caption == configurationColumn);
+            var column = ImportForm.ImportGrid.GridView.Columns.FirstOrDefault(gridColumn => gridColumn.Caption == configurationColumn);
             if (column == null)
             {
                continue;
@@ -260,7 +260,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
       {
          base.SetEvents(importForm);
 
-         importForm.ImportGird.CustomColumnDisplayText += ImportGird_CustomColumnDisplayText;
+         importForm.ImportGrid.CustomColumnDisplayText += ImportGird_CustomColumnDisplayText;
       }
 
       private void ImportGird_CustomColumnDisplayText(object sender, DevExpress.XtraGrid.Views.Base.CustomColumnDisplayTextEventArgs e)
