@@ -173,8 +173,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
         /// </summary>
         protected internal override bool AllowDeleteNodes()
         {
-            bool allowDelete = this.DeleteButton.Enabled;
-            return allowDelete;
+            return this.DeleteButton.Enabled;
         }
 
         #endregion

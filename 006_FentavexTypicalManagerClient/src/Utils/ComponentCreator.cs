@@ -76,8 +76,7 @@ namespace Fentavex.TypicalManager.Client.Utils
         public static RepositoryItemTextEdit CreateTextEditControl()
         {
             // Null values show as an empty cell rather than the editor's default null text.
-            var textEditControl = new RepositoryItemTextEdit { NullText = string.Empty };
-            return textEditControl;
+            return new RepositoryItemTextEdit { NullText = string.Empty };
         }
 
         /// <summary>
@@ -87,8 +86,7 @@ namespace Fentavex.TypicalManager.Client.Utils
         public static RepositoryItemPictureEdit CreateImageControl()
         {
             // A single space is shown for a null image. Display-text exports use the same text.
-            var pictureEditControl = new RepositoryItemPictureEdit { ExportMode = ExportMode.DisplayText, NullText = " " };
-            return pictureEditControl;
+            return new RepositoryItemPictureEdit { ExportMode = ExportMode.DisplayText, NullText = " " };
         }
 
         /// <summary>
@@ -545,8 +543,7 @@ namespace Fentavex.TypicalManager.Client.Utils
         private static RepositoryItemButtonEdit CreateButtonEdit()
         {
             // Standard style lets text be typed as well as chosen through the buttons.
-            var buttonEdit = new RepositoryItemButtonEdit { AutoHeight = true, TextEditStyle = TextEditStyles.Standard };
-            return buttonEdit;
+            return new RepositoryItemButtonEdit { AutoHeight = true, TextEditStyle = TextEditStyles.Standard };
         }
 
         /// <summary>

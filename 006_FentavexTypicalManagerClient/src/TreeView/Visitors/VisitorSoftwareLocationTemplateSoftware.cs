@@ -90,8 +90,7 @@ namespace Fentavex.TypicalManager.Client.TreeView.Visitors
         public IList GetChildObjects(TreeViewTypes type, TemplateSoftware target)
         {
             // The children are the template's typicals, returned as given by the business object.
-            var result = target.Typicals;
-            return result;
+            return target.Typicals;
         }
 
         public void GetCellError(string dataFieldName, TemplateSoftware target, ErrorInfo errorInfo)

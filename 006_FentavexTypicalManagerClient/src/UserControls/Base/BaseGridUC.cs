@@ -1467,8 +1467,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 
 		private object GetObjectByRowHandle(int rowHandle)
 		{
-			object rowObject = GridView.GetRow(rowHandle);
-			return rowObject;
+			return GridView.GetRow(rowHandle);
 		}
 		protected virtual bool AllowEditOnDoubleClick
 		{
