@@ -78,10 +78,8 @@ namespace Fentavex.TypicalManager.Client.Utils
                     gridField.FieldType = typeof(bool);
                     break;
                 default:
-                    #region Schnittstellenstory #21692
                     gridField.DisplayType = DevExpressGridFieldDisplayType.Text;
                     gridField.FieldType = typeof(string);
-                    #endregion
                     break;
             }
 

@@ -1505,7 +1505,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 
 			try
 			{
-				// #31325 Call delete event only if the validation event returns true
+				// Call delete event only if the validation event returns true
 				if (ValidateRecord != null)
 				{
 					standardValidateActionArgs = new DoValidateEventArgs(selectedObjects, true, sourceRow);
