@@ -20,12 +20,4 @@ namespace Fentavex.TypicalManager.Client
 	{
 		internal static ClientAnalytics ClientAnalytics { get; } = new ClientAnalytics();
 	}
-
-	internal static class TypicalManagerConnectorBase
-	{
-		internal static class Current
-		{
-			internal static ClientAnalytics Tracking => AnalyticsFactory.ClientAnalytics;
-		}
-	}
 }

@@ -206,10 +206,10 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
             DialogProgress.ShowForm(WaitAction.ImportProjectStructure);
             // Each count covers only rows whose obsolete element has that action. Rows with no
             // obsolete element appear only in the "All rows" total.
-            TypicalManagerConnectorBase.Current.Tracking.SendTrackingEvent("Project Structure", "Import action", "Keep obsolete", importRows.FindAll(row => row.ImportElementObsolete is {Action: ActionToObsolete.KeepObsolete}).Count);
-            TypicalManagerConnectorBase.Current.Tracking.SendTrackingEvent("Project Structure", "Import action", "Delete obsolete", importRows.FindAll(row => row.ImportElementObsolete is {Action: ActionToObsolete.DeleteObsolete}).Count);
-            TypicalManagerConnectorBase.Current.Tracking.SendTrackingEvent("Project Structure", "Import action", "Replace obsolete", importRows.FindAll(row => row.ImportElementObsolete is {Action: ActionToObsolete.ReplaceObsolete}).Count);
-            TypicalManagerConnectorBase.Current.Tracking.SendTrackingEvent("Project Structure", "Import action", "All rows", importRows.Count);
+            AnalyticsFactory.ClientAnalytics.SendTrackingEvent("Project Structure", "Import action", "Keep obsolete", importRows.FindAll(row => row.ImportElementObsolete is {Action: ActionToObsolete.KeepObsolete}).Count);
+            AnalyticsFactory.ClientAnalytics.SendTrackingEvent("Project Structure", "Import action", "Delete obsolete", importRows.FindAll(row => row.ImportElementObsolete is {Action: ActionToObsolete.DeleteObsolete}).Count);
+            AnalyticsFactory.ClientAnalytics.SendTrackingEvent("Project Structure", "Import action", "Replace obsolete", importRows.FindAll(row => row.ImportElementObsolete is {Action: ActionToObsolete.ReplaceObsolete}).Count);
+            AnalyticsFactory.ClientAnalytics.SendTrackingEvent("Project Structure", "Import action", "All rows", importRows.Count);
             IsCanceled = false;
             return true;
          }
