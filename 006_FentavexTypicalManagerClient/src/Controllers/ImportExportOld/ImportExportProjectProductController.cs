@@ -173,7 +173,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
          {
             // Columns are matched by caption, and configuration columns absent from the grid are
             // skipped.
-            var column = ImportForm.ImportGird.GridView.Columns.FirstOrDefault(gridColumn => gridColumn.Caption == configurationColumn);
+            var column = ImportForm.ImportGrid.GridView.Columns.FirstOrDefault(gridColumn => gridColumn.Caption == configurationColumn);
             if (column == null)
             {
                continue;
@@ -206,10 +206,10 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
             DialogProgress.ShowForm(WaitAction.ImportProjectStructure);
             // Each count covers only rows whose obsolete element has that action. Rows with no
             // obsolete element appear only in the "All rows" total.
-            TypicalManagerConnectorBase.Current.Tracking.SendTrackingEvent("Project Structure", "Import action", "Keep obsolete", importRows.FindAll(row => row.ImportElementObsolete is {Action: ActionToObsolete.KeepObsolete}).Count);
-            TypicalManagerConnectorBase.Current.Tracking.SendTrackingEvent("Project Structure", "Import action", "Delete obsolete", importRows.FindAll(row => row.ImportElementObsolete is {Action: ActionToObsolete.DeleteObsolete}).Count);
-            TypicalManagerConnectorBase.Current.Tracking.SendTrackingEvent("Project Structure", "Import action", "Replace obsolete", importRows.FindAll(row => row.ImportElementObsolete is {Action: ActionToObsolete.ReplaceObsolete}).Count);
-            TypicalManagerConnectorBase.Current.Tracking.SendTrackingEvent("Project Structure", "Import action", "All rows", importRows.Count);
+            AnalyticsFactory.ClientAnalytics.SendTrackingEvent("Project Structure", "Import action", "Keep obsolete", importRows.FindAll(row => row.ImportElementObsolete is {Action: ActionToObsolete.KeepObsolete}).Count);
+            AnalyticsFactory.ClientAnalytics.SendTrackingEvent("Project Structure", "Import action", "Delete obsolete", importRows.FindAll(row => row.ImportElementObsolete is {Action: ActionToObsolete.DeleteObsolete}).Count);
+            AnalyticsFactory.ClientAnalytics.SendTrackingEvent("Project Structure", "Import action", "Replace obsolete", importRows.FindAll(row => row.ImportElementObsolete is {Action: ActionToObsolete.ReplaceObsolete}).Count);
+            AnalyticsFactory.ClientAnalytics.SendTrackingEvent("Project Structure", "Import action", "All rows", importRows.Count);
             IsCanceled = false;
             return true;
          }
@@ -260,7 +260,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
       {
          base.SetEvents(importForm);
 
-         importForm.ImportGird.CustomColumnDisplayText += ImportGird_CustomColumnDisplayText;
+         importForm.ImportGrid.CustomColumnDisplayText += ImportGird_CustomColumnDisplayText;
       }
 
       private void ImportGird_CustomColumnDisplayText(object sender, DevExpress.XtraGrid.Views.Base.CustomColumnDisplayTextEventArgs e)
