@@ -63,15 +63,15 @@ internal class ImportExportSelectionListNumericValueController : ImportExportCon
 
     protected override object GetDataObjectForExport()
     {
-        DataTable val = CreateTableFromGridFields();
-        foreach (INumericAttributeLookUpItemValue fNumericAttributeLookUpItemValue in fNumericAttributeLookUpItemValueList)
+        DataTable table = CreateTableFromGridFields();
+        foreach (INumericAttributeLookUpItemValue numericValue in fNumericAttributeLookUpItemValueList)
         {
-            DataRow val2 = val.NewRow();
+            DataRow row = table.NewRow();
             // The cell order must match GetDisplayFields: Value, Description, GlobalId.
-            val2.ItemArray = new object[3] { fNumericAttributeLookUpItemValue.Value, fNumericAttributeLookUpItemValue.Description, fNumericAttributeLookUpItemValue.GlobalId };
-            val.Rows.Add(val2);
+            row.ItemArray = new object[3] { numericValue.Value, numericValue.Description, numericValue.GlobalId };
+            table.Rows.Add(row);
         }
-        return val;
+        return table;
     }
 
     /// <summary>

@@ -33,43 +33,43 @@ internal class ImportExportStructureIdController : ImportExportProjectProductCon
 
     protected override object GetDataObjectForExport()
     {
-        DataTable val = CreateTableFromGridFields();
+        DataTable table = CreateTableFromGridFields();
         foreach (ProjectProduct projectProduct in base.ProjectProducts)
         {
             // A missing product or panel is written as an empty string. Other missing values, such
             // as the product name or the format name, stay null.
-            string text = projectProduct.Product?.Id ?? string.Empty;
-            string valueOrDefault = projectProduct.Product?.Panel?.Name;
-            if (valueOrDefault == null)
+            string productId = projectProduct.Product?.Id ?? string.Empty;
+            string panelName = projectProduct.Product?.Panel?.Name;
+            if (panelName == null)
             {
-                valueOrDefault = string.Empty;
+                panelName = string.Empty;
             }
 
-            string netName = valueOrDefault;
+            string netName = panelName;
             string languageValue = ((TextItem)projectProduct.ProductName)?.LanguageValue;
             string productNameExtra = projectProduct.ProductNameExtra;
             // Tag is dereferenced without a null check, so every exported product must have a Tag.
             string codeDescription = projectProduct.Tag.CodeDescription;
             string codeDescriptionExtra = projectProduct.Tag.CodeDescriptionExtra;
-            string code = projectProduct.Tag.Code;
-            string name = projectProduct.Tag.TagStructureFormat?.Name;
-            string id = projectProduct.Tag.Id;
+            string tagCode = projectProduct.Tag.Code;
+            string tagStructureFormatName = projectProduct.Tag.TagStructureFormat?.Name;
+            string tagId = projectProduct.Tag.Id;
             string structureId = projectProduct.StructureId;
             // The RefId column holds the object's Oid as text.
-            string text2 = ((FentavexOid)projectProduct).Oid.ToString();
+            string refId = ((FentavexOid)projectProduct).Oid.ToString();
             string externalRefId = projectProduct.ExternalRefId;
             DateTime? importDate = projectProduct.ImportDate;
             // These 13 values are positional. Their order must follow the first 13 fields of
             // GetDisplayFields, so both lists change together.
-            DataRow row = val.Rows.Add(new object[13]
+            DataRow row = table.Rows.Add(new object[13]
             {
-                structureId, id, code, codeDescription, codeDescriptionExtra, name, text, languageValue, productNameExtra, netName,
-                text2, externalRefId, importDate
+                structureId, tagId, tagCode, codeDescription, codeDescriptionExtra, tagStructureFormatName, productId, languageValue, productNameExtra, netName,
+                refId, externalRefId, importDate
             });
-            AddConfigurationValuesToDataTable(val, row, projectProduct);
+            AddConfigurationValuesToDataTable(table, row, projectProduct);
         }
 
-        return val;
+        return table;
     }
 
     protected override void DoImport(DataTable table, bool importEmptyValues)

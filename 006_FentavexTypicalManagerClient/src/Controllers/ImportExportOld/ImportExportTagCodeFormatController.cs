@@ -51,9 +51,9 @@ internal class ImportExportTagCodeFormatController : ImportExportController
     {
         // Header matching ignores case. Only the level 1 column is required; deeper levels may be
         // missing from the file.
-        IEnumerable<string> enumerable = data.Columns.AsEnumerable();
+        IEnumerable<string> columnNames = data.Columns.AsEnumerable();
         string level1 = fTagCode.Level(1);
-        if (!enumerable.Any((string x) => x.Equals(level1, StringComparison.OrdinalIgnoreCase)))
+        if (!columnNames.Any((string x) => x.Equals(level1, StringComparison.OrdinalIgnoreCase)))
         {
             return new ValidationResultDto("Error_ImportFile_DoesntHaveColumn".Localize(level1));
         }
@@ -65,10 +65,10 @@ internal class ImportExportTagCodeFormatController : ImportExportController
     {
         // This is the same single mandatory column that ValidateMandatoryKeys checks. Keep the two
         // in step.
-        MandatoryColumnSetDto item = new MandatoryColumnSetDto { ColumnsNames = { fTagCode.Level(1) } };
+        MandatoryColumnSetDto mandatoryColumnSet = new MandatoryColumnSetDto { ColumnsNames = { fTagCode.Level(1) } };
         return new ImportMandatoryRulesDto
         {
-            Sets = { item }
+            Sets = { mandatoryColumnSet }
         };
     }
 
@@ -84,13 +84,13 @@ internal class ImportExportTagCodeFormatController : ImportExportController
 
     private List<GridField> GetDisplayFields()
     {
-        List<GridField> list = new List<GridField>();
-        // Exactly ten level columns are created. AddTagCodeFormatItemToDataTable writes list[0] to
-        // list[9] by position, so both counts must agree.
+        List<GridField> gridFields = new List<GridField>();
+        // Exactly ten level columns are created. AddTagCodeFormatItemToDataTable writes levelNames[0] to
+        // levelNames[9] by position, so both counts must agree.
         for (int i = 0; i < 10; i++)
         {
-            string text = fTagCode.Level(i + 1);
-            list.Add(new GridField(typeof(string), text, text, isKeyColumn: true)
+            string levelName = fTagCode.Level(i + 1);
+            gridFields.Add(new GridField(typeof(string), levelName, levelName, isKeyColumn: true)
             {
                 SortOrder = ColumnSortOrder.Ascending
             });
@@ -99,19 +99,19 @@ internal class ImportExportTagCodeFormatController : ImportExportController
         // Translation columns follow the order of fLanguages. Translated values are written by
         // position in TextTranslatedValues order, so both orders must match. An item with more
         // translations than there are language columns overruns the row array.
-        foreach (string item in fLanguages.Select((ILanguage l) => l.Name))
+        foreach (string languageName in fLanguages.Select((ILanguage l) => l.Name))
         {
-            list.Add(new GridField(typeof(string), item, item, isKeyColumn: false));
+            gridFields.Add(new GridField(typeof(string), languageName, languageName, isKeyColumn: false));
         }
 
-        return list;
+        return gridFields;
     }
 
     protected override object GetDataObjectForExport()
     {
-        DataTable val = CreateTableFromGridFields();
-        AddTagCodeFormatItemToDataTable(fCurrentFormat.TagCodeFormatItems, val);
-        return val;
+        DataTable table = CreateTableFromGridFields();
+        AddTagCodeFormatItemToDataTable(fCurrentFormat.TagCodeFormatItems, table);
+        return table;
     }
 
     /// <summary>
@@ -127,7 +127,7 @@ internal class ImportExportTagCodeFormatController : ImportExportController
 
     private void AddTagCodeFormatItemToDataTable(TagCodeFormatItem item, DataTable table)
     {
-        List<string> list;
+        List<string> levelNames;
         if (fCurrentFormat.TagCodeFormatType == TagCodeFormatType.Fix)
         {
             // In a Fix format a root item gets no row of its own; only its children are exported.
@@ -137,35 +137,35 @@ internal class ImportExportTagCodeFormatController : ImportExportController
                 return;
             }
 
-            list = GetFixedLevelNamesFromTagCodeFormatItem(item);
+            levelNames = GetFixedLevelNamesFromTagCodeFormatItem(item);
         }
         else
         {
-            list = GetLevelNamesFromTagCodeFormatItem(item);
+            levelNames = GetLevelNamesFromTagCodeFormatItem(item);
         }
 
-        DataRow val = table.NewRow();
+        DataRow row = table.NewRow();
         // The array is sized to the table's column count. Cells that are not assigned below stay
         // null.
-        object[] array = new object[val.ItemArray.Length];
-        int num = 0;
-        array[num++] = list[0];
-        array[num++] = list[1];
-        array[num++] = list[2];
-        array[num++] = list[3];
-        array[num++] = list[4];
-        array[num++] = list[5];
-        array[num++] = list[6];
-        array[num++] = list[7];
-        array[num++] = list[8];
-        array[num++] = list[9];
+        object[] cells = new object[row.ItemArray.Length];
+        int columnIndex = 0;
+        cells[columnIndex++] = levelNames[0];
+        cells[columnIndex++] = levelNames[1];
+        cells[columnIndex++] = levelNames[2];
+        cells[columnIndex++] = levelNames[3];
+        cells[columnIndex++] = levelNames[4];
+        cells[columnIndex++] = levelNames[5];
+        cells[columnIndex++] = levelNames[6];
+        cells[columnIndex++] = levelNames[7];
+        cells[columnIndex++] = levelNames[8];
+        cells[columnIndex++] = levelNames[9];
         foreach (TextTranslatedValue textTranslatedValue in item.TextTranslatedValues)
         {
-            array[num++] = textTranslatedValue.TranslatedValue;
+            cells[columnIndex++] = textTranslatedValue.TranslatedValue;
         }
 
-        val.ItemArray = array;
-        table.Rows.Add(val);
+        row.ItemArray = cells;
+        table.Rows.Add(row);
         AddTagCodeFormatItemToDataTable(item.Children, table);
     }
 
@@ -176,14 +176,14 @@ internal class ImportExportTagCodeFormatController : ImportExportController
     /// </summary>
     private static List<string> GetLevelNamesFromTagCodeFormatItem(TagCodeFormatItem item)
     {
-        string[] array = new string[10];
-        int num = item.Level - 1;
-        for (TagCodeFormatItem val = item; val != null; val = val.Parent)
+        string[] levelNames = new string[10];
+        int levelIndex = item.Level - 1;
+        for (TagCodeFormatItem current = item; current != null; current = current.Parent)
         {
-            array[num--] = val.Code;
+            levelNames[levelIndex--] = current.Code;
         }
 
-        return array.ToList();
+        return levelNames.ToList();
     }
 
     private static List<string> GetFixedLevelNamesFromTagCodeFormatItem(TagCodeFormatItem item)
@@ -191,50 +191,50 @@ internal class ImportExportTagCodeFormatController : ImportExportController
         // A Fix format writes only the item's own code, in the slot of its parent's tag level
         // minus one. Example: a parent at tag level 2 puts the code at index 1. A parent matching
         // no level leaves all ten slots null.
-        string[] array = new string[10];
+        string[] levelNames = new string[10];
         TagCodeFormatItem parent = item.Parent;
         if (parent.IsTagLevel(1))
         {
-            array[0] = item.Code;
+            levelNames[0] = item.Code;
         }
         else if (parent.IsTagLevel(2))
         {
-            array[1] = item.Code;
+            levelNames[1] = item.Code;
         }
         else if (parent.IsTagLevel(3))
         {
-            array[2] = item.Code;
+            levelNames[2] = item.Code;
         }
         else if (parent.IsTagLevel(4))
         {
-            array[3] = item.Code;
+            levelNames[3] = item.Code;
         }
         else if (parent.IsTagLevel(5))
         {
-            array[4] = item.Code;
+            levelNames[4] = item.Code;
         }
         else if (parent.IsTagLevel(6))
         {
-            array[5] = item.Code;
+            levelNames[5] = item.Code;
         }
         else if (parent.IsTagLevel(7))
         {
-            array[6] = item.Code;
+            levelNames[6] = item.Code;
         }
         else if (parent.IsTagLevel(8))
         {
-            array[7] = item.Code;
+            levelNames[7] = item.Code;
         }
         else if (parent.IsTagLevel(9))
         {
-            array[8] = item.Code;
+            levelNames[8] = item.Code;
         }
         else if (parent.IsTagLevel(10))
         {
-            array[9] = item.Code;
+            levelNames[9] = item.Code;
         }
 
-        return array.ToList();
+        return levelNames.ToList();
     }
 
     protected override string EventName()

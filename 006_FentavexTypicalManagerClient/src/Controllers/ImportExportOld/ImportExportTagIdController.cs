@@ -36,43 +36,43 @@ internal class ImportExportTagIdController : ImportExportProjectProductControlle
 
     protected override object GetDataObjectForExport()
     {
-        DataTable val = CreateTableFromGridFields();
+        DataTable table = CreateTableFromGridFields();
         foreach (ProjectProduct projectProduct in base.ProjectProducts)
         {
-            string id = projectProduct.Tag.Id;
+            string tagId = projectProduct.Tag.Id;
             // A missing product or panel is written as an empty string, not null.
-            string text = projectProduct.Product?.Id ?? string.Empty;
-            string valueOrDefault = projectProduct.Product?.Panel?.Name;
-            if (valueOrDefault == null)
+            string productId = projectProduct.Product?.Id ?? string.Empty;
+            string panelName = projectProduct.Product?.Panel?.Name;
+            if (panelName == null)
             {
-                valueOrDefault = string.Empty;
+                panelName = string.Empty;
             }
 
-            string netName = valueOrDefault;
+            string netName = panelName;
             string languageValue = ((TextItem)projectProduct.ProductName)?.LanguageValue;
             string productNameExtra = projectProduct.ProductNameExtra;
             string codeDescription = projectProduct.Tag.CodeDescription;
             string codeDescriptionExtra = projectProduct.Tag.CodeDescriptionExtra;
-            string code = projectProduct.Tag.Code;
-            string name = projectProduct.Tag.TagStructureFormat?.Name;
+            string tagCode = projectProduct.Tag.Code;
+            string tagStructureFormatName = projectProduct.Tag.TagStructureFormat?.Name;
             string structureId = projectProduct.StructureId;
             string structureCode = projectProduct.StructureCode;
             // The RefId column holds the object's Oid as text.
-            string text2 = ((FentavexOid)projectProduct).Oid.ToString();
+            string refId = ((FentavexOid)projectProduct).Oid.ToString();
             string externalRefId = projectProduct.ExternalRefId;
             DateTime? importDate = projectProduct.ImportDate;
             // These 14 values are positional and follow this controller's GetDisplayFields, not
             // the structure-ID layout. The TagStructureCode column receives the tag structure
             // format name.
-            DataRow row = val.Rows.Add(new object[14]
+            DataRow row = table.Rows.Add(new object[14]
             {
-                id, text, netName, languageValue, productNameExtra, codeDescription, codeDescriptionExtra, code, name, structureId,
-                structureCode, text2, externalRefId, importDate
+                tagId, productId, netName, languageValue, productNameExtra, codeDescription, codeDescriptionExtra, tagCode, tagStructureFormatName, structureId,
+                structureCode, refId, externalRefId, importDate
             });
-            AddConfigurationValuesToDataTable(val, row, projectProduct);
+            AddConfigurationValuesToDataTable(table, row, projectProduct);
         }
 
-        return val;
+        return table;
     }
 
     protected override void DoImport(DataTable table, bool importEmptyValues)
