@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Linq.Expressions;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.Utils;
@@ -46,8 +45,7 @@ internal class ImportExportSelectionListNumericValueController : ImportExportCon
         // Only the concrete AttributeLookUpItemListNumeric is kept for import. Any other
         // implementation leaves this field null, while the value list below is still filled from
         // the interface.
-        AttributeLookUpItemListNumeric val = ((attributeLookUpItemListNumeric is AttributeLookUpItemListNumeric) ? ((AttributeLookUpItemListNumeric)attributeLookUpItemListNumeric) : null);
-        fAttributeLookUpItemListNumeric = val;
+        fAttributeLookUpItemListNumeric = attributeLookUpItemListNumeric as AttributeLookUpItemListNumeric;
         // Takes a snapshot of the values for export. A null argument leaves the list null, and
         // GetDataObjectForExport would then throw in its foreach.
         fNumericAttributeLookUpItemValueList = attributeLookUpItemListNumeric?.NumericAttributeLookUpItemValues.ToList();
@@ -58,7 +56,7 @@ internal class ImportExportSelectionListNumericValueController : ImportExportCon
         e.ColumnSortings = new Dictionary<string, ColumnSortOrder>();
         // The default grid sort is Value ascending. The member name comes from an expression, so
         // renaming Value fails at compile time instead of silently dropping the sort.
-        e.ColumnSortings.Add(ExpressionHelpers.GetMemberName((Expression<Func<AttributeLookUpItemValueNumeric, double?>>)((AttributeLookUpItemValueNumeric x) => x.Value)), ColumnSortOrder.Ascending);
+        e.ColumnSortings.Add(ExpressionHelpers.GetMemberName((AttributeLookUpItemValueNumeric x) => x.Value), ColumnSortOrder.Ascending);
     }
 
     protected override object GetDataObjectForExport()

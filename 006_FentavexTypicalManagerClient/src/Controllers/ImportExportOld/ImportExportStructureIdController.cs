@@ -45,8 +45,7 @@ internal class ImportExportStructureIdController : ImportExportProjectProductCon
                 panelName = string.Empty;
             }
 
-            string netName = panelName;
-            string languageValue = ((TextItem)projectProduct.ProductName)?.LanguageValue;
+            string languageValue = projectProduct.ProductName?.LanguageValue;
             string productNameExtra = projectProduct.ProductNameExtra;
             // Tag is dereferenced without a null check, so every exported product must have a Tag.
             string codeDescription = projectProduct.Tag.CodeDescription;
@@ -56,14 +55,14 @@ internal class ImportExportStructureIdController : ImportExportProjectProductCon
             string tagId = projectProduct.Tag.Id;
             string structureId = projectProduct.StructureId;
             // The RefId column holds the object's Oid as text.
-            string refId = ((FentavexOid)projectProduct).Oid.ToString();
+            string refId = projectProduct.Oid.ToString();
             string externalRefId = projectProduct.ExternalRefId;
             DateTime? importDate = projectProduct.ImportDate;
             // These 13 values are positional. Their order must follow the first 13 fields of
             // GetDisplayFields, so both lists change together.
             DataRow row = table.Rows.Add(new object[13]
             {
-                structureId, tagId, tagCode, codeDescription, codeDescriptionExtra, tagStructureFormatName, productId, languageValue, productNameExtra, netName,
+                structureId, tagId, tagCode, codeDescription, codeDescriptionExtra, tagStructureFormatName, productId, languageValue, productNameExtra, panelName,
                 refId, externalRefId, importDate
             });
             AddConfigurationValuesToDataTable(table, row, projectProduct);

@@ -25,7 +25,7 @@ internal class ImportExportTagIdController : ImportExportProjectProductControlle
     {
         // Where is deferred, so the filter runs again on each enumeration of this sequence. Tag is
         // dereferenced without a null check, so every product must have a Tag.
-        return projectProducts.Where((ProjectProduct x) => !string.IsNullOrEmpty(((ProductStructureBase)x).Tag.Id));
+        return projectProducts.Where((ProjectProduct x) => !string.IsNullOrEmpty(x.Tag.Id));
     }
 
     protected override string EventLabel => "by TagID";
@@ -48,8 +48,7 @@ internal class ImportExportTagIdController : ImportExportProjectProductControlle
                 panelName = string.Empty;
             }
 
-            string netName = panelName;
-            string languageValue = ((TextItem)projectProduct.ProductName)?.LanguageValue;
+            string languageValue = projectProduct.ProductName?.LanguageValue;
             string productNameExtra = projectProduct.ProductNameExtra;
             string codeDescription = projectProduct.Tag.CodeDescription;
             string codeDescriptionExtra = projectProduct.Tag.CodeDescriptionExtra;
@@ -58,7 +57,7 @@ internal class ImportExportTagIdController : ImportExportProjectProductControlle
             string structureId = projectProduct.StructureId;
             string structureCode = projectProduct.StructureCode;
             // The RefId column holds the object's Oid as text.
-            string refId = ((FentavexOid)projectProduct).Oid.ToString();
+            string refId = projectProduct.Oid.ToString();
             string externalRefId = projectProduct.ExternalRefId;
             DateTime? importDate = projectProduct.ImportDate;
             // These 14 values are positional and follow this controller's GetDisplayFields, not
@@ -66,7 +65,7 @@ internal class ImportExportTagIdController : ImportExportProjectProductControlle
             // format name.
             DataRow row = table.Rows.Add(new object[14]
             {
-                tagId, productId, netName, languageValue, productNameExtra, codeDescription, codeDescriptionExtra, tagCode, tagStructureFormatName, structureId,
+                tagId, productId, panelName, languageValue, productNameExtra, codeDescription, codeDescriptionExtra, tagCode, tagStructureFormatName, structureId,
                 structureCode, refId, externalRefId, importDate
             });
             AddConfigurationValuesToDataTable(table, row, projectProduct);
