@@ -51,15 +51,15 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
         {
             var countLabelControl = new LabelControl();
             countLabelControl.Text = ResourceHandler.Value("Caption_AttributeDefinitionSubtype");
-            countLabelControl.Location = new Point(10, 25);
+            countLabelControl.Location = new Point(X_LOCATION_FIRST_ROW, Y_LOCATION_FIRST_ROW);
 
             var scopeLabelControl = new LabelControl();
             scopeLabelControl.Text = ResourceHandler.Value("Caption_AttributeDefinitionScope");
-            scopeLabelControl.Location = new Point(10, 55);
+            scopeLabelControl.Location = new Point(X_LOCATION_FIRST_ROW, Y_LOCATION_SECOND_ROW);
 
             var countValueTypeLabelControl = new LabelControl();
             countValueTypeLabelControl.Text = ResourceHandler.Value("Caption_AttributeDefinitionValue");
-            countValueTypeLabelControl.Location = new Point(10, 85);
+            countValueTypeLabelControl.Location = new Point(X_LOCATION_FIRST_ROW, Y_LOCATION_THIRD_ROW);
             
             CreateSubtypeLookupEdit(SubtypeDto.CountType);
             CreateScopeLookupEdit(SubtypeDto.CountScope);
@@ -80,7 +80,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 
         private void CreateSubtypeLookupEdit(AttributeCountMainType countType)
         {
-            fSelectionListSubtypeLookUpEdit = CreateEnumLookupEdit(new Point(70, 25), DataSourceHelper.CreateCountSubtypeDataSource(), ColumnSortOrder.None);
+            fSelectionListSubtypeLookUpEdit = CreateEnumLookupEdit(new Point(X_LOCATION_SECOND_ROW, Y_LOCATION_FIRST_ROW), DataSourceHelper.CreateCountSubtypeDataSource(), ColumnSortOrder.None);
             // None selects the first entry. Any other type must have a matching
             // Key in the data source, or First throws InvalidOperationException.
             fSelectionListSubtypeLookUpEdit.EditValue = countType == AttributeCountMainType.None ? ((List<Property>)fSelectionListSubtypeLookUpEdit.Properties.DataSource).First() : ((List<Property>)fSelectionListSubtypeLookUpEdit.Properties.DataSource).First(value => value.Key == (int)countType);
@@ -90,7 +90,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 
         private void CreateScopeLookupEdit(AttributeCountScope scope)
         { 
-            fSelectionListScopeLookUpEdit = CreateEnumLookupEdit(new Point(70, 55), DataSourceHelper.CreateCountScopeTypeDataSource(GetCountType()), ColumnSortOrder.None);
+            fSelectionListScopeLookUpEdit = CreateEnumLookupEdit(new Point(X_LOCATION_SECOND_ROW, Y_LOCATION_SECOND_ROW), DataSourceHelper.CreateCountScopeTypeDataSource(GetCountType()), ColumnSortOrder.None);
             // Scope None selects the first scope offered for the current count type. Any other
             // scope must be in that list.
             fSelectionListScopeLookUpEdit.EditValue = scope == AttributeCountScope.None ? ((List<Property>)fSelectionListScopeLookUpEdit.Properties.DataSource).First() : ((List<Property>)fSelectionListScopeLookUpEdit.Properties.DataSource).First(value => value.Key == (int)scope);
@@ -99,7 +99,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 
         private void CreateValueLookUpEdit(AttributeCountValueType valueType, AttributeCountMainType countType)
         { 
-            fSelectionListValueLookUpEdit = CreateEnumLookupEdit(new Point(70, 85), DataSourceHelper.CreateCountValueTypeDataSource(countType), ColumnSortOrder.None);
+            fSelectionListValueLookUpEdit = CreateEnumLookupEdit(new Point(X_LOCATION_SECOND_ROW, Y_LOCATION_THIRD_ROW), DataSourceHelper.CreateCountValueTypeDataSource(countType), ColumnSortOrder.None);
             fSelectionListValueLookUpEdit.Properties.KeyMember = "Key";
             // Reads the scope edit, so CreateScopeLookupEdit must have run first.
             fSelectionListValueLookUpEdit.ReadOnly = !IsAttributeCountTypeWithSelectableValueType();
@@ -110,7 +110,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
         private SimpleButton CreateFilterButton()
         {
             var button = new SimpleButton();
-            button.Location = new Point(10, 115);
+            button.Location = new Point(X_LOCATION_FIRST_ROW, Y_LOCATION_FOURTH_ROW);
             button.Text = ResourceHandler.Value("Caption_AttributeDefinitionCountFilter");
             button.Click += FilterButtonClick;
             return button;
@@ -119,7 +119,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
         private SimpleButton CreateHelpButton()
         {
             SimpleButton helpButton = new SimpleButton();
-            helpButton.Location = new Point(247,55);
+            helpButton.Location = new Point(X_LOCATION_THIRD_ROW,Y_LOCATION_SECOND_ROW);
             helpButton.Image = ImageService.GetImageByTypeDisplayString("Help");
             helpButton.BorderStyle = BorderStyles.NoBorder;
             helpButton.Width = 20;

@@ -73,7 +73,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
         private void CreateSelectionListLookupEdit()
         {
             var selectionList = AttributeLookUpService.GetSelectionLists().ToList();
-            fSelectionListLookUpEdit = new LookUpEdit {Location = new Point(10, 25), Width = 175};
+            fSelectionListLookUpEdit = new LookUpEdit {Location = new Point(X_LOCATION_FIRST_ROW, Y_LOCATION_FIRST_ROW), Width = ITEM_WIDTH};
             GridFieldLookupData data = new GridFieldLookupData(selectionList, null, "Name"
                                                             , new List<GridField>
                                                               {
@@ -106,7 +106,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
         {
             var button = new SimpleButton();
             button.Text = ResourceHandler.Value("CaptionSelectionLists");
-            button.Location = new Point(10, 55);
+            button.Location = new Point(X_LOCATION_FIRST_ROW, Y_LOCATION_SECOND_ROW);
             button.Click += ManageSelectionLists;
             // The permission is read once, when the button is created.
             button.Enabled = ServiceLocator.Get<UserPermissionService>().HasPermission(UserPermission.CanChangeSelectionListValues);

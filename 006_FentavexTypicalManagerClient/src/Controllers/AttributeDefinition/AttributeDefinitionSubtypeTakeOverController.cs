@@ -66,24 +66,24 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
             var fSelectionSubtypeLabel = new LabelControl
             {
                 Text = StringConstants.Caption_AttributeDefinitionSubtype,
-                Location = new Point(10, 25)
+                Location = new Point(X_LOCATION_FIRST_ROW, Y_LOCATION_FIRST_ROW)
             };
             var fSelectionValueLabel = new LabelControl
             {
                 Text = StringConstants.Caption_AttributeDefinitionValue,
-                Location = new Point(10, 55)
+                Location = new Point(X_LOCATION_FIRST_ROW, Y_LOCATION_SECOND_ROW)
             };
             // Shares its initial position with the dependent label.
             // SetValueDependentEditVisibility moves it when both are shown.
             fIOChannelNumberLabel = new LabelControl
             {
                 Text = StringConstants.Caption_ChannelNr,
-                Location = new Point(10, 85)
+                Location = new Point(X_LOCATION_FIRST_ROW, Y_LOCATION_THIRD_ROW)
             };
             fValueDependentLabel = new LabelControl
             {
                 Text = StringConstants.Caption_Attribute,
-                Location = new Point(10, 85)
+                Location = new Point(X_LOCATION_FIRST_ROW, Y_LOCATION_THIRD_ROW)
             };
 
             // Order matters here. The value edit and the channel spin edit read the subtype edit's
@@ -120,7 +120,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
         {
             var subtypeLookupEditData = CreateTakeOverSubtypeDataSource();
             fSelectionListSubtypeLookUpEdit =
-                CreateEnumLookupEdit(new Point(70, 25), subtypeLookupEditData, ColumnSortOrder.None);
+                CreateEnumLookupEdit(new Point(X_LOCATION_SECOND_ROW, Y_LOCATION_FIRST_ROW), subtypeLookupEditData, ColumnSortOrder.None);
 
             var taskDataSource = (List<EnumListEntry>)fSelectionListSubtypeLookUpEdit.Properties.DataSource;
             // A stored None type is not looked up in the list. The first entry is preselected
@@ -151,7 +151,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 
             fSelectionListValueLookUpEdit = IsGridLookupEdit(takeOverType)
                 ? CreateGridLookupEdit(takeOverType)
-                : CreateEnumLookupEdit(new Point(70, 55), DataSourceHelper.CreateTakeOverValueEnumDataSource(takeOverType),
+                : CreateEnumLookupEdit(new Point(X_LOCATION_SECOND_ROW, Y_LOCATION_SECOND_ROW), DataSourceHelper.CreateTakeOverValueEnumDataSource(takeOverType),
                     ColumnSortOrder.None);
 
             // An empty attribute list keeps the empty value CreateGridLookupEdit set. A stored
@@ -179,7 +179,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
         {
             fIOChannelNumberSpinEdit = new SpinEdit
             {
-                Location = new Point(70, 85)
+                Location = new Point(X_LOCATION_SECOND_ROW, Y_LOCATION_THIRD_ROW)
             };
             // Allows whole numbers from 0 to MAX_NUMBER_OF_IO_CHANNELS.
             fIOChannelNumberSpinEdit.Properties.MinValue = decimal.Zero;
@@ -226,8 +226,8 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 
             fValueDependentLookUpEdit = new LookUpEdit
             {
-                Location = new Point(70, 85),
-                Width = 175,
+                Location = new Point(X_LOCATION_SECOND_ROW, Y_LOCATION_THIRD_ROW),
+                Width = ITEM_WIDTH,
                 Name = SUBTYPE_LOOKUP_EDIT_NAME
             };
             var gridFields = new List<GridField>
@@ -304,8 +304,8 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
         {
             var lookUpEdit = new LookUpEdit
             {
-                Location = new Point(70, 55),
-                Width = 175
+                Location = new Point(X_LOCATION_SECOND_ROW, Y_LOCATION_SECOND_ROW),
+                Width = ITEM_WIDTH
             };
             var attributes = DataSourceHelper.CreateTakeOverValueDataSource(attributeDefinitionTakeOverType);
             var displayMember = nameof(IAttributeBase.Name);
@@ -363,8 +363,8 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
             // Both the dependent edit and the channel edit start at y = 85. When the dependent
             // edit is shown, the channel row moves down to 115 so the two do not overlap, for
             // example IoChannel with Module.
-            fIOChannelNumberLabel.Location = new Point(10, valueDependentEditVisible ? 115 : 85);
-            fIOChannelNumberSpinEdit.Location = new Point(70, valueDependentEditVisible ? 115 : 85);
+            fIOChannelNumberLabel.Location = new Point(X_LOCATION_FIRST_ROW, valueDependentEditVisible ? Y_LOCATION_FOURTH_ROW : Y_LOCATION_THIRD_ROW);
+            fIOChannelNumberSpinEdit.Location = new Point(X_LOCATION_SECOND_ROW, valueDependentEditVisible ? Y_LOCATION_FOURTH_ROW : Y_LOCATION_THIRD_ROW);
         }
 
         private void UpdateValueLookupEditData()

@@ -33,7 +33,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
 
         private void CreateUniqueIdentifierLookupEdit()
         {
-            fSelectionListLookUpEdit = CreateEnumLookupEdit(new Point(10, 25), CreateUniqueIdentifierDataSource(), ColumnSortOrder.Ascending);
+            fSelectionListLookUpEdit = CreateEnumLookupEdit(new Point(X_LOCATION_FIRST_ROW, Y_LOCATION_FIRST_ROW), CreateUniqueIdentifierDataSource(), ColumnSortOrder.Ascending);
             // EditValue holds the whole ApplicationDtoEnum entry, not just its key. First throws
             // if the DTO's identifier is neither Numeric nor Guid.
             fSelectionListLookUpEdit.EditValue = ((List<ApplicationDtoEnum>)fSelectionListLookUpEdit.Properties.DataSource).First(value => value.Key == (int)SubtypeDto.UniqueIdentifier);

@@ -20,7 +20,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.AttributeDefinition
         {
             var label = new LabelControl
             {
-                Location = new Point(10, 25),
+                Location = new Point(X_LOCATION_FIRST_ROW, Y_LOCATION_FIRST_ROW),
                 Text = Resource.AttributeMainTypeContainsNoSubtype,
                 ForeColor = Color.Gray
             };

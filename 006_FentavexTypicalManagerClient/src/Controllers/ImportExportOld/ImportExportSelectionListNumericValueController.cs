@@ -66,7 +66,7 @@ internal class ImportExportSelectionListNumericValueController : ImportExportCon
         {
             DataRow row = table.NewRow();
             // The cell order must match GetDisplayFields: Value, Description, GlobalId.
-            row.ItemArray = new object[3] { numericValue.Value, numericValue.Description, numericValue.GlobalId };
+            row.ItemArray = new object[NumberOfNumericAttributeValueColumns] { numericValue.Value, numericValue.Description, numericValue.GlobalId };
             table.Rows.Add(row);
         }
         return table;
