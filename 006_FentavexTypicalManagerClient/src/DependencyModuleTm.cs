@@ -20,7 +20,6 @@ namespace Fentavex.TypicalManager.Client
     using Controllers.LibraryDetails;
     using Controllers.Modules;
     using Controllers.ModulesIO;
-    using Controllers.ProducConfiguration;
     using Controllers.ProductConfiguration;
     using UserControls.ContextMenu.ProductConfigurationContextMenuExtender;
     using UserControls.ContextMenu.ProductConfigurationMapContextMenuExtender;

@@ -12,7 +12,6 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
 using Fentavex.TypicalManager.Interface.Enum;
-using Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
 using Fentavex.TypicalManager.Client.Controllers.ProductConfiguration;
 using CultureInfoHelper = Fentavex.TypicalManager.Client.Properties.Resources;
 

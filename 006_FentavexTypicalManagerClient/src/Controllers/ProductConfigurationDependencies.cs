@@ -3,7 +3,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Fentavex.TypicalManager.Client.Business;
     using Fentavex.TypicalManager.Client.Interfaces;
     using Fentavex.TypicalManager.Client.Business;
-    using Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
+    using Fentavex.TypicalManager.Client.Controllers.ProductConfiguration;
     using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
 
     /// <summary>

@@ -21,7 +21,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
     using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
-    using Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
+    using Fentavex.TypicalManager.Client.Controllers.ProductConfiguration;
     using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
     using Fentavex.TypicalManager.Services;
     using TabPage = Fentavex.TypicalManager.Client.UserControls.TabViewUC.TabPage;

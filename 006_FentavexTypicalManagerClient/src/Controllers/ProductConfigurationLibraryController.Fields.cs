@@ -1,7 +1,7 @@
 namespace Fentavex.TypicalManager.Client.Controllers
 {
     using System.Collections.Generic;
-    using Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
+    using Fentavex.TypicalManager.Client.Controllers.ProductConfiguration;
     using Fentavex.TypicalManager.Client.Interfaces;
     using Fentavex.TypicalManager.Client.Interfaces.Utils;
     using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;

@@ -23,7 +23,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
 using Fentavex.TypicalManager.Utils.Enums;
 using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
 using Fentavex.TypicalManager.Client.Business;
-using Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
+using Fentavex.TypicalManager.Client.Controllers.ProductConfiguration;
 using static MoreLinq.Extensions.ForEachExtension;
 using TextContent = Fentavex.TypicalManager.Client.Properties.Resources;
 

@@ -1,4 +1,4 @@
-using Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
+using Fentavex.TypicalManager.Client.Controllers.ProductConfiguration;
 
 namespace Fentavex.TypicalManager.Client.Interfaces
 {

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using DevExpress.XtraDiagram;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Common.UI.Events;
-using Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
+using Fentavex.TypicalManager.Client.Controllers.ProductConfiguration;
 
 namespace Fentavex.TypicalManager.Client.Interfaces
 {

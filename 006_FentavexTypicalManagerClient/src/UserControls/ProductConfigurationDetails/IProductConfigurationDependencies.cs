@@ -1,5 +1,5 @@
 using Fentavex.TypicalManager.Client.Controllers;
-using Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
+using Fentavex.TypicalManager.Client.Controllers.ProductConfiguration;
 using Fentavex.TypicalManager.Client.Interfaces;
 
 namespace Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;

@@ -8,7 +8,7 @@ using Fentavex.TypicalManager.Common.UI.Events;
 using Fentavex.TypicalManager.Common.UI.Interfaces.UserControls;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 
-namespace Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
+namespace Fentavex.TypicalManager.Client.Controllers.ProductConfiguration;
 
 /// <summary>
 /// Adds attribute-specific events to the shared detail controller contract.

@@ -10,7 +10,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
 using Fentavex.TypicalManager.Client.Interfaces;
 
-namespace Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
+namespace Fentavex.TypicalManager.Client.Controllers.ProductConfiguration;
 
 /// <summary>
 /// Shared contract of the configuration detail controllers; Caption and ControllerFunction tell

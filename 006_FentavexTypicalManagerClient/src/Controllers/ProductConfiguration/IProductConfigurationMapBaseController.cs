@@ -5,7 +5,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
 
-namespace Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
+namespace Fentavex.TypicalManager.Client.Controllers.ProductConfiguration;
 
 /// <summary>
 /// Creates the map control and takes its product and session through SetProduct.
@@ -25,7 +25,7 @@ public interface IProductConfigurationMapBaseController : IDisposable
     void SetProduct(IProductStructureBase productStructure, IContextSession contextSession);
 
     /// <summary>
-    /// When the controller raises an ProducConfiguration related event, it calls method of UserControl which updates the ProducConfiguration view related elements.
+    /// When the controller raises an ProductConfiguration related event, it calls method of UserControl which updates the ProductConfiguration view related elements.
     /// </summary>
     void UpdateViewModel(bool keepZoom);
 }
