@@ -1159,14 +1159,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
             }
         }
 
-        private void TreeList_NodeCellEdit(object obj, GetCustomNodeCellEditEventArgs e)
+        private void TreeList_NodeCellEdit(object entity, GetCustomNodeCellEditEventArgs e)
         {
             if (!"ReadOnly".Equals(e.Column.FieldName))
             {
                 return;
             }
 
-            e.RepositoryItem = obj is AttributeBase ? ComponentCreator.CreateBooleanControl() : ComponentCreator.CreateTextEditControl();
+            e.RepositoryItem = entity is AttributeBase ? ComponentCreator.CreateBooleanControl() : ComponentCreator.CreateTextEditControl();
         }
 
         private void TreeView_OnSelectionStatusChange(object sender, bool status)

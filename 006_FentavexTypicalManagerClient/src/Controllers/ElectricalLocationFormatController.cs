@@ -197,11 +197,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			DoSaveAll();
 		}
 
-		private void SetMemoDescription(IFentavexBase obj)
+		private void SetMemoDescription(IFentavexBase fentavexObject)
 		{
 			// fInformationUC is null until CreateInformationUC runs, so calls before that do
 			// nothing.
-			fInformationUC?.SetMemoData(obj);
+			fInformationUC?.SetMemoData(fentavexObject);
 		}
 
 		private FentavexBase GetSelectedLocationFormat()

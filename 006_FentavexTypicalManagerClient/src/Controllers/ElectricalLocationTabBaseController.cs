@@ -265,19 +265,19 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// In the Lock and NewTemplate columns, rows of the wrong kind get a plain text editor
         /// instead of the column's own editor, matching the read-only rules.
         /// </summary>
-        private void DoHandleNodeCellEditor(object obj, GetCustomNodeCellEditEventArgs e)
+        private void DoHandleNodeCellEditor(object entity, GetCustomNodeCellEditEventArgs e)
         {
             var fieldName = e.Column.FieldName;
             if (fieldName == "Lock")
             {
-                if (!(obj is Interface.BusinessLayer.BusinessObject.ITemplateElectrical))
+                if (!(entity is Interface.BusinessLayer.BusinessObject.ITemplateElectrical))
                 {
                     e.RepositoryItem = ComponentCreator.CreateTextEditControl();
                 }
             }
             else if (fieldName == "NewTemplate")
             {
-                if (!(obj is Interface.BusinessLayer.BusinessObject.ISelectionTypicalElectrical))
+                if (!(entity is Interface.BusinessLayer.BusinessObject.ISelectionTypicalElectrical))
                 {
                     e.RepositoryItem = ComponentCreator.CreateTextEditControl();
                 }
@@ -306,16 +306,16 @@ namespace Fentavex.TypicalManager.Client.Controllers
             }
         }
 
-        private void DoDrawNodeCell(object obj, CustomDrawNodeCellEventArgs e)
+        private void DoDrawNodeCell(object entity, CustomDrawNodeCellEventArgs e)
         {
             // Selected rows and rows that are not typicals keep their default look.
-            if (TabUC.GetSelectedItems<IFentavexBase>().Contains(obj)
-                || (obj as Interface.BusinessLayer.BusinessObject.ISelectionTypicalElectrical) == null)
+            if (TabUC.GetSelectedItems<IFentavexBase>().Contains(entity)
+                || (entity as Interface.BusinessLayer.BusinessObject.ISelectionTypicalElectrical) == null)
             {
                 return;
             }
 
-            var typical = obj as Interface.BusinessLayer.BusinessObject.ISelectionTypicalElectrical;
+            var typical = entity as Interface.BusinessLayer.BusinessObject.ISelectionTypicalElectrical;
             // Typicals linked since the tab was built are tinted. fNewlyLinkedTypicals holds their
             // global ids.
             if (fNewlyLinkedTypicals.IndexOf(typical.GetGlobalId()) > -1)
@@ -496,9 +496,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
             return sources[0] is Interface.BusinessLayer.BusinessObject.ISelectionTypicalElectrical && Linker.Accepts(targetISelectionTypicalElectrical.TemplateElectrical, sources);
         }
 
-        private bool IsElectricalLocationLevel(ILinked obj)
+        private bool IsElectricalLocationLevel(ILinked linked)
         {
-            return obj is LocationLevelElectrical || obj is Interface.BusinessLayer.BusinessObject.IElectricalLocation;
+            return linked is LocationLevelElectrical || linked is Interface.BusinessLayer.BusinessObject.IElectricalLocation;
         }
 
         /// <summary>

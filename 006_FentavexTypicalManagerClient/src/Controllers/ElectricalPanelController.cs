@@ -120,9 +120,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// cell of IO-linked modules or selection typicals use the disabled colour, and other cells
         /// keep the default appearance.
         /// </summary>
-        private void DoDrawNodeCell(object obj, CustomDrawNodeCellEventArgs e)
+        private void DoDrawNodeCell(object entity, CustomDrawNodeCellEventArgs e)
         {
-            switch (obj)
+            switch (entity)
             {
                 case ProductStructureBase _ when e.Column.FieldName == nameof(IModuleElectrical.Panel):
                     {
@@ -162,11 +162,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// For product structure and IO-linked nodes, the Panel column gets a plain text editor in
         /// place of the default one. All other nodes and columns keep the default editor.
         /// </summary>
-        private void HandleNodeCellEdit(object obj, GetCustomNodeCellEditEventArgs e)
+        private void HandleNodeCellEdit(object entity, GetCustomNodeCellEditEventArgs e)
         {
             if (e.Column.FieldName == nameof(IModuleElectrical.Panel))
             {
-                if (obj is ProductStructureBase || IsIoLinkedObject(obj))
+                if (entity is ProductStructureBase || IsIoLinkedObject(entity))
                 {
                     e.RepositoryItem = ComponentCreator.CreateTextEditControl();
                 }

@@ -563,8 +563,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
             if (hitInfo.HitTest != GridHitTest.RowCell) return;
 
             object tooltip;
-            var obj = view.GetRow(hitInfo.RowHandle);
-            switch (obj)
+            var row = view.GetRow(hitInfo.RowHandle);
+            switch (row)
             {
                 case AttributeFilter filter:
                     tooltip = filter.Description;

@@ -313,11 +313,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
             var bounds = e.Bounds;
 
             ControlPaint.DrawBorder3D(e.Graphics, e.Bounds);
-            var b = e.Cache.GetSolidBrush(GuiSupport.Appearance.ImportUnknownColor);
+            var brush = e.Cache.GetSolidBrush(GuiSupport.Appearance.ImportUnknownColor);
             // The fill is shrunk by one pixel so it does not cover the 3D border drawn just
             // before.
             bounds.Inflate(-1, -1);
-            e.Graphics.FillRectangle(b, bounds);
+            e.Graphics.FillRectangle(brush, bounds);
             e.Appearance.DrawString(e.Cache, e.Info.Caption, e.Info.CaptionRect);
             // Inner elements such as sort and filter glyphs are drawn after the fill, so they stay
             // on top of it.

@@ -730,12 +730,12 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         #endregion
 
-        private void HandleNodeCellEdit(object obj, GetCustomNodeCellEditEventArgs e)
+        private void HandleNodeCellEdit(object entity, GetCustomNodeCellEditEventArgs e)
         {
-            if (obj == null)
+            if (entity == null)
                 return;
 
-            if (obj is IIoChannel ioChannel)
+            if (entity is IIoChannel ioChannel)
             {
                 if (e.Column.FieldName == "Lock")
                 {

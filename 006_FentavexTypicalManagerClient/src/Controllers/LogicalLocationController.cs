@@ -81,32 +81,32 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		protected override void GetSelectedSoftwareGenerateSingleFile(GenerateSoftwareLocationForm form)
 		{
-			string text = BusinessServices.UserSetting.GetUserSetting("SelectedLogicalGenerateSingleFile");
+			string storedValue = BusinessServices.UserSetting.GetUserSetting("SelectedLogicalGenerateSingleFile");
 			// Empty text is skipped so the form keeps its default; non-empty text that is not
 			// "True" or "False" makes Convert.ToBoolean throw.
-			if (!string.IsNullOrEmpty(text))
+			if (!string.IsNullOrEmpty(storedValue))
 			{
-				form.GenerateSingleFile = System.Convert.ToBoolean(text);
+				form.GenerateSingleFile = System.Convert.ToBoolean(storedValue);
 			}
 		}
 
 		protected override void GetSelectedSoftwareGenerateGenerateWhat(GenerateSoftwareLocationForm form)
 		{
-			string text = BusinessServices.UserSetting.GetUserSetting("SelectedLogicalGenerateWhat");
+			string storedValue = BusinessServices.UserSetting.GetUserSetting("SelectedLogicalGenerateWhat");
 			// Non-numeric stored text makes Convert.ToInt32 throw rather than fall back to the
 			// default.
-			if (!string.IsNullOrEmpty(text))
+			if (!string.IsNullOrEmpty(storedValue))
 			{
-				form.IndexGenerateWhat = System.Convert.ToInt32(text);
+				form.IndexGenerateWhat = System.Convert.ToInt32(storedValue);
 			}
 		}
 
 		protected override void GetSelectedSoftwareGenerateGenerateStyle(GenerateSoftwareLocationForm form)
 		{
-			string text = BusinessServices.UserSetting.GetUserSetting("SelectedLogicalGenerateStyle");
-			if (!string.IsNullOrEmpty(text))
+			string storedValue = BusinessServices.UserSetting.GetUserSetting("SelectedLogicalGenerateStyle");
+			if (!string.IsNullOrEmpty(storedValue))
 			{
-				form.IndexGenerateStyle = System.Convert.ToInt32(text);
+				form.IndexGenerateStyle = System.Convert.ToInt32(storedValue);
 			}
 		}
 
@@ -120,19 +120,19 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		protected override void GetSelectedSoftwareGenerateSubFolders(GenerateSoftwareLocationForm form)
 		{
-			string text = BusinessServices.UserSetting.GetUserSetting("SelectedLogicalGenerateSubFolders");
-			if (!string.IsNullOrEmpty(text))
+			string storedValue = BusinessServices.UserSetting.GetUserSetting("SelectedLogicalGenerateSubFolders");
+			if (!string.IsNullOrEmpty(storedValue))
 			{
-				form.GenerateSubFolders = System.Convert.ToBoolean(text);
+				form.GenerateSubFolders = System.Convert.ToBoolean(storedValue);
 			}
 		}
 
 		protected override void GetSelectedSoftwareGenerateOutputPath(GenerateSoftwareLocationForm form)
 		{
-			string text = BusinessServices.UserSetting.GetUserSetting("SelectedLogicalGenerateOutputPath");
+			string outputPath = BusinessServices.UserSetting.GetUserSetting("SelectedLogicalGenerateOutputPath");
 			// Unlike the other getters there is no empty check, so whatever is stored, including
 			// an empty or missing value, replaces the form's current output path.
-			form.OutputPath = text;
+			form.OutputPath = outputPath;
 		}
 	}
 }

@@ -488,9 +488,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// A dragged location level and an existing logical location are handled the same way when
         /// dropped.
         /// </summary>
-        private bool IsLocationLevel(ILinked obj)
+        private bool IsLocationLevel(ILinked linked)
         {
-            return obj is LocationLevelLogical || obj is LogicalLocation;
+            return linked is LocationLevelLogical || linked is LogicalLocation;
         }
         #endregion Overrides
     }

@@ -109,13 +109,13 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // that first build and stays so until the cache is cleared.
             if (!CachedRepositoryIoAddress.ContainsKey(source.ModuleIo.GetGlobalId()))
             {
-                GridField a = new GridField(typeof(UnboundColumnType), "ChannelAddress", Resources.Gridheader_IoAddress,
+                GridField gridField = new GridField(typeof(UnboundColumnType), "ChannelAddress", Resources.Gridheader_IoAddress,
                     source.ModuleIo.IoChannel == null)
                 { DisplayType = GridFieldDisplayFieldType.TextItem };
 
                 // The grid control's parent must be a BaseGridUC, or the cast throws.
                 CachedRepositoryIoAddress.Add(source.ModuleIo.GetGlobalId(), ((BaseGridUC)source.GridView.GridControl.Parent).GridController.
-                    CreateRepositoryItemFromGridField(a));
+                    CreateRepositoryItemFromGridField(gridField));
             }
             source.RowCell.RepositoryItem = CachedRepositoryIoAddress[source.ModuleIo.GetGlobalId()];
             return true;
@@ -399,9 +399,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
             if (fCashedRepositoryItemIoSymbolic == null)
             {
                 IEnumerable<IIoSymbolic> symbolics = fIoService.GetSymbolicIos(contextSession);
-                GridField a = fModuleIoDisplayFieldsBuilder.GetIoSymbolicGridField(symbolics);
+                GridField gridField = fModuleIoDisplayFieldsBuilder.GetIoSymbolicGridField(symbolics);
                 IBaseGridUC baseGridUC = fGridViewHelper.GetGridControlParent(source.GridView);
-                fCashedRepositoryItemIoSymbolic = baseGridUC.GridController.CreateRepositoryItemFromGridField(a);
+                fCashedRepositoryItemIoSymbolic = baseGridUC.GridController.CreateRepositoryItemFromGridField(gridField);
             }
             source.RowCell.RepositoryItem = fCashedRepositoryItemIoSymbolic;
             return true;
@@ -419,9 +419,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 textItems = source.ModuleIo.IoSymbolic.IoTextItems;
             }
 
-            GridField a = fModuleIoDisplayFieldsBuilder.GetIoTextGridField(isMissingIoSymbolic, textItems);
+            GridField gridField = fModuleIoDisplayFieldsBuilder.GetIoTextGridField(isMissingIoSymbolic, textItems);
             IBaseGridUC baseGridUC = fGridViewHelper.GetGridControlParent(source.GridView);
-            source.RowCell.RepositoryItem = baseGridUC.GridController.CreateRepositoryItemFromGridField(a);
+            source.RowCell.RepositoryItem = baseGridUC.GridController.CreateRepositoryItemFromGridField(gridField);
             return true;
         }
 

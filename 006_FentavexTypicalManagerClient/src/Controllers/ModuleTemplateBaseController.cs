@@ -410,9 +410,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
             SetMemoDescription(GetSelectedModule());
         }
 
-        protected void SetMemoDescription(IFentavexBase obj)
+        protected void SetMemoDescription(IFentavexBase fentavexObject)
         {
-            InformationUC?.SetMemoData(obj);
+            InformationUC?.SetMemoData(fentavexObject);
         }
 
         private void Memo_Save()

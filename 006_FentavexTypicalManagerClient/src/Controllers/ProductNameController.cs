@@ -124,15 +124,15 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private bool AllowDeleteTextValue(Dictionary<string, int> usedValues)
         {
-            string text = String.Empty;
+            string usedValuesText = String.Empty;
 
             foreach (KeyValuePair<string, int> value in usedValues)
             {
                 // Adds one line per used value, giving the value and how often it is used.
-                text += Strings.Get(Strings.Info_ProductNameValueUsedCount, value.Key, value.Value, Environment.NewLine);
+                usedValuesText += Strings.Get(Strings.Info_ProductNameValueUsedCount, value.Key, value.Value, Environment.NewLine);
             }
 
-            return this.FormDialog.ShowQuestionDialog(Strings.Get(Strings.Question_DeleteUsedProductNames, text)) == System.Windows.Forms.DialogResult.Yes;
+            return this.FormDialog.ShowQuestionDialog(Strings.Get(Strings.Question_DeleteUsedProductNames, usedValuesText)) == System.Windows.Forms.DialogResult.Yes;
         }
     }
 }

@@ -247,9 +247,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
             DoSaveAll();
         }
 
-        private void SetMemoDescription(IFentavexBase obj)
+        private void SetMemoDescription(IFentavexBase fentavexObject)
         {
-            fInformationUC?.SetMemoData(obj);
+            fInformationUC?.SetMemoData(fentavexObject);
         }
 
         private LocationFormatScada GetSelectedLocationFormat()

@@ -502,11 +502,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
             return BusinessServices.Linker.Link(owner, source as ILinked, newLocationIndex) as IScadaLocation;
         }
 
-        private bool IsLocationLevel(ILinked obj)
+        private bool IsLocationLevel(ILinked linked)
         {
             // Level definitions and existing locations both count as location levels for the drop
             // rules.
-            return obj is LocationLevelScada || obj is IScadaLocation;
+            return linked is LocationLevelScada || linked is IScadaLocation;
         }
 
         #endregion

@@ -146,22 +146,22 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private List<KeyValuePair<string, Image>> GetImages()
             => ImageService.GetImageList("Attribute");
 
-        private void DoDrawNodeCell(object obj, CustomDrawNodeCellEventArgs e)
+        private void DoDrawNodeCell(object entity, CustomDrawNodeCellEventArgs e)
         {
             // Selected nodes keep the normal selection look; only unselected newly linked typicals
             // get the highlight colour.
-            if (TabUC.GetSelectedObjects().Contains(obj))
+            if (TabUC.GetSelectedObjects().Contains(entity))
                 return;
 
-            if (obj is ISelectionTypicalSoftware typical && fNewlyLinkedTypicals.Contains(typical.GetGlobalId()))
+            if (entity is ISelectionTypicalSoftware typical && fNewlyLinkedTypicals.Contains(typical.GetGlobalId()))
                 e.Appearance.BackColor = Appearance.ItemNewColor;
         }
 
-        private static void DoHandleNodeCellEditor(object obj, GetCustomNodeCellEditEventArgs e)
+        private static void DoHandleNodeCellEditor(object entity, GetCustomNodeCellEditEventArgs e)
         {
             // The lock column is matched by its localized header text. Rows other than template
             // software get a plain text editor in it.
-            if (e.Column.FieldName == Localize.GetString("Gridheader_Lock") && !(obj is Fentavex.TypicalManager.BusinessLayer.BusinessObjects.TemplateSoftware))
+            if (e.Column.FieldName == Localize.GetString("Gridheader_Lock") && !(entity is Fentavex.TypicalManager.BusinessLayer.BusinessObjects.TemplateSoftware))
                 e.RepositoryItem = ComponentCreator.CreateTextEditControl();
         }
 

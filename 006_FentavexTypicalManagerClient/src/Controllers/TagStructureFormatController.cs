@@ -164,29 +164,29 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     return;
                 }
 
-                string text = string.Empty;
+                string toolTipText = string.Empty;
                 switch (gvHitInfo.Column.FieldName)
                 {
                     case "ExampleTag":
-                        text = Language.GetString("ToolTip_TagStructureFormat_ExampleTag_Text");
+                        toolTipText = Language.GetString("ToolTip_TagStructureFormat_ExampleTag_Text");
                         break;
                     case "TagStructure":
-                        text = Language.GetString("ToolTip_TagStructureFormat_TagStructure_Text");
+                        toolTipText = Language.GetString("ToolTip_TagStructureFormat_TagStructure_Text");
                         break;
                     case "Separators":
-                        text = Language.GetString("ToolTip_TagStructureFormat_Separators_Text");
+                        toolTipText = Language.GetString("ToolTip_TagStructureFormat_Separators_Text");
                         break;
                 }
 
                 // An empty term shows no tooltip.
-                if (text.IsNullOrEmpty())
+                if (toolTipText.IsNullOrEmpty())
                 {
                     return;
                 }
 
                 // The key is row handle plus field name, e.g. row 3 gives "3Separators". Each cell
                 // then has its own tooltip object.
-                info = new ToolTipControlInfo(gvHitInfo.RowHandle.ToString() + gvHitInfo.Column.FieldName, text);
+                info = new ToolTipControlInfo(gvHitInfo.RowHandle.ToString() + gvHitInfo.Column.FieldName, toolTipText);
             }
             finally
             {

@@ -374,14 +374,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
 					if (row != null && row.PluginModuleSetting.Name == "Eplan Cogineer/eBuild")
 					{
 
-						var text = CogineerTypicalImageHelper.Value.GetCogineerTypicalImageToolTipText(row);
+						var toolTipText = CogineerTypicalImageHelper.Value.GetCogineerTypicalImageToolTipText(row);
 
 						// The tooltip key joins the row handle and the field name, for example row
 						// 3 and "Name" give "3Name". Because the key is unique per cell, the
 						// tooltip refreshes when the mouse moves to another cell.
 						var cellValue = hitInfo.RowHandle + hitColumn.FieldName;
 
-						e.Info = new ToolTipControlInfo(cellValue, text) { AllowHtmlText = DefaultBoolean.True};
+						e.Info = new ToolTipControlInfo(cellValue, toolTipText) { AllowHtmlText = DefaultBoolean.True};
 					}
 				}
 			}
@@ -614,7 +614,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			// information dialog is shown.
 			ImportTypicalsUC.Typicals.DetailViewBeginUpdate();
 			List<TypicalElectrical> importTypicals;
-			string text;
+			string message;
 			try
 			{
 				
@@ -637,8 +637,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 			// importTypicals is null when Import returned null, so the message receives a null
 			// count rather than zero.
-			text = Resources.Info_Imported_ElectricalTypicals(importTypicals?.Count);
-			FormDialog.ShowInformationDialog(text);
+			message = Resources.Info_Imported_ElectricalTypicals(importTypicals?.Count);
+			FormDialog.ShowInformationDialog(message);
 		}
 
 		private void CloseImportCriteriaForm()
@@ -695,13 +695,13 @@ namespace Fentavex.TypicalManager.Client.Controllers
 			var typicalSubGroupText = Resources.Gridheader_SubGroup;
 
 			// Fields DisplayFields
-			var librarayFields = new List<GridField>();
-			librarayFields.Add(new GridField(typeof(string), ExpressionTools.GetProperty((TypicalElectrical x) => x.Name), typicalNameText, true, ColumnSortOrder.Ascending));
-			librarayFields.Add(new GridField(typeof(string), ExpressionTools.GetProperty((TypicalElectrical x) => x.PluginModuleSetting.Name), typicalsManufacturerText, true, ColumnSortOrder.None));
-			librarayFields.Add(new GridField(typeof(string), ExpressionTools.GetProperty((TypicalElectrical x) => x.Group), typicalsGroupText, true, ColumnSortOrder.None));
-			librarayFields.Add(new GridField(typeof(string), ExpressionTools.GetProperty((TypicalElectrical x) => x.SubGroup), typicalSubGroupText, true, ColumnSortOrder.None));
+			var libraryFields = new List<GridField>();
+			libraryFields.Add(new GridField(typeof(string), ExpressionTools.GetProperty((TypicalElectrical x) => x.Name), typicalNameText, true, ColumnSortOrder.Ascending));
+			libraryFields.Add(new GridField(typeof(string), ExpressionTools.GetProperty((TypicalElectrical x) => x.PluginModuleSetting.Name), typicalsManufacturerText, true, ColumnSortOrder.None));
+			libraryFields.Add(new GridField(typeof(string), ExpressionTools.GetProperty((TypicalElectrical x) => x.Group), typicalsGroupText, true, ColumnSortOrder.None));
+			libraryFields.Add(new GridField(typeof(string), ExpressionTools.GetProperty((TypicalElectrical x) => x.SubGroup), typicalSubGroupText, true, ColumnSortOrder.None));
 
-			return librarayFields;
+			return libraryFields;
 		}
 
 		/// <summary>

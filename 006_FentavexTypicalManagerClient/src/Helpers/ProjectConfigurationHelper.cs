@@ -339,9 +339,9 @@ namespace Fentavex.TypicalManager.Client.Helpers
                 // moves to another row.
                 var cellInfoId = hitInfo.HitTest + hitInfo.Node.Id.ToString();
                 var rowObject = treeList.GetRow(hitInfo.Node.Id);
-                var text = GetImageToolTipText(new FentavexTreeListNode(hitInfo.Node), rowObject);
+                var toolTipText = GetImageToolTipText(new FentavexTreeListNode(hitInfo.Node), rowObject);
 
-                toolTipInfo = new ToolTipControlInfo(cellInfoId, text);
+                toolTipInfo = new ToolTipControlInfo(cellInfoId, toolTipText);
             }
 
             if (toolTipInfo != null)
@@ -368,23 +368,23 @@ namespace Fentavex.TypicalManager.Client.Helpers
 
                 var cellInfoId = hitInfo.HitTest + hitInfo.RowHandle.ToString();
                 var rowObject = gridView.GetRow(hitInfo.RowHandle);
-                var text = string.Empty;
+                var toolTipText = string.Empty;
                 switch (rowObject)
                 {
                     case IPanel panel:
                         // The image key is computed the same way as the displayed icon, so the
                         // text matches what the user sees.
-                        text = this.GetPanelImageToolTipText(GetPanelImage(panel, gridView.GetMasterRowExpanded(hitInfo.RowHandle)));
+                        toolTipText = this.GetPanelImageToolTipText(GetPanelImage(panel, gridView.GetMasterRowExpanded(hitInfo.RowHandle)));
                         break;
                     case IIoStation ioStation:
-                        text = this.GetHardwareProductStructureBaseImageToolTipText(GetStationImage(ioStation, gridView.GetMasterRowExpanded(hitInfo.RowHandle)));
+                        toolTipText = this.GetHardwareProductStructureBaseImageToolTipText(GetStationImage(ioStation, gridView.GetMasterRowExpanded(hitInfo.RowHandle)));
                         break;
                     case IIoUnit ioUnit:
-                        text = this.GetHardwareProductStructureBaseImageToolTipText(GetUnitImage(ioUnit));
+                        toolTipText = this.GetHardwareProductStructureBaseImageToolTipText(GetUnitImage(ioUnit));
                         break;
                 }
 
-                toolTipInfo = new ToolTipControlInfo(cellInfoId, text);
+                toolTipInfo = new ToolTipControlInfo(cellInfoId, toolTipText);
             }
 
             if (toolTipInfo != null)

@@ -274,12 +274,12 @@ namespace Fentavex.TypicalManager.Client.Controllers.IoPanel
                 }
             }
         }
-        private void HandleNodeCellEdit(object obj, GetCustomNodeCellEditEventArgs e)
+        private void HandleNodeCellEdit(object entity, GetCustomNodeCellEditEventArgs e)
         {
             if (e.Column.FieldName != nameof(IIoPanelProductWrapper.PanelName)) return;
             // The filter row and detected rows get a plain text editor so they do not show the
             // unlink button. The editor is created once and reused for every such cell.
-            if (e.Node is TreeListAutoFilterNode || obj is IoPanelProductWrapper wrapper &&
+            if (e.Node is TreeListAutoFilterNode || entity is IoPanelProductWrapper wrapper &&
                 (wrapper.GuiPresentationType == GuiPresentationType.IoPanelDetected || wrapper.GuiPresentationType == GuiPresentationType.IoDetected))
             {
                 e.RepositoryItem = fRepositoryItemTextEdit ?? (fRepositoryItemTextEdit = ComponentCreator.CreateTextEditControl());
