@@ -864,7 +864,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                         owner = documentLevel.DocumentLocation;
                         // Objects dropped at a typical are placed right after it in the same
                         // location.
-                        sequenceNumber = ((ISequenceNumber)documentLevel).SequenceNumber + 1;
+                        sequenceNumber = documentLevel.SequenceNumber + 1;
                         break;
                 }
             }

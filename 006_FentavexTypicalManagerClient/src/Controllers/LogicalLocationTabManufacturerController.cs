@@ -78,7 +78,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             else if (e.Node.GetValue("TypeDisp")?.ToString() == "Template logical")
                 e.ImageKey = "Template logical";
             else if (((TreeListNodeEventArgs)e).NodeData is ILogicalLocation softwareLocation)
-                e.ImageKey = ((ISoftwareLocation)softwareLocation).Level.ToString();
+                e.ImageKey = softwareLocation.Level.ToString();
         }
 
         protected override bool OnAcceptSources(ILinked target, List<ILinked> sources, DragInsertPosition dragInsertPosition)

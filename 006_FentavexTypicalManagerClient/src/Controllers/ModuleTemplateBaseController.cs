@@ -304,7 +304,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                             // Dropping onto an attribute inserts the new ones right after it. For
                             // example, a target with sequence number 3 puts the dropped attributes
                             // at 4.
-                            e.LinkedItems = BusinessServices.Linker.Link(targetAttrib.Module, e.XpoSources, (int)(e.Target as IFentavexOid).SequenceNumber + 1);
+                            e.LinkedItems = BusinessServices.Linker.Link(targetAttrib.Module, e.XpoSources, (e.Target as IFentavexOid).SequenceNumber + 1);
                             break;
                         case ModuleBase module:
                             // Dropping onto the module itself inserts at position 0.
