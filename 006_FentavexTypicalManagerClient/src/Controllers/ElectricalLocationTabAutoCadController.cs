@@ -9,7 +9,6 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Interface.BusinessLayer.BusinessObject;
     using Interfaces;
     using Utils;
-    using Fentavex.TypicalManager.Client.Interfaces;
 
     /// <summary>
     /// Controller for the <see cref="ElectricalLocationTabAutoCad" />.

@@ -23,8 +23,6 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Fentavex.TypicalManager.Common.UI.Resources;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
-    using Fentavex.TypicalManager.Client.UserControls;
-    using Fentavex.TypicalManager.Client.UserControls.Base;
 
     internal class IoConfigFormatController : BaseController, IFormPresenter
     {

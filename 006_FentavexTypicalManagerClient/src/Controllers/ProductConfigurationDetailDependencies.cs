@@ -2,7 +2,6 @@ namespace Fentavex.TypicalManager.Client.Controllers
 {
     using Fentavex.TypicalManager.Client.Business;
     using Fentavex.TypicalManager.Client.Interfaces;
-    using Fentavex.TypicalManager.Client.Business;
     using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
 
     internal partial class ProductConfigurationDetailDependencies : ClientControllerContext, IProductConfigurationDetailDependencies

@@ -18,13 +18,9 @@ using Interface.BusinessLayer.Enum;
 using Interfaces;
 using UserControls.ToolTip;
 using Utils;
-using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.ClientEntity;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Common.UI;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
-using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
-using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 
 internal partial class ValueSetViewerController : BaseController, IValueSetViewerController, IDisposable
 {

@@ -22,8 +22,6 @@ namespace Fentavex.TypicalManager.Client.Controllers.Modules.Software
     using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
     using Fentavex.TypicalManager.Interface.Enum;
-    using Fentavex.TypicalManager.Client.Components.GridControl;
-    using Fentavex.TypicalManager.Client.Interfaces;
     using Fentavex.TypicalManager.Client.UserControls;
     using Fentavex.TypicalManager.Client.UserControls.ContextMenu;
     using Fentavex.TypicalManager.Services;
