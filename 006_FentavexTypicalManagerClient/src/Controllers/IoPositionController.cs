@@ -74,7 +74,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private IProjectSpareIoService fIoSpareService;
         private SpareIoViewUC fSpareIoUCViewUC;
         private IoPositionUC fIoPositionUC;
-        private RepositoryItem fCashedRepositoryItemIoSymbolic;
+        private RepositoryItem fCachedRepositoryItemIoSymbolic;
         private Panel fSelectedPanel;
 
         private IoChannelConfigurationRules fModuleIoController = new IoChannelConfigurationRules();
@@ -806,15 +806,15 @@ namespace Fentavex.TypicalManager.Client.Controllers
                         {
                             // Built once on first use and then shared by every channel row that
                             // has module IO.
-                            if (this.fCashedRepositoryItemIoSymbolic == null)
+                            if (this.fCachedRepositoryItemIoSymbolic == null)
                             {
                                 var ioSymbolicCollection = this.fIoService.GetSymbolicIos().ToList();
                                 ioSymbolicCollection.Add(ioChannel.ModuleIo.IoSymbolic);
                                 var displayFields = this.fModuleIoDisplayFieldsBuilder.GetIoSymbolicGridField(ioSymbolicCollection);
-                                this.fCashedRepositoryItemIoSymbolic = this.fIoPositionUC.TreeController.GetRepositoryItemFromGridFieldDisplayFieldType(displayFields);
+                                this.fCachedRepositoryItemIoSymbolic = this.fIoPositionUC.TreeController.GetRepositoryItemFromGridFieldDisplayFieldType(displayFields);
                             }
 
-                            e.RepositoryItem = this.fCashedRepositoryItemIoSymbolic;
+                            e.RepositoryItem = this.fCachedRepositoryItemIoSymbolic;
                             this.RemoveDisabledIOSymbolic(e.RepositoryItem as RepositoryItemGridLookUpEdit, ioChannel.ModuleIo.IoSymbolic);
                         }
                         break;

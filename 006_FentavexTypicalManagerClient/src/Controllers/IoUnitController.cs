@@ -349,9 +349,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
         case IoUnitType.AnalogIo:
           return new List<DetailType> { ioChannels };
         case IoUnitType.FieldBus:
-          var ioAdresseTyp = new DetailType("Caption_IoTypeStartAddresses".i18n(), "IoTypeStartAddresses",
+          var ioTypeStartAddresses = new DetailType("Caption_IoTypeStartAddresses".i18n(), "IoTypeStartAddresses",
             DisplayFieldsBuilder.GetDetailFieldsIoStartAddresses());
-          return new List<DetailType> { ioChannels, ioAdresseTyp };
+          return new List<DetailType> { ioChannels, ioTypeStartAddresses };
         default:
           return new List<DetailType>();
       }

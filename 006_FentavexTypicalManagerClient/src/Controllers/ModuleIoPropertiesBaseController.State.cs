@@ -26,7 +26,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// </summary>
         private IEnumerable<IoType> fIoTypes;
         private IEnumerable<IoSignalType> fIoSignalTypes;
-        private RepositoryItem fCashedRepositoryItemIoSymbolic;
+        private RepositoryItem fCachedRepositoryItemIoSymbolic;
 
         protected IModuleIoControllerRepositoryItemHelper ModuleIoControllerRepositoryItemHelper { get; }
 

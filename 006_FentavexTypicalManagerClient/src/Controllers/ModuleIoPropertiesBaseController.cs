@@ -129,7 +129,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             CachedRepositoryIoAddress?.Clear();
             // The symbolic editor is shared by all rows, so clearing it here makes the next row
             // rebuild it from a fresh symbolic list.
-            fCashedRepositoryItemIoSymbolic = null;
+            fCachedRepositoryItemIoSymbolic = null;
         }
 
         public IBaseGridUC GetPropertiesUC(TmFunctions tmFunction)
@@ -315,7 +315,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             (CachedRepositoryIoAddress ?? (CachedRepositoryIoAddress = new Dictionary<Guid, RepositoryItem>())).Clear();
             (CachedRepositoryAllowedIoSignalTypes ?? (CachedRepositoryAllowedIoSignalTypes = new Dictionary<IModuleIo, IIoSignalTypeRepositoryItem>())).Clear();
             (CachedRepositoryIoSignalTypes ?? (CachedRepositoryIoSignalTypes = new Dictionary<IModuleIo, IIoSignalTypeRepositoryItem>())).Clear();
-            fCashedRepositoryItemIoSymbolic = null;
+            fCachedRepositoryItemIoSymbolic = null;
         }
 
         private void GetIoValues(IContextSession contextSession)
@@ -396,14 +396,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
         protected bool DoGetModuleIoSymbolicEditor(GridSource source, IContextSession contextSession)
         {
             // One editor serves every row, since the symbolic list does not depend on the row.
-            if (fCashedRepositoryItemIoSymbolic == null)
+            if (fCachedRepositoryItemIoSymbolic == null)
             {
                 IEnumerable<IIoSymbolic> symbolics = fIoService.GetSymbolicIos(contextSession);
                 GridField gridField = fModuleIoDisplayFieldsBuilder.GetIoSymbolicGridField(symbolics);
                 IBaseGridUC baseGridUC = fGridViewHelper.GetGridControlParent(source.GridView);
-                fCashedRepositoryItemIoSymbolic = baseGridUC.GridController.CreateRepositoryItemFromGridField(gridField);
+                fCachedRepositoryItemIoSymbolic = baseGridUC.GridController.CreateRepositoryItemFromGridField(gridField);
             }
-            source.RowCell.RepositoryItem = fCashedRepositoryItemIoSymbolic;
+            source.RowCell.RepositoryItem = fCachedRepositoryItemIoSymbolic;
             return true;
         }
 

@@ -34,7 +34,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.IoPanel
         /// Keyed by status string, not by product: one entry per icon type name, plus the empty key
         /// for the minus icon.
         /// </summary>
-        private Dictionary<string, Image> fCashedStatusImages = new();
+        private Dictionary<string, Image> fCachedStatusImages = new();
 
         public IoPanelConfigStatusImageController() : base(GuiView.IoPanel)
         {
@@ -52,9 +52,9 @@ namespace Fentavex.TypicalManager.Client.Controllers.IoPanel
             fProductConfigStatuses = statuses;
         }
 
-        private void ClearCashedStatusImages()
+        private void ClearCachedStatusImages()
         {
-            fCashedStatusImages = new Dictionary<string, Image>();
+            fCachedStatusImages = new Dictionary<string, Image>();
         }
 
         /// <summary>
@@ -68,7 +68,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.IoPanel
                 DialogProgress.ShowFormWithCancel(WaitAction.IoPanel_CalculatingStatuses,
                     CancelRefreshOperation);
                 CalculateStatuses(nodes);
-                ClearCashedStatusImages();
+                ClearCachedStatusImages();
             }
             finally
             {
@@ -150,23 +150,23 @@ namespace Fentavex.TypicalManager.Client.Controllers.IoPanel
 
         private Image GetProductConfigStatusImage(string status)
         {
-            if (!fCashedStatusImages.ContainsKey(status))
+            if (!fCachedStatusImages.ContainsKey(status))
             {
                 // The empty status covers a missing product, an id with no result, and a
                 // presentation type without icons. It maps to the minus icon, as does any type
                 // name the image service does not know, and that fallback is cached too.
                 if (status.IsNullOrEmpty())
                 {
-                    fCashedStatusImages.Add(status, Resources.minus_black_16);
+                    fCachedStatusImages.Add(status, Resources.minus_black_16);
                 }
                 else
                 {
                     var image = ServiceLocator.Resolve<IImageService>().GetImageByTypeDisplayString(status);
-                    fCashedStatusImages.Add(status, image ?? Resources.minus_black_16);
+                    fCachedStatusImages.Add(status, image ?? Resources.minus_black_16);
                 }
             }
 
-            return fCashedStatusImages[status];
+            return fCachedStatusImages[status];
         }
 
         internal string GetImageStatus(string productGlobalId, bool nodeIsExpanded)
