@@ -171,8 +171,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             var barItemNew = MainForm.Ribbon.Items.FirstOrDefault(x =>
             {
-                var isMainMenu = x.Tag != null && ((MenuItemTag)x.Tag).MenuItem == menuItem;
-                return isMainMenu;
+                return x.Tag != null && ((MenuItemTag)x.Tag).MenuItem == menuItem;
             });
             if (barItemNew != null) ChangeScreen(null, new ItemClickEventArgs(barItemNew, barItemNew.Links.FirstOrDefault()));
         }

@@ -687,8 +687,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 return false;
             }
 
-            var accepts = BusinessServices.Linker.Accepts(owner, sources);
-            return accepts;
+            return BusinessServices.Linker.Accepts(owner, sources);
         }
 
         void IProductConfigurationDetailsBaseController.Link(object sender, SetLinkEventArgs e)

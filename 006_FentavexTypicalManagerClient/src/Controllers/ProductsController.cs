@@ -750,8 +750,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     /// </summary>
     private bool CanProceedFromConfigurationForm()
     {
-      var canProceed = this.fProductConfigurationController?.SaveChangesAndProceed() ?? true;
-      return canProceed;
+      return this.fProductConfigurationController?.SaveChangesAndProceed() ?? true;
     }
 
     private void ReloadProductDetailsTree()

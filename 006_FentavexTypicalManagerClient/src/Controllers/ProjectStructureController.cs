@@ -1771,8 +1771,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             // When the owner is null, for example because GetOwner returned null for a root item,
             // the sources are linked to the project itself.
-            var linkedItems = BusinessServices.Linker.Link(owner ?? (ILinkedOwner)fProject, sources, insertPosition);
-            return linkedItems;
+            return BusinessServices.Linker.Link(owner ?? (ILinkedOwner)fProject, sources, insertPosition);
         }
 
         /// <summary>

@@ -144,8 +144,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private IEnumerable<ITemplateScada> GetLibraryScadaTemplatesOfPlugin(string manufacturer)
         {
-            var templates = SoftwareService.GetScadaTemplates(manufacturer);
-            return templates;
+            return SoftwareService.GetScadaTemplates(manufacturer);
         }
 
         /// <summary>
@@ -158,8 +157,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private IEnumerable<ITemplateSoftware> GetLibraryScadaTemplatesWithoutPlugin()
         {
-            var templates = SoftwareService.GetAllScadaTemplates();
-            return templates;
+            return SoftwareService.GetAllScadaTemplates();
         }
     }
 }

@@ -143,8 +143,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private ILanguage GetSelectedProjectLanguage()
         {
             ILanguageService languageService = ServiceLocator.GetService<ILanguageService>();
-            ILanguage projectLanguage = languageService.GetProjectLanguage(fProject);
-            return projectLanguage;
+            return languageService.GetProjectLanguage(fProject);
         }
 
         /// <summary>

@@ -19,8 +19,7 @@ namespace Fentavex.TypicalManager.Client.Helpers
             {
                 return null;
             }
-            var baseGridUC = gridView.GridControl.Parent as IBaseGridUC;
-            return baseGridUC;
+            return gridView.GridControl.Parent as IBaseGridUC;
         }
 
         LookUpEdit IGridViewHelper.GetActiveEditAsLookUpEdit(GridView gridView)

@@ -161,8 +161,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
         /// </summary>
         protected override ImportMandatoryRulesDto GetMandatoryRules()
         {
-            var mandatoryRules = new ImportMandatoryRulesDto();
-            return mandatoryRules;
+            return new ImportMandatoryRulesDto();
         }
         /// <summary>
         /// Returns translated grid headers, so the list depends on the current UI language. An
