@@ -78,7 +78,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             else if (e.Node.GetValue("TypeDisp")?.ToString() == "Template logical")
                 e.ImageKey = "Template logical";
             else if (((TreeListNodeEventArgs)e).NodeData is ILogicalLocation softwareLocation)
-                e.ImageKey = ((ISoftwareLocation)softwareLocation).Level.ToString();
+                e.ImageKey = softwareLocation.Level.ToString();
         }
 
         protected override bool OnAcceptSources(ILinked target, List<ILinked> sources, DragInsertPosition dragInsertPosition)
@@ -488,9 +488,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// A dragged location level and an existing logical location are handled the same way when
         /// dropped.
         /// </summary>
-        private bool IsLocationLevel(ILinked obj)
+        private bool IsLocationLevel(ILinked linked)
         {
-            return obj is LocationLevelLogical || obj is LogicalLocation;
+            return linked is LocationLevelLogical || linked is LogicalLocation;
         }
         #endregion Overrides
     }

@@ -109,13 +109,13 @@ namespace Fentavex.TypicalManager.Client.Controllers
             // that first build and stays so until the cache is cleared.
             if (!CachedRepositoryIoAddress.ContainsKey(source.ModuleIo.GetGlobalId()))
             {
-                GridField a = new GridField(typeof(UnboundColumnType), "ChannelAddress", Resources.Gridheader_IoAddress,
+                GridField gridField = new GridField(typeof(UnboundColumnType), "ChannelAddress", Resources.Gridheader_IoAddress,
                     source.ModuleIo.IoChannel == null)
                 { DisplayType = GridFieldDisplayFieldType.TextItem };
 
                 // The grid control's parent must be a BaseGridUC, or the cast throws.
                 CachedRepositoryIoAddress.Add(source.ModuleIo.GetGlobalId(), ((BaseGridUC)source.GridView.GridControl.Parent).GridController.
-                    CreateRepositoryItemFromGridField(a));
+                    CreateRepositoryItemFromGridField(gridField));
             }
             source.RowCell.RepositoryItem = CachedRepositoryIoAddress[source.ModuleIo.GetGlobalId()];
             return true;
@@ -129,7 +129,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             CachedRepositoryIoAddress?.Clear();
             // The symbolic editor is shared by all rows, so clearing it here makes the next row
             // rebuild it from a fresh symbolic list.
-            fCashedRepositoryItemIoSymbolic = null;
+            fCachedRepositoryItemIoSymbolic = null;
         }
 
         public IBaseGridUC GetPropertiesUC(TmFunctions tmFunction)
@@ -315,7 +315,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
             (CachedRepositoryIoAddress ?? (CachedRepositoryIoAddress = new Dictionary<Guid, RepositoryItem>())).Clear();
             (CachedRepositoryAllowedIoSignalTypes ?? (CachedRepositoryAllowedIoSignalTypes = new Dictionary<IModuleIo, IIoSignalTypeRepositoryItem>())).Clear();
             (CachedRepositoryIoSignalTypes ?? (CachedRepositoryIoSignalTypes = new Dictionary<IModuleIo, IIoSignalTypeRepositoryItem>())).Clear();
-            fCashedRepositoryItemIoSymbolic = null;
+            fCachedRepositoryItemIoSymbolic = null;
         }
 
         private void GetIoValues(IContextSession contextSession)
@@ -396,14 +396,14 @@ namespace Fentavex.TypicalManager.Client.Controllers
         protected bool DoGetModuleIoSymbolicEditor(GridSource source, IContextSession contextSession)
         {
             // One editor serves every row, since the symbolic list does not depend on the row.
-            if (fCashedRepositoryItemIoSymbolic == null)
+            if (fCachedRepositoryItemIoSymbolic == null)
             {
                 IEnumerable<IIoSymbolic> symbolics = fIoService.GetSymbolicIos(contextSession);
-                GridField a = fModuleIoDisplayFieldsBuilder.GetIoSymbolicGridField(symbolics);
+                GridField gridField = fModuleIoDisplayFieldsBuilder.GetIoSymbolicGridField(symbolics);
                 IBaseGridUC baseGridUC = fGridViewHelper.GetGridControlParent(source.GridView);
-                fCashedRepositoryItemIoSymbolic = baseGridUC.GridController.CreateRepositoryItemFromGridField(a);
+                fCachedRepositoryItemIoSymbolic = baseGridUC.GridController.CreateRepositoryItemFromGridField(gridField);
             }
-            source.RowCell.RepositoryItem = fCashedRepositoryItemIoSymbolic;
+            source.RowCell.RepositoryItem = fCachedRepositoryItemIoSymbolic;
             return true;
         }
 
@@ -419,9 +419,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 textItems = source.ModuleIo.IoSymbolic.IoTextItems;
             }
 
-            GridField a = fModuleIoDisplayFieldsBuilder.GetIoTextGridField(isMissingIoSymbolic, textItems);
+            GridField gridField = fModuleIoDisplayFieldsBuilder.GetIoTextGridField(isMissingIoSymbolic, textItems);
             IBaseGridUC baseGridUC = fGridViewHelper.GetGridControlParent(source.GridView);
-            source.RowCell.RepositoryItem = baseGridUC.GridController.CreateRepositoryItemFromGridField(a);
+            source.RowCell.RepositoryItem = baseGridUC.GridController.CreateRepositoryItemFromGridField(gridField);
             return true;
         }
 

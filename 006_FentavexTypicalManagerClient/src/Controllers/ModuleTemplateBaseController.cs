@@ -304,7 +304,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                             // Dropping onto an attribute inserts the new ones right after it. For
                             // example, a target with sequence number 3 puts the dropped attributes
                             // at 4.
-                            e.LinkedItems = BusinessServices.Linker.Link(targetAttrib.Module, e.XpoSources, (int)(e.Target as IFentavexOid).SequenceNumber + 1);
+                            e.LinkedItems = BusinessServices.Linker.Link(targetAttrib.Module, e.XpoSources, (e.Target as IFentavexOid).SequenceNumber + 1);
                             break;
                         case ModuleBase module:
                             // Dropping onto the module itself inserts at position 0.
@@ -410,9 +410,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
             SetMemoDescription(GetSelectedModule());
         }
 
-        protected void SetMemoDescription(IFentavexBase obj)
+        protected void SetMemoDescription(IFentavexBase fentavexObject)
         {
-            InformationUC?.SetMemoData(obj);
+            InformationUC?.SetMemoData(fentavexObject);
         }
 
         private void Memo_Save()

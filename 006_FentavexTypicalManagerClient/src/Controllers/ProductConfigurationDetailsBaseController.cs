@@ -21,7 +21,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
     using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
     using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
-    using Fentavex.TypicalManager.Client.Controllers.ProducConfiguration;
+    using Fentavex.TypicalManager.Client.Controllers.ProductConfiguration;
     using Fentavex.TypicalManager.Client.UserControls.ProductConfigurationDetails;
     using Fentavex.TypicalManager.Services;
     using TabPage = Fentavex.TypicalManager.Client.UserControls.TabViewUC.TabPage;
@@ -687,8 +687,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 return false;
             }
 
-            var accepts = BusinessServices.Linker.Accepts(owner, sources);
-            return accepts;
+            return BusinessServices.Linker.Accepts(owner, sources);
         }
 
         void IProductConfigurationDetailsBaseController.Link(object sender, SetLinkEventArgs e)
