@@ -221,10 +221,10 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
             importForm.OnDoCustomUnboundColumnData += this.ManageCustomUnBoundColumnData;
             importForm.OnGetDtoCellValueType += this.ImportForm_OnGetDtoCellValueType;
             importForm.OnDoManageRowCellSetStyleEvent += this.ManageRowCellSetStyleEvent;
-            importForm.ImportGrid.OnGetDefaultSorting += this.ImportGird_OnGetDefaultSorting;
+            importForm.ImportGrid.OnGetDefaultSorting += this.ImportGrid_OnGetDefaultSorting;
         }
 
-        internal virtual void ImportGird_OnGetDefaultSorting(object sender, SortingEventArgs e)
+        internal virtual void ImportGrid_OnGetDefaultSorting(object sender, SortingEventArgs e)
         {
             this.OnGetDefaultSorting?.Invoke(sender, e);
         }

@@ -260,10 +260,10 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
       {
          base.SetEvents(importForm);
 
-         importForm.ImportGrid.CustomColumnDisplayText += ImportGird_CustomColumnDisplayText;
+         importForm.ImportGrid.CustomColumnDisplayText += ImportGrid_CustomColumnDisplayText;
       }
 
-      private void ImportGird_CustomColumnDisplayText(object sender, DevExpress.XtraGrid.Views.Base.CustomColumnDisplayTextEventArgs e)
+      private void ImportGrid_CustomColumnDisplayText(object sender, DevExpress.XtraGrid.Views.Base.CustomColumnDisplayTextEventArgs e)
       {
          // Only configuration columns of a list-bound view are reformatted. Negative row indexes
          // are not list rows and are skipped.

@@ -51,7 +51,7 @@ internal class ImportExportSelectionListNumericValueController : ImportExportCon
         fNumericAttributeLookUpItemValueList = attributeLookUpItemListNumeric?.NumericAttributeLookUpItemValues.ToList();
     }
 
-    internal override void ImportGird_OnGetDefaultSorting(object sender, SortingEventArgs e)
+    internal override void ImportGrid_OnGetDefaultSorting(object sender, SortingEventArgs e)
     {
         e.ColumnSortings = new Dictionary<string, ColumnSortOrder>();
         // The default grid sort is Value ascending. The member name comes from an expression, so

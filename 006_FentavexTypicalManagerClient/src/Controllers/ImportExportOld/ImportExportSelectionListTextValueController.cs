@@ -51,7 +51,7 @@ namespace Fentavex.TypicalManager.Client.Controllers.ImportExportOld
             fTextAttributeLookUpItemValueList = attributeLookUpItemListText?.TextAttributeLookUpItemValues.ToList();
         }
 
-        override internal void ImportGird_OnGetDefaultSorting(object sender, SortingEventArgs e)
+        override internal void ImportGrid_OnGetDefaultSorting(object sender, SortingEventArgs e)
         {
             e.ColumnSortings = new Dictionary<string, ColumnSortOrder>
                                {
