@@ -131,7 +131,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ILibraryProductService, Fentavex.TypicalManager.Interface.BusinessLayer.Service.ProductStructure.IProductLibraryService>().To<SelectionCacheProvider>();
             Bind<ILibraryProductManager>().To<LibraryProductTracker>();
             Bind<IDeleteEntityService>().To<DeleteEntityService>();
-            Bind<IProductConfigurationSettings>().To<ProductConfigurationSettings2>();
+            Bind<IProductConfigurationSettings>().To<ProductConfigurationSettings>();
             Bind<IProductConfigurationBuilder>().To<GlobalIdResolver>();
             Bind<ILibraryProductConfiguration>().To<LibraryProductConfiguration>();
             Bind<IProductConfigurationService2>().To<LibraryConfigurationReader>();

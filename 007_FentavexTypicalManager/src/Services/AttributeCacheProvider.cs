@@ -5,6 +5,6 @@ namespace Fentavex.TypicalManager.Services
     /// <summary>
     /// Holds the services that this provider resolves.
     /// </summary>
-    private readonly ServiceContainer2 serviceContainer = new ServiceContainer2();
+    private readonly ServiceContainer serviceContainer = new ServiceContainer();
   }
 }

@@ -8,7 +8,7 @@ namespace Fentavex.TypicalManager.Services
     {
         private const bool Debug = false;
 
-        private readonly ServiceContainer2 serviceContainer = new ServiceContainer2();
+        private readonly ServiceContainer serviceContainer = new ServiceContainer();
 
         /// <summary>
         /// Commits at most once for the whole batch, and only when at least one FentavexBase has

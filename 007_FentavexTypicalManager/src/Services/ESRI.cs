@@ -206,7 +206,7 @@ namespace Fentavex.TypicalManager.Services
 	/// </summary>
 	internal abstract class TypicalServiceBase
 	{
-		protected readonly ServiceContainer2 sessionHolder = new ServiceContainer2();
+		protected readonly ServiceContainer sessionHolder = new ServiceContainer();
 
 		protected IContextSession ContextSession
 		{

@@ -8,14 +8,14 @@ namespace Fentavex.TypicalManager.Services
         readonly Lazy<ILibraryProductService> m_LibraryProductService;
         ILibraryProduct m_LibraryProduct;
         Guid m_RootProductStructureId;
-        readonly ServiceContainer2 m_ServiceContainer;
+        readonly ServiceContainer m_ServiceContainer;
 
         /// <summary>
         /// Creates a fresh container for each tracker instance.
         /// </summary>
         public LibraryProductTracker(Lazy<ILibraryProductService> libraryProductService)
         {
-            m_ServiceContainer = new ServiceContainer2();
+            m_ServiceContainer = new ServiceContainer();
             // The Lazy wrapper itself is checked; its Value is not created here.
             ArgumentGuard.CastAs<Lazy<ILibraryProductService>>(libraryProductService, ResourceStrings.GetMessage(62530));
             m_LibraryProductService = libraryProductService;

@@ -33,7 +33,7 @@ namespace Fentavex.TypicalManager.Services
         #endregion
 
         private readonly IProductStructureQuery productStructureQuery;
-        private readonly ServiceContainer2 serviceContainer;
+        private readonly ServiceContainer serviceContainer;
         private readonly string panelHeader;
         private readonly string typicalDesignationHeader;
         private readonly string typicalCompleteCodeHeader;
@@ -82,7 +82,7 @@ namespace Fentavex.TypicalManager.Services
             productStructureQuery = ServiceLocator.Get<IProductStructureQuery>();
             // The model owns its own service container, so the company standard below comes from
             // that container's data context and not from a caller's.
-            serviceContainer = new ServiceContainer2();
+            serviceContainer = new ServiceContainer();
             // Each header and worksheet name is resolved in two steps: the numeric id gives a
             // resource key, and the message catalog turns that key into the translated caption.
             panelHeader = MessageCatalog.Lookup(ResourceStrings.GetMessage(18236));

@@ -14,7 +14,7 @@ namespace Fentavex.TypicalManager.Services
 {
     internal partial class ProjectService2 : IProjectService
     {
-        public readonly ServiceContainer2 ProjectContext = new ServiceContainer2();
+        public readonly ServiceContainer ProjectContext = new ServiceContainer();
         
 
         private readonly ProgressController guiProgressController = new ProgressController();

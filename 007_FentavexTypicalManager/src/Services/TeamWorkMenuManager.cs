@@ -8,13 +8,13 @@ namespace Fentavex.TypicalManager.Services
 	internal partial class TeamWorkMenuManager : SharedProjectCache<TeamWorkMenuManager, ITeamActivityNotifier>, ITeamActivityNotifier
 	{
 		private object syncRoot;
-		private ServiceContainer2 serviceContainer;
+		private ServiceContainer serviceContainer;
 
 		private TeamWorkMenuManager()
 		{
 			// Lock object shared by all access to this instance's menu state.
 			syncRoot = new object();
-			serviceContainer = new ServiceContainer2();
+			serviceContainer = new ServiceContainer();
 			LastMemberMenuItemFingerPrints = Array.Empty<Guid>();
 			// MaxValue means this member's menu item does not expire until a time is set.
 			MyMenuItemExpiration = DateTime.MaxValue;

@@ -21,7 +21,7 @@ namespace Fentavex.TypicalManager.Services
         /// Each service instance creates its own container, so two instances do not share a unit of
         /// work unless the container shares one.
         /// </summary>
-        protected readonly ServiceContainer2 Container = new ServiceContainer2();
+        protected readonly ServiceContainer Container = new ServiceContainer();
         #endregion fields
 
 

@@ -14,7 +14,7 @@ namespace Fentavex.TypicalManager
     /// </summary>
     public sealed class ValueSetService : IValueSetService
     {
-        private readonly ServiceContainer2 sessionHolder = new ServiceContainer2();
+        private readonly ServiceContainer sessionHolder = new ServiceContainer();
 
         /// <summary>The value set with this id, as the current session holds it.</summary>
         public ValueSet Get(Guid definitionId)

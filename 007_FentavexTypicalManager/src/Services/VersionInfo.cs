@@ -12,12 +12,12 @@ internal partial class VersionInfo : IVersionedModule
 {
     private readonly AssemblyInfoReader assemblyInfo;
 
-    private readonly ServiceContainer2 serviceContainer;
+    private readonly ServiceContainer serviceContainer;
 
     public VersionInfo()
     {
         assemblyInfo = new AssemblyInfoReader();
-        serviceContainer = new ServiceContainer2();
+        serviceContainer = new ServiceContainer();
     }
 
     Version IVersionedModule.MinimumVersion

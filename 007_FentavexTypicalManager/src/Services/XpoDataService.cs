@@ -45,9 +45,9 @@ namespace Fentavex.TypicalManager.Services
         /// </summary>
         private readonly List<NestedUnitOfWork> m_Isolated = new List<NestedUnitOfWork>();
 
-        private ServiceContainer2 m_DalCore = new ServiceContainer2();
+        private ServiceContainer m_DalCore = new ServiceContainer();
 
-        private IRootDerivedProvider m_DerivedProvider = new RootDerivedProvider2();
+        private IRootDerivedProvider m_DerivedProvider = new RootDerivedProvider();
         private IContextSession m_MainSession;
         #endregion Fields
 
@@ -82,7 +82,7 @@ namespace Fentavex.TypicalManager.Services
         /// </summary>
         public void ResetForUnitTest()
         {
-            m_DalCore = new ServiceContainer2();
+            m_DalCore = new ServiceContainer();
             m_SessionToUnitOfWork.Clear();
             m_Isolated.Clear();
             this.DisposeMainSession();

@@ -13,10 +13,10 @@ using Fentavex.TypicalManager.Utils.Exceptions;
 
 namespace Fentavex.TypicalManager.Services
 {
-  public partial class RootDerivedProvider2 : IRootDerivedProvider
+  public partial class RootDerivedProvider : IRootDerivedProvider
   {
     private bool isCacheEnabled;
-    public readonly ServiceContainer2 ItemCache = new ServiceContainer2();
+    public readonly ServiceContainer ItemCache = new ServiceContainer();
     /// <summary>
     /// Static, so cached lists are shared by every provider instance.
     /// </summary>

@@ -8,7 +8,7 @@ namespace Fentavex.TypicalManager.Services;
 /// changes are not seen by this instance. The ??= check is not locked, so concurrent first reads
 /// may resolve twice.
 /// </summary>
-public class ServiceContainer2 {
+public class ServiceContainer {
     private IArticleRepository _articleRepository;
     private IArticleSynchronizer _articleSynchronizer;
     private IAttributeGroupRepository _attributeGroupRepository;

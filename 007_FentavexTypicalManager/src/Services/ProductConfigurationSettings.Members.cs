@@ -12,7 +12,7 @@ namespace Fentavex.TypicalManager.Services
     /// <summary>
     /// The settings of a configuration, stored on its data entity per product item.
     /// </summary>
-    internal sealed partial class ProductConfigurationSettings2
+    internal sealed partial class ProductConfigurationSettings
     {
         public void ApplySetting(IProductConfiguration config, IFentavexBase keyObject, ProductConfigurationSettingType setting)
         {

@@ -1,11 +1,11 @@
 namespace Fentavex.TypicalManager.Services
 {
-    internal sealed partial class ProductConfigurationSettings2 : ConfigurationBase, IProductConfigurationSettings
+    internal sealed partial class ProductConfigurationSettings : ConfigurationBase, IProductConfigurationSettings
     {
         /// <summary>
         /// No members of its own; behaviour comes from ConfigurationBase.
         /// </summary>
-        public ProductConfigurationSettings2()
+        public ProductConfigurationSettings()
         {
         }
     }

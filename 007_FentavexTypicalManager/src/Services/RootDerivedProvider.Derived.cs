@@ -10,7 +10,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 
 namespace Fentavex.TypicalManager.Services
 {
-  public partial class RootDerivedProvider2
+  public partial class RootDerivedProvider
   {
     /// <summary>
     /// The root that shares the item's definition; a root is its own.
