@@ -24,11 +24,11 @@ namespace Fentavex.TypicalManager.Services
         {
             get
             {
-                return sessionHolder.ProjectCalculationServiceProperty.BeeFinityConnector;
+                return sessionHolder.ArticleSynchronizer.BeeFinityConnector;
             }
             set
             {
-                sessionHolder.ProjectCalculationServiceProperty.BeeFinityConnector = value;
+                sessionHolder.ArticleSynchronizer.BeeFinityConnector = value;
             }
         }
 

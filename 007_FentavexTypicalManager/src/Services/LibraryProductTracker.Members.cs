@@ -28,7 +28,7 @@ namespace Fentavex.TypicalManager.Services
             var me = m_ServiceContainer.DataContext.LoggedIn.Id;
             var other = m_LibraryProductService.Value.GetProducts(product.RootProduct.GlobalId, null)
                 .FirstOrDefault(i => i.UserId != me && (DateTime.Now - i.LastModified).TotalMilliseconds < TimeoutMilliseconds);
-            return other == null ? string.Empty : m_ServiceContainer.Reports.GetUserName(other.UserId) ?? other.UserId.ToString();
+            return other == null ? string.Empty : m_ServiceContainer.CurrentUserContext.GetUserName(other.UserId) ?? other.UserId.ToString();
         }
 
         public ValidationStatusDto Validate(ILibraryProduct product)

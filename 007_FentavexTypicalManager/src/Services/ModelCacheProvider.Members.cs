@@ -5,6 +5,6 @@ namespace Fentavex.TypicalManager.Services
 {
   internal partial class ModelCacheProvider
   {
-    public IEnumerable<IAttributeBase> GetAttributeBases(IAttributeBase attributeBase) => serviceContainer.AttributeServiceProperty.GetAttributeBases(attributeBase);
+    public IEnumerable<IAttributeBase> GetAttributeBases(IAttributeBase attributeBase) => serviceContainer.AttributeRepository.GetAttributeBases(attributeBase);
   }
 }

@@ -25,12 +25,12 @@ namespace Fentavex.TypicalManager.Services
         {
             // Uses this service's own ContextSession; the overload below takes the session from
             // the caller.
-            return LoadModules(ContextSession, sessionHolder.TypicalService.ActiveCompany, includeAll);
+            return LoadModules(ContextSession, sessionHolder.CompanyStandardRepository.ActiveCompany, includeAll);
         }
 
         IEnumerable<T> IModuleProvider<T>.GetModules(IContextSession contextSession, bool includeAll)
         {
-            return LoadModules(contextSession, sessionHolder.TypicalService.ActiveCompany, includeAll);
+            return LoadModules(contextSession, sessionHolder.CompanyStandardRepository.ActiveCompany, includeAll);
         }
 
         T IModuleProvider<T>.CreateModule(IContextSession contextSession, ModuleBaseDto moduleDto)
@@ -51,7 +51,7 @@ namespace Fentavex.TypicalManager.Services
         {
             var modules = new List<T>();
             // Only names are compared, and the check is case-sensitive through List.Contains.
-            List<string> existingNames = LoadModules(contextSession, sessionHolder.TypicalService.ActiveCompany, false)
+            List<string> existingNames = LoadModules(contextSession, sessionHolder.CompanyStandardRepository.ActiveCompany, false)
                 .Select(module => module.Name)
                 .ToList();
             foreach (ITypicalBase typical in moduleDto.Typicals)
@@ -77,7 +77,7 @@ namespace Fentavex.TypicalManager.Services
             T module = CreateModule((DevExpress.Xpo.Session)sessionHolder.DataService.GetUnitOfWork(contextSession));
             // The company standard is linked before the DTO fields are copied; every module is
             // linked to it.
-            sessionHolder.Linker.Link((ILinkedOwner)sessionHolder.TypicalService.ActiveCompany, (ILinked)module);
+            sessionHolder.Linker.Link((ILinkedOwner)sessionHolder.CompanyStandardRepository.ActiveCompany, (ILinked)module);
             var moduleBase = (ModuleBase)(object)module;
             moduleBase.Name = name;
             moduleBase.Group = moduleDto.Group;

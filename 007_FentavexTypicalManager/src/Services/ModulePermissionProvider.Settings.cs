@@ -33,7 +33,7 @@ internal partial class ModulePermissionProvider
         => new XPCollection<PluginModuleSetting>(SessionUnitOfWork, (CriteriaOperator)null);
 
     public IEnumerable<IPluginModuleSetting> GetEnabledModuleSettings()
-        => GetAllModuleSettings().Where(s => sessionHolder.Reports.HasModulePermission(s.ModulePermission));
+        => GetAllModuleSettings().Where(s => sessionHolder.CurrentUserContext.HasModulePermission(s.ModulePermission));
 
     public IEnumerable<IPluginModuleSetting> GetDefaultModuleSettings()
         => GetAllModuleSettings().Where(IsFixed);

@@ -68,7 +68,7 @@ namespace Fentavex.TypicalManager.Services
             foreach (var attribute in created.CompanyStandard?.ProjectDefinition?.Attributes.ToList() ?? new List<AttributeBase>())
                 created.Attributes.Add((AttributeBase)attribute.Derive(null));
             if (created.SelectedLanguage == null)
-                created.SetSelectedLanguage(ProjectContext.Exports.GetDefaultLanguage());
+                created.SetSelectedLanguage(ProjectContext.LanguageService.GetDefaultLanguage());
         }
 
         public IEnumerable<IProjectManufacturerGroupLink> GetProjectManufacturerSettings()

@@ -50,7 +50,7 @@ namespace Fentavex.TypicalManager.Services
             ProjectContext.TeamWork
                           .SelectSlot(projectOid);
 
-            ProjectContext.ProjectsContext
+            ProjectContext.TeamActivityNotifier
                           .SetMemberSlot(projectOid);
         }
 
@@ -112,7 +112,7 @@ namespace Fentavex.TypicalManager.Services
             // The setting is written only when Set reports a real switch. A null project stores a
             // null global id.
             if (Set(project))
-                ProjectContext.Imports.SetSettingValue<Guid?>("ProjectInSession",
+                ProjectContext.UserSettingsStore.SetSettingValue<Guid?>("ProjectInSession",
                                                               project is null ? null : (Guid?)((IFentavexOid)project).GlobalId,
                                                               null,
                                                               null);

@@ -58,16 +58,16 @@ namespace Fentavex.TypicalManager.Services
                 return fProducts.TryGetValue(id, out var infos) ? infos.ToList() : new List<ILibraryProductInfo>();
         }
 
-        public IEnumerable<IProductName> GetProductNames() => serviceContainer.TypicalService.ActiveCompany.ProductNames;
+        public IEnumerable<IProductName> GetProductNames() => serviceContainer.CompanyStandardRepository.ActiveCompany.ProductNames;
 
-        public IEnumerable<IProduct> GetAllProducts() => serviceContainer.TypicalService.ActiveCompany.LibraryProducts.Select(x => x.ProductDefinition);
+        public IEnumerable<IProduct> GetAllProducts() => serviceContainer.CompanyStandardRepository.ActiveCompany.LibraryProducts.Select(x => x.ProductDefinition);
 
-        public XPCollection<ProductName> GetProductNamesQuery() => ((CompanyStandard)serviceContainer.TypicalService.ActiveCompany).ProductNames;
+        public XPCollection<ProductName> GetProductNamesQuery() => ((CompanyStandard)serviceContainer.CompanyStandardRepository.ActiveCompany).ProductNames;
 
         public void InitializeNew(ProductName productName)
         {
-            productName.CompanyStandard = (CompanyStandard)serviceContainer.TypicalService.ActiveCompany;
-            foreach (var language in serviceContainer.Exports.GetLanguages())
+            productName.CompanyStandard = (CompanyStandard)serviceContainer.CompanyStandardRepository.ActiveCompany;
+            foreach (var language in serviceContainer.LanguageService.GetLanguages())
                 productName.TextTranslatedValues.Add(new TextTranslatedValue(productName.Session) { Language = language });
         }
 

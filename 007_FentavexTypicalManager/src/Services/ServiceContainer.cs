@@ -27,40 +27,40 @@ public class ServiceContainer {
 
     #region Public - Properties - Accessor
 
-    public IArticleRepository ProjectConfigurationServiceProperty
+    public IArticleRepository ArticleRepository
         => _articleRepository ??= ServiceLocator.Get<IArticleRepository>();
 
-    public IArticleSynchronizer ProjectCalculationServiceProperty
+    public IArticleSynchronizer ArticleSynchronizer
         => _articleSynchronizer ??= ServiceLocator.Get<IArticleSynchronizer>();
 
-    public IAttributeGroupRepository ModuleServiceProperty
+    public IAttributeGroupRepository AttributeGroupRepository
         => _attributeGroupRepository ??= ServiceLocator.Get<IAttributeGroupRepository>();
 
-    public IAttributeRepository AttributeServiceProperty
+    public IAttributeRepository AttributeRepository
         => _attributeRepository ??= ServiceLocator.Get<IAttributeRepository>();
 
     public ILinkerService Linker
         => _linkerService ??= ServiceLocator.Get<ILinkerService>();
 
-    public ICompanyStandardRepository TypicalService
+    public ICompanyStandardRepository CompanyStandardRepository
         => _companyStandardRepository ??= ServiceLocator.Get<ICompanyStandardRepository>();
 
     public IProjectService Projects
         => _projectService ??= ServiceLocator.Get<IProjectService>();
 
-    public IPluginModuleSettingsProvider ConfigurationService
+    public IPluginModuleSettingsProvider PluginModuleSettingsProvider
         => _pluginModuleSettingsProvider ??= ServiceLocator.Get<IPluginModuleSettingsProvider>();
 
-    public ICurrentUserContext Reports
+    public ICurrentUserContext CurrentUserContext
         => _currentUserContext ??= ServiceLocator.Get<ICurrentUserContext>();
 
-    public ILanguageService Exports
+    public ILanguageService LanguageService
         => _languageService ??= ServiceLocator.Get<ILanguageService>();
 
-    public IUserSettingsStore Imports
+    public IUserSettingsStore UserSettingsStore
         => _userSettingsStore ??= ServiceLocator.Get<IUserSettingsStore>();
 
-    public ITypicalVariableResolver Validation
+    public ITypicalVariableResolver TypicalVariableResolver
         => _typicalVariableResolver ??= ServiceLocator.Get<ITypicalVariableResolver>();
 
     public ICommitChangesRegisterService CommitChangesRegister {
@@ -110,7 +110,7 @@ public class ServiceContainer {
     /// <summary>
     /// Uses a different cache key pair from TeamWork, so it yields a separate shared instance.
     /// </summary>
-    internal ITeamActivityNotifier ProjectsContext {
+    internal ITeamActivityNotifier TeamActivityNotifier {
         get {
             return SharedProjectCache<TeamWorkMenuManager, ITeamActivityNotifier>.Instance;
         }

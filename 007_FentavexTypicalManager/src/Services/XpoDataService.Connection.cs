@@ -167,7 +167,7 @@ namespace Fentavex.TypicalManager.Services
 
         private void ReloadActiveUserModule()
         {
-            m_DalCore.Reports.ReloadUsers();
+            m_DalCore.CurrentUserContext.ReloadUsers();
         }
         #endregion Login
 

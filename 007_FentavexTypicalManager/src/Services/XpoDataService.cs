@@ -332,9 +332,9 @@ namespace Fentavex.TypicalManager.Services
 
             this.CreateMainSession();
 
-            var user = m_DalCore.Reports.GetUser(oldUserOid);
-            m_DalCore.Reports.SetLoggedInUserFresh(user);
-            m_DalCore.TypicalService.RecreateBranchInfo();
+            var user = m_DalCore.CurrentUserContext.GetUser(oldUserOid);
+            m_DalCore.CurrentUserContext.SetLoggedInUserFresh(user);
+            m_DalCore.CompanyStandardRepository.RecreateBranchInfo();
 
             m_DalCore.Projects.ReloadActiveProject();
         }
