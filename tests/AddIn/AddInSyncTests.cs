@@ -82,7 +82,7 @@ namespace TypicalManager.UnitTesting.AddIn
             public void Intercept(IInvocation invocation)
             {
                 if (invocation.Method.Name == nameof(IProjectService.SetSelectedProject))
-                    fProjects.ProjectContext.DataContext.SetProject((IProject)invocation.Arguments[0]);
+                    fProjects.Services.DataContext.SetProject((IProject)invocation.Arguments[0]);
                 else
                     invocation.Proceed();
             }
@@ -251,7 +251,7 @@ namespace TypicalManager.UnitTesting.AddIn
             {
                 confirm.Tick += (s, e) => System.Windows.Forms.Application.OpenForms.OfType<SynchronizeToTypicalManagerForm>().ToList().ForEach(f =>
                 {
-                    var session = ((DevExpress.Xpo.PersistentBase)ServiceLocator.Resolve<ProjectService2>().ProjectContext.DataContext.Project).Session;
+                    var session = ((DevExpress.Xpo.PersistentBase)ServiceLocator.Resolve<ProjectService2>().Services.DataContext.Project).Session;
                     var written = session.GetObjectByKey<AttributeText>(tags[1].Oid); // the import's unit of work, whose values it writes
                     written.Changed -= CancelAndAnswerYes;
                     written.Changed += CancelAndAnswerYes;

@@ -44,7 +44,7 @@ namespace TypicalManager.UnitTesting.Client
         {
             Application.LoadModules();
             ServiceLocator.Resolve<ICurrentUserContext>().ModulePermissions.Clear(); // the licence's modules of a new start: none
-            ServiceLocator.Resolve<ProjectService2>().ProjectContext.DataContext.SetProject(null); // its active project: none
+            ServiceLocator.Resolve<ProjectService2>().Services.DataContext.SetProject(null); // its active project: none
             Messages.Clear();
             return new Replaced(new Recorder(), typeof(ITMLicenseManager), typeof(IFormDialogController));
         }
@@ -199,7 +199,7 @@ namespace TypicalManager.UnitTesting.Client
             var project = new Project(data.UnitOfWork) { Name = name, ProjectId = name };
             projects.InitializeCreatedProject(project);
             data.CommitAll();
-            ((ProjectService2)projects).ProjectContext.DataContext.SetProject(project);
+            ((ProjectService2)projects).Services.DataContext.SetProject(project);
             return project;
         }
 

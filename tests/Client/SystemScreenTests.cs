@@ -246,7 +246,7 @@ namespace TypicalManager.UnitTesting.Client
                 var main = Open(null);
                 var reload = main.Ribbon.Items.First(i => i.Caption == "Reload");
                 var projects = (ProjectService2)ServiceLocator.Resolve<IProjectService>();
-                projects.ProjectContext.DataContext.SetProject(null);
+                projects.Services.DataContext.SetProject(null);
                 main.RefreshRibbon();
                 Assert.False(reload.Enabled);
                 ClientKernel.ActivateNewProject("P");

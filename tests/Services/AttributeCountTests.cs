@@ -50,7 +50,7 @@ namespace TypicalManager.UnitTesting.Services
             Node(new Product(uow) { Id = "PUMP" }).AttachToParent(line);
             Node(valve).AttachToParent(line);
             uow.CommitChanges();
-            ((ProjectService2)ServiceLocator.Resolve<IProjectService>()).ProjectContext.DataContext.SetProject(project);
+            ((ProjectService2)ServiceLocator.Resolve<IProjectService>()).Services.DataContext.SetProject(project);
 
             Assert.Equal(2, Count(valve, AttributeCountMainType.ProjectStructure, AttributeCountScope.Level, AttributeCountValueType.Index).CountValue);
             Assert.Equal(3, Count(valve, AttributeCountMainType.ProjectStructure, AttributeCountScope.Total, AttributeCountValueType.Sum).CountValue);

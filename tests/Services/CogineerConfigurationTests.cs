@@ -37,7 +37,7 @@ namespace TypicalManager.UnitTesting.Services
                 cogineer.SelectionTypicalElectricals.Add(new SelectionTypicalElectrical(uow) { Typical = typical });
             Template("AutoCAD").SelectionTypicalElectricals.Add(new SelectionTypicalElectrical(uow) { Typical = motor });
             uow.CommitChanges();
-            ((ProjectService2)ServiceLocator.Resolve<IProjectService>()).ProjectContext.DataContext.SetProject(project);
+            ((ProjectService2)ServiceLocator.Resolve<IProjectService>()).Services.DataContext.SetProject(project);
 
             var configuration = ServiceLocator.Get<IConfigurationProvider>().GetCogineerConfigurations().Single();
 

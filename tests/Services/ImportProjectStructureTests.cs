@@ -44,7 +44,7 @@ namespace TypicalManager.UnitTesting.Services
             }));
         }
 
-        private static void SetActiveProject(IProject project) => ((ProjectService2)ServiceLocator.Resolve<IProjectService>()).ProjectContext.DataContext.SetProject(project);
+        private static void SetActiveProject(IProject project) => ((ProjectService2)ServiceLocator.Resolve<IProjectService>()).Services.DataContext.SetProject(project);
 
         public void Dispose() => File.Delete(fFile);
 

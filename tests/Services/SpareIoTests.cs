@@ -29,7 +29,7 @@ namespace TypicalManager.UnitTesting.Services
             spare.ProjectSpareIoConfigurations.Add(new ProjectSpareIoConfiguration(uow) { IoType = digitalIn });
             var panels = new List<Panel> { new Panel(uow), new Panel(uow) };
             uow.CommitChanges();
-            ((ProjectService2)ServiceLocator.Resolve<IProjectService>()).ProjectContext.DataContext.SetProject(project);
+            ((ProjectService2)ServiceLocator.Resolve<IProjectService>()).Services.DataContext.SetProject(project);
             var service = ServiceLocator.Resolve<IProjectSpareIoService>();
 
             Assert.Equal(new IProjectSpareIo[] { spare }, service.GetSpareIos(panels[0]));

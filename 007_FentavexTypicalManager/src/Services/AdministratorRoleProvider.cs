@@ -33,7 +33,7 @@ namespace Fentavex.TypicalManager.Services
         }
 
         public UserProfile GetCurrentProfile()
-            => SessionUnitOfWork.GetObjectByKey<User>(sessionHolder.DataContext.LoggedIn.UserId)?.UserProfile;
+            => SessionUnitOfWork.GetObjectByKey<User>(serviceContainer.DataContext.LoggedIn.UserId)?.UserProfile;
 
         public UserProfile GetProfileByName(string login)
             => SessionUnitOfWork.FindObject<User>(CriteriaOperator.Parse("UserName = ?", login))?.UserProfile;

@@ -13,7 +13,7 @@ using Fentavex.TypicalManager.Utils.Enums;
 namespace Fentavex.TypicalManager.Services {
     internal sealed partial class AttributeFilterMapper {
         private CriteriaOperator OfActiveCompany
-            => CriteriaOperator.Parse("CompanyStandard.GlobalId = ?", sessionHolder.DataContext.CompanyStandard?.GlobalId);
+            => CriteriaOperator.Parse("CompanyStandard.GlobalId = ?", serviceContainer.DataContext.CompanyStandard?.GlobalId);
 
         public IEnumerable<IAttributeBase> GetAttributesByType(IEnumerable<AttributeMainType> mainTypes, IEnumerable<AttributeDefinitionTakeOverType> takeOverTypes) {
             var names = mainTypes.GetMainTypeNames().Concat(takeOverTypes.GetMainTypeNames()).ToList();
@@ -23,7 +23,7 @@ namespace Fentavex.TypicalManager.Services {
         public IEnumerable<IAttributeBase> GetAttributes(bool includeAll) => GetAttributes(includeAll, ContextSession);
 
         public IEnumerable<IAttributeBase> GetAttributes(bool includeAll, IContextSession session)
-            => GetAttributes(includeAll, sessionHolder.DataService.GetUnitOfWork(session));
+            => GetAttributes(includeAll, serviceContainer.DataService.GetUnitOfWork(session));
 
         public IEnumerable<IAttributeBase> GetAttributes(bool includeAll, Session session)
             => new XPCollection<AttributeBase>(session, OfActiveCompany).Where(a => includeAll || a.Enabled).ToList();
@@ -37,7 +37,7 @@ namespace Fentavex.TypicalManager.Services {
             => CreateAttribute(definition, parent, ContextSession);
 
         public IAttributeBase CreateAttribute(AttributeDefinitionTypeDto definition, IAttributeBase parent, IContextSession session) {
-            var attribute = NewAttribute(definition, sessionHolder.DataService.GetUnitOfWork(session));
+            var attribute = NewAttribute(definition, serviceContainer.DataService.GetUnitOfWork(session));
             attribute.CompanyStandard = ((AttributeBase)parent).CompanyStandard;
             attribute.Group = parent.Group;
             return attribute;
@@ -47,7 +47,7 @@ namespace Fentavex.TypicalManager.Services {
             => CreateAttribute(definition, group, ContextSession);
 
         public IAttributeBase CreateAttribute(AttributeDefinitionTypeDto definition, IAttributeGroup group, IContextSession session)
-            => CreateAttribute(definition, group, sessionHolder.DataService.GetUnitOfWork(session));
+            => CreateAttribute(definition, group, serviceContainer.DataService.GetUnitOfWork(session));
 
         public IAttributeBase CreateAttribute(AttributeDefinitionTypeDto definition, IAttributeGroup group, Session session) {
             var attribute = NewAttribute(definition, session);

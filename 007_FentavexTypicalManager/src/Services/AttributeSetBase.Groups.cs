@@ -8,11 +8,11 @@ namespace Fentavex.TypicalManager.Services {
         public XPCollection<AttributeGroup> GetAttributeGroups() => GetAttributeGroups(ContextSession);
 
         public XPCollection<AttributeGroup> GetAttributeGroups(IContextSession session)
-            => new XPCollection<AttributeGroup>(sessionHolder.DataService.GetUnitOfWork(session), CriteriaOperator.Parse("CompanyStandard = ?", sessionHolder.DataContext.CompanyStandard));
+            => new XPCollection<AttributeGroup>(serviceContainer.DataService.GetUnitOfWork(session), CriteriaOperator.Parse("CompanyStandard = ?", serviceContainer.DataContext.CompanyStandard));
 
         public AttributeGroup FindAttributeGroup(string name) => FindAttributeGroup(name, ContextSession);
 
         public AttributeGroup FindAttributeGroup(string name, IContextSession session)
-            => sessionHolder.DataService.GetUnitOfWork(session).FindObject<AttributeGroup>(CriteriaOperator.Parse("CompanyStandard = ? And Name = ?", sessionHolder.DataContext.CompanyStandard, name));
+            => serviceContainer.DataService.GetUnitOfWork(session).FindObject<AttributeGroup>(CriteriaOperator.Parse("CompanyStandard = ? And Name = ?", serviceContainer.DataContext.CompanyStandard, name));
     }
 }

@@ -17,7 +17,7 @@ namespace Fentavex.TypicalManager.Services
     /// </summary>
     internal sealed partial class BeeFinityArticleExporter
     {
-        private CompanyStandard Standard => sessionHolder.DataContext.CompanyStandard;
+        private CompanyStandard Standard => serviceContainer.DataContext.CompanyStandard;
 
         /// <summary>A catalogue standard with its API key set.</summary>
         public bool IsConnected => IsCompanyStandard && !string.IsNullOrEmpty(Standard.ArticleApiKey);
@@ -26,7 +26,7 @@ namespace Fentavex.TypicalManager.Services
 
         /// <summary>The active standard's articles in the session's unit of work.</summary>
         public XPCollection<Article> GetArticles(IContextSession session)
-            => new XPCollection<Article>(PersistentCriteriaEvaluationBehavior.InTransaction, sessionHolder.DataService.GetUnitOfWork(session), CriteriaOperator.Parse("CompanyStandard = ?", Standard));
+            => new XPCollection<Article>(PersistentCriteriaEvaluationBehavior.InTransaction, serviceContainer.DataService.GetUnitOfWork(session), CriteriaOperator.Parse("CompanyStandard = ?", Standard));
 
         public Article CreateArticle(ICompanyStandard company) => new Article(CurrentSession) { CompanyStandard = (CompanyStandard)company };
 
@@ -73,7 +73,7 @@ namespace Fentavex.TypicalManager.Services
 
         public IArticle FindArticle(string articleCode) => FindArticle(articleCode, ContextSession);
 
-        public IArticle FindArticle(string articleCode, IContextSession session) => LoadArticle(sessionHolder.DataService.GetUnitOfWork(session), articleCode, Standard);
+        public IArticle FindArticle(string articleCode, IContextSession session) => LoadArticle(serviceContainer.DataService.GetUnitOfWork(session), articleCode, Standard);
 
         public IReadOnlyCollection<IAttributeArticle> GetAttributeArticles(Article article) => article.ArticleAttributes.ToList();
 
@@ -81,7 +81,7 @@ namespace Fentavex.TypicalManager.Services
 
         /// <summary>The active article setting's field of that name.</summary>
         public IArticleSettingField FindSettingField(string name)
-            => GetSettingFields(sessionHolder.DataContext.ArticleSetting).FirstOrDefault(f => f.FieldName == name);
+            => GetSettingFields(serviceContainer.DataContext.ArticleSetting).FirstOrDefault(f => f.FieldName == name);
 
         public void DeleteArticles(ICompanyStandard company) => ((CompanyStandard)company).Articles.ToList().ForEach(DeleteArticle);
 

@@ -24,11 +24,11 @@ namespace Fentavex.TypicalManager.Services
         {
             get
             {
-                return sessionHolder.ArticleSynchronizer.BeeFinityConnector;
+                return serviceContainer.ArticleSynchronizer.BeeFinityConnector;
             }
             set
             {
-                sessionHolder.ArticleSynchronizer.BeeFinityConnector = value;
+                serviceContainer.ArticleSynchronizer.BeeFinityConnector = value;
             }
         }
 
@@ -40,7 +40,7 @@ namespace Fentavex.TypicalManager.Services
         {
             get
             {
-                return CompanyStandardExtensions.IsStandardArticleSource(sessionHolder.DataContext.CompanyStandard);
+                return CompanyStandardExtensions.IsStandardArticleSource(serviceContainer.DataContext.CompanyStandard);
             }
         }
 
@@ -52,7 +52,7 @@ namespace Fentavex.TypicalManager.Services
         {
             get
             {
-                return sessionHolder.DataService.UnitOfWork;
+                return serviceContainer.DataService.UnitOfWork;
             }
         }
     }

@@ -7,9 +7,9 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 
 namespace Fentavex.TypicalManager.Services {
     internal sealed partial class CompanyStandardProvider {
-        public ICompanyStandard ActiveCompany => this.sessionHolder.DataContext.CompanyStandard;
+        public ICompanyStandard ActiveCompany => this.serviceContainer.DataContext.CompanyStandard;
 
-        public CompanyStandard Get => this.sessionHolder.DataContext.CompanyStandard;
+        public CompanyStandard Get => this.serviceContainer.DataContext.CompanyStandard;
 
         public CompanyStandard CurrentCompanyStandard => Get;
 
@@ -19,13 +19,13 @@ namespace Fentavex.TypicalManager.Services {
 
         public CompanyStandard DefaultCompany => GetCompanies().FirstOrDefault();
 
-        public bool HasActiveCompany => this.sessionHolder.DataContext.HasCompanyStandard;
+        public bool HasActiveCompany => this.serviceContainer.DataContext.HasCompanyStandard;
 
-        public IArticleSetting ActiveArticleSetting => this.sessionHolder.DataContext.ArticleSetting;
+        public IArticleSetting ActiveArticleSetting => this.serviceContainer.DataContext.ArticleSetting;
 
         public void LoadCompanies() => ResetCompanies();
 
-        public void SaveCompany(CompanyStandard company) => this.sessionHolder.DataService.CommitAll(company.Session as UnitOfWork);
+        public void SaveCompany(CompanyStandard company) => this.serviceContainer.DataService.CommitAll(company.Session as UnitOfWork);
 
         public CompanyStandard FindCompanyByName(string name)
             => SessionUnitOfWork.FindObject<CompanyStandard>(CriteriaOperator.Parse("Name = ?", name));
@@ -37,7 +37,7 @@ namespace Fentavex.TypicalManager.Services {
             SaveCompany(company);
         }
 
-        public void SetActiveCompany(CompanyStandard company) => this.sessionHolder.DataContext.CompanyStandard = company;
+        public void SetActiveCompany(CompanyStandard company) => this.serviceContainer.DataContext.CompanyStandard = company;
 
         public CompanyStandard CopyCompany(CompanyStandard source, string name, bool includeContent = false) {
             var copy = new CompanyStandard(source.Session) {

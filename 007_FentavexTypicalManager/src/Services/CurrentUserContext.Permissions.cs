@@ -14,10 +14,10 @@ namespace Fentavex.TypicalManager.Services
     {
         public bool HasPermission(UserPermission permission) => HasUserPermission(permission);
 
-        public bool UserExists() => SessionUnitOfWork.GetObjectByKey<User>(sessionHolder.DataContext.LoggedIn.UserId) != null;
+        public bool UserExists() => SessionUnitOfWork.GetObjectByKey<User>(serviceContainer.DataContext.LoggedIn.UserId) != null;
 
         public string LatestPermissions
-            => SessionUnitOfWork.GetObjectByKey<User>(sessionHolder.DataContext.LoggedIn.UserId)?.UserProfile?.UserPermissions;
+            => SessionUnitOfWork.GetObjectByKey<User>(serviceContainer.DataContext.LoggedIn.UserId)?.UserProfile?.UserPermissions;
 
         public List<UserPermission> SetPermissionsForAnonymUser(string permissions)
             => ParsePermissions(permissions).Concat(new[] { UserPermission.Unknown }).ToList();

@@ -36,14 +36,14 @@ namespace Fentavex.TypicalManager.Services
 
         public void SetLevel(ApplicationLevel applicationLevel, string ApplicationLevelCustom)
         {
-            sessionHolder.DataContext.ApplicationLevel = applicationLevel;
+            serviceContainer.DataContext.ApplicationLevel = applicationLevel;
         }
 
         public string GetUserName(Guid fromLibraryUserNo)
             => SessionUnitOfWork.FindObject<User>(PersistentCriteriaEvaluationBehavior.InTransaction, CriteriaOperator.Parse("GlobalId = ?", fromLibraryUserNo))?.UserName;
 
         public bool IsUserAllowed(User excludedUser)
-            => excludedUser != null && excludedUser.Enabled && excludedUser.Oid != sessionHolder.DataContext.LoggedIn.UserId;
+            => excludedUser != null && excludedUser.Enabled && excludedUser.Oid != serviceContainer.DataContext.LoggedIn.UserId;
 
         public bool HasUserPermission(UserPermission userPermission) => UserPermissions.Contains(userPermission);
 
@@ -64,7 +64,7 @@ namespace Fentavex.TypicalManager.Services
         /// Users are managed only by those who may manage users; anyone may reach their own user.
         /// </summary>
         public bool CanAccessUser(IUser user)
-            => user is User entity && (entity.Oid == sessionHolder.DataContext.LoggedIn.UserId || HasUserPermission(UserPermission.System_Users));
+            => user is User entity && (entity.Oid == serviceContainer.DataContext.LoggedIn.UserId || HasUserPermission(UserPermission.System_Users));
 
         public User FindUser(string name)
             => SessionUnitOfWork.FindObject<User>(PersistentCriteriaEvaluationBehavior.InTransaction, CriteriaOperator.Parse("UserName = ?", name));
@@ -74,12 +74,12 @@ namespace Fentavex.TypicalManager.Services
 
         public void SaveUser(User user)
         {
-            sessionHolder.DataService.CommitAll(user.Session as UnitOfWork);
+            serviceContainer.DataService.CommitAll(user.Session as UnitOfWork);
         }
 
         public void ResetUsers()
         {
-            var loggedIn = sessionHolder.DataContext.LoggedIn;
+            var loggedIn = serviceContainer.DataContext.LoggedIn;
             loggedIn.Id = Guid.Empty;
             loggedIn.UserId = 0;
             loggedIn.UserName = null;
@@ -92,7 +92,7 @@ namespace Fentavex.TypicalManager.Services
         /// </summary>
         public void ReloadUsers()
         {
-            var userId = sessionHolder.DataContext.LoggedIn.UserId;
+            var userId = serviceContainer.DataContext.LoggedIn.UserId;
             if (userId != 0)
                 SetLoggedInUserFresh(GetUser(userId));
         }
@@ -137,7 +137,7 @@ namespace Fentavex.TypicalManager.Services
             ModulePermissions2.AddRange(modules);
             if (user == null)
                 return;
-            var loggedIn = sessionHolder.DataContext.LoggedIn;
+            var loggedIn = serviceContainer.DataContext.LoggedIn;
             loggedIn.Id = user.GlobalId;
             loggedIn.UserId = user.Oid;
             loggedIn.UserName = user.UserName;

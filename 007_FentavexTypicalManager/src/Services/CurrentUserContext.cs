@@ -18,24 +18,24 @@ namespace Fentavex.TypicalManager.Services
         public Guid LoggedInUserId
         {
             // Throws if no user is logged in, since LoggedIn is dereferenced directly.
-            get { return sessionHolder.DataContext.LoggedIn.Id; }
+            get { return serviceContainer.DataContext.LoggedIn.Id; }
         }
 
         public string LoggedInUserName
         {
-            get { return sessionHolder.DataContext.LoggedIn.UserName; }
+            get { return serviceContainer.DataContext.LoggedIn.UserName; }
         }
 
         public ApplicationLevel CurrentApplicationLevel
         {
-            get { return sessionHolder.DataContext.ApplicationLevel; }
+            get { return serviceContainer.DataContext.ApplicationLevel; }
         }
 
         public string MainFormTitle
         {
             get
             {
-                return sessionHolder.DataContext.ProjectView.MainFormTitle;
+                return serviceContainer.DataContext.ProjectView.MainFormTitle;
             }
         }
 
@@ -45,7 +45,7 @@ namespace Fentavex.TypicalManager.Services
             {
                 // Returns the logged-in user's own list, not a copy, so changes made by callers
                 // affect that user.
-                return sessionHolder.DataContext.LoggedIn.ModulePermissionList;
+                return serviceContainer.DataContext.LoggedIn.ModulePermissionList;
             }
         }
 
@@ -53,7 +53,7 @@ namespace Fentavex.TypicalManager.Services
         {
             get
             {
-                return sessionHolder.DataContext.LoggedIn.UserPermissionList;
+                return serviceContainer.DataContext.LoggedIn.UserPermissionList;
             }
         }
         #endregion Login Info

@@ -16,7 +16,7 @@ namespace Fentavex.TypicalManager.Services
 	{
 		public IEnumerable<IInstanceProduct> GetInstanceProductsOfActiveProject()
 		{
-			var project = sessionHolder.DataContext.Project as Project;
+			var project = serviceContainer.DataContext.Project as Project;
 			if (project == null)
 				return Enumerable.Empty<IInstanceProduct>();
 			return new XPCollection<InstanceProductDE>(PersistentCriteriaEvaluationBehavior.InTransaction, SessionUnitOfWork, CriteriaOperator.Parse("Project = ?", project))

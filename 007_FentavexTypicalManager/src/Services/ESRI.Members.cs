@@ -137,15 +137,15 @@ namespace Fentavex.TypicalManager.Services
 		public IEnumerable<IoSignalType> GetSignalTypes(IContextSession session, ICompanyStandard companyStandard)
 			=> ((CompanyStandard)companyStandard).IOSignalTypes;
 
-		public void AddIoType(IoType ioType) => ioType.CompanyStandard = (CompanyStandard)sessionHolder.CompanyStandardRepository.ActiveCompany;
+		public void AddIoType(IoType ioType) => ioType.CompanyStandard = (CompanyStandard)serviceContainer.CompanyStandardRepository.ActiveCompany;
 
-		public void AddIoSignalType(IoSignalType ioSignalType) => ioSignalType.CompanyStandard = (CompanyStandard)sessionHolder.CompanyStandardRepository.ActiveCompany;
+		public void AddIoSignalType(IoSignalType ioSignalType) => ioSignalType.CompanyStandard = (CompanyStandard)serviceContainer.CompanyStandardRepository.ActiveCompany;
 
-		public void AddIoSymbolic(IoSymbolic ioSymbolic) => ioSymbolic.CompanyStandard = (CompanyStandard)sessionHolder.CompanyStandardRepository.ActiveCompany;
+		public void AddIoSymbolic(IoSymbolic ioSymbolic) => ioSymbolic.CompanyStandard = (CompanyStandard)serviceContainer.CompanyStandardRepository.ActiveCompany;
 
 		public void AddIoTextItem(IoTextItem ioTextItem, IoSymbolic ioSymbolic) => ioTextItem.IoSymbolic = ioSymbolic;
 
-		public IEnumerable<IIoSymbolic> GetSymbolicIos() => ((CompanyStandard)sessionHolder.CompanyStandardRepository.ActiveCompany).IoSymbolics;
+		public IEnumerable<IIoSymbolic> GetSymbolicIos() => ((CompanyStandard)serviceContainer.CompanyStandardRepository.ActiveCompany).IoSymbolics;
 
 		public IEnumerable<IIoSymbolic> GetSymbolicIos(IContextSession session) => All<IoSymbolic>(session);
 

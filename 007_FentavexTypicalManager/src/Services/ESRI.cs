@@ -206,16 +206,16 @@ namespace Fentavex.TypicalManager.Services
 	/// </summary>
 	internal abstract class TypicalServiceBase
 	{
-		protected readonly ServiceContainer sessionHolder = new ServiceContainer();
+		protected readonly ServiceContainer serviceContainer = new ServiceContainer();
 
 		protected IContextSession ContextSession
 		{
-			get { return sessionHolder.DataService.CurrentSession; }
+			get { return serviceContainer.DataService.CurrentSession; }
 		}
 
 		protected UnitOfWork SessionUnitOfWork
 		{
-			get { return sessionHolder.DataService.UnitOfWork; }
+			get { return serviceContainer.DataService.UnitOfWork; }
 		}
 	}
 

@@ -44,15 +44,15 @@ namespace Fentavex.TypicalManager.Services
 
         /// <summary>Panels accept the rows' I/O modules as the linker's panel rule admits them.</summary>
         public bool AcceptLinkToPanel(List<IIoPanelProductWrapper> products, object panelObject)
-            => panelObject is Interface.BusinessLayer.BusinessObject.IPanel panel && sessionHolder.Linker.Accepts(panel, Modules(products, false));
+            => panelObject is Interface.BusinessLayer.BusinessObject.IPanel panel && serviceContainer.Linker.Accepts(panel, Modules(products, false));
 
         public List<ILinked> LinkToPanel(List<IIoPanelProductWrapper> products, object panelObject, bool includeChildren)
-            => sessionHolder.Linker.Link((ILinkedOwner)panelObject, Modules(products, includeChildren)).ToList();
+            => serviceContainer.Linker.Link((ILinkedOwner)panelObject, Modules(products, includeChildren)).ToList();
 
         public void UnLinkFromPanel(IIoPanelProductWrapper product, bool includeChildren)
         {
             foreach (var module in Modules(new List<IIoPanelProductWrapper> { product }, includeChildren).Cast<InstanceModuleIo>().Where(m => Stored(m).Panel != null))
-                sessionHolder.Linker.UnLink(Stored(module).Panel, module);
+                serviceContainer.Linker.UnLink(Stored(module).Panel, module);
         }
 
         /// <summary>The instance I/O modules of the rows (with their children's when asked), as the panel rule links them.</summary>

@@ -19,7 +19,7 @@ namespace Fentavex.TypicalManager.Services
         /// </summary>
         public void Import(IIoPanelImportValidationContainer container)
         {
-            var panels = sessionHolder.Projects.ActiveProject.HardwareLocations.ToList();
+            var panels = serviceContainer.Projects.ActiveProject.HardwareLocations.ToList();
             foreach (var merge in container.ImportRowMerges.Where(m => m.PanelStatus == ImportValueStatus.ChangedValue))
             {
                 var stored = SessionUnitOfWork.FindObject<InstanceModuleIoDE>(CriteriaOperator.Parse("GlobalId = ?", merge.InstanceModuleGlobalId));
@@ -30,11 +30,11 @@ namespace Fentavex.TypicalManager.Services
                 var panel = panels.FirstOrDefault(p => string.Equals(p.Name, merge.PanelName, StringComparison.CurrentCultureIgnoreCase));
                 if (panel != null)
                 {
-                    sessionHolder.Linker.Link(panel, new InstanceModuleIo(stored));
+                    serviceContainer.Linker.Link(panel, new InstanceModuleIo(stored));
                 }
                 else if (stored.Panel != null)
                 {
-                    sessionHolder.Linker.UnLink(stored.Panel, new InstanceModuleIo(stored));
+                    serviceContainer.Linker.UnLink(stored.Panel, new InstanceModuleIo(stored));
                 }
             }
         }

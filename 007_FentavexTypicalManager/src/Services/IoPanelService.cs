@@ -13,10 +13,10 @@ internal partial class IoPanelService : Fentavex.TypicalManager.Interface.Busine
 
     public IoPanelService(Fentavex.TypicalManager.Interface.DataLayer.IDatIoPanelReaderService ioPanelReaderService)
     {
-        this.converter = new ServiceContainer();
+        this.serviceContainer = new ServiceContainer();
         // The reader is stored only once the guard has accepted it.
         this.ioPanelReaderService = ArgumentGuard.CastAs<Fentavex.TypicalManager.Interface.DataLayer.IDatIoPanelReaderService>(ioPanelReaderService, ResourceStrings.GetMessage(23180));
     }
 
-    public readonly ServiceContainer converter;
+    public readonly ServiceContainer serviceContainer;
 }

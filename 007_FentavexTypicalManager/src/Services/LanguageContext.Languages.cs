@@ -12,7 +12,7 @@ namespace Fentavex.TypicalManager.Services;
 
 internal partial class LanguageContext
 {
-    private CompanyStandard ActiveCompany => sessionHolder.DataContext.CompanyStandard;
+    private CompanyStandard ActiveCompany => serviceContainer.DataContext.CompanyStandard;
 
     /// <summary>
     /// The active company standard's chosen language, else its first one.
@@ -28,7 +28,7 @@ internal partial class LanguageContext
     /// <summary>
     /// The context's language, else the active project's, else the default one.
     /// </summary>
-    public ILanguage GetCurrentLanguage() => ContextLanguage ?? sessionHolder.DataContext.Project?.SelectedLanguage ?? DefaultLanguage;
+    public ILanguage GetCurrentLanguage() => ContextLanguage ?? serviceContainer.DataContext.Project?.SelectedLanguage ?? DefaultLanguage;
 
     public bool IsLanguageUsedByProject(IProject project) => project.SelectedLanguage != null;
 
@@ -45,7 +45,7 @@ internal partial class LanguageContext
     /// the company standard needs one.
     /// </summary>
     public bool IsLanguageAvailable(ApplicationLevel level)
-        => level == ApplicationLevel.Project && sessionHolder.DataContext.Project != null ? sessionHolder.DataContext.Project?.SelectedLanguage != null : GetLanguages().Any();
+        => level == ApplicationLevel.Project && serviceContainer.DataContext.Project != null ? serviceContainer.DataContext.Project?.SelectedLanguage != null : GetLanguages().Any();
 
     public ILanguage FindLanguage(string code) => FindLanguage(code, ActiveCompany);
 

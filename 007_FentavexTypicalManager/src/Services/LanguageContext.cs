@@ -13,13 +13,13 @@ internal partial class LanguageContext : TypicalServiceBase , ILanguageService, 
 {
     public LanguageContext() { }
 
-    public ILanguage ContextLanguage => sessionHolder.DataContext.ContextLanguage;
+    public ILanguage ContextLanguage => serviceContainer.DataContext.ContextLanguage;
 
     /// <summary>
     /// A project screen works in the project's language, any other in the company standard's.
     /// </summary>
     public void SetApplicationLevel()
-        => sessionHolder.DataContext.ContextLanguage = sessionHolder.DataContext.ApplicationLevel == Interface.BusinessLayer.Enum.ApplicationLevel.Project
-            ? sessionHolder.DataContext.Project?.SelectedLanguage ?? DefaultLanguage
+        => serviceContainer.DataContext.ContextLanguage = serviceContainer.DataContext.ApplicationLevel == Interface.BusinessLayer.Enum.ApplicationLevel.Project
+            ? serviceContainer.DataContext.Project?.SelectedLanguage ?? DefaultLanguage
             : DefaultLanguage;
 }

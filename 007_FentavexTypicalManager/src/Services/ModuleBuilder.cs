@@ -25,12 +25,12 @@ namespace Fentavex.TypicalManager.Services
         {
             // Uses this service's own ContextSession; the overload below takes the session from
             // the caller.
-            return LoadModules(ContextSession, sessionHolder.CompanyStandardRepository.ActiveCompany, includeAll);
+            return LoadModules(ContextSession, serviceContainer.CompanyStandardRepository.ActiveCompany, includeAll);
         }
 
         IEnumerable<T> IModuleProvider<T>.GetModules(IContextSession contextSession, bool includeAll)
         {
-            return LoadModules(contextSession, sessionHolder.CompanyStandardRepository.ActiveCompany, includeAll);
+            return LoadModules(contextSession, serviceContainer.CompanyStandardRepository.ActiveCompany, includeAll);
         }
 
         T IModuleProvider<T>.CreateModule(IContextSession contextSession, ModuleBaseDto moduleDto)
@@ -51,7 +51,7 @@ namespace Fentavex.TypicalManager.Services
         {
             var modules = new List<T>();
             // Only names are compared, and the check is case-sensitive through List.Contains.
-            List<string> existingNames = LoadModules(contextSession, sessionHolder.CompanyStandardRepository.ActiveCompany, false)
+            List<string> existingNames = LoadModules(contextSession, serviceContainer.CompanyStandardRepository.ActiveCompany, false)
                 .Select(module => module.Name)
                 .ToList();
             foreach (ITypicalBase typical in moduleDto.Typicals)
@@ -74,10 +74,10 @@ namespace Fentavex.TypicalManager.Services
         private T CreateLinkedModule(IContextSession contextSession, ModuleBaseDto moduleDto, string name)
         {
             // The unit of work is cast to an XPO Session, so GetUnitOfWork must return one.
-            T module = CreateModule((DevExpress.Xpo.Session)sessionHolder.DataService.GetUnitOfWork(contextSession));
+            T module = CreateModule((DevExpress.Xpo.Session)serviceContainer.DataService.GetUnitOfWork(contextSession));
             // The company standard is linked before the DTO fields are copied; every module is
             // linked to it.
-            sessionHolder.Linker.Link((ILinkedOwner)sessionHolder.CompanyStandardRepository.ActiveCompany, (ILinked)module);
+            serviceContainer.Linker.Link((ILinkedOwner)serviceContainer.CompanyStandardRepository.ActiveCompany, (ILinked)module);
             var moduleBase = (ModuleBase)(object)module;
             moduleBase.Name = name;
             moduleBase.Group = moduleDto.Group;
@@ -85,7 +85,7 @@ namespace Fentavex.TypicalManager.Services
             // A value set is optional; when it is null, no value-set link is made.
             if (moduleDto.ValueSet != null)
             {
-                sessionHolder.Linker.Link((ILinkedOwner)moduleDto.ValueSet, (ILinked)module);
+                serviceContainer.Linker.Link((ILinkedOwner)moduleDto.ValueSet, (ILinked)module);
             }
             return module;
         }
@@ -94,17 +94,17 @@ namespace Fentavex.TypicalManager.Services
         {
             // The link to the module yields the selection typical, which the template and document
             // links below then attach to.
-            var selectionTypical = (ISelectionTypicalBase)sessionHolder.Linker.Link((ILinkedOwner)module, (ILinked)typical, sequence);
+            var selectionTypical = (ISelectionTypicalBase)serviceContainer.Linker.Link((ILinkedOwner)module, (ILinked)typical, sequence);
             ApplySelectionNew(selectionTypical, moduleDto.IsNew);
             if (moduleDto.TemplateType != null)
             {
                 // The template type and the location-format document are each linked only when
                 // present.
-                sessionHolder.Linker.Link((ILinkedOwner)moduleDto.TemplateType, (ILinked)selectionTypical);
+                serviceContainer.Linker.Link((ILinkedOwner)moduleDto.TemplateType, (ILinked)selectionTypical);
             }
             if (moduleDto.LocationFormatLevelDocument != null)
             {
-                sessionHolder.Linker.Link((ILinkedOwner)moduleDto.LocationFormatLevelDocument, (ILinked)selectionTypical);
+                serviceContainer.Linker.Link((ILinkedOwner)moduleDto.LocationFormatLevelDocument, (ILinked)selectionTypical);
             }
         }
 

@@ -26,14 +26,14 @@ internal partial class ModulePermissionProvider
     public void SaveModuleSetting(IPluginModuleSetting setting)
     {
         if (setting is PluginModuleSetting entity)
-            sessionHolder.DataService.CommitAll(entity.Session as UnitOfWork);
+            serviceContainer.DataService.CommitAll(entity.Session as UnitOfWork);
     }
 
     public IEnumerable<IPluginModuleSetting> GetAllModuleSettings()
         => new XPCollection<PluginModuleSetting>(SessionUnitOfWork, (CriteriaOperator)null);
 
     public IEnumerable<IPluginModuleSetting> GetEnabledModuleSettings()
-        => GetAllModuleSettings().Where(s => sessionHolder.CurrentUserContext.HasModulePermission(s.ModulePermission));
+        => GetAllModuleSettings().Where(s => serviceContainer.CurrentUserContext.HasModulePermission(s.ModulePermission));
 
     public IEnumerable<IPluginModuleSetting> GetDefaultModuleSettings()
         => GetAllModuleSettings().Where(IsFixed);

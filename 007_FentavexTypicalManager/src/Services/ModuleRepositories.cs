@@ -53,7 +53,7 @@ namespace Fentavex.TypicalManager.Services
 			=> (T)Activator.CreateInstance(typeof(TModule), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { session }, null);
 
 		protected override IEnumerable<T> LoadModules(IContextSession contextSession, ICompanyStandard companyStandard, bool includeAll)
-			=> sessionHolder.DataService.GetUnitOfWork(contextSession).GetObjectByKey<CompanyStandard>(((IFentavexOid)companyStandard).Oid)
+			=> serviceContainer.DataService.GetUnitOfWork(contextSession).GetObjectByKey<CompanyStandard>(((IFentavexOid)companyStandard).Oid)
 				.Modules.OfType<TModule>().Cast<T>().ToList();
 	}
 }

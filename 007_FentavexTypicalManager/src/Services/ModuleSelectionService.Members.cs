@@ -14,7 +14,7 @@ namespace Fentavex.TypicalManager.Services
         /// The selections are linked under the module by the linker's rules.
         /// </summary>
         public void AssignSelections(IModuleBase module, IEnumerable<ISelectionTypicalBase> selections)
-            => sessionHolder.Linker.Link((ILinkedOwner)module, selections.Cast<ILinked>().ToList());
+            => serviceContainer.Linker.Link((ILinkedOwner)module, selections.Cast<ILinked>().ToList());
 
         public IModuleBase GetModuleBaseById(Guid id) => SessionUnitOfWork.FindObject<ModuleBase>(CriteriaOperator.Parse("GlobalId = ?", id));
 

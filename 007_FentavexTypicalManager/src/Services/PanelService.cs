@@ -29,7 +29,7 @@ internal sealed class PanelService : TypicalServiceBase, Fentavex.TypicalManager
     public IEnumerable<IPanel> GetProjectPanels()
     {
         // Returns the panels of the active project only.
-        return sessionHolder.Projects.ActiveProject.HardwareLocations;
+        return serviceContainer.Projects.ActiveProject.HardwareLocations;
     }
 
     /// <summary>

@@ -25,7 +25,7 @@ namespace Fentavex.TypicalManager.Services
             private set => s_IInstanceItemConfiguration = value;
         }
 
-        public readonly ServiceContainer itemTracker = new ServiceContainer();
+        public readonly ServiceContainer serviceContainer = new ServiceContainer();
 
         public void AddItemsSelected(List<ISelectableItemDto> items)
         {

@@ -11,7 +11,7 @@ namespace Fentavex.TypicalManager.Services
 {
     internal partial class ProjectService2
     {
-        private IEnumerable<Project> Projects => ProjectContext.DataService.FindAll<Project>(ProjectContext.DataService.UnitOfWork, null);
+        private IEnumerable<Project> Projects => Services.DataService.FindAll<Project>(Services.DataService.UnitOfWork, null);
 
         private Project Active => ActiveProject as Project;
 
@@ -36,7 +36,7 @@ namespace Fentavex.TypicalManager.Services
                     ProjectProduct.CloneWithChildren(root, transferInfo);
             }
             if (source.Session is UnitOfWork unitOfWork)
-                ProjectContext.DataService.CommitAll(unitOfWork);
+                Services.DataService.CommitAll(unitOfWork);
             return copy;
         }
 
@@ -63,12 +63,12 @@ namespace Fentavex.TypicalManager.Services
         public void InitializeCreatedProject(IProject project)
         {
             var created = (Project)project;
-            if (created.CompanyStandard == null && ProjectContext.DataContext.HasCompanyStandard)
-                created.CompanyStandard = created.Session.GetObjectByKey<CompanyStandard>(ProjectContext.DataContext.CompanyStandard.Oid);
+            if (created.CompanyStandard == null && Services.DataContext.HasCompanyStandard)
+                created.CompanyStandard = created.Session.GetObjectByKey<CompanyStandard>(Services.DataContext.CompanyStandard.Oid);
             foreach (var attribute in created.CompanyStandard?.ProjectDefinition?.Attributes.ToList() ?? new List<AttributeBase>())
                 created.Attributes.Add((AttributeBase)attribute.Derive(null));
             if (created.SelectedLanguage == null)
-                created.SetSelectedLanguage(ProjectContext.LanguageService.GetDefaultLanguage());
+                created.SetSelectedLanguage(Services.LanguageService.GetDefaultLanguage());
         }
 
         public IEnumerable<IProjectManufacturerGroupLink> GetProjectManufacturerSettings()
@@ -115,7 +115,7 @@ namespace Fentavex.TypicalManager.Services
         public void ReloadActiveProject()
         {
             if (HasActiveProject)
-                ProjectContext.DataContext.SetProject(GetActiveProjectInSession(ProjectContext.DataService.UnitOfWork));
+                Services.DataContext.SetProject(GetActiveProjectInSession(Services.DataService.UnitOfWork));
         }
 
         public void SetSelectedProject(IProject project) => SwitchActiveProject(project);
@@ -134,7 +134,7 @@ namespace Fentavex.TypicalManager.Services
         {
             if (!CalculateProjectProductConfiguration())
                 return false;
-            ProjectContext.DataService.CommitAll();
+            Services.DataService.CommitAll();
             return true;
         }
 
@@ -145,7 +145,7 @@ namespace Fentavex.TypicalManager.Services
         {
             if (!HasActiveProject)
                 return false;
-            var calculation = ProjectContext.TeamWork;
+            var calculation = Services.TeamWork;
             calculation.SelectProject(((IFentavexOid)ActiveProject).Oid);
             calculation.BeginCalculation();
             if (!calculation.IsRecalculating)
@@ -154,6 +154,6 @@ namespace Fentavex.TypicalManager.Services
             return true;
         }
 
-        public void CancelCalculation() => ProjectContext.TeamWork.CancelCalculation();
+        public void CancelCalculation() => Services.TeamWork.CancelCalculation();
     }
 }

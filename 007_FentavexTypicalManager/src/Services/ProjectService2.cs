@@ -14,17 +14,17 @@ namespace Fentavex.TypicalManager.Services
 {
     internal partial class ProjectService2 : IProjectService
     {
-        public readonly ServiceContainer ProjectContext = new ServiceContainer();
+        public readonly ServiceContainer Services = new ServiceContainer();
         
 
         private readonly ProgressController guiProgressController = new ProgressController();
         public IGuiProgressController ProcessingProgress => guiProgressController;
 
 
-        public IProject ActiveProject => ProjectContext.DataContext.Project;
+        public IProject ActiveProject => Services.DataContext.Project;
 
 
-        public bool HasActiveProject => ProjectContext.DataContext.Project is not null;
+        public bool HasActiveProject => Services.DataContext.Project is not null;
 
         public IEnumerable<IProductStructureBase> GetAllProductStructureBasesFromProject(IProject project)
         {
@@ -47,10 +47,10 @@ namespace Fentavex.TypicalManager.Services
         /// </summary>
         public void EnsureTeamWorkDatabaseObjects(int projectOid)
         {
-            ProjectContext.TeamWork
+            Services.TeamWork
                           .SelectSlot(projectOid);
 
-            ProjectContext.TeamActivityNotifier
+            Services.TeamActivityNotifier
                           .SetMemberSlot(projectOid);
         }
 
@@ -68,10 +68,10 @@ namespace Fentavex.TypicalManager.Services
         public bool Set(IProject project)
         {
             // The same instance counts as no change, so nothing is reset or notified.
-            if (ProjectContext.DataContext.Project == project)
+            if (Services.DataContext.Project == project)
                 return false;
 
-            var previousProject = ProjectContext.DataContext.Project;
+            var previousProject = Services.DataContext.Project;
             // Projects are compared by Oid, so a reloaded copy of the active project is not a real
             // switch.
             int? previousOid = previousProject is null ? null : (int?)((IFentavexOid)previousProject).Oid;
@@ -80,7 +80,7 @@ namespace Fentavex.TypicalManager.Services
 
             // The new instance is stored even when its Oid matches, so later reads use the
             // caller's object.
-            ProjectContext.DataContext.SetProject(project);
+            Services.DataContext.SetProject(project);
 
             // Only a different Oid, including a switch to or from null, reaches the notifications
             // below and returns true.
@@ -89,7 +89,7 @@ namespace Fentavex.TypicalManager.Services
 
 
             // The team-work slot is updated even when the new Oid is null.
-            ProjectContext.TeamWork
+            Services.TeamWork
                           .SetOptionalSlot(newOid);
 
             SharedProjectCache<TeamWorkMenuManager, ITeamActivityNotifier>.Instance
@@ -100,7 +100,7 @@ namespace Fentavex.TypicalManager.Services
             {
                 SharedProjectCache<TeamWorkMenuManager, ITeamActivityNotifier>.Instance
                              .SetMemberSlot(((IFentavexOid)project).Oid);
-                ProjectContext.TeamWork
+                Services.TeamWork
                               .ResetCalculation();
             }
             return true;
@@ -112,7 +112,7 @@ namespace Fentavex.TypicalManager.Services
             // The setting is written only when Set reports a real switch. A null project stores a
             // null global id.
             if (Set(project))
-                ProjectContext.UserSettingsStore.SetSettingValue<Guid?>("ProjectInSession",
+                Services.UserSettingsStore.SetSettingValue<Guid?>("ProjectInSession",
                                                               project is null ? null : (Guid?)((IFentavexOid)project).GlobalId,
                                                               null,
                                                               null);
@@ -131,7 +131,7 @@ namespace Fentavex.TypicalManager.Services
             if (sessionProvider?.Session is not null)
                 if (sessionProvider.Session != session)
                 {
-                    var project = ProjectContext.DataService.GetObjectInSessionByKey<Project>(((IFentavexOid)ActiveProject).Oid, session);
+                    var project = Services.DataService.GetObjectInSessionByKey<Project>(((IFentavexOid)ActiveProject).Oid, session);
                     return project;
                 }
 

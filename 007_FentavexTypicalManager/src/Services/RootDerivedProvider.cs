@@ -16,7 +16,7 @@ namespace Fentavex.TypicalManager.Services
   public partial class RootDerivedProvider : IRootDerivedProvider
   {
     private bool isCacheEnabled;
-    public readonly ServiceContainer ItemCache = new ServiceContainer();
+    public readonly ServiceContainer Services = new ServiceContainer();
     /// <summary>
     /// Static, so cached lists are shared by every provider instance.
     /// </summary>
@@ -95,7 +95,7 @@ namespace Fentavex.TypicalManager.Services
         // A new target is left alone while changes are being cancelled.
         if (targetBase.IsNew)
         {
-          if (ItemCache.DataService.CancelChangesInProgress)
+          if (Services.DataService.CancelChangesInProgress)
           {
             return;
           }

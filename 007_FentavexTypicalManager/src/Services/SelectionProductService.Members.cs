@@ -23,8 +23,8 @@ namespace Fentavex.TypicalManager.Services
         /// </summary>
         public IEnumerable<ProductInterface> GetProductInterfacesInSession(IContextSession contextSession, bool filterLibrary)
         {
-            var standard = sessionHolder.DataContext.CompanyStandard?.GlobalId;
-            return new XPCollection<ProductInterface>(PersistentCriteriaEvaluationBehavior.InTransaction, sessionHolder.DataService.GetUnitOfWork(contextSession), null)
+            var standard = serviceContainer.DataContext.CompanyStandard?.GlobalId;
+            return new XPCollection<ProductInterface>(PersistentCriteriaEvaluationBehavior.InTransaction, serviceContainer.DataService.GetUnitOfWork(contextSession), null)
                 .Where(i => !filterLibrary || i.CompanyStandard?.GlobalId == standard).ToList();
         }
 

@@ -77,7 +77,7 @@ namespace Fentavex.TypicalManager.Services
                 var names = type?.LocationFormatLevelNames.OrderBy(n => n.SequenceNumber).Select(n => n.Name).ToArray();
                 if (type == null || !locationCache.TryGetValue(Key(names, (typicals[i].TypicalSoftware as TypicalPlugin)?.PluginModuleSetting), out var target))
                     continue;
-                var linker = sessionHolder.Linker;
+                var linker = serviceContainer.Linker;
                 var page = target.TemplateSoftwares.LastOrDefault(t => t.TemplateTypeSoftware == type)
                     ?? (type.TemplateSoftware == null ? null : linker.Link(target, type.TemplateSoftware) as TemplateSoftware);
                 if (page == null || linker.Link(page, typicals[i]) == null)

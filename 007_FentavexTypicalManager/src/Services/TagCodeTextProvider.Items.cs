@@ -63,7 +63,7 @@ namespace Fentavex.TypicalManager.Services
         public AttributeLookUpItemList FindItemList(UnitOfWork unitOfWork, Guid relationId, Guid itemListId)
             => unitOfWork.FindObject<AttributeLookUp>(CriteriaOperator.Parse("GlobalId = ? And LookUpList.GlobalId = ?", relationId, itemListId))?.LookUpList;
 
-        public IEnumerable<AttributeLookUpItemListText> GetTextItemLists() => GetTextItemLists((CompanyStandard)sessionHolder.CompanyStandardRepository.ActiveCompany);
+        public IEnumerable<AttributeLookUpItemListText> GetTextItemLists() => GetTextItemLists((CompanyStandard)serviceContainer.CompanyStandardRepository.ActiveCompany);
 
         public IEnumerable<AttributeLookUpItemListText> GetTextItemLists(CompanyStandard company)
             => new XPCollection<AttributeLookUpItemListText>(company.Session, CriteriaOperator.Parse("CompanyStandard = ?", company));

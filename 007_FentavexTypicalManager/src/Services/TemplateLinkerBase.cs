@@ -12,7 +12,7 @@ namespace Fentavex.TypicalManager.Services
         {
             // Both casts throw InvalidCastException if the template is not ILinked or the linked
             // result is not T.
-            return (T)sessionHolder.Linker.Link((ILinkedOwner)sessionHolder.CompanyStandardRepository.ActiveCompany, (ILinked)template);
+            return (T)serviceContainer.Linker.Link((ILinkedOwner)serviceContainer.CompanyStandardRepository.ActiveCompany, (ILinked)template);
         }
     }
 }

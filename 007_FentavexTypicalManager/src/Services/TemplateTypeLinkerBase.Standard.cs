@@ -10,7 +10,7 @@ namespace Fentavex.TypicalManager.Services
         /// The company standard as the given session holds it, whose template types the subclasses list.
         /// </summary>
         protected CompanyStandard StandardIn(IContextSession session, ICompanyStandard companyStandard)
-            => sessionHolder.DataService.GetUnitOfWork(session).GetObjectByKey<CompanyStandard>(((IFentavexOid)companyStandard).Oid);
+            => serviceContainer.DataService.GetUnitOfWork(session).GetObjectByKey<CompanyStandard>(((IFentavexOid)companyStandard).Oid);
 
         /// <summary>
         /// The standard's template types of the class, as a collection a grid adds new ones of that class to.

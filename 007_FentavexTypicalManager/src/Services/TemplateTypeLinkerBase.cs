@@ -16,13 +16,13 @@ namespace Fentavex.TypicalManager.Services
         {
             // Saving links the template type to the active company standard. The casts throw if
             // the type is not ILinked or the result is not T.
-            return (T)sessionHolder.Linker.Link((ILinkedOwner)sessionHolder.CompanyStandardRepository.ActiveCompany, (ILinked)templateType);
+            return (T)serviceContainer.Linker.Link((ILinkedOwner)serviceContainer.CompanyStandardRepository.ActiveCompany, (ILinked)templateType);
         }
 
         IEnumerable<T> ITemplateTypeManager<T>.GetTemplateTypes(IContextSession session)
         {
             // With no standard given, the active company standard is used.
-            return GetTemplateTypes(session, sessionHolder.CompanyStandardRepository.ActiveCompany);
+            return GetTemplateTypes(session, serviceContainer.CompanyStandardRepository.ActiveCompany);
         }
 
         IEnumerable<T> ITemplateTypeManager<T>.GetTemplateTypes(IContextSession session, ICompanyStandard companyStandard)
@@ -35,7 +35,7 @@ namespace Fentavex.TypicalManager.Services
         /// </summary>
         public IEnumerable<T> GetAllTemplateTypes(IContextSession contextSession)
         {
-            return GetTemplateTypes(contextSession, sessionHolder.CompanyStandardRepository.ActiveCompany);
+            return GetTemplateTypes(contextSession, serviceContainer.CompanyStandardRepository.ActiveCompany);
         }
     }
 }

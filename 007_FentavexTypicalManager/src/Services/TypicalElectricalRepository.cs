@@ -16,20 +16,20 @@ namespace Fentavex.TypicalManager.Services
 
         public XPCollection<TemplateTypeElectrical> GetTemplateTypeElectrical()
         {
-            var company = (CompanyStandard)sessionHolder.CompanyStandardRepository.ActiveCompany;
+            var company = (CompanyStandard)serviceContainer.CompanyStandardRepository.ActiveCompany;
             return new XPCollection<TemplateTypeElectrical>(company.Session, company.TemplateTypes.OfType<TemplateTypeElectrical>().ToList());
         }
 
         public XPCollection<TemplateElectrical> GetAllTemplateElectricalsWithProperties()
         {
-            var company = (CompanyStandard)sessionHolder.CompanyStandardRepository.ActiveCompany;
+            var company = (CompanyStandard)serviceContainer.CompanyStandardRepository.ActiveCompany;
             return new XPCollection<TemplateElectrical>(company.Session, company.Modules.OfType<TemplateElectrical>().ToList());
         }
 
         private XPCollection<TypicalElectrical> Get(bool onlyEnabled, bool onlyTemplates)
         {
-            var company = (CompanyStandard)sessionHolder.CompanyStandardRepository.ActiveCompany;
-            var user = sessionHolder.CurrentUserContext;
+            var company = (CompanyStandard)serviceContainer.CompanyStandardRepository.ActiveCompany;
+            var user = serviceContainer.CurrentUserContext;
             var typicals = company.TypicalBases.OfType<TypicalElectrical>()
                 .Where(typical => (!onlyEnabled || typical.Enabled)
                     && (!onlyTemplates || typical.IsTemplate)

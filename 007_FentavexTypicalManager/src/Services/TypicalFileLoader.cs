@@ -27,7 +27,7 @@ namespace Fentavex.TypicalManager.Services
 
         private T Load<T>(string name, string file, string group, string subGroup, bool enabled, System.Func<T, bool> sameKind) where T : TypicalBase
         {
-            var standard = sessionHolder.DataContext.CompanyStandard;
+            var standard = serviceContainer.DataContext.CompanyStandard;
             var typical = new XPCollection<T>(PersistentCriteriaEvaluationBehavior.InTransaction, SessionUnitOfWork, null)
                 .FirstOrDefault(t => t.CompanyStandard == standard && t.Name == name && sameKind(t))
                 ?? (T)System.Activator.CreateInstance(typeof(T), SessionUnitOfWork);

@@ -347,24 +347,24 @@ namespace Fentavex.TypicalManager.Services {
         }
         
         /// <summary>
-        /// Read from sessionHolder each time and not cached, so it follows any change to
+        /// Read from serviceContainer each time and not cached, so it follows any change to
         /// CurrentSettings.
         /// </summary>
         public CompanyStandard StandardData {
             get {
-                return this.sessionHolder.DataContext.CompanyStandard;
+                return this.serviceContainer.DataContext.CompanyStandard;
             }
         }
         
         public bool NibEnabled {
             get {
-                return this.sessionHolder.DataContext.IsArticleEnabled;
+                return this.serviceContainer.DataContext.IsArticleEnabled;
             }
         }
         
         public IArticleSetting ArticleSettings {
             get {
-                return this.sessionHolder.DataContext.ArticleSetting;
+                return this.serviceContainer.DataContext.ArticleSetting;
             }
         }
     }

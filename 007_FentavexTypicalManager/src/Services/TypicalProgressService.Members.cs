@@ -16,7 +16,7 @@ namespace Fentavex.TypicalManager.Services
         /// <summary>
         /// The active project, whose software locations the location screens show.
         /// </summary>
-        private Project ActiveProject => sessionHolder.DataContext.Project as Project;
+        private Project ActiveProject => serviceContainer.DataContext.Project as Project;
 
         /// <summary>
         /// The templates placed in the active project's software locations (and their sub-locations) of the manufacturer

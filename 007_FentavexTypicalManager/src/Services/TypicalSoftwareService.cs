@@ -13,7 +13,7 @@ namespace Fentavex.TypicalManager.Services
     /// </summary>
     internal class TypicalSoftwareService : TypicalServiceBase, ITypicalSoftwareService
     {
-        private CompanyStandard Company => (CompanyStandard)sessionHolder.CompanyStandardRepository.ActiveCompany;
+        private CompanyStandard Company => (CompanyStandard)serviceContainer.CompanyStandardRepository.ActiveCompany;
 
         public XPCollection<TypicalSoftware> GetAllLogicalTypicalsNotDeleted(bool onlyEnabled) => Get<TypicalLogical>(onlyEnabled, false);
 
@@ -72,7 +72,7 @@ namespace Fentavex.TypicalManager.Services
 
         private XPCollection<TypicalSoftware> Get<T>(bool onlyEnabled, bool byUserRight) where T : TypicalSoftware
         {
-            var user = sessionHolder.CurrentUserContext;
+            var user = serviceContainer.CurrentUserContext;
             var typicals = Company.TypicalBases.OfType<T>()
                 .Where(typical => (!onlyEnabled || typical.Enabled)
                     && (!byUserRight || typical.PluginModuleSetting == null || user.HasModulePermission(typical.PluginModuleSetting.ModulePermission)));

@@ -12,7 +12,7 @@ namespace Fentavex.TypicalManager.Services
         /// <summary>
         /// Each holder gets its own new container.
         /// </summary>
-        private readonly ServiceContainer RootAgregatFunctions = new ServiceContainer();
+        private readonly ServiceContainer serviceContainer = new ServiceContainer();
 
         public TypicalVariableHolder(ITypicalVariable typicalVariable)
         {

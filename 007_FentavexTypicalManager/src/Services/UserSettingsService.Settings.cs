@@ -30,7 +30,7 @@ namespace Fentavex.TypicalManager.Services
             => FindSettings(standardName, session, dataTypeExpected, modeExpected).FirstOrDefault();
 
         public IEnumerable<UserSetting> GetUserSettingsByUserControl(string name, Session session, string controlName, string formName)
-            => new XPCollection<UserSetting>(session ?? SessionUnitOfWork, CriteriaOperator.Parse("User.Oid = ? And Control = ? And Form = ?", sessionHolder.DataContext.LoggedIn.UserId, controlName, formName)).Where(s => name == null || s.Name == name);
+            => new XPCollection<UserSetting>(session ?? SessionUnitOfWork, CriteriaOperator.Parse("User.Oid = ? And Control = ? And Form = ?", serviceContainer.DataContext.LoggedIn.UserId, controlName, formName)).Where(s => name == null || s.Name == name);
 
         public UserSetting GetUserOrDefaultSettingsByControl(string name, byte[] layout, string controlName, string formName)
         {
@@ -60,7 +60,7 @@ namespace Fentavex.TypicalManager.Services
         public void SaveSettings(IEnumerable<IUserSetting> userSettings)
         {
             foreach (var session in userSettings.OfType<UserSetting>().Select(s => s.Session).OfType<UnitOfWork>().Distinct())
-                sessionHolder.DataService.CommitAll(session);
+                serviceContainer.DataService.CommitAll(session);
         }
 
         public void ResetCompanySettings(CompanyStandard companyStandard) => DeleteStartingWith(companyStandard.GlobalId);
@@ -70,7 +70,7 @@ namespace Fentavex.TypicalManager.Services
         public UserSetting CreateSetting(Session session = null)
         {
             var unitOfWork = session ?? SessionUnitOfWork;
-            return new UserSetting(unitOfWork) { User = unitOfWork.GetObjectByKey<User>(sessionHolder.DataContext.LoggedIn.UserId) };
+            return new UserSetting(unitOfWork) { User = unitOfWork.GetObjectByKey<User>(serviceContainer.DataContext.LoggedIn.UserId) };
         }
 
         public void SetSettingValue<T>(string name, T value, string dataType = null, string mode = null)
@@ -100,12 +100,12 @@ namespace Fentavex.TypicalManager.Services
         {
             foreach (var setting in FindSettings(name, null, dataType, mode).ToList())
                 setting.Delete();
-            sessionHolder.DataService.CommitAll(SessionUnitOfWork);
+            serviceContainer.DataService.CommitAll(SessionUnitOfWork);
         }
 
         private CriteriaOperator Criteria(string name, string dataType, string mode)
         {
-            var criteria = CriteriaOperator.Parse("Name = ? And User.Oid = ?", name, sessionHolder.DataContext.LoggedIn.UserId);
+            var criteria = CriteriaOperator.Parse("Name = ? And User.Oid = ?", name, serviceContainer.DataContext.LoggedIn.UserId);
             if (dataType != null)
                 criteria = CriteriaOperator.And(criteria, CriteriaOperator.Parse("Control = ?", dataType));
             return mode == null ? criteria : CriteriaOperator.And(criteria, CriteriaOperator.Parse("Form = ?", mode));
@@ -123,9 +123,9 @@ namespace Fentavex.TypicalManager.Services
         {
             foreach (var setting in StartingWith(owner))
                 setting.Delete();
-            sessionHolder.DataService.CommitAll(SessionUnitOfWork);
+            serviceContainer.DataService.CommitAll(SessionUnitOfWork);
         }
 
-        private void Save(UserSetting setting) => sessionHolder.DataService.CommitAll(setting.Session as UnitOfWork);
+        private void Save(UserSetting setting) => serviceContainer.DataService.CommitAll(setting.Session as UnitOfWork);
     }
 }

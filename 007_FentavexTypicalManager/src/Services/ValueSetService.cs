@@ -14,11 +14,11 @@ namespace Fentavex.TypicalManager
     /// </summary>
     public sealed class ValueSetService : IValueSetService
     {
-        private readonly ServiceContainer sessionHolder = new ServiceContainer();
+        private readonly ServiceContainer serviceContainer = new ServiceContainer();
 
         /// <summary>The value set with this id, as the current session holds it.</summary>
         public ValueSet Get(Guid definitionId)
-            => sessionHolder.DataService.GetUnitOfWork(sessionHolder.DataService.CurrentSession).Query<ValueSet>().FirstOrDefault(v => v.GlobalId == definitionId);
+            => serviceContainer.DataService.GetUnitOfWork(serviceContainer.DataService.CurrentSession).Query<ValueSet>().FirstOrDefault(v => v.GlobalId == definitionId);
 
         /// <summary>The value sets the company standard holds, as the context session holds them.</summary>
         public IEnumerable<IValueSet> GetValueSets(ICompanyStandard companyStandard, IContextSession contextSession, bool withMaskType)
@@ -29,7 +29,7 @@ namespace Fentavex.TypicalManager
             => StandardIn(companyStandard, contextSession).ValueSets;
 
         private CompanyStandard StandardIn(ICompanyStandard companyStandard, IContextSession contextSession)
-            => sessionHolder.DataService.GetUnitOfWork(contextSession).GetObjectByKey<CompanyStandard>(((IFentavexOid)companyStandard).Oid);
+            => serviceContainer.DataService.GetUnitOfWork(contextSession).GetObjectByKey<CompanyStandard>(((IFentavexOid)companyStandard).Oid);
 
         public IEnumerable<IValueSet> GetAllValueSetWithMaskType(ICompanyStandard companyStandard, IContextSession contextSession, bool withMaskType)
             => GetValueSets(companyStandard, contextSession, withMaskType);

@@ -30,8 +30,8 @@ namespace Fentavex.TypicalManager.Services
         /// </summary>
         private void CreateXpoDatabaseConnectionAndSchema(AutoCreateOption autoCreateOption)
         {
-            m_DalCore.DataAccess.SetConnectionClosedCreateDatabaseStructureSchemaOption(autoCreateOption);
-            m_DalCore.DataAccess.UpdateSchema(autoCreateOption);
+            m_ServiceContainer.DataAccess.SetConnectionClosedCreateDatabaseStructureSchemaOption(autoCreateOption);
+            m_ServiceContainer.DataAccess.UpdateSchema(autoCreateOption);
             this.DisposeMainSession();
             this.CreateMainSession();
         }
@@ -47,13 +47,13 @@ namespace Fentavex.TypicalManager.Services
         /// </summary>
         public string GetSqlServerName()
         {
-            var builder = new DbConnectionStringBuilder { ConnectionString = m_DalCore.DataAccess.DataLayer.ConnectionString };
+            var builder = new DbConnectionStringBuilder { ConnectionString = m_ServiceContainer.DataAccess.DataLayer.ConnectionString };
             return builder.TryGetValue("data source", out var server) ? Convert.ToString(server) : null;
         }
 
         public void UpdateXPObjects()
         {
-            m_DalCore.DataAccess.UpdateSchema(AutoCreateOption.SchemaOnly);
+            m_ServiceContainer.DataAccess.UpdateSchema(AutoCreateOption.SchemaOnly);
         }
 
         public void DisconnectFromSql()
@@ -167,7 +167,7 @@ namespace Fentavex.TypicalManager.Services
 
         private void ReloadActiveUserModule()
         {
-            m_DalCore.CurrentUserContext.ReloadUsers();
+            m_ServiceContainer.CurrentUserContext.ReloadUsers();
         }
         #endregion Login
 

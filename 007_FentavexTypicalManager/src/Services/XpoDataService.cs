@@ -45,7 +45,7 @@ namespace Fentavex.TypicalManager.Services
         /// </summary>
         private readonly List<NestedUnitOfWork> m_Isolated = new List<NestedUnitOfWork>();
 
-        private ServiceContainer m_DalCore = new ServiceContainer();
+        private ServiceContainer m_ServiceContainer = new ServiceContainer();
 
         private IRootDerivedProvider m_DerivedProvider = new RootDerivedProvider();
         private IContextSession m_MainSession;
@@ -53,7 +53,7 @@ namespace Fentavex.TypicalManager.Services
 
         public bool IsConnectionOpen()
         {
-            return m_DalCore.DataAccess.IsConnectionOpen();
+            return m_ServiceContainer.DataAccess.IsConnectionOpen();
         }
 
         public UnitOfWork UnitOfWork => this.GetUnitOfWork(CurrentSession);
@@ -69,7 +69,7 @@ namespace Fentavex.TypicalManager.Services
                 {
                     // Schema auto-creation is switched off before a session is created lazily, so
                     // a plain read never alters the database structure.
-                    m_DalCore.DataAccess.SetConnectionClosedCreateDatabaseStructureSchemaOption(AutoCreateOption.None);
+                    m_ServiceContainer.DataAccess.SetConnectionClosedCreateDatabaseStructureSchemaOption(AutoCreateOption.None);
                     this.CreateMainSession();
                 }
                 return m_MainSession;
@@ -82,7 +82,7 @@ namespace Fentavex.TypicalManager.Services
         /// </summary>
         public void ResetForUnitTest()
         {
-            m_DalCore = new ServiceContainer();
+            m_ServiceContainer = new ServiceContainer();
             m_SessionToUnitOfWork.Clear();
             m_Isolated.Clear();
             this.DisposeMainSession();
@@ -177,7 +177,7 @@ namespace Fentavex.TypicalManager.Services
 
             // Changes are registered before the commit, since the commit clears the unit of work's
             // pending change set.
-            m_DalCore.CommitChangesRegister.RegisterChanges(changedObjects);
+            m_ServiceContainer.CommitChangesRegister.RegisterChanges(changedObjects);
             CommitChanges(unitOfWork, m_MAX_COMMIT_RETRIES);
             // Dependents are updated only after the commit, so they see the saved state.
             UpdateChangeHistoryDependents(unitOfWork);
@@ -304,7 +304,7 @@ namespace Fentavex.TypicalManager.Services
 
         public UnitOfWork CreateUnitOfWork()
         {
-            var unitOfWork = new UnitOfWork(m_DalCore.DataAccess.DataLayer);
+            var unitOfWork = new UnitOfWork(m_ServiceContainer.DataAccess.DataLayer);
             unitOfWork.Disposed += UnitOfWorkOnDisposed;
             return unitOfWork;
         }
@@ -317,7 +317,7 @@ namespace Fentavex.TypicalManager.Services
         public void ResetUnitOfWork(bool disposeOldUnitOfWork = true)
         {
             ReloadActiveUserModule();
-            var oldUserOid = m_DalCore.DataContext.LoggedIn.UserId;
+            var oldUserOid = m_ServiceContainer.DataContext.LoggedIn.UserId;
             if (disposeOldUnitOfWork == false)
             {
                 ReleaseMainSession();
@@ -332,11 +332,11 @@ namespace Fentavex.TypicalManager.Services
 
             this.CreateMainSession();
 
-            var user = m_DalCore.CurrentUserContext.GetUser(oldUserOid);
-            m_DalCore.CurrentUserContext.SetLoggedInUserFresh(user);
-            m_DalCore.CompanyStandardRepository.RecreateBranchInfo();
+            var user = m_ServiceContainer.CurrentUserContext.GetUser(oldUserOid);
+            m_ServiceContainer.CurrentUserContext.SetLoggedInUserFresh(user);
+            m_ServiceContainer.CompanyStandardRepository.RecreateBranchInfo();
 
-            m_DalCore.Projects.ReloadActiveProject();
+            m_ServiceContainer.Projects.ReloadActiveProject();
         }
 
         public void DisposeBackGroundUnitOfWork()
