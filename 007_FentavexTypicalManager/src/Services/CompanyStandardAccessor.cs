@@ -8,7 +8,7 @@ namespace Fentavex.TypicalManager.Services
             {
                 // Reads through the current ServiceHub context on each access, so the value
                 // follows that context's import service.
-                return ContextAccessor<ServiceHub>.Current.ImportService.ActiveCompany as Fentavex.TypicalManager.BusinessLayer.BusinessObjects.CompanyStandard;
+                return ContextAccessor<ServiceHub>.Current.CompanyStandardRepository.ActiveCompany as Fentavex.TypicalManager.BusinessLayer.BusinessObjects.CompanyStandard;
             }
         }
     }

@@ -80,11 +80,11 @@ public class ServiceContainer {
     }
 
     /// <summary>
-    /// Returns the current context's ConfigurationService, typed as IDataLayerSession.
+    /// Returns the current context's DataLayerSession.
     /// </summary>
     public IDataLayerSession DataAccess {
         get {
-            return ContextAccessor<ServiceLocator2>.Current.ConfigurationService;
+            return ContextAccessor<ServiceLocator2>.Current.DataLayerSession;
         }
     }
 

@@ -9,34 +9,30 @@ namespace Fentavex.TypicalManager.Services
     /// </summary>
     public sealed class ServiceHub : ContextAccessor<ServiceHub>
     {
-        private IArticleRepository _articleService;
-        private IArticleSynchronizer _reportService;
-        private IAttributeRepository _templateService;
+        private IArticleRepository _articleRepository;
+        private IArticleSynchronizer _articleSynchronizer;
+        private IAttributeRepository _attributeRepository;
         private ILinkerService _linkerService;
-        private ICompanyStandardRepository _importService;
+        private ICompanyStandardRepository _companyStandardRepository;
         private IProjectService _projectService;
-        private IPluginModuleSettingsProvider _moduleService;
-        private ICurrentUserContext _teamService;
-        private ITypicalVariableResolver _exportService;
-        private IUserProfileRepository _notificationService;
+        private IPluginModuleSettingsProvider _pluginModuleSettingsProvider;
+        private ICurrentUserContext _currentUserContext;
+        private ITypicalVariableResolver _typicalVariableResolver;
+        private IUserProfileRepository _userProfileRepository;
 
         private ServiceHub()
         {
         }
 
-        public IArticleRepository ArticleService
-            => _articleService ?? (_articleService = ServiceLocator.Resolve<IArticleRepository>());
+        public IArticleRepository ArticleRepository
+            => _articleRepository ?? (_articleRepository = ServiceLocator.Resolve<IArticleRepository>());
 
-        /// <summary>
-        /// The property name differs from the interface it returns, so rely on the type rather than
-        /// the name.
-        /// </summary>
-        public IArticleSynchronizer ReportService
-            => _reportService ?? (_reportService = ServiceLocator.Resolve<IArticleSynchronizer>());
+        public IArticleSynchronizer ArticleSynchronizer
+            => _articleSynchronizer ?? (_articleSynchronizer = ServiceLocator.Resolve<IArticleSynchronizer>());
 
-        public IAttributeRepository TemplateService
+        public IAttributeRepository AttributeRepository
         {
-            get => _templateService ?? (_templateService = ServiceLocator.Resolve<IAttributeRepository>());
+            get => _attributeRepository ?? (_attributeRepository = ServiceLocator.Resolve<IAttributeRepository>());
         }
 
         public ILinkerService LinkerService
@@ -44,9 +40,9 @@ namespace Fentavex.TypicalManager.Services
             get => _linkerService ?? (_linkerService = ServiceLocator.Resolve<ILinkerService>());
         }
 
-        public ICompanyStandardRepository ImportService
+        public ICompanyStandardRepository CompanyStandardRepository
         {
-            get => _importService ?? (_importService = ServiceLocator.Resolve<ICompanyStandardRepository>());
+            get => _companyStandardRepository ?? (_companyStandardRepository = ServiceLocator.Resolve<ICompanyStandardRepository>());
         }
 
         public IProjectService ProjectService
@@ -54,22 +50,22 @@ namespace Fentavex.TypicalManager.Services
             get => _projectService ?? (_projectService = ServiceLocator.Resolve<IProjectService>());
         }
 
-        public IPluginModuleSettingsProvider ModuleService
+        public IPluginModuleSettingsProvider PluginModuleSettingsProvider
         {
-            get => _moduleService ?? (_moduleService = ServiceLocator.Resolve<IPluginModuleSettingsProvider>());
+            get => _pluginModuleSettingsProvider ?? (_pluginModuleSettingsProvider = ServiceLocator.Resolve<IPluginModuleSettingsProvider>());
         }
 
-        public ICurrentUserContext TeamService
-            => _teamService ?? (_teamService = ServiceLocator.Resolve<ICurrentUserContext>());
+        public ICurrentUserContext CurrentUserContext
+            => _currentUserContext ?? (_currentUserContext = ServiceLocator.Resolve<ICurrentUserContext>());
 
-        public ITypicalVariableResolver ExportService
+        public ITypicalVariableResolver TypicalVariableResolver
         {
-            get => _exportService ?? (_exportService = ServiceLocator.Resolve<ITypicalVariableResolver>());
+            get => _typicalVariableResolver ?? (_typicalVariableResolver = ServiceLocator.Resolve<ITypicalVariableResolver>());
         }
 
-        public IUserProfileRepository NotificationService
+        public IUserProfileRepository UserProfileRepository
         {
-            get => _notificationService ?? (_notificationService = ServiceLocator.Resolve<IUserProfileRepository>());
+            get => _userProfileRepository ?? (_userProfileRepository = ServiceLocator.Resolve<IUserProfileRepository>());
         }
 
         /// <summary>
@@ -86,10 +82,10 @@ namespace Fentavex.TypicalManager.Services
         }
 
         /// <summary>
-        /// Exposes ServiceLocator2's ConfigurationService, so it is the same cached session object.
+        /// Exposes ServiceLocator2's DataLayerSession, so it is the same cached session object.
         /// </summary>
-        public IDataLayerSession ProjectSettings
-            => ServiceLocator2.Instance.ConfigurationService;
+        public IDataLayerSession DataLayerSession
+            => ServiceLocator2.Instance.DataLayerSession;
 
         public ApplicationContext Context
         {

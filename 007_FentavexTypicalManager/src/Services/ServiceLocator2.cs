@@ -8,7 +8,7 @@ namespace Fentavex.TypicalManager.Services
     /// </summary>
     public sealed class ServiceLocator2 : ContextAccessor<ServiceLocator2>
     {
-        private IDataLayerSession _configurationService;
+        private IDataLayerSession _dataLayerSession;
         private IDataService _dataService;
 
         private ServiceLocator2()
@@ -19,8 +19,8 @@ namespace Fentavex.TypicalManager.Services
         /// The first non-null resolution is kept. A null result is not cached and is retried on the
         /// next access.
         /// </summary>
-        public IDataLayerSession ConfigurationService
-            => _configurationService ?? (_configurationService = ServiceLocator.Resolve<IDataLayerSession>());
+        public IDataLayerSession DataLayerSession
+            => _dataLayerSession ?? (_dataLayerSession = ServiceLocator.Resolve<IDataLayerSession>());
 
         public IDataService DataService
         {
