@@ -30,7 +30,7 @@ namespace Fentavex.TypicalManager.Api
         {
             SetupDependencies();
             LoadSingleModule(new DependencyModuleDataLayer(), "DependencyModuleDataLayer");
-            LoadSingleModule(new DependencyModuleDataLaterXpo(), "DependencyModuleDataLaterXpo");
+            LoadSingleModule(new DependencyModuleDataLayerXpo(), "DependencyModuleDataLayerXpo");
             LoadSingleModule(new DependencyModuleBusiness(), "DependencyModuleBusiness");
             LoadSingleModule(new DependencyModuleCommonUi(), "DependencyModuleCommonUi");
             LoadSingleModule(new Connector.BeeFinity.DependencyModuleBeeFinity(), "DependencyModuleBeeFinity");

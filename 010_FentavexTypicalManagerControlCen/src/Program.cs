@@ -33,7 +33,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            DependencyContainer.Instance.LoadSingleModule(new DependencyModuleDataLaterXpo());
+            DependencyContainer.Instance.LoadSingleModule(new DependencyModuleDataLayerXpo());
             DependencyContainer.Instance.LoadSingleModule(new DependencyModuleBusiness());
             DependencyContainer.Instance.LoadSingleModule(new DependencyModuleControlCenterBusiness());
             ServiceLocator.Singleton.Bind<IApplicationSettingsService>().To<ApplicationSettingsService>();

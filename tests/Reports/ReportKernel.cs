@@ -28,7 +28,7 @@ namespace TypicalManager.UnitTesting.Reports
         {
             DependencyContainer.Instance.SetupDependencies(false, true);
             DependencyContainer.Instance.LoadSingleModule(new Fentavex.TypicalManager.DataLayer.DependencyModuleDataLayer());
-            DependencyContainer.Instance.LoadSingleModule(new DependencyModuleDataLaterXpo());
+            DependencyContainer.Instance.LoadSingleModule(new DependencyModuleDataLayerXpo());
             DependencyContainer.Instance.LoadSingleModule(new DependencyModuleBusiness());
             DependencyContainer.Instance.LoadSingleModule(new DependencyModuleDevExpressComponent());
         }

@@ -18,7 +18,7 @@ namespace TypicalManager.UnitTesting.Services
         public static IDataService Open()
         {
             DependencyContainer.Instance.SetupDependencies(false, true);
-            DependencyContainer.Instance.LoadSingleModule(new DependencyModuleDataLaterXpo());
+            DependencyContainer.Instance.LoadSingleModule(new DependencyModuleDataLayerXpo());
             DependencyContainer.Instance.LoadSingleModule(new DependencyModuleBusiness());
             var data = ServiceLocator.Resolve<IDataService>();
             data.SetUnitTestDatabaseConnection(MSSqlConnectionProvider.GetConnectionString("(local)", "P4p" + Guid.NewGuid())); // a main session of an earlier store closes

@@ -103,7 +103,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 		{
 			DependencyContainer.Instance.SetupDependencies(false, true);
 			DependencyContainer.Instance.LoadSingleModule(new DependencyModuleDataLayer());
-			DependencyContainer.Instance.LoadSingleModule(new DependencyModuleDataLaterXpo());
+			DependencyContainer.Instance.LoadSingleModule(new DependencyModuleDataLayerXpo());
 			DependencyContainer.Instance.LoadSingleModule(new DependencyModuleBusiness());
 			DependencyContainer.Instance.LoadSingleModule(new DependencyModuleCommonUi());
 			DependencyContainer.Instance.LoadSingleModule(new Connector.BeeFinity.DependencyModuleBeeFinity());

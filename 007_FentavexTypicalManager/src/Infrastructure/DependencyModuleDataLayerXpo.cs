@@ -8,7 +8,7 @@ namespace Fentavex.TypicalManager.DataLayerXpo
     /// <summary>
     /// The XPO data layer: one connector, its data layer session, and the server and database lists.
     /// </summary>
-    public class DependencyModuleDataLaterXpo : NinjectModule
+    public class DependencyModuleDataLayerXpo : NinjectModule
     {
         public override void Load()
         {
