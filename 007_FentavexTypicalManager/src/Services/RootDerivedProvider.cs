@@ -122,10 +122,10 @@ namespace Fentavex.TypicalManager.Services
 
     public void SetIntProperty(IRootDerived root, string fieldName, int newValue, string propertyName, string additionalQuery)
     {
-      ArgumentGuard.CastAs(root, out FentavexBase obj);
+      ArgumentGuard.CastAs(root, out FentavexBase rootEntity);
       // During loading the root check is skipped, so loaded values are applied to derived items
       // too.
-      if (!obj.IsLoading)
+      if (!rootEntity.IsLoading)
       {
         // Non-root items are ignored silently; SetProperty throws in the same case.
         if (!root.IsRoot)
@@ -134,9 +134,9 @@ namespace Fentavex.TypicalManager.Services
         }
       }
 
-      var member = obj.ClassInfo.GetMember(fieldName);
+      var member = rootEntity.ClassInfo.GetMember(fieldName);
       member.SetValue(root, newValue);
-      obj.SetChanged(propertyName);
+      rootEntity.SetChanged(propertyName);
       foreach (FentavexBase derived in RootProviderLocator.GetAllDerivedRaw(root, additionalQuery))
       {
         member.SetValue(derived, newValue);
@@ -146,16 +146,16 @@ namespace Fentavex.TypicalManager.Services
 
     public void SetIntProperty(IRootDerived root, string fieldName, int newValue, string propertyName, string additionalQuery, Guid ownerDefinitionId)
     {
-      ArgumentGuard.CastAs(root, out FentavexBase obj);
+      ArgumentGuard.CastAs(root, out FentavexBase rootEntity);
       // Nothing is applied during loading, which differs from the overload without an owner id.
-      if (obj.IsLoading)
+      if (rootEntity.IsLoading)
       {
         return;
       }
 
-      var member = obj.ClassInfo.GetMember(fieldName);
+      var member = rootEntity.ClassInfo.GetMember(fieldName);
       member.SetValue(root, newValue);
-      obj.SetChanged(propertyName);
+      rootEntity.SetChanged(propertyName);
       // Excludes derived items under ownerDefinitionId, then ANDs in the caller's query. The
       // doubled braces keep {0} and {1} as placeholders for string.Format.
       additionalQuery = string.Format(
@@ -169,8 +169,8 @@ namespace Fentavex.TypicalManager.Services
 
     public void SetProperty(IRootDerived root, string fieldName, object newValue, string propertyName)
     {
-      ArgumentGuard.CastAs(root, out FentavexBase obj);
-      if (!obj.IsLoading)
+      ArgumentGuard.CastAs(root, out FentavexBase rootEntity);
+      if (!rootEntity.IsLoading)
       {
         if (!root.IsRoot)
         {
@@ -179,7 +179,7 @@ namespace Fentavex.TypicalManager.Services
         }
       }
 
-      var member = obj.ClassInfo.GetMember(fieldName);
+      var member = rootEntity.ClassInfo.GetMember(fieldName);
       // Compares object references, so equal boxed values still count as a change.
       if (member.GetValue(root) == newValue)
       {
@@ -188,9 +188,9 @@ namespace Fentavex.TypicalManager.Services
 
       member.SetValue(root, newValue);
 
-      obj.SetChanged(propertyName);
+      rootEntity.SetChanged(propertyName);
       // During loading only the root is set; derived items are left to their own load.
-      if (obj.IsLoading)
+      if (rootEntity.IsLoading)
       {
         return;
       }

@@ -56,19 +56,19 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public AttributeLookUpItemValueBase AttributeLookUpItemValueBase { get; private set; }
 
 
-        protected override void AfterTransfer(IFentavexBase i, ITransferInfo j)
+        protected override void AfterTransfer(IFentavexBase source, ITransferInfo transferInfo)
         {
-            base.AfterTransfer(i, j);
+            base.AfterTransfer(source, transferInfo);
 
             // A source of another type keeps only what the base transfer copied.
-            AllowedLookUpValue obj = i as AllowedLookUpValue;
-            if (obj == null)
+            AllowedLookUpValue sourceValue = source as AllowedLookUpValue;
+            if (sourceValue == null)
                 return;
 
             // Links are resolved through the transfer info rather than copied, so they point at
             // the items matching the original ones in the destination.
-            AttributeLookUp = j.LookUpItem<AttributeLookUp>(obj.AttributeLookUp);
-            LookUpListItem = j.LookUpItem<ILookUpListItem>(obj.LookUpListItem);
+            AttributeLookUp = transferInfo.LookUpItem<AttributeLookUp>(sourceValue.AttributeLookUp);
+            LookUpListItem = transferInfo.LookUpItem<ILookUpListItem>(sourceValue.LookUpListItem);
         }
 
         public System.Guid OwnerDefinitionId

@@ -41,8 +41,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 do
                 {
                     eventHandler = initial;
-                    PropertyChangedEventHandler value2 = (PropertyChangedEventHandler)Delegate.Combine(eventHandler, value);
-                    initial = System.Threading.Interlocked.CompareExchange(ref this.fPropertyChanged, value2, eventHandler);
+                    PropertyChangedEventHandler combined = (PropertyChangedEventHandler)Delegate.Combine(eventHandler, value);
+                    initial = System.Threading.Interlocked.CompareExchange(ref this.fPropertyChanged, combined, eventHandler);
                 }
                 while (initial != eventHandler);
             }
@@ -54,8 +54,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 do
                 {
                     eventHandler = initial;
-                    PropertyChangedEventHandler value2 = (PropertyChangedEventHandler)Delegate.Remove(eventHandler, value);
-                    initial = System.Threading.Interlocked.CompareExchange(ref this.fPropertyChanged, value2, eventHandler);
+                    PropertyChangedEventHandler reduced = (PropertyChangedEventHandler)Delegate.Remove(eventHandler, value);
+                    initial = System.Threading.Interlocked.CompareExchange(ref this.fPropertyChanged, reduced, eventHandler);
                 }
                 while (initial != eventHandler);
             }

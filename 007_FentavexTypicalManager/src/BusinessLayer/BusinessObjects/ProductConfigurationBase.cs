@@ -53,7 +53,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 			}
 			// Only compositions mapped to true are active. Keys mapped to false are known but
 			// inactive, and that difference matters below.
-			List<IProductConfigurationComposition> list = (from e in activeCompositions
+			List<IProductConfigurationComposition> activeList = (from e in activeCompositions
 				where e.Value
 				select e.Key).ToList<IProductConfigurationComposition>();
 			// Walks from the part up through its owners. The first level that has compositions,
@@ -61,14 +61,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 			// under it.
 			for (T t = productItem; t != null; t = ProductConfigurationBase<T>.GetLinkedOwner(t))
 			{
-				List<IProductConfigurationComposition> list2 = this.GetProductConfigurationCompositions(productConfiguration, t);
-				bool flag = list2.Any<IProductConfigurationComposition>();
-				bool flag2 = list2.Any((IProductConfigurationComposition s) => list.Contains(s));
-				if (flag && !flag2)
+				List<IProductConfigurationComposition> levelCompositions = this.GetProductConfigurationCompositions(productConfiguration, t);
+				bool hasCompositions = levelCompositions.Any<IProductConfigurationComposition>();
+				bool hasActiveComposition = levelCompositions.Any((IProductConfigurationComposition s) => activeList.Contains(s));
+				if (hasCompositions && !hasActiveComposition)
 				{
 					// Example: a level holds compositions A and B. With {A:false} B is unknown, so
 					// the result is NotDetermined. With {A:false, B:false} the result is False.
-					if (!list2.All((IProductConfigurationComposition f) => activeCompositions.ContainsKey(f)))
+					if (!levelCompositions.All((IProductConfigurationComposition f) => activeCompositions.ContainsKey(f)))
 					{
 						return ProductConfigurationBase<T>.IsSelected.NotDetermined;
 					}
@@ -106,30 +106,30 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		private bool IsProductItemVisibleDueToParentItems(T productItem, IReadOnlyDictionary<IProductConfigurationComposition, bool> activeCompositions, IProductConfiguration productConfiguration)
 		{
 			IReadOnlyList<ProductConfigurationSettingType> itemSetting = this.SettingService.GetSettingTypesById(productConfiguration, this.GetId(productConfiguration, productItem));
-			bool flag;
+			bool isVisible;
 			// The part's own switch setting applies. It is visible only if CheckSelectionSettings
 			// finds a selected child.
 			if (ProductConfigurationBase<T>.GetProductItemIsVisibilityInfluencedWhenItemChanges(productItem, itemSetting))
 			{
-				flag = this.CheckSelectionSettings(productItem, activeCompositions, productConfiguration, itemSetting);
+				isVisible = this.CheckSelectionSettings(productItem, activeCompositions, productConfiguration, itemSetting);
 			}
 			else
 			{
 				T parent = ProductConfigurationBase<T>.GetLinkedOwner(productItem);
 				if (parent != null)
 				{
-					IReadOnlyList<ProductConfigurationSettingType> itemSetting2 = this.SettingService.GetSettingTypesById(productConfiguration, this.GetId(productConfiguration, parent));
+					IReadOnlyList<ProductConfigurationSettingType> parentSetting = this.SettingService.GetSettingTypesById(productConfiguration, this.GetId(productConfiguration, parent));
 					// If the owner's setting affects this kind of child, a child without its own
 					// compositions is hidden.
-					if (ProductConfigurationBase<T>.GetProductItemIsVisibilityInfluenceChildItemsWhenChangedOnParent(productItem, parent, itemSetting2))
+					if (ProductConfigurationBase<T>.GetProductItemIsVisibilityInfluenceChildItemsWhenChangedOnParent(productItem, parent, parentSetting))
 					{
 						return false;
 					}
 				}
 				// No switch applies on the part or its owner, so the part stays visible.
-				flag = true;
+				isVisible = true;
 			}
-			return flag;
+			return isVisible;
 		}
 
 		protected bool CheckSelectionSettings(T productItem, IReadOnlyDictionary<IProductConfigurationComposition, bool> activeCompositions, IProductConfiguration productConfiguration, IReadOnlyList<ProductConfigurationSettingType> productTypeSettings)

@@ -121,10 +121,10 @@ internal class ProductConfigurationDE : FentavexGuid<ProductConfigurationDE>, II
             target.ProductConfigurationElements.Add(elementCopy);
         }
 
-        foreach (ProductConfigurationValueDE item in source.ProductConfigurationValues)
+        foreach (ProductConfigurationValueDE value in source.ProductConfigurationValues)
         {
-            ProductConfigurationValueDE item2 = new ProductConfigurationValueDE(target.Session, item, transferInfo);
-            target.ProductConfigurationValues.Add(item2);
+            ProductConfigurationValueDE valueCopy = new ProductConfigurationValueDE(target.Session, value, transferInfo);
+            target.ProductConfigurationValues.Add(valueCopy);
         }
     }
 
