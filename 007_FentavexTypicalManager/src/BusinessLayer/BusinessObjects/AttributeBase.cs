@@ -111,13 +111,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         #region Imlementations
 
-        protected AttributeBase(Session e) : base(e)
+        protected AttributeBase(Session session) : base(session)
         {
             // A new attribute is a root, its own definition.
             if (!IsLoading) fDefinitionId = GlobalId;
         }
 
-        protected AttributeBase(Session e, FentavexBase x, ITransferInfo y) : base(e, x, y)
+        protected AttributeBase(Session session, FentavexBase source, ITransferInfo transferInfo) : base(session, source, transferInfo)
         {
         }
 
@@ -818,9 +818,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             }
         }
 
-        protected override void TransferFields(FentavexBase x, FentavexBase y, ITransferInfo transferInfo)
+        protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
         {
-            CopyData(x as AttributeBase, y as AttributeBase, transferInfo);
+            CopyData(source as AttributeBase, copy as AttributeBase, transferInfo);
         }
 
         private void CopyData(AttributeBase s, AttributeBase t, ITransferInfo transferInfo)

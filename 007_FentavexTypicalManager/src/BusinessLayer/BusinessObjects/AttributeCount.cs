@@ -52,8 +52,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// The formatter is picked from MainType at construction time. A later change of MainType
         /// does not swap it.
         /// </summary>
-        internal AttributeCount(Session e)
-            : base(e)
+        internal AttributeCount(Session session)
+            : base(session)
         {
             this.fAttributeTakeOverValueCountHelperBase = NewAttributeTakeOverValueCountHelperBase(this);
         }
@@ -75,8 +75,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Copy constructor used during transfer. The formatter is chosen from MainType as it
         /// stands right after the base copy.
         /// </summary>
-        internal AttributeCount(Session e, AttributeCount sourceItem, ITransferInfo transferInfo)
-            : base(e, sourceItem, transferInfo)
+        internal AttributeCount(Session session, AttributeCount sourceItem, ITransferInfo transferInfo)
+            : base(session, sourceItem, transferInfo)
         {
             this.fAttributeTakeOverValueCountHelperBase = NewAttributeTakeOverValueCountHelperBase(this);
         }

@@ -49,11 +49,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         [Persistent("EnabledProject")]
         private bool fEnabledProject;
 
-        internal AttributeFilter(Session e) : base(e)
+        internal AttributeFilter(Session session) : base(session)
         {
         }
 
-        internal AttributeFilter(Session e, FentavexBase sourceItem, ITransferInfo transferInfo) : base(e, sourceItem, transferInfo)
+        internal AttributeFilter(Session session, FentavexBase sourceItem, ITransferInfo transferInfo) : base(session, sourceItem, transferInfo)
         {
         }
         public override string TypeDisp

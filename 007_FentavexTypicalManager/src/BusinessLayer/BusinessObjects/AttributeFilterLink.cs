@@ -25,11 +25,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         private AttributeBase fAttribute;
         private AttributeFilter fAttributeFilter;
 
-        internal AttributeFilterLink(Session e) : base(e)
+        internal AttributeFilterLink(Session session) : base(session)
         {
         }
 
-        internal AttributeFilterLink(Session e, FentavexBase sourceItem, ITransferInfo transferInfo) : base(e, sourceItem, transferInfo)
+        internal AttributeFilterLink(Session session, FentavexBase sourceItem, ITransferInfo transferInfo) : base(session, sourceItem, transferInfo)
         {
         }
 

@@ -94,19 +94,19 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         #endregion NotPersistantAttributes
 
         #region Constructors
-        protected AttributeTakeOver(Session e) : base(e) { }
+        protected AttributeTakeOver(Session session) : base(session) { }
 
-        protected AttributeTakeOver(Session e, AttributeTakeOver x, ITransferInfo y) : base(e, x, y) { }
+        protected AttributeTakeOver(Session session, AttributeTakeOver source, ITransferInfo transferInfo) : base(session, source, transferInfo) { }
         #endregion Constructors
 
         /// <summary>
         /// Copies the persistent fields directly, bypassing the setters and so the root check on
         /// ReferenceType and the extra commit on AdditionalType.
         /// </summary>
-        protected override void TransferFields(FentavexBase e, FentavexBase x, ITransferInfo y) {
-            var attribute = e as AttributeTakeOver;
-            var takeOver = x as AttributeTakeOver;
-            base.TransferFields(attribute, takeOver, y);
+        protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo) {
+            var attribute = source as AttributeTakeOver;
+            var takeOver = copy as AttributeTakeOver;
+            base.TransferFields(attribute, takeOver, transferInfo);
             takeOver.fAttributeDefinitionId = attribute.fAttributeDefinitionId;
             takeOver.fReferenceType = attribute.fReferenceType;
             takeOver.fValue = attribute.fValue;

@@ -17,9 +17,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         #endregion Properties
 
         #region Constructors
-        public AttributeTakeOverCompanyStandard(Session e) : base(e) { }
+        public AttributeTakeOverCompanyStandard(Session session) : base(session) { }
 
-        public AttributeTakeOverCompanyStandard(Session e, AttributeTakeOver x, ITransferInfo y) : base(e, x, y) { }
+        public AttributeTakeOverCompanyStandard(Session session, AttributeTakeOver source, ITransferInfo transferInfo) : base(session, source, transferInfo) { }
         #endregion Constructors
         #region NotPersistantAttributes
         #endregion NotPersistantAttributes

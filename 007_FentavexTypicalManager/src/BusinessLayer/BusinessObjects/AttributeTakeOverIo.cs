@@ -18,9 +18,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         #endregion Properties
 
         #region Constructors
-        internal AttributeTakeOverIo(Session e) : base(e) { }
+        internal AttributeTakeOverIo(Session session) : base(session) { }
 
-        internal AttributeTakeOverIo(Session e, AttributeTakeOverIo x, ITransferInfo y) : base(e, x, y) { }
+        internal AttributeTakeOverIo(Session session, AttributeTakeOverIo source, ITransferInfo transferInfo) : base(session, source, transferInfo) { }
 
         #endregion Constructors
 

@@ -22,9 +22,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Unlike the I/O and location take-overs, these constructors are public, and the copy
         /// constructor accepts any AttributeTakeOver.
         /// </summary>
-        public AttributeTakeOverIoModule(Session e) : base(e) { }
+        public AttributeTakeOverIoModule(Session session) : base(session) { }
 
-        public AttributeTakeOverIoModule(Session e, AttributeTakeOver x, ITransferInfo y) : base(e, x, y) { }
+        public AttributeTakeOverIoModule(Session session, AttributeTakeOver source, ITransferInfo transferInfo) : base(session, source, transferInfo) { }
 
         #endregion Constructors
 
@@ -56,12 +56,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public override string TypeId => "ATTTOIOMOD";
 
-        protected override void ResolveReferences(IFentavexBase e, ITransferInfo x) {
-            base.ResolveReferences(e, x);
+        protected override void ResolveReferences(IFentavexBase source, ITransferInfo transferInfo) {
+            base.ResolveReferences(source, transferInfo);
             // Only copying remaps the product reference to a copied attribute's definition id;
             // other transfers keep it.
-            if (!x.IsCopying) return;
-            var attrib = x.LookUpItem<AttributeBase>(AttributeDefinitionId);
+            if (!transferInfo.IsCopying) return;
+            var attrib = transferInfo.LookUpItem<AttributeBase>(AttributeDefinitionId);
             if (attrib != null) AttributeDefinitionId = attrib.DefinitionId;
         }
 

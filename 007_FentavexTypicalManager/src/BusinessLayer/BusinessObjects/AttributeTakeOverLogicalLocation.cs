@@ -17,9 +17,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         #endregion Properties
 
         #region Constructors
-        internal AttributeTakeOverLogicalLocation(Session e) : base(e) { }
+        internal AttributeTakeOverLogicalLocation(Session session) : base(session) { }
 
-        internal AttributeTakeOverLogicalLocation(Session e, AttributeTakeOverLogicalLocation x, ITransferInfo y) : base(e, x, y) { }
+        internal AttributeTakeOverLogicalLocation(Session session, AttributeTakeOverLogicalLocation source, ITransferInfo transferInfo) : base(session, source, transferInfo) { }
 
         #endregion Constructors
 
@@ -42,13 +42,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public override ICopyable Copy() => Copy(new AttributeTakeOverLogicalLocation(Session));
 
-        protected override void ResolveReferences(IFentavexBase e, ITransferInfo x) {
-            base.ResolveReferences(e, x);
+        protected override void ResolveReferences(IFentavexBase source, ITransferInfo transferInfo) {
+            base.ResolveReferences(source, transferInfo);
             // Only copying remaps the reference; other transfers keep the id as is.
-            if (!x.IsCopying) return;
+            if (!transferInfo.IsCopying) return;
             // If the referenced attribute was copied too, point at the copy's definition id;
             // otherwise keep the original.
-            var attrib = x.LookUpItem<AttributeBase>(AttributeDefinitionId);
+            var attrib = transferInfo.LookUpItem<AttributeBase>(AttributeDefinitionId);
             if (attrib != null) AttributeDefinitionId = attrib.DefinitionId;
         }
 

@@ -17,11 +17,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         private const string TYPE_DISPLAY_STRING = @"Take over Unit product attribute";
         internal const string TYPE_ID_STRING = @"ATTTOUNPRD";
 
-        public AttributeTakeOverUnitProduct(Session e) : base(e)
+        public AttributeTakeOverUnitProduct(Session session) : base(session)
         {
         }
 
-        public AttributeTakeOverUnitProduct(Session e, AttributeTakeOver x, ITransferInfo y) : base(e, x, y)
+        public AttributeTakeOverUnitProduct(Session session, AttributeTakeOver source, ITransferInfo transferInfo) : base(session, source, transferInfo)
         {
         }
 
@@ -44,12 +44,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             AttributeDefinitionId = x.DefinitionId;
         }
 
-        protected override void ResolveReferences(IFentavexBase x, ITransferInfo y)
+        protected override void ResolveReferences(IFentavexBase source, ITransferInfo transferInfo)
         {
-            base.ResolveReferences(x, y);
+            base.ResolveReferences(source, transferInfo);
             // Only a copy remaps the definition id; a plain transfer keeps the id it already has.
-            if (!y.IsCopying) return;
-            var attributteBase = y.LookUpItem<AttributeBase>(AttributeDefinitionId);
+            if (!transferInfo.IsCopying) return;
+            var attributteBase = transferInfo.LookUpItem<AttributeBase>(AttributeDefinitionId);
             // When the lookup finds no copied attribute the old definition id is kept.
             if (attributteBase != null) AttributeDefinitionId = attributteBase.DefinitionId;
         }

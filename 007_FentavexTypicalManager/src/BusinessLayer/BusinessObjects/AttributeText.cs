@@ -16,11 +16,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Unlimited size so long texts are stored without truncation.
         /// </summary>
         [Persistent(@"Value"), Size(SizeAttribute.Unlimited)] private string fValue;
-        internal AttributeText(Session e) : base(e)
+        internal AttributeText(Session session) : base(session)
         {
         }
 
-        internal AttributeText(Session e, AttributeText x, ITransferInfo y) : base(e, x, y)
+        internal AttributeText(Session session, AttributeText source, ITransferInfo transferInfo) : base(session, source, transferInfo)
         {
         }
 
@@ -64,14 +64,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             return Copy(new AttributeText(Session));
         }
 
-        protected override void TransferFields(FentavexBase e, FentavexBase x, ITransferInfo y)
+        protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
         {
             // Both arguments must be AttributeText, otherwise the casts throw
             // InvalidCastException.
-            AttributeText f=(AttributeText) e;   
-            AttributeText i=(AttributeText)x;
+            AttributeText f=(AttributeText) source;   
+            AttributeText i=(AttributeText)copy;
             // The base values are copied before the text, from the first argument into the second.
-            base.TransferFields(f, i, y);
+            base.TransferFields(f, i, transferInfo);
             i.fValue = f.fValue;
         }
         /// <summary>

@@ -33,16 +33,16 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// <summary>
         /// Used for a new level created in the given session.
         /// </summary>
-        protected DocumentLevel(Session e)
-            : base(e)
+        protected DocumentLevel(Session session)
+            : base(session)
         {
         }
 
         /// <summary>
         /// Used for cloning: the base copies state from x using the transfer info y.
         /// </summary>
-        protected DocumentLevel(Session e, DocumentLevel x, ITransferInfo y)
-            : base(e, x, y)
+        protected DocumentLevel(Session session, DocumentLevel source, ITransferInfo transferInfo)
+            : base(session, source, transferInfo)
         {
         }
 

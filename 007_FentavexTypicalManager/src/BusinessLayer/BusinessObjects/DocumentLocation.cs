@@ -37,13 +37,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         [Size(-1)]
         private string fDescription;
 
-        public DocumentLocation(Session e)
-            : base(e)
+        public DocumentLocation(Session session)
+            : base(session)
         {
         }
 
-        public DocumentLocation(Session e, DocumentLocation x, ITransferInfo y)
-            : base(e, x, y)
+        public DocumentLocation(Session session, DocumentLocation source, ITransferInfo transferInfo)
+            : base(session, source, transferInfo)
         {
         }
 

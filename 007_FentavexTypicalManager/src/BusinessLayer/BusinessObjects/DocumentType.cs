@@ -321,13 +321,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             // definition.
             SetDefinitionId(GlobalId);
         }
-        protected override void TransferFields(FentavexBase source, FentavexBase target, ITransferInfo ti)
+        protected override void TransferFields(FentavexBase source, FentavexBase target, ITransferInfo transferInfo)
         {
             DocumentType sourceDocumentType = ArgumentGuard.CastAs<DocumentType>(source, false);
             DocumentType targetDocumentType = ArgumentGuard.CastAs<DocumentType>(target, false);
             // Name, filter and enabled are copied into the fields directly, so the in-use check in
             // the Name setter is skipped for the copy.
-            base.TransferFields(sourceDocumentType, targetDocumentType, ti);
+            base.TransferFields(sourceDocumentType, targetDocumentType, transferInfo);
 
             targetDocumentType.fName = sourceDocumentType.Name;
 
@@ -338,8 +338,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             // DefinitionId to the target's own GlobalId.
             targetDocumentType.SetIsRoot(sourceDocumentType.IsRoot);
             targetDocumentType.fRootLibraryId = sourceDocumentType.fRootLibraryId;
-            CopyTemplateDocument(sourceDocumentType, targetDocumentType, ti);
-            CopyLocationFormatDocument(sourceDocumentType, targetDocumentType, ti);
+            CopyTemplateDocument(sourceDocumentType, targetDocumentType, transferInfo);
+            CopyLocationFormatDocument(sourceDocumentType, targetDocumentType, transferInfo);
             // This checks IsDerived on the object running the transfer, not on the source. Only in
             // that case does the target keep the source's DefinitionId.
             if (IsDerived)
@@ -381,26 +381,26 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 }
             }
         }
-        protected override void ResolveReferences(IFentavexBase sourceFentavexOid, ITransferInfo ti)
+        protected override void ResolveReferences(IFentavexBase sourceFentavexOid, ITransferInfo transferInfo)
         {
-            base.ResolveReferences(sourceFentavexOid, ti);
+            base.ResolveReferences(sourceFentavexOid, transferInfo);
             // The root library id is mapped through the transfer, so the copy points at the
             // transferred library and not the source's.
             Library rootLibrary = ServiceLocator.Resolve<ICompanyStandardRepository>().GetLibraryForCompany(RootLibraryId, Session);
-            this.fRootLibraryId = ti.LookUpItem<Library>(rootLibrary).RootLibraryId;
+            this.fRootLibraryId = transferInfo.LookUpItem<Library>(rootLibrary).RootLibraryId;
             if (IsDerived)
             {
                 IDocumentRepository search = ServiceLocator.Resolve<IDocumentRepository>();
                 // A derived type's DefinitionId is moved to the transferred counterpart of its
                 // root definition.
-                this.SetDefinitionId(ti.LookUpItem<DocumentType>(search.GetDocumentTypeByDefinitionId(this.DefinitionId)).DefinitionId);
+                this.SetDefinitionId(transferInfo.LookUpItem<DocumentType>(search.GetDocumentTypeByDefinitionId(this.DefinitionId)).DefinitionId);
 
             }
-            if (ti.IsCopying)
+            if (transferInfo.IsCopying)
             {
                 // Assigning through the property keeps the template's back-reference to this
                 // object. If no transferred template is found, the current one is kept.
-                TemplateDocument aux = ti.LookUpItem<TemplateDocument>(this.TemplateDocument);
+                TemplateDocument aux = transferInfo.LookUpItem<TemplateDocument>(this.TemplateDocument);
                 if(aux != null)
                     this.TemplateDocument = aux;
             }

@@ -78,15 +78,15 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         #endregion Typical
 
         #region Base override
-        protected override void ResolveReferences(IFentavexBase source, ITransferInfo ti)
+        protected override void ResolveReferences(IFentavexBase source, ITransferInfo transferInfo)
         {
-            base.ResolveReferences(source, ti);
+            base.ResolveReferences(source, transferInfo);
             DocumentTypical sourceDocumentTypical = source as DocumentTypical;
             if (sourceDocumentTypical != null)
             {
                 // The transferred selection is used when one exists. Otherwise the source id is
                 // kept, so the copy points at the same selection.
-                IInstanceDocumentTypical selectionTypicalDocument = ti.LookUpItem<IInstanceDocumentTypical>(sourceDocumentTypical.fSelectionTypicalDocumentId);
+                IInstanceDocumentTypical selectionTypicalDocument = transferInfo.LookUpItem<IInstanceDocumentTypical>(sourceDocumentTypical.fSelectionTypicalDocumentId);
                 this.fSelectionTypicalDocumentId = selectionTypicalDocument != null ? selectionTypicalDocument.GlobalId : sourceDocumentTypical.fSelectionTypicalDocumentId;
             }
         }

@@ -56,18 +56,18 @@ public class ElectricalLocation :
     /// <summary>
     /// Initializes a new instance of the <see cref="ElectricalLocation"/> class.
     /// </summary>
-    /// <param name="e">The e.</param>
-    internal ElectricalLocation(Session e) : base(e)
+    /// <param name="session">The session.</param>
+    internal ElectricalLocation(Session session) : base(session)
     {
     }
 
     /// <summary>
     /// Initializes a new instance of the <see cref="ElectricalLocation"/> class.
     /// </summary>
-    /// <param name="e">The e.</param>
-    /// <param name="x">The x.</param>
-    /// <param name="y">The y.</param>
-    internal ElectricalLocation(Session e, ElectricalLocation x, ITransferInfo y) : base(e, x, y)
+    /// <param name="session">The session.</param>
+    /// <param name="source">The source.</param>
+    /// <param name="transferInfo">The transfer info.</param>
+    internal ElectricalLocation(Session session, ElectricalLocation source, ITransferInfo transferInfo) : base(session, source, transferInfo)
     {
     }
 
@@ -286,20 +286,20 @@ public class ElectricalLocation :
         return LinkAccessRules.IsOwnerOf(GetOwner(), this);
     }
 
-    protected override void TransferFields(FentavexBase e, FentavexBase x, ITransferInfo y)
+    protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
     {
         // Both casts require a non-null ElectricalLocation. Base properties are copied before the
         // level and setting, then the children.
-        var xx = ArgumentGuard.CastAs<ElectricalLocation>(e, false);
-        var xy = ArgumentGuard.CastAs<ElectricalLocation>(x, false);
-        base.TransferFields(xx, xy, y);
+        var xx = ArgumentGuard.CastAs<ElectricalLocation>(source, false);
+        var xy = ArgumentGuard.CastAs<ElectricalLocation>(copy, false);
+        base.TransferFields(xx, xy, transferInfo);
         // Written to the field directly, so the copy raises no Level change notification.
         xy.fLevel = xx.Level;
         // The target shares the source's setting object rather than receiving a copy of it.
         xy.SetPluginModuleSetting(xx.PluginModuleSetting);
 
-        CopyCopyableSubLocations(xx, xy, y);
-        CopyTemplateElectrical(xx, xy, y);
+        CopyCopyableSubLocations(xx, xy, transferInfo);
+        CopyTemplateElectrical(xx, xy, transferInfo);
     }
 
     private void CopyTemplateElectrical(ElectricalLocation e, ElectricalLocation x, ITransferInfo y)

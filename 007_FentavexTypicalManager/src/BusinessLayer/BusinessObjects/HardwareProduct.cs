@@ -33,7 +33,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		/// </summary>
 		private InstanceProduct fBusinessInstanceProduct;
 
-		internal HardwareProduct(Session e) : base(e) { }
+		internal HardwareProduct(Session session) : base(session) { }
 		internal HardwareProduct(Session e, HardwareProduct x, Interface.BusinessObject.ITransferInfo y) : base(e, x, y) { }
 
 		public override string TypeDisp => TYPE_DISPLAY_STRING;

@@ -24,9 +24,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         
         private Guid fIoFormatDefinitionId;
         
-        internal IoUnit(Session e) : base(e) { }
+        internal IoUnit(Session session) : base(session) { }
 
-        internal IoUnit(Session e, IoUnit x, ITransferInfo y) : base(e, x, y) { }
+        internal IoUnit(Session session, IoUnit source, ITransferInfo transferInfo) : base(session, source, transferInfo) { }
        
         public override string TypeDisp => TYPE_DISPLAY_STRING;
 
@@ -162,13 +162,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             TranslateIoUnit(getSource, setDestination, info);
         }
 
-        protected override void ResolveReferences(IFentavexBase e, ITransferInfo x)
+        protected override void ResolveReferences(IFentavexBase source, ITransferInfo transferInfo)
         {
-            base.ResolveReferences(e, x);
+            base.ResolveReferences(source, transferInfo);
             var getReferenceIoFormat = IoChannelQueries.FindIoFormat(IoFormatDefinitionId);
             // The format is swapped for its counterpart known to the transfer, so a copy or
             // derivation points at the matching format.
-            SetIoFormat(x.LookUpItem(getReferenceIoFormat));
+            SetIoFormat(transferInfo.LookUpItem(getReferenceIoFormat));
         }
 
         private static void TranslateIoUnit(IoUnit source, IoUnit destination, ITransferInfo info)

@@ -31,9 +31,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         public abstract void AssignAddresses(IoAddressMap ioAddresser);
         
-        protected IoUnitBase(Session e) : base(e) { }
+        protected IoUnitBase(Session session) : base(session) { }
 
-        protected IoUnitBase(Session e, IoUnitBase x, ITransferInfo y) : base(e, x, y) { }
+        protected IoUnitBase(Session session, IoUnitBase source, ITransferInfo transferInfo) : base(session, source, transferInfo) { }
         
         public override string TypeDisp => TYPE_DISPLAY_STRING;
 
@@ -139,29 +139,29 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             return address;
         }
 
-        protected override void TransferFields(FentavexBase e, FentavexBase x, ITransferInfo y)
+        protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
         {
-            var getSource = ArgumentGuard.CastAs<IoUnitBase>(e, false);
-            var setDestination = ArgumentGuard.CastAs<IoUnitBase>(x, false);
-            base.TransferFields(getSource, setDestination, y);
+            var getSource = ArgumentGuard.CastAs<IoUnitBase>(source, false);
+            var setDestination = ArgumentGuard.CastAs<IoUnitBase>(copy, false);
+            base.TransferFields(getSource, setDestination, transferInfo);
             // Only the library reference is copied here; ResolveReferences maps it into the target
             // context later.
             setDestination.fLibrary = getSource.fLibrary;
         }
 
-        protected override void ResolveReferences(IFentavexBase e, ITransferInfo x)
+        protected override void ResolveReferences(IFentavexBase source, ITransferInfo transferInfo)
         {
-            base.ResolveReferences(e, x);
+            base.ResolveReferences(source, transferInfo);
             if (Library != null)
             {
                 // The library is swapped for its counterpart in the transfer and the unit is added
                 // to that library's collection.
-                Library = x.LookUpItem(Library);
+                Library = transferInfo.LookUpItem(Library);
                 Library.IoUnitBases.Add(this);
             }
             var lookUpTemplate = PlaceholderConfigService.FindIoUnitBase(DefinitionId);
             // The definition id is re-pointed at the transferred template's id.
-            Designate(x.LookUpItem(lookUpTemplate).DefinitionId);
+            Designate(transferInfo.LookUpItem(lookUpTemplate).DefinitionId);
         }
 
         public override ICopyable Copy(ICopyable destination)

@@ -15,9 +15,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public const string TYPE_DISPLAY_STRING = "I/O unit CPU";
         internal const string  TYPE_ID_STRING = "IOUNITCPU";
         
-        internal IoUnitCpu(Session e) : base(e) { }
+        internal IoUnitCpu(Session session) : base(session) { }
 
-        internal IoUnitCpu(Session e, IoUnitCpu x, ITransferInfo y) : base(e, x, y) { }
+        internal IoUnitCpu(Session session, IoUnitCpu source, ITransferInfo transferInfo) : base(session, source, transferInfo) { }
 
         public override string TypeDisp => TYPE_DISPLAY_STRING;
 

@@ -16,9 +16,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public const string TYPE_DISPLAY_STRING = "I/O unit utility";
         internal const string  TYPE_ID_STRING = "IOUNITUTIL";
 
-        internal IoUnitUtility(Session e) : base(e) { }
+        internal IoUnitUtility(Session session) : base(session) { }
 
-        internal IoUnitUtility(Session e, IoUnitUtility x, ITransferInfo y) : base(e, x, y) { }
+        internal IoUnitUtility(Session session, IoUnitUtility source, ITransferInfo transferInfo) : base(session, source, transferInfo) { }
         public override string TypeDisp => TYPE_DISPLAY_STRING;
 
         public override string TypeId => TYPE_ID_STRING;

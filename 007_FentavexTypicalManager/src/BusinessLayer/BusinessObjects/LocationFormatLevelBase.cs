@@ -50,9 +50,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// </summary>
         /// <param name="session"></param>
         /// <param name="source"></param>
-        /// <param name="ti"></param>
-        protected LocationFormatLevelBase(Session session, FentavexBase source, ITransferInfo ti)
-            : base(session, source, ti)
+        /// <param name="transferInfo"></param>
+        protected LocationFormatLevelBase(Session session, FentavexBase source, ITransferInfo transferInfo)
+            : base(session, source, transferInfo)
         {
         }
         #endregion
@@ -215,18 +215,18 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
 
         #region Copy
-        protected override void TransferFields(FentavexBase sourceObject, FentavexBase destinationObject, ITransferInfo ti)
+        protected override void TransferFields(FentavexBase sourceObject, FentavexBase destinationObject, ITransferInfo transferInfo)
         {
             LocationFormatLevelBase source = ArgumentGuard.CastAs<LocationFormatLevelBase>(sourceObject, false);
             LocationFormatLevelBase destination = ArgumentGuard.CastAs<LocationFormatLevelBase>(destinationObject, false);
             // Base fields are copied first, then the own fields, and the attribute last, so the
             // new attribute is linked to a destination that is already filled.
-            base.TransferFields(source, destination, ti);
+            base.TransferFields(source, destination, transferInfo);
             // The fields are written directly, bypassing SetPropertyValue, so copying raises no
             // change events.
             destination.fName = source.Name;
             destination.fDescription = source.fDescription;
-            Copy(source, destination, ti);
+            Copy(source, destination, transferInfo);
         }
 
         public ICopyable Copy(ICopyable destination)

@@ -113,9 +113,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// </summary>
         /// <param name="session"></param>
         /// <param name="source"></param>
-        /// <param name="ti"></param>
-        internal LocationFormatLevelDescription(Session session, FentavexBase source, ITransferInfo ti)
-            : base(session, source, ti)
+        /// <param name="transferInfo"></param>
+        internal LocationFormatLevelDescription(Session session, FentavexBase source, ITransferInfo transferInfo)
+            : base(session, source, transferInfo)
         {
         }
 
@@ -126,12 +126,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// </summary>
         /// <param name="sourceObject"></param>
         /// <param name="destinationObject"></param>
-        /// <param name="ti"></param>
-        protected override void TransferFields(FentavexBase sourceObject, FentavexBase destinationObject, ITransferInfo ti)
+        /// <param name="transferInfo"></param>
+        protected override void TransferFields(FentavexBase sourceObject, FentavexBase destinationObject, ITransferInfo transferInfo)
         {
             LocationFormatLevelDescription source = ArgumentGuard.CastAs<LocationFormatLevelDescription>(sourceObject, false);
             LocationFormatLevelDescription destination = ArgumentGuard.CastAs<LocationFormatLevelDescription>(destinationObject, false);
-            base.TransferFields(source, destination, ti);
+            base.TransferFields(source, destination, transferInfo);
             // The reference still points to the source's document in the source session;
             // ResolveReferences later maps it into the target session.
             destination.fLocationFormatLevelDocument = source.fLocationFormatLevelDocument;
@@ -141,12 +141,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Updates child fields after copying
         /// The referenced fields is treat by transfer info
         /// </summary>
-        protected override void ResolveReferences(IFentavexBase thisObject, ITransferInfo ti)
+        protected override void ResolveReferences(IFentavexBase thisObject, ITransferInfo transferInfo)
         {
             // Runs before the base resolution so the copied document reference is mapped through
             // the transfer info, which also sets the back-link on the mapped document.
-            LocationFormatLevelDocument = ti.LookUpItem(LocationFormatLevelDocument);
-            base.ResolveReferences(thisObject, ti);
+            LocationFormatLevelDocument = transferInfo.LookUpItem(LocationFormatLevelDocument);
+            base.ResolveReferences(thisObject, transferInfo);
         }
         public override ICopyable Copy()
         {

@@ -18,10 +18,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         [Association("Product-ModuleLogical"), Persistent("Product")]
         private Product fProduct;
 
-        internal ModuleLogical(Session e) : base(e)
+        internal ModuleLogical(Session session) : base(session)
         { }
 
-        internal ModuleLogical(Session e, ModuleLogical x, ITransferInfo y) : base(e, x, y)
+        internal ModuleLogical(Session session, ModuleLogical source, ITransferInfo transferInfo) : base(session, source, transferInfo)
         { }
 
         public override string TypeDisp { get { return TYPE_DISPLAY_STRING; } }

@@ -18,10 +18,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         [Persistent("Product"), Association("Product-ModuleScada")]
         private Product fProduct;
 
-        internal ModuleScada(Session e) : base(e)
+        internal ModuleScada(Session session) : base(session)
         { }
 
-        internal ModuleScada(Session e, ModuleScada x, ITransferInfo y) : base(e, x, y)
+        internal ModuleScada(Session session, ModuleScada source, ITransferInfo transferInfo) : base(session, source, transferInfo)
         { }
 
         public override string TypeDisp { get { return TYPE_DISPLAY_STRING; } }

@@ -20,10 +20,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         [Persistent("ModuleIo"), Association("ModuleIo-ModuleSoftware")]
         private ModuleIo fModuleIo;
 
-        protected ModuleSoftware(Session e) : base(e)
+        protected ModuleSoftware(Session session) : base(session)
         { }
 
-        protected ModuleSoftware(Session e, ModuleSoftware x, ITransferInfo y) : base(e, x, y)
+        protected ModuleSoftware(Session session, ModuleSoftware source, ITransferInfo transferInfo) : base(session, source, transferInfo)
         { }
 
         public override string TypeDisp { get { return TYPE_DISPLAY_STRING; } }
@@ -72,16 +72,16 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             get { return ResolveProduct(); }
         }
 
-        protected override void TransferFields(FentavexBase e, FentavexBase x, ITransferInfo y)
+        protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
         {
-            ModuleSoftware moduleSoftwareSource = ArgumentGuard.CastAs<ModuleSoftware>(e, false);
-            ModuleSoftware moduleSoftwareDestination = ArgumentGuard.CastAs<ModuleSoftware>(x, false);
+            ModuleSoftware moduleSoftwareSource = ArgumentGuard.CastAs<ModuleSoftware>(source, false);
+            ModuleSoftware moduleSoftwareDestination = ArgumentGuard.CastAs<ModuleSoftware>(copy, false);
 
-            base.TransferFields(moduleSoftwareSource, moduleSoftwareDestination, y);
+            base.TransferFields(moduleSoftwareSource, moduleSoftwareDestination, transferInfo);
 
             // Selections are copied after the base fields and before the I/O link, so subclasses
             // see the destination already initialised.
-            CopySelectionTypicals(moduleSoftwareSource, moduleSoftwareDestination, y);
+            CopySelectionTypicals(moduleSoftwareSource, moduleSoftwareDestination, transferInfo);
 
             // The destination keeps the source's ModuleIo reference here; LinkToModuleIo later
             // maps it to the transferred I/O module.

@@ -46,18 +46,18 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// <summary>
         /// Initializes a new instance of the Product class.
         /// </summary>
-        /// <param name="e">The session to associate with the new instance.</param>
-        internal Product(Session e) : base(e)
+        /// <param name="session">The session to associate with the new instance.</param>
+        internal Product(Session session) : base(session)
         {
         }
 
         /// <summary>
         /// Initializes a new instance of the Product class.
         /// </summary>
-        /// <param name="e">Session to be used for initialization.</param>
-        /// <param name="x">Product to be copied.</param>
-        /// <param name="y">Transfer information.</param>
-        internal Product(Session e, Product x, ITransferInfo y) : base(e, x, y)
+        /// <param name="session">Session to be used for initialization.</param>
+        /// <param name="source">Product to be copied.</param>
+        /// <param name="transferInfo">Transfer information.</param>
+        internal Product(Session session, Product source, ITransferInfo transferInfo) : base(session, source, transferInfo)
         {
         }
 
@@ -286,41 +286,41 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// <summary>
         /// Copies the values of the given FentavexBase object to the specified FentavexBase object.
         /// </summary>
-        /// <param name="e">The FentavexBase object to be copied.</param>
-        /// <param name="x">The FentavexBase object to copy the values to.</param>
-        /// <param name="y">The transfer information.</param>
-        protected override void TransferFields(FentavexBase e, FentavexBase x, ITransferInfo y)
+        /// <param name="source">The FentavexBase object to be copied.</param>
+        /// <param name="copy">The FentavexBase object to copy the values to.</param>
+        /// <param name="transferInfo">The transfer information.</param>
+        protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
         {
             // Both casts pass false to ArgumentGuard.CastAs, and the rest of the copy dereferences
             // parent and child without a null check, so both arguments are expected to be
             // Products.
-            var parent = ArgumentGuard.CastAs<Product>(e, false);
-            var child = ArgumentGuard.CastAs<Product>(x, false);
+            var parent = ArgumentGuard.CastAs<Product>(source, false);
+            var child = ArgumentGuard.CastAs<Product>(copy, false);
             // Called on the source before the base copy runs, and OnDeleting makes the same call
             // first, so preserving collection dependents comes before any other work in both
             // paths.
             parent.MarkCollectionDependentAsPreserved();
-            base.TransferFields(parent, child, y);
+            base.TransferFields(parent, child, transferInfo);
             // The id is written straight to the field rather than through Id, because the setter
             // would skip the write for a derived child and would take the SaveCopyWithNewValue
             // path for a product that is not new.
             child.fId = parent.fId;
             // When an IoModuleLibrary is being derived, the child keeps no link to the library
             // product. In every other copy or derive it shares the parent's ProductStructureBase.
-            if (!(y.TransferredItem is IoModuleLibrary && y.IsDeriving))
+            if (!(transferInfo.TransferredItem is IoModuleLibrary && transferInfo.IsDeriving))
                 child.fLibraryProduct = parent.ProductStructureBase;
             // Each module collection is rebuilt in the child's session with new objects made by
             // the copy constructors, so no module instance is shared between the parent and the
             // child.
-            CopyProductElectrical(parent, child, y);
-            CopyProductScada(parent, child, y);
-            CopyProductLogical(parent, child, y);
-            CopyProductDocument(parent, child, y);
-            CopyProductIo(parent, child, y);
+            CopyProductElectrical(parent, child, transferInfo);
+            CopyProductScada(parent, child, transferInfo);
+            CopyProductLogical(parent, child, transferInfo);
+            CopyProductDocument(parent, child, transferInfo);
+            CopyProductIo(parent, child, transferInfo);
             // Attribute relations and selection interfaces are handled apart from the modules,
             // because a root product being derived derives these items instead of copying them.
-            CopyProductAttributeRelations(parent, child, y);
-            CopyProductSelectionProductInterfaces(parent, child, y);
+            CopyProductAttributeRelations(parent, child, transferInfo);
+            CopyProductSelectionProductInterfaces(parent, child, transferInfo);
         }
 
         private void CopyProductElectrical(Product e, Product x, ITransferInfo y)
@@ -411,16 +411,16 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// <summary>
         /// Link the product to the actual version of the product configuration if found
         /// </summary>
-        /// <param name="e">The FentavexBase object.</param>
-        /// <param name="x">The ITransferInfo object containing the transfer information.</param>
-        protected override void ResolveReferences(IFentavexBase e, ITransferInfo x)
+        /// <param name="source">The FentavexBase object.</param>
+        /// <param name="transferInfo">The ITransferInfo object containing the transfer information.</param>
+        protected override void ResolveReferences(IFentavexBase source, ITransferInfo transferInfo)
         {
-            base.ResolveReferences(e, x);
+            base.ResolveReferences(source, transferInfo);
             // After a transfer, the library product reference is swapped for the matching item in
             // the transfer, and the assignment goes through the property. This sets the new
             // target's ProductDefinition to this product and clears it on the old target if it
             // still pointed here.
-            this.ProductStructureBase = x.LookUpItem(this.ProductStructureBase);
+            this.ProductStructureBase = transferInfo.LookUpItem(this.ProductStructureBase);
         }
 
         /// <summary>

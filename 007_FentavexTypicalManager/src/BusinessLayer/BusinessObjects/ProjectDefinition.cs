@@ -46,9 +46,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// </summary>
         /// <param name="session"></param>
         /// <param name="source"></param>
-        /// <param name="ti"></param>
-        internal ProjectDefinition(Session session, FentavexBase source, ITransferInfo ti)
-            : base(session, source, ti)
+        /// <param name="transferInfo"></param>
+        internal ProjectDefinition(Session session, FentavexBase source, ITransferInfo transferInfo)
+            : base(session, source, transferInfo)
         {
         }
 
@@ -127,14 +127,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         #region delete, copy, commit,...
 
-        protected override void TransferFields(FentavexBase source, FentavexBase target, ITransferInfo ti)
+        protected override void TransferFields(FentavexBase source, FentavexBase target, ITransferInfo transferInfo)
         {
             var src = ArgumentGuard.CastAs<ProjectDefinition>(source, false);
             var tar = ArgumentGuard.CastAs<ProjectDefinition>(target, false);
             // Base state is copied first, then each attribute is copied into the target session
             // and added to the target's collection.
-            base.TransferFields(src, tar, ti);
-            CopyAttributes(src, tar, ti);
+            base.TransferFields(src, tar, transferInfo);
+            CopyAttributes(src, tar, transferInfo);
         }
 
         private void CopyAttributes(ProjectDefinition src, ProjectDefinition tar, ITransferInfo ti)
@@ -147,12 +147,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             }
         }
 
-        protected override void ResolveReferences(IFentavexBase x, ITransferInfo ti)
+        protected override void ResolveReferences(IFentavexBase source, ITransferInfo transferInfo)
         {
-            base.ResolveReferences(x, ti);
+            base.ResolveReferences(source, transferInfo);
             // After commit the standard is swapped for its counterpart in the target; assigning
             // through the property also sets the counterpart's back-reference.
-            CompanyStandard = ti.LookUpItem(CompanyStandard);
+            CompanyStandard = transferInfo.LookUpItem(CompanyStandard);
         }
         
         /// <summary>

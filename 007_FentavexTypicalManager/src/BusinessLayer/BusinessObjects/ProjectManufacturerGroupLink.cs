@@ -103,7 +103,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         #region Delete + copy, commit...
 
-        protected override void TransferFields(FentavexBase sourceBo, FentavexBase targetBo, ITransferInfo ti)
+        protected override void TransferFields(FentavexBase sourceBo, FentavexBase targetBo, ITransferInfo transferInfo)
         {
             ProjectManufacturerGroupLink target = (ProjectManufacturerGroupLink)targetBo;
             ProjectManufacturerGroupLink src = (ProjectManufacturerGroupLink)sourceBo;

@@ -202,9 +202,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// </summary>
         /// <param name="session"></param>
         /// <param name="source"></param>
-        /// <param name="ti"></param>
-        internal ProjectProduct(Session session, ProjectProduct source, ITransferInfo ti)
-            : base(session, source, ti)
+        /// <param name="transferInfo"></param>
+        internal ProjectProduct(Session session, ProjectProduct source, ITransferInfo transferInfo)
+            : base(session, source, transferInfo)
         {
 
         }
@@ -360,11 +360,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// <param name="targetBo">The newly created business object with the props of the source copied in already.</param>
         /// <param name="ti">The objects involved in the Transfer operation.</param>
 
-        protected override void TransferFields(FentavexBase sourceBo, FentavexBase targetBo, ITransferInfo ti)
+        protected override void TransferFields(FentavexBase sourceBo, FentavexBase targetBo, ITransferInfo transferInfo)
         {
             ProjectProduct source = ArgumentGuard.CastAs<ProjectProduct>(sourceBo, false);
             ProjectProduct target = ArgumentGuard.CastAs<ProjectProduct>(targetBo, false);
-            base.TransferFields(source, target, ti);
+            base.TransferFields(source, target, transferInfo);
             // Project and parent are copied as source references and swapped for target
             // counterparts in ResolveReferences.
             target.fProject = source.fProject;
@@ -373,7 +373,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             target.ExternalRefId = source.ExternalRefId;
             // The copy gets its own tag, which takes the copy as its product when the references are resolved.
             if (source.Tag != null)
-                target.Tag = new Tag(target.Session, source.Tag, ti);
+                target.Tag = new Tag(target.Session, source.Tag, transferInfo);
         }
 
         protected override void CopyInstanceProduct(ITransferInfo ti, ProductStructureBase e, ProductStructureBase p)
@@ -395,14 +395,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// after the object is committed. At that moment the ITransferInfo object should be able to find the 
         /// corresponding object in the target.
         /// </summary>
-        /// <param name="x"></param>
-        /// <param name="ti"></param>
-        protected override void ResolveReferences(IFentavexBase x, ITransferInfo ti)
+        /// <param name="source"></param>
+        /// <param name="transferInfo"></param>
+        protected override void ResolveReferences(IFentavexBase source, ITransferInfo transferInfo)
         {
-            base.ResolveReferences(x, ti);
+            base.ResolveReferences(source, transferInfo);
             if (Project != null)
             {
-                Project = ti.LookUpItem(Project);
+                Project = transferInfo.LookUpItem(Project);
                 // After the lookup the product joins the target project's list, and the project is
                 // notified so its structure is rebuilt.
                 Project.ProjectProducts.Add(this);
@@ -410,7 +410,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             }
             if (Parent != null)
             {
-                Parent = ti.LookUpItem(Parent);
+                Parent = transferInfo.LookUpItem(Parent);
                 // Refreshes the structure for the resolved parent so it lists this child.
                 Parent.RefreshProjectStructure();
             }

@@ -54,8 +54,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public override string TypeId { get { return TYPE_ID_STRING; } }
         #endregion
 
-        public Report(Session e) : base(e) { }
-        internal Report(Session e, FentavexBase x, ITransferInfo y) : base(e, x, y) { }
+        public Report(Session session) : base(session) { }
+        internal Report(Session session, FentavexBase source, ITransferInfo transferInfo) : base(session, source, transferInfo) { }
 
         #region XPO-Interfaces
 

@@ -21,8 +21,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         #endregion
 
         #region CreationAndInitialization
-        internal ScadaLocation(Session e) : base(e) { }
-        internal ScadaLocation(Session e, FentavexBase x, ITransferInfo y) : base(e, x, y) { }
+        internal ScadaLocation(Session session) : base(session) { }
+        internal ScadaLocation(Session session, FentavexBase source, ITransferInfo transferInfo) : base(session, source, transferInfo) { }
         #endregion
 
         /// <summary>

@@ -16,9 +16,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public const string TYPE_DISPLAY_STRING = "Software Location";
         internal const string TYPE_ID_STRING = "SFTWRLOC";
 
-        protected SoftwareLocation(Session e) : base(e) { }
+        protected SoftwareLocation(Session session) : base(session) { }
 
-        protected SoftwareLocation(Session e, FentavexBase x, ITransferInfo y) : base(e, x, y) { }
+        protected SoftwareLocation(Session session, FentavexBase source, ITransferInfo transferInfo) : base(session, source, transferInfo) { }
 
         public override string TypeDisp => TYPE_DISPLAY_STRING;
 
@@ -206,17 +206,17 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Order matters here. Base values are copied first, then level and plugin setting, then
         /// the subclass-specific copy, and the template software last.
         /// </summary>
-        protected override void TransferFields(FentavexBase source, FentavexBase target, ITransferInfo ti)
+        protected override void TransferFields(FentavexBase source, FentavexBase target, ITransferInfo transferInfo)
         {
             var sourceSL = ArgumentGuard.CastAs<SoftwareLocation>(source, false);
             var targetSL = ArgumentGuard.CastAs<SoftwareLocation>(target, false);
-            base.TransferFields(sourceSL, targetSL, ti);
+            base.TransferFields(sourceSL, targetSL, transferInfo);
             // Assigned to the field directly, so no change notification is raised for the level
             // during a copy.
             targetSL.fType = sourceSL.fType;
             targetSL.SetPluginModuleSetting(sourceSL.PluginModuleSetting);
-            InternalCopy(sourceSL, targetSL, ti);
-            CreateTemplateSoftwareCopies(ti, sourceSL, targetSL);
+            InternalCopy(sourceSL, targetSL, transferInfo);
+            CreateTemplateSoftwareCopies(transferInfo, sourceSL, targetSL);
         }
 
         /// <summary>

@@ -52,7 +52,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         #region Constructor
 
-        internal Tag(Session e) : base(e)
+        internal Tag(Session session) : base(session)
         {
         }
 
@@ -61,16 +61,16 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             fProductStructureBase = x;
         }
 
-        internal Tag(Session e, FentavexBase x, ITransferInfo y) : base(e, x, y)
+        internal Tag(Session session, FentavexBase source, ITransferInfo transferInfo) : base(session, source, transferInfo)
         {
         }
 
-        protected override void TransferFields(FentavexBase e, FentavexBase x, ITransferInfo y)
+        protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
         {
-            Tag z = ArgumentGuard.CastAs<Tag>(e, false);
-            Tag k = ArgumentGuard.CastAs<Tag>(x, false);
+            Tag z = ArgumentGuard.CastAs<Tag>(source, false);
+            Tag k = ArgumentGuard.CastAs<Tag>(copy, false);
 
-            base.TransferFields(z, k, y);
+            base.TransferFields(z, k, transferInfo);
 
             k.fCodeDescription = z.fCodeDescription;
             k.fCodeDescriptionExtra = z.fCodeDescriptionExtra;
@@ -81,17 +81,17 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
             // When a panel is the item being transferred, the copy keeps its own Id instead of
             // taking the source's, so only the code, descriptions and formats are carried over.
-            if (!(y.TransferredItem is IPanel))
+            if (!(transferInfo.TransferredItem is IPanel))
             {
                 k.fId = z.fId;
             }
         }
         #endregion
 
-        protected override void ResolveReferences(IFentavexBase e, ITransferInfo x)
+        protected override void ResolveReferences(IFentavexBase source, ITransferInfo transferInfo)
         {
-            base.ResolveReferences(e, x);
-            ProductStructureBase = x.LookUpItem(ProductStructureBase);
+            base.ResolveReferences(source, transferInfo);
+            ProductStructureBase = transferInfo.LookUpItem(ProductStructureBase);
         }
 
         IProductStructureBase ITag.ProductStructureBase => ProductStructureBase;

@@ -141,8 +141,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         #region constructors
         /// <summary />
-        /// <param name="e"></param>
-        public WindowsUser(Session e) : base(e) { }
+        /// <param name="session"></param>
+        public WindowsUser(Session session) : base(session) { }
 
         #endregion
 

@@ -23,9 +23,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.Generators
         /// <summary>
         /// 	<para>Инициализирует новый экземпляр класса <see cref="T:Fentavex.TypicalManager.BusinessLayer.Generators.AbortException"></see>.</para>
         /// </summary>
-        /// <param name="e">A <see cref="T:System.Runtime.Serialization.SerializationInfo"></see> that holds the serialized object data about the exception being thrown.</param>
-        /// <param name="x">A <see cref="T:System.Runtime.Serialization.StreamingContext"></see> that contains contextual information about the source or destination.</param>
-        protected AbortException(SerializationInfo e, StreamingContext x) : base(e, x)
+        /// <param name="info">A <see cref="T:System.Runtime.Serialization.SerializationInfo"></see> that holds the serialized object data about the exception being thrown.</param>
+        /// <param name="context">A <see cref="T:System.Runtime.Serialization.StreamingContext"></see> that contains contextual information about the source or destination.</param>
+        protected AbortException(SerializationInfo info, StreamingContext context) : base(info, context)
         {
         }
     }

@@ -76,18 +76,18 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
         public Guid OwnerDefinitionId => InstanceProduct?.GlobalId ?? Guid.Empty;
         public ILinkedOwner GetOwner() => InstanceProduct;
 
-        protected override void TransferFields(InstanceAttributeDE from, InstanceAttributeDE to, ITransferInfo transferInfo)
+        protected override void TransferFields(InstanceAttributeDE from, InstanceAttributeDE copy, ITransferInfo transferInfo)
         {
-            base.TransferFields(from, to, transferInfo);
-            to.fBoolValue = from.fBoolValue;
-            to.fTextValue = from.fTextValue;
-            to.fIdentityValue = from.fIdentityValue;
-            to.fNumericValue = from.fNumericValue;
-            to.fArticleCount = from.fArticleCount;
-            to.fSelectedLookUpItemValue = from.fSelectedLookUpItemValue;
-            to.fArticleValue = from.fArticleValue;
-            to.fAttributeBase = from.fAttributeBase;
-            to.fInstanceProduct = from.fInstanceProduct;
+            base.TransferFields(from, copy, transferInfo);
+            copy.fBoolValue = from.fBoolValue;
+            copy.fTextValue = from.fTextValue;
+            copy.fIdentityValue = from.fIdentityValue;
+            copy.fNumericValue = from.fNumericValue;
+            copy.fArticleCount = from.fArticleCount;
+            copy.fSelectedLookUpItemValue = from.fSelectedLookUpItemValue;
+            copy.fArticleValue = from.fArticleValue;
+            copy.fAttributeBase = from.fAttributeBase;
+            copy.fInstanceProduct = from.fInstanceProduct;
         }
 
         protected override void ResolveReferences(InstanceAttributeDE source, ITransferInfo transferInfo)

@@ -46,12 +46,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
         public Guid OwnerDefinitionId => InstanceProduct?.GlobalId ?? Guid.Empty;
         public ILinkedOwner GetOwner() => InstanceProduct;
 
-        protected override void TransferFields(InstanceModuleElectricalDE from, InstanceModuleElectricalDE to, ITransferInfo transferInfo)
+        protected override void TransferFields(InstanceModuleElectricalDE from, InstanceModuleElectricalDE copy, ITransferInfo transferInfo)
         {
-            base.TransferFields(from, to, transferInfo);
-            to.fInstanceProduct = from.fInstanceProduct;
-            to.fPanel = from.fPanel;
-            to.fModuleElectrical = from.fModuleElectrical;
+            base.TransferFields(from, copy, transferInfo);
+            copy.fInstanceProduct = from.fInstanceProduct;
+            copy.fPanel = from.fPanel;
+            copy.fModuleElectrical = from.fModuleElectrical;
         }
 
         protected override void ResolveReferences(InstanceModuleElectricalDE source, ITransferInfo transferInfo)

@@ -46,7 +46,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
 
         #endregion
 
-        public InstanceSelectionProductInterfaceDE(Session e) : base(e)
+        public InstanceSelectionProductInterfaceDE(Session session) : base(session)
         {
         }
 
@@ -68,7 +68,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
             SetSelectionProductInterface(x);
         }
 
-        public InstanceSelectionProductInterfaceDE(Session e, InstanceSelectionProductInterfaceDE x, ITransferInfo y) : base(e, x, y)
+        public InstanceSelectionProductInterfaceDE(Session session, InstanceSelectionProductInterfaceDE source, ITransferInfo transferInfo) : base(session, source, transferInfo)
         {
         }
 
@@ -183,12 +183,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
         /// <summary>
         /// Copies all Data important for Instance Product to new Instance
         /// </summary>
-        protected override void TransferFields(FentavexBase e, FentavexBase x, ITransferInfo y)
+        protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
         {
-            var sourcedataEntity = ArgumentGuard.CastAs<InstanceSelectionProductInterfaceDE>(e, false);
-            var dataEntity = ArgumentGuard.CastAs<InstanceSelectionProductInterfaceDE>(x, false);
+            var sourcedataEntity = ArgumentGuard.CastAs<InstanceSelectionProductInterfaceDE>(source, false);
+            var dataEntity = ArgumentGuard.CastAs<InstanceSelectionProductInterfaceDE>(copy, false);
 
-            base.TransferFields(sourcedataEntity, dataEntity, y);
+            base.TransferFields(sourcedataEntity, dataEntity, transferInfo);
 
             // Fields are written directly on the target so the copy raises no property-change
             // notifications.
@@ -200,12 +200,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
             dataEntity.fAttributeInherit = new Dictionary<Guid, bool>(sourcedataEntity.fAttributeInherit);
         }
 
-        protected override void AfterTransfer(IFentavexBase e, ITransferInfo x)
+        protected override void AfterTransfer(IFentavexBase source, ITransferInfo transferInfo)
         {
-            base.AfterTransfer(e, x);
+            base.AfterTransfer(source, transferInfo);
             // Links are rebuilt only after the transfer, when the copied fields and the transfer
             // info are available.
-            SelectionProductInterfaceService.BuildLinksSelectionPi(this, e, x);
+            SelectionProductInterfaceService.BuildLinksSelectionPi(this, source, transferInfo);
         }
 
         public override string GetValidationTextOnSave()

@@ -36,7 +36,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
 
         #region Constructors
 
-        public InstanceSelectionTypicalDocumentDE(Session e) : base(e)
+        public InstanceSelectionTypicalDocumentDE(Session session) : base(session)
         {
         }
 
@@ -56,7 +56,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
             SelectionTypicalDocumentService.BuildLinksSelectionTd(this, x);
         }
 
-        public InstanceSelectionTypicalDocumentDE(Session e, InstanceSelectionTypicalDocumentDE x, ITransferInfo y) : base(e, x, y)
+        public InstanceSelectionTypicalDocumentDE(Session session, InstanceSelectionTypicalDocumentDE source, ITransferInfo transferInfo) : base(session, source, transferInfo)
         {
         }
 
@@ -102,21 +102,21 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
 
         #region Pattern
 
-        protected override void TransferFields(InstanceSelectionTypicalDocumentDE e, InstanceSelectionTypicalDocumentDE x, ITransferInfo y)
+        protected override void TransferFields(InstanceSelectionTypicalDocumentDE source, InstanceSelectionTypicalDocumentDE copy, ITransferInfo transferInfo)
         {
-            base.TransferFields(e, x, y);
-            x.fSelectionTypicalDocument = e.fSelectionTypicalDocument;
-            x.fNewPage = e.fNewPage;
+            base.TransferFields(source, copy, transferInfo);
+            copy.fSelectionTypicalDocument = source.fSelectionTypicalDocument;
+            copy.fNewPage = source.fNewPage;
             // Runs after the field copy, so the service sees the selection definition already set
             // on the target.
-            SelectionTypicalDocumentService.TransferSelectionTd(e, x, y);
+            SelectionTypicalDocumentService.TransferSelectionTd(source, copy, transferInfo);
         }
 
-        protected override void AfterTransfer(InstanceSelectionTypicalDocumentDE e, ITransferInfo x)
+        protected override void AfterTransfer(InstanceSelectionTypicalDocumentDE source, ITransferInfo transferInfo)
         {
-            base.AfterTransfer(e, x);
+            base.AfterTransfer(source, transferInfo);
             // Links are rebuilt after the transfer, once this entity holds the copied data.
-            SelectionTypicalDocumentService.BuildTransferredLinksSelectionTd(this, e, x);
+            SelectionTypicalDocumentService.BuildTransferredLinksSelectionTd(this, source, transferInfo);
         }
 
         public override string GetValidationTextOnSave()

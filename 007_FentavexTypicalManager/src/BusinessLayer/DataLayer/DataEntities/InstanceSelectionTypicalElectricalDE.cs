@@ -71,17 +71,17 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
         public Guid OwnerDefinitionId => InstanceProduct?.GlobalId ?? Guid.Empty;
         public ILinkedOwner GetOwner() => InstanceProduct;
 
-        protected override void TransferFields(InstanceSelectionTypicalElectricalDE from, InstanceSelectionTypicalElectricalDE to, ITransferInfo transferInfo)
+        protected override void TransferFields(InstanceSelectionTypicalElectricalDE from, InstanceSelectionTypicalElectricalDE copy, ITransferInfo transferInfo)
         {
-            base.TransferFields(from, to, transferInfo);
-            to.fDividedSequenceNumber = from.fDividedSequenceNumber;
-            to.fOffSetX = from.fOffSetX;
-            to.fOffSetY = from.fOffSetY;
-            to.fNewTemplate = from.fNewTemplate;
-            to.fInstanceProduct = from.fInstanceProduct;
-            to.fPanel = from.fPanel;
-            to.fTemplateElectrical = from.fTemplateElectrical;
-            to.fSelectionTypicalElectrical = from.fSelectionTypicalElectrical;
+            base.TransferFields(from, copy, transferInfo);
+            copy.fDividedSequenceNumber = from.fDividedSequenceNumber;
+            copy.fOffSetX = from.fOffSetX;
+            copy.fOffSetY = from.fOffSetY;
+            copy.fNewTemplate = from.fNewTemplate;
+            copy.fInstanceProduct = from.fInstanceProduct;
+            copy.fPanel = from.fPanel;
+            copy.fTemplateElectrical = from.fTemplateElectrical;
+            copy.fSelectionTypicalElectrical = from.fSelectionTypicalElectrical;
         }
 
         protected override void ResolveReferences(InstanceSelectionTypicalElectricalDE source, ITransferInfo transferInfo)

@@ -51,13 +51,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
         public Guid OwnerDefinitionId => InstanceProduct?.GlobalId ?? Guid.Empty;
         public ILinkedOwner GetOwner() => InstanceProduct;
 
-        protected override void TransferFields(InstanceSelectionTypicalSoftwareDE from, InstanceSelectionTypicalSoftwareDE to, ITransferInfo transferInfo)
+        protected override void TransferFields(InstanceSelectionTypicalSoftwareDE from, InstanceSelectionTypicalSoftwareDE copy, ITransferInfo transferInfo)
         {
-            base.TransferFields(from, to, transferInfo);
-            to.fDividedSequenceNumber = from.fDividedSequenceNumber;
-            to.fInstanceProduct = from.fInstanceProduct;
-            to.fTemplateSoftware = from.fTemplateSoftware;
-            to.fSelectionTypicalSoftware = from.fSelectionTypicalSoftware;
+            base.TransferFields(from, copy, transferInfo);
+            copy.fDividedSequenceNumber = from.fDividedSequenceNumber;
+            copy.fInstanceProduct = from.fInstanceProduct;
+            copy.fTemplateSoftware = from.fTemplateSoftware;
+            copy.fSelectionTypicalSoftware = from.fSelectionTypicalSoftware;
         }
 
         protected override void ResolveReferences(InstanceSelectionTypicalSoftwareDE source, ITransferInfo transferInfo)

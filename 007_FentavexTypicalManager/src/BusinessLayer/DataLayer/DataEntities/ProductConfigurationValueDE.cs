@@ -59,13 +59,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
         IAttributeBase IProductConfigurationHolder.AttributeBase => AttributeBase;
         IEnumerable<IProductConfigurationElement2> IProductConfigurationHolder.ProductConfigurationElements => ProductConfigurationElements;
 
-        protected override void TransferFields(ProductConfigurationValueDE from, ProductConfigurationValueDE to, ITransferInfo transferInfo)
+        protected override void TransferFields(ProductConfigurationValueDE from, ProductConfigurationValueDE copy, ITransferInfo transferInfo)
         {
-            base.TransferFields(from, to, transferInfo);
-            to.fBoolValue = from.fBoolValue;
-            to.fSelectedLookUpItemValue = from.fSelectedLookUpItemValue;
-            to.fProductConfiguration = from.fProductConfiguration;
-            to.fAttributeBase = from.fAttributeBase;
+            base.TransferFields(from, copy, transferInfo);
+            copy.fBoolValue = from.fBoolValue;
+            copy.fSelectedLookUpItemValue = from.fSelectedLookUpItemValue;
+            copy.fProductConfiguration = from.fProductConfiguration;
+            copy.fAttributeBase = from.fAttributeBase;
         }
 
         protected override void ResolveReferences(ProductConfigurationValueDE source, ITransferInfo transferInfo)
