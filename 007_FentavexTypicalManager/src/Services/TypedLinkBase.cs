@@ -11,17 +11,17 @@ namespace Fentavex.TypicalManager.Services
     internal abstract class TypedLinkBase<T0, T1> : LinkRuleBase
         where T0 : FentavexBase, ILinkedOwner where T1 : FentavexBase, ILinked
     {
-        protected abstract bool CanLink(T0 e, T1 x);
+        protected abstract bool CanLink(T0 owner, T1 linked);
 
-        protected abstract bool CanLink3(T0 e, T1 x);
+        protected abstract bool CanLink3(T0 owner, T1 linked);
 
-        protected abstract ILinked Link(T0 e, T1 x);
+        protected abstract ILinked Link(T0 owner, T1 linked);
 
-        protected abstract ILinked Unlink(T0 e, T1 x);
+        protected abstract ILinked Unlink(T0 owner, T1 linked);
 
-        protected abstract T1 MoveLink(T0 e, T1 x);
+        protected abstract T1 MoveLink(T0 owner, T1 linked);
 
-        protected abstract string GetLinkDescription(T0 e, T1 x);
+        protected abstract string GetLinkDescription(T0 owner, T1 linked);
 
         /// <summary>
         /// Detaches the link from the owner and returns it.

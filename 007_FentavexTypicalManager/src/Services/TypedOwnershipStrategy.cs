@@ -20,7 +20,7 @@ namespace Fentavex.TypicalManager.Services
 
         protected abstract T1 GetCurrentLink(T0 e);
 
-        protected override bool CanLink(T0 e, T1 x)
+        protected override bool CanLink(T0 owner, T1 linked)
         {
             return true;
         }
@@ -41,7 +41,7 @@ namespace Fentavex.TypicalManager.Services
             return false;
         }
 
-        protected override bool CanLink3(T0 e, T1 x)
+        protected override bool CanLink3(T0 owner, T1 linked)
         {
             return true;
         }
@@ -50,18 +50,18 @@ namespace Fentavex.TypicalManager.Services
         /// The target is detached from its old owner and the owner's own link is released before
         /// attaching. Otherwise one target could end up under two owners.
         /// </summary>
-        protected override ILinked Link(T0 e, T1 x)
+        protected override ILinked Link(T0 owner, T1 linked)
         {
-            BeforeLink(e, x);
+            BeforeLink(owner, linked);
 
-            ReleaseExisting(e, x);
+            ReleaseExisting(owner, linked);
 
-            var result = CreateTypedLink(e, x);
-            AttachLink(e, result);
-            e.SetChanged(OwnerChangeReason);
+            var result = CreateTypedLink(owner, linked);
+            AttachLink(owner, result);
+            owner.SetChanged(OwnerChangeReason);
             ((FentavexBase)result)?.SetChanged(TargetChangeReason);
 
-            AfterLink(e, x, result);
+            AfterLink(owner, linked, result);
             return result;
         }
 
@@ -96,27 +96,27 @@ namespace Fentavex.TypicalManager.Services
         /// <summary>
         /// Returns null when the link is already deleted or is not the owner's current link.
         /// </summary>
-        protected override ILinked Unlink(T0 e, T1 x)
+        protected override ILinked Unlink(T0 owner, T1 linked)
         {
-            if (ResolveLink(x).IsDeleted)
+            if (ResolveLink(linked).IsDeleted)
             {
                 return null;
             }
 
-            if (GetCurrentLink(e) != x)
+            if (GetCurrentLink(owner) != linked)
             {
                 return null;
             }
 
             // Throws when the description is not blank; the base GetLinkDescription returns an
             // empty one, so it passes unless a subclass overrides it.
-            ValidateLink(e, x);
+            ValidateLink(owner, linked);
 
-            var valueForRight = ResolveLink(RemoveLink(e, x));
+            var valueForRight = ResolveLink(RemoveLink(owner, linked));
             valueForRight.SetChanged(TargetChangeReason);
             // If CanLink3 allows it, the removed target is deleted and null is returned. In the
             // base class CanLink3 is always true.
-            if (CanLink3(e, valueForRight))
+            if (CanLink3(owner, valueForRight))
             {
                 valueForRight.Delete();
                 valueForRight = null;
@@ -128,23 +128,23 @@ namespace Fentavex.TypicalManager.Services
         /// <summary>
         /// Clears the owner's link, then notifies; the target object itself is returned untouched.
         /// </summary>
-        protected override T1 MoveLink(T0 e, T1 x)
+        protected override T1 MoveLink(T0 owner, T1 linked)
         {
-            AttachLink(e, null);
-            OnLinkRemoved(e, x);
-            return x;
+            AttachLink(owner, null);
+            OnLinkRemoved(owner, linked);
+            return linked;
         }
 
-        protected void ValidateLink(T0 e, T1 x)
+        protected void ValidateLink(T0 owner, T1 linked)
         {
-            var description = GetLinkDescription(e, x);
+            var description = GetLinkDescription(owner, linked);
             if (StringChecks.IsBlank(description))
             {
                 throw new TechnicalException(description);
             }
         }
 
-        protected override string GetLinkDescription(T0 e, T1 x)
+        protected override string GetLinkDescription(T0 owner, T1 linked)
         {
             return string.Empty;
         }

@@ -169,7 +169,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 ? fAttributeRelationValue.Product.RootLibraryId
                 : fRootLibraryId;
 
-        internal void SetRootLibraryId(Guid p) => SetPropertyValue(nameof(RootLibraryId), ref fRootLibraryId, p);
+        internal void SetRootLibraryId(Guid value) => SetPropertyValue(nameof(RootLibraryId), ref fRootLibraryId, value);
 
         #endregion
 
@@ -293,14 +293,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public int? AttributeRelationId =>
             HasRelation ? AttributeRelation.RelationId : (int?)fAttributeRelationValue?.RelationId;
 
-        internal void SetAttributeRelationValue(AttributeRelation p)
+        internal void SetAttributeRelationValue(AttributeRelation value)
         {
-            if (fAttributeRelationValue == p)
+            if (fAttributeRelationValue == value)
             {
                 return;
             }
 
-            SetPropertyValue(nameof(fAttributeRelationValue), ref fAttributeRelationValue, p);
+            SetPropertyValue(nameof(fAttributeRelationValue), ref fAttributeRelationValue, value);
         }
 
         [NonPersistent]
@@ -334,7 +334,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         [PersistentAlias(nameof(fIsRoot))]
         public bool IsRoot => fIsRoot;
 
-        internal void SetIsRoot(bool p)
+        internal void SetIsRoot(bool value)
         {
             // Order matters: while the attribute is still a root, its own GlobalId is captured as
             // DefinitionId before the flag changes. A root turned derived therefore keeps pointing
@@ -345,7 +345,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 fDefinitionId = GlobalId;
             }
 
-            SetPropertyValue(nameof(IsRoot), ref fIsRoot, p);
+            SetPropertyValue(nameof(IsRoot), ref fIsRoot, value);
         }
 
         [NonPersistent]
@@ -532,9 +532,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// The source attribute of a relation refreshes with the default arguments and returns. Any
         /// other attribute refreshes only when it does not belong to a value set attribute.
         /// </summary>
-        internal void SetExpressionValue(string p)
+        internal void SetExpressionValue(string value)
         {
-            SetPropertyValue(nameof(Expression), ref fExpression, p);
+            SetPropertyValue(nameof(Expression), ref fExpression, value);
             if (HasRelation)
             {
                 if (AttributeRelation.SourceAttribute == this)
@@ -935,9 +935,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// <summary>
         /// Also raises a change on OwnerDefinitionId, so listeners keyed on definition ids refresh.
         /// </summary>
-        internal void SetDefinitionId(Guid p)
+        internal void SetDefinitionId(Guid value)
         {
-            fDefinitionId = p;
+            fDefinitionId = value;
             OnChanged(nameof(OwnerDefinitionId));
         }
 

@@ -61,8 +61,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// <summary>
         /// Lets a caller supply the formatter directly instead of choosing one by MainType.
         /// </summary>
-        internal AttributeCount(Session e, IAttributeCountFormatter attributeTakeOverValueCountHelperBase)
-            : base(e)
+        internal AttributeCount(Session session, IAttributeCountFormatter attributeTakeOverValueCountHelperBase)
+            : base(session)
         {
             this.fFilterString = String.Empty;
 
@@ -153,8 +153,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Writes the field directly and raises the change notification. It skips the modifiability
         /// check and the update of other counts.
         /// </summary>
-        internal void SetFilterStringValue(String e)
-            => base.SetPropertyValue("FilterString", ref this.fFilterString, e);
+        internal void SetFilterStringValue(String value)
+            => base.SetPropertyValue("FilterString", ref this.fFilterString, value);
 
         [PersistentAlias("fValueType")]
         public AttributeCountValueType ValueType
@@ -178,11 +178,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             }
         }
 
-        internal void SetValueTypeValue(AttributeCountValueType e)
+        internal void SetValueTypeValue(AttributeCountValueType value)
         {
             // This path does not check IsRoot, so anything that calls it can set the value on a
             // non-root count.
-            var eChanged = SetPropertyValue(nameof(this.ValueType), ref this.fValueType, e);
+            var eChanged = SetPropertyValue(nameof(this.ValueType), ref this.fValueType, value);
         }
 
         [PersistentAlias("fMainType")]
@@ -206,8 +206,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             }
         }
 
-        internal void SetMainTypeValue(AttributeCountMainType e)
-            => base.SetPropertyValue(nameof(this.MainType), ref this.fMainType, e);
+        internal void SetMainTypeValue(AttributeCountMainType value)
+            => base.SetPropertyValue(nameof(this.MainType), ref this.fMainType, value);
 
         #endregion
         #region [Methods]

@@ -280,9 +280,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Sets the field directly and raises the change notification under the "DefinitionId"
         /// name.
         /// </summary>
-        internal void SetDefinitionId(Guid e)
+        internal void SetDefinitionId(Guid value)
         {
-            fDefinitionId = e;
+            fDefinitionId = value;
             OnChanged("DefinitionId");
         }
 

@@ -99,14 +99,14 @@ public class ElectricalLocation :
     /// <summary>
     /// Sets the level.
     /// </summary>
-    /// <param name="e">The e.</param>
-    internal void SetLevel(LocationLevel e)
+    /// <param name="value">The value.</param>
+    internal void SetLevel(LocationLevel value)
     {
         // Assigns only on an actual change, so an unchanged level raises no property-change
         // notification and does not mark the object modified.
-        if (fLevel != e)
+        if (fLevel != value)
         {
-            SetPropertyValue("Level", ref fLevel, e);
+            SetPropertyValue("Level", ref fLevel, value);
         }
     }
 

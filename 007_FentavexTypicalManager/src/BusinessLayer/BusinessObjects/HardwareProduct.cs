@@ -34,7 +34,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		private InstanceProduct fBusinessInstanceProduct;
 
 		internal HardwareProduct(Session session) : base(session) { }
-		internal HardwareProduct(Session e, HardwareProduct x, Interface.BusinessObject.ITransferInfo y) : base(e, x, y) { }
+		internal HardwareProduct(Session session, HardwareProduct source, Interface.BusinessObject.ITransferInfo transferInfo) : base(session, source, transferInfo) { }
 
 		public override string TypeDisp => TYPE_DISPLAY_STRING;
 		public override string TypeId => TYPE_ID_STRING;

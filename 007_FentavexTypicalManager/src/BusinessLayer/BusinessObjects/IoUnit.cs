@@ -54,10 +54,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         }
         
         
-        internal void SetIoFormat(IoFormat x)
+        internal void SetIoFormat(IoFormat value)
         {
             // A null format stores Guid.Empty, which clears the link instead of throwing.
-            IoFormatDefinitionId = x?.DefinitionId ?? Guid.Empty;
+            IoFormatDefinitionId = value?.DefinitionId ?? Guid.Empty;
             OnChanged("IoFormatDefinitionId");
         }
 

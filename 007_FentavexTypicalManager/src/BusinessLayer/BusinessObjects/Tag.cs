@@ -56,7 +56,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         {
         }
 
-        internal Tag(Session e, ProductStructureBase x) : this(e)
+        internal Tag(Session session, ProductStructureBase x) : this(session)
         {
             fProductStructureBase = x;
         }

@@ -50,7 +50,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
         {
         }
 
-        public InstanceSelectionProductInterfaceDE(Session e, SelectionProductInterface x, IProjectInstance y, Guid id) : base(e, id)
+        public InstanceSelectionProductInterfaceDE(Session session, SelectionProductInterface x, IProjectInstance y, Guid id) : base(session, id)
         {
             fAttributeInherit = new Dictionary<Guid, bool>();
             // Both guards run before the hard casts below, so a null or wrong-typed argument fails
@@ -170,14 +170,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
 
         #region Functions
 
-        private void SetSelectionProductInterface(SelectionProductInterface e)
+        private void SetSelectionProductInterface(SelectionProductInterface value)
         {
-            var selectionProductInterface = ArgumentGuard.CastAs<SelectionProductInterface>(e, ErrorMessagesContainer.Object_cannot_be_null);
+            var selectionProductInterface = ArgumentGuard.CastAs<SelectionProductInterface>(value, ErrorMessagesContainer.Object_cannot_be_null);
 
             // Assigns the field directly, bypassing SetPropertyValue, so no change notification is
             // raised during construction.
-            fSelectionProductInterface = e;
-            SelectionProductInterfaceService.BuildLinksSelectionPi(this, e);
+            fSelectionProductInterface = value;
+            SelectionProductInterfaceService.BuildLinksSelectionPi(this, value);
         }
 
         /// <summary>

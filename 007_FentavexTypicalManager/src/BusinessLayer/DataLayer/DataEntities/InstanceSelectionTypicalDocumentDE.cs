@@ -40,7 +40,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
         {
         }
 
-        public InstanceSelectionTypicalDocumentDE(Session e, SelectionTypicalDocument x, IProjectInstance y, Guid id) : base(e, id)
+        public InstanceSelectionTypicalDocumentDE(Session session, SelectionTypicalDocument x, IProjectInstance y, Guid id) : base(session, id)
         {
             var selectionTypicalDocument = ArgumentGuard.CastAs<SelectionTypicalDocument>(x, ErrorMessagesContainer.Object_cannot_be_null);
             var projectInstance = ArgumentGuard.CastAs<IProjectInstance>(y, ErrorMessagesContainer.Object_cannot_be_null);
