@@ -57,19 +57,19 @@ namespace Fentavex.TypicalManager.Services
       /// Trims the caption so that leading or trailing spaces in a spreadsheet header do not stop
       /// it from matching.
       /// </summary>
-      internal string TrimColumnCaption(DataColumn e)
+      internal string TrimColumnCaption(DataColumn dataColumn)
       {
-        return e.Caption.Trim();
+        return dataColumn.Caption.Trim();
       }
       /// <summary>
       /// A row with a null text collection counts the same as a row with an empty one, so callers
       /// need no null check of their own.
       /// </summary>
-      internal bool HasImportTexts(ImportRowIoSymbolic e)
+      internal bool HasImportTexts(ImportRowIoSymbolic importRowIoSymbolic)
       {
-        if (e.ImportIoTexts != null)
+        if (importRowIoSymbolic.ImportIoTexts != null)
         {
-          return e.ImportIoTexts.Any<ImportElementLanguageValue>();
+          return importRowIoSymbolic.ImportIoTexts.Any<ImportElementLanguageValue>();
         }
         else
         {
@@ -79,17 +79,17 @@ namespace Fentavex.TypicalManager.Services
       /// <summary>
       /// True for every status other than Valid, including Invalid and NonValidated.
       /// </summary>
-      internal bool IsValueNotFlagged(ImportElementLanguageValue e)
+      internal bool IsValueNotFlagged(ImportElementLanguageValue importElementLanguageValue)
       {
-        return !e.Status.Equals(ImportValueStatus.OK);
+        return !importElementLanguageValue.Status.Equals(ImportValueStatus.OK);
       }
-      internal bool IsValueNotFlaggedCheck(ImportElementLanguageValue e)
+      internal bool IsValueNotFlaggedCheck(ImportElementLanguageValue importElementLanguageValue)
       {
-        return !e.Status.Equals(ImportValueStatus.OK);
+        return !importElementLanguageValue.Status.Equals(ImportValueStatus.OK);
       }
-      internal IEnumerable<IoTextItem> GetSymbolicTextItems(IoSymbolic e)
+      internal IEnumerable<IoTextItem> GetSymbolicTextItems(IoSymbolic ioSymbolic)
       {
-        return e.IoTextItems;
+        return ioSymbolic.IoTextItems;
       }
       /// <summary>
       /// Pairs a symbolic with one of its text items so that later steps can reach both, for
@@ -111,23 +111,23 @@ namespace Fentavex.TypicalManager.Services
       {
         return x;
       }
-      internal bool HasImportDefault(ImportRowIoSymbolic e)
+      internal bool HasImportDefault(ImportRowIoSymbolic importRowIoSymbolic)
       {
-        return e.ImportDefault != null;
+        return importRowIoSymbolic.ImportDefault != null;
       }
-      internal bool IsValueFlagged(ImportElementLanguageValue e)
+      internal bool IsValueFlagged(ImportElementLanguageValue importElementLanguageValue)
       {
-        return e.Status.Equals(ImportValueStatus.OK);
+        return importElementLanguageValue.Status.Equals(ImportValueStatus.OK);
       }
       /// <summary>
       /// Only an explicit true counts. A null BooleanValue and false both give false.
       /// HasImportDefault must run first, because a null ImportDefault throws here.
       /// </summary>
-      internal bool HasTrueImportDefault(ImportRowIoSymbolic e)
+      internal bool HasTrueImportDefault(ImportRowIoSymbolic importRowIoSymbolic)
       {
-        if (e.ImportDefault.BooleanValue.HasValue)
+        if (importRowIoSymbolic.ImportDefault.BooleanValue.HasValue)
         {
-          bool? booleanValue = e.ImportDefault.BooleanValue;
+          bool? booleanValue = importRowIoSymbolic.ImportDefault.BooleanValue;
           bool flag = true;
           return booleanValue.GetValueOrDefault() == flag & booleanValue.HasValue;
         }
@@ -139,9 +139,9 @@ namespace Fentavex.TypicalManager.Services
       /// <summary>
       /// Despite the name, this matches only the Invalid status.
       /// </summary>
-      internal bool IsValueAccepted(ImportElementLanguageValue e)
+      internal bool IsValueAccepted(ImportElementLanguageValue importElementLanguageValue)
       {
-        return e.Status.Equals(ImportValueStatus.WrongValue);
+        return importElementLanguageValue.Status.Equals(ImportValueStatus.WrongValue);
       }
     }
   }

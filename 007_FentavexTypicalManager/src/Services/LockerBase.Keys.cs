@@ -5,7 +5,7 @@ namespace Fentavex.TypicalManager.Services
 {
     internal partial class FentavexBaseLocker
     {
-        protected override Guid ToKey(IFentavexBase e) => e.GetGlobalId();
+        protected override Guid ToKey(IFentavexBase fentavexBase) => fentavexBase.GetGlobalId();
     }
 
     internal partial class GuidLocker

@@ -84,14 +84,14 @@ namespace Fentavex.TypicalManager.Services
         /// The owner passes if it is itself a tree root of this type, or if it is a linkable
         /// nestable item.
         /// </summary>
-        private bool IsSameTreeType(ILinkedOwner e)
+        private bool IsSameTreeType(ILinkedOwner linkedOwner)
         {
-            if (HasType(e))
+            if (HasType(linkedOwner))
             {
                 return true;
             }
 
-            if (e is ILinked linked)
+            if (linkedOwner is ILinked linked)
             {
                 return IsSameTreeType(linked);
             }
@@ -99,9 +99,9 @@ namespace Fentavex.TypicalManager.Services
             return false;
         }
 
-        private bool IsSameTreeType(ILinked e)
+        private bool IsSameTreeType(ILinked linked)
         {
-            return IsLinkable(e) && e is INestable<T>;
+            return IsLinkable(linked) && linked is INestable<T>;
         }
 
         private IList<ILinked> FilterNestedLinks(ILinkedOwner e, IList<ILinked> x)

@@ -35,33 +35,33 @@ namespace Fentavex.TypicalManager.Services
       /// <summary>
       /// Unlike the text-import rules, this caption is not trimmed.
       /// </summary>
-      internal string ColumnCaption(DataColumn e)
+      internal string ColumnCaption(DataColumn dataColumn)
       {
-        return e.Caption;
+        return dataColumn.Caption;
       }
-      internal bool HasIdentifierValue(ImportRowSelectionListNumeric e)
+      internal bool HasIdentifierValue(ImportRowSelectionListNumeric importRowSelectionListNumeric)
       {
-        return e.ImportIdentifier != null;
+        return importRowSelectionListNumeric.ImportIdentifier != null;
       }
       /// <summary>
       /// Call only after HasIdentifierValue, because a null ImportIdentifier throws here.
       /// </summary>
-      internal string GetIdentifierValue(ImportRowSelectionListNumeric e)
+      internal string GetIdentifierValue(ImportRowSelectionListNumeric importRowSelectionListNumeric)
       {
-        return e.ImportIdentifier.Value;
+        return importRowSelectionListNumeric.ImportIdentifier.Value;
       }
       /// <summary>
       /// A row counts as resolved when its value is Valid. Failing that, a Valid identifier is
       /// enough. A row with an invalid value and no identifier is not resolved. ImportValue itself
       /// must not be null.
       /// </summary>
-      internal bool IsValueResolved(ImportRowSelectionListNumeric e)
+      internal bool IsValueResolved(ImportRowSelectionListNumeric importRowSelectionListNumeric)
       {
-        if (!e.ImportValue.Status.Equals(ImportValueStatus.Valid))
+        if (!importRowSelectionListNumeric.ImportValue.Status.Equals(ImportValueStatus.Valid))
         {
-          if (e.ImportIdentifier != null)
+          if (importRowSelectionListNumeric.ImportIdentifier != null)
           {
-            return e.ImportIdentifier.Status.Equals(ImportValueStatus.Valid);
+            return importRowSelectionListNumeric.ImportIdentifier.Status.Equals(ImportValueStatus.Valid);
           }
           else
           {

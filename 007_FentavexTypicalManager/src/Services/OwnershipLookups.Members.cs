@@ -5,63 +5,63 @@ namespace Fentavex.TypicalManager.Services
 	// Which property of the owner holds its one target, and which of the target names its owner.
 	internal partial class PanelDefinitionLookup
 	{
-		protected override void AttachLink(CompanyStandard e, PanelDefinition x)
+		protected override void AttachLink(CompanyStandard companyStandard, PanelDefinition panelDefinition)
 		{
-			e.PanelDefinition = x;
-			if (x != null) x.CompanyStandard = e;
+			companyStandard.PanelDefinition = panelDefinition;
+			if (panelDefinition != null) panelDefinition.CompanyStandard = companyStandard;
 		}
 
-		public override CompanyStandard GetOwner(PanelDefinition e) => e.CompanyStandard;
+		public override CompanyStandard GetOwner(PanelDefinition panelDefinition) => panelDefinition.CompanyStandard;
 
-		protected override PanelDefinition GetCurrentLink(CompanyStandard e) => e.PanelDefinition;
+		protected override PanelDefinition GetCurrentLink(CompanyStandard companyStandard) => companyStandard.PanelDefinition;
 	}
 
 	internal partial class ProjectDefinitionLookup
 	{
-		protected override void AttachLink(CompanyStandard e, ProjectDefinition x)
+		protected override void AttachLink(CompanyStandard companyStandard, ProjectDefinition projectDefinition)
 		{
-			e.ProjectDefinition = x;
-			if (x != null) x.CompanyStandard = e;
+			companyStandard.ProjectDefinition = projectDefinition;
+			if (projectDefinition != null) projectDefinition.CompanyStandard = companyStandard;
 		}
 
-		public override CompanyStandard GetOwner(ProjectDefinition e) => e.CompanyStandard;
+		public override CompanyStandard GetOwner(ProjectDefinition projectDefinition) => projectDefinition.CompanyStandard;
 
-		protected override ProjectDefinition GetCurrentLink(CompanyStandard e) => e.ProjectDefinition;
+		protected override ProjectDefinition GetCurrentLink(CompanyStandard companyStandard) => companyStandard.ProjectDefinition;
 	}
 
 	internal partial class TemplateDocumentLookup
 	{
-		protected override void AttachLink(DocumentLocation e, TemplateDocument x) => e.TemplateDocument = x;
+		protected override void AttachLink(DocumentLocation documentLocation, TemplateDocument templateDocument) => documentLocation.TemplateDocument = templateDocument;
 
-		public override DocumentLocation GetOwner(TemplateDocument e) => e.DocumentLocation;
+		public override DocumentLocation GetOwner(TemplateDocument templateDocument) => templateDocument.DocumentLocation;
 
-		protected override TemplateDocument GetCurrentLink(DocumentLocation e) => e.TemplateDocument;
+		protected override TemplateDocument GetCurrentLink(DocumentLocation documentLocation) => documentLocation.TemplateDocument;
 	}
 
 	internal partial class LocationFormatDocumentLookup
 	{
-		protected override void AttachLink(DocumentType e, LocationFormatDocument x) => e.LocationFormatDocument = x;
+		protected override void AttachLink(DocumentType documentType, LocationFormatDocument locationFormatDocument) => documentType.LocationFormatDocument = locationFormatDocument;
 
-		public override DocumentType GetOwner(LocationFormatDocument e) => e.DocumentType;
+		public override DocumentType GetOwner(LocationFormatDocument locationFormatDocument) => locationFormatDocument.DocumentType;
 
-		protected override LocationFormatDocument GetCurrentLink(DocumentType e) => e.LocationFormatDocument;
+		protected override LocationFormatDocument GetCurrentLink(DocumentType documentType) => documentType.LocationFormatDocument;
 	}
 
 	internal partial class HardwareProductLookup
 	{
-		protected override void AttachLink(IoModuleLibrary e, HardwareProduct x) => e.HardwareProduct = x;
+		protected override void AttachLink(IoModuleLibrary ioModuleLibrary, HardwareProduct hardwareProduct) => ioModuleLibrary.HardwareProduct = hardwareProduct;
 
-		public override IoModuleLibrary GetOwner(HardwareProduct e) => e.IoModuleLibrary;
+		public override IoModuleLibrary GetOwner(HardwareProduct hardwareProduct) => hardwareProduct.IoModuleLibrary;
 
-		protected override HardwareProduct GetCurrentLink(IoModuleLibrary e) => e.HardwareProduct;
+		protected override HardwareProduct GetCurrentLink(IoModuleLibrary ioModuleLibrary) => ioModuleLibrary.HardwareProduct;
 	}
 
 	internal partial class TemplateDocumentTypeLookup
 	{
-		protected override void AttachLink(DocumentType e, TemplateDocument x) => e.TemplateDocument = x;
+		protected override void AttachLink(DocumentType documentType, TemplateDocument templateDocument) => documentType.TemplateDocument = templateDocument;
 
-		public override DocumentType GetOwner(TemplateDocument e) => e.DocumentType;
+		public override DocumentType GetOwner(TemplateDocument templateDocument) => templateDocument.DocumentType;
 
-		protected override TemplateDocument GetCurrentLink(DocumentType e) => e.TemplateDocument;
+		protected override TemplateDocument GetCurrentLink(DocumentType documentType) => documentType.TemplateDocument;
 	}
 }

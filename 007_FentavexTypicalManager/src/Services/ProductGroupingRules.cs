@@ -41,16 +41,16 @@ namespace Fentavex.TypicalManager.Services
       /// The Oid is turned into text so that it can be compared with the string reference ids read
       /// from the sheet.
       /// </summary>
-      internal string ProductOidText(ProjectProduct e)
+      internal string ProductOidText(ProjectProduct projectProduct)
       {
-        return e.Oid.ToString();
+        return projectProduct.Oid.ToString();
       }
       /// <summary>
       /// ImportRefId must not be null, or this throws.
       /// </summary>
-      internal string GetRowRefId(ImportRowProjectStructure e)
+      internal string GetRowRefId(ImportRowProjectStructure importRowProjectStructure)
       {
-        return e.ImportRefId.Value;
+        return importRowProjectStructure.ImportRefId.Value;
       }
       internal string GetGroupKey(IGrouping<string, ImportRowProjectStructure> e)
       {
@@ -68,9 +68,9 @@ namespace Fentavex.TypicalManager.Services
       /// Gives null both when the structure id element is missing and when its value is null. An
       /// empty value gives 0, so null and empty stay apart.
       /// </summary>
-      internal int? GetStructureIdLength(ImportRowProjectStructure e)
+      internal int? GetStructureIdLength(ImportRowProjectStructure importRowProjectStructure)
       {
-        ImportElementStructureId importElementStructureId = e.ImportStructureId;
+        ImportElementStructureId importElementStructureId = importRowProjectStructure.ImportStructureId;
         int? length;
         if (importElementStructureId == null)
         {

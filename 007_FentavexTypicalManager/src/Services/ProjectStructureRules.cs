@@ -48,36 +48,36 @@ namespace Fentavex.TypicalManager.Services
       /// <summary>
       /// A null row or a missing external reference id both give false. Only a Valid status counts.
       /// </summary>
-      internal bool HasExternalRefStatusZero(ImportRowProjectStructure e)
+      internal bool HasExternalRefStatusZero(ImportRowProjectStructure importRowProjectStructure)
       {
-        if (e == null)
+        if (importRowProjectStructure == null)
         {
           return false;
         }
-        ImportElementBase importExternalRefId = e.ImportExternalRefId;
+        ImportElementBase importExternalRefId = importRowProjectStructure.ImportExternalRefId;
         return importExternalRefId != null && importExternalRefId.Status == ImportValueStatus.OK;
       }
       internal string PairText(KeyValuePair<Guid, string> e)
       {
         return e.Value;
       }
-      internal Guid ProductGlobalId(IProjectProduct e)
+      internal Guid ProductGlobalId(IProjectProduct projectProduct)
       {
-        return e.GlobalId;
+        return projectProduct.GlobalId;
       }
-      internal string ProductStructureCode(IProjectProduct e)
+      internal string ProductStructureCode(IProjectProduct projectProduct)
       {
-        return e.StructureCode;
+        return projectProduct.StructureCode;
       }
       /// <summary>
       /// Both parts must be present before GetRowProductGlobalId or GetRowStructureCode can be
       /// called on the row.
       /// </summary>
-      internal bool HasStructureCodeAndProduct(ImportRowProjectStructure e)
+      internal bool HasStructureCodeAndProduct(ImportRowProjectStructure importRowProjectStructure)
       {
-        if (e.ImportStructureCode != null)
+        if (importRowProjectStructure.ImportStructureCode != null)
         {
-          return e.ProjectProduct != null;
+          return importRowProjectStructure.ProjectProduct != null;
         }
         else
         {
@@ -87,11 +87,11 @@ namespace Fentavex.TypicalManager.Services
       /// <summary>
       /// A row without an obsolete element is treated as having no obsolete action.
       /// </summary>
-      internal bool HasNoObsoleteAction(ImportRowProjectStructure e)
+      internal bool HasNoObsoleteAction(ImportRowProjectStructure importRowProjectStructure)
       {
-        if (e.ImportElementObsolete != null)
+        if (importRowProjectStructure.ImportElementObsolete != null)
         {
-          return e.ImportElementObsolete.Action.Equals(ActionToObsolete.None);
+          return importRowProjectStructure.ImportElementObsolete.Action.Equals(ActionToObsolete.None);
         }
         else
         {
@@ -101,13 +101,13 @@ namespace Fentavex.TypicalManager.Services
       /// <summary>
       /// Needs ProjectProduct to be non-null, as HasStructureCodeAndProduct ensures.
       /// </summary>
-      internal Guid GetRowProductGlobalId(ImportRowProjectStructure e)
+      internal Guid GetRowProductGlobalId(ImportRowProjectStructure importRowProjectStructure)
       {
-        return e.ProjectProduct.GlobalId;
+        return importRowProjectStructure.ProjectProduct.GlobalId;
       }
-      internal string GetRowStructureCode(ImportRowProjectStructure e)
+      internal string GetRowStructureCode(ImportRowProjectStructure importRowProjectStructure)
       {
-        return e.ImportStructureCode.Value;
+        return importRowProjectStructure.ImportStructureCode.Value;
       }
       internal Guid GetPairKey(KeyValuePair<Guid, string> e)
       {
@@ -121,13 +121,13 @@ namespace Fentavex.TypicalManager.Services
       /// Only rows that have a structure code and no obsolete element at all are tested for the
       /// Normal structure type. Every other row gives false.
       /// </summary>
-      internal bool IsProductStructureEntry(ImportRowProjectStructure e)
+      internal bool IsProductStructureEntry(ImportRowProjectStructure importRowProjectStructure)
       {
-        if (e.ImportStructureCode != null)
+        if (importRowProjectStructure.ImportStructureCode != null)
         {
-          if (e.ImportElementObsolete == null)
+          if (importRowProjectStructure.ImportElementObsolete == null)
           {
-            return ImportFilters.MatchesStructureType<IProjectProduct>(e, ImportProjectStructureType.Normal);
+            return ImportFilters.MatchesStructureType<IProjectProduct>(importRowProjectStructure, ImportProjectStructureType.Normal);
           }
         }
         else
@@ -136,9 +136,9 @@ namespace Fentavex.TypicalManager.Services
         }
         return false;
       }
-      internal string GetStructureCodeValue(ImportRowProjectStructure e)
+      internal string GetStructureCodeValue(ImportRowProjectStructure importRowProjectStructure)
       {
-        return e.ImportStructureCode.Value;
+        return importRowProjectStructure.ImportStructureCode.Value;
       }
     }
   }

@@ -32,13 +32,13 @@ namespace Fentavex.TypicalManager.Services
       /// <summary>
       /// A null row or a missing structure id both give false. Only a Valid status counts.
       /// </summary>
-      internal bool HasStructureIdStatusZero(ImportRowProjectStructure e)
+      internal bool HasStructureIdStatusZero(ImportRowProjectStructure importRowProjectStructure)
       {
-        if (e == null)
+        if (importRowProjectStructure == null)
         {
           return false;
         }
-        ImportElementStructureId importStructureId = e.ImportStructureId;
+        ImportElementStructureId importStructureId = importRowProjectStructure.ImportStructureId;
         return importStructureId != null && importStructureId.Status == ImportValueStatus.Valid;
       }
     }

@@ -39,45 +39,45 @@ namespace Fentavex.TypicalManager.Services
       {
         TextSelectionRules.TextSelectionCache.Instance = new TextSelectionRules.TextSelectionCache();
       }
-      internal string ColumnCaption(DataColumn e)
+      internal string ColumnCaption(DataColumn dataColumn)
       {
-        return e.Caption;
+        return dataColumn.Caption;
       }
-      internal bool HasIdentifier(ImportRowSelectionListText e)
+      internal bool HasIdentifier(ImportRowSelectionListText importRowSelectionListText)
       {
-        return e.ImportIdentifier != null;
+        return importRowSelectionListText.ImportIdentifier != null;
       }
-      internal string GetIdentifierValue(ImportRowSelectionListText e)
+      internal string GetIdentifierValue(ImportRowSelectionListText importRowSelectionListText)
       {
-        return e.ImportIdentifier.Value;
+        return importRowSelectionListText.ImportIdentifier.Value;
       }
       /// <summary>
       /// Marks a translation as Invalid whatever its earlier status was.
       /// </summary>
-      internal void ResetValueStatus(ImportElementLanguageValue e)
+      internal void ResetValueStatus(ImportElementLanguageValue importElementLanguageValue)
       {
-        e.Status = ImportValueStatus.Invalid;
+        importElementLanguageValue.Status = ImportValueStatus.Invalid;
       }
       /// <summary>
       /// A Valid identifier alone is enough. Otherwise the row needs at least one Valid
       /// translation. ImportTranslationValues must not be null when the identifier is missing or
       /// not Valid.
       /// </summary>
-      internal bool HasPendingTranslations(ImportRowSelectionListText e)
+      internal bool HasPendingTranslations(ImportRowSelectionListText importRowSelectionListText)
       {
-        if (e.ImportIdentifier == null || !e.ImportIdentifier.Status.Equals(ImportValueStatus.Valid))
+        if (importRowSelectionListText.ImportIdentifier == null || !importRowSelectionListText.ImportIdentifier.Status.Equals(ImportValueStatus.Valid))
         {
           // The delegate is created on first use and then kept in the static field.
-          return e.ImportTranslationValues.Any<ImportElementLanguageValue>(FlaggedValueSelector ?? (FlaggedValueSelector = new Func<ImportElementLanguageValue, bool>(Instance.IsValueFlagged)));
+          return importRowSelectionListText.ImportTranslationValues.Any<ImportElementLanguageValue>(FlaggedValueSelector ?? (FlaggedValueSelector = new Func<ImportElementLanguageValue, bool>(Instance.IsValueFlagged)));
         }
         else
         {
           return true;
         }
       }
-      internal bool IsValueFlagged(ImportElementLanguageValue e)
+      internal bool IsValueFlagged(ImportElementLanguageValue importElementLanguageValue)
       {
-        return e.Status.Equals(ImportValueStatus.Valid);
+        return importElementLanguageValue.Status.Equals(ImportValueStatus.Valid);
       }
       /// <summary>
       /// Keeps Valid as it is and turns every other status, Invalid included, into NonValidated so
@@ -97,9 +97,9 @@ namespace Fentavex.TypicalManager.Services
         }
         importElementLanguageValue.Status = status;
       }
-      internal string LanguageName(ILanguage e)
+      internal string LanguageName(ILanguage language)
       {
-        return e.Name;
+        return language.Name;
       }
     }
   }

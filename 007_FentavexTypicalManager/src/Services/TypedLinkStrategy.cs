@@ -26,14 +26,14 @@ namespace Fentavex.TypicalManager.Services
 
         public abstract string GetLinkDescription(T0 owner, T1 link);
 
-        protected static bool IsTypedLink(ILinked e)
+        protected static bool IsTypedLink(ILinked linked)
         {
-            return e is T1;
+            return linked is T1;
         }
 
-        protected sealed override bool CanLink2(ILinkedOwner e, ILinked x)
+        protected sealed override bool CanLink2(ILinkedOwner linkedOwner, ILinked linked)
         {
-            return CanLink2((T0)e, x);
+            return CanLink2((T0)linkedOwner, linked);
         }
 
         /// <summary>
@@ -59,14 +59,14 @@ namespace Fentavex.TypicalManager.Services
             return FilterLinks(owner, (IList<T1>)CollectionHelper2.AddRange<T1>((IEnumerable)x));
         }
 
-        protected override XPBaseCollection GetChildCollection(ILinkedOwner e)
+        protected override XPBaseCollection GetChildCollection(ILinkedOwner linkedOwner)
         {
-            return GetChildCollection((T0)e);
+            return GetChildCollection((T0)linkedOwner);
         }
 
-        protected sealed override ILinked CreateLink(ILinkedOwner e, ILinked x)
+        protected sealed override ILinked CreateLink(ILinkedOwner linkedOwner, ILinked linked)
         {
-            return CreateLink((T0)e, (T1)x);
+            return CreateLink((T0)linkedOwner, (T1)linked);
         }
 
         /// <summary>
@@ -99,14 +99,14 @@ namespace Fentavex.TypicalManager.Services
         {
         }
 
-        protected override ILinkedOwner GetOwner22222222(ILinked e)
+        protected override ILinkedOwner GetOwner22222222(ILinked linked)
         {
-            return GetOwner22222222((T1)e);
+            return GetOwner22222222((T1)linked);
         }
 
-        public sealed override string GetLinkDescription(ILinkedOwner e, ILinked x)
+        public sealed override string GetLinkDescription(ILinkedOwner linkedOwner, ILinked linked)
         {
-            return GetLinkDescription((T0)e, (T1)x);
+            return GetLinkDescription((T0)linkedOwner, (T1)linked);
         }
 
         /// <summary>

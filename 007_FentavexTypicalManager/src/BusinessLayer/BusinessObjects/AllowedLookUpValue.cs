@@ -97,10 +97,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             }
         }
 
-        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService i)
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService configurationChangeRegisterService)
         {
             // Any check reports this object as changed, whatever was edited.
-            return i.AlwaysChanged();
+            return configurationChangeRegisterService.AlwaysChanged();
         }
 
         #region IAllowedLookUpValue

@@ -59,10 +59,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             }
         }
 
-        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService i)
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService configurationChangeRegisterService)
         {
             // Settings never count as configuration changes, even when Value is edited.
-            return i.NeverChanged();
+            return configurationChangeRegisterService.NeverChanged();
         }
     }
 }

@@ -1141,10 +1141,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             InstanceAttributeRemover.RemoveInstanceValues(this);
         }
 
-        internal void CopyFrom(AttributeBase t)
+        internal void CopyFrom(AttributeBase attributeBase)
         {
             using var ti = new TransferSession(ToggleState.Copy, this);
-            CopyData(this, t, ti);
+            CopyData(this, attributeBase, ti);
         }
 
         #endregion
@@ -1156,30 +1156,30 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// edited or deleted. Product attributes matter only while the product has instance
         /// products. All other attributes always count as changed.
         /// </summary>
-        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService p)
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService configurationChangeRegisterService)
         {
             if (IsRoot)
             {
-                return p.NeverChanged();
+                return configurationChangeRegisterService.NeverChanged();
             }
 
             var owner = GetOwner();
             if (owner is TemplateBase)
             {
-                return p.WhenChangedOrDeleted(this);
+                return configurationChangeRegisterService.WhenChangedOrDeleted(this);
             }
 
             if (owner is Product product)
             {
                 if (!product.InstanceProducts.Any())
                 {
-                    return p.NeverChanged();
+                    return configurationChangeRegisterService.NeverChanged();
                 }
 
-                return p.AlwaysChanged();
+                return configurationChangeRegisterService.AlwaysChanged();
             }
 
-            return p.AlwaysChanged();
+            return configurationChangeRegisterService.AlwaysChanged();
         }
 
         #endregion

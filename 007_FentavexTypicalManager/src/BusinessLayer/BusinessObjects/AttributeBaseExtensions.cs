@@ -8,6 +8,6 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// <summary>
         /// The product the attribute belongs to, found through its owner; null for other attributes.
         /// </summary>
-        public static IProduct ParentProduct(this IAttributeBase e) => (e as AttributeBase)?.GetProduct();
+        public static IProduct ParentProduct(this IAttributeBase attributeBase) => (attributeBase as AttributeBase)?.GetProduct();
     }
 }

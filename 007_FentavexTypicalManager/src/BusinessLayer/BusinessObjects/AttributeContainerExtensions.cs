@@ -9,16 +9,16 @@ internal static class AttributeContainerExtensions
     /// Checks the container itself first, then each TopAttributeContainer upward. Returns null if
     /// no container in the chain is an IProduct.
     /// </summary>
-    internal static IProduct FindProduct(this IAttributeContainer e)
+    internal static IProduct FindProduct(this IAttributeContainer attributeContainer)
     {
-        while (e is not null)
+        while (attributeContainer is not null)
         {
-            if (e is IProduct x)
+            if (attributeContainer is IProduct x)
             {
                 return x;
             }
 
-            e = e.TopAttributeContainer;
+            attributeContainer = attributeContainer.TopAttributeContainer;
         }
 
         return null;

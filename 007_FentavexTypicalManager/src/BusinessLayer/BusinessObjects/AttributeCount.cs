@@ -313,9 +313,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Picks the formatter service from MainType. Any main type without a case here falls back
         /// to the default IAttributeCountFormatter binding.
         /// </summary>
-        private static IAttributeCountFormatter NewAttributeTakeOverValueCountHelperBase(AttributeCount e)
+        private static IAttributeCountFormatter NewAttributeTakeOverValueCountHelperBase(AttributeCount attributeCount)
         {
-            switch (e.MainType)
+            switch (attributeCount.MainType)
             {
                 case AttributeCountMainType.ModuleIo:
                 case AttributeCountMainType.ModuleDocument:

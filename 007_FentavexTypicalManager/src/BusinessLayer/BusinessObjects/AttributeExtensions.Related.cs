@@ -14,35 +14,35 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
     {
         private static readonly FentavexBaseLocker fAffectOutSideModuleLocker = new FentavexBaseLocker();
 
-        internal static bool AffectsOutsideModule(this IAttributeBase e)
+        internal static bool AffectsOutsideModule(this IAttributeBase attributeBase)
         {
             // Returns false for an attribute already being checked further up the call chain, so
             // cycles through take-over or name references end instead of recursing forever.
-            if (e?.Module == null || fAffectOutSideModuleLocker.IsLocked(e))
+            if (attributeBase?.Module == null || fAffectOutSideModuleLocker.IsLocked(attributeBase))
             {
                 return false;
             }
 
-            fAffectOutSideModuleLocker.Lock(e);
+            fAffectOutSideModuleLocker.Lock(attributeBase);
             try
             {
-                if (e.HasRelation)
+                if (attributeBase.HasRelation)
                 {
-                    if (HasRelationOutsideModule(e.AttributeRelation, e.Module))
+                    if (HasRelationOutsideModule(attributeBase.AttributeRelation, attributeBase.Module))
                     {
                         return true;
                     }
                 }
 
-                if (e.ValueSetType == AttributeValueSetType.TakeOver)
+                if (attributeBase.ValueSetType == AttributeValueSetType.TakeOver)
                 {
-                    if (HasTakeOverIgnoringOutsideModule(e.Module))
+                    if (HasTakeOverIgnoringOutsideModule(attributeBase.Module))
                     {
                         return true;
                     }
                 }
 
-                if (HasReferencingAttributeOutsideModule(e))
+                if (HasReferencingAttributeOutsideModule(attributeBase))
                 {
                     return true;
                 }
@@ -53,20 +53,20 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             {
                 // Unlocking in finally keeps the attribute checkable again after an early return
                 // or an exception.
-                fAffectOutSideModuleLocker.Unlock(e);
+                fAffectOutSideModuleLocker.Unlock(attributeBase);
             }
         }
 
-        private static bool HasRelationOutsideModule(IAttributeRelation e, IModuleBase module)
+        private static bool HasRelationOutsideModule(IAttributeRelation attributeRelation, IModuleBase module)
         {
-            if (e.AttributeBases.Any(attribute => attribute.Module != module))
+            if (attributeRelation.AttributeBases.Any(attribute => attribute.Module != module))
             {
                 return true;
             }
 
             // A selection product interface attribute in the relation counts as outside, even when
             // it sits in the same module.
-            if (e.Attributes.OfType<ISelectionProductInterfaceAttribute>().Any())
+            if (attributeRelation.Attributes.OfType<ISelectionProductInterfaceAttribute>().Any())
             {
                 return true;
             }
@@ -74,41 +74,41 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             return false;
         }
 
-        private static bool HasTakeOverIgnoringOutsideModule(IModuleBase e)
+        private static bool HasTakeOverIgnoringOutsideModule(IModuleBase moduleBase)
         {
             // Any attribute in the module that ignores relation take-over makes the whole module
             // count, provided that attribute reaches outside it.
-            return e.Attributes
+            return moduleBase.Attributes
                 .Where(attribute => attribute.ValueSetType == AttributeValueSetType.RelationTakeOverIgnoring)
                 .Any(AffectsOutsideModule);
         }
 
-        private static bool HasReferencingAttributeOutsideModule(IAttributeBase e)
+        private static bool HasReferencingAttributeOutsideModule(IAttributeBase attributeBase)
         {
-            return e.GetSameNameAttributes()
+            return attributeBase.GetSameNameAttributes()
                 .Any(AffectsOutsideModule);
         }
 
-        internal static IEnumerable<IAttributeBase> GetSameNameAttributes(this IAttributeBase e)
+        internal static IEnumerable<IAttributeBase> GetSameNameAttributes(this IAttributeBase attributeBase)
         {
-            ArgumentGuard.CastAs<IAttributeBase>(e, ResourceStrings.GetMessage(546));
+            ArgumentGuard.CastAs<IAttributeBase>(attributeBase, ResourceStrings.GetMessage(546));
             // The search text is an opening bracket plus the name with spaces removed, so an
             // attribute named "Max Load" is found in an expression containing "[MaxLoad".
-            var searchValue = $"[{e.Name.Replace(" ", string.Empty)}";
-            return e.Module.Attributes
-                .Where(attribute => StringChecks.IsBlank(attribute.Expression) && attribute.Expression.IndexOf(searchValue, StringComparison.CurrentCultureIgnoreCase) > -1 && attribute != e);
+            var searchValue = $"[{attributeBase.Name.Replace(" ", string.Empty)}";
+            return attributeBase.Module.Attributes
+                .Where(attribute => StringChecks.IsBlank(attribute.Expression) && attribute.Expression.IndexOf(searchValue, StringComparison.CurrentCultureIgnoreCase) > -1 && attribute != attributeBase);
         }
 
-        internal static IEnumerable<IAttributeBase> GetAttributesReferencingName(this IAttributeBase e)
+        internal static IEnumerable<IAttributeBase> GetAttributesReferencingName(this IAttributeBase attributeBase)
         {
-            ArgumentGuard.CastAs<IAttributeBase>(e, ResourceStrings.GetMessage(546));
-            if (StringChecks.IsNullOrEmptyText(e.Expression))
+            ArgumentGuard.CastAs<IAttributeBase>(attributeBase, ResourceStrings.GetMessage(546));
+            if (StringChecks.IsNullOrEmptyText(attributeBase.Expression))
             {
                 // An attribute with no expression references nothing, so an empty list comes back.
                 return new List<IAttributeBase>();
             }
-            return e.Module.Attributes
-                .Where(attribute => e.Expression.IndexOf($"[{attribute.Name.Replace(" ", string.Empty)}", StringComparison.CurrentCultureIgnoreCase) > -1);
+            return attributeBase.Module.Attributes
+                .Where(attribute => attributeBase.Expression.IndexOf($"[{attribute.Name.Replace(" ", string.Empty)}", StringComparison.CurrentCultureIgnoreCase) > -1);
         }
     }
 }

@@ -7,22 +7,22 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 {
     internal static class AttributeExtensionsTakeOverValue
     {
-        internal static string GetTakeOverValueText(this IAttributeTakeOver e, IAttributeContainer target)
+        internal static string GetTakeOverValueText(this IAttributeTakeOver attributeTakeOver, IAttributeContainer target)
         {
             if (target == null)
             {
                 return string.Empty;
             }
 
-            var value = e.GetOriginalTakeOverValue(target)?.ToString();
+            var value = attributeTakeOver.GetOriginalTakeOverValue(target)?.ToString();
 
-            if (StringChecks.IsNullOrEmptyText(e.Expression))
+            if (StringChecks.IsNullOrEmptyText(attributeTakeOver.Expression))
             {
                 return value;
             }
 
             // The expression is evaluated with the taken-over value as its input.
-            return StringChecks.IsBlank(AttributeValueAccess.EvaluateExpression(e, value));
+            return StringChecks.IsBlank(AttributeValueAccess.EvaluateExpression(attributeTakeOver, value));
         }
 
         internal static void SetTakeOverValue(this IAttributeTakeOver e, string v)

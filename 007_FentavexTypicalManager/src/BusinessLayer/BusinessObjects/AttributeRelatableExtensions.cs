@@ -12,11 +12,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Only AttributeBase and SelectionProductInterfaceAttribute carry a relation; any other
         /// IAttributeRelatable throws a TechnicalException naming its runtime type.
         /// </summary>
-        internal static AttributeRelation GetAttributeRelation( this IAttributeRelatable e ) => e switch
+        internal static AttributeRelation GetAttributeRelation( this IAttributeRelatable attributeRelatable ) => attributeRelatable switch
         {
             AttributeBase attributeBase => attributeBase.AttributeRelation,
             SelectionProductInterfaceAttribute productInterfaceAttribute => productInterfaceAttribute.AttributeRelation,
-            _ => throw new TechnicalException( string.Format( ResourceStrings.GetMessage( 91323 ), e.GetType(), ResourceStrings.GetMessage( 91390 ) ) )
+            _ => throw new TechnicalException( string.Format( ResourceStrings.GetMessage( 91323 ), attributeRelatable.GetType(), ResourceStrings.GetMessage( 91390 ) ) )
         };
 
         #endregion

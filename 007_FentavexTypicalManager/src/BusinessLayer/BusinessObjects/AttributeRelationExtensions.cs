@@ -22,28 +22,28 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// The locker keyed on the relation blocks re-entry: a refresh that writes back into the
         /// same relation returns at once instead of recursing.
         /// </summary>
-        internal static void SetValueAsObject( this IAttributeRelation e, object _Value )
+        internal static void SetValueAsObject( this IAttributeRelation attributeRelation, object _Value )
         {
-            e = ArgumentGuard.CastAs<IAttributeRelation>( e, ResourceStrings.GetMessage( 31021 ) );
+            attributeRelation = ArgumentGuard.CastAs<IAttributeRelation>( attributeRelation, ResourceStrings.GetMessage( 31021 ) );
 
             // Takeover relations take their value from elsewhere, so assignments to them are
             // silently dropped.
-            if ( fValueAsObjectSetLocker.IsLocked( e ) || e.Type is AttributeRelationType.Takeover )
+            if ( fValueAsObjectSetLocker.IsLocked( attributeRelation ) || attributeRelation.Type is AttributeRelationType.Takeover )
                 return;
 
-            fValueAsObjectSetLocker.Lock( e );
+            fValueAsObjectSetLocker.Lock( attributeRelation );
             try
             {
                 // A relation without a value attribute still refreshes its attribute bases; only
                 // the assignment is skipped.
-                if ( e.ValueAttribute != null )
-                    e.ValueAttribute.ValueAsObject = _Value;
+                if ( attributeRelation.ValueAttribute != null )
+                    attributeRelation.ValueAttribute.ValueAsObject = _Value;
 
-                RefreshAttributeBasesCore( e );
+                RefreshAttributeBasesCore( attributeRelation );
             }
             finally
             {
-                fValueAsObjectSetLocker.Unlock( e );
+                fValueAsObjectSetLocker.Unlock( attributeRelation );
             }
         }
 
@@ -51,41 +51,41 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Holds the same lock as SetValueAsObject so value writes caused by the refresh do not
         /// start another refresh.
         /// </summary>
-        internal static void RefreshAttributeBases( this IAttributeRelation e )
+        internal static void RefreshAttributeBases( this IAttributeRelation attributeRelation )
         {
-            fValueAsObjectSetLocker.Lock( e );
+            fValueAsObjectSetLocker.Lock( attributeRelation );
             try
             {
-                RefreshAttributeBasesCore( e );
+                RefreshAttributeBasesCore( attributeRelation );
             }
             finally
             {
-                fValueAsObjectSetLocker.Unlock( e );
+                fValueAsObjectSetLocker.Unlock( attributeRelation );
             }
         }
 
-        private static void RefreshAttributeBasesCore( IAttributeRelation e )
+        private static void RefreshAttributeBasesCore( IAttributeRelation attributeRelation )
         {
             // A null relation is a no-op here, though RefreshAttributeBases has already locked on
             // it.
-            if ( e == null )
+            if ( attributeRelation == null )
                 return;
 
-            foreach ( var item in e.AttributeBases )
+            foreach ( var item in attributeRelation.AttributeBases )
                 ( item as AttributeBase )?.RefreshExpression( false );
         }
 
         /// <summary>
         /// Null relation or missing value attribute yields the enum default.
         /// </summary>
-        internal static AttributeRelationType GetRelationType( this IAttributeRelation e )
-            => e?.ValueAttribute != null ? e.ValueAttribute.GetRelationType() : default;
+        internal static AttributeRelationType GetRelationType( this IAttributeRelation attributeRelation )
+            => attributeRelation?.ValueAttribute != null ? attributeRelation.ValueAttribute.GetRelationType() : default;
 
         /// <summary>
         /// Unknown IAttributeBase kinds throw NotSupportedException rather than mapping to a
         /// default.
         /// </summary>
-        internal static AttributeRelationType GetRelationType( this IAttributeBase e ) => e switch
+        internal static AttributeRelationType GetRelationType( this IAttributeBase attributeBase ) => attributeBase switch
         {
             null => default,
             IAttributeText _ => AttributeRelationType.Text,
@@ -94,11 +94,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             IAttributeLookUp _ => AttributeRelationType.LookUp,
             IAttributeArticle _ => AttributeRelationType.Article,
             IAttributeTakeOver _ => AttributeRelationType.Takeover,
-            _ => throw new NotSupportedException( ExceptionMessages.GetTypeName( e.GetType() ) )
+            _ => throw new NotSupportedException( ExceptionMessages.GetTypeName( attributeBase.GetType() ) )
         };
 
-        internal static IAttributeBase FindMatchingAttributeBase( this IAttributeRelation e )
-            => FindMatchingAttributeBase( e.AttributeBases, e.SourceAttributeDefinitionId, e.SourceAttributeOwnerModuleKey );
+        internal static IAttributeBase FindMatchingAttributeBase( this IAttributeRelation attributeRelation )
+            => FindMatchingAttributeBase( attributeRelation.AttributeBases, attributeRelation.SourceAttributeDefinitionId, attributeRelation.SourceAttributeOwnerModuleKey );
 
         /// <summary>
         /// A module key of -1 matches any module; otherwise the item's module must exist and have
@@ -111,14 +111,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             e.FirstOrDefault( item => item.DefinitionId == _definitionId &&
                                       ( _moduleKey == -1 || _moduleKey == item.Module?.ModuleKey ) );
 
-        internal static System.Collections.Generic.IEnumerable<IAttributeRelatable> GetRelatables( this IAttributeRelation e )
+        internal static System.Collections.Generic.IEnumerable<IAttributeRelatable> GetRelatables( this IAttributeRelation attributeRelation )
         {
-            e = ArgumentGuard.CastAs<IAttributeRelation>( e, ResourceStrings.GetMessage( 31021 ) );
+            attributeRelation = ArgumentGuard.CastAs<IAttributeRelation>( attributeRelation, ResourceStrings.GetMessage( 31021 ) );
 
             // Attribute bases come first, then product interface attributes, in a new list so
             // callers cannot alter the relation's collections.
-            var r = new System.Collections.Generic.List<IAttributeRelatable>( e.AttributeBases );
-            r.AddRange( e.SelectionProductInterfaceAttributes );
+            var r = new System.Collections.Generic.List<IAttributeRelatable>( attributeRelation.AttributeBases );
+            r.AddRange( attributeRelation.SelectionProductInterfaceAttributes );
             return r;
         }
 
@@ -129,23 +129,23 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// <summary>
         /// True only when some attribute base takes its values from the source; null gives false.
         /// </summary>
-        internal static bool HasFixedValueAttributeBases( this IAttributeRelation e ) => e != null && e.AttributeBases.Any( item => item.ValueSetType == AttributeValueSetType.Source );
+        internal static bool HasFixedValueAttributeBases( this IAttributeRelation attributeRelation ) => attributeRelation != null && attributeRelation.AttributeBases.Any( item => item.ValueSetType == AttributeValueSetType.Source );
 
-        internal static bool HasAttributeBase( this IAttributeRelation e ) => CollectionHelper2.AddRange( GetOpenValueAttributeBases( e ) ) != null;
+        internal static bool HasAttributeBase( this IAttributeRelation attributeRelation ) => CollectionHelper2.AddRange( GetOpenValueAttributeBases( attributeRelation ) ) != null;
 
-        internal static bool HasOpenValueAttributeBases( this IAttributeRelation e ) => GetOpenValueAttributeBases( e ).Any();
+        internal static bool HasOpenValueAttributeBases( this IAttributeRelation attributeRelation ) => GetOpenValueAttributeBases( attributeRelation ).Any();
 
         /// <summary>
         /// Null relation yields an empty sequence instead of null, so callers can enumerate
         /// directly.
         /// </summary>
-        internal static System.Collections.Generic.IEnumerable<IAttributeBase> GetOpenValueAttributeBases( this IAttributeRelation e ) => e?.AttributeBases.Where( item => item.ValueSetType == AttributeValueSetType.AttributeConstraint ) ?? System.Linq.Enumerable.Empty<IAttributeBase>();
+        internal static System.Collections.Generic.IEnumerable<IAttributeBase> GetOpenValueAttributeBases( this IAttributeRelation attributeRelation ) => attributeRelation?.AttributeBases.Where( item => item.ValueSetType == AttributeValueSetType.AttributeConstraint ) ?? System.Linq.Enumerable.Empty<IAttributeBase>();
 
         /// <summary>
         /// A product interface attribute with an inherited source takes precedence over the
         /// relation's own value attribute.
         /// </summary>
-        internal static IAttributeValue GetValueAttribute( this IAttributeRelation e ) => CollectionHelper2.AddRange<ISelectionProductInterfaceAttribute>( e.SelectionProductInterfaceAttributes, item => ProductInterfaceAttributeExtensions.HasInheritedSource( item ) ) ?? (IAttributeValue)e.ValueAttribute;
+        internal static IAttributeValue GetValueAttribute( this IAttributeRelation attributeRelation ) => CollectionHelper2.AddRange<ISelectionProductInterfaceAttribute>( attributeRelation.SelectionProductInterfaceAttributes, item => ProductInterfaceAttributeExtensions.HasInheritedSource( item ) ) ?? (IAttributeValue)attributeRelation.ValueAttribute;
 
         #endregion
     }

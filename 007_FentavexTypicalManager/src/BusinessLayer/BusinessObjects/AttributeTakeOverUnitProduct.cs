@@ -37,11 +37,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// </summary>
         protected IAttributeBase ProductAttribute => AttributeCopier.CountryDependentAttributeById(AttributeDefinitionId, Session, RootLibraryId);
 
-        internal void ChangeAttributeDefinition(IAttributeBase x)
+        internal void ChangeAttributeDefinition(IAttributeBase attributeBase)
         {
             // Skips null and an unchanged definition so no needless property write happens.
-            if (x == null || x.DefinitionId == AttributeDefinitionId) return;
-            AttributeDefinitionId = x.DefinitionId;
+            if (attributeBase == null || attributeBase.DefinitionId == AttributeDefinitionId) return;
+            AttributeDefinitionId = attributeBase.DefinitionId;
         }
 
         protected override void ResolveReferences(IFentavexBase source, ITransferInfo transferInfo)

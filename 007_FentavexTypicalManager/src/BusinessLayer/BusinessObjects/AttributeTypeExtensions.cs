@@ -19,7 +19,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Takeover lists every label its sub-types can produce; unmapped types give an empty list
         /// rather than throwing.
         /// </summary>
-        internal static List<string> GetMainTypeName( this AttributeMainType e ) => e switch
+        internal static List<string> GetMainTypeName( this AttributeMainType attributeMainType ) => attributeMainType switch
         {
             AttributeMainType.Text => new List<string> { ResourceStrings.GetMessage( 85334 ) },
             AttributeMainType.NumericWithoutUnit => new List<string> { ResourceStrings.GetMessage( 82025 ) },
@@ -50,7 +50,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Several take-over types share one label, e.g. Text and TextArea; unmapped types give an
         /// empty string.
         /// </summary>
-        internal static string GetTakeOverTypeName( this AttributeDefinitionTakeOverType e ) => e switch
+        internal static string GetTakeOverTypeName( this AttributeDefinitionTakeOverType attributeDefinitionTakeOverType ) => attributeDefinitionTakeOverType switch
         {
             AttributeDefinitionTakeOverType.Text or
                 AttributeDefinitionTakeOverType.TextArea => ResourceStrings.GetMessage( 56616 ),

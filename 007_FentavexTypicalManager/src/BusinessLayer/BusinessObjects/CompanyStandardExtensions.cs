@@ -15,15 +15,15 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// <summary>
         /// Only the Catalog source counts as standard; a null standard throws.
         /// </summary>
-        public static bool IsStandardArticleSource( this ICompanyStandard e ) => e.ArticleSource == ArticleSource.Catalog;
+        public static bool IsStandardArticleSource( this ICompanyStandard companyStandard ) => companyStandard.ArticleSource == ArticleSource.Catalog;
 
         /// <summary>
         /// Adds a new root product with its own product definition, tag and configuration at the given position; the root
         /// products from there on move one down.
         /// </summary>
-        public static LibraryProduct AddLibraryProduct(this ICompanyStandard e, int index)
+        public static LibraryProduct AddLibraryProduct(this ICompanyStandard companyStandard, int index)
         {
-            var standard = (CompanyStandard)e;
+            var standard = (CompanyStandard)companyStandard;
             foreach (var root in standard.LibraryProducts.Where(p => p.IsRoot && p.SequenceNumber >= index).ToList())
                 root.SetSequenceNumber(root.SequenceNumber + 1);
             var libraryProduct = new LibraryProduct(standard.Session);
@@ -39,8 +39,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// The modules of that kind the standard holds, as a collection of the kind's class in the standard's session (a
         /// row a grid adds to it is a new module of that class).
         /// </summary>
-        public static XPCollection GetSandBoxModule( this CompanyStandard e, ModuleType type )
-            => new XPCollection(e.Session, ClassOf(type), e.Modules.Where(m => KindOf(m) == type).ToList());
+        public static XPCollection GetSandBoxModule( this CompanyStandard companyStandard, ModuleType type )
+            => new XPCollection(companyStandard.Session, ClassOf(type), companyStandard.Modules.Where(m => KindOf(m) == type).ToList());
 
         private static Type ClassOf( ModuleType type ) => type switch
         {

@@ -213,25 +213,25 @@ public class ElectricalLocation :
     /// <summary>
     /// Gets the level name.
     /// </summary>
-    /// <param name="e">The e.</param>
-    /// <param name="x">The x.</param>
+    /// <param name="electricalLocation">The electrical location.</param>
+    /// <param name="locationLevel">The location level.</param>
     /// <returns></returns>
-    private string GetLevelName(ElectricalLocation e, LocationLevel x)
+    private string GetLevelName(ElectricalLocation electricalLocation, LocationLevel locationLevel)
     {
         // Example: for a Level3 location, asking for Level1 recurses up two parents and returns
         // that ancestor's Name. Asking for Level5 returns empty, as does running off the top of
         // the chain.
-        if (e == null || e.Level < x)
+        if (electricalLocation == null || electricalLocation.Level < locationLevel)
         {
             return string.Empty;
         }
 
-        if (e.Level != x)
+        if (electricalLocation.Level != locationLevel)
         {
-            return GetLevelName(e.TopLocation, x);
+            return GetLevelName(electricalLocation.TopLocation, locationLevel);
         }
 
-        return e.Name;
+        return electricalLocation.Name;
     }
 
     /// <summary>

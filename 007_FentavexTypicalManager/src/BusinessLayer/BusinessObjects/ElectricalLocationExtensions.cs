@@ -15,14 +15,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         #endregion
 
-        internal static string NameAtLevel(this IElectricalLocation e, LocationLevel x)
+        internal static string NameAtLevel(this IElectricalLocation electricalLocation, LocationLevel locationLevel)
         {
-            return e.GetLegacyPath(x, location => location.Name);
+            return electricalLocation.GetLegacyPath(locationLevel, location => location.Name);
         }
 
-        internal static string DescriptionAtLevel(this IElectricalLocation e, LocationLevel x)
+        internal static string DescriptionAtLevel(this IElectricalLocation electricalLocation, LocationLevel locationLevel)
         {
-            return e.GetLegacyPath(x, location => location.Description);
+            return electricalLocation.GetLegacyPath(locationLevel, location => location.Description);
         }
 
         private static string GetLegacyPath(this IElectricalLocation e, LocationLevel x, Func<IElectricalLocation, string> y)
@@ -86,10 +86,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             return String.Empty;
         }
         
-        public static string GetFullPath(this IElectricalLocation e)
+        public static string GetFullPath(this IElectricalLocation electricalLocation)
         {
             // The separator comes from resource message 1002, not from LocationPathSeparator.
-            return e.GetFullPath(ResourceStrings.GetMessage(1002));
+            return electricalLocation.GetFullPath(ResourceStrings.GetMessage(1002));
         }
 
         /// <summary>

@@ -8,9 +8,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// <summary>
         /// Returns null when the object does not implement ISessionProvider.
         /// </summary>
-        public static ISessionProvider AsSessionProvider(this IFentavexBase e)
+        public static ISessionProvider AsSessionProvider(this IFentavexBase fentavexBase)
         {
-            return e as ISessionProvider;
+            return fentavexBase as ISessionProvider;
         }
     }
 }

@@ -73,11 +73,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		public InstanceProduct BusinessInstanceProduct => fBusinessInstanceProduct ?? (fBusinessInstanceProduct = InstanceProduct.ToBusinessObject());
 		public override Interface.BusinessObject.IProduct Product => BusinessInstanceProduct;
 
-		protected override void TransferFields(DataEntities.FentavexBase e, DataEntities.FentavexBase x, Interface.BusinessObject.ITransferInfo y)
+		protected override void TransferFields(DataEntities.FentavexBase source, DataEntities.FentavexBase copy, Interface.BusinessObject.ITransferInfo transferInfo)
 		{
-			var @this = ArgumentGuard.CastAs<HardwareProduct>(e, false);
-			var other = ArgumentGuard.CastAs<HardwareProduct>(x, false);
-			base.TransferFields(@this, other, y);
+			var @this = ArgumentGuard.CastAs<HardwareProduct>(source, false);
+			var other = ArgumentGuard.CastAs<HardwareProduct>(copy, false);
+			base.TransferFields(@this, other, transferInfo);
 			other.fProject = @this.fProject;
 		}
 		protected override void CopyInstanceProduct(Interface.BusinessObject.ITransferInfo e, ProductStructureBase x, ProductStructureBase y)
@@ -91,13 +91,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 						other.InstanceProduct = @this.InstanceProduct.ReCreateAlsoUpdateRelation(e);
 		}
 
-		protected override void ResolveReferences(Interface.Basic.IFentavexBase e, Interface.BusinessObject.ITransferInfo x)
+		protected override void ResolveReferences(Interface.Basic.IFentavexBase source, Interface.BusinessObject.ITransferInfo transferInfo)
 		{
-			base.ResolveReferences(e, x);
+			base.ResolveReferences(source, transferInfo);
 			// After a transfer, the project is swapped for its counterpart looked up in the
 			// transfer info.
 			if (fProject != null)
-				Project = x.LookUpItem(fProject);
+				Project = transferInfo.LookUpItem(fProject);
 		}
 
 		public Guid OwnerDefinitionId => GetOwner()?.DefinitionId ?? Guid.Empty;

@@ -43,16 +43,16 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Returns only direct children: a station's unit products, or a unit's spare channel
         /// products. Any other product has none.
         /// </summary>
-        public static IEnumerable<IHardwareProduct> GetAllChildHardwareProducts(this IHardwareProduct e)
+        public static IEnumerable<IHardwareProduct> GetAllChildHardwareProducts(this IHardwareProduct hardwareProduct)
         {
-            if (e == null) return Enumerable.Empty<IHardwareProduct>();
+            if (hardwareProduct == null) return Enumerable.Empty<IHardwareProduct>();
 
-            if (e.IoModuleLibrary is IIoStation ioStation)
+            if (hardwareProduct.IoModuleLibrary is IIoStation ioStation)
             {
                 return ioStation.IoUnitBases.IgnoreIfNull().Select(x => x.HardwareProduct).ToList();
             }
 
-            if (e.IoModuleLibrary is IIoUnit ioUnit)
+            if (hardwareProduct.IoModuleLibrary is IIoUnit ioUnit)
             {
                 // Find all ProductStructureBases in the contained IoChannels that have a spare ModuleIo,
                 // then keep those that are IHardwareProducts
@@ -67,9 +67,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// </summary>
         public static IEnumerable<IHardwareProduct> HardwareWithoutPanels(this IEnumerable<IHardwareProduct> e) => e.Where(h => !(h.IoModuleLibrary is IPanel));
 
-        public static IEnumerable<IHardwareProduct> IncludingAllChildren(this IHardwareProduct e)
+        public static IEnumerable<IHardwareProduct> IncludingAllChildren(this IHardwareProduct hardwareProduct)
         {
-            return new List<IHardwareProduct> { e }.IncludingAllChildren();
+            return new List<IHardwareProduct> { hardwareProduct }.IncludingAllChildren();
         }
 
         /// <summary>
@@ -115,22 +115,22 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             return x[e.GlobalId]; 
         }
 
-        private static IEnumerable<IHardwareProduct> GetAllProductsInOrder(IProject e)
+        private static IEnumerable<IHardwareProduct> GetAllProductsInOrder(IProject project)
         {
             // Locations are ordered by name, then stations in their stored order, each followed
             // depth-first by its children.
-            return e.HardwareLocations.OrderBy(x => x.Name)
+            return project.HardwareLocations.OrderBy(x => x.Name)
                 .SelectMany(GetAllProductsInOrder);
         }
         
-        private static IEnumerable<IHardwareProduct> GetAllProductsInOrder(IPanel e)
+        private static IEnumerable<IHardwareProduct> GetAllProductsInOrder(IPanel panel)
         {
-            return e.IoStations.IgnoreIfNull().SelectMany(GetAllProductsInOrder);
+            return panel.IoStations.IgnoreIfNull().SelectMany(GetAllProductsInOrder);
         }
 
-        private static IEnumerable<IHardwareProduct> GetAllProductsInOrder(IIoStation e)
+        private static IEnumerable<IHardwareProduct> GetAllProductsInOrder(IIoStation ioStation)
         {
-            return e.HardwareProduct.IncludingAllChildren();
+            return ioStation.HardwareProduct.IncludingAllChildren();
         }
     }
 }

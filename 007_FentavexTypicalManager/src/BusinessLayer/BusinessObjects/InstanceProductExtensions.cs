@@ -29,13 +29,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Joins the names of the active configuration values with "; ", ordered by the sequence
         /// number of each value's definition.
         /// </summary>
-        public static string GetConfigurationAsString(this IInstanceProduct e)
+        public static string GetConfigurationAsString(this IInstanceProduct instanceProduct)
         {
             // Only instances defined by a library product have a configuration string; anything
             // else, including null, gives an empty string.
-            if (!(e?.Definition?.ProductStructureBase is ILibraryProduct libraryProduct))        return string.Empty;
+            if (!(instanceProduct?.Definition?.ProductStructureBase is ILibraryProduct libraryProduct))        return string.Empty;
 
-            var productConfigurations = e.Configuration?.GetActiveConfigurationElements()
+            var productConfigurations = instanceProduct.Configuration?.GetActiveConfigurationElements()
                                            .Select(configurationElement => configurationElement.ValueAttribute)
                                            .Distinct()
                                            .ToList();

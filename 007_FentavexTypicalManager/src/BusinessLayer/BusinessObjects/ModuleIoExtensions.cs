@@ -191,7 +191,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		public static string JoinSignalTypeNames(this IEnumerable<IIoSignalType> e)
 			=> string.Join("\n", e.Select(x => x.Name).OrderBy(x => x));
 
-		public static bool IsRemovableWithProduct(this IModuleIo e)
-			=> e?.Product is { } && e.Product is Product { InUse: false } && e.Product.IsRoot && e.Product.ModuleIos.Count() <= 1;
+		public static bool IsRemovableWithProduct(this IModuleIo moduleIo)
+			=> moduleIo?.Product is { } && moduleIo.Product is Product { InUse: false } && moduleIo.Product.IsRoot && moduleIo.Product.ModuleIos.Count() <= 1;
 	}
 }

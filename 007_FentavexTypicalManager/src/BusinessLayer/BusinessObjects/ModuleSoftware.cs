@@ -49,12 +49,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             get { return ModuleIo; }
         }
 
-        internal void AttachToModuleIo(ModuleIo e)
+        internal void AttachToModuleIo(ModuleIo moduleIo)
         {
             // Adds this module to the new I/O module's collection before setting the field;
             // passing null clears the link and adds nothing.
-            e?.ModuleSoftwares.Add(this);
-            fModuleIo = e;
+            moduleIo?.ModuleSoftwares.Add(this);
+            fModuleIo = moduleIo;
             // The field is set directly, so OnChanged is raised by hand to notify listeners of
             // ModuleIo.
             OnChanged(nameof(ModuleIo));
@@ -121,16 +121,16 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             return product.IsRoot;
         }
 
-        protected override XPBaseCollection GetSelectionCollection(System.Type x)
+        protected override XPBaseCollection GetSelectionCollection(System.Type type)
         {
             // Both concrete selection types share the single SelectionTypicalSoftwares collection.
-            if ((x == typeof(SelectionTypicalLogical)) || (x == typeof(SelectionTypicalScada)))
+            if ((type == typeof(SelectionTypicalLogical)) || (type == typeof(SelectionTypicalScada)))
             {
                 return SelectionTypicalSoftwares;
             }
             else
             {
-                return base.GetSelectionCollection(x);
+                return base.GetSelectionCollection(type);
             }
         }
     }

@@ -22,17 +22,17 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// <summary>
         /// Returns null for any implementation other than the two handled types.
         /// </summary>
-        public static string GetDisplayText(this ISelectionProductInterface e)
+        public static string GetDisplayText(this ISelectionProductInterface selectionProductInterface)
         {
-            switch (e)
+            switch (selectionProductInterface)
             {
                 case SelectionProductInterface se:
                 {
-                    return e.GetSelectionDisplayText();
+                    return selectionProductInterface.GetSelectionDisplayText();
                 }
                 case InstanceSelectionProductInterface isp:
                 {
-                    return e.GetInstanceDisplayText();
+                    return selectionProductInterface.GetInstanceDisplayText();
                 }
             }
 
@@ -43,18 +43,18 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Builds the text segment by segment. The root product skips the structure segment, and
         /// the final Format fills Name and Function, which closes the chain.
         /// </summary>
-        private static string GetSelectionDisplayText(this ISelectionProductInterface e)
+        private static string GetSelectionDisplayText(this ISelectionProductInterface selectionProductInterface)
         {
             var result = fFormat;
 
-            if (!e.Product.IsRoot)
+            if (!selectionProductInterface.Product.IsRoot)
             {
                 // Only non-root products carry a structure id in front of the product id.
-                result = string.Format(result, e.Product.ProductStructureBase.StructureId, fFormat);
+                result = string.Format(result, selectionProductInterface.Product.ProductStructureBase.StructureId, fFormat);
             }
 
-            result = string.Format(result, e.Product.Id, fFormat);
-            result = string.Format(result, e.Name, e.Function);
+            result = string.Format(result, selectionProductInterface.Product.Id, fFormat);
+            result = string.Format(result, selectionProductInterface.Name, selectionProductInterface.Function);
 
             return result;
         }
@@ -63,16 +63,16 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Instance text always starts with the structure id, then an optional tag id, then the
         /// product id, name and function.
         /// </summary>
-        private static string GetInstanceDisplayText(this ISelectionProductInterface e)
+        private static string GetInstanceDisplayText(this ISelectionProductInterface selectionProductInterface)
         {
-            var result = string.Format(fFormat, e.Product.ProductStructureBase.StructureId, fFormat);
-            if (StringChecks.IsBlank(e.Product.ProductStructureBase.Tag.Id))
+            var result = string.Format(fFormat, selectionProductInterface.Product.ProductStructureBase.StructureId, fFormat);
+            if (StringChecks.IsBlank(selectionProductInterface.Product.ProductStructureBase.Tag.Id))
             {
-                result = string.Format(result, e.Product.ProductStructureBase.Tag.Id, fFormat);
+                result = string.Format(result, selectionProductInterface.Product.ProductStructureBase.Tag.Id, fFormat);
             }
 
-            result = string.Format(result, e.Product.Id, fFormat);
-            result = string.Format(result, e.Name, e.Function);
+            result = string.Format(result, selectionProductInterface.Product.Id, fFormat);
+            result = string.Format(result, selectionProductInterface.Name, selectionProductInterface.Function);
 
             return result;
         }
@@ -81,7 +81,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Text without the separator cannot come from these formats, so it returns null without
         /// searching.
         /// </summary>
-        public static SelectionProductInterface FindByDisplayText(this ISelectionProductInterface e, string displayText)
+        public static SelectionProductInterface FindByDisplayText(this ISelectionProductInterface selectionProductInterface, string displayText)
         {
             if (!displayText.Contains(SEPARATOR))
             {
@@ -90,8 +90,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
             // With no source selection there are no candidates, so every matcher below returns
             // null.
-            var anchors = e != null
-                ? GetSelectionProductInterfaces(e).Select(pi => Tuple.Create(GetSelectionDisplayText(pi), pi)).ToList()
+            var anchors = selectionProductInterface != null
+                ? GetSelectionProductInterfaces(selectionProductInterface).Select(pi => Tuple.Create(GetSelectionDisplayText(pi), pi)).ToList()
                 : null;
 
             // Matchers run from strictest to loosest, so a full match always wins over a suffix
@@ -141,18 +141,18 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// <summary>
         /// The selections of the same product interface in the whole library structure of the given one.
         /// </summary>
-        private static IEnumerable<SelectionProductInterface> GetSelectionProductInterfaces(ISelectionProductInterface e) =>
-            (e.Product?.ProductStructureBase as LibraryProduct)?.RootProduct.GetSelectionProductInterfaces(e.ProductInterfaceId) ?? Enumerable.Empty<SelectionProductInterface>();
+        private static IEnumerable<SelectionProductInterface> GetSelectionProductInterfaces(ISelectionProductInterface selectionProductInterface) =>
+            (selectionProductInterface.Product?.ProductStructureBase as LibraryProduct)?.RootProduct.GetSelectionProductInterfaces(selectionProductInterface.ProductInterfaceId) ?? Enumerable.Empty<SelectionProductInterface>();
 
         /// <summary>
         /// Depth-first walk: this product's matching selections come before those of its children,
         /// recursively.
         /// </summary>
-        private static IEnumerable<SelectionProductInterface> GetSelectionProductInterfaces(this LibraryProduct e, Guid productInterfaceId)
+        private static IEnumerable<SelectionProductInterface> GetSelectionProductInterfaces(this LibraryProduct libraryProduct, Guid productInterfaceId)
         {
             var result = new List<SelectionProductInterface>();
-            result.AddRange(e.ProductDefinition.SelectionProductInterfaces.Where(sp => sp.ProductInterfaceId == productInterfaceId));
-            foreach (var child in e.Children)
+            result.AddRange(libraryProduct.ProductDefinition.SelectionProductInterfaces.Where(sp => sp.ProductInterfaceId == productInterfaceId));
+            foreach (var child in libraryProduct.Children)
             {
                 result.AddRange(child.GetSelectionProductInterfaces(productInterfaceId));
             }
@@ -164,15 +164,15 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Selections owned by a non-root product are never deletable here, whatever the
         /// selection's own check would return.
         /// </summary>
-        public static string GetDeleteValidationMessage(this ISelectionProductInterface e)
+        public static string GetDeleteValidationMessage(this ISelectionProductInterface selectionProductInterface)
         {
             // An owner that is not an IProduct falls through to the selection's own validation.
-            if (e.GetOwner() is IProduct product ? !product.IsRoot : false)
+            if (selectionProductInterface.GetOwner() is IProduct product ? !product.IsRoot : false)
             {
                 return MessageCatalog.Lookup(ResourceStrings.GetMessage(39871));
             }
 
-            return e.ValidateDelete();
+            return selectionProductInterface.ValidateDelete();
         }
     }
     public static class SelectionTypicalExtensions
@@ -182,52 +182,52 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         private static readonly ITypicalValueResolver fTypicalVariableValueProvider = new MasterTypicalVariableValueProvider();
 
         /// <summary>A deselected typical document keeps no instances in the project.</summary>
-        internal static void Clear(SelectionTypicalDocument e)
+        internal static void Clear(SelectionTypicalDocument selectionTypicalDocument)
         {
-            foreach (var instance in e.InstanceSelectionTypicalDocuments.ToList()) instance.Delete();
+            foreach (var instance in selectionTypicalDocument.InstanceSelectionTypicalDocuments.ToList()) instance.Delete();
         }
 
         /// <summary>
         /// An empty string, not null, stands for a missing typical in the three path getters.
         /// </summary>
-        public static string GetTypicalFileName(this ISelectionTypicalBase e)
+        public static string GetTypicalFileName(this ISelectionTypicalBase selectionTypicalBase)
         {
-            if (e.Typical == null)
+            if (selectionTypicalBase.Typical == null)
             {
                 return string.Empty;
             }
 
-            return e.Typical.FileName;
+            return selectionTypicalBase.Typical.FileName;
         }
 
-        public static string GetTypicalImagePath(this ISelectionTypicalBase e)
+        public static string GetTypicalImagePath(this ISelectionTypicalBase selectionTypicalBase)
         {
-            if (e.Typical == null)
+            if (selectionTypicalBase.Typical == null)
             {
                 return string.Empty;
             }
 
-            return e.Typical.TypicalImagePath;
+            return selectionTypicalBase.Typical.TypicalImagePath;
         }
 
-        public static string GetTypicalFullPath(this ISelectionTypicalBase e)
+        public static string GetTypicalFullPath(this ISelectionTypicalBase selectionTypicalBase)
         {
-            if (e.Typical == null)
+            if (selectionTypicalBase.Typical == null)
             {
                 return string.Empty;
             }
 
             // Joins image path and file name with a resource separator, not Path.Combine.
-            return e.Typical.TypicalImagePath + ResourceStrings.GetMessage(1002) + e.Typical.FileName;
+            return selectionTypicalBase.Typical.TypicalImagePath + ResourceStrings.GetMessage(1002) + selectionTypicalBase.Typical.FileName;
         }
 
         /// <summary>
         /// Document selections count as templated when they have any document typicals. Unknown
         /// selection kinds throw.
         /// </summary>
-        public static bool HasTemplate(this ISelectionTypicalBase e)
+        public static bool HasTemplate(this ISelectionTypicalBase selectionTypicalBase)
         {
-            switch (e)
+            switch (selectionTypicalBase)
             {
                 case ISelectionTypicalElectrical ce:
                 {
@@ -243,19 +243,19 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 }
             }
 
-            throw new NotSupportedException(ExceptionMessages.GetTypeName(e.GetType()));
+            throw new NotSupportedException(ExceptionMessages.GetTypeName(selectionTypicalBase.GetType()));
         }
 
-        public static void UnlinkTemplate(this ISelectionTypicalBase e)
+        public static void UnlinkTemplate(this ISelectionTypicalBase selectionTypicalBase)
         {
             // Nothing is linked, so there is nothing to unlink. This also keeps null templates out
             // of LinkerService.UnLink.
-            if (!e.HasTemplate())
+            if (!selectionTypicalBase.HasTemplate())
             {
                 return;
             }
 
-            switch (e)
+            switch (selectionTypicalBase)
             {
                 case ISelectionTypicalElectrical ce:
                 {
@@ -274,30 +274,30 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 }
             }
 
-            throw new NotSupportedException(ExceptionMessages.GetTypeName(e.GetType()));
+            throw new NotSupportedException(ExceptionMessages.GetTypeName(selectionTypicalBase.GetType()));
         }
 
-        internal static void UnlinkDocumentTypicals(this ISelectionTypicalDocument e)
+        internal static void UnlinkDocumentTypicals(this ISelectionTypicalDocument selectionTypicalDocument)
         {
             // ToList takes a snapshot, so unlinking does not enumerate the live collection.
-            e.DocumentTypicals.Cast<DocumentTypical>().ToList().ForEach(LinkedHelpers.Detach);
+            selectionTypicalDocument.DocumentTypicals.Cast<DocumentTypical>().ToList().ForEach(LinkedHelpers.Detach);
         }
 
         /// <summary>
         /// Order matters. On selection, the IO module's panel wins. Otherwise the module's own
         /// panel is linked only when no panel is set yet. Deselection removes any panel link.
         /// </summary>
-        public static void UpdatePanelLink(this ISelectionTypicalElectrical e, bool isSelected)
+        public static void UpdatePanelLink(this ISelectionTypicalElectrical selectionTypicalElectrical, bool isSelected)
         {
             if (isSelected)
             {
                 // If the IO module has no panel, this falls through to the module panel below.
-                if (e.IsLinkedToIo)
+                if (selectionTypicalElectrical.IsLinkedToIo)
                 {
-                    var panel = e.ModuleElectrical.ModuleIo.Panel;
+                    var panel = selectionTypicalElectrical.ModuleElectrical.ModuleIo.Panel;
                     if (panel != null)
                     {
-                        ContextAccessor<ServiceHub>.Instance.LinkerService.Link((ILinkedOwner)panel, (ILinked)e);
+                        ContextAccessor<ServiceHub>.Instance.LinkerService.Link((ILinkedOwner)panel, (ILinked)selectionTypicalElectrical);
                         return;
                     }
                 }
@@ -305,13 +305,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
             if (isSelected)
             {
-                var panel = e.ModuleElectrical?.Panel;
+                var panel = selectionTypicalElectrical.ModuleElectrical?.Panel;
                 if (panel != null)
                 {
                     // An already-linked panel is left in place and never replaced.
-                    if (e.Panel == null)
+                    if (selectionTypicalElectrical.Panel == null)
                     {
-                        ContextAccessor<ServiceHub>.Instance.LinkerService.Link((ILinkedOwner)panel, (ILinked)e);
+                        ContextAccessor<ServiceHub>.Instance.LinkerService.Link((ILinkedOwner)panel, (ILinked)selectionTypicalElectrical);
                         return;
                     }
                 }
@@ -319,10 +319,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
             if (!isSelected)
             {
-                var panel = e.Panel;
+                var panel = selectionTypicalElectrical.Panel;
                 if (panel != null)
                 {
-                    ContextAccessor<ServiceHub>.Instance.LinkerService.UnLink((ILinkedOwner)panel, (ILinked)e);
+                    ContextAccessor<ServiceHub>.Instance.LinkerService.UnLink((ILinkedOwner)panel, (ILinked)selectionTypicalElectrical);
                 }
             }
         }
@@ -331,9 +331,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Prefers the module and falls back to the template, so the result is null only if both
         /// are null.
         /// </summary>
-        public static IModuleBase GetModule(this ISelectionTypicalBase e)
+        public static IModuleBase GetModule(this ISelectionTypicalBase selectionTypicalBase)
         {
-            switch (e)
+            switch (selectionTypicalBase)
             {
                 case ISelectionTypicalElectrical ce:
                 {
@@ -355,9 +355,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// <summary>
         /// Returns null when the selection has no module. The template is not consulted here.
         /// </summary>
-        public static IProduct GetProduct(this ISelectionTypicalBase e)
+        public static IProduct GetProduct(this ISelectionTypicalBase selectionTypicalBase)
         {
-            switch (e)
+            switch (selectionTypicalBase)
             {
                 case ISelectionTypicalElectrical ce:
                 {
@@ -379,21 +379,21 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// <summary>
         /// An unknown or blank name yields a null variable, which is still handed to the resolver.
         /// </summary>
-        public static string GetVariableValue(this ISelectionTypicalBase e, string name)
+        public static string GetVariableValue(this ISelectionTypicalBase selectionTypicalBase, string name)
         {
-            var typicalVariable = e.FindVariable(name);
-            return e.GetVariableValue(typicalVariable);
+            var typicalVariable = selectionTypicalBase.FindVariable(name);
+            return selectionTypicalBase.GetVariableValue(typicalVariable);
         }
 
-        public static string GetVariableValue(this ISelectionTypicalBase e, ITypicalVariable typicalVariable)
+        public static string GetVariableValue(this ISelectionTypicalBase selectionTypicalBase, ITypicalVariable typicalVariable)
         {
-            return fTypicalVariableValueProvider.ResolveVariableValue(e, typicalVariable);
+            return fTypicalVariableValueProvider.ResolveVariableValue(selectionTypicalBase, typicalVariable);
         }
 
         /// <summary>
         /// Blank names never match anything.
         /// </summary>
-        internal static ITypicalVariable FindVariable(this ISelectionTypicalBase e, string variableName)
+        internal static ITypicalVariable FindVariable(this ISelectionTypicalBase selectionTypicalBase, string variableName)
         {
             if (StringChecks.IsNullOrEmptyText(variableName))
             {
@@ -402,24 +402,24 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
             // Both names have the same resource substring removed before comparison. The first
             // match wins when several variables collapse to the same name.
-            return e.GetTypicalVariables().FirstOrDefault(v => 
+            return selectionTypicalBase.GetTypicalVariables().FirstOrDefault(v => 
                    v.Name.Replace(ResourceStrings.GetMessage(2422), string.Empty) == variableName.Replace(ResourceStrings.GetMessage(2422), string.Empty));
         }
 
-        internal static IEnumerable<ITypicalVariable> GetTypicalVariables(this ISelectionTypicalBase e)
+        internal static IEnumerable<ITypicalVariable> GetTypicalVariables(this ISelectionTypicalBase selectionTypicalBase)
         {
             // A null selection or typical gives an empty sequence, so callers can enumerate
             // without null checks.
-            return e?.Typical?.TypicalVariables ?? Enumerable.Empty<ITypicalVariable>();
+            return selectionTypicalBase?.Typical?.TypicalVariables ?? Enumerable.Empty<ITypicalVariable>();
         }
 
         /// <summary>
         /// Only electrical typicals whose plugin setting has the named value get a warning.
         /// Everything else gets an empty string.
         /// </summary>
-        internal static string GetPluginWarning(this ITypicalBase e)
+        internal static string GetPluginWarning(this ITypicalBase typicalBase)
         {
-            if (e is ITypicalElectrical te &&
+            if (typicalBase is ITypicalElectrical te &&
                 te.PluginModuleSetting?.Name == ResourceStrings.GetMessage(6994))
             {
                 return ResourceStrings.GetMessage(10873);

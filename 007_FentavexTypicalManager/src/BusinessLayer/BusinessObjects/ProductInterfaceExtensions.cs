@@ -16,9 +16,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		/// <summary>
 		/// Deletes the persistent instance data behind an instance product; its aggregated parts go with it.
 		/// </summary>
-		internal static void DeleteInstance(InstanceProduct e)
+		internal static void DeleteInstance(InstanceProduct instanceProduct)
 		{
-			if (e?.DataEntity is { IsDeleted: false } dataEntity) dataEntity.Delete();
+			if (instanceProduct?.DataEntity is { IsDeleted: false } dataEntity) dataEntity.Delete();
 		}
 
 		/// <summary>

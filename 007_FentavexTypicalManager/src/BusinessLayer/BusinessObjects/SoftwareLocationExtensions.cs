@@ -21,21 +21,21 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Walks up from e until it reaches level x. It returns an empty string when the chain
         /// ends, or when it has already passed above x without finding that level.
         /// </summary>
-        internal static String GetNameAtLevel(this ISoftwareLocation e, LocationLevel x)
+        internal static String GetNameAtLevel(this ISoftwareLocation softwareLocation, LocationLevel locationLevel)
         {
             while (true)
             {
-                if (e == null || e.Level < x)
+                if (softwareLocation == null || softwareLocation.Level < locationLevel)
                 {
                     return String.Empty;
                 }
 
-                if (e.Level == x)
+                if (softwareLocation.Level == locationLevel)
                 {
-                    return e.Name;
+                    return softwareLocation.Name;
                 }
 
-                e = e.TopLocation;
+                softwareLocation = softwareLocation.TopLocation;
             }
         }
 
@@ -43,21 +43,21 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Follows the same upward walk as GetNameAtLevel but returns the Description instead of
         /// the Name.
         /// </summary>
-        internal static String GetDescriptionAtLevel(this ISoftwareLocation e, LocationLevel x)
+        internal static String GetDescriptionAtLevel(this ISoftwareLocation softwareLocation, LocationLevel locationLevel)
         {
             while (true)
             {
-                if (e == null || e.Level < x)
+                if (softwareLocation == null || softwareLocation.Level < locationLevel)
                 {
                     return String.Empty;
                 }
 
-                if (e.Level == x)
+                if (softwareLocation.Level == locationLevel)
                 {
-                    return e.Description;
+                    return softwareLocation.Description;
                 }
 
-                e = e.TopLocation;
+                softwareLocation = softwareLocation.TopLocation;
             }
         }
 
@@ -110,9 +110,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             return String.Empty;
         }
 
-        public static string GetFullName(this ISoftwareLocation e)
+        public static string GetFullName(this ISoftwareLocation softwareLocation)
         {
-            return e.GetFullNameWithSeparator(ResourceStrings.GetMessage(1002));
+            return softwareLocation.GetFullNameWithSeparator(ResourceStrings.GetMessage(1002));
         }
 
         /// <summary>

@@ -38,9 +38,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// <summary>
         /// Returns true for every type not listed, including enum values added later.
         /// </summary>
-        public static Boolean IsIncludedVariableType(this ITypicalVariable e)
+        public static Boolean IsIncludedVariableType(this ITypicalVariable typicalVariable)
         {
-            var x = e.Type;
+            var x = typicalVariable.Type;
 
             switch (x)
             {

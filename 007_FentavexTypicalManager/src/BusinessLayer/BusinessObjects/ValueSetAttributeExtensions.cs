@@ -10,19 +10,19 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 {
     public static class ValueSetAttributeExtensions
     {
-        public static IAttributeBase FindAttributeByManufacturer(this IValueSetAttribute e, String attributeName, String manufacturer)
+        public static IAttributeBase FindAttributeByManufacturer(this IValueSetAttribute valueSetAttribute, String attributeName, String manufacturer)
         {
             if (StringChecks.IsBlank(manufacturer))
             {
-                return e.Attributes.FirstOrDefault(f => f.Name == attributeName && f.Manufacturer?.Name == manufacturer) as IAttributeBase;
+                return valueSetAttribute.Attributes.FirstOrDefault(f => f.Name == attributeName && f.Manufacturer?.Name == manufacturer) as IAttributeBase;
             }
 
-            return e.FindAttributeByName(attributeName);
+            return valueSetAttribute.FindAttributeByName(attributeName);
         }
 
-        public static IAttributeBase FindAttributeByName(this IValueSetAttribute e, String attributeName)
+        public static IAttributeBase FindAttributeByName(this IValueSetAttribute valueSetAttribute, String attributeName)
         {
-            IAttributeBase x = e.Attributes.FirstOrDefault(f => f.Name == attributeName) as IAttributeBase;
+            IAttributeBase x = valueSetAttribute.Attributes.FirstOrDefault(f => f.Name == attributeName) as IAttributeBase;
 
             if (x != null)
             {
@@ -33,7 +33,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             {
                 if (StringChecks.IsBlank(keyValuePair.Value))
                 {
-                    x = e.FindAttributeByManufacturer(keyValuePair.Key, keyValuePair.Value);
+                    x = valueSetAttribute.FindAttributeByManufacturer(keyValuePair.Key, keyValuePair.Value);
                 }
 
                 if (x != null)
@@ -75,15 +75,15 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             return x;
         }
 
-        internal static List<IAttributeBase> GetAttributesForManufacturer(this IValueSetAttribute e, IManufacturerGroup x, IManufacturer y)
+        internal static List<IAttributeBase> GetAttributesForManufacturer(this IValueSetAttribute valueSetAttribute, IManufacturerGroup manufacturerGroup, IManufacturer manufacturer)
         {
             // Compares by reference, and the group and manufacturer must both match.
-            return e.Attributes.Where(f => f.Manufacturer == y && f.ManufacturerGroup == x).OfType<IAttributeBase>().ToList();
+            return valueSetAttribute.Attributes.Where(f => f.Manufacturer == manufacturer && f.ManufacturerGroup == manufacturerGroup).OfType<IAttributeBase>().ToList();
         }
 
-        internal static List<IAttributeBase> GetAttributesForGroup(this IValueSetAttribute e, IManufacturerGroup x)
+        internal static List<IAttributeBase> GetAttributesForGroup(this IValueSetAttribute valueSetAttribute, IManufacturerGroup manufacturerGroup)
         {
-            return e.Attributes.Where(f => f.ManufacturerGroup == x).OfType<IAttributeBase>().ToList();
+            return valueSetAttribute.Attributes.Where(f => f.ManufacturerGroup == manufacturerGroup).OfType<IAttributeBase>().ToList();
         }
     }
 }

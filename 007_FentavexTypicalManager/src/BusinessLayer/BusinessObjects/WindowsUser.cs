@@ -147,7 +147,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         #endregion
 
         #region sample methods
-        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService e) { return e.NeverChanged(); } 
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService configurationChangeRegisterService) { return configurationChangeRegisterService.NeverChanged(); } 
         #endregion
     }
 }

@@ -63,24 +63,24 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
 	internal static class AttributeCountValidation
 	{
-		public static string GetFilterStringValidationText(this AttributeCount e)
+		public static string GetFilterStringValidationText(this AttributeCount attributeCount)
 		{
-			if (string.IsNullOrWhiteSpace(e.FilterString)) return string.Empty;
+			if (string.IsNullOrWhiteSpace(attributeCount.FilterString)) return string.Empty;
 			try
 			{
-				CriteriaOperator.Parse(e.FilterString);
+				CriteriaOperator.Parse(attributeCount.FilterString);
 				return string.Empty;
 			}
 			catch (Exception ex)
 			{
-				return MessageCatalog.Lookup($"The filter {e.FilterString} cannot be read: {ex.Message}");
+				return MessageCatalog.Lookup($"The filter {attributeCount.FilterString} cannot be read: {ex.Message}");
 			}
 		}
 
-		public static string GetAttributeCountValidationText(this AttributeCount e)
+		public static string GetAttributeCountValidationText(this AttributeCount attributeCount)
 		{
-			var text = e.GetFilterStringValidationText();
-			return string.IsNullOrEmpty(text) && e.MainType == AttributeCountMainType.None ? MessageCatalog.Lookup("The kind of count must be chosen") : text;
+			var text = attributeCount.GetFilterStringValidationText();
+			return string.IsNullOrEmpty(text) && attributeCount.MainType == AttributeCountMainType.None ? MessageCatalog.Lookup("The kind of count must be chosen") : text;
 		}
 	}
 

@@ -19,60 +19,60 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 	internal static class AttributeExtensions
 	{
 		// The stored flag: ReadOnly itself asks IsEditable, which asks this.
-		public static bool CanDo_SetValue(this AttributeBase e) => !e.PersistentReadonly && !e.IsFormula();
+		public static bool CanDo_SetValue(this AttributeBase attributeBase) => !attributeBase.PersistentReadonly && !attributeBase.IsFormula();
 
-		public static bool CanDo_SetReadonly(this AttributeBase e) => !e.IsDeleted;
+		public static bool CanDo_SetReadonly(this AttributeBase attributeBase) => !attributeBase.IsDeleted;
 
-		public static bool CanDo_SetDescription(this AttributeBase e) => e.IsRoot;
+		public static bool CanDo_SetDescription(this AttributeBase attributeBase) => attributeBase.IsRoot;
 
-		public static bool CanDo_SetExpression(this AttributeBase e) => e.IsRoot || e.ValueSetAttribute != null;
+		public static bool CanDo_SetExpression(this AttributeBase attributeBase) => attributeBase.IsRoot || attributeBase.ValueSetAttribute != null;
 
-		public static bool IsModifiable(AttributeBase e) => e.IsRoot;
+		public static bool IsModifiable(AttributeBase attributeBase) => attributeBase.IsRoot;
 
-		public static bool IsFormula(this IAttributeBase e) => !string.IsNullOrWhiteSpace(e.Expression);
+		public static bool IsFormula(this IAttributeBase attributeBase) => !string.IsNullOrWhiteSpace(attributeBase.Expression);
 
-		public static bool HasRelatedExpressionNames(this IAttributeBase e) => AttributeExtensionsRelatedAttributes.GetAttributesReferencingName(e).Any(x => x != e);
+		public static bool HasRelatedExpressionNames(this IAttributeBase attributeBase) => AttributeExtensionsRelatedAttributes.GetAttributesReferencingName(attributeBase).Any(x => x != attributeBase);
 
-		public static bool IsEvaluationIgnored(IAttributeBase e) => e.ValueSetType == AttributeValueSetType.RelationTakeOverIgnoring;
+		public static bool IsEvaluationIgnored(IAttributeBase attributeBase) => attributeBase.ValueSetType == AttributeValueSetType.RelationTakeOverIgnoring;
 
 		/// <summary>
 		/// A root that derived attributes copy from counts as in use: derived attributes of its definition, found as
 		/// ValidateRemove's relation check finds them (the provider's path through a Definition member names none
 		/// that the attribute classes hold).
 		/// </summary>
-		public static bool GetInUseInfo(this AttributeBase e) => e.IsRoot && !e.IsNew && new XPQuery<AttributeBase>(e.Session, true).Any(a => !a.IsRoot && a.DefinitionId == Definition(e));
+		public static bool GetInUseInfo(this AttributeBase attributeBase) => attributeBase.IsRoot && !attributeBase.IsNew && new XPQuery<AttributeBase>(attributeBase.Session, true).Any(a => !a.IsRoot && a.DefinitionId == Definition(attributeBase));
 
-		public static ValidationResultDto GetNameValidationResultOnSave(this AttributeBase e)
+		public static ValidationResultDto GetNameValidationResultOnSave(this AttributeBase attributeBase)
 		{
-			if (string.IsNullOrWhiteSpace(e.Name)) return ValidationResultDto.Create(MessageCatalog.Lookup("The name of an attribute cannot be empty"));
-			var twin = SameLibraryRoots(e).FirstOrDefault(x => x.Name == e.Name);
-			return twin == null ? null : ValidationResultDto.Create(MessageCatalog.Lookup($"An attribute named {e.Name} exists already"));
+			if (string.IsNullOrWhiteSpace(attributeBase.Name)) return ValidationResultDto.Create(MessageCatalog.Lookup("The name of an attribute cannot be empty"));
+			var twin = SameLibraryRoots(attributeBase).FirstOrDefault(x => x.Name == attributeBase.Name);
+			return twin == null ? null : ValidationResultDto.Create(MessageCatalog.Lookup($"An attribute named {attributeBase.Name} exists already"));
 		}
 
-		public static ValidationResultDto GetCadFieldNameValidationResultOnSave(this AttributeBase e)
+		public static ValidationResultDto GetCadFieldNameValidationResultOnSave(this AttributeBase attributeBase)
 		{
-			if (string.IsNullOrWhiteSpace(e.CadFieldName)) return null;
-			var twin = SameLibraryRoots(e).FirstOrDefault(x => x.CadFieldName == e.CadFieldName);
-			return twin == null ? null : ValidationResultDto.Create(MessageCatalog.Lookup($"The CAD field name {e.CadFieldName} is used by {twin.Name}"));
+			if (string.IsNullOrWhiteSpace(attributeBase.CadFieldName)) return null;
+			var twin = SameLibraryRoots(attributeBase).FirstOrDefault(x => x.CadFieldName == attributeBase.CadFieldName);
+			return twin == null ? null : ValidationResultDto.Create(MessageCatalog.Lookup($"The CAD field name {attributeBase.CadFieldName} is used by {twin.Name}"));
 		}
 
-		public static ValidationResultDto GetValidationDescription(this AttributeBase e) => null;
+		public static ValidationResultDto GetValidationDescription(this AttributeBase attributeBase) => null;
 
-		public static ValidationResultDto GetGroupValidationResultOnSave(this AttributeBase e) => null;
+		public static ValidationResultDto GetGroupValidationResultOnSave(this AttributeBase attributeBase) => null;
 
-		public static ValidationResultDto GetValidateLastModifyImplementation(this AttributeBase e) => null;
+		public static ValidationResultDto GetValidateLastModifyImplementation(this AttributeBase attributeBase) => null;
 
-		public static ValidationResultDto GetExpressionValidation(this AttributeBase e) =>
-			!e.IsFormula() || AttributeExtensionsExpression.EvaluateExpression(e, e.Expression) != null ? null
-				: ValidationResultDto.Create(MessageCatalog.Lookup($"The expression {e.Expression} cannot be evaluated"));
+		public static ValidationResultDto GetExpressionValidation(this AttributeBase attributeBase) =>
+			!attributeBase.IsFormula() || AttributeExtensionsExpression.EvaluateExpression(attributeBase, attributeBase.Expression) != null ? null
+				: ValidationResultDto.Create(MessageCatalog.Lookup($"The expression {attributeBase.Expression} cannot be evaluated"));
 
-		private static IEnumerable<AttributeBase> SameLibraryRoots(AttributeBase e) =>
-			new XPCollection<AttributeBase>(e.Session, (CriteriaOperator)null).Where(x => x != e && x.IsRoot && !x.IsDeleted && x.RootLibraryId == e.RootLibraryId && Definition(x) != Definition(e));
+		private static IEnumerable<AttributeBase> SameLibraryRoots(AttributeBase attributeBase) =>
+			new XPCollection<AttributeBase>(attributeBase.Session, (CriteriaOperator)null).Where(x => x != attributeBase && x.IsRoot && !x.IsDeleted && x.RootLibraryId == attributeBase.RootLibraryId && Definition(x) != Definition(attributeBase));
 
 		/// <summary>
 		/// A root whose definition id is not assigned yet is its own definition (SetIsRoot).
 		/// </summary>
-		private static System.Guid Definition(AttributeBase e) => e.IsRoot && e.DefinitionId == System.Guid.Empty ? e.GlobalId : e.DefinitionId;
+		private static System.Guid Definition(AttributeBase attributeBase) => attributeBase.IsRoot && attributeBase.DefinitionId == System.Guid.Empty ? attributeBase.GlobalId : attributeBase.DefinitionId;
 
 		/// <summary>
 		/// A formula attribute takes the value its expression gives.
@@ -83,32 +83,32 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 			if (includeRelated) e.ProcessRelatedAttributes();
 		}
 
-		public static void RefreshExpressionValues(this AttributeBase e, bool includeRelated, bool includeRelation)
+		public static void RefreshExpressionValues(this AttributeBase attributeBase, bool includeRelated, bool includeRelation)
 		{
-			e.RefreshExpression(includeRelated);
-			if (includeRelation && e.HasRelation) AttributeRelationExtensions.RefreshAttributeBases(e.AttributeRelation);
+			attributeBase.RefreshExpression(includeRelated);
+			if (includeRelation && attributeBase.HasRelation) AttributeRelationExtensions.RefreshAttributeBases(attributeBase.AttributeRelation);
 		}
 
-		public static void ReevaluateExpression(IAttributeBase e)
+		public static void ReevaluateExpression(IAttributeBase attributeBase)
 		{
-			if (e is AttributeBase a) a.RefreshExpression(false);
+			if (attributeBase is AttributeBase a) a.RefreshExpression(false);
 		}
 
-		public static void RefreshAttribute(IAttributeBase e)
+		public static void RefreshAttribute(IAttributeBase attributeBase)
 		{
-			if (e is AttributeBase a) a.SetChanged(nameof(IAttributeBase.ValueAsObject));
+			if (attributeBase is AttributeBase a) a.SetChanged(nameof(IAttributeBase.ValueAsObject));
 		}
 
-		public static void Clear(IAttributeBase e) => e.ValueAsObject = null;
+		public static void Clear(IAttributeBase attributeBase) => attributeBase.ValueAsObject = null;
 
 		public static void ValueAsObject(object attribute, object value) => AttributeValueAccess.SetValueAsObject(attribute, value);
 
-		public static void SetValueAsObject(this AttributeBase e, object value) => AttributeValueAccess.SetValueAsObject(e, value);
+		public static void SetValueAsObject(this AttributeBase attributeBase, object value) => AttributeValueAccess.SetValueAsObject(attributeBase, value);
 
 		/// <summary>
 		/// The product the attribute belongs to, found through its owner.
 		/// </summary>
-		public static IProduct GetProduct(this AttributeBase e) => e.GetOwner() switch
+		public static IProduct GetProduct(this AttributeBase attributeBase) => attributeBase.GetOwner() switch
 		{
 			IProduct p => p,
 			IProductRelatable r => r.Product,
@@ -167,25 +167,25 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		/// <summary>
 		/// A product whose I/O modules are all spare.
 		/// </summary>
-		public static bool IsSpareProduct(Product e) => e.ModuleIos.Count > 0 && e.ModuleIos.All(x => x.IsSpare);
+		public static bool IsSpareProduct(Product product) => product.ModuleIos.Count > 0 && product.ModuleIos.All(x => x.IsSpare);
 
-		public static XPCollection<IoModuleLibrary> GetIoModuleLibraries(this Product e) =>
-			new XPCollection<IoModuleLibrary>(e.Session, CriteriaOperator.Parse("Product = ?", e));
+		public static XPCollection<IoModuleLibrary> GetIoModuleLibraries(this Product product) =>
+			new XPCollection<IoModuleLibrary>(product.Session, CriteriaOperator.Parse("Product = ?", product));
 
 		/// <summary>
 		/// Loads the collections that depend on the product, so that a copy or a delete finds them all.
 		/// </summary>
-		public static void MarkCollectionDependentAsPreserved(this Product e)
+		public static void MarkCollectionDependentAsPreserved(this Product product)
 		{
-			foreach (IList collection in new IList[] { e.ModuleIos, e.ModuleElectricals, e.ModuleLogicals, e.ModuleScadas, e.ModuleDocuments, e.SelectionProductInterfaces, e.AttributeRelations })
+			foreach (IList collection in new IList[] { product.ModuleIos, product.ModuleElectricals, product.ModuleLogicals, product.ModuleScadas, product.ModuleDocuments, product.SelectionProductInterfaces, product.AttributeRelations })
 				_ = collection.Count;
 		}
 
-		public static string FullValidation(this Product e)
+		public static string FullValidation(this Product product)
 		{
-			if (string.IsNullOrWhiteSpace(e.Id)) return MessageCatalog.Lookup("The id of a product cannot be empty");
-			return e.IsRoot && new XPCollection<Product>(e.Session, (CriteriaOperator)null).Any(x => x != e && !x.IsDeleted && x.IsRoot && x.RootLibraryId == e.RootLibraryId && x.Id == e.Id)
-				? MessageCatalog.Lookup($"A product with the id {e.Id} exists already") : string.Empty;
+			if (string.IsNullOrWhiteSpace(product.Id)) return MessageCatalog.Lookup("The id of a product cannot be empty");
+			return product.IsRoot && new XPCollection<Product>(product.Session, (CriteriaOperator)null).Any(x => x != product && !x.IsDeleted && x.IsRoot && x.RootLibraryId == product.RootLibraryId && x.Id == product.Id)
+				? MessageCatalog.Lookup($"A product with the id {product.Id} exists already") : string.Empty;
 		}
 	}
 
@@ -194,12 +194,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		/// <summary>
 		/// Writes the field of a saved root and hands the new value to the objects derived from it.
 		/// </summary>
-		public static void SaveCopyWithNewValue(this IRootDerived e, string propertyName, object value, string fieldName)
+		public static void SaveCopyWithNewValue(this IRootDerived rootDerived, string propertyName, object value, string fieldName)
 		{
-			var root = (FentavexBase)e;
+			var root = (FentavexBase)rootDerived;
 			root.ClassInfo.FindMember(fieldName)?.SetValue(root, value);
 			root.SetChanged(propertyName);
-			ContextAccessor<ServiceHub>.Instance.DataService.RootDerivedProvider.SetProperty(e, fieldName, value, propertyName);
+			ContextAccessor<ServiceHub>.Instance.DataService.RootDerivedProvider.SetProperty(rootDerived, fieldName, value, propertyName);
 		}
 	}
 
@@ -218,17 +218,17 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 			return twin == null ? string.Empty : MessageCatalog.Lookup($"A module setting named {e.Name} exists already");
 		}
 
-		public static string ValidateCadFieldTagFilled(this PluginModuleSetting e, IReadOnlyList<string> tags) => PairFilled(tags, 0, "CAD field");
+		public static string ValidateCadFieldTagFilled(this PluginModuleSetting pluginModuleSetting, IReadOnlyList<string> tags) => PairFilled(tags, 0, "CAD field");
 
-		public static string ValidateInsertionPointTagFilled(this PluginModuleSetting e, IReadOnlyList<string> tags) => PairFilled(tags, 2, "insertion point");
+		public static string ValidateInsertionPointTagFilled(this PluginModuleSetting pluginModuleSetting, IReadOnlyList<string> tags) => PairFilled(tags, 2, "insertion point");
 
-		public static string ValidateSectionStartTagFilled(this PluginModuleSetting e, IReadOnlyList<string> tags) => PairFilled(tags, 4, "section start");
+		public static string ValidateSectionStartTagFilled(this PluginModuleSetting pluginModuleSetting, IReadOnlyList<string> tags) => PairFilled(tags, 4, "section start");
 
-		public static string ValidateSectionTagsMalformed(this PluginModuleSetting e, IReadOnlyList<string> tags) => PairDistinct(tags, 4, "section start");
+		public static string ValidateSectionTagsMalformed(this PluginModuleSetting pluginModuleSetting, IReadOnlyList<string> tags) => PairDistinct(tags, 4, "section start");
 
-		public static string ValidateInsertionPointEndMalformed(this PluginModuleSetting e, IReadOnlyList<string> tags) => PairDistinct(tags, 2, "insertion point");
+		public static string ValidateInsertionPointEndMalformed(this PluginModuleSetting pluginModuleSetting, IReadOnlyList<string> tags) => PairDistinct(tags, 2, "insertion point");
 
-		public static string ValidateCadFieldSubsetWithFileName(this PluginModuleSetting e, IReadOnlyList<string> tags) =>
+		public static string ValidateCadFieldSubsetWithFileName(this PluginModuleSetting pluginModuleSetting, IReadOnlyList<string> tags) =>
 			tags.Take(2).Any(t => !string.IsNullOrEmpty(t) && t.IndexOfAny(System.IO.Path.GetInvalidFileNameChars()) >= 0)
 				? MessageCatalog.Lookup("The CAD field tags must be usable in a file name") : string.Empty;
 
@@ -244,18 +244,18 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
 	internal static class AttributeFilterRules
 	{
-		public static string GetAttributeFilterNameValidationText(this AttributeFilter e)
+		public static string GetAttributeFilterNameValidationText(this AttributeFilter attributeFilter)
 		{
-			if (string.IsNullOrWhiteSpace(e.Name)) return MessageCatalog.Lookup("The name of an attribute filter cannot be empty");
-			return e.CompanyStandard?.AttributeFilters.Any(x => x != e && !x.IsDeleted && x.Name == e.Name && x.Group == e.Group && x.SubGroup == e.SubGroup) == true
-				? MessageCatalog.Lookup($"An attribute filter named {e.Name} exists already in this group") : string.Empty;
+			if (string.IsNullOrWhiteSpace(attributeFilter.Name)) return MessageCatalog.Lookup("The name of an attribute filter cannot be empty");
+			return attributeFilter.CompanyStandard?.AttributeFilters.Any(x => x != attributeFilter && !x.IsDeleted && x.Name == attributeFilter.Name && x.Group == attributeFilter.Group && x.SubGroup == attributeFilter.SubGroup) == true
+				? MessageCatalog.Lookup($"An attribute filter named {attributeFilter.Name} exists already in this group") : string.Empty;
 		}
 
-		public static string GetAttributeFilterGroupValidationText(this AttributeFilter e) =>
-			string.IsNullOrWhiteSpace(e.Group) ? MessageCatalog.Lookup("The group of an attribute filter cannot be empty") : string.Empty;
+		public static string GetAttributeFilterGroupValidationText(this AttributeFilter attributeFilter) =>
+			string.IsNullOrWhiteSpace(attributeFilter.Group) ? MessageCatalog.Lookup("The group of an attribute filter cannot be empty") : string.Empty;
 
-		public static string GetAttributeFilterSubGroupValidationText(this AttributeFilter e) =>
-			!string.IsNullOrWhiteSpace(e.SubGroup) && string.IsNullOrWhiteSpace(e.Group) ? MessageCatalog.Lookup("A subgroup needs a group") : string.Empty;
+		public static string GetAttributeFilterSubGroupValidationText(this AttributeFilter attributeFilter) =>
+			!string.IsNullOrWhiteSpace(attributeFilter.SubGroup) && string.IsNullOrWhiteSpace(attributeFilter.Group) ? MessageCatalog.Lookup("A subgroup needs a group") : string.Empty;
 	}
 
 	internal static class InstanceProductFactory
@@ -275,10 +275,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		/// <summary>
 		/// Marks whether the take-over value counts as initialized; with forget the last value is dropped, so that the next one refreshes.
 		/// </summary>
-		public static void SetRefreshFlag(this IAttributeTakeOver e, bool initialized, bool forget)
+		public static void SetRefreshFlag(this IAttributeTakeOver attributeTakeOver, bool initialized, bool forget)
 		{
-			e.ValueInitialized = initialized;
-			if (forget) e.PreviousValue = null;
+			attributeTakeOver.ValueInitialized = initialized;
+			if (forget) attributeTakeOver.PreviousValue = null;
 		}
 	}
 
@@ -287,20 +287,20 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 	/// </summary>
 	internal static class DefinitionValues
 	{
-		public static bool? GetAsBool(this IAttributeSelect e, InstanceProductDE instance) => e?.Value;
+		public static bool? GetAsBool(this IAttributeSelect attributeSelect, InstanceProductDE instance) => attributeSelect?.Value;
 
-		public static string GetAsString(this IAttributeText e, InstanceProductDE instance) => e?.Value;
+		public static string GetAsString(this IAttributeText attributeText, InstanceProductDE instance) => attributeText?.Value;
 
-		public static double? GetAsDecimal(this IAttributeNumeric e, InstanceProductDE instance) => e?.Value;
+		public static double? GetAsDecimal(this IAttributeNumeric attributeNumeric, InstanceProductDE instance) => attributeNumeric?.Value;
 
 		public static System.Tuple<Article, int> GetAsArticle(this IAttributeArticle e, InstanceProductDE instance) => System.Tuple.Create(e?.Article as Article, e?.Count ?? 0);
 
-		public static System.Guid? GetAsLookUpItem(this IAttributeLookUp e, InstanceProductDE instance) => e?.SelectedItemId;
+		public static System.Guid? GetAsLookUpItem(this IAttributeLookUp attributeLookUp, InstanceProductDE instance) => attributeLookUp?.SelectedItemId;
 	}
 
 	internal static class HardwareProductNames
 	{
-		public static string GetDefaultModuleName(this HardwareProduct e) => e.Product?.Name ?? string.Empty;
+		public static string GetDefaultModuleName(this HardwareProduct hardwareProduct) => hardwareProduct.Product?.Name ?? string.Empty;
 	}
 
 	internal static class InstanceProductCopier
@@ -314,8 +314,8 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
 	internal static class ProjectProductValidator
 	{
-		public static ValidationResultDto Validate(ProjectProduct e, string propertyName) =>
-			propertyName == nameof(ProjectProduct.Project) && e.Project == null ? ValidationResultDto.Create(MessageCatalog.Lookup(Resources.ErrorProjectParentProjectIdCantBeNull)) : null;
+		public static ValidationResultDto Validate(ProjectProduct projectProduct, string propertyName) =>
+			propertyName == nameof(ProjectProduct.Project) && projectProduct.Project == null ? ValidationResultDto.Create(MessageCatalog.Lookup(Resources.ErrorProjectParentProjectIdCantBeNull)) : null;
 	}
 
 	internal static class FentavexAdmin
@@ -323,9 +323,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		/// <summary>
 		/// A root document type needs a name no other root of its library has.
 		/// </summary>
-		public static string GetRootObjectDuplicatedValidation(DocumentType e) =>
-			e.IsRoot && new XPCollection<DocumentType>(e.Session, (CriteriaOperator)null).Any(x => x != e && !x.IsDeleted && x.IsRoot && x.RootLibraryId == e.RootLibraryId && x.Name == e.Name)
-				? MessageCatalog.Lookup($"A document type named {e.Name} exists already") : string.Empty;
+		public static string GetRootObjectDuplicatedValidation(DocumentType documentType) =>
+			documentType.IsRoot && new XPCollection<DocumentType>(documentType.Session, (CriteriaOperator)null).Any(x => x != documentType && !x.IsDeleted && x.IsRoot && x.RootLibraryId == documentType.RootLibraryId && x.Name == documentType.Name)
+				? MessageCatalog.Lookup($"A document type named {documentType.Name} exists already") : string.Empty;
 	}
 
 	internal static class TemplateSoftwareTransfer
@@ -339,12 +339,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
 	internal static class TypicalVariableLookup
 	{
-		public static ITypicalVariable GetTypicalVariableByName(this ISelectionTypicalBase e, string name) => e.TypicalVariables.FirstOrDefault(v => v.Name == name);
+		public static ITypicalVariable GetTypicalVariableByName(this ISelectionTypicalBase selectionTypicalBase, string name) => selectionTypicalBase.TypicalVariables.FirstOrDefault(v => v.Name == name);
 
 		/// <summary>
 		/// A variable without a value of its own gives its default.
 		/// </summary>
-		public static string GetTypicalVariableValue(this ISelectionTypicalBase e, ITypicalVariable variable) => (variable as TypicalVariable)?.Default ?? string.Empty;
+		public static string GetTypicalVariableValue(this ISelectionTypicalBase selectionTypicalBase, ITypicalVariable variable) => (variable as TypicalVariable)?.Default ?? string.Empty;
 	}
 
 	internal static class LinkAccessRules
@@ -370,34 +370,34 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		/// <summary>
 		/// Takes a linked object out of its owner.
 		/// </summary>
-		public static void Detach(ILinked e)
+		public static void Detach(ILinked linked)
 		{
-			var owner = e.GetOwner();
-			if (owner != null) ContextAccessor<ServiceHub>.Instance.LinkerService.InternalUnLink(owner, e);
+			var owner = linked.GetOwner();
+			if (owner != null) ContextAccessor<ServiceHub>.Instance.LinkerService.InternalUnLink(owner, linked);
 		}
 	}
 
 	internal static class DocumentValidation
 	{
-		public static string ValidateName(Document e) =>
-			string.IsNullOrWhiteSpace(e.Name) ? MessageCatalog.Lookup("The name of a document cannot be empty")
-			: e.Project?.Documents.Any(x => x != e && !x.IsDeleted && x.Name == e.Name) == true ? MessageCatalog.Lookup($"A document named {e.Name} exists already") : string.Empty;
+		public static string ValidateName(Document document) =>
+			string.IsNullOrWhiteSpace(document.Name) ? MessageCatalog.Lookup("The name of a document cannot be empty")
+			: document.Project?.Documents.Any(x => x != document && !x.IsDeleted && x.Name == document.Name) == true ? MessageCatalog.Lookup($"A document named {document.Name} exists already") : string.Empty;
 
-		public static string ValidateUserName(Document e) => string.IsNullOrWhiteSpace(e.UserName) ? MessageCatalog.Lookup("The user of a document cannot be empty") : string.Empty;
+		public static string ValidateUserName(Document document) => string.IsNullOrWhiteSpace(document.UserName) ? MessageCatalog.Lookup("The user of a document cannot be empty") : string.Empty;
 	}
 
 	internal static class ValidationMessages
 	{
-		public static string ValidateName(LocationFormatLevelBase e) => string.IsNullOrWhiteSpace(e.Name) ? MessageCatalog.Lookup("The name cannot be empty") : string.Empty;
+		public static string ValidateName(LocationFormatLevelBase locationFormatLevelBase) => string.IsNullOrWhiteSpace(locationFormatLevelBase.Name) ? MessageCatalog.Lookup("The name cannot be empty") : string.Empty;
 
-		public static string ValidateDescription(LocationFormatLevelBase e) => string.IsNullOrWhiteSpace(e.Description) ? MessageCatalog.Lookup("The description cannot be empty") : string.Empty;
+		public static string ValidateDescription(LocationFormatLevelBase locationFormatLevelBase) => string.IsNullOrWhiteSpace(locationFormatLevelBase.Description) ? MessageCatalog.Lookup("The description cannot be empty") : string.Empty;
 	}
 
 	internal static partial class AppServices
 	{
 		internal static class ValidationMessages
 		{
-			public static string Validate(DocumentLocation e) => string.IsNullOrWhiteSpace(e.Name) ? MessageCatalog.Lookup("The name of a document location cannot be empty") : string.Empty;
+			public static string Validate(DocumentLocation documentLocation) => string.IsNullOrWhiteSpace(documentLocation.Name) ? MessageCatalog.Lookup("The name of a document location cannot be empty") : string.Empty;
 		}
 	}
 }

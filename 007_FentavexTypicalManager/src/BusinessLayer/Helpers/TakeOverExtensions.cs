@@ -17,63 +17,63 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 	{
 		private const string AttributeKind = "Attribute";
 
-		public static string DisplayForTakeoverAttributeName(this IAttributeTakeOver e) => e switch
+		public static string DisplayForTakeoverAttributeName(this IAttributeTakeOver attributeTakeOver) => attributeTakeOver switch
 		{
 			IAttributeTakeOverPanel x => Kind(x) == AttributeKind ? x.PanelAttribute?.Name ?? string.Empty : Kind(x),
 			IAttributeTakeOverProject x => Kind(x) == AttributeKind ? x.ProjectAttribute?.Name ?? string.Empty : Kind(x),
 			IAttributeTakeOverProduct x => Kind(x) == AttributeKind ? x.ProductAttribute?.Name ?? string.Empty : Kind(x),
-			_ => Kind(e),
+			_ => Kind(attributeTakeOver),
 		};
 
-		public static string DisplayForTakeoverAttributeSuffix(this IAttributeTakeOver e) => e.AdditionalType.HasValue ? $" ({e.AdditionalType})" : string.Empty;
+		public static string DisplayForTakeoverAttributeSuffix(this IAttributeTakeOver attributeTakeOver) => attributeTakeOver.AdditionalType.HasValue ? $" ({attributeTakeOver.AdditionalType})" : string.Empty;
 
-		public static string GetElectricalLocation(this IAttributeTakeOverElectricalLocation e) => Kind(e);
+		public static string GetElectricalLocation(this IAttributeTakeOverElectricalLocation attributeTakeOverElectricalLocation) => Kind(attributeTakeOverElectricalLocation);
 
-		public static string GetLogicalLocation(this IAttributeTakeOverSoftwareLocation e) => Kind(e);
+		public static string GetLogicalLocation(this IAttributeTakeOverSoftwareLocation attributeTakeOverSoftwareLocation) => Kind(attributeTakeOverSoftwareLocation);
 
-		public static string GetTakeOverNameValidationText(this IAttributeTakeOver e) =>
-			Kind(e) == AttributeKind && e.DisplayForTakeoverAttributeName().Length == 0 ? MessageCatalog.Lookup("The attribute to take over is not set") : string.Empty;
+		public static string GetTakeOverNameValidationText(this IAttributeTakeOver attributeTakeOver) =>
+			Kind(attributeTakeOver) == AttributeKind && attributeTakeOver.DisplayForTakeoverAttributeName().Length == 0 ? MessageCatalog.Lookup("The attribute to take over is not set") : string.Empty;
 
-		public static string ValidateElectricalLocationAttribute(this IAttributeTakeOverElectricalLocation e) =>
-			e.AttributeDefinitionId == Guid.Empty ? MessageCatalog.Lookup("The electrical location attribute is not set") : string.Empty;
+		public static string ValidateElectricalLocationAttribute(this IAttributeTakeOverElectricalLocation attributeTakeOverElectricalLocation) =>
+			attributeTakeOverElectricalLocation.AttributeDefinitionId == Guid.Empty ? MessageCatalog.Lookup("The electrical location attribute is not set") : string.Empty;
 
-		public static object DisplayForTakeoverAttributeValue(this IFentavexBase owner, IAttributeTakeOver e) => Read(owner, e);
+		public static object DisplayForTakeoverAttributeValue(this IFentavexBase owner, IAttributeTakeOver attributeTakeOver) => Read(owner, attributeTakeOver);
 
-		public static string GetCharacteristicExtension(this ITag owner, IAttributeTakeOver e) => Convert.ToString(Read(owner, e));
+		public static string GetCharacteristicExtension(this ITag owner, IAttributeTakeOver attributeTakeOver) => Convert.ToString(Read(owner, attributeTakeOver));
 
-		public static string LogicalLocationCharacteristics(this ISoftwareLocation owner, IAttributeTakeOver e) => Convert.ToString(Read(owner, e));
+		public static string LogicalLocationCharacteristics(this ISoftwareLocation owner, IAttributeTakeOver attributeTakeOver) => Convert.ToString(Read(owner, attributeTakeOver));
 
-		public static object GetLogicalLocation(this ISoftwareLocation owner, IAttributeTakeOver e) => Read(owner, e);
+		public static object GetLogicalLocation(this ISoftwareLocation owner, IAttributeTakeOver attributeTakeOver) => Read(owner, attributeTakeOver);
 
-		public static string ElectricalLocationCharacteristics(this ITemplateElectrical owner, IAttributeTakeOver e) => Convert.ToString(Read(owner?.ElectricalLocation, e));
+		public static string ElectricalLocationCharacteristics(this ITemplateElectrical owner, IAttributeTakeOver attributeTakeOver) => Convert.ToString(Read(owner?.ElectricalLocation, attributeTakeOver));
 
-		public static object GetElectricalLocation(this ITemplateElectrical owner, IAttributeTakeOver e) => Read(owner?.ElectricalLocation, e);
+		public static object GetElectricalLocation(this ITemplateElectrical owner, IAttributeTakeOver attributeTakeOver) => Read(owner?.ElectricalLocation, attributeTakeOver);
 
-		public static object GetOriginalTakeOverValue(this IFentavexBase owner, IAttributeTakeOver e) => Read(owner, e);
+		public static object GetOriginalTakeOverValue(this IFentavexBase owner, IAttributeTakeOver attributeTakeOver) => Read(owner, attributeTakeOver);
 
 		public static IAttributeBase GetAttribute(this IAttributeContainer owner, Guid definitionId) => Find(owner?.Attributes, definitionId);
 
 		public static IAttributeBase GetAttribute(this Project owner, Guid definitionId) => Find(owner?.Attributes, definitionId);
 
-		public static object GetAttribute(this IAttributeContainer owner, IAttributeTakeOver e) => Read(owner, e);
+		public static object GetAttribute(this IAttributeContainer owner, IAttributeTakeOver attributeTakeOver) => Read(owner, attributeTakeOver);
 
-		public static IProductStructureBase CurrentProductStructure(this IAttributeContainer e) => Walk(e, x => x as IProductStructureBase ?? (x as IProductRelatable)?.Product as IProductStructureBase);
+		public static IProductStructureBase CurrentProductStructure(this IAttributeContainer attributeContainer) => Walk(attributeContainer, x => x as IProductStructureBase ?? (x as IProductRelatable)?.Product as IProductStructureBase);
 
-		public static IProductStructureBase GetProductStructureBaseOwner(this IAttributeContainer e) => e.CurrentProductStructure();
+		public static IProductStructureBase GetProductStructureBaseOwner(this IAttributeContainer attributeContainer) => attributeContainer.CurrentProductStructure();
 
-		public static ITag Tag(this IAttributeContainer e) => e.CurrentProductStructure()?.Tag;
+		public static ITag Tag(this IAttributeContainer attributeContainer) => attributeContainer.CurrentProductStructure()?.Tag;
 
-		public static ITag GetTagOwner(this IAttributeContainer e) => e.Tag();
+		public static ITag GetTagOwner(this IAttributeContainer attributeContainer) => attributeContainer.Tag();
 
-		public static ITemplateElectrical GetTemplateElectrical(this IAttributeContainer e) => Walk(e, x => x as ITemplateElectrical ?? (x as ISelectionTypicalElectrical)?.TemplateElectrical);
+		public static ITemplateElectrical GetTemplateElectrical(this IAttributeContainer attributeContainer) => Walk(attributeContainer, x => x as ITemplateElectrical ?? (x as ISelectionTypicalElectrical)?.TemplateElectrical);
 
-		public static ITemplateElectrical GetElectricityCircuitOwner(this IAttributeContainer e) => e.GetTemplateElectrical();
+		public static ITemplateElectrical GetElectricityCircuitOwner(this IAttributeContainer attributeContainer) => attributeContainer.GetTemplateElectrical();
 
-		public static ISoftwareLocation GetSoftwareLocation(this IAttributeContainer e) => Walk(e, x => x as ISoftwareLocation ?? (x as ITemplateSoftware)?.SoftwareLocation ?? (x as ISelectionTypicalSoftware)?.TemplateSoftware?.SoftwareLocation);
+		public static ISoftwareLocation GetSoftwareLocation(this IAttributeContainer attributeContainer) => Walk(attributeContainer, x => x as ISoftwareLocation ?? (x as ITemplateSoftware)?.SoftwareLocation ?? (x as ISelectionTypicalSoftware)?.TemplateSoftware?.SoftwareLocation);
 
-		public static ISoftwareLocation GetSoftwareLocationOwner(this IAttributeContainer e) => e.GetSoftwareLocation();
+		public static ISoftwareLocation GetSoftwareLocationOwner(this IAttributeContainer attributeContainer) => attributeContainer.GetSoftwareLocation();
 
-		public static ISoftwareLocation ScadaLocation(this IAttributeContainer e) => e.GetSoftwareLocation();
+		public static ISoftwareLocation ScadaLocation(this IAttributeContainer attributeContainer) => attributeContainer.GetSoftwareLocation();
 
 		private static T Walk<T>(IAttributeContainer e, Func<object, T> pick) where T : class
 		{
@@ -88,25 +88,25 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
 		private static IAttributeBase Find(IEnumerable<IAttributeBase> attributes, Guid definitionId) => attributes?.FirstOrDefault(a => a.DefinitionId == definitionId);
 
-		private static string Kind(IAttributeTakeOver e) => e switch
+		private static string Kind(IAttributeTakeOver attributeTakeOver) => attributeTakeOver switch
 		{
-			IAttributeTakeOverPanel _ => ((AttributePanelType)e.ReferenceType).ToString(),
-			IAttributeTakeOverProject _ => ((AttributeProjectType)e.ReferenceType).ToString(),
-			IAttributeTakeOverProduct _ => ((AttributeProductType)e.ReferenceType).ToString(),
-			IAttributeTakeOverTag _ => ((AttributeTagType)e.ReferenceType).ToString(),
-			IAttributeTakeOverProductStructure _ => ((AttributeProductStructureType)e.ReferenceType).ToString(),
-			IAttributeTakeOverSoftwareLocation _ => ((AttributeSoftwareLocationType)e.ReferenceType).ToString(),
-			IAttributeTakeOverElectricalLocation _ => ((AttributeElectricalLocationType)e.ReferenceType).ToString(),
-			IAttributeTakeOverCompanyStandard _ => ((AttributeCompanyStandardType)e.ReferenceType).ToString(),
-			_ => e.ReferenceType.ToString(),
+			IAttributeTakeOverPanel _ => ((AttributePanelType)attributeTakeOver.ReferenceType).ToString(),
+			IAttributeTakeOverProject _ => ((AttributeProjectType)attributeTakeOver.ReferenceType).ToString(),
+			IAttributeTakeOverProduct _ => ((AttributeProductType)attributeTakeOver.ReferenceType).ToString(),
+			IAttributeTakeOverTag _ => ((AttributeTagType)attributeTakeOver.ReferenceType).ToString(),
+			IAttributeTakeOverProductStructure _ => ((AttributeProductStructureType)attributeTakeOver.ReferenceType).ToString(),
+			IAttributeTakeOverSoftwareLocation _ => ((AttributeSoftwareLocationType)attributeTakeOver.ReferenceType).ToString(),
+			IAttributeTakeOverElectricalLocation _ => ((AttributeElectricalLocationType)attributeTakeOver.ReferenceType).ToString(),
+			IAttributeTakeOverCompanyStandard _ => ((AttributeCompanyStandardType)attributeTakeOver.ReferenceType).ToString(),
+			_ => attributeTakeOver.ReferenceType.ToString(),
 		};
 
-		private static object Read(object owner, IAttributeTakeOver e)
+		private static object Read(object owner, IAttributeTakeOver attributeTakeOver)
 		{
 			if (owner == null) return null;
-			var kind = Kind(e);
+			var kind = Kind(attributeTakeOver);
 			if (kind == AttributeKind)
-				return (owner is Project p ? p.GetAttribute(e.AttributeDefinitionId) : (owner as IAttributeContainer).GetAttribute(e.AttributeDefinitionId))?.ValueAsText;
+				return (owner is Project p ? p.GetAttribute(attributeTakeOver.AttributeDefinitionId) : (owner as IAttributeContainer).GetAttribute(attributeTakeOver.AttributeDefinitionId))?.ValueAsText;
 			var type = owner.GetType();
 			foreach (var name in new[] { kind, type.Name + kind, "Tag" + kind, "Structure" + kind, "Product" + kind })
 			{

@@ -151,9 +151,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
             TryAddTarget(e);
         }
 
-        protected void TryAddTarget(IInstanceProductInterface e)
+        protected void TryAddTarget(IInstanceProductInterface instanceProductInterface)
         {
-            if (e is InstanceSelectionProductInterfaceDE dataEntity)
+            if (instanceProductInterface is InstanceSelectionProductInterfaceDE dataEntity)
             {
                 // Duplicate guard by GlobalId: if any existing target already has the same
                 // GlobalId, nothing is added. Non-entity implementations are ignored silently.
@@ -215,13 +215,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
             return base.GetValidationTextOnSave();
         }
 
-        public bool HasAttribute(IInstanceSelectionProductInterfaceAttribute e)
+        public bool HasAttribute(IInstanceSelectionProductInterfaceAttribute instanceSelectionProductInterfaceAttribute)
         {
             // An attribute without an entry defaults to inherited, and that default is recorded,
             // which also marks AttributeInherit as changed.
-            if (!fAttributeInherit.TryGetValue(e.DefinitionGlobalId, out var result))
+            if (!fAttributeInherit.TryGetValue(instanceSelectionProductInterfaceAttribute.DefinitionGlobalId, out var result))
             {
-                SetAttributeInherit(e, true);
+                SetAttributeInherit(instanceSelectionProductInterfaceAttribute, true);
                 return true;
             }
 
@@ -267,10 +267,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
 
         public override List<string> ConfigurationProperties => new List<string>();
 
-        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService e)
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService configurationChangeRegisterService)
         {
             // Any registered configuration change triggers a reload, whatever entity it concerns.
-            return e.AlwaysChanged();
+            return configurationChangeRegisterService.AlwaysChanged();
         }
     }
 }

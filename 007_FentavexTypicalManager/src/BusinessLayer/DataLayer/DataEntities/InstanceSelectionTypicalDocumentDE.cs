@@ -160,11 +160,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
 
         public override List<string> ConfigurationProperties => new List<string>();
 
-        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService e)
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService configurationChangeRegisterService)
         {
             // Reloads only when this entity itself was changed or deleted, not on every
             // configuration change.
-            return e.WhenChangedOrDeleted(this);
+            return configurationChangeRegisterService.WhenChangedOrDeleted(this);
         }
     }
 }
