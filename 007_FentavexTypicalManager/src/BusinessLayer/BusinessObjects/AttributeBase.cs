@@ -111,13 +111,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         #region Imlementations
 
-        protected AttributeBase(Session e) : base(e)
+        protected AttributeBase(Session session) : base(session)
         {
             // A new attribute is a root, its own definition.
             if (!IsLoading) fDefinitionId = GlobalId;
         }
 
-        protected AttributeBase(Session e, FentavexBase x, ITransferInfo y) : base(e, x, y)
+        protected AttributeBase(Session session, FentavexBase source, ITransferInfo transferInfo) : base(session, source, transferInfo)
         {
         }
 
@@ -169,7 +169,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 ? fAttributeRelationValue.Product.RootLibraryId
                 : fRootLibraryId;
 
-        internal void SetRootLibraryId(Guid p) => SetPropertyValue(nameof(RootLibraryId), ref fRootLibraryId, p);
+        internal void SetRootLibraryId(Guid value) => SetPropertyValue(nameof(RootLibraryId), ref fRootLibraryId, value);
 
         #endregion
 
@@ -293,14 +293,14 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         public int? AttributeRelationId =>
             HasRelation ? AttributeRelation.RelationId : (int?)fAttributeRelationValue?.RelationId;
 
-        internal void SetAttributeRelationValue(AttributeRelation p)
+        internal void SetAttributeRelationValue(AttributeRelation value)
         {
-            if (fAttributeRelationValue == p)
+            if (fAttributeRelationValue == value)
             {
                 return;
             }
 
-            SetPropertyValue(nameof(fAttributeRelationValue), ref fAttributeRelationValue, p);
+            SetPropertyValue(nameof(fAttributeRelationValue), ref fAttributeRelationValue, value);
         }
 
         [NonPersistent]
@@ -334,7 +334,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         [PersistentAlias(nameof(fIsRoot))]
         public bool IsRoot => fIsRoot;
 
-        internal void SetIsRoot(bool p)
+        internal void SetIsRoot(bool value)
         {
             // Order matters: while the attribute is still a root, its own GlobalId is captured as
             // DefinitionId before the flag changes. A root turned derived therefore keeps pointing
@@ -345,7 +345,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
                 fDefinitionId = GlobalId;
             }
 
-            SetPropertyValue(nameof(IsRoot), ref fIsRoot, p);
+            SetPropertyValue(nameof(IsRoot), ref fIsRoot, value);
         }
 
         [NonPersistent]
@@ -532,9 +532,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// The source attribute of a relation refreshes with the default arguments and returns. Any
         /// other attribute refreshes only when it does not belong to a value set attribute.
         /// </summary>
-        internal void SetExpressionValue(string p)
+        internal void SetExpressionValue(string value)
         {
-            SetPropertyValue(nameof(Expression), ref fExpression, p);
+            SetPropertyValue(nameof(Expression), ref fExpression, value);
             if (HasRelation)
             {
                 if (AttributeRelation.SourceAttribute == this)
@@ -818,9 +818,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             }
         }
 
-        protected override void TransferFields(FentavexBase x, FentavexBase y, ITransferInfo transferInfo)
+        protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
         {
-            CopyData(x as AttributeBase, y as AttributeBase, transferInfo);
+            CopyData(source as AttributeBase, copy as AttributeBase, transferInfo);
         }
 
         private void CopyData(AttributeBase s, AttributeBase t, ITransferInfo transferInfo)
@@ -935,9 +935,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// <summary>
         /// Also raises a change on OwnerDefinitionId, so listeners keyed on definition ids refresh.
         /// </summary>
-        internal void SetDefinitionId(Guid p)
+        internal void SetDefinitionId(Guid value)
         {
-            fDefinitionId = p;
+            fDefinitionId = value;
             OnChanged(nameof(OwnerDefinitionId));
         }
 
@@ -1141,10 +1141,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
             InstanceAttributeRemover.RemoveInstanceValues(this);
         }
 
-        internal void CopyFrom(AttributeBase t)
+        internal void CopyFrom(AttributeBase attributeBase)
         {
             using var ti = new TransferSession(ToggleState.Copy, this);
-            CopyData(this, t, ti);
+            CopyData(this, attributeBase, ti);
         }
 
         #endregion
@@ -1156,30 +1156,30 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// edited or deleted. Product attributes matter only while the product has instance
         /// products. All other attributes always count as changed.
         /// </summary>
-        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService p)
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService configurationChangeRegisterService)
         {
             if (IsRoot)
             {
-                return p.NeverChanged();
+                return configurationChangeRegisterService.NeverChanged();
             }
 
             var owner = GetOwner();
             if (owner is TemplateBase)
             {
-                return p.WhenChangedOrDeleted(this);
+                return configurationChangeRegisterService.WhenChangedOrDeleted(this);
             }
 
             if (owner is Product product)
             {
                 if (!product.InstanceProducts.Any())
                 {
-                    return p.NeverChanged();
+                    return configurationChangeRegisterService.NeverChanged();
                 }
 
-                return p.AlwaysChanged();
+                return configurationChangeRegisterService.AlwaysChanged();
             }
 
-            return p.AlwaysChanged();
+            return configurationChangeRegisterService.AlwaysChanged();
         }
 
         #endregion

@@ -49,11 +49,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         [Persistent("EnabledProject")]
         private bool fEnabledProject;
 
-        internal AttributeFilter(Session e) : base(e)
+        internal AttributeFilter(Session session) : base(session)
         {
         }
 
-        internal AttributeFilter(Session e, FentavexBase sourceItem, ITransferInfo transferInfo) : base(e, sourceItem, transferInfo)
+        internal AttributeFilter(Session session, FentavexBase sourceItem, ITransferInfo transferInfo) : base(session, sourceItem, transferInfo)
         {
         }
         public override string TypeDisp
@@ -280,9 +280,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
         /// Sets the field directly and raises the change notification under the "DefinitionId"
         /// name.
         /// </summary>
-        internal void SetDefinitionId(Guid e)
+        internal void SetDefinitionId(Guid value)
         {
-            fDefinitionId = e;
+            fDefinitionId = value;
             OnChanged("DefinitionId");
         }
 

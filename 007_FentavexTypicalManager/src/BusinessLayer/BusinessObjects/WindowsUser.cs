@@ -141,13 +141,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 
         #region constructors
         /// <summary />
-        /// <param name="e"></param>
-        public WindowsUser(Session e) : base(e) { }
+        /// <param name="session"></param>
+        public WindowsUser(Session session) : base(session) { }
 
         #endregion
 
         #region sample methods
-        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService e) { return e.NeverChanged(); } 
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService configurationChangeRegisterService) { return configurationChangeRegisterService.NeverChanged(); } 
         #endregion
     }
 }

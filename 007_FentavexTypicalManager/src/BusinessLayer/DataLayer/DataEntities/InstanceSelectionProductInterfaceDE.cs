@@ -46,11 +46,11 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
 
         #endregion
 
-        public InstanceSelectionProductInterfaceDE(Session e) : base(e)
+        public InstanceSelectionProductInterfaceDE(Session session) : base(session)
         {
         }
 
-        public InstanceSelectionProductInterfaceDE(Session e, SelectionProductInterface x, IProjectInstance y, Guid id) : base(e, id)
+        public InstanceSelectionProductInterfaceDE(Session session, SelectionProductInterface x, IProjectInstance y, Guid id) : base(session, id)
         {
             fAttributeInherit = new Dictionary<Guid, bool>();
             // Both guards run before the hard casts below, so a null or wrong-typed argument fails
@@ -68,7 +68,7 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
             SetSelectionProductInterface(x);
         }
 
-        public InstanceSelectionProductInterfaceDE(Session e, InstanceSelectionProductInterfaceDE x, ITransferInfo y) : base(e, x, y)
+        public InstanceSelectionProductInterfaceDE(Session session, InstanceSelectionProductInterfaceDE source, ITransferInfo transferInfo) : base(session, source, transferInfo)
         {
         }
 
@@ -151,9 +151,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
             TryAddTarget(e);
         }
 
-        protected void TryAddTarget(IInstanceProductInterface e)
+        protected void TryAddTarget(IInstanceProductInterface instanceProductInterface)
         {
-            if (e is InstanceSelectionProductInterfaceDE dataEntity)
+            if (instanceProductInterface is InstanceSelectionProductInterfaceDE dataEntity)
             {
                 // Duplicate guard by GlobalId: if any existing target already has the same
                 // GlobalId, nothing is added. Non-entity implementations are ignored silently.
@@ -170,25 +170,25 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
 
         #region Functions
 
-        private void SetSelectionProductInterface(SelectionProductInterface e)
+        private void SetSelectionProductInterface(SelectionProductInterface value)
         {
-            var selectionProductInterface = ArgumentGuard.CastAs<SelectionProductInterface>(e, ErrorMessagesContainer.Object_cannot_be_null);
+            var selectionProductInterface = ArgumentGuard.CastAs<SelectionProductInterface>(value, ErrorMessagesContainer.Object_cannot_be_null);
 
             // Assigns the field directly, bypassing SetPropertyValue, so no change notification is
             // raised during construction.
-            fSelectionProductInterface = e;
-            SelectionProductInterfaceService.BuildLinksSelectionPi(this, e);
+            fSelectionProductInterface = value;
+            SelectionProductInterfaceService.BuildLinksSelectionPi(this, value);
         }
 
         /// <summary>
         /// Copies all Data important for Instance Product to new Instance
         /// </summary>
-        protected override void TransferFields(FentavexBase e, FentavexBase x, ITransferInfo y)
+        protected override void TransferFields(FentavexBase source, FentavexBase copy, ITransferInfo transferInfo)
         {
-            var sourcedataEntity = ArgumentGuard.CastAs<InstanceSelectionProductInterfaceDE>(e, false);
-            var dataEntity = ArgumentGuard.CastAs<InstanceSelectionProductInterfaceDE>(x, false);
+            var sourcedataEntity = ArgumentGuard.CastAs<InstanceSelectionProductInterfaceDE>(source, false);
+            var dataEntity = ArgumentGuard.CastAs<InstanceSelectionProductInterfaceDE>(copy, false);
 
-            base.TransferFields(sourcedataEntity, dataEntity, y);
+            base.TransferFields(sourcedataEntity, dataEntity, transferInfo);
 
             // Fields are written directly on the target so the copy raises no property-change
             // notifications.
@@ -200,12 +200,12 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
             dataEntity.fAttributeInherit = new Dictionary<Guid, bool>(sourcedataEntity.fAttributeInherit);
         }
 
-        protected override void AfterTransfer(IFentavexBase e, ITransferInfo x)
+        protected override void AfterTransfer(IFentavexBase source, ITransferInfo transferInfo)
         {
-            base.AfterTransfer(e, x);
+            base.AfterTransfer(source, transferInfo);
             // Links are rebuilt only after the transfer, when the copied fields and the transfer
             // info are available.
-            SelectionProductInterfaceService.BuildLinksSelectionPi(this, e, x);
+            SelectionProductInterfaceService.BuildLinksSelectionPi(this, source, transferInfo);
         }
 
         public override string GetValidationTextOnSave()
@@ -215,13 +215,13 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
             return base.GetValidationTextOnSave();
         }
 
-        public bool HasAttribute(IInstanceSelectionProductInterfaceAttribute e)
+        public bool HasAttribute(IInstanceSelectionProductInterfaceAttribute instanceSelectionProductInterfaceAttribute)
         {
             // An attribute without an entry defaults to inherited, and that default is recorded,
             // which also marks AttributeInherit as changed.
-            if (!fAttributeInherit.TryGetValue(e.DefinitionGlobalId, out var result))
+            if (!fAttributeInherit.TryGetValue(instanceSelectionProductInterfaceAttribute.DefinitionGlobalId, out var result))
             {
-                SetAttributeInherit(e, true);
+                SetAttributeInherit(instanceSelectionProductInterfaceAttribute, true);
                 return true;
             }
 
@@ -267,10 +267,10 @@ namespace Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities
 
         public override List<string> ConfigurationProperties => new List<string>();
 
-        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService e)
+        public override bool RegisterConfigurationChange(IConfigurationChangeRegisterService configurationChangeRegisterService)
         {
             // Any registered configuration change triggers a reload, whatever entity it concerns.
-            return e.AlwaysChanged();
+            return configurationChangeRegisterService.AlwaysChanged();
         }
     }
 }
