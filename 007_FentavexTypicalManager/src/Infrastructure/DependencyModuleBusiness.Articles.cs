@@ -7,7 +7,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
     {
         partial void LoadArticleRepository()
         {
-            Bind<IArticleRepository>().To<BeeFinityArticleExporter>();
+            Bind<IArticleRepository>().To<ArticleRepository>();
             Bind<IArticleService>().To<ArticleService>();
             Bind<IArticleSyncService>().To<ArticleSyncService>().InSingletonScope();
             // The catalogue connector reads the active standard's API key and language.

@@ -10,9 +10,9 @@ namespace Fentavex.TypicalManager.BusinessLayer
         partial void LoadRepositories()
         {
             LoadArticleRepository();
-            Bind<IAttributeRepository>().To<AttributeFilterMapper>();
-            Bind<IAttributeGroupRepository>().To<AttributeSetBase>();
-            Bind<IAttributeLookUpItemListRepository>().To<DataServiceAccessor>();
+            Bind<IAttributeRepository>().To<AttributeRepository>();
+            Bind<IAttributeGroupRepository>().To<AttributeGroupRepository>();
+            Bind<IAttributeLookUpItemListRepository>().To<AttributeLookUpItemListRepository>();
             Bind<ICompanyStandardRepository>().To<CompanyStandardProvider>();
         }
 

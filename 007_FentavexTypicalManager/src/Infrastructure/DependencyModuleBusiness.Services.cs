@@ -35,10 +35,10 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IIoPanelConfigStatusService>().To<IoPanelConfigStatusService>();
             Bind<Interface.ImportExport.IImportMergeValidator<Interface.ImportExport.IIoPanelImportValidationContainer>>().To<IoPanelImportValidator>();
             Bind<Interface.ImportExport.IIoPanelImporter>().To<IoPanelImporter>();
-            Bind<IProjectSpareIoService>().To<ProgressTracker>();
-            Bind<IProductLinkService, IProductItemLinker>().To<BaseObjectService>();
+            Bind<IProjectSpareIoService>().To<ProjectSpareIoService>();
+            Bind<IProductLinkService, IProductItemLinker>().To<ProductLinkService>();
             Bind<ITypicalVariableService>().To<TypicalVariableService>();
-            Bind<IAttributeGroupService>().To<AttributeSetBase>();
+            Bind<IAttributeGroupService>().To<AttributeGroupRepository>();
             Bind<Interface.BusinessLayer.Service.IModuleService>().To<ModuleLookupService>();
             Bind<Interface.BusinessLayer.Service.IInstanceProductService>().To<InstanceProductService>();
             Bind<IIoChannelEditor>().To<IoTypeProjector>();
@@ -102,7 +102,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             // A standard's modules made through its module lists, with their typicals.
             Bind<ILinkedEntityStrategy>().To<CompanyStandardModuleRule>();
             Bind<ILinkedEntityStrategy>().To<ElectricalSelectionRule>();
-            Bind<IModuleIoProvider>().To<ProgressReportingService>();
+            Bind<IModuleIoProvider>().To<ModuleIoProvider>();
             Bind<ITemplateProvider>().To<TypicalProgressService>();
             Bind<IModuleProvider<IModuleDocument>>().To<ModuleDocumentRepository>();
             Bind<IModuleProvider<IModuleElectrical>, IModuleElectricalFactory>().To<ModuleElectricalRepository>();
@@ -120,7 +120,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ISessionDataAccess>().To<NonLockingDerivedPolicy>();
             Bind<ITypicalElectricalService>().To<TypicalSelectionSyncService>();
             Bind<ITypicalElectricalRepository>().To<TypicalElectricalRepository>();
-            Bind<IElectricalLocationProvider>().To<PluginSettingIdCache>();
+            Bind<IElectricalLocationProvider>().To<ElectricalLocationService>();
             // Attribute counts: AttributeCount resolves its formatter by its main type.
             Bind<INodeResolver>().To<SessionStoreRegistry>();
             Bind<IAttributeCountFormatter, IProjectOperations>().To<ProjectService>();
@@ -141,12 +141,12 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<IProductConfigurationEditor>().To<ConfigurationLinker>();
             Bind<IProductConfigurationService>().To<ProductConfigurator>();
             Bind<IProductConfigurationCompositionProvider>().To<ProductConfigurationCompositionProvider>();
-            Bind<ILocationLevelProvider>().To<SoftwareLocationCache>();
+            Bind<ILocationLevelProvider>().To<LocationLevelProvider>();
 
             // Asked for by the client's screens and trees.
             Bind<IAllowedLookUpService>().To<AttributeLookUpMapper>();
             Bind<ITeamItemService>().To<TeamWorkAgent>();
-            Bind<IElectricalLocationService>().To<PluginSettingIdCache>();
+            Bind<IElectricalLocationService>().To<ElectricalLocationService>();
             Bind<IConfigurationProvider>().To<CogineerConfigurationProvider>();
             Bind<Interface.Utils.IConfigurationSettingSystem>().To<App.ConfigurationSettings>();
         }

@@ -16,7 +16,7 @@ namespace Fentavex.TypicalManager.Services
         /// Fetched on first use and then cached. Two threads reaching this at once may both call
         /// GetProductItemLinker, and the last result is kept.
         /// </summary>
-        private IProductItemLinker ProductItemLinker => productItemLinker ?? (productItemLinker = BaseObjectService.GetProductItemLinker());
+        private IProductItemLinker ProductItemLinker => productItemLinker ?? (productItemLinker = ProductLinkService.GetProductItemLinker());
 
         public override bool SequenceEnabled => true;
     }

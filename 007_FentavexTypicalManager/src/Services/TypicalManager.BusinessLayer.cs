@@ -290,9 +290,9 @@ namespace Fentavex.TypicalManager.Services {
         }
     }
     
-    internal sealed partial class AttributeFilterMapper : TypicalServiceBase, IAttributeRepository {
+    internal sealed partial class AttributeRepository : TypicalServiceBase, IAttributeRepository {
         
-        public AttributeFilterMapper() {
+        public AttributeRepository() {
         }
     }
     
@@ -302,17 +302,17 @@ namespace Fentavex.TypicalManager.Services {
         }
     }
     
-    internal sealed partial class AttributeSetBase : TypicalServiceBase, IAttributeGroupRepository {
+    internal sealed partial class AttributeGroupRepository : TypicalServiceBase, IAttributeGroupRepository {
         
-        public AttributeSetBase() {
+        public AttributeGroupRepository() {
         }
     }
     
-    internal sealed partial class DataServiceAccessor : IAttributeLookUpItemListRepository {
+    internal sealed partial class AttributeLookUpItemListRepository : IAttributeLookUpItemListRepository {
         
         private readonly IDataService dataService;
         
-        public DataServiceAccessor(IDataService dataService) {
+        public AttributeLookUpItemListRepository(IDataService dataService) {
             // Checks the injected service before storing it, so a wrong argument fails here and
             // not at a later call.
             ArgumentGuard.CastAs<IDataService>(dataService, ResourceStrings.GetMessage(31285));

@@ -99,7 +99,7 @@ namespace Fentavex.TypicalManager.Services
 		public void Reset() => selectableInstanceChecker = null;
 	}
 
-	internal sealed partial class PluginSettingIdCache
+	internal sealed partial class ElectricalLocationService
 	{
 		private List<ElectricalLocation> Locations(IProject project)
 			=> SessionUnitOfWork.Query<ElectricalLocation>().ToList().Where(l => Equals(l.Project, project) || Equals(l.RootProject, project)).ToList();
@@ -116,7 +116,7 @@ namespace Fentavex.TypicalManager.Services
 			=> Enum.GetValues(typeof(LocationLevel)).Cast<LocationLevel>().Where(l => l != LocationLevel.None).Distinct().Select(l => new LocationLevelElectrical(l)).ToList();
 	}
 
-	internal sealed partial class ProgressReportingService
+	internal sealed partial class ModuleIoProvider
 	{
 		public IGuiProgressController ProgressController => progressController;
 

@@ -195,7 +195,7 @@ namespace Fentavex.TypicalManager.Services
 		}
 	}
 
-	internal sealed partial class PluginSettingIdCache : TypicalServiceBase, IElectricalLocationProvider
+	internal sealed partial class ElectricalLocationService : TypicalServiceBase, IElectricalLocationProvider
 	{
 		private Dictionary<string, Guid> settingIds;
 	}
@@ -236,7 +236,7 @@ namespace Fentavex.TypicalManager.Services
 		}
 	}
 
-	internal sealed partial class ProgressReportingService : TypicalServiceBase, IModuleIoProvider
+	internal sealed partial class ModuleIoProvider : TypicalServiceBase, IModuleIoProvider
 	{
 		private readonly ProgressController progressController = new ProgressController();
 

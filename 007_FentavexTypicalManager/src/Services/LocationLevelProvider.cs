@@ -10,7 +10,7 @@ namespace Fentavex.TypicalManager.Services
     using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
     using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 
-    internal sealed class SoftwareLocationCache : TypicalServiceBase, ILocationLevelProvider
+    internal sealed class LocationLevelProvider : TypicalServiceBase, ILocationLevelProvider
     {
         /// <summary>
         /// Keyed by SoftwareLocationKey, so lookups depend on that type's Equals and GetHashCode.

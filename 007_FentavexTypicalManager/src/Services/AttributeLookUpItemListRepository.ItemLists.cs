@@ -10,7 +10,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Fentavex.TypicalManager.Utils.Enums;
 
 namespace Fentavex.TypicalManager.Services {
-    internal sealed partial class DataServiceAccessor {
+    internal sealed partial class AttributeLookUpItemListRepository {
         public IEnumerable<IAttributeLookUpItemList> GetItemLists()
             => new XPCollection<AttributeLookUpItemList>(DataServiceInternal.UnitOfWork, (CriteriaOperator)null);
 

@@ -13,7 +13,7 @@ namespace Fentavex.TypicalManager.Services;
 /// The active project's spare I/O (its I/O types, each served by a module I/O of a product) and where it is placed: on
 /// panels, or on the chosen free channels.
 /// </summary>
-internal partial class ProgressTracker
+internal partial class ProjectSpareIoService
 {
     private static Project ActiveProject => ServiceLocator.Resolve<IProjectService>().ActiveProject as Project;
 

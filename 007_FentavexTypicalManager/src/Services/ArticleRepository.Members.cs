@@ -15,7 +15,7 @@ namespace Fentavex.TypicalManager.Services
     /// The articles of a company standard, found by their article number, with the names and labels of the active
     /// article setting's fields.
     /// </summary>
-    internal sealed partial class BeeFinityArticleExporter
+    internal sealed partial class ArticleRepository
     {
         private CompanyStandard Standard => serviceContainer.DataContext.CompanyStandard;
 

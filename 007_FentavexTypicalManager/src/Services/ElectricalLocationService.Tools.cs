@@ -8,7 +8,7 @@ namespace Fentavex.TypicalManager.Services
 	/// <summary>
 	/// The project's top electrical locations as each drawing tool's tab shows them: those whose plug-in is that tool.
 	/// </summary>
-	internal sealed partial class PluginSettingIdCache : IElectricalLocationService
+	internal sealed partial class ElectricalLocationService : IElectricalLocationService
 	{
 		public IEnumerable<ElectricalLocation> GetElectricalConfigByProject(IProject project) => ((Project)project).ElectricalLocations.ToList();
 

@@ -4,7 +4,7 @@ using Fentavex.TypicalManager.Connector.BeeFinity.Interfaces;
 
 namespace Fentavex.TypicalManager.Services
 {
-    internal sealed partial class BeeFinityArticleExporter : TypicalServiceBase, IArticleRepository
+    internal sealed partial class ArticleRepository : TypicalServiceBase, IArticleRepository
     {
         private const string ArticleNumberKey = "ArticleNumber";
         private const string TypeNumberKey = "TypeNumber";

@@ -3,9 +3,9 @@ namespace Fentavex.TypicalManager.Services
     /// <summary>
     /// One instance backs both IProductLinkService and IProductItemLinker.
     /// </summary>
-    internal sealed partial class BaseObjectService : IProductLinkService, IProductItemLinker
+    internal sealed partial class ProductLinkService : IProductLinkService, IProductItemLinker
     {
-        public BaseObjectService()
+        public ProductLinkService()
         {
         }
     }

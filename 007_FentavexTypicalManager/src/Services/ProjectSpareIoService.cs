@@ -8,13 +8,13 @@ namespace Fentavex.TypicalManager.Services;
 /// <summary>
 /// Owns a single progress controller that is shared with the progress holder.
 /// </summary>
-internal partial class ProgressTracker : IProjectSpareIoService
+internal partial class ProjectSpareIoService : IProjectSpareIoService
 {
     private readonly ProgressController progressController = new ProgressController();
 
     private readonly ProgressHolder progressHolder;
 
-    public ProgressTracker()
+    public ProjectSpareIoService()
     {
         // The holder wraps the controller stored in the field above, so progress set through
         // either of them reaches the same controller.

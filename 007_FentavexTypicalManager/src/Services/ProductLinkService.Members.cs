@@ -11,7 +11,7 @@ namespace Fentavex.TypicalManager.Services
     /// The rows of the product link dialog: one per item to link to the product, with the item's name and an editable
     /// function (a module's own to begin with).
     /// </summary>
-    internal sealed partial class BaseObjectService
+    internal sealed partial class ProductLinkService
     {
         public IEnumerable<ILinkFentavexBaseToProductDto> LinkItemsToProduct(IEnumerable<IFentavexBase> items, IProduct product)
             => items.OfType<ILinked>().Select((item, index) => (ILinkFentavexBaseToProductDto)Activator.CreateInstance(

@@ -4,7 +4,7 @@ using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 
 namespace Fentavex.TypicalManager.Services {
-    internal sealed partial class AttributeSetBase {
+    internal sealed partial class AttributeGroupRepository {
         public XPCollection<AttributeGroup> GetAttributeGroups() => GetAttributeGroups(ContextSession);
 
         public XPCollection<AttributeGroup> GetAttributeGroups(IContextSession session)

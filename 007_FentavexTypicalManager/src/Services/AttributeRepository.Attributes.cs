@@ -11,7 +11,7 @@ using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
 using Fentavex.TypicalManager.Utils.Enums;
 
 namespace Fentavex.TypicalManager.Services {
-    internal sealed partial class AttributeFilterMapper {
+    internal sealed partial class AttributeRepository {
         private CriteriaOperator OfActiveCompany
             => CriteriaOperator.Parse("CompanyStandard.GlobalId = ?", serviceContainer.DataContext.CompanyStandard?.GlobalId);
 
