@@ -11,20 +11,20 @@ namespace Fentavex.TypicalManager.AddIn.AutoCAD.Core.Utils;
 public class TreeListHelper
 {
     private readonly TreeList fTreeList;
-    private readonly ISaveTreeListNodeState fSaveNodeSate;
+    private readonly ISaveTreeListNodeState fSaveNodeState;
     private int fTopIndex;
 
     public TreeListHelper(TreeList treeList)
     {
         fTreeList = treeList;
-        fSaveNodeSate = new TreeListSaveNodesByData();
+        fSaveNodeState = new TreeListSaveNodesByData();
     }
 
     public void SaveState()
     {
-        fSaveNodeSate.SaveFocusedNode(fTreeList);
-        fSaveNodeSate.SaveSelected(fTreeList);
-        fSaveNodeSate.SaveExpanded(fTreeList);
+        fSaveNodeState.SaveFocusedNode(fTreeList);
+        fSaveNodeState.SaveSelected(fTreeList);
+        fSaveNodeState.SaveExpanded(fTreeList);
         // Stores the focused node's offset from the top visible row, so LoadState can put it at
         // the same screen position; 12 minus a top index of 5 gives 5 rows below the top.
         fTopIndex = fTreeList.GetVisibleIndexByNode(fTreeList.FocusedNode) - fTreeList.TopVisibleNodeIndex;
@@ -38,12 +38,12 @@ public class TreeListHelper
             // Collapsing first means only nodes recorded as expanded end up open after the reload.
             fTreeList.BeginUpdate();
             fTreeList.CollapseAll();
-            fSaveNodeSate.LoadExpanded(fTreeList);
+            fSaveNodeState.LoadExpanded(fTreeList);
             // Focus is restored after expansion so the iterator can reach the saved node.
-            var tmpFocusedNode = fSaveNodeSate.LoadFocusedNode(fTreeList);
+            var tmpFocusedNode = fSaveNodeState.LoadFocusedNode(fTreeList);
 
             fTreeList.Selection.Clear();
-            fSaveNodeSate.LoadSelected(fTreeList);
+            fSaveNodeState.LoadSelected(fTreeList);
             // When no saved selection matches, the focused node is selected, or the first node is
             // focused if focus was not restored.
             if (fTreeList.Selection.Count == 0)

@@ -65,7 +65,7 @@ namespace Fentavex.TypicalManager.Client.Utils
         /// </summary>
         private static bool fUseLock = true;
         private FentavexTreeList fTreeList;
-        private ITreeListSaveNodeState fSaveNodeSate;
+        private ITreeListSaveNodeState fSaveNodeState;
 
         #endregion Private Fields
 
@@ -112,10 +112,10 @@ namespace Fentavex.TypicalManager.Client.Utils
             switch (treeListSaveStateType)
             {
                 case TreeListSaveStateType.ByNode:
-                    fSaveNodeSate = new TreeListSaveNodesByNode();
+                    fSaveNodeState = new TreeListSaveNodesByNode();
                     break;
                 case TreeListSaveStateType.ByData:
-                    fSaveNodeSate = new TreeListSaveNodesByData();
+                    fSaveNodeState = new TreeListSaveNodesByData();
                     break;
                 default:
                     throw new NotSupportedException(treeListSaveStateType.GetType().Name);
@@ -207,7 +207,7 @@ namespace Fentavex.TypicalManager.Client.Utils
         void ITreeListHelper.SaveSateToStream(Stream stream)
         {
             SaveStateCore();
-            fSaveNodeSate.Serialize(stream);
+            fSaveNodeState.Serialize(stream);
         }
 
         /// <summary>
@@ -216,10 +216,10 @@ namespace Fentavex.TypicalManager.Client.Utils
         /// </summary>
         void ITreeListHelper.LoadStateFromStream(Stream stream)
         {
-            var result = stream.Deserialize(fSaveNodeSate.GetType());
+            var result = stream.Deserialize(fSaveNodeState.GetType());
             if (result != null)
             {
-                fSaveNodeSate = result as ITreeListSaveNodeState;
+                fSaveNodeState = result as ITreeListSaveNodeState;
                 LoadStateCore(setFocus: true);
             }
         }
@@ -241,7 +241,7 @@ namespace Fentavex.TypicalManager.Client.Utils
         {
             if (nodeToFocus != null)
             {
-                fSaveNodeSate.SetFocusedNode(nodeToFocus);
+                fSaveNodeState.SetFocusedNode(nodeToFocus);
             }
             LoadState(setFocus: true);
         }
@@ -285,10 +285,10 @@ namespace Fentavex.TypicalManager.Client.Utils
             {
                 fTreeList.BeginLoadState();
                 fTreeList.CollapseAll();
-                fSaveNodeSate.LoadExpanded(fTreeList);
+                fSaveNodeState.LoadExpanded(fTreeList);
                 if (objectToExpand != null)
                 {
-                    fSaveNodeSate.ExpandNodeByObject(fTreeList, objectToExpand);
+                    fSaveNodeState.ExpandNodeByObject(fTreeList, objectToExpand);
                 }
             }
             finally
@@ -299,14 +299,14 @@ namespace Fentavex.TypicalManager.Client.Utils
             // Focus and scroll position are applied after expansion is complete.
             if (setFocus)
             {
-                focusedNode = fSaveNodeSate.LoadFocusedNode(fTreeList);
+                focusedNode = fSaveNodeState.LoadFocusedNode(fTreeList);
             }
 
-            fSaveNodeSate.LoadTopVisibleNodeIndex(fTreeList);
+            fSaveNodeState.LoadTopVisibleNodeIndex(fTreeList);
 
             // The saved selection replaces whatever is selected now.
             fTreeList.Selection.Clear();
-            fSaveNodeSate.LoadSelected(fTreeList);
+            fSaveNodeState.LoadSelected(fTreeList);
             if (setFocus)
             {
                 // With nothing selected, the restored focused node is selected if there is one,
@@ -328,10 +328,10 @@ namespace Fentavex.TypicalManager.Client.Utils
         private void SaveStateCore()
         {
 
-            fSaveNodeSate.SaveFocusedNode(fTreeList);
-            fSaveNodeSate.SaveSelected(fTreeList);
-            fSaveNodeSate.SaveExpanded(fTreeList);
-            fSaveNodeSate.SaveTopVisibleNodeIndex(fTreeList);
+            fSaveNodeState.SaveFocusedNode(fTreeList);
+            fSaveNodeState.SaveSelected(fTreeList);
+            fSaveNodeState.SaveExpanded(fTreeList);
+            fSaveNodeState.SaveTopVisibleNodeIndex(fTreeList);
         }
 
         /// <summary>
