@@ -6,7 +6,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
 {
     public partial class DependencyModuleBusiness
     {
-        // The repositories whose implementations wait in the services' files not yet built.
+        // The repositories the business services ask for.
         partial void LoadRepositories()
         {
             LoadArticleRepository();
@@ -16,7 +16,7 @@ namespace Fentavex.TypicalManager.BusinessLayer
             Bind<ICompanyStandardRepository>().To<CompanyStandardProvider>();
         }
 
-        // Bound in DependencyModuleBusiness.Articles.cs once its exporter is built.
+        // Bound in DependencyModuleBusiness.Articles.cs.
         partial void LoadArticleRepository();
     }
 }
