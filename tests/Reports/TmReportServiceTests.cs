@@ -2,6 +2,7 @@ using System.Data;
 using System.Linq;
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
+using DevExpress.Xpo;
 using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.DevExpressComponent.Support;
@@ -12,15 +13,24 @@ namespace TypicalManager.UnitTesting.Reports
 {
     public class TmReportServiceTests
     {
+        // A new company standard with a project "P1", both made the active ones.
+        private static Project NewActiveProject(UnitOfWork uow)
+        {
+            var companyStandard = new CompanyStandard(uow);
+            var project = new Project(uow) { Name = "P1" };
+            companyStandard.Projects.Add(project);
+            ReportKernel.ActiveProject = project;
+            ServiceLocator.Resolve<ICompanyStandardRepository>().SetActiveCompany(companyStandard);
+            return project;
+        }
+
         [Fact]
         public void AReportMadeFromADefinitionFillsItsDataSetWithTheProjectsSpecificationsItsFilterKeeps()
         {
             ReportKernel.Start();
             using (var uow = ReportKernel.NewStore())
             {
-                var companyStandard = new CompanyStandard(uow);
-                var project = new Project(uow) { Name = "P1" };
-                companyStandard.Projects.Add(project);
+                var project = NewActiveProject(uow);
                 foreach (var name in new[] { "Voltage", "Speed" })
                 {
                     var specification = new AttributeNumeric(uow);
@@ -28,8 +38,6 @@ namespace TypicalManager.UnitTesting.Reports
                     specification.ClassInfo.GetMember("fName").SetValue(specification, name);
                     project.Attributes.Add(specification);
                 }
-                ReportKernel.ActiveProject = project;
-                ServiceLocator.Resolve<ICompanyStandardRepository>().SetActiveCompany(companyStandard);
                 var service = ServiceLocator.Resolve<IReportService>();
 
                 var layout = service.CreateDefault<TypicalManagerReport>();
@@ -56,15 +64,11 @@ namespace TypicalManager.UnitTesting.Reports
             ReportKernel.Start();
             using (var uow = ReportKernel.NewStore())
             {
-                var companyStandard = new CompanyStandard(uow);
-                var project = new Project(uow) { Name = "P1" };
-                companyStandard.Projects.Add(project);
+                var project = NewActiveProject(uow);
                 var motor = new AttributeSelect(uow) { Value = true };
                 // The name setter writes through a hidden member name; the stored field is set directly.
                 motor.ClassInfo.GetMember("fName").SetValue(motor, "Motor");
                 project.Attributes.Add(motor);
-                ReportKernel.ActiveProject = project;
-                ServiceLocator.Resolve<ICompanyStandardRepository>().SetActiveCompany(companyStandard);
                 var service = ServiceLocator.Resolve<IReportService>();
 
                 var layout = service.CreateDefault<TypicalManagerReport>();
@@ -92,12 +96,8 @@ namespace TypicalManager.UnitTesting.Reports
             ReportKernel.Start();
             using (var uow = ReportKernel.NewStore())
             {
-                var companyStandard = new CompanyStandard(uow);
-                var project = new Project(uow) { Name = "P1" };
-                companyStandard.Projects.Add(project);
-                companyStandard.Projects.Add(new Project(uow) { Name = "P2" });
-                ReportKernel.ActiveProject = project;
-                ServiceLocator.Resolve<ICompanyStandardRepository>().SetActiveCompany(companyStandard);
+                var project = NewActiveProject(uow);
+                project.CompanyStandard.Projects.Add(new Project(uow) { Name = "P2" });
 
                 var report = ServiceLocator.Resolve<IReportService>().CreateDefault<TypicalManagerReport>();
                 report.Parameters.Add(new Parameter { Name = "Project", Value = "P2" });
