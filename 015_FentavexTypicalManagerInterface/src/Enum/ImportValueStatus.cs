@@ -20,7 +20,7 @@ namespace Fentavex.TypicalManager.Interface.Enum
         // The value-set import's new row, which its merge leaves out.
         NotInDB,
         UnknownValue = Unknown,
-        // More names of the first six statuses: a new value is one the import writes, a cell it ignores is unchanged.
+        // Other names of the statuses above: a new value is one the import writes, a cell it ignores is unchanged.
         NewValue = OK,
         Ignored = UnChangedValue,
         Wrong = WrongValue,
