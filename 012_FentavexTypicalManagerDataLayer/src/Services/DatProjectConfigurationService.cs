@@ -193,12 +193,13 @@ namespace Fentavex.TypicalManager.DataLayer.Services
                         }
                         currentCalculation = previousConfiguration.CalculateState == ProjectConfigurationCalculationState.Valid;
                         InsertConfigurationLog(connection, previousConfiguration.ProjectConfigurationCalculationId, logList, dateTimeDiff);
+                        configurationId = previousConfiguration.ProjectConfigurationCalculationId;
                     }
                     // Only a calculation that was NotCalculated is moved to Calculated. Obsolete
                     // and already Calculated ones keep their state.
                     if (currentCalculation)
                     {
-                        UpdateConfigurationState(connection, calc.ProjectConfigurationCalculationId,
+                        UpdateConfigurationState(connection, configurationId,
                             ProjectConfigurationCalculationState.Invalid, null);
                     }
                 }
