@@ -104,5 +104,22 @@ namespace TypicalManager.UnitTesting.Services
             Assert.Equal(new[] { "I4.0", "I4.1", "IW10.0" }, cpu.IoChannels.Concat(above.IoChannels).Select(c => c.Address));
             Assert.Equal(new long[] { 4, 10 }, cpu.IoTypeStartAddresses.Select(a => a.StartAddress));
         }
+
+        /// <summary>
+        /// The I/O position screen's symbolic editor offers no disabled symbolic but the channel's own, however many there are.
+        /// </summary>
+        [Fact]
+        public void TheSymbolicEditorDropsEveryDisabledSymbolicButTheChannelsOwn()
+        {
+            var current = new IoSymbolic(fUow) { Name = "Own" };
+            var symbolics = new List<Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject.IIoSymbolic>
+                { new IoSymbolic(fUow) { Name = "On", Enabled = true }, new IoSymbolic(fUow) { Name = "Off1" }, new IoSymbolic(fUow) { Name = "Off2" }, current };
+            var editor = new DevExpress.XtraEditors.Repository.RepositoryItemGridLookUpEdit { DataSource = symbolics };
+            var controller = FormatterServices.GetUninitializedObject(typeof(IoPositionController));
+
+            typeof(IoPositionController).GetMethod("RemoveDisabledIOSymbolic", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(controller, new object[] { editor, current });
+
+            Assert.Equal(new[] { "On", "Own" }, symbolics.Select(s => s.Name));
+        }
     }
 }

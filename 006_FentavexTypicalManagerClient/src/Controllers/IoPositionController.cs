@@ -863,9 +863,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             // A disabled symbolic stays in the list only while it is this channel's current value.
             // The shared data source is edited in place, so a removal also holds for later rows.
-            var disabledIOSymbolic = dataSource.SingleOrDefault(ioSymbolic => !ioSymbolic.Enabled && ioSymbolic != currentIOSymbolic);
-            if (disabledIOSymbolic != null)
-                dataSource.Remove(disabledIOSymbolic);
+            dataSource.RemoveAll(ioSymbolic => !ioSymbolic.Enabled && ioSymbolic != currentIOSymbolic);
         }
 
         private void HandleCustomDrawCell(object sender, CustomDrawNodeCellEventArgs e)
