@@ -9,6 +9,7 @@ using DevExpress.XtraTreeList;
 using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Builders.Ribbons;
+using Fentavex.TypicalManager.Client.Controllers;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Fentavex.TypicalManager.Interface.DataLayer;
 using Xunit;
@@ -90,6 +91,19 @@ namespace TypicalManager.UnitTesting.Client
             AssertShows(MenuItemType.LibraryLogicalLocationFormatMaintenance, (c, s) => new LocationFormatLogical(s) { Name = "L", CompanyStandard = c });
             AssertShows(MenuItemType.LibraryScadaLocationFormatMaintenance, (c, s) => new LocationFormatScada(s) { Name = "S", CompanyStandard = c });
             AssertShows(MenuItemType.LibraryElectricalLocationFormatMaintenance, (c, s) => new LocationFormatElectrical(s) { Name = "E", CompanyStandard = c });
+        }
+
+        /// <summary>
+        /// The electrical location format's level rows style and open their value cell by the level's attribute: a level
+        /// with no attribute linked is read-only, not an error.
+        /// </summary>
+        [Fact]
+        public void AnElectricalLocationLevelWithoutAttributeIsReadOnly()
+        {
+            var type = typeof(ElectricalLocationFormatController);
+            var controller = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(type);
+            var isEditable = type.GetMethod("IsEditable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            Assert.False((bool)isEditable.Invoke(controller, new object[] { null }));
         }
     }
 }

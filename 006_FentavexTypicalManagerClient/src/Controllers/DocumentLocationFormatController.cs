@@ -760,7 +760,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private bool IsEditable(AttributeBase attribute)
         {
-            return attribute.IsEditable;
+            return attribute != null && attribute.IsEditable;
         }
 
 

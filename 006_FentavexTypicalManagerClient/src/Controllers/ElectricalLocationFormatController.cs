@@ -320,7 +320,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
 		private bool IsEditable(AttributeBase attribute)
 		{
-			return attribute.IsEditable;
+			return attribute != null && attribute.IsEditable;
 		}
 
 		public override void DoAddBase(IFentavexBase fentavexObject)
