@@ -102,13 +102,18 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 fTypicalViewer = GetDocumentViewer();
                 fTypicalDocuments.InitDisplay();
             }
-            finally
+            catch
             {
-                // This runs in the finally block, so the designer opens even if building a view
-                // threw. The field is set first because the form's handlers read fDocument.
-                fDocument = document;
-                ShowDesignerForm(document);
+                // If building a view threw, the designer does not open: sorting is resumed, the
+                // progress form closed and the exception passed on.
+                BusinessServices.Document.EndSort();
+                DialogProgress.CloseForm();
+                throw;
             }
+
+            // The field is set first because the form's handlers read fDocument.
+            fDocument = document;
+            ShowDesignerForm(document);
         }
 
         private bool IsDocumentDirectoryCorrect()
