@@ -147,6 +147,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             if (document.Text == null)
             {
+                BusinessServices.Document.EndSort();
+                DialogProgress.CloseForm();
                 return;
             }
 
