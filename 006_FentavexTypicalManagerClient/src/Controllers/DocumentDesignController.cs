@@ -334,11 +334,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             switch (dragInsertPosition)
             {
-                // After keeps the target's own sequence number and Before uses the next one. For a
-                // target at 3, After links at 3 and Before links at 4.
+                // Before keeps the target's own sequence number and After uses the next one. For a
+                // target at 3, Before links at 3 and After links at 4.
                 case DragInsertPosition.After:
                     owner = documentLevel.DocumentLocation;
-                    sequenceNumber = documentLevel.SequenceNumber;
+                    sequenceNumber = documentLevel.SequenceNumber + 1;
                     break;
                 case DragInsertPosition.AsChild:
                     // A DocumentTypical target gives null here, so the final ?? links the sources
@@ -348,7 +348,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     break;
                 case DragInsertPosition.Before:
                     owner = documentLevel.DocumentLocation;
-                    sequenceNumber = documentLevel.SequenceNumber + 1;
+                    sequenceNumber = documentLevel.SequenceNumber;
                     break;
             }
 

@@ -532,12 +532,12 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 switch (dragInsertPosition)
                 {
                     case DevExpress.XtraTreeList.DragInsertPosition.After:
-                        sequence = target.SequenceNumber;
+                        sequence = target.SequenceNumber + 1;
                         linkedOwner = target.TopLevel;
                         break;
 
                     case DevExpress.XtraTreeList.DragInsertPosition.Before:
-                        sequence = target.SequenceNumber + 1;
+                        sequence = target.SequenceNumber;
                         linkedOwner = target.TopLevel;
                         break;
 
