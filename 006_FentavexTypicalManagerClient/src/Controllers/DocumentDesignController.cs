@@ -472,9 +472,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     if (HasAddedManualDocumentLocations(newLocation))
                     {
                         BusinessServices.Data.CommitIsolatedChanges(fNestedUnitOfWork, true);
+                        e.NewLevel = fNestedUnitOfWork.GetParentObject(newLocation);
                     }
-
-                    e.NewLevel = newLocation;
                 }
             }
             finally

@@ -353,10 +353,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
                             {
                                 yellaxes.Add(GetMainLocation(item));
                             }
-                        }
 
-                        //need to update new level in TreeListNode
-                        e.NewLevel = locationFormatLevelDocument;
+                            //need to update new level in TreeListNode
+                            e.NewLevel = GetMainLocation(locationFormatLevelDocument);
+                        }
                     }
                     else
                     {
