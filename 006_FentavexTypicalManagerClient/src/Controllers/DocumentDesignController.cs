@@ -102,13 +102,18 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 fTypicalViewer = GetDocumentViewer();
                 fTypicalDocuments.InitDisplay();
             }
-            finally
+            catch
             {
-                // This runs in the finally block, so the designer opens even if building a view
-                // threw. The field is set first because the form's handlers read fDocument.
-                fDocument = document;
-                ShowDesignerForm(document);
+                // If building a view threw, the designer does not open: sorting is resumed, the
+                // progress form closed and the exception passed on.
+                BusinessServices.Document.EndSort();
+                DialogProgress.CloseForm();
+                throw;
             }
+
+            // The field is set first because the form's handlers read fDocument.
+            fDocument = document;
+            ShowDesignerForm(document);
         }
 
         private bool IsDocumentDirectoryCorrect()
@@ -142,6 +147,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             if (document.Text == null)
             {
+                BusinessServices.Document.EndSort();
+                DialogProgress.CloseForm();
                 return;
             }
 
@@ -327,11 +334,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
             switch (dragInsertPosition)
             {
-                // After keeps the target's own sequence number and Before uses the next one. For a
-                // target at 3, After links at 3 and Before links at 4.
+                // Before keeps the target's own sequence number and After uses the next one. For a
+                // target at 3, Before links at 3 and After links at 4.
                 case DragInsertPosition.After:
                     owner = documentLevel.DocumentLocation;
-                    sequenceNumber = documentLevel.SequenceNumber;
+                    sequenceNumber = documentLevel.SequenceNumber + 1;
                     break;
                 case DragInsertPosition.AsChild:
                     // A DocumentTypical target gives null here, so the final ?? links the sources
@@ -341,7 +348,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     break;
                 case DragInsertPosition.Before:
                     owner = documentLevel.DocumentLocation;
-                    sequenceNumber = documentLevel.SequenceNumber + 1;
+                    sequenceNumber = documentLevel.SequenceNumber;
                     break;
             }
 
@@ -465,9 +472,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
                     if (HasAddedManualDocumentLocations(newLocation))
                     {
                         BusinessServices.Data.CommitIsolatedChanges(fNestedUnitOfWork, true);
+                        e.NewLevel = fNestedUnitOfWork.GetParentObject(newLocation);
                     }
-
-                    e.NewLevel = newLocation;
                 }
             }
             finally

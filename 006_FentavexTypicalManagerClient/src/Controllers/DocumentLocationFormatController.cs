@@ -353,10 +353,10 @@ namespace Fentavex.TypicalManager.Client.Controllers
                             {
                                 yellaxes.Add(GetMainLocation(item));
                             }
-                        }
 
-                        //need to update new level in TreeListNode
-                        e.NewLevel = locationFormatLevelDocument;
+                            //need to update new level in TreeListNode
+                            e.NewLevel = GetMainLocation(locationFormatLevelDocument);
+                        }
                     }
                     else
                     {
@@ -532,12 +532,12 @@ namespace Fentavex.TypicalManager.Client.Controllers
                 switch (dragInsertPosition)
                 {
                     case DevExpress.XtraTreeList.DragInsertPosition.After:
-                        sequence = target.SequenceNumber;
+                        sequence = target.SequenceNumber + 1;
                         linkedOwner = target.TopLevel;
                         break;
 
                     case DevExpress.XtraTreeList.DragInsertPosition.Before:
-                        sequence = target.SequenceNumber + 1;
+                        sequence = target.SequenceNumber;
                         linkedOwner = target.TopLevel;
                         break;
 
@@ -760,7 +760,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
 
         private bool IsEditable(AttributeBase attribute)
         {
-            return attribute.IsEditable;
+            return attribute != null && attribute.IsEditable;
         }
 
 
