@@ -941,12 +941,12 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
             switch (DragDropMode)
             {
                 case DragDropMode.Both:
-                case DragDropMode.OnlySource:
+                case DragDropMode.OnlyTarget:
                     fFentavexTreeList.DragDrop += TreeListBase_DragDrop;
                     fFentavexTreeList.DragOver += TreeListBase_DragOver;
                     fFentavexTreeList.AllowDrop = true;
                     break;
-                case DragDropMode.OnlyTarget:
+                case DragDropMode.OnlySource:
                     fFentavexTreeList.AllowDrop = false;
                     break;
                 default:
