@@ -1,5 +1,9 @@
 using System.Linq;
 using System.Windows.Forms;
+using Fentavex.TypicalManager;
+using Fentavex.TypicalManager.Client;
+using Fentavex.TypicalManager.Client.Interfaces;
+using Fentavex.TypicalManager.Common.UI.Controller;
 using Fentavex.TypicalManager.Client.Builders.Ribbons;
 using Fentavex.TypicalManager.Client.Forms;
 using Fentavex.TypicalManager.Client.UserControls;
@@ -20,6 +24,30 @@ namespace TypicalManager.UnitTesting.Client
         {
             using (var uc = new BaseGridUC(GuiSupport.GuiView.BaseGridUC))
                 Assert.Equal(GuiSupport.Appearance.ItemSelectedColor.ToArgb(), uc.GridView.Appearance.FocusedRow.BackColor.ToArgb());
+        }
+
+        /// <summary>
+        /// Saving a layout saves every grid in it, not only the first that saves.
+        /// </summary>
+        [Fact]
+        public void ALayoutSavesEachOfItsGrids()
+        {
+            using (ClientKernel.Load())
+            using (var layout = new DevExpress.XtraLayout.LayoutControl())
+            using (var uc = new BaseLayoutControlUC(layout))
+            {
+                DialogProgressController.Instance.Initialize(ServiceLocator.Get<IFormBuilder>().BuilderLoginForm(new LoginSettings(), string.Empty), typeof(TMWaitForm));
+                var grids = new[] { new BaseGridUC(GuiSupport.GuiView.BaseGridUC), new BaseGridUC(GuiSupport.GuiView.BaseGridUC) };
+                foreach (var grid in grids)
+                {
+                    layout.Controls.Add(grid);
+                    grid.SetEditMode();
+                }
+                Assert.All(grids, g => Assert.True(g.EditMode));
+
+                Assert.True(uc.SaveModifications());
+                Assert.All(grids, g => Assert.False(g.EditMode));
+            }
         }
 
         /// <summary>

@@ -141,25 +141,23 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
         }
 
         /// <summary>
-        /// Editors are asked to save in depth-first order until one returns true. Editors after
-        /// that one are not asked.
+        /// Every editor is asked to save, in depth-first order; true only when none of them
+        /// fails.
         /// </summary>
         private static bool DoSaveModifications(Control control)
         {
             var controlAsIEditableUC = control as IEditableBaseUC;
 
-            // A non-editor yields null here, so the explicit == true comparison is needed.
-            if (controlAsIEditableUC?.SaveModifications() == true)
-                return true;
+            // A non-editor yields null here, so the explicit != false comparison is needed.
+            bool saved = controlAsIEditableUC?.SaveModifications() != false;
 
             // Lest do it with recursion
             foreach (Control subControl in control.Controls)
             {
-                if (DoSaveModifications(subControl))
-                    return true;
+                saved = DoSaveModifications(subControl) && saved;
             }
 
-            return false;
+            return saved;
         }
 
         #region Component Designer generated code
