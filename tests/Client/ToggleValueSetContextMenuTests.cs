@@ -4,9 +4,11 @@ using Castle.DynamicProxy;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.BusinessLayer.Imports.ImportObjects;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls.ContextMenu;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
 using Xunit;
 
 namespace TypicalManager.UnitTesting.Client
@@ -35,6 +37,19 @@ namespace TypicalManager.UnitTesting.Client
                 Assert.True(menu.Visible[1](new object[] { off }));
                 Assert.Equal((true, false), (menu.CanExecute[0](null), menu.CanExecute[1](null)));
             }
+        }
+
+        /// <summary>
+        /// Replace-by needs exactly one selected row: with two rows selected in an import by tag id it is disabled.
+        /// </summary>
+        [Fact]
+        public void ReplaceByIsDisabledForTwoSelectedImportRows()
+        {
+            var menu = new Entries();
+            var extender = new ObsoleteItemContextMenuExtender(new ProxyGenerator().CreateInterfaceProxyWithoutTarget<IContextMenuHelper>(menu));
+            extender.ExtendUC(null, ImportProjectStructureType.ByTagId);
+
+            Assert.False(menu.CanExecute[4](new object[] { new ImportRowProjectStructure(1), new ImportRowProjectStructure(2) }));
         }
 
         /// <summary>

@@ -90,10 +90,10 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
 		private bool CanExecuteReplaceBy(IEnumerable<object> items)
 		{
 			// Order matters: the StructureOnly check short-circuits before
-			// ContainsReplacementForItems, whose switch throws for that type. Single needs exactly
-			// one selected item.
+			// ContainsReplacementForItems, whose switch throws for that type. Exactly one item must
+			// be selected.
 			return fImportType != ImportProjectStructureType.ByRefId 
-			       && IsValidRow(items.Single()) 
+			       && items.Count() == 1 && IsValidRow(items.Single()) 
 			       && ContainsReplacementForItems();
 		}
 
