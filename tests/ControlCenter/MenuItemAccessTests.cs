@@ -1,6 +1,10 @@
 using Fentavex.TypicalManager.Interface.DataLayer;
 using Fentavex.TypicalManager.ControlCenter.Client.Controllers;
 using Fentavex.TypicalManager.ControlCenter.Client.Utils;
+using System.Reflection;
+using System.Windows.Forms;
+using Fentavex.TypicalManager.Common.UI.Enums;
+using Fentavex.TypicalManager.ControlCenter.Client.Forms;
 using Xunit;
 
 namespace TypicalManager.UnitTesting.ControlCenter
@@ -48,6 +52,20 @@ namespace TypicalManager.UnitTesting.ControlCenter
             Assert.False(access.KnownDbVersion(false)[MenuItemType.EditUser]);
             Assert.True(access.UserDetail[MenuItemType.EditUser]);
             Assert.False(access.UserDetail[MenuItemType.Databases_DeleteDatabase]);
+        }
+
+        /// <summary>
+        /// The message form's yes-to-all button closes it with Yes and tells the caller that it was yes to all.
+        /// </summary>
+        [Fact]
+        public void YesToAllIsToldApartFromYes()
+        {
+            using (var form = new MessageForm(null, "Overwrite?", FormDialogErrorType.Question, FormDialogButton.YesYAllNoNAllCancel))
+            {
+                form.Show();
+                ((Button)typeof(MessageForm).GetField("simpleButtonYesAll", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+                Assert.Equal((DialogResult.Yes, FormDialogSelection.YesAll), (form.DialogResult, form.MessageResult));
+            }
         }
     }
 }

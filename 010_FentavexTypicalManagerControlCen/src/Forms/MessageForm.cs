@@ -15,6 +15,12 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Forms
 	{
 		string fClipboardMessage;
 
+		/// <summary>
+		/// YesAll or NoAll when a to-all button closed the form, which DialogResult reports as Yes or
+		/// No; None otherwise.
+		/// </summary>
+		public FormDialogSelection MessageResult { get; private set; }
+
 		public MessageForm(Form owner, string message, FormDialogErrorType errorType, FormDialogButton buttons)
 		{
 			// Must run first, since every later step touches designer controls.
@@ -181,6 +187,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Forms
 		private void simpleButtonYesAll_Click(object sender, EventArgs e)
 		{
 			DialogResult = DialogResult.Yes;
+			MessageResult = FormDialogSelection.YesAll;
 			Close();
 		}
 
@@ -202,6 +209,7 @@ namespace Fentavex.TypicalManager.ControlCenter.Client.Forms
 		private void simpleButtonNoAll_Click(object sender, EventArgs e)
 		{
 			DialogResult = DialogResult.No;
+			MessageResult = FormDialogSelection.NoAll;
 			Close();
 		}
 
