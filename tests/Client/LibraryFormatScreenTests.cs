@@ -94,16 +94,18 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// The electrical location format's level rows style and open their value cell by the level's attribute: a level
-        /// with no attribute linked is read-only, not an error.
+        /// The location formats' level rows style and open their value cell by the level's attribute: a level with no
+        /// attribute linked is read-only, not an error.
         /// </summary>
         [Fact]
-        public void AnElectricalLocationLevelWithoutAttributeIsReadOnly()
+        public void ALocationLevelWithoutAttributeIsReadOnly()
         {
-            var type = typeof(ElectricalLocationFormatController);
-            var controller = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(type);
-            var isEditable = type.GetMethod("IsEditable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-            Assert.False((bool)isEditable.Invoke(controller, new object[] { null }));
+            foreach (var type in new[] { typeof(ElectricalLocationFormatController), typeof(DocumentLocationFormatController), typeof(ScadaLocationFormatController) })
+            {
+                var controller = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(type);
+                var isEditable = type.GetMethod("IsEditable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                Assert.False((bool)isEditable.Invoke(controller, new object[] { null }));
+            }
         }
     }
 }

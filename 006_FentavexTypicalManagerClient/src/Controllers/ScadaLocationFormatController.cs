@@ -411,7 +411,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private bool IsEditable(AttributeBase attribute)
         {
             // The call goes through the IAttributeBase interface rather than AttributeBase.
-            return ((IAttributeBase)attribute).IsEditable;
+            return attribute != null && ((IAttributeBase)attribute).IsEditable;
         }
         
         #endregion
