@@ -28,5 +28,16 @@ namespace TypicalManager.UnitTesting.Client
                 Assert.Same(io, tree.VirtualTreeGetChildNodes(folders[3]).Cast<object>().Single());
             }
         }
+
+        /// <summary>
+        /// A root product's detail list shown after a derived product's read-only one lets the name be chosen again.
+        /// </summary>
+        [Fact]
+        public void TheDetailListsNameIsEditableAgainAfterAReadOnlyList()
+        {
+            var builder = new Fentavex.TypicalManager.Client.Builders.ProductDetailDisplayFieldsBuilder();
+            builder.GetProductDetailDisplayFields(true);
+            Assert.False(builder.GetProductDetailDisplayFields(false).Single(f => f.Name == "Name").ReadOnly);
+        }
     }
 }

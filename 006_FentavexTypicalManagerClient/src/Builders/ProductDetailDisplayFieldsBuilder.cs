@@ -79,8 +79,9 @@ namespace Fentavex.TypicalManager.Client.Builders
                 // The match is on the localized header text, not the field name, so both
                 // configuration fields are found. Changing that resource string, or giving another
                 // column the same header text, changes which columns become editable. Fields
-                // outside the match keep whatever ReadOnly they already have.
-                foreach (var gridField in gridFields.Where(gridField => gridField.ColumnHeader == Lang.GetString("GridHeaderConfigurations")))
+                // outside the match keep whatever ReadOnly they already have; the name field, built
+                // editable, is unlocked too.
+                foreach (var gridField in gridFields.Where(gridField => gridField == fNameGridField || gridField.ColumnHeader == Lang.GetString("GridHeaderConfigurations")))
                 {
                     gridField.ReadOnly = false;
                 }
