@@ -1,14 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Castle.DynamicProxy;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
 using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Client.ClientEntity;
 using Fentavex.TypicalManager.Client.Utils;
+using Fentavex.TypicalManager.Common.UI.Interfaces.ClientEntity;
 using Fentavex.TypicalManager.Interface.BusinessLayer;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
 using TypicalManager.UnitTesting.Services;
 using Xunit;
 
@@ -110,6 +114,34 @@ namespace TypicalManager.UnitTesting.Client
                 Assert.Equal((width, 2, 0, 3), (added.Attribute, added.SequenceNumber, again.Count, config.ValueSetConfigAttributes.Count));
                 Assert.Same(group, added.ManufacturerGroup);
             }
+        }
+
+        /// <summary>
+        /// On the project's configuration map a plain attribute's value is chosen by the user; a formula attribute's value
+        /// is forced by its expression.
+        /// </summary>
+        [Fact]
+        public void OnTheConfigurationMapAPlainAttributeIsEditableAndAFormulaAttributeIsNot()
+        {
+            ServiceStore.Open();
+            using (var uow = NewStore())
+            {
+                var formula = Text(uow, Power, null);
+                formula.Expression = "[Size] * 2";
+                var element = new ProxyGenerator().CreateInterfaceProxyWithoutTarget<IProductConfigurationElement>(new Blank());
+                bool ReadOnly(AttributeText attribute) => ((IProductConfigurationViewElement)new ProductConfigurationProjectViewElement(element, attribute, ValueSetHelper.Instance)).ReadOnly;
+                Assert.Equal((false, true), (ReadOnly(Text(uow, Size, "M")), ReadOnly(formula)));
+            }
+        }
+
+        /// <summary>
+        /// A configuration element whose members are blank: its value attribute's text is empty.
+        /// </summary>
+        private sealed class Blank : IInterceptor
+        {
+            public void Intercept(IInvocation invocation) => invocation.ReturnValue = invocation.Method.ReturnType == typeof(string) ? ""
+                : invocation.Method.ReturnType.IsInterface ? new ProxyGenerator().CreateInterfaceProxyWithoutTarget(invocation.Method.ReturnType, this)
+                : Activator.CreateInstance(invocation.Method.ReturnType);
         }
 
         private static UnitOfWork NewStore()

@@ -43,13 +43,13 @@ namespace Fentavex.TypicalManager.Client.ClientEntity
 
 		private bool IsAttributeValueForced()
 		{
-			if (fAttribute.IsCalculated() && fAttribute.Expression.IsNotNullNorEmpty())
+			if (!(fAttribute.IsCalculated() && fAttribute.Expression.IsNotNullNorEmpty()))
 			{
 				IAttributeBase attributeBase = fAttribute;
 				return attributeBase != null && fValueSetHelper.HasValueFromValueSet(attributeBase);
 			}
 
-			// Anything other than a calculated attribute with an expression counts as forced, so
+			// A calculated attribute with an expression has its value forced by the expression, so
 			// the entry stays read-only.
 			return true;
 		}
