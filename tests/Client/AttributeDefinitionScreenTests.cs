@@ -81,6 +81,31 @@ namespace TypicalManager.UnitTesting.Client
             }
         }
 
+        /// <summary>
+        /// The expression editor opens at the zoom it was closed at, also where the decimal separator is a comma.
+        /// </summary>
+        [Fact]
+        public void TheExpressionEditorOpensAtItsLastZoomWhereTheDecimalSeparatorIsAComma()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            using (ClientKernel.Load())
+            {
+                Screens.Open("Attributes").Close();
+                try
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                    var zoomed = new CustomExpressionEditorControl();
+                    using (var editor = new CustomExpressionEditorView(zoomed, "")) { editor.Show(); zoomed.ZoomFactor = 1.5f; editor.Close(); }
+                    var reopened = new CustomExpressionEditorControl();
+                    using (var editor = new CustomExpressionEditorView(reopened, "")) { editor.Show(); Assert.Equal(1.5f, reopened.ZoomFactor); }
+                }
+                finally
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                }
+            }
+        }
+
         [Fact]
         public void RenamingAnAttributeRefusesAnEmptyOrTakenNameAndStopsAtTheNamesHiddenMemberName()
         {

@@ -47,10 +47,10 @@ namespace Fentavex.TypicalManager.Client.Components.ExpressionEditor
             // The stored layout is applied after base.OnLoad has run.
             GuiSupport.RestoreFormLayoutSettings(BusinessServices.UserSetting.GetSetting("ExpressionEditorLayoutSettings", "ExpressionEditorView"), this);
             // Missing or unparsable values are skipped, and the control keeps its current splitter
-            // and zoom.
+            // and zoom. The zoom is read with the invariant culture it is written with.
             if (int.TryParse(BusinessServices.UserSetting.GetSetting("ExpressionEditorLayoutSettings_Splitter"), out int splitValue))
                 CustomEditorControl.SplitViewPosition = splitValue;
-            if (float.TryParse(BusinessServices.UserSetting.GetSetting("ExpressionEditorLayoutSettings_ZoomFactor"), out float zoomValue))
+            if (float.TryParse(BusinessServices.UserSetting.GetSetting("ExpressionEditorLayoutSettings_ZoomFactor"), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float zoomValue))
                 CustomEditorControl.ZoomFactor = zoomValue;
         }
 
