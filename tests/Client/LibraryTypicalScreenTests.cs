@@ -120,6 +120,14 @@ namespace TypicalManager.UnitTesting.Client
             });
 
         /// <summary>
+        /// The electrical module screen's information detail, which the screen adds hidden at the side, opens auto-hidden.
+        /// </summary>
+        [Fact]
+        public void TheElectricalModuleScreensInformationOpensAutoHidden()
+            => OnScreen(MenuItemType.LibraryElectricalModuleMaintenance, company => { }, main =>
+                Assert.Single(ClientKernel.Descendants(main).OfType<DevExpress.XtraBars.Docking.DockPanel>(), p => p.Visibility == DevExpress.XtraBars.Docking.DockVisibility.AutoHide));
+
+        /// <summary>
         /// Library › Scada › Template lists the standard's Scada typicals to drag onto a template, not its logical ones.
         /// </summary>
         [Fact]

@@ -357,7 +357,7 @@ namespace Fentavex.TypicalManager.Client.UserControls
                         panel.Visibility = DockVisibility.AutoHide;
                     }
                     orientedDockPanel = panel;
-                    panel.Visibility = DockVisibility.Visible;
+                    panel.Visibility = detail.AutoHide ? DockVisibility.AutoHide : DockVisibility.Visible;
                 }
             }
         }
