@@ -100,6 +100,21 @@ namespace TypicalManager.UnitTesting.Client
         private static string Texts(AttributeLookUpItemList list)
             => string.Join("/", ((AttributeLookUpItemListText)list).TextAttributeLookUpItemValues.OrderBy(v => v.SequenceNumber).Select(v => v.AttributeLookUpTextItem.TextTranslatedValues.Single().TranslatedValue));
 
+        /// <summary>
+        /// A numeric value of the configuration map's value list keeps its number when text that is no number is entered.
+        /// </summary>
+        [Fact]
+        public void ANumericEntryKeepsItsNumberWhenTextThatIsNoNumberIsEntered()
+        {
+            Reports.ReportKernel.Start();
+            using (var uow = Reports.ReportKernel.NewStore())
+            {
+                var ten = new AttributeLookUpItemValueNumeric(uow) { Value = 10 };
+                new Fentavex.TypicalManager.Client.DataTransferObjects.SelectableAttributeLookupItemNumericValue(ten, true, false, true).Value = "ten";
+                Assert.Equal(10, ten.Value);
+            }
+        }
+
         [Fact]
         public void ListsAndTheirValuesAreAddedCopiedAndDeleted()
         {

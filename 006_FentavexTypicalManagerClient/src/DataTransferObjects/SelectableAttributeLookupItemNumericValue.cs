@@ -39,13 +39,12 @@ namespace Fentavex.TypicalManager.Client.DataTransferObjects
             set 
             { 
                 double doubleValue; 
-                // The TryParse result is ignored. On failure doubleValue stays 0, so "abc" stores
-                // 0 while "2.5" stores 2.5. Parsing follows the current culture. A null value
-                // throws on ToString before parsing.
-                Double.TryParse(value.ToString(), out doubleValue); 
+                // Text that is no number, such as "abc", leaves the stored number as it is, while
+                // "2.5" stores 2.5. Parsing follows the current culture. A null value throws on
+                // ToString before parsing.
                 // Writes only when the number differs, so assigning the number already stored
                 // leaves the wrapped value untouched.
-                if (!NumericAttributeLookUpItemValue.Value.Equals(doubleValue)) 
+                if (Double.TryParse(value.ToString(), out doubleValue) && !NumericAttributeLookUpItemValue.Value.Equals(doubleValue)) 
                 { 
                     NumericAttributeLookUpItemValue.Value = doubleValue; 
                 } 
