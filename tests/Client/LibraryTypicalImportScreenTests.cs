@@ -52,6 +52,7 @@ namespace TypicalManager.UnitTesting.Client
                 files.PerformClick(files.Properties.Buttons[0]);
                 edits.OfType<TextEdit>().First(t => t.Name == "textEditGroup").Text = "G";
                 form.AcceptButton.PerformClick();
+                if (form.Visible) form.Close(); // a refused file leaves the form open
             });
             ClientKernel.Descendants(main).OfType<TypicalsUC>().Single().Controls.OfType<SimpleButton>().Single().PerformClick();
         }
@@ -107,6 +108,18 @@ namespace TypicalManager.UnitTesting.Client
                 main => Import<Fentavex.TypicalManager.Client.Forms.TypicalDocumentImportCriteriaForm>(main, file), MenuItemType.LibraryDocumentTypicalMaintenance);
             var typical = Assert.Single(LibraryIoScreenTests.Stored<TypicalDocument>());
             Assert.Equal((Path.GetFileNameWithoutExtension(file), "G"), (typical.Name, typical.Group));
+        }
+
+        /// <summary>
+        /// A document whose extension is written in capitals is imported like any other.
+        /// </summary>
+        [Fact]
+        public void ADocumentWithAnExtensionInCapitalsIsImported()
+        {
+            var file = NewFile(".TXT", "Cover of <%TAG%>");
+            LibraryIoScreenTests.OnScreen((c, s) => c.DocumentDirectory = Path.GetTempPath(),
+                main => Import<Fentavex.TypicalManager.Client.Forms.TypicalDocumentImportCriteriaForm>(main, file), MenuItemType.LibraryDocumentTypicalMaintenance);
+            Assert.Equal(Path.GetFileNameWithoutExtension(file), Assert.Single(LibraryIoScreenTests.Stored<TypicalDocument>()).Name);
         }
 
         /// <summary>

@@ -36,8 +36,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
     /// <seealso cref="Fentavex.TypicalManager.Client.Controllers.MenuControl.IFormPresenter" />
     public class TypicalDocumentController : TypicalController<TypicalDocument>, IFormPresenter
     {
-        // Extensions are matched by exact, case-sensitive string equality. A value passed to
-        // DoValidateFileExtension must therefore be in the same form and casing as these entries.
+        // Extensions are matched lower-cased, so "DOCX" matches "docx"; a value passed to
+        // DoValidateFileExtension must be without its dot, as these entries are.
         // Both constructors use them (the menu makes the controller with the parameterless one).
         private readonly string[] fDocumentFileTypes = { "doc", "docx", "rtf", "txt", "html", "htm", "mht", "odt", "xml", "epub" };
         private IFileViewerUC fTypicalViewer;
@@ -196,7 +196,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         /// <summary>
         /// Callback for the import form. It reports whether an extension is in the accepted list.
         /// </summary>
-        private bool DoValidateFileExtension(string extension) => fDocumentFileTypes.Contains(extension);
+        private bool DoValidateFileExtension(string extension) => fDocumentFileTypes.Contains(extension.ToLower());
 
         private void DoImportDocumentTypicals(ImportTypicalData importData)
         {
