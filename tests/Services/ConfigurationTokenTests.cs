@@ -4,8 +4,13 @@ using System.Linq;
 using Castle.DynamicProxy;
 using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer;
+using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Attribute;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
+using Fentavex.TypicalManager.Interface.BusinessLayer.BusinessObject;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Instances;
 using Fentavex.TypicalManager.Interface.BusinessLayer.ProductConfiguration;
+using Fentavex.TypicalManager.Services;
 using Fentavex.TypicalManager.Utils.IoC;
 using Xunit;
 
@@ -35,6 +40,26 @@ namespace TypicalManager.UnitTesting.Services
             Assert.Equal("", tokens.GetConfiguration(configuration, Fake<IFentavexBase>(("GetGlobalId", valve))));
             Assert.Equal(new[] { "24 V", "Heated" }, tokens.GetConfigurationsPerProductDictionary(configuration).Values);
             Assert.Equal(v24 + ", " + hot, tokens.GetConfigurationsPerProduct(configuration, Fake<IFentavexBase>(("GetGlobalId", motor))));
+        }
+
+        /// <summary>
+        /// A product instance's configuration with a composition of an attribute that the instance does not have (the
+        /// configuration is shown as not valid): the calculation runs and that composition is not active.
+        /// </summary>
+        [Fact]
+        public void ACompositionOfAnAttributeTheInstanceLacksIsCalculatedAsNotActive()
+        {
+            var composition = Fake<IProductConfigurationComposition>(("ProductItems", new Guid[0]),
+                ("ProductConfigurationValues", new[] { Fake<IProductConfigurationAttributeBase>(("DefinitionId", Guid.NewGuid()), ("ValueAsObject", "24 V")) }));
+            var configuration = Fake<IProductConfiguration>(("ProductConfigurationCompositions", new[] { composition }), ("ProductConfigurationElements", new IProductConfigurationElement[0]));
+            var instance = Fake<IInstanceProduct>(("Definition", Fake<IProduct>(("ProductConfiguration", configuration))), ("Attributes", new IAttributeBase[0]));
+            var calculation = new InstanceProductConfiguration(instance, Fake<IProductConfigurationSettings>());
+
+            ((IInstanceProductConfiguration)calculation).CalculateActiveConfiguration();
+
+            var active = (IReadOnlyDictionary<IProductConfigurationComposition, bool>)typeof(InstanceProductConfiguration)
+                .GetProperty("ActiveCompositions", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(calculation);
+            Assert.False(active[composition]);
         }
 
         private static IProductConfigurationAttributeBase Value(Guid id, string text, int sequence) =>

@@ -471,9 +471,9 @@ namespace Fentavex.TypicalManager.BusinessLayer.BusinessObjects
 		private IEnumerable<IProductConfigurationComposition> OrderConfigurationSettings(IReadOnlyCollection<IProductConfigurationComposition> configurationSettings)
 		{
 			IEnumerable<Guid> usedAttributeGuids = configurationSettings.SelectMany(setting => setting.ProductConfigurationValues).Select(e => e.DefinitionId).Distinct();
-			// Each referenced definition must resolve to an attribute of this product, because
-			// GetAttribute can return null and GetComplexity is called without a check.
-			Dictionary<Guid, int> attributeComplexity = usedAttributeGuids.ToDictionary(e => e, e => GetAttribute(e).GetComplexity());
+			// A definition that no attribute of this product has counts as a plain value, as GetValue
+			// reads its value as null.
+			Dictionary<Guid, int> attributeComplexity = usedAttributeGuids.ToDictionary(e => e, e => GetAttribute(e)?.GetComplexity() ?? 0);
 			// Sorting the configuration settings by complexity
 			return configurationSettings.OrderBy(e => e.ProductConfigurationValues.Max(e => attributeComplexity[e.DefinitionId])).ToList();
 		}
