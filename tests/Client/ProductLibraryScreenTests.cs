@@ -3,12 +3,14 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 using ClosedXML.Excel;
 using DevExpress.XtraEditors;
 using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.Client.Business;
+using Fentavex.TypicalManager.Client.Controllers;
 using Fentavex.TypicalManager.Client.Forms;
 using Fentavex.TypicalManager.Client.UserControls;
 using Fentavex.TypicalManager.Client.UserControls.Base;
@@ -271,6 +273,33 @@ namespace TypicalManager.UnitTesting.Client
                     Assert.Equal("Acme", product.CompanyStandard.Name);
                     Assert.NotNull(product.ProductConfiguration);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Library product configuration: a selection-list attribute of a short list added to the map without the dialog
+        /// takes each entry of the list, or only its allowed values when it has some (the map itself stops at `[74682]`).
+        /// </summary>
+        [Fact]
+        public void ALookUpAttributeAddedToTheMapTakesItsAllowedValuesOrEveryEntry()
+        {
+            using (ClientKernel.Load())
+            {
+                Assert.True(ClientKernel.Login(ClientKernel.NewStore("anna", "secret")));
+                var session = ClientKernel.ActivateNewCompanyStandard("Acme").Session;
+                var list = new AttributeLookUpItemListText(session);
+                var entries = Enumerable.Range(0, 3).Select(_ => new AttributeLookUpItemValueText(session)).ToList();
+                entries.ForEach(list.TextAttributeLookUpItemValues.Add);
+                var lookUp = new AttributeLookUp(session) { LookUpList = list };
+                var controller = FormatterServices.GetUninitializedObject(typeof(ProductConfigurationMapLibraryController));
+                typeof(ProductConfigurationMapLibraryController).GetField("fConfigurationElementService", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .SetValue(controller, ServiceLocator.Resolve<IProductConfigurationEditor>());
+                Func<object[]> values = () => ((IEnumerable<object>)typeof(ProductConfigurationMapLibraryController).GetMethod("GetValues", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(controller, new object[] { lookUp, null, null, true })).ToArray();
+
+                Assert.Equal(entries.Select(e => (object)e.GlobalId), values());
+                lookUp.AllowedLookUpValues.Add(new AllowedLookUpValue(session) { LookUpListItem = entries[1] });
+                Assert.Equal(new object[] { entries[1].GlobalId }, values());
             }
         }
 

@@ -497,11 +497,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
 				return SelectSelectionListValues(attributeLookUp, target, selectedViewElements);
 			}
 
-			if (!attributeLookUp.AllowedLookUpValues.HasItems())
+			if (attributeLookUp.AllowedLookUpValues.HasItems())
 			{
 				return fConfigurationElementService.GetAttributeValues(attribute)
 					.Where(attributeValue => attributeLookUp.AllowedLookUpValues
-						.Select(x => x.LookUpListItem.DisplayText).Contains(attributeValue));
+						.Select(x => (object)x.LookUpListItem.GlobalId).Contains(attributeValue));
 			}
 
 			return fConfigurationElementService.GetAttributeValues(attribute);
