@@ -51,6 +51,27 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// A grid with a second view (a detail view beside its main one) gets the second view's saved layout back.
+        /// </summary>
+        [Fact]
+        public void AGridWithTwoViewsGetsEachViewsLayoutBack()
+        {
+            using (var form = new Form())
+            using (var uc = new BaseGridUC(GuiSupport.GuiView.BaseGridUC))
+            {
+                var detail = new DevExpress.XtraGrid.Views.Grid.GridView(uc.GridControl) { Name = "detail" };
+                var column = detail.Columns.AddVisible("Name", "Name");
+                column.Width = 123;
+                form.Controls.Add(uc);
+                form.Show();
+                var settings = uc.GetLayoutSettingsToSave();
+                column.Width = 50;
+                uc.RestoreLayoutSettingsSaved(settings);
+                Assert.Equal(123, column.Width);
+            }
+        }
+
+        /// <summary>
         /// A screen's grid fills the main window's content panel, and the information panel sits below the ribbon's page
         /// tabs: the layout that the designer code of the grid, the content panel and the main window reads from their resources;
         /// a screen opened again keeps the layout of its panels and grid columns, and a lone detail asking for the right sits there,

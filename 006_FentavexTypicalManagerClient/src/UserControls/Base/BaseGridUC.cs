@@ -1988,6 +1988,8 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 				List<LayoutSetting> settings = new List<LayoutSetting>(gridControlBase.Views.Count);
 				foreach (BaseView gridView in gridControlBase.Views)
 				{
+					// Emptied for each view, so each setting holds that view's layout alone.
+					stream.SetLength(0);
 					gridView.SaveLayoutToStream(stream);
 					LayoutSetting setting = new LayoutSetting(UserSettingFormName, Name, gridView.Name, stream.ToArray());
 					settings.Add(setting);
