@@ -1,14 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.Windows.Forms;
 using Castle.DynamicProxy;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
+using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.Imports.ImportObjects;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.UserControls.ContextMenu;
 using Fentavex.TypicalManager.Common.UI.Interfaces.Helpers;
 using Fentavex.TypicalManager.Interface.BusinessLayer.Enum;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Service;
 using Xunit;
 
 namespace TypicalManager.UnitTesting.Client
@@ -40,6 +43,28 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// Activate with a module without a value set selected first and one whose value set is off after it: the question
+        /// names the module whose value set is turned on, and once it is answered the value set is on.
+        /// </summary>
+        [Fact]
+        public void ActivateTurnsOnALaterModulesValueSetWhenTheFirstHasNone()
+        {
+            using (ClientKernel.Load())
+            {
+                ClientKernel.NewStore("anna", "secret");
+                var data = ServiceLocator.Resolve<IDataService>();
+                var off = new ModuleLogical(data.UnitOfWork) { ValueSet = new ValueSet(data.UnitOfWork) };
+                var menu = new Entries();
+                IToggleValueSetContextMenuExtender extender = new ToggleValueSetContextMenuExtender(new ProxyGenerator().CreateInterfaceProxyWithoutTarget<IContextMenuHelper>(menu));
+                extender.ExtendUC(null);
+                Assert.True(menu.Visible[0](new object[] { new ModuleLogical(data.UnitOfWork), off }));
+                using (LibraryDataScreenTests.Answering(DialogResult.OK))
+                    menu.Execute[0](null);
+                Assert.True(off.HasActiveValueSet);
+            }
+        }
+
+        /// <summary>
         /// Replace-by needs exactly one selected row: with two rows selected in an import by tag id it is disabled.
         /// </summary>
         [Fact]
@@ -53,15 +78,17 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
-        /// The menu entries the extender adds: their enable and visibility checks.
+        /// The menu entries the extender adds: their actions, enable and visibility checks.
         /// </summary>
         private sealed class Entries : IInterceptor
         {
+            public readonly List<Action<IEnumerable<object>>> Execute = new List<Action<IEnumerable<object>>>();
             public readonly List<Predicate<IEnumerable<object>>> CanExecute = new List<Predicate<IEnumerable<object>>>();
             public readonly List<Predicate<IEnumerable<object>>> Visible = new List<Predicate<IEnumerable<object>>>();
 
             public void Intercept(IInvocation invocation)
             {
+                Execute.Add((Action<IEnumerable<object>>)invocation.Arguments[2]);
                 CanExecute.Add((Predicate<IEnumerable<object>>)invocation.Arguments[3]);
                 Visible.Add((Predicate<IEnumerable<object>>)invocation.Arguments[4]);
             }
