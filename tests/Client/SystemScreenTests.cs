@@ -160,6 +160,18 @@ namespace TypicalManager.UnitTesting.Client
             }
         }
 
+        /// <summary>
+        /// The settings navigation with the electrical settings lists the Electrical group and its drawing tools for a user
+        /// with the Electrical module, and hides them for one without.
+        /// </summary>
+        [Fact]
+        public void SettingsNavigationShowsTheElectricalSettingsOnlyWithTheElectricalModule()
+        {
+            foreach (var (permissions, visible) in new[] { (new List<ModulePermission> { ModulePermission.Electrical }, true), (new List<ModulePermission>(), false) })
+                using (var uc = new SettingsNavigationUC(new List<SettingsNavigationUC.SettingType> { SettingsNavigationUC.SettingType.Electrical }, permissions))
+                    Assert.All(Nodes(Field<TreeList>(uc, "treeListSettingItems").Nodes), n => Assert.Equal(visible, n.Visible));
+        }
+
         internal static T Field<T>(object control, string name) => (T)control.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control);
 
         /// <summary>

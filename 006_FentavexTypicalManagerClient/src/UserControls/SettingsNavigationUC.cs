@@ -65,8 +65,8 @@ namespace Fentavex.TypicalManager.Client.UserControls
             if (fSettingTypes.Contains(SettingType.Electrical))
             {
                 TreeListNode parentNodeElectrical = AppendNode(Resources.Settings_Electrical, null, PARENT_TAG);
-                AppendNode(Resources.Settings_Electrical_Eplan, parentNodeElectrical, "Eplan P8 - EEC-One");
-                AppendNode(Resources.Settings_Electrical_AutoCAD, parentNodeElectrical, "AutoCAD");
+                AppendNode(Resources.Settings_Electrical_Eplan, parentNodeElectrical, ModulePermission.Electrical);
+                AppendNode(Resources.Settings_Electrical_AutoCAD, parentNodeElectrical, ModulePermission.Electrical);
             }
         }
 
