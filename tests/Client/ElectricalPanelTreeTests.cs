@@ -1,14 +1,20 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using Fentavex.TypicalManager;
 using Fentavex.TypicalManager.BusinessLayer.BusinessObjects;
 using Fentavex.TypicalManager.BusinessLayer.DataLayer.DataEntities;
+using Fentavex.TypicalManager.Client;
+using Fentavex.TypicalManager.Client.Forms;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Fentavex.TypicalManager.Client.TreeView;
 using Fentavex.TypicalManager.Client.UserControls.Base;
 using Fentavex.TypicalManager.Common.UI;
+using Fentavex.TypicalManager.Common.UI.Controller;
 using Fentavex.TypicalManager.Common.UI.Enums;
+using Fentavex.TypicalManager.Interface.BusinessLayer.Basic;
 using Xunit;
 
 namespace TypicalManager.UnitTesting.Client
@@ -60,6 +66,42 @@ namespace TypicalManager.UnitTesting.Client
 
                 Assert.True(target.DbTreeList.AllowDrop);
                 Assert.False(source.DbTreeList.AllowDrop);
+            }
+        }
+
+        /// <summary>A flat tree of rows holding one number each; a negative number is a cell error.</summary>
+        class NumberTree : TreeViewCollection
+        {
+            public readonly List<int[]> Rows = new List<int[]>();
+            public NumberTree() : base(TreeViewTypes.ElectricalPanel, null) { }
+            protected override object GetCellValue(string dataFieldName, object target) => ((int[])target)[0];
+            protected override IList GetChildObjects(object target) => new ArrayList();
+            protected override void SetCellValue(string dataFieldName, object target, object value) => ((int[])target)[0] = (int)value;
+            protected override IList GetRootObjects(IFentavexBase rootObject) => Rows;
+            protected override void GetCellError(string dataFieldName, object target, DevExpress.XtraEditors.DXErrorProvider.ErrorInfo info) => info.ErrorText = ((int[])target)[0] < 0 ? "negative" : "";
+        }
+
+        static BaseDBTreeListUC NumberTreeUC(NumberTree tree)
+        {
+            DialogProgressController.Instance.Initialize(ServiceLocator.Get<IFormBuilder>().BuilderLoginForm(new LoginSettings(), string.Empty), typeof(TMWaitForm));
+            var uc = new BaseDBTreeListUC();
+            uc.Configure(tree, new List<GridField> { new GridField(typeof(int), "Number", "Number") }, new List<KeyValuePair<string, Image>>());
+            return uc;
+        }
+
+        /// <summary>
+        /// Escape in an empty tree leaves the tree usable.
+        /// </summary>
+        [Fact]
+        public void EscapeInAnEmptyTreeLeavesItUsable()
+        {
+            using (ClientKernel.Load())
+            using (var uc = NumberTreeUC(new NumberTree()))
+            {
+                ClientKernel.NewStore("escape", "escape");
+                typeof(System.Windows.Forms.Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(uc.DbTreeList, new object[] { new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.Escape) });
+                Assert.False(uc.DbTreeList.IsUnboundLoad);
             }
         }
     }

@@ -1456,11 +1456,11 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
         /// <summary>
         /// The walk starts at the last selected node and goes upward past any other selected nodes.
         /// The result is null when no unselected node is above, and FocusTreeOnPreviousNode then
-        /// moves to the first node. The selection must not be empty.
+        /// moves to the first node. An empty selection gives null as well.
         /// </summary>
         private IType PreviousVisibleObjectBySelectedNodes()
         {
-            var node = fFentavexTreeList.Selection[fFentavexTreeList.Selection.Count - 1];
+            var node = fFentavexTreeList.Selection.LastOrDefault();
             do
             {
                 node = node?.PrevVisibleNode;
