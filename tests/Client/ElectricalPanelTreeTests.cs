@@ -90,6 +90,27 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// After the tree is loaded again, a cell change is handled once, and the collection shown before no longer reaches it.
+        /// </summary>
+        [Fact]
+        public void AReloadedTreeHandlesACellChangeOnce()
+        {
+            var tree = new NumberTree { Rows = { new[] { 1 } } };
+            using (ClientKernel.Load())
+            using (var uc = NumberTreeUC(tree))
+            {
+                var changes = 0;
+                uc.OnAfterTreeSetCellValue += (s, e) => changes++;
+                uc.Reload(tree);
+                uc.DbTreeList.Nodes[0].SetValue(uc.DbTreeList.Columns[0], 2);
+                Assert.Equal(1, changes);
+                uc.Reload(new NumberTree());
+                tree.VirtualTreeSetCellValue(new DevExpress.XtraTreeList.VirtualTreeSetCellValueInfo(2, 3, tree.Rows[0], uc.DbTreeList.Columns[0]));
+                Assert.Equal(1, changes);
+            }
+        }
+
+        /// <summary>
         /// Escape in an empty tree leaves the tree usable.
         /// </summary>
         [Fact]

@@ -58,6 +58,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
         private bool fLayoutSettingTreeStateRestored;
         private LayoutSetting fLayoutSettingTreeState;
         private ITreeListHelper fTreeListHelper;
+        private ITreeViewCollection fHookedTreeCollection;
         private System.ComponentModel.IContainer components;
         private DevExpress.Utils.ImageCollection imageCollection;
         private DevExpress.XtraEditors.SimpleButton btnExport;
@@ -250,10 +251,18 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 
         private void TreeListBase_DataSourceChanged(object sender, EventArgs e)
         {
+            // The collection hooked before is unhooked first, so a rebind leaves one pair of handlers.
+            if (fHookedTreeCollection != null)
+            {
+                fHookedTreeCollection.OnBeforeTreeSetCellValue -= TreeViewCollection_OnBeforeTreeSetCellValue;
+                fHookedTreeCollection.OnAfterTreeSetCellValue -= TreeViewCollection_OnAfterTreeSetCellValue;
+            }
+            fHookedTreeCollection = null;
             if (sender is TreeList treeList && treeList.DataSource is ITreeViewCollection treeViewCollection)
             {
                 treeViewCollection.OnBeforeTreeSetCellValue += TreeViewCollection_OnBeforeTreeSetCellValue;
                 treeViewCollection.OnAfterTreeSetCellValue += TreeViewCollection_OnAfterTreeSetCellValue;
+                fHookedTreeCollection = treeViewCollection;
             }
             RestoreLayoutSettingsWhenFirstShown();
         }
