@@ -90,6 +90,23 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// A number typed into a cell is checked like any other value: a wrong one marks the cell.
+        /// </summary>
+        [Fact]
+        public void ANumberTypedIntoACellIsValidated()
+        {
+            var tree = new NumberTree { Rows = { new[] { 1 } } };
+            using (ClientKernel.Load())
+            using (var uc = NumberTreeUC(tree))
+            {
+                var node = uc.DbTreeList.Nodes[0];
+                uc.DbTreeList.FocusedNode = node;
+                node.SetValue(uc.DbTreeList.Columns[0], -1);
+                Assert.Equal("negative", uc.DbTreeList.GetColumnError(uc.DbTreeList.Columns[0]));
+            }
+        }
+
+        /// <summary>
         /// After the tree is loaded again, a cell change is handled once, and the collection shown before no longer reaches it.
         /// </summary>
         [Fact]

@@ -2684,9 +2684,9 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
                 fFentavexTreeList.HideEditor();
                 return;
             }
-            // Processing continues only when the node already holds the same object as e.Value.
+            // Processing continues only when the node already holds a value equal to e.Value.
             // Otherwise the editor is closed just for a null value.
-            if (e.Node.GetValue(fFentavexTreeList.Columns[e.Column.FieldName]) != e.Value)
+            if (!Equals(e.Node.GetValue(fFentavexTreeList.Columns[e.Column.FieldName]), e.Value))
             {
                 if (e.Value == null)
                 {
