@@ -142,5 +142,24 @@ namespace TypicalManager.UnitTesting.Client
                 Assert.False(uc.DbTreeList.IsUnboundLoad);
             }
         }
+
+        /// <summary>
+        /// The footer's delete button deletes through the tree's own delete handler, as the menu and the Delete key do.
+        /// </summary>
+        [Fact]
+        public void TheDeleteButtonUsesTheTreesOwnDelete()
+        {
+            using (ClientKernel.Load())
+            using (var form = new System.Windows.Forms.Form())
+            using (var uc = NumberTreeUC(new NumberTree { Rows = { new[] { 1 } } }))
+            {
+                var deletes = 0;
+                uc.CustomDeleteNodes += (s, e) => deletes++;
+                form.Controls.Add(uc);
+                form.Show();
+                ClientKernel.Descendants(uc).OfType<DevExpress.XtraEditors.SimpleButton>().Single(b => b.Name == "btnDelete").PerformClick();
+                Assert.Equal(1, deletes);
+            }
+        }
     }
 }

@@ -1358,7 +1358,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
         /// <param name="e">Arguments for the method</param>
         private void SimpleButtonDelete_Click(object sender, EventArgs e)
         {
-            DeleteNodes();
+            DeleteNodes(sender, e);
         }
 
         protected internal virtual bool AllowDeleteNodes()
