@@ -58,6 +58,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
         private bool fLayoutSettingTreeStateRestored;
         private LayoutSetting fLayoutSettingTreeState;
         private ITreeListHelper fTreeListHelper;
+        private ITreeViewCollection fHookedTreeCollection;
         private System.ComponentModel.IContainer components;
         private DevExpress.Utils.ImageCollection imageCollection;
         private DevExpress.XtraEditors.SimpleButton btnExport;
@@ -250,10 +251,18 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
 
         private void TreeListBase_DataSourceChanged(object sender, EventArgs e)
         {
+            // The collection hooked before is unhooked first, so a rebind leaves one pair of handlers.
+            if (fHookedTreeCollection != null)
+            {
+                fHookedTreeCollection.OnBeforeTreeSetCellValue -= TreeViewCollection_OnBeforeTreeSetCellValue;
+                fHookedTreeCollection.OnAfterTreeSetCellValue -= TreeViewCollection_OnAfterTreeSetCellValue;
+            }
+            fHookedTreeCollection = null;
             if (sender is TreeList treeList && treeList.DataSource is ITreeViewCollection treeViewCollection)
             {
                 treeViewCollection.OnBeforeTreeSetCellValue += TreeViewCollection_OnBeforeTreeSetCellValue;
                 treeViewCollection.OnAfterTreeSetCellValue += TreeViewCollection_OnAfterTreeSetCellValue;
+                fHookedTreeCollection = treeViewCollection;
             }
             RestoreLayoutSettingsWhenFirstShown();
         }
@@ -1349,7 +1358,7 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
         /// <param name="e">Arguments for the method</param>
         private void SimpleButtonDelete_Click(object sender, EventArgs e)
         {
-            DeleteNodes();
+            DeleteNodes(sender, e);
         }
 
         protected internal virtual bool AllowDeleteNodes()
@@ -1456,11 +1465,11 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
         /// <summary>
         /// The walk starts at the last selected node and goes upward past any other selected nodes.
         /// The result is null when no unselected node is above, and FocusTreeOnPreviousNode then
-        /// moves to the first node. The selection must not be empty.
+        /// moves to the first node. An empty selection gives null as well.
         /// </summary>
         private IType PreviousVisibleObjectBySelectedNodes()
         {
-            var node = fFentavexTreeList.Selection[fFentavexTreeList.Selection.Count - 1];
+            var node = fFentavexTreeList.Selection.LastOrDefault();
             do
             {
                 node = node?.PrevVisibleNode;
@@ -2675,9 +2684,9 @@ namespace Fentavex.TypicalManager.Client.UserControls.Base
                 fFentavexTreeList.HideEditor();
                 return;
             }
-            // Processing continues only when the node already holds the same object as e.Value.
+            // Processing continues only when the node already holds a value equal to e.Value.
             // Otherwise the editor is closed just for a null value.
-            if (e.Node.GetValue(fFentavexTreeList.Columns[e.Column.FieldName]) != e.Value)
+            if (!Equals(e.Node.GetValue(fFentavexTreeList.Columns[e.Column.FieldName]), e.Value))
             {
                 if (e.Value == null)
                 {
