@@ -41,18 +41,43 @@ namespace TypicalManager.UnitTesting.Client
                 Assert.True(Drop(main, tree, 0, null));
                 Multiply(1);
                 Assert.True(Drop(main, tree, 1, tree.Nodes[0]));
-            }, fill: project =>
-            {
-                new PluginModuleSetting(project.Session) { Name = "AutoCAD", ModulePermission = ModulePermission.Electrical };
-                ServiceLocator.Resolve<IUserSettingsStore>().SetUserSetting("SelectedElectricalLocationTab", "AutoCAD");
-                new[] { ModulePermission.Electrical, ModulePermission.Level2 }.ToList().ForEach(ServiceLocator.Resolve<ICurrentUserContext>().GrantModulePermission);
-            });
+            }, fill: AutoCadTab);
             Assert.Empty(ClientKernel.Messages.Skip(1));
             var locations = LibraryIoScreenTests.Stored<ElectricalLocation>().OrderBy(l => l.Level).ThenBy(l => l.SequenceNumber).ToList();
             Assert.Equal(new[] { (LocationLevel.Level_1, "P1", 0, "AutoCAD"), (LocationLevel.Level_1, "P1", 1, "AutoCAD"), (LocationLevel.Level_2, "P1", 0, "AutoCAD") },
                 locations.Select(l => (l.Level, l.Project.Name, l.SequenceNumber, l.PluginModuleSetting.Name)));
             Assert.Equal(new[] { null, null, locations[0].Name }, locations.Select(l => l.TopLocation?.Name));
             Assert.EndsWith("(1)", locations[1].Name);
+        }
+
+        /// <summary>
+        /// The multiply dialog of a level dropped on the electrical tree shows the new location's name in its Name column.
+        /// </summary>
+        [Fact]
+        public void TheElectricalMultiplyDialogShowsTheLocationsName()
+        {
+            string shown = null;
+            ProjectEngineeringScreenTests.OnScreen("Electrical location", main =>
+            {
+                Screens.WhenShown<MultiplyObjectTypeForm>(f =>
+                {
+                    var view = ClientKernel.Descendants(f).OfType<BaseGridUC>().Single().GridView;
+                    shown = view.GetRowCellDisplayText(0, view.Columns.Single(c => c.Caption == Fentavex.TypicalManager.Client.Properties.Resources.GetString("Gridheader_Name")));
+                    f.AcceptButton.PerformClick();
+                });
+                Assert.True(Drop(main, ClientKernel.Descendants(main).OfType<ElectricalLocationUC>().Single().DbTreeList, 0, null));
+            }, fill: AutoCadTab);
+            Assert.Equal(LibraryIoScreenTests.Stored<ElectricalLocation>().Single().Name, shown);
+        }
+
+        /// <summary>
+        /// The project's AutoCAD tool, its tab the one saved last, and the licence's Electrical module with Level2.
+        /// </summary>
+        private static void AutoCadTab(Project project)
+        {
+            new PluginModuleSetting(project.Session) { Name = "AutoCAD", ModulePermission = ModulePermission.Electrical };
+            ServiceLocator.Resolve<IUserSettingsStore>().SetUserSetting("SelectedElectricalLocationTab", "AutoCAD");
+            new[] { ModulePermission.Electrical, ModulePermission.Level2 }.ToList().ForEach(ServiceLocator.Resolve<ICurrentUserContext>().GrantModulePermission);
         }
 
         /// <summary>

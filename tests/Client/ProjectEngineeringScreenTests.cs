@@ -286,6 +286,28 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// The Cogineer tab's tree hints a collapsed configuration (its typicals the tool's) under the mouse in its Name column.
+        /// </summary>
+        [Fact]
+        public void TheCogineerTabHintsAConfigurationInItsNameColumn()
+        {
+            DevExpress.Utils.ToolTipControlInfo hint = null;
+            OnElectricalTab("Eplan Cogineer/eBuild", tree =>
+            {
+                var list = tree.DbTreeList;
+                var bounds = list.Nodes[0].ViewNode.Bounds;
+                var args = new DevExpress.Utils.ToolTipControllerGetActiveObjectInfoEventArgs(list, null, new System.Drawing.Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2));
+                ((DevExpress.Utils.ToolTipControllerGetActiveObjectInfoEventHandler)typeof(DevExpress.Utils.ToolTipController).GetField("GetActiveObjectInfo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list.ToolTipController))(list.ToolTipController, args);
+                hint = args.Info;
+            }, location =>
+            {
+                PlaceMotor(location, "Conveyor");
+                location.TemplateElectricals[0].SelectionTypicalElectricals.ToList().ForEach(t => ((TypicalElectrical)t.Typical).PluginModuleSetting = location.PluginModuleSetting);
+            });
+            Assert.NotNull(hint);
+        }
+
+        /// <summary>
         /// Opens Electrical location on the tool's tab, saved as the user's last, with the licence's Electrical module (and
         /// Level2, which the library detail views need) and the tool's location "Hall" in the project.
         /// </summary>

@@ -920,8 +920,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
         {
             return new List<GridField>
             {
-                new GridField(typeof(string), Localization.GetString("Gridheader_Name"), Localization.GetString("Gridheader_Name"), false, DevExpress.Data.ColumnSortOrder.None,true,false ),
-                new GridField(typeof(string), Localization.GetString("Gridheader_Description"), Localization.GetString("Gridheader_Description"), false),
+                new GridField(typeof(string), "Name", Localization.GetString("Gridheader_Name"), false, DevExpress.Data.ColumnSortOrder.None,true,false ),
+                new GridField(typeof(string), "Description", Localization.GetString("Gridheader_Description"), false),
             };
         }
 

@@ -239,8 +239,8 @@ namespace Fentavex.TypicalManager.Client.Controllers
             try
             {
                 var hitInfo = treeList.CalcHitInfo(e.ControlMousePosition);
-                // Tooltips appear only over the Name column, looked up by its translated header.
-                if (hitInfo.Column != treeList.Columns[Translations.GetString("Gridheader_Name")])
+                // Tooltips appear only over the Name column.
+                if (hitInfo.Column != treeList.Columns["Name"])
                 {
                     return;
                 }
