@@ -5,6 +5,8 @@ using System.Reflection;
 using System.Windows.Forms;
 using Castle.DynamicProxy;
 using Fentavex.TypicalManager;
+using Fentavex.TypicalManager.Client.Controllers;
+using Fentavex.TypicalManager.Client.Controllers.MenuControl;
 using Fentavex.TypicalManager.Client.Forms;
 using Fentavex.TypicalManager.Client.Interfaces;
 using Resources = Fentavex.TypicalManager.Client.Properties.Resources;
@@ -144,6 +146,22 @@ namespace TypicalManager.UnitTesting.Client
         }
 
         /// <summary>
+        /// Hardware structure reloaded (its ReloadData builds the form again): Import/Export still opens its dialog once.
+        /// </summary>
+        [Fact]
+        public void HardwareStructureOpensItsImportExportOnceAfterAReload()
+        {
+            var shown = 0;
+            OnScreen("Hardware structure", main =>
+            {
+                Active().ReloadData();
+                var uc = ClientKernel.Descendants(main).OfType<HardwareProductUC>().Last();
+                shown = Shown<ImportExportOldForm>(() => uc.PopupMenu.ItemLinks.First(l => l.Item.Caption == Resources.GetString("Caption_ImportExport")).Item.PerformClick());
+            }, (HardwareProduct h) => h.StructureId, Station);
+            Assert.Equal(1, shown);
+        }
+
+        /// <summary>
         /// Hardware structure: a level's tag id is edited in its cell.
         /// </summary>
         [Fact]
@@ -226,6 +244,46 @@ namespace TypicalManager.UnitTesting.Client
             Assert.Empty(ClientKernel.Messages.Skip(1));
             using (var uow = new UnitOfWork(ServiceLocator.Resolve<IDataService>().UnitOfWork.DataLayer))
                 Assert.Equal(new[] { "U1/F/I0" }, uow.Query<IoChannel>().ToList().Select(c => c.IoUnit.Name + "/" + c.IoUnit.IoFormat?.Name + "/" + c.Address));
+        }
+
+        /// <summary>
+        /// I/O position reloaded (its ReloadData builds the form again on the same tree): the unit's Address opens its dialog once.
+        /// </summary>
+        [Fact]
+        public void IoPositionOpensItsAddressingOnceAfterAReload()
+        {
+            var shown = 0;
+            ProjectEngineeringScreenTests.OnScreen("I/O position", main =>
+            {
+                Active().ReloadData();
+                ClientKernel.Descendants(main).OfType<BaseGridUC>().First(g => g.GridView.GetRow(0) is Panel).GridView.FocusedRowHandle = 0;
+                var uc = ClientKernel.Descendants(main).OfType<IoPositionUC>().Single();
+                uc.DbTreeList.FocusedNode = uc.DbTreeList.Nodes[0].Nodes[0];
+                shown = Shown<IoAddressingForm>(() => ClientKernel.Descendants(uc).OfType<DevExpress.XtraEditors.SimpleButton>().Single(b => b.Name == "simpleButtonAddress").PerformClick());
+            }, fill: AddressableUnit, calculated: true, teamConfiguration: true);
+            Assert.Equal(1, shown);
+        }
+
+        /// <summary>
+        /// The controller of the screen shown.
+        /// </summary>
+        private static BaseController Active()
+        {
+            var presenter = ClientKernel.Application.FormController;
+            return (BaseController)((MenuItemExecutor)presenter.GetType().GetField("fActiveExecutor", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(presenter)).Controller;
+        }
+
+        /// <summary>
+        /// Counts the dialogs of the type that show while the action runs, closing each.
+        /// </summary>
+        private static int Shown<T>(Action act) where T : Form
+        {
+            var seen = new HashSet<Form>();
+            EventHandler idle = (s, e) => Application.OpenForms.OfType<T>().Where(f => f.Visible && seen.Add(f)).ToList().ForEach(f => f.Close());
+            Application.Idle += idle;
+            try { act(); }
+            finally { Application.Idle -= idle; }
+            return seen.Count;
         }
 
         /// <summary>

@@ -328,7 +328,11 @@ namespace Fentavex.TypicalManager.Client.Controllers
     private void AddContextMenuButtons()
     {
       fHardwareStructureStructureContextMenuExtender.ExtendUC(fHardwareStructureUC);
+      // The extender outlives the control that ReloadData builds again, so its handlers are taken
+      // off before being added.
+      fHardwareStructureStructureContextMenuExtender.OnExecuteConfiguration -= ShowHardwareConfiguration;
       fHardwareStructureStructureContextMenuExtender.OnExecuteConfiguration += ShowHardwareConfiguration;
+      fHardwareStructureStructureContextMenuExtender.OnExecuteImport -= HardwareStructureStructureUCOnImport;
       fHardwareStructureStructureContextMenuExtender.OnExecuteImport += HardwareStructureStructureUCOnImport;
     }
 

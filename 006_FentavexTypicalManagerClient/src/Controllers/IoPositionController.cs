@@ -83,6 +83,7 @@ namespace Fentavex.TypicalManager.Client.Controllers
         private Dictionary<int, IoSignalTypRepositoryItem> fCachedIoSignalTypeRepositoryItems;
         private RepositoryItem fTextRepositoryItem;
         private RepositoryItem fBoolRepositoryItem;
+        private bool fIoPositionUCDelegatesSet;
 
         /// <summary>
         /// A cached signal type editor together with the read-only state and IO type it was built
@@ -201,6 +202,12 @@ namespace Fentavex.TypicalManager.Client.Controllers
             this.fCachedIoSignalTypeRepositoryItems = new Dictionary<int, IoSignalTypRepositoryItem>();
             this.fTextRepositoryItem = ioPositionUC.TreeController.CreateTextEditControl();
             this.fBoolRepositoryItem = ioPositionUC.TreeController.CreateBooleanControl();
+
+            // The control is kept when the form is built again, so its handlers are subscribed
+            // only on the first build.
+            if (this.fIoPositionUCDelegatesSet)
+                return;
+            this.fIoPositionUCDelegatesSet = true;
 
             base.SetDelegates(ioPositionUC);
 

@@ -139,7 +139,9 @@ namespace Fentavex.TypicalManager.Client.Controllers
       this.fProductUC = new ProductUC(productNewLevelTreeSettings);
       this.fProductConfigurationContextMenuExtender.ExtendUC(this.fProductUC);
       // Configure from the context menu and the OnConfigure event of the control both go through
-      // the same handler.
+      // the same handler. The extender outlives the control that ReloadData builds again, so the
+      // handler is taken off before being added.
+      this.fProductConfigurationContextMenuExtender.OnExecuteConfiguration -= this.ProductConfigurationContextMenu_OnExecute;
       this.fProductConfigurationContextMenuExtender.OnExecuteConfiguration += this.ProductConfigurationContextMenu_OnExecute;
 
       this.SetTags(this.fProductUC, Position.NotVisited);
