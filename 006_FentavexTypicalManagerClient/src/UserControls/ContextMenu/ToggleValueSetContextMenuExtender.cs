@@ -198,9 +198,9 @@ namespace Fentavex.TypicalManager.Client.UserControls.ContextMenu
             {
                 return;
             }
-            // The question only names the first selected item whose module is toggled. Cancelling
-            // returns before any flag is changed.
-            if (FormDialogController.Instance.ShowWarningCancelableDialog(CreateValueSetQuestion(fItems.First(i => modules.Contains(i as IModuleBase ?? (i as IAttributeBase)?.GetOwner() as IModuleBase)), messageKey)) != DialogResult.OK)
+            // The question only names the first module toggled, in the order of the selection.
+            // Cancelling returns before any flag is changed.
+            if (FormDialogController.Instance.ShowWarningCancelableDialog(CreateValueSetQuestion(modules.First(), messageKey)) != DialogResult.OK)
             {
                 return;
             }
